@@ -1,0 +1,582 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net;
+using System.Windows.Forms;
+
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Common;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.Streaming;
+using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
+
+using GameCapture.UsageStatistics;
+
+namespace GameCapture
+{
+	namespace GameCaptureUI
+	{
+		/// <summary>
+		/// Summary description for GameCaptureControlBar.
+		/// </summary>
+		public partial class GameCaptureControlBar : System.Windows.Forms.UserControl, Controls.IDrawableControl
+		{
+			private void GetStreamingEventParams(ref ApplicationInsightsEgcw.StreamingParameters eventParams)
+			{
+				ApplicationInsightsEgcw.BaseParameters baseParams = eventParams;
+				GetCustomEventParams(ref baseParams, true);
+
+				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
+				if (manager is Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager)
+					eventParams.streamingService = "YOUTUBE_LIVE_STREAMING";
+				else if (manager is Obvoto.BaseClasses.Streaming.Twitch.TwitchManager)
+					eventParams.streamingService = "TWITCH_TV";
+				else if (manager is Obvoto.BaseClasses.Streaming.Dailymotion.DailymotionManager)
+					eventParams.streamingService = "DAILYMOTION";
+				else if (manager is Obvoto.BaseClasses.Streaming.Ustream.UstreamManager)
+					eventParams.streamingService = "USTREAM";
+				else if (manager is Obvoto.BaseClasses.Streaming.CustomRtmp.CustomRtmpManager)
+					eventParams.streamingService = "CUSTOM_RTMP_SERVER";
+				else if (manager is Obvoto.BaseClasses.Streaming.Facebook.FacebookStreamingManager)
+					eventParams.streamingService = "FACEBOOK_LIVE_STREAMING";
+				else if (manager is Obvoto.BaseClasses.Streaming.RestreamIo.RestreamIoManager)
+					eventParams.streamingService = "RESTREAM_IO";
+				
+				eventParams.streamCopy = GameCaptureApp.instance.Settings.StreamingRecording;
+				eventParams.maxConcurrentViewers = adm;
+
+				if (ado > 0)
+					eventParams.avgConcurrentViewers = (int)(adn / ado);
+			}
+			
+			private void StartStreaming(System.Net.HttpStatusCode statusCode, string errorMessage, string url, string backupUrl, string streamKey, string updatedToken)
+			{
+				if (statusCode == System.Net.HttpStatusCode.OK)
+				{
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming");
+					BeginInvoke
+					(
+						(MethodInvoker)delegate()
+						{
+							SetLivePosition();
+						}
+					);
+					BeginInvoke
+					(
+						(MethodInvoker)delegate()
+						{
+							GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Start streaming");
+
+							GameCapture_StreamingProvider provider = GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider;
+							bool updateChannel = provider != GameCapture_StreamingProvider.TwitchTV && provider != GameCapture_StreamingProvider.Dailymotion;
+							if (updateChannel)
+								GameCaptureApp.instance.SidebarCapture.UpdateStreamingChannel(false);
+
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+						}
+					);
+
+					string serverUrl = url;
+					string serverBackupUrl = backupUrl;
+					ComboBoxStreamingItem streamingItem = null;
+
+					Invoke
+					(
+						(MethodInvoker) delegate ()
+						{
+							streamingItem = GetStreamingItemForStart(serverUrl);
+						}
+					);
+					
+					if (streamingItem == null)
+					{
+						return;
+					}
+					
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Updating Streaming Encoder Settings");
+					GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(true);
+
+					if (!string.IsNullOrEmpty(updatedToken) && streamingItem.provider == GameCapture_StreamingProvider.YouTube)
+					{
+						List<AccessToken> tokens = GameCaptureApp.instance.SidebarCapture.GetStreamingAccessTokens(streamingItem.provider);
+						
+						for (int index = 0; index < tokens.Count; index++)
+						{
+							if (tokens[index].displayName == streamingItem.accessToken.displayName)
+							{
+								tokens[index] = new AccessToken(updatedToken, null, null, null, StreamingManager.STREAMING_ENCRYPTION_KEY);
+								tokens[index].name = streamingItem.accessToken.name;
+								tokens[index].displayName = streamingItem.accessToken.displayName;
+								streamingItem.accessToken = tokens[index];
+								break;
+							}
+						}
+						
+						GameCaptureApp.instance.SidebarCapture.SetStreamingAccessTokens(streamingItem.provider, tokens);
+					}
+					
+					string version = "";
+
+					try
+					{
+						System.Reflection.Assembly assembly = System.Reflection.Assembly.GetExecutingAssembly();
+						System.Reflection.AssemblyName assemblyName = assembly.GetName();
+						version = String.Format("{0}.{1}.{2}.{3}", assemblyName.Version.Major, assemblyName.Version.Minor, assemblyName.Version.Build, assemblyName.Version.Revision);
+					}
+					catch
+					{
+
+					}
+					
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Calling Streaming_Start");
+					
+					VideoCapture_StreamingSettings settings = new VideoCapture_StreamingSettings();
+					
+					settings.protocol = GameCaptureApp.instance.Settings.GetStreamingProtocol(streamingItem.provider);
+					settings.companyName = GameCaptureGlobals.COMPANY_NAME_SHORT;
+					settings.applicationName = GameCaptureGlobals.PRODUCT_NAME_LONG + " Streaming";
+					settings.applicationVersion = version;
+					settings.serverUrl = serverUrl;
+					settings.serverBackupUrl = serverBackupUrl;
+					settings.username = streamingItem.accessToken.name;
+					settings.streamKey = streamKey;
+					settings.timeshiftFolder = GameCaptureApp.instance.Settings.GetStreamingFolder(true);
+					settings.StreamingRecording = GameCaptureApp.instance.Settings.StreamingRecording;
+					if (settings.StreamingRecording)
+						settings.recordingFolder = System.IO.Path.GetDirectoryName(GameCaptureApp.instance.Settings.GetStreamRecordingFilePath(true));
+					settings.streamingDelayMs = 0;
+					settings.useSoftwareTranscoding = GameCaptureApp.instance.SidebarCapture.NeedsSoftwareTranscodingForStreaming;
+					settings.videoEncoderMode = GameCaptureApp.instance.Settings.StreamingVideoEncoderMode;
+					settings.videoEncoderGpuIndex = GameCaptureApp.instance.Settings.StreamingVideoEncoderGpuIndex;
+					settings.customOverallBitrateKbps = GameCaptureApp.instance.Settings.StreamingBitrateKbps;
+					settings.maxResolution = GameCaptureApp.instance.Settings.GetStreamingMaxResolution(streamingItem.provider);
+					GameCaptureApp.instance.Settings.GetCroppingValues(out settings.horizontalCroppingPercent, out settings.verticalCroppingPercent);
+					settings.allowFullFrameRate = GameCaptureApp.instance.Settings.GetStreamingAllowFullFrameRate(GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider);
+					if (!GameCaptureApp.instance.Settings.StreamingAllow1080p60WithStreamCommand)
+					{
+						if (settings.allowFullFrameRate && GameCaptureApp.instance.Settings.Application_EnableStreamCommand)
+						{
+							if (settings.maxResolution == VideoCapture_VidEncProfile.Profile_1080 && !(settings.customOverallBitrateKbps < 7000))
+								settings.allowFullFrameRate = false;
+						}
+					}
+					settings.transferDataOnGpu = GameCaptureApp.instance.Settings.StreamingTransferDataOnGpu;
+					settings.forceSquarePixels = false;
+					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+						settings.forceSquarePixels = GameCaptureApp.instance.Settings.FacebookStreamingForceSquarePixels;
+					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
+					{
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.TwitchUseConstantBitrate;
+					}
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+					{
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.YouTubeStreamingUseConstantBitrate;
+					}
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
+					{
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.UstreamUseConstantBitrate;
+					}
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+					{
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.CustomRtmpUseConstantBitrate;
+					}
+					else
+						settings.useConstantBitrate = true;
+					settings.videoEncoderQuality = GameCaptureApp.instance.Settings.StreamingVideoEncoderQuality;
+					if (settings.videoEncoderQuality < 0)	settings.videoEncoderQuality = 0;
+					if (settings.videoEncoderQuality > 15) settings.videoEncoderQuality = 15;
+					settings.videoEncoderParameters = GameCaptureApp.instance.Settings.StreamingVideoEncoderParameters;
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
+					GameCaptureApp.instance.VideoCapture.Streaming_Start(ref settings);
+					
+					aax.streamingStarted = DateTime.Now;
+				}
+				else if (statusCode == System.Net.HttpStatusCode.NotFound)
+				{
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					
+					BeginInvoke((MethodInvoker)ResetStreamingState);
+					
+					BeginInvoke((MethodInvoker)delegate() { ShowStreamingServiceNotFoundError(statusCode, errorMessage); });
+				}
+				else if (statusCode == System.Net.HttpStatusCode.Gone && GameCapture_StreamingProvider.Ustream == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+				{
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					
+					BeginInvoke((MethodInvoker)ResetStreamingState);
+					
+					BeginInvoke((MethodInvoker)delegate() { ShowUstreamChannelGoneError(statusCode, errorMessage); });
+				}
+				else if (statusCode == System.Net.HttpStatusCode.Forbidden && (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider || GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider))
+				{
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					BeginInvoke((MethodInvoker)ResetStreamingState);
+					
+					BeginInvoke
+						(
+							(MethodInvoker)delegate ()
+							{
+								string accountName = "";
+								ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
+								if (account != null)
+									accountName = account.accessToken.displayName;
+
+								bool isPartner = false;
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								{
+									Obvoto.BaseClasses.AutoUpdate.AutoUpdate autoUpdate = new Obvoto.BaseClasses.AutoUpdate.AutoUpdate(GameCaptureApp.instance.Settings.Application_Language);
+									autoUpdate.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
+									string configValue;
+									if (autoUpdate.GetConfigData("CheckIfYTPartner", "Enabled", out configValue) && configValue == "true")
+										isPartner = true;
+								}
+								else if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								{
+									isPartner = true;
+								}
+
+								bool inGoodStanding = true;
+
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								{
+									if (GameCaptureApp.instance != null && GameCaptureApp.instance.SidebarCapture != null && GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager != null)
+									{
+										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
+										if (youTubeManager != null)
+										{
+											string token = account.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+											inGoodStanding = youTubeManager.IsChannelInGoodStanding(token);
+										}
+									}
+								}
+
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider && !inGoodStanding)
+								{
+									string strikeMessage = String.Format(Loc.GetString("YOUTUBE_CHANNEL_STRIKE"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									string strikeInfo = Loc.GetString("THIRD_PARTY_PROVIDERS_URL");
+									DialogResult strikeResult = GameCaptureApp.instance.ShowMessageBox(true, strikeMessage, "", strikeInfo, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+									if (DialogResult.OK == strikeResult)
+									{
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeAccountFeatures, Loc.GetLanguageCode());
+									}
+									return;
+								}
+
+								string message = "";
+								string info = "";
+								if (!isPartner)
+								{
+									message = String.Format(Loc.GetString("ACCOUNT_NOT_ALLOWED_FOR_STREAMING"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									info = Loc.GetString("GO_TO_SIDEBAR_AND_SWITCH_ACCOUNT");
+								}
+								else
+								{
+									message = String.Format(Loc.GetString("STREAMING_NEEDS_ACTIVATION"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									info = Loc.GetString("STREAMING_NEEDS_ACTIVATION_INFO");
+								}
+								DialogResult result = GameCaptureApp.instance.ShowMessageBox(true, message, "", info, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+								if (DialogResult.OK == result)
+								{
+									if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.ActivateDailymotionStreaming, Loc.GetLanguageCode());
+									else
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeActivateYouTubeStreaming, Loc.GetLanguageCode());
+								}
+							}
+						);
+				}
+				else
+				{
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					
+					BeginInvoke((MethodInvoker)ResetStreamingState);
+					
+					BeginInvoke((MethodInvoker)delegate() { ShowStreamingStartError(statusCode, errorMessage); });
+				}
+
+				bool showMasterCopy = GameCaptureApp.instance.SidebarCapture.State.HasState(StateCapture.Capturing) && GameCaptureApp.instance.Settings.Application_EnableStreamCommand && GameCaptureApp.instance.VideoCapture.Device_HasHardwareEncoder(GameCaptureApp.instance.Settings.CurrentDeviceIndex);
+				if (showMasterCopy)
+					GameCaptureApp.instance.VideoWindowCapture.ShowMasterCopyOverlay();
+			}
+			
+			public void StopStreaming(bool abortedAfterError = false)
+			{
+				GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Stop Streaming");
+
+				ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
+				if (account == null)
+					return;
+				
+				GameCaptureApp.instance.SidebarCapture.State.SetState(StateCapture.StreamingPending, true, false);
+				
+				SetStreamingState(false, true, false);
+				ResetStreamingFrameRates();
+				
+				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
+				if (manager == null)
+					return;
+				
+				string token = account.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+				if (manager is Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager)
+				{
+					Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = manager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
+					if (youTubeManager != null)
+					{
+						adp = youTubeManager.LiveStreamUrl;
+						adq = youTubeManager.LiveStreamUrl;
+					}
+				}
+				
+				manager.StopStreaming(token, false, (HttpStatusCode httpStatus) =>
+				{
+					BeginInvoke((MethodInvoker)delegate()
+					{
+						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(false);
+					}
+					);
+
+					GameCaptureApp.instance.VideoCapture.Streaming_Stop();
+				}
+				);
+				
+				if (null == GameCaptureApp.instance.Ribbon.AppMenu)
+				{
+					return;
+				}
+				
+				ApplicationInsightsEgcw.StreamingParameters eventParams = new ApplicationInsightsEgcw.StreamingParameters();
+				GetStreamingEventParams(ref eventParams);
+				
+				if (!abortedAfterError)
+					GameCaptureApp.instance.Ribbon.AppMenu.LogStreamingStop(ref eventParams);
+			}
+			
+			private void SetStreamingState(bool running, bool pending, bool transitioning)
+			{
+				bool showProgress = false;
+				bool showStatusPanel = false;
+
+				if (pending)
+				{
+					zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					
+					GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, "");
+					
+					zf.LoadingIconEnabled = true;
+				}
+				else
+				{
+					if (running)
+					{
+						if (transitioning)
+						{
+							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
+							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
+							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
+							
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
+							
+							showProgress = true;
+						}
+						else
+						{
+							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
+							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
+							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
+							
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							
+							GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
+						}
+						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = !transitioning;
+						
+						if (!transitioning)
+							showStatusPanel = zi.Visible;
+					}
+					else
+					{
+						zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
+						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
+						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
+						
+						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						
+						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = false;
+						GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
+					}
+					zf.LoadingIconEnabled = false;
+				}
+				
+				zz.Visible = showProgress || showStatusPanel;
+				zg.Visible = showProgress;
+				zi.Visible = showStatusPanel;
+				
+				if (adh != null)
+				{
+					if (transitioning != adh.IsBusy)
+					{
+						if (transitioning)
+							adh.RunWorkerAsync();
+						else
+							adh.CancelAsync();
+					}
+				}
+				
+				if (adg == null)
+				{
+					return;
+				}
+				
+				bool streamingActive = running && !pending && !transitioning;
+				
+				if (adg.Enabled != streamingActive)
+				{
+					adg.Stop();
+					
+					if (streamingActive)
+					{
+						adm = -1;
+						adn = 0;
+						ado = 0;
+						adg.Interval = 1;
+						adg.Start();
+					}
+				}
+				
+				if (!streamingActive)
+					zi.Visible = false;
+			}
+			
+			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
+			{
+				if (encoder)
+					adi.encoderFrameRate = frameRate;
+				else
+					adi.streamingFrameRate = frameRate;
+
+				TimeSpan badStateDelay = new TimeSpan(0, 0, 0, 0, 5000);
+				TimeSpan goodStateDelay = new TimeSpan(0, 0, 0, 0, 2000);
+				
+				StreamingWarning warning = GetCurrentStreamingWarningType();
+
+				if (warning != StreamingWarning.None)
+				{
+					adi.lastGoodState = DateTime.MinValue;
+					
+					if (adi.lastBadState == DateTime.MinValue)
+					{
+						adi.lastBadState = DateTime.Now;
+						return;
+					}
+					
+					if (adi.warning != warning && (adi.warning == StreamingWarning.EncoderBadPerformance || adi.warning == StreamingWarning.EncoderCriticalPerformance || adi.warning == StreamingWarning.StreamingLowBandwidth || adi.warning == StreamingWarning.StreamingCriticalBandwidth))
+					{
+						adi.warning = warning;
+						adi.lastBadState = DateTime.MinValue;
+						return;
+					}
+					
+					if (DateTime.Now - adi.lastBadState < badStateDelay)
+					{
+						return;
+					}
+				}
+				else
+				{
+					adi.lastBadState = DateTime.MinValue;
+					
+					if (adi.lastGoodState == DateTime.MinValue)
+					{
+						adi.lastGoodState = DateTime.Now;
+						return;
+					}
+
+					if (DateTime.Now - adi.lastGoodState < goodStateDelay)
+					{
+						return;
+					}
+				}
+				
+				adi.warning = warning;
+				
+				bool isFullFrameRate = false;
+				
+				VideoCapture_VidEncProfile profile = GameCaptureApp.instance.SidebarCapture.GetStreamingProfile(GameCaptureApp.instance.Settings.StreamingBitrateKbps, out isFullFrameRate);
+				
+				string streamingFrameRate = GetStreamingFrameRate(profile, isFullFrameRate);
+
+				if (warning != StreamingWarning.None)
+				{
+					string text = "";
+
+					switch (warning)
+					{
+						case StreamingWarning.EncoderBadPerformance:
+							text = String.Format(Loc.GetString("STREAMING_WARNING_ENCODER_BAD"), streamingFrameRate);
+							break;
+						case StreamingWarning.EncoderCriticalPerformance:
+							text = String.Format(Loc.GetString("STREAMING_WARNING_ENCODER_VERY_BAD"), streamingFrameRate);
+							break;
+						case StreamingWarning.StreamingLowBandwidth:
+							text = Loc.GetString("STREAMING_WARNING_STREAMING_LOW_BANDWIDTH");
+							break;
+						case StreamingWarning.StreamingCriticalBandwidth:
+							text = Loc.GetString("STREAMING_WARNING_STREAMING_CRITICAL_BANDWIDTH");
+							break;
+					}
+
+					if (aam.Text != text)
+						aam.Text = text;
+
+					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
+					{
+						if (!adl)
+						{
+							aao.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
+							aao.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
+							adl = true;
+						}
+					}
+					else if (warning == StreamingWarning.EncoderBadPerformance || warning == StreamingWarning.StreamingLowBandwidth)
+					{
+						if (adl)
+						{
+							aao.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
+							aao.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
+							adl = false;
+						}
+					}
+					
+					if (!aan.Visible)
+					{
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
+
+						aao.EnableBlend = false;
+						aao.Checked = false;
+						aao.EnableBlend = true;
+						
+						adk.Interval = 100;
+						adk.Enabled = true;
+						
+						aan.Visible = true;
+					}
+				}
+				else
+				{
+					if (aan.Visible)
+					{
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
+						
+						adk.Enabled = false;
+						aan.Visible = false;
+					}
+				}
+			}
+		}
+	}
+}

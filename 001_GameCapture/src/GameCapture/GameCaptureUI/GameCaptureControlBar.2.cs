@@ -1,0 +1,286 @@
+using System;
+using System.Windows.Forms;
+using System.Collections.Generic;
+
+using GameCapture;
+using GameCapture.Controls;
+using GameCapture.Configuration;
+using GameCapture.UsageStatistics;
+using GameCapture.UsageStatistics.GoogleAnalyticsEgcw;
+using GameCapture.UsageStatistics.ApplicationInsightsEgcw;
+using GameCapture.GameCaptureMetricsHelper;
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureControlBar : UserControl, IDrawableControl
+    {
+        private void UpdateDisplaySizing()
+        {
+            // If any of these controls is not created yet, the layout is left unchanged.
+            if (yu == null) return;
+            if (yv == null) return;
+            if (zk == null) return;
+            if (zr == null) return;
+            if (zs == null) return;
+            if (zw == null) return;
+
+            List<int> excludedColumns = new List<int>();
+            int displayPanelStartColumnIndex = zk.GetColumn(zw);
+            int displayPanelNumColumnsSpanned = zk.GetColumnSpan(zw);
+            for (int i = displayPanelStartColumnIndex; i < (displayPanelStartColumnIndex + displayPanelNumColumnsSpanned); ++i)
+                excludedColumns.Add(i);
+
+            int excludedPanelWidth = 0;
+            var columnsWidths = zk.GetColumnWidths();
+            for (int i = 0; i < columnsWidths.Length; i++)
+            {
+                // Despite its name, excludedPanelWidth sums the columns outside zw's span, meaning
+                // everything in zk except the display panel.
+                if (!excludedColumns.Contains(i))
+                    excludedPanelWidth += columnsWidths[i];
+            }
+
+            int scrollablePanelWidth = 0;
+
+                // Available width is the control width minus yv, zr, zs and zk's columns outside
+                // the display panel. For example, 1600 - 200 - 300 - 100 - 100 leaves 900.
+                scrollablePanelWidth = this.Width;
+                scrollablePanelWidth -= yv.Width;
+                scrollablePanelWidth -= excludedPanelWidth;
+                scrollablePanelWidth -= zr.Width;
+                scrollablePanelWidth -= zs.Width;
+
+
+            // yq latches which layout is applied, so the column styles change only when the width
+            // crosses DISPLAY_MAXIMUM_WIDTH, not on every call while it stays on the same side.
+            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == false)
+            {
+                int columnStyleIdx = -1;
+
+                columnStyleIdx = yu.GetColumn(zk);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    // The column holding zk becomes fixed at its other columns plus
+                    // DISPLAY_MAXIMUM_WIDTH, which caps the display area at that maximum. The
+                    // leftover width is then split evenly between zy and zx.
+                    yu.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
+                }
+
+                columnStyleIdx = yu.GetColumn(zy);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                }
+
+                columnStyleIdx = yu.GetColumn(zx);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                }
+
+                yq = true;
+            }
+            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == true)
+            {
+                int columnStyleIdx = -1;
+
+                columnStyleIdx = yu.GetColumn(zk);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 100;
+                }
+
+                columnStyleIdx = yu.GetColumn(zy);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                }
+
+                columnStyleIdx = yu.GetColumn(zx);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                {
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                }
+
+                yq = false;
+            }
+        }
+
+        private void UpdateScenesSizing()
+        {
+            if (zl == null) return;
+
+
+            List<int> excludedColumns = new List<int>();
+
+            int scenesPanelStartCol = zl.GetColumn(zn);
+            int scenesPanelNumColsSpanned = zl.GetColumnSpan(zn);
+
+            for (int i = scenesPanelStartCol; i < (scenesPanelStartCol + scenesPanelNumColsSpanned); ++i)
+                excludedColumns.Add(i);
+
+            int excludedPanelWidth = 0;
+            var columnsWidths = zl.GetColumnWidths();
+            for (int i = 0; i < columnsWidths.Length; i++)
+            {
+                // Only positive widths are counted, so zero-width columns add nothing.
+                if (!excludedColumns.Contains(i) && columnsWidths[i] > 0)
+                    excludedPanelWidth += columnsWidths[i];
+            }
+
+            // This is the width left for the scenes panel after every other column of zl.
+            int availableWidthForDivider = this.Width - excludedPanelWidth;
+
+
+            int tmpScenesPanelWidth = zn.ScrollPanel.Size.Width;
+            // There is no latch here, so these styles are set again on every call.
+            if (availableWidthForDivider >= tmpScenesPanelWidth)
+            {
+                int colIndex = -1;
+
+
+                colIndex = zl.GetColumn(zn);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    // When there is room, the scenes column is pinned to its scroll panel's width
+                    // and the spare space goes half to aah and half to aag.
+                    zl.ColumnStyles[colIndex].Width = zn.ScrollPanel.Size.Width;
+                }
+
+                colIndex = zl.GetColumn(aah);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 50;
+                }
+
+                colIndex = zl.GetColumn(aag);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 50;
+                }
+            }
+            else
+            {
+                int colIndex = -1;
+
+
+                // When there is not enough room, the scenes column takes all space and aah and aag
+                // collapse to 1 pixel.
+                colIndex = zl.GetColumn(zn);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 100;
+                }
+
+                colIndex = zl.GetColumn(aah);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    zl.ColumnStyles[colIndex].Width = 1;
+                }
+
+                colIndex = zl.GetColumn(aag);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                {
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    zl.ColumnStyles[colIndex].Width = 1;
+                }
+            }
+
+        }
+
+        private void GetCustomEventParams(ref BaseParameters eventParams, bool forStreaming)
+        {
+            BaseParameters p = eventParams;
+            // The start time is stamped with the local clock, not UTC.
+            p.startTime = DateTime.Now;
+            if (! forStreaming)
+                    {
+                        eventParams.resolution = abu.videoWidth + "x" + abu.videoHeight;
+                        eventParams.framerateFps = abu.frameRate;
+                        // The recording bitrate is the device bitrate factor scaled by 14. For
+                        // example, a factor of 0.5 gives 7.0 Mbps.
+                        eventParams.bitrateMbps = m_TargetVideoSettings.Device_VideoBitrateFactor * 14.0;                        
+                    }
+                    else
+                    {
+                        // live resolution helpers
+                        int liveBitrateKbps = m_TargetVideoSettings.StreamingBitrateKbps;
+                        bool allowExternalLowLatency = false;
+                        // GetStreamingProfile chooses the encoder profile for the streaming
+                        // bitrate and reports through the out flag whether external low latency is
+                        // allowed.
+                        Obvoto.VideoCapture.VideoCapture_VidEncProfile profile = m_TargetCapture.SidebarCapture.GetStreamingProfile(liveBitrateKbps, out allowExternalLowLatency);
+                        string liveResolution = "";
+                        switch (profile)
+                        {
+                            case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_240:
+                                liveResolution = GameCaptureRM.GetMessage("itemValue240");
+                                break;
+                            case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_360:
+                                liveResolution = GameCaptureRM.GetMessage("itemValue360");
+                                break;
+                            case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_480:
+                                liveResolution = GameCaptureRM.GetMessage("itemValue480");
+                                break;
+                            case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_720:
+                                liveResolution = GameCaptureRM.GetMessage("itemValue720");
+                                break;
+                            case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_1080:
+                                liveResolution = GameCaptureRM.GetMessage("itemValue1080");
+                                break;
+                            // Profiles without a matching resource fall back to the shared "other"
+                            // value.
+                            default:
+                                liveResolution = Obvoto.VideoCapture.UsageStatistics.Utils.itemValueOther;
+                                break;
+                        }
+
+                        string frameRateInfoString = GetStreamingFrameRate(profile, allowExternalLowLatency);
+                        double frameRateAsDouble = System.Convert.ToDouble(frameRateInfoString);
+
+                        eventParams.resolution = liveResolution;
+                        eventParams.framerateFps = frameRateAsDouble;
+                        // The streaming bitrate is converted from kbps to Mbps. For example, 3500
+                        // becomes 3.5.
+                        eventParams.bitrateMbps = ((double)liveBitrateKbps) / 1000.0;
+                        
+                    }
+
+
+                    // Both the recording and streaming values are rounded to one decimal, so 7.25
+                    // becomes 7.2 (banker's rounding, the default of Math.Round).
+                    eventParams.bitrateMbps = Math.Round(eventParams.bitrateMbps, 1);
+
+                    // Commentary and sound capture are read from the sidebar capture's states at
+                    // the moment the event is built.
+                    eventParams.withLiveCommentary = m_SidebarCapture.HasState(StateCapture.Dubbing);
+
+                    eventParams.withWebcam = WebcamActive;
+                    eventParams.numberOverlays = GameCaptureControlBar.OverlaysPlus.GetNumOverlays(true);
+
+                    eventParams.withSoundCapture = m_SidebarCapture.HasState(StateCapture.VirtualAudio);
+            
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // yt is released only when the call comes from Dispose, not from the finalizer.
+            if (disposing && (yt != null))
+            {
+                yt.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+    }
+}

@@ -1,0 +1,699 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
+using Microsoft.WindowsAPICodePack.Taskbar;
+using System.Linq;
+using GameCapture.Controls;
+using GameCapture.Properties;
+using System.ComponentModel;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureControlBar : UserControl, IDrawableControl
+    {
+        public PreviewDecoding PreviewDecodingState => aas;
+
+        public int CurrentSpeed => abl;
+
+        public long CurrentPositionMs => abn;
+
+        public long MaxPositionMs => abo;
+
+        public ulong RecordingDurationMs => aaw.ael;
+
+        public bool Preview_Mute => Config.current.Preview_MuteSound;
+        public bool Preview_Disabled => Config.current.Preview_DisablePreview;
+
+        // Indicates whether Live should be displayed
+        public bool IsLive => abc;
+
+        public bool CanCapture => abd;
+
+        public bool CanPlayPause => abe;
+
+        public bool CanMute => abf;
+
+        public bool CanTogglePreview => abh;
+
+        /// <summary>
+        /// Sets up the trackbar at the live edge and creates two 500 ms timers. The status timer
+        /// starts off and is switched on by UpdateControls_Capture; the disk space timer runs from
+        /// the start.
+        /// </summary>
+        private void InitControls_Capture()
+        {
+            yx.Maximum = 1;
+
+            yx.Value = yx.Maximum;
+            yx.ProgressValue = yx.Maximum;
+            imageTrackBarTimeshift_UpdateText();
+
+            abj = new Timer();
+            abj.Tick += statusTimer_Tick;
+            abj.Enabled = false;
+            abj.Interval = 500;
+
+            abk = new Timer();
+            abk.Tick += freeDiskSpaceTimer_Tick;
+            abk.Enabled = true;
+            abk.Interval = 500;
+
+            UpdateControls_Capture();
+        }
+
+        // Updates states of controls and buttons in the video control bar
+        private void UpdateControls_Capture()
+        {
+            // Blending is switched off while Enabled changes and back on afterwards, so the button
+            // redraws its new state at once rather than fading.
+            yw.EnableBlend = false;
+            yw.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            abf = yw.Enabled;
+            yw.EnableBlend = true;
+            // A disabled mute button forces the sound to muted. Otherwise the saved setting is
+            // re-applied. The second argument is true on every call from this refresh.
+            if (yw.Enabled == false)
+                SetMute(true, true);
+            else
+                SetMute(Preview_Mute, true);
+            
+            aal.EnableBlend = false;
+            aal.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            abh = aal.Enabled;
+            aal.EnableBlend = true;
+            // Without an initialized device the preview is forced off, just as sound is forced
+            // muted above.
+            if (aal.Enabled == false)
+                DisablePreview(true, true);
+            else
+                DisablePreview(Preview_Disabled, true);
+
+            GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Info, "[${CLASS}.${METHOD}]");
+            UpdateFreeDiskSpace();
+
+            ///////////////////////////////////////////////////////////////////////////////
+            bool showCaptureAsChecked = false;
+            bool canTimeshift = true;
+            bool showPositionAsEnabled = false;
+            bool showTimeAsActive = true;
+            var deviceType = GameCaptureApp.VideoCaptureAPI.Device_GetType(Config.current.CurrentDeviceIndex);
+            // Timeshift controls need an initialized device of a supported type. Either condition
+            // alone disables them.
+            if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
+                canTimeshift = false;
+            if (!State.HasState(StateCapture.DeviceInitialized))
+                canTimeshift = false;
+
+            // While recording, the timer display is not reset to the empty time.
+            if (State.HasState(StateCapture.Capturing))
+            {
+                showTimeAsActive = false;
+                showCaptureAsChecked = true;
+            }
+
+            if (State.HasState(StateCapture.Capturing))
+                showTimeAsActive = false;
+
+            if (State.HasState(StateCapture.Timeshifting))
+            {
+                showTimeAsActive = false;
+                showPositionAsEnabled = true;
+            }
+
+            // The taskbar overlay is only touched when the recording flag changes, so the icon is
+            // not rebuilt on every refresh.
+            if (showCaptureAsChecked != aaz)
+            {
+                try
+                {
+                    if (showCaptureAsChecked)
+                    {
+                        if (TaskbarManager.IsPlatformSupported)
+                        {
+                            // GetHicon creates a native icon handle. Failures are only traced,
+                            // because a missing taskbar overlay must not stop the control update.
+                            var hIcon = Resources.btn_recording_active.GetHicon();
+                            if (IntPtr.Zero != hIcon)
+                            {
+                                var icon = Icon.FromHandle(hIcon);
+                                if (icon != null)
+                                    TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, icon, "");
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (TaskbarManager.IsPlatformSupported)
+                            TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, (Icon)null, "");
+                    }
+                }
+                catch (Exception ex)
+                {
+                    GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
+                }
+                aaz = showCaptureAsChecked;
+            }
+
+            abd = canTimeshift;
+            // When disk space runs low, capture is blocked only while the view is at the live
+            // position. A delayed (timeshifted) view keeps the capture button usable.
+            if (abd && State.HasState(StateCapture.SufficientDiskSpace) == false)
+            {
+                // This refreshes abc before it is read, so the check uses the current position.
+                UpdateIsLiveProperty();
+                if (abc)
+                    abd = false;
+            }
+            abe = showPositionAsEnabled;
+
+
+            zd.EnableBlend = false;
+            yz.EnableBlend = false;
+            zc.EnableBlend = false;
+            zb.EnableBlend = false;
+            za.EnableBlend = false;
+
+            ze.Enabled = abd;
+            aac.Enabled = abd;
+            zd.Enabled = canTimeshift;
+            abg = zd.Enabled;
+            yz.Enabled = showPositionAsEnabled;
+            zc.Enabled = abe;
+            zb.Enabled = showPositionAsEnabled;
+            za.Enabled = canTimeshift;
+            yx.Enabled = showPositionAsEnabled;
+
+            zd.EnableBlend = true;
+            yz.EnableBlend = true;
+            zc.EnableBlend = true;
+            zb.EnableBlend = true;
+            za.EnableBlend = true;
+            
+            // The timer text is reset only when idle and disk space is sufficient, so the
+            // low-space message stays visible.
+            if (showTimeAsActive && State.HasState(StateCapture.SufficientDiskSpace))
+                zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+
+            yz.Checked = State.HasState(StateCapture.TimeshiftFastRewind);
+            zb.Checked = State.HasState(StateCapture.TimeshiftFastForward);
+            if (State.HasState(StateCapture.TimeshiftPlaying) || State.HasState(StateCapture.NoTimeshiftPlaying))
+            {
+                zc.ImageRegular = Resources.btn_ctrls_pause_active;
+                zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
+                zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
+                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
+            }
+            else // stopped or not initial
+            {
+                zc.ImageRegular = Resources.btn_ctrls_play_active;
+                zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
+                zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
+                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
+            }
+
+            if (State.HasState(StateCapture.SufficientDiskSpace))
+            {
+                zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
+                if (GameCaptureApp.MainForm.Theme != null)
+                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Active;
+                else
+                    zw.ForeColor = Color.FromArgb(142, 142, 147);
+                var low = Loc.GetString("uiCaptureButtonLow");
+                // When disk space recovers, the low-space text is replaced; any other text, such
+                // as a running time, is kept.
+                if (zw.Line1 == low) zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+            }
+            else
+            {
+                zw.FontLine1 = zw.FontLine2;
+                if (GameCaptureApp.MainForm.Theme != null)
+                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Error;
+                else
+                    zw.ForeColor = Color.FromArgb(234, 36, 17);
+                zw.Line1 = Loc.GetString("uiCaptureButtonLow");
+            }
+
+            // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
+            // shows the live edge.
+            if (!State.HasState(StateCapture.Timeshifting))
+            {
+                yx.Maximum = 1;
+                yx.Value = yx.Maximum;
+                yx.ProgressMaximum = yx.Maximum;
+                yx.ProgressValue = yx.Maximum;
+                imageTrackBarTimeshift_UpdateText();
+            }
+
+            if (abj != null)
+            {
+                var enableStatusTimer = State.HasState(StateCapture.Timeshifting);
+                // The status timer runs only during timeshift. Enabled is assigned only on change,
+                // so the timer is not restarted on every refresh.
+                if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
+            }
+
+            // update volume slider
+            if (!(GameCaptureApp.MainForm.SidebarPanel is VolumePanel volumePanel)) return;
+            volumePanel.UpdateState();
+        }
+
+        private void ReleaseControls_Capture()
+        {
+            if (abj != null)
+            {
+                abj.Enabled = false;
+                abj.Tick -= statusTimer_Tick;
+                abj.Dispose();
+                abj = null;
+            }
+
+            // Each timer is unhooked before it is disposed, so no tick reaches a released control.
+            // Nulling them lets the refresh skip the status timer.
+            if (abk == null)
+                return;
+
+            abk.Enabled = false;
+            abk.Tick -= freeDiskSpaceTimer_Tick;
+            abk.Dispose();
+            abk = null;
+        }
+
+        private void InitApi_Capture()
+        {
+            GameCaptureApp.VideoCaptureAPI.TimeshiftStart       += Api_TimeshiftStart;
+
+            GameCaptureApp.VideoCaptureAPI.CaptureStarted       += Api_CaptureStarted;
+            GameCaptureApp.VideoCaptureAPI.CaptureStopped       += Api_CaptureStopped;
+
+            GameCaptureApp.VideoCaptureAPI.CaptureState         += Api_CaptureState;
+            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath  += Api_LibrarySetDirectoryPath;
+            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem   += Api_LibraryAddPropertyItem;
+        }
+
+        private void ReleaseApi_Capture()
+        {
+            GameCaptureApp.VideoCaptureAPI.TimeshiftStart -= Api_TimeshiftStart;
+            // This handler is added in Api_TimeshiftStart, not in InitApi_Capture. Removing it
+            // here covers the case where timeshift started.
+            GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState -= Api_PlayerGetPlaybackState;
+
+            GameCaptureApp.VideoCaptureAPI.CaptureStarted -= Api_CaptureStarted;
+            GameCaptureApp.VideoCaptureAPI.CaptureStopped -= Api_CaptureStopped;
+
+            GameCaptureApp.VideoCaptureAPI.CaptureState -= Api_CaptureState;
+            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath -= Api_LibrarySetDirectoryPath;
+            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem -= Api_LibraryAddPropertyItem;
+        }
+
+        private void Api_TimeshiftStart(bool success)
+        {
+            // A failed start leaves the state untouched. Handlers are attached on the UI thread,
+            // so each successful start adds them again.
+            if (!success) return;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                GameCaptureApp.VideoCaptureAPI.TraceIn(Name, "[${CLASS}.${METHOD}]");
+
+                SetMute(Preview_Mute);
+
+                State.SetState(StateCapture.Timeshifting, true);
+                State.SetState(StateCapture.TimeshiftPlaying, true);
+                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnSpeedChanged += Api_PlayerSpeedChanged;
+                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += Api_PlayerGetPlaybackState;
+
+                SetLivePosition();
+
+                UpdatePreviewDecoding();
+                // The old overlay timeline is disposed before a new one is created for the
+                // session. A negative aby selects the default timeline.
+                ach.Dispose();
+
+                ach = new COverlayTimeline();
+                var isDefaultTimeline = aby < 0;
+                StoreOverlayTimelineEvent(isDefaultTimeline, false);
+
+                GameCaptureApp.VideoCaptureAPI.TraceOut(Name, "[${CLASS}.${METHOD}]");
+            });
+        }
+
+        private void Api_PlayerSpeedChanged(int speed)
+        {
+            // BeginInvoke needs a created window handle, so events that arrive before the control
+            // exists are dropped.
+            if (!Created) return;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                // With sound muted the real speed is kept. With sound on, only the direction (1,
+                // -1 or 0) is stored, so a fast forward at speed 40 is stored as 1. A speed of
+                // zero re-applies the mute setting.
+                abl = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
+                if (abl == 0)
+                    SetMute(Preview_Mute, true);
+
+                UpdateControls_Capture();
+            });
+        }
+
+        private void Api_PlayerGetPlaybackState(VIDEO_CAPTURE_PLAYBACK_STATE state)
+        {
+            if (!Created) return;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                // This reduces the speed the same way as the speed-changed handler, so both events
+                // keep abl in one range.
+                abl = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
+                if (abl == 0)
+                    SetMute(Preview_Mute, true);
+                abm = state.position;
+                abn = state.position;
+                abo = state.duration;
+                // A negative duration would wrap around when cast to ulong, so it is clamped to
+                // zero.
+                yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+
+                UpdateControls_Capture();
+            });
+        }
+
+        private void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
+        {
+            try
+            {
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    State.SetState(StateCapture.Capturing, true);
+                    abl = 1;
+                    SetLivePosition();
+                    UpdateControls_Capture();
+                });
+            }
+            catch (Exception ex)
+            {
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
+            }
+        }
+
+        private void Api_CaptureStopped(bool success)
+        {
+            // This is reset on the calling thread before any UI work is queued, so a later
+            // position update sees no stale position.
+            abm = -1;
+
+            BeginInvoke((MethodInvoker)delegate
+            {
+                if (success)
+                {
+                    State.SetState(StateCapture.Capturing, false);
+                    abl = 0;
+                    SetLivePosition();
+                }
+
+                UpdateControls_Capture();
+            });
+
+            // Rebuilding the overlay timeline and reselecting the scene run off the UI thread.
+            // TraceInit and TraceTerminate bracket tracing for that worker thread.
+            var worker = new BackgroundWorker();
+            worker.DoWork += (sender, e) =>
+            {
+                GameCaptureApp.VideoCaptureAPI.TraceInit();
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+
+                // abc is read here from the worker thread, after the UI-thread update queued above
+                // may or may not have run.
+                if (abc)
+                    SetLivePosition();
+
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+                ach.Dispose();
+                ach = new COverlayTimeline();
+                var isDefaultTimeline = aby < 0;
+                StoreOverlayTimelineEvent(isDefaultTimeline, true);
+                SelectScene(aby, isDefaultTimeline, false);
+
+                GameCaptureApp.VideoCaptureAPI.TraceTerminate();
+            };
+            worker.RunWorkerAsync();
+        }
+
+        private void Api_CaptureState(VideoCapture_RecordingState state, bool streamRecording)
+        {
+            BeginInvoke((MethodInvoker)delegate
+            {
+                CaptureState(state);
+                StreamRecording(streamRecording);
+            });
+        }
+
+        private void Api_LibrarySetDirectoryPath(bool value)
+        {
+            if (!value) return;
+            BeginInvoke((MethodInvoker)delegate
+            {
+                var running = State.HasState(StateCapture.Timeshifting);
+                if (!running)
+                    return;
+
+                // A new library directory needs the timeshift restarted on the capture panel. This
+                // is done only if timeshift is running.
+                Timeshift_Stop();
+                Timeshift_Start(GameCaptureApp.MainForm.VideoPanelCapture.Handle);
+            });
+        }
+
+        private void Api_LibraryAddPropertyItem(VideoCapture_PropertyItemManaged propertyItem)
+        {
+            // When aay is set, the arrival of the library item closes the main window instead of
+            // updating the selection.
+            if (aay)
+            {
+                BeginInvoke((MethodInvoker)delegate
+                {
+                    GameCaptureApp.MainForm.Close();
+                });
+                return;
+            }
+
+            var propertyIDString = GameCaptureApp.VideoCaptureAPI.Library_GetPropertyItemValue(ref propertyItem.propertyItem, Config.current.Edit_SelectedMenuPropertyId);
+
+            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.DateCreated)
+            {
+                var dateList = Config.current.GetCreationDateReplacementString();
+                // For the creation-date grouping, the raw value is mapped to its display string.
+                // Unknown values become empty and so clear the group below.
+                propertyIDString = dateList.ContainsKey(propertyIDString) ? dateList[propertyIDString] : "";
+            }
+
+            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.Tags)
+            {
+                // For tags the value is a comma-separated list. The selected group is kept if it
+                // matches any one tag; an empty tag value leaves it as is.
+                if (propertyIDString.Length > 0)
+                {
+                    var propertyValue = propertyIDString.Split(',');
+                    var found = propertyValue.Any(tag => tag == Config.current.Edit_SelectedLibraryGroup);
+                    if (!found)
+                        Config.current.Edit_SelectedLibraryGroup = "";
+                }
+            }
+            else if (Config.current.Edit_SelectedLibraryGroup != propertyIDString)
+            {
+                Config.current.Edit_SelectedLibraryGroup = "";
+            }
+
+            Config.current.Edit_SelectedLibraryClip = propertyItem.propertyItem.baseFilename;
+            // The new clip becomes the selection by base filename, and the current clip is cleared
+            // so it is reloaded.
+            Config.current.CurrentClip = null;
+
+            GameCaptureApp.VideoCaptureAPI.Library_GetGroupByMenuPropertyIDs();
+
+            if (!Config.current.Edit_ExportAfterRecording) return;
+
+            BeginInvoke((MethodInvoker)delegate
+            {
+                GameCaptureApp.MainForm.Edit_SelectLastClipAsync();
+            });
+        }
+
+        private void buttonCapture_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            ToggleRecording(false);
+        }
+
+        private void buttonSnapshot_MouseClick(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left) return;
+
+            if (MainForm != null)
+                MainForm.SaveSnapshotToDesktop(true);
+        }
+
+        private void buttonFastRewind_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            if (!State.HasState(StateCapture.Timeshifting))
+                return;
+
+            State.SetState(StateCapture.TimeshiftFastForward, false);
+            State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftPlaying, true);
+
+            // Rewind is the forward fast speed made negative. Rewind and fast forward exclude each
+            // other, and both count as playing.
+            Player_SetSpeed(10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR * -1);
+        }
+
+        public void buttonPlayPause_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            if (!State.HasState(StateCapture.Timeshifting))
+            {
+                // the game is not running
+                // toggle state of not timeshifting play button
+                if (!State.HasState(StateCapture.NoTimeshiftPlaying))
+                {
+                    // Without timeshift, play and pause only toggle a flag and the stored speed.
+                    // No player call is made.
+                    abl = 10;
+                    State.SetState(StateCapture.NoTimeshiftPlaying, true);
+                }
+                else {
+                    abl = 0;
+                    State.SetState(StateCapture.NoTimeshiftPlaying, false);
+                }
+            }
+            else if (!State.HasState(StateCapture.TimeshiftPlaying)
+                     && !State.HasState(StateCapture.TimeshiftFastForward)
+                     && !State.HasState(StateCapture.TimeshiftFastRewind))
+            {
+                // We're not moving
+                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward, false);
+                State.SetState(StateCapture.TimeshiftPlaying, true);
+                Player_SetSpeed(10);
+            }
+            else
+            {
+                // we're moving
+                aar = true;
+                Player_SetSpeed(0);
+                yx.Value -= 1;
+                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
+                aar = false;
+            }
+
+            UpdatePreviewDecoding();
+        }
+
+        private void buttonFastForward_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            if (!State.HasState(StateCapture.Timeshifting))
+                return;
+
+            State.SetState(StateCapture.TimeshiftFastRewind, false);
+            State.SetState(StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, true);
+
+            Player_SetSpeed(10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR);
+        }
+
+        public void buttonLive_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            if (abc)
+                return;
+
+            if (Config.current.Application_EnableTimeshift)
+            {
+                SetLivePosition();
+                State.SetState(StateCapture.TimeshiftPlaying, true);
+            }
+            else
+            {
+                // The play/pause handler toggles, so it is called only when not already playing.
+                if (!State.HasState(StateCapture.NoTimeshiftPlaying)) // Check if already playing to avoid toggle
+                    buttonPlayPause_Click(this, e);
+            }
+            
+            if (MainForm != null && MainForm.SidebarCapture != null)
+                MainForm.SidebarCapture.ShowInstantGameviewOverlay();
+        }
+
+        private void buttonMute_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            SetMute(!Preview_Mute);
+        }
+
+        private void buttonTogglePreview_Click(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left)
+                return;
+
+            DisablePreview(!Preview_Disabled);
+        }
+
+        /// <summary>
+        /// Trackbar timeshift events
+        /// </summary>
+
+        private void imageTrackBarTimeshift_MouseDown(object sender, MouseEventArgs e)
+        {
+            // While dragging, sound is muted and the player is given speed -1. On release, the
+            // previous speed is restored; sound is unmuted only when the preview is on.
+            aar = true;
+
+            GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(true);
+            GameCaptureApp.VideoCaptureAPI.Player_SetSpeed(-1);
+        }
+
+        private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
+        {
+            Player_SetSpeed(abl);
+            if (!Config.current.Preview_DisablePreview)
+                GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(Config.current.Preview_MuteSound);
+
+            aar = false;
+        }
+
+        private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
+        {
+            imageTrackBarTimeshift_UpdateText();
+            yx.ProgressValue = yx.Value;
+            // While aba is set, the value is being changed by code, so the delay is not sent back
+            // to the API and no feedback loop forms.
+            if (aba) return;
+            if (!DesignMode)
+            {
+                // The trackbar's right end is the live edge, so the delay sent to the API is the
+                // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
+                // delay is 15000 ms.
+                GameCaptureApp.VideoCaptureAPI.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
+            }
+
+            var needsUpdate = State.HasState(StateCapture.Timeshifting) && State.HasState(StateCapture.SufficientDiskSpace) == false;
+            if (!needsUpdate) return;
+
+            // Setting Timeshifting again with the third argument re-raises the state while disk
+            // space is low, so the control bar is refreshed after a seek.
+            State.SetState(StateCapture.Timeshifting, true, true);
+        }
+    }
+}

@@ -1,0 +1,738 @@
+namespace GameCapture.GameCaptureUI
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Drawing;
+    using System.IO;
+    using System.Windows.Forms;
+    using GameCapture.Controls;
+    using GameCapture.Controls.WPF;
+    using System.ComponentModel;
+    using System.Linq;
+    using GameCapture.Models;
+    using Obvoto.VideoCapture;
+    using Obvoto.BaseClasses;
+    using Obvoto.BaseClasses.UI;
+
+    public partial class GameCaptureControlBar : UserControl, IDrawableControl
+    {
+        #region Overlays
+
+        void Overlays_SaveScene(int idx, bool doNotLoadSceneAfterSave = false)
+        {
+            lock (acf)
+            {
+                Overlays_SaveScene(idx, ace, doNotLoadSceneAfterSave);
+            }
+        }
+
+        void Overlays_SaveScene(int idx, COverlaySet setToSave, bool doNotLoadSceneAfterSave = false)
+        {
+            if (setToSave != null)
+            {
+                COverlayManager.SaveScene(idx, setToSave);
+                COverlayManager.ResetOverlaySet(setToSave.GetId());
+            }
+            else
+            {
+                // We are saving the scene, but do not have a current set...
+                COverlayManager.SaveScene(idx);
+            }
+
+            // Callers in the middle of an edit pass true to save without reloading. A reload would
+            // clear abw and stop every browser overlay.
+            if (doNotLoadSceneAfterSave)
+                return;
+
+            // ...we saved it, now reload so we always have a valid current set
+            var selected = aci;
+            SelectScene(idx, false, false);
+            aci = selected;
+
+            this.LoadSceneForSceneIndex(true);
+
+            CreateOverlayThumbnail(idx);
+        }
+
+        void Overlays_LoadScene(int idx, bool scrollToSelection)
+        {
+            // Loading is skipped while overlay switching is blocked.
+            if (!Globals.AppForm.MainForm.blockOverlaySwitching)
+            {
+                Overlays_LoadScene(idx, true, scrollToSelection);
+            }
+        }
+
+        void Overlays_LoadScene(int idx, bool applyImediately, bool scrollToSelection)
+        {
+            // Returns without changing anything while the stream command is disabled.
+            if (!Globals.Settings.Application_EnableStreamCommand)
+                return;
+
+            Globals.videoCaptureAPI.TraceIn(this.Name, "Overlays_LoadScene");
+
+            // first remove all current overlays
+            foreach (OverlayWindow o in abw) o.ResetParentControlBar(null);
+            abw.Clear();
+            foreach (BrowserOverlaySourceInfo i in abx.Where(s => (s.handle != IntPtr.Zero)))
+            {
+                Globals.videoCaptureAPI.BrowserOverlay_Stop(i.handle);
+            }
+            abx.Clear();
+            EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+            bool doSetSceneFromTempEditOverlaySet = true;
+
+            bool success = false;
+            lock (acf)
+            {
+                // The previous set is disposed before a new one is made, all under the acf lock.
+                if (ace != null)
+                {
+                    ace.Dispose();
+                    ace = null;
+                }
+                ace = new COverlaySet();
+                success = COverlayManager.LoadScene(idx, canvasSize, ace, applyImediately);
+            }
+
+            if (success)
+            {
+                // Preview overlays are hidden while the scene holds a webcam. They are shown again
+                // from the scene-created callback unless edit mode is active.
+                if (ace.ContainsWebcam())
+                    Globals.videoCaptureAPI.Preview_ShowOverlays(false);
+
+                Globals.videoCaptureAPI.Webcam_TrackEnable(ace.ContainsWebcam());
+                doSetSceneFromTempEditOverlaySet = false;
+
+                ace.Dump("Overlays ("+idx+")");
+            }
+            else
+            {
+                // If there is no overlay set left, then reset the current one.
+                ace = null;
+            }
+
+            // SelectScene sets the scene from the temp set only when loading failed.
+            SelectScene(idx, doSetSceneFromTempEditOverlaySet, scrollToSelection);
+
+            if (!doSetSceneFromTempEditOverlaySet)
+            {
+                // Set the Scene from the loaded overlay set
+                SetSceneFromTempEditOverlaySet(() =>
+                {
+                    if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+                        Globals.videoCaptureAPI.Preview_ShowOverlays(true);
+                });
+
+            }
+            else
+            {
+                Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Info, "No overlays defined for Scene " + idx + ", recreating basic Scene");
+                // A failed load falls back to the basic game-video scene.
+                Overlays_ResetScene();
+            }
+            Globals.videoCaptureAPI.TraceOut(this.Name, "Overlays_LoadScene");
+        }
+
+        void ResetCurrentScene(bool allowUndo = false)
+        {
+            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetCurrentScene");
+
+            if (zn != null)
+            {
+                // An undo snapshot is taken only while acm is null, so repeated resets keep the
+                // first snapshot.
+                if (acm == null
+                   && (allowUndo == true)
+                  )
+                {
+                    acm = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+                    // The snapshot is loaded from scene aby without applying it.
+                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                }
+                this.ResetOverlayScene(zn.SelectedIndex);
+            }
+            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetCurrentScene");
+        }
+
+        public void ResetOverlayScene(int index)
+        {
+            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetOverlayScene:" + index.ToString());
+            // Resetting is only done in overlay edit mode; otherwise nothing changes.
+            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+                return;
+
+            COverlaySet overlaySet = new COverlaySet();
+            System.Drawing.Size canvasSize = new System.Drawing.Size(abu.videoWidth, abu.videoHeight);
+            Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
+            COverlayManager.SaveScene(index, overlaySet);
+            CreateOverlayThumbnail(index);
+            // Reload and show the panel only when the reset scene is the one currently selected.
+            if (zn != null && index == zn.SelectedIndex) 
+            {
+                Overlays_LoadScene(index, true, false);
+                
+                SetSceneFromTempEditOverlaySet(() =>
+                {
+                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
+                });
+            }
+
+            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetOverlayScene");
+        }
+
+        void ResetCurrentSceneToDefault(bool allowUndo = false)
+        {
+            if (allowUndo)
+            {
+                if (acm == null)
+                {
+                    acm = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                }
+            }
+            ResetSceneToDefault(aby);
+        }
+
+        public void ResetSceneToDefault(int index)
+        {
+            // Only reset while in "Edit Overlays" mode.
+            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+                return;
+
+            // Valid indexes are 0 to OVERLAYS_MAX_SCENES - 1; anything else is ignored.
+            if (index >= 0 && index < GameCaptureGlobals.OVERLAYS_MAX_SCENES)
+            {
+                // Copy the default overlays over the current overlay scene setting
+                Globals.CopyDefaultOverlayScene(index);
+
+                if (index == aby)
+                {
+                    ace = null;
+
+                    if (abw != null)
+                    {
+                        // Windows are collected first and removed in a second pass, so abw is not
+                        // changed while it is being enumerated.
+                        List<OverlayWindow> toRemove = new List<OverlayWindow>();
+
+                        foreach (OverlayWindow o in abw)
+                        {
+                            o.ResetParentControlBar(null);
+                            toRemove.Add(o);
+                        }
+
+                        foreach (OverlayWindow o in toRemove)
+                            RemoveOverlayWindow(o);
+                    }
+
+                    abw.Clear();
+                    Overlays_LoadScene(index, true, false);
+
+                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
+                }
+                else
+                {
+                    // load the default overlays to Scene index
+					COverlayManager.LoadScene(index
+                                             , new EGCSize(abu.videoWidth
+                                                          ,abu.videoHeight)
+                                             , new COverlaySet()
+                                             , false);
+                }
+
+                CreateOverlayThumbnail(index);
+            }
+        }
+
+        void SetSceneFromTempEditOverlaySet(VoidDelegate sceneCreatedDelegate)
+        {
+            if (ace == null)
+                return;
+
+            bool gameVideoFound = false;
+
+            uint videoIndex = 0;
+
+            lock (acf)
+            {
+                // Webcam overlays are not added inside the loop. Only the index of the last one is
+                // kept and added after the loop, after browser and image windows.
+                for (uint overlayIndex = 0; overlayIndex < ace.GetCount(); overlayIndex++)
+                {
+                    COverlay overlay = new COverlay();
+
+                    ace.GetOverlayAt(overlayIndex, overlay);
+
+                    uint overlayId = overlay.GetId();
+                    COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
+
+                    if (overlay.IsWebcam())
+                    {
+                        gameVideoFound = true;
+                        videoIndex = overlayIndex;
+                    }
+                    else if (source.IsBrowserSource())
+                    {
+                        AddOverlayWindowBrowser(overlay, false, false);
+                    }
+                    else if (source.mType == OverlayType.OverlayType_Image)
+                    {
+                        AddOverlayWindowImage(overlay);
+                    }
+                    overlay.Dispose(); overlay = null;
+                }
+            }
+
+            foreach (OverlayWindow ow in abw)
+            {
+                // Each window updates the overlay set on its own BackgroundWorker, and nothing
+                // waits for these to finish.
+                BackgroundWorker worker = new BackgroundWorker();
+                worker.DoWork += (sender, e) =>
+                {
+                    ow.UpdateCurrentOverlaySet();
+                };
+                worker.RunWorkerAsync();
+            }
+            if (gameVideoFound)
+            {
+                COverlay overlay = new COverlay();
+                ace.GetOverlayAt(videoIndex, overlay);
+                if (overlay != null)
+                {
+                    // The callback runs from the webcam-added notification, which may come after
+                    // webcam activation. Without a webcam it runs at once.
+                    AddOverlayWindowWebcam(overlay, (added) =>
+                    {
+                        if (sceneCreatedDelegate != null)
+                            sceneCreatedDelegate();
+                    });
+                }
+            }
+            else
+            {
+                if (sceneCreatedDelegate != null)
+                    sceneCreatedDelegate();
+            }
+
+        }
+
+
+
+
+        void AddOverlayWindowBrowser(COverlay overlay, bool isEdited, bool updateOverlaySet = true)
+        {
+            COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
+            if (source == null)
+                return;
+
+            // The body runs once; break leaves after the browser start, so the source is always
+            // disposed afterwards.
+            while (true)
+            {
+                OverlayWindow overlayWindow = null;
+                VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS settings = default(VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS);
+
+                try
+                {
+                    uint overlayId = overlay.GetId();
+
+                    // When the size is not locked, the window can be resized and gets
+                    // aspect-change and reload handlers. A locked size gets a fixed window with
+                    // refresh only.
+                    if (source.mSizeLocked == 0)
+                        overlayWindow = new OverlayWindow(this,
+                                  overlayId,
+                                  OverlayWindowClosed,
+                                  false,
+                                  true,
+                                  BrowserOverlayAspectSizeChanged,
+                                  RefreshBrowser,
+                                  ReloadBrowser,
+                                  false);
+                    else
+                        overlayWindow = new OverlayWindow(this, overlayId, OverlayWindowClosed, false, false, null, RefreshBrowser, null, true);
+
+                    string imagePath = source.GetResourcePath();
+                    // ChatBot sources use their resource path as is. Others are resolved against
+                    // the template or custom-template folder, with parameters appended that
+                    // include the scene JSON name as -WC=.
+                    if (source.mVideoType != VideoOverlayType.VideoOverlayType_ChatBot)
+                    {
+                        string scenepath = COverlayManager.GetSceneJSONFileName(aby);
+                        string localOverlayFolder = "";
+                        if (source.mVideoType != VideoOverlayType.VideoOverlayType_Overlay_Custom)
+                            localOverlayFolder = GetOverlayTemplatesFolder();
+                        else
+                            localOverlayFolder = GetOverlayCustomTemplatesFolder();
+                        string parameters = "";
+                        parameters = COverlayManager.CreateHTMLParameters(overlayId, true, "-WC=" + scenepath);
+                        imagePath = Path.Combine(localOverlayFolder, source.GetResourcePath()) + parameters;
+                    }
+
+                    OverlayPresenter presenter;
+                    settings = CreateAndAddBrowserSource(overlayId,
+                               (uint)source.mOriginalSizePixel.width,
+                               (uint)source.mOriginalSizePixel.height,
+                               imagePath,
+                               out presenter);
+
+                    overlayWindow.D3DImage = presenter.D3DImage;
+                    presenter.LivePreviewEnabled = abq;
+                    overlayWindow.overlayPresenter = presenter;
+                    overlayWindow.overlaySourceInfoID = settings.overlaySettings.uniqueId;
+                }
+                catch (Exception ex)
+                {
+                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, ex.Message);
+                }
+
+                // Windows are added only when construction succeeded; errors above are only
+                // traced.
+                if (overlayWindow != null)
+                {
+                    if (updateOverlaySet)
+                    {
+                        overlayWindow.UpdateCurrentOverlaySet();
+                    }
+                    abw.Add(overlayWindow);
+                    // An edited overlay is marked dirty, added to the panel, and saved to the
+                    // current scene without reloading it.
+                    if (isEdited)
+                    {
+                        overlayWindow.IsDirty = true;
+                        if ((Globals.AppForm != null) && (Globals.AppForm.MainForm != null)
+                            && (Globals.AppForm.MainForm.OverlayPanel != null))
+                            Globals.AppForm.MainForm.OverlayPanel.AddOverlay(overlayWindow);
+
+                        UpdateOverlayWindows();
+                        Overlays_SaveScene(aby, true);
+                    }
+                }
+
+                // start the overlay browser
+                Globals.videoCaptureAPI.BrowserOverlay_Start(ref settings);
+                break;
+            }
+            source.Dispose(); source = null;
+        }
+
+        
+        bool AddOverlayWindowWebcam(COverlay overlay, BoolDelegate webcamOverlayAddedDelegate)
+        {
+            COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
+            if (source == null)
+                return false;
+
+            StringDelegate notifyGVUD = (webcamId) =>
+            {
+                foreach (OverlayWindow overlayWindow in abw)
+                {
+                    COverlay overlay1 = new COverlay();
+                    overlayWindow.GetCurrentOverlay(overlay1);
+                    if (overlay1 != null)
+                    {
+                        COverlaySourceWindows source1 = overlay1.GetOverlaySourceForUI();
+                        if (source1 != null && source1.mWebcamId == webcamId)
+                        {
+                            EGCRect vrect;
+                            // Center and size are normalized, so scaling by 100 and rounding gives
+                            // hundredths of the canvas as integers. For example, center x 0.25
+                            // becomes 25 and width 0.2 becomes 20.
+                            vrect.X = (int)Math.Round(overlay1.mCenter.x * 100);
+                            vrect.Y = (int)Math.Round(overlay1.mCenter.y * 100);
+                            vrect.Width = (int)Math.Round(overlay1.mSize.width * 100);
+                            vrect.Height = (int)Math.Round(overlay1.mSize.height * 100);
+                            overlayWindow.GameVideoRect = vrect;
+                        }
+                    }
+                    overlay1.Dispose(); overlay1 = null;
+                }
+
+                if (webcamOverlayAddedDelegate != null)
+                    webcamOverlayAddedDelegate(true);
+            };
+
+            bool webcamFound = false;
+            bool webcamStarted = false;
+
+            uint overlayId = ace.GetId();
+            foreach (OverlayPresenter p in abv)
+            {
+                if (p.Id == source.mWebcamId)
+                {
+                    webcamFound = true;
+                    webcamStarted = p.IsStarted;
+                    break;
+                }
+            }
+            // If no presenter matches the stored webcam id, the overlay is remapped to the first
+            // presenter and the scene is saved. With no presenters the id is kept.
+            if ((webcamFound == false) && (abv.Count() > 0))
+            {
+                lock (acf)
+                {
+                    ace.ChangeWebcamId(source.mWebcamId, abv[0].Id);
+                    if (zn != null)
+                        COverlayManager.SaveScene(zn.SelectedIndex, ace);
+                }
+                source.mWebcamId = abv[0].Id;
+                webcamStarted = abv[0].IsStarted;
+            }
+            // A webcam that is not yet started is activated first, and windows are notified only
+            // once activation reports back.
+            if ((webcamStarted == false) && (abv.Count() > 0))
+            {
+                ActivateWebcam(source.mWebcamId, (webcamId) => 
+                {
+                    notifyGVUD(webcamId);
+                });
+            }
+            else
+            {
+                 notifyGVUD(source.mWebcamId);
+            }
+                
+            source.Dispose(); source = null;
+
+            // Returns true whenever the source exists.
+            return true;
+        }
+
+        bool AddOverlayWindowImage(COverlay overlay)
+        {
+            bool rc = false;
+            COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
+
+            // The body runs once; break gives a single exit, so the source is always disposed
+            // afterwards.
+            while (true)
+            {
+                OverlayWindow overlayWindow = null;
+                try
+                {
+                    // The path is encoded with the system default code page and decoded as UTF-8;
+                    // the result is what the lookups below use.
+                    byte[] bytes = System.Text.Encoding.Default.GetBytes(source.GetResourcePath());
+                    string path1 = System.Text.Encoding.UTF8.GetString(bytes);
+
+
+                    string resourcePath = path1;
+
+                    string path = resourcePath;
+                    // Lookup order is the path as given, then the settings folder, then the image
+                    // cache. The last candidate is used even if that file does not exist either.
+                    if (!File.Exists(path))
+                        path = Path.Combine(COverlayManager.GetSettingsFolder(), resourcePath);
+
+                    if (!File.Exists(path))
+                        path = Path.Combine(COverlayManager.GetImageCacheFolder(), resourcePath);
+
+                    overlayWindow = new OverlayWindow(this, overlay.GetId(), path, false, OverlayWindowClosed, null);
+
+                    
+                }
+                catch (Exception ex)
+                {
+                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, "No overlays defined for Scene " + ex.Message);
+                }
+
+                if (overlayWindow != null)
+                {
+                    overlayWindow.UpdateCurrentOverlaySet();
+                    abw.Add(overlayWindow);
+                }
+                break;
+            }
+            source.Dispose(); source = null;
+            return rc;
+        }
+
+        void Overlays_ResetScene()
+        {
+            if (ace == null)
+                return;
+
+            lock (acf)
+            {
+                COverlayManager.ResetOverlaySet(ace.GetId());
+            }
+
+            // Basic overlays are not created while the video width is not positive.
+            if (abu.videoWidth <= 0)
+                return;
+            
+            Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
+        }
+
+        void Overlays_CreateBasicOverlays(System.Drawing.Size canvasSize)
+        {
+            lock (acf)
+            {
+                Overlays_CreateBasicOverlays(canvasSize, ref ace);
+            }
+        }
+
+        void Overlays_CreateBasicOverlays(System.Drawing.Size canvasSize, ref COverlaySet overlaySet)
+        {
+            // The basic scene is a game video overlay at z-order 0 and a game-video webcam at
+            // z-order 1. Both have normalized size 1 x 1, which fills the canvas.
+            COverlaySourceWindows gameCaptureOverlayWindowsSource = new COverlaySourceWindows(OverlayType.OverlayType_GameVideo, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
+            COverlay gameCaptureOverlay = new COverlay(gameCaptureOverlayWindowsSource);
+            gameCaptureOverlay.mZOrder = 0;
+            gameCaptureOverlay.mSize = new EGCSize(1, 1);
+            gameCaptureOverlay.mFriendlyName = acy;
+
+            COverlaySourceWindows text1OverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
+            text1OverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
+            text1OverlaySource.mVideoType = VideoOverlayType.VideoOverlayType_GameVideo;
+            COverlay text1Overlay = new COverlay(text1OverlaySource);
+            text1Overlay.mZOrder = 1;
+            text1Overlay.mSize = new EGCSize(1, 1);
+            text1Overlay.mFriendlyName = acz;
+
+            // A fresh set replaces whatever the ref parameter held.
+            overlaySet = new COverlaySet();
+            overlaySet.Add(gameCaptureOverlay);
+            overlaySet.Add(text1Overlay);
+
+            // The ids of the two basic overlays are kept in adb and adc.
+            adb = gameCaptureOverlay.GetId();
+            adc = text1Overlay.GetId();
+
+            // The local wrappers are disposed once they have been added to the set.
+            gameCaptureOverlayWindowsSource.Dispose(); gameCaptureOverlayWindowsSource = null;
+            gameCaptureOverlay.Dispose(); gameCaptureOverlay = null;
+            text1OverlaySource.Dispose(); text1OverlaySource = null;
+            text1Overlay.Dispose(); text1Overlay = null;
+        }
+
+        COverlay Overlays_CreateWebcamOverlay(OverlayPresenter webcamPresenter)
+        {
+            // This point is passed as the overlay center, not as a corner.
+            EGCPoint origin = new EGCPoint(.1, .1);
+            EGCSize size = new EGCSize(.2, .2);
+            return Overlays_CreateWebcamOverlay(webcamPresenter, origin, size);
+        }
+
+        COverlay Overlays_CreateWebcamOverlay(OverlayPresenter webcamPresenter, EGCPoint overlayCenter, EGCSize overlaySize, double overlayAspectRatio = -1)
+        {
+            switch (webcamPresenter.Format.aspectRatio)
+            {
+                case VideoCapture_AspectRatio.VideoCapture_AspectRatio_16to9:
+                    // -1 means the caller gave no ratio, so the format's ratio is used; a ratio
+                    // passed in always wins. Every format other than 16:9 falls back to 4:3.
+                    overlayAspectRatio = (overlayAspectRatio == -1) ? 16.0 / 9.0 : overlayAspectRatio;
+                    break;
+                default:
+                    overlayAspectRatio = (overlayAspectRatio == -1) ? 4.0 / 3.0 : overlayAspectRatio;
+                    break;
+            }
+
+            EGCSize overlaySourceSize = new EGCSize();
+
+            if (Globals.Settings != null)
+            {
+                overlaySourceSize.height = (int)Globals.Settings.Webcam_Height;
+                // Width follows from the configured height and the aspect ratio. For example,
+                // Webcam_Height 480 gives 853.33 at 16:9 and 640 at 4:3. With no Settings the
+                // source size keeps its default values.
+                overlaySourceSize.width = overlaySourceSize.height * overlayAspectRatio;
+            }
+
+            EGCSize webcamFormat = new EGCSize();
+
+            webcamFormat.width = webcamPresenter.Format.videoWidth;
+            webcamFormat.height = webcamPresenter.Format.videoHeight;
+
+            COverlaySourceWindows webcamOverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, overlaySourceSize, webcamPresenter.Format.nBits);
+            webcamOverlaySource.mWebcamId = webcamPresenter.Id;
+            webcamOverlaySource.mVideoType = VideoOverlayType.VideoOverlayType_Webcam;
+
+            COverlay webcamOverlay = new COverlay(webcamOverlaySource);
+            // The z-order is taken from the overlay id.
+            webcamOverlay.mZOrder = (int)webcamOverlay.GetId();
+            webcamOverlay.mSize = overlaySize;
+            webcamOverlay.SetSourceSize(webcamFormat);
+            webcamOverlay.mCenter = overlayCenter;
+            webcamOverlay.mAspectRatio = overlayAspectRatio;
+            webcamOverlay.mFriendlyName = acx;
+
+            lock (acf)
+            {
+                // If ace is null, the overlay is still returned but is not added to any set.
+                if (ace != null)
+                    ace.Add(webcamOverlay);
+            }
+
+            return webcamOverlay;
+        }
+
+        COverlay Overlays_CreateImageOverlay(string imagePath, EGCPoint originPoint = null)
+        {
+            // The image source starts with a zero size.
+            EGCSize imageSize = new EGCSize(0, 0);
+
+            COverlaySourceWindows imageSource = new COverlaySourceWindows(imagePath, imageSize);
+
+            COverlay imageOverlay = new COverlay(imageSource);
+            imageOverlay.mZOrder = (int)imageOverlay.GetId();
+            imageOverlay.mSize = new EGCSize(.2, .2);
+
+            // With no point given, the image is centered on the canvas at 0.5, 0.5.
+            if (originPoint == null)
+                imageOverlay.mCenter = new EGCPoint(.5, .5);
+            else
+                imageOverlay.mCenter = originPoint;
+
+            imageOverlay.mFriendlyName = Path.GetFileName(imagePath);
+
+            lock (acf)
+            {
+                if (ace != null)
+                    ace.Add(imageOverlay);
+            }
+
+            return imageOverlay;
+        }
+
+        bool Overlay_GetEffectSettings(OverlayPresenter overlayPresenter, out VideoCapture_NormalizedRect croppingRect, out bool useEffects, out VideoCapture_OverlayEffects effects)
+        {
+            croppingRect = new Obvoto.VideoCapture.VideoCapture_NormalizedRect();
+            useEffects = false;
+            effects = new Obvoto.VideoCapture.VideoCapture_OverlayEffects();
+            // The out values, including the ChromaKey array, are filled before the null check, so
+            // callers get them even when false is returned.
+            effects.ChromaKey = new float[4];
+            if (overlayPresenter == null)
+                return false;
+
+            croppingRect.left = (float)overlayPresenter.Cropping.origin.x;
+            croppingRect.top = (float)overlayPresenter.Cropping.origin.y;
+            // Right and bottom are the origin plus the size. For example, origin 0.1 with width
+            // 0.5 gives right 0.6.
+            croppingRect.right = croppingRect.left + (float)overlayPresenter.Cropping.size.width;
+            croppingRect.bottom = croppingRect.top + (float)overlayPresenter.Cropping.size.height;
+            useEffects = overlayPresenter.UseEffects;
+            effects.UseChromaKey = overlayPresenter.Effectparamters.UseChromaKey;
+            effects.ChromaKey[0] = overlayPresenter.Effectparamters.ChromaKey.x;
+            effects.ChromaKey[1] = overlayPresenter.Effectparamters.ChromaKey.y;
+            effects.ChromaKey[2] = overlayPresenter.Effectparamters.ChromaKey.z;
+            effects.ChromaKey[3] = overlayPresenter.Effectparamters.ChromaKey.w;
+            effects.Tolerance = overlayPresenter.Effectparamters.Tolerance;
+            effects.Feather = overlayPresenter.Effectparamters.Feather;
+            effects.ChromaCorrect = overlayPresenter.Effectparamters.ChromaCorrect;
+            effects.DeltaCScale = overlayPresenter.Effectparamters.DeltaCScale;
+            effects.NoTransparency = overlayPresenter.Effectparamters.NoTransparency;
+            return true;
+        }
+        #endregion
+
+
+
+    }
+}

@@ -1,0 +1,754 @@
+using System.IO;
+using Obvoto.VideoCapture;
+using System;
+using System.Threading;
+using WF = System.Windows.Forms;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.UI;
+using System.Linq;
+using WPF = System.Windows.Controls;
+using System.Text;
+using System.Web;
+using GameCapture.Controls;
+using Application = System.Windows.Application;
+using System.Windows.Media.Effects;
+using System.Windows;
+using GameCapture.Controls.WPF;
+using Microsoft.WindowsAPICodePack.Taskbar;
+using Obvoto.BaseClasses;
+using System.Management;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using GameCapture.FloatingPanels;
+using Microsoft.ApplicationInsights;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureControlBar : WF.UserControl, GameCapture.Controls.IDrawableControl
+    {
+        public static CustomOverlayTemplateDescriptorVector GetOverlayTemplates()
+        {
+            CustomOverlayTemplateDescriptorVector templates = new CustomOverlayTemplateDescriptorVector();
+
+            string inPath1 = GetOverlayCustomTemplatesFolder();
+            CustomOverlayTemplateManager m1 = new CustomOverlayTemplateManager(inPath1);
+            templates = m1.GetTemplates(); 
+
+            return templates;
+        }
+
+        private void SelectScene(int idx, bool isEmptyScene, bool scrollToSelection = false)
+        {
+            if (zn == null) return;            
+            if (acb) return;
+            if (ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null)
+            {
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "SelectScene");
+                // Re-entrancy guard: setting the selected index below raises selection events that
+                // can call back into SelectScene, and this flag makes those nested calls return at
+                // once until the flag is cleared near the end.
+                acb = true;
+                aby = idx;
+                SetLivePosition();
+                ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = idx;
+                // ScrollToSelection is forced on only for the single assignment of SelectedIndex
+                // and then restored, so a caller asking for a scroll does not change the panel's
+                // own setting.
+                bool scrollState = zn.ScrollToSelection;
+                if(scrollToSelection) zn.ScrollToSelection = true;
+                zn.SelectedIndex = idx;
+                if(scrollToSelection) zn.ScrollToSelection = scrollState;
+                // Clears the remembered webcam window, location, size and aspect ratio; -1 marks
+                // each as unset so the next webcam preview loads from its preset instead of the
+                // previous scene's geometry.
+                aci = null;
+                acj = new EGCPoint(-1, -1);
+                ack = new EGCSize(-1, -1);
+                acl = -1;
+                //trace timeline
+                StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
+                acb = false;
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "SelectScene");
+            }
+        }
+
+        private void ReloadScene()
+        {
+            // Deferred through BeginInvoke so the reload runs on the UI thread after the current
+            // message finishes, which lets PasteScene return before the scene is reselected and
+            // loaded.
+            this.BeginInvoke((MethodInvoker)(() => {
+                // Only reloads when a scene is selected; -1 means the canvas is empty and there is
+                // nothing to reload.
+                if(aby > -1)
+                {
+                    SelectScene(aby, false, false);
+                    Overlays_LoadScene(aby, true, false);
+                } 
+            })); 
+        }
+
+        private void StoreOverlayTimelineEvent(bool isEmptyScene, bool newTimeline)
+        {
+            {
+                GameCaptureControlBar m_this = this;
+                // Set before the timestamp request so the delegate below sees the flag and does
+                // not issue a second Player_GetPlaybackState for the same selection.
+                acc = true;
+                //get timestamp from capture implementation
+                if (ApplicationManager.Instance.Application_EnableTimeshift)
+                {
+                    ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                    //we finalize the operation when we get the message log confirming that we have an updated timestamp
+                }
+                // The delegate is only stored here, not run; whoever calls storeTimeLineDelegate
+                // runs it later, under the same lock as the scene data.
+                VoidDelegate d = () =>
+                {
+                    lock (m_this.acf)
+                    {
+                        if (zn == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
+                        // This check can never log usefully: if Instance is null, the LogEvent
+                        // argument dereferences it first and throws.
+                        if (ApplicationManager.Instance == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
+                        if (ApplicationManager.Instance.OverlayImages == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance.OverlayImages null");
+                        if (ace == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
+                        // The request is skipped whenever any of the four objects is null, even
+                        // though the checks above only log and do not return.
+                        bool contextOK = zn != null && ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null && ace != null;
+                        bool reallyIgnore = acc;
+                        if (!contextOK) reallyIgnore = true;
+                        if (!reallyIgnore)
+                        {
+                            acc = true;
+                            if (ApplicationManager.Instance.Application_EnableTimeshift)
+                            {
+                                ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                            }
+                        }
+                    }
+                };
+                storeTimeLineDelegate = new VoidDelegate(d);
+            }
+        }
+
+        private void CreateOverlayThumbnail(int idx)
+        {
+            try
+            {
+                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateOverlayThumbnail(idx);
+            }
+            catch (Exception e)
+            {
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
+            }
+        }
+
+        private void CreateAllOverlayThumbnails()
+        {
+            try
+            {
+                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateAllOverlayThumbnails(GameCaptureGlobals.OVERLAYS_MAX_SCENES);                
+            }
+            catch (Exception e)
+            {
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
+            }
+        }
+
+        private void RemoveOverlayWindow(GameCapture.Controls.WPF.OverlayWindow overlayWindow)
+        {
+            if (overlayWindow != null)
+            {
+                if (ace != null) ace.Remove(overlayWindow.OverlayId);
+                // Detaches the window from this control bar before it leaves the panel and overlay
+                // manager, then it is hidden, dropped from abw, its browser stopped, and only last
+                // disposed, so no step runs on a disposed window.
+                overlayWindow.ResetParentControlBar(null);
+                //remove this overlay from overlaypanel
+                GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
+                if(p != null) p.RemoveOverlay(overlayWindow);
+                COverlayManager.RemoveOverlay(overlayWindow.OverlayId);
+                overlayWindow.Visibility = System.Windows.Visibility.Collapsed;
+                abw.Remove(overlayWindow);
+                StopBrowserForOverlayWindow(overlayWindow);
+                overlayWindow.Dispose();
+            }
+        }
+
+        private void RemoveAllWebcamOverlayWindows()
+        {
+            // Without an overlay set no webcam can be mapped to an overlay id, so there is nothing
+            // to remove.
+            if (ace == null) return;
+
+            foreach (OverlayPresenter webcam in abv)
+            {
+                //remove window for overlay from current presenter list
+                uint overlayID = ace.GetOverlayIDForWebcam(webcam.Id);
+                {
+                    GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
+                    if (p != null)
+                    {
+                        // Live preview is turned off before the window is removed so the presenter
+                        // does not keep feeding a window being torn down.
+                        webcam.LivePreviewEnabled = false;
+                        GameCapture.Controls.WPF.OverlayWindow w = p.GetOverlayForId(overlayID);
+                        RemoveOverlayWindow(w);
+                    }
+                }
+            }
+        }
+
+        private System.Windows.Forms.DialogResult SceneUnsavedChangesAlert()
+        {
+            // None is returned when the scene has no edits, so callers must treat None as "nothing
+            // to ask" rather than as a cancel.
+            DialogResult result = System.Windows.Forms.DialogResult.None;
+            if (IsSceneEdited())
+            {
+                ApplicationManager.Instance.target.MainForm.Activate();
+                String firstThreeButtonLabels = Loc.GetString("s_002003");
+                String sceneName = Loc.GetString("s_002003");
+                result = ApplicationManager.Instance.target.MainForm.ShowYesNoCancel("", firstThreeButtonLabels,
+                    sceneName, Loc.GetString("s_000G0M"), Loc.GetString("s_006D13"), Loc.GetString("s_000GQ2"), MessageBoxIcon.Question, true, "s_002003");
+            }
+            return result;
+        }        
+
+        private void EnableOverlayEditing(bool enable)
+        {
+            // The editing controls are only toggled when abs is set; otherwise their Enabled state
+            // is left untouched.
+            if (abs)
+            {
+                aak.Enabled = enable;
+                zq.Enabled = enable;
+                zp.Enabled = enable;
+                aaq.Enabled = enable;
+            }
+        }
+        public void EnableStreamCommandUI(bool show, bool initial = false)
+        {
+            // The initial call always applies the state, even if abr already matches, so the
+            // controls are set at least once at startup.
+            if (abr == show && !initial)
+            {
+                return;
+            }
+            abr = show;
+            zu.Visible = show;
+            aab.Visible = show;
+            zq.Visible = show;
+            aak.Visible = show;
+            if (!show)
+            {
+                // Remembers the selected scene before the canvas is emptied, so turning the stream
+                // command back on restores it; -1 in abt means nothing is stored.
+                abt = ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene;
+                Overlays_LoadScene(-1, true);//empty canvas
+                ApplicationManager.Instance.Application_EnableStreamCommand = false;
+                ApplicationManager.Instance.target.MainForm.CollapseControlBar(true);
+                ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                StopWebcam(false);
+            }
+            else
+            {
+                if (!initial)
+                {//by default scene and collapse flags are set in config file. Adjust them to the expected new state only in user driven changes of capture.
+                    ApplicationManager.Instance.Application_EnableStreamCommand = true;
+                    if(abt != -1)
+                    {
+                        ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = abt;
+                        aby = abt;
+                        abt = -1;
+                    }
+                    aca = false;
+                    //force the refresh of output capture format (which in turn loads the scene)
+                    ApplicationManager.Instance.VideoCaptureApiEx.Capture_GetOutputFormat();
+                    ApplicationManager.Instance.target.MainForm.CollapseControlBar(ApplicationManager.Instance.Application_ControlBarCollpased);
+                    ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                }                
+            }
+        }
+
+        public static string GetExtensionsFromStringList(List<string> extensions)
+        {
+            string extension = "";
+            // Each entry becomes "*.ext, "; for ["png","jpg"] the result is "*.png, *.jpg," after
+            // the final character is cut.
+            foreach (string ext in extensions)
+                extension = extension + "*." + ext + ", ";
+            // Only the trailing space is removed, so a non-empty result still ends with a comma;
+            // an empty list gives an empty string.
+            if (extension.Length > 0)
+                extension = extension.Substring(0, extension.Length - 1);
+            return extension;
+        }
+
+        private void AdjustAspectRatio(double newAspectRatio)
+        {
+            lock (acf)
+            {
+                if (ace != null && aby > -1)
+                {
+                    double oldGameAspectRatio = ace.GetGameAspectRatio();
+                    double oldCanvasAspectRatio = ace.GetCanvasAspectRatio();
+
+                    Boolean changed = false;
+
+                    // Ratios are compared at three decimals by truncating: 1.7777 and 1.7779 both
+                    // become 1777 and count as equal, so tiny float noise does not force a
+                    // rebuild.
+                    if((int)(oldCanvasAspectRatio * 1000) != (int)(newAspectRatio * 1000))
+                    {
+                        changed = true;
+                        // Nested lock on acf is already held by this thread; Monitor is
+                        // re-entrant, so this does not deadlock.
+                        lock (acf)
+                        {
+                            ace.SetCanvasAspectRatio(newAspectRatio);
+                        }
+                    }
+
+                    if ((int)(oldGameAspectRatio* 1000) != (int)(newAspectRatio * 1000))
+                    {
+                        changed = true;
+                        ace.SetGameAspectRatio(newAspectRatio);
+                    }
+
+                    if (changed) 
+                    {
+                        // The scene is saved before the windows are disposed so their current
+                        // positions are written with the new aspect ratio.
+                        Overlays_SaveScene(aby, false); //the user may have changed the position/aspect ratio...
+                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+                        {
+                            StopBrowserForOverlayWindow(ow);
+                            ow.Dispose();
+                        }
+                        abw.Clear();
+                        // Reselecting the same index rebuilds the overlay windows cleared above;
+                        // it runs inside the acf lock, so SelectScene must not wait on another
+                        // thread that needs acf.
+                        SelectScene(aby, false);//force a refresh of current scene
+                    }
+                    // Stored even when nothing changed, so acn always holds the last requested
+                    // ratio once a scene is loaded.
+                    acn = newAspectRatio;
+                }
+            }
+        }
+
+        private void SelectNewWebcam(OverlayPresenter webcam)
+        {
+            if (aci != null)
+            {
+                //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
+                //the next cam preview can assume the new position.
+                acj = aci.OverlayLocationWithCropping;
+                ack = aci.OverlaySize;
+                acl = aci.OverlayAspectRatio;
+                RemoveOverlayWindow(aci);
+            }
+            // All other webcam windows are removed too, so only one webcam preview window exists
+            // after this call.
+            RemoveAllWebcamOverlayWindows();
+            if (!webcam.IsStarted)
+            {
+                EnableOverlayEditing(false);
+            }
+            NewWebcamOverlayWindow(webcam, ow =>
+            {
+                // aci is set in the callback, so it stays null until the new window has actually
+                // been created.
+                aci = ow;
+            });
+        }
+
+        private void OverlayWindowClosed(uint overlayId, string browserID = "")
+        {
+            if (ace != null)
+            {
+                if (ace.ContainsWebcamOverlay(overlayId))
+                {
+                    if (ONEWEBCAMONLY)
+                    {
+                        if (aci != null)
+                        {//if window closing is in the overlaySet, it was created by the scene machinery, not by the user.
+                            //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
+                            //the next cam preview can assume the new position.
+                            aci.OverlayAspectRatio = -1;
+                            //save overlay state permanently, not only as it was prior to dragging it around
+                            acj = aci.OverlayLocationWithCropping;
+                            ack = aci.OverlaySize;
+                            acl = aci.OverlayAspectRatio;
+                            aci = null;
+                        }
+                        //when this webcam is needed again, it will be the one displayed in the editor, by overlayPanel setup
+                        acl = -1;  //next time this cam is selected, will load from preset configuration
+
+                        string webcamID = ace.GetWebcamIDForOverlayID(overlayId);
+                        foreach (OverlayPresenter camera in abv)
+                        {
+                            if (camera.Id == webcamID)
+                                camera.LivePreviewEnabled = false;
+                        }
+                    }
+                }
+                // Called with an empty id for non-browser overlays; the overlay is removed from
+                // the set whether or not it was a webcam.
+                StopBrowserWithID(browserID);
+                lock (acf)
+                {
+                    ace.Remove(overlayId);
+                }
+            }
+        }
+        
+        private void RefreshAllWindows()
+        {
+            {
+                GameCaptureControlBar m_this = this;
+                // The value is in milliseconds, so numberSeconds / 1000 is 1: the wait drops to
+                // 500 ms only when the seconds field of the time since the last capture is 0,
+                // otherwise it stays 1000 ms.
+                int numberSeconds = 1000;
+                var t = new Thread(() => { 
+                    // Adding the elapsed time to year 1 lets the seconds part be read through
+                    // DateTime.Second, which is 0 to 59 only.
+                    DateTime d = new DateTime(1, 1, 1).Add(m_this.TimeSpanSinceLastCapture());
+                    if (d.Second < numberSeconds / 1000) { numberSeconds = 500;}
+                    Thread.Sleep(numberSeconds);                    
+                   ApplicationManager.Instance.target.MainForm.BringAppToFrontShort();   
+                });//attempting to focus the app with multiple throttled Show commands and a refresh at the end
+                //fails with the exception of fixed height captures.
+                t.Start();
+            }
+        }
+
+        public void RefreshBrowser(int delayMs, String id)
+        {
+            {
+                String idR = id;
+                // The filter is lazy and runs on the worker thread after the delay, so it sees abx
+                // as it is then, not at call time.
+                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = abx.Where(element => element.handle != IntPtr.Zero);
+                var t = new Thread(() =>
+                {
+                    Thread.Sleep(delayMs);
+                    // Every window with a matching id is recaptured once per browser entry with a
+                    // window handle, so with three such entries each match is recaptured three
+                    // times.
+                    foreach (BrowserOverlaySourceInfo info in filteredinfos)
+                    {//refresh all instances of this page
+                        foreach (GameCapture.Controls.WPF.OverlayWindow w in abw)
+                        {
+                            // Runs off the UI thread; RecaptureHWNChromeBrowser is called from
+                            // this background thread.
+                            if(w.overlaySourceInfoID == idR)
+                                w.RecaptureHWNChromeBrowser();
+                        }
+                    }
+                });
+                t.Start();
+            }
+        }
+
+        public void ReloadBrowser(int delayMs, String id)
+        {
+            {
+                String idR = id;
+                // Run on a new thread so the delay in ReloadBrowser does not block the caller.
+                var t = new Thread(() =>
+                {
+                    ApplicationManager.Instance.VideoCaptureApiEx.ReloadBrowser(delayMs, idR);
+                });
+                t.Start();
+            }
+        }
+
+        public void MoveOverlayOneTowardsFront(uint overlayID)
+        {
+            lock (acf)
+            {
+                if (ace != null)
+                {
+                    ace.MoveOverlayOneTowardsFront(overlayID);
+                }
+            }
+        }
+        public void MoveOverlayOneTowardsBack(uint overlayID)
+        {
+            lock (acf)
+            {
+                if (ace != null)
+                {
+                    ace.MoveOverlayOneTowardsBack(overlayID);
+                }
+            }
+        }
+
+        public bool GetCanvasSizeAndAspectRatio(out EGCSize canvasSize, out double canvasAspectRatio)
+        {
+            lock (acf)
+            {
+                if (ace != null)
+                {
+                    canvasSize = ace.GetCanvasSize();
+                    canvasAspectRatio = ace.GetCanvasAspectRatio();
+                    return true;
+                }
+                else
+                {
+                    canvasSize = new EGCSize(-1,-1);
+                    canvasAspectRatio = -1;
+                    return false;
+                }
+            }
+        }
+        public bool GetOverlayByID(uint overlayID, out COverlay overlay)
+        {
+            lock (acf)
+            {
+                if (ace != null)
+                {
+                    // A fresh COverlay is filled by the overlay set; callers should read it only
+                    // when the method returns true.
+                    overlay = new COverlay();
+                    return ace.GetOverlayByID(overlayID, overlay);
+                }
+                else
+                {
+                    overlay = null;
+                    return false;
+                }
+            }
+        }
+
+        public static string GetOverlayTemplatesFolder()
+        {
+            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_FOLDER);
+        }
+
+        public static string GetOverlayCustomTemplatesFolder()
+        {
+            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
+        }
+
+        public void SaveScene(bool doNotLoadSceneAfterSave = false)
+        {
+            // Window positions are pushed into the overlay data first, otherwise the save would
+            // write the state from before the latest drags.
+            UpdateOverlayWindows();
+            Overlays_SaveScene(aby, doNotLoadSceneAfterSave);
+        }
+
+        public void CopyScene(int index)
+        {
+            try
+            {
+                //copy the edsx and polxml file to retain copy-paste buffer
+                string source_edsx = COverlayManager.GetSceneFilename(index);
+                string source_polxml = Path.ChangeExtension(source_edsx, GameCaptureGlobals.POLYGONS_EXTENSION);
+                string target_folder = Path.GetDirectoryName(source_edsx);
+                string target_edsx = Path.Combine(target_folder, GameCaptureGlobals.COPIED_OVERLAY_FILENAME);
+                string target_polxml = Path.Combine(target_folder, GameCaptureGlobals.COPIED_OVERLAY_POLYGONS_FILENAME);
+                if (File.Exists(source_edsx)) File.Copy(source_edsx, target_edsx, true);
+                if (File.Exists(source_polxml)) File.Copy(source_polxml, target_polxml, true);
+                // Paste items are enabled even if neither source file exists, in which case paste
+                // finds no buffer and leaves the scene unchanged.
+                acu = true;
+                foreach (WF.ToolStripMenuItem wf in acs)
+                {
+                    wf.Enabled = acu;
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        public void PasteScene(int index)
+        {
+            try
+            {
+                // Editing the target scene is ended before its files are overwritten, then the
+                // scene is reloaded from the pasted files.
+                bool reloadScene = (aby == index);
+                if (reloadScene) ActivateEditMode(false, false, true);
+                string source_edsx = COverlayManager.GetSceneFilename(index);
+                string source_polxml = Path.ChangeExtension(source_edsx, GameCaptureGlobals.POLYGONS_EXTENSION);
+                string target_folder = Path.GetDirectoryName(source_edsx);
+                string target_edsx = Path.Combine(target_folder, GameCaptureGlobals.COPIED_OVERLAY_FILENAME);
+                string target_polxml = Path.Combine(target_folder, GameCaptureGlobals.COPIED_OVERLAY_POLYGONS_FILENAME);
+                // Direction is reversed from CopyScene: the buffer files are copied over the
+                // scene's own files.
+                if (File.Exists(target_edsx)) File.Copy(target_edsx, source_edsx, true);
+                if (File.Exists(target_polxml)) File.Copy(target_polxml, source_polxml, true);
+                LoadOVThumbnail(index);
+                if (aby == index) ReloadScene();
+            }
+            catch
+            {
+
+            }
+        }
+
+        public void CopySingleOverlay(uint overlayId)
+        {
+            foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+            {
+                if(ow.IsActiveOverlay)
+                {
+                    if (ow.OverlayId == overlayId)
+                        acv = ow.GetCurrentOverlay();
+                }
+                // Paste is enabled on every window even when no overlay matched the id and acv
+                // stays unset from before.
+                ow.miPaste.IsEnabled = true;
+            }
+            if (!IsCopiedOverlayAvailable()) return;
+
+            AddPasteOverlayToOverlayPanel();
+            foreach (WF.ToolStripMenuItem wf in act)
+            {
+                wf.Enabled = true;
+            }
+        }
+
+        public void PasteSingleOverlay()
+        {
+            try
+            {
+                if (IsCopiedOverlayAvailable())
+                {
+                    // Built from the copied overlay rather than reusing acv, so repeated pastes
+                    // each add a separate overlay.
+                    COverlay newOverlay = new COverlay(acv, true);
+
+                    if (ace != null ) 
+                    {
+                        lock (acf)
+                        {                            
+                            ace.Add(newOverlay);                            
+                        }
+                    }
+                    OverlayType currentSourceType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mType;
+                    if (currentSourceType == OverlayType.VideoImageOverlay)
+                        AddOverlayWindowImage(newOverlay);
+                    else if (currentSourceType == OverlayType.Video)
+                    {
+                        VideoOverlayType vType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mVideoType;
+                        if (vType == VideoOverlayType.LBrowserWindow || vType == VideoOverlayType.LBrowserPage || vType == VideoOverlayType.ACEFBrowserPage || vType == VideoOverlayType.ChromaBrowserPage
+                            || vType == VideoOverlayType.SysBrowserPage)
+                            AddOverlayWindowBrowser(newOverlay,true, true);
+                        else if (vType == VideoOverlayType.WebCam) AddOverlayWindowWebcam(newOverlay, null); 
+                    }
+                    // Edit mode is turned off and on again so the windows are rebuilt and include
+                    // the pasted overlay.
+                    ActivateEditMode(false, true, true);
+                    ActivateEditMode(true, true, true);
+                }
+            }
+            catch
+            {
+
+            }
+        }
+
+        private void AddPasteOverlayToOverlayPanel()
+        {
+            // Replaces the whole panel context menu, so any earlier items are dropped and only the
+            // paste item remains.
+            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu = new WPF.ContextMenu() { };
+            System.Windows.Controls.MenuItem undo = new System.Windows.Controls.MenuItem() { };
+            undo.Header = Loc.GetString("s_009P51");
+            undo.Click += new System.Windows.RoutedEventHandler(OverlayPanelMenuItem_Click);
+            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu.Items.Add(undo);
+        }
+        public void AddPasteSceneMenuItemToList(WF.ToolStripMenuItem item)
+        {
+            acs.Add(item);
+        }
+
+        public void AddPasteOverlayMenuItemToList(WF.ToolStripMenuItem item)
+        {
+            act.Add(item);
+        }
+
+        public bool IsCopiedOverlayAvailable()
+        {
+            if (acv == null) return false;
+            return true;
+        }
+
+        public void SelectScene(int sceneIndex)
+        {
+            if (sceneIndex != aby)
+            {
+                Overlays_LoadScene(sceneIndex, true);
+            }
+        }
+
+        public bool SpinnerVisible
+        {
+            get { return zf.LoadingIconEnabled; }
+        }
+        
+        public bool StreamingProgressVisible
+        {
+            get { return zg.Visible; }
+        }
+        public int StreamingProgressValue
+        {
+            get { return zg.Value; }
+        }
+
+        public bool ToggleStreamingEnabled
+        {
+            get
+            {
+                if (zf == null) return false;
+                return zf.Enabled;
+            }
+        }
+
+        private void InitControls_Streaming()
+        {
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "InitControls_Streaming");
+
+            adg = new System.Windows.Forms.Timer();
+            adg.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
+            adg.Enabled = false;
+            adg.Interval = adf;
+
+            adh = new System.ComponentModel.BackgroundWorker();
+            adh.WorkerSupportsCancellation = true;
+            adh.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
+
+            adk = new System.Windows.Forms.Timer();
+            adk.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
+            adk.Enabled = false;
+            // A 100 ms tick gives ten updates a second for the LED pulse.
+            adk.Interval = 100; // millisecs
+
+            aam.AutoEllipsis = false;
+
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
+
+            ApplicationManager.Instance.ToolTip.SetToolTip(zf, Loc.GetString("s_009P53"));
+            ApplicationManager.Instance.ToolTip.SetToolTip(zj, Loc.GetString("s_009P54"));
+            ApplicationManager.Instance.ToolTip.SetToolTip(aam, Loc.GetString("s_009P55"));
+            
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Init UI buttons states");
+            UpdateControls_Streaming();
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "InitControls_Streaming");
+        }
+    }
+}

@@ -1,0 +1,632 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
+
+namespace GameCapture.GameCaptureUI
+{
+	/// <summary>
+	/// Summary description for GameCaptureControlBar.
+	/// </summary>
+	public partial class GameCaptureControlBar : UserControl, GameCapture.Controls.IDrawableControl
+	{
+		private TableLayoutPanel tableLayoutPanel1;
+		private TableLayoutPanel tableLayoutPanel2;
+		private ImageButton imageButton1;
+		private ImageTrackBar imageTrackBar1;
+		private TableLayoutPanel tableLayoutPanel3;
+		private ImageButton imageButton2;
+		private ImageButton imageButton3;
+		private ImageButton imageButton4;
+		private ImageButton imageButton5;
+		private ImageButton imageButton6;
+		private ImageButton imageButton7;
+		private ImageButton imageButton8;
+		private ImageProgressBar imageProgressBar1;
+		private PictureBox pictureBox1;
+		private AdvancedPanel advancedPanel1;
+		private AdvancedLabel advancedLabel1;
+		private TableLayoutPanel tableLayoutPanel4;
+		private TableLayoutPanel tableLayoutPanel5;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanel1;
+		private ScrollablePanel scrollablePanel1;
+		private TableLayoutPanel tableLayoutPanel6;
+		private ImageButton imageButton9;
+		private ImageButton imageButton10;
+		private TableLayoutPanel tableLayoutPanel7;
+		private TableLayoutPanel tableLayoutPanel8;
+		private AdvancedPanel advancedPanel2;
+		private ImageButton buttonTitleBarCollapse;
+		private ImageButton imageButton11;
+		private GameCapture.Controls.DisplayPanel displayPanel1;
+		private AdvancedPanel advancedPanel3;
+		private AdvancedPanel advancedPanel4;
+		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel1;
+		private AdvancedLabel advancedLabel2;
+		private AdvancedLabel advancedLabel3;
+		private AdvancedLabel advancedLabel4;
+		private AdvancedLabel advancedLabel5;
+		private AdvancedLabel advancedLabel6;
+		private TableLayoutPanel tableLayoutPanel9;
+		private AdvancedPanel advancedPanel5;
+		private AdvancedPanel advancedPanel6;
+		private AdvancedPanel advancedPanel7;
+		private TableLayoutPanel tableLayoutPanel10;
+		private AdvancedLabel advancedLabel7;
+		private ImageButton imageButton12;
+		private AdvancedLabel advancedLabel8;
+		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel2;
+		private ImageButton imageButton13;
+		private AdvancedPanel advancedPanel8;
+		private BaseClasses.UI.AdvancedButton advancedButton1;
+
+		private EGCPoint egcPoint;
+		private EGCSize egcSize;
+
+		private static List<string> staticList1;
+		private static List<string> staticList2;
+		private static List<string> staticList3;
+		private static List<string> staticList4;
+		private static string staticText1;
+		private static string staticText2;
+		private static string staticText3;
+		private static string staticText4;
+		private static uint staticUInt;
+		private static int staticInt;
+
+		public bool Collapsed
+		{
+			get
+			{
+
+				return collapsed;
+			}
+			set
+			{
+				// Check if our value has changed
+				if (this.collapsed == value)
+				{
+
+					return;
+				}
+
+				this.collapsed = value;
+				if (this.tableLayoutPanel5 != null && this.advancedTableLayoutPanel1 != null)
+				{
+					// The row holding tableLayoutPanel5 is searched for rather than fixed, so a
+					// change to the designer layout does not break collapsing. A row outside
+					// RowStyles is left alone.
+					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.tableLayoutPanel5);
+					if (row >= 0 && row < ((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles.Count)
+					{
+						// Collapsing gives the row an absolute height of 0. Expanding gives it 100
+						// percent, so it takes the remaining space.
+						if (this.collapsed)
+						{
+							((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles[row].Height = 0;
+							((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles[row].SizeType = SizeType.Absolute;
+						}
+						else
+						{
+							((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles[row].Height = 100;
+							((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles[row].SizeType = SizeType.Percent;
+						}
+					}
+				}
+				// Called from the constructor path before InitializeComponent may have run, so the
+				// controls may not exist yet; the collapsed flag is still stored.
+				if (this.imageButton10 == null)
+				{
+					return;
+				}
+				this.imageButton10.Visible = !this.collapsed;
+				this.advancedLabel7.Visible = !this.collapsed;
+			}
+		}
+
+		/// <summary>
+		/// Sum of the two panels that stay visible when collapsed, for example 40 + 32 = 72. It is
+		/// -1 when either panel is not yet created.
+		/// </summary>
+		public int CollapsedHeight
+		{
+			get
+			{
+				int num = -1;
+				if (this.tableLayoutPanel9 != null && this.tableLayoutPanel1 != null)
+				{
+					num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
+				}
+				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
+				return num;
+			}
+		}
+
+		/// <summary>
+		/// Hides Control.Height for callers that use this type. It reports the collapsed height
+		/// whenever the bar is collapsed or stream commands are disabled, and 0 in that case if
+		/// either panel is missing.
+		/// </summary>
+		public int Height
+		{
+			get
+			{
+				int num = base.Height;
+				if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
+				{
+					num = 0;
+					if (this.tableLayoutPanel9 != null && this.tableLayoutPanel1 != null)
+					{
+						num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
+					}
+				}
+				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
+				return num;
+			}
+		}
+
+		public GameCaptureFormMain MainForm
+		{
+			get
+			{
+				return this.mainForm;
+			}
+			// Moves the FormClosing subscription from the old form to the new one, so the handler
+			// is never attached twice or left on a replaced form.
+			set
+			{
+				if (this.mainForm == value)
+				{
+					return;
+				}
+				if (this.mainForm != null)
+				{
+					this.mainForm.FormClosing -= this.MainForm_FormClosing;
+				}
+				this.mainForm = value;
+				if (this.mainForm != null)
+				{
+					this.mainForm.FormClosing += this.MainForm_FormClosing;
+				}
+			}
+		}
+
+		private int fixedHeight = 0;
+		private bool flag1 = false;
+		private bool collapsed = false;
+		private GameCaptureFormMain mainForm = null;
+		/// <summary> 
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		private bool flag2 = false;
+		private PreviewDecoding previewDecoding = PreviewDecoding.Uninitialized;
+		private bool flag3 = false;
+		private int int1 = 0;
+		private int int2 = 0;
+		private av av1 = new av();
+		private av av2 = new av();
+		private bool closeRequested = false;
+		private bool flag4 = false;
+		private bool flag5 = false;
+		private bool flag6 = false;
+		private bool flag7 = false;
+		private bool flag8 = false;
+		private bool flag9 = false;
+		private bool flag10 = false;
+		private bool flag11 = false;
+		private bool flag12 = false;
+		private bool flag13 = false;
+		private System.Windows.Forms.Timer timer1 = null;
+		private System.Windows.Forms.Timer timer2 = null;
+		private int int3 = 10;
+		private long longValue1 = -1;
+		private long longValue2 = 0;
+		private long longValue3 = 0;
+		private bool flag14 = false;
+		public bool ONEWEBCAMONLY = true;
+		private bool flag15 = false;
+
+		protected OverlayWindowDelegate overlayWindowsCreated = null;
+		protected VoidDelegate storeTimeLineDelegate = null;
+
+		private bool flag16 = true;
+		private bool flag17 = true;
+		private int int4 = -1;
+
+		private VideoCapture_Format videoFormat = new VideoCapture_Format();
+		private List<OverlayPresenter> overlayPresenters = new List<OverlayPresenter>();
+		private List<GameCapture.Controls.WPF.OverlayWindow> overlayWindows = new List<GameCapture.Controls.WPF.OverlayWindow>();
+		private List<BrowserOverlaySourceInfo> browserOverlaySourceInfos = new List<BrowserOverlaySourceInfo>();
+
+		private int sceneIndex = -1;
+
+		private bool flag18 = false;
+		private bool flag19 = false;
+		private bool flag20 = false;
+		private bool flag21 = false;
+		private bool flag22 = false;
+		private COverlaySet overlaySet = null;
+
+		private object syncRoot1 = new object();
+		private object syncRoot2 = new object();
+
+		private COverlayTimeline overlayTimeline = null;
+		private GameCapture.Controls.WPF.OverlayWindow overlayWindow = null;
+		private double double1 = -1;
+		private COverlaySet originalScene = null;
+		private double double2 = -1;
+
+		public GameCapture_Cropping lastCropping = GameCapture_Cropping.None;
+
+		private List<ToolStripMenuItem> menuItems1 = new List<ToolStripMenuItem>();
+		private List<ToolStripMenuItem> menuItems2 = new List<ToolStripMenuItem>();
+		private bool flag23 = false;
+		private COverlay overlay = null;
+		private uint uintValue1 = staticUInt;
+		private uint uintValue2 = staticUInt;
+		private uint uintValue3 = staticUInt;
+		private System.Windows.Forms.Timer timer3 = null;
+		private System.ComponentModel.BackgroundWorker backgroundWorker = null;
+		private StreamingFrameRates streamingFrameRates = new StreamingFrameRates();
+		private GameCapture.Controls.WPF.PopoverWindow popoverWindow = null;
+		private System.Windows.Forms.Timer timer4 = null;
+		private bool flag24 = true;
+		private int int5 = -1;
+		private long longValue4 = 0;
+		private int int6 = 0;
+		private string text1 = "";
+		private string text2 = "";
+
+		//-------------------------------------------------------------------------------------
+		//
+		// Constructor
+		//
+		//-------------------------------------------------------------------------------------
+		public GameCaptureControlBar()
+		{
+			// Without the global context the control stays empty, with no components and no event
+			// hooks. This is what happens in the designer.
+			if (aa.cwb == null) { return; }
+			aa.cwb.TraceIn(gi.csi(44450), gi.csi(44450));
+			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44504));
+			this.InitializeComponent();
+			// This subscription is removed in MainForm_FormClosing; a bar that is never attached
+			// to a closing main form keeps the handler.
+			aa.cwh.cwo += StateCapture_StateChanged;
+			GameCaptureFormMain.UpdateControlColors(this);
+			if (aa.cwd != null)
+			{
+				this.BackColor = aa.cwd.Application_BackColor;
+				this.advancedTableLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.tableLayoutPanel5.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.scrollablePanel1.PrimaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.scrollablePanel1.SecondaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.advancedPanel6.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.advancedPanel5.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.tableLayoutPanel6.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.tableLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanel2.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.imageTrackBar1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.imageTrackBar1.ForeColor = aa.cwd.Label_TextColor_Active;
+				this.imageTrackBar1.ForeColorDisabled = aa.cwd.Label_TextColor_Disabled;
+				this.tableLayoutPanel4.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.displayPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanel7.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanel10.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.pictureBox1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedFlowLayoutPanel2.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.imageProgressBar1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedFlowLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanel8.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedPanel4.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedPanel3.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+			}
+			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44535));
+			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
+			this.advancedLabel7.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
+
+			this.overlayTimeline = new COverlayTimeline();
+			this.egcPoint = new EGCPoint(-1, -1);
+			this.egcSize = new EGCSize(-1, -1);
+
+			//Force the scrollpanel into LTR
+			this.scrollablePanel1.RightToLeft = RightToLeft.No;
+			this.displayPanel1.FontLine1 = new Font(aa.cwk, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
+			aa.cwb.BrowserOverlay_SetSizeBoundaries(aa.cwc.BrowserOverlays_MaxSizeX, aa.cwc.BrowserOverlays_MaxSizeY, aa.cwc.BrowserOverlays_MinSizeX, aa.cwc.BrowserOverlays_MinSizeY);
+			aa.cwb.Webcam_SetMaxHeight(aa.cwc.Webcam_MaxVideoHeight);
+			aa.cwb.TraceOut(gi.csi(44450), gi.csi(44450));
+		}
+
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+		}
+
+		private void GameCaptureControlBar_Load(object sender, EventArgs e)
+		{
+			// Layout stays suspended while the APIs and controls are set up, so sizing runs once
+			// with the final state.
+			this.SuspendLayout();
+			// The APIs are started before the controls are set up, and the controls' Init methods
+			// run after Collapsed is applied.
+			this.InitApi_Overlays();
+			this.InitApi_Capture();
+			this.InitApi_Streaming();
+			this.InitApi_Commentary();
+			aa.cwj.SetToolTip(this.imageButton10, Loc.GetString(gi.csi(44513)));
+			aa.cwj.SetToolTip(this.imageButton9, Loc.GetString(gi.csi(44581)));
+			if (aa.cwc.Application_ControlBarCollpased)
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+			else
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+			aa.cwj.SetToolTip(this.imageButton2, Loc.GetString(gi.csi(44746)));
+			aa.cwj.SetToolTip(this.imageButton5, Loc.GetString(gi.csi(44825)));
+			aa.cwj.SetToolTip(this.imageButton4, Loc.GetString(gi.csi(44838)));
+			aa.cwj.SetToolTip(this.imageButton3, Loc.GetString(gi.csi(44916)));
+			aa.cwj.SetToolTip(this.imageButton7, Loc.GetString(gi.csi(44957)));
+			aa.cwj.SetToolTip(this.imageButton6, Loc.GetString(gi.csi(44972)));
+			aa.cwj.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(44994)));
+			aa.cwj.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(45035)));
+			// Uses the Collapsed setter so the row and button visibility match the saved setting
+			// before the sizing updates run.
+			this.Collapsed = aa.cwc.Application_ControlBarCollpased;
+			// Blending is switched off so the checked state changes without the transition effect,
+			// then switched back on.
+			this.buttonTitleBarCollapse.EnableBlend = false;
+			this.buttonTitleBarCollapse.Checked = aa.cwc.Application_ControlBarCollpased;
+			this.buttonTitleBarCollapse.EnableBlend = true;
+			this.InitControls_Overlays();
+			this.InitControls_Capture();
+			this.InitControls_Streaming();
+			this.InitControls_Commentary();
+			this.UpdateDisplaySizing();
+			this.UpdateScenesSizing();
+			this.ResumeLayout();
+		}
+
+		//-------------------------------------------------------------------------------------
+		//
+		// State Capture StateChanged event
+		//
+		//-------------------------------------------------------------------------------------
+		private void StateCapture_StateChanged(int state)
+		{
+			this.UpdateControls_Capture();
+			this.UpdateControls_Overlays();
+			this.UpdateControls_Streaming();
+			this.UpdateControls_Commentary();
+			this.UpdateDisplaySizing();
+			this.UpdateScenesSizing();
+		}
+
+		//-------------------------------------------------------------------------------------
+		//
+		// Catch Main Form closing to release controls and api
+		//
+		//-------------------------------------------------------------------------------------	
+		private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// Controls are released before their APIs, and only then is the handler unhooked from
+			// both the form and the state events.
+			this.ReleaseControls_Overlays();
+			this.ReleaseControls_Capture();
+			this.ReleaseControls_Streaming();
+			this.ReleaseControls_Commentary();
+			this.ReleaseApi_Overlays();
+			this.ReleaseApi_Capture();
+			this.ReleaseApi_Streaming();
+			this.ReleaseApi_Commentary();
+			// Unhooks through the global main form, not the mainForm field set by MainForm.
+			if (aa.cwf.MainForm != null) { aa.cwf.MainForm.FormClosing -= this.MainForm_FormClosing; }
+			aa.cwh.cwo -= StateCapture_StateChanged;
+			this.Library_DeleteInvalidRecordingFolders();
+		}
+
+		/// <summary>
+		/// The speed handler is removed before stopping, so a stop in progress does not fire it
+		/// back into this control.
+		/// </summary>
+		public void StopTimeshiftBeforeClosing()
+		{
+			aa.cwb.TimeshiftPlayer.OnSpeedChanged -= this.Api_PlayerSpeedChanged;
+			this.Timeshift_Stop();
+		}
+
+		protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+		{
+			if (this.fixedHeight > 0)
+			{
+				// keep the first height to disallow changing
+				base.SetBoundsCore(x, y, width, this.fixedHeight, specified);
+				return;
+			}
+			base.SetBoundsCore(x, y, width, height, specified);
+			// Stored after the base call so the very first layout pass decides the fixed height
+			// for the life of the control.
+			this.fixedHeight = height;
+		}
+
+		/// <summary>
+		/// Draws into the given bitmap at its top-left corner. When the bar is collapsed or stream
+		/// commands are off, only the top CollapsedHeight pixels are drawn, for example 40 + 32 =
+		/// 72 rows.
+		/// </summary>
+		public void DrawControlToBitmap(Bitmap bitmap)
+		{
+			if (bitmap == null) { return; }
+			if (this.advancedPanel2 == null) { return; }
+			Rectangle rect = this.ClientRectangle;
+			if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
+			{
+				// CollapsedHeight is -1 when either panel is missing, and a Bitmap cannot be built
+				// with that height.
+				rect.Height = this.CollapsedHeight;
+			}
+			// Rendering goes through a temporary bitmap sized to rect, so the capture is cut to
+			// rect before it is copied unscaled.
+			Graphics graphics = Graphics.FromImage(bitmap);
+			Bitmap tmp = new Bitmap(rect.Width, rect.Height);
+			this.DrawToBitmap(tmp, rect);
+			graphics.DrawImageUnscaled(tmp, 0, 0);
+			tmp.Dispose();
+			graphics.Dispose();
+		}
+
+		protected override void OnSizeChanged(EventArgs e)
+		{
+			base.OnSizeChanged(e);
+			this.UpdateDisplaySizing();
+			this.UpdateScenesSizing();
+		}
+
+		private void buttonTitleBarCollapse_MouseClick(object sender, MouseEventArgs e)
+		{
+			// Only a left click toggles the bar. The setting is saved and the main form is
+			// collapsed first; the button and tooltip are updated only when their state differs.
+			if (e.Button != MouseButtons.Left) { return; }
+			if (aa.cwf == null) { return; }
+			if (aa.cwf.MainForm == null) { return; }
+			bool collapse = !this.buttonTitleBarCollapse.Checked;
+			aa.cwc.Application_ControlBarCollpased = collapse;
+			aa.cwf.MainForm.CollapseControlBar(collapse);
+			if (collapse == this.buttonTitleBarCollapse.Checked) { return; }
+			this.buttonTitleBarCollapse.EnableBlend = false;
+			this.buttonTitleBarCollapse.Checked = collapse;
+			this.buttonTitleBarCollapse.EnableBlend = true;
+			if (collapse)
+			{
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+			}
+			else
+			{
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+			}
+		}
+
+		/// <summary>
+		/// Each area gets the key in turn: capture, overlays, streaming, commentary. The first
+		/// handler that returns true stops the chain.
+		/// </summary>
+		public bool HandleKey(Keys keyData)
+		{
+			bool handled = this.HandleKey_Capture(keyData);
+			if (!handled)
+			{
+				handled = this.HandleKey_Overlays(keyData);
+			}
+			if (!handled)
+			{
+				handled = this.HandleKey_Streaming(keyData);
+			}
+			if (!handled)
+			{
+				handled = this.HandleKey_Commentary(keyData);
+			}
+			return handled;
+		}
+
+		/// <summary>
+		/// Returns true only when the form may close now. While recording or live streaming it
+		/// stops that activity, marks closeRequested and returns false, so the close has to
+		/// complete later. Scene edit mode is checked only when neither recording nor streaming is
+		/// active.
+		/// </summary>
+		public bool TryCloseForm()
+		{
+			bool shouldClose = true;
+			if (aa.cwh.HasState(StateCapture.Capturing))
+			{
+				shouldClose = true;
+				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43066)), string.Format(Loc.GetString(gi.csi(43081)), GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43166)), MessageBoxIcon.Question);
+				if (dialogResult == DialogResult.Cancel)
+				{
+					shouldClose = false;
+				}
+				else
+				{
+					// Any answer other than Cancel stops recording, yet the method still returns
+					// false; closeRequested records that the close was asked for.
+					this.closeRequested = true;
+					this.ToggleRecording(false);
+					shouldClose = false;
+				}
+			}
+			else if ((aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingTransitioning)) && !aa.cwh.HasState(StateCapture.StreamingPending))
+			{
+				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43222)), string.Format(Loc.GetString(gi.csi(43237)), aa.cwf.SidebarCapture.SelectedStreamingProviderName, GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43274)), MessageBoxIcon.Question);
+				if (dialogResult == DialogResult.Cancel)
+				{
+					shouldClose = false;
+				}
+				else
+				{
+					this.closeRequested = true;
+					this.ToggleStreaming(false);
+					shouldClose = false;
+				}
+			}
+			else if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+			{
+				DialogResult alertResult = this.SceneUnsavedChangesAlert();
+				if (alertResult == DialogResult.Cancel)
+				{
+					shouldClose = false;
+				}
+				else
+				{
+					// No means discard: the copy kept in originalScene is written back over the
+					// scene at sceneIndex before edit mode ends. It is cleared afterwards so a
+					// second prompt cannot restore it again.
+					if (alertResult == DialogResult.No && this.originalScene != null && this.sceneIndex >= 0)
+					{
+						this.Overlays_SaveScene(this.sceneIndex, this.originalScene, false);
+						this.originalScene = null;
+					}
+					this.closeRequested = true;
+					// The third argument is true only for Yes, so only that answer keeps the
+					// edits; No has already restored the original scene above.
+					this.ActivateEditMode(false, false, alertResult == DialogResult.Yes);
+					shouldClose = true;
+				}
+			}
+
+			return shouldClose;
+		}
+
+		/// <summary>
+		/// Same unsaved-scene prompt as closing, but recording and streaming do not block leaving
+		/// the page, and closeRequested is left unchanged.
+		/// </summary>
+		public bool TryLeavePage()
+		{
+			bool leave = true;
+			if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+			{
+				DialogResult alertResult = this.SceneUnsavedChangesAlert();
+				if (alertResult == DialogResult.Cancel)
+				{
+					leave = false;
+				}
+				else
+				{
+					if (alertResult == DialogResult.No && this.originalScene != null && this.sceneIndex >= 0)
+					{
+						this.Overlays_SaveScene(this.sceneIndex, this.originalScene, false);
+						this.originalScene = null;
+					}
+					this.ActivateEditMode(false, false, alertResult == DialogResult.Yes);
+					leave = true;
+				}
+			}
+			return leave;
+		}
+	}
+}

@@ -1,0 +1,732 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Text;
+using System.Windows.Forms;
+using GameCapture.GameCaptureUI;
+using GameCapture.Properties;
+using GameCapture.Sidebar;
+using GameCapture.Sidebar.CaptureMainGui;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
+using Obvoto.BaseClasses.Localization;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureFormDeviceSettings : System.Windows.Forms.Form
+    {
+        #region Init/destroy, Store/recall
+
+        /// <summary>
+        /// Fills the advanced tab from the stored settings. Each trackbar value must lie within
+        /// that trackbar's Minimum and Maximum, or setting Value throws.
+        /// </summary>
+        private void InitControls_Advanced()
+        {
+            this.trackBarChargePump.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump;
+            this.trackBarLatchDelay.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay;
+
+            // Usb Pipe Mode
+            this.comboBoxUsbPipeMode.Items.Clear();
+            this.comboBoxUsbPipeMode.Items.Add(new AdvancedComboBoxItem(Loc.GetString("#SETTINGS_ADVANCED_USB_PIPE_AUTO"), VideoCapture_UsbPipeMode.Auto));
+            this.comboBoxUsbPipeMode.Items.Add(new AdvancedComboBoxItem(Loc.GetString("#SETTINGS_ADVANCED_USB_PIPE_BULK"), VideoCapture_UsbPipeMode.Bulk));
+            this.comboBoxUsbPipeMode.Items.Add(new AdvancedComboBoxItem(Loc.GetString("#SETTINGS_ADVANCED_USB_PIPE_ISOC"), VideoCapture_UsbPipeMode.Isochronous));
+
+            // If the stored pipe mode matches none of the items, the first item (Auto) is selected
+            // instead of leaving the combo empty.
+            AdvancedComboBoxItem matchingItem = null;
+            foreach (AdvancedComboBoxItem a in this.comboBoxUsbPipeMode.Items)
+            {
+                if ((VideoCapture_UsbPipeMode)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode)
+                {
+                    matchingItem = a;
+                    break;
+                }
+            }
+
+            if (matchingItem != null)
+                this.comboBoxUsbPipeMode.SelectedItem = matchingItem;
+            else
+                this.comboBoxUsbPipeMode.SelectedIndex = 0;
+
+            // Enable interlaced video
+            this.checkBoxEnableInterlacedVideo.Checked =
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo;
+
+            // Audio Frame Buffer size
+            this.comboBoxAudioFrameBufferSize.Items.Clear();
+            // These are the only buffer sizes offered. A stored value not in the list shows as
+            // 1920, the first entry, and saving then writes 1920 back.
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 1920), 1920));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 2880), 2880));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 3840), 3840));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 4096), 4096));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 5600), 5600));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 6000), 6000));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 6112), 6112));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 6400), 6400));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 7456), 7456));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 7872), 7872));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 8064), 8064));
+            this.comboBoxAudioFrameBufferSize.Items.Add(new AdvancedComboBoxItem(string.Format(Loc.GetString("#SETTINGS_ADVANCED_AUDIO_FRAMEBUFFER_SIZE_FORMAT"), 8192), 8192));
+
+            matchingItem = null;
+            foreach (AdvancedComboBoxItem a in this.comboBoxAudioFrameBufferSize.Items)
+            {
+                if ((int)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize)
+                {
+                    matchingItem = a;
+                    break;
+                }
+            }
+
+            if (matchingItem != null)
+                this.comboBoxAudioFrameBufferSize.SelectedItem = matchingItem;
+            else
+                this.comboBoxAudioFrameBufferSize.SelectedIndex = 0;
+
+            // Firmware version
+            StringBuilder version = new StringBuilder(256);
+            // The label is shown only when the call succeeds and returns text, so a device that
+            // reports nothing leaves the label blank.
+            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                version,
+                version.Capacity) &&
+                version.Length > 0)
+            {
+                this.labelFirmware.Text = string.Format(Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_FORMAT"), version.ToString());
+            }
+            else
+            {
+                this.labelFirmware.Text = "";
+            }
+        }
+
+        /// <summary>
+        /// Copies the control values into the settings container. Both combos must have a
+        /// selection, because the casts on SelectedItem assume one.
+        /// </summary>
+        private void StoreSettings_Advanced()
+        {
+            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+                return;
+
+            GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump = this.trackBarChargePump.Value;
+            GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay = this.trackBarLatchDelay.Value;
+            AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
+            GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize = (int)thisItem.ItemData;
+            AdvancedComboBoxItem pipeModeItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
+            GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
+            GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo =
+                this.checkBoxEnableInterlacedVideo.Checked;
+
+            // Always make sure that the pipe mode remains, 
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
+        }
+
+        /// <summary>
+        /// Undoes the live changes by writing the stored values back to the device. It returns
+        /// early when nothing differs, since the device then already matches.
+        /// </summary>
+        private void RevertSettings_Advanced()
+        {
+            if (SettingsChanged_Advanced() == false)
+                return;
+
+            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+                return;
+
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay,
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump);
+
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize(
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize);
+
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(
+                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo);
+        }
+
+        /// <summary>
+        /// A combo with no selection counts as unchanged. All checks run even after one has already
+        /// found a change.
+        /// </summary>
+        private bool SettingsChanged_Advanced()
+        {
+            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+                return false;
+
+            bool returnValue = false;
+            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump != this.trackBarChargePump.Value)
+                returnValue = true;
+            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay != this.trackBarLatchDelay.Value)
+                returnValue = true;
+
+            AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
+            if (thisItem != null)
+            {
+                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize != (int)thisItem.ItemData)
+                    returnValue = true;
+            }
+
+            thisItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
+            if (thisItem != null)
+            {
+                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode != (VideoCapture_UsbPipeMode)thisItem.ItemData)
+                    returnValue = true;
+            }
+
+            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo != this.checkBoxEnableInterlacedVideo.Checked)
+                returnValue = true;
+
+            return returnValue;
+        }
+        #endregion
+
+        #region Callbacks
+
+        /// <summary>
+        /// Moving either trackbar sends both values to the device, because
+        /// Device_SetLatchPhaseSettings always takes the pair. The device is not written while
+        /// controls are being filled programmatically.
+        /// </summary>
+        private void trackBarChargePump_ValueChanged(object sender, System.EventArgs e)
+        {
+            this.labelChargePumpValue.Text = this.trackBarChargePump.Value.ToString();
+
+            if (this.m_isUpdatingFormatControls == false)
+            {
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                    this.trackBarLatchDelay.Value,
+                    this.trackBarChargePump.Value);
+            }
+
+            CheckForChanges();
+        }
+
+        private void trackBarLatchDelay_ValueChanged(object sender, System.EventArgs e)
+        {
+            this.labelLatchDelayValue.Text = this.trackBarLatchDelay.Value.ToString();
+
+            if (this.m_isUpdatingFormatControls == false)
+            {
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                    this.trackBarLatchDelay.Value,
+                    this.trackBarChargePump.Value);
+            }
+
+            CheckForChanges();
+        }
+
+        /// <summary>
+        /// Applies the buffer size live. Without a selection thisItem is null and the cast throws,
+        /// so the combo must always hold a selection once the user can change it.
+        /// </summary>
+        private void comboBoxAudioFrameBufferSize_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            if (this.m_isUpdatingFormatControls == false)
+            {
+                AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
+            }
+            CheckForChanges();
+        }
+
+        /// <summary>
+        /// Pipe mode is not applied live. It reaches the device only in StoreSettings_Advanced or
+        /// RevertSettings_Advanced.
+        /// </summary>
+        private void comboBoxUsbPipeMode_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            CheckForChanges();
+        }
+
+        private void checkBoxEnableInterlacedVideo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (this.m_isUpdatingFormatControls == false)
+            {
+                bool interlacedVideoIsEnabled = this.checkBoxEnableInterlacedVideo.Checked;
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
+            }
+
+            CheckForChanges();
+        }
+
+        private void buttonUpdateFirmware_Click(object sender, System.EventArgs e)
+        {
+            // The button is disabled through BeginInvoke, so it happens after this handler
+            // returns, and the availability check is already under way by then. The button is only
+            // enabled again by SetFirmwareUpdateActive or a device reload.
+            this.BeginInvoke(new MethodInvoker(() =>
+            {
+            this.buttonUpdateFirmware.Enabled = false;
+            }));
+
+                // Subscribe before asking, so that an answer raised during the call still reaches
+                // the handler.
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable += 
+                    new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_NewerFirmwareAvailable();
+        }
+
+        private void Api_DeviceNewerFirmwareAvailable(bool available)
+        {
+            // Removing a new delegate built from the same method matches the one added, so this
+            // handler is detached after one callback. Each button click subscribes again.
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable -= 
+                new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
+
+            // The API callback may arrive off the UI thread, so the dialog and the control changes
+            // are posted to the form's thread.
+            this.BeginInvoke((MethodInvoker)delegate
+            {
+                if (available)
+                {
+                    if (EntryPoint.QuestionMessageBox(
+                        this,
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_MESSAGE_1" , 
+                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
+                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_TITLE_2"),
+                        true))
+                    {
+                        // Subscribe before calling Device_WriteFirmware so that a completion
+                        // raised during the call is not missed. The handler removes itself when it
+                        // runs.
+                        GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware += 
+                            new BoolDelegate(Api_DeviceWriteFirmware);
+                        SetFirmwareUpdateActive(true);
+                        // The thread is created before the write starts but started after it, so
+                        // the bar starts moving only once the write has begun. The parameter is
+                        // the device's reported write time cast to int.
+                        this.m_firmwareProgressThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
+                        GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_WriteFirmware();
+                        this.m_firmwareProgressThread.Start((int)(GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareWriteTime(
+                            GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex) * 1.0));
+                    }
+                    else
+                    {
+                        // "Cancel" Button - Let customer to try again later
+                        _reloadDevice();
+                    }
+                }
+                else
+                {
+                    EntryPoint.InfoMessageBox(this,
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_MESSAGE"),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                }
+            });
+        }
+
+        private void Api_DeviceWriteFirmware(bool success)
+        {
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware -= 
+                new BoolDelegate(Api_DeviceWriteFirmware);
+
+            // Marshal to the UI thread, show the result, then unlock the dialog and reload the
+            // device on both success and failure.
+            this.BeginInvoke((MethodInvoker)delegate
+            {
+                if (success)
+                {
+                    EntryPoint.ImportantInfoMessageBox(this,
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_SUCCESS_MESSAGE"),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                }
+                else
+                {
+                    EntryPoint.ImportantErrorMessageBox(this,
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                    Telemetry.Write("\tFirmware", Telemetry.EventStatus.Failed);
+                }
+
+                // This must run before _reloadDevice so the form can close and switch devices
+                // again.
+                SetFirmwareUpdateActive(false);
+                _reloadDevice();
+            });
+        }
+
+        #endregion
+
+        #region Update firmware progress control processing
+
+        /// <summary>
+        /// Puts the overlay over the dialog and locks every input for the whole write. Accept,
+        /// Cancel and the other tab pages are disabled too, and the close and device-change flags
+        /// are cleared, so nothing can touch the device in the middle of a write. The advanced page
+        /// stays enabled so the overlay and progress bar remain visible.
+        /// </summary>
+        private void SetFirmwareUpdateActive(bool active)
+        {
+            this.pictureBoxFirmwareUpdateOverlay.Visible = active;
+            this.labelUpdatingFirmware.Visible = active;
+            this.labelPleaseWait.Visible = active;
+            this.progressBarUpdateFirmware.Visible = active;
+            // Reset on both show and hide so the next update starts from an empty bar.
+            this.progressBarUpdateFirmware.Value = 0;
+
+            // Disable everything when updating
+            this.buttonRestoreDefaultSettings.Enabled = !active;
+            this.trackBarChargePump.Enabled = !active;
+            this.trackBarLatchDelay.Enabled = !active;
+            this.comboBoxAudioFrameBufferSize.Enabled = !active;
+            this.comboBoxUsbPipeMode.Enabled = !active;
+            this.checkBoxEnableInterlacedVideo.Enabled = !active;
+            this.buttonUpdateFirmware.Enabled = !active;
+            this.buttonAccept.Enabled = !active;
+            this.buttonCancel.Enabled = !active;
+
+            foreach (TabPage page in this.tabControl.TabPages)
+            {
+                if (page == this.tabPageAdvanced)
+                    continue;
+                page.Enabled = !active;
+            }
+
+            m_isFormCloseAllowed = !active;
+            m_isDeviceChangeAllowed = !active;
+        }
+
+        /// <summary>
+        /// Runs on a worker thread and only paces the bar, taking no progress from the device.
+        /// threadParam is the whole expected write time in ms; each step sleeps sleepTime /
+        /// Maximum, so 60000 ms on a 100-step bar gives 600 ms per step. If sleepTime is 0 the loop
+        /// runs with no pause.
+        /// </summary>
+        private void FirmwareUpdateProgress(object threadParam)
+        {
+            int sleepTime = (int)threadParam;
+            for (int bar = 0; bar <= this.progressBarUpdateFirmware.Maximum; bar++)
+            {
+                try
+                {
+                    // The loop stops once the thread field is cleared or its thread is no longer
+                    // Running. Because this check runs on the progress thread, ThreadState reads
+                    // Running while it works, so clearing the field is what ends it early.
+                    if (m_firmwareProgressThread == null || m_firmwareProgressThread.ThreadState != System.Threading.ThreadState.Running)
+                    {
+                        return;
+                    }
+
+                    // Steps are posted to the UI thread, since controls may only be touched from
+                    // the thread that made them. The Value check stops extra steps once the bar is
+                    // full, and the loop runs Maximum + 1 times.
+                    this.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (this.progressBarUpdateFirmware.Value < this.progressBarUpdateFirmware.Maximum)
+                        {
+                            this.progressBarUpdateFirmware.PerformStep();
+                        }
+                    });
+                }
+                catch
+                {
+                    return;
+                }
+
+                if (sleepTime > 0)
+                    System.Threading.Thread.Sleep(sleepTime / this.progressBarUpdateFirmware.Maximum);
+            }
+            
+        }
+        #endregion
+
+        #region Other methods
+
+        /// <summary>
+        /// Convenience method to restart the timeshift after a change has been made
+        /// </summary>
+        private void RestartTimeshift(bool updateVideoInput, bool updateEncoderSettings, VideoCapture_EncoderSettings inEncoderSettings)
+        {
+            // Stop timeshift only when the video input changes and timeshift is enabled in the
+            // settings. An encoder-only change does not restart it.
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceIn(this.Name, "Settings.TimeshiftRestart()");
+
+            bool timeshiftEnabled = updateVideoInput && GameCaptureGlobals.theInstance.theSettingsContainer.Application_EnableTimeshift;
+            if (timeshiftEnabled)
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Stop();
+
+            if (updateVideoInput)
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Video_SetInput(
+                    this.m_videoInput, this.m_audioInput, this.m_deviceVideoStandard);
+            if (updateEncoderSettings)
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
+
+            if (timeshiftEnabled)
+            {
+                VideoCapture_TimeshiftSettings inSettings =
+                    GameCaptureGlobals.theInstance.theSettingsContainer.GetTimeshiftSettings();
+                // Starting timeshift again seems to drop the preview mute state, so it is set
+                // again from the control bar.
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Start(ref inSettings);
+                if (GameCaptureGlobals.theInstance.theSidebarCaptureForm.ControlBar.Preview_Mute)
+                {
+                    GameCaptureGlobals.theInstance.theVideoCaptureApi.Preview_MuteSound(true);
+                }
+            }
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceOut(this.Name, "Settings.TimeshiftRestart()");
+        }
+
+        /// <summary>
+        /// Update the ok/cancel/apply control
+        /// </summary>
+        private void CheckForChanges()
+        {
+            // Accept is enabled only while some tab differs from the stored settings.
+            this.buttonAccept.Enabled = this.SettingsChanged();
+            if (this.m_ignoreSettingsChanged == false)
+            {
+                this.PSProfileSettingsChanged();                
+            }
+        }
+
+
+        /// <summary>
+        /// Determine of any settings have changed
+        /// </summary>
+        private bool SettingsChanged()
+        {
+            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+                return false;
+
+            // Stops at the first tab that reports a change.
+            bool changed = this.SettingsChanged_Common();
+
+            if (changed == false)
+                changed = this.SettingsChanged_Video();
+
+            if (changed == false)
+                changed = this.SettingsChanged_Audio();
+
+            if (changed == false)
+                changed = this.SettingsChanged_Advanced();
+
+            return changed;
+        }
+
+        /// <summary>
+        /// Convert from 0-10000 scale to min-max value scale
+        /// </summary>
+        private int ValueFromSetting(int setting, TrackBar trackBar)
+        {
+            if (trackBar == null)
+                return 0;
+
+            return GameCaptureGlobals.VALUE_FROM_SETTING(setting, trackBar.Maximum, trackBar.Minimum);
+        }
+
+        /// <summary>
+        /// Convert the trackbar value to the internal 0 - 10000 scale
+        /// </summary>
+        private int ValueToSetting(TrackBar trackBar)
+        {
+            // Maps a trackbar value linearly onto 0–10000. For example, a range of 0 to 200 with
+            // Value 50 gives 50 * 10000 / 200 = 2500. When Minimum equals Maximum the division is
+            // by zero; as a double this gives Infinity or NaN, and the cast to int gives an
+            // undefined result.
+            if (trackBar == null)
+                return 0;
+
+            double diff = (double)(trackBar.Maximum - trackBar.Minimum);
+            double inValue = 10000.0; // the max of the input range
+            double newValue = (trackBar.Value - trackBar.Minimum) * inValue / diff;
+
+            return (int)Math.Round(newValue);
+        }
+
+        private void CheckAudioSettings()
+        {
+            // Ask again what inputs are available
+            int availableAudioInputs = 0;
+            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetAvailableAudioInputs(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                out availableAudioInputs))
+            {
+                // mask the available inputs
+                availableAudioInputs &= (int)this.m_audioInputSupport.InputMask;
+                this.UpdateAudioInputs(
+                    availableAudioInputs, this.m_audioInput, this.m_deviceVideoStandard);
+            }
+
+            // disable gained microphone if we selected embedded analog
+            this.checkBoxMic.Enabled =
+            (this.m_videoInput == VideoCapture_VideoInput.HDMI && this.m_audioInput != VideoCapture_AudioInput.Embedded_Analog);
+        }
+
+        ///<summary>
+        ///Updates the format controls for the selected profile after changing profiles.
+        ///</summary>
+        private void UpdateFormatControls()
+        {
+            // This keeps the flag's earlier state, so a nested call does not clear the flag while
+            // its caller is still filling controls.
+            bool wasUpdating = m_isUpdatingFormatControls;
+
+            if (!wasUpdating)
+            {
+                m_isUpdatingFormatControls = true;
+            }
+            // The 240, 360 and 480 profiles hide and clear the upload-as-60 option.
+            bool opHasBuiltInUploadProfiles = (this.m_profileMode == VideoCapture_VidEncProfile.Profile_240 ||
+                this.m_profileMode == VideoCapture_VidEncProfile.Profile_360 ||
+                this.m_profileMode == VideoCapture_VidEncProfile.Profile_480);
+
+            this.checkBoxUploadAs60Fps.Visible = !opHasBuiltInUploadProfiles;
+            this.checkBoxUploadAs60Fps.Enabled = !opHasBuiltInUploadProfiles;
+            this.checkBoxUploadAs60Fps.Checked = !opHasBuiltInUploadProfiles && m_uploadAsSixty;
+            this.radioButtonQualityPreferUpload.Checked = !m_operatingHDVQuality;
+
+            if (!wasUpdating)
+                m_isUpdatingFormatControls = false;
+        }
+
+        /// <summary>
+        /// Gets the device info to display on the advanaced settings tab.
+        /// </summary>
+        private void UpdateDeviceInfo()
+        {
+            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+                return;
+
+            if (GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex < 0)
+                return;
+
+            if ( GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture == null )
+               return;
+
+            if (this.labelDeviceName == null)
+                return;
+
+            // First build generic Name-ID-Buildversion
+            StringBuilder deviceFriendlyName = new StringBuilder(256);
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetName(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                deviceFriendlyName,
+                deviceFriendlyName.Capacity);
+
+            // The short company name is removed from the displayed name. The full name is still
+            // used in the tooltip.
+            string deviceName = deviceFriendlyName.ToString().Replace(GameCaptureGlobals.COMPANY_NAME_SHORT, "").Trim();
+
+            ushort vendorId = 0;
+            ushort deviceId = 0;
+            StringBuilder serial = new StringBuilder(256);
+            StringBuilder firmware = new StringBuilder(256);
+            StringBuilder driverVersion = new StringBuilder(256);
+            StringBuilder driverDate = new StringBuilder(256);
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetId(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                out vendorId,
+                out deviceId,
+                serial,
+                serial.Capacity);
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                firmware,
+                firmware.Capacity);
+            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetDriverVersion(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+                driverVersion, driverVersion.Capacity,
+                driverDate, driverDate.Capacity);
+            // A device id of 0 is treated as no id, and the tooltip is then cleared.
+            if (deviceId > 0)
+            {
+                string deviceID = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, deviceFriendlyName.ToString(), deviceId, driverVersion, firmware.ToString());
+                toolTip.SetToolTip(this.pictureBoxDeviceIcon, deviceID);
+            }
+            else
+                toolTip.SetToolTip(this.pictureBoxDeviceIcon, "");
+
+            // Then add test generator details
+            if (this.m_testGeneratorSetting == 0 && this.m_format.HasValue && this.m_format.HasValue && 
+                this.m_bitRate.HasValue && this.m_bitRate.HasValue)
+            {
+                string resolution = "";
+                string scale = "";
+                string bitrate = "";
+                GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture.GetDeviceInfoText(
+                    this.m_format.Value, this.m_bitRate.Value, out resolution, out scale, out bitrate);
+                deviceName = string.Format("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3", 
+                    resolution, scale, bitrate);
+            }
+
+            // Finally update the label text, tooltip, and icon
+            this.labelDeviceName.Text = deviceName;
+            VideoCapture_DeviceType deviceType =
+                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetType(
+                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex);
+
+            if (deviceType == VideoCapture_DeviceType.GameCaptureHd60S)
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;
+            else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60)
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60_Settings;
+            else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro)
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60Pro_Settings;
+            else if (deviceType == VideoCapture_DeviceType.GameCapture4K)
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCapture4K60Pro_Settings;
+            else if (deviceType == VideoCapture_DeviceType.CamLink ||
+                     deviceType == VideoCapture_DeviceType.CamLink4K)
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_CamLink_Settings;
+            else
+                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD_Settings;
+
+            // Set the 60 vs 50 fps stuff for the upload profile dialog
+            int fps = 60;
+            // 50 and 25 Hz sources are labelled 50 fps, and every other rate, or no known format,
+            // is labelled 60.
+            if ( this.m_format.HasValue && this.m_format.HasValue )
+            {
+                int hz = (int)this.m_format.Value.frameRate;
+                if (hz == 50 || hz == 25)
+                    fps = 50;
+            }
+            this.checkBoxUploadAs60Fps.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_QUALITY_UPLOAD_CHECKBOX_TEXT"), fps);
+            this.checkBoxDontShowThisAgain.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_REMEMBER_SELECTION_FOR_FINDER_UPLOADS_THIS_FRAMERATE_ONLY"), fps);
+        }
+
+        private void SetShowAdvancedSettings(bool show)
+        {
+            if (this.tabControl == null)
+                return;
+            if (this.tabPageAdvanced == null)
+                return;
+
+            // The tab is only ever removed here. Passing true does not add it back.
+            if (show == false)
+                this.tabControl.TabPages.Remove(this.tabPageAdvanced);
+        }
+
+        private void SetShowFirmwareUpdate(bool show, bool showSeparatorLine)
+        {
+            if (this.buttonUpdateFirmware == null)
+                return;
+
+            this.labelFirmware.Visible = show;
+            this.buttonUpdateFirmware.Visible = show;
+            // The divider is shown only when both the section and the separator line are
+            // requested.
+            this.advancedFirmwareSectionDivider.Visible = show & showSeparatorLine;
+        }
+
+        private void SetShowColorRangeSettings(bool show)
+        {
+            if (this.labelSignalColorRangeSelectionForAllProfile == null)
+                return;
+            if (this.labelSignalColorRangeSelectionForUploadProfile == null)
+                return;
+
+            this.labelSignalColorRangeSelectionForAllProfile.Visible = show;
+            this.labelSignalColorRangeSelectionForUploadProfile.Visible = show;
+        }
+        #endregion
+    }
+}

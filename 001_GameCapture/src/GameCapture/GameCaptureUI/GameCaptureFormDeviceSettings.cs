@@ -1,0 +1,782 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Text;
+
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureFormDeviceSettings : Form
+    {
+        #region Members
+
+        /// <summary>
+        /// Bit flags reported by Device_GetAvailableDeviceSettings; each is tested with a mask, so
+        /// every value must stay a distinct power of two. The gap between 16 and 512 means a device
+        /// reporting 32 to 256 sets none of these options.
+        /// </summary>
+        private const int DeviceSettingFirmwareUpdate = 1;
+        private const int DeviceSettingCaptureLevel = 2;
+        private const int DeviceSettingFanControl = 4;
+        private const int DeviceSettingAudioInput = 8;
+        private const int DeviceSettingColorRange = 16;
+        private const int DeviceSettingHdrMode = 512;
+        private const int DeviceSettingAdaptiveMode = 1024;
+        private const int DeviceSettingLed = 2048;
+
+        /// <summary>
+        /// Set while code changes control values itself, so the change handlers can tell
+        /// programmatic updates from user input. Every place that sets it must clear it again, or
+        /// later user edits are ignored.
+        /// </summary>
+        private bool ignoreControlEvents = false;
+        private bool encoderOptionEnabled = false;
+        private bool qualityOptionEnabled = false;
+        private bool showAdvancedSettings = false;
+        private bool showFirmwareUpdate = false;
+        /// <summary>
+        /// Both start true so the first refresh after the dialog opens rebuilds the video and audio
+        /// state even if nothing has changed yet.
+        /// </summary>
+        private bool pendingVideoRefresh = true;
+        private bool pendingAudioRefresh = true;
+
+        private ToolTip toolTips = new ToolTip();
+
+        private VideoCapture_VideoSignalState videoSignalState = VideoCapture_VideoSignalState.Present;
+        private VideoCapture_Format? currentVideoFormat = null;
+        private VideoCapture_Format? lastVideoFormat = null;
+        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> audioEndpoints = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
+        private System.Windows.Forms.Timer timerBitrate = null;
+        private System.Windows.Forms.Timer timerPerformanceCheck = null;
+
+        private GameCaptureSoundCaptureLinker soundCaptureLinker;
+        private bool enableEncoderSettings;
+
+        /// <summary>
+        /// Next window in the clipboard viewer chain, returned by SetClipboardViewer in
+        /// OnCreateControl. The chain stays intact only if this handle is kept and handed on when
+        /// the form leaves the chain.
+        /// </summary>
+        private IntPtr nextClipboardViewer;
+
+        private System.Threading.Thread workerThread = null;
+        private bool workerRunning = false;
+        private PictureSettingsProfiles pictureSettingsProfiles = null;
+        private PictureSettingsProfile selectedProfile = null;
+        private string profileName = null;
+        private string profileLink = "";
+        /// <summary>
+        /// Replaced in OnCreateControl by a localized string; this first value only covers use
+        /// before the control is created.
+        /// </summary>
+        private string noneText = StringHelper.GetString(7267);
+        public VoidDelegate DeviceInputChanged = null;
+        private bool loadingProfile = false;
+        /// <summary>
+        /// -1 means no picture profile is selected, matching the ComboBox convention for an empty
+        /// selection.
+        /// </summary>
+        private int selectedProfileIndex = -1;
+
+        private System.ComponentModel.IContainer components = null;
+
+        private AdvancedTableLayoutPanel tableLayoutPanelInput;
+        private AdvancedLabel labelInput;
+        private ComboBox comboBoxInput;
+        private AdvancedTableLayoutPanel tableLayoutPanelPicture;
+        private AdvancedLabel labelBrightness;
+        private AdvancedLabel labelContrast;
+        private AdvancedLabel labelSaturation;
+        private AdvancedLabel labelHue;
+        private AdvancedLabel labelPictureHint;
+        private AdvancedTrackBar trackBarBrightness;
+        private AdvancedTrackBar trackBarContrast;
+        private AdvancedTrackBar trackBarSaturation;
+        private AdvancedTrackBar trackBarHue;
+        private AdvancedTableLayoutPanel tableLayoutPanelEncoding;
+        private AdvancedTrackBar trackBarEncoding;
+        private AdvancedLabel labelProfile;
+        private AdvancedLabel labelProfileDescription;
+        private AdvancedLabel labelEncoding;
+        private ComboBox comboBoxProfile;
+        private AdvancedTableLayoutPanel tableLayoutPanelButtons;
+        private Button buttonDefaults;
+        private Button buttonCancel;
+        private Button buttonOk;
+        private AdvancedLabel labelSignalState;
+        private AdvancedLabel labelVideoFormat;
+        private AdvancedLabel labelAudioState;
+        private PictureBox pictureBoxSignalState;
+        private PictureBox pictureBoxVideoFormat;
+        private PictureBox pictureBoxAudioState;
+        private PictureBox pictureBoxEncoding;
+        private AdvancedLabel labelAspectRatio;
+        private AdvancedLabel labelBitrate;
+        private CheckBox checkBoxAspectRatio16by9;
+        private Button buttonAdvanced;
+        private Button buttonPerformance;
+        private CheckBox checkBoxEncoderOption;
+        private ComboBox comboBoxVideoFormat;
+        private AdvancedLabel labelVideoFormatTitle;
+        private AdvancedLabel labelBitrateFactor;
+        private AdvancedTrackBar trackBarBitrateFactor;
+        private PictureBox pictureBoxBitrate;
+        private AdvancedLabel labelBitrateValue;
+        private Button buttonBitrateDefault;
+        private AdvancedTableLayoutPanel tableLayoutPanelAdvanced;
+        private AdvancedLabel labelFanControl;
+        private AdvancedLabel labelCaptureLevel;
+        private AdvancedLabel labelFanControlTitle;
+        private AdvancedTrackBar trackBarCaptureLevel;
+        private AdvancedTrackBar trackBarFanControl;
+        private AdvancedLabel labelCaptureLevelTitle;
+
+        private TableLayoutPanel tableLayoutPanelMain;
+        private AdvancedLabel labelColorRange;
+        private AdvancedPanel panelColorRange;
+        private RadioButton radioButtonColorRangeFull;
+        private RadioButton radioButtonColorRangeLimited;
+        private AdvancedTableLayoutPanel tableLayoutPanelColorRange;
+        private TabControl tabControlSettings;
+        private TabPage tabPageVideo;
+        private TabPage tabPageAudio;
+        private TabPage tabPagePicture;
+        private TabPage tabPageAdvanced;
+        private TabPage tabPageDevice;
+        private AdvancedTableLayoutPanel tableLayoutPanelProfiles;
+        private ComboBox comboBoxPictureProfiles;
+        private Button buttonProfileSave;
+        private Button buttonProfileShare;
+        private Button buttonProfileDelete;
+        private Button buttonProfileImport;
+        private AdvancedLabel labelProfiles;
+        private AdvancedFlowLayoutPanel flowLayoutPanelProfileButtons;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmware;
+        private AdvancedLabel labelFirmwareVersion;
+        private AdvancedLabel labelFirmwareTitle;
+        private AdvancedLabel labelFirmwareStatus;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmwareUpdate;
+        private AdvancedLabel labelUpdateStep1;
+        private AdvancedLabel labelUpdateStep2;
+        private AdvancedLabel labelUpdateStep3;
+        private Button buttonFirmwareUpdate;
+        private ProgressBar progressBarFirmwareUpdate;
+        private AdvancedLabel labelReleaseNotesTitle;
+        private AdvancedLabel labelReleaseNotes;
+        private PictureBox pictureBoxFirmware;
+        private Panel panelDeviceOptions;
+        private CheckBox checkBoxShowAdvanced;
+        private AdvancedLabel labelDeviceOptionsInfo;
+        private Button buttonDeviceOptions;
+        private Label labelSeparator;
+        private AdvancedTableLayoutPanel tableLayoutPanelCaptureLevel;
+        private AdvancedTableLayoutPanel tableLayoutPanelFanControl;
+        private AdvancedLabel labelAudio;
+        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanelAudio;
+        private System.Windows.Forms.PictureBox pictureBoxAudio;
+        private LinkLabel linkLabelAudioHelp;
+        private CheckBox checkBoxAudioOption;
+
+        private AdvancedLabel labelAudioDevice;
+        private ComboBox comboBoxAudioDevice;
+        private AdvancedLabel labelEncoderDisabled;
+        private AdvancedComboBox comboBoxAudioInput;
+        private AdvancedLabel labelAudioInput;
+        private CheckBox checkBoxHardwareEncoderOption;
+        private PictureBox pictureBoxAudioInput;
+
+        private AdvancedLabel labelHdrMode;
+        private AdvancedComboBox comboBoxHdrMode;
+
+        private AdvancedLabel labelAdaptiveMode;
+        private AdvancedComboBox comboBoxAdaptiveMode;
+
+        private CheckBox checkBoxLed;
+
+        #endregion
+
+
+        #region Properties
+
+        public bool ShowAdvancedSettings { get => showAdvancedSettings; set => showAdvancedSettings = value; }
+        /// <summary>
+        /// Can be used to show the Firmware update button on the obs style settings dialog
+        /// </summary>
+        public bool ShowFirmwareUpdate { get => showFirmwareUpdate; set => showFirmwareUpdate = value; }
+
+        /// <summary>
+        /// Null when nothing is selected. Otherwise the selected entry must be an
+        /// AdvancedComboBoxItem holding a GameCaptureComboBoxItemVideoFormat, or the casts throw.
+        /// </summary>
+        private GameCaptureComboBoxItemVideoFormat SelectedVideoFormatItem
+        {
+            get
+            {
+                if (comboBoxVideoFormat != null && comboBoxVideoFormat.SelectedItem != null)
+                {
+                    return (GameCaptureComboBoxItemVideoFormat)((AdvancedComboBoxItem)(comboBoxVideoFormat.SelectedItem)).ItemData;
+                }
+
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Returns VideoCapture_VideoInput.Invalid when there is no selection, so callers compare
+        /// with Invalid instead of checking for null.
+        /// </summary>
+        private VideoCapture_VideoInput SelectedVideoInput
+        {
+            get
+            {
+                if (comboBoxInput != null && comboBoxInput.SelectedItem != null)
+                {
+                    return (VideoCapture_VideoInput)(((AdvancedComboBoxItem)(comboBoxInput.SelectedItem)).ItemData);
+                }
+
+                return VideoCapture_VideoInput.Invalid;
+            }
+        }
+
+        /// <summary>
+        /// The `as` casts give null for a foreign item type, and the ItemData check then skips it,
+        /// so an odd item yields Invalid instead of throwing.
+        /// </summary>
+        private VideoCapture_AudioInput SelectedAudioInput
+        {
+            get
+            {
+                if (comboBoxAudioInput != null && comboBoxAudioInput.SelectedItem != null && (comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem).ItemData != null)
+                {
+                    ComboboxItemAudioInput item = (comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem).ItemData as ComboboxItemAudioInput;
+
+                    return item.audioInput;
+                }
+
+                return VideoCapture_AudioInput.Invalid;
+            }
+        }
+
+        /// <summary>
+        /// Reads the same selected entry as SelectedAudioInput; returns an empty string when there
+        /// is no selection or the entry has no data.
+        /// </summary>
+        private string SelectedSoundCardIdentifier
+        {
+            get
+            {
+                if (comboBoxAudioInput != null && comboBoxAudioInput.SelectedItem != null && (comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem).ItemData != null)
+                {
+                    ComboboxItemAudioInput item = (comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem).ItemData as ComboboxItemAudioInput;
+                    return item.soundCardIdentifier;
+                }
+
+                return "";
+            }
+        }
+
+        /// <summary>
+        /// Limited is the default. Full is returned only when settings are loaded and the Full
+        /// radio button is checked.
+        /// </summary>
+        VideoCapture_ColorRange SelectedColorRange
+        {
+            get
+            {
+                VideoCapture_ColorRange range = VideoCapture_ColorRange.Limited;
+
+                if (GameCaptureApp.Settings != null)
+                {
+                    if (radioButtonColorRangeFull.Checked)
+                        range = VideoCapture_ColorRange.Full;
+                }
+
+                return range;
+            }
+        }
+
+        /// <summary>
+        /// The getter assumes every entry in comboBoxProfile is a ComboboxItemVidEncProfile and
+        /// returns Profile_Invalid when nothing is selected.
+        /// </summary>
+        private VideoCapture_VidEncProfile SelectedVidEncProfile
+        {
+            get
+            {
+                if (comboBoxProfile != null && comboBoxProfile.SelectedItem != null)
+                {
+                    ComboboxItemVidEncProfile profile = (ComboboxItemVidEncProfile)comboBoxProfile.SelectedItem;
+                    return profile.profile;
+                }
+
+                return VideoCapture_VidEncProfile.Profile_Invalid;
+            }
+            // Selects the first entry whose profile matches, with control events suppressed so the
+            // change handler does not run. An unmatched value leaves the selection as it is.
+            set
+            {
+                if (comboBoxProfile != null)
+                {
+                    foreach (ComboboxItemVidEncProfile profile in comboBoxProfile.Items)
+                    {
+                        if (profile.profile == value)
+                        {
+                            ignoreControlEvents = true;
+                            comboBoxProfile.SelectedItem = profile;
+                            ignoreControlEvents = false;
+
+                            break;
+                        }
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The encoder option is always unavailable at Profile_360, whatever encoderOptionEnabled
+        /// says.
+        /// </summary>
+        private bool IsEncoderOptionAvailable
+        {
+            get
+            {
+                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                {
+                    return false;
+                }
+
+                return encoderOptionEnabled;
+            }
+        }
+
+        /// <summary>
+        /// The quality option is unavailable at both Profile_360 and Profile_480.
+        /// </summary>
+        private bool IsQualityOptionAvailable
+        {
+            get
+            {
+                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                {
+                    return false;
+                }
+
+                return qualityOptionEnabled;
+            }
+        }
+
+        /// <summary>
+        /// Invalid is returned only before the checkbox exists; after that the checkbox picks 16:9
+        /// or 4:3.
+        /// </summary>
+        private VideoCapture_AspectRatio SelectedAspectRatio
+        {
+            get
+            {
+                if (checkBoxAspectRatio16by9 != null)
+                {
+                    if (checkBoxAspectRatio16by9.Checked)
+                    {
+                        return VideoCapture_AspectRatio.Format_16_9;
+                    }
+                    else
+                    {
+                        return VideoCapture_AspectRatio.Format_4_3;
+                    }
+                }
+
+                return VideoCapture_AspectRatio.Invalid;
+            }
+        }
+
+
+
+        /// <summary>
+        /// The track bar stores the factor times 100, so a value of 150 gives 1.5. Before the track
+        /// bar exists the factor is 1.0.
+        /// </summary>
+        private double BitrateFactor
+        {
+            get
+            {
+                if (trackBarBitrateFactor != null)
+                {
+                    return ((double)trackBarBitrateFactor.Value) / 100.0f;
+                }
+                else
+                    return 1.0f;
+            }
+        }
+
+
+        public bool EnableEncoderSettings { get => enableEncoderSettings; set => enableEncoderSettings = value; }
+
+        #endregion
+
+
+
+        /** \brief Constructor does not do much
+            *
+            */
+        public GameCaptureFormDeviceSettings()
+        {
+            // Double buffering together with WS_EX_COMPOSITED in CreateParams cuts flicker while
+            // the many nested layout panels repaint.
+            DoubleBuffered = true;
+            SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+
+
+
+            // Right-to-left text mirrors the whole form. Tabs and the colour-range radio buttons
+            // are mirrored separately after InitializeComponent, because the designer sets their
+            // docking.
+            RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+            RightToLeftLayout = Loc.IsRightToLeftText ? true : false; // This has to be called ON the form itself, NOT the custom dialog or contrnol.
+
+            InitializeComponent();
+
+            if (GameCaptureApp.Statistics != null)
+                this.FormClosing += new FormClosingEventHandler(GameCaptureApp.Statistics.Form_FormClosing);
+
+            if (Loc.IsRightToLeftText)
+            {
+                tabControlSettings.RightToLeftLayout = true;
+                radioButtonColorRangeFull.Dock = DockStyle.Right;
+                radioButtonColorRangeLimited.Dock = DockStyle.Right;
+            }
+
+            comboBoxPictureProfiles.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+
+            // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
+            // here, since it is the one shown when the form opens.
+            if (GameCaptureApp.Statistics != null && GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab == 0)
+                GameCaptureApp.Statistics.LogPageFormDeviceSettings(this.tabControlSettings.SelectedTab.Name);
+        }
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams createParams = base.CreateParams;
+                // 0x02000000 is WS_EX_COMPOSITED. Windows then paints all child windows
+                // bottom-to-top with double buffering.
+                createParams.ExStyle |= 0x02000000;  // WS_EX_COMPOSITED       
+
+                return createParams;
+
+            }
+        }
+
+        protected override void OnCreateControl()
+        {
+            string deviceName;
+
+            base.OnCreateControl();
+
+            Icon = GameCaptureApp.AppIcon;
+            Screen screen = Screen.FromHandle(GameCaptureApp.Host.MainForm.Handle);
+            // Keeps the dialog no larger than the screen that holds the main window.
+            MaximumSize = screen.Bounds.Size;
+
+            StringBuilder stringBuilder = new StringBuilder(256);
+            // Reads the device name into a 256-character buffer; the API is given the capacity so
+            // the name cannot overrun it.
+            GameCaptureApp.Capture.Device_GetName(GameCaptureApp.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
+            deviceName = stringBuilder.ToString();
+
+            Loc.LocalizeControls(this);
+
+            this.Text = String.Format(Loc.GetString(StringHelper.GetString(7324)), stringBuilder);
+            this.buttonOk.Text = Loc.GetString(StringHelper.GetString(35919));
+
+
+            this.buttonDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
+            this.buttonProfileImport.Text = Loc.GetString(StringHelper.GetString(47877));
+            this.buttonProfileShare.Text = Loc.GetString(StringHelper.GetString(7354));
+            this.tabPageVideo.Text = Loc.GetString(StringHelper.GetString(7336));
+            this.tabPageAudio.Text = Loc.GetString(StringHelper.GetString(7421));
+            this.tabPagePicture.Text = Loc.GetString(StringHelper.GetString(7428));
+            this.tabPageAdvanced.Text = Loc.GetString(StringHelper.GetString(7471));
+            this.tabPageDevice.Text = Loc.GetString(StringHelper.GetString(7539));
+
+            this.labelFirmwareTitle.Text = Loc.GetString(StringHelper.GetString(7553));
+            this.labelFirmwareVersion.Text = Loc.GetString(StringHelper.GetString(7638));
+            this.labelFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
+
+            this.labelDeviceOptionsInfo.Text = String.Format(Loc.GetString(StringHelper.GetString(7734)), String.Format(StringHelper.GetString(7757), GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_LONG));
+            this.buttonDeviceOptions.Text = Loc.GetString(StringHelper.GetString(49780));
+
+            int deviceSettings = 0;
+            GameCaptureApp.Capture.Device_GetAvailableDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out deviceSettings);
+
+            // The Advanced tab is offered only when the caller asked for advanced settings or
+            // firmware update. Even then it is dropped below if the device reports none of the
+            // advanced capabilities.
+            bool canShowAdvancedSettingsButton = (showAdvancedSettings || showFirmwareUpdate);
+            bool canShowAdvancedFirmwareUpdateButton = showFirmwareUpdate;
+            // Set to false when no device option is available, so SetShowFirmwareUpdate is told
+            // not to hide the advanced area for this reason.
+            bool hideAdvancedSettingsWhenNoOptionsAvailable = showFirmwareUpdate;
+
+            bool canDeviceShowHDMIStandardComboBox = ((deviceSettings & DeviceSettingColorRange) == DeviceSettingColorRange);
+
+
+            if (canShowAdvancedSettingsButton)
+            {
+                bool hasFirmwareUpdate = ((deviceSettings & DeviceSettingFirmwareUpdate) == DeviceSettingFirmwareUpdate);
+                bool hasCaptureLevel = ((deviceSettings & DeviceSettingCaptureLevel) == DeviceSettingCaptureLevel);
+                bool hasFanControl = ((deviceSettings & DeviceSettingFanControl) == DeviceSettingFanControl);
+                bool hasHdrMode = ((deviceSettings & DeviceSettingHdrMode) == DeviceSettingHdrMode);
+                bool hasLedControl = ((deviceSettings & DeviceSettingLed) == DeviceSettingLed);
+                bool hasAdaptiveMode = ((deviceSettings & DeviceSettingAdaptiveMode) == DeviceSettingAdaptiveMode);
+
+                if (!hasCaptureLevel && !hasFanControl && !hasFirmwareUpdate && !hasHdrMode && !hasLedControl && !hasAdaptiveMode)
+                {
+                    canShowAdvancedSettingsButton = false;
+                }
+                else
+                {
+                    if (!hasCaptureLevel)
+                    {
+                        this.labelCaptureLevelTitle.Visible = false;
+                        this.tableLayoutPanelCaptureLevel.Visible = false;
+                        this.labelCaptureLevel.Visible = false;
+                    }
+                    if (!hasFanControl)
+                    {
+                        this.labelFanControlTitle.Visible = false;
+                        this.tableLayoutPanelFanControl.Visible = false;
+                        this.labelFanControl.Visible = false;
+                    }
+                    if (!hasHdrMode)
+                    {
+                        this.labelHdrMode.Visible = false;
+                        this.comboBoxHdrMode.Visible = false;
+                    }
+                    if (!hasLedControl)
+                    {
+                        this.checkBoxLed.Visible = false;
+                    }
+                    if (!hasAdaptiveMode)
+                    {
+                        this.labelAdaptiveMode.Visible = false;
+                        this.comboBoxAdaptiveMode.Visible = false;
+                    }
+                    // The device-options info text and button apply only to capture level and fan
+                    // control, so they are hidden unless one of those two exists.
+                    if (!hasCaptureLevel && !hasFanControl)
+                    {
+                        this.labelDeviceOptionsInfo.Visible = false;
+                        this.buttonDeviceOptions.Visible = false;
+                    }
+
+                    if (!hasCaptureLevel && !hasFanControl && !hasHdrMode && !hasLedControl && !hasAdaptiveMode)
+                    {
+                        this.panelDeviceOptions.Visible = false;
+                        hideAdvancedSettingsWhenNoOptionsAvailable = false;
+                    }
+
+                    // When capture level or fan control exists, the info text is replaced with a
+                    // different localized message.
+                    if (hasCaptureLevel || hasFanControl)
+                    {
+                        this.labelDeviceOptionsInfo.Text = String.Format(Loc.GetString(StringHelper.GetString(7797)), String.Format(StringHelper.GetString(7757), GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_LONG));
+                    }
+                }
+
+                // The firmware update button stays only when the caller allowed it and the device
+                // reports firmware update support.
+                if (canShowAdvancedFirmwareUpdateButton)
+                    canShowAdvancedFirmwareUpdateButton = hasFirmwareUpdate;
+            }
+
+            SetShowAdvancedSettings(canShowAdvancedSettingsButton);
+            SetShowFirmwareUpdate(canShowAdvancedFirmwareUpdateButton, hideAdvancedSettingsWhenNoOptionsAvailable);
+            SetShowColorRangeSettings(canDeviceShowHDMIStandardComboBox);
+
+            if ((deviceSettings & DeviceSettingAudioInput) != DeviceSettingAudioInput)
+                SetShowAudioSettings(false);
+
+
+
+            toolTips.Active = GameCaptureApp.ToolTipTemplate.Active;
+            toolTips.AutomaticDelay = GameCaptureApp.ToolTipTemplate.AutomaticDelay;
+            toolTips.AutoPopDelay = GameCaptureApp.ToolTipTemplate.AutoPopDelay;
+            toolTips.InitialDelay = GameCaptureApp.ToolTipTemplate.InitialDelay;
+            toolTips.ReshowDelay = GameCaptureApp.ToolTipTemplate.ReshowDelay;
+            toolTips.UseAnimation = GameCaptureApp.ToolTipTemplate.UseAnimation;
+            toolTips.UseFading = GameCaptureApp.ToolTipTemplate.UseFading;
+            toolTips.Popup += new PopupEventHandler(toolTips_Popup);
+            toolTips.SetToolTip(this.checkBoxAudioOption, Loc.GetString(StringHelper.GetString(7822)));
+            toolTips.SetToolTip(this.checkBoxEncoderOption, String.Format(Loc.GetString(StringHelper.GetString(7872)), GameCaptureGlobals.PRODUCT_NAME_LONG));
+
+            toolTips.SetToolTip(this.checkBoxAspectRatio16by9, Loc.GetString(StringHelper.GetString(7941)));
+
+            // The target height is worked out first and applied once at the end. Each hidden row
+            // takes its height off, which avoids resizing the form several times.
+            int dialogHeight = this.Height;
+            if (!showAdvancedSettings)
+                dialogHeight -= checkBoxShowAdvanced.Height;
+
+            this.checkBoxShowAdvanced.Visible = false;
+
+            if (GameCaptureApp.Capture.Device_HasHardwareEncoder(GameCaptureApp.Settings.CurrentDeviceIndex))
+            {
+                dialogHeight -= checkBoxHardwareEncoderOption.Height;
+                this.checkBoxHardwareEncoderOption.Visible = false;
+            }
+
+            this.buttonPerformance.Visible = false;
+            this.buttonAdvanced.Visible = false;
+
+            this.trackBarBitrateFactor.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
+            this.trackBarBrightness.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
+            this.trackBarContrast.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
+            this.trackBarSaturation.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
+            this.trackBarHue.Minimum = GameCaptureGlobals.SETTINGS_HUE_MIN;
+
+            // The device's maximum factor is scaled by 100 to match the track bar units; for
+            // example a factor of 2.5 gives a maximum of 250.
+            this.trackBarBitrateFactor.Maximum = (int)(GameCaptureApp.Capture.Device_GetMaxBitRateFactor(GameCaptureApp.Settings.CurrentDeviceIndex) * 100);
+            this.trackBarBrightness.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
+            this.trackBarContrast.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
+            this.trackBarSaturation.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
+            this.trackBarHue.Maximum = GameCaptureGlobals.SETTINGS_HUE_MAX;
+
+            // Filling the controls sets their values, which would fire the change handlers and
+            // write settings back; control events are suppressed until all four init steps are
+            // done.
+            ignoreControlEvents = true;
+
+            InitControls_Common();
+            InitControls_Video();
+            InitControls_Audio();
+            InitControls_Advanced();
+
+
+            ignoreControlEvents = false;
+
+            timerBitrate = new System.Windows.Forms.Timer();
+            timerBitrate.Enabled = false;
+            timerBitrate.Interval = 500;
+            timerBitrate.Tick += new EventHandler(timerBitrate_Tick);
+
+            timerPerformanceCheck = new System.Windows.Forms.Timer();
+            timerPerformanceCheck.Enabled = false;
+            timerPerformanceCheck.Interval = 3000;
+            timerPerformanceCheck.Tick += new EventHandler(timerPerformanceCheck_Tick);
+
+            CheckForChanges();
+
+            GameCaptureApp.Capture.Dubbing_GetDevices();
+
+            // Restores the last selected tab only when its index is within the current number of
+            // tabs, since tabs may be fewer than when it was saved.
+            if ((GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
+                    (GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab < this.tabControlSettings.TabPages.Count))
+            {
+                this.tabControlSettings.SelectedIndex = GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab;
+            }
+
+            int[] rowHeights = tableLayoutPanelAdvanced.GetRowHeights();
+
+
+            if (EnableEncoderSettings)
+            {
+                tableLayoutPanelInput.Enabled = true;
+            }
+            else { tableLayoutPanelInput.Enabled = false; }
+
+            labelEncoderDisabled.Visible = !EnableEncoderSettings;
+
+            if (EnableEncoderSettings)
+            {
+                // Adds back 30 pixels of the hidden notice label's height instead of taking off
+                // its full height.
+                dialogHeight -= labelEncoderDisabled.Height - 30;
+            }
+
+            noneText = Loc.GetString(StringHelper.GetString(8021));
+
+            pictureSettingsProfiles = new PictureSettingsProfiles(GameCaptureApp.Settings.PSProfiles);
+            this.comboBoxPictureProfiles.Items.Clear();
+            this.comboBoxPictureProfiles.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
+
+            // A profile link that reached the main form before this dialog opened is imported now.
+            // Links that arrive later come through OnUrlReceived.
+            if (!GameCaptureApp.Host.MainForm.latestLink.Equals(""))
+            {
+
+               ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestLink);
+            }
+
+            if (!GameCaptureApp.Host.MainForm.latestProfileFromClipboard.Equals(""))
+            {
+                ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestProfileFromClipboard);
+            }
+
+            GameCaptureApp.Host.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
+
+
+            // Save and Delete are given the wider of their two auto-sized widths so they match
+            // whatever the localized text is.
+            int maxButtonWidth = Math.Max(buttonProfileDelete.Width, buttonProfileSave.Width);
+            buttonProfileSave.AutoSize = false;
+            buttonProfileDelete.AutoSize = false;
+            buttonProfileDelete.Width = maxButtonWidth;
+            buttonProfileSave.Width = maxButtonWidth;
+
+            // With no saved profiles, a placeholder entry is added and selected so the combo box
+            // is never empty.
+            if (comboBoxPictureProfiles.Items.Count == 0)
+            {
+                var item = Loc.GetString(StringHelper.GetString(8060));
+                this.comboBoxPictureProfiles.Items.Add(item);
+                this.comboBoxPictureProfiles.SelectedItem = item;
+            }
+
+            // Joins the clipboard viewer chain; the returned handle is the next viewer, which this
+            // form must hand on to.
+            nextClipboardViewer = (IntPtr)Win32.SetClipboardViewer((int)Handle);
+            CheckSettingsProfileDeleteButtonComboBox();
+
+            // loadingProfile marks that the last selected profile is being applied while the
+            // dialog starts, not chosen by the user.
+            loadingProfile = true;
+            selectedProfile = GameCaptureApp.Settings.LastSelectedProfile;
+            PSProfileSettingsChanged();
+            loadingProfile = false;
+            Activated += FormActivated;
+
+            if (dialogHeight != Height)
+                Size = new Size(Width, dialogHeight);
+
+            // Profile_360 offers no encoder option, which matches IsEncoderOptionAvailable.
+            if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+            {
+                checkBoxEncoderOption.Enabled = false;
+            }
+
+        }
+
+        /// <summary>
+        /// The event may be raised off the UI thread. Activation is marshalled with BeginInvoke,
+        /// but the import call itself runs on the raising thread.
+        /// </summary>
+        private void URL_Listener_OnUrlReceived(string Link)
+        {
+            this.BeginInvoke((MethodInvoker)delegate ()
+            {
+                this.Activate();
+            });
+            ImportPictureSettingsProfileFromLink(Link);
+        }
+    }
+}

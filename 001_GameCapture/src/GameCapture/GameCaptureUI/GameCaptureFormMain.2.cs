@@ -1,0 +1,676 @@
+using System;
+using System.IO;
+using System.Management;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Forms;
+using System.Windows.Input;
+using System.Windows.Media;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.Streaming;
+using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.UserStatistics;
+using Obvoto.VideoCapture;
+using Obvoto.VideoCapture.Api;
+using Obvoto.VideoCapture.EventIDs;
+using GameCapture.Controls;
+using GameCapture.Controls.WPF;
+using GameCapture.GameCaptureBase;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using Size = System.Drawing.Size;
+using KeyEventArgs = System.Windows.Forms.KeyEventArgs;
+using MouseEventArgs = System.Windows.Forms.MouseEventArgs;
+
+namespace GameCapture.GameCaptureUI
+{
+	public partial class GameCaptureFormMain : Form
+	{
+		#region Public methods
+
+		protected override void OnVisibleChanged(EventArgs e)
+		{
+			base.OnVisibleChanged(e);
+
+			// box is cleared the first time the form becomes visible after its handle exists.
+			if (box && Visible && Created)
+			{
+				box = false;
+			}
+		}
+
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			aa.cwb.TraceIn(Name, "OnFormClosing()");
+
+			bool allow = true;
+
+			if (SidebarCapture != null)
+				if (allow)
+					allow = SidebarCapture.TryCloseForm();
+
+			if (SidebarEdit != null)
+				if (allow)
+					allow = SidebarEdit.TryCloseForm();
+
+			if (ControlBar != null)
+				if (allow)
+					allow = ControlBar.TryCloseForm();
+
+			// Sidebars and the control bar are asked in order. Once one refuses, the rest are not
+			// asked and closing is cancelled.
+			if (!allow)
+			{
+				e.Cancel = true;
+				return;
+			}
+
+			if (boh != null)
+				boh.Close();
+
+			if (e.Cancel == false)
+			{
+				aa.cwb.Player_MuteSound(true);
+				aa.cwb.Preview_MuteSound(true);
+			}
+
+			if (e.Cancel == false)
+			{
+				// hide the window to prevent various flickering artifacts while closing down
+				Visible = false;
+
+				if (boa != null)
+					boa.Dispose();
+
+				AutoHideSidebar = false;
+
+				if (bnz != null)
+				{
+					bnz.Enabled = false;
+					bnz.Dispose();
+					bnz = null;
+				}
+			}
+			
+			// Handlers of the base event can still set Cancel. Teardown below runs only when the
+			// close really goes ahead.
+			base.OnFormClosing(e);
+
+			if (e.Cancel)
+				return;
+
+			// Unsubscribing stops API callbacks from calling BeginInvoke on the form after it is
+			// gone.
+			aa.cwb.DeviceInitialized -= Api_DeviceInitialized;
+			aa.cwb.DeviceReleased -= Api_DeviceReleased;
+			aa.cwb.CaptureStarted -= Api_CaptureStarted;
+			aa.cwb.CaptureStopped -= Api_CaptureStopped;
+			aa.cwb.StreamingStarted -= Api_StreamingStarted;
+			aa.cwb.StreamingStopped -= Api_StreamingStopped;
+			aa.cwb.VideoSignalState -= Api_VideoSignalState;
+			aa.cwb.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			aa.cwb.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+
+			// Window bounds and editor height are stored only when aa.cwc exists.
+			if (aa.cwc != null)
+			{
+				aa.cwc.Application_FormRectangle = Bounds;
+				aa.cwc.Edit_EditorHeight = bnc;
+			}
+
+			bor.Dispose();
+			EnableMessageHook(false);
+
+			if (boe != null)
+				boe.Dispose();
+
+			if (bod != null)
+				bod.Dispose();
+
+			// This takes the window out of the clipboard viewer chain, handing on boq as the next
+			// window.
+			Win32.ChangeClipboardChain(Handle, boq);
+
+			// The session is stopped before it is released.
+			if (aa.cwa != null)
+			{
+				aa.cwb.TraceIn(Name, "aa.cwa.StopSession()");
+				aa.cwa.StopSession();
+
+				aa.cwa.Release();
+				aa.cwb.TraceOut(Name, "aa.cwa.StopSession()");
+			}
+
+			aa.cwb.TraceOut(Name, "OnFormClosing()");
+		}
+
+		protected override void OnMouseWheel(MouseEventArgs e)
+		{
+			base.OnMouseWheel(e);
+
+			// make sure we pass the mouse wheel event to our main form
+			// so it won't accidentally change the value of another control
+			if (bmx == bpk)
+			{
+				IntPtr focusControlPtr = Win32.GetFocus();
+
+				if (IntPtr.Zero != focusControlPtr)
+				{
+					Control focusControl = Control.FromHandle(focusControlPtr);
+
+					if (focusControl != null)
+					{
+						if (focusControl is CircularImageTrackBar)
+							return;
+
+						if (focusControl is ImageTrackBar)
+							return;
+					}
+				}
+
+				bpk.ScrollPanel.Focus();
+			}
+		}
+
+		void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
+		{
+			bol = state.Success;
+		}
+
+		void Api_CaptureStopped(bool value)
+		{
+			bol = false;
+		}
+
+		void Api_StreamingStarted(System.Net.HttpStatusCode statusCode)
+		{
+			// Streaming counts as started only on an HTTP 200 response. Any other status leaves
+			// bom false.
+			bom = (statusCode == System.Net.HttpStatusCode.OK);
+		}
+
+		void Api_StreamingStopped(bool value)
+		{
+			bom = false;
+		}
+
+		void Api_VideoSignalState(VideoCapture_VideoSignalState videoSignalState)
+		{
+			// API events are marshalled to the UI thread without blocking the caller.
+			BeginInvoke(new VideoCaptureApiEx.VideoSignalState_Delegate(OnVideoSignalState), new object[] { videoSignalState });
+		}
+
+		void Api_DeviceInitialized(VideoCapture_DeviceResponse response)
+		{
+			// Failed device responses are ignored, so the recorded device presence stays as it
+			// was.
+			if (!response.success)
+				return;
+
+			BeginInvoke(new BoolDelegate(OnDevicePresent), new object[] {true});
+		}
+
+		void Api_DeviceReleased(VideoCapture_DeviceResponse response)
+		{
+			if (!response.success)
+				return;
+
+			BeginInvoke(new BoolDelegate(OnDevicePresent), new object[] { false });
+		}
+
+		void Player_OnApi_PlayerStoreImageToFile(bool value)
+		{
+			// This signals bod each time a player stores an image to a file.
+			bod.Set();
+		}
+
+		/// <summary>
+		/// Routing through OnKeyUp applies CanHandleKey and the modifier-merge rule, just as for a
+		/// real key release.
+		/// </summary>
+		public void SetKeys(Keys k)
+		{
+			var e = new KeyEventArgs(k);
+			OnKeyUp(e);
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			base.OnKeyDown(e);
+
+			// boj gathers every modifier seen on key-down and is cleared only when a shortcut is
+			// handled. Unhandled keys leave it set, so it can be merged into a later key-up that
+			// falls inside the 20 ms window.
+			if (e.Control)
+				boj |= Keys.Control;
+
+			if (e.Alt)
+				boj |= Keys.Alt;
+
+			if (e.Shift)
+				boj |= Keys.Shift;
+		}
+
+		protected override void OnKeyUp(KeyEventArgs e)
+		{
+			base.OnKeyUp(e);
+
+			// remember when a modifier key was released
+			if ((int)Keys.ControlKey == e.KeyValue || (int)Keys.ShiftKey == e.KeyValue || (int)Keys.Menu == e.KeyValue)
+				bok = DateTime.Now;
+			
+			if (!CanHandleKey())
+				return;
+
+			Keys combinedKeys = e.KeyData;
+
+			// A modifier released less than 20 ms before this key-up is still counted. For
+			// example, Ctrl released at t = 100 ms and the S key released at t = 115 ms is treated
+			// as Ctrl+S, because the key-up of S no longer carries the Ctrl flag.
+			if (bok != DateTime.MinValue && (DateTime.Now - bok).TotalMilliseconds < 20)
+				combinedKeys |= boj;
+
+			switch (combinedKeys)
+			{
+				case Keys.F1:
+					aa.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+					e.Handled = true;
+					break;
+
+				case Keys.F10:
+					// Sidebar auto-hide toggles only while bnx is set. The key is consumed either
+					// way.
+					if (bnx)
+					{
+						aa.cwc.Application_AutoHideSidebar = !aa.cwc.Application_AutoHideSidebar;
+						
+						if (bna || aa.cwc.Application_AutoHideSidebar)
+							ShowSidebar(aa.cwc.Application_AutoHideSidebar);
+
+						UpdateFullscreenSidebarContextItems();
+					}
+
+					e.Handled = true;
+					break;
+
+				case Keys.F11:
+					ToggleMaximize();
+					UpdateFullscreenSidebarContextItems();
+					e.Handled = true;
+					break;
+
+				case Keys.Escape:
+					if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+						bpn.HandleKey(combinedKeys);
+					else if (bnx)
+						ToggleMaximize();
+
+					e.Handled = true;
+					break;
+
+				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton:
+					if (bmx != bpk)
+					{
+						SetSidebarEx(GameCapturePage.Capture);
+						e.Handled = true;
+					}
+					break;
+
+				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton:
+					if (bmx != bpl)
+					{
+						SetSidebarEx(GameCapturePage.Edit);
+						e.Handled = true;
+					}
+					break;
+
+				case Keys.Space:
+				case Keys.Home:
+				case Keys.End:
+				case Keys.Delete:
+				case Keys.Control | Keys.Left:
+				case Keys.Control | Keys.Right:
+				case Keys.Control | Keys.A:
+				case Keys.Control | Keys.L:
+				case Keys.Control | Keys.M:
+				case Keys.Control | Keys.P:
+				case Keys.Control | Keys.R:
+				case Keys.Control | Keys.Y:
+				case Keys.Control | Keys.Z:
+				case Keys.Control | Keys.Add:
+				case Keys.Control | Keys.Subtract:
+				case Keys.Control | Keys.Shift | Keys.A:
+				case Keys.Control | Keys.Shift | Keys.S:
+				case Keys.Alt | Keys.Left:
+				case Keys.Alt | Keys.Right:
+				case Keys.Control | Keys.Alt | Keys.A:
+				case Keys.Control | Keys.Alt | Keys.S:
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
+					// These keys go to the active page only: bpk, or bpm while bmx is bpl.
+					// Otherwise they are left unhandled.
+					if (bmx == bpk)
+						e.Handled = bpk.HandleKey(combinedKeys);
+					else if (bmx == bpl)
+					{
+						if (bpm != null)
+							e.Handled = bpm.HandleKey(combinedKeys);
+					}
+					break;
+
+				case Keys.D0:
+				case Keys.D1:
+				case Keys.D2:
+				case Keys.D3:
+				case Keys.D4:
+				case Keys.D5:
+				case Keys.D6:
+				case Keys.D7:
+				case Keys.D8:
+				case Keys.D9:
+				case Keys.NumPad0:
+				case Keys.NumPad1:
+				case Keys.NumPad2:
+				case Keys.NumPad3:
+				case Keys.NumPad4:
+				case Keys.NumPad5:
+				case Keys.NumPad6:
+				case Keys.NumPad7:
+				case Keys.NumPad8:
+				case Keys.NumPad9:
+				case Keys.Decimal:
+				case Keys.Control | Keys.Space | Keys.MButton | Keys.RButton | Keys.Back:
+				case Keys.Control | Keys.Shift | Keys.Delete:
+					e.Handled = bpn.HandleKey(combinedKeys);
+					break;
+
+				case Keys.Control | Keys.V:
+					aa.cwf.ControlBar.PasteSingleOverlay();
+					break;
+
+				#region Keyboard Shortcuts
+
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.A:
+					if (bmx == bpk)
+					{
+						e.Handled = true;
+						aa.cwb.Preview_ShowAudioRendererProperties();
+					}
+					else if (bmx == bpl)
+					{
+						e.Handled = true;
+						aa.cwb.Player_ShowAudioRendererProperties();
+					}
+					break;
+
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.V:
+					if (bmx == bpk)
+					{
+						e.Handled = true;
+						aa.cwb.Preview_ShowVideoRendererProperties();
+					}
+					else if (bmx == bpl)
+					{
+						e.Handled = true;
+						aa.cwb.Player_ShowVideoRendererProperties();
+					}
+					break;
+
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
+					if (bpk != null && aa.cwc != null)
+					{
+						aa.cwc.Debug_ShowStatistics = !aa.cwc.Debug_ShowStatistics;
+						bpk.EnableStatisticsOverlay(aa.cwc.Debug_ShowStatistics);
+					}
+					break;
+
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.C:
+					e.Handled = true;
+					SaveSnapshotToDesktop(true);
+					break;
+
+				case Keys.Control | Keys.Shift | Keys.C:
+					e.Handled = true;
+					if (bmx != null)
+					{
+						bmx.SaveSnapshot(false, "", 0, true, true);
+					}
+					break;
+
+				case Keys.Control | Keys.Shift | Keys.Alt | Keys.R:
+					var cofd = new CommonOpenFileDialog();
+					// boi holds the main form handle only while the dialog is open and is reset
+					// right after.
+					boi = aa.cwf.MainForm.Handle;
+
+					CommonFileDialogResult result = cofd.ShowDialog();
+					boi = IntPtr.Zero;
+
+					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
+					{
+						var mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG();
+						mux.format = VIDEO_CAPTURE_CONTAINER_FORMAT.mov;
+						mux.transcodingProfile = VIDEO_CAPTURE_VID_TRANS_PROFILE.avc_high;
+						mux.videoBitrateFactor = 1.0;
+						mux.inputFilename = cofd.FileName;
+						mux.title = "Obvoto Video Capture";
+						mux.overwrite = true;
+						// For example, "game.mov" becomes "game.fix.mp4", and an existing file of
+						// that name is overwritten.
+						mux.outputFilename = Path.ChangeExtension(cofd.FileName, ".fix.mp4");
+						mux.automaticExport = false;
+
+						aa.cwb.Mux_RemultiplexFile(ref mux);
+					}
+
+					e.Handled = true;
+					break;
+
+				#endregion
+			}
+
+			// Modifiers gathered so far are reset only after a handled shortcut.
+			if (e.Handled)
+				boj = Keys.None;
+		}
+
+		int KeyboardHookProc(int code, IntPtr wParam, IntPtr lParam)
+		{
+			// Negative hook codes must be passed on untouched to CallNextHookEx.
+			if (code >= 0)
+			{
+				bool keyDown = (int)wParam == Win32.WM_KEYDOWN || (int)wParam == Win32.WM_SYSKEYDOWN;
+				bool keyUp = (int)wParam == Win32.WM_KEYUP || (int)wParam == Win32.WM_SYSKEYUP;
+
+				if (keyDown || keyUp)
+				{
+					var hookStruct = (Win32.KBDLLHOOKSTRUCT)Marshal.PtrToStructure(lParam, typeof(Win32.KBDLLHOOKSTRUCT));
+					var key = (Keys)hookStruct.vkCode;
+					
+					bool handled = false;
+
+					// The left and right modifiers are tracked separately. Releasing one side
+					// clears only its own flag, so the modifier stays active while the other side
+					// is still held.
+					if (key == Keys.LShiftKey || key == Keys.RShiftKey)
+					{
+						if (keyDown)
+						{
+							if (key == Keys.LShiftKey)
+								bnk = true;
+							else if (key == Keys.RShiftKey)
+								bnl = true;
+						}
+						else if (keyUp)
+						{
+							if (key == Keys.LShiftKey)
+								bnk = false;
+							else if (key == Keys.RShiftKey)
+								bnl = false;
+						}
+					}
+					else if (key == Keys.LControlKey || key == Keys.RControlKey)
+					{
+						if (keyDown)
+						{
+							if (key == Keys.LControlKey)
+								bnm = true;
+							else if (key == Keys.RControlKey)
+								bnn = true;
+						}
+						else if (keyUp)
+						{
+							if (key == Keys.LControlKey)
+								bnm = false;
+							else if (key == Keys.RControlKey)
+								bnn = false;
+						}
+					}
+					else if (key == Keys.LWin || key == Keys.RWin)
+					{
+						if (keyDown)
+						{
+							if (key == Keys.LWin)
+								bnq = true;
+							else if (key == Keys.RWin)
+								bnr = true;
+						}
+						else if (keyUp)
+						{
+							if (key == Keys.LWin)
+								bnq = false;
+							else if (key == Keys.RWin)
+								bnr = false;
+						}
+					}
+					else if (key == Keys.LMenu || key == Keys.RMenu)
+					{
+						if (keyDown)
+						{
+							if (key == Keys.LMenu)
+								bno = true;
+							else if (key == Keys.RMenu)
+								bnp = true;
+						}
+						else if (keyUp)
+						{
+							if (key == Keys.LMenu)
+								bno = false;
+							else if (key == Keys.RMenu)
+								bnp = false;
+						}
+					}
+					else if (keyDown) // KEYDOWN HOTKEYS
+					{
+						// additional keys for virtual key code being pressed explictely
+						Keys modifierKeys = key;
+						if (bnk || bnl) modifierKeys |= Keys.Shift;
+						if (bnm || bnn) modifierKeys |= Keys.Control;
+						if (bno || bnp) modifierKeys |= Keys.Alt;
+
+						if (modifierKeys != Keys.None)
+						{
+							if (modifierKeys == aa.cwc.Hotkey_ToggleRecording)
+							{
+								// toggle recording status
+								IsRecording = !IsRecording;
+								
+								handled = true;
+							}
+							else if (modifierKeys == aa.cwc.Hotkey_TakeScreenshot)
+							{
+								// TAKE SCREENSHOT
+								if (aa.cwf.MainForm != null)
+									aa.cwf.MainForm.SaveSnapshotToDesktop(true);
+
+								handled = true;
+							}
+							else if (modifierKeys == aa.cwc.Hotkey_QuickCapture)
+							{
+								// QUICK CAPTURE
+								if (bpn != null && aa.cwc != null)
+									bpn.CaptureLastNSeconds(aa.cwc.Capture_QuickCaptureSeconds);
+
+								handled = true;
+							}
+							else if (modifierKeys == aa.cwc.Hotkey_ToggleLiveCommentary)
+							{
+								// TOGGLE LIVE RECORD
+								if (aa.cwf.MainForm != null)
+									bpn.ToggleDubbing(true);
+
+								handled = true;
+							}
+						}
+					}
+
+					if (!handled)
+						handled = HandleWinAndArrowKeys(keyDown, key);
+
+
+					// A nonzero return swallows the key so no other hook or window receives it.
+					// Every other path ends in CallNextHookEx.
+					if (handled)
+						return 1; // any number except zero to prevent propagation of this key event
+				}
+			}
+			
+
+			return Win32.CallNextHookEx(bni, code, wParam, lParam);
+		}
+
+
+		/// <summary>
+		/// WIN key only works with keydown otherwise the start menu shows up..
+		/// </summary>
+		public bool HandleWinAndArrowKeys(bool keyDown, Keys key)
+		{
+			bool handled = false;
+
+			// make keyboard hook only work when app is in focus
+			bool hasFocus = ContainsFocus;
+
+			if (boh != null && boh.HasKeyboardFocus)
+				hasFocus = true;
+
+			// Only a key-down while a Windows key is held and this app, or boh, has keyboard focus
+			// is acted on.
+			if (keyDown && (bnq || bnr) && hasFocus)
+			{
+				if (key == Keys.Up)
+				{
+					// BeginInvoke queues the window change on the UI thread, so the hook callback
+					// returns without waiting for it.
+					BeginInvoke(new MethodInvoker(delegate { ToggleMaximize(); } ));
+				}
+				else if (key == Keys.Down)
+				{
+					BeginInvoke(new MethodInvoker(delegate
+					{
+						if (bnx && WindowState != FormWindowState.Minimized)
+							ToggleMaximize();
+						else
+							WindowState = FormWindowState.Minimized;
+					} ));
+					// Only Win+Down reports handled and is swallowed. Win+Up and Win+Left/Right do
+					// their work here and still reach the system.
+					handled = true;
+				}
+				else if (key == Keys.Left || key == Keys.Right)
+				{
+					// With left Shift held, nothing is queued and the key goes on to the system.
+					// The window is only brought to the foreground first.
+					if ((Keyboard.GetKeyStates(Key.LeftShift) & KeyStates.Down) > 0) {
+						// it seems GetForegroundWindow needs focus to work
+						Win32.SetForegroundWindow(Handle);
+						return false;
+					}
+
+					BeginInvoke(new MethodInvoker(delegate { base.SendToBack(); } ));
+				}
+			}
+
+			return handled;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,829 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Management;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Web;
+using System.Windows.Forms;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Win32Types;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.StateManagement;
+using Obvoto.VideoCapture;
+using Obvoto.VideoCapture.Enums;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using System.Drawing.Drawing2D;
+using GameCapture.Cloud;
+using GameCapture.Controls;
+using Obvoto.BaseClasses.Hooking;
+using GameCapture.GameCaptureUI.OculusStreaming;
+using System.ComponentModel.Design;
+
+namespace GameCapture.GameCaptureUI
+{
+    /// <summary>
+    ///     The main game capture form that contains all sidebar UI & controls, the gameview display as well as
+    ///     overlay handling
+    /// </summary>
+    public partial class GameCaptureFormMain : Form
+    {
+        IntPtr mNextClipboardViewer;
+
+        #region Controls
+
+        AdvancedTableLayoutPanel mLayoutTableMain;
+        ImageButton mButtonFullscreen;
+        ImageButton mButtonMinimize;
+        ImageButton mButtonClose;
+        AdvancedTableLayoutPanel mTitleBarPanel;
+        AdvancedPanel mSidebarContainerPanel;
+        AdvancedPanel mPreviewContainerPanel;
+        AdvancedPanel mControlBarContainerPanel;
+        AdvancedPanel mEditorContainerPanel;
+        AdvancedVideoWindow mVideoWindowCapture;
+        AdvancedVideoWindow mVideoWindowEditor;
+        GameCaptureSidebarCapture mSidebarCapture;
+        GameCaptureSidebarEdit mSidebarEdit;
+        GameCaptureEditor mEditor;
+        GameCaptureControlBar mControlBar;
+        AdvancedTableLayoutPanel mTitleBarLayoutTable;
+        PictureBox mPictureAppIcon;
+        AdvancedPanel mTitleBarIconPanel;
+        AdvancedPanel mTabPanel;
+        ImageButton mPictureBackToEdit;
+        ImageButton mPictureBackToCapture;
+        PictureBox mPictureSidebarLogo;
+        ImageButton mAccountInfoPanel;
+        AdvancedPanel mAccountPanel;
+        ImageButton mButtonCapture;
+        ImageButton mButtonEdit;
+        AdvancedTableLayoutPanel mTitleBarControlBox;
+        AdvancedLabel mTitleBarText;
+
+        #endregion
+
+        public OverlaySceneImport SceneImport { get { return mSceneImport; } }
+
+        public GameCaptureSidebarCapture SidebarCapture { get { return mSidebarCapture; } }
+
+        public GameCaptureSidebarEdit SidebarEdit { get { return mSidebarEdit; } }
+
+        public GameCaptureControlBar ControlBar { get { return mControlBar; } }
+
+        public GameCaptureEditor Editor { get { return mEditor; } }
+
+        public ImageButton ButtonCapture { get { return mButtonCapture; } }
+
+        public ImageButton ButtonEdit { get { return mButtonEdit; } }
+
+        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return mOverlayPanel; } }
+
+        //support for custom titlebar & borders
+        public int TitleBarHeight { get { return (mTitleBarPanel == null) ? 0 : mTitleBarPanel.Height; } }
+
+        public int EditorHeight
+        {
+            get { return mEditorHeight; }
+            set 
+            {
+                // While the editor is disabled, any height other than the disabled height is only
+                // remembered, not applied, so it can be restored when the editor is enabled again.
+                if (!mbEditorEnabled && value != mEditorDisabledHeight)
+                {
+                    mEditorHeight = value;
+                    return;
+                }
+
+                if (mLayoutTableMain == null)
+                    return;
+
+                int nEditorHeightRow = mLayoutTableMain.GetRow(mEditorContainerPanel);
+
+                // GetRow returns -1 when the editor panel is not part of the table; such a row
+                // index would throw on RowStyles.
+                if (nEditorHeightRow < 0 || nEditorHeightRow >= mLayoutTableMain.RowCount)
+                    return;
+
+                int nNewEditorHeight = value;
+
+                // Clamping applies only while enabled, so the disabled height may lie below
+                // EDITOR_MIN_HEIGHT.
+                if (mbEditorEnabled)
+                {
+                    if (nNewEditorHeight < GameCaptureGlobals.EDITOR_MIN_HEIGHT)
+                        nNewEditorHeight = GameCaptureGlobals.EDITOR_MIN_HEIGHT;
+                    else if (nNewEditorHeight > GameCaptureGlobals.EDITOR_MAX_HEIGHT)
+                        nNewEditorHeight = GameCaptureGlobals.EDITOR_MAX_HEIGHT;
+                }
+
+                if (nNewEditorHeight != mLayoutTableMain.RowStyles[nEditorHeightRow].Height)
+                {
+                    // The row is resized only while the edit sidebar is shown; the value is still
+                    // stored so it applies on switching to the edit page.
+                    if (mSelectedSidebar == mSidebarEdit)
+                        mLayoutTableMain.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
+
+                    Log.Instance.TraceLine(TraceLevel.Info, string.Format("Updated Editor Height: {0}", nNewEditorHeight));
+
+                    // The disabled height is never stored, so mEditorHeight always keeps the last
+                    // enabled height.
+                    if (mbEditorEnabled)
+                        mEditorHeight = nNewEditorHeight;
+
+                    if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
+                    {
+                        // The preview area changes size with the editor row, so the thumbnail clip
+                        // of the visible video panel is recalculated.
+                        UpdateThumbnailClip(mSelectedSidebar.VideoWindow.VisiblePanel);
+                    }
+                }
+            }
+        }
+
+        public bool EditorEnabled
+        {
+            get { return mbEditorEnabled; }
+            set 
+            {
+                if (mbEditorEnabled == value)
+                    return;
+
+                mbEditorEnabled = value;
+
+                // Reassigning the stored height passes it through the clamp in the EditorHeight
+                // setter again.
+                if (mbEditorEnabled)
+                    EditorHeight = mEditorHeight; //re-update the editor height to make sure it is in the right min/max range
+                else
+                    EditorHeight = mEditorDisabledHeight;
+            }
+        }
+
+        public bool AutoHideSidebar
+        { 
+            set 
+            {
+                mbAutoHideSidebar = value;
+
+                // The mouse timer drives sidebar auto-hide only in fullscreen, so in windowed mode
+                // just the flag is kept.
+                if (!mIsFullscreenForm)
+                    return;
+
+                if (mTimerMouseMove != null)
+                    mTimerMouseMove.Enabled = mbAutoHideSidebar;
+            }
+        }
+
+        public bool AllowFullscreen
+        {
+            get { return mbAllowFullscreen; }
+            set { mbAllowFullscreen = value; }
+        }
+
+        public bool CaptureSidebarActive
+        {
+            get { return (mSelectedSidebar == mSidebarCapture); }
+            set
+            {
+                //capture page active?
+                if (value)
+                    mSelectedSidebar = mSidebarCapture;
+                else
+                    mSelectedSidebar = mSidebarEdit;
+            }
+        }
+
+        public SELVEVEX_URL_Handler URL_Listener { get { return mSELVEVEX_URL_Listener; } }
+
+        public string latestLink { get { return PreviousProfileShare; } }
+
+        public string latestProfileFromClipboard { get { return LatestProfileShare; } }
+
+        /// <summary>
+        /// Without a content protector capturing is allowed by default.
+        /// </summary>
+        public bool CapturingAllowed { get { return (mContentProtector != null) ? mContentProtector.CapturingAllowed : true; } }
+
+        public bool ShowCursor
+        {
+            get { return m_bShowCursor; }
+            set
+            {
+                // Cursor.Show and Cursor.Hide keep a display counter, so calling either twice in a
+                // row would unbalance it; the early return keeps one call per state change.
+                if (value == m_bShowCursor)
+                    return;
+
+                if (value)
+                    Cursor.Show();
+                else
+                    Cursor.Hide();
+
+                m_bShowCursor = value;
+            }
+        }
+
+        #region Helper Variables
+
+        float mEditorHeaderHeight = 0.0F;
+        GameCaptureSidebarBase mSelectedSidebar = null;
+
+        //resize hook thread
+        object mResizeHookObject = new object();
+        Thread mResizeHookThread = null;
+        bool mReceivedNotification = true;
+
+        float mSidebarWidthForAnimation = 0.0F;
+        
+        int mEditorHeight = 0;
+        bool mbEditorEnabled = true;
+        int mEditorDisabledHeight = 0; 
+
+        ContextMenuStrip mFullscreenSidebarContextMenu = null;
+
+        //internal messagehook for all window messages
+        MessageHook mMessageHook = new MessageHook();
+        bool mbHooked = false;
+        IntPtr mHookHandle = IntPtr.Zero;
+        /// <summary>
+        /// Holding the delegate in a field keeps it alive while native code holds the callback
+        /// pointer.
+        /// </summary>
+        private Win32.HookProc mKeyboardHookProcedure; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
+
+        bool mbCustomCaption = false;
+
+        bool mbAutoFullscreenSidebar = false;
+        bool mbAutoFullscreenEditor = false;
+
+        bool mbInSizeMove = false;
+        bool mbPreviousAutoFullscreenSidebar = false;
+
+        //fix for NotifyWinEvents
+        bool mbPreviousLeftButtonDown = false;
+        bool mbAbortWindowSizing = false;
+
+        bool mbIgnoreMouseOver = false;
+
+        public bool focusOnDialog = false;
+
+        bool mbTrackingMouseEventsForFullscreen = false;
+        bool mbTrackingMouseEventsForEditor = false;
+
+        bool mbAllowFullscreen = true;
+
+        Point mLastWindowedMousePos = new Point();
+
+        //mouse dragging of the sidebar in fullscreen
+        SizingType mSidebarSizing = SizingType.None;
+
+        bool mIsFullscreenForm = false;
+
+        Rectangle mSmallFormRectWhileNonFSAnim = new Rectangle();
+
+        System.Windows.Forms.Timer mTimerMouseMove = new System.Windows.Forms.Timer();
+        System.Threading.Timer mTimerDelayedInitialization = null;
+
+        System.Windows.Forms.Timer mTimerRebootCheck = new System.Windows.Forms.Timer();
+        bool mbAutoHideSidebar = true;
+
+        ManualResetEvent mStopAutoHide = new ManualResetEvent(false);
+
+        FullscreenAnimationForm mFullScreenAnimationForm = new FullscreenAnimationForm();
+        bool mbFullScreenAnimForm = false;
+
+        PreviewShadow mPreviewShadow = null;
+        private GameCapture.Controls.WPF.OverlayPanel mOverlayPanel = null;
+        IntPtr mOverlayPanelOwner = IntPtr.Zero;
+
+        public bool blockOverlaySwitching = false;
+
+        Keys mCurrentRecoveryKey = Keys.None;
+        DateTime mCurrentRecoveryKeyDate = DateTime.MinValue;
+
+        bool mbAllowInput = false;
+        bool mbUpdatedLayout = false;
+        bool mIsAppInitialized = false;
+
+        bool mbActiveCaptureBeingBuilt = false;
+
+        SELVEVEX_URL_Handler mSELVEVEX_URL_Listener = null;
+
+        OverlaySceneImport mSceneImport = new OverlaySceneImport();
+
+        string PreviousProfileShare = "";
+        string LatestProfileShare = "";
+
+        GCContentProtector mContentProtector = null;
+
+        bool m_bShowCursor = true;
+
+        int mCurrentWindowsVersion = -1;
+
+        bool allowCancelInitialization = true;
+
+        public string IgnoreThisProfile = "";
+
+        private IContainer components = null;
+
+        #endregion
+
+        //default constructor
+        public GameCaptureFormMain()
+        {
+            GCApplication.Api.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Started...");
+
+            //init UI elements
+            InitializeComponent();
+
+            #region SETUP / UPDATE CAPTURE UI
+
+            //setup colors based on layout XML
+            if (GCApplication.AppLayout != null)
+            {
+                //setup application background color
+                this.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mLayoutTableMain.BackColor = GCApplication.AppLayout.Application_BackColor;
+
+                //setup titlebar colors
+                mTitleBarPanel.BackColor = GCApplication.AppLayout.TitleBar_BackColor;
+                mTitleBarControlBox.BackColor = GCApplication.AppLayout.TitleBar_BackColor;
+                mButtonCapture.TextColorChecked = GCApplication.AppLayout.Tab_TextColor_Active;
+                mButtonCapture.TextColorDisabled = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorHighlight = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorPushed = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorRegular = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorChecked = GCApplication.AppLayout.Tab_TextColor_Active;
+                mButtonEdit.TextColorDisabled = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorHighlight = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorPushed = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorRegular = GCApplication.AppLayout.Tab_TextColor_Disabled;
+
+                //preview panel does use the base form color
+                mPreviewContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+
+                mControlBarContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+
+                //editor panel does use the base form color
+                mEditorContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+
+                mSidebarCapture.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mSidebarEdit.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mVideoWindowCapture.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mVideoWindowEditor.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mControlBar.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mEditor.BackColor = GCApplication.AppLayout.Application_BackColor;
+
+                mTitleBarText.ForeColor = GCApplication.AppLayout.Label_TextColor_Active;
+            }
+
+            //applies to < Win 8, replace the "Open Sans" font with "Microsoft Sans Serif"
+            if(!SystemInfo.IsWindows8OrHigher())
+            {
+                GCApplication.Api.TraceLine(TraceLevel.Info, "! win 7 or lower found");
+                ReplaceFontFamily(this, "Open Sans", FontStyle.Regular, 9F, "Microsoft Sans Serif");
+            }
+
+            //set mini form size
+            this.MinimumSize = new Size((int)GameCaptureGlobals.FORM_MIN_WIDTH, (int)GameCaptureGlobals.FORM_MIN_HEIGHT);
+
+            //setup text
+            if(mTitleBarPanel != null)
+                mTitleBarPanel.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Localized texts...");
+
+            mButtonCapture.ButtonText = Loc.GetString("Capture");
+            mButtonEdit.ButtonText = Loc.GetString("Edit");
+            mTitleBarText.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
+
+            //setup double buffering
+            this.DoubleBuffered = true;
+            this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true); //this fixes left/right border redraw issue for highly dynamic resizing
+            this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup timers...");
+
+            //fullscreen animation controller timer
+            mTimerMouseMove.Enabled = false;
+            mTimerMouseMove.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
+            mTimerMouseMove.Tick += new EventHandler(timerMouseMove_Tick);
+
+            mTimerRebootCheck.Enabled = false;
+            mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
+            mTimerRebootCheck.Tick += new EventHandler(timerRebootCheck_Tick);
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup controls...");
+
+            //setup context menu
+            UpdateContextMenu();
+
+            // register as clipboard viewer
+            mNextClipboardViewer = (IntPtr)Win32.SetClipboardViewer((int)(IntPtr)this.Handle);
+
+            if (Loc.IsRightToLeftText)
+            {
+                mFullscreenSidebarContextMenu.RightToLeft = RightToLeft.Yes;
+            }
+
+            #endregion
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
+
+            // init regular videowindow
+            if (mSidebarCapture != null)
+            {
+                // set callback for recording indicator
+                mSidebarCapture.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
+
+                // set callback for instant gameview indicator
+                mSidebarCapture.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
+                mSidebarCapture.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
+
+                if (mSidebarCapture.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
+                    mSidebarCapture.VideoWindow.ShowOverlayIndicators(true);
+            }
+
+            GCApplication.AppState.SetState(StateEdit.SidebarInitialized, true, true);
+            GCApplication.Api.SetMaxNumberOfExports(GCApplication.AppConfig.Edit_NumberOfSimultaneousExports);
+
+            // The build number of ntdll.dll identifies the running Windows build.
+            mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.SystemDirectory, "ntdll.dll")).FileBuildPart;
+
+            GCApplication.Api.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+        }
+
+        /// <summary>
+        /// Walks the control tree depth first and replaces the family only on fonts matching
+        /// family, style and point size exactly; size, style and unit are kept.
+        /// </summary>
+        protected void ReplaceFontFamily(Control control, string familyFrom, FontStyle fontStyleFrom, Single sizeInPointsFrom, string familyTo)
+        {
+            if (control == null)
+                return;
+
+            //recurse into children
+            foreach (Control subControl in control.Controls)
+            {
+                ReplaceFontFamily(subControl, familyFrom, fontStyleFrom, sizeInPointsFrom, familyTo);
+            }
+
+            //found font?
+            if ((control.Font != null) && (control.Font.FontFamily.Name == familyFrom) && (control.Font.Style == fontStyleFrom) && (control.Font.SizeInPoints == sizeInPointsFrom))
+                control.Font = new Font(familyTo, control.Font.Size, control.Font.Style, control.Font.Unit);        
+        }
+
+        protected override CreateParams CreateParams
+        {
+            get
+            {
+                CreateParams cp = base.CreateParams;
+
+                // 0x00020000 is a class style and a window style at once with different meanings;
+                // the custom border form needs both the drop shadow and the minimize box.
+                cp.ClassStyle |= 0x00020000; // CS_DROPSHADOW
+                cp.Style |= 0x00020000; // WS_MINIMIZEBOX
+
+                cp.ClassStyle |= (int)NativeConstants.CS_DBLCLKS;
+
+                // enable native compositing (no lags on ALT+TAB)
+                if (Win32.DwmIsCompositionEnabled())
+                    cp.ExStyle |= (int)(NativeConstants.WS_EX_COMPOSITED);
+
+                return cp;
+            }
+        }
+
+        private void GameCaptureFormMain_Load(object sender, EventArgs e)
+        {
+            GCApplication.Api.TraceIn(this.Name, "GameCaptureFormMain_Load");
+
+            this.Icon = GCApplication.AppIcon;
+
+            //register for important events
+            GCApplication.Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            GCApplication.Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            GCApplication.Api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
+            GCApplication.Api.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
+            GCApplication.Api.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            GCApplication.Api.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            GCApplication.Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+
+            //OnApi_PlayerStoreImageToFile is triggered by every screenshot
+            GCApplication.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+
+            // same event handling for timeshift mode
+            GCApplication.Api.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+
+            // add tooltips to gameview buttons
+            GCApplication.ToolTipManager.SetToolTip(mPictureBackToCapture, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+            GCApplication.ToolTipManager.SetToolTip(mPictureBackToEdit, String.Format(Loc.GetString("ToolTip_BackToEdit"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+
+            // set mini sidebar logo
+            mPictureSidebarLogo.Image = global::GameCapture.Properties.Resources.GameCapture_Logo;
+
+            mPictureAppIcon.Image = Obvoto.BaseClasses.UI.GraphicsHelper.ResizeImage(global::GameCapture.Properties.Resources.GameCaptureIcon, mPictureAppIcon.Width, mPictureAppIcon.Height, true);
+
+            //hide the account button
+            mAccountInfoPanel.Visible = false;
+
+            //setup sidebars to allow them access to the main form
+            if (mSidebarCapture != null)
+                mSidebarCapture.MainForm = this;
+
+            if (mSidebarEdit != null)
+                mSidebarEdit.MainForm = this;
+
+            if (ControlBar != null)
+                ControlBar.MainForm = this;
+
+            // The bounds before applying the saved rectangle are kept as the windowed size for the
+            // fullscreen animation.
+            mSmallFormRectWhileNonFSAnim = this.Bounds;
+
+            if (GCApplication.AppConfig != null)
+                this.Bounds = GCApplication.AppConfig.Application_FormRectangle;
+
+            //detect if we're in fullscreen on any monitor
+            foreach (Screen screen in Screen.AllScreens) 
+            {
+                // The window counts as fullscreen only when its bounds match a monitor's bounds
+                // exactly.
+                if (this.Bounds == screen.Bounds)
+                {
+                    mIsFullscreenForm = true;
+                    mButtonFullscreen.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
+                    mButtonFullscreen.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
+
+                    break;
+                }
+            }
+
+            // reset autohide to enabled
+            if(!mIsFullscreenForm)
+                GCApplication.AppConfig.Application_AutoHideSidebar = true;
+
+            Loc.LocalizeControls(this);
+
+            //and we're done here
+            this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
+
+            // store the preview column width
+            if (mLayoutTableMain != null)
+            {
+                int MainColumn = mLayoutTableMain.GetColumn(mPreviewContainerPanel);
+                if (MainColumn >= 0 && MainColumn < mLayoutTableMain.ColumnStyles.Count)
+                    mSidebarWidthForAnimation = mLayoutTableMain.ColumnStyles[MainColumn].Width;
+            }
+
+            // store the titlebar gradientheight
+            if (mLayoutTableMain != null && mLayoutTableMain.RowCount > 0)
+                mEditorHeaderHeight = mLayoutTableMain.RowStyles[0].Height;
+
+            ShowTitleBar(!mIsFullscreenForm, true);
+            
+            //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
+            mEditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+
+            if (mLayoutTableMain != null)
+                EditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+
+            if (mEditor != null)
+            {
+                // The disabled height depends on the editor content, so it is only known after the
+                // editor exists.
+                mEditorDisabledHeight = mEditor.MinHeight;
+                if (!mbEditorEnabled)
+                    EditorHeight = mEditorDisabledHeight;
+            }
+
+
+            //setup streamcommand UI
+            mControlBar.EnableStreamCommandUI(GCApplication.AppConfig.Application_EnableStreamCommand, true);
+
+            //setup current page
+            GCApplication.Api.TraceLine(TraceLevel.Info, "CurrentPage: " + GCApplication.AppConfig.Application_CurrentPage);
+
+            if (GCApplication.AppConfig.Application_CurrentPage == GameCapturePage.Edit)
+            {
+                mVideoWindowCapture.Visible = false;
+
+                SetActiveTabButton(GameCapturePage.Edit, false);
+
+                if (SidebarEdit != null)
+                {
+                    SetSidebar(SidebarEdit);
+                    ShowCaptureSidebar(false);
+                }
+            }
+            else
+            {
+                mVideoWindowEditor.Visible = false;
+                SetActiveTabButton(GameCapturePage.Capture, false);
+
+                if (SidebarCapture != null)
+                    SetSidebar(SidebarCapture);
+            }
+
+            //hide sidebars if in fullscreen...will be done properly once fullscreenhook kicks off!
+            if (mIsFullscreenForm)
+            {
+                // mReceivedNotification starts true, so this applies on load unless the resize
+                // hook has cleared it.
+                if(mReceivedNotification)
+                    ShowSidebarAndEditor(GCApplication.AppConfig.Application_AutoHideSidebar);
+            }
+            
+            UpdateFullscreenSidebarContextItems();
+
+            // Enabled after layout and page setup so the hook sees the final state.
+            EnableMessageHook(true); //enable internal guard
+
+            //initialize FS animation window handle
+            mFullScreenAnimationForm.Bounds = new Rectangle(-10, -10, 10, 10);
+            mFullScreenAnimationForm.Visible = true; //init window handle
+            mFullScreenAnimationForm.Visible = false; //and hide it again
+            mFullScreenAnimationForm.AnimationCompleted += new EventHandler(fullScreenAnimationForm_AnimationCompleted);
+
+            //enable fullscreen animation timer to take over mouse over between sidebar / preview
+            if (mIsFullscreenForm)
+                mTimerMouseMove.Enabled = true;
+
+            // Runs once after 3000 ms on a thread pool thread, not the UI thread; Timeout.Infinite
+            // stops it from repeating.
+            mTimerDelayedInitialization = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
+
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Initialized form");
+
+            mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
+            mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
+
+            mOverlayPanel = new GameCapture.Controls.WPF.OverlayPanel();
+
+            GCApplication.Api.TraceOut(this.Name, "GameCaptureFormMain_Load");
+        }
+
+        private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
+        {
+
+            if (mOverlayPanel != null)
+            {
+                // reposition overlay panel
+                if(mVideoWindowCapture != null)
+                {
+                    mOverlayPanel.AlignToControl(mVideoWindowCapture, mVideoWindowCapture.AspectRatio);
+                }
+            }
+        }
+
+        public FormWindowState WindowState
+        {
+            get
+            {
+                return base.WindowState;
+            }
+            set
+            {
+                base.WindowState = value;
+            }
+        }
+
+        private void GameCaptureFormMain_SizeChanged(object sender, EventArgs e)
+        {
+            // catch edge case when snapping window with (win) key
+            if (WindowState == FormWindowState.Maximized && !mIsFullscreenForm)
+            {
+                WindowState = FormWindowState.Normal;
+                ToggleMaximize();
+                return;
+            }
+
+            if (mOverlayPanel != null && mVideoWindowCapture != null)
+            {
+                mOverlayPanel.AlignToControl(mVideoWindowCapture, mVideoWindowCapture.AspectRatio);
+            }
+
+            this.ForceRepaintForRedstone();
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+
+            if (!mIsAppInitialized)
+            {
+                // Measures from process start, so the time includes startup work done before the
+                // form existed.
+                TimeSpan deltaTime = DateTime.Now - Process.GetCurrentProcess().StartTime;
+                GCApplication.Api.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
+                
+                mIsAppInitialized = true;
+            }
+        }
+
+        /// <summary>
+        /// Called for every window message, so each step here runs on the UI thread for every
+        /// message; the repaint check runs before base handling, the message-specific work after
+        /// it.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            FileVersionInfo s = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.SystemDirectory, "ntdll.dll"));
+            // 0xF120 and 0xF030 are the restore and maximize system commands; the repaint is
+            // forced before the default handling runs.
+            if (m.Msg == NativeConstants.WM_SYSCOMMAND && ((int)m.WParam == 0xF120 /* SC_RESTORE */ || (int)m.WParam == 0xF030 /* SC_MAXIMIZE */))
+                this.ForceRepaintForRedstone();
+
+            base.WndProc(ref m);
+
+            // 0x0085 is WM_NCPAINT, so the shadow is set up once the frame is first painted.
+            if (0x0085 == m.Msg) // WM_NCPAINT
+            {
+                if (GCApplication.AppConfig != null && GCApplication.AppConfig.Application_ShowSidebarShadow)
+                {
+                    if (!mbFullScreenAnimForm)
+                    {
+                        // The shadow is created on a worker thread that sleeps first and then
+                        // marshals back with BeginInvoke, so the window creation happens on the UI
+                        // thread but after the wait.
+                        Thread thread = new Thread(new ThreadStart(new MethodInvoker(() =>
+                                                                                                    {
+                                                                                                        Thread.Sleep(1000); //give it some time to switch frames per second so it won't be blocked by the framesPerSecond setter
+
+                                                                                                        BeginInvoke(new MethodInvoker(() =>
+                                                                                                                        {
+                                                                                                                            // Null check guards against a second creation if the
+                                                                                                                            // flag above was somehow bypassed.
+                                                                                                                            if (mPreviewShadow == null)
+                                                                                                                            {
+                                                                                                                                mPreviewShadow = new PreviewShadow(this, Orientation.Vertical, new GetRectangleDelegate(previewShadowWnd_GetRectDelegate), false);
+                                                                                                                                mPreviewShadow.Show();
+                                                                                                                            }
+                                                                                                                        }));
+                                                                                                    })));
+                        thread.Start();
+                        // Set right after starting the thread so later WM_NCPAINT messages do not
+                        // start more threads; the flag is never reset here, so the shadow is
+                        // attempted only once.
+                        mbFullScreenAnimForm = true;
+                    }
+                }
+            }
+            else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
+            {
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
+
+                // Only writes the configuration when something changed since the last save.
+                if (GCApplication.AppConfig.settingsChanged)
+                {
+                    GCApplication.AppConfig.SaveSettings();
+                    GCApplication.Api.TraceLine(TraceLevel.Info, "Saving Configuration...");
+                }
+            }
+            else if (0x0016 == m.Msg) // WM_ENDSESSION
+            {
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
+            }
+            else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
+            {
+                if (mOverlayPanel != null)
+                    mOverlayPanel.AdjustZOrder(mOverlayPanelOwner);
+            }
+
+            switch (m.Msg)
+            {
+                case NativeConstants.WM_DRAWCLIPBOARD: //clipboard changed...
+                {
+                    FoundSomethingInClipboard();
+
+                    // Every registered clipboard viewer must pass WM_DRAWCLIPBOARD on to the next
+                    // one in the chain, otherwise later viewers stop receiving clipboard change
+                    // notices.
+                    Win32.SendMessage(mNextClipboardViewer, m.Msg, m.WParam, m.LParam);
+                } break;
+
+                // When a viewer leaves the chain, the window that follows us is replaced by the
+                // leaving one's successor held in LParam; any other removal is passed further down
+                // so the rest of the chain stays linked.
+                case NativeConstants.WM_CHANGECBCHAIN:
+                {
+                    if ((m.WParam == mNextClipboardViewer))
+                        mNextClipboardViewer = m.LParam;
+                    else
+                        Win32.SendMessage(mNextClipboardViewer, m.Msg, m.WParam, m.LParam);
+                } break;
+            }
+        } 
+        
+    }
+}

@@ -1,0 +1,634 @@
+using System;
+using System.Windows.Forms;
+using System.Text;
+using System.Timers;
+using Obvoto.Framework;
+using Obvoto.Applications.Layout;
+using Obvoto.Applications.ViewController;
+using Obvoto.Application.ObvotoVideoPlayer;
+using Obvoto.BaseClasses.UI;
+using AutoUpdateLauncher;
+using Obvoto.BaseClasses.AutoUpdate;
+using Obvoto.BaseClasses.Converters;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses;
+using UserFeedback;
+using FFmpegImport;
+using Obvoto.VideoCapture;
+using static Obvoto.VideoCapture.Api;
+
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureFormSettings : Form
+    {
+        #region store form settings
+        /// <summary>
+        /// Copies the capture tab controls into the global settings. Returns true only for changes
+        /// that set settingsChanged (timeshift, stream command, and a decoder change when a
+        /// hardware encoder exists); folder changes are stored but do not count.
+        /// updateEncoderSettings is set only when the device has no hardware encoder and a
+        /// streaming encoder value changed. Returns false without storing anything when there are
+        /// no settings.
+        /// </summary>
+        private bool StoreSettings_Capture(out bool updateEncoderSettings)
+        {
+            updateEncoderSettings = false;
+
+            if (GameCaptureGlobals.Settings == null) return false;
+
+            bool settingsChanged = false;
+            // Queried once up front because the encoder and decoder branches below treat software
+            // and hardware encoder devices differently.
+            bool newHasHardwareEncoder = GameCaptureGlobals.CaptureLib.Device_HasHardwareEncoder(GameCaptureGlobals.Settings.CurrentDeviceIndex);
+
+            if (GameCaptureGlobals.Settings.Capture_LibraryDirectory != bui.Text)
+            {
+                GameCaptureGlobals.Settings.Capture_LibraryDirectory = bui.Text;
+                // The stored selections refer to the old library, so they are cleared before the
+                // library path is handed to the capture library.
+                GameCaptureGlobals.Settings.Edit_SelectedLibraryClip = "";
+                GameCaptureGlobals.Settings.Edit_SelectedLibraryGroup = "";
+                GameCaptureGlobals.Settings.Edit_SelectedMenuPropertyId = "";
+                // Passes LibraryDirectory, not Capture_LibraryDirectory; the value is read back
+                // from settings after the assignment above.
+                GameCaptureGlobals.CaptureLib.Library_SetDirectoryPath(GameCaptureGlobals.Settings.LibraryDirectory);
+            }
+            if (GameCaptureGlobals.Settings.Capture_VideoExportDirectory != buk.Text)
+            {
+                GameCaptureGlobals.Settings.Capture_VideoExportDirectory = buk.Text;
+            }
+            if (GameCaptureGlobals.Settings.Capture_SnapshotDirectory != bul.Text)
+            {
+                GameCaptureGlobals.Settings.Capture_SnapshotDirectory = bul.Text;
+            }
+            if (GameCaptureGlobals.Settings.Application_EnableTimeshift != bvj.Checked)
+            {
+                GameCaptureGlobals.Settings.Application_EnableTimeshift = bvj.Checked;
+                settingsChanged = true;
+            }
+            // Only the UI is updated and the change reported; Application_EnableStreamCommand
+            // itself is not written in this method.
+            if (GameCaptureGlobals.Settings.Application_EnableStreamCommand != bvi.Checked)
+            {
+                if ((GameCaptureGlobals.ApplicationViewController != null) && (GameCaptureGlobals.ApplicationViewController.ControlBar != null))
+                    GameCaptureGlobals.ApplicationViewController.ControlBar.EnableStreamCommandUI(bvi.Checked, false);
+                settingsChanged = true;
+            }
+            // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
+            // choice.
+            if (btq.Enabled)
+            {
+                ComboBoxCodecItem codec = btq.SelectedItem as ComboBoxCodecItem;
+                if (codec != null)
+                {
+                    // Mode and GPU index are compared together, so picking the same mode on
+                    // another GPU still counts as a change.
+                    if (GameCaptureGlobals.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
+                    {
+                        GameCaptureGlobals.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
+                        GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
+                        if (!newHasHardwareEncoder)
+                            updateEncoderSettings = true;
+                    }
+                }
+            }
+            if (GameCaptureGlobals.Settings.StreamingVideoEncoderQuality != buc.Value)
+            {
+                GameCaptureGlobals.Settings.StreamingVideoEncoderQuality = buc.Value;
+                if (!newHasHardwareEncoder)
+                    updateEncoderSettings = true;
+            }
+            if (GameCaptureGlobals.Settings.StreamingVideoEncoderParameters != bvr.Text)
+            {
+                GameCaptureGlobals.Settings.StreamingVideoEncoderParameters = bvr.Text;
+                if (!newHasHardwareEncoder)
+                    updateEncoderSettings = true;
+            }
+            if (bts.Enabled)
+            {
+                var codec = bts.SelectedItem as ComboBoxCodecItem;
+                if (codec != null)
+                {
+                    if (GameCaptureGlobals.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
+                    {
+                        // The decoder is switched in the API before the setting is stored, so both
+                        // hold the same mode afterwards.
+                        Api.SetDecoderMode(ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264, codec.desc.mode.decoderMode);
+                        GameCaptureGlobals.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
+                        if (newHasHardwareEncoder)
+                            settingsChanged = true;
+                    }
+                }
+            }
+
+            return settingsChanged;
+        }
+
+        void buttonChangeLibraryLocation_Click(object sender, EventArgs e)
+        {
+            var path = bui.Text;
+            bui.Text = ChangeSaveLocationDialog(path, true);
+            CheckForChanges();
+        }
+        void buttonChangeVideoExportLocation_Click(object sender, EventArgs e)
+        {
+            var path = buk.Text;
+            buk.Text = ChangeSaveLocationDialog(path, false);
+            CheckForChanges();
+        }
+        void buttonChangeSnapshotLocation_Click(object sender, EventArgs e)
+        {
+            var path = bul.Text;
+            bul.Text = ChangeSaveLocationDialog(path, false);
+            CheckForChanges();
+        }
+
+        void checkBoxEnableTimeshift_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        void checkboxEnableStreamCommand_CheckedChanged(object sender, EventArgs e)
+        {
+            // Set while code changes controls itself; a change made that way is ignored here, so
+            // the warnings below appear only for user clicks.
+            if (brj) return;
+
+            bool isValid = true;
+            string nonIFS_LSP = null;
+            // This first check cannot be overridden: when performance is insufficient for
+            // recording, the box is always cleared after the message, whatever the user presses.
+            if (bvi.Checked && !GameCaptureGlobals.IsPerformanceSufficientForRecording)
+                isValid = false;
+
+            if (!isValid)
+            {
+                AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_recording_notification_text"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue_anyway"), MessageBoxIcon.Exclamation);
+                // The flag is raised around the programmatic uncheck so the CheckedChanged event
+                // it fires returns at once instead of re-running these checks and showing the
+                // dialog again.
+                brj = true;
+                bvi.Checked = false;
+                brj = false;
+                return;
+            }
+
+            // This second check asks instead of refusing; only Cancel clears the box, any other
+            // answer keeps streaming enabled.
+            if (bvi.Checked && !GameCaptureGlobals.IsPerformanceSufficient_StreamCommand())
+            {
+                var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
+                if (result == DialogResult.Cancel)
+                {
+                    brj = true;
+                    bvi.Checked = false;
+                    brj = false;
+                    return;
+                }
+            }
+
+            // Runs only while the box is still checked, so a refusal above never reaches the
+            // component conflict check.
+            if (bvi.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
+            {
+                var au = new AutoUpdate(GameCaptureGlobals.Settings.Application_Language);
+                au.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
+                string producerName;
+                // Only the first space-separated word of the detected component is used as the
+                // lookup key; when no entry is found the full detected string is shown as the
+                // producer name.
+                bool hasValue = au.GetConfigData(Constants.VarName.ThirdPartySoftware, nonIFS_LSP.Split(' ')[0], out producerName);
+                if (!hasValue)
+                    producerName = nonIFS_LSP;
+
+                string title = String.Format(Loc.GetString("str_hardware_encoding_system_conflict_notification_title"), GameCaptureGlobals.PRODUCT_NAME_LONG);
+                string message = String.Format(Loc.GetString("str_hardware_encoding_system_conflict_notification_text"), producerName);
+                var dResult = AdvancedMessageBox.ShowYesNoCancel(GameCaptureGlobals.PRODUCT_NAME_LONG,
+                    title, message,
+                    Loc.GetString("str_update_now"),
+                    Loc.GetString("str_update_later"), "", MessageBoxIcon.Exclamation, true, "str_hardware_encoding_system_conflict_notification_text", false);
+                // Yes means the user chose to deal with the conflict now, so the feature is
+                // switched off; any other answer leaves it checked.
+                if (dResult == DialogResult.Yes)
+                {
+                    brj = true;
+                    bvi.Checked = false;
+                    brj = false;
+                }
+            }
+            // Reached on every path that keeps or clears the box without an early return, so the
+            // Apply button reflects the final state.
+            CheckForChanges();
+        }
+
+        private void labelCodecDescription_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            GameCaptureGlobals.OpenHelpUrl(HelpLinkType.HardwareAcceleration, Loc.GetLanguageCode());
+        }
+        #endregion
+
+        #region store form settings tab Sharing
+        /// <summary>
+        /// Loads the sharing tab from settings. The export modes are kept in fields so later edits
+        /// can be compared against stored values without touching settings.
+        /// </summary>
+        void InitControls_Sharing()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return;
+
+            btf.Checked = GameCaptureGlobals.Settings.Edit_ExportAfterRecording;
+            btg.Checked = GameCaptureGlobals.Settings.Edit_Enable1080pExport;
+            exportModeLiveCommentaryF = GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeSoundCaptureF = GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeWebcamF = GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
+            InitListView_Sharing();
+        }
+        /// <summary>
+        /// Returns at the first difference found; the simultaneous export count is compared last.
+        /// </summary>
+        bool SettingsChanged_Sharing()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            if (GameCaptureGlobals.Settings.Edit_ExportAfterRecording != btf.Checked)
+                return true;
+            if (GameCaptureGlobals.Settings.Edit_Enable1080pExport != btg.Checked)
+                return true;
+            if (exportModeLiveCommentaryF != GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
+                return true;
+            if (exportModeSoundCaptureF != GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
+                return true;
+            if (exportModeWebcamF != GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
+                return true;
+            foreach (ListViewItem item in bte.Items)
+            {
+                // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
+                // makes the cast throw.
+                if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                    return true;
+            }
+            bool numberOfSimultaneousExportsChanged = (bvo.Value != GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
+            return numberOfSimultaneousExportsChanged;
+        }
+        /// <summary>
+        /// Writes every sharing value unconditionally and always returns false, so these changes
+        /// never set the caller's changed flag.
+        /// </summary>
+        bool StoreSettings_Sharing()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            bool settingsChanged = false;
+            {
+                GameCaptureGlobals.Settings.Edit_ExportAfterRecording = btf.Checked;
+                GameCaptureGlobals.Settings.Edit_Enable1080pExport = btg.Checked;
+                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
+                // The same mode is written for both FileExport and FileExportProgressive, keeping
+                // the two providers in step; only FileExport is read back when loading or
+                // comparing.
+                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
+                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
+                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
+                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
+                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
+                
+                bool changedShareActions = false;
+                foreach (ListViewItem item in bte.Items)
+                {
+                    if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                    {
+                        GameCaptureGlobals.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
+                        changedShareActions = true;
+                    }
+                }
+                if(changedShareActions)
+                {
+                    // ApplicationViewController is not checked for null here, unlike in the
+                    // capture tab.
+                    if (GameCaptureGlobals.ApplicationViewController.SidebarEdit != null)
+                        GameCaptureGlobals.ApplicationViewController.SidebarEdit.UpdateShareView();
+                }
+
+                if (GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports != (int)bvo.Value)
+                {
+                    GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports = (int)bvo.Value;
+                    // The capture library is told the new limit only when the count really
+                    // changed.
+                    GameCaptureGlobals.CaptureLib.SetMaxNumberOfExports(GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
+                }
+            }
+
+            return settingsChanged;
+        }
+        void checkBoxAutoExport_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+
+        void checkBoxLiveCommentaryIncludeInVideo_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        void checkBoxLiveCommentaryExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+
+        void checkBoxSoundCaptureIncludeInVideo_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        void checkBoxSoundCaptureExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+
+        void checkBoxOverlaysIncludeInVideo_CheckedChanged(object sender, EventArgs e)
+        {
+            if (brj)
+                return;
+            CheckForChanges();
+        }
+
+        void checkBoxWebcamExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
+        {
+            if (brj)
+                return;
+            CheckForChanges();
+        }
+
+        void checkBoxEnable1080p_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+
+        private void listViewShareActions_ItemChecked(object sender, ItemCheckedEventArgs e)
+        {
+            if (brj)
+                return;
+            CheckForChanges();
+        }
+
+        #endregion
+
+        #region store form settings tab Advanced
+        /// <summary>
+        /// Loads the advanced tab. The two frame compensation boxes are enabled only while the GOP
+        /// cache is on, matching checkBoxEnableGopCache_CheckedChanged.
+        /// </summary>
+        void InitControls_Advanced()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return;
+
+            btv.Checked = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
+            btw.Checked = GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation;
+            btx.Checked = GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation;
+            bsa.Checked = GameCaptureGlobals.Settings.Preview_ForceYUY2;
+            btj.Checked = GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations;
+            btw.Enabled = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
+            btx.Enabled = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
+        }
+        bool SettingsChanged_Advanced()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            if (GameCaptureGlobals.Settings.Preview_ForceYUY2 != bsa.Checked)
+                return true;
+            if (GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+                return true;
+            if (GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport != btv.Checked)
+                return true;
+            if (GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
+                return true;
+            bool changedExportSettings = ((GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation != btx.Checked));
+            return changedExportSettings;
+        }
+        /// <summary>
+        /// Only a change of the forced YUY2 preview sets the returned flag; the LED and export
+        /// options are stored without reporting a change.
+        /// </summary>
+        bool StoreSettings_Advanced()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            bool settingsChanged = false;
+            {
+                if (GameCaptureGlobals.Settings.Preview_ForceYUY2 != bsa.Checked)
+                {
+                    // The API is updated before the stored value so preview and settings agree
+                    // after apply.
+                    Api.SetForceYUY2(bsa.Checked);
+                    GameCaptureGlobals.Settings.Preview_ForceYUY2 = bsa.Checked;
+                    settingsChanged = true;
+                }
+                if (GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+                {
+                    GameCaptureGlobals.CaptureLib.PlayApplicationAnimations(btj.Checked);
+                    GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations = btj.Checked;
+                }
+                if (GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport != btv.Checked)
+                    GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport = btv.Checked;
+                if (GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
+                    GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation = btw.Checked;
+                if (GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation != btx.Checked)
+                    GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation = btx.Checked;
+            }
+            return settingsChanged;
+        }
+        void checkBoxEnableGopCache_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+
+            // Compensation options depend on the GOP cache; their checked state is kept while
+            // disabled and is still stored on apply.
+            btw.Enabled = btv.Checked;
+            btx.Enabled = btv.Checked;
+        }
+        void checkBoxVideoFrameCompensation_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        void checkBoxAudioFrameCompensation_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        void checkBoxNvidiaMobileCompatibility_CheckedChanged(object sender, EventArgs e)
+        {
+            checkBox_CheckedChanged(sender, e);
+        }
+        #endregion
+
+        #region store form settings tab Hotkeys
+        /// <summary>
+        /// Each hotkey is also copied into a field, which holds the pending value until apply; the
+        /// text boxes only display it.
+        /// </summary>
+        void InitControls_Hotkeys()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return;
+
+            buw.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_ToggleRecording, false);
+            brn = GameCaptureGlobals.Settings.Hotkey_ToggleRecording;
+            buw.SuggestionText = Loc.GetString("str_no_hotkey");
+
+            buz.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_TakeScreenshot, false);
+            bro = GameCaptureGlobals.Settings.Hotkey_TakeScreenshot;
+            buz.SuggestionText = Loc.GetString("str_no_hotkey");
+
+            bvl.Text = Loc.GetString("str_devices_quick_capture_duration");
+            bvk.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_QuickCapture, false);
+            brp = GameCaptureGlobals.Settings.Hotkey_QuickCapture;
+            bvk.SuggestionText = Loc.GetString("str_no_hotkey");
+
+            bvb.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary, false);
+            brq = GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary;
+            bvb.SuggestionText = Loc.GetString("str_no_hotkey");
+        }
+        bool SettingsChanged_Hotkeys()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
+                return true;
+            if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
+                return true;
+            if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
+                return true;
+            // A selection index of -1 means nothing is chosen and the quick capture duration is
+            // left out of the comparison; otherwise the index selects the matching entry of bru.
+            if(bvs.SelectedIndex > -1)
+            {
+                if ((int)GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
+                    return true;
+            }
+            return (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq);
+        }
+        bool StoreSettings_Hotkeys()
+        {
+            if (GameCaptureGlobals.Settings == null)
+                return false;
+
+            bool settingsChanged = false;
+            {
+                if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
+                    GameCaptureGlobals.Settings.Hotkey_ToggleRecording = brn;
+                if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
+                    GameCaptureGlobals.Settings.Hotkey_TakeScreenshot = bro;
+                if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
+                    GameCaptureGlobals.Settings.Hotkey_QuickCapture = brp;
+                if (bvs.SelectedIndex > -1)
+                    if ((int)GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
+                        GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds = (ulong)bru[bvs.SelectedIndex];
+
+                if (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq)
+                    GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary = brq;
+            }
+            return settingsChanged;
+        }
+        /// <summary>
+        /// Restores the text boxes from the pending hotkey fields, for example after a rejected key
+        /// left a box empty.
+        /// </summary>
+        void ShowOriginalHotkeys()
+        {
+            buw.Text = GetLocalizedHotkeyString(brn, false);
+            buz.Text = GetLocalizedHotkeyString(bro, false);
+            bvk.Text = GetLocalizedHotkeyString(brp, false);
+            bvb.Text = GetLocalizedHotkeyString(brq, false);
+        }
+
+        void textBoxHotkeyQuickCapture_KeyDown(object sender, KeyEventArgs e)
+        {
+            var k = e.KeyData;
+            // Escape or Delete clears the hotkey by storing Keys.None.
+            if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Delete)
+                k = Keys.None;
+
+            // KeyData combines modifiers with the key; masking with Keys.KeyCode keeps only the
+            // main key, so Ctrl+Shift+R gives R.
+            Keys mainKey = k & Keys.KeyCode;
+
+            bvk.Text = GetLocalizedHotkeyString(k, true);
+
+            // A combination already used by another action is rejected and the pending value stays
+            // unchanged.
+            if (IsAlreadyHotkey(k))
+            {
+                bvk.SuggestionText = Loc.GetString("str_hotkey_error_already_used");
+                bvk.Text = "";
+                return;
+            }
+            else if (IsMainkeyModifier(mainKey))
+            {
+                return;
+            }
+
+            brp = k;
+            CheckForChanges();
+        }
+        #endregion
+
+        #region check for changes
+        /// <summary>
+        /// Every tab is checked with a bitwise OR, not a short-circuit OR, so all comparisons
+        /// always run; Apply is enabled when any tab differs from the stored settings.
+        /// </summary>
+        bool CheckForChanges()
+        {
+            bool dirty = false;
+
+            // check all settings
+            dirty |= SettingsChanged_General();
+            dirty |= SettingsChanged_Capture();
+            dirty |= SettingsChanged_Sharing();
+            dirty |= SettingsChanged_Advanced();
+            dirty |= SettingsChanged_Hotkeys();
+
+            // enable disable apply button
+            brz.Enabled = dirty;
+
+            return dirty;
+        }
+        #endregion
+
+        #region helper
+        /// <summary>
+        /// Disabling also resets the live commentary and sound capture export modes to 0, so a
+        /// later apply stores 0; enabling reloads the stored FileExport modes.
+        /// </summary>
+        void EnableSeparateAudioTracks(bool enable)
+        {
+            if(bth != null)
+                bth.Enabled = enable;
+            if (bti != null)
+                bti.Enabled = enable;
+            if (bvh != null)
+                bvh.Enabled = enable;
+            if (bvg != null)
+                bvg.Enabled = enable;
+            exportModeLiveCommentaryF = (enable) ? GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeSoundCaptureF = (enable) ? GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+        }
+        /// <summary>
+        /// Tries an exact match first, then a case-insensitive one; when the text is not found at
+        /// all the link area is left unchanged.
+        /// </summary>
+        private static void InitLinkLabel(ref LinkLabel linkLabel, string linkAreaText)
+        {
+            int startIndex = linkLabel.Text.IndexOf(linkAreaText);
+            if (startIndex < 0)
+                startIndex = linkLabel.Text.ToLower().IndexOf(linkAreaText.ToLower());
+            if (startIndex >= 0)
+                linkLabel.LinkArea = new LinkArea(startIndex, linkAreaText.Length);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,687 @@
+namespace GameCapture.GameCaptureUI
+{
+	using System;
+	using System.Collections.Generic;
+	using System.ComponentModel;
+	using System.Drawing;
+	using System.Linq;
+	using System.Windows.Forms;
+	using Obvoto.BaseClasses.Helper;
+	using Obvoto.BaseClasses.Localization;
+	using Obvoto.BaseClasses.UI;
+	using Obvoto.VideoCapture;
+	using Obvoto.VideoCapture.Api;
+
+	public partial class GameCaptureFormSettings : Form
+	{
+		private Keys m_hotkeyStartStop;
+		private Keys m_hotkeySnapshot;
+		private Keys m_hotkeyQuickCapture;
+		private Keys m_hotkeyStream;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelHotkeys;
+		private CheckBox checkBoxCheckForUpdates;
+		private Button buttonHotkeysReset;
+		private Button buttonHotkeysDefault;
+		private CheckBox checkBoxSimpleModeAddMicrophone;
+		private TableLayoutPanel tableLayoutPanelMain;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAdvanced;
+		private TabControl tabControlSettings;
+		private TabPage tabPageGeneral;
+		private TabPage tabPageCapture;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelCapture;
+		private TabPage tabPageHotkeys;
+		private TabPage tabPageAbout;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAbout;
+		private Button buttonOk;
+		private CheckBox checkBoxUseGpuAdapterForEncoding;
+		private AdvancedLabel labelCombined;
+		private AdvancedLabel labelSeparate;
+		private Panel panelBitmapCombined;
+		private Panel panelBitmapSeparate;
+		private Panel panelAdvancedBeta;
+		private AdvancedLabel labelAdvancedBeta;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAudioTracks;
+		private PictureBox pictureBoxLogo;
+		private PictureBox pictureBoxProduct;
+		private LinkLabel linkLabelRemoteControl;
+		private AdvancedTableLayoutPanel tableLayoutPanelGeneral;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth;
+		private Panel panelBitmapNone;
+		private AdvancedLabel labelAdvancedCapture;
+		private Panel panelAdvancedCapture;
+		private AdvancedLabel labelNone;
+		private ListView listColorCorrectPresets;
+		private CheckBox checkBoxESeparateCombinedEnable;
+		private CheckBox checkBoxESeparateSeparateEnable;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicCombined;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicSeparate;
+		private CheckBox checkBoxColorCorrection;
+		private Label labelCombinedInfo;
+		private Label labelSeparateInfo;
+		private LinkLabel linkPerformSupport;
+		private Panel panelPerformSupport;
+		private AdvancedLabel labelVersion;
+		private Label labelSelectedVideoEncoder;
+		private ComboBox comboBoxSelectedVideoEncoder;
+		private Label labelSelectedVideoDecoder;
+		private ComboBox comboBoxSelectedVideoDecoder;
+		private Panel panelDevice;
+		private AdvancedLabel labelAdvancedDevice;
+		private CheckBox checkBoxRestartCaptureWhenSignalIsLost;
+		private CheckBox checkBoxPassthroughVideo;
+		private CheckBox checkBoxPassthroughAudio;
+		private Panel panelStreamingEncoder;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelStreamingEncoder;
+		private AdvancedLabel labelStreamingEncoderQualityLabel;
+		private AdvancedLabel labelStreamingEncoderQualityLabelRight;
+		private AdvancedTrackBar trackBarStreamingEncoderQuality;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelDirectories;
+		private Button buttonSelectLibraryDirectory;
+		private Panel panelDirectories;
+		private AdvancedLabel labelStreamingEncoderQuality;
+		private Label labelCaptureCanNotAdjustSettingWarning;
+		private TextBox textBoxLibraryDirectory;
+		private Label labelLibraryDirectory;
+		private TextBox textBoxExportDirectory;
+		private TextBox textBoxSnapshotDirectory;
+		private Button buttonSelectExportDirectory;
+		private Button buttonSelectSnapshotDirectory;
+		private Label labelExportDirectory;
+		private Label labelSnapshotDirectory;
+		private Button buttonAdvancedReset;
+		private TableLayoutPanel tableLayoutPanelCapture;
+		private TabPage tabPageSharing;
+		private TableLayoutPanel tableLayoutPanelSharing;
+		private AdvancedLabel labelSharing;
+		private Label labelSharingName;
+		private TextBoxEx textBoxSharingName;
+		private Panel panelSharing;
+		private Label labelSharingDescription;
+		private TextBoxEx textBoxSharingDescription;
+		private Label labelSharingTags;
+		private TextBoxEx textBoxSharingTags;
+		private LinkLabel linkVideoExport_Help;
+		private CheckBox checkBoxUserStatisticsActivate;
+		private Panel panelUserStatistics;
+		private AdvancedLabel labelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately;
+		private CheckBox checkBoxEnableStreamCommand;
+		private CheckBox checkBoxEnableTimeshift;
+		private TextBoxEx textBoxStreamCommand;
+		private Label labelStreamCommand;
+		private AdvancedFlowLayoutPanel flowLayoutPanelMaxSimultaneousExports;
+		private Label labelMaxSimultaneousExports;
+		private NumericUpDown upDownMaxSimultaneousExports;
+		private AdvancedLabel labelEncoderParameters;
+		private Label labelEncodingInfo;
+		private TextBoxEx textBoxEncoderParameters;
+		private ComboBox comboBoxQuickCaptureSeconds;
+
+		/// <summary>
+		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
+		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
+		/// </summary>
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE CombinedTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE SeparateTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE NoneTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth, value); }
+		}
+
+		private bool m_isLoading = false;
+		private ToolTip m_toolTips = new ToolTip();
+		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoEncoders = null;
+		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoDecoders = null;
+		private IntPtr m_hotkeyHook = IntPtr.Zero;
+		private bool m_hotkeyEditActive = false;
+		private bool m_hotkeysEnabled = true;
+		private int[] QuickCaptureSeconds = new int[] { 15, 30, 45, 60, 90, 120, 300, 600, 1200, 1800 };
+		private IContainer components = null;
+
+		public GameCaptureFormSettings(bool showAdvancedSettings)
+		{
+			DoubleBuffered = true;
+			SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
+
+			// Layout direction is set before InitializeComponent so child controls are created
+			// with the right-to-left setting already in place.
+			RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+			RightToLeftLayout = Loc.IsRightToLeftText;
+
+			InitializeComponent();
+
+			if (App.mainWindow != null)
+			{
+				this.FormClosing += new FormClosingEventHandler(App.mainWindow.Form_FormClosing);
+			}
+
+
+			listColorCorrectPresets.RightToLeftLayout = Loc.IsRightToLeftText;
+
+			bool isBeta = false;
+			if (App.video != null && App.mc != null)
+			{
+				if (App.mc.CurrentDeviceIndex >= 0)
+				{
+					VideoCapture_DeviceType type = App.video.Device_GetType(App.mc.CurrentDeviceIndex);
+					if (type == VideoCapture_DeviceType.GameCaptureHd60) isBeta = true;
+				}
+			}
+			// The beta section is shown only in advanced mode and only when the current device is
+			// a GameCaptureHd60; with no device selected (index below zero) it stays hidden.
+			bool showBeta = showAdvancedSettings & isBeta;
+
+			if (!showAdvancedSettings)
+			{
+				this.labelAdvancedDevice.Visible = false;
+				this.panelDevice.Visible = false;
+				this.checkBoxRestartCaptureWhenSignalIsLost.Visible = false;
+				this.checkBoxPassthroughVideo.Visible = false;
+				this.checkBoxPassthroughAudio.Visible = false;
+
+				this.labelEncodingInfo.Visible = false;
+				this.textBoxEncoderParameters.Visible = false;
+			}
+
+			if (!showBeta)
+			{
+				this.labelAdvancedBeta.Visible = false;
+				this.panelAdvancedBeta.Visible = false;
+				this.checkBoxColorCorrection.Visible = false;
+			}
+
+			checkBoxSimpleModeAddMicrophone.Visible = false;
+			if (this.tableLayoutPanelGeneral != null) this.tableLayoutPanelGeneral.Visible = false;
+
+			if (tabControlSettings != null)
+			{
+				if (this.tabPageGeneral != null)
+				{
+					// Remove tabs first, so we can be sure we always have the same order
+					tabControlSettings.TabPages.Remove(this.tabPageGeneral);
+					tabControlSettings.TabPages.Remove(this.tabPageSharing);
+					if (tabControlSettings.TabPages.Contains(this.tabPageAbout)) tabControlSettings.TabPages.Remove(this.tabPageAbout);
+
+					// Add tabs now in sequence we want them to appear
+					tabControlSettings.TabPages.Add(this.tabPageGeneral);
+					tabControlSettings.TabPages.Add(this.tabPageSharing);
+					tabControlSettings.TabPages.Add(this.tabPageAbout);
+				}
+			}
+
+			// This reads the dereference of App.mc without a null check, while other paths here
+			// guard App.mc; it also reads SelectedTab, which requires at least one tab page.
+			if (App.mainWindow != null && App.mc.Application_SelectedSettingsTab == 0) App.mainWindow.LogPageFormSystemSettings(this.tabControlSettings.SelectedTab.Name);
+			if (this.tableLayoutPanelCapture != null) this.tableLayoutPanelCapture.Height = 210;
+
+			if (comboBoxQuickCaptureSeconds != null)
+			{
+				comboBoxQuickCaptureSeconds.Items.Clear();
+
+				// Items are added in the same order as QuickCaptureSeconds, so a combo box index
+				// maps directly to an array index, for example index 6 is 300 seconds.
+				foreach (int seconds in QuickCaptureSeconds)
+				{
+					comboBoxQuickCaptureSeconds.Items.Add(SecondsToText(seconds));
+				}
+
+				// Only an exact match with a preset length selects an entry. A stored value not in
+				// QuickCaptureSeconds, for example 20, leaves the combo box with no selection.
+				for (int i = 0; i < QuickCaptureSeconds.Length; i++)
+				{
+					if (QuickCaptureSeconds[i] == App.mc.Capture_QuickCaptureSeconds)
+					{
+						comboBoxQuickCaptureSeconds.SelectedIndex = i;
+						break;
+					}
+				}
+			}
+		}
+
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
+
+			#region Localize controls
+
+			this.Icon = App.mainIcon;
+
+			Loc.LocalizeControls(this);
+
+			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG + " " + Loc.GetString("uiSystemSettings");
+
+			this.tabPageGeneral.Text = Loc.GetString("uiGeneral");
+			this.tabPageCapture.Text = Loc.GetString("uiCapture");
+			this.tabPageAbout.Text = Loc.GetString("uiAbout");
+			this.tabPageSharing.Text = Loc.GetString("uiSharing");
+
+			this.labelAdvancedDevice.Text = Loc.GetString("uiSystemSettingsAdvancedDevice");
+			this.checkBoxRestartCaptureWhenSignalIsLost.Text = Loc.GetString("uiSystemSettingsAdvancedRestartCapture");
+			this.checkBoxPassthroughVideo.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughVideo");
+			this.checkBoxPassthroughAudio.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughAudio");
+			this.labelAdvancedBeta.Text = Loc.GetString("uiAbout");
+
+			this.checkBoxUseGpuAdapterForEncoding.Text = string.Format(Loc.GetString("uiUseSelectedGpu"), GameCaptureGlobals.PRODUCT_NAME_LONG);
+			this.labelUserStatistics.Text = Loc.GetString("uiDataCollection");
+			this.checkBoxUserStatisticsActivate.Text = string.Format(Loc.GetString("uiSystemSettingsDataCollectionText"), GameCaptureGlobals.PRODUCT_NAME_LONG);
+			this.linkVideoExport_Help.Text = Loc.GetString("uiWhenExporting");
+			InitLinkLabel(ref this.linkVideoExport_Help, Loc.GetString("uiLearnMore"));
+
+			this.labelAdvancedCapture.Text = Loc.GetString("uiCaptureFolders");
+			this.buttonSelectSnapshotDirectory.Text = Loc.GetString("uiSelect");
+			this.buttonSelectExportDirectory.Text = Loc.GetString("uiSelect");
+			this.buttonAdvancedReset.Text = Loc.GetString("uiCaptureFoldersReset");
+
+			string labelLinkPerformSupportInfo = Loc.GetString("uiSupportInfo");
+			this.linkPerformSupport.Text += " " + labelLinkPerformSupportInfo;
+			InitLinkLabel(ref this.linkPerformSupport, labelLinkPerformSupportInfo);
+
+			this.buttonHotkeysDefault.Text = Loc.GetString("uiResetAll");
+			this.buttonHotkeysReset.Text = Loc.GetString("uiHotkeysReset");
+
+			#endregion
+
+			// While m_isLoading is true the change handlers return early, so filling the controls
+			// from stored settings is not mistaken for user edits; CheckForChanges runs once
+			// afterwards.
+			m_isLoading = true;
+			InitControls_General();
+			InitControls_Capture();
+			InitControls_Sharing();
+			InitControls_Advanced();
+			InitControls_Hotkeys();
+			EnableSeparateAudioTracks(App.mc.Edit_SeparateAudioTracks);
+			m_isLoading = false;
+
+			// The saved tab index is applied only when it is in range, because the tab set can
+			// differ between runs; an out-of-range index keeps the default first tab.
+			if (App.mc.Application_SelectedSettingsTab >= 0 && App.mc.Application_SelectedSettingsTab < tabControlSettings.TabPages.Count)
+			{
+				this.tabControlSettings.SelectedIndex = App.mc.Application_SelectedSettingsTab;
+			}
+
+			CheckForChanges();
+
+			// update tooltip behaviour according to settings from main window
+			m_toolTips.Active = App.mc_tmp.Active;
+			m_toolTips.AutomaticDelay = App.mc_tmp.AutomaticDelay;
+			m_toolTips.AutoPopDelay = App.mc_tmp.AutoPopDelay;
+			m_toolTips.InitialDelay = App.mc_tmp.InitialDelay;
+			m_toolTips.ReshowDelay = App.mc_tmp.ReshowDelay;
+			m_toolTips.UseAnimation = App.mc_tmp.UseAnimation;
+			m_toolTips.UseFading = App.mc_tmp.UseFading;
+
+			m_toolTips.Popup += toolTips_Popup;
+		}
+
+		public void toolTips_Popup(object sender, PopupEventArgs e)
+		{
+			App.UpdateTooltipSize(m_toolTips, sender, e);
+		}
+
+		protected override void OnHandleDestroyed(EventArgs e)
+		{
+			// The selected tab is saved when the handle is destroyed, so the dialog reopens on the
+			// same tab whether it was closed with OK or Cancel.
+			if (this.tabControlSettings != null)
+				App.mc.Application_SelectedSettingsTab = this.tabControlSettings.SelectedIndex;
+
+			base.OnHandleDestroyed(e);
+		}
+
+		// Save + cancel button ========================================================================================================
+		private void buttonOk_Click(object sender, EventArgs e)
+		{
+			this.DialogResult = System.Windows.Forms.DialogResult.OK;
+			this.Close();
+		}
+
+		private void buttonCancel_Click(object sender, EventArgs e)
+		{
+			this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.Close();
+		}
+
+		private void GameCaptureFormSettings_Load(object sender, EventArgs e)
+		{
+			App.video.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
+			App.video.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
+			UpdateAvailableEncoders();
+
+			App.video.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
+			App.video.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
+			UpdateAvailableDecoders();
+		}
+
+		private void GameCaptureFormSettings_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			// Unsubscribing before anything else keeps encoder or decoder list callbacks from
+			// reaching this form after it closes, where BeginInvoke would target a disposed
+			// handle.
+			App.video.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
+			App.video.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
+			App.video.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
+			App.video.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
+
+			// Settings are written only when the dialog closes with OK; Cancel and the window
+			// close box leave the stored settings untouched, while the event unsubscription above
+			// runs in every case.
+			if (DialogResult.OK == this.DialogResult)
+			{
+				bool changes = false;
+				bool videoEncoderChanged = false;
+
+				// General
+				changes |= StoreSettings_General();
+
+				// Capture
+				changes |= StoreSettings_Capture(out videoEncoderChanged);
+
+				// Sharing
+				changes |= StoreSettings_Sharing();
+
+				// Advanced
+				changes |= StoreSettings_Advanced();
+
+				// Hotkeys
+				changes |= StoreSettings_Hotkeys();
+
+				// Apply settings to sidebar button(s)
+				if (videoEncoderChanged)
+				{
+					// This might open a message box to warn the user, that his settings were changed automated
+					App.mainForm.SidebarCapture.SetEncoderSettings(false);
+				}
+
+				// StoreSettings_General always returns false, so the update check and data
+				// collection opt-in never trigger a device re-initialisation on their own.
+				if (changes)
+				{
+					// Dropping the device handle only when a device is selected, so the next use
+					// goes through full initialisation and picks up every stored change; with no
+					// device (index below zero) there is nothing to release.
+					if (App.mc.CurrentDeviceIndex >= 0) App.video.Device_Release(); // Force application to do (re)init
+				}
+			}
+		}
+		#region ### GENERAL TAB ####################################################################################################
+
+		private void control_DefaultHandler(object sender, EventArgs e)
+		{
+			if (m_isLoading) return;
+
+			CheckForChanges();
+		}
+
+		private void comboBoxStreamingEncoder_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			// Both handlers return early during loading and then reuse the default handler, so the
+			// quality text is refreshed only for user edits; InitControls_Capture updates it
+			// itself.
+			if (m_isLoading) return;
+
+			control_DefaultHandler(sender, e);
+
+			UpdateEncoderQualityText();
+		}
+
+		private void trackBarStreamingEncoderQuality_ValueChanged(object sender, EventArgs e)
+		{
+			if (m_isLoading) return;
+
+			control_DefaultHandler(sender, e);
+
+			UpdateEncoderQualityText();
+		}
+
+		/// <summary>
+		/// Unlike the other handlers, this one has no loading guard and checks for changes on every
+		/// value change, including during initialisation.
+		/// </summary>
+		private void upDownMaxSimultaneousExports_ValueChanged(object sender, EventArgs e)
+		{
+			CheckForChanges();
+		}
+
+		private void Api_StreamingGetAvailableEncoders(List<ES_VIDEO_CODEC_DESCRIPTION> encoderList)
+		{
+			this.m_availableVideoEncoders = encoderList;
+
+			// Before the control is created there is no handle for BeginInvoke; the stored list is
+			// picked up later by InitControls_Capture instead.
+			if (!this.comboBoxSelectedVideoEncoder.Created)
+				return;
+
+			// The list callback can arrive on a non-UI thread, so the combo box is filled through
+			// BeginInvoke on the form's thread. The list is stored first so that
+			// InitControls_Capture can still use it if the callback arrives before the combo box
+			// exists.
+			this.BeginInvoke(new MethodInvoker(() =>
+			{
+				InitComboBox_Encoder(encoderList);
+			}));
+		}
+
+		private void Api_StreamingAvailableEncodersChanged()
+		{
+			UpdateAvailableEncoders();
+		}
+
+		private void UpdateAvailableEncoders()
+		{
+			// When the list is ready, Api_StreamingGetAvailableEncoders will be called with the new encoder list
+			App.video.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
+		}
+
+		private void Api_StreamingGetAvailableDecoders(List<ES_VIDEO_CODEC_DESCRIPTION> decoderList)
+		{
+			this.m_availableVideoDecoders = decoderList;
+
+			if (!this.comboBoxSelectedVideoDecoder.Created)
+				return;
+
+			// Same as the encoder callback: store first, then marshal the combo box update to the
+			// UI thread only when the control is created.
+			this.BeginInvoke(new MethodInvoker(() =>
+			{
+				InitComboBox_Decoder(decoderList);
+			}));
+		}
+
+		private void Api_StreamingAvailableDecodersChanged()
+		{
+			UpdateAvailableDecoders();
+		}
+
+		private void UpdateAvailableDecoders()
+		{
+			// When the list is ready, Api_StreamingGetAvailableDecoders will be called with the new decoder list
+			App.video.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
+		}
+
+		private void InitControls_General()
+		{
+			if (App.mc == null) return;
+
+			this.checkBoxCheckForUpdates.Checked = App.mc.Application_CheckForUpdates;
+			this.checkBoxUserStatisticsActivate.Checked = App.mc.UserStatistics_Activated;
+		}
+
+		private bool SettingsChanged_General()
+		{
+			if (App.mc == null) return false;
+
+			if (App.mc.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
+			if (App.mc.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
+
+			return false;
+		}
+
+		private void checkBox_CheckedChanged(object sender, EventArgs e)
+		{
+			if (m_isLoading) return;
+
+			CheckForChanges();
+		}
+
+		private bool StoreSettings_General()
+		{
+			if (App.mc == null) return false;
+
+			App.mc.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
+			App.mc.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
+
+			return false;
+		}
+
+		private void checkBoxCheckForUpdates_CheckedChanged(object sender, EventArgs e)
+		{
+			checkBox_CheckedChanged(sender, e);
+		}
+
+		private void checkBoxUserStatisticsActivate_CheckedChanged(object sender, EventArgs e)
+		{
+			checkBox_CheckedChanged(sender, e);
+		}
+
+		private void linkUserStatisticsPrivacyPolicy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			App.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
+		}
+
+		private void checkBoxLEDAnimations_CheckedChanged(object sender, EventArgs e)
+		{
+			checkBox_CheckedChanged(sender, e);
+		}
+
+		private void checkBoxEnableRemoteControl_CheckedChanged(object sender, EventArgs e)
+		{
+		}
+
+		private void buttonRemoteControlPin_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void linkLabelRemoteControl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+		{
+			App.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
+		}
+		#endregion
+		#region ### CAPTURE TAB ###################################################################################################
+
+		private void InitControls_Capture()
+		{
+			if (App.mc == null) return;
+
+			// Library
+			this.textBoxLibraryDirectory.Text = App.mc.Capture_LibraryDirectory;
+
+			// Export
+			this.textBoxExportDirectory.Text = App.mc.Capture_VideoExportDirectory;
+
+			// Snapshot
+			this.textBoxSnapshotDirectory.Text = App.mc.Capture_SnapshotDirectory;
+
+			this.checkBoxEnableTimeshift.Checked = App.mc.Application_EnableTimeshift;
+			this.checkBoxEnableStreamCommand.Checked = App.mc.Application_EnableStreamCommand;
+
+			InitComboBox_Encoder(m_availableVideoEncoders);
+			InitComboBox_Decoder(m_availableVideoDecoders);
+			// Maximum is set before Value because a track bar rejects a value above its current
+			// maximum.
+			this.trackBarStreamingEncoderQuality.Maximum = App.mc.StreamingVideoEncoderMaxQuality;
+			this.trackBarStreamingEncoderQuality.Value = App.mc.StreamingVideoEncoderQuality;
+			this.textBoxEncoderParameters.Text = App.mc.StreamingVideoEncoderParameters;
+
+			UpdateEncoderQualityText();
+
+			bool isCapturing = App.state.HasState(StateCapture.Capturing);
+			bool isStreaming = App.state.HasState(StateCapture.Streaming);
+
+			// The warning shows only when capturing without streaming, but editing is locked in
+			// both states.
+			this.labelCaptureCanNotAdjustSettingWarning.Visible = isCapturing && !isStreaming;
+
+			bool enableEdit = !(isCapturing || isStreaming);
+
+			// A list with one entry or none offers no real choice, so the combo box stays disabled
+			// even when editing is allowed.
+			bool isEncoderListModifyable = (this.comboBoxSelectedVideoEncoder.Items.Count > 1);
+			bool isDecoderListModifyable = (this.comboBoxSelectedVideoDecoder.Items.Count > 1);
+
+			this.buttonSelectLibraryDirectory.Enabled = enableEdit;
+			this.buttonSelectExportDirectory.Enabled = enableEdit;
+			this.buttonSelectSnapshotDirectory.Enabled = enableEdit;
+
+			this.textBoxLibraryDirectory.Enabled = enableEdit;
+			this.textBoxExportDirectory.Enabled = enableEdit;
+			this.textBoxSnapshotDirectory.Enabled = enableEdit;
+
+			this.checkBoxEnableTimeshift.Enabled = enableEdit;
+			this.checkBoxEnableStreamCommand.Enabled = enableEdit;
+
+			this.comboBoxSelectedVideoEncoder.Enabled = enableEdit && isEncoderListModifyable;
+			this.comboBoxSelectedVideoDecoder.Enabled = enableEdit && isDecoderListModifyable;
+
+			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
+			this.labelStreamingEncoderQualityLabel.Enabled = enableEdit;
+			this.labelStreamingEncoderQualityLabelRight.Enabled = enableEdit;
+
+			this.labelEncoderParameters.Enabled = enableEdit;
+		}
+
+		private bool SettingsChanged_Capture()
+		{
+			if (App.mc == null) return false;
+
+			if (App.mc.Capture_LibraryDirectory != this.textBoxLibraryDirectory.Text) return true;
+			if (App.mc.Capture_VideoExportDirectory != this.textBoxExportDirectory.Text) return true;
+			if (App.mc.Capture_SnapshotDirectory != this.textBoxSnapshotDirectory.Text) return true;
+
+			if (App.mc.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
+			if (App.mc.Application_EnableStreamCommand != this.checkBoxEnableStreamCommand.Checked) return true;
+
+			// Encoder choice counts as a change only while its combo box is enabled; a locked or
+			// single-entry list never reports a difference.
+			if (this.comboBoxSelectedVideoEncoder.Enabled)
+			{
+				// Note that item can be null, if we have no devices at all!
+				ComboBoxCodecItem item = this.comboBoxSelectedVideoEncoder.SelectedItem as ComboBoxCodecItem;
+				if (item != null)
+				{
+					if (App.mc.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
+					if (App.mc.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
+				}
+			}
+
+			if (App.mc.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
+			if (App.mc.StreamingVideoEncoderParameters != this.textBoxEncoderParameters.Text) return true;
+
+			if (this.comboBoxSelectedVideoDecoder.Enabled)
+			{
+				ComboBoxCodecItem item = this.comboBoxSelectedVideoDecoder.SelectedItem as ComboBoxCodecItem;
+				if (item != null)
+				{
+					if (App.mc.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
+				}
+			}
+
+			return false;
+		}
+		#endregion
+	}
+}

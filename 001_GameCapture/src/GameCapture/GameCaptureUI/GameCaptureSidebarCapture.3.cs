@@ -1,0 +1,315 @@
+using System.Runtime;
+
+namespace GameCapture.GameCaptureUI
+{
+	using Obvoto.BaseClasses.ContentProtector;
+	using Obvoto.BaseClasses.DeviceCapture;
+	using Obvoto.BaseClasses.Localization;
+	using Obvoto.BaseClasses.UI;
+	using Controls;
+	using Obvoto.VideoCapture;
+	using Properties;
+	using System.Collections.Generic;
+	using System.Drawing;
+	using System.Windows;
+	using System.Windows.Forms;
+	using Panel = System.Windows.Forms.Panel;
+	using Point = System.Drawing.Point;
+	using Size = System.Drawing.Size;
+
+	public partial class GameCaptureSidebarCapture : GameCaptureSidebarBase
+	{
+		private void UpdateGainControls()
+		{
+			// Monitoring.
+
+			if ((ash != null) && (avb != null) && (avc != null))
+			{
+				// Exactly one of the label and the icon is visible for each knob, following the
+				// knob's center display mode; neither is shown for any other mode.
+				avb.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				avc.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+			}
+
+			if ((auz != null) && (ask != null) && (asj != null))
+			{
+				auz.Visible = asj.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				ask.Visible = asj.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+			}
+
+			// Stream.
+
+			if ((ava != null) && (atv != null) && (atw != null))
+			{
+				ava.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				atv.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+			}
+		}
+
+		private void UpdateScrollablePanel()
+		{
+			if (ars == null) return;
+
+			ars.SuspendLayout();
+
+			// Redraw stays off until the panels are moved, so the moves are not drawn one at a
+			// time; it is turned back on after layout resumes.
+			ars.SetRedraw(false);
+
+			// Remove all with the exception of the video window.
+
+			var tmp = new List<WidgetPanel>();
+			// The list is copied first because removing controls while enumerating ars.Controls
+			// would change the collection during the loop.
+			foreach (Control c in ars.Controls)
+			{
+				if (c is WidgetPanel) tmp.Add(c as WidgetPanel);
+			}
+
+			foreach (WidgetPanel c in tmp)
+			{
+				ars.Controls.Remove(c);
+
+				// The video window ari is taken out of Controls but not added to Items.
+				if (c == ari) continue;
+				ars.Items.Add(c);
+			}
+
+			ars.ResumeLayout();
+
+			ars.SetRedraw(true);
+		}
+
+		public void UpdatedTags()
+		{
+			// aqn is set while the fields are filled from the product, and cleared once all four
+			// are set.
+			aqn = true;
+
+			aqw				.TextBoxText	= Globals.Product.Tags_Game;
+			aqy				.TextBoxText	= Globals.Product.Tags_Title;
+			ara				.TextBoxText	= Globals.Product.Tags_Description;
+			arc				.TokenText		= Globals.Product.Tags_Tags;
+
+			aqn = false;
+		}
+
+		//
+		// State up date.
+		//
+
+		private void StateCapture_StateChanged(int state)
+		{
+			// Get the sidebar into a clear state.
+			Globals.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
+
+			// Start from live preview; each following check may override it, so later checks take
+			// precedence over earlier ones.
+			VideoWindowMode mode = VideoWindowMode.VideoPreview;
+
+			aqo = true;
+
+			// Preview disabled is only kept if the device checks below do not replace it with
+			// NoDevice or Waiting.
+			if (Globals.CaptureState.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
+			if (!Globals.CaptureState.HasState(StateCapture.DevicePresent))
+			{
+				// Without a device the tag fields and the button below are disabled, because aqo
+				// is cleared here.
+				mode = VideoWindowMode.NoDevice;
+				aqo = false;
+			}
+			if (Globals.CaptureState.HasState(StateCapture.DevicePresent))
+			{
+				// A present device that is not yet initialized, or whose preview is not running,
+				// shows the waiting screen instead of the preview.
+				if (!Globals.CaptureState.HasState(StateCapture.DeviceInitialized) || !Globals.CaptureState.HasState(StateCapture.PreviewRunning ))	mode = VideoWindowMode.Waiting;
+			}
+
+			if (!Globals.CaptureState.HasState(StateCapture.VideoPresent))
+			{
+				// A signal problem only replaces a live or disabled preview; NoDevice and Waiting
+				// stay as they are. Signal states not listed leave the mode unchanged.
+				if ((mode == VideoWindowMode.VideoPreview) || (mode == VideoWindowMode.PreviewDisabled))
+				{
+					switch (avo)
+					{
+					default:													break;
+					case VideoCapture_VideoSignalState.Lost           :			mode = VideoWindowMode.NoVideo;					break;
+					case VideoCapture_VideoSignalState.NotSupported   :			mode = VideoWindowMode.UnsupportedFormat;		break;
+					case VideoCapture_VideoSignalState.DolbyNotSupported :		mode = VideoWindowMode.DolbyNotSupported;		break;
+					case VideoCapture_VideoSignalState.DeviceInUse :			mode = VideoWindowMode.DeviceInUse;		break;
+					case VideoCapture_VideoSignalState.Usb3Required :			mode = VideoWindowMode.Usb3Required;		break;
+					}
+				}
+			}
+
+			if (VideoWindow != null) VideoWindow.Mode = mode;
+
+			if ((MainForm != null) && (MainForm.ButtonEdit != null) && (MainForm.ButtonEdit.Enabled != true)) MainForm.ButtonEdit.Enabled = true;
+
+			UpdateControls_Device();
+			UpdateControls_Audio();
+			UpdateControls_Dubbing();
+			UpdateControls_Streaming();
+
+
+
+			// Update control state.
+
+			aqw.Enabled				= aqo;
+			aqy.Enabled				= aqo;
+			ara.Enabled				= aqo;
+			arc.Enabled				= aqo;
+
+			// Blending is turned off while Enabled changes and turned back on afterwards, so the
+			// change applies at once.
+			arh.EnableBlend	= false;
+			arh.Enabled		= aqo;
+			arh.EnableBlend	= true;
+
+			// When the capture sidebar is not the active one, the recording library is asked to
+			// send its state event again.
+			if(!Globals.Window.MainForm.CaptureSidebarActive)
+			{
+				Globals.RecordingLib.RetransmitStateChangedEvent();
+			}
+
+			Globals.VideoCaptureApi.TraceOut(Name, "state: ");
+		}
+
+		public void GetTags(out string game, out string title, out string description, out string tags, out string deviceName, out VideoCapture_Format outputFormat)
+		{
+			// Each value defaults to an empty string, or null for the format, when its control
+			// does not exist, so callers never get an unassigned value.
+			game			= "";			if (aqw           != null) game			= aqw          .TextBoxText;
+			title			= "";			if (aqy           != null) title			= aqy          .TextBoxText;
+			description		= "";			if (ara           != null) description	= ara          .TextBoxText;
+			tags			= "";			if (arc           != null) tags				= arc          .TokenText;
+			deviceName													  = "";			if (arl           != null) deviceName		= arl          .Text;
+			outputFormat                                                  = null;		if (avq           != null) outputFormat	= avq;
+		}
+
+		private void UpdateAutoCompletionStrings()
+		{
+			// The designer has no live capture API, so nothing is requested in design mode.
+			if (DesignMode) return;
+
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Games", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Products", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Tags", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("AUTOCOMPLETION_KEY_PLACEHOLDER", "");
+		}
+
+		public void SetContentProtection(bool enabled)
+		{
+		}
+
+		public void ContentProtectionProblem(ContentProtector.ShouldStopMessage problem)
+		{
+		}
+
+		private double trackBarAudioGain_absoluteValueTranslation(double inValue)
+		{
+			return AudioGainToSetting(inValue);
+		}
+
+		private void ToggleLiveCommentaryMonitoring()
+		{
+			MonitoringVoiceOverActive = !MonitoringVoiceOverActive;
+		}
+
+		private void UpdateMonitoringButtons()
+		{
+			if (avi != null)
+			{
+				// aqr selects the images and tooltip for the live commentary button, and aqq does
+				// the same for the sound capture button below.
+				if (aqr)
+				{
+					// Monitoring is on!
+					avi.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					avi.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					avi.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Globals.ToolTip.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
+				}
+				else
+				{
+					// Monitoring is off!
+					avi.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					avi.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					avi.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Globals.ToolTip.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
+				}
+			}
+
+			if (avj != null)
+			{
+				if (aqq)
+				{
+					// Monitoring is on.
+
+					avj.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					avj.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					avj.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Globals.ToolTip.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
+				}
+				else
+				{
+					// Monitoring is off.
+
+					avj.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					avj.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					avj.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Globals.ToolTip.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
+				}
+			}
+		}
+
+		private void ToggleSoundCaptureMonitoring()
+		{
+			MonitoringSoundCaptureActive = !MonitoringSoundCaptureActive;
+		}
+
+		public void UpdateMonitoringSetting()
+		{
+			// The sound-capture and microphone tracks are added to or removed from the stored
+			// mask, while any other track bits are kept unchanged.
+			uint trackMask = Globals.Product.AudioTrackMonitoring_TrackMask;
+
+			if (MonitoringSoundCaptureActive)
+			{
+				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+			}
+			else
+			{
+				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+			}
+
+			if (MonitoringVoiceOverActive)
+			{
+				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+			}
+			else
+			{
+				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+			};
+
+			// The mask is stored first and then sent to the preview, so the saved setting and the
+			// audio that is heard stay in step.
+			Globals.Product.AudioTrackMonitoring_TrackMask = trackMask;
+
+			preview.Preview_SelectAudioTracks(trackMask);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			// Only managed disposal releases aqs; the base class then does its own cleanup.
+			if (disposing && (aqs != null))
+			{
+				aqs.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

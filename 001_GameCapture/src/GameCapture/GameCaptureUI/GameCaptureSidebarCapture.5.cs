@@ -1,0 +1,775 @@
+using System;
+using System.Diagnostics;
+using System.Text;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Drawing.Drawing2D;
+
+using Obvoto.VideoCapture;
+using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Util;
+
+using GameCapture.Properties;
+using Obvoto.BaseClasses.Localization;
+
+#pragma warning disable 0612, 0618
+
+namespace GameCapture.GameCaptureUI
+{
+	public partial class GameCaptureSidebarCapture : GameCaptureSidebarBase
+	{
+		void UpdateDeviceSelection()
+		{
+			// In the designer, no device calls are made.
+			if (DesignMode) return;
+
+			// This runs during form construction too, before global state or the child controls
+			// exist.
+			if (GameCaptureMain.globalState == null) return;
+			if (atq == null) return;
+			if (arl == null) return;
+			if (auj == null) return;
+
+			int deviceCount = GameCaptureMain.videoCaptureDevice.Device_GetCount();
+			bool hasMultipleDevices = false;
+			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
+
+			atq.Visible = hasMultipleDevices;
+			arl.Visible = !hasMultipleDevices;
+
+			Padding fSPadding = auj.Padding;
+			// The padding shifts the panel to line up with either the combo (multiple devices) or
+			// the single name label.
+			fSPadding.Top = hasMultipleDevices ? 3 : 0;
+			fSPadding.Left = hasMultipleDevices ? 0 : 4;
+			auj.Padding = fSPadding;
+
+			if (hasMultipleDevices)
+			{
+				atq.Items.Clear();
+
+				// Devices are grouped by display name. A unique name is listed as-is, and repeated
+				// names get a 1-based suffix. Two identical devices become "Name 1" and "Name 2".
+				Dictionary<string, List<KeyValuePair<int, string>>> devices = new Dictionary<string, List<KeyValuePair<int, string>>>();
+				for (int i = 0; i < deviceCount; ++i)
+				{
+					StringBuilder sbName = new StringBuilder(256);
+					GameCaptureMain.videoCaptureDevice.Device_GetName(i, sbName, sbName.Capacity);
+
+					ushort vid = 0, pid = 0;
+					StringBuilder sb = new StringBuilder(256);
+					GameCaptureMain.videoCaptureDevice.Device_GetId(i, out pid, out vid, sb, sb.Capacity);
+					if (devices.ContainsKey(sbName.ToString()))
+					{
+						KeyValuePair<int, string> kvp = new KeyValuePair<int, string>(i, sb.ToString());
+						devices[sbName.ToString()].Add(kvp);
+					}
+					else
+					{
+						List<KeyValuePair<int, string>> vals = new List<KeyValuePair<int, string>>();
+						KeyValuePair<int, string> kvp = new KeyValuePair<int, string>(i, sb.ToString());
+						vals.Add(kvp);
+						devices.Add(sbName.ToString(), vals);
+					}
+				}
+
+				foreach (KeyValuePair<string, List<KeyValuePair<int, string>>> kvp in devices)
+				{
+					if (kvp.Value.Count == 1)
+					{
+						atq.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
+					}
+					else
+					{
+						// Entries sharing a name are ordered by their id string so that " 1", " 2"
+						// suffixes stay stable across refreshes, whatever order the driver
+						// enumerates them in.
+						kvp.Value.Sort((KeyValuePair<int, string> a, KeyValuePair<int, string> b) => { return a.Value.CompareTo(b.Value); });
+						for (int n = 0; n < kvp.Value.Count; ++n)
+						{
+							atq.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
+						}
+					}
+				}
+			}
+
+			int foundDeviceIndex = -1;
+
+			if (hasMultipleDevices)
+			{
+				for (int i = 0; i < deviceCount; ++i)
+				{
+					ushort vid = 0, pid = 0;
+					StringBuilder sbId = new StringBuilder(256);
+					if (GameCaptureMain.videoCaptureDevice.Device_GetId(i, out vid, out pid, sbId, sbId.Capacity))
+						if (sbId.ToString() == GameCaptureMain.globalState.Application_SelectedDeviceId)
+							foundDeviceIndex = i;
+				}
+
+				// If the stored device id is no longer attached, the first device is selected.
+				if (foundDeviceIndex < 0)
+					foundDeviceIndex = 0;
+
+				// Combo order differs from driver index order because of the grouping, so the
+				// combo position is looked up through ItemData. The device index is only a
+				// fallback when no item matches.
+				int desiredSelectIdx = foundDeviceIndex;
+				for (int i = 0; i < atq.Items.Count; ++i)
+				{
+					AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.Items[i];
+					// ItemData always holds the driver device index, never the combo position.
+					if ((int)item.ItemData == foundDeviceIndex)
+					{
+						desiredSelectIdx = i;
+						break;
+					}
+				}
+
+				atq.SelectedIndex = desiredSelectIdx;
+			}
+			else if (deviceCount > 0)
+			{
+				foundDeviceIndex = 0;
+			}
+
+			if (foundDeviceIndex >= 0)
+			{
+				StringBuilder sbName = new StringBuilder(256);
+				GameCaptureMain.videoCaptureDevice.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
+				if (sbName.ToString() != arl.Text)
+					arl.Text = sbName.ToString();
+
+				auy.Visible = false;
+				atp.Visible = true;
+				aun.Visible = true;
+				arq.Visible = true;
+				ark.Visible = true;
+				arm.Visible = true;
+
+				UpdateDeviceLogo(foundDeviceIndex);
+				UpdateDeviceInfo();
+				GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, true, false);
+				SelectDevice(foundDeviceIndex);
+				return;
+			}
+			else
+			{
+				string str = Loc.GetString("NO_DEVICE_ATTACHED");
+
+				if (str != arl.Text)
+				{
+					auy.Text = str;
+				}
+
+				auy.Visible = true;
+				atp.Visible = false;
+				aun.Visible = false;
+				arq.Visible = false;
+				ark.Visible = false;
+				arm.Visible = false;
+			}
+
+			// This is reached only when no device is attached. The present branch returns early.
+			GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, false, false);
+		}
+
+		private void UpdateDeviceLogo(int deviceIdx)
+		{
+			if (ark == null) return;
+
+			VideoCapture_DeviceType devType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
+
+			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
+			{
+				ark.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.GameCaptureHd60)
+			{
+				ark.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.GameCaptureHd60Pro)
+			{
+				ark.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.GameCapture4K)
+			{
+				ark.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.CamLink)
+			{
+				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.CamLink4K)
+			{
+				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+			}
+			else if (devType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
+			{
+				ark.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
+			}
+			else
+			{
+				ark.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
+			}
+		}
+
+		/// <summary>
+		/// Called when a device was selected from the list of devices
+		/// </summary>
+		private bool SelectDevice(int deviceIdx)
+		{
+			GameCaptureMain.videoCaptureDevice.TraceIn(this.Name, "SelectDevice");
+
+			if (GameCaptureMain.globalState == null)
+			{
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"No Global form yet");
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				return false;
+			}
+
+			// Re-selecting the current device returns success without reinitializing it or
+			// touching audio and encoder settings.
+			if (deviceIdx == GameCaptureMain.globalState.CurrentDeviceIndex)
+			{
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device is already selected");
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				return true;
+			}
+
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
+
+			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"SelectDevice : deviceIdx = " + deviceIdx);
+
+			ushort vid = 0, pid = 0;
+			StringBuilder sb = new StringBuilder(256);
+			bool fResult = GameCaptureMain.videoCaptureDevice.Device_GetId(deviceIdx, out pid, out vid, sb, sb.Capacity);
+			if (!fResult)
+			{
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				return false;
+			}
+
+			int deviceLatch = 0;
+			int deviceLatchPhase = 0;
+
+			GameCaptureMain.videoCaptureDevice.Device_GetDefaultLatchPhaseSettings(deviceIdx, out deviceLatchPhase, out deviceLatch);
+
+			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
+
+			fResult = GameCaptureMain.globalState.SelectDevice(deviceIdx, deviceType, pid, vid,
+														sb.ToString(),
+														deviceLatch, deviceLatchPhase);
+			if (!fResult)
+			{
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error,
+					@"State::SelectDevice failed : pid = " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				return false;
+			}
+
+			// LastSelectedDeviceIndex must be written before CurrentDeviceIndex, or both would end
+			// up holding the new index.
+			GameCaptureMain.globalState.LastSelectedDeviceIndex = GameCaptureMain.globalState.CurrentDeviceIndex;
+			GameCaptureMain.globalState.CurrentDeviceIndex = deviceIdx;
+
+			if (VideoWindow != null)
+			{
+				VideoWindow.UpdateStrings();
+			}
+
+			// This keeps the combo in sync when the selection comes from code rather than from the
+			// user.
+			if (atq.Visible)
+			{
+				foreach (AdvancedComboBoxItem item in atq.Items)
+				{
+					if ((int)item.ItemData == deviceIdx)
+					{
+						atq.SelectedItem = item;
+						UpdateDeviceLogo(deviceIdx);
+						break;
+					}
+				}
+			}
+
+
+			// The order matters here. Both audio device lists are told a device change has begun
+			// (true) before encoder and audio output are set, and that it has ended (false)
+			// afterwards. DeviceInitialized is raised only after everything is applied, and the
+			// device version check comes last.
+			System.Action actionSelect = delegate
+			{
+				if (Obvoto.BaseClasses.Util.OSInfo.IsVistaOrGreater())
+				{
+					WasapiAudioDevice.ActiveDevice_Changed(true);
+				}
+
+				WaveAudioDevice.ActiveDevice_Changed(true);
+
+				VideoCaptureEncoderProfiles.MediaEncodersEnabled = VideoCapture_MediaEncoders.AllCapture;
+				VideoCapture_Format format = GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
+
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
+				SetEncoderSettings(false);
+
+				VideoCapture_Result result = GameCaptureMain.videoCaptureDevice.Device_SetAudioOutput(
+														GameCaptureMain.globalState.Device_AudioOutput,
+														GameCaptureMain.globalState.Device_AudioOutputFormat);
+
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
+
+				WaveAudioDevice.ActiveDevice_Changed(false);
+
+				if (Obvoto.BaseClasses.Util.OSInfo.IsVistaOrGreater())
+				{
+					WasapiAudioDevice.ActiveDevice_Changed(false);
+				}
+
+				if (VideoWindow != null)
+				{
+					VideoWindow.UpdateStrings();
+				}
+
+				UpdateCameraAndSignalStateInfo();
+
+				GameCaptureMain.guiState.SetState(StateCapture.DeviceInitialized, true, false);
+
+				// Check device version
+				CheckDeviceVersion(deviceIdx);
+			};
+
+			// When avx is set, the current device is released first. Starting the new one is then
+			// deferred to a timer instead of running inline.
+			if (avx)
+			{
+				if (atq != null && atq.Visible)
+				{
+					// The combo stays disabled while the switch is pending, so that a second
+					// selection cannot start another release during it.
+					avy = true;
+					atq.Enabled = false;
+				}
+
+				// Release device before selecting device
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Release current device before selecting the new one");
+				ReleaseDevice();
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @" Release done");
+
+				int timeoutReleaseDeviceMs = GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS;
+				var sw = new Stopwatch();
+				sw.Start();
+				// Initialize device - in the timer
+				Timer timer = new Timer();
+				timer.Interval = 10;
+
+				// This tick runs on the UI thread every 10 ms. It starts the device once the
+				// driver reports the device is unlocked. If TIMEOUT_RELEASE_DEVICE_MS passes
+				// first, it starts the device anyway. Either way actionSelect runs exactly once,
+				// and the timer stops right after.
+				timer.Tick += (sender, e) =>
+				{
+					if (sw.ElapsedMilliseconds < timeoutReleaseDeviceMs)
+					{
+						if (!GameCaptureMain.videoCaptureDevice.Device_IsLocked(deviceIdx))
+						{
+							actionSelect();
+
+							timer.Stop();
+						}
+					}
+					else
+					{
+						actionSelect();
+						timer.Stop();
+					}
+				};
+
+				timer.Start();
+			}
+			else
+			{
+				actionSelect();
+			}
+
+			GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+
+			return true;
+		}
+
+
+		/// <summary>
+		/// To be called from external code in order to move the GameCaptureFormDeviceSettings to the "firmware update" part of the dialog
+		/// </summary>
+		public void OpenDeviceSettings(bool showFirmwareUpdate)
+		{
+			if (arm == null) return;
+
+			if (!arm.Enabled)
+				return;
+			if (GameCaptureMain.globalForm.MainForm == null) return;
+
+			GameCaptureMain.globalForm.AutoHideSidebar = false;
+			GameCaptureFormDeviceSettings gameCaptureFormGeneralSettings = new GameCaptureFormDeviceSettings();
+			gameCaptureFormGeneralSettings.EnableEncoderSettings = true;
+
+			if (GameCaptureMain.guiState.HasState(StateCapture.Capturing)
+				|| GameCaptureMain.guiState.HasState(StateCapture.Streaming)
+				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingPending)
+				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingTransitioning)
+				)
+			{
+				// Encoder settings cannot be edited while recording, streaming, or a stream start
+				// or transition is in progress.
+				gameCaptureFormGeneralSettings.EnableEncoderSettings = false;
+			}
+
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
+			// Advanced settings are offered only for the three device types listed.
+			gameCaptureFormGeneralSettings.ShowAdvancedSettings = deviceType == VideoCapture_DeviceType.GameCaptureHd || deviceType == VideoCapture_DeviceType.GameCaptureHdM03 || deviceType == VideoCapture_DeviceType.GameCaptureHd60;
+
+			gameCaptureFormGeneralSettings.ShowFirmwareUpdate = showFirmwareUpdate;
+
+			gameCaptureFormGeneralSettings.DeviceInputChanged = DeviceInputChanged;
+
+			MainForm.PreserveDialogState(true, gameCaptureFormGeneralSettings.Handle);
+			// The URL handler is detached while the modal settings dialog is open and re-attached
+			// after it closes. The dialog is disposed in between, so the handler is added back
+			// exactly once.
+			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived -= new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+
+			DialogResult dr = gameCaptureFormGeneralSettings.ShowDialog();
+			MainForm.PreserveDialogState(false, IntPtr.Zero);
+
+			gameCaptureFormGeneralSettings.Dispose();
+			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived += new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+
+			gameCaptureFormGeneralSettings = null;
+
+
+			GameCaptureMain.globalForm.AutoHideSidebar = true;
+		}
+
+		/// <summary>
+		/// Returns the encoder settings based on the GUI state. If forStreaming is true,
+		/// it applies the winning streaming profile over the UI setting.
+		/// </summary>
+		/// <param name="fForStreaming"></param>
+		private VideoCapture_EncoderSettings GetEncoderSettings(bool fForStreaming)
+		{
+			VideoCapture_EncoderSettings settings = default(VideoCapture_EncoderSettings);
+			settings.videoEncoderType = GameCaptureMain.globalState.Device_VideoEncoderType;
+			settings.videoEncoderMode = GameCaptureMain.globalState.StreamingVideoEncoderMode;
+			settings.videoEncoderGpuIndex = GameCaptureMain.globalState.StreamingVideoEncoderGpuIndex;
+			settings.audioEncoderType = VideoCapture_AudEncType.Auto;
+			settings.audioEncoderProvider = GameCaptureMain.globalState.StreamingAudioEncoderProvider;
+			settings.videoEncoderProfile = GameCaptureMain.globalState.Device_VideoEncoderProfile;
+			settings.aspectRatio = GameCaptureMain.globalState.Device_VideoAspectRatio;
+			settings.preserveNativeFormat = GameCaptureMain.globalState.Device_PreserveNativeFormat;
+			settings.videoBitrateFactor = GameCaptureMain.globalState.Device_VideoBitrateFactor;
+			settings.lowLatencyMode = GameCaptureMain.globalState.Device_LowLatencyMode;
+			settings.maxCPBDelayMs = GameCaptureMain.globalState.Device_MaxCPBDelayMs;
+			settings.quality = GameCaptureMain.globalState.StreamingVideoEncoderQuality;
+			settings.videoEncoderParameters = GameCaptureMain.globalState.StreamingVideoEncoderParameters;
+
+			if (fForStreaming)
+			{
+				// Twitch values are the default. Providers not matched below keep the Twitch
+				// profile and CBR setting.
+				VideoCapture_VidEncProfile profile = GameCaptureMain.globalState.TwitchVideoEncoderProfile;
+				bool useCbr = GameCaptureMain.globalState.TwitchUseConstantBitrate;
+				bool allowFullFPS = GameCaptureMain.globalState.GetStreamingAllowFullFrameRate(this.SelectedStreamingProvider);
+
+				if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+				{
+					profile = GameCaptureMain.globalState.YouTubeStreamingVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.YouTubeStreamingUseConstantBitrate;
+				}
+				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+				{
+					profile = GameCaptureMain.globalState.CustomRtmpVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.CustomRtmpUseConstantBitrate;
+				}
+				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
+				{
+					profile = GameCaptureMain.globalState.UstreamVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.UstreamUseConstantBitrate;
+				}
+				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
+				{
+					profile = GameCaptureMain.globalState.DailymotionVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.DailymotionUseConstantBitrate;
+				}
+				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+				{
+					profile = GameCaptureMain.globalState.FacebookStreamingVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.FacebookStreamingUseConstantBitrate;
+				}
+				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
+				{
+					profile = GameCaptureMain.globalState.RestreamIoVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.RestreamIoUseConstantBitrate;
+				}
+
+				// Clamp to original
+				settings.videoEncoderProfile = (VideoCapture_VidEncProfile)Math.Min((int)profile, (int)GameCaptureMain.globalState.Device_VideoEncoderProfile);
+
+				// For streaming, the overall bitrate comes from the sidebar's StreamingBitrateKbps
+				// instead of the device bitrate factor.
+				settings.useCustomOverallBitrate = true;
+				settings.customOverallBitrateKbps = this.StreamingBitrateKbps;
+				settings.useConstantBitrate = useCbr;
+				settings.enableFullFrameRate = allowFullFPS;
+			}
+			else
+			{
+				// Recording always uses constant bitrate and no custom overall bitrate.
+				settings.useCustomOverallBitrate = false;
+				settings.customOverallBitrateKbps = 0;
+				settings.useConstantBitrate = true;
+				settings.enableFullFrameRate = GameCaptureMain.globalState.Device_EnableFullFrameRate;
+			}
+
+			return settings;
+		}
+
+		/// <summary>
+		/// Call this function after changing video encoder settings.
+		/// </summary>
+		public void SetEncoderSettings(bool forStreaming)
+		{
+			if (GameCaptureMain.globalState == null) return;
+
+			bool usingStreamingProfile = forStreaming;
+
+			// When streaming needs software transcoding, the device encoder settings are left
+			// untouched.
+			if (usingStreamingProfile && NeedsSoftwareTranscodingForStreaming)
+			{
+				return;
+			}
+
+			VideoCapture_EncoderSettings settings = GetEncoderSettings(usingStreamingProfile);
+
+			GameCaptureMain.videoCaptureDevice.Capture_SetEncoderSettings(ref settings);
+		}
+
+		private void DeviceInputChanged()
+		{
+			if (VideoWindow != null)
+			{
+				VideoWindow.UpdateStrings();
+			}
+
+			GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
+
+			UpdateCropping();
+		}
+
+		private void UpdateDeviceInfo()
+		{
+			if (aun == null) return;
+			if (aro == null) return;
+			if (auk == null) return;
+
+			bool showInputFormat = false;
+			bool showNoDevice = false;
+			bool showHdcpNotification = false;
+			bool showNoSignalNotification = false;
+			bool showFrameDrops = false;
+			bool showDeviceTooltip = false;
+
+			string noSignalText = "";
+
+			string hdcpNotificationText = "";
+
+			string frameDropsText = "";
+
+			bool showNotification = false;
+
+			string resolutionText = "";
+
+			string hdcpText = "";
+
+			GameCaptureMain.mainToolTip.SetToolTip(ark, "");
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
+
+			// An unsupported device is reported before any state checks, regardless of the
+			// presence or preview state.
+			if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
+			{
+				resolutionText = Loc.GetString("GC__DEVICE_UNSUPPORTED");
+				avv.Reset();
+			}
+			else
+			{
+				// Only the first unmet condition in this chain is shown: presence, then
+				// initialization, then preview, then signal state.
+				if (!GameCaptureMain.guiState.HasState(StateCapture.DevicePresent))
+				{
+					avv.Reset();
+					showNoDevice = true;
+				}
+				else if (!GameCaptureMain.guiState.HasState(StateCapture.DeviceInitialized))
+				{
+					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
+					avv.Reset();
+				}
+				else if (!GameCaptureMain.guiState.HasState(StateCapture.PreviewRunning))
+				{
+					resolutionText = Loc.GetString("STARTING_PREVIEW");
+					avv.Reset();
+				}
+				else if (avo == VideoCapture_VideoSignalState.DeviceInUse)
+				{
+					resolutionText = Loc.GetString("TILE_STATE_VIDEO_DEVICE_IN_USE");
+					avv.Reset();
+				}
+				else if (avo == VideoCapture_VideoSignalState.Usb3Required)
+				{
+					resolutionText = Loc.GetString("USB3_REQUIRED");
+					avv.Reset();
+				}
+				else if (avo != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || avp.videoWidth <= 0 || avq.videoWidth <= 0)
+				{
+					resolutionText = Loc.GetString("GC__NO_SIGNAL");
+
+					avv.Reset();
+					showNoSignalNotification = true;
+					showDeviceTooltip = true;
+
+					noSignalText = resolutionText;
+				}
+				else
+				{
+					GetDeviceInfoText(avp, avq, out avv.ayg, out avv.ayh, out avv.ayi);
+
+					if (640 == avq.videoWidth && 480 == avq.videoHeight)
+						resolutionText = avq.videoWidth + "p";
+
+					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", avq.videoHeight,
+													 avq.isInterlaced ? "i" : "p",
+													 Math.Round(avq.frameRate));
+
+					if (avp.hdcpProtected)
+					{
+						// HDCP notices are suppressed for iPad and iPhone inputs even when the
+						// stream is protected.
+						if (GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPad && GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPhone)
+						{
+							hdcpText = Loc.GetString("HDCP_ENABLED_MSG");
+							showHdcpNotification = true;
+							hdcpNotificationText = hdcpText;
+						}
+					}
+
+					// avt counts dropped frames. Any value above zero shows the drop notice with
+					// that count.
+					if (avt > 0)
+					{
+						showFrameDrops = true;
+						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), avt);
+					}
+					showInputFormat = true;
+					showDeviceTooltip = true;
+				}
+			}
+
+			if (showDeviceTooltip)
+			{
+				StringBuilder sb = new StringBuilder(256);
+				GameCaptureMain.videoCaptureDevice.Device_GetName(GameCaptureMain.globalState.CurrentDeviceIndex, sb, sb.Capacity);
+				string tooltip = sb.ToString();
+
+				ushort vid = 0, pid = 0;
+				StringBuilder serialNumber = new StringBuilder(256);
+				StringBuilder firmwareVersion = new StringBuilder(256);
+				StringBuilder deviceDriverVersion = new StringBuilder(256);
+				StringBuilder deviceFpgaVersion = new StringBuilder(256);
+				GameCaptureMain.videoCaptureDevice.Device_GetId(GameCaptureMain.globalState.CurrentDeviceIndex, out pid, out vid, serialNumber, serialNumber.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetFirmwareVersion(GameCaptureMain.globalState.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetDriverVersion(GameCaptureMain.globalState.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
+				// The detailed tooltip with versions is used only when a nonzero vendor id was
+				// read. Otherwise it is the plain device name.
+				if (vid > 0)
+					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
+				GameCaptureMain.mainToolTip.SetToolTip(ark, tooltip);
+			}
+
+
+			if (resolutionText != aun.Text)
+				aun.Text = resolutionText;
+
+			if (resolutionText != auk.Text)
+			{
+				auk.Text = resolutionText;
+				auk.Invalidate(true);
+			}
+
+			if (hdcpText != arq.Text)
+				arq.Text = hdcpText;
+
+			// In right-to-left layout, labels are right-aligned inside arn by position.
+			if (RightToLeft == RightToLeft.Yes)
+			{
+				aun.Left = arn.Width - aun.Width;
+				arq.Left = arn.Width - arq.Width;
+			}
+
+			// aun, the plain status text, is hidden whenever any specific notice or the input
+			// format is shown.
+			showNotification = showInputFormat || showNoDevice || showHdcpNotification || showNoSignalNotification;
+
+			aun.Visible = !showNotification;
+			aro.Visible = showInputFormat;
+			auk.Visible = showInputFormat;
+
+			auo.Visible = showNoDevice;
+
+			if (VideoWindow != null)
+			{
+				string inputFormat = "";
+				if (avp.frameRate > 0)
+				{
+					inputFormat = avp.videoHeight.ToString();
+					inputFormat += avp.isInterlaced ? "i" : "p";
+					// This tests for a whole frame rate to two decimals. 60.0 gives 6000 % 100 = 0
+					// and uses the integer format. 59.94 gives 5994 % 100 = 94 and uses the
+					// general format.
+					if (0 == (avp.frameRate * 100) % 100)
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), avp.frameRate) + ")";
+					else
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), avp.frameRate) + ")";
+				}
+				else
+				{
+					// With no frame rate, the width and height are shown instead, for example
+					// "0×0" before a signal arrives.
+					inputFormat = avp.videoWidth.ToString() + "×" + avp.videoHeight.ToString();
+				}
+				VideoWindow.InputFormatString = inputFormat;
+			}
+			aul.Text = hdcpNotificationText;
+			aul.Visible = showHdcpNotification;
+			aum.Text = noSignalText;
+			aum.Visible = showNoSignalNotification;
+			avn.Text = frameDropsText;
+			avn.Visible = showFrameDrops;
+
+			// The sound panel is shown as Off unless sound capture is running.
+			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
+		}
+
+		public void GetDeviceInfoText(VideoCapture_Format inputFormt, VideoCapture_Format outputFormat, out string input, out string output, out string audio)
+		{
+			input = string.Format("{0} {1}", Loc.GetString("INPUT_CHANGED_MSG"), GetFormatString(inputFormt, false));
+			// The output text is wrapped in LRE marks so the format string keeps left-to-right
+			// order inside right-to-left UI text.
+			output = string.Format("{0} {1}", Loc.GetString("OUTPUT_CHANGED_MSG"), Loc.LRE + GetFormatString(outputFormat, true) + Loc.LRE);
+
+			// Audio Bitrate
+			audio = Loc.GetString("AUDIO_BITRATE_CHANGED_INFO_MSG") + ": " + Loc.LRE + outputFormat.audioBitrateKbps + " kb/s" + Loc.LRE;
+		}
+	}
+}

@@ -1,0 +1,712 @@
+using System;
+using System.Windows;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+using Obvoto.VideoCapture;
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.ExceptionHandling;
+using Obvoto.VideoCapture.Api;
+using Microsoft.WindowsAPICodePack.Dialogs;
+using Obvoto.BaseClasses.Service;
+using Obvoto.BaseClasses.Timer;
+using Obvoto.BaseClasses.Streaming.CustomRtmp;
+using Obvoto.BaseClasses.Streaming.Twitch;
+using Obvoto.BaseClasses.Streaming.Ustream;
+using Obvoto.BaseClasses.Streaming.Dailymotion;
+using Obvoto.BaseClasses.Streaming.Facebook;
+using Obvoto.BaseClasses.Streaming.RestreamIo;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.Http;
+using Obvoto.BaseClasses.Connectivity;
+using Obvoto.BaseClasses.Streaming.Twitch.ServiceClient;
+using Obvoto.BaseClasses.UserExperience;
+using Obvoto.BaseClasses.Streaming;
+using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
+using Obvoto.BaseClasses.Streaming.YouTubeStreaming.ServiceClient;
+using Newtonsoft.Json;
+using Obvoto.BaseClasses.Streaming.YouTubeStreaming.Oauth;
+using Obvoto.BaseClasses.Authentication;
+using Obvoto.BaseClasses.Streaming.YouTubeStreaming.Dialogs;
+using GameCapture.Facebook.ServiceClient;
+using Obvoto.BaseClasses.NotificationServices;
+using GameCapture.RestreamIo.ServiceClient;
+using Obvoto.BaseClasses.Streaming.RestreamIo.Dialogs;
+using System.Threading;
+using GameCapture.YouTubeStreaming;
+using GameCapture.Facebook;
+using System.Text.RegularExpressions;
+using Obvoto.BaseClasses.UsageStatistics;
+using Obvoto.BaseClasses.UsageStatistics.AdaptiveSampling;
+using GameCapture;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureSidebarCapture : GameCaptureSidebarBase
+    {
+        void gcLinkerSettingsChanged(object sender, EventArgs e)
+        {
+            string newInput = awk.SelectedAudioInput;
+            awh = newInput;
+            bool linkedMode = (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
+            if (linkedMode)
+            {
+                // Stopping and then starting the virtual audio track applies the new sound capture
+                // input to a capture already running. Nothing is restarted when virtual audio is
+                // not active.
+                if (!awk.SelectedMode.Equals(awh) && GameCap.StateManager.HasState(StateCapture.VirtualAudio))
+                {
+                    string eventType = String.Format(Resources.Strings.UsageStatistics_SoundCaptureEventType_Audio, "Mode Change");
+                    StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
+                    StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
+                }
+            }
+
+            // Downstream updates treat a sound capture that is not running as Disabled, whatever
+            // mode is selected.
+            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
+            // Marshalled with BeginInvoke because the linker can raise this event off the UI
+            // thread, and the control update touches Windows Forms controls.
+            BeginInvoke((MethodInvoker)delegate {
+                UpdateControls_Dubbing();
+            });
+            UpdateSoundCapturePanel(newMode2);
+            
+            UpdateAudioOutput(newMode2);
+        }
+
+        void UpdateSoundCapturePanel(GameCaptureSoundCaptureLinker.SoundCaptureMode newMode)
+        {
+            if (newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom)
+            {
+                BeginInvoke((MethodInvoker)delegate
+                {
+
+                });
+            }
+            else
+            {
+                BeginInvoke((MethodInvoker)delegate
+                {
+
+                });
+            }
+        }
+
+        /// <summary>
+        /// Game, Custom and Monitor modes take the linker's default output as the automatic output
+        /// and push the configured output id to the capture API. Every other mode clears the
+        /// automatic output to an empty string.
+        /// </summary>
+        void UpdateAudioOutput(GameCaptureSoundCaptureLinker.SoundCaptureMode newMode)
+        {
+            if ((GameCap.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
+                || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
+                || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
+            {
+                if (!newMode.Equals(awh))
+                {
+                    GameCap.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
+                    GameCap.CaptureApi.Audio_SetAudioOutput(GameCap.Settings.Application_AudioOutputId);
+                }
+            }
+            else
+            {
+                GameCap.Settings.Application_AudioOutputIdAutomatic = "";
+            }
+        }
+
+        /// <summary>
+        /// Configures and restarts the track, then, in Game or Headset mode, adds the sound capture
+        /// input as its own mixer track next to virtual audio. A statistics event is logged only
+        /// when requested and the event type is not empty.
+        /// </summary>
+        public void StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, bool logAsUsageStatisticsEvent, string soundCaptureEventType)
+        {
+            // Runs first so the primary track is configured even when the extra sound capture
+            // input below is skipped.
+            UpdateMixingTrack(trackId, true);
+            
+            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+			{
+                var settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS();
+				// The settings are built for virtual audio first so that delays, buffers and
+				// resampler values are shared. Only the track id, endpoint and gain are then
+				// replaced to describe the sound capture input.
+				if (InitializeMixerSettingsForTrack(trackId, ref settings))
+				{
+					settings.TrackId = VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT;
+					settings.EndpointId = awk.SelectedAudioInput;
+					// Fixed gain of 1 dB for the linked input; the virtual audio gain slider is
+					// not applied to it.
+					settings.InputGainDb = 1;
+
+					GameCap.CaptureApi.Dubbing_Config(ref settings, true);
+				}
+			}
+
+            if (logAsUsageStatisticsEvent && GameCap.Statistics != null && !String.IsNullOrEmpty(soundCaptureEventType))
+            {
+                switch (trackId)
+                {
+                    case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
+                        {
+                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
+                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
+                            GameCap.Statistics.LogSoundCaptureStarted(capturing, streaming, soundCaptureEventType);
+                            break;
+                        }
+                    case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
+                        if (GameCap.Settings != null)
+                        {
+                            GameCap.Statistics.LogLiveCommentaryStart(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
+                        }
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Mirrors StartMixingTrack: in Game or Headset mode, stopping virtual audio also stops the
+        /// extra sound capture input track. Nothing happens at all while settings are null.
+        /// </summary>
+        public void StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, bool logAsUsageStatisticsEvent, string soundCaptureEventType)
+        {
+            if (GameCap.Settings == null) return;
+
+            GameCap.CaptureApi.Dubbing_Stop(trackId);
+
+            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            {
+                GameCap.CaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
+            }
+
+            // Unlike the start path, the stop event is logged even when the event type is empty.
+            if (logAsUsageStatisticsEvent && GameCap.Statistics != null)
+            {
+                switch (trackId)
+                {
+                    case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
+                        {
+                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
+                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
+                            GameCap.Statistics.LogSoundCaptureStopped(capturing, streaming, soundCaptureEventType);
+                            break;
+                        }
+                    case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
+                        if (GameCap.Settings != null)
+                        {
+                            GameCap.Statistics.LogLiveCommentaryStop(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
+                        }
+                        break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns false and leaves the capture API untouched when no usable endpoint can be
+        /// resolved for the track.
+        /// </summary>
+        public bool UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, bool restart)
+        {
+            var settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS();
+
+            if (InitializeMixerSettingsForTrack(trackId, ref settings))
+            {
+                GameCap.CaptureApi.Dubbing_Config(ref settings, restart);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Fills the mixer settings for one track. It returns false when settings are missing, when
+        /// no commentary device is selected (this blocks every track, virtual audio included), when
+        /// the track id is not handled, or when the resulting endpoint is empty.
+        /// </summary>
+        bool InitializeMixerSettingsForTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, ref VIDEO_CAPTURE_AUDIOTRACK_SETTINGS settings)
+        {
+            if (GameCap.Settings == null) return false;
+            // This guard applies to all tracks, so virtual audio cannot be configured without a
+            // commentary device selected.
+            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return false;
+
+            // Default settings
+            settings.EndpointId = "";
+
+            switch (trackId)
+            {
+                case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
+                    if (!string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId))
+                    {
+                        settings.EndpointId = GameCap.Settings.AudioDubbing_SelectedDeviceId;
+                        settings.AttenuationDb = GameCap.Settings.AudioDubbing_AttenuationDb;
+                        settings.EnableDucking = GameCap.Settings.AudioDubbing_EnableDucking;
+                        settings.ApplyMonoMix = GameCap.Settings.AudioDubbing_ApplyMonoMix;
+                        settings.DuckingFadeInMsec = GameCap.Settings.AudioDubbing_DuckingFadeInMsec;
+                        settings.DuckingFadeOutMsec = GameCap.Settings.AudioDubbing_DuckingFadeOutMsec;
+                        settings.DuckingThresholdDb = GameCap.Settings.AudioDubbing_DuckingThresholdDb;
+                        // The gain comes from the live slider value, not the stored per-device
+                        // gain, so an unsaved slider change takes effect.
+                        settings.InputGainDb = (int)ash.Value;
+                    }
+                    break;
+                case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
+                    if (!string.IsNullOrEmpty(awg))
+                    {
+                        settings.EndpointId = awg;
+                        settings.EnableDucking = false; // no ducking for Virtual Audio
+                        settings.InputGainDb = (int)atw.Value;
+                    }
+                    break;
+                case VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY_AUDIO:
+                    // Commentary audio sets no endpoint, so the empty-endpoint check below always
+                    // returns false for it.
+                    settings.EnableDucking = false; // no ducking for Commentary
+                    break;
+                default:
+                    return false;
+            }
+
+            if (string.IsNullOrEmpty(settings.EndpointId)) return false;
+
+            settings.TrackId = trackId;
+            // Shared timing and resampler values are applied to every track after the endpoint
+            // check succeeds.
+            settings.AudioDelayOffsetMsec = GameCap.Settings.AudioDubbing_AudioDelayOffsetMsec;
+            settings.AudioClientBuffersizeMs = GameCap.Settings.AudioDubbing_AudioClientBuffersizeMs;
+            settings.SrcMaxClump = GameCap.Settings.AudioDubbing_SrcMaxClump;
+            settings.SrcMemoryTarget = GameCap.Settings.AudioDubbing_SrcMemoryTarget;
+            // Low latency mode overrides the delay offset and the ducking fade-out to zero, after
+            // the per-track values are set.
+            if (LowLatencyDubbing)
+            {
+                settings.AudioDelayOffsetMsec = 0;
+                settings.DuckingFadeOutMsec = 0;
+            }
+            return true;
+        }
+        #region Controls' event handlers
+
+
+        /// <summary>
+        /// Recomputes enabled state, visibility, meters, check images, tooltips and the warning
+        /// icon of the commentary and virtual audio controls from the current settings and capture
+        /// state. It returns early while settings or any of the four controls it relies on are
+        /// null, so it may be called before the panel is fully built.
+        /// </summary>
+        public void UpdateControls_Dubbing()
+        {
+            if (GameCap.Settings == null) return;
+            if (ash == null) return;
+            if (asf == null) return;
+            if (atu == null) return;
+            if (atw == null) return;
+
+            // Capture: Input
+            bool deviceIsInitialized = GameCap.StateManager.HasState(StateCapture.DeviceInitialized);
+            bool dubbingOptionIsAvailable = arv.IsAvailable;
+            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
+            bool enableDucking = false; try { enableDucking = GameCap.Settings.AudioDubbing_EnableDucking; } catch { }
+            bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
+            bool dubbingInputListIsAvailable = asd.Items.Count > 0;
+            if (dubbingInputListIsAvailable)
+                dubbingInputListIsAvailable = asd.SelectedItem is ComboBoxDubbingItem;
+
+            awc = deviceIsInitialized && dubbingInputListIsAvailable;
+
+            // Blending is turned off while the enabled states change and turned back on at the
+            // end, so the intermediate states are not blended.
+            asf.EnableBlend = false;
+            asr.EnableBlend = false;
+            asl.EnableBlend = false;
+            atu.EnableBlend = false;
+
+            asd.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            asf.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+
+            // Capture: Virtual Audio
+            bool virtualAudioInternalPassthrough = GameCap.StateManager.HasState(StateCapture.VirtualAudio);
+            bool virtualAudioDeviceAvailable = awg.Length > 0;
+            bool addVirtualAudioOptionIsAvailable = atr.IsAvailable;
+
+            atu.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            aty.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
+            atw.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            ava.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            avi.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            atv.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+
+            // Reset meters when no device attached or when no Live Commentary is started
+            if (!deviceIsInitialized || !dubbingIsRunning)
+            {
+                ats.Value = ats.Minimum;
+                auh.Value = auh.Minimum;
+                aty.Value = aty.Minimum;
+            }
+
+            // Dubbing track
+            bool inputHasAudio = !string.IsNullOrEmpty(awk.SelectedAudioInput) && !awk.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
+            if (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
+            bool audioOutputExists = !string.IsNullOrEmpty(awk.SelectedAudioEndpointName) && !awk.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
+            bool isGameMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
+            bool isHeadsetMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
+            // Warning priority: a missing input or output outside Game mode, then the commentary
+            // device being the same as the sound capture input, then it being the same as the
+            // current default input. Otherwise the icon is hidden.
+            if (!isGameMode && (!inputHasAudio || !audioOutputExists))
+            {
+                avk.Show();
+                string warningText = "";
+                if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
+                else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
+                else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
+            }
+            else if ((isGameMode || isHeadsetMode) && GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && GameCap.StateManager.HasState(StateCapture.Dubbing) && GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            {
+                avk.Show();
+                string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
+                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                string deviceName = dubbingInputItem.device.DeviceName;
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
+            }
+            else if (GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(GameCap.Settings.CurrentAudioInputId) && GameCap.StateManager.HasState(StateCapture.Dubbing))
+            {
+                avk.Show();
+                string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsAlreadyDefault");
+                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                string deviceName = dubbingInputItem.device.DeviceName;
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
+            }
+            else
+            {
+                avk.Hide();
+            }
+
+            ash.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avb.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avc.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avj.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            asi.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
+            asr.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
+            asl.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+
+            // uncheck the toggle if it is disabled
+            if (!asr.Enabled)
+                asr.Checked = false;
+
+            if (!deviceIsInitialized || !dubbingInputListIsAvailable || !dubbingIsRunning)
+            {
+                // Only indices 1 to 6 are reset to the minimum visible level; index 0 is left
+                // untouched.
+                for (int i = 1; i < 7; i++)
+                {
+                    awd[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                    awe[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                }
+                ase.Value = ase.Minimum;
+                asi.Value = asi.Minimum;
+            }
+
+            asf.EnableBlend = true;
+            asr.EnableBlend = true;
+            asl.EnableBlend = true;
+            atu.EnableBlend = true;
+            
+            GameCap.ToolTip.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+
+            // The checkbox look is driven by the stored setting, not by the control's own state.
+            if (enableDucking)
+            {
+                asf.ImageRegular = Properties.Resources.checkbox_checked;
+                asf.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                asf.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+            }
+            else
+            {
+                asf.ImageRegular = Properties.Resources.checkbox_active;
+                asf.ImageDisabled = Properties.Resources.checkbox_disabled;
+                asf.ImagePushed = Properties.Resources.checkbox_mousedown;
+            }
+
+
+            // Set all tooltips            
+            GameCap.ToolTip.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+
+            if (isVirtualAudioSelected && virtualAudioDeviceAvailable)
+            {
+                atu.ImageRegular = Properties.Resources.checkbox_checked;
+                atu.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                atu.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+            }
+            else
+            {
+                atu.ImageRegular = Properties.Resources.checkbox_active;
+                atu.ImageDisabled = Properties.Resources.checkbox_disabled;
+                atu.ImagePushed = Properties.Resources.checkbox_mousedown;
+            }
+            
+            // Keeps the virtual audio slider in step with the stored gain of the current virtual
+            // audio device.
+            UpdateVirtualAudioGain();
+
+            if (GameCap.StatusNotifier != null)
+                GameCap.StatusNotifier.UpdateState();
+        }
+
+        public void UpdateDubbingGain()
+        {
+            if (ash == null) return;
+            if (GameCap.Settings == null) return;
+            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return;
+
+            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId);
+            // A stored gain outside the slider range is ignored and the slider keeps its value, so
+            // assigning Value cannot throw.
+            if (gain >= ash.Minimum && gain <= ash.Maximum)
+            {
+                ash.Value = gain;
+            }
+        }
+
+        public void UpdateVirtualAudioGain()
+        {
+            if (atw == null) return;
+            if (GameCap.Settings == null) return;
+            if (string.IsNullOrEmpty(awg)) return;
+
+            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(awg);
+            // Assigning the slider only on a real change avoids raising its change handlers again
+            // with the same value.
+            if ((int)atw.Value != gain && gain >= atw.Minimum && gain <= atw.Maximum)
+            {
+                atw.Value = gain;
+            }
+        }
+
+        /// <summary>
+        /// Switches the commentary device. The gain of the outgoing device is saved before the
+        /// selection changes, and the incoming device's stored gain is then loaded onto the slider.
+        /// If commentary is running, the track is reconfigured onto the new device.
+        /// </summary>
+        public void SetDubbingAudioInput(string name, string uniqueIdentifier, bool updateUI)
+        {
+            if (GameCap.Settings == null) return;
+            if (updateUI)
+            {
+                // The flag stays set while the combo box selection is changed in code, and is
+                // cleared straight after the loop.
+                this.awb = true;
+
+                if (asd != null)
+                {
+                    foreach (ComboBoxDubbingItem itemInList in asd.Items)
+                    {
+                        if (itemInList.device.Id == uniqueIdentifier)
+                        {
+                            asd.SelectedItem = itemInList;
+                            break;
+                        }
+                    }
+                }
+                this.awb = false;
+            }
+
+            // Order matters: this saves under the old device id, so it must run before the id is
+            // replaced.
+            GameCap.Settings.SetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+            GameCap.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
+            awf = name;
+            ash.Value = GameCap.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
+
+            UpdateControls_Dubbing();
+
+            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
+            if (dubbingIsRunning)
+            {
+                // Restarts the commentary track with the new endpoint and logs no statistics
+                // event, because the event type is empty.
+                StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.DUBBING, false, "");
+            }
+        }
+
+        #endregion
+
+        #region Posthook functions
+
+        private void comboBoxCapturableWindows_SelectedIndexChanged(Object sender, EventArgs e)
+        {
+        }
+        
+        private void ComboBoxCapturableTypes_SelectedIndexChanged(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
+
+        #region Screen capture
+
+        private void ButtonAddScreenCaptureSource_MouseClick(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void ButtonRemoveScreenCaptureSource_MouseClick(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void ButtonToggleScreenCaptureUseSection_MouseClick(object sender, MouseEventArgs e)
+        {
+        }
+
+        private void TextBoxRectangleLeft_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
+        {
+        }
+        
+        private void TextBoxRectangleRight_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
+        {
+        }
+        
+        private void TextBoxRectangleTop_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
+        {
+        }
+        
+        private void TextBoxRectangleBottom_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
+        {
+        }
+        
+        public void UpdateControls_ScreenCapture()
+        {
+        }
+
+        #endregion
+
+        #region Streaming
+
+        public void ResetCapturableWindows()
+        {
+        }
+
+        public TwitchManager TwitchManager
+        {
+            get { return awq; }
+        }
+
+        public FacebookStreamingManager FacebookStreamingManager
+        {
+            get { return awu; }
+        }
+
+        public RestreamIoManager RestreamIoManager
+        {
+            get { return awv; }
+        }
+
+        public GameCapture_StreamingProvider SelectedStreamingProvider
+        {
+            get
+            {
+                GameCapture_StreamingProvider provider = GameCapture_StreamingProvider.None;
+                // The selected index is cast directly to the provider enum, so the combo box items
+                // must stay in enum order.
+                Action action = delegate { provider = (GameCapture_StreamingProvider)arx.SelectedIndex; };
+                // None is returned while the combo box is null or its handle is not created yet.
+                // Otherwise the index is read on the UI thread, using Invoke when called from
+                // another thread.
+                if (arx != null && arx.Created)
+                {
+                    if (arx.InvokeRequired)
+                        Invoke(action);
+                    else
+                        action.Invoke();
+                }
+                return provider;
+            }
+        }
+
+        /// <summary>
+        /// Custom RTMP returns a localized name; the other providers return fixed service names.
+        /// Any other value, None included, yields an empty string.
+        /// </summary>
+        public static string GetProviderName(GameCapture_StreamingProvider provider)
+        {
+            switch(provider)
+            {
+                case GameCapture_StreamingProvider.TwitchTV:
+                    return SERVICE_NAME_TWITCH_TV;
+                case GameCapture_StreamingProvider.YouTube:
+                    return SERVICE_NAME_YOUTUBE;
+                case GameCapture_StreamingProvider.Ustream:
+                    return SERVICE_NAME_USTREAM;
+                case GameCapture_StreamingProvider.Dailymotion:
+                    return SERVICE_NAME_DAILYMOTION;
+                case GameCapture_StreamingProvider.Facebook:
+                    return SERVICE_NAME_FACEBOOK;
+                case GameCapture_StreamingProvider.RestreamIo:
+                    return SERVICE_NAME_RESTREAM_IO;
+                case GameCapture_StreamingProvider.CustomRtmp:
+                    return Obvoto.BaseClasses.Localization.Loc.GetString("Streaming_Provider_CustomRtmp_Name");
+            }
+            return "";
+        }
+        
+        public string SelectedStreamingProviderName
+        {
+            get
+            {
+                GameCapture_StreamingProvider selectedProvider = SelectedStreamingProvider;
+                return (GetProviderName(selectedProvider));
+            }
+        }
+
+        /// <summary>
+        /// Returns null for None or any provider not listed, so callers of SelectedStreamingManager
+        /// must handle null.
+        /// </summary>
+        private StreamingManager GetStreamingManager(GameCapture_StreamingProvider streamingProvider)
+        {
+            switch(streamingProvider)
+            {
+                case GameCapture_StreamingProvider.TwitchTV:
+                    return awq;                   
+                case GameCapture_StreamingProvider.YouTube:
+                    return axl;
+                case GameCapture_StreamingProvider.Ustream:
+                    return aws;
+                case GameCapture_StreamingProvider.Dailymotion:
+                    return awt;
+                case GameCapture_StreamingProvider.Facebook:
+                    return awu;
+                case GameCapture_StreamingProvider.RestreamIo:
+                    return awv;
+                case GameCapture_StreamingProvider.CustomRtmp:
+                    return awr;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Software transcoding is required only while the stream command setting is enabled.
+        /// Settings must not be null here.
+        /// </summary>
+        public bool NeedsSoftwareTranscodingForStreaming
+        {
+            get
+            {
+                bool postHookServiceIsActive = GameCap.Settings.Application_EnableStreamCommand;
+                if (postHookServiceIsActive)
+                {
+                    return true;
+                }
+                return false;
+            }
+        }
+
+        public StreamingManager SelectedStreamingManager
+        {
+            get { return GetStreamingManager(SelectedStreamingProvider); }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,926 @@
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.Helpers;
+using Obvoto.VideoCapture;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Forms;
+using System.Windows.Media;
+using Obvoto.BaseClasses.Common;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Obvoto.BaseClasses.Localization;
+using Obvoto.BaseClasses.Diagnostics;
+using Obvoto.BaseClasses.Streaming;
+using Obvoto.BaseClasses.Streaming.TwitchTVStreaming;
+using Obvoto.BaseClasses.Streaming.UstreamStreaming;
+using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
+using Obvoto.BaseClasses.Streaming.DailymotionStreaming;
+using Obvoto.BaseClasses.Streaming.FacebookStreaming;
+using System.Windows.Media.Animation;
+using UserStatisticsApi;
+using GameCapture.Helpers;
+using Obvoto.BaseClasses.UI.WpfConverters;
+using System.Security.Cryptography;
+using Obvoto.BaseClasses.Streaming.OpenRelayStreaming;
+using System.Diagnostics.Eventing.Reader;
+using System.Text;
+
+namespace GameCapture.GameCaptureUI
+{
+    public partial class GameCaptureSidebarCapture : GameCaptureSidebarBase
+    {
+        #region streaming events
+        void widgetPanelStreaming_MouseMove(object sender, MouseEventArgs e)
+        {
+            var panel = twitchStreamComboBox;
+            if (panel == null) return;
+            if (panel.IsControlEnabled)
+            {
+                // The combobox is hosted content, so hovering is tracked on the panel by
+                // hit-testing; the tooltip is shown once on entry and hidden once on exit.
+                if (panel == widgetPanelStreaming.GetChildAtPoint(e.Location))
+                {
+                    if (!twitchStreamComboBoxInside)
+                    {
+                        var control = panel as System.Windows.Forms.Control;
+                        if (control != null)
+                        {
+                            var tooltip = s_FormMain.m_SidebarToolTip.GetToolTip(control);
+                            s_FormMain.m_SidebarToolTip.Show(tooltip, widgetPanelStreaming, e.Location);
+                            twitchStreamComboBoxInside = true;
+                        }
+                    }
+                }
+                else
+                {
+                    if (twitchStreamComboBoxInside)
+                    {
+                        // rendering issue with win forms & WPF
+                        // setting the tooltip like this is a workaround
+                        var control = panel as System.Windows.Forms.Control;
+                        if (control != null)
+                        {
+                            s_FormMain.m_SidebarToolTip.Hide(control);
+                            twitchStreamComboBoxInside = false;
+                        }
+                    }
+                }
+                return;
+            }
+
+            // Reset while the combobox is disabled so the tooltip shows again on the next hover
+            // after it is enabled.
+            twitchStreamComboBoxInside = false;
+        }
+
+        void textBoxStreamingStatus_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
+        {
+            UpdateControls_Streaming();
+        }
+
+        #region Facebook ReachedMaximumDuration event
+
+        void FacebookManager_ReachedMaximumDuration(string destinationId, int maximumDurationSeconds)
+        {
+            // Marshalled to the UI thread because this event can fire on another thread; only the
+            // values are stored here.
+            this.BeginInvoke(new MethodInvoker(() =>
+                {
+                    this.m_FacebookDestinationId = destinationId;
+                    this.m_FacebookMaximumDurationSeconds = maximumDurationSeconds;
+                }));
+        }
+
+        #endregion
+        #endregion
+
+        #region Api methods
+
+        /// <summary>
+        /// Returns the ping-tested server with the lowest ResponseMs, skipping the placeholder
+        /// entries ("", "auto", "best") and servers with a negative ResponseMs. It returns false
+        /// when no server qualifies. If two servers tie, the first one in the list is kept because
+        /// the comparison is strict.
+        /// </summary>
+        private bool GetFastestServer(out string name, out string url, bool includeResponseMs)
+        {
+            name = "";
+            url = "";
+            long bestResponseTime = long.MaxValue;
+
+            object[] comboBoxItems = null;
+            // The item array is read under ServerLock and then scanned outside it, so the scan
+            // works on whatever array reference was current at the time of the read.
+            lock (ServerLock)
+            {
+                if (twitchStreamComboBox.ComboBoxItems != null) comboBoxItems = twitchStreamComboBox.ComboBoxItems;
+            }
+            if (comboBoxItems == null) return false;
+
+            foreach (StreamingServer server in comboBoxItems)
+            {
+                if (server != null && !string.IsNullOrEmpty(server.url_template) && "auto" != server.url_template && "best" != server.url_template)
+                {
+                    if (server.ResponseMs >= 0)
+                    {
+                        if (server.ResponseMs < bestResponseTime)
+                        {
+                            bestResponseTime = server.ResponseMs;
+                            name = server.name;
+                            // With includeResponseMs set, the name gets the latency appended, e.g.
+                            // "Server (42 ms)"; url never carries the suffix.
+                            if (includeResponseMs) name += " (" + server.ResponseMs + " ms)";
+                            url = server.url_template;
+                        }
+                    }
+                }
+            }
+
+            if (String.IsNullOrEmpty(name)) return false;
+            if (String.IsNullOrEmpty(url)) return false;
+            return true;
+        }
+
+        /// <summary>
+        /// Refreshes the YouTube categories from the YouTube channel. These are set by the owner in the YouTube console.
+        /// </summary>
+        private void UpdateYouTubeCategories()
+        {
+            // A null list disables loading, and a non-empty list is never refreshed here, so
+            // categories are fetched once per session.
+            if (m_YouTubeVideoCategories == null) return;
+            if (m_YouTubeVideoCategories.Count > 0) return;
+            if (SelectedStreamingProvider != GameCapture_StreamingProvider.YouTube) return;
+            if (m_YouTubeManager == null) return;
+            var accessToken = this.CurrentYouTubeAccessToken;
+            if (String.IsNullOrEmpty(accessToken)) return;
+            m_YouTubeVideoCategories = m_YouTubeManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
+        }
+
+        /// <summary>
+        /// Refreshes the Dailymotion categories from the Dailymotion site.
+        /// </summary>
+        private void UpdateDailymotionCategories()
+        {
+            if (m_DailymotionVideoCategories == null) return;
+            if (m_DailymotionVideoCategories.Count > 0) return;
+            if (SelectedStreamingProvider != GameCapture_StreamingProvider.Dailymotion) return;
+            if (m_DailymotionManager == null) return;
+            // This reads the YouTube access token property even for Dailymotion.
+            var accessToken = this.CurrentYouTubeAccessToken;
+            if (String.IsNullOrEmpty(accessToken)) return;
+            var categories = m_DailymotionManager.GetVideoCategories(accessToken);
+            m_DailymotionVideoCategories.Clear();
+            // Dailymotion categories are kept as YouTubeVideoCategory objects, so both providers
+            // share one category list type.
+            foreach (var id in categories.Keys) m_DailymotionVideoCategories.Add(new YouTubeVideoCategory(id, categories[id]));
+        }
+
+        /// <summary>
+        /// Gets the selected item from the accounts combobox.
+        /// Could be null or empty.
+        /// </summary>
+        /// <returns></returns>
+        public ComboBoxStreamingItem GetStreamingAccount()
+        {
+            var accountSelected = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            if (accountSelected == null) return null;
+            // Both the placeholder item and tokens without a name count as no account.
+            if (accountSelected.accessToken == null || String.IsNullOrEmpty(accountSelected.accessToken.name)) return null;
+            return accountSelected;
+        }
+
+        /// <summary>
+        /// Gets the selected streaming server.
+        /// </summary>
+        /// <returns></returns>
+        public string GetStreamingServer()
+        {
+            s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "GetStreamingServer()");
+
+            var server = "";
+            // Only TwitchTV and RestreamIo resolve a server here. Every other provider gets an
+            // empty string.
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV || GameCapture_StreamingProvider.RestreamIo == SelectedStreamingProvider)
+            {
+                var serverItem = GetSelectedServerFromPersistentStreamingServerStorage();
+                if (serverItem != null && !string.IsNullOrEmpty(serverItem.url_template))
+                {
+                    // "best" is resolved at call time to the currently fastest pinged server. If
+                    // none has answered yet, an empty string is returned.
+                    if ("best" == serverItem.url_template)
+                    {
+                        var bestName = "";
+                        GetFastestServer(out bestName, out server, false);
+                        if (String.IsNullOrEmpty(server)) return "";
+                        s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
+                    }
+                    else
+                    {
+                        server = serverItem.url_template;
+                    }
+                }
+                else
+                {
+                    return "";
+                }
+            }
+            return server;
+        }
+
+        /// <summary>
+        /// Updates the enable/disable/state of streaming controls based on state.
+        /// </summary>
+        public void UpdateControls_Streaming()
+        {
+            if (twitchAccountComboBox == null) return;
+            if (twitchStreamComboBox == null) return;
+            if (streamingTokenTextBox == null) return;
+            if (textBoxStreamingBitrate == null) return;
+
+            if (textBoxStreamingStatus == null) return;
+            if (buttonStreamingStatus == null) return;
+
+            if (cSharpSlider_Bitrate == null) return;
+
+            if (buttonStreamingGame == null) return;
+            if (buttonStreamingDescription == null) return;
+            if (buttonStreamingCategory == null) return;
+
+            #region Update controls
+
+            bool bInitialized = PipelineManager.HasState(StateCapture.DeviceInitialized);
+            bool bHasAccount = this.HasStreamingAccounts();
+            bool bHasServer = this.HasStreamingServers();
+            // StreamingTransitioning also counts as streaming, so controls stay locked while a
+            // stream is starting or stopping.
+            bool bStreaming = PipelineManager.HasState(StateCapture.Streaming) || PipelineManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingTransitioning = PipelineManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingPending = PipelineManager.HasState(StateCapture.StreamingPending);
+            bool bTwitch = this.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV;
+            bool bYouTube = this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube;
+            bool bUstream = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream;
+            bool bDailymotion = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion;
+            bool bFacebook = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook;
+            bool bRestreamIo = this.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo;
+            bool bOpenRelay = false;
+            bool bCustomRtmp = this.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp;
+            bool bServerSelected = IsStreamingServerSelected();
+
+            // Blending is turned off while many enabled and visible flags change and turned back
+            // on at the end, so the controls update together rather than step by step.
+            streamingTokenTextBox.EnableBlend = false;
+            textBoxStreamingBitrate.EnableBlend = false;
+            buttonStreamingStatus.EnableBlend = false;
+            buttonStreamingGame.EnableBlend = false;
+
+            buttonStreamingDescription.EnableBlend = false;
+            buttonStreamingCategory.EnableBlend = false;
+            streamingChannel.EnableBlend = false;
+
+            // enable
+            streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
+            // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
+            // title first, and every provider needs a video signal.
+            if (s_FormMain != null && s_FormMain.ControlBar != null && s_FormMain.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            {
+                if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
+                else if (!PipelineManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
+            }
+            streamAccountEnabled = bHasAccount && !bStreaming && !bStreamingPending;
+            streamServerEnabled = bHasAccount && bHasServer && !bStreaming && !bStreamingPending && (bTwitch || bRestreamIo || bOpenRelay);
+            // The channel field stays editable during a live stream only for YouTube, Dailymotion
+            // and Facebook, whose metadata can be changed while streaming.
+            streamingChannelEnabled = bHasAccount && !bStreamingPending && !(bStreaming && !(bYouTube || bDailymotion || bFacebook));
+            streamParametersLightButtonEnabled = bHasAccount && !bStreamingPending && !bStreaming;
+            
+            // and set
+            twitchAccountComboBox.Enabled = streamAccountEnabled;
+            // The enabled flag is set twice under the same lock; the second assignment is guarded
+            // by the combobox null check.
+            lock (ServerLock)
+            {
+                if (ServerLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+            }
+            lock (ServerLock)
+            {
+                if (twitchStreamComboBox != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+            }
+            
+            streamingTokenTextBox.Enabled = !bStreaming && !bStreamingPending;
+            textBoxStreamingBitrate.Enabled = bHasAccount && !bStreaming && !bStreamingPending;
+            textBoxStreamingStatus.Enabled = bHasAccount && !bStreamingPending && !bCustomRtmp;
+            buttonStreamingStatus.Enabled = bHasAccount && !bStreamingPending;
+            buttonStreamingGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
+            buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
+            buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
+
+            cSharpSlider_Bitrate.Enabled = this.streamParametersLightButtonEnabled;
+            labelStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
+            streamingChannel.Enabled = this.streamingChannelEnabled;
+
+            // visible
+            if (bYouTube) {
+                buttonStreamingStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingCategory.Visible = bHasAccount && bStreaming;
+                buttonBrowseYouTube.Visible = true;
+            } else if (bTwitch) {
+                buttonStreamingStatus.Visible = true;
+                buttonStreamingGame.Visible = bHasAccount;
+                buttonStreamingDescription.Visible = false;
+                buttonStreamingCategory.Visible = false;
+                buttonBrowseYouTube.Visible = false;
+            } else if (bDailymotion) {
+                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingCategory.Visible = bHasAccount && bStreaming;
+                buttonBrowseYouTube.Visible = false;
+            } else if (bFacebook) {
+                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingCategory.Visible = false;
+                buttonBrowseYouTube.Visible = false;
+            } else if (bRestreamIo) {
+                buttonStreamingStatus.Visible = false;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = false;
+                buttonStreamingCategory.Visible = false;
+                buttonBrowseYouTube.Visible = false;
+            } else if (bOpenRelay) {
+                buttonStreamingStatus.Visible = true;
+                buttonStreamingGame.Visible = true;
+                buttonStreamingDescription.Visible = true;
+                buttonStreamingCategory.Visible = false;
+                buttonBrowseYouTube.Visible = false;
+            } else {
+                buttonStreamingStatus.Visible = false;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = false;
+                buttonStreamingCategory.Visible = false;
+                buttonBrowseYouTube.Visible = false;
+            }
+
+            // offset text boxes
+            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingStatus.Visible ? 25 : 6); // padding_right & margin_right
+            streamingCustom.TextOffsetAfter = (uint)(buttonStreamingGame.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxStreamingDescription.TextOffsetAfter = (uint)(buttonStreamingDescription.Visible ? 25 : 6); // padding_right & margin_right
+
+            string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
+            if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
+            if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
+            s_FormMain.m_SidebarToolTip.SetToolTip(streamParametersLightButton, tooltipText);
+
+            streamingTokenTextBox.EnableBlend = true;
+            textBoxStreamingBitrate.EnableBlend = true;
+            buttonStreamingStatus.EnableBlend = true;
+            buttonStreamingGame.EnableBlend = true;
+
+            buttonStreamingDescription.EnableBlend = true;
+            buttonStreamingCategory.EnableBlend = true;
+            streamingChannel.EnableBlend = true;
+
+            #endregion
+
+            // Settings are reached through s_FormMain, so the bitrate code is skipped in the
+            // designer.
+            if (!this.DesignMode)
+            {
+
+                #region update bitrate slider and textbox
+
+                var accountBitrateKbps = s_FormMain.m_Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
+                var accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
+
+                // support 60 fps
+                if (s_FormMain.m_Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
+                {
+                    if (s_FormMain.m_Settings.StreamingAllow1080p60WithStreamCommand || !s_FormMain.m_Settings.Application_EnableStreamCommand)
+                        accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
+                }
+
+                // never show more bit rate than maximum allowed
+                if (accountBitrateKbps > accountMaximumBitrateKbps) accountBitrateKbps = accountMaximumBitrateKbps;
+
+                // The slider maximum is set before the value so the value is not limited by the
+                // previous maximum.
+                cSharpSlider_Bitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
+                SetStreamingBitrate(accountBitrateKbps, true);
+                #endregion
+            }
+
+            if (s_FormMain != null && s_FormMain.ControlBar != null) s_FormMain.ControlBar.UpdateControls_Streaming();
+            if (m_LayoutManager != null) m_LayoutManager.UpdateState();
+        }
+
+        #region streaming combobox
+        /// <summary>
+        /// Fills the accounts combobox with the streaming accounts of all providers.
+        /// </summary>
+        public void UpdateStreamingAccounts(bool updateControls)
+        {
+            if (twitchAccountComboBox == null) return;
+            if (s_FormMain.m_Settings == null) return;
+            twitchAccountComboBox.SuspendLayout();
+            twitchAccountComboBox.Items.Clear();
+
+            var providers = new[] { GameCapture_StreamingProvider.TwitchTV, GameCapture_StreamingProvider.YouTube, GameCapture_StreamingProvider.Ustream, GameCapture_StreamingProvider.Dailymotion, GameCapture_StreamingProvider.Facebook, GameCapture_StreamingProvider.RestreamIo, GameCapture_StreamingProvider.CustomRtmp };
+            foreach (var provider in providers)
+            {
+                if (provider == GameCapture_StreamingProvider.Facebook)
+                {
+                    if (!s_FormMain.m_Settings.FacebookLiveStreamingEnabled) continue;
+                }
+                var accessTokens = this.GetStreamingAccessTokens(provider);
+                if (accessTokens != null)
+                {
+                    var hasAccounts = false;
+                    // A RestreamIo token is flagged only when it is the only one; for every other
+                    // provider the flag is false.
+                    if (provider == GameCapture_StreamingProvider.RestreamIo) hasAccounts = accessTokens.Count == 1;
+                    foreach (AccessToken accessToken in accessTokens)
+                    {
+                        twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
+                    }
+                }
+            }
+
+            if (twitchAccountComboBox.Items.Count > 0)
+            {
+                int selectedIndex = 0;
+                // Reselects the saved account by display name and provider. If none matches, the
+                // first item stays selected.
+                if (s_FormMain.m_Settings.StreamingSelectedScreenName.Length > 0 && s_FormMain.m_Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
+                {
+                    for (int i = 0; i < twitchAccountComboBox.Items.Count; i++)
+                    {
+                        var item = twitchAccountComboBox.Items[i] as ComboBoxStreamingItem;
+                        if (item == null) continue;
+                        if (item.accessToken == null) continue;
+                        if (item.accessToken.displayName == s_FormMain.m_Settings.StreamingSelectedScreenName && item.provider == s_FormMain.m_Settings.StreamingSelectedProvider)
+                        {
+                            selectedIndex = i;
+                            break;
+                        }
+                    }
+                }
+                twitchAccountComboBox.SelectedIndex = selectedIndex;
+            } 
+            else
+            {
+                // With no accounts, a placeholder with provider Invalid and an empty token name is
+                // added, so GetStreamingAccount returns null for it.
+                var emptyAccessToken = new AccessToken("", "", "", Loc.GetString("STRING_SELECT_ACCOUNT"));
+                twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
+                twitchAccountComboBox.SelectedIndex = 0;
+            }
+            twitchAccountComboBox.ResumeLayout();
+            if (twitchAccountComboBox.SelectedItem != null)
+            {
+                // set the access tokens so the dialog can use them
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
+            }
+            if (updateControls) UpdateControls_Streaming();
+        }
+
+        /// <summary>
+        /// Updates the streaming servers for a provider.
+        /// </summary>
+        private void UpdateStreamingServers(bool firstTime)
+        {
+            // Acts as a re-entrancy guard while a download is running. The flag is set only inside
+            // the worker and cleared before the pings start, so two calls made close together can
+            // both pass this check.
+            if (m_UpdateStreamingServers) return;
+
+            if (twitchStreamComboBox == null) return;
+            if (!this.Created) return;
+            bool canUseTwitchStreamingServersXml = false;
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV) canUseTwitchStreamingServersXml = true;
+            if (GameCapture_StreamingProvider.RestreamIo == SelectedStreamingProvider) canUseTwitchStreamingServersXml = true;
+
+            string streamingServersUrl = null;
+            var thread = new BackgroundWorker();
+            // Runs on a BackgroundWorker thread, so the download, server parsing and pinging stay
+            // off the UI thread. Controls are touched only through the BeginInvoke below.
+            thread.DoWork += delegate
+            {
+                if (firstTime)
+                {
+                    // Download from server
+                    m_UpdateStreamingServers = true;
+
+                    bool allowUnknowServers = s_FormMain.m_Settings.StreamingAllowUnknownTwitchServers;
+                    // Only TwitchTV honours the unknown-servers setting; every other provider
+                    // always accepts servers that are not on the known list.
+                    if (SelectedStreamingProvider != GameCapture_StreamingProvider.TwitchTV) allowUnknowServers = true;
+
+                    try
+                    {
+                        if (streamingServersUrl != null)
+                        {
+                            StreamingServerManager.StreamingServerApi api = new StreamingServerManager.StreamingServerApi();
+                            api.SetStreamingServers(streamingServersUrl);
+                        }
+                    }
+                    catch (Exception exception)
+                    {
+                        s_VideoCaptureApiEx.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
+                    }
+
+                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, s_FormMain.m_Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    var serverHosts = this.LoadStreamingServerHosts(true);
+                    m_StreamingServers_restream = new List<StreamingServer>();
+                    m_StreamingServers_custom = new List<StreamingServer>();
+                    m_StreamingServers_open_relay = new List<StreamingServer>();
+                    m_StreamingServers_twitch = new List<StreamingServer>();
+                    if (serverHosts != null)
+                    {
+                        foreach (var serverHost in serverHosts)
+                        {
+                            if (String.IsNullOrEmpty(serverHost)) continue;
+                            var parts = serverHost.Split(new[] {"/"}, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length < 2 )
+                            {
+                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
+                                continue;
+                            }
+                            // name, rtmp://url/key
+                            var name = parts[0];
+                            var url_template = serverHost.Substring(name.Length).TrimStart(new[] {'/'});
+                            if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(url_template))
+                            {
+                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
+                                continue;
+                            }
+                            var server = new StreamingServer { name = name, url_template = url_template };
+                            // Entries are sorted into provider lists by name prefix, compared in
+                            // lower case. Any name that matches no prefix is treated as a Twitch
+                            // server.
+                            if (name.ToLower().StartsWith("restream.io"))
+                            {
+                                m_StreamingServers_restream.Add(server);
+                                continue;
+                            }
+                            if (name.ToLower().StartsWith("custom"))
+                            {
+                                m_StreamingServers_custom.Add(server);
+                                continue;
+                            }
+                            if (name.ToLower().StartsWith("open relay"))
+                            {
+                                m_StreamingServers_open_relay.Add(server);
+                                continue;
+                            }
+                            m_StreamingServers_twitch.Add(server);
+                        }
+                    }
+                    // Cleared before pinging, so a later refresh is not blocked while the servers
+                    // are being pinged.
+                    m_UpdateStreamingServers = false;
+                    UpdateStreamingServerPing(m_StreamingServers_restream);
+                    UpdateStreamingServerPing(m_StreamingServers_twitch);
+                    UpdateStreamingServerPing(m_StreamingServers_open_relay);
+                    UpdateStreamingServerPing(m_StreamingServers_custom);
+                }
+
+                try
+                {
+                    // must Invoke to access UI elements
+                    this.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
+                        {
+                            #region Populate server items in dropdown
+                            {
+                                if (twitchStreamComboBox == null) return;
+                                if (twitchAccountComboBox.SelectedItem == null) return;
+                                var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+                                if (account == null) return;
+                                // The old items are cleared before the new array is assigned, so
+                                // per-item icons and fonts from the previous provider are not
+                                // carried over.
+                                twitchStreamComboBox.ComboBoxItems = null;
+                                var items = new List<StreamingServer>();
+                                items.Add(new StreamingServer { name = Loc.GetString("STRING_SELECT_SERVER"), url_template = "" });
+                                items.Add(new StreamingServer { name = Loc.GetString("STRING_BEST_SERVER"), url_template = "best" });
+                                if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
+                                {
+                                    items.Add(new StreamingServer { name = Loc.GetString("STRING_AUTO_SERVER"), url_template = "auto" });
+                                    // twitchStreamingServers is filled by reference in
+                                    // GetStreamingServers and is read only on the first run; later
+                                    // calls reuse the lists already loaded.
+                                    items.AddRange(twitchStreamingServers);
+                                } else if (GameCapture_StreamingProvider.RestreamIo == SelectedStreamingProvider)
+                                {
+                                    items.Add(new StreamingServer { name = Loc.GetString("STRING_AUTO_SERVER"), url_template = "auto" });
+                                    items.Add(new StreamingServer { name = "EU (North) - rtmp://live-east.restream.io/live/{0}", url_template = "rtmp://live-east.restream.io/live/{0}" });
+                                    items.Add(new StreamingServer { name = "EU (South) - rtmp://live-west.restream.io/live/{0}", url_template = "rtmp://live-west.restream.io/live/{0}" });
+                                    items.Add(new StreamingServer { name = "US (East) - rtmp://live-east.restream.io/live/{0}", url_template = "rtmp://live-east.restream.io/live/{0}" });
+                                    items.Add(new StreamingServer { name = "US (West) - rtmp://live-west.restream.io/live/{0}", url_template = "rtmp://live-west.restream.io/live/{0}" });
+                                    items.Add(new StreamingServer { name = "AS - rtmp://live-east.restream.io/live/{0}", url_template = "rtmp://live-east.restream.io/live/{0}" });
+                                } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.OpenRelay)
+                                {
+                                    items.Add(new StreamingServer { name = "Ingest URL rtmps://live-api.openrelay.io/live/{0}", url_template = "rtmps://live-api.openrelay.io/live/{0}" });
+                                } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+                                {
+                                    items.AddRange(m_StreamingServers_twitch);
+                                }
+
+                                // add the selected server
+                                var streamingServerIndex = s_FormMain.m_Settings.TwitchStreamingServersXml_index;
+                                var streamingServers = s_FormMain.m_Settings.TwitchStreamingServersXml;
+                                if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
+                                {
+                                    streamingServerIndex = s_FormMain.m_Settings.RestreamIoStreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.RestreamIoStreamingServers;
+                                } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.OpenRelay)
+                                {
+                                    streamingServerIndex = s_FormMain.m_Settings.OpenRelayStreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.OpenRelayStreamingServers;
+                                } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+                                {
+                                    streamingServerIndex = s_FormMain.m_Settings.CustomRtmp_StreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.CustomRtmp_StreamingServers;
+                                }
+
+                                // add the existing index but don't allow overwriting best server, auto server
+                                if (streamingServerIndex != 0 && streamingServerIndex != -1 && streamingServerIndex != 1 && streamingServerIndex != 2)
+                                {
+                                    if (!String.IsNullOrEmpty(streamingServers))
+                                    {
+                                        var serverItem = StreamingManager.ParseStreamingServerVersion(streamingServers);
+                                        if (serverItem != null)
+                                        {
+                                            items.Add(serverItem);
+                                        }
+                                    }
+                                }
+                                twitchStreamComboBox.ComboBoxItems = items.ToArray();
+                                // streamingServerIndex indexes the list built above: 0 is the
+                                // "select server" entry, 1 "best" and, for TwitchTV and
+                                // RestreamIo, 2 "auto". A stored index beyond the end of items
+                                // throws here, and the empty catch below discards it, so the
+                                // combobox is left without items.
+                                twitchStreamComboBox.ComboBoxSelectedItem = items[streamingServerIndex];
+                            }
+                            #endregion
+
+                            UpdateControls_Streaming();
+                        }));
+                }
+                catch
+                {
+                }
+            };
+            thread.RunWorkerAsync();
+        }
+
+        /// <summary>
+        /// Updates the streaming server item based on the current ping.
+        /// </summary>
+        /// <paramref name="sender"/> is a <see cref="StreamingServer"/>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        void server_StatusChanged(object sender, EventArgs e)
+        {
+            // Called from the ping code, possibly off the UI thread. Exceptions are swallowed so a
+            // ping status change cannot end the process.
+            try
+            {
+                if (twitchStreamComboBox == null) return;
+                // Skipped when no form of this application is active.
+                if (Form.ActiveForm == null) return;
+                var server = sender as StreamingServer;
+                if (server == null) return;
+
+                var icon = this.GetServerIcon(server.Status);
+
+                if (icon == null) return;
+
+                lock (ServerLock)
+                {
+                    twitchStreamComboBox.SetIcon(server, icon);
+                }
+                lock (ServerLock)
+                {
+                    if (twitchStreamComboBox != null) twitchStreamComboBox.SetIcon(server, icon);
+                }
+
+                // Capture form might not be focused
+                if (Form.ActiveForm != null) Form.ActiveForm.BeginInvoke(new MethodInvoker(() =>
+                {
+                    UpdateFastestStreamingServer();
+                    if (Form.ActiveForm != null) Form.ActiveForm.Invalidate();
+                }));
+            }
+            catch
+            {
+            }
+        }
+
+        /// <summary>
+        /// Status to LED: not connected is green-off, error red, timeout yellow, connected green.
+        /// Any other status returns null and leaves the icon as it is.
+        /// </summary>
+        private Bitmap GetServerIcon(ResponseStatus status)
+        {
+            switch (status)
+            {
+                case ResponseStatus.NotConnected:
+                    return Properties.Resources.led_green_off;
+                case ResponseStatus.Error:
+                    return Properties.Resources.led_red_on;
+                case ResponseStatus.Timeout:
+                    return Properties.Resources.led_yellow_on;
+                case ResponseStatus.Connected:
+                    return Properties.Resources.led_green_on;
+                default:
+                    break;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Updates the channel name to reflect which server has the lowest ping.
+        /// </summary>
+        private void UpdateFastestStreamingServer()
+        {
+            if (twitchStreamComboBox == null) return;
+            StreamingServer fastest = null;
+
+            // find item with lowest ping
+            var selectedItem = twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer;
+            if (selectedItem != null && !string.IsNullOrEmpty(selectedItem.url_template))
+            {
+                if ("best" == selectedItem.url_template)
+                {
+                    long fastestPing = long.MaxValue;
+                    lock (ServerLock)
+                    {
+                        foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
+                        {
+                            if (comboBoxItem != null && !string.IsNullOrEmpty(comboBoxItem.url_template) && "auto" != comboBoxItem.url_template && "best" != comboBoxItem.url_template)
+                            {
+                                if (comboBoxItem.ResponseMs >= 0)
+                                {
+                                    if (comboBoxItem.ResponseMs < fastestPing)
+                                    {
+                                        fastestPing = comboBoxItem.ResponseMs;
+                                        fastest = comboBoxItem;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            // only the match should be underlined
+            lock (ServerLock)
+            {
+                twitchStreamComboBox.ResetItemFonts();
+                if (fastest != null)
+                {
+                    Font newCurrentItemFont = new Font(twitchStreamComboBox.ComboBoxFont, System.Drawing.FontStyle.Underline);
+                    twitchStreamComboBox.SetItemFont(fastest, newCurrentItemFont);
+                    // Icons are restored first so the previous fastest server loses its blue LED
+                    // before the new one gets it.
+                    foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
+                    {
+                        if (comboBoxItem != null && !string.IsNullOrEmpty(comboBoxItem.url_template) && "auto" != comboBoxItem.url_template && "best" != comboBoxItem.url_template)
+                        {
+                            twitchStreamComboBox.SetIcon(comboBoxItem, GetServerIcon(comboBoxItem.Status));
+                        }
+                    }
+                    twitchStreamComboBox.SetIcon(fastest, Properties.Resources.led_blue_on);
+                }
+            }
+        }
+
+        #endregion
+
+        #region streaming event timer
+
+        /// <summary>
+        /// Updates the streaming channel with the title and access token.
+        /// </summary>
+        /// <param name="validateAccess">Whether to validate the access token first.</param>
+        public void UpdateStreamingChannel(bool validateAccess)
+        {
+            UpdateStreamingChannel(validateAccess, this.GetStreamingTags());
+        }
+
+        /// <summary>
+        /// Updates the streaming channel with the title and access token.
+        /// </summary>
+        /// <param name="validateAccess">Whether to validate the access token first.</param>
+        /// <param name="tags">The values to send to the channel.</param>
+        private void UpdateStreamingChannel(bool validateAccess, StreamingTags tags)
+        {
+            if (twitchAccountComboBox == null) return;
+            if (twitchAccountComboBox.SelectedItem == null) return;
+            if (!HasStreamingAccounts()) return;
+            var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            if (account == null) return;
+            if (account.accessToken == null) return;
+            // The token is decrypted once here and then passed to the delegate, either directly or
+            // after validation.
+            var accessToken = account.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+            var streamingManager = this.SelectedStreamingManager;
+            if (streamingManager == null) return;
+            // The delegate is stored in a field so ValidateAccessToken can run it after a
+            // successful check. A later call replaces it, so only the last request runs.
+            m_UpdateStreamingChannelDelegate = delegate(string accessToken1)
+            {
+                try
+                {
+                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
+                    var validServer = this.ValidServer();
+                    // Null tags, status and title are replaced with empty values before they are
+                    // sent to the manager.
+                    if (tags.Tags == null) tags.Tags = new List<string>();
+                    if (tags.Status == null) tags.Status = "";
+                    if (tags.Title == null) tags.Title = "";
+
+                    streamingManager.UpdateStreamingChannel(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_ApplicationName, s_FormMain.m_EncryptionPassword, s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, accessToken1, tags, validServer);
+                }
+                catch (Exception exception)
+                {
+                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
+                }
+            };
+
+            if (validateAccess)
+            {
+                ValidateAccessToken(accessToken, account.accessToken.displayName);
+            }
+            else m_UpdateStreamingChannelDelegate(accessToken);
+        }
+
+        /// <summary>
+        /// Gets the values for the streaming controls as an object.
+        /// </summary>
+        /// <returns></returns>
+        public StreamingTags GetStreamingTags()
+        {
+            var tags = new StreamingTags
+                {
+                    Status = textBoxStreamingStatus.TextBoxText,
+                    Description = textBoxStreamingDescription.TextBoxText,
+                    Game = streamingCustom.TextBoxText,
+                    Tags = streamingTags.TokenText,
+                };
+
+            // Facebook has its own privacy setting; every other provider uses the shared one.
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = s_FormMain.m_Settings.FacebookStreamingPrivacy;
+            else tags.Privacy = s_FormMain.m_Settings.StreamingPrivacy;
+
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+            {
+                tags.CategoryId = s_FormMain.m_Settings.YouTubeStreamingCategoryId;
+            } else
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
+            {
+                tags.CategoryId = s_FormMain.m_Settings.DailymotionCategoryId;
+            }
+            else
+            {
+                // Only YouTube and Dailymotion send a category; all others send an empty one.
+                tags.CategoryId = "";
+            }
+
+            tags.Language = Loc.GetLanguageCode();
+
+            return tags;
+        }
+
+        #endregion
+
+        private void UpdateStreamingAutoCompleteStrings()
+        {
+            if (s_FormMain.m_Settings == null) return;
+            if (s_FormMain.m_Settings.TwitchAutoCompleteStatusText == null) return;
+            if (textBoxStreamingStatus == null) return;
+            if (!String.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText))
+            {
+                // Adds a non-empty status to the history only if it is not already there, then
+                // rebuilds the whole autocomplete source.
+                if (!s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
+            }
+            var collection = new AutoCompleteStringCollection();
+            foreach (var s in s_FormMain.m_Settings.TwitchAutoCompleteStatusText) collection.Add(s);
+            textBoxStreamingStatus.AutoCompleteCustomSource = collection;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,591 @@
+using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.Facebook;
+using Obvoto.BaseClasses.Remux;
+using Obvoto.BaseClasses.Streaming;
+using Obvoto.BaseClasses.Upload;
+using Obvoto.BaseClasses.YouTube;
+using Obvoto.VideoCapture;
+using Obvoto.VideoCapture.Api;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using static Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Localization.Loc;
+
+namespace GameCapture.GameCaptureUI
+{
+	/// <summary>
+	/// Edit clip properties
+	/// </summary>
+	public partial class GameCaptureSidebarEdit : GameCaptureSidebarBase
+	{
+		/// <summary>
+		/// Builds remux settings from the clip's metadata and then either creates a new
+		/// RemuxManager or clones a matching pending one. Returns false only when there is no clip
+		/// or its recording file is missing. A true result can still leave managerRemux null.
+		/// </summary>
+		private bool PrepareRemuxing(VideoCapture_PropertyItemManaged? propertyItemManaged, string outFile, VIDEO_CAPTURE_VID_TRANS_PROFILE profile, double encodingVideoBitrateFactor, List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks, VideoCapture_ShareProvider provider, out UploadManager managerRemux, bool storeCover, bool usePerformanceThrottling = false, bool usePerformanceThrottlingIfNotTranscoding = false, bool isAutomaticExport = false, bool overrideDontWriteExportDescription = false)
+		{
+			aa.cwb.TraceIn(this.Name, "PrepareRemuxing");
+			managerRemux = null;
+			if (!propertyItemManaged.HasValue)
+			{
+				return false;
+			}
+			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
+			string text = aa.cwc.Clip_GetFilePath(propertyItemManaged);
+			string text2 = aa.cwc.Clip_GetFilePath_TS(text);
+			if (!aa.cwc.Clip_IsRecording(text2))
+			{
+				aa.cwb.TraceLine(TraceLevel.Error, "File not exists: " + text2);
+				aa.cwb.TraceOut(this.Name, "PrepareRemuxing");
+				return false;
+			}
+			RemuxSettings remuxSettings = new RemuxSettings();
+			remuxSettings.clipDir = text;
+			remuxSettings.outFilePathes.Add(outFile);
+			remuxSettings.transcodingProfile = profile;
+			remuxSettings.videoBitrateFactor = encodingVideoBitrateFactor;
+			remuxSettings.exportTracks = exportTracks;
+			remuxSettings.storeCover = storeCover;
+			remuxSettings.title = propertyItem.itemTitle;
+			remuxSettings.description = propertyItem.description;
+			remuxSettings.horizontalCroppingPercent = propertyItem.horizontalCroppingPercent;
+			remuxSettings.verticalCroppingPercent = propertyItem.verticalCroppingPercent;
+			remuxSettings.usePerformanceThrottling = usePerformanceThrottling;
+			remuxSettings.usePerformanceThrottlingIfNotTranscoding = usePerformanceThrottlingIfNotTranscoding;
+			remuxSettings.isAutomaticExport = isAutomaticExport;
+			// Saves the clip list before the export history and the output folder are read below.
+			aa.cwb.Player_SaveClipList();
+			Thread.Sleep(100);
+			string[] files = Directory.GetFiles(Path.GetDirectoryName(outFile));
+			bool flag = Array.Exists(files, delegate (string file)
+			{
+				// Looks for a file whose path is a prefix of outFile, written within the last 60
+				// seconds, with "_Comparison" in its name. If none exists, a new remux manager is
+				// always created below.
+				if (outFile.StartsWith(file) && File.GetLastWriteTime(file).AddSeconds(60.0) >= DateTime.Now)
+				{
+					return System.IO.Path.GetFileNameWithoutExtension(file).Contains("_Comparison");
+				}
+				return false;
+			});
+			// A new RemuxManager is built when this export's settings are not yet in the history,
+			// when outFile is missing, or when no recent comparison file exists. Otherwise a
+			// pending, unstarted manager with the same clip and target is replaced by a clone.
+			// exportNewFile also appends this export to the history unless
+			// overrideDontWriteExportDescription is set.
+			if (exportNewFile(propertyItemManaged, provider, !overrideDontWriteExportDescription) || !File.Exists(outFile) || !flag)
+			{
+				if (storeCover)
+				{
+					string filePath = aa.cwc.Clip_GetFilePath_ThumbnailForCover(text);
+					// The reset has to happen before the snapshot request, so that the wait below
+					// only returns once this snapshot signals or the timeout runs out.
+					bxf.Reset();
+					aa.cwf.MainForm.SaveSnapshotToFile("", filePath, 720, false, storeCover, true, true);
+					bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
+				}
+				aa.cwb.TraceLine(TraceLevel.Info, "Create new UploadManager");
+				UploadManager uploadManager = managerRemux = new RemuxManager((int)provider);
+				uploadManager.Init();
+				uploadManager.ClipId = propertyItem.handle;
+				uploadManager.SetUploadSettings(remuxSettings);
+			}
+			else
+			{
+				foreach (UploadManager uploadMgr in bxq)
+				{
+					if (propertyItem.handle != uploadMgr.ClipId || !(uploadMgr is RemuxManager) || UploadStatus.PENDING != uploadMgr.UploadStatus)
+					{
+						continue;
+					}
+					RemuxManager remuxMgr = (RemuxManager)(object)uploadMgr;
+					RemuxSettings remuxSettings2 = (RemuxSettings)(object)uploadMgr.UploadSettings;
+					// Compares the new settings' target, not remuxSettings2, so once outFile is in
+					// the new settings this check never skips. Managers that have already started
+					// are left alone.
+					if (remuxMgr.hasBeenStarted || remuxSettings.outFilePathes[0] != outFile)
+					{
+						continue;
+					}
+					aa.cwb.TraceLine(TraceLevel.Info, "Uploadmanager exists with same target, replace old one");
+					UploadManager uploadManager = managerRemux = new RemuxManager(remuxMgr, (int)provider);
+					uploadManager.ClipId = propertyItem.handle;
+					uploadManager.SetUploadSettings(remuxSettings);
+					remuxMgr.AddClone((RemuxManager)(object)managerRemux);
+					break;
+				}
+			}
+			// Still null when the else branch finds no matching pending manager. The method
+			// returns true anyway, so callers must check managerRemux.
+			if (managerRemux == null)
+			{
+				aa.cwb.TraceLine(TraceLevel.Info, "No uploadManager found");
+			}
+			aa.cwb.TraceOut(this.Name, "PrepareRemuxing");
+			return true;
+		}
+
+		/// <summary>
+		/// Adds the export info of the new export to the clip's export info list
+		/// </summary>
+		/// <param name="propertyItemManaged">The propertyItem to update</param>
+		/// <param name="provider">The VideoCapture_ShareProvider param of the new export</param>
+		/// <param name="fUpdateExportInfo">If set to false the export info list is only compared, not written</param>
+		public bool exportNewFile(VideoCapture_PropertyItemManaged? propertyItemManaged, VideoCapture_ShareProvider provider, bool fUpdateExportInfo, bool overrideDontWriteExportDescription = false)
+		{
+			// Returns false before any tracing, so without the services the export counts as
+			// already known.
+			if (aa.cwb == null || aa.cwc == null)
+			{
+				return false;
+			}
+			aa.cwb.TraceIn(this.Name, "exportNewFile");
+			bool result = false;
+			// Every failure path below returns true, which the caller treats as "export is new"
+			// and answers by starting a fresh export.
+			if (!propertyItemManaged.HasValue)
+			{
+				aa.cwb.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found");
+				return true;
+			}
+			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
+			string text = aa.cwc.Clip_GetFilePath(propertyItemManaged);
+			string oldValue = aa.cwc.Clip_GetFilePath_Clips(text);
+			string text2 = aa.cwc.Clip_GetFilePath_ClipsCopy(text);
+			ClipExportInfo clipExportInfo = null;
+			ClipExportInfo clipExportInfo2 = null;
+			ExportInfoList exportInfoList = null;
+			bool flag = false;
+			// Bit 2 marks a separate commentary track and bit 4 a separate sound-capture track.
+			// Each counts only if separate audio tracks are enabled and the provider's export mode
+			// is neither NeverExport nor AlwaysMix.
+			if (0 != (propertyItem.separateAudioTracks & 2))
+			{
+				flag = true;
+			}
+			if (flag && (!aa.cwc.Edit_SeparateAudioTracks || aa.cwc.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			{
+				flag = false;
+			}
+			bool flag2 = false;
+			if (0 != (propertyItem.separateAudioTracks & 4))
+			{
+				flag2 = true;
+			}
+			if (flag2 && (!aa.cwc.Edit_SeparateAudioTracks || aa.cwc.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			{
+				flag2 = false;
+			}
+			// Unlike the audio flags, this depends only on the provider's webcam export mode, not
+			// on any bit of the clip.
+			bool flag3 = false;
+			if (aa.cwc.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix)
+			{
+				flag3 = true;
+			}
+			if (File.Exists(oldValue))
+			{
+				try
+				{
+					clipExportInfo = JsonConvert.DeserializeObject<ClipExportInfo>(File.ReadAllText(oldValue));
+				}
+				catch (Exception ex)
+				{
+					aa.cwb.TraceOut(this.Name, ex.Message);
+					return true;
+				}
+			}
+			else
+			{
+				aa.cwb.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found2");
+				return true;
+			}
+			// If the history file is absent, result stays false and the export is reported as
+			// already known. In that case, with fUpdateExportInfo, a fresh list is created and
+			// written.
+			if (File.Exists(text2))
+			{
+				result = true;
+				try
+				{
+					exportInfoList = JsonConvert.DeserializeObject<ExportInfoList>(File.ReadAllText(text2));
+					if (flag)
+					{
+						// Mutates the copy read from disk so that HasExport compares it with the
+						// same mask bits that are stored for the entry added below.
+						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_VOICE_OVER;
+					}
+					if (flag3)
+					{
+						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_STREAM_COMMAND;
+					}
+					if (flag2)
+					{
+						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_SOUNDCAPTURE;
+					}
+					if (exportInfoList.HasExport(clipExportInfo))
+					{
+						result = false;
+					}
+				}
+				catch (Exception ex2)
+				{
+					aa.cwb.TraceOut(this.Name, ex2.Message);
+					return true;
+				}
+			}
+			if (fUpdateExportInfo)
+			{
+				try
+				{
+					if (exportInfoList == null)
+					{
+						exportInfoList = new ExportInfoList();
+					}
+					// The JSON round-trip makes an independent copy, so the entry that is stored
+					// does not share state with clipExportInfo.
+					clipExportInfo2 = JsonConvert.DeserializeObject<ClipExportInfo>(JsonConvert.SerializeObject(clipExportInfo));
+					if (flag)
+					{
+						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_VOICE_OVER;
+					}
+					if (flag3)
+					{
+						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_STREAM_COMMAND;
+					}
+					if (flag2)
+					{
+						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_SOUNDCAPTURE;
+					}
+					exportInfoList.Add(clipExportInfo2);
+					if (clipExportInfo2 != null && !overrideDontWriteExportDescription)
+					{
+						// Writes the whole list again, so the history grows by one entry on each
+						// call, even for an export that is already listed.
+						File.WriteAllText(text2, JsonConvert.SerializeObject(exportInfoList));
+					}
+				}
+				catch (Exception ex3)
+				{
+					aa.cwb.TraceLine(TraceLevel.Error, ex3.Message);
+				}
+			}
+			aa.cwb.TraceOut(this.Name, "exportNewFile");
+			return result;
+		}
+
+		public VideoCapture_PrivacyLevel MapPrivacyLevel(bool isPrivate)
+		{
+			if (isPrivate)
+			{
+				return VideoCapture_PrivacyLevel.Privacy_Level_1;
+			}
+			return VideoCapture_PrivacyLevel.Privacy_Level_5;
+		}
+
+		/// <summary>
+		/// Provider values not listed here fall back to Privacy_Level_0, the same level as SELF.
+		/// </summary>
+		private VideoCapture_PrivacyLevel MapPrivacyLevel(FacebookPrivacy privacyLevel)
+		{
+			VideoCapture_PrivacyLevel result = VideoCapture_PrivacyLevel.Privacy_Level_0;
+			switch (privacyLevel)
+			{
+			case FacebookPrivacy.SELF:
+				result = VideoCapture_PrivacyLevel.Privacy_Level_0;
+				break;
+			case FacebookPrivacy.ONLY_ME:
+				result = VideoCapture_PrivacyLevel.Privacy_Level_1;
+				break;
+			case FacebookPrivacy.ALL_FRIENDS:
+				result = VideoCapture_PrivacyLevel.Privacy_Level_2;
+				break;
+			case FacebookPrivacy.FRIENDS_OF_FRIENDS:
+				result = VideoCapture_PrivacyLevel.Privacy_Level_3;
+				break;
+			case FacebookPrivacy.EVERYONE:
+				result = VideoCapture_PrivacyLevel.Privacy_Level_5;
+				break;
+			}
+			return result;
+		}
+
+		private void UpdateShareProviderForPropertyItem(long clipId, ref VideoCapture_ShareItem shareItem)
+		{
+			if (!base.DesignMode)
+			{
+				aa.cwb.Library_UpdateShareItemForPropertyItem(clipId, ref shareItem);
+				aa.cwb.Library_GetPropertyItem(clipId);
+			}
+		}
+
+		private void ResetSearchText()
+		{
+			byo.TextBoxText = "";
+		}
+
+		private void AttachToCurrentUploadList(UploadManager manager)
+		{
+			// The Contains check keeps managers from being added twice. Child managers are then
+			// attached recursively down the chain.
+			if (!bxq.Contains(manager))
+			{
+				bxq.Add(manager);
+				if (manager.ChildManager != null)
+				{
+					AttachToCurrentUploadList(manager.ChildManager);
+				}
+			}
+		}
+
+		/// <summary>
+		/// Marks every top-level manager whose child is a separate process as a split point. Only
+		/// the last such child ends up in the returned manager. Returns null when there is none.
+		/// </summary>
+		private MultipleProgressManager CheckSplitPoint(MultipleProgressManager progressManager)
+		{
+			MultipleProgressManager result = null;
+			List<UploadManager> uploadManagers = progressManager.UploadManagers;
+			if (uploadManagers == null)
+			{
+				return result;
+			}
+			foreach (UploadManager item in uploadManagers)
+			{
+				if (item.ChildManager == null || item.ChildManager.IsSubProcess || item.IsSubProcess)
+				{
+					continue;
+				}
+				result = new MultipleProgressManager();
+				item.ChildManager.IsSelectedUpload = true;
+				result.AttachUploadManager(item.ChildManager);
+				item.IsSplitpoint = true;
+				item.IsSelectedUpload = true;
+			}
+			return result;
+		}
+
+		/// <summary>
+		/// Also returns false when the size cannot be read.
+		/// </summary>
+		private bool FileSizeValid(string filePath, long maxSize)
+		{
+			bool result = false;
+			long value = 0L;
+			if (Common.GetFileSize(filePath, out value) && value <= maxSize)
+			{
+				return true;
+			}
+			return result;
+		}
+
+		private bool FileDurationValid(string filePath, double maxDurationMs)
+		{
+			bool result = false;
+			double value = 0.0;
+			if (Common.GetMediaFileDurationMs(filePath, out value) && value <= maxDurationMs)
+			{
+				return true;
+			}
+			return result;
+		}
+
+		private bool FileValid(VideoCapture_ShareProvider provider, string filePath, long maxSize, double maxDurationMs)
+		{
+			string text = "";
+			string text2 = "";
+			string text3 = "";
+			bool flag = true;
+			// A maxSize of zero or less skips both checks. The duration check runs only for
+			// providers other than Twitter, YouTube and Facebook, and only after the size check
+			// has passed.
+			if (maxSize > 0)
+			{
+				flag = FileSizeValid(filePath, maxSize);
+				if (flag && provider != VideoCapture_ShareProvider.Twitter && provider != VideoCapture_ShareProvider.YouTube && provider != VideoCapture_ShareProvider.Facebook)
+				{
+					flag = FileDurationValid(filePath, maxDurationMs);
+				}
+			}
+			if (!flag)
+			{
+				// Only YouTube and Facebook have localized texts here; for other providers the
+				// dialog shows empty title and message.
+				switch (provider)
+				{
+				case VideoCapture_ShareProvider.YouTube:
+					text = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_TITLE_FILE_TOO_LARGE_ERROR");
+					text2 = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_YOUTUBE_UPL_TOO_LARGE_ERR_MSG");
+					text3 = "TXT_TITLE_FILE_TOO_LARGE_ERROR";
+					break;
+				case VideoCapture_ShareProvider.Facebook:
+					text = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_TITLE");
+					text2 = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_MESSAGE");
+					text3 = "TXT_FACEBOOK_FILE_TOO_BIG_TITLE";
+					break;
+				}
+				// Fullscreen is turned off while a modal dialog is open and turned back on
+				// afterwards. The same pattern is used around every dialog here.
+				mainForm.AllowFullscreen = false;
+				DialogResult dialogResult = Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", text, text2, Obvoto.BaseClasses.Localization.Loc.GetString("TXT_ABORT"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_CONTINUE"), MessageBoxIcon.Exclamation, true, text3, false);
+				mainForm.AllowFullscreen = true;
+				// Choosing Continue overrides the failed check, so the file is treated as valid.
+				if (DialogResult.OK == dialogResult)
+				{
+					flag = true;
+				}
+			}
+			return flag;
+		}
+
+		public void CreateYouTubeChannel(bool create)
+		{
+			if (create)
+			{
+				// BeginInvoke posts to the UI thread, so this can be called as a callback from
+				// upload code running on another thread.
+				BeginInvoke(new MethodInvoker(delegate
+				{
+					aa.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
+				}));
+			}
+			else
+			{
+				BeginInvoke(new MethodInvoker(delegate
+				{
+					aa.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
+				}));
+			}
+		}
+
+		public void UpdateYouTubeTokensInSettings(List<AccessToken> tokens)
+		{
+			// Stores the tokens right away; the sidebar refresh is queued on the UI thread.
+			aa.cwc.YouTubeStreamingAccessTokens = tokens;
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				aa.cwf.SidebarCapture.UpdateStreamingAccounts(true);
+			}));
+		}
+
+		public void UpdateFacebookTokensInSettings(List<AccessToken> tokens)
+		{
+			aa.cwc.FacebookStreamingAccessTokens = tokens;
+			BeginInvoke(new MethodInvoker(delegate
+			{
+				aa.cwf.SidebarCapture.UpdateStreamingAccounts(true);
+			}));
+		}
+
+		private void DeleteAllRecordings()
+		{
+			DeleteClips(AllPropertyItems);
+		}
+
+		/// <summary>
+		/// Always returns false, including after a successful dialog; the result is never set to
+		/// true.
+		/// </summary>
+		private bool PrepareUpload_YouTube(UploadManager attachedManager, bool isPartOfMultiExport = false)
+		{
+			bool result = false;
+			aa.cwb.TraceIn(this.Name, "PrepareUpload_YouTube");
+			bool flag = true;
+			if (!aa.cwc.CurrentClip.HasValue)
+			{
+				aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube");
+				return false;
+			}
+			VideoCapture_PropertyItemManaged value = aa.cwc.CurrentClip.Value;
+			if (bxr.IsClipUploading(value.propertyItem.handle))
+			{
+				if (!isPartOfMultiExport)
+				{
+					mainForm.AllowFullscreen = false;
+					Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", Obvoto.BaseClasses.Localization.Loc.GetString("UploadIsInProgressText"), Obvoto.BaseClasses.Localization.Loc.GetString("UploadAlreadyInProgress"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_OK"), MessageBoxIcon.Exclamation);
+					mainForm.AllowFullscreen = true;
+				}
+				aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube");
+				return false;
+			}
+			// With two or more uploads already running for provider id 1, the watchdog is turned
+			// off for this upload.
+			if (bxr.NumUploadsWithProviderId(1) >= 2)
+			{
+				flag = false;
+			}
+			string clipFolder = aa.cwc.Clip_GetFilePath(value);
+			List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> uiExportTracks = PrepareExportTracks(VideoCapture_ShareProvider.YouTube, value);
+			string text = aa.cwc.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
+			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3(1, aa.cwf.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
+			if (IsValidVideoLength(value, VideoCapture_ShareProvider.YouTube))
+			{
+				youtubeManager.ClipId = value.propertyItem.handle;
+				youtubeManager.WatchdogEnabled = flag;
+				YouTubeUploadForm youTubeUploadForm = new YouTubeUploadForm(youtubeManager);
+				youTubeUploadForm.YouTubeApplicationName = GameCaptureGlobals.YOUTUBE_CLIENT_ID;
+				youTubeUploadForm.DeveloperKey = Obvoto.BaseClasses.Encryption.DecryptString(GameCaptureGlobals.YOUTUBE_DEVELOPER_KEY, GameCaptureGlobals.YOUTUBE_ENCRYPTION_KEY);
+				youTubeUploadForm.ApplicationLanguage = aa.cwc.Application_Language;
+				youTubeUploadForm.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
+				youTubeUploadForm.OutputFilePath = text;
+				youTubeUploadForm.Title = value.propertyItem.itemTitle;
+				youTubeUploadForm.Description = value.propertyItem.description;
+				youTubeUploadForm.Tags = value.propertyItem.tags;
+				youTubeUploadForm.PrivateFlag = aa.cwc.YouTubePrivateFlag;
+				youTubeUploadForm.AddToObvotoGamingVisible = GameCaptureGlobals.YOUTUBE_SHOW_OBVOTO_GAMING_PLAYLIST;
+				youTubeUploadForm.AddToObvotoGaming = aa.cwc.YouTubeAddToObvotoGaming;
+				youTubeUploadForm.ChunkSizeBytes = aa.cwc.YouTubeChunkSizeBytes;
+				youTubeUploadForm.SelectedAccount = aa.cwc.YouTubeSelectedAccount;
+				youTubeUploadForm.SelectedCategory = aa.cwc.YouTubeSelectedCategory;
+				youTubeUploadForm.FallbackSelectedCategory = GameCaptureGlobals.YOUTUBE_DEFAULT_CATEGORY_ID;
+				youTubeUploadForm.YouTubeAccessTokens = aa.cwc.YouTubeStreamingAccessTokens;
+				mainForm.AllowFullscreen = false;
+				DialogResult dialogResult = youTubeUploadForm.ShowDialog();
+				mainForm.AllowFullscreen = true;
+				if (DialogResult.OK == dialogResult)
+				{
+					YouTubeUploadSettings youTubeUploadSettings = youtubeManager.UploadSettings as YouTubeUploadSettings;
+					if (youTubeUploadSettings != null && youTubeUploadSettings.accessToken != null)
+					{
+						string text2 = youTubeUploadSettings.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+						aa.cwf.SidebarCapture.YouTubeStreamingManager.AreLongUploadsAllowed(text2, delegate (bool status)
+						{
+							base.BeginInvoke((Action)delegate
+							{
+								// Once an access token has been recorded as allowed, a later false
+								// status is ignored. A first-time or still-false token triggers
+								// the too-long warning.
+								if (status)
+								{
+									aa.cwc.YouTubeLongUploadsAllowed[text2] = true;
+								}
+								else if (!aa.cwc.YouTubeLongUploadsAllowed.ContainsKey(text2))
+								{
+									aa.cwc.YouTubeLongUploadsAllowed[text2] = false;
+								}
+								else if (aa.cwc.YouTubeLongUploadsAllowed[text2])
+								{
+									return;
+								}
+								if (!status)
+								{
+									mainForm.AllowFullscreen = false;
+									Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", Obvoto.BaseClasses.Localization.Loc.GetString("VideoLengthCanNotExceedText"), Obvoto.BaseClasses.Localization.Loc.GetString("VideoLengthCanNotExceedTitle"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_OK"), MessageBoxIcon.Hand, false, "TXT_YOUTUBE_VID_TOO_LONG");
+									mainForm.AllowFullscreen = true;
+								}
+							});
+						});
+					}
+				}
+			}
+			aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube success");
+			return result;
+		}
+	}
+}

@@ -1,0 +1,541 @@
+namespace GameCapture.GameCaptureUI
+{
+    using Obvoto.BaseClasses;
+    using Obvoto.BaseClasses.Encoding.Encode;
+    using Obvoto.BaseClasses.EMail;
+    using Obvoto.BaseClasses.Facebook;
+    using Obvoto.BaseClasses.iTunes;
+    using Obvoto.BaseClasses.ITunes;
+    using Obvoto.BaseClasses.Localization;
+    using Obvoto.BaseClasses.Shell;
+    using Obvoto.BaseClasses.Streaming;
+    using Obvoto.BaseClasses.Twitter;
+    using Obvoto.BaseClasses.UI;
+    using Obvoto.BaseClasses.Upload;
+    using Obvoto.VideoCapture;
+    using Obvoto.VideoCapture.Api;
+    using GameCapture;
+    using GameCapture.UI;
+    using System;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Windows.Forms;
+    using Telemetry;
+    using AccessToken = Obvoto.BaseClasses.Common.AccessToken;
+    using ProviderInfo = Obvoto.BaseClasses.Common.ProviderInfo;
+
+    public partial class GameCaptureSidebarEdit : GameCaptureSidebarBase
+    {
+        private bool PrepareUpload_Facebook(UploadManager attachedManager, bool isPartOfMultiExport = false)
+        {
+            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5990));
+            bool flag = false;
+            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            {
+                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                if (this.bxs.IsClipUploading(managed.propertyItem.handle))
+                {
+                    // During a multi-export the warning is suppressed, so one busy clip does not
+                    // interrupt the batch; it is only skipped.
+                    if (!isPartOfMultiExport)
+                    {
+                        // Fullscreen is turned off around every modal dialog so it can appear
+                        // above the main window, then turned back on once the dialog closes.
+                        base.mainForm.AllowFullscreen = false;
+                        AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
+                        base.mainForm.AllowFullscreen = true;
+                    }
+                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5990));
+                    return false;
+                }
+                string clipFullPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                string clipPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_TS(clipFullPath);
+                List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list = this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed));
+                string outputPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipFullPath, list, true);
+                string url = null;
+                if (managed.shareItemList != null)
+                {
+                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    {
+                        // Only the first stored share entry for provider 1 is used; any later
+                        // duplicates are ignored.
+                        if (item.provider == 1)
+                        {
+                            url = item.contentUrl;
+                            break;
+                        }
+                    }
+                }
+                FacebookManager uploadManager = new FacebookManager((int) VideoCapture_ShareProvider.Facebook, base.mainForm.SidebarCapture.FacebookStreamingManager, new UpdateTokensInSettingsDelegate(this.UpdateFacebookTokensInSettings), this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabledOverrideForApi);
+                uploadManager.ClipId = managed.propertyItem.handle;
+                FacebookUploadForm form = new FacebookUploadForm(uploadManager);
+                bool uploadMediaFlag = false;
+                // A non-null attachedManager means another flow, e-mail for example, chained this
+                // call. The clip must then be uploaded as media, and the user cannot pick the link
+                // option.
+                if (attachedManager != null)
+                {
+                    uploadMediaFlag = true;
+                }
+                List<ProviderInfo> list2 = new List<ProviderInfo>();
+                // Provider 1 is the video-site link entry. When the clip already has a stored
+                // video-site URL it is offered as a direct link, so it can be shared without
+                // uploading again.
+                if (url == null)
+                {
+                    list2.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                }
+                else
+                {
+                    list2.Add(new ProviderInfo(1, gi.csi(0x5989), null, ProviderInfo.ProviderFlags.DirectLink));
+                }
+                list2.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                form.ProviderInfos = list2;
+                if (uploadMediaFlag || this.m_videoControlsController.m_appSettings.FacebookUploadMediaFlag)
+                {
+                    form.SelectedProviderId = 2;
+                }
+                else
+                {
+                    form.SelectedProviderId = 1;
+                }
+                form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
+                form.Title = managed.propertyItem.itemTitle;
+                form.Description = managed.propertyItem.description;
+                form.ForceMediaUpload = uploadMediaFlag;
+                form.FacebookAccessTokens = this.m_videoControlsController.m_appSettings.FacebookStreamingAccessTokens;
+                form.SelectedAccount = this.m_videoControlsController.m_appSettings.FacebookSelectedAccount;
+                uploadManager.FacebookPrivacyLevel = this.m_videoControlsController.m_appSettings.FacebookSelectedPrivacyLevel;
+                base.mainForm.AllowFullscreen = false;
+                DialogResult result = form.ShowDialog();
+                base.mainForm.AllowFullscreen = true;
+                if (DialogResult.OK == result)
+                {
+                    FacebookUploadSettings uploadSettings = new FacebookUploadSettings();
+                    uploadSettings.title = form.Title;
+                    uploadSettings.description = form.Description;
+                    uploadSettings.accessToken = form.AccessToken;
+                    if (uploadMediaFlag)
+                    {
+                        uploadSettings.isMedia = true;
+                    }
+                    else
+                    {
+                        uploadSettings.isMedia = form.SelectedProviderId == 2;
+                    }
+                    uploadSettings.privacy = form.PrivacyLevel;
+                    uploadSettings.outFilePathes.Add(outputPath);
+                    uploadSettings.clipDir = clipFullPath;
+                    uploadManager.SetUploadSettings(uploadSettings);
+                    this.m_videoControlsController.m_appSettings.FacebookSelectedPrivacyLevel = uploadManager.FacebookPrivacyLevel;
+                    this.m_videoControlsController.m_appSettings.FacebookUploadMediaFlag = uploadSettings.isMedia;
+                    this.m_videoControlsController.m_appSettings.FacebookSelectedAccount = form.SelectedAccount;
+                    // A chained caller's manager runs after this one. Otherwise a shell manager is
+                    // attached so a thumbnail is produced after the upload.
+                    if (attachedManager != null)
+                    {
+                        uploadManager.AttachManager(attachedManager);
+                    }
+                    else
+                    {
+                        ShellManager mgr = new ShellManager((int) VideoCapture_ShareProvider.Facebook);
+                        mgr.ClipId = managed.propertyItem.handle;
+                        uploadManager.AttachManager(mgr);
+                        ShellUploadSettings uploadSettings2 = new ShellUploadSettings(uploadManager.UploadSettings);
+                        uploadSettings2.clipDir = clipFullPath;
+                        uploadSettings2.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
+                        mgr.SetUploadSettings(uploadSettings2);
+                    }
+                    // Registered with both progress managers before starting, so IsClipUploading
+                    // sees this clip and a second share request is refused.
+                    this.bxs.AttachUploadManager(uploadManager);
+                    this.byd.AttachUploadManager(uploadManager);
+                    // A plain link post goes through the video site first, so its length limit
+                    // applies. A media upload uses the Facebook limit. The result is not consulted
+                    // afterwards: answering the warning only affects what the user saw.
+                    bool flag3 = this.IsValidVideoLength(managed, uploadSettings.isMedia ? VideoCapture_ShareProvider.Facebook : VideoCapture_ShareProvider.YouTube);
+                    if (uploadSettings.isMedia)
+                    {
+                        uploadManager.UploadSettings.maxSize = GameCaptureGlobals.FACEBOOK_MAX_FILE_SIZE_BYTES;
+                        uploadManager.UploadSettings.maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
+                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, list, false, false, false);
+                    }
+                    else
+                    {
+                        uploadManager.ShowProgress = false;
+                        // A stored link exists and the user did not ask to re-upload, so the
+                        // existing post URL is shared instead of uploading the file again.
+                        if ((url != null) && !form.ReUpload)
+                        {
+                            uploadSettings.url = url;
+                            uploadManager.SetUploadSettings(uploadSettings);
+                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
+                        }
+                        else
+                        {
+                            // With no stored link or a forced re-upload, this Facebook manager is
+                            // handed to the video-site flow, which uploads the clip there and
+                            // chains this manager after it. A false result cancels the manager so
+                            // nothing is left attached to the progress lists.
+                            flag = this.PrepareUpload_YouTube(uploadManager, false);
+                            if (!flag)
+                            {
+                                uploadManager.CancelUpload("");
+                            }
+                        }
+                    }
+                }
+            }
+            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5990));
+            return flag;
+        }
+
+        private bool PrepareUpload_Twitter(bool isPartOfMultiExport = false)
+        {
+            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x59BD));
+            bool flag = false;
+            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            {
+                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                if (this.bxt.IsClipUploading(managed.propertyItem.handle))
+                {
+                    if (!isPartOfMultiExport)
+                    {
+                        base.mainForm.AllowFullscreen = false;
+                        AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
+                        base.mainForm.AllowFullscreen = true;
+                    }
+                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x59BD));
+                    return false;
+                }
+                AccessToken token = new AccessToken(GameCaptureGlobals.TWITTER_ENCRYPTED_CONSUMER_KEY, GameCaptureGlobals.TWITTER_ENCRYPTED_CONSUMER_SECRET);
+                string decryptedConsumerKey = token.DecryptKey(GameCaptureGlobals.TWITTER_ENCRYPTION_KEY);
+                string decryptedConsumerSecret = token.DecryptSecrect(GameCaptureGlobals.TWITTER_ENCRYPTION_KEY);
+                // A preferred chunk size of zero or less falls back to 0x100000 bytes (1 MiB) per
+                // upload chunk.
+                TwitterManager uploadManager = new TwitterManager((int) VideoCapture_ShareProvider.Twitter, decryptedConsumerKey, decryptedConsumerSecret, (this.m_videoControlsController.m_appSettings.TwitterPreferredUploadChunkSizeInByte > 0) ? this.m_videoControlsController.m_appSettings.TwitterPreferredUploadChunkSizeInByte : 0x100000);
+                uploadManager.ClipId = managed.propertyItem.handle;
+                uploadManager.ShowProgress = true;
+                TwitterUploadForm form = new TwitterUploadForm(uploadManager);
+                List<ProviderInfo> list = new List<ProviderInfo>();
+                list.Add(new ProviderInfo(3, gi.csi(0x2458), null, ProviderInfo.ProviderFlags.None));
+                if (managed.shareItemList != null)
+                {
+                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    {
+                        foreach (ProviderInfo info2 in list)
+                        {
+                            if (info2.providerId == item.provider)
+                            {
+                                info2.providerUrl = item.contentUrl;
+                                // A provider that already holds a stored URL for this clip is
+                                // marked as a direct link and its name gets a suffix, so the form
+                                // can offer posting the existing link.
+                                info2.providerName = info2.providerName + gi.csi(0x59AB);
+                                info2.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
+                            }
+                        }
+                    }
+                }
+                // When the clip is too long and the user declines the warning, no dialog is shown
+                // and false is returned.
+                bool flag2 = this.IsValidVideoLength(managed, VideoCapture_ShareProvider.Twitter);
+                if (flag2)
+                {
+                    form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
+                    form.Message = managed.propertyItem.description;
+                    form.AccessTokens = this.m_videoControlsController.m_appSettings.TwitterAccessTokens;
+                    form.SelectedScreenName = this.m_videoControlsController.m_appSettings.TwitterSelectedScreenName;
+                    form.ProviderInfos = list;
+                    form.SelectedProviderId = this.m_videoControlsController.m_appSettings.TwitterSelectedProviderId;
+                    form.PinSearchPattern = this.m_videoControlsController.m_appSettings.TwitterPinRegex;
+                    base.mainForm.AllowFullscreen = false;
+                    DialogResult result = form.ShowDialog();
+                    base.mainForm.AllowFullscreen = true;
+                    // Tokens are saved back even when the dialog is cancelled, so an account
+                    // signed in during the dialog is kept.
+                    this.m_videoControlsController.m_appSettings.TwitterAccessTokens = form.AccessTokens;
+                    if (DialogResult.OK == result)
+                    {
+                        string clipPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                        VideoCapture_ShareProvider provider = VideoCapture_ShareProvider.Twitter;
+                        List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(provider, new VideoCapture_PropertyItemManaged?(managed));
+                        string outputPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipPath, list3, true);
+                        ShellManager mgr = new ShellManager((int) VideoCapture_ShareProvider.Twitter);
+                        mgr.ClipId = managed.propertyItem.handle;
+                        uploadManager.AttachManager(mgr);
+                        TwitterUploadSettings uploadSettings = new TwitterUploadSettings();
+                        uploadSettings.description = form.Message;
+                        uploadSettings.title = managed.propertyItem.itemTitle;
+                        uploadSettings.clipDir = clipPath;
+                        uploadSettings.outFilePathes.Add(outputPath);
+                        uploadSettings.maxDurationMs = GameCaptureGlobals.TWITTER_MAX_FILE_DURATION_MS;
+                        uploadSettings.maxSize = GameCaptureGlobals.TWITTER_MAX_FILE_SIZE_BYTES;
+                        // The shell settings are built from the Twitter settings before they are
+                        // handed to the manager. The manager's settings are set again once the URL
+                        // is known, and the shell settings are set again with them.
+                        ShellUploadSettings settings2 = new ShellUploadSettings(uploadSettings);
+                        uploadManager.SetUploadSettings(uploadSettings);
+                        settings2.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
+                        mgr.SetUploadSettings(settings2);
+                        this.byd.AttachUploadManager(uploadManager);
+                        if (provider == VideoCapture_ShareProvider.Twitter)
+                        {
+                            uploadSettings.url = form.ProviderUrl;
+                            uploadManager.SetUploadSettings(uploadSettings);
+                            mgr.SetUploadSettings(settings2);
+                            bool isPartOfExport = true;
+                            // Twitter always transcodes to the 640x360 H.264/AAC profile at scale
+                            // 1.0.
+                            flag = this.StartUpload(managed, outputPath, uploadManager, this.bxt, false, true, VIDEO_CAPTURE_VID_TRANS_PROFILE.MP4_640_360_H264_AAC, 1.0, list3, false, false, false, isPartOfExport);
+                            if (!flag)
+                            {
+                                uploadManager.CancelUpload("");
+                            }
+                        }
+                    }
+                }
+            }
+            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x59BD));
+            return flag;
+        }
+
+        /// <summary>
+        /// Compares the clip's current duration with the provider's limit and returns true when it
+        /// is within the limit. When it is over, a warning is shown and the result is true only if
+        /// the user confirms with OK. A provider not listed here keeps a limit of 0, so any clip
+        /// with a positive duration triggers the warning, with empty texts.
+        /// </summary>
+        private bool IsValidVideoLength(VideoCapture_PropertyItemManaged propertyItemManaged, VideoCapture_ShareProvider provider)
+        {
+            string str = "";
+            string str2 = "";
+            string str3 = "";
+            long num = 0L;
+            switch (provider)
+            {
+                case VideoCapture_ShareProvider.YouTube:
+                    str = Loc.GetString(gi.csi(0x5877));
+                    str2 = Loc.GetString(gi.csi(0x5898));
+                    str3 = gi.csi(0x5877);
+                    num = GameCaptureGlobals.YOUTUBE_MAX_FILE_DURATION_MS;
+                    break;
+
+                case VideoCapture_ShareProvider.Facebook:
+                    str = Loc.GetString(gi.csi(0x58A2));
+                    str2 = Loc.GetString(gi.csi(0x58F6));
+                    str3 = gi.csi(0x58A2);
+                    num = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
+                    break;
+
+                case VideoCapture_ShareProvider.Twitter:
+                    str = Loc.GetString(gi.csi(0x59D6));
+                    str2 = Loc.GetString(gi.csi(0x59FB));
+                    str3 = gi.csi(0x59D6);
+                    num = GameCaptureGlobals.TWITTER_MAX_FILE_DURATION_MS;
+                    break;
+            }
+            // The limit is inclusive: a clip exactly at the maximum duration passes.
+            bool flag = propertyItemManaged.propertyItem.currentDurationMs <= num;
+            if (!flag)
+            {
+                base.mainForm.AllowFullscreen = false;
+                DialogResult result = AdvancedMessageBox.Show("", str, str2, Loc.GetString(gi.csi(0x591B)), Loc.GetString(gi.csi(0x8EA4)), MessageBoxIcon.Exclamation, true, str3, false);
+                base.mainForm.AllowFullscreen = true;
+                if (DialogResult.OK == result)
+                {
+                    flag = true;
+                }
+            }
+            return flag;
+        }
+
+        private bool PrepareUpload_EMail(bool isPartOfMultiExport = false)
+        {
+            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5A0D));
+            bool flag = false;
+            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            {
+                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                if (this.bxu.IsClipUploading(managed.propertyItem.handle))
+                {
+                    if (!isPartOfMultiExport)
+                    {
+                        base.mainForm.AllowFullscreen = false;
+                        AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
+                        base.mainForm.AllowFullscreen = true;
+                    }
+                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A0D));
+                    return false;
+                }
+                EMailManager uploadManager = new EMailManager(4);
+                uploadManager.ClipId = managed.propertyItem.handle;
+                EMailUploadForm form = new EMailUploadForm(uploadManager);
+                List<ProviderInfo> list = new List<ProviderInfo>();
+                list.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                // The Facebook media entry is offered only when both the setting and the API
+                // override allow video upload.
+                if (this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabled && this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabledOverrideForApi)
+                {
+                    list.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                }
+                if (managed.shareItemList != null)
+                {
+                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    {
+                        foreach (ProviderInfo info2 in list)
+                        {
+                            if (info2.providerId == item.provider)
+                            {
+                                info2.providerUrl = item.contentUrl;
+                                info2.providerName = info2.providerName + gi.csi(0x59AB);
+                                info2.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
+                            }
+                        }
+                    }
+                }
+                form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
+                form.ProviderInfos = list;
+                form.SelectedProviderId = this.m_videoControlsController.m_appSettings.EMailSelectedProviderId;
+                form.Subject = managed.propertyItem.itemTitle;
+                form.Body = managed.propertyItem.description;
+                base.mainForm.AllowFullscreen = false;
+                DialogResult result = form.ShowDialog();
+                base.mainForm.AllowFullscreen = true;
+                if (DialogResult.OK == result)
+                {
+                    UploadSettings settings = new UploadSettings();
+                    settings.title = form.Subject;
+                    settings.description = form.Body;
+                    string clipFullPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                    // The form's provider id is cast directly to the share-provider enum, so ids 1
+                    // and 2 must keep matching YouTube and Facebook.
+                    VideoCapture_ShareProvider selectedProviderId = (VideoCapture_ShareProvider) form.SelectedProviderId;
+                    List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(selectedProviderId, new VideoCapture_PropertyItemManaged?(managed));
+                    string item = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipFullPath, list3, true);
+                    settings.outFilePathes.Add(item);
+                    settings.clipDir = clipFullPath;
+                    uploadManager.SetUploadSettings(settings);
+                    this.m_videoControlsController.m_appSettings.EMailSelectedProviderId = form.SelectedProviderId;
+                    // If the chosen provider already has a stored URL, the e-mail just carries
+                    // that link and is sent straight away.
+                    if (form.ProviderUrl != null)
+                    {
+                        settings.url = form.ProviderUrl;
+                        uploadManager.SetUploadSettings(settings);
+                        flag = this.StartUpload2(managed, item, uploadManager, this.bxu, false, null, false, false, false);
+                    }
+                    else
+                    {
+                        // Otherwise the clip is first uploaded to the chosen service with this
+                        // e-mail manager chained after it. The result of that upload is not kept,
+                        // so this method returns false on that path.
+                        switch (selectedProviderId)
+                        {
+                            case VideoCapture_ShareProvider.YouTube:
+                                this.PrepareUpload_YouTube(uploadManager, false);
+                                break;
+
+                            case VideoCapture_ShareProvider.Facebook:
+                                this.PrepareUpload_Facebook(uploadManager, false);
+                                break;
+                        }
+                    }
+                }
+            }
+            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A0D));
+            return flag;
+        }
+
+        /// <summary>
+        /// Exports the current clip into the media library's automatic import folder. If the
+        /// library is not installed, the download page is opened instead. The method returns
+        /// quietly when the import folder cannot be found.
+        /// </summary>
+        private void ExecuteAction_iTunes(ref MultipleProgressManager progressManager, VideoCapture_ShareProvider shareProvider, VIDEO_CAPTURE_VID_TRANS_PROFILE transcoderProfile, bool isPartOfMultiExport = false)
+        {
+            if (progressManager != null)
+            {
+                if (this.m_videoControlsController.m_appSettings != null)
+                {
+                    if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+                    {
+                        this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5A39));
+                        VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                        if (progressManager.IsClipUploading(managed.propertyItem.handle))
+                        {
+                            if (!isPartOfMultiExport)
+                            {
+                                base.mainForm.AllowFullscreen = false;
+                                AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
+                                base.mainForm.AllowFullscreen = true;
+                            }
+                            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                        }
+                        else
+                        {
+                            string str;
+                            string path = null;
+                            bool flag = iTunesHelper.IsiTunesInstalled();
+                            if (!flag)
+                            {
+                                iTunesHelper.NavigateToiTunesDownload();
+                                this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                                return;
+                            }
+                            str = "";
+                            flag = iTunesHelper.FindImportFolder(out str);
+                            if (!flag)
+                            {
+                                this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                                return;
+                            }
+                            ITunesManager uploadManager = new ITunesManager((int) shareProvider);
+                            uploadManager.ClipId = managed.propertyItem.handle;
+                            string tmpClipFile = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                            string str4 = tmpClipFile + GameCaptureGlobals.EXTENSION_MP4;
+                            string fileName = managed.propertyItem.itemTitle;
+                            // Characters that are not valid in a file name are stripped from the
+                            // title. A title that ends up empty falls back to the default
+                            // recording name.
+                            Common.RemoveInvalidChars_Filename(ref fileName);
+                            if (fileName.Length <= 0)
+                            {
+                                fileName = GameCaptureGlobals.CAPTURE_RECORDING_FILENAME;
+                            }
+                            fileName = SettingsContainer.FormatVideoExportFileName(GameCaptureGlobals.FILE_EXPORT_TITLE, "", fileName, DateTime.Now, str4.Length);
+                            path = System.IO.Path.Combine(str, fileName + GameCaptureGlobals.EXTENSION_MP4);
+                            // A free name is picked next to any existing file, so an earlier
+                            // export is not overwritten.
+                            path = Common.NextAvailablePathName(path, false, null);
+                            UploadSettings newUploadSettings = new UploadSettings();
+                            newUploadSettings.description = managed.propertyItem.description;
+                            newUploadSettings.title = managed.propertyItem.itemTitle;
+                            newUploadSettings.clipDir = tmpClipFile;
+                            newUploadSettings.outFilePathes.Add(path);
+                            uploadManager.SetUploadSettings(newUploadSettings);
+                            uploadManager.ShowProgress = false;
+                            // Any file at the chosen path is removed before export. A failure here
+                            // is only logged, so the export still goes ahead.
+                            try
+                            {
+                                System.IO.File.Delete(path);
+                            }
+                            catch (Exception exception)
+                            {
+                                this.m_videoControlsController.m_api.TraceLine(TraceLevel.Error, exception.Message);
+                            }
+                            bool isPartOfExport = true;
+                            // Tracks are prepared with the IPhone provider whatever shareProvider
+                            // was passed in, while the manager id and the transcoder profile come
+                            // from the caller.
+                            this.StartUpload(managed, path, uploadManager, progressManager, true, true, transcoderProfile, 1.0, this.PrepareExportTracks(VideoCapture_ShareProvider.IPhone, new VideoCapture_PropertyItemManaged?(managed)), false, false, false, isPartOfExport);
+                            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                        }
+                    }
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,111 @@
+using System.Windows.Forms;
+using Obvoto.BaseClasses;
+using System.Xml.Serialization;
+
+namespace Obvoto.VideoCapture
+{
+	public partial class VideoCaptureApiEx : Api
+	{
+
+		/// <summary>
+		/// Each event forwards add and remove to its own backing delegate field, so handlers
+		/// attached here are only invoked when code holding that field raises it; subscribing twice
+		/// adds the handler twice.
+		/// </summary>
+		public event IntPtrDelegate MultiplexerStarted
+		{
+			add { intPtrHandler1 += value; }
+			remove { intPtrHandler1 -= value; }
+		}
+		/// <summary>
+		/// The bool argument is passed by reference, so a handler can change the value the raiser
+		/// reads back after the call.
+		/// </summary>
+		public event IntPtrBoolRefDelegate MultiplexerQueued
+		{
+			add { intPtrBoolRefHandler += value; }
+			remove { intPtrBoolRefHandler -= value; }
+		}
+		public event MuxProgressResponse_Delegate MultiplexerProgressUpdate
+		{
+			add { multiplexerProgressHandler += value; }
+			remove { multiplexerProgressHandler -= value; }
+		}
+		public event IntPtrDelegate MultiplexerStoppedSuccess
+		{
+			add { intPtrHandler2 += value; }
+			remove { intPtrHandler2 -= value; }
+		}
+		public event IntPtrDelegate MultiplexerStoppedAbort
+		{
+			add { intPtrHandler3 += value; }
+			remove { intPtrHandler3 -= value; }
+		}
+		public event IntPtrDelegate MultiplexerStoppedError
+		{
+			add { intPtrHandler4 += value; }
+			remove { intPtrHandler4 -= value; }
+		}
+		public event IntPtrDelegate MultiplexerStoppedErrorDiskSpace
+		{
+			add { intPtrHandler5 += value; }
+			remove { intPtrHandler5 -= value; }
+		}
+		/// <summary>
+		/// Unlike the other stop events this one carries no pointer argument.
+		/// </summary>
+		public event VoidDelegate MultiplexerStoppedAbortAll
+		{
+			add { multiplexerStoppedAbortAllHandler += value; }
+			remove { multiplexerStoppedAbortAllHandler -= value; }
+		}
+
+		/// <summary>
+		/// Library events that only report an outcome share the bool signature but each uses a
+		/// separate field, so subscribers to one never receive another's result.
+		/// </summary>
+		public event BoolDelegate LibrarySetDirectoryPath
+		{
+			add { boolHandler35 += value; }
+			remove { boolHandler35 -= value; }
+		}
+
+		public event StringCollectionDelegate LibraryGetGroupByMenuPropertyIds
+		{
+			add { libraryGroupByMenuPropertyIdsHandler += value; }
+			remove { libraryGroupByMenuPropertyIdsHandler -= value; }
+		}
+		public event StringCollectionDelegate LibraryGetGroups
+		{
+			add { libraryGroupsHandler += value; }
+			remove { libraryGroupsHandler -= value; }
+		}
+		public event PropertyItemList_Delegate LibraryGetFilteredItems
+		{
+			add { libraryFilteredItemsHandler += value; }
+			remove { libraryFilteredItemsHandler -= value; }
+		}
+		
+		public event BoolDelegate LibrarySetPropertyItem
+		{
+			add { boolHandler36 += value; }
+			remove { boolHandler36 -= value; }
+		}
+		public event PropertyItem_Delegate LibraryGetPropertyItem
+		{
+			add { libraryGetPropertyItemHandler += value; }
+			remove { libraryGetPropertyItemHandler -= value; }
+		}
+		public event PropertyItem_Delegate LibraryAddPropertyItem
+		{
+			add { libraryAddPropertyItemHandler += value; }
+			remove { libraryAddPropertyItemHandler -= value; }
+		}
+		public event BoolDelegate LibraryRemovePropertyItem
+		{
+			add { boolHandler37 += value; }
+			remove { boolHandler37 -= value; }
+		}
+
+	}
+}

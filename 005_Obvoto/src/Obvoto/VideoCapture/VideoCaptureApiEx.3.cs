@@ -1,0 +1,120 @@
+using Obvoto.BaseClasses;
+using System.Windows.Forms;
+
+namespace Obvoto.VideoCapture
+{
+    public partial class VideoCaptureApiEx : Api
+    {
+        /// <summary>
+        /// Each event forwards to its own backing field in this partial class. Raising one field
+        /// therefore reaches only that event's subscribers, even where several events share the
+        /// BoolDelegate type.
+        /// </summary>
+        public event VideoPreviewGetOVThumbnailResponse_Delegate PreviewOverlayThumbnailCreated
+        {
+            // Delegate combine keeps duplicates. Adding the same handler twice makes it run twice
+            // per raise, and each remove takes out only its last occurrence. Removing a handler
+            // that was never added changes nothing.
+            add { overlayThumbnailHandler += value; }
+            remove { overlayThumbnailHandler -= value; }
+        }
+
+        public event BoolDelegate PreviewAllOverlayThumbnailsCreated
+        {
+            add { boolHandler13 += value; }
+            remove { boolHandler13 -= value; }
+        }
+
+        public event BoolDelegate PreviewEnableFullFrameRateChanged
+        {
+            add { boolHandler14 += value; }
+            remove { boolHandler14 -= value; }
+        }
+
+        public event BoolDelegate TimeshiftStart
+        {
+            add { boolHandler15 += value; }
+            remove { boolHandler15 -= value; }
+        }
+
+        public event BoolDelegate TimeshiftSetDelayMsec
+        {
+            add { boolHandler16 += value; }
+            remove { boolHandler16 -= value; }
+        }
+
+        public event BoolDelegate TimeshiftStop
+        {
+            add { boolHandler17 += value; }
+            remove { boolHandler17 -= value; }
+        }
+
+        public event PlayerStateResponse_Delegate CaptureStarted
+        {
+            add { captureStarted += value; }
+            remove { captureStarted -= value; }
+        }
+
+        public event BoolDelegate CaptureStopped
+        {
+            add { boolHandler18 += value; }
+            remove { boolHandler18 -= value; }
+        }
+
+        public event RecordingState_Delegate CaptureState
+        {
+            add { captureState += value; }
+            remove { captureState -= value; }
+        }
+
+        public event BoolDelegate CaptureSettingsSet
+        {
+            add { boolHandler19 += value; }
+            remove { boolHandler19 -= value; }
+        }
+
+        public event VideoFormatResponse_Delegate CaptureGetOutputFormat
+        {
+            add { captureGetOutputFormat += value; }
+            remove { captureGetOutputFormat -= value; }
+        }
+
+        public event MethodInvoker CaptureOutputFormatChanged
+        {
+            add { captureOutputFormatChanged += value; }
+            remove { captureOutputFormatChanged -= value; }
+        }
+
+        /// <summary>
+        /// StreamingStarted passes subscribers an HttpStatusDelegate, unlike StreamingStopped,
+        /// which uses BoolDelegate.
+        /// </summary>
+        public event HttpStatusDelegate StreamingStarted
+        {
+            add { httpStatusHandler += value; }
+            remove { httpStatusHandler -= value; }
+        }
+
+        public event BoolDelegate StreamingStopped
+        {
+            add { boolHandler20 += value; }
+            remove { boolHandler20 -= value; }
+        }
+
+        public event StreamingError_Delegate StreamingError
+        {
+            add { streamingError += value; }
+            remove { streamingError -= value; }
+        }
+
+        /// <summary>
+        /// StreamingFirstDataSent passes no arguments, so handlers learn only that the event
+        /// occurred.
+        /// </summary>
+        public event VoidDelegate StreamingFirstDataSent
+        {
+            add { streamingFirstDataSent += value; }
+            remove { streamingFirstDataSent -= value; }
+        }
+    }
+}

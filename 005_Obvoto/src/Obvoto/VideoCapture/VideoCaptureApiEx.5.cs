@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using Obvoto.BaseClasses;
+using System.Windows.Forms;
+
+namespace Obvoto.VideoCapture
+{
+    public partial class VideoCaptureApiEx : Api
+    {
+        /// <summary>
+        /// Backing fields for the events below; each holds null when no handler is attached and is
+        /// replaced as a whole on every change, never modified in place.
+        /// </summary>
+        private ProtectionActivationChanged_Delegate protectionActivatedHandler;
+        private ProtectionActivationChanged_Delegate protectionActivationHandler2;
+        private AudioGainResponse_Delegate audioAnalogGainHandler;
+        private AudioGainResponse_Delegate audioDigitalGainHandler;
+        private BoolDelegate audioModeHandler;
+        private AudioLevel_Delegate audioLevelHandler;
+        private DubbingResponse_Delegate dubbingHandler1;
+        private DubbingResponse_Delegate dubbingHandler2;
+        private AudioLevel_Delegate audioLevelHandler2;
+        private VoidDelegate dubbingDeviceAddedHandler;
+        private VoidDelegate dubbingDeviceRemovedHandler;
+        private DubbingGetDevices_Delegate dubbingDevicesHandler;
+        private WebcamGetDevices_Delegate webcamDevicesHandler;
+        private OverlayStartedResponse_Delegate overlayStartedHandler1;
+        private BoolDelegate boolHandler23;
+        private BoolDelegate boolHandler24;
+
+        /// <summary>
+        /// Custom accessors route every add and remove through the interlocked helpers so
+        /// subscription from several threads is atomic per field.
+        /// </summary>
+        public event ProtectionActivationChanged_Delegate ProtectionActivatedEvent
+        {
+            add { AttachHandler(ref protectionActivatedHandler, value); }
+            remove { DetachHandler(ref protectionActivatedHandler, value); }
+        }
+
+        public event ProtectionActivationChanged_Delegate ProtectionDeactivatedEvent
+        {
+            add { AttachHandler(ref protectionActivationHandler2, value); }
+            remove { DetachHandler(ref protectionActivationHandler2, value); }
+        }
+
+        public event AudioGainResponse_Delegate AudioAnalogGainSet
+        {
+            add { AttachHandler(ref audioAnalogGainHandler, value); }
+            remove { DetachHandler(ref audioAnalogGainHandler, value); }
+        }
+
+        public event AudioGainResponse_Delegate AudioDigitalGainSet
+        {
+            add { AttachHandler(ref audioDigitalGainHandler, value); }
+            remove { DetachHandler(ref audioDigitalGainHandler, value); }
+        }
+
+        public event BoolDelegate AudioModeSet
+        {
+            add { AttachHandler(ref audioModeHandler, value); }
+            remove { DetachHandler(ref audioModeHandler, value); }
+        }
+
+        public event AudioLevel_Delegate AudioLevel
+        {
+            add { AttachHandler(ref audioLevelHandler, value); }
+            remove { DetachHandler(ref audioLevelHandler, value); }
+        }
+
+        public event DubbingResponse_Delegate DubbingStarted
+        {
+            add { AttachHandler(ref dubbingHandler1, value); }
+            remove { DetachHandler(ref dubbingHandler1, value); }
+        }
+
+        public event DubbingResponse_Delegate DubbingStopped
+        {
+            add { AttachHandler(ref dubbingHandler2, value); }
+            remove { DetachHandler(ref dubbingHandler2, value); }
+        }
+
+        public event AudioLevel_Delegate DubbingLevel
+        {
+            add { AttachHandler(ref audioLevelHandler2, value); }
+            remove { DetachHandler(ref audioLevelHandler2, value); }
+        }
+
+        public event VoidDelegate DubbingDeviceAdded
+        {
+            add { AttachHandler(ref dubbingDeviceAddedHandler, value); }
+            remove { DetachHandler(ref dubbingDeviceAddedHandler, value); }
+        }
+
+        public event VoidDelegate DubbingDeviceRemoved
+        {
+            add { AttachHandler(ref dubbingDeviceRemovedHandler, value); }
+            remove { DetachHandler(ref dubbingDeviceRemovedHandler, value); }
+        }
+
+        public event DubbingGetDevices_Delegate DubbingGetDevices
+        {
+            add { AttachHandler(ref dubbingDevicesHandler, value); }
+            remove { DetachHandler(ref dubbingDevicesHandler, value); }
+        }
+
+        public event WebcamGetDevices_Delegate WebcamGetDevices
+        {
+            add { AttachHandler(ref webcamDevicesHandler, value); }
+            remove { DetachHandler(ref webcamDevicesHandler, value); }
+        }
+
+        public event OverlayStartedResponse_Delegate WebcamStarted
+        {
+            add { AttachHandler(ref overlayStartedHandler1, value); }
+            remove { DetachHandler(ref overlayStartedHandler1, value); }
+        }
+
+        public event BoolDelegate WebcamStopped
+        {
+            add { AttachHandler(ref boolHandler23, value); }
+            remove { DetachHandler(ref boolHandler23, value); }
+        }
+
+        public event BoolDelegate WebcamVideoWindowUpdated
+        {
+            add { AttachHandler(ref boolHandler24, value); }
+            remove { DetachHandler(ref boolHandler24, value); }
+        }
+
+        /// <summary>
+        /// Adds value to the multicast delegate in field without a lock. The combined list is
+        /// published only if field still holds the snapshot it was built from; otherwise the loop
+        /// retries on the newer value, so concurrent subscribers are never lost.
+        /// </summary>
+        private static void AttachHandler<T>(ref T field, T value) where T : class
+        {
+            T current = field;
+            T previous;
+            do
+            {
+                previous = current;
+                // Delegate.Combine returns a new delegate and never mutates previous, so readers
+                // holding the old reference keep a stable invocation list. A null value leaves the
+                // list unchanged; a null previous yields value itself.
+                T combined = (T)(object)Delegate.Combine((Delegate)(object)previous, (Delegate)(object)value);
+                // CompareExchange returns what field held before the call; equality with previous
+                // means the swap took effect.
+                current = Interlocked.CompareExchange(ref field, combined, previous);
+            }
+            while ((object)current != (object)previous);
+        }
+
+        /// <summary>
+        /// Lock-free counterpart of AttachHandler using the same snapshot, build, compare-and-swap
+        /// retry loop.
+        /// </summary>
+        private static void DetachHandler<T>(ref T field, T value) where T : class
+        {
+            T current = field;
+            T previous;
+            do
+            {
+                previous = current;
+                // Delegate.Remove drops only the last occurrence of value, so a handler added
+                // twice stays subscribed once after one removal. Removing the last handler gives
+                // null, and removing an absent handler returns previous unchanged.
+                T remaining = (T)(object)Delegate.Remove((Delegate)(object)previous, (Delegate)(object)value);
+                current = Interlocked.CompareExchange(ref field, remaining, previous);
+            }
+            while ((object)current != (object)previous);
+        }
+    }
+}
