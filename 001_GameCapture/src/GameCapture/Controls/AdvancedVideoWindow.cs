@@ -186,8 +186,8 @@ namespace GameCapture.Controls
             m_infoPanel.Title = "";
             m_infoPanel.Description = "";
 
-            if (GameCaptureApplication.Settings != null)
-                m_overlayDisplayMode = GameCaptureApplication.Settings.FullscreenStateOverlayDisplayMode;
+            if (Game.Settings != null)
+                m_overlayDisplayMode = Game.Settings.FullscreenStateOverlayDisplayMode;
 
             // Image.FromFile keeps the file open while the image exists.
             if (System.IO.File.Exists(GameCaptureGlobals.IMAGE_WAIT_SCREEN))
@@ -215,10 +215,10 @@ namespace GameCapture.Controls
 
             Loc.LocalizeControls(this);
 
-            if (GameCaptureApplication.W6API != null)
+            if (Game.VideoCaptureApi != null)
             {
-                GameCaptureApplication.W6API.PreviewGetSnapshot += new BitmapDelegate(this.Api_GetSnapshot);
-                GameCaptureApplication.W6API.PlayerGetSnapshot += new BitmapDelegate(this.Api_GetSnapshot);
+                Game.VideoCaptureApi.PreviewGetSnapshot += new BitmapDelegate(this.Api_GetSnapshot);
+                Game.VideoCaptureApi.PlayerGetSnapshot += new BitmapDelegate(this.Api_GetSnapshot);
             }
 
             m_videoPanel.BorderStyle = BorderStyle.None;
@@ -262,10 +262,10 @@ namespace GameCapture.Controls
                 catch { }
             }
 
-            if (GameCaptureApplication.W6API != null)
+            if (Game.VideoCaptureApi != null)
             {
-                GameCaptureApplication.W6API.PreviewGetSnapshot -= new BitmapDelegate(this.Api_GetSnapshot);
-                GameCaptureApplication.W6API.PlayerGetSnapshot -= new BitmapDelegate(this.Api_GetSnapshot);
+                Game.VideoCaptureApi.PreviewGetSnapshot -= new BitmapDelegate(this.Api_GetSnapshot);
+                Game.VideoCaptureApi.PlayerGetSnapshot -= new BitmapDelegate(this.Api_GetSnapshot);
             }
 
             base.OnHandleDestroyed(e);
@@ -318,7 +318,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception ex)
                 {
-                    GameCaptureApplication.W6API.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
                 }
 
                 // Arm the handshake with Api_GetSnapshot before requesting, so a frame delivered
@@ -329,11 +329,11 @@ namespace GameCapture.Controls
                 switch (Type)
                 {
                     case VideoWindowType.Device:
-                        GameCaptureApplication.W6API.Preview_GetSnapshot(true, true);
+                        Game.VideoCaptureApi.Preview_GetSnapshot(true, true);
                         break;
 
                     case VideoWindowType.FilePlayer:
-                        GameCaptureApplication.W6API.Player_GetSnapshot(true);
+                        Game.VideoCaptureApi.Player_GetSnapshot(true);
                         break;
 
                     // No snapshot is requested for a webcam, so the wait below always runs the
@@ -384,7 +384,7 @@ namespace GameCapture.Controls
                         }
                         catch (Exception ex)
                         {
-                            GameCaptureApplication.W6API.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
+                            Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
                         }
                     }
                 }
@@ -398,7 +398,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception ex)
                 {
-                    GameCaptureApplication.W6API.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "DrawToBitmapEx failed: " + ex.Message);
                 }
             }
             else if (m_alternativeWaitScreen != null)
@@ -431,9 +431,9 @@ namespace GameCapture.Controls
 
         private void preview_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (Program.MainForm != null)
+            if (Game.UiManager.MainForm != null)
             {
-                Program.MainForm.ToggleMaximize();
+                Game.UiManager.MainForm.ToggleMaximize();
             }
         }
 
@@ -452,9 +452,9 @@ namespace GameCapture.Controls
                 // When resizing the window gets redrawed again and the issue is fixed.
                 // We create a redraw problem (increase windows height by 1px) and fix it directly again.
                 // This can negatively impact performance so we only do it once!
-                if (Program.MainForm != null)
+                if (Game.UiManager.MainForm != null)
                 {
-                    if (Program.VideoWindowEdit == this)
+                    if (Game.UiManager.VideoWindowEdit == this)
                     {
                         if (m_videoPanel != null)
                         {
@@ -464,11 +464,11 @@ namespace GameCapture.Controls
                                 {
                                     if (SystemInfo.IsWindows8_1OrHigher())
                                     {
-                                        Size size = Program.MainForm.Size;
+                                        Size size = Game.UiManager.MainForm.Size;
                                         // The two size changes are 1 px apart, so the main form
                                         // ends at its original size.
-                                        Program.MainForm.Size = Size.Add(size, new Size(0, 1));
-                                        Program.MainForm.Size = size;
+                                        Game.UiManager.MainForm.Size = Size.Add(size, new Size(0, 1));
+                                        Game.UiManager.MainForm.Size = size;
 
                                         m_handledVisibleChanged = true;
                                     }
@@ -483,41 +483,41 @@ namespace GameCapture.Controls
 
         private void infoPanel_CaptureClicked(object sender, EventArgs e)
         {
-            if (Program.MainForm != null)
+            if (Game.UiManager.MainForm != null)
             {
-                Program.MainForm.SetActiveTabButton(GameCapturePage.Capture, true);
+                Game.UiManager.MainForm.SetActiveTabButton(GameCapturePage.Capture, true);
 
-                Program.MainForm.SetSidebar(Program.SidebarCapture);
+                Game.UiManager.MainForm.SetSidebar(Game.UiManager.SidebarCapture);
             }
         }
 
 
         private void infoPanel_DeviceSettingsClicked(object sender, EventArgs e)
         {
-            if (Program.SidebarCapture != null)
+            if (Game.UiManager.SidebarCapture != null)
             {
                 // Only Control alone requests the reset. Control combined with another modifier
                 // does not.
                 Boolean resetToDefault = (ModifierKeys == Keys.Control);
-                Program.SidebarCapture.OpenDeviceSettings(resetToDefault);
+                Game.UiManager.SidebarCapture.OpenDeviceSettings(resetToDefault);
             }
         }
 
 
         private void infoPanel_GlobalSettingsClicked(object sender, EventArgs e)
         {
-            if (Program.MainForm != null)
+            if (Game.UiManager.MainForm != null)
             {
-                Program.MainForm.OpenGlobalSettings();
+                Game.UiManager.MainForm.OpenGlobalSettings();
             }
         }
 
 
         private void infoPanel_ResumePreviewClicked(object sender, EventArgs e)
         {
-            if (Program.ControlBar != null)
+            if (Game.UiManager.ControlBar != null)
             {
-                Program.ControlBar.DisablePreview(false, false);
+                Game.UiManager.ControlBar.DisablePreview(false, false);
             }
         }
 
@@ -654,7 +654,7 @@ namespace GameCapture.Controls
         /// </summary>
         public void ForceRedraw(Boolean forWindows8_OrHigher, Boolean forWindows7_OrLower, Int32 timeoutMsec = 500)
         {
-            if (GameCaptureApplication.W6API != null)
+            if (Game.VideoCaptureApi != null)
             {
                 if ((forWindows8_OrHigher &&
                         SystemInfo.IsWindows8OrHigher()) ||
@@ -682,7 +682,7 @@ namespace GameCapture.Controls
                         if (newSize == Size)
                             newSize.Width--;
 
-                        GameCaptureApplication.W6API.TraceLine(TraceLevel.Info, "ForceRedraw: .Dock='" + forWindows8_OrHigher.ToString() + "', .Dock=" + forWindows7_OrLower.ToString() + ", timeoutMsec=" + timeoutMsec + "msec");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ForceRedraw: .Dock='" + forWindows8_OrHigher.ToString() + "', .Dock=" + forWindows7_OrLower.ToString() + ", timeoutMsec=" + timeoutMsec + "msec");
 
                         Size = newSize;
                     }));
@@ -702,7 +702,7 @@ namespace GameCapture.Controls
                         System.Threading.Thread.Sleep(10);
 
                         // The player API redraw is called here whatever the window Type is.
-                        GameCaptureApplication.W6API.Player_RedrawVideoWindow();
+                        Game.VideoCaptureApi.Player_RedrawVideoWindow();
                     }));
                 }
             }
@@ -731,7 +731,7 @@ namespace GameCapture.Controls
             }
 
             String inputFormatString = "";
-            switch (GameCaptureApplication.Settings.CurrentVideoInput)
+            switch (Game.Settings.CurrentVideoInput)
             {
                 case VideoCapture_VideoInput.Component:
                     inputFormatString = Loc.GetString("IDR_GC_DEVICE_XBOX_INPUT_COMPONENT");
@@ -764,7 +764,7 @@ namespace GameCapture.Controls
             Boolean showResumePreview = false;
             Boolean showDeviceImage = false;
             Boolean showLink = false;
-            VideoCapture_DeviceType deviceType = GameCaptureApplication.W6API.Device_GetType(GameCaptureApplication.Settings.CurrentDeviceIndex);
+            VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
             // An unsupported Obvoto device on a device window takes precedence over every Mode and
             // shows the update-app message with a link.
             if ((Type == VideoWindowType.Device) &&
@@ -772,7 +772,7 @@ namespace GameCapture.Controls
             {
                 // 256 characters of buffer. The API is given the capacity as its limit.
                 StringBuilder deviceName = new StringBuilder(256);
-                GameCaptureApplication.W6API.Device_GetName(GameCaptureApplication.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
+                Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
 
                 title = Loc.GetString("IDR_GC_PLEASE_UPDATE_APP_TITLE");
 
@@ -803,7 +803,7 @@ namespace GameCapture.Controls
 
                     case VideoWindowMode.NoVideo:
                         title = Loc.GetString("IDS_NO_SIGNAL");
-                        switch (GameCaptureApplication.Settings.CurrentDeviceInput)
+                        switch (Game.Settings.CurrentDeviceInput)
                         {
                             case GameCapture_DeviceInput.XBox_360:
                                 description = String.Format(Loc.GetString("IDR_GC_DEVICE_PLEASE_CHECK_CABLING_XBOX_360"), inputFormatString);
@@ -830,7 +830,7 @@ namespace GameCapture.Controls
                                 break;
 
                             case GameCapture_DeviceInput.Other:
-                                switch (GameCaptureApplication.Settings.CurrentVideoInput)
+                                switch (Game.Settings.CurrentVideoInput)
                                 {
                                     case VideoCapture_VideoInput.Component:
                                         description = String.Format(Loc.GetString("IDR_GC_DEVICE_PLEASE_CHECK_CABLING_OTHER_COMPONENT"), inputFormatString);
@@ -889,7 +889,7 @@ namespace GameCapture.Controls
 
                     case VideoWindowMode.UnsupportedFormat:
                         title = String.Format(Loc.GetString("IDR_GC_DEVICE_SIGNAL_DETECTED"), m_inputFormatString);
-                        switch (GameCaptureApplication.Settings.CurrentDeviceInput)
+                        switch (Game.Settings.CurrentDeviceInput)
                         {
                             case GameCapture_DeviceInput.XBox_360:
                                 description = String.Format(Loc.GetString("IDR_GC_DEVICE_PLEASE_USE_COMPONENT_CABLES_XBOX_360"), inputFormatString);
@@ -976,7 +976,7 @@ namespace GameCapture.Controls
                     case VideoWindowMode.Usb3Required:
                         {
                             StringBuilder deviceName = new StringBuilder(256);
-                            GameCaptureApplication.W6API.Device_GetName(GameCaptureApplication.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
+                            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
 
                             title = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
@@ -992,7 +992,7 @@ namespace GameCapture.Controls
             if (showDeviceImage ||
                 VideoWindowMode.PreviewDisabled == Mode)
             {
-                switch (GameCaptureApplication.Settings.CurrentDeviceInput)
+                switch (Game.Settings.CurrentDeviceInput)
                 {
                     case GameCapture_DeviceInput.XBox_360:
                         deviceImage = Properties.Resources.GamingDevice_Xbox;
@@ -1163,10 +1163,10 @@ namespace GameCapture.Controls
         /// </summary>
         private void ShowInstantGameviewBackgroundWorker(object sender, DoWorkEventArgs e)
         {
-            if (GameCaptureApplication.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            Int32 durationMsec = GameCaptureApplication.Settings.Application_InstantGameviewDurationMs;
+            Int32 durationMsec = Game.Settings.Application_InstantGameviewDurationMs;
 
             // Fade in, this involves Invoke so this thread has to be a background worker
             // since Invoke would block the main thread.
@@ -1216,10 +1216,10 @@ namespace GameCapture.Controls
         /// </summary>
         private void ShowMasterCopyBackgroundWorker(object sender, DoWorkEventArgs e)
         {
-            if (GameCaptureApplication.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            Int32 durationMsec = GameCaptureApplication.Settings.Application_InstantGameviewDurationMs;
+            Int32 durationMsec = Game.Settings.Application_InstantGameviewDurationMs;
 
             // Fade in, this involves Invoke so this thread has to be a background worker
             // since Invoke would block the main thread.
@@ -1274,17 +1274,17 @@ namespace GameCapture.Controls
                 {
                     case VideoWindowType.Device:
                         this.UpdateWindowDelegate = new IntPtrDelegate(this.UpdatePreviewWindow);
-                        this.RedrawWindowDelegate = new VoidDelegate(GameCaptureApplication.W6API.Preview_RedrawVideoWindow);
-                        this.DisplayModeChangedDelegate = new VoidDelegate(GameCaptureApplication.W6API.Preview_DisplayModeChanged);
+                        this.RedrawWindowDelegate = new VoidDelegate(Game.VideoCaptureApi.Preview_RedrawVideoWindow);
+                        this.DisplayModeChangedDelegate = new VoidDelegate(Game.VideoCaptureApi.Preview_DisplayModeChanged);
                         break;
                     case VideoWindowType.FilePlayer:
-                        this.UpdateWindowDelegate = new IntPtrDelegate(GameCaptureApplication.W6API.Player_UpdateVideoWindow);
-                        this.RedrawWindowDelegate = new VoidDelegate(GameCaptureApplication.W6API.Player_RedrawVideoWindow);
-                        this.DisplayModeChangedDelegate = new VoidDelegate(GameCaptureApplication.W6API.Player_DisplayModeChanged);
+                        this.UpdateWindowDelegate = new IntPtrDelegate(Game.VideoCaptureApi.Player_UpdateVideoWindow);
+                        this.RedrawWindowDelegate = new VoidDelegate(Game.VideoCaptureApi.Player_RedrawVideoWindow);
+                        this.DisplayModeChangedDelegate = new VoidDelegate(Game.VideoCaptureApi.Player_DisplayModeChanged);
                         break;
                     case VideoWindowType.Webcam:
-                        this.UpdateWindowDelegate = new IntPtrDelegate(GameCaptureApplication.W6API.Webcam_UpdateVideoWindow);
-                        this.RedrawWindowDelegate = new VoidDelegate(GameCaptureApplication.W6API.Webcam_RedrawVideoWindow);
+                        this.UpdateWindowDelegate = new IntPtrDelegate(Game.VideoCaptureApi.Webcam_UpdateVideoWindow);
+                        this.RedrawWindowDelegate = new VoidDelegate(Game.VideoCaptureApi.Webcam_RedrawVideoWindow);
                         this.DisplayModeChangedDelegate = null;
                         break;
                 }
@@ -1298,7 +1298,7 @@ namespace GameCapture.Controls
         /// </summary>
         private void UpdatePreviewWindow(IntPtr windowHandle)
         {
-            GameCaptureApplication.W6API.Preview_UpdateVideoWindow(windowHandle, false);
+            Game.VideoCaptureApi.Preview_UpdateVideoWindow(windowHandle, false);
         }
 
         protected override void Dispose(bool disposing)

@@ -115,7 +115,7 @@ namespace GameCapture.Controls
                 s.deleteCookies = true;
                 // CefBrowserId stays -1 if the start throws, because the exception is swallowed
                 // below.
-                CefBrowserId = aa.cwb.Browser_Start(ref s);
+                CefBrowserId = Game.VideoCaptureApi.Browser_Start(ref s);
             }
             catch
             {
@@ -125,13 +125,13 @@ namespace GameCapture.Controls
 
         public void StopBrowser()
         {
-            if (aa.cwb != null)
+            if (Game.VideoCaptureApi != null)
             {
                 // The id is reset after stopping, so repeated calls, such as the one from
                 // OnHandleDestroyed, do nothing.
                 if (CefBrowserId >= 0)
                 {
-                    aa.cwb.Browser_Stop(CefBrowserId);
+                    Game.VideoCaptureApi.Browser_Stop(CefBrowserId);
                     CefBrowserId = -1;
                 }
             }
@@ -141,9 +141,9 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
-                    return aa.cwb.Browser_GetUrl(CefBrowserId);
+                    return Game.VideoCaptureApi.Browser_GetUrl(CefBrowserId);
                 }
                 break;
             }
@@ -156,11 +156,11 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
                     // The render size follows the control's current Width and Height. It is called
                     // on every SizeChanged.
-                    aa.cwb.Browser_SetRenderSize(CefBrowserId, this.Width, this.Height);
+                    Game.VideoCaptureApi.Browser_SetRenderSize(CefBrowserId, this.Width, this.Height);
                 }
                 break;
             }
@@ -170,11 +170,11 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                while (aa.cwb != null)
+                while (Game.VideoCaptureApi != null)
                 {
                     while (CefBrowserId >= 0)
                     {
-                        aa.cwb.Browser_ExecuteJavaScript(CefBrowserId, javaScriptCode);
+                        Game.VideoCaptureApi.Browser_ExecuteJavaScript(CefBrowserId, javaScriptCode);
                         break;
                     }
 
@@ -189,10 +189,10 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
                     // Every overlay read is capped at OVERLAYS_TINY_MCE_MAX_LENGTH.
-                    return aa.cwb.Browser_TinyMce_GetHtmlText(CefBrowserId, false, forceUpdate, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
+                    return Game.VideoCaptureApi.Browser_TinyMce_GetHtmlText(CefBrowserId, false, forceUpdate, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
                 }
                 break;
             }
@@ -204,9 +204,9 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
-                    return aa.cwb.Browser_TinyMce_GetHtmlTextWidth(CefBrowserId, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
+                    return Game.VideoCaptureApi.Browser_TinyMce_GetHtmlTextWidth(CefBrowserId, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
                 }
                 break;
             }
@@ -219,9 +219,9 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
-                    return aa.cwb.Browser_TinyMce_GetHtmlTextHeight(CefBrowserId, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
+                    return Game.VideoCaptureApi.Browser_TinyMce_GetHtmlTextHeight(CefBrowserId, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
                 }
                 break;
             }
@@ -233,9 +233,9 @@ namespace GameCapture.Controls
         {
             while (true)
             {
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
-                    return aa.cwb.Browser_CustomOverlays_GetSettings(CefBrowserId, false, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
+                    return Game.VideoCaptureApi.Browser_CustomOverlays_GetSettings(CefBrowserId, false, GameCaptureGlobals.OVERLAYS_TINY_MCE_MAX_LENGTH);
                 }
                 break;
             }
@@ -380,9 +380,9 @@ namespace GameCapture.Controls
                     break;
                 }
 
-                while (aa.cwb != null)
+                while (Game.VideoCaptureApi != null)
                 {
-                    aa.cwb.Browser_EventMouseDown(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y, false);
+                    Game.VideoCaptureApi.Browser_EventMouseDown(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y, false);
                     break;
                 }
 
@@ -405,14 +405,14 @@ namespace GameCapture.Controls
             if (disableTextEditing && !isInContextMenu)
                 ExecuteJavaScript(gi.csi(41367));
 
-            if (aa.cwb != null)
+            if (Game.VideoCaptureApi != null)
             {
                 // For the right button the browser receives Cursor.Position, which is in screen
                 // coordinates. The other buttons pass the control-relative e.X and e.Y.
                 if (e.Button == System.Windows.Forms.MouseButtons.Right)
-                    aa.cwb.Browser_EventMouseUp(CefBrowserId, GetMouseButtonForCef(e.Button), System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y);
+                    Game.VideoCaptureApi.Browser_EventMouseUp(CefBrowserId, GetMouseButtonForCef(e.Button), System.Windows.Forms.Cursor.Position.X, System.Windows.Forms.Cursor.Position.Y);
                 else
-                    aa.cwb.Browser_EventMouseUp(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y);
+                    Game.VideoCaptureApi.Browser_EventMouseUp(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y);
             }
 
             // When text editing is disabled, every mouse release is followed by a key down and key
@@ -420,10 +420,10 @@ namespace GameCapture.Controls
             if (disableTextEditing)
             {
                 int enterKey = 40;
-                if (aa.cwb != null)
+                if (Game.VideoCaptureApi != null)
                 {
-                    aa.cwb.Browser_EventKeyDown(CefBrowserId, true, enterKey);
-                    aa.cwb.Browser_EventKeyUp(CefBrowserId, enterKey);
+                    Game.VideoCaptureApi.Browser_EventKeyDown(CefBrowserId, true, enterKey);
+                    Game.VideoCaptureApi.Browser_EventKeyUp(CefBrowserId, enterKey);
                 }
             }
 
@@ -439,11 +439,11 @@ namespace GameCapture.Controls
         {
             BrowserCursorTypes cefCursor = BrowserCursorTypes.CT_POINTER;
 
-            if (aa.cwb != null)
+            if (Game.VideoCaptureApi != null)
             {
                 // The browser returns its cursor type for the new position. Without a browser, the
                 // default pointer is kept.
-                cefCursor = (BrowserCursorTypes)aa.cwb.Browser_EventMouseMove(CefBrowserId, e.X, e.Y);
+                cefCursor = (BrowserCursorTypes)Game.VideoCaptureApi.Browser_EventMouseMove(CefBrowserId, e.X, e.Y);
             }
 
             if (cefCursor == BrowserCursorTypes.CT_POINTER)
@@ -478,7 +478,7 @@ namespace GameCapture.Controls
 
         private void CefFrame_MouseWheel(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            if (aa.cwb == null)
+            if (Game.VideoCaptureApi == null)
                 return;
 
             // One scroll call is sent per unit of Delta. For example, a Delta of -120 sends 120
@@ -487,14 +487,14 @@ namespace GameCapture.Controls
             {
                 for (int i = 0; i > e.Delta; i--)
                 {
-                    aa.cwb.Browser_EventMouseScrollUp(CefBrowserId, e.X, e.Y);
+                    Game.VideoCaptureApi.Browser_EventMouseScrollUp(CefBrowserId, e.X, e.Y);
                 }
                 return;
             }
 
             for (int i = 0; i < e.Delta; i++)
             {
-                aa.cwb.Browser_EventMouseScrollDown(CefBrowserId, e.X, e.Y);
+                Game.VideoCaptureApi.Browser_EventMouseScrollDown(CefBrowserId, e.X, e.Y);
             }
         }
 
@@ -510,9 +510,9 @@ namespace GameCapture.Controls
             if (disableRightMouseButton && e.Button == MouseButtons.Right)
                 return;
 
-            if (aa.cwb != null)
+            if (Game.VideoCaptureApi != null)
             {
-                aa.cwb.Browser_EventMouseDown(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y, true);
+                Game.VideoCaptureApi.Browser_EventMouseDown(CefBrowserId, GetMouseButtonForCef(e.Button), e.X, e.Y, true);
             }
         }
 
@@ -584,7 +584,7 @@ namespace GameCapture.Controls
                     case WM_SYSKEYUP:
                     case WM_SYSCHAR:
                     case WM_IME_CHAR:
-                        aa.cwb.Browser_EventKey(CefBrowserId, m.Msg, m.WParam, m.LParam);
+                        Game.VideoCaptureApi.Browser_EventKey(CefBrowserId, m.Msg, m.WParam, m.LParam);
                         break;
                     case WM_DEADCHAR:
                         break;
@@ -624,7 +624,7 @@ namespace GameCapture.Controls
 
         public String TinyMce_GetConvertedString(string input, int inLength)
         {
-            return aa.cwb.Browser_TinyMce_GetConvertedString(input, inLength);
+            return Game.VideoCaptureApi.Browser_TinyMce_GetConvertedString(input, inLength);
         }
 
         protected override void Dispose(bool disposing)

@@ -55,9 +55,9 @@ namespace GameCapture.Controls
         /// </summary>
         private void wpfUserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {   
-            if (gvars.App.MainForm != null)
+            if (Game.UiManager.MainForm != null)
             {
-                gvars.App.MainForm.ToggleMaximize();
+                Game.UiManager.MainForm.ToggleMaximize();
             }       
       
             this.Hide();            
@@ -70,20 +70,20 @@ namespace GameCapture.Controls
         /// </summary>
         public void UpdateControls(AdvancedVideoWindow videoWindow, Size videoSize, GameCaptureSidebarBase sidebar, IDrawableControl bottomBar, BoolDelegate showControlsDelegate, Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel titlebar)
         {
-            gvars.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
+            Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
         
             try
             {   
-                if (gvars.App.MainForm != null)
+                if (Game.UiManager.MainForm != null)
                 {
-                    gvars.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Position the window for fullscreen animation.");
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Position the window for fullscreen animation.");
                     
-                    Screen screen = Screen.FromHandle(gvars.App.MainForm.Handle);
+                    Screen screen = Screen.FromHandle(Game.UiManager.MainForm.Handle);
                     // Covers the whole screen holding the main window, not only its working area.
                     if (screen != null) this.Bounds = screen.Bounds;
                 }
 
-                gvars.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Update fields.");
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Update fields.");
 
                 this.videoSize          = videoSize;
                 this.showControlsDelegate = showControlsDelegate;
@@ -94,7 +94,7 @@ namespace GameCapture.Controls
                 
                 if (videoWindow != null)
                 {                
-                    gvars.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Set video image for fullscreen animation.");
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Set video image for fullscreen animation.");
                     
                     Bitmap bitmap = null;
                     videoWindow.DrawToBitmapEx(ref bitmap, true);
@@ -113,10 +113,10 @@ namespace GameCapture.Controls
             }
             catch (Exception e)
             {
-                gvars.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "Caught an exception: " + e.Message);
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "Caught an exception: " + e.Message);
             }
             
-            gvars.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
+            Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
         }
         
         /// <summary>
@@ -194,7 +194,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception e)
                 {
-                    gvars.DumpException(e, false, true);
+                    Game.DumpException(e, false, true);
                 }
 
                 bitmap.Dispose();
@@ -214,7 +214,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception e)
                 {
-                    gvars.DumpException(e, false, true);
+                    Game.DumpException(e, false, true);
                 }
                 
                 bitmap.Dispose();
@@ -234,7 +234,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception e)
                 {
-                    gvars.DumpException(e, false, true);
+                    Game.DumpException(e, false, true);
                 }
                 
                 bitmap.Dispose();

@@ -93,9 +93,9 @@ namespace GameCapture.Controls
 				Size = new Size(Parent.Width, Height);
 			}
 
-			if ((MainApplicationWindow.MainForm != null) && (MainApplicationWindow.MainForm.SceneImport != null))
+			if ((Game.UiManager.MainForm != null) && (Game.UiManager.MainForm.SceneImport != null))
 			{
-				MainApplicationWindow.MainForm.SceneImport.GetThumbnailAsync(scene, delegate(Image image)
+				Game.UiManager.MainForm.SceneImport.GetThumbnailAsync(scene, delegate(Image image)
 				{
 					// BeginInvoke hands the image to the UI thread, since the callback of the
 					// async load may run on another thread.

@@ -162,27 +162,27 @@ namespace GameCapture.Controls
 
             // Runs after InitializeComponent because it overwrites the designer colours on
             // controls created there. Without a user theme, the designer colours remain.
-            if (GameCaptureFormMain.theme_user != null)
+            if (Game.Appearance != null)
             {
-                this.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                InfoWindowTLP.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                advancedPanelCaptureButtons.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                deviceImage.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                description.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                description.ForeColor = GameCaptureFormMain.theme_user.InfoWindow_TextColor;
-                title.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                title.ForeColor = GameCaptureFormMain.theme_user.InfoWindow_TextColor;
+                this.BackColor = Game.Appearance.InfoWindow_BackColor;
+                InfoWindowTLP.BackColor = Game.Appearance.InfoWindow_BackColor;
+                advancedPanelCaptureButtons.BackColor = Game.Appearance.InfoWindow_BackColor;
+                deviceImage.BackColor = Game.Appearance.InfoWindow_BackColor;
+                description.BackColor = Game.Appearance.InfoWindow_BackColor;
+                description.ForeColor = Game.Appearance.InfoWindow_TextColor;
+                title.BackColor = Game.Appearance.InfoWindow_BackColor;
+                title.ForeColor = Game.Appearance.InfoWindow_TextColor;
 
                 ImageButton[] buttons = new ImageButton[] { buttonCapture, buttonDeviceSettings, buttonGlobalSettings, buttonResumePreview };
 
                 foreach (var button in buttons)
                 {
-                    button.BackColor = GameCaptureFormMain.theme_user.InfoWindow_BackColor;
-                    button.TextColorChecked = GameCaptureFormMain.theme_user.Tab_TextColor_Active;
-                    button.TextColorDisabled = GameCaptureFormMain.theme_user.Tab_TextColor_Active;
-                    button.TextColorHighlight = GameCaptureFormMain.theme_user.Tab_TextColor_Active;
-                    button.TextColorPushed = GameCaptureFormMain.theme_user.Tab_TextColor_Active;
-                    button.TextColorRegular = GameCaptureFormMain.theme_user.Tab_TextColor_Active;
+                    button.BackColor = Game.Appearance.InfoWindow_BackColor;
+                    button.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
+                    button.TextColorDisabled = Game.Appearance.Tab_TextColor_Active;
+                    button.TextColorHighlight = Game.Appearance.Tab_TextColor_Active;
+                    button.TextColorPushed = Game.Appearance.Tab_TextColor_Active;
+                    button.TextColorRegular = Game.Appearance.Tab_TextColor_Active;
                 }
             }
 

@@ -92,13 +92,13 @@ namespace GameCapture.Controls
 			base.OnPaint(e);
 
 			int y = 0;
-			UserInterfaceManager ui = Program.UI;
+			UserInterfaceManager ui = Game.UiManager;
 			if (ui == null || ui.MainForm == null)
 				return;
 
 			// The upper margin comes from the main form, so painting stops when the UI or its form
 			// does not exist yet.
-			y = Program.UI.MainForm.OnAirIndicatorUpperMargin();
+			y = Game.UiManager.MainForm.OnAirIndicatorUpperMargin();
 
 			if (e == null || e.Graphics == null)
 				return;

@@ -119,7 +119,7 @@ namespace GameCapture.Controls {
                 t.Start();
             }
             catch (Exception ex) {
-                Program.CommonLogger.TraceLine(TraceLevel.Error, "FadeOut(): " + ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "FadeOut(): " + ex.Message);
             }
             Log.Instance.TraceOut();
         }
@@ -153,7 +153,7 @@ namespace GameCapture.Controls {
             }
             catch (Exception ex) {
                 if (ex.GetType() != typeof(ThreadAbortException))
-                    Program.DumpException(ex);
+                    Game.DumpException(ex, false, true);
             }
         }
 

@@ -73,7 +73,7 @@ namespace GameCapture.Controls
             {
                 // Returns an empty string, never null, when settings or the item are missing;
                 // callers can test with String.IsNullOrEmpty.
-                if (Program.Settings == null) return "";
+                if (Game.Settings == null) return "";
 
                 string filename = ""; 
                 if (!item.HasValue) return "";
@@ -82,7 +82,7 @@ namespace GameCapture.Controls
                 // Derived from the item file path: the item file name part is swapped for the
                 // recording file name and the extension forced to the TS extension, giving the
                 // recording's path in the same library folder.
-                filename = System.IO.Path.Combine(Program.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
+                filename = System.IO.Path.Combine(Game.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
                 filename = filename.Replace(GameCaptureGlobals.CAPTURE_ITEM_FILENAME, GameCaptureGlobals.CAPTURE_RECORDING_FILENAME);
                 filename = System.IO.Path.ChangeExtension(filename, GameCaptureGlobals.EXTENSION_TS);
 
@@ -144,17 +144,17 @@ namespace GameCapture.Controls
 
             InitializeComponent();
 
-            if (Program.Skin != null)
+            if (Game.Appearance != null)
             {
-                lblTitle.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblGameTag.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblDate.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblDurationValue.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                durationbackground.RectangleColor = Program.Skin.SidebarEdit_ClipList_Duration_BackColor;
+                lblTitle.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblGameTag.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblDate.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblDurationValue.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                durationbackground.RectangleColor = Game.Appearance.SidebarEdit_ClipList_Duration_BackColor;
             }
 
-            Program.ToolTip.SetToolTip(shareProviderMasterCopy, Loc.GetString("Tooltip_ShareProviderMasterCopy"));
-            Program.ToolTip.SetToolTip(shareProviderStreamCopy, Loc.GetString("Tooltip_ShareProviderStreamCopy"));
+            Game.ToolTips.SetToolTip(shareProviderMasterCopy, Loc.GetString("Tooltip_ShareProviderMasterCopy"));
+            Game.ToolTips.SetToolTip(shareProviderStreamCopy, Loc.GetString("Tooltip_ShareProviderStreamCopy"));
 
             // Parent is normally still null here, so this sizing usually waits for OnCreateControl
             // and the Resize handler.
@@ -181,17 +181,17 @@ namespace GameCapture.Controls
 
             InitializeComponent();
 
-            if (Program.Skin != null)
+            if (Game.Appearance != null)
             {
-                lblTitle.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblGameTag.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblDate.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                lblDurationValue.ForeColor = Program.Skin.TextBox_TextColor_Active;
-                durationbackground.RectangleColor = Program.Skin.SidebarEdit_ClipList_Duration_BackColor;
+                lblTitle.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblGameTag.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblDate.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                lblDurationValue.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+                durationbackground.RectangleColor = Game.Appearance.SidebarEdit_ClipList_Duration_BackColor;
             }
 
-            Program.ToolTip.SetToolTip(shareProviderMasterCopy, Loc.GetString("Tooltip_ShareProviderMasterCopy"));
-            Program.ToolTip.SetToolTip(shareProviderStreamCopy, Loc.GetString("Tooltip_ShareProviderStreamCopy"));
+            Game.ToolTips.SetToolTip(shareProviderMasterCopy, Loc.GetString("Tooltip_ShareProviderMasterCopy"));
+            Game.ToolTips.SetToolTip(shareProviderStreamCopy, Loc.GetString("Tooltip_ShareProviderStreamCopy"));
 
             this.BackColor = this.unselectedBackColor;
             this.Dock = System.Windows.Forms.DockStyle.Top;
@@ -215,8 +215,8 @@ namespace GameCapture.Controls
         {
             // Clears this control's entries from the shared application tooltip so it holds no
             // references to destroyed buttons.
-            Program.ToolTip.SetToolTip(shareProviderMasterCopy, null);
-            Program.ToolTip.SetToolTip(shareProviderStreamCopy, null);
+            Game.ToolTips.SetToolTip(shareProviderMasterCopy, null);
+            Game.ToolTips.SetToolTip(shareProviderStreamCopy, null);
 
             base.OnHandleDestroyed(e);
         }
@@ -292,9 +292,9 @@ namespace GameCapture.Controls
         private void PropertyItemBox_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (Program.MainForm == null) return;
-            if (Program.MainForm.SidebarEdit == null) return;
-            if (Program.Player == null) return;
+            if (Game.UiManager.MainForm == null) return;
+            if (Game.UiManager.MainForm.SidebarEdit == null) return;
+            if (Game.VideoCaptureApi == null) return;
             if (!item.HasValue) return;
             if (!item.HasValue) return;
 
@@ -309,15 +309,15 @@ namespace GameCapture.Controls
 
                     // Read before exportNewFile is called, so the result reflects exports already
                     // running rather than one started by this drag.
-                    bool isExporting = Program.MainForm.SidebarEdit.FileExport_IsClipExporting(item, shareProvider);
+                    bool isExporting = Game.UiManager.MainForm.SidebarEdit.FileExport_IsClipExporting(item, shareProvider);
 
                     // Save clip and give chance for the video thumbnail to be updated
-                    Program.Player.Player_SaveClipList();
+                    Game.VideoCaptureApi.Player_SaveClipList();
                     // Gives the thumbnail time to update after the clip list is saved, as the
                     // existing comment says. This blocks the UI thread for that time.
                     Thread.Sleep(100);
 
-                    bool exportSuccessful = Program.MainForm.SidebarEdit.exportNewFile(item, shareProvider, false, false);
+                    bool exportSuccessful = Game.UiManager.MainForm.SidebarEdit.exportNewFile(item, shareProvider, false, false);
 
                     string filename = "";
                     // When no export is running and none was newly started, an existing export
@@ -350,24 +350,24 @@ namespace GameCapture.Controls
                     {
                         // Fullscreen is blocked while the modal box is open and restored right
                         // after, so the message cannot be hidden behind a fullscreen window.
-                        Program.MainForm.AllowFullscreen = false;
+                        Game.UiManager.MainForm.AllowFullscreen = false;
                         // Another export for this clip is already in progress.
                         AdvancedMessageBox.Show("", Loc.GetString("ShareToMasterCopyTitle"), Loc.GetString("ShareToMasterCopyFailTitle"), Loc.GetString("ShareToMasterCopyAlreadyExporting"), MessageBoxIcon.Warning);
-                        Program.MainForm.AllowFullscreen = true;
+                        Game.UiManager.MainForm.AllowFullscreen = true;
                     }
                     else
                     {
-                        Program.MainForm.AllowFullscreen = false;
+                        Game.UiManager.MainForm.AllowFullscreen = false;
                         DialogResult result = AdvancedMessageBox.Show("", Loc.GetString("ShareToMasterCopyTitle"), Loc.GetString("ShareToMasterCopyFailCaption"), Loc.GetString("Button_Cancel"), Loc.GetString("Button_OK"), MessageBoxIcon.Question, true, "ShareToMasterCopyFailCaption", false);
-                        Program.MainForm.AllowFullscreen = true;
+                        Game.UiManager.MainForm.AllowFullscreen = true;
                         if (System.Windows.Forms.DialogResult.OK == result)
                         {
                             // The second flag only applies when manual-export throttling is on as
                             // well.
-                            bool UsePerformanceThrottling = (Program.Settings.Edit_UsePerformanceThrottlingForManualExports);
-                            bool UsePerformanceThrottlingIfNotTranscoding = (Program.Settings.Edit_UsePerformanceThrottlingForManualExports) && (Program.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding);
+                            bool UsePerformanceThrottling = (Game.Settings.Edit_UsePerformanceThrottlingForManualExports);
+                            bool UsePerformanceThrottlingIfNotTranscoding = (Game.Settings.Edit_UsePerformanceThrottlingForManualExports) && (Game.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding);
 
-                            Program.MainForm.SidebarEdit.ExecuteAction_FileExport(item.Value, 
+                            Game.UiManager.MainForm.SidebarEdit.ExecuteAction_FileExport(item.Value, 
                                 shareProvider, false, false, UsePerformanceThrottling, UsePerformanceThrottlingIfNotTranscoding, 
                                 false, false);
                         }
@@ -379,7 +379,7 @@ namespace GameCapture.Controls
             {
                 // Every failure in the drag path is logged rather than thrown, since this runs
                 // inside a mouse event handler.
-                Program.DumpException(ex, false, true);
+                Game.DumpException(ex, false, true);
             }
         }
 
@@ -498,7 +498,7 @@ namespace GameCapture.Controls
             if (!item.HasValue) return;
             if (!item.HasValue) return;
 
-            string path = System.IO.Path.Combine(Program.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
+            string path = System.IO.Path.Combine(Game.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
             // Removing the item file name from the path leaves the clip's folder. The folder is
             // opened only if it exists.
             path = path.Replace(GameCaptureGlobals.CAPTURE_ITEM_FILENAME, "");
@@ -519,7 +519,7 @@ namespace GameCapture.Controls
 
                 // The third line shows either the game level or the creation date, chosen by the
                 // sidebar's selected menu property.
-                if (Program.Settings.Edit_SelectedMenuPropertyId == "GameLevel")
+                if (Game.Settings.Edit_SelectedMenuPropertyId == "GameLevel")
                 {
                     lblDate.Text = item.Value.propertyItem.gameLevel;
                 }
@@ -600,7 +600,7 @@ namespace GameCapture.Controls
         {
             if (item.HasValue)
             {
-                string fullpath = System.IO.Path.Combine(Program.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
+                string fullpath = System.IO.Path.Combine(Game.Settings.LibraryDirectory, item.Value.propertyItem.baseFilename);
 
                 string thumbnailPath = System.IO.Path.GetDirectoryName(fullpath);
                 thumbnailPath = System.IO.Path.Combine(thumbnailPath, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);

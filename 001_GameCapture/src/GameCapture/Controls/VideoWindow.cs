@@ -112,7 +112,7 @@ namespace GameCapture.Controls
                 }
                 catch (Exception exc)
                 {
-                    gvars.DumpException(exc, false, true);
+                    Game.DumpException(exc, false, true);
                 }
                 
                 if (hWnd != IntPtr.Zero)

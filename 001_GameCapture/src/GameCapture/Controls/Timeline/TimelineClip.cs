@@ -91,13 +91,13 @@ namespace GameCapture.Controls.Timeline
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             
             // Without settings, the default colors from the field initializers are kept.
-            if (GlobalSettings.Current != null)
+            if (Game.Appearance != null)
             {
-                _InnerBorderColor = GlobalSettings.Current.Editor_TimelineClip_InnerLineColor;
-                _OuterBorderColor = GlobalSettings.Current.Editor_TimelineClip_OuterLineColor;
-                _ThumbnailLineColor = GlobalSettings.Current.Editor_TimelineClip_ThumbnailLineColor;
-                _InnerSelectionColor = GlobalSettings.Current.Editor_TimelineClip_InnerSelectionColor;
-                _OuterSelectionColor = GlobalSettings.Current.Editor_TimelineClip_OuterSelectionColor;
+                _InnerBorderColor = Game.Appearance.Editor_TimelineClip_InnerLineColor;
+                _OuterBorderColor = Game.Appearance.Editor_TimelineClip_OuterLineColor;
+                _ThumbnailLineColor = Game.Appearance.Editor_TimelineClip_ThumbnailLineColor;
+                _InnerSelectionColor = Game.Appearance.Editor_TimelineClip_InnerSelectionColor;
+                _OuterSelectionColor = Game.Appearance.Editor_TimelineClip_OuterSelectionColor;
             }
 
             _ClipInfo = clipInfo;
@@ -267,10 +267,10 @@ namespace GameCapture.Controls.Timeline
         {
             // The static colors are refreshed from the settings on every call, because this static
             // method can run before any instance constructor has read them.
-            if (GlobalSettings.Current != null)
+            if (Game.Appearance != null)
             {
-                _InnerSelectionColor = GlobalSettings.Current.Editor_TimelineClip_InnerSelectionColor;
-                _OuterSelectionColor = GlobalSettings.Current.Editor_TimelineClip_OuterSelectionColor;
+                _InnerSelectionColor = Game.Appearance.Editor_TimelineClip_InnerSelectionColor;
+                _OuterSelectionColor = Game.Appearance.Editor_TimelineClip_OuterSelectionColor;
             }
 
             // Create vertical gradient brush for the selection overlay:

@@ -391,17 +391,17 @@ namespace GameCapture.Controls.Timeline
 
 			InitializeComponent();
 
-            if (Program.GlobalClass.ThemeColors != null)
+            if (Game.Appearance != null)
             {
-                this.BackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                tableLayoutPanel1.BackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                panelClips.PrimaryBackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                panelClips.SecondaryBackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                panelButtons.BackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                panelRuler.BackColor = Program.GlobalClass.ThemeColors.Editor_BackColor_Top;
-                tlPlayHead.TriangleColor = Program.GlobalClass.ThemeColors.Editor_TimelineMarker_TriangleColor;
-                tlPlayHead.LineColor1 = Program.GlobalClass.ThemeColors.Editor_TimelineMarker_LeftLineColor;
-                tlPlayHead.LineColor2 = Program.GlobalClass.ThemeColors.Editor_TimelineMarker_RightLineColor;
+                this.BackColor = Game.Appearance.Editor_BackColor_Top;
+                tableLayoutPanel1.BackColor = Game.Appearance.Editor_BackColor_Top;
+                panelClips.PrimaryBackColor = Game.Appearance.Editor_BackColor_Top;
+                panelClips.SecondaryBackColor = Game.Appearance.Editor_BackColor_Top;
+                panelButtons.BackColor = Game.Appearance.Editor_BackColor_Top;
+                panelRuler.BackColor = Game.Appearance.Editor_BackColor_Top;
+                tlPlayHead.TriangleColor = Game.Appearance.Editor_TimelineMarker_TriangleColor;
+                tlPlayHead.LineColor1 = Game.Appearance.Editor_TimelineMarker_LeftLineColor;
+                tlPlayHead.LineColor2 = Game.Appearance.Editor_TimelineMarker_RightLineColor;
             }
 
             cursorLeftResizeLeft = Common.GetCursorFromResource(Properties.Resources.cursor_left_resize_left);
@@ -446,22 +446,22 @@ namespace GameCapture.Controls.Timeline
         {
             base.OnCreateControl();
 
-            if (Program.GlobalClass.VideoCaptureSdk != null)
+            if (Game.VideoCaptureApi != null)
             {
-                Program.GlobalClass.VideoCaptureSdk.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-                Program.GlobalClass.VideoCaptureSdk.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
+                Game.VideoCaptureApi.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+                Game.VideoCaptureApi.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
 
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnApi_PlayerResetClipList += new VideoCaptureApiEx.PlayerResetClipList_Delegate(FilePlayer_OnApi_PlayerResetClipList);
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnApi_PlayerGetPlaybackState += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_PlayerGetPlaybackState);
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
+                Game.VideoCaptureApi.FilePlayer.OnApi_PlayerResetClipList += new VideoCaptureApiEx.PlayerResetClipList_Delegate(FilePlayer_OnApi_PlayerResetClipList);
+                Game.VideoCaptureApi.FilePlayer.OnApi_PlayerGetPlaybackState += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_PlayerGetPlaybackState);
+                Game.VideoCaptureApi.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
             }
 
-            if (Program.GlobalClass.ToolTip != null)
+            if (Game.ToolTips != null)
             {
-                Program.GlobalClass.ToolTip.SetToolTip(btnCut, Loc.GetString("EDIT_TIMELINE_BUTTON_SPLIT"));
-                Program.GlobalClass.ToolTip.SetToolTip(btnDelete, Loc.GetString("EDIT_TIMELINE_BUTTON_DELETE"));
-                Program.GlobalClass.ToolTip.SetToolTip(btnZoomIn, Loc.GetString("EDIT_TIMELINE_BUTTON_ZOOM_IN"));
-                Program.GlobalClass.ToolTip.SetToolTip(btnZoomOut, Loc.GetString("EDIT_TIMELINE_BUTTON_ZOOM_OUT"));
+                Game.ToolTips.SetToolTip(btnCut, Loc.GetString("EDIT_TIMELINE_BUTTON_SPLIT"));
+                Game.ToolTips.SetToolTip(btnDelete, Loc.GetString("EDIT_TIMELINE_BUTTON_DELETE"));
+                Game.ToolTips.SetToolTip(btnZoomIn, Loc.GetString("EDIT_TIMELINE_BUTTON_ZOOM_IN"));
+                Game.ToolTips.SetToolTip(btnZoomOut, Loc.GetString("EDIT_TIMELINE_BUTTON_ZOOM_OUT"));
             }
 
             TimelineScrollPanel scrollPanel = new TimelineScrollPanel(panelClips);
@@ -537,16 +537,16 @@ namespace GameCapture.Controls.Timeline
                 resizeClipTimer = null;
             }
 
-            if (Program.GlobalClass.VideoCaptureSdk != null)
+            if (Game.VideoCaptureApi != null)
             {
                 // Removing a newly created delegate works because delegate equality compares
                 // target and method.
-                Program.GlobalClass.VideoCaptureSdk.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-                Program.GlobalClass.VideoCaptureSdk.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
+                Game.VideoCaptureApi.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+                Game.VideoCaptureApi.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
 
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnApi_PlayerResetClipList -= new VideoCaptureApiEx.PlayerResetClipList_Delegate(FilePlayer_OnApi_PlayerResetClipList);
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnApi_PlayerGetPlaybackState -= new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_PlayerGetPlaybackState);
-                Program.GlobalClass.VideoCaptureSdk.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
+                Game.VideoCaptureApi.FilePlayer.OnApi_PlayerResetClipList -= new VideoCaptureApiEx.PlayerResetClipList_Delegate(FilePlayer_OnApi_PlayerResetClipList);
+                Game.VideoCaptureApi.FilePlayer.OnApi_PlayerGetPlaybackState -= new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_PlayerGetPlaybackState);
+                Game.VideoCaptureApi.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
             }
 
             base.OnHandleDestroyed(e);
@@ -873,13 +873,13 @@ namespace GameCapture.Controls.Timeline
 
         private bool ExportSeparateTrack(VideoCapture_ShareProvider trackType)
         {
-            if (Program.GlobalClass.Gui.SidebarEdit == null) return false;
+            if (Game.UiManager.SidebarEdit == null) return false;
 
-            bool usePerfThrottleForTranscoding = Program.GlobalClass.Settings.Edit_UsePerformanceThrottlingForManualExports;
+            bool usePerfThrottleForTranscoding = Game.Settings.Edit_UsePerformanceThrottlingForManualExports;
             // Throttling when not transcoding is only on if throttling for transcoding is also on.
-            bool usePerfThrottleIfNotTranscoding = usePerfThrottleForTranscoding && Program.GlobalClass.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding;
+            bool usePerfThrottleIfNotTranscoding = usePerfThrottleForTranscoding && Game.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding;
 
-            Program.GlobalClass.Gui.SidebarEdit.ExecuteAction_FileExport(Program.GlobalClass.Settings.CurrentClip, trackType, false, true, usePerfThrottleForTranscoding, usePerfThrottleIfNotTranscoding, false, false);
+            Game.UiManager.SidebarEdit.ExecuteAction_FileExport(Game.Settings.CurrentClip, trackType, false, true, usePerfThrottleForTranscoding, usePerfThrottleIfNotTranscoding, false, false);
 
             return true;
         }
@@ -958,13 +958,13 @@ namespace GameCapture.Controls.Timeline
             {
                 if (e.Button == MouseButtons.Left)
                 {
-                    int newHeight = Program.GlobalClass.Gui.MainForm.EditorHeight + (rulerMousePosition.Y - System.Windows.Forms.Cursor.Position.Y);
-                    Program.GlobalClass.Gui.MainForm.EditorHeight = newHeight;
+                    int newHeight = Game.UiManager.MainForm.EditorHeight + (rulerMousePosition.Y - System.Windows.Forms.Cursor.Position.Y);
+                    Game.UiManager.MainForm.EditorHeight = newHeight;
 
                     if (isSelecting) UpdateSelection();
 
                     rulerMousePosition = System.Windows.Forms.Cursor.Position;
-                    if (newHeight != Program.GlobalClass.Gui.MainForm.EditorHeight) rulerMousePosition.Y -= Program.GlobalClass.Gui.MainForm.EditorHeight - newHeight;
+                    if (newHeight != Game.UiManager.MainForm.EditorHeight) rulerMousePosition.Y -= Game.UiManager.MainForm.EditorHeight - newHeight;
 
                     return;
                 }
@@ -1324,10 +1324,10 @@ namespace GameCapture.Controls.Timeline
             SetClipListToUI(ref clipList, true);
             Player_SetClipList(true);
 
-            if (Program.GlobalClass.GameCapture != null)
+            if (Game.UserStatistics != null)
             {
-                Program.GlobalClass.GameCapture.LogRecordingEdited(CodeStrings._clippingactions_split);
-                Program.GlobalClass.GameCapture.OnRecordingSplit();
+                Game.UserStatistics.LogRecordingEdited(CodeStrings._clippingactions_split);
+                Game.UserStatistics.OnRecordingSplit();
             }
 
             return true;
@@ -1454,9 +1454,9 @@ namespace GameCapture.Controls.Timeline
             SetClipListToUI(ref clipList, true);
             Player_SetClipList(true);
 
-            if (Program.GlobalClass.GameCapture != null)
+            if (Game.UserStatistics != null)
             {
-                Program.GlobalClass.GameCapture.LogRecordingEdited(CodeStrings._clippingactions_delete);
+                Game.UserStatistics.LogRecordingEdited(CodeStrings._clippingactions_delete);
             }
 
             return true;
@@ -1472,11 +1472,11 @@ namespace GameCapture.Controls.Timeline
             if (timelineScrollPanel == null) return;
             if (panelRuler == null) return;
             if (panelClips == null) return;
-            if (!Program.GlobalClass.Settings.CurrentClip.HasValue) return;
+            if (!Game.Settings.CurrentClip.HasValue) return;
 
-            Program.GlobalClass.VideoCaptureSdk.Player_SaveClipList();
+            Game.VideoCaptureApi.Player_SaveClipList();
 
-            VideoCapture_PropertyItemManaged clip = Program.GlobalClass.Settings.CurrentClip.Value;
+            VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
 
             List<VideoCapture_Clip> clipList = null;
             clipList = new List<VideoCapture_Clip>();
@@ -1488,12 +1488,12 @@ namespace GameCapture.Controls.Timeline
                     if (clipControl.Selected)
                     {
                         string libraryRoot = CodeStrings._librarystrings_library_file;
-                        string fullFilePath = Program.GlobalClass.Settings.Clip_GetFilePath(clip);
-                        string originalFilePath = Program.GlobalClass.Settings.Clip_GetOriginalFilePath(clip);
+                        string fullFilePath = Game.Settings.Clip_GetFilePath(clip);
+                        string originalFilePath = Game.Settings.Clip_GetOriginalFilePath(clip);
                         string nextPathName = Common.NextAvailablePathName(originalFilePath, true, libraryRoot);
 
                         VideoCapture_Clip clipInserted = clipControl.ClipInfo;
-                        Program.GlobalClass.VideoCaptureSdk.Player_ExportClipToLibrary(clipInserted.clipId, fullFilePath, nextPathName);
+                        Game.VideoCaptureApi.Player_ExportClipToLibrary(clipInserted.clipId, fullFilePath, nextPathName);
                     }
                 }
             }
@@ -1835,9 +1835,9 @@ namespace GameCapture.Controls.Timeline
 
             Player_SetClipList(true);
 
-            if (Program.GlobalClass.GameCapture != null)
+            if (Game.UserStatistics != null)
             {
-                Program.GlobalClass.GameCapture.LogRecordingEdited(CodeStrings._clippingactions_resize);
+                Game.UserStatistics.LogRecordingEdited(CodeStrings._clippingactions_resize);
             }
         }
 
@@ -1944,9 +1944,9 @@ namespace GameCapture.Controls.Timeline
 
             Player_SetClipList(true);
 
-            if (Program.GlobalClass.GameCapture != null)
+            if (Game.UserStatistics != null)
             {
-                Program.GlobalClass.GameCapture.LogRecordingEdited(CodeStrings._clippingactions_move);
+                Game.UserStatistics.LogRecordingEdited(CodeStrings._clippingactions_move);
             }
         }
 
@@ -2223,7 +2223,7 @@ namespace GameCapture.Controls.Timeline
                 {
                     if (IsValidGopStart(currentPositionMs))
                     {
-                        Program.GlobalClass.VideoCaptureSdk.Player_SetPosition(currentPositionMs);
+                        Game.VideoCaptureApi.Player_SetPosition(currentPositionMs);
                     }
                 }
             }
@@ -2503,7 +2503,7 @@ namespace GameCapture.Controls.Timeline
             {
                 if (playheadScrollDistance == 0) break;
 
-                int step = (int)(playheadScrollDistance * Program.GlobalClass.Settings.Edit_TimelineScrollSpeedFactor + 0.5);
+                int step = (int)(playheadScrollDistance * Game.Settings.Edit_TimelineScrollSpeedFactor + 0.5);
                 if (step == 0)
                 {
                     step = playheadScrollDistance > 0 ? 1 : -1;
@@ -2555,15 +2555,15 @@ namespace GameCapture.Controls.Timeline
         /// </summary>
         private void UpdateContextMenu()
         {
-            if (Program.GlobalClass.Settings == null) return;
+            if (Game.Settings == null) return;
 
-            VideoCapture_PropertyItemManaged? clip = Program.GlobalClass.Settings.CurrentClip;
+            VideoCapture_PropertyItemManaged? clip = Game.Settings.CurrentClip;
             if (clip == null) return;
 
-            clip = Program.GlobalClass.Settings.CurrentClip;
+            clip = Game.Settings.CurrentClip;
             if (!clip.HasValue) return;
 
-            VideoCapture_PropertyItemManaged clipValue = Program.GlobalClass.Settings.CurrentClip.Value;
+            VideoCapture_PropertyItemManaged clipValue = Game.Settings.CurrentClip.Value;
 
             if (contextMenu != null)
             {
@@ -2639,9 +2639,9 @@ namespace GameCapture.Controls.Timeline
 
         private void ContextMenu_Snapshot_Click(object sender, EventArgs e)
         {
-            if (Program.GlobalClass.Gui.MainForm == null) return;
+            if (Game.UiManager.MainForm == null) return;
 
-            Program.GlobalClass.Gui.MainForm.SaveSnapshotToDesktop(true);
+            Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
         }
 
         private void ContextMenu_ZoomIn_Click(object sender, EventArgs e)
@@ -2689,11 +2689,11 @@ namespace GameCapture.Controls.Timeline
         /// </summary>
         private void ContextMenu_ResetClipList_Click(object sender, EventArgs e)
         {
-            Program.GlobalClass.VideoCaptureSdk.Player_ResetClipList();
+            Game.VideoCaptureApi.Player_ResetClipList();
 
-            if (Program.GlobalClass.GameCapture != null)
+            if (Game.UserStatistics != null)
             {
-                Program.GlobalClass.GameCapture.LogRecordingEdited(CodeStrings._clippingactions_reset);
+                Game.UserStatistics.LogRecordingEdited(CodeStrings._clippingactions_reset);
             }
         }
 
@@ -2703,7 +2703,7 @@ namespace GameCapture.Controls.Timeline
 
         private void Player_SetSpeed(int speed)
         {
-            Program.GlobalClass.VideoCaptureSdk.Player_SetSpeed(0, speed);
+            Game.VideoCaptureApi.Player_SetSpeed(0, speed);
         }
 
         /// <summary>
@@ -2739,11 +2739,11 @@ namespace GameCapture.Controls.Timeline
 
             ValidateClipPositions(ref clipList);
 
-            Program.GlobalClass.VideoCaptureSdk.Player_SetClipList(ref clipList);
+            Game.VideoCaptureApi.Player_SetClipList(ref clipList);
 
-            if (Program.GlobalClass.Gui.SidebarEdit != null)
+            if (Game.UiManager.SidebarEdit != null)
             {
-                Program.GlobalClass.Gui.SidebarEdit.UpdateDuration(DurationMs);
+                Game.UiManager.SidebarEdit.UpdateDuration(DurationMs);
             }
         }
 
@@ -3094,9 +3094,9 @@ namespace GameCapture.Controls.Timeline
                 btnZoomOut.EnableBlend = true;
             }
 
-            if (Program.GlobalClass.Gui != null && Program.GlobalClass.Gui.MainForm != null)
+            if (Game.UiManager != null && Game.UiManager.MainForm != null)
             {
-                Program.GlobalClass.Gui.MainForm.EditorEnabled = this.Enabled;
+                Game.UiManager.MainForm.EditorEnabled = this.Enabled;
             }
         }
 

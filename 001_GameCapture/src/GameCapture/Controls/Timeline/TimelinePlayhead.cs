@@ -115,11 +115,11 @@ namespace GameCapture.Controls.Timeline
             SetStyle(ControlStyles.AllPaintingInWmPaint, true);
             this.BackColor = Color.Transparent;
             this.Margin = new Padding(0);
-            if (Program.g_GameCaptureConfig != null)
+            if (Game.Appearance != null)
             {
-                triangleColor = Program.g_GameCaptureConfig.Editor_TimelineMarker_TriangleColor;
-                lineColor1 = Program.g_GameCaptureConfig.Editor_TimelineMarker_LeftLineColor;
-                lineColor2 = Program.g_GameCaptureConfig.Editor_TimelineMarker_RightLineColor;
+                triangleColor = Game.Appearance.Editor_TimelineMarker_TriangleColor;
+                lineColor1 = Game.Appearance.Editor_TimelineMarker_LeftLineColor;
+                lineColor2 = Game.Appearance.Editor_TimelineMarker_RightLineColor;
             }
         }
 

@@ -101,10 +101,10 @@ namespace GameCapture.Controls.Timeline
 
         public TimelineRulerPanel()
         {
-            if (Program.g_GameCaptureConfig != null)
+            if (Game.Appearance != null)
             {
-                colorTextAR212C = Program.g_GameCaptureConfig.Editor_TimelineRuler_TextColor;
-                colorRulerLine = Program.g_GameCaptureConfig.Editor_TimelineRuler_LineColor;
+                colorTextAR212C = Game.Appearance.Editor_TimelineRuler_TextColor;
+                colorRulerLine = Game.Appearance.Editor_TimelineRuler_LineColor;
             }
         }
 

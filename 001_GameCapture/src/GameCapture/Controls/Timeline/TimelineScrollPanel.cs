@@ -83,8 +83,8 @@ namespace GameCapture.Controls.Timeline
 
         public TimelineScrollPanel(Control scrollablePanel)
         {
-            if (GameCaptureForm.ActiveSkin != null)
-                colorGradientTop = colorGradientBottom = GameCaptureForm.ActiveSkin.Editor_BackColor_Top;
+            if (Game.Appearance != null)
+                colorGradientTop = colorGradientBottom = Game.Appearance.Editor_BackColor_Top;
 
             UpdateThumbnailWidth();
 
@@ -102,11 +102,11 @@ namespace GameCapture.Controls.Timeline
         {
             base.OnHandleCreated(e);
 
-            if (GameCaptureForm.Api != null)
+            if (Game.VideoCaptureApi != null)
             {
-                GameCaptureForm.Api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-                GameCaptureForm.Api.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
-                GameCaptureForm.Api.FilePlayer.OnSpeedChanged += new IntDelegate(FilePlayer_OnSpeedChanged);
+                Game.VideoCaptureApi.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+                Game.VideoCaptureApi.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
+                Game.VideoCaptureApi.FilePlayer.OnSpeedChanged += new IntDelegate(FilePlayer_OnSpeedChanged);
             }
         }
 
@@ -118,11 +118,11 @@ namespace GameCapture.Controls.Timeline
             // the handle, even without a player close event.
             Api_PlayerClosed(true);
 
-            if (GameCaptureForm.Api != null)
+            if (Game.VideoCaptureApi != null)
             {
-                GameCaptureForm.Api.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-                GameCaptureForm.Api.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
-                GameCaptureForm.Api.FilePlayer.OnSpeedChanged -= new IntDelegate(FilePlayer_OnSpeedChanged);
+                Game.VideoCaptureApi.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+                Game.VideoCaptureApi.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
+                Game.VideoCaptureApi.FilePlayer.OnSpeedChanged -= new IntDelegate(FilePlayer_OnSpeedChanged);
             }
         }
 
@@ -285,18 +285,18 @@ namespace GameCapture.Controls.Timeline
                 }
                 catch (Exception ex)
                 {
-                    GameCaptureForm.Api.TraceLine(System.Diagnostics.TraceLevel.Error, "TimelineScrollPanel::Api_PlayerOpened() " + ex.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "TimelineScrollPanel::Api_PlayerOpened() " + ex.Message);
 
                 }
             }
 
             // This subscription is removed in Api_PlayerClosed. Opening twice without a close
             // would subscribe twice.
-            GameCaptureForm.Api.PlayerGetThumbnail += new VideoCaptureApiEx.PlayerGetThumbnailResponse_Delegate(Api_PlayerGetThumbnail);
+            Game.VideoCaptureApi.PlayerGetThumbnail += new VideoCaptureApiEx.PlayerGetThumbnailResponse_Delegate(Api_PlayerGetThumbnail);
 
             Size calculatedAspectRatio = new Size(response.data.aspectRatioX, response.data.aspectRatioY);
-            if (GameCaptureForm.thumbnailCropManager != null)
-                calculatedAspectRatio = GameCaptureForm.thumbnailCropManager.GetCurrentClipCroppedAspectRatio(calculatedAspectRatio.Width, calculatedAspectRatio.Height);
+            if (Game.Settings != null)
+                calculatedAspectRatio = Game.Settings.GetCurrentClipCroppedAspectRatio(calculatedAspectRatio.Width, calculatedAspectRatio.Height);
 
             thumbnailAspectRatio = calculatedAspectRatio;
             UpdateThumbnailWidth();
@@ -313,8 +313,8 @@ namespace GameCapture.Controls.Timeline
 
         private void Api_PlayerClosed(bool value)
         {
-            if (GameCaptureForm.Api != null)
-                GameCaptureForm.Api.PlayerGetThumbnail -= new VideoCaptureApiEx.PlayerGetThumbnailResponse_Delegate(Api_PlayerGetThumbnail);
+            if (Game.VideoCaptureApi != null)
+                Game.VideoCaptureApi.PlayerGetThumbnail -= new VideoCaptureApiEx.PlayerGetThumbnailResponse_Delegate(Api_PlayerGetThumbnail);
 
             StopThumbnailThread();
 
@@ -649,7 +649,7 @@ namespace GameCapture.Controls.Timeline
                     // number of requests.
                     if (last > millisecondsPerDay * 2)
                     {
-                        GameCaptureForm.Api.TraceLine(System.Diagnostics.TraceLevel.Warning, "updateThumbnails too large range");
+                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, "updateThumbnails too large range");
                         return;
                     }
 
@@ -705,7 +705,7 @@ namespace GameCapture.Controls.Timeline
 
         private void UpdateThumbnailsThread()
         {
-            Obvoto.VideoCapture.VideoCaptureApiEx Api = GameCaptureForm.Api;
+            Obvoto.VideoCapture.VideoCaptureApiEx Api = Game.VideoCaptureApi;
             Api.TraceInit();
 
             try
@@ -773,10 +773,10 @@ namespace GameCapture.Controls.Timeline
             catch (System.Exception ex)
             {
                 if (ex.GetType() != typeof(ThreadAbortException))
-                    GameCaptureForm.DumpException(ex, false, true);
+                    Game.DumpException(ex, false, true);
             }
 
-            GameCaptureForm.Api.TraceTerminate();
+            Game.VideoCaptureApi.TraceTerminate();
         }
 
         private bool RequestThumbnail(ulong positionMs, bool highPriority)
@@ -817,7 +817,7 @@ namespace GameCapture.Controls.Timeline
                     }
                     catch (System.Exception ex)
                     {
-                        GameCaptureForm.Api.TraceLine(System.Diagnostics.TraceLevel.Error, "TimelineScrollPanel::RequestThumbnail() " + ex.Message);
+                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "TimelineScrollPanel::RequestThumbnail() " + ex.Message);
                         return false;
                     }
                 }
@@ -826,7 +826,7 @@ namespace GameCapture.Controls.Timeline
                 // and the background thread from both requesting the same GOP; AddThumbnail clears
                 // the flag.
                 thumbnails[gopPositionMs].isRequested = true;
-                GameCaptureForm.Api.Player_GetThumbnail(gopPositionMs, thumbnailHeightRequest, highPriority);
+                Game.VideoCaptureApi.Player_GetThumbnail(gopPositionMs, thumbnailHeightRequest, highPriority);
             }
 
             return true;

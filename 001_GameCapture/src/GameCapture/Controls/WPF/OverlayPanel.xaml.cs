@@ -54,7 +54,7 @@ namespace GameCapture.Controls.WPF
             // When owned by the main form, Windows keeps this window above its owner, so
             // AdjustZOrder can skip its own ordering.
             if (!displayOnMainWindow)
-                wndHelper.Owner = VSL.App.MainForm.Handle;
+                wndHelper.Owner = Game.UiManager.MainForm.Handle;
 
             #region Make window a tool window (WS_EX_TOOLWINDOW)
 
@@ -259,10 +259,10 @@ namespace GameCapture.Controls.WPF
             if (!displayOnMainWindow)
                 return; // in this case we're handling the z order in accordance with our Owner window.
 
-            if (VSL.App == null)
+            if (Game.UiManager == null)
                 return;
 
-            if (VSL.App.MainForm == null)
+            if (Game.UiManager.MainForm == null)
                 return;
 
             // Timer so the Z order adjustment takes effect wil the windows are actually created:
@@ -275,7 +275,7 @@ namespace GameCapture.Controls.WPF
 
                             if (sticker != null)
                             {
-                                if (VSL.App.MainForm.Handle == Obvoto.BaseClasses.Win32.GetForegroundWindow())
+                                if (Game.UiManager.MainForm.Handle == Obvoto.BaseClasses.Win32.GetForegroundWindow())
                                 {
                                     // the first shown sticker on top of main window:
                                     Win32.SetWindowPos(sticker.Handle, Win32.HWND_TOP, 0, 0, 0, 0, Win32.SWP_NOSIZE | Win32.SWP_NOACTIVATE | Win32.SWP_NOMOVE);
@@ -314,12 +314,12 @@ namespace GameCapture.Controls.WPF
         {
             // Clicking the panel brings the main form to the front, then focus comes back here so
             // the keyboard hook still sees that this window has focus.
-            bool mainWindowNeedsActivation = VSL.App.MainForm.Handle != Obvoto.BaseClasses.Win32.GetForegroundWindow();
+            bool mainWindowNeedsActivation = Game.UiManager.MainForm.Handle != Obvoto.BaseClasses.Win32.GetForegroundWindow();
 
             if (mainWindowNeedsActivation)
             {
                 // Activate the main window
-                VSL.App.MainForm.BringToFront();
+                Game.UiManager.MainForm.BringToFront();
 
                 // After the main window is activated, we need to focus back on ourselves so we can track hotkey actions
                 Focus();
@@ -331,10 +331,10 @@ namespace GameCapture.Controls.WPF
             {
                 // With Alt held, WPF reports Key.System and the real key is in SystemKey.
                 case System.Windows.Input.Key.System:
-                    VSL.App.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.SystemKey));
+                    Game.UiManager.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.SystemKey));
                     break;
                 default:
-                    VSL.App.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.Key));
+                    Game.UiManager.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.Key));
                     break;
             }
         }
@@ -344,13 +344,13 @@ namespace GameCapture.Controls.WPF
             switch (e.Key)
             {
                 case System.Windows.Input.Key.System:
-                    VSL.App.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.SystemKey));
+                    Game.UiManager.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.SystemKey));
                     break;
                 case System.Windows.Input.Key.Escape:
-                    VSL.App.MainForm.SetKeys(System.Windows.Forms.Keys.Escape);
+                    Game.UiManager.MainForm.SetKeys(System.Windows.Forms.Keys.Escape);
                     break;
                 default:
-                    VSL.App.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.Key));
+                    Game.UiManager.MainForm.SetKeys((System.Windows.Forms.Keys)KeyInterop.VirtualKeyFromKey(e.Key));
                     break;
             }
         }
@@ -403,7 +403,7 @@ namespace GameCapture.Controls.WPF
                         EGCPoint newPos = new EGCPoint(posX, posY);
 
                         // Create a new GCImageOverlay
-                        VSL.App.MainForm.ControlBar.NewImageOverlay(dropped[i], newPos);
+                        Game.UiManager.MainForm.ControlBar.NewImageOverlay(dropped[i], newPos);
                     }
                 }
             }
@@ -438,15 +438,15 @@ namespace GameCapture.Controls.WPF
             #region Main Window User Interactions
 
             // First deal with the keys that relate to the main window rather than the overlay window interactions
-            if (!HasEffectiveKeyboardFocus && VSL.App.ControlBar.ContainsFocus)
-                return VSL.App.ControlBar.HandleKey(e.KeyData);
+            if (!HasEffectiveKeyboardFocus && Game.UiManager.ControlBar.ContainsFocus)
+                return Game.UiManager.ControlBar.HandleKey(e.KeyData);
 
             // Leave this event to the main form (return false) if it has focus as it's handling ADD/REMOVE overlays etc already
-            if (!HasEffectiveKeyboardFocus && VSL.App.MainForm.ContainsFocus)
+            if (!HasEffectiveKeyboardFocus && Game.UiManager.MainForm.ContainsFocus)
                 return false;
 
             // Return false here so other windows can process their key events. For example, main window will deal with events when this window has focus.
-            if (VSL.App.FocusOnDialog)
+            if (Game.UiManager.FocusOnDialog)
                 return false;
 
             #endregion
@@ -521,12 +521,12 @@ namespace GameCapture.Controls.WPF
                     CopySelectedOverlay();
                     return true;
                 case System.Windows.Forms.Keys.V | System.Windows.Forms.Keys.Control:
-                    VSL.App.ControlBar.PasteSingleOverlay();
+                    Game.UiManager.ControlBar.PasteSingleOverlay();
                     return true;
                 // Keys not listed go to the control bar, but this handler still reports them
                 // unhandled by returning false below.
                 default:
-                    VSL.App.ControlBar.HandleKey(e.KeyData);
+                    Game.UiManager.ControlBar.HandleKey(e.KeyData);
                     break;
             }
 
@@ -542,8 +542,8 @@ namespace GameCapture.Controls.WPF
         protected void MoveSelectedOverlays(EGCPoint delta)
         {
             // The overlays are positioned on canvas of the main window's size, so we need to adjust the delta accordingly.
-            double xScale = (double)(Width / VSL.App.SidebarCapture.OutputFormat.videoWidth);
-            double yScale = (double)(Height / VSL.App.SidebarCapture.OutputFormat.videoHeight);
+            double xScale = (double)(Width / Game.UiManager.SidebarCapture.OutputFormat.videoWidth);
+            double yScale = (double)(Height / Game.UiManager.SidebarCapture.OutputFormat.videoHeight);
             delta.x *= xScale;
             delta.y *= yScale;
 
@@ -619,7 +619,7 @@ namespace GameCapture.Controls.WPF
                 OverlayWindow overlay = child as OverlayWindow;
                 if (overlay != null && overlay.IsSelected)
                 {
-                    VSL.App.ControlBar.CopySingleOverlay(overlay.OverlayId);
+                    Game.UiManager.ControlBar.CopySingleOverlay(overlay.OverlayId);
                 }
             }
         }

@@ -384,12 +384,12 @@ namespace GameCapture.Controls.WPF
             }
             catch (System.Windows.Markup.XamlParseException ex) {
                 if (ex.InnerException != null) {
-                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
                 }
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             catch (Exception ex) {
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             try {
                 buttonCropping.Visibility = Visibility.Visible;
@@ -408,7 +408,7 @@ namespace GameCapture.Controls.WPF
 
                 LoadLocalization();
 
-                miPaste.IsEnabled = aa.cwf.ControlBar.IsCopiedOverlayAvailable();
+                miPaste.IsEnabled = Game.UiManager.ControlBar.IsCopiedOverlayAvailable();
 
                 IsInCroppingMode = false;
 
@@ -457,12 +457,12 @@ namespace GameCapture.Controls.WPF
             }
             catch (System.Windows.Markup.XamlParseException ex) {
                 if(ex.InnerException != null) {
-                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
                 }
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             catch (Exception ex) {
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             OverlayId          = overlayId;
             parentControlBar = managingControlBar;
@@ -500,7 +500,7 @@ namespace GameCapture.Controls.WPF
 
             LoadLocalization();
 
-            miPaste.IsEnabled = aa.cwf.ControlBar.IsCopiedOverlayAvailable();
+            miPaste.IsEnabled = Game.UiManager.ControlBar.IsCopiedOverlayAvailable();
 
             IsInCroppingMode = false;
 
@@ -1038,7 +1038,7 @@ namespace GameCapture.Controls.WPF
         }
 
         private void OpenSettings() {
-            if (aa.cwb != null) {
+            if (Game.VideoCaptureApi != null) {
 
                 Obvoto.VideoCapture.VideoOverlayType mType = overlay.GetOverlaySourceVideoType();
                 if (mType == VideoOverlayType.AdvancedTextOverlay || mType == VideoOverlayType.TextOverlay) {
@@ -1046,8 +1046,8 @@ namespace GameCapture.Controls.WPF
 
                     GameCaptureFormAddTextOverlay gcfafo = new GameCaptureFormAddTextOverlay();
 
-                    aa.cwf.MainForm.PreserveDialogState(true, gcfafo.Handle);
-                    aa.cwf.MainForm.blockOverlaySwitching = true;
+                    Game.UiManager.MainForm.PreserveDialogState(true, gcfafo.Handle);
+                    Game.UiManager.MainForm.blockOverlaySwitching = true;
 
                     String format = mData.GetTextFormat();
                     String path = "";
@@ -1063,8 +1063,8 @@ namespace GameCapture.Controls.WPF
 
                     System.Windows.Forms.DialogResult diaRes = gcfafo.ShowEditDialog(null, format, path, useFileInput, out result_format, out result_path, this);
 
-                    aa.cwf.MainForm.PreserveDialogState(false, IntPtr.Zero);
-                    aa.cwf.MainForm.blockOverlaySwitching = false;
+                    Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    Game.UiManager.MainForm.blockOverlaySwitching = false;
 
                     if ( diaRes == System.Windows.Forms.DialogResult.OK) {
 
@@ -1075,7 +1075,7 @@ namespace GameCapture.Controls.WPF
                     }
                 }
                 else {
-                    aa.cwb.Webcam_OpenSettingsDialog();
+                    Game.VideoCaptureApi.Webcam_OpenSettingsDialog();
                 }
             }
             SelectMe(!IsMultiSelectKeyDown);

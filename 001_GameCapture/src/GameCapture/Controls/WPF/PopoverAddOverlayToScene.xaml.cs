@@ -30,8 +30,8 @@ namespace GameCapture.Controls.WPF
       InitializeComponent();
 
       // This hooks Unloaded only if the pop-up instance exists when the control is created.
-      if( FirstTimePopUp.Instance != null )
-        Unloaded += FirstTimePopUp.Instance.PopUp_Unload;
+      if( Game.UserStatistics != null )
+        Unloaded += Game.UserStatistics.PopUp_Unload;
 
       labelScenesTitle.Content = Loc.GetString( "x" );
       labelWebcamTitle.Content = Loc.GetString( "x" );
@@ -68,13 +68,13 @@ namespace GameCapture.Controls.WPF
 
       #endregion
 
-      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "x" ), HistoryAccess.OverlayImages_AutoCompletePaths );
+      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "x" ), Game.Settings.OverlayImages_AutoCompletePaths );
 
-      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "x" ), HistoryAccess.BrowserOverlays_AutoCompleteUrls, false );
+      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "x" ), Game.Settings.BrowserOverlays_AutoCompleteUrls, false );
 
-      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "x" ), HistoryAccess.VideoOverlays_HistoryVideoOverlays );
+      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "x" ), Game.Settings.VideoOverlays_HistoryVideoOverlays );
 
-      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "x" ), HistoryAccess.TextOverlays_HistoryTextOverlays );
+      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "x" ), Game.Settings.TextOverlays_HistoryTextOverlays );
 
       #region Add templates when available
 
@@ -114,13 +114,13 @@ namespace GameCapture.Controls.WPF
       bool hideDivider = true;
       bool showNumNewScenes = false;
 
-      if( FirstTimePopUp.MainForm != null )
+      if( Game.UiManager.MainForm != null )
       {
         // The import row is shown only when scene import exists and has at least one scene.
         // Otherwise _importSceneAction stays null and clicking does nothing.
-        if( FirstTimePopUp.MainForm.SceneImport != null && FirstTimePopUp.MainForm.SceneImport.Scenes != null && FirstTimePopUp.MainForm.SceneImport.Scenes.Count > 0 )
+        if( Game.UiManager.MainForm.SceneImport != null && Game.UiManager.MainForm.SceneImport.Scenes != null && Game.UiManager.MainForm.SceneImport.Scenes.Count > 0 )
         {
-          int iNumNewScenes = FirstTimePopUp.MainForm.SceneImport.GetNumNewScenes_Dialog();
+          int iNumNewScenes = Game.UiManager.MainForm.SceneImport.GetNumNewScenes_Dialog();
 
           // The count badge appears only for a positive number of new scenes.
           if( iNumNewScenes > 0 )

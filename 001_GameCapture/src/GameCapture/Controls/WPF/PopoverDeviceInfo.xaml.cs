@@ -47,8 +47,8 @@ namespace GameCapture.Controls.WPF
             InitializeComponent();
 
             // Only hooked when the main form exists, so the popup can also be built without it.
-            if (MainForm.Instance != null)
-                Unloaded += MainForm.Instance.PopUp_Unload;
+            if (Game.UserStatistics != null)
+                Unloaded += Game.UserStatistics.PopUp_Unload;
         }
     }
 }

@@ -19,10 +19,10 @@ namespace GameCapture.Controls.WPF
             isLoading = true;
             this.InitializeComponent();
 
-            if (StatisticsService.instance != null)
+            if (Game.UserStatistics != null)
             {
-                StatisticsService.instance.LogPageFormLiveCommentarySettings();
-                this.Unloaded += StatisticsService.instance.PopUp_Unload;
+                Game.UserStatistics.LogPageFormLiveCommentarySettings();
+                this.Unloaded += Game.UserStatistics.PopUp_Unload;
             }
 
             this.labelThreshold.Content = Loc.GetString("LiveCommentaryThreshold");
@@ -33,15 +33,15 @@ namespace GameCapture.Controls.WPF
             this.labelMono.Content = Loc.GetString("LiveCommentaryMono");
             this.buttonReset.Content = Loc.GetString("generic.reset");
 
-            if(AppSettings.instance != null)
+            if(Game.Settings != null)
             {
-                this.sliderThreshold.Value = AppSettings.instance.AudioDubbing_DuckingThresholdDb;
-                this.sliderAttenuation.Value = AppSettings.instance.AudioDubbing_AttenuationDb;
-                this.sliderFadeIn.Value = AppSettings.instance.AudioDubbing_DuckingFadeInMsec / 50;
-                this.sliderFadeOut.Value = AppSettings.instance.AudioDubbing_DuckingFadeOutMsec / 50;
-                this.sliderDelay.Value = AppSettings.instance.AudioDubbing_AudioDelayOffsetMsec / 20;
+                this.sliderThreshold.Value = Game.Settings.AudioDubbing_DuckingThresholdDb;
+                this.sliderAttenuation.Value = Game.Settings.AudioDubbing_AttenuationDb;
+                this.sliderFadeIn.Value = Game.Settings.AudioDubbing_DuckingFadeInMsec / 50;
+                this.sliderFadeOut.Value = Game.Settings.AudioDubbing_DuckingFadeOutMsec / 50;
+                this.sliderDelay.Value = Game.Settings.AudioDubbing_AudioDelayOffsetMsec / 20;
                 
-                this.checkBoxApplyMono.IsChecked = AppSettings.instance.AudioDubbing_ApplyMonoMix;
+                this.checkBoxApplyMono.IsChecked = Game.Settings.AudioDubbing_ApplyMonoMix;
                 
                 UpdateControlText();
             }
@@ -86,26 +86,26 @@ namespace GameCapture.Controls.WPF
 
             UpdateControlText();
 
-            if(AppSettings.instance != null)
+            if(Game.Settings != null)
             {
-                AppSettings.instance.AudioDubbing_DuckingThresholdDb = (int)sliderThreshold.Value;
-                AppSettings.instance.AudioDubbing_AttenuationDb = (int)sliderAttenuation.Value;
-                AppSettings.instance.AudioDubbing_DuckingFadeInMsec = (int)sliderFadeIn.Value * 50;
-                AppSettings.instance.AudioDubbing_DuckingFadeOutMsec = (int)sliderFadeOut.Value * 50;
-                AppSettings.instance.AudioDubbing_AudioDelayOffsetMsec = (int)sliderDelay.Value * 20;
+                Game.Settings.AudioDubbing_DuckingThresholdDb = (int)sliderThreshold.Value;
+                Game.Settings.AudioDubbing_AttenuationDb = (int)sliderAttenuation.Value;
+                Game.Settings.AudioDubbing_DuckingFadeInMsec = (int)sliderFadeIn.Value * 50;
+                Game.Settings.AudioDubbing_DuckingFadeOutMsec = (int)sliderFadeOut.Value * 50;
+                Game.Settings.AudioDubbing_AudioDelayOffsetMsec = (int)sliderDelay.Value * 20;
             }
 
-            if (GameCaptureSession.instance.SidebarCapture == null)
-            {
-                return;
-            }
-
-            if (!GameCaptureSession.instance.sessionState.HasState(StateCapture.Dubbing))
+            if (Game.UiManager.SidebarCapture == null)
             {
                 return;
             }
 
-            GameCaptureSession.instance.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
+            if (!Game.CaptureStateManager.HasState(StateCapture.Dubbing))
+            {
+                return;
+            }
+
+            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
         }
 
         private void checkBoxApplyMono_Checked(object sender, RoutedEventArgs e)
@@ -114,20 +114,20 @@ namespace GameCapture.Controls.WPF
 
             UpdateControlText();
 
-            if(AppSettings.instance != null)
-                AppSettings.instance.AudioDubbing_ApplyMonoMix = checkBoxApplyMono.IsChecked.Value;
+            if(Game.Settings != null)
+                Game.Settings.AudioDubbing_ApplyMonoMix = checkBoxApplyMono.IsChecked.Value;
 
-            if (GameCaptureSession.instance.SidebarCapture == null)
+            if (Game.UiManager.SidebarCapture == null)
             {
                 return;
             }
 
-            if (!GameCaptureSession.instance.sessionState.HasState(StateCapture.Dubbing))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Dubbing))
             {
                 return;
             }
 
-            GameCaptureSession.instance.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
+            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
         }
 
         private void labelMono_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)

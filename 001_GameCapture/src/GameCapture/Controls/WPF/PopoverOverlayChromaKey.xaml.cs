@@ -69,8 +69,8 @@ namespace GameCapture.Controls.WPF
             InitializeComponent();
             // With no overlay window instance, no unload handler is attached and only OnClosing
             // runs on unload.
-            if ( (PopoverOverlayWindow.Instance) != null)
-                Unloaded += new RoutedEventHandler(PopoverOverlayWindow.Instance.PopUp_Unload);
+            if ( (Game.UserStatistics) != null)
+                Unloaded += new RoutedEventHandler(Game.UserStatistics.PopUp_Unload);
 
             buttonChromaKeyLabel.Content = Loc.GetString(103293);
             labelChromaKey.Content = Loc.GetString(103296);

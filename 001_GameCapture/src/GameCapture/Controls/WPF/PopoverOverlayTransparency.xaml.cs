@@ -19,8 +19,8 @@ namespace GameCapture.Controls.WPF
             InitializeComponent();
             // Only this constructor registers the overlay window's unload handler; the opacity
             // constructor does not.
-            if ( (PopoverOverlayWindow.Instance) != null)
-                Unloaded += new RoutedEventHandler(PopoverOverlayWindow.Instance.PopUp_Unload);
+            if ( (Game.UserStatistics) != null)
+                Unloaded += new RoutedEventHandler(Game.UserStatistics.PopUp_Unload);
         }
 
         public PopoverOverlayTransparency(double initialOpacity)

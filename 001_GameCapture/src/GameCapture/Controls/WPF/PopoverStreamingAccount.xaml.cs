@@ -37,8 +37,8 @@ namespace GameCapture.Controls.WPF
             if (Loc.IsRightToLeftText)
                 FlowDirection = System.Windows.FlowDirection.RightToLeft;
             InitializeComponent();
-            if ((PopoverOverlayWindow.Instance)!=null)
-                Unloaded += new RoutedEventHandler(PopoverOverlayWindow.Instance.PopUp_Unload);
+            if ((Game.UserStatistics)!=null)
+                Unloaded += new RoutedEventHandler(Game.UserStatistics.PopUp_Unload);
             // Setup tooltips
             imageTwitch.ToolTip = GameCaptureSidebarCapture.SERVICE_NAME_TWITCH_TV;
             imageYouTube.ToolTip = GameCaptureSidebarCapture.SERVICE_NAME_YOUTUBE;
@@ -66,7 +66,7 @@ namespace GameCapture.Controls.WPF
             else
             {
                 string sRTMPConfigFolder, sRTMPConfigFile;
-                PlugInBase.GetSettingsPath(out sRTMPConfigFolder, out sRTMPConfigFile);
+                Game.Settings.GetSettingsPath(out sRTMPConfigFolder, out sRTMPConfigFile);
                 // GetDirectoryName drops the last path segment, so the file is looked up one level
                 // above the settings folder.
                 string sAltRTMPPath = Path.Combine(Path.GetDirectoryName(sRTMPConfigFolder), GameCaptureGlobals.STREAMING_LOGO_RTMP_FILENAME);

@@ -166,10 +166,10 @@ namespace GameCapture.Controls.WPF
 
             // Only when a statistics logger exists is the page view logged and its unload hook
             // attached.
-            if (GameCaptureStatistics.Logger != null)
+            if (Game.UserStatistics != null)
             {
-                GameCaptureStatistics.Logger.LogPageFormLiveStreamingSettings();
-                this.Unloaded += GameCaptureStatistics.Logger.PopUp_Unload;
+                Game.UserStatistics.LogPageFormLiveStreamingSettings();
+                this.Unloaded += Game.UserStatistics.PopUp_Unload;
             }
 
             labelServer.Content = Loc.GetString("ID_STREAMING_SETTINGS_LABEL_SERVER");

@@ -181,8 +181,8 @@ namespace GameCapture.Controls.WPF {
 			SignatureCheck loSig = new SignatureCheck();
 			InitializeComponent();
 
-			if(Globals.MainWindow != null)
-				Unloaded += Globals.MainWindow.PopUp_Unload;
+			if(Game.UserStatistics != null)
+				Unloaded += Game.UserStatistics.PopUp_Unload;
 
 			labelTitle.Content = Loc.GetString("LanguageCustomization_PopoverTags_TitleText");
 			labelGame.Content = Loc.GetString("LanguageCustomization_PopoverTags_GameText");
@@ -207,13 +207,13 @@ namespace GameCapture.Controls.WPF {
 		private void UserControl_Loaded(object sender, RoutedEventArgs e) {
 			// Reassigned on every Loaded, so the popover picks up completion lists gathered since
 			// it was last shown.
-			textBoxTitle.ItemsSource = GameCaptureForm.SidebarTags.AutoCompletionStrings_Title;
-            textBoxGame.ItemsSource = GameCaptureForm.SidebarTags.AutoCompletionStrings_Game;
-			textBoxConfiguration.ItemsSource = GameCaptureForm.SidebarTags.AutoCompletionStrings_Configuration;
-			textBoxLevel.ItemsSource = GameCaptureForm.SidebarTags.AutoCompletionStrings_Level;
+			textBoxTitle.ItemsSource = Game.Settings.AutoCompletionStrings_Title;
+            textBoxGame.ItemsSource = Game.Settings.AutoCompletionStrings_Game;
+			textBoxConfiguration.ItemsSource = Game.Settings.AutoCompletionStrings_Configuration;
+			textBoxLevel.ItemsSource = Game.Settings.AutoCompletionStrings_Level;
 
             // Listen to Thumbnail Image storage
-            GameCaptureForm.VideoGameLibrary.FilePlayer.OnApi_PlayerStoreImageToFile += ThumbnailStored;
+            Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += ThumbnailStored;
 		}
 
 		/// <summary>
@@ -223,7 +223,7 @@ namespace GameCapture.Controls.WPF {
 		/// <param name="e"></param>
 		private void UserControl_Unloaded(object sender, RoutedEventArgs e) {
             // Stop listening to Thumbnail Image storage
-            GameCaptureForm.VideoGameLibrary.FilePlayer.OnApi_PlayerStoreImageToFile -= ThumbnailStored;
+            Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= ThumbnailStored;
         }
 
 		/// <summary>
@@ -266,10 +266,10 @@ namespace GameCapture.Controls.WPF {
 		private void buttonSetThumbNail_Click(object sender, RoutedEventArgs e) {
 			// Passes ThumbnailPath as the target so the snapshot overwrites the current thumbnail
 			// file, which ThumbnailStored then reloads.
-			if(GameCaptureForm.MainForm != null)
-				GameCaptureForm.MainForm.SaveSnapshotToFile(string.Empty, ThumbnailPath, 100, true, true, true, true);
-			if(Globals.MainWindow != null)
-				Globals.MainWindow.LogRecordingPropertyChanged("Set new Thumbnail");
+			if(Game.UiManager.MainForm != null)
+				Game.UiManager.MainForm.SaveSnapshotToFile(string.Empty, ThumbnailPath, 100, true, true, true, true);
+			if(Game.UserStatistics != null)
+				Game.UserStatistics.LogRecordingPropertyChanged("Set new Thumbnail");
 		}
 
         /// <summary>
@@ -293,7 +293,7 @@ namespace GameCapture.Controls.WPF {
 
             ThumbnailPath = lsTemp;
             // Keeps the sidebar thumbnail in step with the one reloaded here.
-            GameCaptureForm.SidebarEdit.UpdateThumbnail();
+            Game.UiManager.SidebarEdit.UpdateThumbnail();
         }
 
 		#endregion

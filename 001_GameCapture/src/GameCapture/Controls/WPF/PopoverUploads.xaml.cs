@@ -25,8 +25,8 @@ namespace GameCapture.Controls.WPF {
 			SignatureCheck loSig = new SignatureCheck();
 			InitializeComponent();
 
-			if(Globals.MainWindow != null)
-				Unloaded += Globals.MainWindow.PopUp_Unload;
+			if(Game.UserStatistics != null)
+				Unloaded += Game.UserStatistics.PopUp_Unload;
 
 			labelTitle.Content = Loc.GetString("UploadStatus_Title");
 			buttonClear.Content = Loc.GetString("Cleanup_Clear");

@@ -49,8 +49,8 @@ namespace GameCapture.Controls.WPF
 
             helpLink_ = helpLink;
             InitializeComponent();
-            if ((PopoverOverlayWindow.Instance)!=null) 
-                Unloaded += new RoutedEventHandler(PopoverOverlayWindow.Instance.PopUp_Unload);
+            if ((Game.UserStatistics)!=null) 
+                Unloaded += new RoutedEventHandler(Game.UserStatistics.PopUp_Unload);
             // Title and Text are not set here; the caller fills them through the properties.
             buttonMoreInfo.Content = Loc.GetString(105642);
         }
@@ -63,7 +63,7 @@ namespace GameCapture.Controls.WPF
         {
             // The language code is read at click time, so it follows the current localization
             // setting.
-            PopoverOverlayWindow.OpenHelpUrl(helpLink_, Loc.GetLanguageCode());
+            GameCaptureGlobals.OpenHelpUrl(helpLink_, Loc.GetLanguageCode());
         }
         #endregion
     }

@@ -98,7 +98,7 @@ namespace GameCapture.Controls.WPF
             }
             catch (Exception ex)
             {
-                AppLog.Tracer.TraceLine(System.Diagnostics.TraceLevel.Error, "Popover could not be shown: " + ex.Message);
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "Popover could not be shown: " + ex.Message);
             }
         }
 
@@ -126,7 +126,7 @@ namespace GameCapture.Controls.WPF
             }
             catch (Exception ex)
             {
-                AppLog.Tracer.TraceLine(System.Diagnostics.TraceLevel.Error, "Popover could not be shown: " + ex.Message);
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "Popover could not be shown: " + ex.Message);
             }
         }
 

@@ -113,7 +113,7 @@ namespace GameCapture.Controls.WPF
             {
                 // Reached only when the progress manager itself is null; a null selected manager
                 // silently leaves the fields as they were.
-                g.TraceLine(TraceLevel.Warning, "Warning: UploadManager null when attempting to update ClipUploadList item.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "Warning: UploadManager null when attempting to update ClipUploadList item.");
             }
         }
 
