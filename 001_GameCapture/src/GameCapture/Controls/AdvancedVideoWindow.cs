@@ -947,6 +947,8 @@ namespace GameCapture.Controls
                         title = String.Format(Loc.GetString("IDR_GC_DOLBY_NOT_SUPPORTED_INPUT_FORMAT"), m_inputFormatString);
                         description = Loc.GetString("IDR_GC_DOLBY_NOT_SUPPORTED_PROBLEM");
                         showDeviceImage = true;
+                        // The audio passthrough is chosen in the global settings.
+                        showGlobalSettings = true;
                         break;
 
                     case VideoWindowMode.EmptyLibrary:

@@ -186,11 +186,9 @@ namespace GameCapture.Controls
                 }
             }
 
-            // Capture, device settings and global settings all read the same localized key, so
-            // they show the same caption.
             buttonCapture.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("PreviewStartCaptureTextThirdP");// "Start Capture";
-            buttonDeviceSettings.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("PreviewStartCaptureTextThirdP");
-            buttonGlobalSettings.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("PreviewStartCaptureTextThirdP");
+            buttonDeviceSettings.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("Device Picture Settings");
+            buttonGlobalSettings.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("uiSystemSettings");
             buttonResumePreview.ButtonText = Obvoto.BaseClasses.Localization.Loc.GetString("PreviewStartCaptureReenablePreview");// "RESUME PREVIEW";
         }
 

@@ -167,7 +167,7 @@ namespace GameCapture.Controls {
             if (_showBottomBarDelegate == null)
                 return;
 
-            BeginInvoke(_showBottomBarDelegate, _showEditor ? BottomBar.LiveRecordBar_Export : BottomBar.LiveRecordBar_RecordButtons, false);
+            BeginInvoke(_showBottomBarDelegate, _showEditor ? BottomBar.Editor : BottomBar.ControlBar, false);
         }
 
         void SetOpacity(double opacity) {

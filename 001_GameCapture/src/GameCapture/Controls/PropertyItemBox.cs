@@ -118,7 +118,6 @@ namespace GameCapture.Controls
             }
         }
 
-        public delegate void ShareProviderClicked(VideoCapture_ShareItem shareItem);
         public ShareProviderClicked shareProviderClicked = null;
 
         private bool contextMenuEnabled = true;

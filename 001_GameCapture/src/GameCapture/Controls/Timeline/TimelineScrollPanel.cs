@@ -739,10 +739,10 @@ namespace GameCapture.Controls.Timeline
                                 ulong duration = DurationMs;
                                 // This spreads requests over the whole duration at the spacing of
                                 // one thumbnail width when the entire duration fits the unoffset
-                                // width. If the duration is below about half a ms per thumbnail,
-                                // the spacing rounds to 0 and the loop would not advance.
+                                // width. A spacing that rounds to 0 is raised to 1 ms so the loop
+                                // always advances.
                                 double thumbnailScaleFactor = (double)duration / (double)WidthWithoutOffset;
-                                ulong thumbnailDistanceMs = (ulong)(thumbnailScaleFactor * thumbnailsWidth + 0.5);
+                                ulong thumbnailDistanceMs = Math.Max(1UL, (ulong)(thumbnailScaleFactor * thumbnailsWidth + 0.5));
 
                                 int numberOfRequestes = 0;
 

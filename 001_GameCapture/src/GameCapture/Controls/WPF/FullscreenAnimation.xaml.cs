@@ -150,7 +150,7 @@ namespace GameCapture.Controls.WPF
         private DoubleAnimation AddAnimation(ref Storyboard storyboard, DependencyObject obj, DependencyProperty property, double from, double to, int durationMs, int? framerate = null)
         {
             DoubleAnimation animation = new DoubleAnimation(from, to, new Duration(TimeSpan.FromMilliseconds(durationMs)));
-            Timeline.SetDesiredFrameRate(animation, framerate);
+            System.Windows.Media.Animation.Timeline.SetDesiredFrameRate(animation, framerate);
 
             Storyboard.SetTarget(animation, obj);
             Storyboard.SetTargetProperty(animation, new PropertyPath(property));

@@ -420,7 +420,7 @@ namespace GameCapture.Controls.WPF
 
                 if (o != null) {
                     Obvoto.VideoCapture.VideoOverlayType mType = GetOverlay(overlayId).GetOverlaySourceVideoType();
-                    if( mType == VideoOverlayType.AdvancedTextOverlay || mType == VideoOverlayType.TextOverlay) {
+                    if( mType == VideoOverlayType.VideoOverlayType_BrowserTextStatic || mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                         buttonSettings.Visibility = Visibility.Visible;
                         buttonChromaKey.Visibility = Visibility.Collapsed;
                     }
@@ -526,7 +526,7 @@ namespace GameCapture.Controls.WPF
             }
             overlay = GetOverlay(OverlayId);
 
-            if (dragAndDropLocation != null) {
+            if (dragAndDropLocation != null && overlay != null) {
                 overlay.mCenter = dragAndDropLocation;
                 dragAndDropLocation = null;
             }
@@ -1041,7 +1041,7 @@ namespace GameCapture.Controls.WPF
             if (Game.VideoCaptureApi != null) {
 
                 Obvoto.VideoCapture.VideoOverlayType mType = overlay.GetOverlaySourceVideoType();
-                if (mType == VideoOverlayType.AdvancedTextOverlay || mType == VideoOverlayType.TextOverlay) {
+                if (mType == VideoOverlayType.VideoOverlayType_BrowserTextStatic || mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                     COverlayCustomWebpageData mData = overlay.GetCustomSource();
 
                     GameCaptureFormAddTextOverlay gcfafo = new GameCaptureFormAddTextOverlay();
@@ -1053,7 +1053,7 @@ namespace GameCapture.Controls.WPF
                     String path = "";
 
                     bool useFileInput = false;
-                    if (mType == VideoOverlayType.TextOverlay) {
+                    if (mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                         path = mData.GetPath();
                         useFileInput = true;
                     }
@@ -1802,8 +1802,8 @@ namespace GameCapture.Controls.WPF
 
                     Obvoto.VideoCapture.VideoOverlayType mType = overlay.GetOverlaySourceVideoType();
 
-                    if (VideoOverlayType.TextOverlay == mType ||
-                        VideoOverlayType.Webpage == mType) {
+                    if (VideoOverlayType.VideoOverlayType_BrowserTextDynamic == mType ||
+                        VideoOverlayType.VideoOverlayType_Browser == mType) {
                         warningTimer = new System.Threading.Timer(new TimerCallback(WarningTimer), null, 0, 1000);
                     }
                 }
@@ -1868,7 +1868,7 @@ namespace GameCapture.Controls.WPF
             COverlay currentOverlay = GetOverlay(OverlayId);
             if (currentOverlay != null) {
                 VideoOverlayType mType = currentOverlay.GetOverlaySourceVideoType();
-                if (VideoOverlayType.TextOverlay == mType || VideoOverlayType.Webpage == mType) {
+                if (VideoOverlayType.VideoOverlayType_BrowserTextDynamic == mType || VideoOverlayType.VideoOverlayType_Browser == mType) {
                     COverlayCustomWebpageData data = currentOverlay.GetCustomSource();
                     if (data != null) {
                         string path = data.GetPath();

@@ -33,13 +33,13 @@ namespace GameCapture.Controls.WPF
       if( Game.UserStatistics != null )
         Unloaded += Game.UserStatistics.PopUp_Unload;
 
-      labelScenesTitle.Content = Loc.GetString( "x" );
-      labelWebcamTitle.Content = Loc.GetString( "x" );
-      labelImageTitle.Content = Loc.GetString( "x" );
-      labelVideoOverlaysTitle.Content = Loc.GetString( "x" );
-      labelTextOverlaysTitle.Content = Loc.GetString( "x" );
-      labelBrowserTitle.Content = Loc.GetString( "x" );
-      labelCustomTitle.Content = Loc.GetString( "x" );
+      labelScenesTitle.Content = Loc.GetString( "ADD_OVERLAY_SCENES_TITLE" );
+      labelWebcamTitle.Content = Loc.GetString( "ADD_OVERLAY_WEBCAM_TITLE" );
+      labelImageTitle.Content = Loc.GetString( "ADD_OVERLAY_IMAGE_TITLE" );
+      labelVideoOverlaysTitle.Content = Loc.GetString( "ADD_OVERLAY_VIDEO_TITLE" );
+      labelTextOverlaysTitle.Content = Loc.GetString( "ADD_OVERLAY_TEXT_TITLE" );
+      labelBrowserTitle.Content = Loc.GetString( "ADD_OVERLAY_BROWSER_TITLE" );
+      labelCustomTitle.Content = Loc.GetString( "ADD_OVERLAY_CUSTOM_TITLE" );
 
       #region Add scenes
 
@@ -60,7 +60,7 @@ namespace GameCapture.Controls.WPF
           }
         }
 
-        labelNoWebcam.Content = Loc.GetString( "x" );
+        labelNoWebcam.Content = Loc.GetString( "ADD_OVERLAY_NO_WEBCAM" );
         // The "no webcam" label is shown only when the list ended up empty. When webcams is null,
         // none of this block runs.
         labelNoWebcam.Visibility = listViewWebcam.HasItems ? Visibility.Collapsed : Visibility.Visible;
@@ -68,13 +68,13 @@ namespace GameCapture.Controls.WPF
 
       #endregion
 
-      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "x" ), Game.Settings.OverlayImages_AutoCompletePaths );
+      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "ADD_OVERLAY_ADD_IMAGE" ), Game.Settings.OverlayImages_AutoCompletePaths );
 
-      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "x" ), Game.Settings.BrowserOverlays_AutoCompleteUrls, false );
+      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "ADD_OVERLAY_ADD_BROWSER" ), Game.Settings.BrowserOverlays_AutoCompleteUrls, false );
 
-      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "x" ), Game.Settings.VideoOverlays_HistoryVideoOverlays );
+      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "ADD_OVERLAY_ADD_VIDEO" ), Game.Settings.VideoOverlays_HistoryVideoOverlays );
 
-      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "x" ), Game.Settings.TextOverlays_HistoryTextOverlays );
+      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "ADD_OVERLAY_ADD_TEXT" ), Game.Settings.TextOverlays_HistoryTextOverlays );
 
       #region Add templates when available
 
@@ -129,7 +129,7 @@ namespace GameCapture.Controls.WPF
             showNumNewScenes = true;
           }
 
-          labelImportScene.Content = Loc.GetString( "x" );
+          labelImportScene.Content = Loc.GetString( "ADD_OVERLAY_IMPORT_SCENE" );
 
           _importSceneAction = importSceneAction;
           hideDivider = false;
@@ -187,7 +187,7 @@ namespace GameCapture.Controls.WPF
 
           // Names longer than 40 characters are cut to their first 40, with the suffix appended.
           if( itemName.Length > 40 )
-            itemName = itemName.Substring( 0, 40 ) + "x";
+            itemName = itemName.Substring( 0, 40 ) + "...";
         }
 
         if( !string.IsNullOrWhiteSpace( item ) )

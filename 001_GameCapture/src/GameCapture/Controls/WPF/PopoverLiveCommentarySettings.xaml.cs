@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Obvoto.BaseClasses.Localization;
 using GameCapture.Settings;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 
 namespace GameCapture.Controls.WPF
 {
@@ -105,7 +105,7 @@ namespace GameCapture.Controls.WPF
                 return;
             }
 
-            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
+            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VOICE_OVER, false);
         }
 
         private void checkBoxApplyMono_Checked(object sender, RoutedEventArgs e)
@@ -127,7 +127,7 @@ namespace GameCapture.Controls.WPF
                 return;
             }
 
-            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_MIC, false);
+            Game.UiManager.SidebarCapture.UpdateMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VOICE_OVER, false);
         }
 
         private void labelMono_MouseUp(object sender, System.Windows.Input.MouseButtonEventArgs e)

@@ -713,10 +713,6 @@ namespace GameCapture.Controls.WPF
                 SelectedProtocol = item.protocol;
         }
 
-        /// <summary>
-        /// The XAML does not wire this handler, so ArchiveLiveStream does not follow the check box
-        /// as shown.
-        /// </summary>
         private void checkBoxArchiveLiveStream_Checked(object sender, System.Windows.RoutedEventArgs e)
         {
             if (isLoading)

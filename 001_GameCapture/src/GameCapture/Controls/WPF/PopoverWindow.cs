@@ -376,7 +376,7 @@ namespace GameCapture.Controls.WPF
             DoubleAnimation animation;
             animation = new DoubleAnimation(from, to, new Duration(TimeSpan.FromMilliseconds(durationMs)));
             animation.BeginTime = TimeSpan.FromMilliseconds(beginTime);
-            Timeline.SetDesiredFrameRate(animation, framerate);
+            System.Windows.Media.Animation.Timeline.SetDesiredFrameRate(animation, framerate);
             Storyboard.SetTarget(animation, obj);
             if (propertyAsString.Length > 0)
                 Storyboard.SetTargetProperty(animation, new PropertyPath(propertyAsString));
