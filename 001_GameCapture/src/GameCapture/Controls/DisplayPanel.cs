@@ -26,8 +26,8 @@ namespace GameCapture.Controls
         /// <summary>
         /// Both lines start at 12 pixels. Line 1 may be drawn smaller when it does not fit.
         /// </summary>
-        Font fontLine1 = new Font(Resources.Font.OSDFont, 12, FontStyle.Regular, GraphicsUnit.Pixel);
-        Font fontLine2 = new Font(Resources.Font.OSDFont, 12, FontStyle.Regular, GraphicsUnit.Pixel);
+        Font fontLine1 = new Font(Game.DigitalFontFamily, 12, FontStyle.Regular, GraphicsUnit.Pixel);
+        Font fontLine2 = new Font(Game.DigitalFontFamily, 12, FontStyle.Regular, GraphicsUnit.Pixel);
         /// <summary>
         /// This is recomputed from the images whenever one of them changes. It is not applied to
         /// the control's size.

@@ -698,7 +698,7 @@ namespace GameCapture.Controls.Timeline
         /// Resets the control to its empty state. It is also used by OnPlayerOpened to clear the
         /// previous file.
         /// </summary>
-        void OnPlayerClosed(bool success)
+        public void OnPlayerClosed(bool success)
         {
             if (!isPlayerOpened) return;
 
