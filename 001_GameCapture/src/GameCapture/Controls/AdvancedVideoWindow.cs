@@ -431,7 +431,7 @@ namespace GameCapture.Controls
 
         private void preview_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            if (Game.UiManager.MainForm != null)
+            if (Game.UiManager?.MainForm != null)
             {
                 Game.UiManager.MainForm.ToggleMaximize();
             }
@@ -452,7 +452,7 @@ namespace GameCapture.Controls
                 // When resizing the window gets redrawed again and the issue is fixed.
                 // We create a redraw problem (increase windows height by 1px) and fix it directly again.
                 // This can negatively impact performance so we only do it once!
-                if (Game.UiManager.MainForm != null)
+                if (Game.UiManager?.MainForm != null)
                 {
                     if (Game.UiManager.VideoWindowEdit == this)
                     {
@@ -483,7 +483,7 @@ namespace GameCapture.Controls
 
         private void infoPanel_CaptureClicked(object sender, EventArgs e)
         {
-            if (Game.UiManager.MainForm != null)
+            if (Game.UiManager?.MainForm != null)
             {
                 Game.UiManager.MainForm.SetActiveTabButton(GameCapturePage.Capture, true);
 
@@ -494,7 +494,7 @@ namespace GameCapture.Controls
 
         private void infoPanel_DeviceSettingsClicked(object sender, EventArgs e)
         {
-            if (Game.UiManager.SidebarCapture != null)
+            if (Game.UiManager?.SidebarCapture != null)
             {
                 // Only Control alone requests the reset. Control combined with another modifier
                 // does not.
@@ -506,7 +506,7 @@ namespace GameCapture.Controls
 
         private void infoPanel_GlobalSettingsClicked(object sender, EventArgs e)
         {
-            if (Game.UiManager.MainForm != null)
+            if (Game.UiManager?.MainForm != null)
             {
                 Game.UiManager.MainForm.OpenGlobalSettings();
             }
@@ -515,7 +515,7 @@ namespace GameCapture.Controls
 
         private void infoPanel_ResumePreviewClicked(object sender, EventArgs e)
         {
-            if (Game.UiManager.ControlBar != null)
+            if (Game.UiManager?.ControlBar != null)
             {
                 Game.UiManager.ControlBar.DisablePreview(false, false);
             }

@@ -55,7 +55,7 @@ namespace GameCapture.Controls
         /// </summary>
         private void wpfUserControl_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {   
-            if (Game.UiManager.MainForm != null)
+            if (Game.UiManager?.MainForm != null)
             {
                 Game.UiManager.MainForm.ToggleMaximize();
             }       
@@ -74,7 +74,7 @@ namespace GameCapture.Controls
         
             try
             {   
-                if (Game.UiManager.MainForm != null)
+                if (Game.UiManager?.MainForm != null)
                 {
                     Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Position the window for fullscreen animation.");
                     

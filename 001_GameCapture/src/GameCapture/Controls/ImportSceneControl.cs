@@ -93,7 +93,7 @@ namespace GameCapture.Controls
 				Size = new Size(Parent.Width, Height);
 			}
 
-			if ((Game.UiManager.MainForm != null) && (Game.UiManager.MainForm.SceneImport != null))
+			if ((Game.UiManager?.MainForm != null) && (Game.UiManager.MainForm.SceneImport != null))
 			{
 				Game.UiManager.MainForm.SceneImport.GetThumbnailAsync(scene, delegate(Image image)
 				{

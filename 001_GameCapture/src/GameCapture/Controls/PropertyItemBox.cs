@@ -291,7 +291,7 @@ namespace GameCapture.Controls
         private void PropertyItemBox_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (Game.UiManager.MainForm == null) return;
+            if (Game.UiManager?.MainForm == null) return;
             if (Game.UiManager.MainForm.SidebarEdit == null) return;
             if (Game.VideoCaptureApi == null) return;
             if (!item.HasValue) return;

@@ -873,7 +873,7 @@ namespace GameCapture.Controls.Timeline
 
         private bool ExportSeparateTrack(VideoCapture_ShareProvider trackType)
         {
-            if (Game.UiManager.SidebarEdit == null) return false;
+            if (Game.UiManager?.SidebarEdit == null) return false;
 
             bool usePerfThrottleForTranscoding = Game.Settings.Edit_UsePerformanceThrottlingForManualExports;
             // Throttling when not transcoding is only on if throttling for transcoding is also on.
@@ -2639,7 +2639,7 @@ namespace GameCapture.Controls.Timeline
 
         private void ContextMenu_Snapshot_Click(object sender, EventArgs e)
         {
-            if (Game.UiManager.MainForm == null) return;
+            if (Game.UiManager?.MainForm == null) return;
 
             Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
         }
@@ -2741,7 +2741,7 @@ namespace GameCapture.Controls.Timeline
 
             Game.VideoCaptureApi.Player_SetClipList(ref clipList);
 
-            if (Game.UiManager.SidebarEdit != null)
+            if (Game.UiManager?.SidebarEdit != null)
             {
                 Game.UiManager.SidebarEdit.UpdateDuration(DurationMs);
             }

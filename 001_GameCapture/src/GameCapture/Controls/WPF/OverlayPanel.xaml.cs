@@ -262,7 +262,7 @@ namespace GameCapture.Controls.WPF
             if (Game.UiManager == null)
                 return;
 
-            if (Game.UiManager.MainForm == null)
+            if (Game.UiManager?.MainForm == null)
                 return;
 
             // Timer so the Z order adjustment takes effect wil the windows are actually created:

@@ -2,7 +2,6 @@ using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.VideoCapture;
 using GameCapture.GameCaptureUI;
-using GameCapture.GameCaptureUI.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.IO;
-using GameCapture.GameCaptureUI.AccessLayer;
 
 namespace GameCapture.Controls.WPF
 {
@@ -114,7 +112,7 @@ namespace GameCapture.Controls.WPF
       bool hideDivider = true;
       bool showNumNewScenes = false;
 
-      if( Game.UiManager.MainForm != null )
+      if( Game.UiManager?.MainForm != null )
       {
         // The import row is shown only when scene import exists and has at least one scene.
         // Otherwise _importSceneAction stays null and clicking does nothing.

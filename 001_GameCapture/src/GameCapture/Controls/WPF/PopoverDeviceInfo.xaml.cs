@@ -1,5 +1,4 @@
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.Menus;
 using Obvoto.BaseClasses.Signature;
 using System.Windows;
 using System.Windows.Controls;

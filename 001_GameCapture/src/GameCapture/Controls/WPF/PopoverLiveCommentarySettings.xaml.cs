@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Obvoto.BaseClasses.Localization;
-using GameCapture.Settings;
 using static Obvoto.VideoCapture.Api;
 
 namespace GameCapture.Controls.WPF
@@ -95,7 +94,7 @@ namespace GameCapture.Controls.WPF
                 Game.Settings.AudioDubbing_AudioDelayOffsetMsec = (int)sliderDelay.Value * 20;
             }
 
-            if (Game.UiManager.SidebarCapture == null)
+            if (Game.UiManager?.SidebarCapture == null)
             {
                 return;
             }
@@ -117,7 +116,7 @@ namespace GameCapture.Controls.WPF
             if(Game.Settings != null)
                 Game.Settings.AudioDubbing_ApplyMonoMix = checkBoxApplyMono.IsChecked.Value;
 
-            if (Game.UiManager.SidebarCapture == null)
+            if (Game.UiManager?.SidebarCapture == null)
             {
                 return;
             }

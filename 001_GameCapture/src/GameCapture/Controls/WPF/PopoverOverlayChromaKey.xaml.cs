@@ -5,10 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.StreamingServices;
-using Obvoto.BaseClasses.Misc;
 using GameCapture.Properties;
-using GameCapture.UI.WPF;
 
 
 //  Implementation of an overlay for chroma keying options.

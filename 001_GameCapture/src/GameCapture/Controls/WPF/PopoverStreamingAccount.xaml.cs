@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.StreamingServices;
-using Obvoto.BaseClasses.Misc;
 using GameCapture.GameCaptureUI;
 
 namespace GameCapture.Controls.WPF

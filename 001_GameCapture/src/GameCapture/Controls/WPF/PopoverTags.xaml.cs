@@ -1,13 +1,7 @@
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.Signature;
-using Obvoto.BaseClasses.Tools;
 using Obvoto.BaseClasses.UI;
-using Obvoto.Configuration;
-using Obvoto.GSR.App.Recording.Api;
-using Obvoto.GSR.App.Recording.Api.Entities;
-using Obvoto.GSR.App.Recording.Api.Enumerator;
-using GameCapture.Frame_Controls;
 using GameCapture.Properties;
 using System;
 using System.Collections.Generic;
@@ -266,7 +260,7 @@ namespace GameCapture.Controls.WPF {
 		private void buttonSetThumbNail_Click(object sender, RoutedEventArgs e) {
 			// Passes ThumbnailPath as the target so the snapshot overwrites the current thumbnail
 			// file, which ThumbnailStored then reloads.
-			if(Game.UiManager.MainForm != null)
+			if(Game.UiManager?.MainForm != null)
 				Game.UiManager.MainForm.SaveSnapshotToFile(string.Empty, ThumbnailPath, 100, true, true, true, true);
 			if(Game.UserStatistics != null)
 				Game.UserStatistics.LogRecordingPropertyChanged("Set new Thumbnail");

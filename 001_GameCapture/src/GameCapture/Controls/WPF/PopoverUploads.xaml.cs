@@ -1,12 +1,9 @@
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using Obvoto.BaseClasses;
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule.Api.Model;
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule.Api;
 using Obvoto.BaseClasses.Signature;
 using Obvoto.BaseClasses.Localization;
 
