@@ -1431,7 +1431,7 @@ namespace GameCapture.Controls
             this.m_statisticsOverlay.Location = new System.Drawing.Point(5, 5);
             this.m_statisticsOverlay.Margin = new System.Windows.Forms.Padding(0, 0, 0, 0);
             this.m_statisticsOverlay.MinimumSize = new System.Drawing.Size(200, 0);
-            this.m_statisticsOverlay.Name = "m_recordingAndOnAirIndicator";
+            this.m_statisticsOverlay.Name = "m_statisticsOverlay";
             this.m_statisticsOverlay.Size = new System.Drawing.Size(200, 39);
             this.m_statisticsOverlay.TabIndex = 0;
             this.m_statisticsOverlay.Visible = false;

@@ -83,7 +83,7 @@ namespace GameCapture.Controls
 
         public void StartBrowser(Uri url, bool disableTextEditing = false, uint fps = 30)
         {
-            StartBrowser(url.AbsolutePath, disableTextEditing, fps);
+            StartBrowser(url.AbsoluteUri, disableTextEditing, fps);
         }
 
         public void StartBrowser(String url, bool disableTextEditing = false, uint fps = 30)
@@ -247,7 +247,7 @@ namespace GameCapture.Controls
 
         public void Navigate(Uri url)
         {
-            Navigate(url.AbsolutePath);
+            Navigate(url.AbsoluteUri);
         }
 
         /// <summary>
@@ -573,7 +573,7 @@ namespace GameCapture.Controls
         /// </summary>
         protected override void WndProc(ref System.Windows.Forms.Message m)
         {
-            if (!disableTextEditing)
+            if (!disableTextEditing && Game.VideoCaptureApi != null)
             {
                 switch (m.Msg)
                 {

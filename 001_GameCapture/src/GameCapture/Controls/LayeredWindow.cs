@@ -84,10 +84,12 @@ namespace GameCapture.Controls
 			// This opens the window
 			Win32.ShowWindow(Handle, SW_SHOWNA);
 
-			// Each Show adds one more handler while Hide removes one, so repeated Show calls
-			// without Hide stack handlers.
+			// The handler is removed first, so repeated Show calls keep a single one.
 			if (parent != null)
+			{
+				parent.VisibleChanged -= new EventHandler(parent_VisibleChanged);
 				parent.VisibleChanged += new EventHandler(parent_VisibleChanged);
+			}
 		}
 
 		public virtual void Hide()

@@ -109,14 +109,14 @@ namespace GameCapture.Controls
 
 			if (Recording)
 			{
-				pos = GraphicsHelper.DrawImageHorizontal(e.Graphics, recordingIcon, pos, 10, recordingIcon.Width, 0, true, false, 1f);
+				pos = GraphicsHelper.DrawImageHorizontal(e.Graphics, recordingIcon, pos, y + 10, recordingIcon.Width, 0, true, false, 1f);
 				pos += 13;
 			}
 
 			if (!OnAir)
 				return;
 
-			pos = GraphicsHelper.DrawImageHorizontal(e.Graphics, onAirIcon, pos, 10, onAirIcon.Width, 0, true, false, 1f);
+			pos = GraphicsHelper.DrawImageHorizontal(e.Graphics, onAirIcon, pos, y + 10, onAirIcon.Width, 0, true, false, 1f);
 
 		}
 

@@ -2445,7 +2445,7 @@ namespace GameCapture.Controls.Timeline
 
             // When the mouse comes back from beyond an edge, the anchor is reset to the edge so
             // that the motion outside it does not count.
-            if ((playheadMousePosition.X > maxX) && ((clientPosition.X - playheadMousePosition.X) < 0)) playheadMousePosition.X = maxX - minX;
+            if ((playheadMousePosition.X > maxX) && ((clientPosition.X - playheadMousePosition.X) < 0)) playheadMousePosition.X = maxX;
             else if ((playheadMousePosition.X < minX) && ((clientPosition.X - playheadMousePosition.X) > 0)) playheadMousePosition.X = minX;
 
             if (movePlayHeadTimer.Enabled) movePlayHeadTimer.Enabled = false;

@@ -178,8 +178,8 @@ namespace GameCapture.Controls.WPF
 
         private void UpdateControlText()
         {
-            this.labelThresholdValue.Content = ((int)this.sliderThreshold.Value) + "%";
-            this.labelAttenuationValue.Content = ((int)this.sliderAttenuation.Value) + "%";
+            this.labelThresholdValue.Content = ((int)this.sliderThreshold.Value) + "dB";
+            this.labelAttenuationValue.Content = ((int)this.sliderAttenuation.Value) + "dB";
             this.labelFadeInValue.Content = ((int)this.sliderFadeIn.Value * 50) + "ms";
             this.labelFadeOutValue.Content = ((int)this.sliderFadeOut.Value * 50) + "ms";
             this.labelDelayValue.Content = ((int)this.sliderDelay.Value * 20) + "ms";

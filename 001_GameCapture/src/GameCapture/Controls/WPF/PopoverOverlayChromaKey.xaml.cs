@@ -193,7 +193,7 @@ namespace GameCapture.Controls.WPF
         {
             // signal changed value
             if(UpdateTolerance != null)
-                UpdateTolerance((sliderTolerance.Value/sliderTolerance.Maximum-sliderTolerance.Minimum));
+                UpdateTolerance((sliderTolerance.Value-sliderTolerance.Minimum)/(sliderTolerance.Maximum-sliderTolerance.Minimum));
         }
 
         /// <summary>
