@@ -53,7 +53,7 @@ namespace GameCapture.Controls {
 
         #region PUBLIC METHODS
         public void FadeOut(int fadeDurationMs) {
-            Log.Instance.TraceIn();
+            Log.Instance.TraceIn(Name, "FadeOut");
 
             try {
                 _fadeDurationMs = fadeDurationMs;
@@ -121,7 +121,7 @@ namespace GameCapture.Controls {
             catch (Exception ex) {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "FadeOut(): " + ex.Message);
             }
-            Log.Instance.TraceOut();
+            Log.Instance.TraceOut(Name, "FadeOut");
         }
         #endregion PUBLIC METHODS
 
