@@ -11,7 +11,6 @@ namespace GameCapture.Controls.WPF
     using System.Windows.Media.Imaging;
     using System.IO;
     using System.Windows.Media;
-    using Obvoto.BaseClasses.SystemServices;
     using Obvoto.BaseClasses.Signature;
     using System.Diagnostics;
     using System.Collections.Generic;
