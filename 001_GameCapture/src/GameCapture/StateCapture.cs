@@ -4,7 +4,7 @@ namespace GameCapture
     /// StateChanged Event, carries current state
     /// </summary>
     /// <param name="state"></param>
-    public delegate void StateChangedDelegate(int state);
+    public delegate void StateChangedDelegate(long state);
 
     /// <summary>
     /// StateManagter type
@@ -25,7 +25,7 @@ namespace GameCapture
     /// <summary>
     /// The capture state enum
     /// </summary>
-    public enum StateCapture
+    public enum StateCapture : long
     {
         /// <summary>
         /// Invalid state
@@ -166,6 +166,81 @@ namespace GameCapture
         /// Overlay EditMode
         /// </summary>
         OverlayEditMode = 0x08000000,
+
+        /// <summary>
+        /// Game preview is shown
+        /// </summary>
+        GamePreview = 0x0000000000008000,
+
+        /// <summary>
+        /// Device needs a firmware update
+        /// </summary>
+        DeviceFirmwareUpdateNeeded = 0x0000000010000000,
+
+        /// <summary>
+        /// Device is paging
+        /// </summary>
+        Paging = 0x0000000020000000,
+
+        /// <summary>
+        /// Boundary overlay enabled
+        /// </summary>
+        BoundaryOverlayEnabled = 0x0000000040000000,
+
+        /// <summary>
+        /// Freeze frame overlay shown
+        /// </summary>
+        FreezeframeOverlay = 0x0000000080000000,
+
+        /// <summary>
+        /// Recording too large for YouTube
+        /// </summary>
+        FileTooLargeForYouTube = 0x0000000100000000,
+
+        /// <summary>
+        /// CDV overlay shown
+        /// </summary>
+        CDVOverlay = 0x0000000200000000,
+
+        /// <summary>
+        /// CDV ready
+        /// </summary>
+        CDVReady = 0x0000000400000000,
+
+        /// <summary>
+        /// Logo TV overlay shown
+        /// </summary>
+        LogoTVOverlay = 0x0000000800000000,
+
+        /// <summary>
+        /// Freeze frame paused
+        /// </summary>
+        FreezeframePaused = 0x0000001000000000,
+
+        /// <summary>
+        /// Audio preview is running
+        /// </summary>
+        AudioPreviewRunning = 0x0000002000000000,
+
+        /// <summary>
+        /// Video preview is running
+        /// </summary>
+        VideoPreviewRunning = 0x0000004000000000,
+
+        /// <summary>
+        /// Timeshift paused
+        /// </summary>
+        TimeshiftPaused = 0x0000008000000000,
+
+        /// <summary>
+        /// Streaming in a critical state
+        /// </summary>
+        StreamingCritical = 0x0000010000000000,
+
+        /// <summary>
+        /// Video signal lost
+        /// </summary>
+        VideoSignalGone = 0x0000020000000000,
 
     };
 }

@@ -39,6 +39,11 @@ namespace GameCapture
         /// <summary>
         /// The active clip has opened in the editor and playback is active
         /// </summary>
-        ClipPlaying = 0x00000020
+        ClipPlaying = 0x00000020,
+
+        /// <summary>
+        /// The active clip is ready in the editor
+        /// </summary>
+        ClipReady = 0x00000040
     };
 }
