@@ -53,7 +53,7 @@ internal static class Game
 
     private static SettingsContainer settings = new SettingsContainer();
 
-    private static Appearance appearance = new Appearance();
+    private static GameCapture.Appearance appearance = new GameCapture.Appearance();
 
     private static bool supportsDX11;
     private static GameCaptureFormMain mainForm;
@@ -102,7 +102,7 @@ internal static class Game
         }
     }
 
-    public static Appearance Appearance
+    public static GameCapture.Appearance Appearance
     {
         get
         {
@@ -215,7 +215,9 @@ internal static class Game
         bool isCreateRegistryEntries = Common.CommandLineIncludes(commandLine, GameCaptureGlobals.COMMAND_LINE_ARG_SETUP_CREATE_REGISTRY_ENTRIES);
         bool isShowSoundCaptureControlPanel = Common.CommandLineIncludes(commandLine, GameCaptureGlobals.COMMAND_LINE_ARG_SOUND_CAPTURE_SHOW_CONTROL_PANEL);
         bool isResetMessageBoxes = Common.CommandLineIncludes(commandLine, GameCaptureGlobals.COMMAND_LINE_ARG_RESET_MESSAGE_BOXES);
-        bool isSetupUninstall = Common.CommandLineIncludes(commandLine, GameCaptureGlobals.COMMAND_LINE_ARG_SILENT_RELEASE);
+        // The uninstall switch is the start of the setup switch, so a setup run is never taken for
+        // an uninstall run.
+        bool isSetupUninstall = !isSilentInit && Common.CommandLineIncludes(commandLine, GameCaptureGlobals.COMMAND_LINE_ARG_SILENT_RELEASE);
         // Any of these switches marks a setup or helper run: no crash reporting, no dialogs about
         // system checks, and no main window shown.
         bool isSilent = isSilentInit | isCreateRegistryEntries | isShowSoundCaptureControlPanel | isResetMessageBoxes | isSetupUninstall;
@@ -1346,7 +1348,7 @@ internal static class Game
     {
         string deleteMessage = string.Format(Obvoto.BaseClasses.Localization.Loc.GetString("GameCapture_UninstallAppDataQuestion"), GameCaptureGlobals.PRODUCT_NAME_LONG);
         DialogResult dlgResult = AdvancedMessageBox.Show(GameCaptureGlobals.PRODUCT_NAME_LONG, Obvoto.BaseClasses.Localization.Loc.GetString("GameCapture_UninstallerHeadline"), deleteMessage, Obvoto.BaseClasses.Localization.Loc.GetString("Uninstall"), Obvoto.BaseClasses.Localization.Loc.GetString("Cancel"), MessageBoxIcon.Question, true);
-        if (!((dlgResult == DialogResult.Cancel) && fileFolderPathesForDeleteFound))
+        if (!((dlgResult == DialogResult.OK) && fileFolderPathesForDeleteFound))
             return;
         try
         {
@@ -1891,7 +1893,7 @@ internal static class Game
     /// </summary>
     public static void DumpException(Exception ex, bool reportException, bool isHandledException)
     {
-        const string PRODUCT_NAME_EGCW = GameCaptureGlobals.PRODUCT_NAME_LONG;
+        string PRODUCT_NAME_EGCW = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
         // The event log write happens first and outside the try, so it is recorded even if tracing
         // fails.

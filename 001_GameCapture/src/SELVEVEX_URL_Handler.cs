@@ -154,7 +154,7 @@ public class SELVEVEX_URL_Handler
 
     public static void AddProtocolToRegistry()
     {
-        var api = GameCaptureGlobals.cwb;
+        var api = Game.VideoCaptureApi;
 
         var classDesc = "URL:SELVEVEX Capture";
         var methodName = "AddProtocolToRegistry";

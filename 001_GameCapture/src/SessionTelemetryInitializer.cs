@@ -25,7 +25,7 @@ internal sealed class SessionTelemetryInitializer : ApplicationInsightsContextIn
             // Properties is a string dictionary, so Add throws if a key is already present.
             context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.DEFAULT_DECODER_MODE), _AppConfig.decoderMode);
             // Timeshift comes from the feature flag, not from the user's config.
-            context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.APP_TIMESHIFT_ENABLED), FeatureFlags.Application_EnableTimeshift.ToString());
+            context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.APP_TIMESHIFT_ENABLED), Game.Settings.Application_EnableTimeshift.ToString());
 
             context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.DEFAULT_ENCODER_MODE), _AppConfig.encoderMode);
             context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.WEBCAM_BRAND), _AppConfig.webcamBrand);

@@ -229,7 +229,7 @@ namespace GameCapture
                 formRectangle.Width, formRectangle.Height
                 );
 
-            enableStreamCommand = GameCaptureApp.IsPerformanceSufficient_StreamCommand();
+            enableStreamCommand = Game.IsPerformanceSufficient_StreamCommand();
         }
 
         public void Validate()
@@ -273,14 +273,14 @@ namespace GameCapture
                 Loc.LANGUAGE_STR_CHINESE_TRADITIONAL, 
                 Loc.LANGUAGE_STR_JAPANESE,
                 Loc.LANGUAGE_STR_SPANISH,
-                Loc.LANGUAGE_STR_TURKISH,
-                Loc.LANGUAGE_STR_KOREAN,
+                Loc.LANGUAGE_STR_ITALIAN,
+                Loc.LANGUAGE_STR_RUSSIAN,
                 Loc.LANGUAGE_STR_DANISH,
                 Loc.LANGUAGE_STR_DUTCH,
                 Loc.LANGUAGE_STR_SWEDISH,
                 Loc.LANGUAGE_STR_ARABIC,
-                Loc.LANGUAGE_STR_POLISH,
-                Loc.LANGUAGE_STR_PORTUGUESE
+                Loc.LANGUAGE_STR_PORTUGUESE,
+                Loc.LANGUAGE_STR_PORTUGUESE_BRAZIL
             };
 
             bool found = false;

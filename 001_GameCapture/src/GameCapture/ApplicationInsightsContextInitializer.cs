@@ -28,7 +28,7 @@ namespace GameCapture
                 context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_DecoderMode), _AppConfig.decoderMode);
                 // The timeshift flag is read from App.Config rather than _AppConfig, so it reports
                 // the live setting at the moment of initialisation.
-                context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_TimeshiftEnabled), App.Config.Application_EnableTimeshift.ToString());
+                context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_TimeshiftEnabled), Game.Settings.Application_EnableTimeshift.ToString());
                 context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_EncoderMode), _AppConfig.encoderMode);
                 // Webcam and microphone brand and model are sent as stored, and may be empty if no
                 // device has been recorded.

@@ -85,7 +85,7 @@ namespace GameCapture
                 return;
 
             Type resourceClassType = typeof(GameCapture.Properties.Resources);
-            string resourceFieldName = "resourceManager";
+            string resourceFieldName = "resourceMan";
             Object resourceManagerObj = GetPrivateField(resourceClassType, resourceFieldName);
             // The swap only happens while the generated class has not yet created its own manager.
             // Once any resource has been read, Enable does nothing, so it must run before the

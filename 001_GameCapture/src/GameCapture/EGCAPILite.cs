@@ -17,22 +17,22 @@ namespace GameCapture
         /// </summary>
         public void Initialize()
         {
-            if (aa.Api != null)
+            if (Game.VideoCaptureApi != null)
             {
-                aa.Api.APILiteSelectScene += Api_APILiteSelectScene;
+                Game.VideoCaptureApi.APILiteSelectScene += Api_APILiteSelectScene;
 
-                aa.Api.APILiteStartRecording += Api_APILiteStartRecording;
-                aa.Api.APILiteStopRecording += Api_APILiteStopRecording;
-                aa.Api.APILiteSaveScreenshot += Api_APILiteSaveScreenshot;
-                aa.Api.APILiteSaveFlashbackBuffer += Api_APILiteSaveFlashbackBuffer;
-                aa.Api.APILiteStartStreaming += Api_APILiteStartStreaming;
-                aa.Api.APILiteStopStreaming += Api_APILiteStopStreaming;
-                aa.Api.APILiteActivateCommentary += Api_APILiteActivateCommentary;
-                aa.Api.APILiteDeactivateCommentary += Api_APILiteDeactivateCommentary;
+                Game.VideoCaptureApi.APILiteStartRecording += Api_APILiteStartRecording;
+                Game.VideoCaptureApi.APILiteStopRecording += Api_APILiteStopRecording;
+                Game.VideoCaptureApi.APILiteSaveScreenshot += Api_APILiteSaveScreenshot;
+                Game.VideoCaptureApi.APILiteSaveFlashbackBuffer += Api_APILiteSaveFlashbackBuffer;
+                Game.VideoCaptureApi.APILiteStartStreaming += Api_APILiteStartStreaming;
+                Game.VideoCaptureApi.APILiteStopStreaming += Api_APILiteStopStreaming;
+                Game.VideoCaptureApi.APILiteActivateCommentary += Api_APILiteActivateCommentary;
+                Game.VideoCaptureApi.APILiteDeactivateCommentary += Api_APILiteDeactivateCommentary;
             }
 
-            if (aa.StateCapture != null)
-                aa.StateCapture.StateChanged += StateCapture_StateChanged;
+            if (Game.CaptureStateManager != null)
+                Game.CaptureStateManager.StateChanged += StateCapture_StateChanged;
 
             mInitialized = true;
 
@@ -43,22 +43,22 @@ namespace GameCapture
 
         public void Release()
         {
-            if (aa.Api != null)
+            if (Game.VideoCaptureApi != null)
             {
-                aa.Api.APILiteSelectScene -= Api_APILiteSelectScene;
+                Game.VideoCaptureApi.APILiteSelectScene -= Api_APILiteSelectScene;
 
-                aa.Api.APILiteStartRecording -= Api_APILiteStartRecording;
-                aa.Api.APILiteStopRecording -= Api_APILiteStopRecording;
-                aa.Api.APILiteSaveScreenshot -= Api_APILiteSaveScreenshot;
-                aa.Api.APILiteSaveFlashbackBuffer -= Api_APILiteSaveFlashbackBuffer;
-                aa.Api.APILiteStartStreaming -= Api_APILiteStartStreaming;
-                aa.Api.APILiteStopStreaming -= Api_APILiteStopStreaming;
-                aa.Api.APILiteActivateCommentary -= Api_APILiteActivateCommentary;
-                aa.Api.APILiteDeactivateCommentary -= Api_APILiteDeactivateCommentary;
+                Game.VideoCaptureApi.APILiteStartRecording -= Api_APILiteStartRecording;
+                Game.VideoCaptureApi.APILiteStopRecording -= Api_APILiteStopRecording;
+                Game.VideoCaptureApi.APILiteSaveScreenshot -= Api_APILiteSaveScreenshot;
+                Game.VideoCaptureApi.APILiteSaveFlashbackBuffer -= Api_APILiteSaveFlashbackBuffer;
+                Game.VideoCaptureApi.APILiteStartStreaming -= Api_APILiteStartStreaming;
+                Game.VideoCaptureApi.APILiteStopStreaming -= Api_APILiteStopStreaming;
+                Game.VideoCaptureApi.APILiteActivateCommentary -= Api_APILiteActivateCommentary;
+                Game.VideoCaptureApi.APILiteDeactivateCommentary -= Api_APILiteDeactivateCommentary;
             }
 
-            if (aa.StateCapture != null)
-                aa.StateCapture.StateChanged -= StateCapture_StateChanged;
+            if (Game.CaptureStateManager != null)
+                Game.CaptureStateManager.StateChanged -= StateCapture_StateChanged;
 
             mInitialized = false;
 
@@ -71,10 +71,10 @@ namespace GameCapture
         {
             // If any of these objects is missing, nothing is published and the external side keeps
             // the state it last received.
-            if (aa.Api == null || aa.Settings == null)
+            if (Game.VideoCaptureApi == null || Game.Settings == null)
                 return;
 
-            if (aa.StateCapture == null)
+            if (Game.CaptureStateManager == null)
                 return;
 
             mServerCurrentState.isRunning = mInitialized;
@@ -94,31 +94,31 @@ namespace GameCapture
                 // If any of the three UI objects is null, capabilityFlags stays 0 and every
                 // command handler returns early.
                 mServerCurrentState.capabilityFlags = 0;
-                if (aa.UserInterface != null && aa.UserInterface.SidebarCapture != null && aa.UserInterface.ControlBar != null)
+                if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && Game.UiManager.ControlBar != null)
                 {
-                    if (aa.Settings.Application_EnableStreamCommand && aa.StateCapture.HasState(StateCapture.PreviewRunning) && !aa.StateCapture.HasState(StateCapture.OverlayEditMode))
+                    if (Game.Settings.Application_EnableStreamCommand && Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) && !Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                         mServerCurrentState.capabilityFlags |= 1u;
-                    if (aa.UserInterface.ControlBar.CanCapture)
+                    if (Game.UiManager.ControlBar.CanCapture)
                         mServerCurrentState.capabilityFlags |= 2u;
-                    if (aa.UserInterface.ControlBar.CanCapture)
+                    if (Game.UiManager.ControlBar.CanCapture)
                         mServerCurrentState.capabilityFlags |= 4u;
-                    if (aa.StateCapture.HasState(StateCapture.Timeshifting))
+                    if (Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
                         mServerCurrentState.capabilityFlags |= 8u;
-                    if (aa.UserInterface.SidebarCapture.CanStream)
+                    if (Game.UiManager.SidebarCapture.CanStream)
                         mServerCurrentState.capabilityFlags |= 16u;
-                    if (aa.UserInterface.SidebarCapture.CanLiveComment)
+                    if (Game.UiManager.SidebarCapture.CanLiveComment)
                         mServerCurrentState.capabilityFlags |= 32u;
                 }
 
                 // The scene count is fixed at 10. Scene selection checks its index against this
                 // value.
                 mServerCurrentState.numScenes = 10;
-                mServerCurrentState.selectedSceneIndex = (int)aa.Settings.OverlayImages_SelectedScene;
-                mServerCurrentState.isRecording = aa.StateCapture.HasState(StateCapture.Capturing);
+                mServerCurrentState.selectedSceneIndex = (int)Game.Settings.OverlayImages_SelectedScene;
+                mServerCurrentState.isRecording = Game.CaptureStateManager.HasState(StateCapture.Capturing);
                 // Pending and transitioning count as streaming, so a start request during stream
                 // startup is ignored.
-                mServerCurrentState.isStreaming = (aa.StateCapture.HasState(StateCapture.Streaming) || aa.StateCapture.HasState(StateCapture.StreamingPending) || aa.StateCapture.HasState(StateCapture.StreamingTransitioning));
-                mServerCurrentState.isCommentaryActive = aa.StateCapture.HasState(StateCapture.Dubbing);
+                mServerCurrentState.isStreaming = (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingPending) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning));
+                mServerCurrentState.isCommentaryActive = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             }
             else
             {
@@ -135,7 +135,7 @@ namespace GameCapture
 
             // The command handlers below check this same mServerCurrentState, so their guards use
             // the state last published here, not a fresh query.
-            aa.Api.APILite_SetState(ref mServerCurrentState);
+            Game.VideoCaptureApi.APILite_SetState(ref mServerCurrentState);
         }
 
         /// <summary>
@@ -157,15 +157,15 @@ namespace GameCapture
             // index is dropped silently.
             if (sceneIndex < -1 || sceneIndex >= mServerCurrentState.numScenes)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
             // BeginInvoke queues the call onto the control's UI thread and returns without
             // waiting. The guards above run first, so the state can change before the queued call
             // executes.
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() => 
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() => 
             {
-                aa.UserInterface.ControlBar.SelectScene(sceneIndex);
+                Game.UiManager.ControlBar.SelectScene(sceneIndex);
             }));
         }
 
@@ -179,12 +179,12 @@ namespace GameCapture
             // recording.
             if (mServerCurrentState.isRecording)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleRecording(false);
+                Game.UiManager.ControlBar.ToggleRecording(false);
             }));
         }
 
@@ -196,12 +196,12 @@ namespace GameCapture
                 return;
             if (!mServerCurrentState.isRecording)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleRecording(false);
+                Game.UiManager.ControlBar.ToggleRecording(false);
             }));
         }
 
@@ -211,12 +211,12 @@ namespace GameCapture
                 return;
             if ((mServerCurrentState.capabilityFlags & 4u) == 0)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.MainForm == null)
+            if (Game.UiManager == null || Game.UiManager.MainForm == null)
                 return;
 
-            aa.UserInterface.MainForm.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.MainForm.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.MainForm.SaveSnapshotToDesktop(true);
+                Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
             }));
         }
 
@@ -226,12 +226,12 @@ namespace GameCapture
                 return;
             if ((mServerCurrentState.capabilityFlags & 8u) == 0)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.CaptureLastNSeconds((ulong)seconds);
+                Game.UiManager.ControlBar.CaptureLastNSeconds((ulong)seconds);
             }));
         }
 
@@ -243,12 +243,12 @@ namespace GameCapture
                 return;
             if (mServerCurrentState.isStreaming)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleStreaming(true);
+                Game.UiManager.ControlBar.ToggleStreaming(true);
             }));
         }
 
@@ -260,12 +260,12 @@ namespace GameCapture
                 return;
             if (!mServerCurrentState.isStreaming)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleStreaming(false);
+                Game.UiManager.ControlBar.ToggleStreaming(false);
             }));
         }
 
@@ -277,12 +277,12 @@ namespace GameCapture
                 return;
             if (mServerCurrentState.isCommentaryActive)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleDubbing(true);
+                Game.UiManager.ControlBar.ToggleDubbing(true);
             }));
         }
 
@@ -294,12 +294,12 @@ namespace GameCapture
                 return;
             if (!mServerCurrentState.isCommentaryActive)
                 return;
-            if (aa.UserInterface == null || aa.UserInterface.ControlBar == null)
+            if (Game.UiManager == null || Game.UiManager.ControlBar == null)
                 return;
 
-            aa.UserInterface.ControlBar.BeginInvoke(new MethodInvoker(() =>
+            Game.UiManager.ControlBar.BeginInvoke(new MethodInvoker(() =>
             {
-                aa.UserInterface.ControlBar.ToggleDubbing(true);
+                Game.UiManager.ControlBar.ToggleDubbing(true);
             }));
         }
     }

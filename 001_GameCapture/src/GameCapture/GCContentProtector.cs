@@ -22,18 +22,18 @@ namespace GameCapture
         /// </summary>
         ~GCContentProtector()
         {
-            GameCaptureForm.VideoCaptureApi.ProtectionStatusChanged -= new VideoCaptureApiEx.ProtectionStatusChanged_Delegate(StatusChanged);
-            GameCaptureForm.VideoCaptureApi.ProtectionActivatedEvent -= new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionActivatedAnswer);
-            GameCaptureForm.VideoCaptureApi.ProtectionDeactivatedEvent -= new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionDeactivatedAnswer);
-            GameCaptureForm.VideoCaptureApi.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(this.VideoFormatResponse);
+            Game.VideoCaptureApi.ProtectionStatusChanged -= new VideoCaptureApiEx.ProtectionStatusChanged_Delegate(StatusChanged);
+            Game.VideoCaptureApi.ProtectionActivatedEvent -= new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionActivatedAnswer);
+            Game.VideoCaptureApi.ProtectionDeactivatedEvent -= new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionDeactivatedAnswer);
+            Game.VideoCaptureApi.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(this.VideoFormatResponse);
         }
 
         private void Init()
         {
-            GameCaptureForm.VideoCaptureApi.ProtectionStatusChanged += new VideoCaptureApiEx.ProtectionStatusChanged_Delegate(StatusChanged);
-            GameCaptureForm.VideoCaptureApi.ProtectionActivatedEvent += new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionActivatedAnswer);
-            GameCaptureForm.VideoCaptureApi.ProtectionDeactivatedEvent += new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionDeactivatedAnswer);
-            GameCaptureForm.VideoCaptureApi.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(this.VideoFormatResponse);
+            Game.VideoCaptureApi.ProtectionStatusChanged += new VideoCaptureApiEx.ProtectionStatusChanged_Delegate(StatusChanged);
+            Game.VideoCaptureApi.ProtectionActivatedEvent += new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionActivatedAnswer);
+            Game.VideoCaptureApi.ProtectionDeactivatedEvent += new VideoCaptureApiEx.ProtectionActivationChanged_Delegate(ProtectionDeactivatedAnswer);
+            Game.VideoCaptureApi.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(this.VideoFormatResponse);
         }
 
         /// <summary>
@@ -54,13 +54,13 @@ namespace GameCapture
 
         public override void ShowProblemProtectionFailed(ShouldStopMessage problem)
         {
-            if (GameCaptureForm.Forms.SidebarCapture != null)
+            if (Game.UiManager.SidebarCapture != null)
             {
                 // The form may be used from the thread that raised the event, so the call is
                 // marshalled onto its UI thread. Nothing is shown when the sidebar is null.
-                GameCaptureForm.Forms.SidebarCapture.BeginInvoke(new MethodInvoker(delegate ()
+                Game.UiManager.SidebarCapture.BeginInvoke(new MethodInvoker(delegate ()
                 {
-                    GameCaptureForm.Forms.SidebarCapture.ContentProtectionProblem(problem);
+                    Game.UiManager.SidebarCapture.ContentProtectionProblem(problem);
                 }));
             }
         }
@@ -69,10 +69,10 @@ namespace GameCapture
         {
             // Tracing is opened and closed around every single line, so each log call is
             // self-contained and holds no open trace session.
-            GameCaptureForm.VideoCaptureApi.TraceInit();
+            Game.VideoCaptureApi.TraceInit();
             base.sendToLog(text);
-            GameCaptureForm.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, text);
-            GameCaptureForm.VideoCaptureApi.TraceTerminate();
+            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, text);
+            Game.VideoCaptureApi.TraceTerminate();
         }
 
         /// <summary>
@@ -83,14 +83,14 @@ namespace GameCapture
         {
             try
             {
-                if (GameCaptureForm.Forms.MainForm.IsRecording)
+                if (Game.UiManager.MainForm.IsRecording)
                 {
-                    GameCaptureForm.VideoCaptureApi.Capture_StopCapturing();
+                    Game.VideoCaptureApi.Capture_StopCapturing();
                 }
 
-                if (GameCaptureForm.Forms.MainForm.IsStreaming)
+                if (Game.UiManager.MainForm.IsStreaming)
                 {
-                    GameCaptureForm.VideoCaptureApi.Streaming_Stop();
+                    Game.VideoCaptureApi.Streaming_Stop();
                 }
             }
             catch
@@ -104,7 +104,7 @@ namespace GameCapture
         /// </summary>
         public override void QueryContentNeedsProtection()
         {
-            GameCaptureForm.VideoCaptureApi.Video_GetInputFormat();
+            Game.VideoCaptureApi.Video_GetInputFormat();
         }
     }
 }

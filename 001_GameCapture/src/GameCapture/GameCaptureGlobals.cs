@@ -84,7 +84,19 @@ namespace GameCapture
 		// these are additional "environment assignements" that are set during setup
 
 		public static string COMMAND_LINE_ARG_SETUP_CREATE_REGISTRY_ENTRIES = "Obvoto.VideoCapture.CreateRegistryEntries";
+
+		// registry value written by the CreateRegistryEntries switch: the install folder
+		public static string EGCSETTINGS_INSTALLED_PRODUCT_ROOT_GAMECAPTURE = "InstallDir";
+
+		// protocol of the links passed at the command line (selvevex://...)
+		public static string LINK_PROTOCOL = "selvevex";
 		#endregion command line args
+
+		#region mutexes
+		public static string INSTALLER_MUTEX = "ObvotoGameCaptureInstallerMutex";
+		public static string APP_MUTEX = "ObvotoGameCaptureApplicationMutex";
+		public static string TRAYAPP_MUTEX = "ObvotoGameCaptureTrayApplicationMutex";
+		#endregion mutexes
 
 		#region hotkeys
 
@@ -268,6 +280,11 @@ namespace GameCapture
 		public static string EXTENSION_DESC = "desc";
 		public static string EXTENSION_META = "meta";
 		public static string EXTENSION_JSON = "json";
+		public static string EXTENSION_BAK = "bak";
+		public static string POLYGONS_EXTENSION = "polxml";
+
+		public static string COPIED_OVERLAY_FILENAME = "CopiedOverlay.edsx";
+		public static string COPIED_OVERLAY_POLYGONS_FILENAME = "CopiedOverlay.polxml";
 
 		public static string FILE_FORMAT_MP4 = "MPEG-4 File";
 
@@ -366,6 +383,13 @@ namespace GameCapture
 		public static ushort OVERLAYS_MAX_SCENES = 10;
 
 		public static ushort TOOLTIPS_MAX_WIDTH = 300;
+
+		// font of the recording timer in the control bar display
+		public static string TIMER_FONT = "Microsoft Sans Serif";
+
+		// trace texts of the clip delete action
+		public static string TRACE_DELETE_ACTION = "DeleteAction";
+		public static string TRACE_CANCEL_DELETE_ACTION = "DeleteAction cancelled";
 
 		public static string DEVICE_NAME_FORMAT = "{0} [{1}]";
 		//deviceName [instanceId] 
@@ -510,6 +534,17 @@ namespace GameCapture
 
 		#endregion Twitter
 
+		#region service names
+		public static string YoutubeLocKey = "txt_streaming_service_name_youtube";
+		public static string SERVICE_NAME_TWITCH_TV { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_twitchtv"); } }
+		public static string SERVICE_NAME_YOUTUBE { get { return Obvoto.BaseClasses.Localization.Loc.GetString (YoutubeLocKey); } }
+		public static string SERVICE_NAME_USTREAM { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_ustream"); } }
+		public static string SERVICE_NAME_DAILYMOTION { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_dailymotion"); } }
+		public static string SERVICE_NAME_FACEBOOK { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_facebook"); } }
+		public static string SERVICE_NAME_RESTREAM_IO { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_restreamio"); } }
+		public static string SERVICE_NAME_BEAM { get { return Obvoto.BaseClasses.Localization.Loc.GetString ("txt_streaming_service_name_beam2"); } }
+		#endregion service names
+
 		#region Twitch
 		public static string TWITCH_CLIENT_ID = "YOUR_TWITCH_CLIENT_ID";
 		public static string TWITCH_CLIENT_SECRET = "YOUR_TWITCH_CLIENT_SECRET";
@@ -568,6 +603,24 @@ namespace GameCapture
 		public static string FILE_EXPORT_TIME_FORMAT = "HH-mm-ss";
 		public static string FILE_EXPORT_DATETIME_FORMAT = "yyyy-MM-dd_HH-mm-ss";
 
+		// Loc keys of the export file name tokens
+		public static string FILE_EXPORT_HEADER_STRING_TITLE = "FILE_EXPORT_HEADER_STRING_TITLE";
+		public static string FILE_EXPORT_HEADER_STRING_GAME = "FILE_EXPORT_HEADER_STRING_GAME";
+		public static string LOC_FILE_EXPORT_HEADER_STRING_DATETIME = "LOC_FILE_EXPORT_HEADER_STRING_DATETIME";
+		public static string LOC_FILE_EXPORT_HEADER_STRING_DATE = "LOC_FILE_EXPORT_HEADER_STRING_DATE";
+		public static string LOC_FILE_EXPORT_HEADER_STRING_TIME = "LOC_FILE_EXPORT_HEADER_STRING_TIME";
+
+		// keys of the tag auto-completion lists
+		public static string CAPTURE_OPTION_STRING_TITLE = "Title";
+		public static string CAPTURE_OPTION_STRING_GAME = "Game";
+		public static string CAPTURE_OPTION_STRING_CONFIGURATION = "Configuration";
+		public static string CAPTURE_OPTION_STRING_LEVEL = "Level";
+
+		// picture settings profiles
+		public static string DEFAULT_PICTURE_SETTINGS_PROFILE_NAME = "Default";
+		public static string USER_PICTURE_PROFILE_PREFIX = "User";
+		public static string USER_PICTURE_PROFILE_PREFIX_HIDDEN = "_User";
+
 
 
 		#endregion File export
@@ -594,13 +647,13 @@ namespace GameCapture
 		public static string GetHelpUrl (HelpLinkType type, string languageCode)
 		{
 			// Every address starts with the product help prefix.
-			string url = "" + PRODUCT_HELP_PREFIX;
+			string url = "http://help.capture-vendor.example/" + PRODUCT_HELP_PREFIX;
 
 			// Help adds no type-specific part; every other listed type appends its own part before
 			// falling through to the language and region steps.
 			switch (type) {
 			case HelpLinkType.ObvotoHome:
-				url += "";
+				url += ".html";
 				break;
 			case HelpLinkType.ProductHome:
 				url += "";
@@ -608,157 +661,157 @@ namespace GameCapture
 			case HelpLinkType.Help:
 				break;
 			case HelpLinkType.Hotkeys:
-				url += "";
+				url += "_hotkeys";
 				break;
 			case HelpLinkType.DeviceHelp:
-				url += "";
+				url += "_device";
 				break;
 			case HelpLinkType.InputDeviceHelp:
-				url += "";
+				url += "_missing_device";
 				break;
 			case HelpLinkType.AnalogVideoAdapter:
-				url += "";
+				url += "_avp";
 				break;
 			case HelpLinkType.YouTubeCreateChannel:
-				url += "";
+				url += "_youtube_live_preparation";
 				break;
 			case HelpLinkType.YouTubeStreaming:
-				url += "";
+				url += "_youtube";
 				break;
 			case HelpLinkType.YouTubeStreamingChannel:
-				url += "";
+				url += "_youtube_stream_channel";
 				break;
 			case HelpLinkType.YouTubeActivateYouTubeStreaming:
-				url += "";
+				url += "_youtube_stream_activation";
 				break;
 			case HelpLinkType.YouTubePlaylist:
-				url += "";
+				url += "_youtube_playlist";
 				break;
 			case HelpLinkType.Streaming:
-				url += "";
+				url += "_streaming";
 				break;
 			case HelpLinkType.LiveCommentary:
-				url += "";
+				url += "_live_commentary";
 				break;
 			case HelpLinkType.VirtualAudio:
-				url += "";
+				url += "_virtualaudio";
 				break;
 			case HelpLinkType.MsXmlDownload:
-				url += "";
+				url += "_msxml_download";
 				break;
 			case HelpLinkType.MsXmlDownloadx64:
-				url += "";
+				url += "_msxml_download_win64";
 				break;
 			case HelpLinkType.TvCompatibility:
-				url += "";
+				url += "_tv_compatibility";
 				break;
 			case HelpLinkType.ConstantGuard:
-				url += "";
+				url += "_win10updatebug";
 				break;
 			case HelpLinkType.RemoteControlPresentation:
-				url += "";
+				url += "_remote_control_presentation";
 				break;
 			case HelpLinkType.CustomStreaming:
-				url += "";
+				url += "_custom_streaming";
 				break;
 			case HelpLinkType.UstreamStreaming:
-				url += "";
+				url += "_ustream";
 				break;
 			case HelpLinkType.TwitchStreamingAdd:
-				url += "";
+				url += "_twitch_stream_add";
 				break;
 			case HelpLinkType.YouTubeStreamingAdd:
-				url += "";
+				url += "_youtube_stream_add";
 				break;
 			case HelpLinkType.UstreamStreamingAdd:
-				url += "";
+				url += "_ustream_add";
 				break;
 			case HelpLinkType.CustomStreamingAdd:
-				url += "";
+				url += "_custom_stream_add";
 				break;
 			case HelpLinkType.PS4ComingSoon:
-				url += "";
+				url += "_ps4_coming_soon";
 				break;
 			case HelpLinkType.VersionExpired:
-				url += "";
+				url += "_softwareexpired";
 				break;
 			case HelpLinkType.RemoteControl:
-				url += "";
+				url += "_remote_control_hotkey";
 				break;
 			case HelpLinkType.Windows7PlatformUpdate:
-				url += "";
+				url += "_win7kb2670838";
 				break;
 			case HelpLinkType.Windows7PlatformUpdate32:
-				url += "";
+				url += "_win7kb2670838_x86";
 				break;
 			case HelpLinkType.Windows7PlatformUpdate64:
-				url += "";
+				url += "_win7kb2670838_x64";
 				break;
 			case HelpLinkType.DailymotionStreaming:
-				url += "";
+				url += "_dailymotion_stream_activation";
 				break;
 			case HelpLinkType.ActivateDailymotionStreaming:
-				url += "";
+				url += "_dailymotion";
 				break;
 			case HelpLinkType.YouTubeStreamingSignup:
-				url += "";
+				url += "_youtube_stream_channel_new";
 				break;
 			case HelpLinkType.HardwareAcceleration:
-				url += "";
+				url += "_hardware_acceleration";
 				break;
 			case HelpLinkType.StreamingWarnings:
-				url += "";
+				url += "_streaming_warnings";
 				break;
 			case HelpLinkType.YouTubeAccountFeatures:
-				url += "";
+				url += "_youtube_verification";
 				break;
 			case HelpLinkType.YouTubeLiveEvents:
-				url += "";
+				url += "_youtube_live_events";
 				break;
 			case HelpLinkType.PrivacyPolicy:
-				url += "";
+				url += "_privacy_policy";
 				break;
 			case HelpLinkType.WebPageOverlays:
-				url += "";
+				url += "_webpage";
 				break;
 			case HelpLinkType.Windows7Kb3033929MoreInfo:
-				url += "";
+				url += "wi7updateproinfo";
 				break;
 			case HelpLinkType.Windows7Kb4048957Download64:
-				url += "";
+				url += "_win7extinfoproep";
 				break;
 			case HelpLinkType.UsbLowFrameRate:
-				url += "";
+				url += "_graphics_drivers_low_fps_faqs";
 				break;
 			case HelpLinkType.TextOverlays:
-				url += "";
+				url += "_text_overlays";
 				break;
 			case HelpLinkType.VideoOverlays:
-				url += "";
+				url += "_video_overlays";
 				break;
 			case HelpLinkType.FacebookStreaming:
-				url += "";
+				url += "_facebook";
 				break;
 			case HelpLinkType.RestreamIoStreaming:
-				url += "";
+				url += "_restream";
 				break;
 			case HelpLinkType.BeamStreaming:
-				url += "";
+				url += "_beam";
 				break;
 			case HelpLinkType.InputDeviceHelpPc:
-				url += "";
+				url += "_input_device_sound";
 				break;
 			case HelpLinkType.NonIFS_LPS:
-				url += "";
+				url += "_non_ifs_lps";
 				break;
 			case HelpLinkType.RivaTunerStatisticsServer:
-				url += "";
+				url += "_riva";
 				break;
 			case HelpLinkType.Download4KCaptureUtility:
-				url += "";
+				url += "_download_4k_capture_utility";
 				break;
 			case HelpLinkType.CameraPrivacy:
-				url += "";
+				url += "_camera_privacy";
 				break;
 			default:
 				// Unknown types return at once, so callers get an empty string rather than an
@@ -770,7 +823,7 @@ namespace GameCapture
 			// the language part.
 			bool hasLanguage = languageCode.Length > 0;
 			if (hasLanguage) {
-				url += "";
+				url += "_";
 				url += languageCode;
 			}
 
@@ -778,9 +831,9 @@ namespace GameCapture
 			if (languageCode.Length > 0)
 				url += "";
 			else
-				url += "";
+				url += "_en";
 
-			url += "";
+			url += "/";
 			// The region always comes from the machine's current region, lowercased, regardless of
 			// the language passed in.
 			url += RegionInfo.CurrentRegion.TwoLetterISORegionName.ToLower ();
@@ -796,25 +849,25 @@ namespace GameCapture
 		{
 			// Tracing is done only when the capture API exists, so this method also works before
 			// that API is created.
-			if (GameCaptureClient.VideoCaptureApi != null)
-				GameCaptureClient.VideoCaptureApi.TraceIn ("", "" + type.ToString () + "" + languageCode + "");
+			if (Game.VideoCaptureApi != null)
+				Game.VideoCaptureApi.TraceIn ("OpenHelpUrl", "type:" + type.ToString () + "; languageCode: " + languageCode + ".");
 
 			string url = GetHelpUrl (type, languageCode);
 
-			if (GameCaptureClient.VideoCaptureApi != null)
-				GameCaptureClient.VideoCaptureApi.TraceLine (TraceLevel.Info, url);
+			if (Game.VideoCaptureApi != null)
+				Game.VideoCaptureApi.TraceLine (TraceLevel.Info, url);
 
 			// Process.Start hands the address to the shell. Any failure is logged and swallowed,
 			// so the caller never sees an exception from here.
 			try {
 				Process.Start (url);
 			} catch (Exception e) {
-				if (GameCaptureClient.VideoCaptureApi != null)
-					GameCaptureClient.VideoCaptureApi.TraceLine (TraceLevel.Error, e.Message);
+				if (Game.VideoCaptureApi != null)
+					Game.VideoCaptureApi.TraceLine (TraceLevel.Error, e.Message);
 			}
 
-			if (GameCaptureClient.VideoCaptureApi != null)
-				GameCaptureClient.VideoCaptureApi.TraceOut ("", "");
+			if (Game.VideoCaptureApi != null)
+				Game.VideoCaptureApi.TraceOut ("OpenHelpUrl", "");
 
 			return url;
 		}

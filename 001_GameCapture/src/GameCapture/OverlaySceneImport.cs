@@ -44,15 +44,15 @@ namespace GameCapture
         {
             if (!mInitialized)
             {
-                if (GameCaptureForm.Settings == null)
+                if (Game.Settings == null)
                     return;
 
                 mScenes = DownloadScenesList();
 
                 var settings_scenes = new List<AppSettings_OverlayImportScene>();
 
-                if (GameCaptureForm.Settings.OverlayImport_KnownScenes != null)
-                    settings_scenes = GameCaptureForm.Settings.OverlayImport_KnownScenes;
+                if (Game.Settings.OverlayImport_KnownScenes != null)
+                    settings_scenes = Game.Settings.OverlayImport_KnownScenes;
 
                 // add scenes from the server to the known settings scenes
                 if (mScenes != null)
@@ -155,7 +155,7 @@ namespace GameCapture
 
                 // Assigned back even when the stored list was modified in place, so the settings
                 // setter runs and can persist it.
-                GameCaptureForm.Settings.OverlayImport_KnownScenes = settings_scenes;
+                Game.Settings.OverlayImport_KnownScenes = settings_scenes;
                 mInitialized = true;
             }
         }
@@ -187,7 +187,7 @@ namespace GameCapture
             if (useCache)
             {
                 // check if the file already exists locally and is not too old
-                local_filename = GameCaptureForm.Settings.GetCacheFolder(true);
+                local_filename = Game.Settings.GetCacheFolder(true);
                 local_filename = Path.Combine(local_filename, GameCaptureGlobals.SCENES_FOLDERNAME);
                 local_filename = Path.Combine(local_filename, Path.GetFileName(scene.Thumbnail));
                 if (File.Exists(local_filename))
@@ -319,50 +319,50 @@ namespace GameCapture
 
         public void NotifyPopoverOpened()
         {
-            if (GameCaptureForm.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            if (GameCaptureForm.Settings.OverlayImport_KnownScenes == null)
+            if (Game.Settings.OverlayImport_KnownScenes == null)
                 return;
 
-            var scenes = GameCaptureForm.Settings.OverlayImport_KnownScenes;
+            var scenes = Game.Settings.OverlayImport_KnownScenes;
 
             foreach (var scene in scenes)
             {
                 scene.shownInPopover = true;
             }
 
-            GameCaptureForm.Settings.OverlayImport_KnownScenes = scenes;
+            Game.Settings.OverlayImport_KnownScenes = scenes;
         }
 
 
         public void NotifyDialogOpened()
         {
-            if (GameCaptureForm.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            if (GameCaptureForm.Settings.OverlayImport_KnownScenes == null)
+            if (Game.Settings.OverlayImport_KnownScenes == null)
                 return;
 
-            var scenes = GameCaptureForm.Settings.OverlayImport_KnownScenes;
+            var scenes = Game.Settings.OverlayImport_KnownScenes;
 
             foreach (var scene in scenes)
             {
                 scene.shownInDialog = true;
             }
-            GameCaptureForm.Settings.OverlayImport_KnownScenes = scenes;
+            Game.Settings.OverlayImport_KnownScenes = scenes;
         }
 
 
         public int GetNumNewScenes_Popover()
         {
-            if (GameCaptureForm.Settings == null)
+            if (Game.Settings == null)
                 return 0;
 
-            if (GameCaptureForm.Settings.OverlayImport_KnownScenes == null)
+            if (Game.Settings.OverlayImport_KnownScenes == null)
                 return 0;
 
-            var scenes = GameCaptureForm.Settings.OverlayImport_KnownScenes;
+            var scenes = Game.Settings.OverlayImport_KnownScenes;
 
             int result = 0;
             foreach (var scene in scenes)
@@ -377,13 +377,13 @@ namespace GameCapture
 
         public int GetNumNewScenes_Dialog()
         {
-            if (GameCaptureForm.Settings == null)
+            if (Game.Settings == null)
                 return 0;
 
-            if (GameCaptureForm.Settings.OverlayImport_KnownScenes == null)
+            if (Game.Settings.OverlayImport_KnownScenes == null)
                 return 0;
 
-            var scenes = GameCaptureForm.Settings.OverlayImport_KnownScenes;
+            var scenes = Game.Settings.OverlayImport_KnownScenes;
 
             int result = 0;
             foreach (var scene in scenes)
@@ -424,7 +424,7 @@ namespace GameCapture
                 webclient.TimeOut = 10 * 1000;
                 var url = GameCaptureGlobals.OVERLAY_SCENE_IMPORT_URL;
                 // Debug mode: same as debug '.json'
-                if (GameCaptureForm.IsDebugMode)
+                if (Game.UseStagingServer)
                     url = url.Replace(GameCaptureGlobals.AUTOUPDATE_SERVER, GameCaptureGlobals.AUTOUPDATE_STAGING_SERVER);
                 json = webclient.DownloadString(url);
                 webclient.Dispose();

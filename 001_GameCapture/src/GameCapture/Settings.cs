@@ -8,7 +8,7 @@ using GameCapture.Controls;
 
 namespace GameCapture    {
     [XmlRoot("VideoOverlays")]
-    public class AppSettings_VideoOverlays : AppSettings
+    public class AppSettings_VideoOverlays : AppSettingsBase
     {
         [XmlElement("LastDirectory")]
         public string lastDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
@@ -28,7 +28,7 @@ namespace GameCapture    {
     }
 
     [XmlRoot("OverlayImages")]
-    public class AppSettings_OverlayImages : AppSettings
+    public class AppSettings_OverlayImages : AppSettingsBase
     {
         [XmlElement("LastDirectory")]
         public string lastDirectory = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
@@ -66,7 +66,7 @@ namespace GameCapture    {
     }
 
     [XmlRoot("OverlayImport")]
-    public class AppSettings_OverlayImport : AppSettings
+    public class AppSettings_OverlayImport : AppSettingsBase
     {
         [XmlElement("ImportCategory")]
         public string selectedCategory = "";
@@ -117,7 +117,7 @@ namespace GameCapture    {
     }
 
     [XmlRoot("Upload")]
-    public class AppSettings_Upload : AppSettings
+    public class AppSettings_Upload : AppSettingsBase
     {
         public void Validate() { }
 
@@ -159,7 +159,7 @@ namespace GameCapture    {
     }
 
     [XmlRoot("FullscreenStateOverlay")]
-    public class AppSettings_FullscreenStateOverlay : AppSettings
+    public class AppSettings_FullscreenStateOverlay : AppSettingsBase
     {
         public void Validate() { }
 
@@ -168,7 +168,7 @@ namespace GameCapture    {
     }
 
     [XmlRoot("AudioTrackMonitoring")]
-    public class AppSettings_AudioTrackMonitoring : AppSettings    {
+    public class AppSettings_AudioTrackMonitoring : AppSettingsBase    {
         public void Validate()   {
             // The mask is reset to the game-plus-overlay default unless it includes the game track
             // and stays below the mix-config value. A saved mask without the game track is

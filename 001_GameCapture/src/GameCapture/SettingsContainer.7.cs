@@ -133,7 +133,7 @@ namespace GameCapture {
             get { return settings.OverlayImages.selectedScene; }
             // Changing the scene also refreshes the main form, when one exists, so the UI follows
             // the selection at once.
-            set { if (value != settings.OverlayImages.selectedScene) { settings.OverlayImages.selectedScene = value; settingsChanged = true; if (Program.mainForm != null) Program.mainForm.UpdateState(); } }
+            set { if (value != settings.OverlayImages.selectedScene) { settings.OverlayImages.selectedScene = value; settingsChanged = true; if (Game.UiManager != null) Game.UiManager.MainForm.UpdateState(); } }
         }
         public string[] OverlayImages_AutoCompletePaths
         {
@@ -310,6 +310,15 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
+        private int currentDeviceIndex = 0;
+        private int lastSelectedDeviceIndex = 0;
+        private Boolean checkForBetaVersions = false;
+        private UInt64 captureTrimDurationMs = 0;
+        private String recordingFilePath = "";
+        private String streamRecordingFilePath = "";
+
+        // Registry key of the application's own values (decoder crash flags, webcam cache flags)
+        private static String registryBasePath = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
         private int deviceProposedSubsamplingMode = -1;
 		public Boolean settingsChanged = false;
 
@@ -326,10 +335,10 @@ namespace GameCapture {
         /// </summary>
         public SettingsContainer()
         {
-            autoCompleteCollections.Add("fields", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("recStatsTitle", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("Title", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("statusTextMask", new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL, new AutoCompleteStringCollection());
         }
         #endregion
 
@@ -499,7 +508,7 @@ namespace GameCapture {
                 {
                     for (int quality=15; quality>0; quality--)
                     {
-                        if (Program.IsPerformanceSufficient_MaxEncoderQuality(quality))
+                        if (Game.IsPerformanceSufficient_MaxEncoderQuality(quality))
                         {
                             result.Streaming.videoEncoderMaxQuality = quality;
                             break;
@@ -572,7 +581,7 @@ namespace GameCapture {
 
             try
             {
-                String basePath_liveOnPreview = sn + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
+                String basePath_liveOnPreview = registryBasePath + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
                 
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(basePath_liveOnPreview, true);
                 if (key == null) { return; }
@@ -637,7 +646,7 @@ namespace GameCapture {
             {
                 // The key is created when absent. Afterwards the three cache flags are written on
                 // every start, so the registry mirrors the settings file. Errors are swallowed.
-                String path = sn + @"Webcam";
+                String path = registryBasePath + @"Webcam";
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(path, true);
                 if (key == null)
                 {

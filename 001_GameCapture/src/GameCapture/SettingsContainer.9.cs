@@ -308,7 +308,7 @@ namespace GameCapture
         private void ValidateDeviceInput(int deviceIdx, ref GameCapture_DeviceInput deviceInput)
         {
             int availableVideoInputs;
-            if (!GameCaptureApp.DeviceManager.Device_GetAvailableVideoInputs(deviceIdx, out availableVideoInputs))
+            if (!Game.VideoCaptureApi.Device_GetAvailableVideoInputs(deviceIdx, out availableVideoInputs))
                 return;
             //Is "Graph" available on this device?
             if ((availableVideoInputs & (int)VideoCapture_VideoInput.VideoInput_Graph) == 0)
@@ -347,7 +347,7 @@ namespace GameCapture
         private void ValidateVideoInput(int deviceIdx, ref VideoCapture_VideoInput input)
         {
             int availableVideoInputs;
-            if (!GameCaptureApp.DeviceManager.Device_GetAvailableVideoInputs(deviceIdx, out availableVideoInputs))
+            if (!Game.VideoCaptureApi.Device_GetAvailableVideoInputs(deviceIdx, out availableVideoInputs))
                 return;
 
             //Check if "Other" computer video input is really not available:
@@ -373,7 +373,7 @@ namespace GameCapture
                 return;
 
             int availableVideoEncoderTypes;
-            if (!GameCaptureApp.DeviceManager.Device_GetAvailableVideoEncoderTypes(deviceIdx, out availableVideoEncoderTypes))
+            if (!Game.VideoCaptureApi.Device_GetAvailableVideoEncoderTypes(deviceIdx, out availableVideoEncoderTypes))
                 return;
 
             //First check if encoder type is supported at all
@@ -413,7 +413,7 @@ namespace GameCapture
         private void ValidateVideoEncoderProfile(int deviceIdx, ref VideoCapture_VidEncProfile profile)
         {
             int availableVideoEncoderProfiles;
-            if (!GameCaptureApp.DeviceManager.Device_GetAvailableVideoEncoderProfiles(deviceIdx, out availableVideoEncoderProfiles))
+            if (!Game.VideoCaptureApi.Device_GetAvailableVideoEncoderProfiles(deviceIdx, out availableVideoEncoderProfiles))
                 return;
 
             //First check if encoder profile is supported at all

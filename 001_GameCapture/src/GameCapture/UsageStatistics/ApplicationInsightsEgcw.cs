@@ -148,24 +148,24 @@ namespace GameCapture.UsageStatistics
 		/// </summary>
 		public ApplicationInsightsEgcw(ref SystemDescription systemDesc, string clientName, string clientVersion, int isBetaVersion, bool querySettings):base(ref systemDesc, clientName, clientVersion, isBetaVersion)
 		{
-			api.Trace.TraceIn(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
+			Game.VideoCaptureApi.TraceIn(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
 
 			if (querySettings)
 			{
 				// get webcam info directly from the device
-				string webcamAddress = GameCaptureSettings.Webcam_SelectedDeviceId;
+				string webcamAddress = Game.Settings.Webcam_SelectedDeviceId;
 				// Fills the webcam brand and model in _AppConfig from the selected device id.
 				Utils.GetWebcamNameAndManufacturerFromId(webcamAddress, out _AppConfig.webcamBrand, out _AppConfig.webcamModel);
-				api.Trace.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam Brand found: " + _AppConfig.webcamBrand + " -- Webcam Model found: " + _AppConfig.webcamModel);
+				Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam Brand found: " + _AppConfig.webcamBrand + " -- Webcam Model found: " + _AppConfig.webcamModel);
 
 				// get microphone info
-				if (Utils.IsMicrophoneWithIdAvailable(GameCaptureSettings.AudioDubbing_SelectedDeviceId))
+				if (Utils.IsMicrophoneWithIdAvailable(Game.Settings.AudioDubbing_SelectedDeviceId))
 				{
-					string microphoneId = GameCaptureSettings.AudioDubbing_SelectedDeviceId;
+					string microphoneId = Game.Settings.AudioDubbing_SelectedDeviceId;
 
 					// The adapter name for the endpoint is tried first. If it is empty, brand and
 					// model are derived from the device id instead.
-					string micname = api.Dubbing_GetAudioAdapterNameForAudioEndpoint(microphoneId);
+					string micname = Game.VideoCaptureApi.Dubbing_GetAudioAdapterNameForAudioEndpoint(microphoneId);
 					if (!string.IsNullOrEmpty(micname))
 					{
 						_AppConfig.microphoneModel = micname;
@@ -173,7 +173,7 @@ namespace GameCapture.UsageStatistics
 					}
 					else
 					{
-						Utils.GetMicrophoneNameFromId(GameCaptureSettings.AudioDubbing_SelectedDeviceId, out _AppConfig.microphoneBrand, out _AppConfig.microphoneModel);
+						Utils.GetMicrophoneNameFromId(Game.Settings.AudioDubbing_SelectedDeviceId, out _AppConfig.microphoneBrand, out _AppConfig.microphoneModel);
 						_AppConfig.microphoneBrand = Utils.GetMicrophoneBrandFromName(_AppConfig.microphoneModel);
 					}
 				}
@@ -184,7 +184,7 @@ namespace GameCapture.UsageStatistics
 					_AppConfig.microphoneModel = Utils.itemValueNone;
 					_AppConfig.microphoneBrand = Utils.itemValueNone;
 				}
-				api.Trace.TraceLine(System.Diagnostics.TraceLevel.Info, "Microphone Brand found: " + _AppConfig.microphoneBrand + " -- Microphone Model found: " + _AppConfig.microphoneModel);
+				Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Microphone Brand found: " + _AppConfig.microphoneBrand + " -- Microphone Model found: " + _AppConfig.microphoneModel);
 
 				// Codec lookups report back through events. _AppConfig.decoderMode and encoderMode
 				// are set only when those callbacks run.
@@ -198,7 +198,7 @@ namespace GameCapture.UsageStatistics
 			// Device_IsGameCaptureDevice are removed from the caller's systemDesc.
 			foreach (SystemDescriptionDevice device in systemDesc.ObvotoDevices)
 			{
-				if (!GameCaptureSettings.Device_IsGameCaptureDevice(device.vid, device.pid))
+				if (!Game.Settings.Device_IsGameCaptureDevice(device.vid, device.pid))
 				{
 					connectedDevices.Add(device);
 				}
@@ -207,14 +207,14 @@ namespace GameCapture.UsageStatistics
 			foreach (SystemDescriptionDevice device in connectedDevices)
 				systemDesc.ObvotoDevices.Remove(device);
 
-			api.Trace.TraceOut(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
+			Game.VideoCaptureApi.TraceOut(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
 		}
 
 		protected override bool IsTrackingEnabledInApp()
 		{
 			// Tracking needs both the user's in-app opt-in and the base class condition to be
 			// true.
-			return GameCaptureSettings.UserStatistics_Activated && base.IsTrackingEnabledInApp();
+			return Game.Settings.UserStatistics_Activated && base.IsTrackingEnabledInApp();
 		}
 
 		protected override string GetAppDataFolder()
@@ -234,12 +234,12 @@ namespace GameCapture.UsageStatistics
 			Dictionary<string, double> dic = new Dictionary<string, double>();
 			// The device bitrate factor is scaled by 14 and rounded to one decimal place, for
 			// example 0.5 * 14 = 7.0.
-			double bitRateFactor = GameCaptureSettings.Device_VideoBitrateFactor * 14;
+			double bitRateFactor = Game.Settings.Device_VideoBitrateFactor * 14;
 			bitRateFactor = System.Math.Round(bitRateFactor, 1);
 			dic.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.DEVICEBITRATE), bitRateFactor);
 
 			// Kbps is converted to Mbps with one decimal place, for example 3500 becomes 3.5.
-			double streamingBitrateMbps = GameCaptureSettings.StreamingBitrateKbps / 1000.0;
+			double streamingBitrateMbps = Game.Settings.StreamingBitrateKbps / 1000.0;
 			streamingBitrateMbps = System.Math.Round(streamingBitrateMbps, 1);
 			dic.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.STREAMINGBITRATE), streamingBitrateMbps);
 
@@ -278,7 +278,7 @@ namespace GameCapture.UsageStatistics
 
 			// Without a current device, none of the device-specific stores below run. That
 			// includes the bitrate factor and the first-session flag.
-			if (GameCaptureSettings.CurrentDeviceIndex < 0)
+			if (Game.Settings.CurrentDeviceIndex < 0)
 				return;
 
 			StoreFirmwareVersion();
@@ -901,9 +901,9 @@ namespace GameCapture.UsageStatistics
 				// Logs through the global instance, not through this one. Any exception, including
 				// a missing global instance, is ignored.
 				if (GameCapturePage.Capture == page)
-					GameCaptureGlobals.AppInsightsLog.LogPageCapture();
+					this.LogPageCapture();
 				else if (GameCapturePage.Edit == page)
-					GameCaptureGlobals.AppInsightsLog.LogPageEdit();
+					this.LogPageEdit();
 			}
 			catch { }
 		}
@@ -912,31 +912,31 @@ namespace GameCapture.UsageStatistics
 		{
 			// Each handler removes itself when it is called, so every subscription handles a
 			// single answer.
-			api.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
-			api.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
+			Game.VideoCaptureApi.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
 
-			api.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
-			api.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
+			Game.VideoCaptureApi.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void Api_StreamingGetAvailableDecoders(List<ES_VIDEO_CODEC_DESCRIPTION> decoderList)
 		{
 			try
 			{
-				api.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
+				Game.VideoCaptureApi.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
 
 				foreach (ES_VIDEO_CODEC_DESCRIPTION entry in decoderList)
 				{
 					// Only the entry for the configured decoder mode sets decoderMode. If several
 					// entries match, the last one wins.
-					if (entry.mode.decoderMode == GameCaptureSettings.StreamingVideoDecoderMode)
+					if (entry.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
 					{
 						string gpuName = Utils.GetGPUBrand(entry.gpuName);
 						// An unrecognised GPU brand is reported as "none".
 						if (gpuName == Utils.itemValueNotSet)
 							gpuName = Utils.itemValueNone;
 
-						switch (GameCaptureSettings.StreamingVideoDecoderMode)
+						switch (Game.Settings.StreamingVideoDecoderMode)
 						{
 							case ES_VIDEO_DECODER_MODE.CPU:
 								_AppConfig.decoderMode = "CPU " + gpuName;
@@ -967,20 +967,20 @@ namespace GameCapture.UsageStatistics
 		{
 			try
 			{
-				api.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
+				Game.VideoCaptureApi.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
 
 				foreach (ES_VIDEO_CODEC_DESCRIPTION entry in encoderList)
 				{
 					// Only the entry for the configured encoder mode sets encoderMode. If several
 					// entries match, the last one wins.
-					if (entry.mode.encoderMode == GameCaptureSettings.StreamingVideoEncoderMode)
+					if (entry.mode.encoderMode == Game.Settings.StreamingVideoEncoderMode)
 					{
 						string gpuName = Utils.GetGPUBrand(entry.gpuName);
 						// Here the "other" brand value, not "not set", is mapped to "none".
 						if (gpuName == Utils.itemValueOther)
 							gpuName = Utils.itemValueNone;
 
-						switch (GameCaptureSettings.StreamingVideoEncoderMode)
+						switch (Game.Settings.StreamingVideoEncoderMode)
 						{
 							case VIDEO_CAPTURE_VID_ENC_MODE.CPU:
 								_AppConfig.encoderMode = "CPU " + gpuName;
@@ -1030,12 +1030,12 @@ namespace GameCapture.UsageStatistics
 			long folderSize = 0;
 			try
 			{
-				if (Directory.Exists(GameCaptureSettings.LibraryDirectory))
+				if (Directory.Exists(Game.Settings.LibraryDirectory))
 				{
-					string[] filenames = Directory.GetFiles(GameCaptureSettings.LibraryDirectory, "*.*", SearchOption.AllDirectories);
+					string[] filenames = Directory.GetFiles(Game.Settings.LibraryDirectory, "*.*", SearchOption.AllDirectories);
 					// check if directory is readable, else return
 					string currentDirectory = "";
-					string timeShiftFolderPath = System.IO.Path.Combine(GameCaptureSettings.LibraryDirectory, GameCaptureGlobals.TIMESHIFT_FOLDERNAME);
+					string timeShiftFolderPath = System.IO.Path.Combine(Game.Settings.LibraryDirectory, GameCaptureGlobals.TIMESHIFT_FOLDERNAME);
 					foreach (string filename in filenames)
 					{
 						// Readability is checked only when the directory changes from the previous
@@ -1064,13 +1064,13 @@ namespace GameCapture.UsageStatistics
 								}
 								else
 								{
-									api.Trace.TraceLine(TraceLevel.Error, "Recording doesnt exist anymore in GetLibrarySize(): " + GameCaptureSettings.LibraryDirectory);
+									Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Recording doesnt exist anymore in GetLibrarySize(): " + Game.Settings.LibraryDirectory);
 									return -1;
 								}
 							}
 							else
 							{
-								api.Trace.TraceLine(TraceLevel.Error, "Could not read files from directory \"" + GameCaptureSettings.LibraryDirectory + "/\", because no access rights.");
+								Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Could not read files from directory \"" + Game.Settings.LibraryDirectory + "/\", because no access rights.");
 								return -1;
 							}
 						}
@@ -1078,7 +1078,7 @@ namespace GameCapture.UsageStatistics
 				}
 				else
 				{
-					api.Trace.TraceLine(TraceLevel.Error, "Library Directory doesnt exist anymore: " + GameCaptureSettings.LibraryDirectory);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Library Directory doesnt exist anymore: " + Game.Settings.LibraryDirectory);
 					return -1;
 				}
 			}
@@ -1093,7 +1093,7 @@ namespace GameCapture.UsageStatistics
 			{
 				// has to be double
 				metrics.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.RECORDING_SPLITS), s_numRecordingSplits);
-				double libraryItemCount = GameCaptureGlobals.Library_GetTotalItemCount();
+				double libraryItemCount = Game.VideoCaptureApi.Library_GetTotalItemCount();
 				if (isRecordingStop)
 					libraryItemCount++;	// the recording/streaming session will be loaded to the library after recording/streaming stop
 				metrics.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.NUMBER_RECORDINGS), libraryItemCount);
@@ -1123,16 +1123,16 @@ namespace GameCapture.UsageStatistics
 			List<string> lstItems = new List<string>();
 			ushort vid = 0;
 			ushort pid = 0;
-			int deviceCount = api.Device_GetCount();
+			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
 			for (int i = 0; i < deviceCount; i++)
 			{
 				StringBuilder commandString = new StringBuilder(256);
 				// One buffer of 256 characters is used for the id call. Its Capacity is passed as
 				// the buffer length.
-				bool resultVidPid = api.Device_GetId(i, out vid, out pid, commandString, commandString.Capacity);
+				bool resultVidPid = Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, commandString, commandString.Capacity);
 
 				StringBuilder firmwareString = new StringBuilder(256);
-				bool resultFirmware = api.Device_GetFirmwareVersion(i, firmwareString, firmwareString.Capacity);
+				bool resultFirmware = Game.VideoCaptureApi.Device_GetFirmwareVersion(i, firmwareString, firmwareString.Capacity);
 
 				// Devices where either call fails are left out of the list.
 				if (resultVidPid && resultFirmware)
@@ -1165,8 +1165,8 @@ namespace GameCapture.UsageStatistics
 			bool bSuccess;
 
 			// If the current settings cannot be read, no flags are changed.
-			if ((bSuccess = GameCaptureSettings.Device_GetPictureSettings(
-					  GameCaptureSettings.Device_VideoInput,
+			if ((bSuccess = Game.Settings.Device_GetPictureSettings(
+					  Game.Settings.Device_VideoInput,
 					  out hue,
 					  out presetValue,
 					  out brightness,
@@ -1180,7 +1180,7 @@ namespace GameCapture.UsageStatistics
 			int presetValueDefault = 0;
 			int brightnessDefault = 0;
 			int contrastDefault = 0;
-			GameCaptureSettings.Device_GetDefaultPictureSettings(out hueDefault, out presetValueDefault, out brightnessDefault, out contrastDefault);        // default values by api
+			Game.Settings.Device_GetDefaultPictureSettings(out hueDefault, out presetValueDefault, out brightnessDefault, out contrastDefault);        // default values by api
 
 			// A flag is true when the current value differs from the API default.
 			_UserStats.SetPictureSettingChanged(USERSTATISTICS_PICTURE_PARAM.HUE, (hue == hueDefault) ? false : true);
@@ -1194,57 +1194,57 @@ namespace GameCapture.UsageStatistics
 			if (_UserStats == null)
 				return;
 
-			string currentDevice = GameCaptureSettings.Device_Input.ToString();
-			if (GameCaptureSettings.Device_Input == GameCaptureSettings.Device_GetDefaultInputDevice())
+			string currentDevice = Game.Settings.Device_Input.ToString();
+			if (Game.Settings.Device_Input == Game.Settings.Device_GetDefaultInputDevice())
 				currentDevice += " (Default)";
 			// Underscores in the enum name become spaces in the text.
 			currentDevice = currentDevice.Replace('_', ' ');	// needed for e.g. "USB_Game_Capture_HD+"
 
 			string videoInputString = "";
-			if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.Component)
+			if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.Component)
 				videoInputString = "Component";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.Composite)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.Composite)
 				videoInputString = "Composite";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.HDMI)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.HDMI)
 				videoInputString = "HDMI";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.HDMI_AnalogAudio_Deprecated)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.HDMI_AnalogAudio_Deprecated)
 				videoInputString = "HDMI";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.Scart)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.Scart)
 				videoInputString = "Scart";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.SVideo)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.SVideo)
 				videoInputString = "SVideo";
-			else if (GameCaptureSettings.Device_VideoInput == VideoCapture_VideoInput.Invalid)
+			else if (Game.Settings.Device_VideoInput == VideoCapture_VideoInput.Invalid)
 				videoInputString = Utils.itemValueNotSet;
 
 			string encoderString = "";
-			if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_1080)
+			if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_1080)
 				encoderString = "1080p30";
-			else if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_720)
+			else if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_720)
 				encoderString = "720p60";
-			else if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_480)
+			else if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_480)
 				encoderString = "480p60";
-			else if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_360)
+			else if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_360)
 				encoderString = "360p30";
-			else if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_240)
+			else if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_240)
 				encoderString = "240p30";
-			else if (GameCaptureSettings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_Invalid)
+			else if (Game.Settings.Device_VideoEncoderProfile == VideoCapture_VidEncProfile.Profile_Invalid)
 				encoderString = Utils.itemValueNotSet;
 
 
 			// Get audio input used and the type
 			string schemeString = "";       // stores detailed info, like "HDMI + Microphone (USB Headset)"
 			string audioinputString = "";   // stores only info about general audio input type, like "HDMI"
-			if (GameCaptureSettings.Device_AudioInput == VideoCapture_AudioInput.Embedded_HDMI)
+			if (Game.Settings.Device_AudioInput == VideoCapture_AudioInput.Embedded_HDMI)
 			{
 				schemeString = "HDMI";
 				audioinputString = "HDMI";
 			}
-			else if (GameCaptureSettings.Device_AudioInput == VideoCapture_AudioInput.Embedded_Analog)
+			else if (Game.Settings.Device_AudioInput == VideoCapture_AudioInput.Embedded_Analog)
 			{
 				schemeString = "Analog";
 				audioinputString = "Analog";
 			}
-			else if (GameCaptureSettings.Device_AudioInput == VideoCapture_AudioInput.SoundCard)
+			else if (Game.Settings.Device_AudioInput == VideoCapture_AudioInput.SoundCard)
 			{
 				// For sound card input, the device name arrives through an event callback, and
 				// this method polls for it below.
@@ -1273,7 +1273,7 @@ namespace GameCapture.UsageStatistics
 			}
 
 			StringBuilder codecString = new StringBuilder(256);
-			api.Device_GetName(GameCaptureSettings.CurrentDeviceIndex, codecString, codecString.Capacity);
+			Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, codecString, codecString.Capacity);
 			string codecStr = codecString.ToString().Replace(GameCaptureGlobals.COMPANY_NAME_SHORT, "").Trim();
 
 			_UserStats.SetObvotoAudioVideoEncodeProfileStrings(USERSTATISTICS_AUDIO_VIDEO_ENCODEPROFILE_PARAM.INPUT, currentDevice);
@@ -1285,7 +1285,7 @@ namespace GameCapture.UsageStatistics
 
 		private void StoreDeviceVideoBitrateFactor()
 		{
-			double bitRateFactor = GameCaptureSettings.Device_VideoBitrateFactor;
+			double bitRateFactor = Game.Settings.Device_VideoBitrateFactor;
 			
 			_UserStats.SetDeviceVideoBitrateFactor(bitRateFactor);
 		}
@@ -1299,14 +1299,14 @@ namespace GameCapture.UsageStatistics
 		private void UpdateAudioInputDeviceName()
 		{
 			// Each call adds another subscription. The handler does not remove itself.
-			api.DubbingGetDevices += Api_DubbingGetDevices;
-			api.Dubbing_GetDevices();       // Get the current list of available devices for dubbing
+			Game.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
+			Game.VideoCaptureApi.Dubbing_GetDevices();       // Get the current list of available devices for dubbing
 		}
 
 		private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
 		{
 			int currentAudioDevice = 0;
-			bool ret = api.Device_GetAvailableAudioInputs(GameCaptureSettings.CurrentDeviceIndex, out currentAudioDevice);
+			bool ret = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out currentAudioDevice);
 			if (ret == true)
 			{
 				// Mask out the sound dubbing bit
@@ -1332,10 +1332,10 @@ namespace GameCapture.UsageStatistics
 			// If the currently selected audio input is set to invalid then use the current settings.
 			if (selectedAudioInput == VideoCapture_AudioInput.Invalid)
 			{
-				selectedAudioInput = GameCaptureSettings.Device_AudioInput;
+				selectedAudioInput = Game.Settings.Device_AudioInput;
 			}
 			if (selectedAudioInputId == null)
-				selectedAudioInputId = GameCaptureSettings.Device_AudioInputId;
+				selectedAudioInputId = Game.Settings.Device_AudioInputId;
 
 			// if sound dubbing is not available, no need to go further
 			if ((availableAudioInputs & 4) != 4)
@@ -1362,7 +1362,7 @@ namespace GameCapture.UsageStatistics
 		/// </summary>
 		public void Form_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
-			LogPageCaptureEdit(GameCaptureSettings.Application_CurrentPage);
+			LogPageCaptureEdit(Game.Settings.Application_CurrentPage);
 		}
 
 		/// <summary>
@@ -1370,7 +1370,7 @@ namespace GameCapture.UsageStatistics
 		/// </summary>
 		public void PopUp_Unload(object sender, RoutedEventArgs e)
 		{
-			LogPageCaptureEdit(GameCaptureSettings.Application_CurrentPage);
+			LogPageCaptureEdit(Game.Settings.Application_CurrentPage);
 		}
 	}
 }
