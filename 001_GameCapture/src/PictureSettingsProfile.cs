@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BaseClasses;
 using GameCapture;
 
 public class PictureSettingsProfile
@@ -278,6 +277,9 @@ public class PictureSettingsProfile
                             {
                                 ps[1] = "1";
                             }
+                            int value = 0;
+                            Int32.TryParse(ps[1], out value);
+                            this.settings.Add(hdmiColorRangeLimitedString, value);
                         }
                     }
                     else if (ps[0].ToLower().Equals(captureQualityString.ToLower()))

@@ -26,7 +26,7 @@ namespace GameCapture
                 // Dictionary Add throws if the key is already present, so this override must run
                 // once per context and the base class must not set these keys.
                 context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_DecoderMode), _AppConfig.decoderMode);
-                // The timeshift flag is read from App.Config rather than _AppConfig, so it reports
+                // The timeshift flag is read from Game.Settings rather than _AppConfig, so it reports
                 // the live setting at the moment of initialisation.
                 context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_TimeshiftEnabled), Game.Settings.Application_EnableTimeshift.ToString());
                 context.Properties.Add(UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.feature_EncoderMode), _AppConfig.encoderMode);

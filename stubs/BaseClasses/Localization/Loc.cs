@@ -1,83 +1,167 @@
-// Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library, not served):
-// keeps the registered language tables, the current language, and looks keys up in the current
-// language, then in English, then returns the key itself. Numeric ids are hidden strings: they
-// give a placeholder built from the id.
-using System.Linq;
+// Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library): looks texts up in
+// the registered language tables, falling back to English, then to the library's own common texts,
+// then to the key.
+using System;
+using System.Collections.Generic;
 using System.Resources;
+using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.Localization
 {
-    public static class Loc
-    {
-        public const string LANGUAGE_STR_ENGLISH = "English";
-        public const string LANGUAGE_STR_GERMAN = "German";
-        public const string LANGUAGE_STR_FRENCH = "French";
-        public const string LANGUAGE_STR_CHINESE_SIMPLIFIED = "Chinese (Simplified)";
-        public const string LANGUAGE_STR_CHINESE_TRADITIONAL = "Chinese (Traditional)";
-        public const string LANGUAGE_STR_JAPANESE = "Japanese";
-        public const string LANGUAGE_STR_SPANISH = "Spanish";
-        public const string LANGUAGE_STR_TURKISH = "Turkish";
-        public const string LANGUAGE_STR_KOREAN = "Korean";
-        public const string LANGUAGE_STR_DANISH = "Danish";
-        public const string LANGUAGE_STR_DUTCH = "Dutch";
-        public const string LANGUAGE_STR_SWEDISH = "Swedish";
-        public const string LANGUAGE_STR_ARABIC = "Arabic";
-        public const string LANGUAGE_STR_POLISH = "Polish";
-        public const string LANGUAGE_STR_PORTUGUESE = "Portuguese (Portugal)";
-        public const string LANGUAGE_STR_PORTUGUESE_BRAZIL = "Portuguese (Brazil)";
-        public const string LANGUAGE_STR_ITALIAN = "Italian";
-        public const string LANGUAGE_STR_RUSSIAN = "Russian";
+	public static class Loc
+	{
+		public const string LANGUAGE_STR_ENGLISH = "English";
+		public const string LANGUAGE_STR_GERMAN = "German";
+		public const string LANGUAGE_STR_FRENCH = "French";
+		public const string LANGUAGE_STR_CHINESE_SIMPLIFIED = "Chinese (Simplified)";
+		public const string LANGUAGE_STR_CHINESE_TRADITIONAL = "Chinese (Traditional)";
+		public const string LANGUAGE_STR_JAPANESE = "Japanese";
+		public const string LANGUAGE_STR_SPANISH = "Spanish";
+		public const string LANGUAGE_STR_TURKISH = "Turkish";
+		public const string LANGUAGE_STR_KOREAN = "Korean";
+		public const string LANGUAGE_STR_DANISH = "Danish";
+		public const string LANGUAGE_STR_DUTCH = "Dutch";
+		public const string LANGUAGE_STR_SWEDISH = "Swedish";
+		public const string LANGUAGE_STR_ARABIC = "Arabic";
+		public const string LANGUAGE_STR_POLISH = "Polish";
+		public const string LANGUAGE_STR_PORTUGUESE = "Portuguese (Portugal)";
+		public const string LANGUAGE_STR_PORTUGUESE_BRAZIL = "Portuguese (Brazil)";
+		public const string LANGUAGE_STR_ITALIAN = "Italian";
+		public const string LANGUAGE_STR_RUSSIAN = "Russian";
 
-        private static LocalizationManager manager = new LocalizationManager(false);
+		static LocalizationManager s_manager = new LocalizationManager(false);
 
-        public static void SetManager(LocalizationManager localizationManager)
-        {
-            manager = localizationManager;
-        }
+		static readonly Dictionary<string, string> s_common = new Dictionary<string, string>()
+		{
+			{ "Common_OK", "OK" },
+			{ "Common_Cancel", "Cancel" },
+			{ "Common_Yes", "Yes" },
+			{ "Common_No", "No" },
+			{ "Common_Error", "Error" },
+			{ "Common_MoreInfo", "More Info" },
+		};
 
-        public static void AddLanguage(LocalizationLanguageInfo language, ResourceManager table)
-        {
-            manager.Add(language, table);
-        }
+		static readonly Dictionary<string, string> s_codes = new Dictionary<string, string>()
+		{
+			{ "Arabic", "ar" }, { "Chinese (Simplified)", "zh-cn" }, { "Chinese (Traditional)", "zh-tw" }, { "Danish", "da" },
+			{ "Dutch", "nl" }, { "English", "en" }, { "French", "fr" }, { "German", "de" }, { "Italian", "it" },
+			{ "Japanese", "ja" }, { "Portuguese (Portugal)", "pt" }, { "Portuguese (Brazil)", "pt-br" }, { "Russian", "ru" },
+			{ "Spanish", "es" }, { "Swedish", "sv" },
+		};
 
-        public static void AddLanguage(string languageName, ResourceManager table)
-        {
-            manager.Add(manager.Languages.FirstOrDefault(l => l.Name == languageName) ?? new LocalizationLanguageInfo(languageName, "", false), table);
-        }
+		internal static string CodeOf(string language)
+		{
+			string code;
+			return s_codes.TryGetValue(language, out code) ? code : "en";
+		}
 
-        /// <summary>Selects a registered language by name; false if none has that name.</summary>
-        public static bool SetLanguage(string languageName)
-        {
-            LocalizationLanguageInfo language = manager.Languages.FirstOrDefault(l => l.Name == languageName);
-            if (language == null)
-                return false;
-            manager.Current = language;
-            return true;
-        }
+		public static void SetManager(LocalizationManager manager)
+		{
+			s_manager = manager;
+		}
 
-        public static string GetLanguage()
-        {
-            return manager.Current != null ? manager.Current.Name : LANGUAGE_STR_ENGLISH;
-        }
+		public static void AddLanguage(string name, ResourceManager table)
+		{
+			s_manager.Languages[name] = table;
+		}
 
-        public static string GetLanguageCode()
-        {
-            return manager.Current != null ? manager.Current.Code : "en";
-        }
+		public static void AddLanguage(LocalizationLanguageInfo language, ResourceManager table)
+		{
+			AddLanguage(language.Name, table);
+		}
 
-        public static bool IsRightToLeftText
-        {
-            get { return manager.Current != null && manager.Current.RightToLeft; }
-        }
+		public static bool IsRightToLeftText
+		{
+			get { return GetLanguage() == LANGUAGE_STR_ARABIC; }
+		}
 
-        public static string GetString(string key)
-        {
-            return manager.Lookup(GetLanguage(), key) ?? manager.Lookup(LANGUAGE_STR_ENGLISH, key) ?? key;
-        }
+		/// <summary>
+		/// Numeric ids are hidden strings: a placeholder built from the id.
+		/// </summary>
+		public static string GetString(int id)
+		{
+			return "#" + id;
+		}
 
-        public static string GetString(int id)
-        {
-            return "#" + id;
-        }
-    }
+		/// <summary>
+		/// Switches to a registered language; false (and no change) for any other name.
+		/// </summary>
+		public static bool SetLanguage(string name)
+		{
+			if (name == null || !s_manager.Languages.ContainsKey(name))
+			{
+				return false;
+			}
+			s_manager.Language = name;
+			return true;
+		}
+
+		public static string GetLanguage()
+		{
+			if (s_manager.Language == null)
+			{
+				s_manager.Language = s_manager.DetectLanguage();
+			}
+			return s_manager.Language;
+		}
+
+		public static string GetLanguageCode()
+		{
+			return CodeOf(GetLanguage());
+		}
+
+		static string Lookup(string language, string key)
+		{
+			ResourceManager table;
+			if (!s_manager.Languages.TryGetValue(language, out table))
+			{
+				return null;
+			}
+			try
+			{
+				string text = table.GetString(key);
+				return String.IsNullOrEmpty(text) ? null : text;
+			}
+			catch (MissingManifestResourceException)
+			{
+				return null;
+			}
+		}
+
+		public static string GetString(string key)
+		{
+			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key);
+			if (text == null && !s_common.TryGetValue(key, out text))
+			{
+				text = key;
+			}
+			return text;
+		}
+
+		/// <summary>
+		/// Gives every control whose text is a "_..." placeholder the text of the key
+		/// "[top control's name]_[control's name]", where the tables hold one.
+		/// </summary>
+		public static void LocalizeControls(Control control)
+		{
+			LocalizeControls(control.Name, control);
+		}
+
+		static void LocalizeControls(string prefix, Control control)
+		{
+			foreach (Control child in control.Controls)
+			{
+				if (child.Text != null && child.Text.StartsWith("_"))
+				{
+					string key = prefix + "_" + child.Name;
+					string text = GetString(key);
+					if (text != key)
+					{
+						child.Text = text;
+					}
+				}
+				LocalizeControls(prefix, child);
+			}
+		}
+	}
 }

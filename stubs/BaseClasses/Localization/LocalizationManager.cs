@@ -1,41 +1,38 @@
-// Stand-in for Obvoto.BaseClasses.Localization.LocalizationManager (the maker's framework library,
-// not served): keeps the registered language tables and the current language.
+// Stand-in for Obvoto.BaseClasses.Localization.LocalizationManager (the maker's framework library):
+// keeps the registered language tables and the current language.
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Resources;
 
 namespace Obvoto.BaseClasses.Localization
 {
-    public class LocalizationManager
-    {
-        internal readonly List<LocalizationLanguageInfo> Languages = new List<LocalizationLanguageInfo>();
-        internal readonly Dictionary<string, ResourceManager> Tables = new Dictionary<string, ResourceManager>();
-        internal LocalizationLanguageInfo Current;
+	public class LocalizationManager
+	{
+		internal readonly Dictionary<string, ResourceManager> Languages = new Dictionary<string, ResourceManager>();
+		internal string Language;
 
-        public LocalizationManager(bool rightToLeftSupport)
-        {
-        }
+		public LocalizationManager(bool rightToLeft)
+		{
+		}
 
-        internal void Add(LocalizationLanguageInfo language, ResourceManager table)
-        {
-            if (!Tables.ContainsKey(language.Name))
-                Languages.Add(language);
-            Tables[language.Name] = table;
-            if (Current == null || (Current.Name != Loc.LANGUAGE_STR_ENGLISH && language.Name == Loc.LANGUAGE_STR_ENGLISH))
-                Current = language;
-        }
-
-        internal string Lookup(string languageName, string key)
-        {
-            if (languageName == null || !Tables.TryGetValue(languageName, out ResourceManager table))
-                return null;
-            try
-            {
-                return table.GetString(key);
-            }
-            catch (MissingManifestResourceException)
-            {
-                return null;
-            }
-        }
-    }
+		/// <summary>
+		/// The registered language of the user's UI culture, else English.
+		/// </summary>
+		internal string DetectLanguage()
+		{
+			CultureInfo culture = CultureInfo.CurrentUICulture;
+			foreach (string code in new string[] { culture.Name.ToLower(), culture.TwoLetterISOLanguageName })
+			{
+				foreach (string name in Languages.Keys)
+				{
+					if (Loc.CodeOf(name) == code)
+					{
+						return name;
+					}
+				}
+			}
+			return "English";
+		}
+	}
 }

@@ -226,7 +226,7 @@ namespace GameCapture.UsageStatistics
 
 		protected override Microsoft.ApplicationInsights.Extensibility.IContextInitializer GetContextInitializer()
 		{
-			return new GameCaptureContextInitializer(ref _AppConfig, ref _ServerConfig, ref s_SystemDesc);
+			return new GameCapture.ApplicationInsightsContextInitializer(ref _AppConfig, ref _ServerConfig, ref s_SystemDesc);
 		}
 
 		protected override Dictionary<string, double> GetSoftwareSettingsMetrics()
