@@ -5,8 +5,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Obvoto.VideoCapture;
 
-[assembly: ThemeInfo(ResourceDictionaryLocation.None, ResourceDictionaryLocation.SourceAssembly)]
-
 namespace GameCapture.Controls.WPF
 {
     /// <summary>
