@@ -27,6 +27,12 @@ namespace Obvoto.BaseClasses.Localization
 		public const string LANGUAGE_STR_PORTUGUESE = "Portuguese (Portugal)";
 		public const string LANGUAGE_STR_PORTUGUESE_BRAZIL = "Portuguese (Brazil)";
 		public const string LANGUAGE_STR_ITALIAN = "Italian";
+		// Unicode bidi marks: right-to-left mark, left-to-right embedding, pop directional
+		// formatting, left-to-right mark.
+		public const string RLM = "\u200F";
+		public const string LRE = "\u202A";
+		public const string PDF = "\u202C";
+		public const string LRM = "\u200E";
 		public const string LANGUAGE_STR_RUSSIAN = "Russian";
 
 		static LocalizationManager s_manager = new LocalizationManager(false);

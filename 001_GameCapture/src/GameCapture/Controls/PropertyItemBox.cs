@@ -752,6 +752,8 @@ namespace GameCapture.Controls
             }
         }
 
+        private delegate void AddShareProviderButtonDelegate(VideoCapture_ShareProvider provider, Image imageRegular, Image imagePushed, int xPosition);
+
         private void AddShareProviderButton(VideoCapture_ShareProvider provider, Image imageRegular, Image imagePushed, int xPosition)
         {
             ImageButton button = new ImageButton()

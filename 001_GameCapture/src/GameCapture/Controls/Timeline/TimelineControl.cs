@@ -383,7 +383,7 @@ namespace GameCapture.Controls.Timeline
 		/// </summary>
 		public TimelineControl()
 		{
-			Signature.SignatureCheck chk = new Signature.SignatureCheck();
+			Obvoto.BaseClasses.Signature.SignatureCheck chk = new Obvoto.BaseClasses.Signature.SignatureCheck();
 
             this.DoubleBuffered = true;
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
