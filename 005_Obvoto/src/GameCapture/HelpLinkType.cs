@@ -1,7 +1,5 @@
 using System.Xml.Serialization;
 using GameCapture;
-using GameCaptureHelper;
-using StreamingServices;
 
 namespace GameCapture
 {

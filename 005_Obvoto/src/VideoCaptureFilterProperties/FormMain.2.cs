@@ -12,7 +12,7 @@ using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
 using GameCapture.UsageStatistics;
-using VideoCaptureFilterSettings;
+using static VideoCaptureFilterProperties.VideoCaptureFilterSettings;
 
 namespace VideoCaptureFilterProperties
 {
@@ -636,6 +636,102 @@ namespace VideoCaptureFilterProperties
 		}
         #endregion device selection
 
+        #region filter messages
+
+		/// <summary>
+		/// Hands the message and the dialog's settings to the filter's message window. The filter
+		/// answers and reports through FilterMessageReceived.
+		/// </summary>
+		private void SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE message)
+		{
+			VideoCaptureFilter filter = VideoCaptureFilter.FindWindow(VideoCaptureFilterSettings.VIDEO_CAPTURE_FILTER_WINDOW_NAME);
+			if (filter != null)
+				filter.SendMessage(message, this.captureSettings);
+		}
+
+		private void RegisterWithFilter()
+		{
+			VideoCaptureFilter filter = VideoCaptureFilter.FindWindow(VideoCaptureFilterSettings.VIDEO_CAPTURE_FILTER_WINDOW_NAME);
+			if (filter != null)
+				filter.RegisterClient(FilterMessageReceived);
+		}
+
+		private void UnregisterFromFilter()
+		{
+			VideoCaptureFilter filter = VideoCaptureFilter.FindWindow(VideoCaptureFilterSettings.VIDEO_CAPTURE_FILTER_WINDOW_NAME);
+			if (filter != null)
+				filter.UnregisterClient(FilterMessageReceived);
+		}
+
+		/// <summary>
+		/// The filter's answers and notices. They may come on any thread, so the data is passed on to
+		/// the window thread, which UpdateControls requires.
+		/// </summary>
+		private void FilterMessageReceived(Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE message, object data)
+		{
+			switch (message)
+			{
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_GET_CAPTURE_DEVICELIST:
+					VIDEO_CAPTURE_FILTER_DEVICE_LIST devices = (VIDEO_CAPTURE_FILTER_DEVICE_LIST)data;
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+						deviceList = devices;
+						UpdateDeviceSelection();
+						UpdateControls();
+					});
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_GET_SETTINGS:
+					VideoCaptureFilterSettings.SettingsEx settings = (VideoCaptureFilterSettings.SettingsEx)data;
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+						captureSettings = settings;
+						selectedDeviceIndex = settings.deviceIndex;
+						UpdateDeviceSelection();
+						UpdateControls();
+					});
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_UPDATE_MODE:
+					VideoCaptureFilterSettings.Mode mode = (VideoCaptureFilterSettings.Mode)data;
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+						currentMode = mode;
+						UpdateMode();
+					});
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_GET_SIGNAL_INFO:
+					VideoCaptureFilterSettings.SignalInfo signal = (VideoCaptureFilterSettings.SignalInfo)data;
+					this.BeginInvoke((MethodInvoker)delegate
+					{
+						signalInfo = signal;
+						UpdateMode();
+					});
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_DROPPED_FRAMES_INFO:
+					DroppedFramesHandler droppedFramesHandler = new DroppedFramesHandler();
+					droppedFramesHandler.DroppedFrames = (VideoCaptureFilterSettings.DroppedFramesInfo)data;
+					droppedFramesHandler.Owner = this;
+					this.BeginInvoke((MethodInvoker)droppedFramesHandler.RefreshDroppedFrames);
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_GET_AUDIO_LEVEL:
+					AudioLevelHandler audioLevelHandler = new AudioLevelHandler();
+					audioLevelHandler.Levels = (VideoCaptureFilterSettings.AudioLevel)data;
+					audioLevelHandler.Form = this;
+					this.BeginInvoke((MethodInvoker)audioLevelHandler.UpdateAudioLevels);
+					break;
+
+				case Obvoto.VideoCapture.VIDEO_CAPTURE_FILTER_MESSAGE.VIDEO_CAPTURE_FILTER_MESSAGE_FILTER_REMOVED:
+					this.BeginInvoke((MethodInvoker)Close);
+					break;
+			}
+		}
+
+        #endregion filter messages
+
         #region Update Manager
 
 		bool CheckForUpdates(bool includeBeta, bool manualUpdate, bool checkForUpdates, bool showUpToDateMessage)
@@ -668,12 +764,12 @@ namespace VideoCaptureFilterProperties
 			captureSettings.lastSkippedUpdate = lastSkippedUpdate;
 
 			// Send settings
-			SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes);
+			SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.SetCustomProperties);
 
 			// Show check update error message
 			if (checkUpdateServerError)
 			{
-				AdvancedMessageBox.Show("", Loc.GetString("CheckUpdatesErrorMessage"), Loc.GetString("CheckUpdatesErrorTitle"), Loc.GetString("CheckUpdatesErrorButtonOk"), MessageBoxIcon.Error);
+				AdvancedMessageBox.Show("", Loc.GetString("CheckUpdatesErrorTitle"), Loc.GetString("CheckUpdatesErrorMessage"), Loc.GetString("CheckUpdatesErrorButtonOk"), MessageBoxIcon.Error);
 			}
 
 			return result;

@@ -16,7 +16,213 @@ namespace VideoCaptureFilterProperties
 
 	public partial class FormMain : Form
 	{
+		#region Member Variables
+
+		private CmdLineOptions cmdLineOptions;
+		private VideoCaptureFilterSettings.SettingsEx captureSettings;
+		private VIDEO_CAPTURE_FILTER_DEVICE_LIST deviceList;
+		private int selectedDeviceIndex = -1;
+		private VideoCaptureFilterSettings.Mode currentMode = VideoCaptureFilterSettings.Mode.NotSet;
+		private VideoCaptureFilterSettings.SignalInfo signalInfo;
+		private bool suppressEvents = false;
+		private List<VideoCaptureFilterSettings.DroppedFramesInfo> droppedFrames = new List<VideoCaptureFilterSettings.DroppedFramesInfo>();
+		private int droppedFramesCount = 0;
+		private System.Windows.Forms.Timer updateTimer;
+		private static GameCapture.UsageStatistics.ApplicationInsightsVcf appInsights = null;
+
+		#endregion // Member Variables
+
+		public FormMain(CmdLineOptions options)
+		{
+			this.cmdLineOptions = options;
+
+			// The first update check runs 10 seconds after the start; timerUpdate_Tick re-arms it.
+			updateTimer = new System.Windows.Forms.Timer();
+			updateTimer.Enabled = false;
+			updateTimer.Interval = 10 * 1000;
+			updateTimer.Tick += new EventHandler(timerUpdate_Tick);
+
+			InitializeComponent();
+		}
+
 		#region EventHandlers
+		private void FormMain_Load(object sender, EventArgs e)
+		{
+			Loc.LocalizeControls(this);
+
+			this.UpdateScrollablePanel();
+			this.InitControls();
+			this.UpdateMode();
+
+			if (this.cmdLineOptions.userStatisticsActivated)
+			{
+				this.LogToApplicationInsightsStart(this.cmdLineOptions.exeFilePath);
+				this.LogToApplicationInsightsPropertiesPageView();
+			}
+
+			// The filter answers the registration with its device list, settings, mode and signal.
+			this.RegisterWithFilter();
+		}
+
+		private void FormMain_Shown(object sender, EventArgs e)
+		{
+			updateTimer.Enabled = true;
+		}
+
+		private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
+		{
+			updateTimer.Enabled = false;
+
+			this.UnregisterFromFilter();
+
+			if (this.cmdLineOptions.userStatisticsActivated)
+				this.LogToApplicationInsightsStop(null);
+		}
+
+		private void tableLayoutPanelTitleBar_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			// Posting a non-client button-down on the caption lets Windows move the borderless window.
+			Obvoto.BaseClasses.Win32.ReleaseCapture();
+			Obvoto.BaseClasses.Win32.SendMessage(this.Handle, Obvoto.BaseClasses.Win32.WM_NCLBUTTONDOWN, Obvoto.BaseClasses.Win32.HTCAPTION, 0);
+		}
+
+		private void pictureBoxAppIcon_MouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			// Double-clicking the application icon behaves like the close button.
+			buttonClose_MouseClick(sender, e);
+		}
+
+		private void buttonAbout_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			using (FormAbout formAbout = new FormAbout())
+			{
+				formAbout.ShowDialog(this);
+			}
+		}
+
+		private void buttonMinimize_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.WindowState = FormWindowState.Minimized;
+		}
+
+		private void buttonClose_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.Close();
+		}
+
+		private void advancedButtonLowFps_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			GameCapture.GameCaptureGlobals.OpenHelpUrl(GameCapture.HelpLinkType.UsbLowFrameRate, Loc.GetLanguageCode());
+		}
+
+		private void comboBoxDeviceSelection_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			AdvancedComboBoxItem item = this.comboBoxDeviceSelection.SelectedItem as AdvancedComboBoxItem;
+			if (this.suppressEvents || item == null) { return; }
+
+			int newIndex = (int)item.ItemData;
+			if (newIndex == this.selectedDeviceIndex) { return; }
+
+			this.selectedDeviceIndex = newIndex;
+			this.captureSettings.deviceIndex = newIndex;
+			this.SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes);
+
+			this.UpdateDeviceSelection();
+			this.UpdateControls();
+		}
+
+		private void comboBoxInputDevice_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			ComboboxInputDeviceEntry entry = this.inputDeviceComboBox.SelectedItem as ComboboxInputDeviceEntry;
+			if (this.suppressEvents || entry == null) { return; }
+
+			this.captureSettings.settings.inputDevice = entry.inputDevice;
+
+			// The console type decides which video inputs are listed. The one shown after the
+			// refresh is the one taken.
+			this.UpdateControls();
+			ComboboxVideoInputEntry videoInput = this.videoInputComboBox.SelectedItem as ComboboxVideoInputEntry;
+			if (videoInput != null)
+				this.captureSettings.settings.videoInput = videoInput.videoInput;
+
+			this.SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes);
+			this.UpdateControls();
+		}
+
+		private void comboBoxVideoInput_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			ComboboxVideoInputEntry entry = this.videoInputComboBox.SelectedItem as ComboboxVideoInputEntry;
+			if (this.suppressEvents || entry == null) { return; }
+
+			this.captureSettings.settings.videoInput = entry.videoInput;
+			this.SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes);
+			this.UpdateControls();
+		}
+
+		private void comboBoxProfile_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			ComboboxProfileEntry entry = this.comboBoxProfile.SelectedItem as ComboboxProfileEntry;
+			if (this.suppressEvents || entry == null) { return; }
+
+			this.captureSettings.settings.profile = entry.profile;
+			this.SendMessageToFilter(VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes);
+			this.UpdateControls();
+		}
+
+		private void buttonAnalogAudioInput_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.SetAnalogAudioInput(!this.captureSettings.settings.useAnalogAudioInput);
+			// The gain dial shows the gain of the audio input now in use.
+			this.UpdateControls();
+		}
+
+		private void buttonColorRangeStandard_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.SetColorRange(VideoCaptureFilterSettings.ColorRange.Limited);
+		}
+
+		private void buttonColorRangeExpanded_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.SetColorRange(VideoCaptureFilterSettings.ColorRange.Full);
+		}
+
+		private void buttonFullFrameRate_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.ToggleFullFrameRate();
+		}
+
+		private void buttonPreserveSourceFormat_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.TogglePreserveSourceFormat();
+		}
+
+		private void buttonStretchStandardDefinitionInput_MouseClick(object sender, MouseEventArgs e)
+		{
+			if (e.Button != MouseButtons.Left) { return; }
+
+			this.ToggleStretchStandardDefinitionInput();
+		}
+
 		private void trackBarPicture_ValueChanged(object sender, EventArgs e)
 		{
 			if (sender == null) { return; }
@@ -24,9 +230,9 @@ namespace VideoCaptureFilterProperties
 			var imageTrackBar = sender as ImageTrackBar;
 
 			// Shows the slider as an offset from the middle of its range. For example, with
-			// Minimum 0, Maximum 200 and Value 150, the text is 150 - 100 = 50. The long cast
-			// keeps Maximum - Minimum from overflowing int on very wide ranges.
-			long tmp = imageTrackBar.Value - (((long)imageTrackBar.Maximum - imageTrackBar.Minimum) / 2);
+			// Minimum 0, Maximum 200 and Value 150, the text is 150 - 100 = 50. The long casts
+			// keep the unsigned values from wrapping below zero.
+			long tmp = (long)imageTrackBar.Value - (((long)imageTrackBar.Maximum - (long)imageTrackBar.Minimum) / 2);
 			string s = tmp.ToString();
 			if (imageTrackBar == saturationTrackBar)
 				s += " " + '\u00b0';
@@ -81,7 +287,7 @@ namespace VideoCaptureFilterProperties
             }
             else
             {
-                AppStartup.SharedToolTip.SetToolTip(this.circularTrackBar, AudioGainToSetting(circularTrackBar.Value) + " AudioGain");
+                AppStartup.SharedToolTip.SetToolTip(this.circularTrackBar, AudioGainToSetting(circularTrackBar.Value) + " dB");
             }
 
 			bool changed = false;
@@ -126,12 +332,9 @@ namespace VideoCaptureFilterProperties
 			}
 		}
 
-		/// <summary>
-		/// The argument is ignored. The translation always reads the dial's current value.
-		/// </summary>
 		private double trackBarAudioGain_AbsoluteValueTranslation(double inValue)
 		{
-			return AudioGainToSetting(circularTrackBar.Value);
+			return AudioGainToSetting(inValue);
 		}
 
 		private void pictureBoxAudioGain_Click(object sender, EventArgs e)
@@ -148,9 +351,9 @@ namespace VideoCaptureFilterProperties
 
 		private void trackBarAudioGain_DisplayModeChanged(object sender, EventArgs e)
 		{
-			// The display mode can change before both labels and the button exist. These checks
-			// keep the handler from touching null controls in that window.
-			if (refreshLabel == null) { return; }
+			// The display mode can change before the dial, the label and the button exist. These
+			// checks keep the handler from touching null controls in that window.
+			if (circularTrackBar == null) { return; }
 			if (null == refreshLabel) { return; }
 			if (null == buttonFullFrameRate) { return; }
 
@@ -200,19 +403,17 @@ namespace VideoCaptureFilterProperties
                 this.Size = new Size(this.Width, maxHeight);
             }
             this.comboBoxDeviceSelection.Items.Clear();
-            // Only the "any other" entry is localised here. The other entries pass their keys as
-            // the text.
             this.deviceLabel.Text = "";
             this.inputDeviceComboBox.Items.Clear();
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDeviceXbox1", VideoCaptureFilterSettings.InputDevice.XBox_One));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDeviceXbox360", VideoCaptureFilterSettings.InputDevice.Xbox360));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDevicePlaystation4", VideoCaptureFilterSettings.InputDevice.Playstation4));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDevicePlaystation3", VideoCaptureFilterSettings.InputDevice.Playstation3));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDevicePC", VideoCaptureFilterSettings.InputDevice.PC));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDeviceIPad", VideoCaptureFilterSettings.InputDevice.iPad));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDevice-i-Pod", VideoCaptureFilterSettings.InputDevice.iPodiPhone));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDeviceWiiU", VideoCaptureFilterSettings.InputDevice.WiiU));
-            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry("InputDeviceSwitch", VideoCaptureFilterSettings.InputDevice.Switch));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceXbox1"), VideoCaptureFilterSettings.InputDevice.XBox_One));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceXbox360"), VideoCaptureFilterSettings.InputDevice.Xbox360));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDevicePlaystation4"), VideoCaptureFilterSettings.InputDevice.Playstation4));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDevicePlaystation3"), VideoCaptureFilterSettings.InputDevice.Playstation3));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDevicePC"), VideoCaptureFilterSettings.InputDevice.PC));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceIPad"), VideoCaptureFilterSettings.InputDevice.iPad));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDevice-i-Pod"), VideoCaptureFilterSettings.InputDevice.iPodiPhone));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceWiiU"), VideoCaptureFilterSettings.InputDevice.WiiU));
+            this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceSwitch"), VideoCaptureFilterSettings.InputDevice.Switch));
             this.inputDeviceComboBox.Items.Add(new ComboboxInputDeviceEntry(Loc.GetString("InputDeviceAnyOther"), VideoCaptureFilterSettings.InputDevice.Other));
 
             // UpdateDeviceSelection must run first. UpdateControls reads selectedDeviceIndex and
@@ -475,8 +676,8 @@ namespace VideoCaptureFilterProperties
 			this.comboBoxProfile.Items.Clear();
 
             this.comboBoxProfile.Items.Add(new ComboboxProfileEntry(Loc.GetString("VideoProfile480"), VideoCaptureFilterSettings.VidEncProfile.Profile_480));
-            this.comboBoxProfile.Items.Add(new ComboboxProfileEntry("VideoProfile720p",  VideoCaptureFilterSettings.VidEncProfile.Profile_720));
-            this.comboBoxProfile.Items.Add(new ComboboxProfileEntry("VideoProfile1080p", VideoCaptureFilterSettings.VidEncProfile.Profile_1080));
+            this.comboBoxProfile.Items.Add(new ComboboxProfileEntry(Loc.GetString("VideoProfile720p"),  VideoCaptureFilterSettings.VidEncProfile.Profile_720));
+            this.comboBoxProfile.Items.Add(new ComboboxProfileEntry(Loc.GetString("VideoProfile1080p"), VideoCaptureFilterSettings.VidEncProfile.Profile_1080));
 
 			// The profile list is rebuilt on every refresh. A stored profile that is not in the
 			// list, such as Profile_360, falls back to the first entry.
@@ -524,7 +725,7 @@ namespace VideoCaptureFilterProperties
             }
             else
             {
-                AppStartup.SharedToolTip.SetToolTip(this.circularTrackBar, AudioGainToSetting(circularTrackBar.Value) + " AudioGain");
+                AppStartup.SharedToolTip.SetToolTip(this.circularTrackBar, AudioGainToSetting(circularTrackBar.Value) + " dB");
             }
             this.circularTrackBar.Enabled = enable;
 			this.refreshLabel.Enabled = enable;

@@ -1,0 +1,30 @@
+// Stand-in for Obvoto.BaseClasses.UI.AdvancedLabel (the maker's framework library, not served):
+// a label that draws its text in ForeColorDisabled when disabled, with an optional shadow.
+using System.Drawing;
+using System.Drawing.Text;
+using System.Windows.Forms;
+
+namespace Obvoto.BaseClasses.UI
+{
+	public class AdvancedLabel : Label
+	{
+		public int FadingSteps { get; set; }
+
+		public int ShadowDistance { get; set; }
+
+		public Color ForeColorDisabled { get; set; } = Color.Gray;
+
+		public TextRenderingHint TextRenderingHint { get; set; } = TextRenderingHint.SystemDefault;
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			e.Graphics.TextRenderingHint = TextRenderingHint;
+			if (Enabled)
+			{
+				base.OnPaint(e);
+				return;
+			}
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColorDisabled, TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+		}
+	}
+}

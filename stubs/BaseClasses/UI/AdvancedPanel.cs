@@ -1,0 +1,13 @@
+// Stand-in for Obvoto.BaseClasses.UI.AdvancedPanel (the maker's framework library, not served): a double-buffered panel.
+using System.Windows.Forms;
+
+namespace Obvoto.BaseClasses.UI
+{
+	public class AdvancedPanel : Panel
+	{
+		public AdvancedPanel()
+		{
+			DoubleBuffered = true;
+		}
+	}
+}
