@@ -55,17 +55,17 @@ namespace GameCapture.GameCaptureUI
 
 			// The handlers are attached before the Video_/Capture_ queries are sent, so their
 			// replies are not missed.
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
 
-			GameCaptureApp.VideoCaptureApi.Video_GetSignalState();
-			GameCaptureApp.VideoCaptureApi.Video_GetInputFormat();
+			Game.VideoCaptureApi.Video_GetSignalState();
+			Game.VideoCaptureApi.Video_GetInputFormat();
 
-			GameCaptureApp.VideoCaptureApi.Capture_GetOutputFormat();
+			Game.VideoCaptureApi.Capture_GetOutputFormat();
 		}
 
 		protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
@@ -86,12 +86,12 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
 
 			if (m_OverlayDelayTimer != null)
 			{
@@ -111,7 +111,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Stores the active tab so it can be reopened later. The null check covers a
 				// handle destroyed before the designer controls exist.
-				GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
+				Game.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
 			}
 
 			base.OnHandleDestroyed(e);
@@ -174,12 +174,12 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Added and removed events carry no list, so both ask for a fresh one and the result
 			// arrives through Api_DubbingGetDevices.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingDeviceRemoved()
 		{
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 			BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
 			{
 				var audioInputMask = 0;
-				if (!GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask))
+				if (!Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask))
 					return;
 
 				// Limits the inputs the device reports to those the current input configuration
@@ -213,27 +213,27 @@ namespace GameCapture.GameCaptureUI
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
 			if (m_InputConfiguration.DeviceInput != GameCapture_DeviceInput.PC)
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
 		}
 
 		private void linkLabelDeviceInputComingSoon_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
 		}
 
 		private void buttonCompatibilityInfo_Click(object sender, EventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
 		}
 
 		private void buttonResetDefaults_Click(object sender, EventArgs e)
 		{
-			if (GameCaptureApp.Settings == null)
+			if (Game.Settings == null)
 				return;
 
-			if (GameCaptureApp.VideoCaptureApi == null)
+			if (Game.VideoCaptureApi == null)
 				return;
 			
 			// m_LoadingSettings stays set while the controls are changed below, and is cleared
@@ -241,7 +241,7 @@ namespace GameCapture.GameCaptureUI
 			m_LoadingSettings = true;
 
 			var defaultSettings = new AppSettings_Device();
-			var deviceType = GameCaptureApp.VideoCaptureApi.Device_GetType(GameCaptureApp.Settings.CurrentDeviceIndex);
+			var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 			// These device types default to the 1080 encoder profile. Other types keep the default
 			// from AppSettings_Device.
 			if (deviceType == VideoCapture_DeviceType.GameCaptureHd60 ||  deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro || deviceType == VideoCapture_DeviceType.GameCaptureHd60S ||
@@ -249,7 +249,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				defaultSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
 			}
-			GameCaptureApp.Settings.UpdateDefaultDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, ref defaultSettings);
+			Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultSettings);
 
 			// The checkbox shows the inverse of preserveNativeFormat.
 			checkBoxNativeVideoResolution.Checked = !defaultSettings.preserveNativeFormat;
@@ -267,14 +267,14 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			GameCaptureApp.Settings.SetDefaultHdmiColorRanges();
-			GameCaptureApp.Settings.SetDefaultComponentColorRanges();
+			Game.Settings.SetDefaultHdmiColorRanges();
+			Game.Settings.SetDefaultComponentColorRanges();
 
 			var videoInputMask = 0;
 			var audioInputMask = 0;
-			var success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableVideoInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out videoInputMask);
+			var success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out videoInputMask);
 			if (success)
-				success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask);
+				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
 			if (success)
 			{
@@ -295,30 +295,30 @@ namespace GameCapture.GameCaptureUI
 
 			SetEncoderSettings(m_CurrentRateControlMode, m_CurrentConstrainedRateControlTargetBitRate, m_CurrentConstrainedRateControlTargetQualityValue, m_CurrentEncoderProfileLevel, m_EncoderPreferenceHint);
 
-			GameCaptureApp.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewEnableFullFrameRate.Checked);
+			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewEnableFullFrameRate.Checked);
 
 			var contrast = 0;
 			var saturation = 0;
 			var brightness = 0;
 			var hue = 0;
-			GameCaptureApp.Settings.Device_GetDefaultPictureSettings(out contrast, out saturation, out brightness, out hue);
+			Game.Settings.Device_GetDefaultPictureSettings(out contrast, out saturation, out brightness, out hue);
 
 			trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
 			trackBarSaturation.Value = ValueFromSetting(saturation, trackBarSaturation);
 			trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
 			trackBarHue.Value = ValueFromSetting(hue, trackBarHue);
 
-			var leftChannelGain = GameCaptureApp.Settings.Device_GetDefaultAnalogAudioGain(m_AnalogAudioInput, m_AnalogAudioChannel);
+			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(m_AnalogAudioInput, m_AnalogAudioChannel);
 			// Uses the default gain for the current analog input and channel, truncated to an int.
 			trackBarCaptureDeviceGain.Value = (int)leftChannelGain;
 
 			var latchPhase = 0;
 			var freeRunClockRate = 0;
-			GameCaptureApp.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
+			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(Game.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
 			trackBarFreeRunClockRate.Value = freeRunClockRate;
 			trackBarLatchPhase.Value = latchPhase;
 
-			GameCaptureApp.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
+			Game.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxUsbPipeMode.Items)
 			{
 				if ((VideoCapture_UsbPipeMode)comboboxItem.ItemData == defaultSettings.usbPipeMode)
@@ -328,10 +328,10 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			GameCaptureApp.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
+			Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
 
 			checkBoxInterlacedVideo.Checked = defaultSettings.enableInterlacedVideo;
-			GameCaptureApp.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
+			Game.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
 
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioBufferSize.Items)
 			{
@@ -358,7 +358,7 @@ namespace GameCapture.GameCaptureUI
 				fileDialog.Filters.Add(new CommonFileDialogFilter("Extended Display Identification Data", "bin"));
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
 			}
 		}
 
@@ -371,17 +371,17 @@ namespace GameCapture.GameCaptureUI
 			{
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
 			}
 		}
 
 		private void buttonOk_Click(object sender, EventArgs e)
 		{
-			GameCaptureApp.Settings.LastSelectedProfile = m_Profile;
+			Game.Settings.LastSelectedProfile = m_Profile;
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 			Close();
 		}
 
@@ -395,7 +395,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Unsubscribing and leaving the clipboard chain happen on every close, whether the
 			// changes are kept or reverted.
-			GameCaptureApp.FormManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
+			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
 			Win32.ChangeClipboardChain(Handle, m_HWNDNextClipboardWindow);
 			// OK stores all four settings groups. Any other result, including closing the window
 			// directly, reverts them.
@@ -417,7 +417,7 @@ namespace GameCapture.GameCaptureUI
 		
 		public void toolTips_Popup(object sender, System.Windows.Forms.PopupEventArgs e)
 		{
-			GameCaptureApp.UpdateTooltipSize(m_ToolTip, sender, e);
+			Game.UpdateTooltipSize(m_ToolTip, sender, e);
 		}
 
 		private void tabControlMain_Selecting(object sender, System.Windows.Forms.TabControlCancelEventArgs e)

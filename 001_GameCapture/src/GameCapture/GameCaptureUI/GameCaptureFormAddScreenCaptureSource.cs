@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
         {
             base.OnCreateControl();
 
-            Icon = GameCaptureMain.IconObvotoBlue;
+            Icon = Game.AppIcon;
             Loc.LocalizeControls(this);
             Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
             UpdateButtons();

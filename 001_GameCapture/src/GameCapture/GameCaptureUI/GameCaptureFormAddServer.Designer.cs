@@ -16,9 +16,9 @@ namespace GameCapture.GameCaptureUI
 
             InitializeComponent();
 
-            if (GameCaptureForm.Instance != null)
+            if (Game.UserStatistics != null)
             {
-                this.FormClosing += new FormClosingEventHandler(GameCaptureForm.Instance.Form_FormClosing);
+                this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
             }
         }
 
@@ -26,7 +26,7 @@ namespace GameCapture.GameCaptureUI
         {
             base.OnCreateControl();
 
-            this.Icon = GameCaptureForm.MainIcon;
+            this.Icon = Game.AppIcon;
 
             Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
             this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
@@ -34,10 +34,10 @@ namespace GameCapture.GameCaptureUI
             AutoCompleteStringCollection acSource = new AutoCompleteStringCollection();
             AutoCompleteStringCollection acSourceText = new AutoCompleteStringCollection();
 
-            var presetServer = GameCaptureForm.Instance.ApplicationSettings.TwitchCustomServers;
-            if (GameCaptureForm.Instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
+            var presetServer = Game.Settings.TwitchCustomServers;
+            if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
             {
-                presetServer = GameCaptureForm.Instance.ApplicationSettings.RestreamIoCustomServers;
+                presetServer = Game.Settings.RestreamIoCustomServers;
             }
 
             foreach (var preset in presetServer)

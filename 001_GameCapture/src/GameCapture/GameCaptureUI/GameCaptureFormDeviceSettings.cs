@@ -291,7 +291,7 @@ namespace GameCapture.GameCaptureUI
             {
                 VideoCapture_ColorRange range = VideoCapture_ColorRange.Limited;
 
-                if (GameCaptureApp.Settings != null)
+                if (Game.Settings != null)
                 {
                     if (radioButtonColorRangeFull.Checked)
                         range = VideoCapture_ColorRange.Full;
@@ -442,8 +442,8 @@ namespace GameCapture.GameCaptureUI
 
             InitializeComponent();
 
-            if (GameCaptureApp.Statistics != null)
-                this.FormClosing += new FormClosingEventHandler(GameCaptureApp.Statistics.Form_FormClosing);
+            if (Game.UserStatistics != null)
+                this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
 
             if (Loc.IsRightToLeftText)
             {
@@ -456,8 +456,8 @@ namespace GameCapture.GameCaptureUI
 
             // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
             // here, since it is the one shown when the form opens.
-            if (GameCaptureApp.Statistics != null && GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab == 0)
-                GameCaptureApp.Statistics.LogPageFormDeviceSettings(this.tabControlSettings.SelectedTab.Name);
+            if (Game.UserStatistics != null && Game.Settings.Application_SelectedDeviceSettingsTab == 0)
+                Game.UserStatistics.LogPageFormDeviceSettings(this.tabControlSettings.SelectedTab.Name);
         }
 
         protected override CreateParams CreateParams
@@ -480,15 +480,15 @@ namespace GameCapture.GameCaptureUI
 
             base.OnCreateControl();
 
-            Icon = GameCaptureApp.AppIcon;
-            Screen screen = Screen.FromHandle(GameCaptureApp.Host.MainForm.Handle);
+            Icon = Game.AppIcon;
+            Screen screen = Screen.FromHandle(Game.UiManager.MainForm.Handle);
             // Keeps the dialog no larger than the screen that holds the main window.
             MaximumSize = screen.Bounds.Size;
 
             StringBuilder stringBuilder = new StringBuilder(256);
             // Reads the device name into a 256-character buffer; the API is given the capacity so
             // the name cannot overrun it.
-            GameCaptureApp.Capture.Device_GetName(GameCaptureApp.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
+            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
             deviceName = stringBuilder.ToString();
 
             Loc.LocalizeControls(this);
@@ -514,7 +514,7 @@ namespace GameCapture.GameCaptureUI
             this.buttonDeviceOptions.Text = Loc.GetString(StringHelper.GetString(49780));
 
             int deviceSettings = 0;
-            GameCaptureApp.Capture.Device_GetAvailableDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out deviceSettings);
+            Game.VideoCaptureApi.Device_GetAvailableDeviceSettings(Game.Settings.CurrentDeviceIndex, out deviceSettings);
 
             // The Advanced tab is offered only when the caller asked for advanced settings or
             // firmware update. Even then it is dropped below if the device reports none of the
@@ -606,13 +606,13 @@ namespace GameCapture.GameCaptureUI
 
 
 
-            toolTips.Active = GameCaptureApp.ToolTipTemplate.Active;
-            toolTips.AutomaticDelay = GameCaptureApp.ToolTipTemplate.AutomaticDelay;
-            toolTips.AutoPopDelay = GameCaptureApp.ToolTipTemplate.AutoPopDelay;
-            toolTips.InitialDelay = GameCaptureApp.ToolTipTemplate.InitialDelay;
-            toolTips.ReshowDelay = GameCaptureApp.ToolTipTemplate.ReshowDelay;
-            toolTips.UseAnimation = GameCaptureApp.ToolTipTemplate.UseAnimation;
-            toolTips.UseFading = GameCaptureApp.ToolTipTemplate.UseFading;
+            toolTips.Active = Game.ToolTips.Active;
+            toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
+            toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
+            toolTips.InitialDelay = Game.ToolTips.InitialDelay;
+            toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
+            toolTips.UseAnimation = Game.ToolTips.UseAnimation;
+            toolTips.UseFading = Game.ToolTips.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
             toolTips.SetToolTip(this.checkBoxAudioOption, Loc.GetString(StringHelper.GetString(7822)));
             toolTips.SetToolTip(this.checkBoxEncoderOption, String.Format(Loc.GetString(StringHelper.GetString(7872)), GameCaptureGlobals.PRODUCT_NAME_LONG));
@@ -627,7 +627,7 @@ namespace GameCapture.GameCaptureUI
 
             this.checkBoxShowAdvanced.Visible = false;
 
-            if (GameCaptureApp.Capture.Device_HasHardwareEncoder(GameCaptureApp.Settings.CurrentDeviceIndex))
+            if (Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
             {
                 dialogHeight -= checkBoxHardwareEncoderOption.Height;
                 this.checkBoxHardwareEncoderOption.Visible = false;
@@ -644,7 +644,7 @@ namespace GameCapture.GameCaptureUI
 
             // The device's maximum factor is scaled by 100 to match the track bar units; for
             // example a factor of 2.5 gives a maximum of 250.
-            this.trackBarBitrateFactor.Maximum = (int)(GameCaptureApp.Capture.Device_GetMaxBitRateFactor(GameCaptureApp.Settings.CurrentDeviceIndex) * 100);
+            this.trackBarBitrateFactor.Maximum = (int)(Game.VideoCaptureApi.Device_GetMaxBitRateFactor(Game.Settings.CurrentDeviceIndex) * 100);
             this.trackBarBrightness.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
             this.trackBarContrast.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
             this.trackBarSaturation.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
@@ -675,14 +675,14 @@ namespace GameCapture.GameCaptureUI
 
             CheckForChanges();
 
-            GameCaptureApp.Capture.Dubbing_GetDevices();
+            Game.VideoCaptureApi.Dubbing_GetDevices();
 
             // Restores the last selected tab only when its index is within the current number of
             // tabs, since tabs may be fewer than when it was saved.
-            if ((GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
-                    (GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab < this.tabControlSettings.TabPages.Count))
+            if ((Game.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
+                    (Game.Settings.Application_SelectedDeviceSettingsTab < this.tabControlSettings.TabPages.Count))
             {
-                this.tabControlSettings.SelectedIndex = GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab;
+                this.tabControlSettings.SelectedIndex = Game.Settings.Application_SelectedDeviceSettingsTab;
             }
 
             int[] rowHeights = tableLayoutPanelAdvanced.GetRowHeights();
@@ -705,24 +705,24 @@ namespace GameCapture.GameCaptureUI
 
             noneText = Loc.GetString(StringHelper.GetString(8021));
 
-            pictureSettingsProfiles = new PictureSettingsProfiles(GameCaptureApp.Settings.PSProfiles);
+            pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
             this.comboBoxPictureProfiles.Items.Clear();
             this.comboBoxPictureProfiles.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
 
             // A profile link that reached the main form before this dialog opened is imported now.
             // Links that arrive later come through OnUrlReceived.
-            if (!GameCaptureApp.Host.MainForm.latestLink.Equals(""))
+            if (!Game.UiManager.MainForm.latestLink.Equals(""))
             {
 
-               ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestLink);
+               ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestLink);
             }
 
-            if (!GameCaptureApp.Host.MainForm.latestProfileFromClipboard.Equals(""))
+            if (!Game.UiManager.MainForm.latestProfileFromClipboard.Equals(""))
             {
-                ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestProfileFromClipboard);
+                ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestProfileFromClipboard);
             }
 
-            GameCaptureApp.Host.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
+            Game.UiManager.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
 
 
             // Save and Delete are given the wider of their two auto-sized widths so they match
@@ -750,7 +750,7 @@ namespace GameCapture.GameCaptureUI
             // loadingProfile marks that the last selected profile is being applied while the
             // dialog starts, not chosen by the user.
             loadingProfile = true;
-            selectedProfile = GameCaptureApp.Settings.LastSelectedProfile;
+            selectedProfile = Game.Settings.LastSelectedProfile;
             PSProfileSettingsChanged();
             loadingProfile = false;
             Activated += FormActivated;

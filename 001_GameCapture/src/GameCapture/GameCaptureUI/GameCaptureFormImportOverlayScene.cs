@@ -33,8 +33,8 @@ namespace GameCapture.GameCaptureUI
 			this.SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
 			InitializeComponent();
 			
-			if (GameCaptureForm.Instance != null)
-				this.FormClosing += GameCaptureForm.Instance.Form_FormClosing;
+			if (Game.Settings != null)
+				this.FormClosing += Game.UserStatistics.Form_FormClosing;
 
 			// Everything in the form except the "no scenes" label and the scene list counts as
 			// fixed height. UpdateScenes adds back either the label height or the height of the
@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnCreateControl();
 
-			this.Icon = GameCaptureApp.GetAppIcon();
+			this.Icon = Game.AppIcon;
 			Loc.LocalizeControls(this);
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 			butCancel.Text = Obvoto.BaseClasses.Localization.Loc.GetString("Import");
@@ -54,7 +54,7 @@ namespace GameCapture.GameCaptureUI
 			// would write the same value back.
 			_suppressEvents = true;
 
-			if (GameCaptureForm.Instance != null) checkBoxWebcamOnly.Checked = GameCaptureForm.Instance.OverlayImport_AddWebcamFrame;
+			if (Game.Settings != null) checkBoxWebcamOnly.Checked = Game.Settings.OverlayImport_AddWebcamFrame;
 
 			_suppressEvents = false;
 
@@ -68,7 +68,7 @@ namespace GameCapture.GameCaptureUI
 
 		public DialogResult ShowDialog(IWin32Window owner, ref OverlayScene selectedScene, ref bool withWebcam)
 		{
-			UserInterfaceManager.Instance.FocusOnDialog = true;
+			Game.UiManager.FocusOnDialog = true;
 			DialogResult result = base.ShowDialog(owner);
 
 			if (result == DialogResult.OK)
@@ -89,7 +89,7 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			UserInterfaceManager.Instance.FocusOnDialog = false;
+			Game.UiManager.FocusOnDialog = false;
 			return result;
 		}
 
@@ -100,12 +100,12 @@ namespace GameCapture.GameCaptureUI
 			UpdateScenes();
 
 			if (comboBoxCategory.SelectedItem == null) return;
-			if (GameCaptureForm.Instance == null) return;
+			if (Game.Settings == null) return;
 
 			ComboBoxCategoryItem item = comboBoxCategory.SelectedItem as ComboBoxCategoryItem;
 			// "All" is stored as an empty string, which never equals a real category title on the
 			// next opening.
-			if (item != null) GameCaptureForm.Instance.OverlayImport_SelectedCategory = item.All ? "" : item.Title;
+			if (item != null) Game.Settings.OverlayImport_SelectedCategory = item.All ? "" : item.Title;
 		}
 
 		private void checkBoxWebcamOnly_CheckedChanged(object sender, EventArgs e)
@@ -114,9 +114,9 @@ namespace GameCapture.GameCaptureUI
 			// Changes made by UpdateWebcamCheckbox while the box is disabled are not saved as the
 			// user's preference.
 			if (!checkBoxWebcamOnly.Enabled) return;
-			if (GameCaptureForm.Instance == null) return;
+			if (Game.Settings == null) return;
 
-			GameCaptureForm.Instance.OverlayImport_AddWebcamFrame = checkBoxWebcamOnly.Checked;
+			Game.Settings.OverlayImport_AddWebcamFrame = checkBoxWebcamOnly.Checked;
 		}
 
 		private void listBoxScenes_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
@@ -139,11 +139,11 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateCategories()
 		{
-			if (UserInterfaceManager.Instance == null) return;
-			if (UserInterfaceManager.Instance.MainForm == null) return;
-			if (UserInterfaceManager.Instance.MainForm.SceneImport == null) return;
-			if (UserInterfaceManager.Instance.MainForm.SceneImport.Scenes == null) return;
-			if (UserInterfaceManager.Instance.MainForm.SceneImport.Categories == null) return;
+			if (Game.UiManager == null) return;
+			if (Game.UiManager.MainForm == null) return;
+			if (Game.UiManager.MainForm.SceneImport == null) return;
+			if (Game.UiManager.MainForm.SceneImport.Scenes == null) return;
+			if (Game.UiManager.MainForm.SceneImport.Categories == null) return;
 
 			// The flag makes the category handler skip while the combo box is filled and the saved
 			// category is selected, so UpdateScenes runs once afterwards from OnCreateControl.
@@ -156,12 +156,12 @@ namespace GameCapture.GameCaptureUI
 			comboBoxCategory.Items.Add(new ComboBoxCategoryItem(Loc.GetString("_MediaLibraryCategoryAll"), true));
 
 			int selectedIndex = 0;
-			foreach (string category in UserInterfaceManager.Instance.MainForm.SceneImport.Categories)
+			foreach (string category in Game.UiManager.MainForm.SceneImport.Categories)
 			{
 				int index = comboBoxCategory.Items.Add(new ComboBoxCategoryItem(category, false));
 				// A category matches the saved one only on exact text. If nothing matches, the
 				// "All" entry at index 0 stays selected.
-				if (GameCaptureForm.Instance != null && category == GameCaptureForm.Instance.OverlayImport_SelectedCategory) selectedIndex = index;
+				if (Game.Settings != null && category == Game.Settings.OverlayImport_SelectedCategory) selectedIndex = index;
 			}
 			if (comboBoxCategory.Items.Count > 0) comboBoxCategory.SelectedIndex = selectedIndex;
 
@@ -188,7 +188,7 @@ namespace GameCapture.GameCaptureUI
 			listBoxScenes.Items.Clear();
 
 			// Add scene
-			foreach (OverlayScene scene in UserInterfaceManager.Instance.MainForm.SceneImport.Scenes)
+			foreach (OverlayScene scene in Game.UiManager.MainForm.SceneImport.Scenes)
 			{
 				if (String.IsNullOrEmpty(category) || scene.Category == category)
 				{
@@ -247,7 +247,7 @@ namespace GameCapture.GameCaptureUI
 				bool oldvalue = false;
 				// When the checkbox is enabled, the remembered preference is restored instead of
 				// the previous scene's state.
-				if (checkBoxWebcamOnly.Enabled) oldvalue = GameCaptureForm.Instance.OverlayImport_AddWebcamFrame;
+				if (checkBoxWebcamOnly.Enabled) oldvalue = Game.Settings.OverlayImport_AddWebcamFrame;
 				else oldvalue = selectedScene.Scene.HasFileForWebcam;
 				if (oldvalue != checkBoxWebcamOnly.Checked)
 				{

@@ -43,7 +43,7 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Error, exc.Message );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Error, exc.Message );
 		}
 	}
 
@@ -169,7 +169,7 @@ public partial class GameCaptureFormMain : Form
 
 			// When exported files open automatically, the clip selection is left to that path
 			// rather than jumping to the last clip.
-			if( !GameCaptureApp.Settings.Edit_ExportOpenFileAutomatically )
+			if( !Game.Settings.Edit_ExportOpenFileAutomatically )
 				SidebarEdit.ListBoxClips_SelectLastItem();
 		}
 		else
@@ -202,12 +202,12 @@ public partial class GameCaptureFormMain : Form
 		if( sidebar == null )
 			return false;
 
-		GameCaptureApp.Api.TraceIn( Name , "set sidebar" );
+		Game.VideoCaptureApi.TraceIn( Name , "set sidebar" );
 
 		if( sidebar == activeSidebar )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  sidebar already active..." );
-			GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  sidebar already active..." );
+			Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
 			return false;
 		}
 
@@ -220,7 +220,7 @@ public partial class GameCaptureFormMain : Form
 
 		bool			inEdit = sidebar == SidebarEdit;
 
-		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
+		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
 
 		// The bar that fades out belongs to the sidebar being left: the editor bar for the edit
 		// sidebar, otherwise the control bar.
@@ -230,7 +230,7 @@ public partial class GameCaptureFormMain : Form
 
 		if( activeSidebar != null && activeSidebar.VideoWindow != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
 
 			// transition animation while switching sidebars
 			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( activeSidebar.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWindow.Location) , ShowEditor , inEdit );
@@ -238,7 +238,7 @@ public partial class GameCaptureFormMain : Form
 		}
 		else
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
 			// With no preview to fade out, the matching bottom bar is shown at once instead of
 			// after the fade.
 			ShowEditor( inEdit ? BottomBar.Editor : BottomBar.ControlBar , false );
@@ -246,11 +246,11 @@ public partial class GameCaptureFormMain : Form
 
 		if( activeSidebar != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
 			activeSidebar.Active = false;
 		}
 
-		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
+		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
 
 		// This is captured before activeSidebar is replaced. Only a switch from an existing
 		// sidebar is animated; the first assignment snaps into place.
@@ -259,32 +259,32 @@ public partial class GameCaptureFormMain : Form
 		activeSidebar = sidebar;
 		if( sidebar != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    active sidebar set..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    active sidebar set..." );
 			sidebar.Active = true;
 		}
 
 		if( inLiveView )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
 			// stop animation thread that might be working on the background
 			if( threadSidebarAnimation != null )
 			{
-				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
+				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
 				// Aborting here can happen while the old thread holds the lock. The lock statement
 				// releases it when unwinding, so the new thread can then take it.
 				threadSidebarAnimation.Abort();
 			}
 
 			// kick off a background thread for a fancy scroll transition between the two pages
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
 			ParameterizedThreadStart	param = new ParameterizedThreadStart( SidebarAnimationThread );
 			threadSidebarAnimation = new Thread( param );
 			threadSidebarAnimation.Start( sidebar );
 		}
 		else
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
 
 			// just flip the two sidebars with no fancy animation
 			int			index = GetSidebarIndex( sidebar );
@@ -294,14 +294,14 @@ public partial class GameCaptureFormMain : Form
 
 			if( sidebar.VideoWindow != null )
 			{
-				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
+				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 				// This is queued so the clip is measured after the new panel location has been
 				// laid out.
 				BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , sidebar.VideoWindow.VisiblePanel );
 			}
 		}
 
-		GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
+		Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
 
 		return true;
 	}
@@ -361,7 +361,7 @@ public partial class GameCaptureFormMain : Form
 
 		if( type == BottomBar.ControlBar )
 		{
-			if( GameCaptureApp.Settings.Application_ControlBarCollpased )
+			if( Game.Settings.Application_ControlBarCollpased )
 				newHeight = bottomBarControlBar.CollapsedHeight;
 			else
 				newHeight = bottomBarControlBar.Height;
@@ -420,7 +420,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void SidebarAnimationThread( object obj )
 	{
-		VideoCaptureApiEx		api = GameCaptureApp.Api;
+		VideoCaptureApiEx		api = Game.VideoCaptureApi;
 
 		api.TraceInit();
 
@@ -516,7 +516,7 @@ public partial class GameCaptureFormMain : Form
 			// Abort() from SetSidebar ends this thread with ThreadAbortException. That is
 			// expected, so it is not dumped.
 			if( exc.GetType() != typeof( ThreadAbortException ) )
-				GameCaptureApp.DumpException( exc , false , true );
+				Game.DumpException( exc , false , true );
 		}
 
 		// After an abort the ThreadAbortException is raised again at the end of the catch, so
@@ -595,7 +595,7 @@ public partial class GameCaptureFormMain : Form
 
 		// With auto-hide on, the sidebar is kept while the window shows neither a preview nor the
 		// alternative wait screen.
-		if( !show && !activeSidebar.VideoWindow.HasAlternativeWaitScreen && activeSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && GameCaptureApp.Settings.Application_AutoHideSidebar )
+		if( !show && !activeSidebar.VideoWindow.HasAlternativeWaitScreen && activeSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
 			return;
 
 		bool		isEditor = activeSidebar == SidebarEdit;
@@ -619,10 +619,10 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			GameCaptureApp.DumpException( exc , false , true );
+			Game.DumpException( exc , false , true );
 		}
 
-		if( show && GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		if( show && Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 			ShowOverlayIndicators( false );
 
 		if( show )
@@ -641,10 +641,10 @@ public partial class GameCaptureFormMain : Form
 
 		bool	showOverlayIndicators = false;
 
-		if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
+		if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
 			showOverlayIndicators = true;
 
-		else if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		else if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 		{
 			if( !IsShown )
 				showOverlayIndicators = true;
@@ -719,7 +719,7 @@ public partial class GameCaptureFormMain : Form
 		// wait screen.
 		if( videoSignalState != VideoCapture_VideoSignalState.Ok && showSidebar )
 		{
-			if( !IsShown && GameCaptureApp.Settings.Application_AutoHideSidebar )
+			if( !IsShown && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
@@ -739,7 +739,7 @@ public partial class GameCaptureFormMain : Form
 
 		if( !devicePresent )
 		{
-			if( !IsShown && GameCaptureApp.Settings.Application_AutoHideSidebar )
+			if( !IsShown && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
@@ -765,7 +765,7 @@ public partial class GameCaptureFormMain : Form
 
 		// Timeshifting behind live means the displayed frame is not the live picture, so it is
 		// taken from the recording.
-		if( GameCaptureApp.Session.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
+		if( Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
 			fromPlayer = true;
 
 		if( fromPlayer )
@@ -788,7 +788,7 @@ public partial class GameCaptureFormMain : Form
 			filter.RequestedPositionMs = posMs;
 			filter.ImageHeight = height;
 
-			GameCaptureApp.Api.Player_StoreImageToFile( ref filter );
+			Game.VideoCaptureApi.Player_StoreImageToFile( ref filter );
 		}
 		else
 			SidebarPlayer.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );

@@ -337,9 +337,9 @@ namespace GameCapture.GameCaptureUI
         //default constructor
         public GameCaptureFormMain()
         {
-            GCApplication.Api.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            Game.VideoCaptureApi.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Started...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Started...");
 
             //init UI elements
             InitializeComponent();
@@ -347,48 +347,48 @@ namespace GameCapture.GameCaptureUI
             #region SETUP / UPDATE CAPTURE UI
 
             //setup colors based on layout XML
-            if (GCApplication.AppLayout != null)
+            if (Game.Appearance != null)
             {
                 //setup application background color
-                this.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mLayoutTableMain.BackColor = GCApplication.AppLayout.Application_BackColor;
+                this.BackColor = Game.Appearance.Application_BackColor;
+                mLayoutTableMain.BackColor = Game.Appearance.Application_BackColor;
 
                 //setup titlebar colors
-                mTitleBarPanel.BackColor = GCApplication.AppLayout.TitleBar_BackColor;
-                mTitleBarControlBox.BackColor = GCApplication.AppLayout.TitleBar_BackColor;
-                mButtonCapture.TextColorChecked = GCApplication.AppLayout.Tab_TextColor_Active;
-                mButtonCapture.TextColorDisabled = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorHighlight = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorPushed = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorRegular = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorChecked = GCApplication.AppLayout.Tab_TextColor_Active;
-                mButtonEdit.TextColorDisabled = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorHighlight = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorPushed = GCApplication.AppLayout.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorRegular = GCApplication.AppLayout.Tab_TextColor_Disabled;
+                mTitleBarPanel.BackColor = Game.Appearance.TitleBar_BackColor;
+                mTitleBarControlBox.BackColor = Game.Appearance.TitleBar_BackColor;
+                mButtonCapture.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
+                mButtonCapture.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonCapture.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
+                mButtonEdit.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
+                mButtonEdit.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
 
                 //preview panel does use the base form color
-                mPreviewContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mPreviewContainerPanel.BackColor = Game.Appearance.Application_BackColor;
 
-                mControlBarContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mControlBarContainerPanel.BackColor = Game.Appearance.Application_BackColor;
 
                 //editor panel does use the base form color
-                mEditorContainerPanel.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mEditorContainerPanel.BackColor = Game.Appearance.Application_BackColor;
 
-                mSidebarCapture.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mSidebarEdit.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mVideoWindowCapture.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mVideoWindowEditor.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mControlBar.BackColor = GCApplication.AppLayout.Application_BackColor;
-                mEditor.BackColor = GCApplication.AppLayout.Application_BackColor;
+                mSidebarCapture.BackColor = Game.Appearance.Application_BackColor;
+                mSidebarEdit.BackColor = Game.Appearance.Application_BackColor;
+                mVideoWindowCapture.BackColor = Game.Appearance.Application_BackColor;
+                mVideoWindowEditor.BackColor = Game.Appearance.Application_BackColor;
+                mControlBar.BackColor = Game.Appearance.Application_BackColor;
+                mEditor.BackColor = Game.Appearance.Application_BackColor;
 
-                mTitleBarText.ForeColor = GCApplication.AppLayout.Label_TextColor_Active;
+                mTitleBarText.ForeColor = Game.Appearance.Label_TextColor_Active;
             }
 
             //applies to < Win 8, replace the "Open Sans" font with "Microsoft Sans Serif"
             if(!SystemInfo.IsWindows8OrHigher())
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "! win 7 or lower found");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! win 7 or lower found");
                 ReplaceFontFamily(this, "Open Sans", FontStyle.Regular, 9F, "Microsoft Sans Serif");
             }
 
@@ -399,20 +399,20 @@ namespace GameCapture.GameCaptureUI
             if(mTitleBarPanel != null)
                 mTitleBarPanel.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Localized texts...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Localized texts...");
 
             mButtonCapture.ButtonText = Loc.GetString("Capture");
             mButtonEdit.ButtonText = Loc.GetString("Edit");
             mTitleBarText.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
 
             //setup double buffering
             this.DoubleBuffered = true;
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true); //this fixes left/right border redraw issue for highly dynamic resizing
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup timers...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup timers...");
 
             //fullscreen animation controller timer
             mTimerMouseMove.Enabled = false;
@@ -423,7 +423,7 @@ namespace GameCapture.GameCaptureUI
             mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
             mTimerRebootCheck.Tick += new EventHandler(timerRebootCheck_Tick);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup controls...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup controls...");
 
             //setup context menu
             UpdateContextMenu();
@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
 
             #endregion
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
             if (mSidebarCapture != null)
@@ -454,13 +454,13 @@ namespace GameCapture.GameCaptureUI
                     mSidebarCapture.VideoWindow.ShowOverlayIndicators(true);
             }
 
-            GCApplication.AppState.SetState(StateEdit.SidebarInitialized, true, true);
-            GCApplication.Api.SetMaxNumberOfExports(GCApplication.AppConfig.Edit_NumberOfSimultaneousExports);
+            Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
+            Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
 
             // The build number of ntdll.dll identifies the running Windows build.
             mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.SystemDirectory, "ntdll.dll")).FileBuildPart;
 
-            GCApplication.Api.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            Game.VideoCaptureApi.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>
@@ -506,28 +506,28 @@ namespace GameCapture.GameCaptureUI
 
         private void GameCaptureFormMain_Load(object sender, EventArgs e)
         {
-            GCApplication.Api.TraceIn(this.Name, "GameCaptureFormMain_Load");
+            Game.VideoCaptureApi.TraceIn(this.Name, "GameCaptureFormMain_Load");
 
-            this.Icon = GCApplication.AppIcon;
+            this.Icon = Game.AppIcon;
 
             //register for important events
-            GCApplication.Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            GCApplication.Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
-            GCApplication.Api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
-            GCApplication.Api.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
-            GCApplication.Api.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
-            GCApplication.Api.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
-            GCApplication.Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Game.VideoCaptureApi.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Game.VideoCaptureApi.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Game.VideoCaptureApi.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
+            Game.VideoCaptureApi.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
+            Game.VideoCaptureApi.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            Game.VideoCaptureApi.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
 
             //OnApi_PlayerStoreImageToFile is triggered by every screenshot
-            GCApplication.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // same event handling for timeshift mode
-            GCApplication.Api.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // add tooltips to gameview buttons
-            GCApplication.ToolTipManager.SetToolTip(mPictureBackToCapture, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
-            GCApplication.ToolTipManager.SetToolTip(mPictureBackToEdit, String.Format(Loc.GetString("ToolTip_BackToEdit"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+            Game.ToolTips.SetToolTip(mPictureBackToCapture, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+            Game.ToolTips.SetToolTip(mPictureBackToEdit, String.Format(Loc.GetString("ToolTip_BackToEdit"), GameCaptureGlobals.PRODUCT_NAME_LONG));
 
             // set mini sidebar logo
             mPictureSidebarLogo.Image = global::GameCapture.Properties.Resources.GameCapture_Logo;
@@ -551,8 +551,8 @@ namespace GameCapture.GameCaptureUI
             // fullscreen animation.
             mSmallFormRectWhileNonFSAnim = this.Bounds;
 
-            if (GCApplication.AppConfig != null)
-                this.Bounds = GCApplication.AppConfig.Application_FormRectangle;
+            if (Game.Settings != null)
+                this.Bounds = Game.Settings.Application_FormRectangle;
 
             //detect if we're in fullscreen on any monitor
             foreach (Screen screen in Screen.AllScreens) 
@@ -571,7 +571,7 @@ namespace GameCapture.GameCaptureUI
 
             // reset autohide to enabled
             if(!mIsFullscreenForm)
-                GCApplication.AppConfig.Application_AutoHideSidebar = true;
+                Game.Settings.Application_AutoHideSidebar = true;
 
             Loc.LocalizeControls(this);
 
@@ -593,10 +593,10 @@ namespace GameCapture.GameCaptureUI
             ShowTitleBar(!mIsFullscreenForm, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
-            mEditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+            mEditorHeight = Game.Settings.Edit_EditorHeight;
 
             if (mLayoutTableMain != null)
-                EditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+                EditorHeight = Game.Settings.Edit_EditorHeight;
 
             if (mEditor != null)
             {
@@ -609,12 +609,12 @@ namespace GameCapture.GameCaptureUI
 
 
             //setup streamcommand UI
-            mControlBar.EnableStreamCommandUI(GCApplication.AppConfig.Application_EnableStreamCommand, true);
+            mControlBar.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
 
             //setup current page
-            GCApplication.Api.TraceLine(TraceLevel.Info, "CurrentPage: " + GCApplication.AppConfig.Application_CurrentPage);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "CurrentPage: " + Game.Settings.Application_CurrentPage);
 
-            if (GCApplication.AppConfig.Application_CurrentPage == GameCapturePage.Edit)
+            if (Game.Settings.Application_CurrentPage == GameCapturePage.Edit)
             {
                 mVideoWindowCapture.Visible = false;
 
@@ -641,7 +641,7 @@ namespace GameCapture.GameCaptureUI
                 // mReceivedNotification starts true, so this applies on load unless the resize
                 // hook has cleared it.
                 if(mReceivedNotification)
-                    ShowSidebarAndEditor(GCApplication.AppConfig.Application_AutoHideSidebar);
+                    ShowSidebarAndEditor(Game.Settings.Application_AutoHideSidebar);
             }
             
             UpdateFullscreenSidebarContextItems();
@@ -663,14 +663,14 @@ namespace GameCapture.GameCaptureUI
             // stops it from repeating.
             mTimerDelayedInitialization = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Initialized form");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Initialized form");
 
             mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
             mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
 
             mOverlayPanel = new GameCapture.Controls.WPF.OverlayPanel();
 
-            GCApplication.Api.TraceOut(this.Name, "GameCaptureFormMain_Load");
+            Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureFormMain_Load");
         }
 
         private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
@@ -725,7 +725,7 @@ namespace GameCapture.GameCaptureUI
                 // Measures from process start, so the time includes startup work done before the
                 // form existed.
                 TimeSpan deltaTime = DateTime.Now - Process.GetCurrentProcess().StartTime;
-                GCApplication.Api.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
                 
                 mIsAppInitialized = true;
             }
@@ -749,7 +749,7 @@ namespace GameCapture.GameCaptureUI
             // 0x0085 is WM_NCPAINT, so the shadow is set up once the frame is first painted.
             if (0x0085 == m.Msg) // WM_NCPAINT
             {
-                if (GCApplication.AppConfig != null && GCApplication.AppConfig.Application_ShowSidebarShadow)
+                if (Game.Settings != null && Game.Settings.Application_ShowSidebarShadow)
                 {
                     if (!mbFullScreenAnimForm)
                     {
@@ -781,18 +781,18 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
 
                 // Only writes the configuration when something changed since the last save.
-                if (GCApplication.AppConfig.settingsChanged)
+                if (Game.Settings.settingsChanged)
                 {
-                    GCApplication.AppConfig.SaveSettings();
-                    GCApplication.Api.TraceLine(TraceLevel.Info, "Saving Configuration...");
+                    Game.Settings.SaveSettings();
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Saving Configuration...");
                 }
             }
             else if (0x0016 == m.Msg) // WM_ENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {

@@ -46,9 +46,9 @@ namespace GameCapture.GameCaptureUI
 			// Required for Windows Form Designer support
 			this.InitializeComponent();
             // The media channel, when present, also observes this dialog closing.
-            if(GameCaptureMain.MediaChannelSingletonInstance != null)
+            if(Game.UserStatistics != null)
             {
-                FormClosing += new FormClosingEventHandler(GameCaptureMain.MediaChannelSingletonInstance.Form_FormClosing);
+                FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
             }
 		}
 
@@ -56,7 +56,7 @@ namespace GameCapture.GameCaptureUI
         {
             base.OnCreateControl();
 
-            this.Icon = GameCaptureMain.IconObvotoBlue;
+            this.Icon = Game.AppIcon;
             Loc.LocalizeControls(this);
             this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 

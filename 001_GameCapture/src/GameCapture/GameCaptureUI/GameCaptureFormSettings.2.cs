@@ -35,44 +35,44 @@ namespace GameCapture.GameCaptureUI
         {
             updateEncoderSettings = false;
 
-            if (GameCaptureGlobals.Settings == null) return false;
+            if (Game.Settings == null) return false;
 
             bool settingsChanged = false;
             // Queried once up front because the encoder and decoder branches below treat software
             // and hardware encoder devices differently.
-            bool newHasHardwareEncoder = GameCaptureGlobals.CaptureLib.Device_HasHardwareEncoder(GameCaptureGlobals.Settings.CurrentDeviceIndex);
+            bool newHasHardwareEncoder = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
 
-            if (GameCaptureGlobals.Settings.Capture_LibraryDirectory != bui.Text)
+            if (Game.Settings.Capture_LibraryDirectory != bui.Text)
             {
-                GameCaptureGlobals.Settings.Capture_LibraryDirectory = bui.Text;
+                Game.Settings.Capture_LibraryDirectory = bui.Text;
                 // The stored selections refer to the old library, so they are cleared before the
                 // library path is handed to the capture library.
-                GameCaptureGlobals.Settings.Edit_SelectedLibraryClip = "";
-                GameCaptureGlobals.Settings.Edit_SelectedLibraryGroup = "";
-                GameCaptureGlobals.Settings.Edit_SelectedMenuPropertyId = "";
+                Game.Settings.Edit_SelectedLibraryClip = "";
+                Game.Settings.Edit_SelectedLibraryGroup = "";
+                Game.Settings.Edit_SelectedMenuPropertyId = "";
                 // Passes LibraryDirectory, not Capture_LibraryDirectory; the value is read back
                 // from settings after the assignment above.
-                GameCaptureGlobals.CaptureLib.Library_SetDirectoryPath(GameCaptureGlobals.Settings.LibraryDirectory);
+                Game.VideoCaptureApi.Library_SetDirectoryPath(Game.Settings.LibraryDirectory);
             }
-            if (GameCaptureGlobals.Settings.Capture_VideoExportDirectory != buk.Text)
+            if (Game.Settings.Capture_VideoExportDirectory != buk.Text)
             {
-                GameCaptureGlobals.Settings.Capture_VideoExportDirectory = buk.Text;
+                Game.Settings.Capture_VideoExportDirectory = buk.Text;
             }
-            if (GameCaptureGlobals.Settings.Capture_SnapshotDirectory != bul.Text)
+            if (Game.Settings.Capture_SnapshotDirectory != bul.Text)
             {
-                GameCaptureGlobals.Settings.Capture_SnapshotDirectory = bul.Text;
+                Game.Settings.Capture_SnapshotDirectory = bul.Text;
             }
-            if (GameCaptureGlobals.Settings.Application_EnableTimeshift != bvj.Checked)
+            if (Game.Settings.Application_EnableTimeshift != bvj.Checked)
             {
-                GameCaptureGlobals.Settings.Application_EnableTimeshift = bvj.Checked;
+                Game.Settings.Application_EnableTimeshift = bvj.Checked;
                 settingsChanged = true;
             }
             // Only the UI is updated and the change reported; Application_EnableStreamCommand
             // itself is not written in this method.
-            if (GameCaptureGlobals.Settings.Application_EnableStreamCommand != bvi.Checked)
+            if (Game.Settings.Application_EnableStreamCommand != bvi.Checked)
             {
-                if ((GameCaptureGlobals.ApplicationViewController != null) && (GameCaptureGlobals.ApplicationViewController.ControlBar != null))
-                    GameCaptureGlobals.ApplicationViewController.ControlBar.EnableStreamCommandUI(bvi.Checked, false);
+                if ((Game.UiManager != null) && (Game.UiManager.ControlBar != null))
+                    Game.UiManager.ControlBar.EnableStreamCommandUI(bvi.Checked, false);
                 settingsChanged = true;
             }
             // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
@@ -84,24 +84,24 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
                     // another GPU still counts as a change.
-                    if (GameCaptureGlobals.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
+                    if (Game.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || Game.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
                     {
-                        GameCaptureGlobals.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
-                        GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
+                        Game.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
+                        Game.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
                         if (!newHasHardwareEncoder)
                             updateEncoderSettings = true;
                     }
                 }
             }
-            if (GameCaptureGlobals.Settings.StreamingVideoEncoderQuality != buc.Value)
+            if (Game.Settings.StreamingVideoEncoderQuality != buc.Value)
             {
-                GameCaptureGlobals.Settings.StreamingVideoEncoderQuality = buc.Value;
+                Game.Settings.StreamingVideoEncoderQuality = buc.Value;
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (GameCaptureGlobals.Settings.StreamingVideoEncoderParameters != bvr.Text)
+            if (Game.Settings.StreamingVideoEncoderParameters != bvr.Text)
             {
-                GameCaptureGlobals.Settings.StreamingVideoEncoderParameters = bvr.Text;
+                Game.Settings.StreamingVideoEncoderParameters = bvr.Text;
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
@@ -110,12 +110,12 @@ namespace GameCapture.GameCaptureUI
                 var codec = bts.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
-                    if (GameCaptureGlobals.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
+                    if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
                     {
                         // The decoder is switched in the API before the setting is stored, so both
                         // hold the same mode afterwards.
                         Api.SetDecoderMode(ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264, codec.desc.mode.decoderMode);
-                        GameCaptureGlobals.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
+                        Game.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
                         if (newHasHardwareEncoder)
                             settingsChanged = true;
                     }
@@ -175,7 +175,7 @@ namespace GameCapture.GameCaptureUI
 
             // This second check asks instead of refusing; only Cancel clears the box, any other
             // answer keeps streaming enabled.
-            if (bvi.Checked && !GameCaptureGlobals.IsPerformanceSufficient_StreamCommand())
+            if (bvi.Checked && !Game.IsPerformanceSufficient_StreamCommand())
             {
                 var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
@@ -191,7 +191,7 @@ namespace GameCapture.GameCaptureUI
             // component conflict check.
             if (bvi.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
             {
-                var au = new AutoUpdate(GameCaptureGlobals.Settings.Application_Language);
+                var au = new AutoUpdate(Game.Settings.Application_Language);
                 au.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
                 string producerName;
                 // Only the first space-separated word of the detected component is used as the
@@ -234,14 +234,14 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            btf.Checked = GameCaptureGlobals.Settings.Edit_ExportAfterRecording;
-            btg.Checked = GameCaptureGlobals.Settings.Edit_Enable1080pExport;
-            exportModeLiveCommentaryF = GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeSoundCaptureF = GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeWebcamF = GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
+            btf.Checked = Game.Settings.Edit_ExportAfterRecording;
+            btg.Checked = Game.Settings.Edit_Enable1080pExport;
+            exportModeLiveCommentaryF = Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeSoundCaptureF = Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeWebcamF = Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
             InitListView_Sharing();
         }
         /// <summary>
@@ -249,27 +249,27 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool SettingsChanged_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
-            if (GameCaptureGlobals.Settings.Edit_ExportAfterRecording != btf.Checked)
+            if (Game.Settings.Edit_ExportAfterRecording != btf.Checked)
                 return true;
-            if (GameCaptureGlobals.Settings.Edit_Enable1080pExport != btg.Checked)
+            if (Game.Settings.Edit_Enable1080pExport != btg.Checked)
                 return true;
-            if (exportModeLiveCommentaryF != GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeLiveCommentaryF != Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeSoundCaptureF != GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeSoundCaptureF != Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeWebcamF != GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
             foreach (ListViewItem item in bte.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
-                if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     return true;
             }
-            bool numberOfSimultaneousExportsChanged = (bvo.Value != GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
+            bool numberOfSimultaneousExportsChanged = (bvo.Value != Game.Settings.Edit_NumberOfSimultaneousExports);
             return numberOfSimultaneousExportsChanged;
         }
         /// <summary>
@@ -278,29 +278,29 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
-                GameCaptureGlobals.Settings.Edit_ExportAfterRecording = btf.Checked;
-                GameCaptureGlobals.Settings.Edit_Enable1080pExport = btg.Checked;
-                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
+                Game.Settings.Edit_ExportAfterRecording = btf.Checked;
+                Game.Settings.Edit_Enable1080pExport = btg.Checked;
+                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
                 // The same mode is written for both FileExport and FileExportProgressive, keeping
                 // the two providers in step; only FileExport is read back when loading or
                 // comparing.
-                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
-                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
-                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
-                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
-                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
+                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
+                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
+                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
+                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
+                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
                 foreach (ListViewItem item in bte.Items)
                 {
-                    if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                    if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
-                        GameCaptureGlobals.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
+                        Game.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
                         changedShareActions = true;
                     }
                 }
@@ -308,16 +308,16 @@ namespace GameCapture.GameCaptureUI
                 {
                     // ApplicationViewController is not checked for null here, unlike in the
                     // capture tab.
-                    if (GameCaptureGlobals.ApplicationViewController.SidebarEdit != null)
-                        GameCaptureGlobals.ApplicationViewController.SidebarEdit.UpdateShareView();
+                    if (Game.UiManager.SidebarEdit != null)
+                        Game.UiManager.SidebarEdit.UpdateShareView();
                 }
 
-                if (GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports != (int)bvo.Value)
+                if (Game.Settings.Edit_NumberOfSimultaneousExports != (int)bvo.Value)
                 {
-                    GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports = (int)bvo.Value;
+                    Game.Settings.Edit_NumberOfSimultaneousExports = (int)bvo.Value;
                     // The capture library is told the new limit only when the count really
                     // changed.
-                    GameCaptureGlobals.CaptureLib.SetMaxNumberOfExports(GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
+                    Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
                 }
             }
 
@@ -381,31 +381,31 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            btv.Checked = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
-            btw.Checked = GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation;
-            btx.Checked = GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation;
-            bsa.Checked = GameCaptureGlobals.Settings.Preview_ForceYUY2;
-            btj.Checked = GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations;
-            btw.Enabled = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
-            btx.Enabled = GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport;
+            btv.Checked = Game.Settings.Edit_EnableGopCacheForExport;
+            btw.Checked = Game.Settings.Edit_Export_VideoFrameCompensation;
+            btx.Checked = Game.Settings.Edit_Export_AudioFrameCompensation;
+            bsa.Checked = Game.Settings.Preview_ForceYUY2;
+            btj.Checked = Game.Settings.LEDAnimations_PlayApplicationAnimations;
+            btw.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
+            btx.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
         }
         bool SettingsChanged_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
-            if (GameCaptureGlobals.Settings.Preview_ForceYUY2 != bsa.Checked)
+            if (Game.Settings.Preview_ForceYUY2 != bsa.Checked)
                 return true;
-            if (GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+            if (Game.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
                 return true;
-            if (GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport != btv.Checked)
+            if (Game.Settings.Edit_EnableGopCacheForExport != btv.Checked)
                 return true;
-            if (GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
+            if (Game.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
                 return true;
-            bool changedExportSettings = ((GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation != btx.Checked));
+            bool changedExportSettings = ((Game.Settings.Edit_Export_AudioFrameCompensation != btx.Checked));
             return changedExportSettings;
         }
         /// <summary>
@@ -414,30 +414,30 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
-                if (GameCaptureGlobals.Settings.Preview_ForceYUY2 != bsa.Checked)
+                if (Game.Settings.Preview_ForceYUY2 != bsa.Checked)
                 {
                     // The API is updated before the stored value so preview and settings agree
                     // after apply.
                     Api.SetForceYUY2(bsa.Checked);
-                    GameCaptureGlobals.Settings.Preview_ForceYUY2 = bsa.Checked;
+                    Game.Settings.Preview_ForceYUY2 = bsa.Checked;
                     settingsChanged = true;
                 }
-                if (GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+                if (Game.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
                 {
-                    GameCaptureGlobals.CaptureLib.PlayApplicationAnimations(btj.Checked);
-                    GameCaptureGlobals.Settings.LEDAnimations_PlayApplicationAnimations = btj.Checked;
+                    Game.VideoCaptureApi.PlayApplicationAnimations(btj.Checked);
+                    Game.Settings.LEDAnimations_PlayApplicationAnimations = btj.Checked;
                 }
-                if (GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport != btv.Checked)
-                    GameCaptureGlobals.Settings.Edit_EnableGopCacheForExport = btv.Checked;
-                if (GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
-                    GameCaptureGlobals.Settings.Edit_Export_VideoFrameCompensation = btw.Checked;
-                if (GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation != btx.Checked)
-                    GameCaptureGlobals.Settings.Edit_Export_AudioFrameCompensation = btx.Checked;
+                if (Game.Settings.Edit_EnableGopCacheForExport != btv.Checked)
+                    Game.Settings.Edit_EnableGopCacheForExport = btv.Checked;
+                if (Game.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
+                    Game.Settings.Edit_Export_VideoFrameCompensation = btw.Checked;
+                if (Game.Settings.Edit_Export_AudioFrameCompensation != btx.Checked)
+                    Game.Settings.Edit_Export_AudioFrameCompensation = btx.Checked;
             }
             return settingsChanged;
         }
@@ -471,65 +471,65 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            buw.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_ToggleRecording, false);
-            brn = GameCaptureGlobals.Settings.Hotkey_ToggleRecording;
+            buw.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
+            brn = Game.Settings.Hotkey_ToggleRecording;
             buw.SuggestionText = Loc.GetString("str_no_hotkey");
 
-            buz.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_TakeScreenshot, false);
-            bro = GameCaptureGlobals.Settings.Hotkey_TakeScreenshot;
+            buz.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
+            bro = Game.Settings.Hotkey_TakeScreenshot;
             buz.SuggestionText = Loc.GetString("str_no_hotkey");
 
             bvl.Text = Loc.GetString("str_devices_quick_capture_duration");
-            bvk.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_QuickCapture, false);
-            brp = GameCaptureGlobals.Settings.Hotkey_QuickCapture;
+            bvk.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
+            brp = Game.Settings.Hotkey_QuickCapture;
             bvk.SuggestionText = Loc.GetString("str_no_hotkey");
 
-            bvb.Text = GetLocalizedHotkeyString(GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary, false);
-            brq = GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary;
+            bvb.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
+            brq = Game.Settings.Hotkey_ToggleLiveCommentary;
             bvb.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
-            if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
+            if (Game.Settings.Hotkey_ToggleRecording != brn)
                 return true;
-            if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
+            if (Game.Settings.Hotkey_TakeScreenshot != bro)
                 return true;
-            if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
+            if (Game.Settings.Hotkey_QuickCapture != brp)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
             // left out of the comparison; otherwise the index selects the matching entry of bru.
             if(bvs.SelectedIndex > -1)
             {
-                if ((int)GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
+                if ((int)Game.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
                     return true;
             }
-            return (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq);
+            return (Game.Settings.Hotkey_ToggleLiveCommentary != brq);
         }
         bool StoreSettings_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
-                if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
-                    GameCaptureGlobals.Settings.Hotkey_ToggleRecording = brn;
-                if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
-                    GameCaptureGlobals.Settings.Hotkey_TakeScreenshot = bro;
-                if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
-                    GameCaptureGlobals.Settings.Hotkey_QuickCapture = brp;
+                if (Game.Settings.Hotkey_ToggleRecording != brn)
+                    Game.Settings.Hotkey_ToggleRecording = brn;
+                if (Game.Settings.Hotkey_TakeScreenshot != bro)
+                    Game.Settings.Hotkey_TakeScreenshot = bro;
+                if (Game.Settings.Hotkey_QuickCapture != brp)
+                    Game.Settings.Hotkey_QuickCapture = brp;
                 if (bvs.SelectedIndex > -1)
-                    if ((int)GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
-                        GameCaptureGlobals.Settings.Capture_QuickCaptureSeconds = (ulong)bru[bvs.SelectedIndex];
+                    if ((int)Game.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
+                        Game.Settings.Capture_QuickCaptureSeconds = (ulong)bru[bvs.SelectedIndex];
 
-                if (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq)
-                    GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary = brq;
+                if (Game.Settings.Hotkey_ToggleLiveCommentary != brq)
+                    Game.Settings.Hotkey_ToggleLiveCommentary = brq;
             }
             return settingsChanged;
         }
@@ -614,8 +614,8 @@ namespace GameCapture.GameCaptureUI
                 bvh.Enabled = enable;
             if (bvg != null)
                 bvg.Enabled = enable;
-            exportModeLiveCommentaryF = (enable) ? GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
-            exportModeSoundCaptureF = (enable) ? GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeLiveCommentaryF = (enable) ? Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeSoundCaptureF = (enable) ? Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
         }
         /// <summary>
         /// Tries an exact match first, then a case-insensitive one; when the text is not found at

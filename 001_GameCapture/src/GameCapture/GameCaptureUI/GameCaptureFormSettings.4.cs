@@ -235,9 +235,9 @@ namespace GameCapture.GameCaptureUI
         private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Telemetry is optional, and the tab switch is only logged when the service exists.
-            if (GameStreaming.GameStreaming.TelemetryService != null)
+            if (Game.UserStatistics != null)
             {
-                GameStreaming.GameStreaming.TelemetryService.LogPageFormSystemSettings(tabControlMain.SelectedTab.Name);
+                Game.UserStatistics.LogPageFormSystemSettings(tabControlMain.SelectedTab.Name);
             }
         }
 
@@ -323,7 +323,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The check runs only when the chosen duration differs from the stored setting.
                 // quickCaptureDurations must line up one-to-one with the combo box items.
-                if(quickCaptureDurations[comboBoxQuickCaptureDuration.SelectedIndex] != GameStreaming.GameStreaming.SettingValues.Capture_QuickCaptureSeconds)
+                if(quickCaptureDurations[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
                 {
                     CheckForChanges();
                 }

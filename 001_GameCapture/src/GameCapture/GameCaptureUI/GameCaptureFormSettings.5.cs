@@ -68,7 +68,7 @@ namespace GameCapture.GameCaptureUI
 						// several hardware encoders can be told apart; otherwise they share the
 						// generic hardware label. The setting is read once here, so toggling it
 						// later does not relabel existing items.
-						if(Obvoto.VideoCapture.VideoCapture.Instance.StreamingShowAllVideoEncoders)
+						if(Game.Settings.StreamingShowAllVideoEncoders)
                         {
 							technology	= "FFmpeg";
 						}
@@ -82,7 +82,7 @@ namespace GameCapture.GameCaptureUI
 
                     case Obvoto.VideoCapture.VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_ENC_MODE_NVENC:
                     {
-                        if(Obvoto.VideoCapture.VideoCapture.Instance.StreamingShowAllVideoEncoders)
+                        if(Game.Settings.StreamingShowAllVideoEncoders)
                         {
                             technology	= "NVENC";
                         }
