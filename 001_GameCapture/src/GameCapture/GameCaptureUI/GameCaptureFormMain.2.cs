@@ -32,10 +32,10 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnVisibleChanged(e);
 
-			// box is cleared the first time the form becomes visible after its handle exists.
-			if (box && Visible && Created)
+			// allowCancelInitialization is cleared the first time the form becomes visible after its handle exists.
+			if (allowCancelInitialization && Visible && Created)
 			{
-				box = false;
+				allowCancelInitialization = false;
 			}
 		}
 
@@ -65,8 +65,8 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (boh != null)
-				boh.Close();
+			if (mOverlayPanel != null)
+				mOverlayPanel.Close();
 
 			if (e.Cancel == false)
 			{
@@ -79,16 +79,16 @@ namespace GameCapture.GameCaptureUI
 				// hide the window to prevent various flickering artifacts while closing down
 				Visible = false;
 
-				if (boa != null)
-					boa.Dispose();
+				if (mTimerDelayedInitialization != null)
+					mTimerDelayedInitialization.Dispose();
 
 				AutoHideSidebar = false;
 
-				if (bnz != null)
+				if (mTimerMouseMove != null)
 				{
-					bnz.Enabled = false;
-					bnz.Dispose();
-					bnz = null;
+					mTimerMouseMove.Enabled = false;
+					mTimerMouseMove.Dispose();
+					mTimerMouseMove = null;
 				}
 			}
 			
@@ -115,21 +115,21 @@ namespace GameCapture.GameCaptureUI
 			if (Game.Settings != null)
 			{
 				Game.Settings.Application_FormRectangle = Bounds;
-				Game.Settings.Edit_EditorHeight = bnc;
+				Game.Settings.Edit_EditorHeight = mEditorHeight;
 			}
 
-			bor.Dispose();
+			mSceneImport.Dispose();
 			EnableMessageHook(false);
 
-			if (boe != null)
-				boe.Dispose();
+			if (mFullScreenAnimationForm != null)
+				mFullScreenAnimationForm.Dispose();
 
-			if (bod != null)
-				bod.Dispose();
+			if (mStopAutoHide != null)
+				mStopAutoHide.Dispose();
 
-			// This takes the window out of the clipboard viewer chain, handing on boq as the next
+			// This takes the window out of the clipboard viewer chain, handing on mNextClipboardViewer as the next
 			// window.
-			Win32.ChangeClipboardChain(Handle, boq);
+			Win32.ChangeClipboardChain(Handle, mNextClipboardViewer);
 
 			// The session is stopped before it is released.
 			if (Game.UserStatistics != null)
@@ -150,7 +150,7 @@ namespace GameCapture.GameCaptureUI
 
 			// make sure we pass the mouse wheel event to our main form
 			// so it won't accidentally change the value of another control
-			if (bmx == bpk)
+			if (mSelectedSidebar == captureSidebar1)
 			{
 				IntPtr focusControlPtr = Win32.GetFocus();
 
@@ -168,30 +168,30 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				bpk.ScrollPanel.Focus();
+				captureSidebar1.ScrollPanel.Focus();
 			}
 		}
 
 		void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
 		{
-			bol = state.Success;
+			mbAllowInput = state.Success;
 		}
 
 		void Api_CaptureStopped(bool value)
 		{
-			bol = false;
+			mbAllowInput = false;
 		}
 
 		void Api_StreamingStarted(System.Net.HttpStatusCode statusCode)
 		{
 			// Streaming counts as started only on an HTTP 200 response. Any other status leaves
-			// bom false.
-			bom = (statusCode == System.Net.HttpStatusCode.OK);
+			// mbUpdatedLayout false.
+			mbUpdatedLayout = (statusCode == System.Net.HttpStatusCode.OK);
 		}
 
 		void Api_StreamingStopped(bool value)
 		{
-			bom = false;
+			mbUpdatedLayout = false;
 		}
 
 		void Api_VideoSignalState(VideoCapture_VideoSignalState videoSignalState)
@@ -220,8 +220,8 @@ namespace GameCapture.GameCaptureUI
 
 		void Player_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			// This signals bod each time a player stores an image to a file.
-			bod.Set();
+			// This signals mStopAutoHide each time a player stores an image to a file.
+			mStopAutoHide.Set();
 		}
 
 		/// <summary>
@@ -238,17 +238,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnKeyDown(e);
 
-			// boj gathers every modifier seen on key-down and is cleared only when a shortcut is
+			// mCurrentRecoveryKey gathers every modifier seen on key-down and is cleared only when a shortcut is
 			// handled. Unhandled keys leave it set, so it can be merged into a later key-up that
 			// falls inside the 20 ms window.
 			if (e.Control)
-				boj |= Keys.Control;
+				mCurrentRecoveryKey |= Keys.Control;
 
 			if (e.Alt)
-				boj |= Keys.Alt;
+				mCurrentRecoveryKey |= Keys.Alt;
 
 			if (e.Shift)
-				boj |= Keys.Shift;
+				mCurrentRecoveryKey |= Keys.Shift;
 		}
 
 		protected override void OnKeyUp(KeyEventArgs e)
@@ -257,7 +257,7 @@ namespace GameCapture.GameCaptureUI
 
 			// remember when a modifier key was released
 			if ((int)Keys.ControlKey == e.KeyValue || (int)Keys.ShiftKey == e.KeyValue || (int)Keys.Menu == e.KeyValue)
-				bok = DateTime.Now;
+				mCurrentRecoveryKeyDate = DateTime.Now;
 			
 			if (!CanHandleKey())
 				return;
@@ -267,8 +267,8 @@ namespace GameCapture.GameCaptureUI
 			// A modifier released less than 20 ms before this key-up is still counted. For
 			// example, Ctrl released at t = 100 ms and the S key released at t = 115 ms is treated
 			// as Ctrl+S, because the key-up of S no longer carries the Ctrl flag.
-			if (bok != DateTime.MinValue && (DateTime.Now - bok).TotalMilliseconds < 20)
-				combinedKeys |= boj;
+			if (mCurrentRecoveryKeyDate != DateTime.MinValue && (DateTime.Now - mCurrentRecoveryKeyDate).TotalMilliseconds < 20)
+				combinedKeys |= mCurrentRecoveryKey;
 
 			switch (combinedKeys)
 			{
@@ -278,13 +278,13 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.F10:
-					// Sidebar auto-hide toggles only while bnx is set. The key is consumed either
+					// Sidebar auto-hide toggles only while mIsFullscreenForm is set. The key is consumed either
 					// way.
-					if (bnx)
+					if (mIsFullscreenForm)
 					{
 						Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
 						
-						if (bna || Game.Settings.Application_AutoHideSidebar)
+						if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
 							ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 
 						UpdateFullscreenSidebarContextItems();
@@ -301,15 +301,15 @@ namespace GameCapture.GameCaptureUI
 
 				case Keys.Escape:
 					if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
-						bpn.HandleKey(combinedKeys);
-					else if (bnx)
+						controlBar1.HandleKey(combinedKeys);
+					else if (mIsFullscreenForm)
 						ToggleMaximize();
 
 					e.Handled = true;
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton:
-					if (bmx != bpk)
+					if (mSelectedSidebar != captureSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Capture);
 						e.Handled = true;
@@ -317,7 +317,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton:
-					if (bmx != bpl)
+					if (mSelectedSidebar != editSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Edit);
 						e.Handled = true;
@@ -346,14 +346,14 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Control | Keys.Alt | Keys.A:
 				case Keys.Control | Keys.Alt | Keys.S:
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
-					// These keys go to the active page only: bpk, or bpm while bmx is bpl.
+					// These keys go to the active page only: captureSidebar1, or gameCaptureEditor1 while mSelectedSidebar is editSidebar1.
 					// Otherwise they are left unhandled.
-					if (bmx == bpk)
-						e.Handled = bpk.HandleKey(combinedKeys);
-					else if (bmx == bpl)
+					if (mSelectedSidebar == captureSidebar1)
+						e.Handled = captureSidebar1.HandleKey(combinedKeys);
+					else if (mSelectedSidebar == editSidebar1)
 					{
-						if (bpm != null)
-							e.Handled = bpm.HandleKey(combinedKeys);
+						if (gameCaptureEditor1 != null)
+							e.Handled = gameCaptureEditor1.HandleKey(combinedKeys);
 					}
 					break;
 
@@ -380,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Decimal:
 				case Keys.Control | Keys.Space | Keys.MButton | Keys.RButton | Keys.Back:
 				case Keys.Control | Keys.Shift | Keys.Delete:
-					e.Handled = bpn.HandleKey(combinedKeys);
+					e.Handled = controlBar1.HandleKey(combinedKeys);
 					break;
 
 				case Keys.Control | Keys.V:
@@ -390,12 +390,12 @@ namespace GameCapture.GameCaptureUI
 				#region Keyboard Shortcuts
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.A:
-					if (bmx == bpk)
+					if (mSelectedSidebar == captureSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Preview_ShowAudioRendererProperties();
 					}
-					else if (bmx == bpl)
+					else if (mSelectedSidebar == editSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Player_ShowAudioRendererProperties();
@@ -403,12 +403,12 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.V:
-					if (bmx == bpk)
+					if (mSelectedSidebar == captureSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Preview_ShowVideoRendererProperties();
 					}
-					else if (bmx == bpl)
+					else if (mSelectedSidebar == editSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Player_ShowVideoRendererProperties();
@@ -416,10 +416,10 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
-					if (bpk != null && Game.Settings != null)
+					if (captureSidebar1 != null && Game.Settings != null)
 					{
 						Game.Settings.Debug_ShowStatistics = !Game.Settings.Debug_ShowStatistics;
-						bpk.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
+						captureSidebar1.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
 					}
 					break;
 
@@ -430,20 +430,20 @@ namespace GameCapture.GameCaptureUI
 
 				case Keys.Control | Keys.Shift | Keys.C:
 					e.Handled = true;
-					if (bmx != null)
+					if (mSelectedSidebar != null)
 					{
-						bmx.SaveSnapshot(false, "", 0, true, true);
+						mSelectedSidebar.SaveSnapshot(false, "", 0, true, true);
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.R:
 					var cofd = new CommonOpenFileDialog();
-					// boi holds the main form handle only while the dialog is open and is reset
+					// mOverlayPanelOwner holds the main form handle only while the dialog is open and is reset
 					// right after.
-					boi = Game.UiManager.MainForm.Handle;
+					mOverlayPanelOwner = Game.UiManager.MainForm.Handle;
 
 					CommonFileDialogResult result = cofd.ShowDialog();
-					boi = IntPtr.Zero;
+					mOverlayPanelOwner = IntPtr.Zero;
 
 					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
 					{
@@ -470,7 +470,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Modifiers gathered so far are reset only after a handled shortcut.
 			if (e.Handled)
-				boj = Keys.None;
+				mCurrentRecoveryKey = Keys.None;
 		}
 
 		int KeyboardHookProc(int code, IntPtr wParam, IntPtr lParam)
@@ -496,16 +496,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = true;
+								mbCustomCaption = true;
 							else if (key == Keys.RShiftKey)
-								bnl = true;
+								mbAutoFullscreenSidebar = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = false;
+								mbCustomCaption = false;
 							else if (key == Keys.RShiftKey)
-								bnl = false;
+								mbAutoFullscreenSidebar = false;
 						}
 					}
 					else if (key == Keys.LControlKey || key == Keys.RControlKey)
@@ -513,16 +513,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LControlKey)
-								bnm = true;
+								mbAutoFullscreenEditor = true;
 							else if (key == Keys.RControlKey)
-								bnn = true;
+								mbInSizeMove = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LControlKey)
-								bnm = false;
+								mbAutoFullscreenEditor = false;
 							else if (key == Keys.RControlKey)
-								bnn = false;
+								mbInSizeMove = false;
 						}
 					}
 					else if (key == Keys.LWin || key == Keys.RWin)
@@ -530,16 +530,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LWin)
-								bnq = true;
+								mbAbortWindowSizing = true;
 							else if (key == Keys.RWin)
-								bnr = true;
+								mbIgnoreMouseOver = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LWin)
-								bnq = false;
+								mbAbortWindowSizing = false;
 							else if (key == Keys.RWin)
-								bnr = false;
+								mbIgnoreMouseOver = false;
 						}
 					}
 					else if (key == Keys.LMenu || key == Keys.RMenu)
@@ -547,25 +547,25 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LMenu)
-								bno = true;
+								mbPreviousAutoFullscreenSidebar = true;
 							else if (key == Keys.RMenu)
-								bnp = true;
+								mbPreviousLeftButtonDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LMenu)
-								bno = false;
+								mbPreviousAutoFullscreenSidebar = false;
 							else if (key == Keys.RMenu)
-								bnp = false;
+								mbPreviousLeftButtonDown = false;
 						}
 					}
 					else if (keyDown) // KEYDOWN HOTKEYS
 					{
 						// additional keys for virtual key code being pressed explictely
 						Keys modifierKeys = key;
-						if (bnk || bnl) modifierKeys |= Keys.Shift;
-						if (bnm || bnn) modifierKeys |= Keys.Control;
-						if (bno || bnp) modifierKeys |= Keys.Alt;
+						if (mbCustomCaption || mbAutoFullscreenSidebar) modifierKeys |= Keys.Shift;
+						if (mbAutoFullscreenEditor || mbInSizeMove) modifierKeys |= Keys.Control;
+						if (mbPreviousAutoFullscreenSidebar || mbPreviousLeftButtonDown) modifierKeys |= Keys.Alt;
 
 						if (modifierKeys != Keys.None)
 						{
@@ -587,8 +587,8 @@ namespace GameCapture.GameCaptureUI
 							else if (modifierKeys == Game.Settings.Hotkey_QuickCapture)
 							{
 								// QUICK CAPTURE
-								if (bpn != null && Game.Settings != null)
-									bpn.CaptureLastNSeconds(Game.Settings.Capture_QuickCaptureSeconds);
+								if (controlBar1 != null && Game.Settings != null)
+									controlBar1.CaptureLastNSeconds(Game.Settings.Capture_QuickCaptureSeconds);
 
 								handled = true;
 							}
@@ -596,7 +596,7 @@ namespace GameCapture.GameCaptureUI
 							{
 								// TOGGLE LIVE RECORD
 								if (Game.UiManager.MainForm != null)
-									bpn.ToggleDubbing(true);
+									controlBar1.ToggleDubbing(true);
 
 								handled = true;
 							}
@@ -615,7 +615,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			
 
-			return Win32.CallNextHookEx(bni, code, wParam, lParam);
+			return Win32.CallNextHookEx(mHookHandle, code, wParam, lParam);
 		}
 
 
@@ -629,12 +629,12 @@ namespace GameCapture.GameCaptureUI
 			// make keyboard hook only work when app is in focus
 			bool hasFocus = ContainsFocus;
 
-			if (boh != null && boh.HasKeyboardFocus)
+			if (mOverlayPanel != null && mOverlayPanel.HasKeyboardFocus)
 				hasFocus = true;
 
-			// Only a key-down while a Windows key is held and this app, or boh, has keyboard focus
+			// Only a key-down while a Windows key is held and this app, or mOverlayPanel, has keyboard focus
 			// is acted on.
-			if (keyDown && (bnq || bnr) && hasFocus)
+			if (keyDown && (mbAbortWindowSizing || mbIgnoreMouseOver) && hasFocus)
 			{
 				if (key == Keys.Up)
 				{
@@ -646,7 +646,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					BeginInvoke(new MethodInvoker(delegate
 					{
-						if (bnx && WindowState != FormWindowState.Minimized)
+						if (mIsFullscreenForm && WindowState != FormWindowState.Minimized)
 							ToggleMaximize();
 						else
 							WindowState = FormWindowState.Minimized;

@@ -21,7 +21,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
                     if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingPending) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
                     {
@@ -33,13 +33,13 @@ namespace GameCapture.GameCaptureUI
             set
             {
                 bool flag = value;
-                // Comparison is against bom, not the state read by the getter. The toggle is
+                // Comparison is against mbUpdatedLayout, not the state read by the getter. The toggle is
                 // posted with BeginInvoke so the setter can be called from any thread.
-                if (flag == bom || bpn == null || !bpk.CanStream)
+                if (flag == mbUpdatedLayout || controlBar1 == null || !captureSidebar1.CanStream)
                 {
                     return;
                 }
-                BeginInvoke((MethodInvoker)delegate { bpn.ToggleStreaming(false); });
+                BeginInvoke((MethodInvoker)delegate { controlBar1.ToggleStreaming(false); });
             }
         }
 
@@ -47,15 +47,15 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return bpk != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
+                return captureSidebar1 != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
             }
             set
             {
-                // A null bpn counts as unable to capture. The toggle happens only when the
+                // A null controlBar1 counts as unable to capture. The toggle happens only when the
                 // requested value differs from the current capture state.
-                if (!bpn?.CanCapture ?? true) return;
+                if (!controlBar1?.CanCapture ?? true) return;
                 if (value == Game.CaptureStateManager.HasState(StateCapture.Capturing)) return;
-                BeginInvoke((MethodInvoker)delegate { bpn.ToggleRecording(false); });
+                BeginInvoke((MethodInvoker)delegate { controlBar1.ToggleRecording(false); });
             }
         }
 
@@ -75,21 +75,21 @@ namespace GameCapture.GameCaptureUI
                     case Keys.Control | Keys.Alt | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
-                        if (bmx == bpk)
+                        if (mSelectedSidebar == captureSidebar1)
                         {
-                            if (bpk.HandleKey(keyData))
+                            if (captureSidebar1.HandleKey(keyData))
                             {
-                                // A key that was consumed clears boj, so a pending key is not
+                                // A key that was consumed clears mCurrentRecoveryKey, so a pending key is not
                                 // replayed after it.
-                                boj = Keys.None;
+                                mCurrentRecoveryKey = Keys.None;
                                 return true;
                             }
                         }
-                        else if (bmx == bpl && bpm != null)
+                        else if (mSelectedSidebar == editSidebar1 && gameCaptureEditor1 != null)
                         {
-                            if (bpm.HandleKey(keyData))
+                            if (gameCaptureEditor1.HandleKey(keyData))
                             {
-                                boj = Keys.None;
+                                mCurrentRecoveryKey = Keys.None;
                                 return true;
                             }
                         }
@@ -113,12 +113,12 @@ namespace GameCapture.GameCaptureUI
             else if (Form.ActiveForm != null)
                 ignoreKeys = true;
             else
-                ignoreKeys = boh.Visibility != System.Windows.Visibility.Visible;
+                ignoreKeys = mOverlayPanel.Visibility != System.Windows.Visibility.Visible;
 
             if (ignoreKeys)
                 return false;
 
-            // Don't intercept keys if focused window is a text box
+            // Don't intercept keys if focused window is a text allowCancelInitialization
             IntPtr intPtr = Win32.GetFocus();
             if (IntPtr.Zero != intPtr)
             {
@@ -230,12 +230,12 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            if (bnf != null)
+            if (mFullscreenSidebarContextMenu != null)
             {
-                Rectangle rectangle = bps.RectangleToScreen(bps.ClientRectangle);
-                // The menu opens under the bps control, at its bottom-left corner in screen
+                Rectangle rectangle = buttonAbout.RectangleToScreen(buttonAbout.ClientRectangle);
+                // The menu opens under the buttonAbout control, at its bottom-left corner in screen
                 // coordinates.
-                bnf.Show(rectangle.Left, rectangle.Bottom);
+                mFullscreenSidebarContextMenu.Show(rectangle.Left, rectangle.Bottom);
             }
             PreserveDialogState(false, base.Handle);
         }
@@ -264,23 +264,23 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseMove(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbHooked)
             {
                 return false;
             }
             ShowCursor = true;
             // In fullscreen there is no border resizing. Mouse movement restarts the hide timer,
             // or shows the sidebar when auto-hide is enabled and it is hidden.
-            if (bnx)
+            if (mIsFullscreenForm)
             {
-                if (bna)
+                if (mReceivedNotification)
                 {
-                    if (bnz != null && boc)
+                    if (mTimerMouseMove != null && mbAutoHideSidebar)
                     {
                         // Calling Stop and then Start restarts the countdown, so the sidebar hides
                         // only after the mouse has been idle for the full interval.
-                        bnz.Stop();
-                        bnz.Start();
+                        mTimerMouseMove.Stop();
+                        mTimerMouseMove.Start();
                     }
                 }
                 else if (Game.Settings.Application_AutoHideSidebar)
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
             // Not dragging: pick the resize edge and cursor from the client position. Corners take
             // priority over plain edges, and any pressed button leaves the current edge choice
             // unchanged.
-            if (!bnt)
+            if (!mbTrackingMouseEventsForEditor)
             {
                 if (Control.MouseButtons != 0)
                 {
@@ -305,17 +305,17 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        bnw = SizingType.TopLeft;
+                        mSidebarSizing = SizingType.TopLeft;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        bnw = SizingType.BottomLeft;
+                        mSidebarSizing = SizingType.BottomLeft;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        bnw = SizingType.Left;
+                        mSidebarSizing = SizingType.Left;
                     }
                 }
                 else if (point.X >= base.Width - GameCaptureGlobals.FORM_SIZING_AREA)
@@ -323,33 +323,33 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        bnw = SizingType.TopRight;
+                        mSidebarSizing = SizingType.TopRight;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        bnw = SizingType.BottomRight;
+                        mSidebarSizing = SizingType.BottomRight;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        bnw = SizingType.Right;
+                        mSidebarSizing = SizingType.Right;
                     }
                 }
                 else if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    bnw = SizingType.Top;
+                    mSidebarSizing = SizingType.Top;
                 }
                 else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    bnw = SizingType.Bottom;
+                    mSidebarSizing = SizingType.Bottom;
                 }
                 else
                 {
                     cursor = Cursors.Arrow;
-                    bnw = SizingType.None;
+                    mSidebarSizing = SizingType.None;
                 }
                 // An unchanged cursor returns early, so ShowSizingCursor is only asked when the
                 // cursor would change.
@@ -362,11 +362,11 @@ namespace GameCapture.GameCaptureUI
                     base.Cursor = cursor;
                     if (Cursors.Arrow == base.Cursor)
                     {
-                        bns = false;
+                        mbTrackingMouseEventsForFullscreen = false;
                     }
                     else
                     {
-                        bns = true;
+                        mbTrackingMouseEventsForFullscreen = true;
                     }
                 }
                 else
@@ -374,25 +374,25 @@ namespace GameCapture.GameCaptureUI
                     // When sizing is not allowed, the sizing state is cleared, so a later
                     // MouseDown starts a plain move instead of a resize.
                     base.Cursor = Cursors.Arrow;
-                    bns = false;
-                    bnw = SizingType.None;
+                    mbTrackingMouseEventsForFullscreen = false;
+                    mSidebarSizing = SizingType.None;
                 }
             }
             else
             {
-                // Dragging or resizing: bnv is the client point of the previous event, so
+                // Dragging or resizing: mLastWindowedMousePos is the client point of the previous event, so
                 // deltaX/deltaY are the movement since then, positive when the mouse moved left or
                 // up.
                 Rectangle rectangle = base.Bounds;
-                int deltaX = bnv.X - point.X;
-                int deltaY = bnv.Y - point.Y;
-                if (bns)
+                int deltaX = mLastWindowedMousePos.X - point.X;
+                int deltaY = mLastWindowedMousePos.Y - point.Y;
+                if (mbTrackingMouseEventsForFullscreen)
                 {
                     // Edges that move the left or top side shift the origin and grow the size by
                     // the delta, while right and bottom edges only change the size. Example:
                     // dragging the left edge 20 pixels left gives deltaX = 20, so X drops by 20
                     // and Width grows by 20.
-                    switch (bnw)
+                    switch (mSidebarSizing)
                     {
                         case SizingType.Left:
                             rectangle.X -= deltaX;
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
                     // origin is moved back only when the drag had shifted it.
                     if (rectangle.Width < base.MinimumSize.Width)
                     {
-                        if (bnw == SizingType.Right || bnw == SizingType.BottomRight || bnw == SizingType.TopRight)
+                        if (mSidebarSizing == SizingType.Right || mSidebarSizing == SizingType.BottomRight || mSidebarSizing == SizingType.TopRight)
                         {
                             // Example: Width 380 against a minimum of 400 on a right-edge drag
                             // moves point.X 20 to the right and then sets Width to 400.
@@ -444,7 +444,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.X -= base.MinimumSize.Width - rectangle.Width;
                         }
-                        deltaX = bnv.X - point.X;
+                        deltaX = mLastWindowedMousePos.X - point.X;
                         if (rectangle.X != base.Bounds.X)
                         {
                             rectangle.X -= base.MinimumSize.Width - rectangle.Width;
@@ -453,7 +453,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (rectangle.Height < base.MinimumSize.Height)
                     {
-                        if (bnw == SizingType.Top || bnw == SizingType.TopLeft || bnw == SizingType.TopRight)
+                        if (mSidebarSizing == SizingType.Top || mSidebarSizing == SizingType.TopLeft || mSidebarSizing == SizingType.TopRight)
                         {
                             point.Y -= base.MinimumSize.Height - rectangle.Height;
                         }
@@ -461,7 +461,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.Y += base.MinimumSize.Height - rectangle.Height;
                         }
-                        deltaY = bnv.Y - point.Y;
+                        deltaY = mLastWindowedMousePos.Y - point.Y;
                         if (rectangle.Y != base.Bounds.Y)
                         {
                             rectangle.Y -= base.MinimumSize.Height - rectangle.Height;
@@ -480,7 +480,7 @@ namespace GameCapture.GameCaptureUI
                     return false;
                 }
                 // When the window origin moves, the cursor's client coordinates move with it, so
-                // the delta is added back to keep bnv relative to the original grab point. Without
+                // the delta is added back to keep mLastWindowedMousePos relative to the original grab point. Without
                 // this the window would drift away from the cursor.
                 if (rectangle.X != base.Bounds.X)
                 {
@@ -490,7 +490,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     point.Y += deltaY;
                 }
-                bnv = point;
+                mLastWindowedMousePos = point;
                 // The size check has to be read before Bounds is assigned, because afterwards the
                 // two values would always match.
                 bool sizeChanged = base.Bounds.Size != rectangle.Size;
@@ -509,7 +509,7 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseDown(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbHooked)
             {
                 return false;
             }
@@ -523,29 +523,29 @@ namespace GameCapture.GameCaptureUI
             {
                 return false;
             }
-            if (bmx == bpk)
+            if (mSelectedSidebar == captureSidebar1)
             {
-                if (bmx.VideoWindow != null)
+                if (mSelectedSidebar.VideoWindow != null)
                 {
-                    bmx.VideoWindow.Focus();
+                    mSelectedSidebar.VideoWindow.Focus();
                 }
             }
-            else if (bmx == bpl && bpm != null)
+            else if (mSelectedSidebar == editSidebar1 && gameCaptureEditor1 != null)
             {
-                bpm.Focus();
+                gameCaptureEditor1.Focus();
             }
             Point point = base.PointToClient(System.Windows.Forms.Cursor.Position);
-            bnv = point;
-            bnt = true;
-            if (bns)
+            mLastWindowedMousePos = point;
+            mbTrackingMouseEventsForEditor = true;
+            if (mbTrackingMouseEventsForFullscreen)
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
-                    bpk.OnBeginResizing();
+                    captureSidebar1.OnBeginResizing();
                 }
-                if (bpl != null)
+                if (editSidebar1 != null)
                 {
-                    bpl.OnBeginResizing();
+                    editSidebar1.OnBeginResizing();
                 }
             }
             return false;
@@ -553,29 +553,29 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseUp(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbHooked)
             {
                 return false;
             }
             // After a resize the thumbnail clip is recomputed from the video window's visible
             // panel.
-            if (SizingType.None != bnw)
+            if (SizingType.None != mSidebarSizing)
             {
-                if (bmx != null && bmx.VideoWindow != null)
+                if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
                 {
-                    UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
+                    UpdateThumbnailClip(mSelectedSidebar.VideoWindow.VisiblePanel);
                 }
             }
-            bnt = false;
-            if (bns)
+            mbTrackingMouseEventsForEditor = false;
+            if (mbTrackingMouseEventsForFullscreen)
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
-                    bpk.OnEndResizing();
+                    captureSidebar1.OnEndResizing();
                 }
-                if (bpl != null)
+                if (editSidebar1 != null)
                 {
-                    bpl.OnEndResizing();
+                    editSidebar1.OnEndResizing();
                 }
             }
             return false;
@@ -583,11 +583,11 @@ namespace GameCapture.GameCaptureUI
 
         private void timerMouseMove_Tick(object sender, EventArgs e)
         {
-            // While bna is false, the timer only hides the cursor in fullscreen when neither the
-            // bnf menu nor boo is open.
-            if (!bna)
+            // While mReceivedNotification is false, the timer only hides the cursor in fullscreen when neither the
+            // mFullscreenSidebarContextMenu menu nor mbActiveCaptureBeingBuilt is open.
+            if (!mReceivedNotification)
             {
-                if (bnx && !bnf.Visible && !boo)
+                if (mIsFullscreenForm && !mFullscreenSidebarContextMenu.Visible && !mbActiveCaptureBeingBuilt)
                 {
                     ShowCursor = false;
                 }
@@ -595,14 +595,14 @@ namespace GameCapture.GameCaptureUI
             }
             try
             {
-                if (bmx != null && bmx.VideoWindow != null)
+                if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
                 {
                     Point point = System.Windows.Forms.Cursor.Position;
                     bool overVideoWindow = false;
                     bool outsideForm = false;
                     try
                     {
-                        VideoWindow videoWindow = bmx.VideoWindow;
+                        VideoWindow videoWindow = mSelectedSidebar.VideoWindow;
                         overVideoWindow = videoWindow.ClientRectangle.Contains(videoWindow.PointToClient(point));
                         outsideForm = !base.Bounds.Contains(base.PointToClient(point));
                     }
@@ -626,19 +626,19 @@ namespace GameCapture.GameCaptureUI
             {
                 ShowSidebar(false);
             }
-            bnz.Enabled = false;
+            mTimerMouseMove.Enabled = false;
         }
 
         private void timerDelayedInitialization_Tick(object state)
         {
             // One-shot: the timer is disposed on its first tick. The tick runs on a timer thread,
             // so UI work is posted with BeginInvoke.
-            boa.Dispose();
-            boa = null;
+            mTimerDelayedInitialization.Dispose();
+            mTimerDelayedInitialization = null;
             bool restartRequired = false;
             try
             {
-                restartRequired = CheckForUpdates(Game.Settings.CheckForBetaVersions, false, Game.Settings.Application_CheckForUpdates, Game.Settings.CheckForBetaVersions);
+                restartRequired = CheckForUpdates(Game.Settings.CheckForBetaVersions, false, Game.Settings.Application_CheckForUpdates, false);
             }
             catch (Exception ex)
             {
@@ -666,7 +666,7 @@ namespace GameCapture.GameCaptureUI
         private void timerRebootCheck_Tick(object sender, EventArgs e)
         {
             // The timer is disabled first so the reboot check runs only once.
-            bob.Enabled = false;
+            mTimerRebootCheck.Enabled = false;
             bool rebootRequired = CheckForReboot();
             if (rebootRequired)
             {
@@ -699,7 +699,7 @@ namespace GameCapture.GameCaptureUI
             // fullscreen it starts one pixel higher and is one pixel taller.
             int top = base.Top + TitleBarHeight;
             int height = base.Height - Game.UiManager.MainForm.TitleBarHeight;
-            if (bnx)
+            if (mIsFullscreenForm)
             {
                 top--;
                 height++;
@@ -715,11 +715,11 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            bnz.Enabled = false;
+            mTimerMouseMove.Enabled = false;
             Rectangle bounds = base.Bounds;
             // Entering fullscreen fills the screen the window is on. The restore bounds are stored
             // only when the window is not docked to a side, so docking is not restored later.
-            if (!bnx)
+            if (!mIsFullscreenForm)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
                 Screen screen = Screen.FromHandle(base.Handle);
@@ -729,11 +729,11 @@ namespace GameCapture.GameCaptureUI
                 }
                 if (base.Bounds != GetBoundsDockedToSide(true, screen) && base.Bounds != GetBoundsDockedToSide(false, screen))
                 {
-                    bny = base.Bounds;
+                    mSmallFormRectWhileNonFSAnim = base.Bounds;
                 }
                 Cursor = Cursors.Default;
-                bpa.ImagePushed = Resources.win_restore_mousedown;
-                bpa.ImageRegular = Resources.win_restore_active;
+                buttonMaximize.ImagePushed = Resources.win_restore_mousedown;
+                buttonMaximize.ImageRegular = Resources.win_restore_active;
                 if (!Game.Settings.Application_AutoHideSidebar)
                 {
                     ShowSidebarAndEditor(false);
@@ -745,43 +745,43 @@ namespace GameCapture.GameCaptureUI
                 // On restore, WindowState is set to Normal first so that the Bounds assignment
                 // below takes effect.
                 WindowState = FormWindowState.Normal;
-                bounds = bny;
+                bounds = mSmallFormRectWhileNonFSAnim;
                 ShowCursor = true;
-                bpa.ImagePushed = Resources.win_maximize_mousedown;
-                bpa.ImageRegular = Resources.win_maximize_active;
+                buttonMaximize.ImagePushed = Resources.win_maximize_mousedown;
+                buttonMaximize.ImageRegular = Resources.win_maximize_active;
             }
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
             ForceRepaintForRedstone();
-            // With identical bounds nothing is toggled and bnx stays unchanged.
+            // With identical bounds nothing is toggled and mIsFullscreenForm stays unchanged.
             if (base.Bounds == bounds)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
                 Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
                 return;
             }
-            if (bnx && !bna)
+            if (mIsFullscreenForm && !mReceivedNotification)
             {
                 ShowSidebarAndEditor(true);
             }
-            // ShowTitleBar receives the old bnx value, so the title bar is shown when leaving
+            // ShowTitleBar receives the old mIsFullscreenForm value, so the title bar is shown when leaving
             // fullscreen and hidden when entering it. The flag flips only after the new Bounds are
             // applied.
-            ShowTitleBar(bnx, true);
+            ShowTitleBar(mIsFullscreenForm, true);
             base.Bounds = bounds;
-            bnx = !bnx;
+            mIsFullscreenForm = !mIsFullscreenForm;
             // The sidebar hide timer runs only in fullscreen.
-            bnz.Enabled = bnx;
-            if (bpm != null && bpm.Visible)
+            mTimerMouseMove.Enabled = mIsFullscreenForm;
+            if (gameCaptureEditor1 != null && gameCaptureEditor1.Visible)
             {
-                bpm.UpdateEditorControls();
+                gameCaptureEditor1.UpdateEditorControls();
             }
-            if (bog != null)
+            if (mPreviewShadow != null)
             {
-                bog.UpdateBounds();
+                mPreviewShadow.UpdateBounds();
             }
             if (Game.Settings.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
             {
-                ShowOverlayIndicators(bnx);
+                ShowOverlayIndicators(mIsFullscreenForm);
             }
             UpdateFullscreenSidebarContextItems();
             ResetVideoWindowIfPaused();
@@ -790,14 +790,14 @@ namespace GameCapture.GameCaptureUI
 
         private void ResetVideoWindowIfPaused()
         {
-            if (bmx == bpk)
+            if (mSelectedSidebar == captureSidebar1)
             {
                 if (Game.UiManager.ControlBar != null)
                 {
                     Game.UiManager.ControlBar.ResetVideoWindowIfPaused();
                 }
             }
-            else if (bmx == bpl && Game.UiManager.Editor != null)
+            else if (mSelectedSidebar == editSidebar1 && Game.UiManager.Editor != null)
             {
                 Game.UiManager.Editor.ResetVideoWindowIfPaused();
             }
@@ -805,30 +805,30 @@ namespace GameCapture.GameCaptureUI
 
         private void ShowTitleBar(bool show, bool justRemoveLeftPart = true)
         {
-            if (boz != null && boz.RowCount > 0)
+            if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
             {
-                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the bmw
-                // height and bpz spans both rows, so part of the bar stays visible.
+                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the mEditorHeaderHeight
+                // height and tableLayoutPanelWindowControls spans both rows, so part of the bar stays visible.
                 if (!show)
                 {
-                    boz.RowStyles[0].Height = 0f;
+                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = 0f;
                     if (justRemoveLeftPart)
                     {
-                        boz.RowStyles[1].Height = bmw;
-                        boz.SetRowSpan(bpz, 2);
+                        tableLayoutPanelOuterWrapper.RowStyles[1].Height = mEditorHeaderHeight;
+                        tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 2);
                     }
                 }
                 else
                 {
-                    boz.RowStyles[0].Height = bmw;
-                    boz.RowStyles[1].Height = 0f;
-                    boz.SetRowSpan(bpz, 1);
+                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = mEditorHeaderHeight;
+                    tableLayoutPanelOuterWrapper.RowStyles[1].Height = 0f;
+                    tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 1);
                 }
-                bpd.Visible = show;
+                tableLayoutPanelTitleBar.Visible = show;
             }
-            if (bog != null)
+            if (mPreviewShadow != null)
             {
-                bog.UpdateBounds();
+                mPreviewShadow.UpdateBounds();
             }
         }
     }

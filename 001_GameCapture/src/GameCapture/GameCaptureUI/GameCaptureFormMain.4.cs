@@ -49,9 +49,9 @@ public partial class GameCaptureFormMain : Form
 
 	public DialogResult ShowYesNoCancel( string caption , string message , string explanation , string buttonYes , string buttonNo , string buttonCancel , MessageBoxIcon icon , bool enableDoNotShowAgain , string doNotShowAgainId , out bool resultFromRegistry )
 	{
-		// The fullscreen permission is saved before the dialog runs, because the callback forces
+		// The mIsFullscreenForm permission is saved before the dialog runs, because the callback forces
 		// it off while the dialog is open.
-		bool	fullscreenAllowed = allowFullscreen;
+		bool	fullscreenAllowed = mbAllowFullscreen;
 		bool	resultFromReg = true;
 		// The callback runs only when the dialog is really shown. If it is not called, the answer
 		// came from a stored "do not show again" choice, so resultFromReg stays true.
@@ -59,7 +59,7 @@ public partial class GameCaptureFormMain : Form
 
 		resultFromRegistry = resultFromReg;
 
-		// This restores the saved fullscreen permission and clears the stored dialog handle.
+		// This restores the saved mIsFullscreenForm permission and clears the stored dialog handle.
 		PreserveDialogState( !fullscreenAllowed , IntPtr.Zero );
 
 		return dr;
@@ -109,17 +109,17 @@ public partial class GameCaptureFormMain : Form
 	public void PreserveDialogState( bool dialogOpen , IntPtr hwndDialog )
 	{
 		if( dialogOpen )
-			AllowFullscreen = false;					// disable fullscreen-while a modal dialog is open
+			AllowFullscreen = false;					// disable mIsFullscreenForm-while a modal dialog is open
 		else
 			AllowFullscreen = true;
 
-		hwndDialogOpen = hwndDialog;
-		if( sizingGrip == null )
+		mOverlayPanelOwner = hwndDialog;
+		if( mOverlayPanel == null )
 			return;
 
 		// Without the sizing grip the overlay is not yet set up, so the z-order is only adjusted
 		// once it exists.
-		OverlayPanel.AdjustZOrder( hwndDialogOpen );
+		OverlayPanel.AdjustZOrder( mOverlayPanelOwner );
 	}
 
 	private void ForceRepaintForRedstone()
@@ -130,7 +130,7 @@ public partial class GameCaptureFormMain : Form
 
 			// Builds up to and including 14393 are skipped; only later builds get the forced
 			// repaint.
-			if( osBuildNumber <= RTM_BUILD )
+			if( mCurrentWindowsVersion <= RTM_BUILD )
 				return;
 
 			// This is called from a pool task, so the repaint is marshalled to the UI thread.
@@ -153,19 +153,19 @@ public partial class GameCaptureFormMain : Form
 		// un-present all toolbar buttons
 		if( !blend )
 		{
-			btnImageButtonCapture.EnableBlend = false;
-			btnImageRadioButtonEdit.EnableBlend = false;
+			buttonCapture.EnableBlend = false;
+			buttonEdit.EnableBlend = false;
 		}
 
 		if( page == GameCapturePage.Edit )
 		{
-			if( btnImageRadioButtonEdit != null )
+			if( buttonEdit != null )
 			{
-				btnImageRadioButtonEdit.Checked = true;
-				btnImageRadioButtonEdit.BringToFront();
+				buttonEdit.Checked = true;
+				buttonEdit.BringToFront();
 			}
-			if( btnImageButtonCapture != null )
-				btnImageButtonCapture.Checked = false;
+			if( buttonCapture != null )
+				buttonCapture.Checked = false;
 
 			// When exported files open automatically, the clip selection is left to that path
 			// rather than jumping to the last clip.
@@ -174,27 +174,27 @@ public partial class GameCaptureFormMain : Form
 		}
 		else
 		{
-			if( btnImageButtonCapture != null )
+			if( buttonCapture != null )
 			{
-				btnImageButtonCapture.Checked = true;
-				btnImageButtonCapture.BringToFront();
+				buttonCapture.Checked = true;
+				buttonCapture.BringToFront();
 			}
-			if( btnImageRadioButtonEdit != null )
-				btnImageRadioButtonEdit.Checked = false;
+			if( buttonEdit != null )
+				buttonEdit.Checked = false;
 		}
 
 		if( blend )
 			return;
 
-		btnImageButtonCapture.EnableBlend = true;
-		btnImageRadioButtonEdit.EnableBlend = true;
+		buttonCapture.EnableBlend = true;
+		buttonEdit.EnableBlend = true;
 	}
 
 	public bool SetSidebar( GameCaptureSidebarBase sidebar )
 	{
-		// When sidebarPanel is null the form is in editor-only layout, so no sidebar can be
+		// When panelEditorAndRecordWrapper is null the form is in editor-only layout, so no sidebar can be
 		// switched.
-		bool							inEditor = sidebarPanel == null;
+		bool							inEditor = panelEditorAndRecordWrapper == null;
 
 		if( inEditor )
 			return false;
@@ -204,7 +204,7 @@ public partial class GameCaptureFormMain : Form
 
 		Game.VideoCaptureApi.TraceIn( Name , "set sidebar" );
 
-		if( sidebar == activeSidebar )
+		if( sidebar == mSelectedSidebar )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  sidebar already active..." );
 			Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
@@ -212,9 +212,9 @@ public partial class GameCaptureFormMain : Form
 		}
 
 		// leave page on active sidebar is about to be left
-		if( activeSidebar == SidebarPlayer && bottomBarControlBar != null )
+		if( mSelectedSidebar == captureSidebar1 && controlBar1 != null )
 		{
-			if( !bottomBarControlBar.TryLeavePage() )
+			if( !controlBar1.TryLeavePage() )
 				return false;
 		}
 
@@ -224,16 +224,16 @@ public partial class GameCaptureFormMain : Form
 
 		// The bar that fades out belongs to the sidebar being left: the editor bar for the edit
 		// sidebar, otherwise the control bar.
-		IDrawableControl		fadeOutControl = bottomBarControlBar;
-		if( activeSidebar == SidebarEdit )
-			fadeOutControl = bottomBarEditor;
+		IDrawableControl		fadeOutControl = controlBar1;
+		if( mSelectedSidebar == SidebarEdit )
+			fadeOutControl = gameCaptureEditor1;
 
-		if( activeSidebar != null && activeSidebar.VideoWindow != null )
+		if( mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
 
 			// transition animation while switching sidebars
-			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( activeSidebar.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWindow.Location) , ShowEditor , inEdit );
+			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( mSelectedSidebar.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
 			fadeOut.FadeOut( GameCaptureGlobals.FADE_PREVIEW_WINDOW_DURATION_MS );
 		}
 		else
@@ -244,19 +244,19 @@ public partial class GameCaptureFormMain : Form
 			ShowEditor( inEdit ? BottomBar.Editor : BottomBar.ControlBar , false );
 		}
 
-		if( activeSidebar != null )
+		if( mSelectedSidebar != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
-			activeSidebar.Active = false;
+			mSelectedSidebar.Active = false;
 		}
 
 		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
 
-		// This is captured before activeSidebar is replaced. Only a switch from an existing
+		// This is captured before mSelectedSidebar is replaced. Only a switch from an existing
 		// sidebar is animated; the first assignment snaps into place.
-		bool			inLiveView = activeSidebar != null;
+		bool			inLiveView = mSelectedSidebar != null;
 
-		activeSidebar = sidebar;
+		mSelectedSidebar = sidebar;
 		if( sidebar != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    active sidebar set..." );
@@ -267,19 +267,19 @@ public partial class GameCaptureFormMain : Form
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
 			// stop animation thread that might be working on the background
-			if( threadSidebarAnimation != null )
+			if( mResizeHookThread != null )
 			{
 				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
 				// Aborting here can happen while the old thread holds the lock. The lock statement
 				// releases it when unwinding, so the new thread can then take it.
-				threadSidebarAnimation.Abort();
+				mResizeHookThread.Abort();
 			}
 
 			// kick off a background thread for a fancy scroll transition between the two pages
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
 			ParameterizedThreadStart	param = new ParameterizedThreadStart( SidebarAnimationThread );
-			threadSidebarAnimation = new Thread( param );
-			threadSidebarAnimation.Start( sidebar );
+			mResizeHookThread = new Thread( param );
+			mResizeHookThread.Start( sidebar );
 		}
 		else
 		{
@@ -288,9 +288,9 @@ public partial class GameCaptureFormMain : Form
 
 			// just flip the two sidebars with no fancy animation
 			int			index = GetSidebarIndex( sidebar );
-			Point		pt = new Point( -(index*panelMainSplit.Width) , panelSidebar.Location.Y );
+			Point		pt = new Point( -(index*panelSidebar.Width) , panelSidebarScrolling.Location.Y );
 
-			panelSidebar.Location = pt;
+			panelSidebarScrolling.Location = pt;
 
 			if( sidebar.VideoWindow != null )
 			{
@@ -320,40 +320,40 @@ public partial class GameCaptureFormMain : Form
 
 	public void ShowEditor( BottomBar type , bool force )
 	{
-		if( bottomBarEditor == null )
+		if( gameCaptureEditor1 == null )
 			return;
 
-		if( bottomBarControlBar == null )
+		if( controlBar1 == null )
 			return;
 
-		if( mainSplitContainer == null )
+		if( tableLayoutPanelOuterWrapper == null )
 			return;
 
 		// A negative CollapsedHeight means the control bar has not been measured yet, so no row
 		// height can be computed.
-		if( bottomBarControlBar.CollapsedHeight < 0 )
+		if( controlBar1.CollapsedHeight < 0 )
 			return;		// control bar not yet loaded
 
 		// Without force, nothing is done if the visible bars already match the request, which
 		// avoids needless relayouts.
 		if( !force )
 		{
-			if( type == BottomBar.None && !bottomBarEditor.Visible && !bottomBarControlBar.Visible )
+			if( type == BottomBar.None && !gameCaptureEditor1.Visible && !controlBar1.Visible )
 				return;
 
-			if( type == BottomBar.ControlBar && !bottomBarEditor.Visible && bottomBarControlBar.Visible )
+			if( type == BottomBar.ControlBar && !gameCaptureEditor1.Visible && controlBar1.Visible )
 				return;
 
-			if( type == BottomBar.Editor && bottomBarEditor.Visible && !bottomBarControlBar.Visible )
+			if( type == BottomBar.Editor && gameCaptureEditor1.Visible && !controlBar1.Visible )
 				return;
 		}
 
-		bottomBarControlBar.Visible = type == BottomBar.ControlBar;
-		bottomBarEditor.Visible = type == BottomBar.Editor;
+		controlBar1.Visible = type == BottomBar.ControlBar;
+		gameCaptureEditor1.Visible = type == BottomBar.Editor;
 
-		// The bottom bar lives in the row of sidebarPanel. Row 0 or a missing row (-1) means there
+		// The bottom bar lives in the row of panelEditorAndRecordWrapper. Row 0 or a missing row (-1) means there
 		// is no bottom row to resize.
-		int			row = mainSplitContainer.GetRow( sidebarPanel );
+		int			row = tableLayoutPanelOuterWrapper.GetRow( panelEditorAndRecordWrapper );
 		int			newHeight = -1;
 
 		if( row <= 0 )
@@ -362,18 +362,18 @@ public partial class GameCaptureFormMain : Form
 		if( type == BottomBar.ControlBar )
 		{
 			if( Game.Settings.Application_ControlBarCollpased )
-				newHeight = bottomBarControlBar.CollapsedHeight;
+				newHeight = controlBar1.CollapsedHeight;
 			else
-				newHeight = bottomBarControlBar.Height;
+				newHeight = controlBar1.Height;
 		}
 		else if( type == BottomBar.Editor )
 		{
-			// The height is chosen from editorHidden: sizeEditorVisible when it is set, otherwise
-			// sizeEditorDefault.
-			if( editorHidden )
-				newHeight = sizeEditorVisible;
+			// The height is chosen from mbEditorEnabled: mEditorHeight when it is set, otherwise
+			// mEditorDisabledHeight.
+			if( mbEditorEnabled )
+				newHeight = mEditorHeight;
 			else
-				newHeight = sizeEditorDefault;
+				newHeight = mEditorDisabledHeight;
 		}
 		else
 		{
@@ -387,35 +387,35 @@ public partial class GameCaptureFormMain : Form
 		Log.Instance.TraceLine( TraceLevel.Info ,
 								String.Format( "set bottom bar height to {0} => {1}" , type.ToString() , newHeight ) );
 
-		mainSplitContainer.RowStyles[row].Height = newHeight;
+		tableLayoutPanelOuterWrapper.RowStyles[row].Height = newHeight;
 	}
 
 	public void CollapseControlBar( bool collapse )
 	{
-		if( bottomBarControlBar == null )
+		if( controlBar1 == null )
 			return;
 
-		if( bottomBarControlBar.CollapsedHeight < 0 )
+		if( controlBar1.CollapsedHeight < 0 )
 			return;		// control bar not yet loaded
 
-		int			row = mainSplitContainer.GetRow( sidebarPanel );
+		int			row = tableLayoutPanelOuterWrapper.GetRow( panelEditorAndRecordWrapper );
 
 		if( row > 0 )
 		{
 			int		newHeight = 0;
 
 			if( collapse )
-				newHeight = bottomBarControlBar.CollapsedHeight;
+				newHeight = controlBar1.CollapsedHeight;
 			else
-				newHeight = bottomBarControlBar.Height;
+				newHeight = controlBar1.Height;
 
 			Log.Instance.TraceLine( TraceLevel.Info ,
 									String.Format( "collapse control bar to height = {0}" , newHeight ) );
 
-			mainSplitContainer.RowStyles[row].Height = newHeight;
+			tableLayoutPanelOuterWrapper.RowStyles[row].Height = newHeight;
 		}
 
-		bottomBarControlBar.Collapsed = collapse;
+		controlBar1.Collapsed = collapse;
 	}
 
 	private void SidebarAnimationThread( object obj )
@@ -428,7 +428,7 @@ public partial class GameCaptureFormMain : Form
 		{
 			api.TraceIn( Name , "SidebarAnimationThread" );
 
-			if( panelSidebar == null || panelMainSplit == null )
+			if( panelSidebarScrolling == null || panelSidebar == null )
 			{
 				api.TraceOut( Name , "SidebarAnimationThread" );
 				api.TraceTerminate();
@@ -444,9 +444,9 @@ public partial class GameCaptureFormMain : Form
 				return;
 			}
 
-			// The lock keeps a new animation thread from working on panelSidebar while an earlier
+			// The lock keeps a new animation thread from working on panelSidebarScrolling while an earlier
 			// one still holds it.
-			lock( lockSidebarAnimation )
+			lock( mResizeHookObject )
 			{
 				api.TraceLine( TraceLevel.Info , "SidebarAnimationThread: showing capture sidebar" );
 
@@ -468,11 +468,11 @@ public partial class GameCaptureFormMain : Form
 					api.TraceLine( TraceLevel.Info , "SidebarAnimationThread: starting the animation..." );
 
 					// animate fancy sliding effect
-					int		current = panelSidebar.Location.X;
-					// Sidebars sit side by side inside panelSidebar, each one panelMainSplit.Width
+					int		current = panelSidebarScrolling.Location.X;
+					// Sidebars sit side by side inside panelSidebarScrolling, each one panelSidebar.Width
 					// wide, so showing sidebar n means shifting the panel left by n widths.
 					// Example: index 2, width 300 gives X = -600.
-					int		scrollTo = -(index*panelMainSplit.Width);
+					int		scrollTo = -(index*panelSidebar.Width);
 					// One step per 20 ms tick, so the slide lasts about SLIDE_SIDEBAR_DURATION_MS;
 					// a duration under 20 gives zero steps and no movement.
 					int		steps = GameCaptureGlobals.SLIDE_SIDEBAR_DURATION_MS / 20;
@@ -486,7 +486,7 @@ public partial class GameCaptureFormMain : Form
 
 						// BeginInvoke rather than Invoke, so the worker thread keeps its 20 ms
 						// pacing without waiting for each repaint to finish.
-						panelSidebar.BeginInvoke( new PointDelegate( PanelSidebarSlideSetLocation ) , new object[] { new Point( newVal , 0 ) } );
+						panelSidebarScrolling.BeginInvoke( new PointDelegate( PanelSidebarSlideSetLocation ) , new object[] { new Point( newVal , 0 ) } );
 
 						Thread.Sleep( 20 );
 					}
@@ -497,14 +497,14 @@ public partial class GameCaptureFormMain : Form
 				// we're done, switch back to plain background mode, removing the bitmap
 				Invoke( new BoolDelegate( SidebarUseBitmapBackground ) , false );
 
-				if( activeSidebar != null && activeSidebar.VideoWindow != null )
+				if( mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null )
 				{
 					api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 
-					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , activeSidebar.VideoWindow.VisiblePanel );
+					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , mSelectedSidebar.VideoWindow.VisiblePanel );
 				}
 
-				if( activeSidebar != SidebarCapture )
+				if( mSelectedSidebar != SidebarCapture )
 				{
 					api.TraceLine( TraceLevel.Info , "SidebarAnimationThread: hide capture sidebar..." );
 					BeginInvoke( new BoolDelegate( ShowCaptureSidebar ) , false );
@@ -543,79 +543,79 @@ public partial class GameCaptureFormMain : Form
 	{
 		if( bitmapAsBackground )
 		{
-			Bitmap		screenshot = new Bitmap( panelSidebar.Width , panelSidebar.Height );
-			panelSidebar.DrawToBitmap( screenshot , panelSidebar.ClientRectangle );
+			Bitmap		screenshot = new Bitmap( panelSidebarScrolling.Width , panelSidebarScrolling.Height );
+			panelSidebarScrolling.DrawToBitmap( screenshot , panelSidebarScrolling.ClientRectangle );
 
 			// set the bitmap as a background and hide all child controls
-			panelSidebar.BackgroundImage = screenshot;
-			foreach( Control child in panelSidebar.Controls )
+			panelSidebarScrolling.BackgroundImage = screenshot;
+			foreach( Control child in panelSidebarScrolling.Controls )
 				child.Visible = false;
 		}
 		else
 		{
 			// set the background back to opaque background with all child controls shown
-			foreach( Control child in panelSidebar.Controls )
+			foreach( Control child in panelSidebarScrolling.Controls )
 				child.Visible = true;
 
-			panelSidebar.BackgroundImage = null;
+			panelSidebarScrolling.BackgroundImage = null;
 		}
 	}
 
 	private void PanelSidebarSlideSetLocation( Point point )
 	{
-		if( panelSidebar == null )
+		if( panelSidebarScrolling == null )
 			return;
 
-		panelSidebar.Location = point;
+		panelSidebarScrolling.Location = point;
 	}
 
-	// show/hide sidebar with fullscreen form animation
+	// show/hide sidebar with mIsFullscreenForm form animation
 	private void ShowSidebar( bool show )
 	{
 		if( !show )
 		{
-			if( !fullscreen )
+			if( !mIsFullscreenForm )
 				return;
 
-			if( !allowFullscreen )
+			if( !mbAllowFullscreen )
 				return;
 
-			if( activeSidebar != null && !activeSidebar.AllowFullscreen )
+			if( mSelectedSidebar != null && !mSelectedSidebar.AllowFullscreen )
 				return;
 		}
 
 		if( WindowState == FormWindowState.Minimized )
 			return;
 
-		if( activeSidebar == null )
+		if( mSelectedSidebar == null )
 			return;
 
-		if( activeSidebar.VideoWindow == null )
+		if( mSelectedSidebar.VideoWindow == null )
 			return;
 
 		// With auto-hide on, the sidebar is kept while the window shows neither a preview nor the
 		// alternative wait screen.
-		if( !show && !activeSidebar.VideoWindow.HasAlternativeWaitScreen && activeSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
+		if( !show && !mSelectedSidebar.VideoWindow.HasAlternativeWaitScreen && mSelectedSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
 			return;
 
-		bool		isEditor = activeSidebar == SidebarEdit;
+		bool		isEditor = mSelectedSidebar == SidebarEdit;
 		Size		sidebarSize = Size.Empty;
 
 		// This is the size left for the video once the sidebar column and the bottom bar for this
 		// page are taken away.
 		if( isEditor )
-			sidebarSize = new Size( Width-(int)sizeSidebarMaxAllowed , Height-sizeEditorVisible );
+			sidebarSize = new Size( Width-(int)mSidebarWidthForAnimation , Height-mEditorHeight );
 		else
-			sidebarSize = new Size( Width-(int)sizeSidebarMaxAllowed , Height-bottomBarControlBar.Height );
+			sidebarSize = new Size( Width-(int)mSidebarWidthForAnimation , Height-controlBar1.Height );
 
-		fullScreenAnimationForm.UpdateControls( activeSidebar.VideoWindow , sidebarSize , activeSidebar ,
-											  isEditor ? (IDrawableControl) bottomBarEditor : (IDrawableControl) bottomBarControlBar ,
-											  new BoolDelegate( ShowSidebarAndEditor ) , overlayPanel );
+		mFullScreenAnimationForm.UpdateControls( mSelectedSidebar.VideoWindow , sidebarSize , mSelectedSidebar ,
+											  isEditor ? (IDrawableControl) gameCaptureEditor1 : (IDrawableControl) controlBar1 ,
+											  new BoolDelegate( ShowSidebarAndEditor ) , mOverlayPanel );
 
 		// request animation
 		try
 		{
-			fullScreenAnimationForm.Animate( GameCaptureGlobals.ANIMATE_SIDEBAR_DURATION_MS , show );
+			mFullScreenAnimationForm.Animate( GameCaptureGlobals.ANIMATE_SIDEBAR_DURATION_MS , show );
 		}
 		catch( Exception exc )
 		{
@@ -636,7 +636,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void fullScreenAnimationForm_AnimationCompleted( object sender , EventArgs e )
 	{
-		if( IsShown && overlayVolumeControlForFullscreen != null )
+		if( mReceivedNotification && overlayVolumeControlForFullscreen != null )
 			overlayVolumeControlForFullscreen.Show();
 
 		bool	showOverlayIndicators = false;
@@ -646,7 +646,7 @@ public partial class GameCaptureFormMain : Form
 
 		else if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 		{
-			if( !IsShown )
+			if( !mReceivedNotification )
 				showOverlayIndicators = true;
 		}
 
@@ -661,41 +661,41 @@ public partial class GameCaptureFormMain : Form
 
 	private void ShowSidebarAndEditor( bool show )
 	{
-		if( mainSplitContainer == null )
+		if( tableLayoutPanelOuterWrapper == null )
 			return;
 
 		SuspendLayout();
 
-		int			col = mainSplitContainer.GetColumn( panelMainSplit );
+		int			col = tableLayoutPanelOuterWrapper.GetColumn( panelSidebar );
 
 		// The column index is range-checked because GetColumn can return -1 or an index beyond the
 		// defined styles.
-		if( col >= 0 && col < mainSplitContainer.ColumnStyles.Count )
+		if( col >= 0 && col < tableLayoutPanelOuterWrapper.ColumnStyles.Count )
 		{
 			if( show )
-				mainSplitContainer.ColumnStyles[col].Width = sizeSidebarMaxAllowed;
+				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = mSidebarWidthForAnimation;
 			else
-				mainSplitContainer.ColumnStyles[col].Width = 0;
+				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = 0;
 		}
 
-		if( activeSidebar == SidebarCapture )
+		if( mSelectedSidebar == SidebarCapture )
 			ShowEditor( show ? BottomBar.ControlBar : BottomBar.None , false );
-		else if( activeSidebar == SidebarEdit )
+		else if( mSelectedSidebar == SidebarEdit )
 			ShowEditor( show ? BottomBar.Editor : BottomBar.None , false );
 
 		ResumeLayout();
 
-		// IsShown is set last, so it reflects the state only after the layout has been applied.
-		IsShown = show;
+		// mReceivedNotification is set last, so it reflects the state only after the layout has been applied.
+		mReceivedNotification = show;
 	}
 
 	private int GetSidebarIndex( GameCaptureSidebarBase sidebar )
 	{
 		int		result = -1;
 
-		for( int i = 0 ; i < panelSidebar.Controls.Count ; i++ )
+		for( int i = 0 ; i < panelSidebarScrolling.Controls.Count ; i++ )
 		{
-			if( panelSidebar.Controls[i] == sidebar )
+			if( panelSidebarScrolling.Controls[i] == sidebar )
 			{
 				result = i;
 				break;
@@ -707,65 +707,65 @@ public partial class GameCaptureFormMain : Form
 
 	private void OnVideoSignalState( VideoCapture_VideoSignalState videoSignalState )
 	{
-		if( !fullscreen )
+		if( !mIsFullscreenForm )
 			return;
 
 		bool		showSidebar = true;
 
-		if( captureVideoWindow != null && captureVideoWindow.HasAlternativeWaitScreen )
+		if( captureWindow != null && captureWindow.HasAlternativeWaitScreen )
 			showSidebar = false;
 
 		// A lost signal brings back an auto-hidden sidebar, unless the video window shows its own
 		// wait screen.
 		if( videoSignalState != VideoCapture_VideoSignalState.Ok && showSidebar )
 		{
-			if( !IsShown && Game.Settings.Application_AutoHideSidebar )
+			if( !mReceivedNotification && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( timerAutoHideSidebar != null && autoHideSidebarArmed )
+		if( mTimerMouseMove != null && mbAutoHideSidebar )
 		{
 			// Stopping and then starting the timer restarts the auto-hide countdown from zero.
-			timerAutoHideSidebar.Stop();
-			timerAutoHideSidebar.Start();
+			mTimerMouseMove.Stop();
+			mTimerMouseMove.Start();
 		}
 	}
 
 	private void OnDevicePresent( bool devicePresent )
 	{
-		if( !fullscreen )
+		if( !mIsFullscreenForm )
 			return;
 
 		if( !devicePresent )
 		{
-			if( !IsShown && Game.Settings.Application_AutoHideSidebar )
+			if( !mReceivedNotification && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( timerAutoHideSidebar != null && autoHideSidebarArmed )
+		if( mTimerMouseMove != null && mbAutoHideSidebar )
 		{
-			timerAutoHideSidebar.Stop();
-			timerAutoHideSidebar.Start();
+			mTimerMouseMove.Stop();
+			mTimerMouseMove.Start();
 		}
 	}
 
 	public void SaveSnapshotToFile( string sourceFile , string destPath , int height , bool useCurrentPosition , bool useCurrentSidebar , bool withOverlays , bool withBrowserOverlays )
 	{
-		if( activeSidebar == null )
+		if( mSelectedSidebar == null )
 			return;
 
-		if( bottomBarControlBar == null )
+		if( controlBar1 == null )
 			return;
 
 		// When fromPlayer is true, the frame comes from a file through the API; otherwise the
 		// player sidebar saves what it is currently showing.
-		bool		fromPlayer = useCurrentSidebar && activeSidebar != SidebarPlayer;
+		bool		fromPlayer = useCurrentSidebar && mSelectedSidebar != captureSidebar1;
 
 		// Timeshifting behind live means the displayed frame is not the live picture, so it is
 		// taken from the recording.
-		if( Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
+		if( Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) && !controlBar1.IsLive )
 			fromPlayer = true;
 
 		if( fromPlayer )
@@ -776,10 +776,10 @@ public partial class GameCaptureFormMain : Form
 
 			if( useCurrentPosition )
 			{
-				if( useCurrentSidebar && activeSidebar == Editor )
+				if( useCurrentSidebar && mSelectedSidebar == editSidebar1 )
 					posMs = Editor.CurrentPositionMs;
 				else
-					posMs = bottomBarControlBar.CurrentPositionMs;
+					posMs = controlBar1.CurrentPositionMs;
 			}
 
 			filter = new VIDEO_CAPTURE_PLAYER_STORE_IMAGE();
@@ -791,7 +791,7 @@ public partial class GameCaptureFormMain : Form
 			Game.VideoCaptureApi.Player_StoreImageToFile( ref filter );
 		}
 		else
-			SidebarPlayer.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
+			captureSidebar1.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
 	}
 }
 }

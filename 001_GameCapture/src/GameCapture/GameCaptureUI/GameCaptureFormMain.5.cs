@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// This method saves a screenshot directly to disk
 			// It does not utilize the queuing system
-			if (bmx != null)
+			if (mSelectedSidebar != null)
 			{
 				// These start empty so FormatScreenshotFileName always gets non-null strings, even
 				// when no clip is selected.
@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
 				String title = "";
 
 				// Parse clip properties if the edit view is active (and the option to enforce this behavior was chosen)
-				if (useCurrentSidebar && bmx == bpl)
+				if (useCurrentSidebar && mSelectedSidebar == editSidebar1)
 				{
 					if (Game.Settings.CurrentClip.HasValue)
 					{
@@ -59,14 +59,14 @@ namespace GameCapture.GameCaptureUI
 					gameSubfolder = Game.Settings.GetTimeshiftFolder(false);
 				}
 		
-				List<String> queuedSnapshots = bmx.GetSnapshotNamesInQueue();
+				List<String> queuedSnapshots = mSelectedSidebar.GetSnapshotNamesInQueue();
 
 				// Generate file name and path
 				String saveName = Game.Settings.FormatScreenshotFileName(game, title, DateTime.Now);
 				// Removes characters that are invalid in a file name, because game and title come
 				// from user tags or clip metadata.
 				Common.RemoveInvalidChars_Filename(ref saveName);
-				String savePath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + GameCaptureGlobals.EXTENSION_PNG);
+				String savePath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "." + GameCaptureGlobals.EXTENSION_PNG);
 				// Tries "name_1" through "name_1000" and takes the first free one. If all 1000 are
 				// taken, savePath stays on the existing file.
 				if (File.Exists(savePath))
@@ -74,7 +74,7 @@ namespace GameCapture.GameCaptureUI
 					// If path already exists, add a number to it
 					for (Int32 i = 1; i <= 1000; ++i)
 					{
-						String appendPath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "_" + i + GameCaptureGlobals.EXTENSION_PNG);
+						String appendPath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "_" + i + "." + GameCaptureGlobals.EXTENSION_PNG);
 						if (!File.Exists(appendPath))
 						{
 							savePath = appendPath;
@@ -91,24 +91,24 @@ namespace GameCapture.GameCaptureUI
 
 		public void ShowOverlayPanel(Boolean show, List<OverlayWindow> overlayWindows)
 		{
-			// When bpi is null there is nothing to align the panel to, so the call falls through
+			// When captureWindow is null there is nothing to align the panel to, so the call falls through
 			// to the hide branch.
-			if (show && bpi != null)
+			if (show && captureWindow != null)
 			{
-				boh.UpdateOverlays(overlayWindows);
+				mOverlayPanel.UpdateOverlays(overlayWindows);
 
 				// Show the overlay panel
-				boh.Show();
-				// Aligns only after Show, so the panel follows bpi's bounds and aspect ratio once
+				mOverlayPanel.Show();
+				// Aligns only after Show, so the panel follows captureWindow's bounds and aspect ratio once
 				// it is visible.
-				boh.AlignToControl(bpi, bpi.AspectRatio);
+				mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
 			}
 			else
 			{
 				// Remove the state from the overlays being deleted, and hide the panel
-				boh.RemoveNonDefaultStateFromOverlays();
-				boh.Clear();
-				boh.Hide();
+				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
+				mOverlayPanel.Clear();
+				mOverlayPanel.Hide();
 			}
 		}
 
@@ -117,9 +117,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Null-checked because this can be called before the panel exists. ShowOverlayPanel
 			// has no such check.
-			if (boh != null)
+			if (mOverlayPanel != null)
 			{
-				boh.RemoveNonDefaultStateFromOverlays();
+				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
 			}
 		}
 
@@ -132,17 +132,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Disposes the old strip before building a new one, so calling this again does not
 			// leak the previous menu.
-			if (bnf != null)
+			if (mFullscreenSidebarContextMenu != null)
 			{
-				bnf.Dispose();
-				bnf = null;
+				mFullscreenSidebarContextMenu.Dispose();
+				mFullscreenSidebarContextMenu = null;
 			}
-			bnf = new ContextMenuStrip();
+			mFullscreenSidebarContextMenu = new ContextMenuStrip();
 			// Any exception from creating the font is ignored, and the strip keeps its default
 			// font.
 			try
 			{
-				bnf.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
+				mFullscreenSidebarContextMenu.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
 			}
 			catch
 			{
@@ -151,20 +151,20 @@ namespace GameCapture.GameCaptureUI
 			// Build context menu
 
 			// Help
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
+			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
 			// Hotkeys
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
+			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
 
 			// Visit product website
-			bnf.Items.Add("-");
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
+			mFullscreenSidebarContextMenu.Items.Add("-");
+			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
 
 			// Check for Update
-			bnf.Items.Add("-");
-			AddContextMenuItem(ref bnf, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
+			mFullscreenSidebarContextMenu.Items.Add("-");
+			AddContextMenuItem(ref mFullscreenSidebarContextMenu, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
 
 			// About GameCapture
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
+			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
 
 			
 			// Initialize fullscreen menus
@@ -176,7 +176,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Sidebar
 			FullScreenMenus[1] = new MenuItem(Loc.GetString("GC_ContextMenu_ShowSidebar"), new EventHandler(ContextMenu_HideShow_Sidebar));
-			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while bnx
+			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while mIsFullscreenForm
 			// is set.
 			FullScreenMenus[1].Visible = false;
 			
@@ -188,9 +188,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Index order matters: UpdateFullscreenSidebarContextItems addresses [0] as the
 			// full-screen toggle and [1] as the sidebar item on both menus.
-			this.bpj.ContextMenu = new System.Windows.Forms.ContextMenu(FullScreenMenus);
-			this.bpj.ContextMenu.Popup += ContextMenu_Popup;
-			this.bpj.ContextMenu.Collapse += ContextMenu_Collapse;
+			this.resultWindow.ContextMenu = new System.Windows.Forms.ContextMenu(FullScreenMenus);
+			this.resultWindow.ContextMenu.Popup += ContextMenu_Popup;
+			this.resultWindow.ContextMenu.Collapse += ContextMenu_Collapse;
 
 
 			// Initialize windowed menus
@@ -212,24 +212,24 @@ namespace GameCapture.GameCaptureUI
 
 			// Keep this array in the same layout as FullScreenMenus. Both menus are updated by the
 			// same fixed indices.
-			this.bpi.ContextMenu = new System.Windows.Forms.ContextMenu(windowedMenus);
-			this.bpi.ContextMenu.Popup += ContextMenu_Popup;
-			this.bpi.ContextMenu.Collapse += ContextMenu_Collapse;
+			this.captureWindow.ContextMenu = new System.Windows.Forms.ContextMenu(windowedMenus);
+			this.captureWindow.ContextMenu.Popup += ContextMenu_Popup;
+			this.captureWindow.ContextMenu.Collapse += ContextMenu_Collapse;
 		}
 
 
 		private void ContextMenu_Popup(Object sender, EventArgs e)
 		{
-			// While a menu is open the cursor is forced visible, and boo stays true until Collapse
+			// While a menu is open the cursor is forced visible, and mbActiveCaptureBeingBuilt stays true until Collapse
 			// clears it.
 			ShowCursor = true;
-			boo = true;
+			mbActiveCaptureBeingBuilt = true;
 		}
 
 
 		private void ContextMenu_Collapse(Object sender, EventArgs e)
 		{
-			boo = false;
+			mbActiveCaptureBeingBuilt = false;
 		}
 
 
@@ -262,20 +262,23 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Update_Click(Object sender, EventArgs e)
 		{
-			// A true result from CheckForUpdates makes this close the form. Note that
-			// CheckForUpdates sleeps and calls Invoke itself, and here it runs on the UI thread.
-			if (CheckForUpdates(Game.Settings.CheckForBetaVersions, true, Game.Settings.Application_CheckForUpdates, true))
+			// A true result from CheckForUpdates makes this close the form. CheckForUpdates sleeps
+			// and calls Invoke itself, so it runs on a worker thread as on the delayed start.
+			System.Threading.Thread thread = new System.Threading.Thread(() =>
 			{
-				this.Close();
-			}
+				if (CheckForUpdates(Game.Settings.CheckForBetaVersions, true, Game.Settings.Application_CheckForUpdates, true))
+					this.BeginInvoke((MethodInvoker)delegate { this.Close(); });
+			});
+			thread.IsBackground = true;
+			thread.Start();
 		}
 
 
 		private void ContextMenu_About_Click(Object sender, EventArgs e)
 		{
-			// Stops bnz while the modal About dialog is open and starts it again only after the
+			// Stops mTimerMouseMove while the modal About dialog is open and starts it again only after the
 			// dialog is disposed.
-			this.bnz.Stop();
+			this.mTimerMouseMove.Stop();
 			GameCaptureFormAbout frmAbout = new GameCaptureFormAbout();
 			Boolean hungGameDialog = true;
 			IntPtr dialogHwnd = frmAbout.Handle;
@@ -286,7 +289,7 @@ namespace GameCapture.GameCaptureUI
 			frmAbout.Dispose();
 			frmAbout = null;
 			PreserveDialogState(false, IntPtr.Zero);
-			this.bnz.Start();
+			this.mTimerMouseMove.Start();
 		}
 
 
@@ -298,13 +301,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_HideShow_Sidebar(Object sender, EventArgs e)
 		{
-			if (bnx)
+			if (mIsFullscreenForm)
 			{
 				// Toggle the auto hide setting, and show the sidebar if it is already showing as an overlay or auto hide is on
 				Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
-				// Shows the sidebar if it is already showing as an overlay (bna), or if auto-hide
+				// Shows the sidebar if it is already showing as an overlay (mReceivedNotification), or if auto-hide
 				// has just been turned on.
-				if (bna || Game.Settings.Application_AutoHideSidebar)
+				if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
 				{
 					ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 				}
@@ -321,36 +324,36 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateFullscreenSidebarContextItems()
 		{
-			if (bnx)
+			if (mIsFullscreenForm)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
-				this.bpi.ContextMenu.MenuItems[0].Text = text;
-				this.bpj.ContextMenu.MenuItems[0].Text = text;
-				this.bpi.ContextMenu.MenuItems[1].Visible = true;
-				this.bpj.ContextMenu.MenuItems[1].Visible = true;
+				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
+				this.resultWindow.ContextMenu.MenuItems[0].Text = text;
+				this.captureWindow.ContextMenu.MenuItems[1].Visible = true;
+				this.resultWindow.ContextMenu.MenuItems[1].Visible = true;
 			}
 			else
 			{
 				String text = Loc.GetString("GC_ContextMenu_ExitFullScreen");
-				this.bpi.ContextMenu.MenuItems[0].Text = text;
-				this.bpj.ContextMenu.MenuItems[0].Text = text;
-				this.bpi.ContextMenu.MenuItems[1].Visible = false;
-				this.bpj.ContextMenu.MenuItems[1].Visible = false;
+				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
+				this.resultWindow.ContextMenu.MenuItems[0].Text = text;
+				this.captureWindow.ContextMenu.MenuItems[1].Visible = false;
+				this.resultWindow.ContextMenu.MenuItems[1].Visible = false;
 			}
 
 			// The sidebar item's text depends only on the auto-hide setting, while its visibility
-			// depends on bnx.
+			// depends on mIsFullscreenForm.
 			if (Game.Settings.Application_AutoHideSidebar == true)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
-				this.bpi.ContextMenu.MenuItems[1].Text = text;
-				this.bpj.ContextMenu.MenuItems[1].Text = text;
+				this.captureWindow.ContextMenu.MenuItems[1].Text = text;
+				this.resultWindow.ContextMenu.MenuItems[1].Text = text;
 			}
 			else
 			{
 				String text = Loc.GetString("GC_ContextMenu_PinSidebar");
-				this.bpi.ContextMenu.MenuItems[1].Text = text;
-				this.bpj.ContextMenu.MenuItems[1].Text = text;
+				this.captureWindow.ContextMenu.MenuItems[1].Text = text;
+				this.resultWindow.ContextMenu.MenuItems[1].Text = text;
 			}
 		}
 
@@ -364,7 +367,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Calling again with the same state is a no-op. This stops the same handlers from
 			// being added twice or the hook from being removed twice.
-			if (enable == bnh)
+			if (enable == mbHooked)
 			{
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
 				return;
@@ -373,35 +376,35 @@ namespace GameCapture.GameCaptureUI
 			if (enable)
 			{
 				// Init the mouse MessageHook
-				bng.Init(this);
-				bng.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
-				bng.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
-				bng.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
+				mMessageHook.Init(this);
+				mMessageHook.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
+				mMessageHook.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
+				mMessageHook.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
 
 				// Install the keyboard hook
-				bnj = KeyboardHookProc;
+				mKeyboardHookProcedure = KeyboardHookProc;
 				// Passing IntPtr.Zero with thread 0 installs a WH_KEYBOARD_LL hook for the whole
 				// desktop, so this handler sees keys even when the form is not focused.
-				bni = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, bnj, IntPtr.Zero, 0);
+				mHookHandle = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, mKeyboardHookProcedure, IntPtr.Zero, 0);
 			}
 			else
 			{
 				// Release the mouse MessageHook
-				bng.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
-				bng.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
-				bng.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
-				bng.Release();
+				mMessageHook.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
+				mMessageHook.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
+				mMessageHook.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
+				mMessageHook.Release();
 
 				// Release the keyboard hook
-				Win32.UnhookWindowsHookEx(bni);
+				Win32.UnhookWindowsHookEx(mHookHandle);
 				// The handle and the delegate are cleared only after unhooking, so the native side
 				// never calls a collected delegate.
-				bni = IntPtr.Zero;
-				bnj = null;
+				mHookHandle = IntPtr.Zero;
+				mKeyboardHookProcedure = null;
 			}
 			// The state is recorded only after install or release, and it is the flag checked at
 			// the top of this method.
-			bnh = enable;
+			mbHooked = enable;
 
 			Game.VideoCaptureApi.TraceOut(this.Name, "(done)");
 		}
@@ -606,10 +609,10 @@ namespace GameCapture.GameCaptureUI
 
 
 			// Refresh the overlay scenes and the overlay controls
-			bor.Initialize();
+			mSceneImport.Initialize();
 			this.BeginInvoke((MethodInvoker)delegate
 			{
-				bpn.UpdateControls_Overlays();
+				controlBar1.UpdateControls_Overlays();
 			});
 
 
@@ -625,8 +628,8 @@ namespace GameCapture.GameCaptureUI
 				if (Game.Settings.YouTubeAuthCodeRegEx != regex)
 				{
 					Game.Settings.YouTubeAuthCodeRegEx = regex;
-					if (bpk != null && bpk.YouTubeStreamingManager != null)
-						bpk.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+					if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
+						captureSidebar1.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
 				}
 			}
 
@@ -640,25 +643,25 @@ namespace GameCapture.GameCaptureUI
 				// counts as true.
 				if ("false" == useMonitorStream.ToLower())
 					Game.Settings.YouTubeUseMonitorStream = false;
-				if (bpk != null && bpk.YouTubeStreamingManager != null)
-					bpk.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+				if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
+					captureSidebar1.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 			}
 
 			// Retrieve revoke token CDN URL for YouTube
 			String revokeTokenCdnUrl;
 			foundURL = au.GetConfigData("YouTube", "RevokeTokenUrl", out revokeTokenCdnUrl);
 			if (foundURL)
-				bpk.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
+				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
 			else
-				bpk.YouTubeStreamingManager.RevokeTokenUrl = "";
+				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = "";
 
 			// Retrieve live control room CDN URL
 			String liveControlRoomUrl;
 			foundURL = au.GetConfigData("YouTube", "LiveControlRoomUrl", out liveControlRoomUrl);
 			if (foundURL)
-				bpk.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
+				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
 			else
-				bpk.YouTubeStreamingManager.LiveControlRoomUrl = "";
+				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = "";
 
 			// Retrieve Twitter PIN regex
 			String twitterPinRegex;
@@ -700,16 +703,16 @@ namespace GameCapture.GameCaptureUI
 			String ingestServersUrl;
 			foundURL = au.GetConfigData("Twitch", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				bpk.TwitchManager.IngestServersUrl = ingestServersUrl;
+				captureSidebar1.TwitchManager.IngestServersUrl = ingestServersUrl;
 			else
-				bpk.TwitchManager.IngestServersUrl = "";
+				captureSidebar1.TwitchManager.IngestServersUrl = "";
 
 			// Retrieve restream.io manager ingest servers URL
 			foundURL = au.GetConfigData("Restream", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				bpk.RestreamIoManager.IngestServersUrl = ingestServersUrl;
+				captureSidebar1.RestreamIoManager.IngestServersUrl = ingestServersUrl;
 			else
-				bpk.RestreamIoManager.IngestServersUrl = "";
+				captureSidebar1.RestreamIoManager.IngestServersUrl = "";
 
 			
 			// Retrieve Facebook SDK version
@@ -816,13 +819,13 @@ namespace GameCapture.GameCaptureUI
 		public void CheckforRebootAsync()
 		{
 			// Re-enable the polling timer if it was stopped
-			if (bob != null)
+			if (mTimerRebootCheck != null)
 			{
 				// Re-enables the polling timer only when it has been stopped, so a running poll
 				// keeps its current interval.
-				if (!bob.Enabled)
+				if (!mTimerRebootCheck.Enabled)
 				{
-					bob.Enabled = true;
+					mTimerRebootCheck.Enabled = true;
 				}
 			}
 		}

@@ -203,8 +203,8 @@ namespace GameCapture.GameCaptureUI
 			if (oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand ||
 				oldSetting_Use1080p60WithStreamCommand != Game.Settings.StreamingAllow1080p60WithStreamCommand)
 			{
-				if (bpk != null)
-					bpk.UpdateControls_Streaming();
+				if (captureSidebar1 != null)
+					captureSidebar1.UpdateControls_Streaming();
 			}
 
 			if (oldSetting_UserStatistics_Activated != Game.Settings.UserStatistics_Activated)
@@ -219,9 +219,9 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// Edit mode stops only when the stream command has just been switched off.
-			if (bpn != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
+			if (controlBar1 != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
 			{
-				bpn.StopEditMode();
+				controlBar1.StopEditMode();
 			}
 		}
 
@@ -254,12 +254,12 @@ namespace GameCapture.GameCaptureUI
 				else
 				{
 					// Both overlays start just below this form's title bar. In borderless mode
-					// (bnx), each is moved up by 1 px and made 1 px taller to cover the seam.
+					// (mIsFullscreenForm), each is moved up by 1 px and made 1 px taller to cover the seam.
 					int iTop = Top + TitleBarHeight;
 					// The on-air overlay is a fixed 500 px wide and at most 250 px high.
 					int iHeight = Math.Min(250, Height - Game.UiManager.MainForm.TitleBarHeight);
 
-					if (bnx)
+					if (mIsFullscreenForm)
 					{
 						iTop -= 1;
 						iHeight += 1;
@@ -282,7 +282,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				return;
 			}
-			else if (bpk == null || bpk.VideoWindow == null)
+			else if (captureSidebar1 == null || captureSidebar1.VideoWindow == null)
 			{
 				return;
 			}
@@ -290,10 +290,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				int marginLeft = Left;
 				int marginTop = Top + TitleBarHeight;
-				int width = bpk.VideoWindow.Width;
-				int height = bpk.VideoWindow.Height;
+				int width = captureSidebar1.VideoWindow.Width;
+				int height = captureSidebar1.VideoWindow.Height;
 
-				if (bnx)
+				if (mIsFullscreenForm)
 				{
 					marginTop--;
 					height++;
@@ -305,7 +305,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void ShowOverlayIndicators(bool show)
 		{
-			bpi.ShowOverlayIndicators(show);
+			captureWindow.ShowOverlayIndicators(show);
 		}
 
 		public int OnAirIndicatorUpperMargin()
@@ -313,11 +313,11 @@ namespace GameCapture.GameCaptureUI
 			int margin = 0;
 
 			// Game.UiManager is dereferenced here without a null check, unlike in the rect delegates.
-			bool mainFormAvailable = bpd != null && Game.UiManager.MainForm != null;
+			bool mainFormAvailable = tableLayoutPanelTitleBar != null && Game.UiManager.MainForm != null;
 
-			if (mainFormAvailable && bpd.Visible)
+			if (mainFormAvailable && tableLayoutPanelTitleBar.Visible)
 			{
-				margin = bpd.Height;
+				margin = tableLayoutPanelTitleBar.Height;
 			}
 
 			return margin;
@@ -431,9 +431,9 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (boy != null))
+			if (disposing && (components != null))
 			{
-				boy.Dispose();
+				components.Dispose();
 			}
 
 			base.Dispose(disposing);

@@ -36,55 +36,56 @@ namespace GameCapture.GameCaptureUI
 
         #region Controls
 
-        AdvancedTableLayoutPanel mLayoutTableMain;
-        ImageButton mButtonFullscreen;
-        ImageButton mButtonMinimize;
-        ImageButton mButtonClose;
-        AdvancedTableLayoutPanel mTitleBarPanel;
-        AdvancedPanel mSidebarContainerPanel;
-        AdvancedPanel mPreviewContainerPanel;
-        AdvancedPanel mControlBarContainerPanel;
-        AdvancedPanel mEditorContainerPanel;
-        AdvancedVideoWindow mVideoWindowCapture;
-        AdvancedVideoWindow mVideoWindowEditor;
-        GameCaptureSidebarCapture mSidebarCapture;
-        GameCaptureSidebarEdit mSidebarEdit;
-        GameCaptureEditor mEditor;
-        GameCaptureControlBar mControlBar;
-        AdvancedTableLayoutPanel mTitleBarLayoutTable;
-        PictureBox mPictureAppIcon;
-        AdvancedPanel mTitleBarIconPanel;
-        AdvancedPanel mTabPanel;
-        ImageButton mPictureBackToEdit;
-        ImageButton mPictureBackToCapture;
-        PictureBox mPictureSidebarLogo;
-        ImageButton mAccountInfoPanel;
-        AdvancedPanel mAccountPanel;
-        ImageButton mButtonCapture;
-        ImageButton mButtonEdit;
-        AdvancedTableLayoutPanel mTitleBarControlBox;
-        AdvancedLabel mTitleBarText;
+        AdvancedTableLayoutPanel tableLayoutPanelOuterWrapper;
+        ImageButton buttonMaximize;
+        ImageButton buttonMinimize;
+        ImageButton buttonClose;
+        AdvancedTableLayoutPanel tableLayoutPanelTitleBar;
+        AdvancedPanel panelSidebar;
+        AdvancedPanel panelVideoWrapper;
+        AdvancedPanel panelTopLeftCorner;
+        AdvancedPanel panelEditorAndRecordWrapper;
+        AdvancedVideoWindow captureWindow;
+        AdvancedVideoWindow resultWindow;
+        GameCaptureSidebarCapture captureSidebar1;
+        GameCaptureSidebarEdit editSidebar1;
+        GameCaptureEditor gameCaptureEditor1;
+        GameCaptureControlBar controlBar1;
+        AdvancedTableLayoutPanel tableLayoutPanelModeButtons;
+        PictureBox pictureBoxAppIcon;
+        AdvancedPanel panelSidebarScrolling;
+        AdvancedPanel panelModeButtonWrapper;
+        ImageButton buttonAbout;
+        ImageButton buttonSettings;
+        PictureBox pictureBoxObvotoLogo;
+        ImageButton buttonBetaLogo;
+        AdvancedPanel panelTopRightCorner;
+        ImageButton buttonCapture;
+        ImageButton buttonEdit;
+        AdvancedTableLayoutPanel tableLayoutPanelWindowControls;
+        AdvancedLabel labelAppTitle;
+        Form overlayVolumeControlForFullscreen = null;
 
         #endregion
 
         public OverlaySceneImport SceneImport { get { return mSceneImport; } }
 
-        public GameCaptureSidebarCapture SidebarCapture { get { return mSidebarCapture; } }
+        public GameCaptureSidebarCapture SidebarCapture { get { return captureSidebar1; } }
 
-        public GameCaptureSidebarEdit SidebarEdit { get { return mSidebarEdit; } }
+        public GameCaptureSidebarEdit SidebarEdit { get { return editSidebar1; } }
 
-        public GameCaptureControlBar ControlBar { get { return mControlBar; } }
+        public GameCaptureControlBar ControlBar { get { return controlBar1; } }
 
-        public GameCaptureEditor Editor { get { return mEditor; } }
+        public GameCaptureEditor Editor { get { return gameCaptureEditor1; } }
 
-        public ImageButton ButtonCapture { get { return mButtonCapture; } }
+        public ImageButton ButtonCapture { get { return buttonCapture; } }
 
-        public ImageButton ButtonEdit { get { return mButtonEdit; } }
+        public ImageButton ButtonEdit { get { return buttonEdit; } }
 
         public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return mOverlayPanel; } }
 
         //support for custom titlebar & borders
-        public int TitleBarHeight { get { return (mTitleBarPanel == null) ? 0 : mTitleBarPanel.Height; } }
+        public int TitleBarHeight { get { return (tableLayoutPanelTitleBar == null) ? 0 : tableLayoutPanelTitleBar.Height; } }
 
         public int EditorHeight
         {
@@ -99,14 +100,14 @@ namespace GameCapture.GameCaptureUI
                     return;
                 }
 
-                if (mLayoutTableMain == null)
+                if (tableLayoutPanelOuterWrapper == null)
                     return;
 
-                int nEditorHeightRow = mLayoutTableMain.GetRow(mEditorContainerPanel);
+                int nEditorHeightRow = tableLayoutPanelOuterWrapper.GetRow(panelEditorAndRecordWrapper);
 
                 // GetRow returns -1 when the editor panel is not part of the table; such a row
                 // index would throw on RowStyles.
-                if (nEditorHeightRow < 0 || nEditorHeightRow >= mLayoutTableMain.RowCount)
+                if (nEditorHeightRow < 0 || nEditorHeightRow >= tableLayoutPanelOuterWrapper.RowCount)
                     return;
 
                 int nNewEditorHeight = value;
@@ -121,12 +122,12 @@ namespace GameCapture.GameCaptureUI
                         nNewEditorHeight = GameCaptureGlobals.EDITOR_MAX_HEIGHT;
                 }
 
-                if (nNewEditorHeight != mLayoutTableMain.RowStyles[nEditorHeightRow].Height)
+                if (nNewEditorHeight != tableLayoutPanelOuterWrapper.RowStyles[nEditorHeightRow].Height)
                 {
                     // The row is resized only while the edit sidebar is shown; the value is still
                     // stored so it applies on switching to the edit page.
-                    if (mSelectedSidebar == mSidebarEdit)
-                        mLayoutTableMain.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
+                    if (mSelectedSidebar == editSidebar1)
+                        tableLayoutPanelOuterWrapper.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
 
                     Log.Instance.TraceLine(TraceLevel.Info, string.Format("Updated Editor Height: {0}", nNewEditorHeight));
 
@@ -188,14 +189,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool CaptureSidebarActive
         {
-            get { return (mSelectedSidebar == mSidebarCapture); }
+            get { return (mSelectedSidebar == captureSidebar1); }
             set
             {
                 //capture page active?
                 if (value)
-                    mSelectedSidebar = mSidebarCapture;
+                    mSelectedSidebar = captureSidebar1;
                 else
-                    mSelectedSidebar = mSidebarEdit;
+                    mSelectedSidebar = editSidebar1;
             }
         }
 
@@ -351,38 +352,38 @@ namespace GameCapture.GameCaptureUI
             {
                 //setup application background color
                 this.BackColor = Game.Appearance.Application_BackColor;
-                mLayoutTableMain.BackColor = Game.Appearance.Application_BackColor;
+                tableLayoutPanelOuterWrapper.BackColor = Game.Appearance.Application_BackColor;
 
                 //setup titlebar colors
-                mTitleBarPanel.BackColor = Game.Appearance.TitleBar_BackColor;
-                mTitleBarControlBox.BackColor = Game.Appearance.TitleBar_BackColor;
-                mButtonCapture.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
-                mButtonCapture.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonCapture.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
-                mButtonEdit.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
-                mButtonEdit.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
+                tableLayoutPanelTitleBar.BackColor = Game.Appearance.TitleBar_BackColor;
+                tableLayoutPanelWindowControls.BackColor = Game.Appearance.TitleBar_BackColor;
+                buttonCapture.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
+                buttonCapture.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
+                buttonCapture.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
+                buttonCapture.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
+                buttonCapture.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
+                buttonEdit.TextColorChecked = Game.Appearance.Tab_TextColor_Active;
+                buttonEdit.TextColorDisabled = Game.Appearance.Tab_TextColor_Disabled;
+                buttonEdit.TextColorHighlight = Game.Appearance.Tab_TextColor_Disabled;
+                buttonEdit.TextColorPushed = Game.Appearance.Tab_TextColor_Disabled;
+                buttonEdit.TextColorRegular = Game.Appearance.Tab_TextColor_Disabled;
 
                 //preview panel does use the base form color
-                mPreviewContainerPanel.BackColor = Game.Appearance.Application_BackColor;
+                panelVideoWrapper.BackColor = Game.Appearance.Application_BackColor;
 
-                mControlBarContainerPanel.BackColor = Game.Appearance.Application_BackColor;
+                panelTopLeftCorner.BackColor = Game.Appearance.Application_BackColor;
 
                 //editor panel does use the base form color
-                mEditorContainerPanel.BackColor = Game.Appearance.Application_BackColor;
+                panelEditorAndRecordWrapper.BackColor = Game.Appearance.Application_BackColor;
 
-                mSidebarCapture.BackColor = Game.Appearance.Application_BackColor;
-                mSidebarEdit.BackColor = Game.Appearance.Application_BackColor;
-                mVideoWindowCapture.BackColor = Game.Appearance.Application_BackColor;
-                mVideoWindowEditor.BackColor = Game.Appearance.Application_BackColor;
-                mControlBar.BackColor = Game.Appearance.Application_BackColor;
-                mEditor.BackColor = Game.Appearance.Application_BackColor;
+                captureSidebar1.BackColor = Game.Appearance.Application_BackColor;
+                editSidebar1.BackColor = Game.Appearance.Application_BackColor;
+                captureWindow.BackColor = Game.Appearance.Application_BackColor;
+                resultWindow.BackColor = Game.Appearance.Application_BackColor;
+                controlBar1.BackColor = Game.Appearance.Application_BackColor;
+                gameCaptureEditor1.BackColor = Game.Appearance.Application_BackColor;
 
-                mTitleBarText.ForeColor = Game.Appearance.Label_TextColor_Active;
+                labelAppTitle.ForeColor = Game.Appearance.Label_TextColor_Active;
             }
 
             //applies to < Win 8, replace the "Open Sans" font with "Microsoft Sans Serif"
@@ -396,14 +397,14 @@ namespace GameCapture.GameCaptureUI
             this.MinimumSize = new Size((int)GameCaptureGlobals.FORM_MIN_WIDTH, (int)GameCaptureGlobals.FORM_MIN_HEIGHT);
 
             //setup text
-            if(mTitleBarPanel != null)
-                mTitleBarPanel.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
+            if(tableLayoutPanelTitleBar != null)
+                tableLayoutPanelTitleBar.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Localized texts...");
 
-            mButtonCapture.ButtonText = Loc.GetString("Capture");
-            mButtonEdit.ButtonText = Loc.GetString("Edit");
-            mTitleBarText.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
+            buttonCapture.ButtonText = Loc.GetString("Capture");
+            buttonEdit.ButtonText = Loc.GetString("Edit");
+            labelAppTitle.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
 
@@ -441,24 +442,26 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
-            if (mSidebarCapture != null)
+            if (captureSidebar1 != null)
             {
                 // set callback for recording indicator
-                mSidebarCapture.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
+                captureSidebar1.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
 
                 // set callback for instant gameview indicator
-                mSidebarCapture.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
-                mSidebarCapture.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
+                captureSidebar1.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
+                captureSidebar1.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
 
-                if (mSidebarCapture.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
-                    mSidebarCapture.VideoWindow.ShowOverlayIndicators(true);
+                if (captureSidebar1.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
+                    captureSidebar1.VideoWindow.ShowOverlayIndicators(true);
             }
 
             Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
             Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
 
             // The build number of ntdll.dll identifies the running Windows build.
-            mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.SystemDirectory, "ntdll.dll")).FileBuildPart;
+            string ntdllPath = Path.Combine(Environment.SystemDirectory, "ntdll.dll");
+            if (File.Exists(ntdllPath))
+                mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(ntdllPath).FileBuildPart;
 
             Game.VideoCaptureApi.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
         }
@@ -490,7 +493,7 @@ namespace GameCapture.GameCaptureUI
                 CreateParams cp = base.CreateParams;
 
                 // 0x00020000 is a class style and a window style at once with different meanings;
-                // the custom border form needs both the drop shadow and the minimize box.
+                // the custom border form needs both the drop shadow and the minimize allowCancelInitialization.
                 cp.ClassStyle |= 0x00020000; // CS_DROPSHADOW
                 cp.Style |= 0x00020000; // WS_MINIMIZEBOX
 
@@ -526,23 +529,23 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // add tooltips to gameview buttons
-            Game.ToolTips.SetToolTip(mPictureBackToCapture, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
-            Game.ToolTips.SetToolTip(mPictureBackToEdit, String.Format(Loc.GetString("ToolTip_BackToEdit"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+            Game.ToolTips.SetToolTip(buttonSettings, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
+            Game.ToolTips.SetToolTip(buttonAbout, String.Format(Loc.GetString("ToolTip_BackToEdit"), GameCaptureGlobals.PRODUCT_NAME_LONG));
 
             // set mini sidebar logo
-            mPictureSidebarLogo.Image = global::GameCapture.Properties.Resources.GameCapture_Logo;
+            pictureBoxObvotoLogo.Image = global::GameCapture.Properties.Resources.GameCapture_Logo;
 
-            mPictureAppIcon.Image = Obvoto.BaseClasses.UI.GraphicsHelper.ResizeImage(global::GameCapture.Properties.Resources.GameCaptureIcon, mPictureAppIcon.Width, mPictureAppIcon.Height, true);
+            pictureBoxAppIcon.Image = Obvoto.BaseClasses.UI.GraphicsHelper.ResizeImage(global::GameCapture.Properties.Resources.GameCaptureIcon, pictureBoxAppIcon.Width, pictureBoxAppIcon.Height, true);
 
             //hide the account button
-            mAccountInfoPanel.Visible = false;
+            buttonBetaLogo.Visible = false;
 
             //setup sidebars to allow them access to the main form
-            if (mSidebarCapture != null)
-                mSidebarCapture.MainForm = this;
+            if (captureSidebar1 != null)
+                captureSidebar1.MainForm = this;
 
-            if (mSidebarEdit != null)
-                mSidebarEdit.MainForm = this;
+            if (editSidebar1 != null)
+                editSidebar1.MainForm = this;
 
             if (ControlBar != null)
                 ControlBar.MainForm = this;
@@ -562,8 +565,8 @@ namespace GameCapture.GameCaptureUI
                 if (this.Bounds == screen.Bounds)
                 {
                     mIsFullscreenForm = true;
-                    mButtonFullscreen.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
-                    mButtonFullscreen.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
+                    buttonMaximize.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
+                    buttonMaximize.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
 
                     break;
                 }
@@ -578,45 +581,45 @@ namespace GameCapture.GameCaptureUI
             //and we're done here
             this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
-            // store the preview column width
-            if (mLayoutTableMain != null)
+            // store the sidebar column width
+            if (tableLayoutPanelOuterWrapper != null)
             {
-                int MainColumn = mLayoutTableMain.GetColumn(mPreviewContainerPanel);
-                if (MainColumn >= 0 && MainColumn < mLayoutTableMain.ColumnStyles.Count)
-                    mSidebarWidthForAnimation = mLayoutTableMain.ColumnStyles[MainColumn].Width;
+                int MainColumn = tableLayoutPanelOuterWrapper.GetColumn(panelSidebar);
+                if (MainColumn >= 0 && MainColumn < tableLayoutPanelOuterWrapper.ColumnStyles.Count)
+                    mSidebarWidthForAnimation = tableLayoutPanelOuterWrapper.ColumnStyles[MainColumn].Width;
             }
 
             // store the titlebar gradientheight
-            if (mLayoutTableMain != null && mLayoutTableMain.RowCount > 0)
-                mEditorHeaderHeight = mLayoutTableMain.RowStyles[0].Height;
+            if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
+                mEditorHeaderHeight = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
 
             ShowTitleBar(!mIsFullscreenForm, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
             mEditorHeight = Game.Settings.Edit_EditorHeight;
 
-            if (mLayoutTableMain != null)
+            if (tableLayoutPanelOuterWrapper != null)
                 EditorHeight = Game.Settings.Edit_EditorHeight;
 
-            if (mEditor != null)
+            if (gameCaptureEditor1 != null)
             {
                 // The disabled height depends on the editor content, so it is only known after the
                 // editor exists.
-                mEditorDisabledHeight = mEditor.MinHeight;
+                mEditorDisabledHeight = gameCaptureEditor1.MinHeight;
                 if (!mbEditorEnabled)
                     EditorHeight = mEditorDisabledHeight;
             }
 
 
             //setup streamcommand UI
-            mControlBar.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
+            controlBar1.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
 
             //setup current page
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "CurrentPage: " + Game.Settings.Application_CurrentPage);
 
             if (Game.Settings.Application_CurrentPage == GameCapturePage.Edit)
             {
-                mVideoWindowCapture.Visible = false;
+                captureWindow.Visible = false;
 
                 SetActiveTabButton(GameCapturePage.Edit, false);
 
@@ -628,7 +631,7 @@ namespace GameCapture.GameCaptureUI
             }
             else
             {
-                mVideoWindowEditor.Visible = false;
+                resultWindow.Visible = false;
                 SetActiveTabButton(GameCapturePage.Capture, false);
 
                 if (SidebarCapture != null)
@@ -679,9 +682,9 @@ namespace GameCapture.GameCaptureUI
             if (mOverlayPanel != null)
             {
                 // reposition overlay panel
-                if(mVideoWindowCapture != null)
+                if(captureWindow != null)
                 {
-                    mOverlayPanel.AlignToControl(mVideoWindowCapture, mVideoWindowCapture.AspectRatio);
+                    mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
                 }
             }
         }
@@ -708,9 +711,9 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            if (mOverlayPanel != null && mVideoWindowCapture != null)
+            if (mOverlayPanel != null && captureWindow != null)
             {
-                mOverlayPanel.AlignToControl(mVideoWindowCapture, mVideoWindowCapture.AspectRatio);
+                mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
             }
 
             this.ForceRepaintForRedstone();
@@ -738,7 +741,6 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         protected override void WndProc(ref Message m)
         {
-            FileVersionInfo s = FileVersionInfo.GetVersionInfo(Path.Combine(Environment.SystemDirectory, "ntdll.dll"));
             // 0xF120 and 0xF030 are the restore and maximize system commands; the repaint is
             // forced before the default handling runs.
             if (m.Msg == NativeConstants.WM_SYSCOMMAND && ((int)m.WParam == 0xF120 /* SC_RESTORE */ || (int)m.WParam == 0xF030 /* SC_MAXIMIZE */))
