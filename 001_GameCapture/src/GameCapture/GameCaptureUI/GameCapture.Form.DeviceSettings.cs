@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Any state other than Stable makes the cached input and output formats invalid. They
 			// are cleared before the controls refresh so stale values are not shown.
-			if (videoSignalState != VideoCapture_VideoSignalState.Stable)
+			if (videoSignalState != VideoCapture_VideoSignalState.Present)
 			{
 				m_CurrentVideoFormat = null;
 				m_CurrentVideoOutputFormat = null;

@@ -509,7 +509,7 @@ namespace GameCapture.GameCaptureUI
 				else Game.Settings.Device_HdmiInputColorRange = GetCurrentColorRange();
 			}
 
-			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Invalid)
+			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_Invalid)
 				Game.Settings.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
 			if (VideoCapture_AspectRatio.Invalid != GetCurrentAspectRatio())
 				Game.Settings.Device_VideoAspectRatio = GetCurrentAspectRatio();

@@ -22,7 +22,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Returns true when any shared device setting chosen in the dialog differs from what the
-        /// wrapper holds. Selections that are still unset (None, Invalid, Profile_Unknown) are
+        /// wrapper holds. Selections that are still unset (Invalid, Profile_Invalid) are
         /// skipped so they never count as a change.
         /// </summary>
         bool SettingsChanged_Common()
@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
                 if (Game.Settings.Device_Input != NewSelectedDeviceInput.deviceInput)
                     changed = true;
 
-            if (NewSelectedVideoInput != VideoCapture_VideoInput.None)
+            if (NewSelectedVideoInput != VideoCapture_VideoInput.Invalid)
                 if (Game.Settings.Device_VideoInput != NewSelectedVideoInput)
                     changed = true;
 
@@ -61,7 +61,7 @@ namespace GameCapture.GameCaptureUI
                     changed = true;
             }
 
-            if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Unknown)
+            if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
                 if (Game.Settings.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
                     changed = true;
 
@@ -180,7 +180,7 @@ namespace GameCapture.GameCaptureUI
                 // Computed before the wrapper is updated further down, so it still compares
                 // against the previous video input; it decides whether picture settings, color
                 // range buttons and audio input lists are rebuilt for a new source.
-                bool updateVidEncProfiles = NewSelectedVideoInput != VideoCapture_VideoInput.None && Game.Settings.CurrentVideoInput != NewSelectedVideoInput;
+                bool updateVidEncProfiles = NewSelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != NewSelectedVideoInput;
 
                 // If device based video input setting is different than the local video input setting, then we're changing either the device video input or audio input
                 if (updateVidEncProfiles || (
@@ -332,7 +332,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxResolution_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (VideoCapture_VidEncProfile.Profile_Unknown != NewSelectedVideoEncProfile)
+            if (VideoCapture_VidEncProfile.Profile_Invalid != NewSelectedVideoEncProfile)
             {
                 if (!currentlyInitializing)
                 {

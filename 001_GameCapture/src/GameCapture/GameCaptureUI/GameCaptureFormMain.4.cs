@@ -717,7 +717,7 @@ public partial class GameCaptureFormMain : Form
 
 		// A lost signal brings back an auto-hidden sidebar, unless the video window shows its own
 		// wait screen.
-		if( videoSignalState != VideoCapture_VideoSignalState.Ok && showSidebar )
+		if( videoSignalState != VideoCapture_VideoSignalState.Present && showSidebar )
 		{
 			if( !mReceivedNotification && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
