@@ -93,18 +93,18 @@ namespace GameCapture.GameCaptureUI
 			Game.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
 			Game.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
 
-			if (m_OverlayDelayTimer != null)
+			if (timerBitrate != null)
 			{
-				m_OverlayDelayTimer.Enabled = false;
-				m_OverlayDelayTimer.Dispose();
-				m_OverlayDelayTimer = null;
+				timerBitrate.Enabled = false;
+				timerBitrate.Dispose();
+				timerBitrate = null;
 			}
 
-			if (m_ResetDefaultsConfirmationTimer != null)
+			if (timerPerformanceCheck != null)
 			{
-				m_ResetDefaultsConfirmationTimer.Enabled = false;
-				m_ResetDefaultsConfirmationTimer.Dispose();
-				m_ResetDefaultsConfirmationTimer = null;
+				timerPerformanceCheck.Enabled = false;
+				timerPerformanceCheck.Dispose();
+				timerPerformanceCheck = null;
 			}
 
 			if (tabControlMain != null)
@@ -166,7 +166,7 @@ namespace GameCapture.GameCaptureUI
 				UpdateFormatControls();
 			}
 
-			m_VideoSignalState = videoSignalState;
+			this.m_VideoSignalState = videoSignalState;
 			UpdateDeviceInfo();
 		}
 
@@ -205,14 +205,15 @@ namespace GameCapture.GameCaptureUI
 
 				// Limits the inputs the device reports to those the current input configuration
 				// allows.
-				audioInputMask &= (int)m_InputConfiguration.AudioInputMask;
+				if (SelectedDeviceInput != null)
+					audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
 				UpdateAudioInputs(audioInputMask, VideoCapture_AudioInput.Invalid, null);
 			}));
 		}
 
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
-			if (m_InputConfiguration.DeviceInput != GameCapture_DeviceInput.PC)
+			if (SelectedDeviceInput == null || SelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
 				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
 				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
@@ -236,9 +237,9 @@ namespace GameCapture.GameCaptureUI
 			if (Game.VideoCaptureApi == null)
 				return;
 			
-			// m_LoadingSettings stays set while the controls are changed below, and is cleared
+			// currentlyInitializing stays set while the controls are changed below, and is cleared
 			// before SetEncoderSettings and CheckForChanges run.
-			m_LoadingSettings = true;
+			currentlyInitializing = true;
 
 			var defaultSettings = new AppSettings_Device();
 			var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
@@ -252,17 +253,17 @@ namespace GameCapture.GameCaptureUI
 			Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultSettings);
 
 			// The checkbox shows the inverse of preserveNativeFormat.
-			checkBoxNativeVideoResolution.Checked = !defaultSettings.preserveNativeFormat;
-			m_PreserveNativeVideoFormat = defaultSettings.preserveNativeFormat;
-			m_CurrentFullFrameRate = defaultSettings.enableFullFrameRate;
-			checkBoxUse16By9.Checked = defaultSettings.videoAspectRatio == VideoCapture_AspectRatio.Format_16_9;
-			checkBoxPreviewEnableFullFrameRate.Checked = defaultSettings.previewEnableFullFrameRate;
+			checkBoxEnableInterlacedVideo.Checked = !defaultSettings.preserveNativeFormat;
+			currentPreserveNativeFormat = defaultSettings.preserveNativeFormat;
+			currentEnableFullFrameRate = defaultSettings.enableFullFrameRate;
+			checkBoxStretchSD.Checked = defaultSettings.videoAspectRatio == VideoCapture_AspectRatio.Format_16_9;
+			checkBoxPreviewAllowFullFrameRate.Checked = defaultSettings.previewEnableFullFrameRate;
 
-			foreach (ComboboxItemVidEncProfile profileItem in comboBoxVideoProfile.Items)
+			foreach (ComboboxItemVidEncProfile profileItem in comboBoxResolution.Items)
 			{
 				if (profileItem.profile == defaultSettings.videoEncoderProfile)
 				{
-					comboBoxVideoProfile.SelectedItem = profileItem;
+					comboBoxResolution.SelectedItem = profileItem;
 					break;
 				}
 			}
@@ -276,10 +277,10 @@ namespace GameCapture.GameCaptureUI
 			if (success)
 				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
-			if (success)
+			if (success && SelectedDeviceInput != null)
 			{
-				videoInputMask &= (int)m_InputConfiguration.VideoInputMask;
-				audioInputMask &= (int)m_InputConfiguration.AudioInputMask;
+				videoInputMask &= (int)SelectedDeviceInput.VideoInputFlags;
+				audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
 			}
 
 			UpdateVideoInputs(videoInputMask);
@@ -288,35 +289,33 @@ namespace GameCapture.GameCaptureUI
 
 			// Turns the factor into trackbar units and caps it at Maximum. For example, 1.5
 			// becomes 150 and is cut to Maximum if that is below 150. There is no lower cap.
-			trackBarBitrateSetting.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrateSetting.Maximum);
-			// -1 marks the current settings as not matching any preset.
-			m_CurrentPreset = -1;
-			m_LoadingSettings = false;
+			trackBarBitrate.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrate.Maximum);
+			currentlyInitializing = false;
 
-			SetEncoderSettings(m_CurrentRateControlMode, m_CurrentConstrainedRateControlTargetBitRate, m_CurrentConstrainedRateControlTargetQualityValue, m_CurrentEncoderProfileLevel, m_EncoderPreferenceHint);
+			SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
 
-			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewEnableFullFrameRate.Checked);
+			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewAllowFullFrameRate.Checked);
 
 			var contrast = 0;
 			var saturation = 0;
 			var brightness = 0;
 			var hue = 0;
-			Game.Settings.Device_GetDefaultPictureSettings(out contrast, out saturation, out brightness, out hue);
+			Game.Settings.Device_GetDefaultPictureSettings(out brightness, out contrast, out saturation, out hue);
 
 			trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
 			trackBarSaturation.Value = ValueFromSetting(saturation, trackBarSaturation);
 			trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
 			trackBarHue.Value = ValueFromSetting(hue, trackBarHue);
 
-			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(m_AnalogAudioInput, m_AnalogAudioChannel);
+			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
 			// Uses the default gain for the current analog input and channel, truncated to an int.
-			trackBarCaptureDeviceGain.Value = (int)leftChannelGain;
+			trackBarVolume.Value = (int)leftChannelGain;
 
 			var latchPhase = 0;
 			var freeRunClockRate = 0;
 			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(Game.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
-			trackBarFreeRunClockRate.Value = freeRunClockRate;
-			trackBarLatchPhase.Value = latchPhase;
+			trackBarChargePump.Value = freeRunClockRate;
+			trackBarLatchDelay.Value = latchPhase;
 
 			Game.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxUsbPipeMode.Items)
@@ -330,14 +329,14 @@ namespace GameCapture.GameCaptureUI
 
 			Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
 
-			checkBoxInterlacedVideo.Checked = defaultSettings.enableInterlacedVideo;
+			checkBoxUseDirectShowForNtsc.Checked = defaultSettings.enableInterlacedVideo;
 			Game.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
 
-			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioBufferSize.Items)
+			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioFrameBufferSize.Items)
 			{
 				if ((int)comboboxItem.ItemData == defaultSettings.audioFrameBuffersize)
 				{
-					comboBoxAudioBufferSize.SelectedItem = comboboxItem;
+					comboBoxAudioFrameBufferSize.SelectedItem = comboboxItem;
 					break;
 				}
 			}
@@ -377,7 +376,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void buttonOk_Click(object sender, EventArgs e)
 		{
-			Game.Settings.LastSelectedProfile = m_Profile;
+			Game.Settings.LastSelectedProfile = selectedProfile;
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.
@@ -417,7 +416,7 @@ namespace GameCapture.GameCaptureUI
 		
 		public void toolTips_Popup(object sender, System.Windows.Forms.PopupEventArgs e)
 		{
-			Game.UpdateTooltipSize(m_ToolTip, sender, e);
+			Game.UpdateTooltipSize(toolTips, sender, e);
 		}
 
 		private void tabControlMain_Selecting(object sender, System.Windows.Forms.TabControlCancelEventArgs e)

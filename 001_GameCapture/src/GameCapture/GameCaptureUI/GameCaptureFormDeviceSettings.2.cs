@@ -78,7 +78,7 @@ namespace GameCapture.GameCaptureUI
 						continue;
 				}
 
-				deviceComboBox_Basic.Items.Add(item);
+				comboBoxDeviceInput.Items.Add(item);
 
 				if (itemData.Device == currentDeviceInput)
 				{
@@ -89,15 +89,15 @@ namespace GameCapture.GameCaptureUI
 
 			// Select the stored console if it was listed, otherwise the first entry. The list is
 			// empty only when filtering removed every console.
-			if (deviceComboBox_Basic.Items.Count > 0)
+			if (comboBoxDeviceInput.Items.Count > 0)
 			{
 				if (deviceSelectedItem != null)
 				{
-					deviceComboBox_Basic.SelectedItem = deviceSelectedItem;
+					comboBoxDeviceInput.SelectedItem = deviceSelectedItem;
 				}
 
 				else
-					deviceComboBox_Basic.SelectedIndex = 0;
+					comboBoxDeviceInput.SelectedIndex = 0;
 			}
 
 			if (usingSplitSubdevices)
@@ -141,34 +141,34 @@ namespace GameCapture.GameCaptureUI
 					// single shared bit is enough.
 					if ((int)item.profile == ((int)availableEncoderProfiles & (int)item.profile))
 					{
-						videoEncoderQualityComboBox.Items.Add(item);
+						comboBoxResolution.Items.Add(item);
 
 						if (item.profile == Game.Settings.Device_VideoEncoderProfile)
 							selectedEncodingProfile = item;
 					}
 				}
 
-				if (videoEncoderQualityComboBox.Items.Count > 0)
+				if (comboBoxResolution.Items.Count > 0)
 				{
 					if (selectedEncodingProfile != null)
-						videoEncoderQualityComboBox.SelectedItem = selectedEncodingProfile;
+						comboBoxResolution.SelectedItem = selectedEncodingProfile;
 
 					else
-						videoEncoderQualityComboBox.SelectedIndex = 0;
+						comboBoxResolution.SelectedIndex = 0;
 				}
 
 				// The combo box is enabled only when there is more than one profile to choose
 				// from.
-				videoEncoderQualityComboBox.Enabled = (videoEncoderQualityComboBox.Items.Count > 1);
+				comboBoxResolution.Enabled = (comboBoxResolution.Items.Count > 1);
 			}
 
-			formatWidescreenCheckbox.Checked = (Game.Settings.Device_VideoAspectRatio == VideoCapture_AspectRatio.Format_16_9);
-			fullFrameRateCheckbox.Checked = Game.Settings.Device_PreviewEnableFullFrameRate;
+			checkBoxStretchSD.Checked = (Game.Settings.Device_VideoAspectRatio == VideoCapture_AspectRatio.Format_16_9);
+			checkBoxPreviewAllowFullFrameRate.Checked = Game.Settings.Device_PreviewEnableFullFrameRate;
 
 			// These two fields keep the stored values. StoreSettings_Common writes them back only
 			// for some encoder profiles.
-			mFormAlreadyShown = Game.Settings.Device_EnableFullFrameRate;
-			mOldCroppingErrorChecked = Game.Settings.Device_PreserveNativeFormat;
+			currentEnableFullFrameRate = Game.Settings.Device_EnableFullFrameRate;
+			currentPreserveNativeFormat = Game.Settings.Device_PreserveNativeFormat;
 
 			UpdateFormatControls();
 			UpdateCroppingControls();
@@ -176,21 +176,21 @@ namespace GameCapture.GameCaptureUI
 			
 			// The stored factor is scaled to percent and clamped to the slider maximum. For
 			// example, 1.5 becomes 150, and if the maximum is 100 the slider shows 100.
-			AdvancedPanel_VideoBitrate.Value = Math.Min((int)(Game.Settings.Device_VideoBitrateFactor * 100), AdvancedPanel_VideoBitrate.Maximum);
+			trackBarBitrate.Value = Math.Min((int)(Game.Settings.Device_VideoBitrateFactor * 100), trackBarBitrate.Maximum);
 
 			// Keep the starting slider value for later comparison.
-			mVideoBitrateVal = AdvancedPanel_VideoBitrate.Value;
+			lastBitrateValue = trackBarBitrate.Value;
 
 			// The sound linker is created and started each time the controls are initialised.
-			mSoundLinker = new GameCaptureSoundCaptureLinker();
-			mSoundLinker.Start();
+			m_gameCaptureSoundCaptureLinker = new GameCaptureSoundCaptureLinker();
+			m_gameCaptureSoundCaptureLinker.Start();
 
 			UpdateAudioInputWarning();
 		}
 
 		private void UpdateVideoInputs(int availableVideoInputs)
 		{
-			deviceInputComboBox_Expert.Items.Clear();
+			comboBoxVideoInput.Items.Clear();
 
 			AdvancedComboBoxItem[] items = new AdvancedComboBoxItem[] {
 				new AdvancedComboBoxItem(Loc.GetString(6161), VideoCapture_VideoInput.HDMI, null),
@@ -209,7 +209,7 @@ namespace GameCapture.GameCaptureUI
 				// available is left out.
 				if ((int)item.ItemData == ((int)availableVideoInputs & (int)item.ItemData))
 				{
-					deviceInputComboBox_Expert.Items.Add(item);
+					comboBoxVideoInput.Items.Add(item);
 					if ((VideoCapture_VideoInput)item.ItemData == currentVideoInput)
 						selectedItem = item;
 				}
@@ -217,56 +217,56 @@ namespace GameCapture.GameCaptureUI
 
 			// A placeholder with Invalid keeps the list non-empty. StoreSettings_Common then sees
 			// Invalid and keeps the stored video input.
-			if (deviceInputComboBox_Expert.Items.Count <= 0)
-				deviceInputComboBox_Expert.Items.Add(new AdvancedComboBoxItem(Loc.GetString(59734), VideoCapture_VideoInput.Invalid, null));
+			if (comboBoxVideoInput.Items.Count <= 0)
+				comboBoxVideoInput.Items.Add(new AdvancedComboBoxItem(Loc.GetString(59734), VideoCapture_VideoInput.Invalid, null));
 
-			if (deviceInputComboBox_Expert.Items.Count > 0)
+			if (comboBoxVideoInput.Items.Count > 0)
 			{
 				if (selectedItem != null)
-					deviceInputComboBox_Expert.SelectedItem = selectedItem;
+					comboBoxVideoInput.SelectedItem = selectedItem;
 
 				else
-					deviceInputComboBox_Expert.SelectedIndex = 0;
+					comboBoxVideoInput.SelectedIndex = 0;
 			}
 
-			deviceInputComboBox_Expert.Enabled = (deviceInputComboBox_Expert.Items.Count > 1);
+			comboBoxVideoInput.Enabled = (comboBoxVideoInput.Items.Count > 1);
 
 			// Color range applies only to HDMI and Component. For any other input, the radio
 			// buttons are disabled and forced to Limited below.
-			radioButton_ColorRangeFull.Enabled = (GetCurrentVideoInput() == VideoCapture_VideoInput.HDMI || GetCurrentVideoInput() == VideoCapture_VideoInput.Component);
-			radioButton_ColorRangeLimited.Enabled = (GetCurrentVideoInput() == VideoCapture_VideoInput.HDMI || GetCurrentVideoInput() == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeFullRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeLimitedRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
 
-			if (radioButton_ColorRangeFull.Enabled)
+			if (radioButtonColorRangeFullRange.Enabled)
 			{
 				var currentColorRange = Game.Settings.Device_HdmiInputColorRange;
 
 				if (currentVideoInput == VideoCapture_VideoInput.Component)
 					currentColorRange = Game.Settings.Device_ComponentInputColorRange;
 
-				radioButton_ColorRangeLimited.Checked = currentColorRange == VideoCapture_ColorRange.Limited;
-				radioButton_ColorRangeFull.Checked = currentColorRange == VideoCapture_ColorRange.Full;
+				radioButtonColorRangeLimitedRange.Checked = currentColorRange == VideoCapture_ColorRange.Limited;
+				radioButtonColorRangeFullRange.Checked = currentColorRange == VideoCapture_ColorRange.Full;
 			}
 
 			else
 			{
-				radioButton_ColorRangeLimited.Checked = true;
-				radioButton_ColorRangeFull.Checked = false;
+				radioButtonColorRangeLimitedRange.Checked = true;
+				radioButtonColorRangeFullRange.Checked = false;
 			}
 
 			// While events are suppressed, the choice only updates the controls and is not sent to
 			// the device.
-			if (mSuppressEvents)
+			if (currentlyInitializing)
 				return;
 
 			// The device takes the HDMI and Component ranges together. The input not being edited
 			// is sent with its stored value, so it is left unchanged.
-			if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component)
+			if (SelectedVideoInput == VideoCapture_VideoInput.Component)
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GetCurrentColorRange(), VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, SelectedColorRange, VideoCapture_ColorRange.Limited);
 			}
 			else
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(GetCurrentColorRange(), VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(SelectedColorRange, VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			}
 		}
 
@@ -276,12 +276,12 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateAudioInputs(int availableAudioInputs, VideoCapture_AudioInput selectedAudioInput = VideoCapture_AudioInput.Invalid, string selectedAudioInputId = null)
 		{
-			audioInputComboBox.Items.Clear();
+			comboBoxAudioInput.Items.Clear();
 
 			StringBuilder sb = new StringBuilder(256);
 			bool gotDeviceName = Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
 			// Embedded HDMI audio is only offered while the video input is HDMI.
-			if (GetCurrentVideoInput() != VideoCapture_VideoInput.HDMI)
+			if (SelectedVideoInput != VideoCapture_VideoInput.HDMI)
 				availableAudioInputs &= ~(int)VideoCapture_AudioInput.Embedded_HDMI;
 
 			// The device name, with the short company name removed, becomes a suffix on the
@@ -316,7 +316,7 @@ namespace GameCapture.GameCaptureUI
 
 					AdvancedComboBoxItem comboBox_item = new AdvancedComboBoxItem(item.ToString(), item, null);
 
-					audioInputComboBox.Items.Add(comboBox_item);
+					comboBoxAudioInput.Items.Add(comboBox_item);
 
 					if (item.audioInput == selectedAudioInput)
 						selectedComboBoxItem = comboBox_item;
@@ -325,7 +325,7 @@ namespace GameCapture.GameCaptureUI
 
 			if ((int)VideoCapture_AudioInput.SoundCard == ((int)availableAudioInputs & (int)VideoCapture_AudioInput.SoundCard))
 			{
-				foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT endpoint in mAudioEndpoints)
+				foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT endpoint in m_DubbingDeviceList)
 				{
 					bool isEnabled = true;
 					// An endpoint already used for audio dubbing is still listed but disabled, so
@@ -342,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 					var item = new ComboboxItemAudioInput(endpoint.InputName, VideoCapture_AudioInput.SoundCard, endpoint.Id);
 					var comboBoxItem = new AdvancedComboBoxItem(item.ToString(), item, null);
 					comboBoxItem.Enabled = isEnabled;
-					audioInputComboBox.Items.Add(comboBoxItem);
+					comboBoxAudioInput.Items.Add(comboBoxItem);
 
 					// A sound card entry matches only by endpoint id. The clause for other inputs
 					// never holds here, because every item in this loop is SoundCard.
@@ -353,90 +353,90 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			if (audioInputComboBox.Items.Count <= 0)
+			if (comboBoxAudioInput.Items.Count <= 0)
 			{
 				ComboboxItemAudioInput item = new ComboboxItemAudioInput(Loc.GetString(59734), VideoCapture_AudioInput.Invalid, "");
 				AdvancedComboBoxItem comboBox_item = new AdvancedComboBoxItem(item.ToString(), item, null);
 
 				// The "none" placeholder is disabled, so it cannot be picked as a real input.
 				comboBox_item.Enabled = false;
-				audioInputComboBox.Items.Add(comboBox_item);
+				comboBoxAudioInput.Items.Add(comboBox_item);
 			}
 			
 			// Save the caller's flag and restore it afterwards. This lets a caller that already
 			// suppresses events keep suppression after this call returns.
-			bool suppressEvents = mSuppressEvents;
+			bool suppressEvents = currentlyInitializing;
 			if (!suppressEvents)
-				mSuppressEvents = true;
+				currentlyInitializing = true;
 
-			if (audioInputComboBox.Items.Count > 0)
+			if (comboBoxAudioInput.Items.Count > 0)
 			{
 				if (selectedComboBoxItem != null)
-					audioInputComboBox.SelectedItem = selectedComboBoxItem;
+					comboBoxAudioInput.SelectedItem = selectedComboBoxItem;
 
 				else
-					audioInputComboBox.SelectedIndex = 0;
+					comboBoxAudioInput.SelectedIndex = 0;
 			}
 
-			audioInputComboBox.Enabled = (audioInputComboBox.Items.Count > 1);
+			comboBoxAudioInput.Enabled = (comboBoxAudioInput.Items.Count > 1);
 
 			if (!suppressEvents)
-				mSuppressEvents = false;
+				currentlyInitializing = false;
 		}
 
 		private void UpdateCroppingControls()
 		{
 			// Cropping depends on the selected console, so nothing changes until one is selected.
-			if (GetCurrentDeviceInput() == null)
+			if (SelectedDeviceInput == null)
 				return;
 
-			if (cboxCropping == null)
+			if (comboBoxCropping == null)
 				return;
 
-			if (lblCropping == null)
+			if (labelCropping == null)
 				return;
 
-			cboxCropping.Items.Clear();
+			comboBoxCropping.Items.Clear();
 
-			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
+			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
 			{
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9300), GameCapture_Cropping.iDeviceLess));
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9600), GameCapture_Cropping.iDeviceMore));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9300), GameCapture_Cropping.iDeviceLess));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9600), GameCapture_Cropping.iDeviceMore));
 			}
 
-			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
+			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
 			{
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9430), GameCapture_Cropping.Overscan));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9430), GameCapture_Cropping.Overscan));
 			}
-			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
+			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
 			{
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
-				cboxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9605), GameCapture_Cropping.PS4VR));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
+				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9605), GameCapture_Cropping.PS4VR));
 			}
 
 			// Fill the selection without raising change handlers, restoring the caller's flag
 			// afterwards.
-			bool suppressEvents = mSuppressEvents;
+			bool suppressEvents = currentlyInitializing;
 			if (suppressEvents == false)
-				mSuppressEvents = true;
+				currentlyInitializing = true;
 
-			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other
-				|| GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
+			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone || SelectedDeviceInput.Device == GameCapture_DeviceInput.Other
+				|| SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
 			{
-				lblCropping.Visible = true;
-				cboxCropping.Visible = true;
+				labelCropping.Visible = true;
+				comboBoxCropping.Visible = true;
 
-				if (cboxCropping.Items.Count > 0)
+				if (comboBoxCropping.Items.Count > 0)
 				{
 					// If no item matches the current cropping, nothing is selected. This is
 					// because the list was cleared above.
-					foreach (ComboboxItemCropping item in cboxCropping.Items)
+					foreach (ComboboxItemCropping item in comboBoxCropping.Items)
 					{
 						if (item.cropping == Game.Settings.CurrentCropping)
 						{
-							cboxCropping.SelectedItem = item;
+							comboBoxCropping.SelectedItem = item;
 
 							break;
 						}
@@ -446,23 +446,23 @@ namespace GameCapture.GameCaptureUI
 
 			else
 			{
-				lblCropping.Visible = false;
-				cboxCropping.Visible = false;
+				labelCropping.Visible = false;
+				comboBoxCropping.Visible = false;
 			}
 
 			if (suppressEvents == false)
-				mSuppressEvents = false;
+				currentlyInitializing = false;
 		}
 
 		private void UpdateInputDeviceControls()
 		{
-			if (GetCurrentDeviceInput() == null)
+			if (SelectedDeviceInput == null)
 				return;
 
 			// Only the PS4 can show "coming soon", and only when the global flag is set. It then
 			// replaces the audio check link with the device connection link.
 			bool isComingSoon = false;
-			switch (GetCurrentDeviceInput().Device)
+			switch (SelectedDeviceInput.Device)
 			{
 				case GameCapture_DeviceInput.Playstation_4:
 					{
@@ -477,10 +477,10 @@ namespace GameCapture.GameCaptureUI
 					break;
 			}
 
-			picComingSoon.Visible = isComingSoon;
-			linkCheckAudio.Visible = !isComingSoon;
+			labelDeviceInputComingSoon.Visible = isComingSoon;
+			buttonInputDeviceInfo.Visible = !isComingSoon;
 
-			lnkDeviceConnected.Visible = isComingSoon;
+			linkLabelDeviceInputComingSoon.Visible = isComingSoon;
 		}
 		
 		
@@ -490,58 +490,58 @@ namespace GameCapture.GameCaptureUI
 				return;
 
 			// Save other settings controls
-			if (GetCurrentDeviceInput() != null)
-				Game.Settings.Device_Input = GetCurrentDeviceInput().Device;
+			if (SelectedDeviceInput != null)
+				Game.Settings.Device_Input = SelectedDeviceInput.Device;
 			// An Invalid selection (the placeholder) leaves the stored value unchanged. The same
 			// applies to the checks that follow.
-			if (GetCurrentVideoInput() != VideoCapture_VideoInput.Invalid)
-				Game.Settings.Device_VideoInput = GetCurrentVideoInput();
-			if (GetCurrentAudioInput() != VideoCapture_AudioInput.Invalid)
-				Game.Settings.Device_AudioInput = GetCurrentAudioInput();
+			if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
+				Game.Settings.Device_VideoInput = SelectedVideoInput;
+			if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
+				Game.Settings.Device_AudioInput = SelectedAudioInput;
 			// An endpoint id is stored only for sound card audio. For embedded audio the previous
 			// id is kept.
-			if (GetCurrentAudioInput() == VideoCapture_AudioInput.SoundCard)
-				Game.Settings.Device_AudioInputId = GetCurrentAudioInputId();
+			if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
+				Game.Settings.Device_AudioInputId = SelectedSoundCardIdentifier;
 			// The color range is stored for the input it was edited on: Component or HDMI.
-			if (GetCurrentColorRange() != VideoCapture_ColorRange.Invalid)
+			if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
 			{
-				if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = GetCurrentColorRange();
-				else Game.Settings.Device_HdmiInputColorRange = GetCurrentColorRange();
+				if (SelectedVideoInput == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = SelectedColorRange;
+				else Game.Settings.Device_HdmiInputColorRange = SelectedColorRange;
 			}
 
-			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_Invalid)
-				Game.Settings.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
-			if (VideoCapture_AspectRatio.Invalid != GetCurrentAspectRatio())
-				Game.Settings.Device_VideoAspectRatio = GetCurrentAspectRatio();
+			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+				Game.Settings.Device_VideoEncoderProfile = SelectedVidEncProfile;
+			if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
+				Game.Settings.Device_VideoAspectRatio = SelectedAspectRatio;
 
-			Game.Settings.Device_VideoBitrateFactor = GetCurrentVideoBitrateFactor();
+			Game.Settings.Device_VideoBitrateFactor = BitrateFactor;
 
 			// Preserve-native-format is not saved at the 360 profile.
-			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360)
-				Game.Settings.Device_PreserveNativeFormat = mOldCroppingErrorChecked;
+			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360)
+				Game.Settings.Device_PreserveNativeFormat = currentPreserveNativeFormat;
 			// Full frame rate is saved for every profile except 360 and 480, including Invalid.
-			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360 && GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_480)
+			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360 && SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_480)
 			{
-				Game.Settings.Device_EnableFullFrameRate = mFormAlreadyShown;
+				Game.Settings.Device_EnableFullFrameRate = currentEnableFullFrameRate;
 			}
 
-			if (Game.Settings.Device_PreviewEnableFullFrameRate != fullFrameRateCheckbox.Checked)
-				Game.Settings.Device_PreviewEnableFullFrameRate = fullFrameRateCheckbox.Checked;
+			if (Game.Settings.Device_PreviewEnableFullFrameRate != checkBoxPreviewAllowFullFrameRate.Checked)
+				Game.Settings.Device_PreviewEnableFullFrameRate = checkBoxPreviewAllowFullFrameRate.Checked;
 
 			// Cropping is stored per console, so switching consoles later restores that console's
 			// own choice.
-			ComboboxItemCropping selectedCroppingItem = cboxCropping.SelectedItem as ComboboxItemCropping;
+			ComboboxItemCropping selectedCroppingItem = comboBoxCropping.SelectedItem as ComboboxItemCropping;
 
 			// Save cropping depending on device
 			if (selectedCroppingItem != null)
 			{
-				if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
+				if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
 					Game.Settings.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
 
-				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
+				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
 					Game.Settings.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
 
-				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
+				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
 					Game.Settings.Device_VideoCropping_Other = selectedCroppingItem.cropping;
 			}
 		}
@@ -573,13 +573,13 @@ namespace GameCapture.GameCaptureUI
 			SetEncoderSettings(Game.Settings.Device_VideoEncoderProfile, Game.Settings.Device_PreserveNativeFormat, Game.Settings.Device_EnableFullFrameRate, Game.Settings.Device_VideoAspectRatio, Game.Settings.Device_VideoBitrateFactor);
 
 			//Restore cropping
-			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
+			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPad;
 
-			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
+			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPhone;
 
-			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
+			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_Other;
 
 			// Listeners are told only after all stored settings have been sent back to the device.

@@ -32,41 +32,41 @@ namespace GameCapture.GameCaptureUI
 
             bool changed = false;
 
-            if (null != NewSelectedDeviceInput)
-                if (Game.Settings.Device_Input != NewSelectedDeviceInput.deviceInput)
+            if (null != SelectedDeviceInput)
+                if (Game.Settings.Device_Input != SelectedDeviceInput.Device)
                     changed = true;
 
-            if (NewSelectedVideoInput != VideoCapture_VideoInput.Invalid)
-                if (Game.Settings.Device_VideoInput != NewSelectedVideoInput)
+            if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
+                if (Game.Settings.Device_VideoInput != SelectedVideoInput)
                     changed = true;
 
-            if (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid)
-                if (Game.Settings.Device_AudioInput != NewSelectedAudioInput)
+            if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
+                if (Game.Settings.Device_AudioInput != SelectedAudioInput)
                     changed = true;
 
             // For a sound card, the card identifier is compared as well, since switching cards
             // keeps the same audio input value.
-            if (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-                if (Game.Settings.Device_AudioInputId != NewSelectedSoundCardIdentifier)
+            if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
+                if (Game.Settings.Device_AudioInputId != SelectedSoundCardIdentifier)
                     changed = true;
 
-            if (NewSelectedColorRange != VideoCapture_ColorRange.Invalid)
+            if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
             {
                 VideoCapture_ColorRange current = Game.Settings.Device_HdmiInputColorRange;
                 // The stored range to compare against depends on the selected input: Component has
                 // its own range, and every other input is compared with the HDMI range.
-                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
+                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
                     current = Game.Settings.Device_ComponentInputColorRange;
-                if (current != NewSelectedColorRange)
+                if (current != SelectedColorRange)
                     changed = true;
             }
 
-            if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-                if (Game.Settings.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
+            if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+                if (Game.Settings.Device_VideoEncoderProfile != SelectedVidEncProfile)
                     changed = true;
 
-            if (VideoCapture_AspectRatio.Invalid != NewSelectedVideoAspectRatio)
-                if (Game.Settings.Device_VideoAspectRatio != NewSelectedVideoAspectRatio)
+            if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
+                if (Game.Settings.Device_VideoAspectRatio != SelectedAspectRatio)
                     changed = true;
 
             if (currentPreserveNativeFormat != Game.Settings.Device_PreserveNativeFormat)
@@ -75,25 +75,25 @@ namespace GameCapture.GameCaptureUI
             if (currentEnableFullFrameRate != Game.Settings.Device_EnableFullFrameRate)
                 changed = true;
 
-            if (Game.Settings.Device_VideoBitrateFactor != NewSelectedVideoBitrateFactor)
+            if (Game.Settings.Device_VideoBitrateFactor != BitrateFactor)
                 changed = true;
 
-            if (checkBoxAllowFullFrameRate.Checked != Game.Settings.Device_PreviewEnableFullFrameRate)
+            if (checkBoxPreviewAllowFullFrameRate.Checked != Game.Settings.Device_PreviewEnableFullFrameRate)
                 changed = true;
 
             // Cropping is stored per device input type, so the selection is compared only with the
             // value for the selected type; other input types never report a cropping change.
-            if (NewSelectedDeviceInput.deviceInput == GameCapture_DeviceInput.iPad)
+            if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
             {
                 if (Game.Settings.Device_VideoCropping_iPad != NewSelectedCropping)
                     changed = true;
             }
-            else if (NewSelectedDeviceInput.deviceInput == GameCapture_DeviceInput.iPhone)
+            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
             {
                 if (Game.Settings.Device_VideoCropping_iPhone != NewSelectedCropping)
                     changed = true;
             }
-            else if (NewSelectedDeviceInput.deviceInput == GameCapture_DeviceInput.Other)
+            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
             {
                 if (Game.Settings.Device_VideoCropping_Other != NewSelectedCropping)
                     changed = true;
@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxDeviceInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (null != NewSelectedDeviceInput)
+            if (null != SelectedDeviceInput)
             {
                 // During initialization, filling the controls must not write back to the wrapper
                 // or restart the preview, so only the change check below runs.
@@ -131,7 +131,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Set the new device input in the game capture plugin
                     if (null != Game.Settings)
-                        Game.Settings.CurrentDeviceInput = NewSelectedDeviceInput.deviceInput;
+                        Game.Settings.CurrentDeviceInput = SelectedDeviceInput.Device;
 
                     // Cropping and input controls depend on the new device input type and are
                     // refreshed before the available inputs are queried.
@@ -151,8 +151,8 @@ namespace GameCapture.GameCaptureUI
                         // entry's own mask keeps only the inputs valid for this source type. For
                         // example, a device mask of 0b0111 and an entry mask of 0b0101 leave
                         // 0b0101.
-                        inputs &= (int)NewSelectedDeviceInput.videoInputs;
-                        audioInputs &= (int)NewSelectedDeviceInput.audioInputs;
+                        inputs &= (int)SelectedDeviceInput.VideoInputFlags;
+                        audioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
                         UpdateVideoInputs(inputs);
                         UpdateAudioInputs(audioInputs, VideoCapture_AudioInput.Invalid, null);
                         // Called by hand so the wrapper's video and audio inputs, preview and
@@ -180,21 +180,21 @@ namespace GameCapture.GameCaptureUI
                 // Computed before the wrapper is updated further down, so it still compares
                 // against the previous video input; it decides whether picture settings, color
                 // range buttons and audio input lists are rebuilt for a new source.
-                bool updateVidEncProfiles = NewSelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != NewSelectedVideoInput;
+                bool updateVidEncProfiles = SelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != SelectedVideoInput;
 
                 // If device based video input setting is different than the local video input setting, then we're changing either the device video input or audio input
                 if (updateVidEncProfiles || (
-                    (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != NewSelectedAudioInput) ||
-                    (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != NewSelectedSoundCardIdentifier)))
+                    (SelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != SelectedAudioInput) ||
+                    (SelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != SelectedSoundCardIdentifier)))
                 {
-                    AdvancedComboBoxItem currentAudioInput = comboBoxAudioVideoInput.SelectedItem as AdvancedComboBoxItem;
+                    AdvancedComboBoxItem currentAudioInput = comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem;
                     // A disabled entry cannot stay selected, so the selection falls back to
                     // whichever entry matches the wrapper's current audio input, and for a sound
                     // card also the matching card identifier.
                     if (null != currentAudioInput && !currentAudioInput.Enabled)
                     {
                         // Search for the device based audio/vid input in our combobox to set to updated state
-                        foreach (AdvancedComboBoxItem item in comboBoxAudioVideoInput.Items)
+                        foreach (AdvancedComboBoxItem item in comboBoxAudioInput.Items)
                         {
                             ComboboxItemAudioInput audioInput = item.ItemData as ComboboxItemAudioInput;
                             if (audioInput.audioInput == Game.Settings.CurrentAudioInput)
@@ -203,7 +203,7 @@ namespace GameCapture.GameCaptureUI
                                 // several cards share the same audio input value.
                                 if (audioInput.audioInput != VideoCapture_AudioInput.SoundCard || audioInput.soundCardIdentifier == Game.Settings.CurrentAudioInputId)
                                 {
-                                    comboBoxAudioVideoInput.SelectedItem = item;
+                                    comboBoxAudioInput.SelectedItem = item;
                                     break;
                                 }
                             }
@@ -213,9 +213,9 @@ namespace GameCapture.GameCaptureUI
                     if (null != Game.Settings)
                     {
                         // Update the wrapper settings to match our values
-                        Game.Settings.CurrentVideoInput = NewSelectedVideoInput;
-                        Game.Settings.CurrentAudioInput = NewSelectedAudioInput;
-                        Game.Settings.CurrentAudioInputId = NewSelectedSoundCardIdentifier;
+                        Game.Settings.CurrentVideoInput = SelectedVideoInput;
+                        Game.Settings.CurrentAudioInput = SelectedAudioInput;
+                        Game.Settings.CurrentAudioInputId = SelectedSoundCardIdentifier;
                     }
 
                     // Restart timeshifting to start the preview
@@ -228,26 +228,26 @@ namespace GameCapture.GameCaptureUI
                     if (updateVidEncProfiles)
                     {
                         // Update our color range radio buttons based on initial state
-                        radioButtonFull.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
-                        radioButtonLimited.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
-                        if (radioButtonFull.Enabled)
+                        radioButtonColorRangeFullRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
+                        radioButtonColorRangeLimitedRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
+                        if (radioButtonColorRangeFullRange.Enabled)
                         {
                             // HDMI and Component each keep their own stored color range, so the
                             // buttons are loaded from the one that belongs to the newly selected
                             // input.
                             VideoCapture_ColorRange colorRange = Game.Settings.Device_HdmiInputColorRange;
-                            if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
+                            if (SelectedVideoInput == VideoCapture_VideoInput.Component)
                                 colorRange = Game.Settings.Device_ComponentInputColorRange;
 
-                            radioButtonLimited.Checked = (colorRange == VideoCapture_ColorRange.Limited);
-                            radioButtonFull.Checked = (colorRange == VideoCapture_ColorRange.Full);
+                            radioButtonColorRangeLimitedRange.Checked = (colorRange == VideoCapture_ColorRange.Limited);
+                            radioButtonColorRangeFullRange.Checked = (colorRange == VideoCapture_ColorRange.Full);
                         }
                         else
                         {
                             // Inputs other than HDMI and Component have no selectable range and
                             // are always shown as Limited.
-                            radioButtonLimited.Checked = true;
-                            radioButtonFull.Checked = false;
+                            radioButtonColorRangeLimitedRange.Checked = true;
+                            radioButtonColorRangeFullRange.Checked = false;
                         }
 
                         UpdatePictureSettings();
@@ -256,7 +256,7 @@ namespace GameCapture.GameCaptureUI
                         bool success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out sourceAudioInputs);
                         if (success)
                         {
-                            sourceAudioInputs &= (int)NewSelectedDeviceInput.audioInputs;
+                            sourceAudioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
                             UpdateAudioInputs(sourceAudioInputs, VideoCapture_AudioInput.Invalid, null);
                         }
                     }
@@ -276,9 +276,9 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
 
                         bool showCompositeVideoInfoForm = false;
-                        if (NewSelectedVideoInput == VideoCapture_VideoInput.Composite)
+                        if (SelectedVideoInput == VideoCapture_VideoInput.Composite)
                             showCompositeVideoInfoForm = true;
-                        if (NewSelectedVideoInput == VideoCapture_VideoInput.SVideo)
+                        if (SelectedVideoInput == VideoCapture_VideoInput.SVideo)
                             showCompositeVideoInfoForm = true;
 
                         // The informational dialog opens only for Composite and S-Video and only
@@ -287,7 +287,7 @@ namespace GameCapture.GameCaptureUI
                         if (showCompositeVideoInfoForm && !Game.Settings.Application_DoNotShowCompositVideoInfo)
                         {
                             bool neverShowAgain = false;
-                            bool isSVideo = NewSelectedVideoInput == VideoCapture_VideoInput.SVideo;
+                            bool isSVideo = SelectedVideoInput == VideoCapture_VideoInput.SVideo;
                             GameCaptureFormVideoInputInfo form = new GameCaptureFormVideoInputInfo();
                             DialogResult result = form.ShowDialog(isSVideo, ref neverShowAgain);
                             if (result == DialogResult.OK)
@@ -309,18 +309,18 @@ namespace GameCapture.GameCaptureUI
                 // The device takes both the HDMI and Component ranges in one call, so the range
                 // that is not being edited is passed from the wrapper unchanged and only the
                 // active input's range takes the new selection.
-                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
+                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
                 {
                     Game.VideoCaptureApi.Device_SetColorRangeSettings(
                         Game.Settings.Device_HdmiInputColorRange,
                         VideoCapture_ColorRange.Limited,
-                        NewSelectedColorRange,
+                        SelectedColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
                 else
                 {
                     Game.VideoCaptureApi.Device_SetColorRangeSettings(
-                        NewSelectedColorRange,
+                        SelectedColorRange,
                         VideoCapture_ColorRange.Limited,
                         Game.Settings.Device_ComponentInputColorRange,
                         VideoCapture_ColorRange.Limited);
@@ -332,7 +332,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxResolution_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (VideoCapture_VidEncProfile.Profile_Invalid != NewSelectedVideoEncProfile)
+            if (VideoCapture_VidEncProfile.Profile_Invalid != SelectedVidEncProfile)
             {
                 if (!currentlyInitializing)
                 {
@@ -342,32 +342,32 @@ namespace GameCapture.GameCaptureUI
                         timerPerformanceCheck.Enabled = false;
 
                     // If we're enabling higher quality and we have not already checked performance sufficiency for encoding, then check
-                    if (NewSelectedVideoEncProfile > Game.Settings.Device_VideoEncoderProfile)
+                    if (SelectedVidEncProfile > Game.Settings.Device_VideoEncoderProfile)
                     {
                         CheckPerformanceSufficient_SoftwareEncoding();
                         CheckPerformanceSufficient_Quality();
                     }
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
+                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
 
                     // At 360 the bitrate headroom is too small for full frame rate, and the native
                     // format option is locked as well.
-                    if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                    if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
                     {
                         // Since we have very limited bitrate headroom here we disable full frame rate as it would always be disabled anyways
                         currentlyInitializing = true;
                         checkBoxEnableFullFrameRate.Enabled = false;
                         checkBoxEnableFullFrameRate.Checked = false;
-                        checkBoxDontPreserveNativeFormat.Enabled = false;
+                        checkBoxEnableInterlacedVideo.Enabled = false;
                     }
-                    else if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_240 || NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                    else if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_240 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
                     {
                         // On SD resolutions we disable allow full framerate because we have limited bitrate headroom here available
                         currentlyInitializing = true;
                         checkBoxEnableFullFrameRate.Enabled = false;
                         checkBoxEnableFullFrameRate.Checked = false;
-                        checkBoxDontPreserveNativeFormat.Enabled = true;
+                        checkBoxEnableInterlacedVideo.Enabled = true;
                     }
                     else
                     {
@@ -377,7 +377,7 @@ namespace GameCapture.GameCaptureUI
                         // frame rate setting survives a trip through an SD or 360 profile, where
                         // the box is forced off but currentEnableFullFrameRate keeps its value.
                         checkBoxEnableFullFrameRate.Checked = currentEnableFullFrameRate;
-                        checkBoxDontPreserveNativeFormat.Enabled = true;
+                        checkBoxEnableInterlacedVideo.Enabled = true;
                     }
                     currentlyInitializing = false;
                 }
@@ -390,13 +390,13 @@ namespace GameCapture.GameCaptureUI
         {
             if (!currentlyInitializing)
             {
-                if (NewSelectedVideoAspectRatio != VideoCapture_AspectRatio.Invalid)
+                if (SelectedAspectRatio != VideoCapture_AspectRatio.Invalid)
                 {
                     if (null != Game.Settings)
-                        Game.Settings.CurrentAspectRatio = NewSelectedVideoAspectRatio;
+                        Game.Settings.CurrentAspectRatio = SelectedAspectRatio;
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
+                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
                 }
             }
 
@@ -409,10 +409,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // The check box is worded in the negative, so its value is inverted before being
                 // stored.
-                currentPreserveNativeFormat = !checkBoxDontPreserveNativeFormat.Checked;
+                currentPreserveNativeFormat = !checkBoxEnableInterlacedVideo.Checked;
                 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
+                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
             }
 
             CheckForChanges();
@@ -429,7 +429,7 @@ namespace GameCapture.GameCaptureUI
                     CheckPerformanceSufficient_SoftwareEncoding();
 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
+                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
             }
 
             CheckForChanges();
@@ -468,7 +468,7 @@ namespace GameCapture.GameCaptureUI
                     timerBitrate.Stop();
 
                 // If we're increasing bitrate, check if it's still suffcient. All other adjustments are not checked again.
-                if ((!initialHideTooLowPerformanceLabels || this.tabControlEncVidDiameter.SelectedTab == this.tabPageVideoEncodeStandard) && (lastBitrateValue < 0 || this.trackBarBitrate.Value > lastBitrateValue))
+                if (lastBitrateValue < 0 || this.trackBarBitrate.Value > lastBitrateValue)
                 {
                     CheckPerformanceSufficient_Quality();
                 }
@@ -487,7 +487,7 @@ namespace GameCapture.GameCaptureUI
                 // One-shot: the timer disables itself so the encoder restart from a single bitrate
                 // change happens once.
                 timerBitrate.Enabled = false;
-                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
+                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
             }
         }
 
@@ -514,7 +514,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Picture values are stored per video input, so the track bars reflect the input
             // currently selected in the dialog.
-            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
             trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
@@ -527,7 +527,7 @@ namespace GameCapture.GameCaptureUI
             if (null == Game.Settings)
                 return;
 
-            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
+            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
             // The gain is truncated to an int to fit the track bar.
             trackBarVolume.Value = (int)analogAudioGain;
         }
@@ -573,7 +573,7 @@ namespace GameCapture.GameCaptureUI
             int hue = ValueToSetting(trackBarHue);
             // Saved under the video input selected in the dialog, which may differ from the
             // device's stored input.
-            Game.Settings.Device_SetPictureSettings(NewSelectedVideoInput, brightness, contrast, saturation, hue);
+            Game.Settings.Device_SetPictureSettings(SelectedVideoInput, brightness, contrast, saturation, hue);
         }
 
         private void RevertSettings_Video()
@@ -612,7 +612,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Compared against the values saved for the selected input, so switching inputs alone
             // does not mark picture settings changed.
-            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             if (brightness != ValueToSetting(trackBarBrightness))
                 changed = true;
@@ -628,7 +628,7 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarBrightness_ValueChanged(object sender, EventArgs e)
         {
-            labelBrightnessValue.Text = trackBarBrightness.Value.ToString();
+            labelColorBrightness.Text = trackBarBrightness.Value.ToString();
 
             if (!currentlyInitializing)
             {
@@ -642,7 +642,7 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarContrast_ValueChanged(object sender, EventArgs e)
         {
-            labelContrastValue.Text = trackBarContrast.Value.ToString();
+            labelColorContrast.Text = trackBarContrast.Value.ToString();
 
             if (!currentlyInitializing)
             {
@@ -654,7 +654,7 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarSaturation_ValueChanged(object sender, EventArgs e)
         {
-            labelSaturationValue.Text = trackBarSaturation.Value.ToString();
+            labelColorSaturation.Text = trackBarSaturation.Value.ToString();
 
             if (!currentlyInitializing)
             {
@@ -666,7 +666,7 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarHue_ValueChanged(object sender, EventArgs e)
         {
-            labelHueValue.Text = trackBarHue.Value.ToString();
+            labelColorHue.Text = trackBarHue.Value.ToString();
 
             if (!currentlyInitializing)
             {
@@ -684,7 +684,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Volume can be adjusted for any non-HDMI input, and for HDMI only when the embedded
             // analog audio input is used.
-            trackBarVolume.Enabled = (NewSelectedVideoInput != VideoCapture_VideoInput.HDMI || NewSelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
+            trackBarVolume.Enabled = (SelectedVideoInput != VideoCapture_VideoInput.HDMI || SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
             checkBoxStereo.Checked = Game.Settings.Device_AudioModeStereo;
 
             UpdateAudioSettings();
@@ -694,7 +694,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == Game.Settings) return;
 
-            Game.Settings.Device_SetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput, trackBarVolume.Value);
+            Game.Settings.Device_SetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput, trackBarVolume.Value);
             Game.Settings.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
         }
 
@@ -723,7 +723,7 @@ namespace GameCapture.GameCaptureUI
             bool changed = false;
 
             // Stored gain is a double and is compared directly with the integer track bar value.
-            if (Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput) != trackBarVolume.Value)
+            if (Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput) != trackBarVolume.Value)
                 changed = true;
             if (Game.Settings.Device_AudioModeStereo != checkBoxStereo.Checked)
                 changed = true;
@@ -733,7 +733,7 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarVolume_ValueChanged(object sender, EventArgs e)
         {
-            labelVolumeValue.Text = trackBarVolume.Value.ToString();
+            labelVolumeGain.Text = trackBarVolume.Value.ToString();
 
             if (!currentlyInitializing)
             {
@@ -763,7 +763,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Applies only to preview playback; it is compared against
                 // Device_PreviewEnableFullFrameRate in the common change check.
-                Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxAllowFullFrameRate.Checked);
+                Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewAllowFullFrameRate.Checked);
             }
 
             CheckForChanges();

@@ -6,8 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using GameCapture.GameCaptureUI;
 using GameCapture.Properties;
-using GameCapture.Sidebar;
-using GameCapture.Sidebar.CaptureMainGui;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
@@ -52,7 +50,7 @@ namespace GameCapture.GameCaptureUI
                 this.comboBoxUsbPipeMode.SelectedIndex = 0;
 
             // Enable interlaced video
-            this.checkBoxEnableInterlacedVideo.Checked =
+            this.checkBoxUseDirectShowForNtsc.Checked =
                 Game.Settings.Device_EnableInterlacedVideo;
 
             // Audio Frame Buffer size
@@ -97,11 +95,11 @@ namespace GameCapture.GameCaptureUI
                 version.Capacity) &&
                 version.Length > 0)
             {
-                this.labelFirmware.Text = string.Format(Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_FORMAT"), version.ToString());
+                this.labelUpdateFirmwareCurrentStatus.Text = string.Format(Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_FORMAT"), version.ToString());
             }
             else
             {
-                this.labelFirmware.Text = "";
+                this.labelUpdateFirmwareCurrentStatus.Text = "";
             }
         }
 
@@ -121,7 +119,7 @@ namespace GameCapture.GameCaptureUI
             AdvancedComboBoxItem pipeModeItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
             Game.Settings.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
             Game.Settings.Device_EnableInterlacedVideo =
-                this.checkBoxEnableInterlacedVideo.Checked;
+                this.checkBoxUseDirectShowForNtsc.Checked;
 
             // Always make sure that the pipe mode remains, 
             Game.VideoCaptureApi.Device_SetUsbPipeMode(
@@ -182,7 +180,7 @@ namespace GameCapture.GameCaptureUI
                     returnValue = true;
             }
 
-            if (Game.Settings.Device_EnableInterlacedVideo != this.checkBoxEnableInterlacedVideo.Checked)
+            if (Game.Settings.Device_EnableInterlacedVideo != this.checkBoxUseDirectShowForNtsc.Checked)
                 returnValue = true;
 
             return returnValue;
@@ -198,9 +196,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void trackBarChargePump_ValueChanged(object sender, System.EventArgs e)
         {
-            this.labelChargePumpValue.Text = this.trackBarChargePump.Value.ToString();
+            this.labelUpdateFirmware.Text = this.trackBarChargePump.Value.ToString();
 
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
                 Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
@@ -212,9 +210,9 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarLatchDelay_ValueChanged(object sender, System.EventArgs e)
         {
-            this.labelLatchDelayValue.Text = this.trackBarLatchDelay.Value.ToString();
+            this.labelUseMediaFoundationForUsbDevices.Text = this.trackBarLatchDelay.Value.ToString();
 
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
                 Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
@@ -230,7 +228,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void comboBoxAudioFrameBufferSize_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
                 AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
                 Game.VideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
@@ -249,9 +247,9 @@ namespace GameCapture.GameCaptureUI
 
         private void checkBoxEnableInterlacedVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
-                bool interlacedVideoIsEnabled = this.checkBoxEnableInterlacedVideo.Checked;
+                bool interlacedVideoIsEnabled = this.checkBoxUseDirectShowForNtsc.Checked;
                 Game.VideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
             }
 
@@ -288,13 +286,12 @@ namespace GameCapture.GameCaptureUI
             {
                 if (available)
                 {
-                    if (EntryPoint.QuestionMessageBox(
-                        this,
+                    if (AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_TITLE_2"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_MESSAGE_1" , 
                         Game.Settings.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
                         Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_TITLE_2"),
-                        true))
+                        Loc.GetString("OK"), Loc.GetString("str_cancel"), MessageBoxIcon.Question, false) == DialogResult.OK)
                     {
                         // Subscribe before calling Device_WriteFirmware so that a completion
                         // raised during the call is not missed. The handler removes itself when it
@@ -305,9 +302,9 @@ namespace GameCapture.GameCaptureUI
                         // The thread is created before the write starts but started after it, so
                         // the bar starts moving only once the write has begun. The parameter is
                         // the device's reported write time cast to int.
-                        this.m_firmwareProgressThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
+                        this.workerThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
                         Game.VideoCaptureApi.Device_WriteFirmware();
-                        this.m_firmwareProgressThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
+                        this.workerThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
                             Game.Settings.CurrentDeviceIndex) * 1.0));
                     }
                     else
@@ -318,9 +315,10 @@ namespace GameCapture.GameCaptureUI
                 }
                 else
                 {
-                    EntryPoint.InfoMessageBox(this,
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_MESSAGE"),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                        Loc.GetString("OK"), MessageBoxIcon.Information);
                 }
             });
         }
@@ -336,16 +334,18 @@ namespace GameCapture.GameCaptureUI
             {
                 if (success)
                 {
-                    EntryPoint.ImportantInfoMessageBox(this,
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_SUCCESS_MESSAGE"),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                        Loc.GetString("OK"), MessageBoxIcon.Information);
                 }
                 else
                 {
-                    EntryPoint.ImportantErrorMessageBox(this,
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
-                    Telemetry.Write("\tFirmware", Telemetry.EventStatus.Failed);
+                        Loc.GetString("OK"), MessageBoxIcon.Error);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "\tFirmware update failed");
                 }
 
                 // This must run before _reloadDevice so the form can close and switch devices
@@ -367,33 +367,32 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void SetFirmwareUpdateActive(bool active)
         {
-            this.pictureBoxFirmwareUpdateOverlay.Visible = active;
-            this.labelUpdatingFirmware.Visible = active;
-            this.labelPleaseWait.Visible = active;
+            this.pictureBoxWarningIcon.Visible = active;
+            this.labelUpdateFirmwareUpdateReminder.Visible = active;
             this.progressBarUpdateFirmware.Visible = active;
             // Reset on both show and hide so the next update starts from an empty bar.
             this.progressBarUpdateFirmware.Value = 0;
 
             // Disable everything when updating
-            this.buttonRestoreDefaultSettings.Enabled = !active;
+            this.buttonResetDefaults.Enabled = !active;
             this.trackBarChargePump.Enabled = !active;
             this.trackBarLatchDelay.Enabled = !active;
             this.comboBoxAudioFrameBufferSize.Enabled = !active;
             this.comboBoxUsbPipeMode.Enabled = !active;
-            this.checkBoxEnableInterlacedVideo.Enabled = !active;
+            this.checkBoxUseDirectShowForNtsc.Enabled = !active;
             this.buttonUpdateFirmware.Enabled = !active;
-            this.buttonAccept.Enabled = !active;
+            this.buttonOk.Enabled = !active;
             this.buttonCancel.Enabled = !active;
 
-            foreach (TabPage page in this.tabControl.TabPages)
+            foreach (TabPage page in this.tabControlMain.TabPages)
             {
                 if (page == this.tabPageAdvanced)
                     continue;
                 page.Enabled = !active;
             }
 
-            m_isFormCloseAllowed = !active;
-            m_isDeviceChangeAllowed = !active;
+            m_CanClose = !active;
+            m_ValueRetrievalComplete = !active;
         }
 
         /// <summary>
@@ -412,7 +411,7 @@ namespace GameCapture.GameCaptureUI
                     // The loop stops once the thread field is cleared or its thread is no longer
                     // Running. Because this check runs on the progress thread, ThreadState reads
                     // Running while it works, so clearing the field is what ends it early.
-                    if (m_firmwareProgressThread == null || m_firmwareProgressThread.ThreadState != System.Threading.ThreadState.Running)
+                    if (workerThread == null || workerThread.ThreadState != System.Threading.ThreadState.Running)
                     {
                         return;
                     }
@@ -457,7 +456,7 @@ namespace GameCapture.GameCaptureUI
 
             if (updateVideoInput)
                 Game.VideoCaptureApi.Video_SetInput(
-                    this.m_videoInput, this.m_audioInput, this.m_deviceVideoStandard);
+                    this.SelectedVideoInput, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
             if (updateEncoderSettings)
                 Game.VideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
 
@@ -479,11 +478,20 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Update the ok/cancel/apply control
         /// </summary>
+        /// <summary>
+        /// Releasing the device makes the application initialise it again, with the new
+        /// firmware.
+        /// </summary>
+        private void _reloadDevice()
+        {
+            Game.VideoCaptureApi.Device_Release();
+        }
+
         private void CheckForChanges()
         {
             // Accept is enabled only while some tab differs from the stored settings.
-            this.buttonAccept.Enabled = this.SettingsChanged();
-            if (this.m_ignoreSettingsChanged == false)
+            this.buttonOk.Enabled = this.SettingsChanged();
+            if (this.currentlyInitializing == false)
             {
                 this.PSProfileSettingsChanged();                
             }
@@ -552,14 +560,15 @@ namespace GameCapture.GameCaptureUI
                 out availableAudioInputs))
             {
                 // mask the available inputs
-                availableAudioInputs &= (int)this.m_audioInputSupport.InputMask;
+                if (this.SelectedDeviceInput != null)
+                    availableAudioInputs &= (int)this.SelectedDeviceInput.AudioInputFlags;
                 this.UpdateAudioInputs(
-                    availableAudioInputs, this.m_audioInput, this.m_deviceVideoStandard);
+                    availableAudioInputs, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
             }
 
-            // disable gained microphone if we selected embedded analog
-            this.checkBoxMic.Enabled =
-            (this.m_videoInput == VideoCapture_VideoInput.HDMI && this.m_audioInput != VideoCapture_AudioInput.Embedded_Analog);
+            // the analog gain applies to analog inputs and to embedded analog audio
+            this.trackBarVolume.Enabled =
+            (this.SelectedVideoInput != VideoCapture_VideoInput.HDMI || this.SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
         }
 
         ///<summary>
@@ -569,24 +578,26 @@ namespace GameCapture.GameCaptureUI
         {
             // This keeps the flag's earlier state, so a nested call does not clear the flag while
             // its caller is still filling controls.
-            bool wasUpdating = m_isUpdatingFormatControls;
+            bool wasUpdating = currentlyInitializing;
 
             if (!wasUpdating)
             {
-                m_isUpdatingFormatControls = true;
+                currentlyInitializing = true;
             }
-            // The 240, 360 and 480 profiles hide and clear the upload-as-60 option.
-            bool opHasBuiltInUploadProfiles = (this.m_profileMode == VideoCapture_VidEncProfile.Profile_240 ||
-                this.m_profileMode == VideoCapture_VidEncProfile.Profile_360 ||
-                this.m_profileMode == VideoCapture_VidEncProfile.Profile_480);
+            // The 240, 360 and 480 profiles have no full frame rate, and 360 keeps the native
+            // format.
+            VideoCapture_VidEncProfile profile = this.SelectedVidEncProfile;
+            bool smallProfile = (profile == VideoCapture_VidEncProfile.Profile_240 ||
+                profile == VideoCapture_VidEncProfile.Profile_360 ||
+                profile == VideoCapture_VidEncProfile.Profile_480);
 
-            this.checkBoxUploadAs60Fps.Visible = !opHasBuiltInUploadProfiles;
-            this.checkBoxUploadAs60Fps.Enabled = !opHasBuiltInUploadProfiles;
-            this.checkBoxUploadAs60Fps.Checked = !opHasBuiltInUploadProfiles && m_uploadAsSixty;
-            this.radioButtonQualityPreferUpload.Checked = !m_operatingHDVQuality;
+            this.checkBoxEnableFullFrameRate.Enabled = !smallProfile;
+            this.checkBoxEnableFullFrameRate.Checked = !smallProfile && currentEnableFullFrameRate;
+            this.checkBoxEnableInterlacedVideo.Enabled = (profile != VideoCapture_VidEncProfile.Profile_360);
+            this.checkBoxEnableInterlacedVideo.Checked = !currentPreserveNativeFormat;
 
             if (!wasUpdating)
-                m_isUpdatingFormatControls = false;
+                currentlyInitializing = false;
         }
 
         /// <summary>
@@ -603,7 +614,7 @@ namespace GameCapture.GameCaptureUI
             if ( Game.UiManager.SidebarCapture == null )
                return;
 
-            if (this.labelDeviceName == null)
+            if (this.labelEgInfoText == null)
                 return;
 
             // First build generic Name-ID-Buildversion
@@ -641,68 +652,55 @@ namespace GameCapture.GameCaptureUI
             if (deviceId > 0)
             {
                 string deviceID = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, deviceFriendlyName.ToString(), deviceId, driverVersion, firmware.ToString());
-                toolTip.SetToolTip(this.pictureBoxDeviceIcon, deviceID);
+                toolTips.SetToolTip(this.pictureBoxEgLogo, deviceID);
             }
             else
-                toolTip.SetToolTip(this.pictureBoxDeviceIcon, "");
+                toolTips.SetToolTip(this.pictureBoxEgLogo, "");
 
             // Then add test generator details
-            if (this.m_testGeneratorSetting == 0 && this.m_format.HasValue && this.m_format.HasValue && 
-                this.m_bitRate.HasValue && this.m_bitRate.HasValue)
+            if (this.m_CurrentVideoFormat.HasValue && 
+                this.m_CurrentVideoOutputFormat.HasValue && this.m_CurrentVideoOutputFormat.HasValue)
             {
                 string resolution = "";
                 string scale = "";
                 string bitrate = "";
                 Game.UiManager.SidebarCapture.GetDeviceInfoText(
-                    this.m_format.Value, this.m_bitRate.Value, out resolution, out scale, out bitrate);
-                deviceName = string.Format("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3", 
+                    this.m_CurrentVideoFormat.Value, this.m_CurrentVideoOutputFormat.Value, out resolution, out scale, out bitrate);
+                deviceName = string.Format(Loc.GetString("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3"), 
                     resolution, scale, bitrate);
             }
 
             // Finally update the label text, tooltip, and icon
-            this.labelDeviceName.Text = deviceName;
+            this.labelEgInfoText.Text = deviceName;
             VideoCapture_DeviceType deviceType =
                 Game.VideoCaptureApi.Device_GetType(
                 Game.Settings.CurrentDeviceIndex);
 
             if (deviceType == VideoCapture_DeviceType.GameCaptureHd60S)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60Pro_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60Pro_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCapture4K)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCapture4K60Pro_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCapture4K60Pro_Settings;
             else if (deviceType == VideoCapture_DeviceType.CamLink ||
                      deviceType == VideoCapture_DeviceType.CamLink4K)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_CamLink_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_CamLink_Settings;
             else
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD_Settings;
-
-            // Set the 60 vs 50 fps stuff for the upload profile dialog
-            int fps = 60;
-            // 50 and 25 Hz sources are labelled 50 fps, and every other rate, or no known format,
-            // is labelled 60.
-            if ( this.m_format.HasValue && this.m_format.HasValue )
-            {
-                int hz = (int)this.m_format.Value.frameRate;
-                if (hz == 50 || hz == 25)
-                    fps = 50;
-            }
-            this.checkBoxUploadAs60Fps.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_QUALITY_UPLOAD_CHECKBOX_TEXT"), fps);
-            this.checkBoxDontShowThisAgain.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_REMEMBER_SELECTION_FOR_FINDER_UPLOADS_THIS_FRAMERATE_ONLY"), fps);
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD_Settings;
         }
 
         private void SetShowAdvancedSettings(bool show)
         {
-            if (this.tabControl == null)
+            if (this.tabControlMain == null)
                 return;
             if (this.tabPageAdvanced == null)
                 return;
 
             // The tab is only ever removed here. Passing true does not add it back.
             if (show == false)
-                this.tabControl.TabPages.Remove(this.tabPageAdvanced);
+                this.tabControlMain.TabPages.Remove(this.tabPageAdvanced);
         }
 
         private void SetShowFirmwareUpdate(bool show, bool showSeparatorLine)
@@ -710,22 +708,21 @@ namespace GameCapture.GameCaptureUI
             if (this.buttonUpdateFirmware == null)
                 return;
 
-            this.labelFirmware.Visible = show;
+            this.labelUpdateFirmwareCurrentStatus.Visible = show;
             this.buttonUpdateFirmware.Visible = show;
             // The divider is shown only when both the section and the separator line are
             // requested.
-            this.advancedFirmwareSectionDivider.Visible = show & showSeparatorLine;
+            this.panel1.Visible = show & showSeparatorLine;
         }
 
         private void SetShowColorRangeSettings(bool show)
         {
-            if (this.labelSignalColorRangeSelectionForAllProfile == null)
-                return;
-            if (this.labelSignalColorRangeSelectionForUploadProfile == null)
+            if (this.labelColorRange == null)
                 return;
 
-            this.labelSignalColorRangeSelectionForAllProfile.Visible = show;
-            this.labelSignalColorRangeSelectionForUploadProfile.Visible = show;
+            this.labelColorRange.Visible = show;
+            this.radioButtonColorRangeFullRange.Visible = show;
+            this.radioButtonColorRangeLimitedRange.Visible = show;
         }
         #endregion
     }

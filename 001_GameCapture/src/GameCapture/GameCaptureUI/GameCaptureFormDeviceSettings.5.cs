@@ -26,13 +26,13 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void SetShowAudioSettings( bool show )
 		{
-			if( m_tabControl == null )
+			if( tabControlMain == null )
 				return;
-			if( m_tabPageAudioSettings == null )
+			if( tabPageVideoAdjustments == null )
 				return;
 			if( show )
 				return;
-			m_tabControl.TabPages.Remove(m_tabPageAudioSettings);
+			tabControlMain.TabPages.Remove(tabPageVideoAdjustments);
 		}
 
 		void CheckPerformanceSufficient_SoftwareEncoding()
@@ -40,8 +40,8 @@ namespace GameCapture.GameCaptureUI
 			if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 			{
 				//check if it is sufficient
-				double allowedFramerate = m_fullFrameRate ? 60.0 : 30.0;
-                bool performanceSufficient_SoftwareEncoding = Game.IsPerformanceSufficient_SoftwareEncoding(m_lastProfile, allowedFramerate);
+				double allowedFramerate = currentEnableFullFrameRate ? 60.0 : 30.0;
+                bool performanceSufficient_SoftwareEncoding = Game.IsPerformanceSufficient_SoftwareEncoding(SelectedVidEncProfile, allowedFramerate);
 				if (!performanceSufficient_SoftwareEncoding)
 				{
 					string messageBoxText = Loc.GetString("ASK_FOR_QUALITYSOFTWARE_NOT_SUFFICIENT_MESSAGEBOX_TEXT3");
@@ -56,12 +56,12 @@ namespace GameCapture.GameCaptureUI
 						AppSettings_Device defaultAppSettings = new AppSettings_Device();
 						Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultAppSettings );
 
-						this.m_lastProfile = defaultAppSettings.videoEncoderProfile;
-						this.m_buttonToggleValue = defaultAppSettings.enableFullFrameRate;
-						this.checkBoxEnableFullFramerate.Checked = m_buttonToggleValue;
+						this.SelectedVidEncProfile = defaultAppSettings.videoEncoderProfile;
+						this.currentEnableFullFrameRate = defaultAppSettings.enableFullFrameRate;
+						this.checkBoxEnableFullFrameRate.Checked = currentEnableFullFrameRate;
 						// The factor is scaled by 100 to fit the trackbar, so 1.25 becomes 125,
 						// capped at the trackbar Maximum.
-						this.m_trackBarVideoBitrateFactor.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.m_trackBarVideoBitrateFactor.Maximum );
+						this.trackBarBitrate.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.trackBarBitrate.Maximum );
 					}
 				}
 			}
@@ -69,29 +69,29 @@ namespace GameCapture.GameCaptureUI
 
         void CheckPerformanceSufficient_Quality()
 		{
-			if( m_timerAskForLowerQuality != null && m_timerAskForLowerQuality.Enabled )
+			if( timerPerformanceCheck != null && timerPerformanceCheck.Enabled )
 			{
 				// While the timer runs, a new call only restarts it. Rapid trackbar moves
 				// therefore postpone the question instead of showing it once per step.
-				m_timerAskForLowerQuality.Stop();
-				m_timerAskForLowerQuality.Start();
+				timerPerformanceCheck.Stop();
+				timerPerformanceCheck.Start();
 				return;
 			}
-			if( m_trackBarVideoBitrateFactor != null )
+			if( trackBarBitrate != null )
 			{
-				if( m_videoSourceProps.HasValue && m_videoSourceProps.HasValue )
+				if( m_CurrentVideoFormat.HasValue && m_CurrentVideoFormat.HasValue )
 				{
-					VideoCapture_Format format = m_videoSourceProps.Value;
+					VideoCapture_Format format = m_CurrentVideoFormat.Value;
 					// The bitrate check applies only to sources of 1080 lines or more that use the
 					// 1080 profile.
-					if( format.videoHeight >= 1080 && this.m_lastProfile == VideoCapture_VidEncProfile.Profile_1080 )
+					if( format.videoHeight >= 1080 && this.SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_1080 )
 					{				
-						bool performanceSufficient_VideoBitrateFactor = Game.IsPerformanceSufficient_VideoBitrateFactor( m_trackBarVideoBitrateFactor.Value/100.0 );
+						bool performanceSufficient_VideoBitrateFactor = Game.IsPerformanceSufficient_VideoBitrateFactor( trackBarBitrate.Value/100.0 );
 						if( !performanceSufficient_VideoBitrateFactor )
 						{
 							// Keep the value the user chose. It is reset to -1 below when the user
 							// accepts the default.
-							m_lastValueBitrateFactor = m_trackBarVideoBitrateFactor.Value;
+							lastBitrateValue = trackBarBitrate.Value;
 
 							string messageBoxText = Loc.GetString("ASK_FOR_QUALITYBITRATE_NOT_SUFFICIENT_MESSAGEBOX_TEXT2");
 							string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
@@ -102,13 +102,13 @@ namespace GameCapture.GameCaptureUI
 								// The trackbar works in percent of the factor, so a default factor
 								// of 1.5 becomes 150. It is clamped to Maximum because
 								// TrackBar.Value throws outside Minimum..Maximum.
-								m_trackBarVideoBitrateFactor.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.m_trackBarVideoBitrateFactor.Maximum );
-								m_lastValueBitrateFactor = -1;
+								trackBarBitrate.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.trackBarBitrate.Maximum );
+								lastBitrateValue = -1;
 							}
-							if( m_timerAskForLowerQuality != null )
+							if( timerPerformanceCheck != null )
 							{
-								m_timerAskForLowerQuality.Stop(); 
-								m_timerAskForLowerQuality.Start();
+								timerPerformanceCheck.Stop(); 
+								timerPerformanceCheck.Start();
 							}
 						
 						}
@@ -127,29 +127,29 @@ namespace GameCapture.GameCaptureUI
 			// and the virtual audio driver is captured.
 			if ((captureAudioInput || enableAudioDubbing) && Game.Settings.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
 			{
-				this.m_warningAudioIsBeingOutputted.Show();
+				this.pictureBoxAudioWarning.Show();
 				String toolTipDub = Loc.GetString("WARING_ABOUT_USING_DUBBING_SIMILAR_THAN_CAPTURE_INPUT");
-				ComboBoxDubbingItem selectedItemDub = m_comboBoxAudioDubbing.SelectedItem as ComboBoxDubbingItem;
+				ComboBoxDubbingItem selectedItemDub = new ComboBoxDubbingItem(m_DubbingDeviceList.Find(item => item.Id == Game.Settings.AudioDubbing_SelectedDeviceId));
 				if (selectedItemDub != null && !string.IsNullOrEmpty(selectedItemDub.device.DeviceName))
 				{
 					String nameDub = selectedItemDub.device.DeviceName;
-					Game.ToolTips.SetToolTip(this.m_warningAudioIsBeingOutputted, String.Format(toolTipDub, nameDub));
+					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTipDub, nameDub));
 				}
 			}
 			else if (Game.Settings.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(Game.Settings.CurrentAudioInputId) && Game.Settings.CurrentAudioInputId.Equals(Game.Settings.AudioDubbing_SelectedDeviceId))
 			{
-				this.m_warningAudioIsBeingOutputted.Show();
-				String toolTip = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
-				ComboBoxDubbingItem selectedItem = m_comboBoxAudioDubbing.SelectedItem as ComboBoxDubbingItem;
+				this.pictureBoxAudioWarning.Show();
+				String toolTips = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
+				ComboBoxDubbingItem selectedItem = new ComboBoxDubbingItem(m_DubbingDeviceList.Find(item => item.Id == Game.Settings.AudioDubbing_SelectedDeviceId));
 				if (selectedItem != null && !string.IsNullOrEmpty(selectedItem.device.DeviceName))
 				{
 					String name = selectedItem.device.DeviceName;
-					Game.ToolTips.SetToolTip(this.m_warningAudioIsBeingOutputted, String.Format(toolTip, name));
+					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTips, name));
 				}
 			}
 			else
 			{
-				this.m_warningAudioIsBeingOutputted.Hide();
+				this.pictureBoxAudioWarning.Hide();
 			}
 	    }
 
@@ -157,8 +157,8 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Reset on every call so that clipboard content from an earlier check is never offered
 			// later.
-			this.m_psProfileImportFromString = "";
-			this.m_buttonImportFromClipboard.Enabled = false;
+			this.profileLink = "";
+			this.buttonImportFromClipboard.Enabled = false;
 			if (Clipboard.ContainsText())
 			{
 				string clipboardText = Clipboard.GetText();
@@ -168,7 +168,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (tmpProfile.HasSettings())
 					{
-						this.m_buttonImportFromClipboard.Enabled = true;
+						this.buttonImportFromClipboard.Enabled = true;
 
 						// Skip text this application wrote itself (the export sets
 						// IgnoreThisProfile) or has already offered once.
@@ -183,7 +183,7 @@ namespace GameCapture.GameCaptureUI
 								    // never offered automatically.
 								    if (!psProfiles.ContainsEqualProfile(tmpProfile))
 								    {
-									    this.m_psProfileImportFromString = clipboardText;
+									    this.profileLink = clipboardText;
 								    }
 							    }
 						}
@@ -194,15 +194,15 @@ namespace GameCapture.GameCaptureUI
 
 		void FormActivated(object sender, EventArgs e)
 		{
-			if( !string.IsNullOrEmpty(this.m_psProfileImportFromString) )
+			if( !string.IsNullOrEmpty(this.profileLink) )
 			{
-				if( !this.m_psProfileImportFromString.Equals(Game.UiManager.MainForm.IgnoreThisProfile) )
+				if( !this.profileLink.Equals(Game.UiManager.MainForm.IgnoreThisProfile) )
 				{
-					string profile = this.m_psProfileImportFromString;
+					string profile = this.profileLink;
 					// Clear the pending text and record it as ignored before importing. Otherwise
 					// the next Activated event, which the import's own message boxes can raise,
 					// would offer the same clipboard text again.
-					this.m_psProfileImportFromString = "";
+					this.profileLink = "";
 					Game.UiManager.MainForm.IgnoreThisProfile = profile;
 					ImportPictureSettingsProfileFromLink( profile );
 				}
@@ -215,73 +215,73 @@ namespace GameCapture.GameCaptureUI
 				{
 					// While this flag is set, PSProfileSettingsChanged ignores the trackbar events
 					// raised below. If a setter throws, the flag stays set.
-					this.m_isApplyingProfile = true;
+					this.loadingProfile = true;
 
 					// Only keys present in the profile are applied, so a partial profile leaves
 					// the other controls unchanged.
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.brightnessString))
 					{
-						int brightness = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
-						this.m_trackBarBrightness.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
+						int brightness = psp.settings[PictureSettingsProfile.brightnessString];
+						this.trackBarBrightness.Value = psp.settings[PictureSettingsProfile.brightnessString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.contrastString))
 					{
-						int contrast = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
-						this.m_trackBarContrast.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
+						int contrast = psp.settings[PictureSettingsProfile.contrastString];
+						this.trackBarContrast.Value = psp.settings[PictureSettingsProfile.contrastString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_SATURATION))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.saturationString))
 					{
-						int saturation = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
-						this.m_trackBarSaturation.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
+						int saturation = psp.settings[PictureSettingsProfile.saturationString];
+						this.trackBarSaturation.Value = psp.settings[PictureSettingsProfile.saturationString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_GAMMA))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hueString))
 					{
-						int gamma = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
-						this.m_trackBarGamma.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
+						int gamma = psp.settings[PictureSettingsProfile.hueString];
+						this.trackBarHue.Value = psp.settings[PictureSettingsProfile.hueString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hdmiColorRangeLimitedString))
 					{
-						// A non-zero value selects High. Zero selects Better.
-						if( Convert.ToBoolean(psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY]) )
-						    this.m_radioButtonHigh.Checked = true;
+						// A non-zero value selects the limited colour range. Zero selects the full range.
+						if( Convert.ToBoolean(psp.settings[PictureSettingsProfile.hdmiColorRangeLimitedString]) )
+						    this.radioButtonColorRangeLimitedRange.Checked = true;
                         else
-                            this.m_radioButtonBetter.Checked = true;
+                            this.radioButtonColorRangeFullRange.Checked = true;
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_VIDEO_QUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.captureQualityString))
 					{
-						int videoQuality = psp.settings[HelperNoPlugIn.ISETTING_VIDEO_QUALITY];
+						int videoQuality = psp.settings[PictureSettingsProfile.captureQualityString];
 
 						//limit to profile boundary
-						videoQuality = Math.Min(videoQuality, this.m_trackBarVideoBitrateFactor.Maximum);
-						videoQuality = Math.Max(videoQuality, this.m_trackBarVideoBitrateFactor.Minimum);
+						videoQuality = Math.Min(videoQuality, this.trackBarBitrate.Maximum);
+						videoQuality = Math.Max(videoQuality, this.trackBarBitrate.Minimum);
 
-						this.m_trackBarVideoBitrateFactor.Value = videoQuality;
+						this.trackBarBitrate.Value = videoQuality;
 					}
 
-					// The Apply button is enabled only when ignoreFullFramerate is false.
-					if( !this.ignoreFullFramerate )
-						this.m_buttonApply.Enabled = true;
-					this.m_isApplyingProfile = false;
+					// The Apply button is enabled only when currentlyInitializing is false.
+					if( !this.currentlyInitializing )
+						this.buttonOk.Enabled = true;
+					this.loadingProfile = false;
 				}
 
 		}
 
 		public PictureSettingsProfile ConvertSettingsToPictureSettingProfile(string profileName)
 		{
-			int brightness = this.m_trackBarBrightness.Value;
-			int contrast = this.m_trackBarContrast.Value;
-			int saturation = this.m_trackBarSaturation.Value;
-			int gamma = this.m_trackBarGamma.Value;
+			int brightness = this.trackBarBrightness.Value;
+			int contrast = this.trackBarContrast.Value;
+			int saturation = this.trackBarSaturation.Value;
+			int gamma = this.trackBarHue.Value;
 
-			// The radio state is stored as 1 for High and 0 otherwise, matching the import at the
-			// quality key.
-			int videoQuality = Convert.ToInt32( this.m_radioButtonHigh.Checked );
-			int videoBitrateFactor = this.m_trackBarVideoBitrateFactor.Value;
+			// The colour range is stored as 1 for limited and 0 for full, matching the import at the
+			// colour-range key.
+			int videoQuality = Convert.ToInt32( this.radioButtonColorRangeLimitedRange.Checked );
+			int videoBitrateFactor = this.trackBarBitrate.Value;
 
 			PictureSettingsProfile psp = new PictureSettingsProfile(profileName.Trim(), 
 				brightness, 
@@ -300,22 +300,22 @@ namespace GameCapture.GameCaptureUI
 		public bool StorePictureSettingProfile()
 		{
 			string userProfileName = "";
-			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
+			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
 			if (answer == DialogResult.OK)
 			{
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
 				// Delete first so that storing under an existing name replaces that profile
 				// instead of failing as a duplicate.
-				this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
+				this.pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
 				PictureSettingsProfile sameNamePSProfile = ConvertSettingsToPictureSettingProfile(userProfileName);
-				if (this.m_pictureSettingsProfiles.AddPictureSettingsProfile(sameNamePSProfile))
+				if (this.pictureSettingsProfiles.AddPictureSettingsProfile(sameNamePSProfile))
 				{
 					// Persist the whole list, then rebuild the combo box from the sorted names so
 					// it matches the store.
-					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
-					m_comboBoxProfileName.Items.Clear();
-					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
-					m_comboBoxProfileName.Text = sameNamePSProfile.profilename;
+					Game.Settings.PSProfiles = this.pictureSettingsProfiles.ToStrings(false);
+					comboBoxProfileName.Items.Clear();
+					comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+					comboBoxProfileName.Text = sameNamePSProfile.profilename;
 					return true;
 				}
 			}
@@ -324,13 +324,13 @@ namespace GameCapture.GameCaptureUI
 
 		public string ExportPictureSettings()
 		{
-			int brightness = this.m_trackBarBrightness.Value;
-			int contrast = this.m_trackBarContrast.Value;
-			int saturation = this.m_trackBarSaturation.Value;
-			int gamma = this.m_trackBarGamma.Value;
+			int brightness = this.trackBarBrightness.Value;
+			int contrast = this.trackBarContrast.Value;
+			int saturation = this.trackBarSaturation.Value;
+			int gamma = this.trackBarHue.Value;
 
-			int videoQuality = Convert.ToInt32( this.m_radioButtonHigh.Checked );
-			int videoBitrateFactor = this.m_trackBarVideoBitrateFactor.Value;
+			int videoQuality = Convert.ToInt32( this.radioButtonColorRangeLimitedRange.Checked );
+			int videoBitrateFactor = this.trackBarBitrate.Value;
 
 			string profileName = "";
 			PictureSettingsProfile actualPSProfile;
@@ -338,20 +338,20 @@ namespace GameCapture.GameCaptureUI
 
 			List<string> profiles = new List<string>();
 
-			profiles = this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList();
+			profiles = this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList();
 			
 			answer = DialogResult.Cancel;
 
 			// A stored profile that is selected is exported under its own name without asking.
 			// Otherwise the user is asked for a name.
-			if (profiles.Contains(this.m_comboBoxProfileName.SelectedItem.ToString()))
+			if (profiles.Contains(this.comboBoxProfileName.SelectedItem.ToString()))
 			{
-				profileName = this.m_comboBoxProfileName.SelectedItem.ToString();
+				profileName = this.comboBoxProfileName.SelectedItem.ToString();
 				answer = DialogResult.OK;
 			}
 			else
 			{
-				answer = GameCaptureFormAddPSProfile.ShowExport(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), ref profileName);
+				answer = GameCaptureFormAddPSProfile.ShowExport(this.pictureSettingsProfiles.GetPictureSettingsProfileNames(), ref profileName);
 			}
 			
 			if (answer == DialogResult.OK)
@@ -376,22 +376,22 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (profileName != "")
 			{
-				if (this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
+				if (this.pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
 				{
-					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					Game.Settings.PSProfiles = this.pictureSettingsProfiles.ToStrings(false);
 
-					m_comboBoxProfileName.Items.Clear();
-					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+					comboBoxProfileName.Items.Clear();
+					comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
 
-					m_comboBoxProfileName.Text = "";
+					comboBoxProfileName.Text = "";
 
 					// An empty list gets the localized placeholder so the combo box never shows
 					// blank choices.
-					if (m_comboBoxProfileName.Items.Count == 0)
+					if (comboBoxProfileName.Items.Count == 0)
 					{
 						String noItem = Loc.GetString("NOREGISTEREDPROFILE_MASTER");
-						m_comboBoxProfileName.Items.Add(noItem);
-						m_comboBoxProfileName.SelectedItem = noItem;
+						comboBoxProfileName.Items.Add(noItem);
+						comboBoxProfileName.SelectedItem = noItem;
 					}
 
 					return true;
@@ -413,11 +413,11 @@ namespace GameCapture.GameCaptureUI
 
 				string userPSProfileName = currentPSProfile.profilename;
 
-				string userPSProfileNameUnique = m_pictureSettingsProfiles.CreateUniqueName( userPSProfileName);
+				string userPSProfileNameUnique = pictureSettingsProfiles.CreateUniqueName( userPSProfileName);
 
 				if (currentPSProfile.HasSettings())
 				{
-					if (m_pictureSettingsProfiles.GetPictureSettingsProfile(userPSProfileName) != null)
+					if (pictureSettingsProfiles.GetPictureSettingsProfile(userPSProfileName) != null)
 					{
 						DialogResult resNo = FileExistsAskUser(userPSProfileName);
 
@@ -430,23 +430,23 @@ namespace GameCapture.GameCaptureUI
 							currentPSProfile.profilename = userPSProfileNameUnique;// just import it keeping both profiles
 						}
 						else
-						   this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userPSProfileName); //in case a profile with this name existed
+						   this.pictureSettingsProfiles.DeletePictureSettingsProfile(userPSProfileName); //in case a profile with this name existed
 					}
 					// A profile with a blank name is applied to the controls but not stored.
 					if( !string.IsNullOrEmpty(currentPSProfile.profilename.Trim()) )
 					{
-						if (m_pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
+						if (pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
 						{
 							SetSettingsFromPictureSettingsProfile(currentPSProfile);
-							Game.Settings.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
+							Game.Settings.PSProfiles = pictureSettingsProfiles.ToStrings(false);
 
-							m_buttonApply.Enabled = true;
+							buttonOk.Enabled = true;
 
-							m_comboBoxProfileName.Items.Clear();
-							m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
-							m_comboBoxProfileName.Text = currentPSProfile.profilename;
+							comboBoxProfileName.Items.Clear();
+							comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+							comboBoxProfileName.Text = currentPSProfile.profilename;
 
-							m_currentPictureSettingsProfile = currentPSProfile;
+							selectedProfile = currentPSProfile;
 						}
 
                         // Returns true once a named profile is processed, even if adding it
@@ -455,7 +455,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					// An index of -1 shows the placeholder, since no stored profile is selected
 					// for an unnamed import.
-					m_comboBoxProfileName.SelectedIndex = -1;
+					comboBoxProfileName.SelectedIndex = -1;
 					SetSettingsFromPictureSettingsProfile(currentPSProfile);
 					PSProfileSettingsChanged();
 					return true;
@@ -470,7 +470,7 @@ namespace GameCapture.GameCaptureUI
 			// The import is queued with BeginInvoke, so it runs after the current handler returns.
 			// The button and combo box check on the next line therefore runs before the import has
 			// happened.
-			m_tabControl.BeginInvoke(new MethodInvoker(() =>
+			tabControlMain.BeginInvoke(new MethodInvoker(() =>
 			{
 				ImportPictureSettingsProfile(profile, true);
 			}));
@@ -481,74 +481,74 @@ namespace GameCapture.GameCaptureUI
 		{
 			CheckForSelectedItem();
 
-			if (!this.m_pictureSettingsProfiles.IsEmpty())
+			if (!this.pictureSettingsProfiles.IsEmpty())
 			{
 				// Delete is enabled only for a real stored profile, never for the placeholder.
-				if( m_comboBoxProfileName.SelectedIndex >= 0 && m_comboBoxProfileName.SelectedItem.ToString() != m_noLoadableProfile )
+				if( comboBoxProfileName.SelectedIndex >= 0 && comboBoxProfileName.SelectedItem.ToString() != noneText )
 				{
- 				     m_buttonDeletePictureSettings.Enabled = true;
- 				     m_comboBoxProfileName.Enabled = true;
+ 				     buttonDeletePictureSettings.Enabled = true;
+ 				     comboBoxProfileName.Enabled = true;
 				}
 				else
 				{
-				     m_buttonDeletePictureSettings.Enabled = false;
-				     m_comboBoxProfileName.Enabled = true;
+				     buttonDeletePictureSettings.Enabled = false;
+				     comboBoxProfileName.Enabled = true;
 				}
 			}
 			else
 			{
-				m_buttonDeletePictureSettings.Enabled = false;
-				m_comboBoxProfileName.Enabled = false;
+				buttonDeletePictureSettings.Enabled = false;
+				comboBoxProfileName.Enabled = false;
 			}
 		}
 
 		public void CheckForSelectedItem()
 		{
-			if (m_comboBoxProfileName.Items.Count == 0)
+			if (comboBoxProfileName.Items.Count == 0)
 			{
 				return;
 			}
 
-			else if (m_comboBoxProfileName.SelectedIndex < 0)
+			else if (comboBoxProfileName.SelectedIndex < 0)
 			{
 				// The placeholder is inserted at the top only once, then selected whenever nothing
 				// else is.
-				if (!m_comboBoxProfileName.Items.Contains(m_noLoadableProfile))
+				if (!comboBoxProfileName.Items.Contains(noneText))
 				{
-					m_comboBoxProfileName.Items.Insert(0, m_noLoadableProfile);
+					comboBoxProfileName.Items.Insert(0, noneText);
 				}
-				m_comboBoxProfileName.SelectedItem = m_noLoadableProfile;
+				comboBoxProfileName.SelectedItem = noneText;
 			}
 		}
 
 		public void RemoveNoItemSelected()
 		{
-			if (!m_comboBoxProfileName.SelectedItem.ToString().Equals(m_noLoadableProfile))
+			if (!comboBoxProfileName.SelectedItem.ToString().Equals(noneText))
 			{
 				// Remember the selection before removing the placeholder, because removing an item
 				// can shift or clear the selection.
-				String selectedItem = (string)m_comboBoxProfileName.SelectedItem;
-				m_comboBoxProfileName.Items.Remove(m_noLoadableProfile);
-				m_comboBoxProfileName.SelectedItem = selectedItem;
+				String selectedItem = (string)comboBoxProfileName.SelectedItem;
+				comboBoxProfileName.Items.Remove(noneText);
+				comboBoxProfileName.SelectedItem = selectedItem;
 			}
 		}
 
 		public void PSProfileSettingsChanged()
 		{
-			if (this.m_currentPictureSettingsProfile != null && !this.m_isApplyingProfile)
+			if (this.selectedProfile != null && !this.loadingProfile)
 			{
 				// The name is irrelevant here. Only the contained settings are compared with the
 				// last loaded profile.
 				PictureSettingsProfile tmpPSProfile = this.ConvertSettingsToPictureSettingProfile("SETTINGS_CHANGED");
-				if (!tmpPSProfile.EqualForAllContainedSettings(this.m_currentPictureSettingsProfile))
+				if (!tmpPSProfile.EqualForAllContainedSettings(this.selectedProfile))
 				{
 					// After any manual change the combo box drops to no selection, which brings up
 					// the placeholder.
-					m_comboBoxProfileName.SelectedIndex = -1;
+					comboBoxProfileName.SelectedIndex = -1;
 				}
 				else
 				{
-					m_comboBoxProfileName.SelectedItem = this.m_currentPictureSettingsProfile.profilename;
+					comboBoxProfileName.SelectedItem = this.selectedProfile.profilename;
 					RemoveNoItemSelected();
 				}
 			}
@@ -570,18 +570,18 @@ namespace GameCapture.GameCaptureUI
 
 		private void cbUserProfileNames_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            m_labelEncoderInformation.Text = "";
+            labelProfileInfo.Text = "";
 			CheckForSelectedItem();
 
-			if (!this.m_pictureSettingsProfiles.IsEmpty() && 
-				m_comboBoxProfileName.SelectedIndex > -1 && 
-				 m_comboBoxProfileName.SelectedItem.ToString() != m_noLoadableProfile &&
-				 !String.IsNullOrEmpty(m_comboBoxProfileName.SelectedItem.ToString()))
+			if (!this.pictureSettingsProfiles.IsEmpty() && 
+				comboBoxProfileName.SelectedIndex > -1 && 
+				 comboBoxProfileName.SelectedItem.ToString() != noneText &&
+				 !String.IsNullOrEmpty(comboBoxProfileName.SelectedItem.ToString()))
 			{
-				PictureSettingsProfile psp = this.m_pictureSettingsProfiles.GetPictureSettingsProfile(m_comboBoxProfileName.Text);
+				PictureSettingsProfile psp = this.pictureSettingsProfiles.GetPictureSettingsProfile(comboBoxProfileName.Text);
 				SetSettingsFromPictureSettingsProfile(psp);
 
-				m_currentPictureSettingsProfile = psp;
+				selectedProfile = psp;
                 
                 // Work on a copy so that escaping does not change the name of the stored profile.
                 PictureSettingsProfile pspCopy = new PictureSettingsProfile(psp);
@@ -589,7 +589,7 @@ namespace GameCapture.GameCaptureUI
 				string pspReadableString = pspCopy.ToString(true);
                 // Break long text after 70 characters so it fits the information label.
                 if (pspReadableString.Length > 70) pspReadableString = pspReadableString.Insert(70, "\r\n");
-				m_labelEncoderInformation.Text = pspReadableString;
+				labelProfileInfo.Text = pspReadableString;
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
 			}
@@ -598,15 +598,15 @@ namespace GameCapture.GameCaptureUI
 
 		private void buttonDeletePictureSettings_Click(object sender, EventArgs e)
 		{
-			DialogResult res = AdvancedMessageBox.Show("", Loc.GetString("PSPROFILE_DELETE_QUESTION"), String.Format(Loc.GetString("PSPROFILE_DELETE_QUESTION_ADDTEXT"), this.m_comboBoxProfileName.Text), Loc.GetString("HISTORY_BUTTON_DELETE"), Loc.GetString("CANCEL_XWAUW"), MessageBoxIcon.Question, true, "PSPROFILE_DELETE_QUESTION_ADDTEXT", false);
+			DialogResult res = AdvancedMessageBox.Show("", Loc.GetString("PSPROFILE_DELETE_QUESTION"), String.Format(Loc.GetString("PSPROFILE_DELETE_QUESTION_ADDTEXT"), this.comboBoxProfileName.Text), Loc.GetString("HISTORY_BUTTON_DELETE"), Loc.GetString("CANCEL_XWAUW"), MessageBoxIcon.Question, true, "PSPROFILE_DELETE_QUESTION_ADDTEXT", false);
 			if (DialogResult.OK == res)
 			{
-			       this.DeletePictureSettings(m_comboBoxProfileName.Text);
+			       this.DeletePictureSettings(comboBoxProfileName.Text);
 			       CheckSettingsProfileDeleteButtonComboBox();
 			}
 			// Cleared even when deletion is cancelled, so later edits no longer compare against
 			// this profile.
-			this.m_currentPictureSettingsProfile = null;
+			this.selectedProfile = null;
 		}
 
 		private void buttonStorePictureSettings_Click(object sender, EventArgs e)
@@ -623,7 +623,6 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Mark the exported text as ignored so the clipboard watcher does not offer it
 				// back as an import.
-				this.m_psProfileLetOtherProcessIgnoreThis = profile;
 				Game.UiManager.MainForm.IgnoreThisProfile = profile;
 				Clipboard.SetText(profile);
 			}
@@ -647,7 +646,7 @@ namespace GameCapture.GameCaptureUI
 		private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			if (Game.UserStatistics != null)
-				Game.UserStatistics.LogPageFormDeviceSettings(m_tabControl.SelectedTab.Name );
+				Game.UserStatistics.LogPageFormDeviceSettings(tabControlMain.SelectedTab.Name );
 		}
 
 		protected override void Dispose(bool disposing)

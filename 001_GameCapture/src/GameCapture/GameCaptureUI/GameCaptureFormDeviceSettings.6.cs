@@ -4,12 +4,10 @@ using Newtonsoft.Json;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses;
 using Obvoto.VideoCapture;
-using System.Windows.Controls;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UserStatistics;
 using System.IO.Compression;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using System.Windows.Controls.Primitives;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -38,6 +36,23 @@ namespace GameCapture.GameCaptureUI
         public override string ToString()
         {
             return text;
+        }
+    }
+
+    /// <summary>
+    /// A console of the device-input list with the video and audio inputs it can use.
+    /// </summary>
+    public class ComboboxItemDeviceInput
+    {
+        public GameCapture_DeviceInput Device { get; private set; }
+        public VideoCapture_VideoInput VideoInputFlags { get; private set; }
+        public VideoCapture_AudioInput AudioInputFlags { get; private set; }
+
+        public ComboboxItemDeviceInput(GameCapture_DeviceInput device, VideoCapture_VideoInput videoInputFlags, VideoCapture_AudioInput audioInputFlags)
+        {
+            this.Device = device;
+            this.VideoInputFlags = videoInputFlags;
+            this.AudioInputFlags = audioInputFlags;
         }
     }
 

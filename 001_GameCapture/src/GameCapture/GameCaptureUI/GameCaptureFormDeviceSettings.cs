@@ -34,7 +34,7 @@ namespace GameCapture.GameCaptureUI
         /// programmatic updates from user input. Every place that sets it must clear it again, or
         /// later user edits are ignored.
         /// </summary>
-        private bool ignoreControlEvents = false;
+        private bool currentlyInitializing = false;
         private bool encoderOptionEnabled = false;
         private bool qualityOptionEnabled = false;
         private bool showAdvancedSettings = false;
@@ -48,14 +48,14 @@ namespace GameCapture.GameCaptureUI
 
         private ToolTip toolTips = new ToolTip();
 
-        private VideoCapture_VideoSignalState videoSignalState = VideoCapture_VideoSignalState.Present;
-        private VideoCapture_Format? currentVideoFormat = null;
-        private VideoCapture_Format? lastVideoFormat = null;
-        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> audioEndpoints = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
+        private VideoCapture_VideoSignalState m_VideoSignalState = VideoCapture_VideoSignalState.Present;
+        private VideoCapture_Format? m_CurrentVideoFormat = null;
+        private VideoCapture_Format? m_CurrentVideoOutputFormat = null;
+        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> m_DubbingDeviceList = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
         private System.Windows.Forms.Timer timerBitrate = null;
         private System.Windows.Forms.Timer timerPerformanceCheck = null;
 
-        private GameCaptureSoundCaptureLinker soundCaptureLinker;
+        private GameCaptureSoundCaptureLinker m_gameCaptureSoundCaptureLinker;
         private bool enableEncoderSettings;
 
         /// <summary>
@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
         /// OnCreateControl. The chain stays intact only if this handle is kept and handed on when
         /// the form leaves the chain.
         /// </summary>
-        private IntPtr nextClipboardViewer;
+        private IntPtr m_HWNDNextClipboardWindow;
 
         private System.Threading.Thread workerThread = null;
         private bool workerRunning = false;
@@ -84,120 +84,24 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private int selectedProfileIndex = -1;
 
-        private System.ComponentModel.IContainer components = null;
-
-        private AdvancedTableLayoutPanel tableLayoutPanelInput;
-        private AdvancedLabel labelInput;
-        private ComboBox comboBoxInput;
-        private AdvancedTableLayoutPanel tableLayoutPanelPicture;
-        private AdvancedLabel labelBrightness;
-        private AdvancedLabel labelContrast;
-        private AdvancedLabel labelSaturation;
-        private AdvancedLabel labelHue;
-        private AdvancedLabel labelPictureHint;
-        private AdvancedTrackBar trackBarBrightness;
-        private AdvancedTrackBar trackBarContrast;
-        private AdvancedTrackBar trackBarSaturation;
-        private AdvancedTrackBar trackBarHue;
-        private AdvancedTableLayoutPanel tableLayoutPanelEncoding;
-        private AdvancedTrackBar trackBarEncoding;
-        private AdvancedLabel labelProfile;
-        private AdvancedLabel labelProfileDescription;
-        private AdvancedLabel labelEncoding;
-        private ComboBox comboBoxProfile;
-        private AdvancedTableLayoutPanel tableLayoutPanelButtons;
-        private Button buttonDefaults;
-        private Button buttonCancel;
-        private Button buttonOk;
-        private AdvancedLabel labelSignalState;
-        private AdvancedLabel labelVideoFormat;
-        private AdvancedLabel labelAudioState;
-        private PictureBox pictureBoxSignalState;
-        private PictureBox pictureBoxVideoFormat;
-        private PictureBox pictureBoxAudioState;
-        private PictureBox pictureBoxEncoding;
-        private AdvancedLabel labelAspectRatio;
-        private AdvancedLabel labelBitrate;
-        private CheckBox checkBoxAspectRatio16by9;
-        private Button buttonAdvanced;
-        private Button buttonPerformance;
-        private CheckBox checkBoxEncoderOption;
-        private ComboBox comboBoxVideoFormat;
-        private AdvancedLabel labelVideoFormatTitle;
-        private AdvancedLabel labelBitrateFactor;
-        private AdvancedTrackBar trackBarBitrateFactor;
-        private PictureBox pictureBoxBitrate;
-        private AdvancedLabel labelBitrateValue;
-        private Button buttonBitrateDefault;
-        private AdvancedTableLayoutPanel tableLayoutPanelAdvanced;
-        private AdvancedLabel labelFanControl;
-        private AdvancedLabel labelCaptureLevel;
-        private AdvancedLabel labelFanControlTitle;
-        private AdvancedTrackBar trackBarCaptureLevel;
-        private AdvancedTrackBar trackBarFanControl;
-        private AdvancedLabel labelCaptureLevelTitle;
-
-        private TableLayoutPanel tableLayoutPanelMain;
-        private AdvancedLabel labelColorRange;
-        private AdvancedPanel panelColorRange;
-        private RadioButton radioButtonColorRangeFull;
-        private RadioButton radioButtonColorRangeLimited;
-        private AdvancedTableLayoutPanel tableLayoutPanelColorRange;
-        private TabControl tabControlSettings;
-        private TabPage tabPageVideo;
-        private TabPage tabPageAudio;
-        private TabPage tabPagePicture;
-        private TabPage tabPageAdvanced;
-        private TabPage tabPageDevice;
-        private AdvancedTableLayoutPanel tableLayoutPanelProfiles;
-        private ComboBox comboBoxPictureProfiles;
-        private Button buttonProfileSave;
-        private Button buttonProfileShare;
-        private Button buttonProfileDelete;
-        private Button buttonProfileImport;
-        private AdvancedLabel labelProfiles;
-        private AdvancedFlowLayoutPanel flowLayoutPanelProfileButtons;
-        private AdvancedTableLayoutPanel tableLayoutPanelFirmware;
-        private AdvancedLabel labelFirmwareVersion;
-        private AdvancedLabel labelFirmwareTitle;
-        private AdvancedLabel labelFirmwareStatus;
-        private AdvancedTableLayoutPanel tableLayoutPanelFirmwareUpdate;
-        private AdvancedLabel labelUpdateStep1;
-        private AdvancedLabel labelUpdateStep2;
-        private AdvancedLabel labelUpdateStep3;
-        private Button buttonFirmwareUpdate;
-        private ProgressBar progressBarFirmwareUpdate;
-        private AdvancedLabel labelReleaseNotesTitle;
-        private AdvancedLabel labelReleaseNotes;
-        private PictureBox pictureBoxFirmware;
-        private Panel panelDeviceOptions;
-        private CheckBox checkBoxShowAdvanced;
-        private AdvancedLabel labelDeviceOptionsInfo;
-        private Button buttonDeviceOptions;
-        private Label labelSeparator;
-        private AdvancedTableLayoutPanel tableLayoutPanelCaptureLevel;
-        private AdvancedTableLayoutPanel tableLayoutPanelFanControl;
-        private AdvancedLabel labelAudio;
-        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanelAudio;
-        private System.Windows.Forms.PictureBox pictureBoxAudio;
-        private LinkLabel linkLabelAudioHelp;
-        private CheckBox checkBoxAudioOption;
-
-        private AdvancedLabel labelAudioDevice;
-        private ComboBox comboBoxAudioDevice;
-        private AdvancedLabel labelEncoderDisabled;
-        private AdvancedComboBox comboBoxAudioInput;
-        private AdvancedLabel labelAudioInput;
-        private CheckBox checkBoxHardwareEncoderOption;
-        private PictureBox pictureBoxAudioInput;
-
-        private AdvancedLabel labelHdrMode;
-        private AdvancedComboBox comboBoxHdrMode;
-
-        private AdvancedLabel labelAdaptiveMode;
-        private AdvancedComboBox comboBoxAdaptiveMode;
-
-        private CheckBox checkBoxLed;
+        /// <summary>
+        /// The encoder values the check boxes stand for; they are kept while a profile disables
+        /// the check boxes, so they come back when a larger profile is chosen again.
+        /// </summary>
+        private bool currentEnableFullFrameRate = false;
+        private bool currentPreserveNativeFormat = true;
+        /// <summary>
+        /// -1 until the bitrate slider has a value to compare with.
+        /// </summary>
+        private int lastBitrateValue = -1;
+        /// <summary>
+        /// False only while a firmware update runs.
+        /// </summary>
+        private bool m_CanClose = true;
+        /// <summary>
+        /// Tabs can be changed once the controls are filled, and not while a firmware update runs.
+        /// </summary>
+        private bool m_ValueRetrievalComplete = false;
 
         #endregion
 
@@ -211,16 +115,15 @@ namespace GameCapture.GameCaptureUI
         public bool ShowFirmwareUpdate { get => showFirmwareUpdate; set => showFirmwareUpdate = value; }
 
         /// <summary>
-        /// Null when nothing is selected. Otherwise the selected entry must be an
-        /// AdvancedComboBoxItem holding a GameCaptureComboBoxItemVideoFormat, or the casts throw.
+        /// Null when nothing is selected.
         /// </summary>
-        private GameCaptureComboBoxItemVideoFormat SelectedVideoFormatItem
+        private ComboboxItemDeviceInput SelectedDeviceInput
         {
             get
             {
-                if (comboBoxVideoFormat != null && comboBoxVideoFormat.SelectedItem != null)
+                if (comboBoxDeviceInput != null && comboBoxDeviceInput.SelectedItem != null)
                 {
-                    return (GameCaptureComboBoxItemVideoFormat)((AdvancedComboBoxItem)(comboBoxVideoFormat.SelectedItem)).ItemData;
+                    return ((AdvancedComboBoxItem)(comboBoxDeviceInput.SelectedItem)).ItemData as ComboboxItemDeviceInput;
                 }
 
                 return null;
@@ -235,9 +138,9 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (comboBoxInput != null && comboBoxInput.SelectedItem != null)
+                if (comboBoxVideoInput != null && comboBoxVideoInput.SelectedItem != null)
                 {
-                    return (VideoCapture_VideoInput)(((AdvancedComboBoxItem)(comboBoxInput.SelectedItem)).ItemData);
+                    return (VideoCapture_VideoInput)(((AdvancedComboBoxItem)(comboBoxVideoInput.SelectedItem)).ItemData);
                 }
 
                 return VideoCapture_VideoInput.Invalid;
@@ -293,7 +196,7 @@ namespace GameCapture.GameCaptureUI
 
                 if (Game.Settings != null)
                 {
-                    if (radioButtonColorRangeFull.Checked)
+                    if (radioButtonColorRangeFullRange.Checked)
                         range = VideoCapture_ColorRange.Full;
                 }
 
@@ -302,16 +205,16 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The getter assumes every entry in comboBoxProfile is a ComboboxItemVidEncProfile and
+        /// The getter assumes every entry in comboBoxResolution is a ComboboxItemVidEncProfile and
         /// returns Profile_Invalid when nothing is selected.
         /// </summary>
         private VideoCapture_VidEncProfile SelectedVidEncProfile
         {
             get
             {
-                if (comboBoxProfile != null && comboBoxProfile.SelectedItem != null)
+                if (comboBoxResolution != null && comboBoxResolution.SelectedItem != null)
                 {
-                    ComboboxItemVidEncProfile profile = (ComboboxItemVidEncProfile)comboBoxProfile.SelectedItem;
+                    ComboboxItemVidEncProfile profile = (ComboboxItemVidEncProfile)comboBoxResolution.SelectedItem;
                     return profile.profile;
                 }
 
@@ -321,15 +224,15 @@ namespace GameCapture.GameCaptureUI
             // change handler does not run. An unmatched value leaves the selection as it is.
             set
             {
-                if (comboBoxProfile != null)
+                if (comboBoxResolution != null)
                 {
-                    foreach (ComboboxItemVidEncProfile profile in comboBoxProfile.Items)
+                    foreach (ComboboxItemVidEncProfile profile in comboBoxResolution.Items)
                     {
                         if (profile.profile == value)
                         {
-                            ignoreControlEvents = true;
-                            comboBoxProfile.SelectedItem = profile;
-                            ignoreControlEvents = false;
+                            currentlyInitializing = true;
+                            comboBoxResolution.SelectedItem = profile;
+                            currentlyInitializing = false;
 
                             break;
                         }
@@ -379,9 +282,9 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (checkBoxAspectRatio16by9 != null)
+                if (checkBoxStretchSD != null)
                 {
-                    if (checkBoxAspectRatio16by9.Checked)
+                    if (checkBoxStretchSD.Checked)
                     {
                         return VideoCapture_AspectRatio.Format_16_9;
                     }
@@ -401,13 +304,17 @@ namespace GameCapture.GameCaptureUI
         /// The track bar stores the factor times 100, so a value of 150 gives 1.5. Before the track
         /// bar exists the factor is 1.0.
         /// </summary>
+        private bool SelectedPreserveNativeFormat { get { return !checkBoxEnableInterlacedVideo.Checked; } }
+
+        private bool SelectedEnableFullFrameRate { get { return checkBoxEnableFullFrameRate.Checked; } }
+
         private double BitrateFactor
         {
             get
             {
-                if (trackBarBitrateFactor != null)
+                if (trackBarBitrate != null)
                 {
-                    return ((double)trackBarBitrateFactor.Value) / 100.0f;
+                    return ((double)trackBarBitrate.Value) / 100.0f;
                 }
                 else
                     return 1.0f;
@@ -447,17 +354,17 @@ namespace GameCapture.GameCaptureUI
 
             if (Loc.IsRightToLeftText)
             {
-                tabControlSettings.RightToLeftLayout = true;
-                radioButtonColorRangeFull.Dock = DockStyle.Right;
-                radioButtonColorRangeLimited.Dock = DockStyle.Right;
+                tabControlMain.RightToLeftLayout = true;
+                radioButtonColorRangeFullRange.Dock = DockStyle.Right;
+                radioButtonColorRangeLimitedRange.Dock = DockStyle.Right;
             }
 
-            comboBoxPictureProfiles.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+            comboBoxProfileName.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
 
             // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
             // here, since it is the one shown when the form opens.
             if (Game.UserStatistics != null && Game.Settings.Application_SelectedDeviceSettingsTab == 0)
-                Game.UserStatistics.LogPageFormDeviceSettings(this.tabControlSettings.SelectedTab.Name);
+                Game.UserStatistics.LogPageFormDeviceSettings(this.tabControlMain.SelectedTab.Name);
         }
 
         protected override CreateParams CreateParams
@@ -497,21 +404,16 @@ namespace GameCapture.GameCaptureUI
             this.buttonOk.Text = Loc.GetString(StringHelper.GetString(35919));
 
 
-            this.buttonDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
-            this.buttonProfileImport.Text = Loc.GetString(StringHelper.GetString(47877));
-            this.buttonProfileShare.Text = Loc.GetString(StringHelper.GetString(7354));
-            this.tabPageVideo.Text = Loc.GetString(StringHelper.GetString(7336));
-            this.tabPageAudio.Text = Loc.GetString(StringHelper.GetString(7421));
-            this.tabPagePicture.Text = Loc.GetString(StringHelper.GetString(7428));
+            this.buttonResetDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
+            this.buttonImportFromClipboard.Text = Loc.GetString(StringHelper.GetString(47877));
+            this.buttonExportPictureSettings.Text = Loc.GetString(StringHelper.GetString(7354));
+            this.tabPageCompatibility.Text = Loc.GetString(StringHelper.GetString(7336));
+            this.tabPageVideoAdjustments.Text = Loc.GetString(StringHelper.GetString(7421));
+            this.tabPageColorControl.Text = Loc.GetString(StringHelper.GetString(7428));
             this.tabPageAdvanced.Text = Loc.GetString(StringHelper.GetString(7471));
-            this.tabPageDevice.Text = Loc.GetString(StringHelper.GetString(7539));
 
-            this.labelFirmwareTitle.Text = Loc.GetString(StringHelper.GetString(7553));
-            this.labelFirmwareVersion.Text = Loc.GetString(StringHelper.GetString(7638));
-            this.labelFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
-
-            this.labelDeviceOptionsInfo.Text = String.Format(Loc.GetString(StringHelper.GetString(7734)), String.Format(StringHelper.GetString(7757), GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_LONG));
-            this.buttonDeviceOptions.Text = Loc.GetString(StringHelper.GetString(49780));
+            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringHelper.GetString(7638));
+            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
 
             int deviceSettings = 0;
             Game.VideoCaptureApi.Device_GetAvailableDeviceSettings(Game.Settings.CurrentDeviceIndex, out deviceSettings);
@@ -531,65 +433,6 @@ namespace GameCapture.GameCaptureUI
             if (canShowAdvancedSettingsButton)
             {
                 bool hasFirmwareUpdate = ((deviceSettings & DeviceSettingFirmwareUpdate) == DeviceSettingFirmwareUpdate);
-                bool hasCaptureLevel = ((deviceSettings & DeviceSettingCaptureLevel) == DeviceSettingCaptureLevel);
-                bool hasFanControl = ((deviceSettings & DeviceSettingFanControl) == DeviceSettingFanControl);
-                bool hasHdrMode = ((deviceSettings & DeviceSettingHdrMode) == DeviceSettingHdrMode);
-                bool hasLedControl = ((deviceSettings & DeviceSettingLed) == DeviceSettingLed);
-                bool hasAdaptiveMode = ((deviceSettings & DeviceSettingAdaptiveMode) == DeviceSettingAdaptiveMode);
-
-                if (!hasCaptureLevel && !hasFanControl && !hasFirmwareUpdate && !hasHdrMode && !hasLedControl && !hasAdaptiveMode)
-                {
-                    canShowAdvancedSettingsButton = false;
-                }
-                else
-                {
-                    if (!hasCaptureLevel)
-                    {
-                        this.labelCaptureLevelTitle.Visible = false;
-                        this.tableLayoutPanelCaptureLevel.Visible = false;
-                        this.labelCaptureLevel.Visible = false;
-                    }
-                    if (!hasFanControl)
-                    {
-                        this.labelFanControlTitle.Visible = false;
-                        this.tableLayoutPanelFanControl.Visible = false;
-                        this.labelFanControl.Visible = false;
-                    }
-                    if (!hasHdrMode)
-                    {
-                        this.labelHdrMode.Visible = false;
-                        this.comboBoxHdrMode.Visible = false;
-                    }
-                    if (!hasLedControl)
-                    {
-                        this.checkBoxLed.Visible = false;
-                    }
-                    if (!hasAdaptiveMode)
-                    {
-                        this.labelAdaptiveMode.Visible = false;
-                        this.comboBoxAdaptiveMode.Visible = false;
-                    }
-                    // The device-options info text and button apply only to capture level and fan
-                    // control, so they are hidden unless one of those two exists.
-                    if (!hasCaptureLevel && !hasFanControl)
-                    {
-                        this.labelDeviceOptionsInfo.Visible = false;
-                        this.buttonDeviceOptions.Visible = false;
-                    }
-
-                    if (!hasCaptureLevel && !hasFanControl && !hasHdrMode && !hasLedControl && !hasAdaptiveMode)
-                    {
-                        this.panelDeviceOptions.Visible = false;
-                        hideAdvancedSettingsWhenNoOptionsAvailable = false;
-                    }
-
-                    // When capture level or fan control exists, the info text is replaced with a
-                    // different localized message.
-                    if (hasCaptureLevel || hasFanControl)
-                    {
-                        this.labelDeviceOptionsInfo.Text = String.Format(Loc.GetString(StringHelper.GetString(7797)), String.Format(StringHelper.GetString(7757), GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_LONG));
-                    }
-                }
 
                 // The firmware update button stays only when the caller allowed it and the device
                 // reports firmware update support.
@@ -614,29 +457,10 @@ namespace GameCapture.GameCaptureUI
             toolTips.UseAnimation = Game.ToolTips.UseAnimation;
             toolTips.UseFading = Game.ToolTips.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
-            toolTips.SetToolTip(this.checkBoxAudioOption, Loc.GetString(StringHelper.GetString(7822)));
-            toolTips.SetToolTip(this.checkBoxEncoderOption, String.Format(Loc.GetString(StringHelper.GetString(7872)), GameCaptureGlobals.PRODUCT_NAME_LONG));
 
-            toolTips.SetToolTip(this.checkBoxAspectRatio16by9, Loc.GetString(StringHelper.GetString(7941)));
+            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringHelper.GetString(7941)));
 
-            // The target height is worked out first and applied once at the end. Each hidden row
-            // takes its height off, which avoids resizing the form several times.
-            int dialogHeight = this.Height;
-            if (!showAdvancedSettings)
-                dialogHeight -= checkBoxShowAdvanced.Height;
-
-            this.checkBoxShowAdvanced.Visible = false;
-
-            if (Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
-            {
-                dialogHeight -= checkBoxHardwareEncoderOption.Height;
-                this.checkBoxHardwareEncoderOption.Visible = false;
-            }
-
-            this.buttonPerformance.Visible = false;
-            this.buttonAdvanced.Visible = false;
-
-            this.trackBarBitrateFactor.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
+            this.trackBarBitrate.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
             this.trackBarBrightness.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
             this.trackBarContrast.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
             this.trackBarSaturation.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
@@ -644,7 +468,7 @@ namespace GameCapture.GameCaptureUI
 
             // The device's maximum factor is scaled by 100 to match the track bar units; for
             // example a factor of 2.5 gives a maximum of 250.
-            this.trackBarBitrateFactor.Maximum = (int)(Game.VideoCaptureApi.Device_GetMaxBitRateFactor(Game.Settings.CurrentDeviceIndex) * 100);
+            this.trackBarBitrate.Maximum = (int)(Game.VideoCaptureApi.Device_GetMaxBitRateFactor(Game.Settings.CurrentDeviceIndex) * 100);
             this.trackBarBrightness.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
             this.trackBarContrast.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
             this.trackBarSaturation.Maximum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MAX;
@@ -653,7 +477,7 @@ namespace GameCapture.GameCaptureUI
             // Filling the controls sets their values, which would fire the change handlers and
             // write settings back; control events are suppressed until all four init steps are
             // done.
-            ignoreControlEvents = true;
+            currentlyInitializing = true;
 
             InitControls_Common();
             InitControls_Video();
@@ -661,7 +485,8 @@ namespace GameCapture.GameCaptureUI
             InitControls_Advanced();
 
 
-            ignoreControlEvents = false;
+            currentlyInitializing = false;
+            m_ValueRetrievalComplete = true;
 
             timerBitrate = new System.Windows.Forms.Timer();
             timerBitrate.Enabled = false;
@@ -680,34 +505,18 @@ namespace GameCapture.GameCaptureUI
             // Restores the last selected tab only when its index is within the current number of
             // tabs, since tabs may be fewer than when it was saved.
             if ((Game.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
-                    (Game.Settings.Application_SelectedDeviceSettingsTab < this.tabControlSettings.TabPages.Count))
+                    (Game.Settings.Application_SelectedDeviceSettingsTab < this.tabControlMain.TabPages.Count))
             {
-                this.tabControlSettings.SelectedIndex = Game.Settings.Application_SelectedDeviceSettingsTab;
+                this.tabControlMain.SelectedIndex = Game.Settings.Application_SelectedDeviceSettingsTab;
             }
 
-            int[] rowHeights = tableLayoutPanelAdvanced.GetRowHeights();
-
-
-            if (EnableEncoderSettings)
-            {
-                tableLayoutPanelInput.Enabled = true;
-            }
-            else { tableLayoutPanelInput.Enabled = false; }
-
-            labelEncoderDisabled.Visible = !EnableEncoderSettings;
-
-            if (EnableEncoderSettings)
-            {
-                // Adds back 30 pixels of the hidden notice label's height instead of taking off
-                // its full height.
-                dialogHeight -= labelEncoderDisabled.Height - 30;
-            }
+            tableLayoutAudioVideo.Enabled = EnableEncoderSettings;
 
             noneText = Loc.GetString(StringHelper.GetString(8021));
 
             pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
-            this.comboBoxPictureProfiles.Items.Clear();
-            this.comboBoxPictureProfiles.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
+            this.comboBoxProfileName.Items.Clear();
+            this.comboBoxProfileName.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
 
             // A profile link that reached the main form before this dialog opened is imported now.
             // Links that arrive later come through OnUrlReceived.
@@ -725,26 +534,18 @@ namespace GameCapture.GameCaptureUI
             Game.UiManager.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
 
 
-            // Save and Delete are given the wider of their two auto-sized widths so they match
-            // whatever the localized text is.
-            int maxButtonWidth = Math.Max(buttonProfileDelete.Width, buttonProfileSave.Width);
-            buttonProfileSave.AutoSize = false;
-            buttonProfileDelete.AutoSize = false;
-            buttonProfileDelete.Width = maxButtonWidth;
-            buttonProfileSave.Width = maxButtonWidth;
-
             // With no saved profiles, a placeholder entry is added and selected so the combo box
             // is never empty.
-            if (comboBoxPictureProfiles.Items.Count == 0)
+            if (comboBoxProfileName.Items.Count == 0)
             {
                 var item = Loc.GetString(StringHelper.GetString(8060));
-                this.comboBoxPictureProfiles.Items.Add(item);
-                this.comboBoxPictureProfiles.SelectedItem = item;
+                this.comboBoxProfileName.Items.Add(item);
+                this.comboBoxProfileName.SelectedItem = item;
             }
 
             // Joins the clipboard viewer chain; the returned handle is the next viewer, which this
             // form must hand on to.
-            nextClipboardViewer = (IntPtr)Win32.SetClipboardViewer((int)Handle);
+            m_HWNDNextClipboardWindow = (IntPtr)Win32.SetClipboardViewer((int)Handle);
             CheckSettingsProfileDeleteButtonComboBox();
 
             // loadingProfile marks that the last selected profile is being applied while the
@@ -754,16 +555,6 @@ namespace GameCapture.GameCaptureUI
             PSProfileSettingsChanged();
             loadingProfile = false;
             Activated += FormActivated;
-
-            if (dialogHeight != Height)
-                Size = new Size(Width, dialogHeight);
-
-            // Profile_360 offers no encoder option, which matches IsEncoderOptionAvailable.
-            if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
-            {
-                checkBoxEncoderOption.Enabled = false;
-            }
-
         }
 
         /// <summary>
