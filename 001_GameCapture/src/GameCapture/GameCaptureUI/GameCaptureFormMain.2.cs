@@ -12,7 +12,6 @@ using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.UserStatistics;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
 using Obvoto.VideoCapture.EventIDs;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;

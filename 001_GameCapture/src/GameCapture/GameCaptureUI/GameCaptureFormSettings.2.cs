@@ -42,9 +42,9 @@ namespace GameCapture.GameCaptureUI
             // and hardware encoder devices differently.
             bool newHasHardwareEncoder = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
 
-            if (Game.Settings.Capture_LibraryDirectory != bui.Text)
+            if (Game.Settings.Capture_LibraryDirectory != textBoxLibraryLocation.Text)
             {
-                Game.Settings.Capture_LibraryDirectory = bui.Text;
+                Game.Settings.Capture_LibraryDirectory = textBoxLibraryLocation.Text;
                 // The stored selections refer to the old library, so they are cleared before the
                 // library path is handed to the capture library.
                 Game.Settings.Edit_SelectedLibraryClip = "";
@@ -54,32 +54,33 @@ namespace GameCapture.GameCaptureUI
                 // from settings after the assignment above.
                 Game.VideoCaptureApi.Library_SetDirectoryPath(Game.Settings.LibraryDirectory);
             }
-            if (Game.Settings.Capture_VideoExportDirectory != buk.Text)
+            if (Game.Settings.Capture_VideoExportDirectory != textBoxClipLocation.Text)
             {
-                Game.Settings.Capture_VideoExportDirectory = buk.Text;
+                Game.Settings.Capture_VideoExportDirectory = textBoxClipLocation.Text;
             }
-            if (Game.Settings.Capture_SnapshotDirectory != bul.Text)
+            if (Game.Settings.Capture_SnapshotDirectory != textBoxScreenshotLocation.Text)
             {
-                Game.Settings.Capture_SnapshotDirectory = bul.Text;
+                Game.Settings.Capture_SnapshotDirectory = textBoxScreenshotLocation.Text;
             }
-            if (Game.Settings.Application_EnableTimeshift != bvj.Checked)
+            if (Game.Settings.Application_EnableTimeshift != checkBoxEnableTimeshift.Checked)
             {
-                Game.Settings.Application_EnableTimeshift = bvj.Checked;
+                Game.Settings.Application_EnableTimeshift = checkBoxEnableTimeshift.Checked;
                 settingsChanged = true;
             }
             // Only the UI is updated and the change reported; Application_EnableStreamCommand
             // itself is not written in this method.
-            if (Game.Settings.Application_EnableStreamCommand != bvi.Checked)
+            if (Game.Settings.Application_EnableStreamCommand != checkboxEnableStreamCommand.Checked)
             {
+                Game.Settings.Application_EnableStreamCommand = checkboxEnableStreamCommand.Checked;
                 if ((Game.UiManager != null) && (Game.UiManager.ControlBar != null))
-                    Game.UiManager.ControlBar.EnableStreamCommandUI(bvi.Checked, false);
+                    Game.UiManager.ControlBar.EnableStreamCommandUI(checkboxEnableStreamCommand.Checked, false);
                 settingsChanged = true;
             }
             // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
             // choice.
-            if (btq.Enabled)
+            if (comboBoxStreamingEncoder.Enabled)
             {
-                ComboBoxCodecItem codec = btq.SelectedItem as ComboBoxCodecItem;
+                ComboBoxCodecItem codec = comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
@@ -93,21 +94,21 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
             }
-            if (Game.Settings.StreamingVideoEncoderQuality != buc.Value)
+            if (Game.Settings.StreamingVideoEncoderQuality != trackBarStreamingEncoderQuality.Value)
             {
-                Game.Settings.StreamingVideoEncoderQuality = buc.Value;
+                Game.Settings.StreamingVideoEncoderQuality = trackBarStreamingEncoderQuality.Value;
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (Game.Settings.StreamingVideoEncoderParameters != bvr.Text)
+            if (Game.Settings.StreamingVideoEncoderParameters != textBoxNvidiaEncoderArguments.Text)
             {
-                Game.Settings.StreamingVideoEncoderParameters = bvr.Text;
+                Game.Settings.StreamingVideoEncoderParameters = textBoxNvidiaEncoderArguments.Text;
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (bts.Enabled)
+            if (comboBoxAudioSource.Enabled)
             {
-                var codec = bts.SelectedItem as ComboBoxCodecItem;
+                var codec = comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
@@ -127,20 +128,20 @@ namespace GameCapture.GameCaptureUI
 
         void buttonChangeLibraryLocation_Click(object sender, EventArgs e)
         {
-            var path = bui.Text;
-            bui.Text = ChangeSaveLocationDialog(path, true);
+            var path = textBoxLibraryLocation.Text;
+            textBoxLibraryLocation.Text = ChangeSaveLocationDialog(path, true);
             CheckForChanges();
         }
         void buttonChangeVideoExportLocation_Click(object sender, EventArgs e)
         {
-            var path = buk.Text;
-            buk.Text = ChangeSaveLocationDialog(path, false);
+            var path = textBoxClipLocation.Text;
+            textBoxClipLocation.Text = ChangeSaveLocationDialog(path, false);
             CheckForChanges();
         }
         void buttonChangeSnapshotLocation_Click(object sender, EventArgs e)
         {
-            var path = bul.Text;
-            bul.Text = ChangeSaveLocationDialog(path, false);
+            var path = textBoxScreenshotLocation.Text;
+            textBoxScreenshotLocation.Text = ChangeSaveLocationDialog(path, false);
             CheckForChanges();
         }
 
@@ -152,13 +153,13 @@ namespace GameCapture.GameCaptureUI
         {
             // Set while code changes controls itself; a change made that way is ignored here, so
             // the warnings below appear only for user clicks.
-            if (brj) return;
+            if (m_isLoading) return;
 
             bool isValid = true;
             string nonIFS_LSP = null;
             // This first check cannot be overridden: when performance is insufficient for
             // recording, the box is always cleared after the message, whatever the user presses.
-            if (bvi.Checked && !GameCaptureGlobals.IsPerformanceSufficientForRecording)
+            if (checkboxEnableStreamCommand.Checked && !Game.IsPerformanceSufficient_SoftwareEncoding(Game.Settings.Device_VideoEncoderProfile, Game.Settings.Device_EnableFullFrameRate ? 60.0 : 30.0))
                 isValid = false;
 
             if (!isValid)
@@ -167,29 +168,29 @@ namespace GameCapture.GameCaptureUI
                 // The flag is raised around the programmatic uncheck so the CheckedChanged event
                 // it fires returns at once instead of re-running these checks and showing the
                 // dialog again.
-                brj = true;
-                bvi.Checked = false;
-                brj = false;
+                m_isLoading = true;
+                checkboxEnableStreamCommand.Checked = false;
+                m_isLoading = false;
                 return;
             }
 
             // This second check asks instead of refusing; only Cancel clears the box, any other
             // answer keeps streaming enabled.
-            if (bvi.Checked && !Game.IsPerformanceSufficient_StreamCommand())
+            if (checkboxEnableStreamCommand.Checked && !Game.IsPerformanceSufficient_StreamCommand())
             {
                 var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
                 {
-                    brj = true;
-                    bvi.Checked = false;
-                    brj = false;
+                    m_isLoading = true;
+                    checkboxEnableStreamCommand.Checked = false;
+                    m_isLoading = false;
                     return;
                 }
             }
 
             // Runs only while the box is still checked, so a refusal above never reaches the
             // component conflict check.
-            if (bvi.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
+            if (checkboxEnableStreamCommand.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
             {
                 var au = new AutoUpdate(Game.Settings.Application_Language);
                 au.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
@@ -211,9 +212,9 @@ namespace GameCapture.GameCaptureUI
                 // switched off; any other answer leaves it checked.
                 if (dResult == DialogResult.Yes)
                 {
-                    brj = true;
-                    bvi.Checked = false;
-                    brj = false;
+                    m_isLoading = true;
+                    checkboxEnableStreamCommand.Checked = false;
+                    m_isLoading = false;
                 }
             }
             // Reached on every path that keeps or clears the box without an early return, so the
@@ -223,7 +224,7 @@ namespace GameCapture.GameCaptureUI
 
         private void labelCodecDescription_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            GameCaptureGlobals.OpenHelpUrl(HelpLinkType.HardwareAcceleration, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.HardwareAcceleration, Loc.GetLanguageCode());
         }
         #endregion
 
@@ -237,8 +238,8 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return;
 
-            btf.Checked = Game.Settings.Edit_ExportAfterRecording;
-            btg.Checked = Game.Settings.Edit_Enable1080pExport;
+            checkBoxAutoExport.Checked = Game.Settings.Edit_ExportAfterRecording;
+            checkBoxEnable1080p.Checked = Game.Settings.Edit_Enable1080pExport;
             exportModeLiveCommentaryF = Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
             exportModeSoundCaptureF = Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
             exportModeWebcamF = Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
@@ -252,9 +253,9 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return false;
 
-            if (Game.Settings.Edit_ExportAfterRecording != btf.Checked)
+            if (Game.Settings.Edit_ExportAfterRecording != checkBoxAutoExport.Checked)
                 return true;
-            if (Game.Settings.Edit_Enable1080pExport != btg.Checked)
+            if (Game.Settings.Edit_Enable1080pExport != checkBoxEnable1080p.Checked)
                 return true;
             if (exportModeLiveCommentaryF != Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
@@ -262,14 +263,14 @@ namespace GameCapture.GameCaptureUI
                 return true;
             if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            foreach (ListViewItem item in bte.Items)
+            foreach (ListViewItem item in listViewShareActions.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
                 if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     return true;
             }
-            bool numberOfSimultaneousExportsChanged = (bvo.Value != Game.Settings.Edit_NumberOfSimultaneousExports);
+            bool numberOfSimultaneousExportsChanged = (upDownMaxSimultaneousExports.Value != Game.Settings.Edit_NumberOfSimultaneousExports);
             return numberOfSimultaneousExportsChanged;
         }
         /// <summary>
@@ -283,8 +284,8 @@ namespace GameCapture.GameCaptureUI
 
             bool settingsChanged = false;
             {
-                Game.Settings.Edit_ExportAfterRecording = btf.Checked;
-                Game.Settings.Edit_Enable1080pExport = btg.Checked;
+                Game.Settings.Edit_ExportAfterRecording = checkBoxAutoExport.Checked;
+                Game.Settings.Edit_Enable1080pExport = checkBoxEnable1080p.Checked;
                 Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
                 // The same mode is written for both FileExport and FileExportProgressive, keeping
                 // the two providers in step; only FileExport is read back when loading or
@@ -296,7 +297,7 @@ namespace GameCapture.GameCaptureUI
                 Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
-                foreach (ListViewItem item in bte.Items)
+                foreach (ListViewItem item in listViewShareActions.Items)
                 {
                     if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
@@ -312,9 +313,9 @@ namespace GameCapture.GameCaptureUI
                         Game.UiManager.SidebarEdit.UpdateShareView();
                 }
 
-                if (Game.Settings.Edit_NumberOfSimultaneousExports != (int)bvo.Value)
+                if (Game.Settings.Edit_NumberOfSimultaneousExports != (int)upDownMaxSimultaneousExports.Value)
                 {
-                    Game.Settings.Edit_NumberOfSimultaneousExports = (int)bvo.Value;
+                    Game.Settings.Edit_NumberOfSimultaneousExports = (int)upDownMaxSimultaneousExports.Value;
                     // The capture library is told the new limit only when the count really
                     // changed.
                     Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
@@ -348,14 +349,14 @@ namespace GameCapture.GameCaptureUI
 
         void checkBoxOverlaysIncludeInVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
 
         void checkBoxWebcamExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
@@ -367,7 +368,7 @@ namespace GameCapture.GameCaptureUI
 
         private void listViewShareActions_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
@@ -384,28 +385,28 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return;
 
-            btv.Checked = Game.Settings.Edit_EnableGopCacheForExport;
-            btw.Checked = Game.Settings.Edit_Export_VideoFrameCompensation;
-            btx.Checked = Game.Settings.Edit_Export_AudioFrameCompensation;
-            bsa.Checked = Game.Settings.Preview_ForceYUY2;
-            btj.Checked = Game.Settings.LEDAnimations_PlayApplicationAnimations;
-            btw.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
-            btx.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
+            checkBoxEnableGopCache.Checked = Game.Settings.Edit_EnableGopCacheForExport;
+            checkBoxVideoFrameCompensation.Checked = Game.Settings.Edit_Export_VideoFrameCompensation;
+            checkBoxAudioFrameCompensation.Checked = Game.Settings.Edit_Export_AudioFrameCompensation;
+            checkBoxNvidiaMobileCompatibility.Checked = Game.Settings.Preview_ForceYUY2;
+            checkBoxLEDAnimations.Checked = Game.Settings.LEDAnimations_PlayApplicationAnimations;
+            checkBoxVideoFrameCompensation.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
+            checkBoxAudioFrameCompensation.Enabled = Game.Settings.Edit_EnableGopCacheForExport;
         }
         bool SettingsChanged_Advanced()
         {
             if (Game.Settings == null)
                 return false;
 
-            if (Game.Settings.Preview_ForceYUY2 != bsa.Checked)
+            if (Game.Settings.Preview_ForceYUY2 != checkBoxNvidiaMobileCompatibility.Checked)
                 return true;
-            if (Game.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+            if (Game.Settings.LEDAnimations_PlayApplicationAnimations != checkBoxLEDAnimations.Checked)
                 return true;
-            if (Game.Settings.Edit_EnableGopCacheForExport != btv.Checked)
+            if (Game.Settings.Edit_EnableGopCacheForExport != checkBoxEnableGopCache.Checked)
                 return true;
-            if (Game.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
+            if (Game.Settings.Edit_Export_VideoFrameCompensation != checkBoxVideoFrameCompensation.Checked)
                 return true;
-            bool changedExportSettings = ((Game.Settings.Edit_Export_AudioFrameCompensation != btx.Checked));
+            bool changedExportSettings = ((Game.Settings.Edit_Export_AudioFrameCompensation != checkBoxAudioFrameCompensation.Checked));
             return changedExportSettings;
         }
         /// <summary>
@@ -419,25 +420,25 @@ namespace GameCapture.GameCaptureUI
 
             bool settingsChanged = false;
             {
-                if (Game.Settings.Preview_ForceYUY2 != bsa.Checked)
+                if (Game.Settings.Preview_ForceYUY2 != checkBoxNvidiaMobileCompatibility.Checked)
                 {
                     // The API is updated before the stored value so preview and settings agree
                     // after apply.
-                    Api.SetForceYUY2(bsa.Checked);
-                    Game.Settings.Preview_ForceYUY2 = bsa.Checked;
+                    Api.SetForceYUY2(checkBoxNvidiaMobileCompatibility.Checked);
+                    Game.Settings.Preview_ForceYUY2 = checkBoxNvidiaMobileCompatibility.Checked;
                     settingsChanged = true;
                 }
-                if (Game.Settings.LEDAnimations_PlayApplicationAnimations != btj.Checked)
+                if (Game.Settings.LEDAnimations_PlayApplicationAnimations != checkBoxLEDAnimations.Checked)
                 {
-                    Game.VideoCaptureApi.PlayApplicationAnimations(btj.Checked);
-                    Game.Settings.LEDAnimations_PlayApplicationAnimations = btj.Checked;
+                    Game.VideoCaptureApi.PlayApplicationAnimations(checkBoxLEDAnimations.Checked);
+                    Game.Settings.LEDAnimations_PlayApplicationAnimations = checkBoxLEDAnimations.Checked;
                 }
-                if (Game.Settings.Edit_EnableGopCacheForExport != btv.Checked)
-                    Game.Settings.Edit_EnableGopCacheForExport = btv.Checked;
-                if (Game.Settings.Edit_Export_VideoFrameCompensation != btw.Checked)
-                    Game.Settings.Edit_Export_VideoFrameCompensation = btw.Checked;
-                if (Game.Settings.Edit_Export_AudioFrameCompensation != btx.Checked)
-                    Game.Settings.Edit_Export_AudioFrameCompensation = btx.Checked;
+                if (Game.Settings.Edit_EnableGopCacheForExport != checkBoxEnableGopCache.Checked)
+                    Game.Settings.Edit_EnableGopCacheForExport = checkBoxEnableGopCache.Checked;
+                if (Game.Settings.Edit_Export_VideoFrameCompensation != checkBoxVideoFrameCompensation.Checked)
+                    Game.Settings.Edit_Export_VideoFrameCompensation = checkBoxVideoFrameCompensation.Checked;
+                if (Game.Settings.Edit_Export_AudioFrameCompensation != checkBoxAudioFrameCompensation.Checked)
+                    Game.Settings.Edit_Export_AudioFrameCompensation = checkBoxAudioFrameCompensation.Checked;
             }
             return settingsChanged;
         }
@@ -447,8 +448,8 @@ namespace GameCapture.GameCaptureUI
 
             // Compensation options depend on the GOP cache; their checked state is kept while
             // disabled and is still stored on apply.
-            btw.Enabled = btv.Checked;
-            btx.Enabled = btv.Checked;
+            checkBoxVideoFrameCompensation.Enabled = checkBoxEnableGopCache.Checked;
+            checkBoxAudioFrameCompensation.Enabled = checkBoxEnableGopCache.Checked;
         }
         void checkBoxVideoFrameCompensation_CheckedChanged(object sender, EventArgs e)
         {
@@ -474,42 +475,42 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return;
 
-            buw.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
-            brn = Game.Settings.Hotkey_ToggleRecording;
-            buw.SuggestionText = Loc.GetString("str_no_hotkey");
+            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
+            m_hotkeyStartStop = Game.Settings.Hotkey_ToggleRecording;
+            textBoxHotkeyRecord.SuggestionText = Loc.GetString("str_no_hotkey");
 
-            buz.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
-            bro = Game.Settings.Hotkey_TakeScreenshot;
-            buz.SuggestionText = Loc.GetString("str_no_hotkey");
+            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
+            m_hotkeySnapshot = Game.Settings.Hotkey_TakeScreenshot;
+            textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("str_no_hotkey");
 
-            bvl.Text = Loc.GetString("str_devices_quick_capture_duration");
-            bvk.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
-            brp = Game.Settings.Hotkey_QuickCapture;
-            bvk.SuggestionText = Loc.GetString("str_no_hotkey");
+            labelHotkeyQuickCapture.Text = Loc.GetString("str_devices_quick_capture_duration");
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
+            m_hotkeyQuickCapture = Game.Settings.Hotkey_QuickCapture;
+            textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_no_hotkey");
 
-            bvb.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
-            brq = Game.Settings.Hotkey_ToggleLiveCommentary;
-            bvb.SuggestionText = Loc.GetString("str_no_hotkey");
+            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
+            m_hotkeyStream = Game.Settings.Hotkey_ToggleLiveCommentary;
+            textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
         {
             if (Game.Settings == null)
                 return false;
 
-            if (Game.Settings.Hotkey_ToggleRecording != brn)
+            if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
                 return true;
-            if (Game.Settings.Hotkey_TakeScreenshot != bro)
+            if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
                 return true;
-            if (Game.Settings.Hotkey_QuickCapture != brp)
+            if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
-            // left out of the comparison; otherwise the index selects the matching entry of bru.
-            if(bvs.SelectedIndex > -1)
+            // left out of the comparison; otherwise the index selects the matching entry of QuickCaptureSeconds.
+            if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
-                if ((int)Game.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
+                if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                     return true;
             }
-            return (Game.Settings.Hotkey_ToggleLiveCommentary != brq);
+            return (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream);
         }
         bool StoreSettings_Hotkeys()
         {
@@ -518,18 +519,18 @@ namespace GameCapture.GameCaptureUI
 
             bool settingsChanged = false;
             {
-                if (Game.Settings.Hotkey_ToggleRecording != brn)
-                    Game.Settings.Hotkey_ToggleRecording = brn;
-                if (Game.Settings.Hotkey_TakeScreenshot != bro)
-                    Game.Settings.Hotkey_TakeScreenshot = bro;
-                if (Game.Settings.Hotkey_QuickCapture != brp)
-                    Game.Settings.Hotkey_QuickCapture = brp;
-                if (bvs.SelectedIndex > -1)
-                    if ((int)Game.Settings.Capture_QuickCaptureSeconds != bru[bvs.SelectedIndex])
-                        Game.Settings.Capture_QuickCaptureSeconds = (ulong)bru[bvs.SelectedIndex];
+                if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
+                    Game.Settings.Hotkey_ToggleRecording = m_hotkeyStartStop;
+                if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
+                    Game.Settings.Hotkey_TakeScreenshot = m_hotkeySnapshot;
+                if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
+                    Game.Settings.Hotkey_QuickCapture = m_hotkeyQuickCapture;
+                if (comboBoxQuickCaptureDuration.SelectedIndex > -1)
+                    if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
+                        Game.Settings.Capture_QuickCaptureSeconds = (ulong)QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex];
 
-                if (Game.Settings.Hotkey_ToggleLiveCommentary != brq)
-                    Game.Settings.Hotkey_ToggleLiveCommentary = brq;
+                if (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream)
+                    Game.Settings.Hotkey_ToggleLiveCommentary = m_hotkeyStream;
             }
             return settingsChanged;
         }
@@ -539,10 +540,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void ShowOriginalHotkeys()
         {
-            buw.Text = GetLocalizedHotkeyString(brn, false);
-            buz.Text = GetLocalizedHotkeyString(bro, false);
-            bvk.Text = GetLocalizedHotkeyString(brp, false);
-            bvb.Text = GetLocalizedHotkeyString(brq, false);
+            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(m_hotkeyStartStop, false);
+            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(m_hotkeySnapshot, false);
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(m_hotkeyQuickCapture, false);
+            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(m_hotkeyStream, false);
         }
 
         void textBoxHotkeyQuickCapture_KeyDown(object sender, KeyEventArgs e)
@@ -556,14 +557,14 @@ namespace GameCapture.GameCaptureUI
             // main key, so Ctrl+Shift+R gives R.
             Keys mainKey = k & Keys.KeyCode;
 
-            bvk.Text = GetLocalizedHotkeyString(k, true);
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(k, true);
 
             // A combination already used by another action is rejected and the pending value stays
             // unchanged.
             if (IsAlreadyHotkey(k))
             {
-                bvk.SuggestionText = Loc.GetString("str_hotkey_error_already_used");
-                bvk.Text = "";
+                textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_hotkey_error_already_used");
+                textBoxHotkeyQuickCapture.Text = "";
                 return;
             }
             else if (IsMainkeyModifier(mainKey))
@@ -571,7 +572,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            brp = k;
+            m_hotkeyQuickCapture = k;
             CheckForChanges();
         }
         #endregion
@@ -593,7 +594,7 @@ namespace GameCapture.GameCaptureUI
             dirty |= SettingsChanged_Hotkeys();
 
             // enable disable apply button
-            brz.Enabled = dirty;
+            buttonOk.Enabled = dirty;
 
             return dirty;
         }
@@ -606,14 +607,14 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void EnableSeparateAudioTracks(bool enable)
         {
-            if(bth != null)
-                bth.Enabled = enable;
-            if (bti != null)
-                bti.Enabled = enable;
-            if (bvh != null)
-                bvh.Enabled = enable;
-            if (bvg != null)
-                bvg.Enabled = enable;
+            if(checkBoxLiveCommentaryIncludeInVideo != null)
+                checkBoxLiveCommentaryIncludeInVideo.Enabled = enable;
+            if (checkBoxLiveCommentaryExportToSeparateFile != null)
+                checkBoxLiveCommentaryExportToSeparateFile.Enabled = enable;
+            if (checkBoxSoundCaptureIncludeInVideo != null)
+                checkBoxSoundCaptureIncludeInVideo.Enabled = enable;
+            if (checkBoxSoundCaptureExportToSeparateFile != null)
+                checkBoxSoundCaptureExportToSeparateFile.Enabled = enable;
             exportModeLiveCommentaryF = (enable) ? Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
             exportModeSoundCaptureF = (enable) ? Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
         }

@@ -35,10 +35,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="encoders">Detected encoder list from video capture.</param>
         private void InitComboBox_Encoder(List<ES_VIDEO_CODEC_DESCRIPTION> encoders = null)
         {
-            if (null == this.btq)
+            if (null == this.comboBoxStreamingEncoder)
                 return;
 
-            this.btq.Items.Clear();
+            this.comboBoxStreamingEncoder.Items.Clear();
 
             if (null != encoders)
             {
@@ -58,13 +58,13 @@ namespace GameCapture.GameCaptureUI
                     }
 
                     var item = new ComboBoxCodecItem(e, true);
-                    this.btq.Items.Add(item);
+                    this.comboBoxStreamingEncoder.Items.Add(item);
                 }
             }
 
             // Selection only runs when some encoder is left after filtering; an empty list keeps
             // no selection.
-            if (0 < this.btq.Items.Count)
+            if (0 < this.comboBoxStreamingEncoder.Items.Count)
             {
                 // Prefer the stored encoder on the stored GPU, then the stored encoder on any GPU.
                 bool found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode, Game.Settings.StreamingVideoEncoderGpuIndex);
@@ -72,18 +72,18 @@ namespace GameCapture.GameCaptureUI
                 if (!found)
                     found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode);
 
-                if (!found && 0 < this.btq.Items.Count)
-                    this.btq.SelectedIndex = 0;
+                if (!found && 0 < this.comboBoxStreamingEncoder.Items.Count)
+                    this.comboBoxStreamingEncoder.SelectedIndex = 0;
             }
 
             // The combo is locked when there is nothing to choose from (one item or none) and
             // while capturing or streaming.
-            bool enabled = (1 < this.btq.Items.Count);
+            bool enabled = (1 < this.comboBoxStreamingEncoder.Items.Count);
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
             if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.btq.Enabled = enabled;
+            this.comboBoxStreamingEncoder.Enabled = enabled;
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns>True if a matching encoder was selected.</returns>
         private bool SelectEncoder(VIDEO_CAPTURE_VID_ENC_MODE mode, int gpuIndex = -1)
         {
-            foreach (ComboBoxCodecItem item in this.btq.Items)
+            foreach (ComboBoxCodecItem item in this.comboBoxStreamingEncoder.Items)
             {
                 if (item.desc.mode.encoderMode == mode)
                 {
@@ -102,7 +102,7 @@ namespace GameCapture.GameCaptureUI
                     // wins.
                     if (gpuIndex < 0 || item.desc.gpuIndex == gpuIndex)
                     {
-                        this.btq.SelectedItem = item;
+                        this.comboBoxStreamingEncoder.SelectedItem = item;
                         return true;
                     }
                 }
@@ -116,24 +116,24 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateEncoderQualityText()
         {
-            if (null == this.bvp)
+            if (null == this.labelStreamingCodecDescription)
                 return;
-            if (null == this.btq)
+            if (null == this.comboBoxStreamingEncoder)
                 return;
-            if (null == this.buc)
+            if (null == this.trackBarStreamingEncoderQuality)
                 return;
 
             string text = "";
             // The preset text is shown only when the encoder combo is enabled and set to x264.
             // Every other case clears the label.
-            if (this.btq.Enabled)
+            if (this.comboBoxStreamingEncoder.Enabled)
             {
-                var item = this.btq.SelectedItem as ComboBoxCodecItem;
+                var item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
                 if (null != item)
                 {
                     if (item.desc.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.Main_x264)
                     {
-                        text = Game.VideoCaptureApi.Streaming_Getx264EncoderPreset(this.buc.Value);
+                        text = Game.VideoCaptureApi.Streaming_Getx264EncoderPreset(this.trackBarStreamingEncoderQuality.Value);
                         // Only capitalises strings of two or more characters. For example
                         // "veryfast" becomes "Veryfast"; a one-character preset is shown as it is.
                         if (null != text && 1 < text.Length)
@@ -145,8 +145,8 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (text != this.bvp.Text)
-                this.bvp.Text = text;
+            if (text != this.labelStreamingCodecDescription.Text)
+                this.labelStreamingCodecDescription.Text = text;
         }
 
         /// <summary>
@@ -155,42 +155,42 @@ namespace GameCapture.GameCaptureUI
         /// <param name="decoders">Detected decoder list from video capture.</param>
         private void InitComboBox_Decoder(List<ES_VIDEO_CODEC_DESCRIPTION> decoders = null)
         {
-            if (null == this.bts)
+            if (null == this.comboBoxAudioSource)
                 return;
 
-            this.bts.Items.Clear();
+            this.comboBoxAudioSource.Items.Clear();
 
             if (null != decoders)
             {
                 foreach (var i in decoders)
-                    this.bts.Items.Add(new ComboBoxCodecItem(i, false));
+                    this.comboBoxAudioSource.Items.Add(new ComboBoxCodecItem(i, false));
             }
 
-            if (0 < this.bts.Items.Count)
+            if (0 < this.comboBoxAudioSource.Items.Count)
             {
                 bool found = false;
-                foreach (ComboBoxCodecItem i in this.bts.Items)
+                foreach (ComboBoxCodecItem i in this.comboBoxAudioSource.Items)
                 {
                     // Decoders are matched by mode only, with no GPU check.
                     if (i.desc.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
                     {
-                        this.bts.SelectedItem = i;
+                        this.comboBoxAudioSource.SelectedItem = i;
                         found = true;
                         break;
                     }
                 }
 
-                if (!found && 0 < this.bts.Items.Count)
-                    this.bts.SelectedIndex = 0;
+                if (!found && 0 < this.comboBoxAudioSource.Items.Count)
+                    this.comboBoxAudioSource.SelectedIndex = 0;
             }
 
             // Locked under the same rules as the encoder combo.
-            bool enabled = (1 < this.bts.Items.Count);
+            bool enabled = (1 < this.comboBoxAudioSource.Items.Count);
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
             if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.bts.Enabled = enabled;
+            this.comboBoxAudioSource.Enabled = enabled;
         }
 
         /// <summary>
@@ -198,23 +198,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitListView_Sharing()
         {
-            if (null == this.bte)
+            if (null == this.listViewShareActions)
                 return;
 
             // BeginUpdate stops redraws while the list is cleared and every item is added.
-            this.bte.BeginUpdate();
-            this.bte.Items.Clear();
+            this.listViewShareActions.BeginUpdate();
+            this.listViewShareActions.Items.Clear();
 
             // Build image list.
-            this.bte.LargeImageList = new ImageList();
+            this.listViewShareActions.LargeImageList = new ImageList();
             // Each cell is the share icon size plus 5 pixels of height. This matches the 5-pixel
             // top offset that AddListViewItem draws.
-            this.bte.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
-            this.bte.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
-            this.bte.LargeImageList.TransparentColor = Color.Transparent;
+            this.listViewShareActions.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
+            this.listViewShareActions.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
+            this.listViewShareActions.LargeImageList.TransparentColor = Color.Transparent;
 
             // Set icon spacing.
-            Win32.SendMessage(this.bte.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
+            Win32.SendMessage(this.listViewShareActions.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
 
             // Build share options list.
             this.AddListViewItem(GameCaptureGlobals.YoutubeLocKey, GameCapture.Properties.Resources.btn_share_youtube, VideoCapture_ShareProvider.YouTube);
@@ -230,7 +230,7 @@ namespace GameCapture.GameCaptureUI
             this.AddListViewItem("tools_filemanager_unpackprogress_header_windowsmediamaker", GameCapture.Properties.Resources.btn_share_moviemaker, VideoCapture_ShareProvider.MMaker);
             this.AddListViewItem(String.Format(Loc.GetString("generic_diskfilename"), GameCaptureGlobals.FILE_FORMAT_MP4), GameCapture.Properties.Resources.btn_share_disk_pro, VideoCapture_ShareProvider.FileExportProgressive);
 
-            this.bte.EndUpdate();
+            this.listViewShareActions.EndUpdate();
         }
 
         /// <summary>
@@ -243,14 +243,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == image)
                 return;
-            if (null == this.bte)
+            if (null == this.listViewShareActions)
                 return;
 
             // The bitmap is 5 pixels taller than the icon; the icon is drawn at y = 5, leaving a
             // band of background colour on top.
             Bitmap bitmap = new Bitmap(image.Width, image.Height + 5);
             Graphics graphics = Graphics.FromImage(bitmap);
-            Brush brush = new SolidBrush(this.bte.BackColor);
+            Brush brush = new SolidBrush(this.listViewShareActions.BackColor);
 
             // Mirror the image for right-to-left layouts.
             if (RightToLeftLayout)
@@ -266,21 +266,21 @@ namespace GameCapture.GameCaptureUI
             graphics.DrawImage(image, 0, 5);
             // ImageList keeps its own copy of the image, which is why the bitmap can be disposed
             // right after adding it.
-            this.bte.LargeImageList.Images.Add(bitmap);
+            this.listViewShareActions.LargeImageList.Images.Add(bitmap);
             brush.Dispose();
             graphics.Dispose();
             bitmap.Dispose();
 
             // The new image is always the last one, so its index links this item to the icon just
             // added.
-            int index = this.bte.LargeImageList.Images.Count - 1;
+            int index = this.listViewShareActions.LargeImageList.Images.Count - 1;
             var item = new ListViewItem(text, index);
             item.Tag = provider;
             item.Font = new System.Drawing.Font("Open Sans", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            item.BackColor = this.bte.BackColor;
+            item.BackColor = this.listViewShareActions.BackColor;
             item.ForeColor = Color.FromArgb(234, 234, 239);
             item.Checked = Game.Settings.GetEnableShareAction(provider);
-            this.bte.Items.Add(item);
+            this.listViewShareActions.Items.Add(item);
         }
 
         #region Keys
@@ -338,9 +338,9 @@ namespace GameCapture.GameCaptureUI
             if (null == Game.Settings)
                 return;
 
-            // brj stays true while controls are reset, and is set back before CheckForChanges runs
+            // m_isLoading stays true while controls are reset, and is set back before CheckForChanges runs
             // at the end.
-            this.brj = true;
+            this.m_isLoading = true;
 
             // New settings objects supply the default values. Nothing is saved here; only the
             // controls change.
@@ -354,58 +354,58 @@ namespace GameCapture.GameCaptureUI
             AppSettings_UserStatistics settingsUserStatistics = new AppSettings_UserStatistics();
 
             // Preferences.
-            this.bsl.Checked = settingsRemoteControlSettings.enable;
-            this.brx.Checked = settingsApplication.checkForUpdates;
-            this.bui.Text = settingsCapture.directory_Default;
-            this.buk.Text = settingsCapture.directory_Default;
-            this.bul.Text = settingsCapture.snapshotDirectory;
-            this.bvj.Checked = settingsApplication.enableTimeshift;
+            this.checkBoxEnableRemoteControl.Checked = settingsRemoteControlSettings.enable;
+            this.checkBoxCheckForUpdates.Checked = settingsApplication.checkForUpdates;
+            this.textBoxLibraryLocation.Text = settingsCapture.directory_Default;
+            this.textBoxClipLocation.Text = settingsCapture.directory_Default;
+            this.textBoxScreenshotLocation.Text = settingsCapture.snapshotDirectory;
+            this.checkBoxEnableTimeshift.Checked = settingsApplication.enableTimeshift;
 
             //Phone support.
-            this.bvi.Checked = settingsApplication.enableStreamCommand;
+            this.checkboxEnableStreamCommand.Checked = settingsApplication.enableStreamCommand;
 
             // Pairing/share settings.
-            foreach (ListViewItem item in this.bte.Items)
+            foreach (ListViewItem item in this.listViewShareActions.Items)
                 item.Checked = true;
-            this.btg.Checked = settingsEdit.Enable1080pExport;
-            this.btf.Checked = settingsEdit.ExportAfterRecording;
+            this.checkBoxEnable1080p.Checked = settingsEdit.Enable1080pExport;
+            this.checkBoxAutoExport.Checked = settingsEdit.ExportAfterRecording;
 
-            this.SetCheckBoxStateByExportMode(ref this.bth, ref this.bti, settingsEdit.LiveCommentaryExportMode_FileExport);
-            this.SetCheckBoxStateByExportMode(ref this.bvh, ref this.bvg, settingsEdit.SoundCaptureExportMode_FileExport);
-            this.SetCheckBoxStateByExportMode(ref this.bsz, ref this.bsy, settingsEdit.WebcamExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxLiveCommentaryIncludeInVideo, ref this.checkBoxLiveCommentaryExportToSeparateFile, settingsEdit.LiveCommentaryExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxSoundCaptureIncludeInVideo, ref this.checkBoxSoundCaptureExportToSeparateFile, settingsEdit.SoundCaptureExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxOverlaysIncludeInVideo, ref this.checkBoxWebcamExportToSeparateFile, settingsEdit.WebcamExportMode_FileExport);
 
             // Streaming settings.
-            this.bts.SelectedIndex = 0;
-            this.btq.SelectedIndex = 0;
+            this.comboBoxAudioSource.SelectedIndex = 0;
+            this.comboBoxStreamingEncoder.SelectedIndex = 0;
 
-            this.btv.Checked = settingsEdit.EnableGopCacheForExport;
-            this.btw.Checked = settingsEdit.Export_VideoFrameCompensation;
-            this.btx.Checked = settingsEdit.Export_AudioFrameCompensation;
-            this.buc.Value = settingsStreaming.videoEncoderQuality;
-            this.bvr.Text = settingsStreaming.videoEncoderParameters;
+            this.checkBoxEnableGopCache.Checked = settingsEdit.EnableGopCacheForExport;
+            this.checkBoxVideoFrameCompensation.Checked = settingsEdit.Export_VideoFrameCompensation;
+            this.checkBoxAudioFrameCompensation.Checked = settingsEdit.Export_AudioFrameCompensation;
+            this.trackBarStreamingEncoderQuality.Value = settingsStreaming.videoEncoderQuality;
+            this.textBoxNvidiaEncoderArguments.Text = settingsStreaming.videoEncoderParameters;
 
             this.UpdateEncoderQualityText();
 
             // The encoder and quality controls are enabled here even while capturing or streaming.
-            this.btq.Enabled = true;
-            this.buc.Enabled = true;
+            this.comboBoxStreamingEncoder.Enabled = true;
+            this.trackBarStreamingEncoderQuality.Enabled = true;
 
             // LED animations.
-            this.btj.Checked = settingsLEDAnimations.playApplicationAnimations;
+            this.checkBoxLEDAnimations.Checked = settingsLEDAnimations.playApplicationAnimations;
 
             // Hotkeys.
-            this.buw.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
+            this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
             // The stored key values are reset along with the text, so the defaults count as the
             // new hotkeys.
-            this.brn = (Keys)settingsHotkeys.toggleRecording;
-            this.buz.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
-            this.bro = (Keys)settingsHotkeys.takeScreenshot;
-            this.bvk.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
-            this.brp = (Keys)settingsHotkeys.quickCapture;
-            this.bvb.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
-            this.brq = (Keys)settingsHotkeys.toggleLiveCommentary;
+            this.m_hotkeyStartStop = (Keys)settingsHotkeys.toggleRecording;
+            this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
+            this.m_hotkeySnapshot = (Keys)settingsHotkeys.takeScreenshot;
+            this.textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
+            this.m_hotkeyQuickCapture = (Keys)settingsHotkeys.quickCapture;
+            this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
+            this.m_hotkeyStream = (Keys)settingsHotkeys.toggleLiveCommentary;
 
-            this.brj = false;
+            this.m_isLoading = false;
 
             // Update UI.
             this.CheckForChanges();
@@ -420,8 +420,8 @@ namespace GameCapture.GameCaptureUI
         private string ChangeSaveLocationDialog(string initialSaveLocation, bool folderCreationCheck)
         {
             string folder = initialSaveLocation;
-            // brs selects the kind of check that FolderChanging applies to each folder browsed to.
-            this.brs = folderCreationCheck;
+            // m_folderCreationCheck selects the kind of check that FolderChanging applies to each folder browsed to.
+            this.m_folderCreationCheck = folderCreationCheck;
 
             // The legacy FolderBrowserDialog branch runs whenever this flag is true. The log lines
             // record which branch was taken.
@@ -448,8 +448,8 @@ namespace GameCapture.GameCaptureUI
 
                 // Starts with the select button allowed and no handle known, so the timer does
                 // nothing until the first FolderChanging event finds the button.
-                this.brt = true;
-                this.brr = IntPtr.Zero;
+                this.m_folderWritable = true;
+                this.m_folderSelectButton = IntPtr.Zero;
 
                 var folderDialog = new Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog(Loc.GetString("ui_generic_browsetitle"));
                 if (null != folderDialog)
@@ -508,10 +508,10 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // Has the select folder button been found?
-                if (IntPtr.Zero != this.brr)
+                if (IntPtr.Zero != this.m_folderSelectButton)
                 {
                     // Enable the select folder button only for writable paths.
-                    Win32.EnableWindow(this.brr, this.brt);
+                    Win32.EnableWindow(this.m_folderSelectButton, this.m_folderWritable);
                 }
             }
             catch { }
@@ -531,12 +531,12 @@ namespace GameCapture.GameCaptureUI
             IntPtr windowOwner = Win32.FindWindowByCaption(IntPtr.Zero,  Loc.GetString("ui_generic_browsetitle"));
             // Takes the first "Button" child of the dialog window found by its caption. The timer
             // only toggles it once this handle is non-zero.
-            this.brr = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
+            this.m_folderSelectButton = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
 
             // Caches the writability result for the timer. CheckWritePermission has no await, so
-            // the value is set before FolderChanging returns; brs holds the mode chosen when the
+            // the value is set before FolderChanging returns; m_folderCreationCheck holds the mode chosen when the
             // dialog was opened.
-            this.brt = CheckWritePermission(newFolder, this.brs);
+            this.m_folderWritable = CheckWritePermission(newFolder, this.m_folderCreationCheck);
         }
 
         /// <summary>
@@ -637,15 +637,15 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void tableLayoutPanelHotkeys_Click(object sender, EventArgs e)
         {
-            // Focus goes to brz when it is enabled, otherwise to bry, so a hotkey box loses focus
+            // Focus goes to buttonOk when it is enabled, otherwise to buttonCancel, so a hotkey box loses focus
             // and its Leave handler runs.
-            if (this.brz.Enabled)
+            if (this.buttonOk.Enabled)
             {
-                this.brz.Focus();
+                this.buttonOk.Focus();
             }
             else
             {
-                this.bry.Focus();
+                this.buttonCancel.Focus();
             }
         }
 
@@ -670,13 +670,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.buw.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.buw.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.buw.Text = String.Empty;
+                this.textBoxHotkeyRecord.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyRecord.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 
@@ -689,7 +689,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.brn = keyData;
+            this.m_hotkeyStartStop = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -715,13 +715,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.buz.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.buz.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.buz.Text = String.Empty;
+                this.textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyScreenshot.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 
@@ -734,7 +734,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.bro = keyData;
+            this.m_hotkeySnapshot = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -760,13 +760,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.bvb.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.bvb.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.bvb.Text = String.Empty;
+                this.textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyToggleLiveCommentary.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 
@@ -779,7 +779,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.brq = keyData;
+            this.m_hotkeyStream = keyData;
 
             // Update UI.
             this.CheckForChanges();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
-using Obvoto.VideoCapture.Api;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -322,8 +321,8 @@ namespace GameCapture.GameCaptureUI
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 // The check runs only when the chosen duration differs from the stored setting.
-                // quickCaptureDurations must line up one-to-one with the combo box items.
-                if(quickCaptureDurations[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
+                // QuickCaptureSeconds must line up one-to-one with the combo box items.
+                if(QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
                 {
                     CheckForChanges();
                 }

@@ -10,7 +10,6 @@ namespace GameCapture.GameCaptureUI
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Obvoto.VideoCapture;
-	using Obvoto.VideoCapture.Api;
 
 	public partial class GameCaptureFormSettings : Form
 	{
@@ -18,128 +17,27 @@ namespace GameCapture.GameCaptureUI
 		private Keys m_hotkeySnapshot;
 		private Keys m_hotkeyQuickCapture;
 		private Keys m_hotkeyStream;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelHotkeys;
-		private CheckBox checkBoxCheckForUpdates;
-		private Button buttonHotkeysReset;
-		private Button buttonHotkeysDefault;
-		private CheckBox checkBoxSimpleModeAddMicrophone;
-		private TableLayoutPanel tableLayoutPanelMain;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelAdvanced;
-		private TabControl tabControlSettings;
-		private TabPage tabPageGeneral;
-		private TabPage tabPageCapture;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelCapture;
-		private TabPage tabPageHotkeys;
-		private TabPage tabPageAbout;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelAbout;
-		private Button buttonOk;
-		private CheckBox checkBoxUseGpuAdapterForEncoding;
-		private AdvancedLabel labelCombined;
-		private AdvancedLabel labelSeparate;
-		private Panel panelBitmapCombined;
-		private Panel panelBitmapSeparate;
-		private Panel panelAdvancedBeta;
-		private AdvancedLabel labelAdvancedBeta;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelAudioTracks;
-		private PictureBox pictureBoxLogo;
-		private PictureBox pictureBoxProduct;
-		private LinkLabel linkLabelRemoteControl;
-		private AdvancedTableLayoutPanel tableLayoutPanelGeneral;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelUserStatistics;
-		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth;
-		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth;
-		private Panel panelBitmapNone;
-		private AdvancedLabel labelAdvancedCapture;
-		private Panel panelAdvancedCapture;
-		private AdvancedLabel labelNone;
-		private ListView listColorCorrectPresets;
-		private CheckBox checkBoxESeparateCombinedEnable;
-		private CheckBox checkBoxESeparateSeparateEnable;
-		private CheckBox checkBoxESeparateCombinedDesktopAndMicCombined;
-		private CheckBox checkBoxESeparateCombinedDesktopAndMicSeparate;
-		private CheckBox checkBoxColorCorrection;
-		private Label labelCombinedInfo;
-		private Label labelSeparateInfo;
-		private LinkLabel linkPerformSupport;
-		private Panel panelPerformSupport;
-		private AdvancedLabel labelVersion;
-		private Label labelSelectedVideoEncoder;
-		private ComboBox comboBoxSelectedVideoEncoder;
-		private Label labelSelectedVideoDecoder;
-		private ComboBox comboBoxSelectedVideoDecoder;
-		private Panel panelDevice;
-		private AdvancedLabel labelAdvancedDevice;
-		private CheckBox checkBoxRestartCaptureWhenSignalIsLost;
-		private CheckBox checkBoxPassthroughVideo;
-		private CheckBox checkBoxPassthroughAudio;
-		private Panel panelStreamingEncoder;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelStreamingEncoder;
-		private AdvancedLabel labelStreamingEncoderQualityLabel;
-		private AdvancedLabel labelStreamingEncoderQualityLabelRight;
-		private AdvancedTrackBar trackBarStreamingEncoderQuality;
-		private AdvancedTableLayoutPanel advancedTableLayoutPanelDirectories;
-		private Button buttonSelectLibraryDirectory;
-		private Panel panelDirectories;
-		private AdvancedLabel labelStreamingEncoderQuality;
-		private Label labelCaptureCanNotAdjustSettingWarning;
-		private TextBox textBoxLibraryDirectory;
-		private Label labelLibraryDirectory;
-		private TextBox textBoxExportDirectory;
-		private TextBox textBoxSnapshotDirectory;
-		private Button buttonSelectExportDirectory;
-		private Button buttonSelectSnapshotDirectory;
-		private Label labelExportDirectory;
-		private Label labelSnapshotDirectory;
-		private Button buttonAdvancedReset;
-		private TableLayoutPanel tableLayoutPanelCapture;
-		private TabPage tabPageSharing;
-		private TableLayoutPanel tableLayoutPanelSharing;
-		private AdvancedLabel labelSharing;
-		private Label labelSharingName;
-		private TextBoxEx textBoxSharingName;
-		private Panel panelSharing;
-		private Label labelSharingDescription;
-		private TextBoxEx textBoxSharingDescription;
-		private Label labelSharingTags;
-		private TextBoxEx textBoxSharingTags;
-		private LinkLabel linkVideoExport_Help;
-		private CheckBox checkBoxUserStatisticsActivate;
-		private Panel panelUserStatistics;
-		private AdvancedLabel labelUserStatistics;
-		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately;
-		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately;
-		private CheckBox checkBoxEnableStreamCommand;
-		private CheckBox checkBoxEnableTimeshift;
-		private TextBoxEx textBoxStreamCommand;
-		private Label labelStreamCommand;
-		private AdvancedFlowLayoutPanel flowLayoutPanelMaxSimultaneousExports;
-		private Label labelMaxSimultaneousExports;
-		private NumericUpDown upDownMaxSimultaneousExports;
-		private AdvancedLabel labelEncoderParameters;
-		private Label labelEncodingInfo;
-		private TextBoxEx textBoxEncoderParameters;
-		private ComboBox comboBoxQuickCaptureSeconds;
 
 		/// <summary>
 		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
 		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
 		/// </summary>
-		private VIDEO_CAPTURE_TRACK_EXPORT_MODE CombinedTrackExportMode
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeLiveCommentaryF
 		{
-			get { return GetSelectedExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate); }
-			set { SetCheckBoxStateByExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate, value); }
+			get { return GetSelectedExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile, value); }
 		}
 
-		private VIDEO_CAPTURE_TRACK_EXPORT_MODE SeparateTrackExportMode
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeSoundCaptureF
 		{
-			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately); }
-			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately, value); }
+			get { return GetSelectedExportMode(ref checkBoxSoundCaptureIncludeInVideo, ref checkBoxSoundCaptureExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxSoundCaptureIncludeInVideo, ref checkBoxSoundCaptureExportToSeparateFile, value); }
 		}
 
-		private VIDEO_CAPTURE_TRACK_EXPORT_MODE NoneTrackExportMode
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeWebcamF
 		{
-			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth); }
-			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth, value); }
+			get { return GetSelectedExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile, value); }
 		}
 
 		private bool m_isLoading = false;
@@ -150,6 +48,13 @@ namespace GameCapture.GameCaptureUI
 		private bool m_hotkeyEditActive = false;
 		private bool m_hotkeysEnabled = true;
 		private int[] QuickCaptureSeconds = new int[] { 15, 30, 45, 60, 90, 120, 300, 600, 1200, 1800 };
+		/// <summary>
+		/// The folder dialog's select button, the folder check asked for and whether the folder
+		/// shown is writable; the select button is enabled only for a writable folder.
+		/// </summary>
+		private IntPtr m_folderSelectButton = IntPtr.Zero;
+		private bool m_folderCreationCheck = false;
+		private bool m_folderWritable = true;
 		private IContainer components = null;
 
 		public GameCaptureFormSettings(bool showAdvancedSettings)
@@ -170,73 +75,24 @@ namespace GameCapture.GameCaptureUI
 			}
 
 
-			listColorCorrectPresets.RightToLeftLayout = Loc.IsRightToLeftText;
-
-			bool isBeta = false;
-			if (Game.VideoCaptureApi != null && Game.Settings != null)
-			{
-				if (Game.Settings.CurrentDeviceIndex >= 0)
-				{
-					VideoCapture_DeviceType type = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
-					if (type == VideoCapture_DeviceType.GameCaptureHd60) isBeta = true;
-				}
-			}
-			// The beta section is shown only in advanced mode and only when the current device is
-			// a GameCaptureHd60; with no device selected (index below zero) it stays hidden.
-			bool showBeta = showAdvancedSettings & isBeta;
-
 			if (!showAdvancedSettings)
 			{
-				this.labelAdvancedDevice.Visible = false;
-				this.panelDevice.Visible = false;
-				this.checkBoxRestartCaptureWhenSignalIsLost.Visible = false;
-				this.checkBoxPassthroughVideo.Visible = false;
-				this.checkBoxPassthroughAudio.Visible = false;
-
-				this.labelEncodingInfo.Visible = false;
-				this.textBoxEncoderParameters.Visible = false;
-			}
-
-			if (!showBeta)
-			{
-				this.labelAdvancedBeta.Visible = false;
-				this.panelAdvancedBeta.Visible = false;
-				this.checkBoxColorCorrection.Visible = false;
-			}
-
-			checkBoxSimpleModeAddMicrophone.Visible = false;
-			if (this.tableLayoutPanelGeneral != null) this.tableLayoutPanelGeneral.Visible = false;
-
-			if (tabControlSettings != null)
-			{
-				if (this.tabPageGeneral != null)
-				{
-					// Remove tabs first, so we can be sure we always have the same order
-					tabControlSettings.TabPages.Remove(this.tabPageGeneral);
-					tabControlSettings.TabPages.Remove(this.tabPageSharing);
-					if (tabControlSettings.TabPages.Contains(this.tabPageAbout)) tabControlSettings.TabPages.Remove(this.tabPageAbout);
-
-					// Add tabs now in sequence we want them to appear
-					tabControlSettings.TabPages.Add(this.tabPageGeneral);
-					tabControlSettings.TabPages.Add(this.tabPageSharing);
-					tabControlSettings.TabPages.Add(this.tabPageAbout);
-				}
+				this.textBoxNvidiaEncoderArguments.Visible = false;
 			}
 
 			// This reads the dereference of Game.Settings without a null check, while other paths here
 			// guard Game.Settings; it also reads SelectedTab, which requires at least one tab page.
-			if (Game.UserStatistics != null && Game.Settings.Application_SelectedSettingsTab == 0) Game.UserStatistics.LogPageFormSystemSettings(this.tabControlSettings.SelectedTab.Name);
-			if (this.tableLayoutPanelCapture != null) this.tableLayoutPanelCapture.Height = 210;
+			if (Game.UserStatistics != null && Game.Settings.Application_SelectedSettingsTab == 0) Game.UserStatistics.LogPageFormSystemSettings(this.tabControlMain.SelectedTab.Name);
 
-			if (comboBoxQuickCaptureSeconds != null)
+			if (comboBoxQuickCaptureDuration != null)
 			{
-				comboBoxQuickCaptureSeconds.Items.Clear();
+				comboBoxQuickCaptureDuration.Items.Clear();
 
 				// Items are added in the same order as QuickCaptureSeconds, so a combo box index
 				// maps directly to an array index, for example index 6 is 300 seconds.
 				foreach (int seconds in QuickCaptureSeconds)
 				{
-					comboBoxQuickCaptureSeconds.Items.Add(SecondsToText(seconds));
+					comboBoxQuickCaptureDuration.Items.Add(SecondsToText(seconds));
 				}
 
 				// Only an exact match with a preset length selects an entry. A stored value not in
@@ -245,7 +101,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (QuickCaptureSeconds[i] == Game.Settings.Capture_QuickCaptureSeconds)
 					{
-						comboBoxQuickCaptureSeconds.SelectedIndex = i;
+						comboBoxQuickCaptureDuration.SelectedIndex = i;
 						break;
 					}
 				}
@@ -264,35 +120,8 @@ namespace GameCapture.GameCaptureUI
 
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG + " " + Loc.GetString("uiSystemSettings");
 
-			this.tabPageGeneral.Text = Loc.GetString("uiGeneral");
-			this.tabPageCapture.Text = Loc.GetString("uiCapture");
-			this.tabPageAbout.Text = Loc.GetString("uiAbout");
-			this.tabPageSharing.Text = Loc.GetString("uiSharing");
-
-			this.labelAdvancedDevice.Text = Loc.GetString("uiSystemSettingsAdvancedDevice");
-			this.checkBoxRestartCaptureWhenSignalIsLost.Text = Loc.GetString("uiSystemSettingsAdvancedRestartCapture");
-			this.checkBoxPassthroughVideo.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughVideo");
-			this.checkBoxPassthroughAudio.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughAudio");
-			this.labelAdvancedBeta.Text = Loc.GetString("uiAbout");
-
-			this.checkBoxUseGpuAdapterForEncoding.Text = string.Format(Loc.GetString("uiUseSelectedGpu"), GameCaptureGlobals.PRODUCT_NAME_LONG);
-			this.labelUserStatistics.Text = Loc.GetString("uiDataCollection");
+			this.advancedLabelUserStatsHeadline.Text = Loc.GetString("uiDataCollection");
 			this.checkBoxUserStatisticsActivate.Text = string.Format(Loc.GetString("uiSystemSettingsDataCollectionText"), GameCaptureGlobals.PRODUCT_NAME_LONG);
-			this.linkVideoExport_Help.Text = Loc.GetString("uiWhenExporting");
-			InitLinkLabel(ref this.linkVideoExport_Help, Loc.GetString("uiLearnMore"));
-
-			this.labelAdvancedCapture.Text = Loc.GetString("uiCaptureFolders");
-			this.buttonSelectSnapshotDirectory.Text = Loc.GetString("uiSelect");
-			this.buttonSelectExportDirectory.Text = Loc.GetString("uiSelect");
-			this.buttonAdvancedReset.Text = Loc.GetString("uiCaptureFoldersReset");
-
-			string labelLinkPerformSupportInfo = Loc.GetString("uiSupportInfo");
-			this.linkPerformSupport.Text += " " + labelLinkPerformSupportInfo;
-			InitLinkLabel(ref this.linkPerformSupport, labelLinkPerformSupportInfo);
-
-			this.buttonHotkeysDefault.Text = Loc.GetString("uiResetAll");
-			this.buttonHotkeysReset.Text = Loc.GetString("uiHotkeysReset");
-
 			#endregion
 
 			// While m_isLoading is true the change handlers return early, so filling the controls
@@ -309,9 +138,9 @@ namespace GameCapture.GameCaptureUI
 
 			// The saved tab index is applied only when it is in range, because the tab set can
 			// differ between runs; an out-of-range index keeps the default first tab.
-			if (Game.Settings.Application_SelectedSettingsTab >= 0 && Game.Settings.Application_SelectedSettingsTab < tabControlSettings.TabPages.Count)
+			if (Game.Settings.Application_SelectedSettingsTab >= 0 && Game.Settings.Application_SelectedSettingsTab < tabControlMain.TabPages.Count)
 			{
-				this.tabControlSettings.SelectedIndex = Game.Settings.Application_SelectedSettingsTab;
+				this.tabControlMain.SelectedIndex = Game.Settings.Application_SelectedSettingsTab;
 			}
 
 			CheckForChanges();
@@ -337,8 +166,8 @@ namespace GameCapture.GameCaptureUI
 		{
 			// The selected tab is saved when the handle is destroyed, so the dialog reopens on the
 			// same tab whether it was closed with OK or Cancel.
-			if (this.tabControlSettings != null)
-				Game.Settings.Application_SelectedSettingsTab = this.tabControlSettings.SelectedIndex;
+			if (this.tabControlMain != null)
+				Game.Settings.Application_SelectedSettingsTab = this.tabControlMain.SelectedIndex;
 
 			base.OnHandleDestroyed(e);
 		}
@@ -463,7 +292,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Before the control is created there is no handle for BeginInvoke; the stored list is
 			// picked up later by InitControls_Capture instead.
-			if (!this.comboBoxSelectedVideoEncoder.Created)
+			if (!this.comboBoxStreamingEncoder.Created)
 				return;
 
 			// The list callback can arrive on a non-UI thread, so the combo box is filled through
@@ -491,7 +320,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			this.m_availableVideoDecoders = decoderList;
 
-			if (!this.comboBoxSelectedVideoDecoder.Created)
+			if (!this.comboBoxAudioSource.Created)
 				return;
 
 			// Same as the encoder callback: store first, then marshal the combo box update to the
@@ -588,16 +417,16 @@ namespace GameCapture.GameCaptureUI
 			if (Game.Settings == null) return;
 
 			// Library
-			this.textBoxLibraryDirectory.Text = Game.Settings.Capture_LibraryDirectory;
+			this.textBoxLibraryLocation.Text = Game.Settings.Capture_LibraryDirectory;
 
 			// Export
-			this.textBoxExportDirectory.Text = Game.Settings.Capture_VideoExportDirectory;
+			this.textBoxClipLocation.Text = Game.Settings.Capture_VideoExportDirectory;
 
 			// Snapshot
-			this.textBoxSnapshotDirectory.Text = Game.Settings.Capture_SnapshotDirectory;
+			this.textBoxScreenshotLocation.Text = Game.Settings.Capture_SnapshotDirectory;
 
 			this.checkBoxEnableTimeshift.Checked = Game.Settings.Application_EnableTimeshift;
-			this.checkBoxEnableStreamCommand.Checked = Game.Settings.Application_EnableStreamCommand;
+			this.checkboxEnableStreamCommand.Checked = Game.Settings.Application_EnableStreamCommand;
 
 			InitComboBox_Encoder(m_availableVideoEncoders);
 			InitComboBox_Decoder(m_availableVideoDecoders);
@@ -605,62 +434,54 @@ namespace GameCapture.GameCaptureUI
 			// maximum.
 			this.trackBarStreamingEncoderQuality.Maximum = Game.Settings.StreamingVideoEncoderMaxQuality;
 			this.trackBarStreamingEncoderQuality.Value = Game.Settings.StreamingVideoEncoderQuality;
-			this.textBoxEncoderParameters.Text = Game.Settings.StreamingVideoEncoderParameters;
+			this.textBoxNvidiaEncoderArguments.Text = Game.Settings.StreamingVideoEncoderParameters;
 
 			UpdateEncoderQualityText();
 
 			bool isCapturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
 			bool isStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
 
-			// The warning shows only when capturing without streaming, but editing is locked in
-			// both states.
-			this.labelCaptureCanNotAdjustSettingWarning.Visible = isCapturing && !isStreaming;
-
 			bool enableEdit = !(isCapturing || isStreaming);
 
 			// A list with one entry or none offers no real choice, so the combo box stays disabled
 			// even when editing is allowed.
-			bool isEncoderListModifyable = (this.comboBoxSelectedVideoEncoder.Items.Count > 1);
-			bool isDecoderListModifyable = (this.comboBoxSelectedVideoDecoder.Items.Count > 1);
+			bool isEncoderListModifyable = (this.comboBoxStreamingEncoder.Items.Count > 1);
+			bool isDecoderListModifyable = (this.comboBoxAudioSource.Items.Count > 1);
 
-			this.buttonSelectLibraryDirectory.Enabled = enableEdit;
-			this.buttonSelectExportDirectory.Enabled = enableEdit;
-			this.buttonSelectSnapshotDirectory.Enabled = enableEdit;
+			this.buttonChangeLibraryLocation.Enabled = enableEdit;
+			this.buttonChangeVideoExportLocation.Enabled = enableEdit;
+			this.buttonChangeSnapshotLocation.Enabled = enableEdit;
 
-			this.textBoxLibraryDirectory.Enabled = enableEdit;
-			this.textBoxExportDirectory.Enabled = enableEdit;
-			this.textBoxSnapshotDirectory.Enabled = enableEdit;
+			this.textBoxLibraryLocation.Enabled = enableEdit;
+			this.textBoxClipLocation.Enabled = enableEdit;
+			this.textBoxScreenshotLocation.Enabled = enableEdit;
 
 			this.checkBoxEnableTimeshift.Enabled = enableEdit;
-			this.checkBoxEnableStreamCommand.Enabled = enableEdit;
+			this.checkboxEnableStreamCommand.Enabled = enableEdit;
 
-			this.comboBoxSelectedVideoEncoder.Enabled = enableEdit && isEncoderListModifyable;
-			this.comboBoxSelectedVideoDecoder.Enabled = enableEdit && isDecoderListModifyable;
+			this.comboBoxStreamingEncoder.Enabled = enableEdit && isEncoderListModifyable;
+			this.comboBoxAudioSource.Enabled = enableEdit && isDecoderListModifyable;
 
 			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
-			this.labelStreamingEncoderQualityLabel.Enabled = enableEdit;
-			this.labelStreamingEncoderQualityLabelRight.Enabled = enableEdit;
-
-			this.labelEncoderParameters.Enabled = enableEdit;
 		}
 
 		private bool SettingsChanged_Capture()
 		{
 			if (Game.Settings == null) return false;
 
-			if (Game.Settings.Capture_LibraryDirectory != this.textBoxLibraryDirectory.Text) return true;
-			if (Game.Settings.Capture_VideoExportDirectory != this.textBoxExportDirectory.Text) return true;
-			if (Game.Settings.Capture_SnapshotDirectory != this.textBoxSnapshotDirectory.Text) return true;
+			if (Game.Settings.Capture_LibraryDirectory != this.textBoxLibraryLocation.Text) return true;
+			if (Game.Settings.Capture_VideoExportDirectory != this.textBoxClipLocation.Text) return true;
+			if (Game.Settings.Capture_SnapshotDirectory != this.textBoxScreenshotLocation.Text) return true;
 
 			if (Game.Settings.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
-			if (Game.Settings.Application_EnableStreamCommand != this.checkBoxEnableStreamCommand.Checked) return true;
+			if (Game.Settings.Application_EnableStreamCommand != this.checkboxEnableStreamCommand.Checked) return true;
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
 			// single-entry list never reports a difference.
-			if (this.comboBoxSelectedVideoEncoder.Enabled)
+			if (this.comboBoxStreamingEncoder.Enabled)
 			{
 				// Note that item can be null, if we have no devices at all!
-				ComboBoxCodecItem item = this.comboBoxSelectedVideoEncoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
@@ -669,11 +490,11 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
-			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxEncoderParameters.Text) return true;
+			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
-			if (this.comboBoxSelectedVideoDecoder.Enabled)
+			if (this.comboBoxAudioSource.Enabled)
 			{
-				ComboBoxCodecItem item = this.comboBoxSelectedVideoDecoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
