@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Obvoto.BaseClasses.Localization;
 using System.Drawing;
-using Obvoto.BaseClasses.Screen;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -26,6 +25,7 @@ namespace GameCapture.GameCaptureUI
 
         public GameCaptureFormAddScreenCaptureSource()
         {
+            InitializeComponent();
         }
 
         /// <summary>
@@ -58,6 +58,11 @@ namespace GameCapture.GameCaptureUI
             buttonOk.Enabled = enabled;
         }
 
+        private void control_Changed(object sender, System.EventArgs e)
+        {
+            UpdateButtons();
+        }
+
         // ========================================================================
 
         #region Windows Form Designer generated code
@@ -74,6 +79,55 @@ namespace GameCapture.GameCaptureUI
                 components.Dispose();
             }
             base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.textCaptureSourceName = new System.Windows.Forms.TextBox();
+            this.comboScreenMonitor = new System.Windows.Forms.ComboBox();
+            this.buttonOk = new System.Windows.Forms.Button();
+            this.SuspendLayout();
+            // 
+            // textCaptureSourceName
+            // 
+            this.textCaptureSourceName.Location = new System.Drawing.Point(12, 12);
+            this.textCaptureSourceName.Name = "textCaptureSourceName";
+            this.textCaptureSourceName.Size = new System.Drawing.Size(300, 20);
+            this.textCaptureSourceName.TabIndex = 0;
+            this.textCaptureSourceName.TextChanged += new System.EventHandler(this.control_Changed);
+            // 
+            // comboScreenMonitor
+            // 
+            this.comboScreenMonitor.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboScreenMonitor.Location = new System.Drawing.Point(12, 42);
+            this.comboScreenMonitor.Name = "comboScreenMonitor";
+            this.comboScreenMonitor.Size = new System.Drawing.Size(300, 21);
+            this.comboScreenMonitor.TabIndex = 1;
+            this.comboScreenMonitor.SelectedIndexChanged += new System.EventHandler(this.control_Changed);
+            // 
+            // buttonOk
+            // 
+            this.buttonOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.buttonOk.Location = new System.Drawing.Point(237, 75);
+            this.buttonOk.Name = "buttonOk";
+            this.buttonOk.Size = new System.Drawing.Size(75, 23);
+            this.buttonOk.TabIndex = 2;
+            this.buttonOk.Text = "OK";
+            // 
+            // GameCaptureFormAddScreenCaptureSource
+            // 
+            this.AcceptButton = this.buttonOk;
+            this.ClientSize = new System.Drawing.Size(324, 110);
+            this.Controls.Add(this.textCaptureSourceName);
+            this.Controls.Add(this.comboScreenMonitor);
+            this.Controls.Add(this.buttonOk);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+            this.MaximizeBox = false;
+            this.MinimizeBox = false;
+            this.Name = "GameCaptureFormAddScreenCaptureSource";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
 
         #endregion

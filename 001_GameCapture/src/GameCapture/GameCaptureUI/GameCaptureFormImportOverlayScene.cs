@@ -49,7 +49,7 @@ namespace GameCapture.GameCaptureUI
 			this.Icon = Game.AppIcon;
 			Loc.LocalizeControls(this);
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
-			butCancel.Text = Obvoto.BaseClasses.Localization.Loc.GetString("Import");
+			butImport.Text = Obvoto.BaseClasses.Localization.Loc.GetString("Import");
 			// Applying the saved webcam preference must not fire the CheckedChanged handler, which
 			// would write the same value back.
 			_suppressEvents = true;
