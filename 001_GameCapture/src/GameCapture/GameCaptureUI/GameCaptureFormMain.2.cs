@@ -447,8 +447,8 @@ namespace GameCapture.GameCaptureUI
 					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
 					{
 						var mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG();
-						mux.format = VIDEO_CAPTURE_CONTAINER_FORMAT.mov;
-						mux.transcodingProfile = VIDEO_CAPTURE_VID_TRANS_PROFILE.avc_high;
+						mux.format = Api.VIDEO_CAPTURE_CONTAINER_FORMAT.VIDEO_CAPTURE_CONTAINER_FORMAT_MP4;
+						mux.transcodingProfile = Api.VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_PRESERVE;
 						mux.videoBitrateFactor = 1.0;
 						mux.inputFilename = cofd.FileName;
 						mux.title = "Obvoto Video Capture";
