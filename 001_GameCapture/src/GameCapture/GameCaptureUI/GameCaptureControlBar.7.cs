@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
 				if (m_overlaySet != null)
 				{
 					uniqueOverlayId = m_overlaySet.GetOverlayIDForWebcam(uniqueId);
-					kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
 					m_overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (!presenter.IsStarted)
 					{
-						kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
 						try
 						{
 							// Start is posted to the control's UI thread, so it runs after this
@@ -85,7 +85,7 @@ namespace GameCapture.GameCaptureUI
 						}
 						catch (Exception e)
 						{
-							kTracer.TraceLine(TraceLevel.Error, e.Message);
+							Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 						}
 					}
 					else if (webcamStartedDelegate != null)
@@ -129,11 +129,11 @@ namespace GameCapture.GameCaptureUI
 					// changes.
 					ow.IsDirty = true;
 					m_overlayWindowList.Add(ow);
-					kFormMain.MainForm.OverlayPanel.AddOverlay(ow);
+					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
 				{
-					kTracer.TraceLine(TraceLevel.Error, e.Message);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 		}
@@ -155,7 +155,7 @@ namespace GameCapture.GameCaptureUI
 					Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS browserOverlaySettings = new Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS();
 					browserOverlaySettings.height = height;
 					browserOverlaySettings.width = width;
-					kAPI.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
+					Game.VideoCaptureApi.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
 				}
 			}
 		}
@@ -208,7 +208,7 @@ namespace GameCapture.GameCaptureUI
 			setting.width = width;
 			setting.height = height;
 			setting.overlaySettings.delayOffsetMs = 0;
-			setting.overlaySettings.previewWindow = kFormMain.MainForm.Handle;
+			setting.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
 			// A fresh GUID per call means every browser source gets its own id, even for the same
 			// URL.
 			setting.overlaySettings.uniqueId = Guid.NewGuid().ToString();
@@ -300,7 +300,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopWebcam(bool destroyWindow)
 		{
-			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = kAPI;
+			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = Game.VideoCaptureApi;
 
 			vcAPI.Webcam_Stop();
 
@@ -313,7 +313,7 @@ namespace GameCapture.GameCaptureUI
 
 				if (!destroyWindow) break;
 
-				var videoWindow = kFormMain.VideoWindowCapture;
+				var videoWindow = Game.UiManager.VideoWindowCapture;
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
@@ -344,9 +344,9 @@ namespace GameCapture.GameCaptureUI
 
 				if (!preserveState)
 				{
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(false);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(false);
 					}
 
 					// Preserve current overlays while editing.
@@ -356,7 +356,7 @@ namespace GameCapture.GameCaptureUI
 					if (!m_allowOverlayPositioning)
 						SetLivePosition();
 
-					kAPI.Preview_ShowOverlays(false);
+					Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
 					// If this is the first time edit mode is activated, m_selectedScene will be -1.  Set this to 0.
 					if (m_selectedScene < 0)
@@ -365,9 +365,9 @@ namespace GameCapture.GameCaptureUI
 						m_overlayScenesPanel.SelectedIndex = m_selectedScene;
 					}
 					// Activate edit mode
-					kSession.SetState(StateCapture.OverlayEditMode, true, false);
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
 
-					kFormMain.AllowFullscreen = false;
+					Game.UiManager.AllowFullscreen = false;
 
 					// The scene is loaded before the backup is taken. The .bak copy restored on
 					// cancel is the scene file as it was when editing began.
@@ -383,7 +383,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
-							kAPI.Preview_ShowOverlays(true);
+							Game.VideoCaptureApi.Preview_ShowOverlays(true);
 						});
 					}
 					else
@@ -396,8 +396,8 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				kFormMain.MainForm.ShowOverlayPanel(true, m_overlayWindowList);
+				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+				Game.UiManager.MainForm.ShowOverlayPanel(true, m_overlayWindowList);
 
 				if (m_overlayWindow != null)
 				{
@@ -441,7 +441,7 @@ namespace GameCapture.GameCaptureUI
 
 				foreach (OverlayPresenter presenter in m_presenterList)
 					presenter.LivePreviewEnabled = false;
-				kFormMain.MainForm.ShowOverlayPanel(false, null);
+				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
 
 				if (!preserveState)
 				{
@@ -483,21 +483,21 @@ namespace GameCapture.GameCaptureUI
 						// scene.
 						RestoreBackupAndLoadSceneForSceneIndex(true);
 						SetSceneFromTempEditOverlaySet(null);
-						kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+						Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
 					}
 
-					kAPI.Preview_ShowOverlays(true);
+					Game.VideoCaptureApi.Preview_ShowOverlays(true);
 
 					if (!Obvoto.VideoCapture.COverlayManager.ContainsWebcamOverlay())
 						StopWebcam(false);
 
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(true);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(true);
 					}
 
-					kSession.SetState(StateCapture.OverlayEditMode, false, false);
-					kFormMain.AllowFullscreen = true;
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
+					Game.UiManager.AllowFullscreen = true;
 				}
 				foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
 				{
@@ -517,10 +517,10 @@ namespace GameCapture.GameCaptureUI
 		{
 			foreach (BrowserOverlaySourceInfo sourceInfo in m_browserOverlaySourceInfoList.Where(element => element.handle != IntPtr.Zero))
 			{
-				kAPI.BrowserOverlay_Refresh(sourceInfo.handle, enable);
+				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
 			if (null != m_overlaySet && m_overlaySet.ContainsWebcam())
-				kAPI.Webcam_EnableLivePreview(enable);
+				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
