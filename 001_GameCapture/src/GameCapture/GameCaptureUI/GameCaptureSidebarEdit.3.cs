@@ -44,7 +44,7 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_MultiplexerStoppedAbortAll()
         {
-            bxd = true;
+            canceled = true;
         }
 
         /// <summary>
@@ -54,9 +54,9 @@ namespace GameCapture.GameCaptureUI
         private string GetNextLibraryItemSelectionAfterDelete()
         {
             int deleteIndex = -1;
-            for (int i = 0; i < bym.Items.Count; i++)
+            for (int i = 0; i < scrollableClips.Items.Count; i++)
             {
-                PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                 if (item == null || item.Item == null)
                     continue;
                 if (Game.Settings.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
@@ -69,10 +69,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Prefers the row after the deleted one and falls back to the row before it when
                 // the deleted row is last. A single-row list yields -1 and no selection.
-                int nextIndex = deleteIndex < bym.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
+                int nextIndex = deleteIndex < scrollableClips.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
                 if (nextIndex >= 0)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[nextIndex];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[nextIndex];
                     if (item == null || item.Item == null)
                         return null;
                     return item.Item.Value.propertyItem.baseFilename;
@@ -87,9 +87,9 @@ namespace GameCapture.GameCaptureUI
             bool deletingCurrentSelection = false;
             foreach (VideoCapture_PropertyItemManaged? itemToDelete in listToDelete.Where(item => item.HasValue))
             {
-                for (int i = 0; i < bym.Items.Count; i++)
+                for (int i = 0; i < scrollableClips.Items.Count; i++)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                     if (item == null || item.Item == null)
                         continue;
                     // This check does not depend on i; it sets the flag whenever an item to delete
@@ -128,7 +128,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
             {
                 int lastItemIndex = listToDeleteItemIndex.Count - 1;
-                if (listToDeleteItemIndex[lastItemIndex] + 1 < bym.Items.Count)
+                if (listToDeleteItemIndex[lastItemIndex] + 1 < scrollableClips.Items.Count)
                     startIndex = listToDeleteItemIndex[lastItemIndex] + 1;
             }
             // The block reaches the last row, so fall back to the row just above the first deleted
@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
                 return null;
 
-            PropertyItemBox foundItem = (PropertyItemBox)bym.Items[startIndex];
+            PropertyItemBox foundItem = (PropertyItemBox)scrollableClips.Items[startIndex];
             if (foundItem == null || foundItem.Item == null)
                 return null;
             return foundItem.Item.Value.propertyItem.baseFilename;
@@ -160,7 +160,7 @@ namespace GameCapture.GameCaptureUI
                 DeleteAllRecordings();
                 return;
             }
-            else if (bym.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
+            else if (scrollableClips.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
                 DeleteClips();
             else
                 DeleteClip();
@@ -183,7 +183,7 @@ namespace GameCapture.GameCaptureUI
 
             // Only uploads still connecting or loading are cancelled; finished or stopped uploads
             // of the deleted clip are left in the list.
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 if (uploadManager.ClipId == SelectedPropertyItem.Value.propertyItem.handle)
                 {
@@ -202,11 +202,11 @@ namespace GameCapture.GameCaptureUI
             {
                 if (Game.Settings.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
                 {
-                    if (Game.EditStateManager.HasState(Gameplay.StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
+                        playerClosedEvent.Reset();
                         Game.VideoCaptureApi.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
                     Game.Settings.CurrentClip = null;
                 }
@@ -226,11 +226,11 @@ namespace GameCapture.GameCaptureUI
             if (nextLibraryItemSelection != null)
                 Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstItemAfterDelete = true;
 
             // With an empty filter the method returns here, so the search reset, group reload,
             // trace-out and delete logging are skipped.
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
 
@@ -261,7 +261,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 // delete multiple path
                 foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue && uploadManager.ClipId == item.Value.propertyItem.handle))
@@ -278,11 +278,11 @@ namespace GameCapture.GameCaptureUI
                 // delete multiple path
                 foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => Game.Settings.CurrentClip.HasValue && item.HasValue && Game.Settings.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
                 {
-                    if (Game.EditStateManager.HasState(Gameplay.StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
+                        playerClosedEvent.Reset();
                         Game.VideoCaptureApi.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
                     Game.Settings.CurrentClip = null;
                 }
@@ -306,9 +306,9 @@ namespace GameCapture.GameCaptureUI
             if (!String.IsNullOrEmpty(nextLibraryItemSelection))
                 Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstItemAfterDelete = true;
 
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
             ResetSearchText();
@@ -322,15 +322,15 @@ namespace GameCapture.GameCaptureUI
         private void imageButtonUploads_Click(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (byv == null) return;
-            if (byv.Parent == null) return;
+            if (buttonSend == null) return;
+            if (buttonSend.Parent == null) return;
             // Only one uploads popover can be open at a time; the field is cleared again when it
             // closes.
-            if (bxa != null) return;
+            if (_popoverWindow != null) return;
 
             PopoverUploads popover = new PopoverUploads();
             List<MultipleProgressManager> mpList = new List<MultipleProgressManager>();
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 // Child uploads (those with a parent) are not listed on their own; only top-level
                 // uploads get a row.
@@ -361,9 +361,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            bxa = new PopoverWindow(popover, popoverUploads_PopoverClosed);
+            _popoverWindow = new PopoverWindow(popover, popoverUploads_PopoverClosed);
             MainForm.AllowFullscreen = false;
-            bxa.Show(byv, null);
+            _popoverWindow.Show(buttonSend, null);
         }
 
         /// <summary>
@@ -379,7 +379,7 @@ namespace GameCapture.GameCaptureUI
             List<UploadManager> removeThese = new List<UploadManager>();
             while (true)
             {
-                foreach (UploadManager uploadManager in bxq)
+                foreach (UploadManager uploadManager in uploadManagers)
                 {
                     if (uploadManager.UploadStatus == UploadStatus.Stopped)
                     {
@@ -391,15 +391,15 @@ namespace GameCapture.GameCaptureUI
                 // being enumerated.
                 foreach (UploadManager uploadManager in removeThese)
                 {
-                    bxq.Remove(uploadManager);
+                    uploadManagers.Remove(uploadManager);
                 }
-                bxa = null;
+                _popoverWindow = null;
 
                 // Blending is switched off around the change of Enabled, and the uploads button is
                 // disabled when no uploads remain.
-                byv.EnableBlend = false;
-                byv.Enabled = bxq.Count > 0;
-                byv.EnableBlend = true;
+                buttonSend.EnableBlend = false;
+                buttonSend.Enabled = uploadManagers.Count > 0;
+                buttonSend.EnableBlend = true;
                 break;
             };
 
@@ -408,10 +408,10 @@ namespace GameCapture.GameCaptureUI
 
         void comboBoxMenuPropertyId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (byp == null) return;
-            if (byp.SelectedItem == null) return;
+            if (comboBoxGroupBy == null) return;
+            if (comboBoxGroupBy.SelectedItem == null) return;
 
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
 
@@ -424,19 +424,19 @@ namespace GameCapture.GameCaptureUI
 
         void treeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (byk.SelectedNode != null)
+            if (treeViewGroups.SelectedNode != null)
             {
-                Game.Settings.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
+                Game.Settings.Edit_SelectedLibraryGroup = treeViewGroups.SelectedNode.Text;
                 ResetSearchText();
                 UpdatePropertyItemList();
             }
             // Marks library content as loaded even when no group node is selected.
-            Game.EditStateManager.SetState(Gameplay.StateEdit.LibraryContentLoaded, true, false);
+            Game.EditStateManager.SetState(StateEdit.LibraryContentLoaded, true, false);
         }
 
         void listBoxClips_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null)
             {
                 Game.VideoCaptureApi.Player_CloseFile();
@@ -462,12 +462,12 @@ namespace GameCapture.GameCaptureUI
 
             // The opened state is cleared before the new file is opened so it can be raised again
             // for the new clip.
-            if (Game.EditStateManager.HasState(Gameplay.StateEdit.ClipOpened))
+            if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
             {
-                Game.EditStateManager.SetState(Gameplay.StateEdit.ClipOpened, false);
+                Game.EditStateManager.SetState(StateEdit.ClipOpened, false);
             }
 
-            Game.EditStateManager.SetState(Gameplay.StateEdit.ClipSelected, bym.SelectedItem != null);
+            Game.EditStateManager.SetState(StateEdit.ClipSelected, scrollableClips.SelectedItem != null);
 
             if (VideoWindow != null && VideoWindow.VideoPanel != null)
             {
@@ -486,7 +486,7 @@ namespace GameCapture.GameCaptureUI
 
         void listBoxClips_ItemDoubleClicked(ISelectableUserControl sender)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null) return;
             PropertyItemBox box = (PropertyItemBox)item;
 

@@ -67,15 +67,15 @@ namespace GameCapture.GameCaptureUI
                     PrepareUpload_EMail(isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    ExecuteAction_iTunes(ref this.itunesUploadManagerAppleTV, shareItemBox.ShareProvider, enableHq ? VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE_1080 : VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE, isPartOfMultiExport);
+                    ExecuteAction_iTunes(ref this.progressManagerAppleTV, shareItemBox.ShareProvider, enableHq ? VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE_1080 : VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE, isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.IPhone:
                     // iPhone exports use the DVD profile whatever the 1080p setting is; only
                     // AppleTV and iPad switch to the 1080 profile.
-                    ExecuteAction_iTunes(ref this.itunesUploadManagerIPhone, shareItemBox.ShareProvider, VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_DVD, isPartOfMultiExport);
+                    ExecuteAction_iTunes(ref this.progressManagerIPhone, shareItemBox.ShareProvider, VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_DVD, isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    ExecuteAction_iTunes(ref this.itunesUploadManagerIPad, shareItemBox.ShareProvider, enableHq ? VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE_1080 : VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE, isPartOfMultiExport);
+                    ExecuteAction_iTunes(ref this.progressManagerIPad, shareItemBox.ShareProvider, enableHq ? VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE_1080 : VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_IPHONE, isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.MMaker:
                     ExecuteAction_WindowsLiveMovieMaker(isPartOfMultiExport);
@@ -143,8 +143,8 @@ namespace GameCapture.GameCaptureUI
         public void ListBoxClips_SelectLastItem()
         {
             // Does nothing on an empty list, where index Count - 1 would be -1.
-            if (listBoxClips != null && listBoxClips.Items.Count > 0)
-                listBoxClips.SelectedIndex = listBoxClips.Items.Count - 1;
+            if (scrollableClips != null && scrollableClips.Items.Count > 0)
+                scrollableClips.SelectedIndex = scrollableClips.Items.Count - 1;
         }
 
         #endregion
@@ -154,8 +154,8 @@ namespace GameCapture.GameCaptureUI
         private void advancedTextBoxTextChanged(AdvancedTextBox advancedTextBox)
         {
             // The clear button only shows while there is search text.
-            if (pictureBoxTextBoxSearchClear != null)
-                pictureBoxTextBoxSearchClear.Visible = (advancedTextBox.TextBoxText.Length > 0) ? true : false;
+            if (clipSearchButton != null)
+                clipSearchButton.Visible = (advancedTextBox.TextBoxText.Length > 0) ? true : false;
 
             UpdatePropertyItemList();
         }
@@ -168,7 +168,7 @@ namespace GameCapture.GameCaptureUI
 
             // Setting the text raises the text-changed handler, which hides the clear button and
             // refreshes the list.
-            advancedTextBoxSearch.TextBoxText = "";
+            clipSearchTextBox.TextBoxText = "";
         }
 
 
@@ -332,29 +332,29 @@ namespace GameCapture.GameCaptureUI
 
             // Out-of-range values are dropped instead of clamped, so an assignment cannot throw.
             // The label and visibility also stay unchanged for that event.
-            if (progress < imageProgressBarExports.Minimum || progress > imageProgressBarExports.Maximum)
+            if (progress < progressBarUploadAll.Minimum || progress > progressBarUploadAll.Maximum)
                 return;
 
             // Update the progress bar
-            imageProgressBarExports.Value = progress;                
-            labelProgressBarExports.Text = locString;
+            progressBarUploadAll.Value = progress;                
+            labelUploadCurrentSpeed.Text = locString;
 
             // Blending is switched off around the Enabled change and switched back on afterwards;
             // the same pattern is used in every handler that touches this button.
-            imageButtonCancelExports.EnableBlend = false;
-            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
-            imageButtonCancelExports.EnableBlend = true;
+            buttonSend.EnableBlend = false;
+            buttonSend.Enabled = (uploadManagers.Count > 0);
+            buttonSend.EnableBlend = true;
 
             // The bar and label hide once no uploads are active.
-            imageProgressBarExports.Visible = (count > 0);
-            labelProgressBarExports.Visible = (count > 0);
+            progressBarUploadAll.Visible = (count > 0);
+            labelUploadCurrentSpeed.Visible = (count > 0);
 
             if (TaskbarManager.IsPlatformSupported)
             { 
                 try {
                     // Progress is scaled against the bar's own maximum, so the taskbar and the
                     // sidebar show the same fraction.
-                    TaskbarManager.Instance.SetProgressValue(progress, imageProgressBarExports.Maximum);
+                    TaskbarManager.Instance.SetProgressValue(progress, progressBarUploadAll.Maximum);
                 } catch { /* ignored, Taskbar unavailable */ }
             }
         }
@@ -388,15 +388,15 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedOverallUI");
             // The label is reset to the single-upload text while hidden, so it does not show a
             // stale count when it next appears.
-            labelProgressBarExports.Text = "   " + Loc.GetString("SINGLE UPLOAD RUNNING");
+            labelUploadCurrentSpeed.Text = "   " + Loc.GetString("SINGLE UPLOAD RUNNING");
 
-            imageProgressBarExports.Value = 0;
-            imageButtonCancelExports.EnableBlend = false;
-            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
-            imageButtonCancelExports.EnableBlend = true;
+            progressBarUploadAll.Value = 0;
+            buttonSend.EnableBlend = false;
+            buttonSend.Enabled = (uploadManagers.Count > 0);
+            buttonSend.EnableBlend = true;
 
-            imageProgressBarExports.Visible = false;
-            labelProgressBarExports.Visible = false;
+            progressBarUploadAll.Visible = false;
+            labelUploadCurrentSpeed.Visible = false;
 
             if (TaskbarManager.IsPlatformSupported)
             {
@@ -416,9 +416,9 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedSingleUploadUI");
             UploadManager manager = (UploadManager)sender;
 
-            imageButtonCancelExports.EnableBlend = false;
-            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
-            imageButtonCancelExports.EnableBlend = true;
+            buttonSend.EnableBlend = false;
+            buttonSend.Enabled = (uploadManagers.Count > 0);
+            buttonSend.EnableBlend = true;
 
             // Sub-process managers only refresh the cancel button. They do not log, record share
             // results or show errors, so these happen once for the parent upload.
@@ -547,19 +547,19 @@ namespace GameCapture.GameCaptureUI
 
             // The list is only refreshed once a tree node, a sort option and a non-empty sort name
             // are all available; until then the list is left as it is.
-            if (propertyTreeView.SelectedNode == null)
+            if (treeViewGroups.SelectedNode == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            if (this.imageComboBoxSortOptions.SelectedItem == null)
+            if (this.comboBoxGroupBy.SelectedItem == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            var sortName = this.SortName;
+            var sortName = this.SelectedGroupByPropertyId;
             if ( "" == sortName)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
@@ -567,10 +567,10 @@ namespace GameCapture.GameCaptureUI
             }
             string nodeId = "";
             // A node without a Tag is queried with an empty node id.
-            if (null != propertyTreeView.SelectedNode.Tag)
-                nodeId = (string)propertyTreeView.SelectedNode.Tag;
+            if (null != treeViewGroups.SelectedNode.Tag)
+                nodeId = (string)treeViewGroups.SelectedNode.Tag;
 
-            var filter = this.advancedTextBoxSearch.TextBoxText;
+            var filter = this.clipSearchTextBox.TextBoxText;
 
             // The search text is passed through as it is; an empty string is also passed on.
             Game.VideoCaptureApi.Library_GetSelectedFilteredItems(sortName, nodeId, filter);

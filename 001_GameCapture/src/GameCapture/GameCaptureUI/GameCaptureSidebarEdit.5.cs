@@ -86,9 +86,9 @@ namespace GameCapture.GameCaptureUI
 					string filePath = Game.Settings.Clip_GetFilePath_ThumbnailForCover(text);
 					// The reset has to happen before the snapshot request, so that the wait below
 					// only returns once this snapshot signals or the timeout runs out.
-					bxf.Reset();
+					imageStoredEvent.Reset();
 					Game.UiManager.MainForm.SaveSnapshotToFile("", filePath, 720, false, storeCover, true, true);
-					bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
+					imageStoredEvent.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
 				}
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Create new UploadManager");
 				UploadManager uploadManager = managerRemux = new RemuxManager((int)provider);
@@ -98,7 +98,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				foreach (UploadManager uploadMgr in bxq)
+				foreach (UploadManager uploadMgr in uploadManagers)
 				{
 					if (propertyItem.handle != uploadMgr.ClipId || !(uploadMgr is RemuxManager) || UploadStatus.PENDING != uploadMgr.UploadStatus)
 					{
@@ -327,16 +327,16 @@ namespace GameCapture.GameCaptureUI
 
 		private void ResetSearchText()
 		{
-			byo.TextBoxText = "";
+			clipSearchTextBox.TextBoxText = "";
 		}
 
 		private void AttachToCurrentUploadList(UploadManager manager)
 		{
 			// The Contains check keeps managers from being added twice. Child managers are then
 			// attached recursively down the chain.
-			if (!bxq.Contains(manager))
+			if (!uploadManagers.Contains(manager))
 			{
-				bxq.Add(manager);
+				uploadManagers.Add(manager);
 				if (manager.ChildManager != null)
 				{
 					AttachToCurrentUploadList(manager.ChildManager);
@@ -503,7 +503,7 @@ namespace GameCapture.GameCaptureUI
 				return false;
 			}
 			VideoCapture_PropertyItemManaged value = Game.Settings.CurrentClip.Value;
-			if (bxr.IsClipUploading(value.propertyItem.handle))
+			if (progressManagerYoutube.IsClipUploading(value.propertyItem.handle))
 			{
 				if (!isPartOfMultiExport)
 				{
@@ -516,7 +516,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			// With two or more uploads already running for provider id 1, the watchdog is turned
 			// off for this upload.
-			if (bxr.NumUploadsWithProviderId(1) >= 2)
+			if (progressManagerYoutube.NumUploadsWithProviderId(1) >= 2)
 			{
 				flag = false;
 			}

@@ -34,7 +34,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.CurrentClip != null)
             {
                 VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.bxs.IsClipUploading(managed.propertyItem.handle))
+                if (this.progressManagerFacebook.IsClipUploading(managed.propertyItem.handle))
                 {
                     // During a multi-export the warning is suppressed, so one busy clip does not
                     // interrupt the batch; it is only skipped.
@@ -149,8 +149,8 @@ namespace GameCapture.GameCaptureUI
                     }
                     // Registered with both progress managers before starting, so IsClipUploading
                     // sees this clip and a second share request is refused.
-                    this.bxs.AttachUploadManager(uploadManager);
-                    this.byd.AttachUploadManager(uploadManager);
+                    this.progressManagerFacebook.AttachUploadManager(uploadManager);
+                    this.progressManagerOverall.AttachUploadManager(uploadManager);
                     // A plain link post goes through the video site first, so its length limit
                     // applies. A media upload uses the Facebook limit. The result is not consulted
                     // afterwards: answering the warning only affects what the user saw.
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         uploadManager.UploadSettings.maxSize = GameCaptureGlobals.FACEBOOK_MAX_FILE_SIZE_BYTES;
                         uploadManager.UploadSettings.maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
-                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, list, false, false, false);
+                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, list, false, false, false);
                     }
                     else
                     {
@@ -170,7 +170,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             uploadSettings.url = url;
                             uploadManager.SetUploadSettings(uploadSettings);
-                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
+                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
                         }
                         else
                         {
@@ -198,7 +198,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.CurrentClip != null)
             {
                 VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.bxt.IsClipUploading(managed.propertyItem.handle))
+                if (this.progressManagerTwitter.IsClipUploading(managed.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
                     {
@@ -279,7 +279,7 @@ namespace GameCapture.GameCaptureUI
                         uploadManager.SetUploadSettings(uploadSettings);
                         settings2.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
                         mgr.SetUploadSettings(settings2);
-                        this.byd.AttachUploadManager(uploadManager);
+                        this.progressManagerOverall.AttachUploadManager(uploadManager);
                         if (provider == VideoCapture_ShareProvider.Twitter)
                         {
                             uploadSettings.url = form.ProviderUrl;
@@ -288,7 +288,7 @@ namespace GameCapture.GameCaptureUI
                             bool isPartOfExport = true;
                             // Twitter always transcodes to the 640x360 H.264/AAC profile at scale
                             // 1.0.
-                            flag = this.StartUpload(managed, outputPath, uploadManager, this.bxt, false, true, VIDEO_CAPTURE_VID_TRANS_PROFILE.MP4_640_360_H264_AAC, 1.0, list3, false, false, false, isPartOfExport);
+                            flag = this.StartUpload(managed, outputPath, uploadManager, this.progressManagerTwitter, false, true, VIDEO_CAPTURE_VID_TRANS_PROFILE.MP4_640_360_H264_AAC, 1.0, list3, false, false, false, isPartOfExport);
                             if (!flag)
                             {
                                 uploadManager.CancelUpload("");
@@ -358,7 +358,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.CurrentClip != null)
             {
                 VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.bxu.IsClipUploading(managed.propertyItem.handle))
+                if (this.progressManagerMail.IsClipUploading(managed.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
                     {
@@ -424,7 +424,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         settings.url = form.ProviderUrl;
                         uploadManager.SetUploadSettings(settings);
-                        flag = this.StartUpload2(managed, item, uploadManager, this.bxu, false, null, false, false, false);
+                        flag = this.StartUpload2(managed, item, uploadManager, this.progressManagerMail, false, null, false, false, false);
                     }
                     else
                     {

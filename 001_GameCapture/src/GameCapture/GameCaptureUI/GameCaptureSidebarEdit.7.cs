@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
             {         
                 // Open the file in the Windows Movie Maker app.
                 ExecuteAction_OpenFileInApplication(
-                    ref bxy,
+                    ref progressManagerMMaker,
                     applicationPath,
                     VideoCapture.VideoCapture_ShareProvider.MMaker,
                     isPartOfMultiExport);
@@ -456,27 +456,27 @@ namespace GameCapture.GameCaptureUI
             {
                 case VideoCapture.VideoCapture_ShareProvider.FileExportProgressive:
                     {
-                        progressManager = bxz;
+                        progressManager = progressManagerFileExport;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     {
-                        progressManager = this.bya;
+                        progressManager = this.progressManagerTransmit1;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportLiveCommentary:
                     {
-                        progressManager = this.byb;
+                        progressManager = this.progressManagerTransmit2;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportWebcam:
                     {
-                        progressManager = this.byc;
+                        progressManager = this.progressManagerTransmit3;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportSoundCapture:
                     {
-                        progressManager = this.bye;
+                        progressManager = this.progressManagerTransmit4;
                     }
                     break;
             }
@@ -633,27 +633,27 @@ namespace GameCapture.GameCaptureUI
             {
                 case VideoCapture.VideoCapture_ShareProvider.FileExportProgressive:
                     {
-                        progressManager = bxz;
+                        progressManager = progressManagerFileExport;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     {
-                        progressManager = this.bya;
+                        progressManager = this.progressManagerTransmit1;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportLiveCommentary:
                     {
-                        progressManager = this.byb;
+                        progressManager = this.progressManagerTransmit2;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportWebcam:
                     {
-                        progressManager = this.byc;
+                        progressManager = this.progressManagerTransmit3;
                     }
                     break;
                 case VideoCapture.VideoCapture_ShareProvider.SeparateFileExportSoundCapture:
                     {
-                        progressManager = this.bye;
+                        progressManager = this.progressManagerTransmit4;
                     }
                     break;
             }

@@ -132,13 +132,13 @@ namespace GameCapture.GameCaptureUI
                     // Progress and upload list registration happen before UploadFile, so they are
                     // in place when the upload begins.
                     progressManagerProvider.AttachUploadManager(manager);
-                    this.byd.AttachUploadManager(manager);
+                    this.progressManagerOverall.AttachUploadManager(manager);
                     AttachToCurrentUploadList(manager);
                     manager.UploadFile();
                 }
                 else if (FileValid((VideoCapture_ShareProvider)managerProvider.ProviderId, filePath, managerProvider.UploadSettings.maxSize, managerProvider.UploadSettings.maxDurationMs))
                 {
-                    this.byd.AttachUploadManager(managerProvider);
+                    this.progressManagerOverall.AttachUploadManager(managerProvider);
                     progressManagerProvider.AttachUploadManager(managerProvider);
                     AttachToCurrentUploadList(managerProvider);
                     managerProvider.UploadFile();
@@ -185,10 +185,10 @@ namespace GameCapture.GameCaptureUI
 
         protected override void Dispose(bool disposing)
         {
-            // byf is released only on explicit disposal, never from the finalizer path.
-            if (disposing && byf != null)
+            // components is released only on explicit disposal, never from the finalizer path.
+            if (disposing && components != null)
             {
-                byf.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -46,6 +46,9 @@ namespace GameCapture.GameCaptureUI
 		private bool initialized = false;
 		private bool paramsInitialized = false;
 		private bool canceled = true;
+		private bool selectFirstItemAfterDelete = false;
+		private ManualResetEvent playerClosedEvent = new ManualResetEvent(false);
+		private ManualResetEvent imageStoredEvent = new ManualResetEvent(false);
 
 		private GameCapture.Controls.ShareItemBox itemYoutube = null;
 		private GameCapture.Controls.ShareItemBox itemFacebook = null;
@@ -96,6 +99,7 @@ namespace GameCapture.GameCaptureUI
 		private AdvancedLabel labelUploadPercent;
 		private ImageProgressBar progressBarUploadAll;
 		private ImageButton buttonSend;
+		private ImageButton buttonDeleteClip;
 		private AdvancedLabel labelUploadCurrentSpeed;
 		private AdvancedLabel labelUploadCount;
 		private AdvancedLabel labelUploadTitle;
