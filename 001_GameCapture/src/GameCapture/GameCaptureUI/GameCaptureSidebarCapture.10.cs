@@ -21,8 +21,8 @@ namespace GameCapture.GameCaptureUI
     {
         static GameCaptureSidebarCapture()
         {
-            awl = 5000;
-            awm = false;
+            ConnectionCheckTimeout = 5000;
+            s_bCachingStreamingServers = false;
 
             // The service names are copied once from GameCaptureGlobals when the type is first
             // used.
@@ -39,7 +39,7 @@ namespace GameCapture.GameCaptureUI
         {
             // The callback is kept in a field and stays set for later calls to the private
             // overload, including its early-return paths.
-            aww = accessTokenValidatedDelegate;
+            stringCallback = accessTokenValidatedDelegate;
 
             ValidateAccessToken(accessToken, displayName);
         }
@@ -58,8 +58,8 @@ namespace GameCapture.GameCaptureUI
             if (string.IsNullOrEmpty(accessToken) && !isCustomRtmpStreamingServer || string.IsNullOrEmpty(displayName))
             {
                 // callback with empty = invalid
-                if (aww != null)
-                    aww(null);
+                if (stringCallback != null)
+                    stringCallback(null);
 
                 Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
                     // the callback.
                     if (validated)
                     {
-                        aww?.Invoke(accessToken);
+                        stringCallback?.Invoke(accessToken);
                     }
                 }));
             });
@@ -151,14 +151,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingAccounts()
         {
-            if (arx == null)
+            if (comboBoxStreamingAccount == null)
                 return (false);
-            if (arx.SelectedItem == null)
+            if (comboBoxStreamingAccount.SelectedItem == null)
                 return (false);
 
             // An account counts only if the selected entry is a ComboBoxStreamingItem whose token
             // has a non-empty name.
-            ComboBoxStreamingItem item = arx.SelectedItem as ComboBoxStreamingItem;
+            ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (item == null)
                 return (false);
             if (item.accessToken == null)
@@ -171,11 +171,11 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingServers()
         {
-            if (axj == null)
+            if (twitchStreamComboBox == null)
                 return (false);
-            if (axj.ComboBoxItems == null)
+            if (twitchStreamComboBox.ComboBoxItems == null)
                 return (false);
-            if (axj.ComboBoxItems.Length == 0)
+            if (twitchStreamComboBox.ComboBoxItems.Length == 0)
                 return (false);
 
             return (true);
@@ -183,12 +183,12 @@ namespace GameCapture.GameCaptureUI
 
         public bool IsStreamingServerSelected()
         {
-            if (axj == null)
+            if (twitchStreamComboBox == null)
                 return (false);
-            if (axj.ComboBoxSelectedItem == null)
+            if (twitchStreamComboBox.ComboBoxSelectedItem == null)
                 return (false);
 
-            StreamingServer streamingServer = axj.ComboBoxSelectedItem as StreamingServer;
+            StreamingServer streamingServer = twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer;
             // A selected server counts only if it is a StreamingServer with a non-empty URL
             // template.
             bool hasValidServerUrl = (streamingServer != null) ? (streamingServer.url_template.Length > 0) : (false);
@@ -200,9 +200,9 @@ namespace GameCapture.GameCaptureUI
 
         public bool IsStreamingStatusTextSet()
         {
-            if (asa == null)
+            if (textBoxStreamingStatus == null)
                 return (false);
-            if (string.IsNullOrEmpty(asa.TextBoxText) == true)
+            if (string.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText) == true)
                 return (false);
 
             return (true);
@@ -277,40 +277,40 @@ namespace GameCapture.GameCaptureUI
         #region StreamingServer methods
         private StreamingServer GetSelectedServerFromPersistentStreamingServerStorage()
         {
-            // All access to the server combo box goes through the axk lock, so clearing and adding
+            // All access to the server combo box goes through the syncLock lock, so clearing and adding
             // items do not interleave.
-            lock (axk)
+            lock (syncLock)
             {
-                if (axj != null)
-                    return (axj.ComboBoxSelectedItem as StreamingServer);
+                if (twitchStreamComboBox != null)
+                    return (twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer);
             }
             return (null);
         }
 
         private void ClearPersistantStorage()
         {
-            lock (axk)
+            lock (syncLock)
             {
-                axj.ClearItems();
+                twitchStreamComboBox.ClearItems();
             }
         }
 
         private void AddItemToPersistentStorage(object item)
         {
-            lock (axk)
+            lock (syncLock)
             {
-                axj.AddItem(item);
+                twitchStreamComboBox.AddItem(item);
             }
         }
 
         private void AddItemAndIconToPersistentStorage(object item, Image icon)
         {
-            lock (axk)
+            lock (syncLock)
             {
                 // The item is added before its icon is set, because the icon is looked up by the
                 // item. Both steps run under one lock.
-                axj.AddItem(item);
-                axj.SetIcon(item, icon);
+                twitchStreamComboBox.AddItem(item);
+                twitchStreamComboBox.SetIcon(item, icon);
             }
         }
 
@@ -388,7 +388,7 @@ namespace GameCapture.GameCaptureUI
 
         private void tbStreamingBitrate_ValueChanged()
         {
-            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)atn.Value), true);
+            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackBarStreamingBitrate.Value), true);
         }
 
         private void cbStreamingAccount_CollapsedChanged(GameCaptureSidebarCapture sender_this)

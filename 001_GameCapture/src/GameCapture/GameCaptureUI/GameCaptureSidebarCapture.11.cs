@@ -94,9 +94,9 @@ namespace GameCapture.GameCaptureUI
 
             // Only a real change of signal state is handled, so repeated reports of the same state
             // do nothing.
-            if (signalGone != lastSignalState)
+            if (signalGone != this.videoSignalState)
             {
-                lastSignalState = signalGone;
+                this.videoSignalState = signalGone;
                 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "signalGone:" + signalGone.ToString());
 

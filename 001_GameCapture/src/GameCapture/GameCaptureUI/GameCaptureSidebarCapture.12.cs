@@ -26,10 +26,10 @@ namespace GameCapture.GameCaptureUI
             string accessToken = null;
             Invoke((MethodInvoker)delegate
             {
-                if (this.cbStreamingAccounts == null || this.cbStreamingAccounts.SelectedItem == null)
+                if (this.comboBoxStreamingAccount == null || this.comboBoxStreamingAccount.SelectedItem == null)
                     return;
 
-                ComboBoxStreamingItem tmpStreamingItem = this.cbStreamingAccounts.SelectedItem as ComboBoxStreamingItem;
+                ComboBoxStreamingItem tmpStreamingItem = this.comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
                 if (tmpStreamingItem != null)
                 {
                     accessToken = (tmpStreamingItem.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY));
@@ -368,17 +368,17 @@ namespace GameCapture.GameCaptureUI
                     // Servers are fetched only for Twitch and Restream.io, and only when that
                     // provider's manager exists. For other providers the list stays null and only
                     // the fixed entries are added.
-                    if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV && twitchStreamingManager != null)
+                    if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV && twitchManager != null)
                     {
                         string serversFile = Path.Combine(backupFolder, GameCaptureGlobals.TWITCH_SERVERS_FILENAME);
                         string clientID = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
-                        servers = twitchStreamingManager.GetServers(serversFile, clientID);
+                        servers = twitchManager.GetServers(serversFile, clientID);
                     }
 
-                    if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo && restreamIoStreamingManager != null)
+                    if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo && restreamIoManager != null)
                     {
                         string serversFile = Path.Combine(backupFolder, GameCaptureGlobals.RESTREAM_IO_SERVERS_FILENAME);
-                        servers = restreamIoStreamingManager.GetServers(serversFile);
+                        servers = restreamIoManager.GetServers(serversFile);
                     }
                 }
 
@@ -456,10 +456,10 @@ namespace GameCapture.GameCaptureUI
                         AddItemToPersistentStorage(customServer);
                     }
 
-                    // The selection is changed under streamingServersLock.
-                    lock (streamingServersLock)
+                    // The selection is changed under syncLock.
+                    lock (syncLock)
                     {
-                        if (cbStreamingServers != null && cbStreamingServers.ComboBoxItems.Length != 0)
+                        if (twitchStreamComboBox != null && twitchStreamComboBox.ComboBoxItems.Length != 0)
                         {
                             // When no saved URL matches, or none is saved, index 0 is selected,
                             // which is the automatic entry.
@@ -467,9 +467,9 @@ namespace GameCapture.GameCaptureUI
                             string selectedServerUrl = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
                             if (!string.IsNullOrEmpty(selectedServerUrl))
                             {
-                                for (int i = 0; i < cbStreamingServers.ComboBoxItems.Length; i++)
+                                for (int i = 0; i < twitchStreamComboBox.ComboBoxItems.Length; i++)
                                 {
-                                    StreamingServer server = cbStreamingServers.ComboBoxItems[i] as StreamingServer;
+                                    StreamingServer server = twitchStreamComboBox.ComboBoxItems[i] as StreamingServer;
                                     // Items that are not StreamingServer objects, or that have no
                                     // name, are never matched.
                                     if (server == null || string.IsNullOrEmpty(server.name))
@@ -482,7 +482,7 @@ namespace GameCapture.GameCaptureUI
                                     }
                                 }
                             }
-                            cbStreamingServers.ComboBoxSelectedIndex = selectedIndex;
+                            twitchStreamComboBox.ComboBoxSelectedIndex = selectedIndex;
                         }
                     }
 

@@ -60,8 +60,8 @@ namespace GameCapture.GameCaptureUI
                 // One bit mask holds both monitoring flags: the mic flag and the sound-capture
                 // flag are each tested from it.
                 uint AudioTrackMonitoring_TrackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
-                monitoring_mic = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
-                monitoring_sc = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
+                monitoringVoiceOverActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
+                monitoringSoundCaptureActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
                 UpdateMonitoringButtons();
                 UpdateMonitoringSetting();
             }
@@ -71,11 +71,11 @@ namespace GameCapture.GameCaptureUI
             this.toolTip.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
             if (!base.DesignMode)
             {
-                this.widgetDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
-                this.widgetLevels.IsCollapsed = Game.Settings.Application_WidgetLevelsCollapsed;
-                this.widgetDubbing.IsCollapsed = Game.Settings.Application_WidgetDubbingCollapsed;
-                this.widgetStreaming.IsCollapsed = Game.Settings.Application_WidgetStreamingCollapsed;
-                this.widgetVirtualAudio.IsCollapsed = Game.Settings.Application_WidgetVirtualAudioCollapsed;
+                this.widgetPanelDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
+                this.widgetPanelLevels.IsCollapsed = Game.Settings.Application_WidgetLevelsCollapsed;
+                this.widgetPanelDubbing.IsCollapsed = Game.Settings.Application_WidgetDubbingCollapsed;
+                this.widgetPanelStreaming.IsCollapsed = Game.Settings.Application_WidgetStreamingCollapsed;
+                this.widgetPanelVirtualAudio.IsCollapsed = Game.Settings.Application_WidgetVirtualAudioCollapsed;
             }
             UpdateAutoCompletionStrings();
             // The SidebarInitialized state is set before UpdateControls runs.
@@ -101,11 +101,11 @@ namespace GameCapture.GameCaptureUI
         {
             // Collapsed states are saved before the widgets are released, while they can still be
             // read. Load applies them again.
-            Game.Settings.Application_WidgetDeviceCollapsed = this.widgetDevice.IsCollapsed;
-            Game.Settings.Application_WidgetLevelsCollapsed = this.widgetLevels.IsCollapsed;
-            Game.Settings.Application_WidgetDubbingCollapsed = this.widgetDubbing.IsCollapsed;
-            Game.Settings.Application_WidgetStreamingCollapsed = this.widgetStreaming.IsCollapsed;
-            Game.Settings.Application_WidgetVirtualAudioCollapsed = this.widgetVirtualAudio.IsCollapsed;
+            Game.Settings.Application_WidgetDeviceCollapsed = this.widgetPanelDevice.IsCollapsed;
+            Game.Settings.Application_WidgetLevelsCollapsed = this.widgetPanelLevels.IsCollapsed;
+            Game.Settings.Application_WidgetDubbingCollapsed = this.widgetPanelDubbing.IsCollapsed;
+            Game.Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
+            Game.Settings.Application_WidgetVirtualAudioCollapsed = this.widgetPanelVirtualAudio.IsCollapsed;
 
             //Release controls
             ReleaseControls_Device();
@@ -121,7 +121,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             //Release device if capture is in progress
-            if (capture_device)
+            if (deviceInitialized)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
                 ReleaseDevice();
@@ -133,7 +133,7 @@ namespace GameCapture.GameCaptureUI
                 int waitInterval = 10;
                 // The wait runs in 10 ms steps, so the step count is the timeout divided by 10
                 // with integer division; for example, a timeout of 3000 ms gives 300 sleeps. This
-                // loop never sets capture_device itself, so it can only stop early when another
+                // loop never sets deviceInitialized itself, so it can only stop early when another
                 // thread or callback clears the flag. If the timeout runs out, closing still goes
                 // on with no extra trace line.
                 for (int i = 0; i < GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS / waitInterval; ++i)
@@ -142,7 +142,7 @@ namespace GameCapture.GameCaptureUI
                     // A break here means capture stopped inside the timeout. The elapsed time
                     // comes from the stopwatch, not from the iteration count, so it also includes
                     // the time each sleep overshoots.
-                    if (!capture_device)
+                    if (!deviceInitialized)
                     {
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
                         break;
@@ -222,7 +222,7 @@ namespace GameCapture.GameCaptureUI
             this.textBoxTagsTitle.SetResizing(true);
             this.textBoxTagsGame.SetResizing(true);
             this.textBoxTagsDescription.SetResizing(true);
-            this.tagEditorTags.SetResizing(true);
+            this.textBoxTagsTags.SetResizing(true);
         }
 
         public override void OnEndResizing()
@@ -230,7 +230,7 @@ namespace GameCapture.GameCaptureUI
             this.textBoxTagsTitle.SetResizing(false);
             this.textBoxTagsGame.SetResizing(false);
             this.textBoxTagsDescription.SetResizing(false);
-            this.tagEditorTags.SetResizing(false);
+            this.textBoxTagsTags.SetResizing(false);
         }
 
         //API Callback Handler
@@ -331,26 +331,26 @@ namespace GameCapture.GameCaptureUI
         private void scrollablePanelWidgets_SizeChanged(object sender, EventArgs e)
         {
             if (this.scrollablePanelWidgets == null) return;
-            if (this.widgetTags == null) return;
+            if (this.widgetPanelTags == null) return;
             const int minHeight = 294;
             int availableHeight = minHeight;
             int usedHeight = availableHeight;
             foreach (ISelectableUserControl item in this.scrollablePanelWidgets.Items)
             {
-                if (item == this.widgetTags) continue;
+                if (item == this.widgetPanelTags) continue;
                 usedHeight += item.Bottom - item.Top;
             }
-            // widgetTags gets at least 294 px, plus any panel height the other widgets leave free.
+            // widgetPanelTags gets at least 294 px, plus any panel height the other widgets leave free.
             // Example: other widgets total 400 and the panel is 900 high, so used is 694 and
-            // widgetTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
-            // height, so widgetTags stays at 294.
+            // widgetPanelTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
+            // height, so widgetPanelTags stays at 294.
             if (usedHeight < this.scrollablePanelWidgets.Height) availableHeight += this.scrollablePanelWidgets.Height - usedHeight;
-            Size size = new Size(this.widgetTags.Width, availableHeight);
+            Size size = new Size(this.widgetPanelTags.Width, availableHeight);
             // This returns without assigning when the size is unchanged. Setting the same size
             // would still start a layout pass, and that pass could raise size-changed events
             // again.
-            if (size == this.widgetTags.Size) return;
-            this.widgetTags.Size = size;
+            if (size == this.widgetPanelTags.Size) return;
+            this.widgetPanelTags.Size = size;
         }
 
         private void buttonMore_Click(object sender, MouseEventArgs e)

@@ -23,75 +23,75 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Monitoring.
 
-			if ((ash != null) && (avb != null) && (avc != null))
+			if ((trackBarDubbingGain != null) && (labelDBDubbingGain != null) && (pictureBoxDubbingGain != null))
 			{
 				// Exactly one of the label and the icon is visible for each knob, following the
 				// knob's center display mode; neither is shown for any other mode.
-				avb.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				avc.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
-			if ((auz != null) && (ask != null) && (asj != null))
+			if ((labelDBAudioGain != null) && (pictureBoxGameAudioGain != null) && (trackBarAudioGain != null))
 			{
-				auz.Visible = asj.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				ask.Visible = asj.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxGameAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
 			// Stream.
 
-			if ((ava != null) && (atv != null) && (atw != null))
+			if ((labelDBVAGain != null) && (pictureBoxSoundCaptureGain != null) && (trackBarVAGain != null))
 			{
-				ava.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				atv.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBVAGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxSoundCaptureGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 		}
 
 		private void UpdateScrollablePanel()
 		{
-			if (ars == null) return;
+			if (scrollablePanelWidgets == null) return;
 
-			ars.SuspendLayout();
+			scrollablePanelWidgets.SuspendLayout();
 
 			// Redraw stays off until the panels are moved, so the moves are not drawn one at a
 			// time; it is turned back on after layout resumes.
-			ars.SetRedraw(false);
+			scrollablePanelWidgets.SetRedraw(false);
 
 			// Remove all with the exception of the video window.
 
 			var tmp = new List<WidgetPanel>();
-			// The list is copied first because removing controls while enumerating ars.Controls
+			// The list is copied first because removing controls while enumerating scrollablePanelWidgets.Controls
 			// would change the collection during the loop.
-			foreach (Control c in ars.Controls)
+			foreach (Control c in scrollablePanelWidgets.Controls)
 			{
 				if (c is WidgetPanel) tmp.Add(c as WidgetPanel);
 			}
 
 			foreach (WidgetPanel c in tmp)
 			{
-				ars.Controls.Remove(c);
+				scrollablePanelWidgets.Controls.Remove(c);
 
-				// The video window ari is taken out of Controls but not added to Items.
-				if (c == ari) continue;
-				ars.Items.Add(c);
+				// The video window widgetPanelVideo is taken out of Controls but not added to Items.
+				if (c == widgetPanelVideo) continue;
+				scrollablePanelWidgets.Items.Add(c);
 			}
 
-			ars.ResumeLayout();
+			scrollablePanelWidgets.ResumeLayout();
 
-			ars.SetRedraw(true);
+			scrollablePanelWidgets.SetRedraw(true);
 		}
 
 		public void UpdatedTags()
 		{
-			// aqn is set while the fields are filled from the product, and cleared once all four
+			// ignoreTagChanges is set while the fields are filled from the product, and cleared once all four
 			// are set.
-			aqn = true;
+			ignoreTagChanges = true;
 
-			aqw				.TextBoxText	= Game.Settings.Tags_Game;
-			aqy				.TextBoxText	= Game.Settings.Tags_Title;
-			ara				.TextBoxText	= Game.Settings.Tags_Description;
-			arc				.TokenText		= Game.Settings.Tags_Tags;
+			textBoxTagsGame				.TextBoxText	= Game.Settings.Tags_Game;
+			textBoxTagsTitle				.TextBoxText	= Game.Settings.Tags_Title;
+			textBoxTagsDescription				.TextBoxText	= Game.Settings.Tags_Description;
+			textBoxTagsTags				.TokenText		= Game.Settings.Tags_Tags;
 
-			aqn = false;
+			ignoreTagChanges = false;
 		}
 
 		//
@@ -107,17 +107,17 @@ namespace GameCapture.GameCaptureUI
 			// precedence over earlier ones.
 			VideoWindowMode mode = VideoWindowMode.VideoPreview;
 
-			aqo = true;
+			tagFieldsEnabled = true;
 
 			// Preview disabled is only kept if the device checks below do not replace it with
 			// NoDevice or Waiting.
 			if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
 			if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
-				// Without a device the tag fields and the button below are disabled, because aqo
+				// Without a device the tag fields and the button below are disabled, because tagFieldsEnabled
 				// is cleared here.
 				mode = VideoWindowMode.NoDevice;
-				aqo = false;
+				tagFieldsEnabled = false;
 			}
 			if (Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
@@ -132,7 +132,7 @@ namespace GameCapture.GameCaptureUI
 				// stay as they are. Signal states not listed leave the mode unchanged.
 				if ((mode == VideoWindowMode.VideoPreview) || (mode == VideoWindowMode.PreviewDisabled))
 				{
-					switch (avo)
+					switch (this.videoSignalState)
 					{
 					default:													break;
 					case VideoCapture_VideoSignalState.Lost           :			mode = VideoWindowMode.NoVideo;					break;
@@ -157,16 +157,16 @@ namespace GameCapture.GameCaptureUI
 
 			// Update control state.
 
-			aqw.Enabled				= aqo;
-			aqy.Enabled				= aqo;
-			ara.Enabled				= aqo;
-			arc.Enabled				= aqo;
+			textBoxTagsGame.Enabled				= tagFieldsEnabled;
+			textBoxTagsTitle.Enabled				= tagFieldsEnabled;
+			textBoxTagsDescription.Enabled				= tagFieldsEnabled;
+			textBoxTagsTags.Enabled				= tagFieldsEnabled;
 
 			// Blending is turned off while Enabled changes and turned back on afterwards, so the
 			// change applies at once.
-			arh.EnableBlend	= false;
-			arh.Enabled		= aqo;
-			arh.EnableBlend	= true;
+			buttonMore.EnableBlend	= false;
+			buttonMore.Enabled		= tagFieldsEnabled;
+			buttonMore.EnableBlend	= true;
 
 			// When the capture sidebar is not the active one, the recording library is asked to
 			// send its state event again.
@@ -182,12 +182,12 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Each value defaults to an empty string, or null for the format, when its control
 			// does not exist, so callers never get an unassigned value.
-			game			= "";			if (aqw           != null) game			= aqw          .TextBoxText;
-			title			= "";			if (aqy           != null) title			= aqy          .TextBoxText;
-			description		= "";			if (ara           != null) description	= ara          .TextBoxText;
-			tags			= "";			if (arc           != null) tags				= arc          .TokenText;
-			deviceName													  = "";			if (arl           != null) deviceName		= arl          .Text;
-			outputFormat                                                  = null;		if (avq           != null) outputFormat	= avq;
+			game			= "";			if (textBoxTagsGame           != null) game			= textBoxTagsGame          .TextBoxText;
+			title			= "";			if (textBoxTagsTitle           != null) title			= textBoxTagsTitle          .TextBoxText;
+			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
+			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
+			deviceName													  = "";			if (labelDeviceName           != null) deviceName		= labelDeviceName          .Text;
+			outputFormat                                                  = null;		if (outputFormat           != null) outputFormat	= outputFormat;
 		}
 
 		private void UpdateAutoCompletionStrings()
@@ -221,47 +221,47 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateMonitoringButtons()
 		{
-			if (avi != null)
+			if (buttonLiveCommentaryMonitoring != null)
 			{
-				// aqr selects the images and tooltip for the live commentary button, and aqq does
+				// monitoringVoiceOverActive selects the images and tooltip for the live commentary button, and monitoringSoundCaptureActive does
 				// the same for the sound capture button below.
-				if (aqr)
+				if (monitoringVoiceOverActive)
 				{
 					// Monitoring is on!
-					avi.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					avi.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					avi.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
+					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off!
-					avi.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					avi.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					avi.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
+					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
 				}
 			}
 
-			if (avj != null)
+			if (buttonSoundCaptureMonitoring != null)
 			{
-				if (aqq)
+				if (monitoringSoundCaptureActive)
 				{
 					// Monitoring is on.
 
-					avj.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					avj.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					avj.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
+					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off.
 
-					avj.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					avj.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					avj.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
+					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
 				}
 			}
 		}
@@ -304,10 +304,10 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			// Only managed disposal releases aqs; the base class then does its own cleanup.
-			if (disposing && (aqs != null))
+			// Only managed disposal releases components; the base class then does its own cleanup.
+			if (disposing && (components != null))
 			{
-				aqs.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

@@ -28,7 +28,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(_inputFormat);
+                return GetFormatString_Short(videoFormat);
             }
         }
 
@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(_outputFormat);
+                return GetFormatString_Short(outputFormat);
             }
         }
 
@@ -44,7 +44,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return _outputFormat;
+                return outputFormat;
             }
         }
 
@@ -52,7 +52,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return _outputFormat.frameRate;
+                return outputFormat.frameRate;
             }
         }
 
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return _inputFormat.frameRate;
+                return videoFormat.frameRate;
             }
         }
 
@@ -68,7 +68,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return _inputFormat.isInterlaced;
+                return videoFormat.isInterlaced;
             }
         }
 
@@ -96,7 +96,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return _videoSignalState;
+                return this.videoSignalState;
             }
         }
         
@@ -411,7 +411,7 @@ namespace GameCapture.GameCaptureUI
             }
             );
 
-            // Runs on the calling thread, not through BeginInvoke, so _droppedFramesInfo and
+            // Runs on the calling thread, not through BeginInvoke, so droppedFrames and
             // _averageFrameRate are changed outside the UI thread; only the trace line and the UI
             // refresh are posted.
             int averageFrameRate = -1;
@@ -419,15 +419,15 @@ namespace GameCapture.GameCaptureUI
             double percentFramesDroppedThreshold = 3;
             // Newest sample goes first, so removing index nrSamples after an insert keeps exactly
             // the five most recent; nothing is computed until five have arrived.
-            _droppedFramesInfo.Insert(0, info);
+            droppedFrames.Insert(0, info);
 
             // keep only the most recent samples
-            if (_droppedFramesInfo.Count < nrSamples) return;
-            if (_droppedFramesInfo.Count > nrSamples) _droppedFramesInfo.RemoveAt(nrSamples);
+            if (droppedFrames.Count < nrSamples) return;
+            if (droppedFrames.Count > nrSamples) droppedFrames.RemoveAt(nrSamples);
 
             // Only samples at or above the drop threshold add to the sum. A below-threshold sample
             // either aborts with -1, when no earlier average exists, or reduces the divisor.
-            foreach (VideoCapture_DroppedFramesInfo item in _droppedFramesInfo)
+            foreach (VideoCapture_DroppedFramesInfo item in droppedFrames)
             {
                 int framesReceived = item.numFramesReceived;
                 if (item.percentFramesDropped < percentFramesDroppedThreshold)
@@ -479,7 +479,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The field is written on the calling thread before the UI refresh is posted; a
                 // failed response keeps the previous format.
-                _outputFormat = response.format;
+                outputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -493,7 +493,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate() 
             {
                 // Assigned inside the posted delegate, so the field changes only on the UI thread.
-                _videoSignalState = videoSignalState;
+                this.videoSignalState = videoSignalState;
                 UpdateDeviceInfo();
             }
             );
@@ -504,7 +504,7 @@ namespace GameCapture.GameCaptureUI
             bool success = response.success;
             if (success)
             {
-                _inputFormat = response.format;
+                videoFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();

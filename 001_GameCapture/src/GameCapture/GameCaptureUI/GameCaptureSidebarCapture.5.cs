@@ -27,27 +27,27 @@ namespace GameCapture.GameCaptureUI
 			// This runs during form construction too, before global state or the child controls
 			// exist.
 			if (Game.Settings == null) return;
-			if (atq == null) return;
-			if (arl == null) return;
-			if (auj == null) return;
+			if (comboBoxDeviceSelection == null) return;
+			if (labelDeviceName == null) return;
+			if (flowLayoutPanelDeviceSelection == null) return;
 
 			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
 			bool hasMultipleDevices = false;
 			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
 
-			atq.Visible = hasMultipleDevices;
-			arl.Visible = !hasMultipleDevices;
+			comboBoxDeviceSelection.Visible = hasMultipleDevices;
+			labelDeviceName.Visible = !hasMultipleDevices;
 
-			Padding fSPadding = auj.Padding;
+			Padding fSPadding = flowLayoutPanelDeviceSelection.Padding;
 			// The padding shifts the panel to line up with either the combo (multiple devices) or
 			// the single name label.
 			fSPadding.Top = hasMultipleDevices ? 3 : 0;
 			fSPadding.Left = hasMultipleDevices ? 0 : 4;
-			auj.Padding = fSPadding;
+			flowLayoutPanelDeviceSelection.Padding = fSPadding;
 
 			if (hasMultipleDevices)
 			{
-				atq.Items.Clear();
+				comboBoxDeviceSelection.Items.Clear();
 
 				// Devices are grouped by display name. A unique name is listed as-is, and repeated
 				// names get a 1-based suffix. Two identical devices become "Name 1" and "Name 2".
@@ -78,7 +78,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (kvp.Value.Count == 1)
 					{
-						atq.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
+						comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
 					}
 					else
 					{
@@ -88,7 +88,7 @@ namespace GameCapture.GameCaptureUI
 						kvp.Value.Sort((KeyValuePair<int, string> a, KeyValuePair<int, string> b) => { return a.Value.CompareTo(b.Value); });
 						for (int n = 0; n < kvp.Value.Count; ++n)
 						{
-							atq.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
+							comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
 						}
 					}
 				}
@@ -115,9 +115,9 @@ namespace GameCapture.GameCaptureUI
 				// combo position is looked up through ItemData. The device index is only a
 				// fallback when no item matches.
 				int desiredSelectIdx = foundDeviceIndex;
-				for (int i = 0; i < atq.Items.Count; ++i)
+				for (int i = 0; i < comboBoxDeviceSelection.Items.Count; ++i)
 				{
-					AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.Items[i];
+					AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.Items[i];
 					// ItemData always holds the driver device index, never the combo position.
 					if ((int)item.ItemData == foundDeviceIndex)
 					{
@@ -126,7 +126,7 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				atq.SelectedIndex = desiredSelectIdx;
+				comboBoxDeviceSelection.SelectedIndex = desiredSelectIdx;
 			}
 			else if (deviceCount > 0)
 			{
@@ -137,15 +137,15 @@ namespace GameCapture.GameCaptureUI
 			{
 				StringBuilder sbName = new StringBuilder(256);
 				Game.VideoCaptureApi.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
-				if (sbName.ToString() != arl.Text)
-					arl.Text = sbName.ToString();
+				if (sbName.ToString() != labelDeviceName.Text)
+					labelDeviceName.Text = sbName.ToString();
 
-				auy.Visible = false;
-				atp.Visible = true;
-				aun.Visible = true;
-				arq.Visible = true;
-				ark.Visible = true;
-				arm.Visible = true;
+				labelNoDevice.Visible = false;
+				panelDeviceStatus.Visible = true;
+				labelDeviceStatus.Visible = true;
+				labelHdcp.Visible = true;
+				pictureBoxDeviceLogo.Visible = true;
+				buttonDeviceSettings.Visible = true;
 
 				UpdateDeviceLogo(foundDeviceIndex);
 				UpdateDeviceInfo();
@@ -157,17 +157,17 @@ namespace GameCapture.GameCaptureUI
 			{
 				string str = Loc.GetString("NO_DEVICE_ATTACHED");
 
-				if (str != arl.Text)
+				if (str != labelDeviceName.Text)
 				{
-					auy.Text = str;
+					labelNoDevice.Text = str;
 				}
 
-				auy.Visible = true;
-				atp.Visible = false;
-				aun.Visible = false;
-				arq.Visible = false;
-				ark.Visible = false;
-				arm.Visible = false;
+				labelNoDevice.Visible = true;
+				panelDeviceStatus.Visible = false;
+				labelDeviceStatus.Visible = false;
+				labelHdcp.Visible = false;
+				pictureBoxDeviceLogo.Visible = false;
+				buttonDeviceSettings.Visible = false;
 			}
 
 			// This is reached only when no device is attached. The present branch returns early.
@@ -176,41 +176,41 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceLogo(int deviceIdx)
 		{
-			if (ark == null) return;
+			if (pictureBoxDeviceLogo == null) return;
 
 			VideoCapture_DeviceType devType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
 
 			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60Pro)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCapture4K)
 			{
-				ark.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink4K)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
 			}
 			else
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
 			}
 		}
 
@@ -281,13 +281,13 @@ namespace GameCapture.GameCaptureUI
 
 			// This keeps the combo in sync when the selection comes from code rather than from the
 			// user.
-			if (atq.Visible)
+			if (comboBoxDeviceSelection.Visible)
 			{
-				foreach (AdvancedComboBoxItem item in atq.Items)
+				foreach (AdvancedComboBoxItem item in comboBoxDeviceSelection.Items)
 				{
 					if ((int)item.ItemData == deviceIdx)
 					{
-						atq.SelectedItem = item;
+						comboBoxDeviceSelection.SelectedItem = item;
 						UpdateDeviceLogo(deviceIdx);
 						break;
 					}
@@ -340,16 +340,16 @@ namespace GameCapture.GameCaptureUI
 				CheckDeviceVersion(deviceIdx);
 			};
 
-			// When avx is set, the current device is released first. Starting the new one is then
+			// When releaseDeviceBeforeSelect is set, the current device is released first. Starting the new one is then
 			// deferred to a timer instead of running inline.
-			if (avx)
+			if (releaseDeviceBeforeSelect)
 			{
-				if (atq != null && atq.Visible)
+				if (comboBoxDeviceSelection != null && comboBoxDeviceSelection.Visible)
 				{
 					// The combo stays disabled while the switch is pending, so that a second
 					// selection cannot start another release during it.
-					avy = true;
-					atq.Enabled = false;
+					deviceSwitchPending = true;
+					comboBoxDeviceSelection.Enabled = false;
 				}
 
 				// Release device before selecting device
@@ -404,9 +404,9 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void OpenDeviceSettings(bool showFirmwareUpdate)
 		{
-			if (arm == null) return;
+			if (buttonDeviceSettings == null) return;
 
-			if (!arm.Enabled)
+			if (!buttonDeviceSettings.Enabled)
 				return;
 			if (Game.UiManager.MainForm == null) return;
 
@@ -569,9 +569,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceInfo()
 		{
-			if (aun == null) return;
-			if (aro == null) return;
-			if (auk == null) return;
+			if (labelDeviceStatus == null) return;
+			if (panelInputFormat == null) return;
+			if (labelResolution == null) return;
 
 			bool showInputFormat = false;
 			bool showNoDevice = false;
@@ -592,7 +592,7 @@ namespace GameCapture.GameCaptureUI
 
 			string hdcpText = "";
 
-			Game.ToolTips.SetToolTip(ark, "");
+			Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, "");
 			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
 			// An unsupported device is reported before any state checks, regardless of the
@@ -600,7 +600,7 @@ namespace GameCapture.GameCaptureUI
 			if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
 				resolutionText = Loc.GetString("GC__DEVICE_UNSUPPORTED");
-				avv.Reset();
+				_popoverDeviceInfo_Data.Reset();
 			}
 			else
 			{
@@ -608,34 +608,34 @@ namespace GameCapture.GameCaptureUI
 				// initialization, then preview, then signal state.
 				if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 				{
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 					showNoDevice = true;
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
 				{
 					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
 				{
 					resolutionText = Loc.GetString("STARTING_PREVIEW");
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.DeviceInUse)
+				else if (this.videoSignalState == VideoCapture_VideoSignalState.DeviceInUse)
 				{
 					resolutionText = Loc.GetString("TILE_STATE_VIDEO_DEVICE_IN_USE");
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.Usb3Required)
+				else if (this.videoSignalState == VideoCapture_VideoSignalState.Usb3Required)
 				{
 					resolutionText = Loc.GetString("USB3_REQUIRED");
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 				}
-				else if (avo != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || avp.videoWidth <= 0 || avq.videoWidth <= 0)
+				else if (this.videoSignalState != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || videoFormat.videoWidth <= 0 || outputFormat.videoWidth <= 0)
 				{
 					resolutionText = Loc.GetString("GC__NO_SIGNAL");
 
-					avv.Reset();
+					_popoverDeviceInfo_Data.Reset();
 					showNoSignalNotification = true;
 					showDeviceTooltip = true;
 
@@ -643,16 +643,16 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					GetDeviceInfoText(avp, avq, out avv.ayg, out avv.ayh, out avv.ayi);
+					GetDeviceInfoText(videoFormat, outputFormat, out _popoverDeviceInfo_Data.Input, out _popoverDeviceInfo_Data.Output, out _popoverDeviceInfo_Data.Audio);
 
-					if (640 == avq.videoWidth && 480 == avq.videoHeight)
-						resolutionText = avq.videoWidth + "p";
+					if (640 == outputFormat.videoWidth && 480 == outputFormat.videoHeight)
+						resolutionText = outputFormat.videoWidth + "p";
 
-					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", avq.videoHeight,
-													 avq.isInterlaced ? "i" : "p",
-													 Math.Round(avq.frameRate));
+					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", outputFormat.videoHeight,
+													 outputFormat.isInterlaced ? "i" : "p",
+													 Math.Round(outputFormat.frameRate));
 
-					if (avp.hdcpProtected)
+					if (videoFormat.hdcpProtected)
 					{
 						// HDCP notices are suppressed for iPad and iPhone inputs even when the
 						// stream is protected.
@@ -664,12 +664,12 @@ namespace GameCapture.GameCaptureUI
 						}
 					}
 
-					// avt counts dropped frames. Any value above zero shows the drop notice with
+					// droppedFrameCount counts dropped frames. Any value above zero shows the drop notice with
 					// that count.
-					if (avt > 0)
+					if (droppedFrameCount > 0)
 					{
 						showFrameDrops = true;
-						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), avt);
+						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), droppedFrameCount);
 					}
 					showInputFormat = true;
 					showDeviceTooltip = true;
@@ -694,71 +694,71 @@ namespace GameCapture.GameCaptureUI
 				// read. Otherwise it is the plain device name.
 				if (vid > 0)
 					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
-				Game.ToolTips.SetToolTip(ark, tooltip);
+				Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, tooltip);
 			}
 
 
-			if (resolutionText != aun.Text)
-				aun.Text = resolutionText;
+			if (resolutionText != labelDeviceStatus.Text)
+				labelDeviceStatus.Text = resolutionText;
 
-			if (resolutionText != auk.Text)
+			if (resolutionText != labelResolution.Text)
 			{
-				auk.Text = resolutionText;
-				auk.Invalidate(true);
+				labelResolution.Text = resolutionText;
+				labelResolution.Invalidate(true);
 			}
 
-			if (hdcpText != arq.Text)
-				arq.Text = hdcpText;
+			if (hdcpText != labelHdcp.Text)
+				labelHdcp.Text = hdcpText;
 
-			// In right-to-left layout, labels are right-aligned inside arn by position.
+			// In right-to-left layout, labels are right-aligned inside panelDeviceInfo by position.
 			if (RightToLeft == RightToLeft.Yes)
 			{
-				aun.Left = arn.Width - aun.Width;
-				arq.Left = arn.Width - arq.Width;
+				labelDeviceStatus.Left = panelDeviceInfo.Width - labelDeviceStatus.Width;
+				labelHdcp.Left = panelDeviceInfo.Width - labelHdcp.Width;
 			}
 
-			// aun, the plain status text, is hidden whenever any specific notice or the input
+			// labelDeviceStatus, the plain status text, is hidden whenever any specific notice or the input
 			// format is shown.
 			showNotification = showInputFormat || showNoDevice || showHdcpNotification || showNoSignalNotification;
 
-			aun.Visible = !showNotification;
-			aro.Visible = showInputFormat;
-			auk.Visible = showInputFormat;
+			labelDeviceStatus.Visible = !showNotification;
+			panelInputFormat.Visible = showInputFormat;
+			labelResolution.Visible = showInputFormat;
 
-			auo.Visible = showNoDevice;
+			pictureBoxNoDevice.Visible = showNoDevice;
 
 			if (VideoWindow != null)
 			{
 				string inputFormat = "";
-				if (avp.frameRate > 0)
+				if (videoFormat.frameRate > 0)
 				{
-					inputFormat = avp.videoHeight.ToString();
-					inputFormat += avp.isInterlaced ? "i" : "p";
+					inputFormat = videoFormat.videoHeight.ToString();
+					inputFormat += videoFormat.isInterlaced ? "i" : "p";
 					// This tests for a whole frame rate to two decimals. 60.0 gives 6000 % 100 = 0
 					// and uses the integer format. 59.94 gives 5994 % 100 = 94 and uses the
 					// general format.
-					if (0 == (avp.frameRate * 100) % 100)
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), avp.frameRate) + ")";
+					if (0 == (videoFormat.frameRate * 100) % 100)
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), videoFormat.frameRate) + ")";
 					else
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), avp.frameRate) + ")";
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), videoFormat.frameRate) + ")";
 				}
 				else
 				{
 					// With no frame rate, the width and height are shown instead, for example
 					// "0×0" before a signal arrives.
-					inputFormat = avp.videoWidth.ToString() + "×" + avp.videoHeight.ToString();
+					inputFormat = videoFormat.videoWidth.ToString() + "×" + videoFormat.videoHeight.ToString();
 				}
 				VideoWindow.InputFormatString = inputFormat;
 			}
-			aul.Text = hdcpNotificationText;
-			aul.Visible = showHdcpNotification;
-			aum.Text = noSignalText;
-			aum.Visible = showNoSignalNotification;
-			avn.Text = frameDropsText;
-			avn.Visible = showFrameDrops;
+			labelHdcpNotification.Text = hdcpNotificationText;
+			labelHdcpNotification.Visible = showHdcpNotification;
+			labelNoSignal.Text = noSignalText;
+			labelNoSignal.Visible = showNoSignalNotification;
+			labelFrameDrops.Text = frameDropsText;
+			labelFrameDrops.Visible = showFrameDrops;
 
 			// The sound panel is shown as Off unless sound capture is running.
-			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
+			UpdateSoundCapturePanel(soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
 		}
 
 		public void GetDeviceInfoText(VideoCapture_Format inputFormt, VideoCapture_Format outputFormat, out string input, out string output, out string audio)

@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Picks the preview's aspect ratio. For game, desktop and other inputs with cropping on,
         /// the ratio left after cropping is snapped to 4:3 or 16:9. Every other case uses the
-        /// requested ratio as it is. The requested ratio is always stored in avz, so UpdateCropping
+        /// requested ratio as it is. The requested ratio is always stored in aspectRatio, so UpdateCropping
         /// can work it out again later.
         /// </summary>
         private void SetVideoPanelAspectRatio(VideoCapture_AspectRatio aspectRatio)
@@ -121,14 +121,14 @@ namespace GameCapture.GameCaptureUI
 
             // Keeps the requested ratio, not the snapped one, so repeated cropping changes always
             // start from the device ratio.
-            avz = aspectRatio;
+            aspectRatio = aspectRatio;
         }
 
         public void UpdateCropping()
         {
             // The aspect ratio is worked out again before the preview gets the new cropping
             // values, so the window shape and the crop change together.
-            SetVideoPanelAspectRatio(avz);
+            SetVideoPanelAspectRatio(aspectRatio);
 
             if (Game.Settings != null)
             {
@@ -186,21 +186,21 @@ namespace GameCapture.GameCaptureUI
 
         public void EnableStatisticsOverlay(bool enable)
         {
-            if (avw == null)
+            if (timerStatisticsOverlay == null)
                 return;
 
             // The timer is touched only when its state changes, so calling this again with the
             // same value does not restart the polling.
-            if (avw.Enabled != enable)
+            if (timerStatisticsOverlay.Enabled != enable)
             {
-                avw.Stop();
+                timerStatisticsOverlay.Stop();
 
                 if (enable)
                 {
                     // A 1 ms first interval makes the first statistics request come almost at
                     // once; the Tick handler then sets it to 1000 ms.
-                    avw.Interval = 1;
-                    avw.Start();
+                    timerStatisticsOverlay.Interval = 1;
+                    timerStatisticsOverlay.Start();
                 }
             }
             
@@ -214,7 +214,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Every tick after the first polls once a second; this undoes the 1 ms start interval
             // set by EnableStatisticsOverlay.
-            avw.Interval = 1000;
+            timerStatisticsOverlay.Interval = 1000;
             Game.VideoCaptureApi.Device_GetStatistics();
         }
 
@@ -222,11 +222,11 @@ namespace GameCapture.GameCaptureUI
 
         #region Dubbing
 
-        public bool CanLiveComment { get { return awc; } }
-        public float[] DubbingAudioPeakDb_left { get { return awd; } }
-        public float[] DubbingAudioPeakDb_right { get { return awe; } }
-        public string AudioInputName { get { return awf; } }
-        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return awi; } }
+        public bool CanLiveComment { get { return canLiveComment; } }
+        public float[] DubbingAudioPeakDb_left { get { return dubbingAudioPeakDbLeft; } }
+        public float[] DubbingAudioPeakDb_right { get { return dubbingAudioPeakDbRight; } }
+        public string AudioInputName { get { return audioInputName; } }
+        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return audioEndpoints; } }
         /// <summary>
         /// Commentary counts as low latency when the current device's delay is under 60 ms.
         /// </summary>
@@ -234,70 +234,70 @@ namespace GameCapture.GameCaptureUI
 
         public void InitControls_Dubbing()
         {
-            if (ash == null) return;
-            if (asf == null) return;
-            if (atu == null) return;
-            if (arv == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
+            if (buttonCaptureVirtualAudio == null) return;
+            if (dubbingOption == null) return;
 
             Game.VideoCaptureApi.Dubbing_GetDevices();
 
             // The meter maximum is 100 times the whole-number magnitude of the transformed minimum
             // visible level, plus one. Casting to int cuts off the fraction before the multiply.
-            this.asi.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.aty.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            auc.Size = new Size(auc.Width, 158);
+            this.progressBarDubbingLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.progressBarVirtualAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            panelDubbing.Size = new Size(panelDubbing.Width, 158);
 
-            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (awk.SoundCaptureIsRunning) ? awk.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
+            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (soundCaptureLinker.SoundCaptureIsRunning) ? soundCaptureLinker.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
 
             UpdateSoundCapturePanel(soundCaptureMode);
             UpdateAudioOutput(soundCaptureMode);
 
             // no value change while init
-            awa = true;
+            initializingDubbingControls = true;
 
             if (Game.Settings != null)
             {
                 AppSettings_AudioDubbing audioDubbingSettings = new AppSettings_AudioDubbing();
 
                 // Commentary gain is limited to -20..+20 dB, with 0 dB as the reset value.
-                ash.Minimum = -20;
-                ash.Maximum = 20;
-                ash.DefaultValue = 0;
+                trackBarDubbingGain.Minimum = -20;
+                trackBarDubbingGain.Maximum = 20;
+                trackBarDubbingGain.DefaultValue = 0;
 
                 UpdateDubbingGain();
                 UpdateControls_Dubbing();
             }
 
             // value change ready
-            awa = false;
+            initializingDubbingControls = false;
 
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing inited");
 
-            Game.ToolTips.SetToolTip(asf, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(ass, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(atu, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(att, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(asr, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
-            Game.ToolTips.SetToolTip(asl, Loc.GetString("#Tooltip_Dubbing_Settings"));
+            Game.ToolTips.SetToolTip(buttonDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(labelDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(buttonCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(labelCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(buttonVirtualAudioSettings, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
+            Game.ToolTips.SetToolTip(buttonLiveCommentarySettings, Loc.GetString("#Tooltip_Dubbing_Settings"));
 
-            // awk must be subscribed before Start, so setting changes raised while it starts are
+            // soundCaptureLinker must be subscribed before Start, so setting changes raised while it starts are
             // not missed.
-            awh = awk.SelectedAudioInput;
+            soundCaptureInput = soundCaptureLinker.SelectedAudioInput;
 
-            awk.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
-            awk.Start();
+            soundCaptureLinker.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
+            soundCaptureLinker.Start();
         }
 
         private void ReleaseControls_Dubbing()
         {
-            if (ash == null) return;
-            if (asf == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
 
             // Unsubscribing with a new delegate instance works because delegate equality compares
             // target and method.
-            awk.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
-            awk.Stop();
+            soundCaptureLinker.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
+            soundCaptureLinker.Stop();
         }
 
         private void InitApi_Dubbing()
@@ -324,13 +324,13 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxDubbingAudioInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (awa) return;
-            // awb is set while the device list is rebuilt, so filling the combo box does not
+            if (initializingDubbingControls) return;
+            // updatingDubbingDevices is set while the device list is rebuilt, so filling the combo box does not
             // switch the input.
-            if (awb) return;
-            if (asd.SelectedItem == null) return;
+            if (updatingDubbingDevices) return;
+            if (comboBoxDubbingAudioInput.SelectedItem == null) return;
 
-            ComboBoxDubbingItem dubbingItem = asd.SelectedItem as ComboBoxDubbingItem;
+            ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
             if (dubbingItem == null) return;
 
             SetDubbingAudioInput(dubbingItem.ToString(), dubbingItem.device.Id, false);
@@ -338,12 +338,12 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarDubbing_ValueChanged(object sender, EventArgs e)
         {
-            if (awa) return;
+            if (initializingDubbingControls) return;
 
             if (Game.Settings != null)
             {
                 if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
-                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
             }
 
             UpdateControls_Dubbing();
@@ -352,12 +352,12 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarSoundCaptureGain_ValueChanged(object sender, EventArgs e)
         {
-            if (awa) return;
+            if (initializingDubbingControls) return;
 
             if (Game.Settings != null)
             {
-                if (!string.IsNullOrEmpty(awg))
-                    Game.Settings.SetAudioDubbing_InputGainDb(awg, (int)atw.Value);
+                if (!string.IsNullOrEmpty(virtualAudioEndpointId))
+                    Game.Settings.SetAudioDubbing_InputGainDb(virtualAudioEndpointId, (int)trackBarVAGain.Value);
             }
 
             UpdateControls_Dubbing();
@@ -366,11 +366,11 @@ namespace GameCapture.GameCaptureUI
 
         public void buttonDubbingDucking_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (awa) return;
+            if (initializingDubbingControls) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (asf == null) return;
-            if (!(asf.Enabled == true)) return;
+            if (buttonDubbingDucking == null) return;
+            if (!(buttonDubbingDucking.Enabled == true)) return;
             if (Game.Settings == null) return;
 
             // Ducking is only toggled here. A running commentary track is restarted so the mixer
@@ -389,11 +389,11 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonCaptureVirtualAudio_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (awa) return;
+            if (initializingDubbingControls) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (atu == null) return;
-            if (!(atu.Enabled == true)) return;
+            if (buttonCaptureVirtualAudio == null) return;
+            if (!(buttonCaptureVirtualAudio.Enabled == true)) return;
             if (Game.Settings == null) return;
 
             string reason = "#Mixer_SoundEnabled_Off_Toggled";
@@ -440,10 +440,10 @@ namespace GameCapture.GameCaptureUI
         private void buttonLiveCommentarySettings_MouseClick(object sender, WF.MouseEventArgs e)
         {
             if (e.Button != WF.MouseButtons.Left) return;
-            if (asl == null) return;
-            if (asl.Parent == null) return;
-            // Only one settings popover at a time; awj is cleared again when it closes.
-            if (awj != null) return;
+            if (buttonLiveCommentarySettings == null) return;
+            if (buttonLiveCommentarySettings.Parent == null) return;
+            // Only one settings popover at a time; popoverLiveCommentarySettings is cleared again when it closes.
+            if (popoverLiveCommentarySettings != null) return;
 
             // Holding Ctrl alone while clicking opens the popover with local control; any other
             // modifier combination does not.
@@ -455,20 +455,20 @@ namespace GameCapture.GameCaptureUI
             // The sidebar auto-hide and fullscreen are turned off while the popover is open and
             // turned back on in the close handler.
             Game.UiManager.AutoHideSidebar = false;
-            awj = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
+            popoverLiveCommentarySettings = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
             MainForm.AllowFullscreen = false;
 
-            awj.Show(asl, null);
+            popoverLiveCommentarySettings.Show(buttonLiveCommentarySettings, null);
         }
 
         private void popoverLiveCommentarySettings_PopoverClosed(object sender, EventArgs e)
         {
             // The close handler acts only when the sender is exactly the commentary settings
-            // popover; for any other sender awj and fullscreen stay as they are.
+            // popover; for any other sender popoverLiveCommentarySettings and fullscreen stay as they are.
             if (sender.GetType() != typeof(GameCapture.Controls.WPF.PopoverLiveCommentarySettings)) return;
             {
                 GameCapture.Controls.WPF.PopoverLiveCommentarySettings settings = (GameCapture.Controls.WPF.PopoverLiveCommentarySettings)sender;
-                awj = null;
+                popoverLiveCommentarySettings = null;
                 MainForm.AllowFullscreen = true;
             }
 
@@ -544,8 +544,8 @@ namespace GameCapture.GameCaptureUI
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.OK:
                         // After a clean stop the peaks are reset to -infinity dB so the meters
                         // fall silent instead of holding the last level.
-                        awd = new float[] { float.NegativeInfinity };
-                        awe = new float[] { float.NegativeInfinity };
+                        dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
+                        dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
 
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing stopped");
 
@@ -573,12 +573,12 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                awd = new[] { (float)audioLevel.peakLeft };
-                awe = new[] { (float)audioLevel.peakRight };
+                dubbingAudioPeakDbLeft = new[] { (float)audioLevel.peakLeft };
+                dubbingAudioPeakDbRight = new[] { (float)audioLevel.peakRight };
 
                 if (Game.UiManager.ControlBar != null)
                 {
-                    Game.UiManager.ControlBar.SetDubbingAudioPeakDb(awd, awe);
+                    Game.UiManager.ControlBar.SetDubbingAudioPeakDb(dubbingAudioPeakDbLeft, dubbingAudioPeakDbRight);
                 }
 
                 UpdateControls_Dubbing();
@@ -599,38 +599,38 @@ namespace GameCapture.GameCaptureUI
         {
             // The list is copied before sorting so the caller's list is left as it is. Sorting is
             // by input name, and CompareTo throws if an InputName is null.
-            awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
-            awi.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
+            audioEndpoints = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
+            audioEndpoints.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
             {
                 return device1.InputName.CompareTo(device2.InputName);
             });
 
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                if (asd == null) return;
+                if (comboBoxDubbingAudioInput == null) return;
 
                 // no selection handling while updating
-                awb = true;
+                updatingDubbingDevices = true;
 
-                asd.SuspendLayout();
-                asd.Items.Clear();
+                comboBoxDubbingAudioInput.SuspendLayout();
+                comboBoxDubbingAudioInput.Items.Clear();
 
                 // discover settingsSelectedDeviceIndex
                 int settingsSelectedDeviceIndex = 0;
 
-                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.awi)
+                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.audioEndpoints)
                 {
                     // The virtual audio device is kept out of the microphone list; its id is
-                    // stored in awg for the sound capture gain instead. If several devices match,
+                    // stored in virtualAudioEndpointId for the sound capture gain instead. If several devices match,
                     // the last one wins.
                     if (device.DeviceName.ToLower().IndexOf(GameCaptureGlobals.EVAD_NAME.ToLower()) >= 0)
                     {
                         // Exclude the virtual audio device
-                        awg = device.Id;
+                        virtualAudioEndpointId = device.Id;
                         continue;
                     }
                     
-                    int i = asd.Items.Add(new ComboBoxDubbingItem(device));
+                    int i = comboBoxDubbingAudioInput.Items.Add(new ComboBoxDubbingItem(device));
 
                     if (Game.Settings != null)
                     {
@@ -647,10 +647,10 @@ namespace GameCapture.GameCaptureUI
                 // When the saved device is missing, index 0 is chosen. The new id is saved and
                 // commentary is switched off, so it never goes on by itself with a different
                 // microphone.
-                if (asd.Items.Count > 0)
+                if (comboBoxDubbingAudioInput.Items.Count > 0)
                 {
-                    ComboBoxDubbingItem dubbingItem = asd.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
-                    asd.SelectedIndex = settingsSelectedDeviceIndex;
+                    ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
+                    comboBoxDubbingAudioInput.SelectedIndex = settingsSelectedDeviceIndex;
 
                     if (Game.Settings != null)
                     {
@@ -660,18 +660,18 @@ namespace GameCapture.GameCaptureUI
                             Game.Settings.AudioDubbing_Enable = false;
                         }
 
-                        awf = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
-                        ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
+                        audioInputName = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
+                        trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
                     }
                 }
                 else
                 {
                     // With no input, a placeholder text item is shown and a running commentary
                     // track is stopped, since its device is gone.
-                    asd.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
-                    asd.SelectedIndex = 0;
+                    comboBoxDubbingAudioInput.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
+                    comboBoxDubbingAudioInput.SelectedIndex = 0;
 
-                    awf = "";
+                    audioInputName = "";
 
                     if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
                     {
@@ -682,7 +682,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
 
-                asd.ResumeLayout();
+                comboBoxDubbingAudioInput.ResumeLayout();
                 UpdateControls_Dubbing();
 
                 if (Game.UiManager != null && Game.UiManager.ControlBar != null)
@@ -691,7 +691,7 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 // value change ready
-                awb = false;
+                updatingDubbingDevices = false;
             }));
         }
 

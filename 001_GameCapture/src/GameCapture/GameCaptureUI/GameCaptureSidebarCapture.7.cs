@@ -46,15 +46,15 @@ namespace GameCapture.GameCaptureUI
     {
         void gcLinkerSettingsChanged(object sender, EventArgs e)
         {
-            string newInput = awk.SelectedAudioInput;
-            awh = newInput;
-            bool linkedMode = (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
+            string newInput = soundCaptureLinker.SelectedAudioInput;
+            soundCaptureInput = newInput;
+            bool linkedMode = (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
             if (linkedMode)
             {
                 // Stopping and then starting the virtual audio track applies the new sound capture
                 // input to a capture already running. Nothing is restarted when virtual audio is
                 // not active.
-                if (!awk.SelectedMode.Equals(awh) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
+                if (!soundCaptureLinker.SelectedMode.Equals(soundCaptureInput) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
                 {
                     string eventType = String.Format(Resources.Strings.UsageStatistics_SoundCaptureEventType_Audio, "Mode Change");
                     StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
@@ -64,7 +64,7 @@ namespace GameCapture.GameCaptureUI
 
             // Downstream updates treat a sound capture that is not running as Disabled, whatever
             // mode is selected.
-            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
+            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
             // Marshalled with BeginInvoke because the linker can raise this event off the UI
             // thread, and the control update touches Windows Forms controls.
             BeginInvoke((MethodInvoker)delegate {
@@ -104,9 +104,9 @@ namespace GameCapture.GameCaptureUI
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
             {
-                if (!newMode.Equals(awh))
+                if (!newMode.Equals(soundCaptureInput))
                 {
-                    Game.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
+                    Game.Settings.Application_AudioOutputIdAutomatic = soundCaptureLinker.DefaultAudioOutput;
                     Game.VideoCaptureApi.Audio_SetAudioOutput(Game.Settings.Application_AudioOutputId);
                 }
             }
@@ -127,7 +127,7 @@ namespace GameCapture.GameCaptureUI
             // input below is skipped.
             UpdateMixingTrack(trackId, true);
             
-            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
 			{
                 var settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS();
 				// The settings are built for virtual audio first so that delays, buffers and
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
 				if (InitializeMixerSettingsForTrack(trackId, ref settings))
 				{
 					settings.TrackId = VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT;
-					settings.EndpointId = awk.SelectedAudioInput;
+					settings.EndpointId = soundCaptureLinker.SelectedAudioInput;
 					// Fixed gain of 1 dB for the linked input; the virtual audio gain slider is
 					// not applied to it.
 					settings.InputGainDb = 1;
@@ -176,7 +176,7 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.Dubbing_Stop(trackId);
 
-            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
             {
                 Game.VideoCaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
             }
@@ -248,15 +248,15 @@ namespace GameCapture.GameCaptureUI
                         settings.DuckingThresholdDb = Game.Settings.AudioDubbing_DuckingThresholdDb;
                         // The gain comes from the live slider value, not the stored per-device
                         // gain, so an unsaved slider change takes effect.
-                        settings.InputGainDb = (int)ash.Value;
+                        settings.InputGainDb = (int)trackBarDubbingGain.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
-                    if (!string.IsNullOrEmpty(awg))
+                    if (!string.IsNullOrEmpty(virtualAudioEndpointId))
                     {
-                        settings.EndpointId = awg;
+                        settings.EndpointId = virtualAudioEndpointId;
                         settings.EnableDucking = false; // no ducking for Virtual Audio
-                        settings.InputGainDb = (int)atw.Value;
+                        settings.InputGainDb = (int)trackBarVAGain.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY_AUDIO:
@@ -298,103 +298,103 @@ namespace GameCapture.GameCaptureUI
         public void UpdateControls_Dubbing()
         {
             if (Game.Settings == null) return;
-            if (ash == null) return;
-            if (asf == null) return;
-            if (atu == null) return;
-            if (atw == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
+            if (buttonCaptureVirtualAudio == null) return;
+            if (trackBarVAGain == null) return;
 
             // Capture: Input
             bool deviceIsInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            bool dubbingOptionIsAvailable = arv.IsAvailable;
+            bool dubbingOptionIsAvailable = dubbingOption.IsAvailable;
             bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             bool enableDucking = false; try { enableDucking = Game.Settings.AudioDubbing_EnableDucking; } catch { }
             bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = Game.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
-            bool dubbingInputListIsAvailable = asd.Items.Count > 0;
+            bool dubbingInputListIsAvailable = comboBoxDubbingAudioInput.Items.Count > 0;
             if (dubbingInputListIsAvailable)
-                dubbingInputListIsAvailable = asd.SelectedItem is ComboBoxDubbingItem;
+                dubbingInputListIsAvailable = comboBoxDubbingAudioInput.SelectedItem is ComboBoxDubbingItem;
 
-            awc = deviceIsInitialized && dubbingInputListIsAvailable;
+            canLiveComment = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Blending is turned off while the enabled states change and turned back on at the
             // end, so the intermediate states are not blended.
-            asf.EnableBlend = false;
-            asr.EnableBlend = false;
-            asl.EnableBlend = false;
-            atu.EnableBlend = false;
+            buttonDubbingDucking.EnableBlend = false;
+            buttonVirtualAudioSettings.EnableBlend = false;
+            buttonLiveCommentarySettings.EnableBlend = false;
+            buttonCaptureVirtualAudio.EnableBlend = false;
 
-            asd.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            asf.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            comboBoxDubbingAudioInput.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            buttonDubbingDucking.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Capture: Virtual Audio
             bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
-            bool virtualAudioDeviceAvailable = awg.Length > 0;
-            bool addVirtualAudioOptionIsAvailable = atr.IsAvailable;
+            bool virtualAudioDeviceAvailable = virtualAudioEndpointId.Length > 0;
+            bool addVirtualAudioOptionIsAvailable = virtualAudioOption.IsAvailable;
 
-            atu.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            aty.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
-            atw.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            ava.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            avi.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            atv.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            buttonCaptureVirtualAudio.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            progressBarVirtualAudioLevel.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
+            trackBarVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            labelDBVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            buttonLiveCommentaryMonitoring.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            pictureBoxSoundCaptureGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
 
             // Reset meters when no device attached or when no Live Commentary is started
             if (!deviceIsInitialized || !dubbingIsRunning)
             {
-                ats.Value = ats.Minimum;
-                auh.Value = auh.Minimum;
-                aty.Value = aty.Minimum;
+                progressBarVirtualAudioLeft.Value = progressBarVirtualAudioLeft.Minimum;
+                progressBarVirtualAudioRight.Value = progressBarVirtualAudioRight.Minimum;
+                progressBarVirtualAudioLevel.Value = progressBarVirtualAudioLevel.Minimum;
             }
 
             // Dubbing track
-            bool inputHasAudio = !string.IsNullOrEmpty(awk.SelectedAudioInput) && !awk.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
-            if (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
-            bool audioOutputExists = !string.IsNullOrEmpty(awk.SelectedAudioEndpointName) && !awk.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
-            bool isGameMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
-            bool isHeadsetMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
+            bool inputHasAudio = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioInput) && !soundCaptureLinker.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
+            if (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
+            bool audioOutputExists = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioEndpointName) && !soundCaptureLinker.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
+            bool isGameMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
+            bool isHeadsetMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
             // Warning priority: a missing input or output outside Game mode, then the commentary
             // device being the same as the sound capture input, then it being the same as the
             // current default input. Otherwise the icon is hidden.
             if (!isGameMode && (!inputHasAudio || !audioOutputExists))
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = "";
                 if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
                 else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
                 else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, soundCaptureLinker.SelectedMode));
             }
-            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(soundCaptureLinker.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
-                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
             }
             else if (Game.Settings.AudioDubbing_SelectedDeviceId.Equals(Game.Settings.CurrentAudioInputId) && Game.CaptureStateManager.HasState(StateCapture.Dubbing))
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsAlreadyDefault");
-                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
             }
             else
             {
-                avk.Hide();
+                pictureBoxWarning.Hide();
             }
 
-            ash.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avb.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avc.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avj.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            asi.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
-            asr.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
-            asl.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            trackBarDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            labelDBDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            pictureBoxDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            buttonSoundCaptureMonitoring.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            progressBarDubbingLevel.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
+            buttonVirtualAudioSettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
+            buttonLiveCommentarySettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // uncheck the toggle if it is disabled
-            if (!asr.Enabled)
-                asr.Checked = false;
+            if (!buttonVirtualAudioSettings.Enabled)
+                buttonVirtualAudioSettings.Checked = false;
 
             if (!deviceIsInitialized || !dubbingInputListIsAvailable || !dubbingIsRunning)
             {
@@ -402,49 +402,49 @@ namespace GameCapture.GameCaptureUI
                 // untouched.
                 for (int i = 1; i < 7; i++)
                 {
-                    awd[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
-                    awe[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                    dubbingAudioPeakDbLeft[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                    dubbingAudioPeakDbRight[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                 }
-                ase.Value = ase.Minimum;
-                asi.Value = asi.Minimum;
+                progressBarDubbingMeter.Value = progressBarDubbingMeter.Minimum;
+                progressBarDubbingLevel.Value = progressBarDubbingLevel.Minimum;
             }
 
-            asf.EnableBlend = true;
-            asr.EnableBlend = true;
-            asl.EnableBlend = true;
-            atu.EnableBlend = true;
+            buttonDubbingDucking.EnableBlend = true;
+            buttonVirtualAudioSettings.EnableBlend = true;
+            buttonLiveCommentarySettings.EnableBlend = true;
+            buttonCaptureVirtualAudio.EnableBlend = true;
             
-            Game.ToolTips.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(trackBarDubbingGain, ((long)(trackBarDubbingGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             // The checkbox look is driven by the stored setting, not by the control's own state.
             if (enableDucking)
             {
-                asf.ImageRegular = Properties.Resources.checkbox_checked;
-                asf.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                asf.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_checked;
+                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                asf.ImageRegular = Properties.Resources.checkbox_active;
-                asf.ImageDisabled = Properties.Resources.checkbox_disabled;
-                asf.ImagePushed = Properties.Resources.checkbox_mousedown;
+                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_active;
+                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_disabled;
+                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
 
 
             // Set all tooltips            
-            Game.ToolTips.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(trackBarVAGain, ((long)(trackBarVAGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             if (isVirtualAudioSelected && virtualAudioDeviceAvailable)
             {
-                atu.ImageRegular = Properties.Resources.checkbox_checked;
-                atu.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                atu.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_checked;
+                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                atu.ImageRegular = Properties.Resources.checkbox_active;
-                atu.ImageDisabled = Properties.Resources.checkbox_disabled;
-                atu.ImagePushed = Properties.Resources.checkbox_mousedown;
+                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_active;
+                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_disabled;
+                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
             
             // Keeps the virtual audio slider in step with the stored gain of the current virtual
@@ -457,31 +457,31 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateDubbingGain()
         {
-            if (ash == null) return;
+            if (trackBarDubbingGain == null) return;
             if (Game.Settings == null) return;
             if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return;
 
             int gain = Game.Settings.GetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId);
             // A stored gain outside the slider range is ignored and the slider keeps its value, so
             // assigning Value cannot throw.
-            if (gain >= ash.Minimum && gain <= ash.Maximum)
+            if (gain >= trackBarDubbingGain.Minimum && gain <= trackBarDubbingGain.Maximum)
             {
-                ash.Value = gain;
+                trackBarDubbingGain.Value = gain;
             }
         }
 
         public void UpdateVirtualAudioGain()
         {
-            if (atw == null) return;
+            if (trackBarVAGain == null) return;
             if (Game.Settings == null) return;
-            if (string.IsNullOrEmpty(awg)) return;
+            if (string.IsNullOrEmpty(virtualAudioEndpointId)) return;
 
-            int gain = Game.Settings.GetAudioDubbing_InputGainDb(awg);
+            int gain = Game.Settings.GetAudioDubbing_InputGainDb(virtualAudioEndpointId);
             // Assigning the slider only on a real change avoids raising its change handlers again
             // with the same value.
-            if ((int)atw.Value != gain && gain >= atw.Minimum && gain <= atw.Maximum)
+            if ((int)trackBarVAGain.Value != gain && gain >= trackBarVAGain.Minimum && gain <= trackBarVAGain.Maximum)
             {
-                atw.Value = gain;
+                trackBarVAGain.Value = gain;
             }
         }
 
@@ -497,28 +497,28 @@ namespace GameCapture.GameCaptureUI
             {
                 // The flag stays set while the combo box selection is changed in code, and is
                 // cleared straight after the loop.
-                this.awb = true;
+                this.updatingDubbingDevices = true;
 
-                if (asd != null)
+                if (comboBoxDubbingAudioInput != null)
                 {
-                    foreach (ComboBoxDubbingItem itemInList in asd.Items)
+                    foreach (ComboBoxDubbingItem itemInList in comboBoxDubbingAudioInput.Items)
                     {
                         if (itemInList.device.Id == uniqueIdentifier)
                         {
-                            asd.SelectedItem = itemInList;
+                            comboBoxDubbingAudioInput.SelectedItem = itemInList;
                             break;
                         }
                     }
                 }
-                this.awb = false;
+                this.updatingDubbingDevices = false;
             }
 
             // Order matters: this saves under the old device id, so it must run before the id is
             // replaced.
-            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
             Game.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
-            awf = name;
-            ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
+            audioInputName = name;
+            trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
 
             UpdateControls_Dubbing();
 
@@ -587,35 +587,20 @@ namespace GameCapture.GameCaptureUI
         {
         }
 
-        public TwitchManager TwitchManager
-        {
-            get { return awq; }
-        }
-
-        public FacebookStreamingManager FacebookStreamingManager
-        {
-            get { return awu; }
-        }
-
-        public RestreamIoManager RestreamIoManager
-        {
-            get { return awv; }
-        }
-
         public GameCapture_StreamingProvider SelectedStreamingProvider
         {
             get
             {
-                GameCapture_StreamingProvider provider = GameCapture_StreamingProvider.None;
-                // The selected index is cast directly to the provider enum, so the combo box items
-                // must stay in enum order.
-                Action action = delegate { provider = (GameCapture_StreamingProvider)arx.SelectedIndex; };
-                // None is returned while the combo box is null or its handle is not created yet.
+                GameCapture_StreamingProvider provider = GameCapture_StreamingProvider.Invalid;
+                // The provider comes from the selected account item; the list holds the accounts
+                // of all providers, so its index is no provider.
+                Action action = delegate { ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem; if (item != null) provider = item.provider; };
+                // Invalid is returned while the combo box is null or its handle is not created yet.
                 // Otherwise the index is read on the UI thread, using Invoke when called from
                 // another thread.
-                if (arx != null && arx.Created)
+                if (comboBoxStreamingAccount != null && comboBoxStreamingAccount.Created)
                 {
-                    if (arx.InvokeRequired)
+                    if (comboBoxStreamingAccount.InvokeRequired)
                         Invoke(action);
                     else
                         action.Invoke();
@@ -626,7 +611,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Custom RTMP returns a localized name; the other providers return fixed service names.
-        /// Any other value, None included, yields an empty string.
+        /// Any other value, Invalid included, yields an empty string.
         /// </summary>
         public static string GetProviderName(GameCapture_StreamingProvider provider)
         {
@@ -660,7 +645,7 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Returns null for None or any provider not listed, so callers of SelectedStreamingManager
+        /// Returns null for Invalid or any provider not listed, so callers of SelectedStreamingManager
         /// must handle null.
         /// </summary>
         private StreamingManager GetStreamingManager(GameCapture_StreamingProvider streamingProvider)
@@ -668,19 +653,19 @@ namespace GameCapture.GameCaptureUI
             switch(streamingProvider)
             {
                 case GameCapture_StreamingProvider.TwitchTV:
-                    return awq;                   
+                    return twitchManager;                   
                 case GameCapture_StreamingProvider.YouTube:
-                    return axl;
+                    return youTubeStreamingManager;
                 case GameCapture_StreamingProvider.Ustream:
-                    return aws;
+                    return ustreamManager;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    return awt;
+                    return dailymotionManager;
                 case GameCapture_StreamingProvider.Facebook:
-                    return awu;
+                    return facebookStreamingManager;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    return awv;
+                    return restreamIoManager;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    return awr;
+                    return customRtmpManager;
             }
             return null;
         }

@@ -34,7 +34,7 @@ namespace GameCapture.GameCaptureUI
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
             if (null == m_settings || null == Game.Settings) return;
-            if (null == m_popoverComboBox) return;
+            if (null == twitchStreamComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
 
@@ -158,10 +158,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // The combobox is also reached from the drop-down close handler under this lock,
                 // so the resync runs under it too.
-                lock (m_lock_popover)
+                lock (syncLock)
                 {
                     // Update the UI with the new selection
-                    if (null != m_popoverComboBox)
+                    if (null != twitchStreamComboBox)
                     {
                         String strSelectedServerUrlTemplate = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
 
@@ -169,16 +169,16 @@ namespace GameCapture.GameCaptureUI
                         // the combobox.
                         if (!String.IsNullOrEmpty(strSelectedServerUrlTemplate))
                         {
-                            foreach (StreamingServer server in m_popoverComboBox.ComboBoxItems)
+                            foreach (StreamingServer server in twitchStreamComboBox.ComboBoxItems)
                             {
                                 if (server.url_template == strSelectedServerUrlTemplate)
                                 {
-                                    m_popoverComboBox.ComboBoxSelectedItem = server;
+                                    twitchStreamComboBox.ComboBoxSelectedItem = server;
                                     break;
                                 }
                             }
                         }
-                        else m_popoverComboBox.ComboBoxSelectedIndex = 0;   // Choose Best Server
+                        else twitchStreamComboBox.ComboBoxSelectedIndex = 0;   // Choose Best Server
                     }
                 }
             }
@@ -191,7 +191,7 @@ namespace GameCapture.GameCaptureUI
         {
 			// A local copy is taken so the null check and the later use read the same reference
 			// even if the field is set again meanwhile.
-			IImageComboBox serverComboBox = m_popoverComboBox;
+			IImageComboBox serverComboBox = twitchStreamComboBox;
             if (null == serverComboBox) return;
 
             object[] obj_array = serverComboBox.ComboBoxItems;
@@ -225,11 +225,11 @@ namespace GameCapture.GameCaptureUI
 
         private void ServerComboBox_OnDropDownClose(object sender, EventArgs e)
         {
-            lock (m_lock_popover)
+            lock (syncLock)
             {
-                if (null != m_popoverComboBox)
+                if (null != twitchStreamComboBox)
                 {
-                    object[] obj_array = m_popoverComboBox.ComboBoxItems;
+                    object[] obj_array = twitchStreamComboBox.ComboBoxItems;
 
                     if (null != obj_array)
                     {
@@ -266,17 +266,17 @@ namespace GameCapture.GameCaptureUI
             // write does not come back here and loop.
             if (m_bTrackbarStreamingBitrateCallingValueChanged) return;
 
-            if (null == trackbarStreamingBitrate) return;
+            if (null == trackBarStreamingBitrate) return;
 
             // Set dynamic bitrate according to trackbar
-            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackbarStreamingBitrate.Value), false);
+            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackBarStreamingBitrate.Value), false);
 
-            if (null == m_timerStreamingSetBitrate) return;
+            if (null == timerStreamingSetBitrate) return;
 
             // Stop and then Start restarts the interval, so the encoder is updated only once the
             // slider has been still for a full timer period.
-            m_timerStreamingSetBitrate.Stop();
-            m_timerStreamingSetBitrate.Start();
+            timerStreamingSetBitrate.Stop();
+            timerStreamingSetBitrate.Start();
         }
         #endregion ServerSelectionEvents
 
@@ -385,12 +385,12 @@ namespace GameCapture.GameCaptureUI
             if (bStreamProviderIsYouTube)
             {
                 UpdateYouTubeCategories();
-                youtubecategories = m_youtubecategories;
+                youtubecategories = youTubeCategories;
             }
             else if (bStreamProviderIsDailymotion)
             {
                 UpdateDailymotionCategories();
-                youtubecategories = m_dailymotioncategories;
+                youtubecategories = dailymotionCategories;
             }
             else
             {
@@ -404,7 +404,7 @@ namespace GameCapture.GameCaptureUI
                 bShowProtocolsControlDescription, bShowProtocolsControlText, bShowPrivacyControlText, bEnableResolutionControl, bEnableProtocolsControl,
                 bShowArchiveOnline, bShowArchiveOffline, bShowDelayStreamOnline, bShowServerSelection, bAllowFullFrameRate, bEnableArchiveOnline, bEnableArchiveOffline, youtubecategories,
                 protocols, maxresolutions, privacylist,
-                new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), m_popoverComboBox);
+                new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), twitchStreamComboBox);
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
@@ -433,22 +433,22 @@ namespace GameCapture.GameCaptureUI
             Game.UiManager.AutoHideSidebar = false;
 
             // Set popover button backgrounds
-            m_popoverComboBox.ImageLeftActive = GameCapture.Properties.Resources.popupmenu_big_left_active;
-            m_popoverComboBox.ImageLeftDisabled = GameCapture.Properties.Resources.popupmenu_big_left_disabled;
-            m_popoverComboBox.ImageLeftMousedown = GameCapture.Properties.Resources.popupmenu_big_left_mousedown;
-            m_popoverComboBox.ImageMiddleActive = GameCapture.Properties.Resources.popupmenu_big_middle_active;
-            m_popoverComboBox.ImageMiddleDisabled = GameCapture.Properties.Resources.popupmenu_big_middle_disabled;
-            m_popoverComboBox.ImageMiddleMousedown = GameCapture.Properties.Resources.popupmenu_big_middle_mousedown;
-            m_popoverComboBox.ImageRightActive = GameCapture.Properties.Resources.popupmenu_big_right_active;
-            m_popoverComboBox.ImageRightDisabled = GameCapture.Properties.Resources.popupmenu_big_right_disabled;
-            m_popoverComboBox.ImageRightMousedown = GameCapture.Properties.Resources.popupmenu_big_right_mousedown;
-            m_popoverComboBox.ImageArrowActive = GameCapture.Properties.Resources.popupmenu_big_arrow_active;
-            m_popoverComboBox.ImageArrowDisabled = GameCapture.Properties.Resources.popupmenu_big_arrow_disabled;
-            m_popoverComboBox.ImageArrowMousedown = GameCapture.Properties.Resources.popupmenu_big_arrow_mousedown;
-            m_popoverComboBox.ImageSelectionLeft = GameCapture.Properties.Resources.selection_big_left;
-            m_popoverComboBox.ImageSelectionMiddle = GameCapture.Properties.Resources.selection_big_center;
-            m_popoverComboBox.ImageSelectionRight = GameCapture.Properties.Resources.selection_big_right;
-            m_popoverComboBox.ArrowOffset = 4;
+            twitchStreamComboBox.ImageLeftActive = GameCapture.Properties.Resources.popupmenu_big_left_active;
+            twitchStreamComboBox.ImageLeftDisabled = GameCapture.Properties.Resources.popupmenu_big_left_disabled;
+            twitchStreamComboBox.ImageLeftMousedown = GameCapture.Properties.Resources.popupmenu_big_left_mousedown;
+            twitchStreamComboBox.ImageMiddleActive = GameCapture.Properties.Resources.popupmenu_big_middle_active;
+            twitchStreamComboBox.ImageMiddleDisabled = GameCapture.Properties.Resources.popupmenu_big_middle_disabled;
+            twitchStreamComboBox.ImageMiddleMousedown = GameCapture.Properties.Resources.popupmenu_big_middle_mousedown;
+            twitchStreamComboBox.ImageRightActive = GameCapture.Properties.Resources.popupmenu_big_right_active;
+            twitchStreamComboBox.ImageRightDisabled = GameCapture.Properties.Resources.popupmenu_big_right_disabled;
+            twitchStreamComboBox.ImageRightMousedown = GameCapture.Properties.Resources.popupmenu_big_right_mousedown;
+            twitchStreamComboBox.ImageArrowActive = GameCapture.Properties.Resources.popupmenu_big_arrow_active;
+            twitchStreamComboBox.ImageArrowDisabled = GameCapture.Properties.Resources.popupmenu_big_arrow_disabled;
+            twitchStreamComboBox.ImageArrowMousedown = GameCapture.Properties.Resources.popupmenu_big_arrow_mousedown;
+            twitchStreamComboBox.ImageSelectionLeft = GameCapture.Properties.Resources.selection_big_left;
+            twitchStreamComboBox.ImageSelectionMiddle = GameCapture.Properties.Resources.selection_big_center;
+            twitchStreamComboBox.ImageSelectionRight = GameCapture.Properties.Resources.selection_big_right;
+            twitchStreamComboBox.ArrowOffset = 4;
 
             // The close callback is passed here. It reads the results and resets
             // m_popoverStreamingSettings.
@@ -532,7 +532,7 @@ namespace GameCapture.GameCaptureUI
             UpdateControls_Streaming();
 
             // Force update on bitrate since resolution changed potentially
-            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackbarStreamingBitrate.Value), true);
+            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackBarStreamingBitrate.Value), true);
 
             // Update currently broadcasting stream's privacy and category
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube ||
@@ -547,7 +547,7 @@ namespace GameCapture.GameCaptureUI
                     // starts.
                     if (Game.UiManager.MainForm.HasState(StateCapture.Streaming) || Game.UiManager.MainForm.HasState(StateCapture.StreamingTransitioning))
                     {
-                        ComboBoxStreamingItem comboboxitem = listboxStreamingAccounts.SelectedItem as ComboBoxStreamingItem;
+                        ComboBoxStreamingItem comboboxitem = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
                         if (null != comboboxitem && null != comboboxitem.accessToken)
                         {
                             StreamingTags st = new StreamingTags();
@@ -592,10 +592,10 @@ namespace GameCapture.GameCaptureUI
 
             // Update the bitrate setting's trackbar
             if (updateTrackbarValue)
-                trackbarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
+                trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
-            Game.ToolTips.SetToolTip(trackbarStreamingBitrate, String.Format(Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
+            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
 
             // Update old bitrate overlay
             if (null != Game.UiManager && null != Game.UiManager.ControlBar)
@@ -709,7 +709,7 @@ namespace GameCapture.GameCaptureUI
 			if (Game.UiManager.MainForm.HasState(StateCapture.Streaming) || Game.UiManager.MainForm.HasState(StateCapture.StreamingTransitioning))
 				SetEncoderSettings(true);
 
-			m_timerStreamingSetBitrate.Enabled = false;
+			timerStreamingSetBitrate.Enabled = false;
 		}
 
         private void timerStreamingServerTooltip_Tick(object sender, EventArgs e)
@@ -745,7 +745,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            Control c = m_popoverComboBox as Control;
+            Control c = twitchStreamComboBox as Control;
             if (null != c)
             {
                 // Update the tooltip with the best text available

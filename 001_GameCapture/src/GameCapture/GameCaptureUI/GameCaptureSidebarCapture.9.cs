@@ -116,9 +116,9 @@ namespace GameCapture.GameCaptureUI
             long bestResponseTime = long.MaxValue;
 
             object[] comboBoxItems = null;
-            // The item array is read under ServerLock and then scanned outside it, so the scan
+            // The item array is read under syncLock and then scanned outside it, so the scan
             // works on whatever array reference was current at the time of the read.
-            lock (ServerLock)
+            lock (syncLock)
             {
                 if (twitchStreamComboBox.ComboBoxItems != null) comboBoxItems = twitchStreamComboBox.ComboBoxItems;
             }
@@ -155,13 +155,13 @@ namespace GameCapture.GameCaptureUI
         {
             // A null list disables loading, and a non-empty list is never refreshed here, so
             // categories are fetched once per session.
-            if (m_YouTubeVideoCategories == null) return;
-            if (m_YouTubeVideoCategories.Count > 0) return;
+            if (youTubeCategories == null) return;
+            if (youTubeCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.YouTube) return;
-            if (m_YouTubeManager == null) return;
+            if (youTubeStreamingManager == null) return;
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            m_YouTubeVideoCategories = m_YouTubeManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
+            youTubeCategories = youTubeStreamingManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
         }
 
         /// <summary>
@@ -169,18 +169,18 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateDailymotionCategories()
         {
-            if (m_DailymotionVideoCategories == null) return;
-            if (m_DailymotionVideoCategories.Count > 0) return;
+            if (dailymotionCategories == null) return;
+            if (dailymotionCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.Dailymotion) return;
-            if (m_DailymotionManager == null) return;
+            if (dailymotionManager == null) return;
             // This reads the YouTube access token property even for Dailymotion.
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            var categories = m_DailymotionManager.GetVideoCategories(accessToken);
-            m_DailymotionVideoCategories.Clear();
+            var categories = dailymotionManager.GetVideoCategories(accessToken);
+            dailymotionCategories.Clear();
             // Dailymotion categories are kept as YouTubeVideoCategory objects, so both providers
             // share one category list type.
-            foreach (var id in categories.Keys) m_DailymotionVideoCategories.Add(new YouTubeVideoCategory(id, categories[id]));
+            foreach (var id in categories.Keys) dailymotionCategories.Add(new YouTubeVideoCategory(id, categories[id]));
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public ComboBoxStreamingItem GetStreamingAccount()
         {
-            var accountSelected = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            var accountSelected = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (accountSelected == null) return null;
             // Both the placeholder item and tokens without a name count as no account.
             if (accountSelected.accessToken == null || String.IsNullOrEmpty(accountSelected.accessToken.name)) return null;
@@ -240,7 +240,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateControls_Streaming()
         {
-            if (twitchAccountComboBox == null) return;
+            if (comboBoxStreamingAccount == null) return;
             if (twitchStreamComboBox == null) return;
             if (streamingTokenTextBox == null) return;
             if (textBoxStreamingBitrate == null) return;
@@ -248,7 +248,7 @@ namespace GameCapture.GameCaptureUI
             if (textBoxStreamingStatus == null) return;
             if (buttonStreamingStatus == null) return;
 
-            if (cSharpSlider_Bitrate == null) return;
+            if (trackBarStreamingBitrate == null) return;
 
             if (buttonStreamingGame == null) return;
             if (buttonStreamingDescription == null) return;
@@ -302,14 +302,14 @@ namespace GameCapture.GameCaptureUI
             streamParametersLightButtonEnabled = bHasAccount && !bStreamingPending && !bStreaming;
             
             // and set
-            twitchAccountComboBox.Enabled = streamAccountEnabled;
+            comboBoxStreamingAccount.Enabled = streamAccountEnabled;
             // The enabled flag is set twice under the same lock; the second assignment is guarded
             // by the combobox null check.
-            lock (ServerLock)
+            lock (syncLock)
             {
-                if (ServerLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+                if (syncLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
             }
-            lock (ServerLock)
+            lock (syncLock)
             {
                 if (twitchStreamComboBox != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
             }
@@ -322,7 +322,7 @@ namespace GameCapture.GameCaptureUI
             buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
             buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
 
-            cSharpSlider_Bitrate.Enabled = this.streamParametersLightButtonEnabled;
+            trackBarStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
             labelStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
             streamingChannel.Enabled = this.streamingChannelEnabled;
 
@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
 
                 // The slider maximum is set before the value so the value is not limited by the
                 // previous maximum.
-                cSharpSlider_Bitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
+                trackBarStreamingBitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
                 SetStreamingBitrate(accountBitrateKbps, true);
                 #endregion
             }
@@ -429,10 +429,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateStreamingAccounts(bool updateControls)
         {
-            if (twitchAccountComboBox == null) return;
+            if (comboBoxStreamingAccount == null) return;
             if (Game.Settings == null) return;
-            twitchAccountComboBox.SuspendLayout();
-            twitchAccountComboBox.Items.Clear();
+            comboBoxStreamingAccount.SuspendLayout();
+            comboBoxStreamingAccount.Items.Clear();
 
             var providers = new[] { GameCapture_StreamingProvider.TwitchTV, GameCapture_StreamingProvider.YouTube, GameCapture_StreamingProvider.Ustream, GameCapture_StreamingProvider.Dailymotion, GameCapture_StreamingProvider.Facebook, GameCapture_StreamingProvider.RestreamIo, GameCapture_StreamingProvider.CustomRtmp };
             foreach (var provider in providers)
@@ -450,21 +450,21 @@ namespace GameCapture.GameCaptureUI
                     if (provider == GameCapture_StreamingProvider.RestreamIo) hasAccounts = accessTokens.Count == 1;
                     foreach (AccessToken accessToken in accessTokens)
                     {
-                        twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
+                        comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
                     }
                 }
             }
 
-            if (twitchAccountComboBox.Items.Count > 0)
+            if (comboBoxStreamingAccount.Items.Count > 0)
             {
                 int selectedIndex = 0;
                 // Reselects the saved account by display name and provider. If none matches, the
                 // first item stays selected.
                 if (Game.Settings.StreamingSelectedScreenName.Length > 0 && Game.Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
                 {
-                    for (int i = 0; i < twitchAccountComboBox.Items.Count; i++)
+                    for (int i = 0; i < comboBoxStreamingAccount.Items.Count; i++)
                     {
-                        var item = twitchAccountComboBox.Items[i] as ComboBoxStreamingItem;
+                        var item = comboBoxStreamingAccount.Items[i] as ComboBoxStreamingItem;
                         if (item == null) continue;
                         if (item.accessToken == null) continue;
                         if (item.accessToken.displayName == Game.Settings.StreamingSelectedScreenName && item.provider == Game.Settings.StreamingSelectedProvider)
@@ -474,22 +474,22 @@ namespace GameCapture.GameCaptureUI
                         }
                     }
                 }
-                twitchAccountComboBox.SelectedIndex = selectedIndex;
+                comboBoxStreamingAccount.SelectedIndex = selectedIndex;
             } 
             else
             {
                 // With no accounts, a placeholder with provider Invalid and an empty token name is
                 // added, so GetStreamingAccount returns null for it.
                 var emptyAccessToken = new AccessToken("", "", "", Loc.GetString("STRING_SELECT_ACCOUNT"));
-                twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
-                twitchAccountComboBox.SelectedIndex = 0;
+                comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
+                comboBoxStreamingAccount.SelectedIndex = 0;
             }
-            twitchAccountComboBox.ResumeLayout();
-            if (twitchAccountComboBox.SelectedItem != null)
+            comboBoxStreamingAccount.ResumeLayout();
+            if (comboBoxStreamingAccount.SelectedItem != null)
             {
                 // set the access tokens so the dialog can use them
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
             }
             if (updateControls) UpdateControls_Streaming();
         }
@@ -603,8 +603,8 @@ namespace GameCapture.GameCaptureUI
                             #region Populate server items in dropdown
                             {
                                 if (twitchStreamComboBox == null) return;
-                                if (twitchAccountComboBox.SelectedItem == null) return;
-                                var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+                                if (comboBoxStreamingAccount.SelectedItem == null) return;
+                                var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
                                 if (account == null) return;
                                 // The old items are cleared before the new array is assigned, so
                                 // per-item icons and fonts from the previous provider are not
@@ -707,11 +707,11 @@ namespace GameCapture.GameCaptureUI
 
                 if (icon == null) return;
 
-                lock (ServerLock)
+                lock (syncLock)
                 {
                     twitchStreamComboBox.SetIcon(server, icon);
                 }
-                lock (ServerLock)
+                lock (syncLock)
                 {
                     if (twitchStreamComboBox != null) twitchStreamComboBox.SetIcon(server, icon);
                 }
@@ -765,7 +765,7 @@ namespace GameCapture.GameCaptureUI
                 if ("best" == selectedItem.url_template)
                 {
                     long fastestPing = long.MaxValue;
-                    lock (ServerLock)
+                    lock (syncLock)
                     {
                         foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
                         {
@@ -786,7 +786,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // only the match should be underlined
-            lock (ServerLock)
+            lock (syncLock)
             {
                 twitchStreamComboBox.ResetItemFonts();
                 if (fastest != null)
@@ -827,10 +827,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="tags">The values to send to the channel.</param>
         private void UpdateStreamingChannel(bool validateAccess, StreamingTags tags)
         {
-            if (twitchAccountComboBox == null) return;
-            if (twitchAccountComboBox.SelectedItem == null) return;
+            if (comboBoxStreamingAccount == null) return;
+            if (comboBoxStreamingAccount.SelectedItem == null) return;
             if (!HasStreamingAccounts()) return;
-            var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (account == null) return;
             if (account.accessToken == null) return;
             // The token is decrypted once here and then passed to the delegate, either directly or

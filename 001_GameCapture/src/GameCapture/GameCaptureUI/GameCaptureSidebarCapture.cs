@@ -38,13 +38,13 @@ namespace GameCapture.GameCaptureUI
         private AdvancedTableLayoutPanel tableLayoutPanelTags;
         private WidgetPanel widgetPanelTags;
         private AdvancedLabel labelTagsGame;
-        private AdvancedTextBox textBox15;
+        private AdvancedTextBox textBoxTagsGame;
         private AdvancedLabel labelTagsTitle;
-        private AdvancedTextBox tagField4;
-        private AdvancedLabel labelTagField10;
-        private AdvancedTextBox tagField10;
-        private AdvancedLabel labelTagAutocomplete4;
-        private AdvancedTokenField tagAutocomplete4;
+        private AdvancedTextBox textBoxTagsTitle;
+        private AdvancedLabel labelTagsDescription;
+        private AdvancedTextBox textBoxTagsDescription;
+        private AdvancedLabel labelTagsTags;
+        private AdvancedTokenField textBoxTagsTags;
         private CollapsiblePanel Expander3;
         private ImageProgressBar progressBarAudioLevelMicB;
         private ImageProgressBar progressBarAudioLevelMicA;
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedTableLayoutPanel tableLayoutPanel1;
         private AdvancedLabel advancedLabel2;
         private CollapsiblePanel collapsiblePanel2;
-        private ScrollablePanel panel6;
+        private ScrollablePanel scrollablePanelWidgets;
         private ImageButton imageButton4;
         private ImageButton imageButton5;
         private CollapsiblePanel streamPanel1;
@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
         private ImageProgressBar imageProgressBar1;
         private ImageButton imageButton8;
         private AdvancedLabel advancedLabel5;
-        private CircularImageTrackBar trackBarAudioDubbing;
+        private CircularImageTrackBar trackBarDubbingGain;
         private ImageProgressBar imageProgressBar2;
         private CircularImageTrackBar trackBarAudioGain;
         private ImageButton cursorPlayButton1;
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedFlowLayoutPanel flowLayoutPanel2;
         private AdvancedLabel advancedLabel10;
         private ImageButton imageButton16;
-        private CircularImageTrackBar trackBarAudioGainSecondary;
+        private CircularImageTrackBar trackBarVAGain;
         private ImageButton imageButton17;
         private AdvancedPanel advancedPanel8;
         private ImageComboBox imageComboBox5;
@@ -116,7 +116,6 @@ namespace GameCapture.GameCaptureUI
         private AdvancedLabel advancedLabel11;
         private ImageButton imageButton18;
         private ImageButton imageButton19;
-        private CircularImageTrackBar trackBarAudioGainDubbing;
         private AdvancedLabel advancedLabel12;
         private ImageProgressBar imageProgressBar4;
         private AdvancedLabel advancedLabel13;
@@ -275,10 +274,10 @@ namespace GameCapture.GameCaptureUI
 
             if (this.trackBarAudioGain != null)
                 trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.trackBarAudioGainDubbing != null)
-                trackBarAudioGainDubbing.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
-            if (this.trackBarAudioDubbing != null)
-                trackBarAudioDubbing.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
+            if (this.trackBarDubbingGain != null)
+                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarDubbingGain != null)
+                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -546,18 +545,18 @@ namespace GameCapture.GameCaptureUI
                 IntPtr focus = Win32.GetFocus();
 
                 // don't allow fullscreen mode when using the tag textbox, because the next hotkey won't trigger
-                if (this.tagField4 != null && this.tagField4.InternalTextBox != null && focus == this.tagField4.InternalTextBox.Handle)
+                if (this.textBoxTagsTitle != null && this.textBoxTagsTitle.InternalTextBox != null && focus == this.textBoxTagsTitle.InternalTextBox.Handle)
                     return false;
 
-                if (this.textBox15 != null && this.textBox15.InternalTextBox != null && focus == this.textBox15.InternalTextBox.Handle)
+                if (this.textBoxTagsGame != null && this.textBoxTagsGame.InternalTextBox != null && focus == this.textBoxTagsGame.InternalTextBox.Handle)
                     return false;
 
-                if (this.tagField10 != null && this.tagField10.InternalTextBox != null && focus == this.tagField10.InternalTextBox.Handle)
+                if (this.textBoxTagsDescription != null && this.textBoxTagsDescription.InternalTextBox != null && focus == this.textBoxTagsDescription.InternalTextBox.Handle)
                     return false;
 
                 // The token field has no single inner text box, so the handle of its currently
                 // active child is compared instead.
-                if (this.tagAutocomplete4 != null && this.tagAutocomplete4.ActiveControl != null && focus == this.tagAutocomplete4.ActiveControl.Handle)
+                if (this.textBoxTagsTags != null && this.textBoxTagsTags.ActiveControl != null && focus == this.textBoxTagsTags.ActiveControl.Handle)
                     return false;
 
                 return true;
@@ -570,7 +569,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The capture sidebar panel.</value>
 		public ScrollablePanel ScrollPanel
         {
-            get { return this.panel6; }
+            get { return this.scrollablePanelWidgets; }
         }
 
         bool canEditTags = false;
@@ -589,7 +588,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The tag text box (Game).</value>
         public AdvancedTextBox TextBoxTagsGame
         {
-            get { return this.textBox15; }
+            get { return this.textBoxTagsGame; }
         }
 
 		/// <summary>
@@ -598,7 +597,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The tag input (Title).</value>
         public AdvancedTextBox TextBoxTagsTitle
         {
-            get { return this.tagField4; }
+            get { return this.textBoxTagsTitle; }
         }
 
         int freeMegabytesAtWarning = -1;
@@ -820,7 +819,7 @@ namespace GameCapture.GameCaptureUI
         private PopoverWindow popoverWindow3 = null;
         private Image previewImage = null;
 
-        private IImageComboBox cameraComboBox = new wpfImageComboBox();
+        private IImageComboBox twitchStreamComboBox = new wpfImageComboBox();
         private object syncLock = new Object();
 
         private YouTubeStreamingManager youTubeStreamingManager = null;
@@ -887,18 +886,18 @@ namespace GameCapture.GameCaptureUI
             if (deltaVUmeterHeight > 0)
             {
                 this.streamPanel1.Size = new Size(this.streamPanel1.Width, this.streamPanel1.Height - deltaVUmeterHeight);
-                if (this.trackBarAudioDubbing != null)
+                if (this.trackBarDubbingGain != null)
                 {
-                    int top = this.trackBarAudioDubbing.Top;
+                    int top = this.trackBarDubbingGain.Top;
                     // The dubbing slider moves up by half the delta, rounded. For example, a delta
                     // of 5 moves it up by 3 pixels.
-                    this.trackBarAudioDubbing.Location = new Point(this.trackBarAudioDubbing.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
+                    this.trackBarDubbingGain.Location = new Point(this.trackBarDubbingGain.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
                     if (this.imageButton24 != null)
-                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.rigidLabel6 != null)
-                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.audioControlButtonMute != null)
-                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarDubbingGain.Top));
                 }
                 if (this.imageButton9 != null)
                     this.imageButton9.Location = new Point(this.imageButton9.Left, this.imageButton9.Top - deltaVUmeterHeight);
@@ -909,10 +908,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.trackBarAudioGainSecondary.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
                 this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioDubbing.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioGainDubbing.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes

@@ -57,7 +57,6 @@ namespace GameCapture.GameCaptureUI
 		public bool CanSelectStreamingServer { get { return canSelectStreamingServer; } }
 		public bool CanSetStreamingBitrate { get { return canSetStreamingBitrate; } }
 		public bool CanOpenStreamingSettings { get { return canOpenStreamingSettings; } }
-		public Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager YouTubeStreamingManager { get { return YouTubeManagerVar; } }
 		public Image ImageLogoStreamingRtmp { get { return sImageLogoStreamingRtmp; } }
 		public Boolean ShowOnAirIcon { set { if ( pictureBoxOnAirIcon !=null ) pictureBoxOnAirIcon.Visible = value; } }
 
@@ -85,16 +84,16 @@ namespace GameCapture.GameCaptureUI
 
 			string clientId = Encryption.DecryptString( GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY );
 			string clientSecret = Encryption.DecryptString( GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY );
-			TwitchManagerVar = new TwitchManager( clientId, clientSecret );
+			twitchManager = new TwitchManager( clientId, clientSecret );
 
 			clientId = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_ID, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
 			clientSecret = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_SECRET, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
-			YouTubeManagerVar = new YouTubeStreamingManager( clientId, clientSecret );
-			YouTubeManagerVar.CredentialBasePath = GetAppDataFolder();
-			YouTubeManagerVar.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
-			YouTubeManagerVar.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+			youTubeStreamingManager = new YouTubeStreamingManager( clientId, clientSecret );
+			youTubeStreamingManager.CredentialBasePath = GetAppDataFolder();
+			youTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+			youTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 
-			RtmpManagerVar = new CustomRtmpManager();
+			customRtmpManager = new CustomRtmpManager();
 
 			// 
 			// Streaming : Logos
@@ -117,11 +116,11 @@ namespace GameCapture.GameCaptureUI
 
 			string clientKey = Encryption.DecryptString( GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY );
 			string clientSecret2 = Encryption.DecryptString( GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY );
-			UstreamManagerVar = new UstreamManager( clientKey, clientSecret2 );
+			ustreamManager = new UstreamManager( clientKey, clientSecret2 );
 
 			clientKey = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_KEY, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
 			string clientSecret3 = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_SECRET, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
-			DailymotionManagerVar = new DailymotionManager( clientKey, clientSecret3 );
+			dailymotionManager = new DailymotionManager( clientKey, clientSecret3 );
 
 			// Set on the static FacebookManager before the Facebook streaming manager is built, so
 			// the override is already in place when that instance is created.
@@ -129,32 +128,32 @@ namespace GameCapture.GameCaptureUI
 
 			string appId = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_ID, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
 			string appSecret = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_SECRET, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
-			FacebookManagerVar = new FacebookStreamingManager( appId, appSecret );
+			facebookStreamingManager = new FacebookStreamingManager( appId, appSecret );
 			// The handler stays attached for the life of the panel; ReleaseControls_Streaming does
 			// not detach it.
-			FacebookManagerVar.ReachedMaximumDuration += new FacebookMaxDurationDelegate( FacebookManager_ReachedMaximumDuration );
+			facebookStreamingManager.ReachedMaximumDuration += new FacebookMaxDurationDelegate( FacebookManager_ReachedMaximumDuration );
 
 			string appId2 = Encryption.DecryptString( GameCaptureGlobals.RESTREAM_IO_APP_ID, GameCaptureGlobals.RESTREAM_IO_ENCRYPTION_KEY );
 			string appSecret2 = Encryption.DecryptString( GameCaptureGlobals.RESTREAM_IO_APP_SECRET, GameCaptureGlobals.RESTREAM_IO_ENCRYPTION_KEY );
-			S_RestreamIoManagerVar = new RestreamIoManager( appId2, appSecret2 );
+			restreamIoManager = new RestreamIoManager( appId2, appSecret2 );
 
 			// 
 			// Streaming : Streaming Bitrate Timer
 			// 
 
-			S_timerStreamingSetBitrate = new Timer();
-			S_timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
+			timerStreamingSetBitrate = new Timer();
+			timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
 			// Created disabled; the bitrate timer only runs once something enables it, and each
 			// tick is one second apart.
-			S_timerStreamingSetBitrate.Enabled = false;
-			S_timerStreamingSetBitrate.Interval = 1000;
+			timerStreamingSetBitrate.Enabled = false;
+			timerStreamingSetBitrate.Interval = 1000;
 
-			S_timerStreamingServerTooltip = new Timer();
-			S_timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
+			timerStreamingServerTooltip = new Timer();
+			timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
 			// Unlike the bitrate timer this one starts at once and ticks every three seconds for
 			// the whole life of the panel.
-			S_timerStreamingServerTooltip.Enabled = true;
-			S_timerStreamingServerTooltip.Interval = 3000;
+			timerStreamingServerTooltip.Enabled = true;
+			timerStreamingServerTooltip.Interval = 3000;
 
 			// 
 			// Streaming : Status
@@ -165,7 +164,7 @@ namespace GameCapture.GameCaptureUI
 			// is loaded only at run time.
 			if ( DesignMode == false )
 			{
-				textboxBar_TwitchTags.TextBoxText = Game.Settings.TwitchStatusText;
+				textBoxStreamingStatus.TextBoxText = Game.Settings.TwitchStatusText;
 			}
 
 			// 
@@ -174,12 +173,12 @@ namespace GameCapture.GameCaptureUI
 
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
 
-			if ( pictureBoxStreamingLogo != null && textboxBar_TwitchTags != null )
+			if ( pictureBoxStreamingLogo != null && textBoxStreamingStatus != null )
 			{
 				// Places the logo 6 pixels in from the right edge of the text box and centres it
 				// vertically, e.g. box 200x30 and logo 24x24 give (170, 3).
-				int x = textboxBar_TwitchTags.Width - pictureBoxStreamingLogo.Width - 6;
-				int y = ( textboxBar_TwitchTags.Height - pictureBoxStreamingLogo.Height ) / 2;
+				int x = textBoxStreamingStatus.Width - pictureBoxStreamingLogo.Width - 6;
+				int y = ( textBoxStreamingStatus.Height - pictureBoxStreamingLogo.Height ) / 2;
 				pictureBoxStreamingLogo.Location = new Point( x,y );
 			}
 
@@ -254,27 +253,27 @@ namespace GameCapture.GameCaptureUI
 		{
 			Game.VideoCaptureApi.TraceIn( Name, this.Name );
 
-			if ( S_timerStreamingSetBitrate != null )
+			if ( timerStreamingSetBitrate != null )
 			{
-				S_timerStreamingSetBitrate.Enabled = false;
+				timerStreamingSetBitrate.Enabled = false;
 				// Unhooked before Dispose so no Tick can reach a handler of a panel that is
 				// closing.
-				S_timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
-				S_timerStreamingSetBitrate.Dispose();
-				S_timerStreamingSetBitrate = null;
+				timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
+				timerStreamingSetBitrate.Dispose();
+				timerStreamingSetBitrate = null;
 			}
 
-			if ( S_timerStreamingServerTooltip != null )
+			if ( timerStreamingServerTooltip != null )
 			{
-				S_timerStreamingServerTooltip.Enabled = false;
-				S_timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
-				S_timerStreamingServerTooltip.Dispose();
-				S_timerStreamingServerTooltip = null;
+				timerStreamingServerTooltip.Enabled = false;
+				timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
+				timerStreamingServerTooltip.Dispose();
+				timerStreamingServerTooltip = null;
 			}
 
 			// The status text is saved back only on release; edits made while the panel is open
 			// live only in the text box until then.
-			Game.Settings.TwitchStatusText = textboxBar_TwitchTags.TextBoxText;
+			Game.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingAutoCompleteStrings();
 
@@ -637,7 +636,7 @@ namespace GameCapture.GameCaptureUI
 			if ( e.Button != MouseButtons.Left ) return;
 
 			StreamingTags tags = new StreamingTags();
-			tags.Status = textboxBar_TwitchTags.TextBoxText;
+			tags.Status = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingChannel( true, tags );
 			UpdateStreamingAutoCompleteStrings();
@@ -692,7 +691,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Restream.io accounts have no status field, so the tags box and live status label are
 			// hidden for them.
-			textboxBar_TwitchTags.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
+			textBoxStreamingStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 			labelStreamingLiveStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 
 			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
