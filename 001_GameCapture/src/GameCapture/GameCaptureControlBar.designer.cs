@@ -44,10 +44,10 @@ namespace GameCapture
 					eventParams.streamingService = "RESTREAM_IO";
 				
 				eventParams.streamCopy = Game.Settings.StreamingRecording;
-				eventParams.maxConcurrentViewers = adm;
+				eventParams.maxConcurrentViewers = int5;
 
-				if (ado > 0)
-					eventParams.avgConcurrentViewers = (int)(adn / ado);
+				if (int6 > 0)
+					eventParams.avgConcurrentViewers = (int)(longValue4 / int6);
 			}
 			
 			private void StartStreaming(System.Net.HttpStatusCode statusCode, string errorMessage, string url, string backupUrl, string streamKey, string updatedToken)
@@ -73,7 +73,7 @@ namespace GameCapture
 							if (updateChannel)
 								Game.UiManager.SidebarCapture.UpdateStreamingChannel(false);
 
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("STOP_STREAMING"));
 						}
 					);
 
@@ -190,7 +190,7 @@ namespace GameCapture
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
 					Game.VideoCaptureApi.Streaming_Start(ref settings);
 					
-					aax.streamingStarted = DateTime.Now;
+					av2.streamingStarted = DateTime.Now;
 				}
 				else if (statusCode == System.Net.HttpStatusCode.NotFound)
 				{
@@ -323,8 +323,8 @@ namespace GameCapture
 					Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = manager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 					if (youTubeManager != null)
 					{
-						adp = youTubeManager.LiveStreamUrl;
-						adq = youTubeManager.LiveStreamUrl;
+						text1 = youTubeManager.LiveStreamUrl;
+						text2 = youTubeManager.LiveStreamUrl;
 					}
 				}
 				
@@ -332,7 +332,7 @@ namespace GameCapture
 				{
 					BeginInvoke((MethodInvoker)delegate()
 					{
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("START_STREAMING"));
 						Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 					}
 					);
@@ -360,13 +360,13 @@ namespace GameCapture
 
 				if (pending)
 				{
-					zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					
-					Game.ToolTips.SetToolTip(zf, "");
+					Game.ToolTips.SetToolTip(imageButton8, "");
 					
-					zf.LoadingIconEnabled = true;
+					imageButton8.LoadingIconEnabled = true;
 				}
 				else
 				{
@@ -374,89 +374,89 @@ namespace GameCapture
 					{
 						if (transitioning)
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
+							imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
+							imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
+							imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
+							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("SETTING_UP_STREAMING"));
 							
 							showProgress = true;
 						}
 						else
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
+							imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
+							imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
+							imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("STOP_STREAMING"));
 							
 							Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
 						}
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = !transitioning;
 						
 						if (!transitioning)
-							showStatusPanel = zi.Visible;
+							showStatusPanel = advancedPanel1.Visible;
 					}
 					else
 					{
-						zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
-						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
-						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
+						imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
+						imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
+						imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
 						
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("START_STREAMING"));
 						
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = false;
 						Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
 					}
-					zf.LoadingIconEnabled = false;
+					imageButton8.LoadingIconEnabled = false;
 				}
 				
-				zz.Visible = showProgress || showStatusPanel;
-				zg.Visible = showProgress;
-				zi.Visible = showStatusPanel;
+				advancedFlowLayoutPanel1.Visible = showProgress || showStatusPanel;
+				imageProgressBar1.Visible = showProgress;
+				advancedPanel1.Visible = showStatusPanel;
 				
-				if (adh != null)
+				if (backgroundWorker != null)
 				{
-					if (transitioning != adh.IsBusy)
+					if (transitioning != backgroundWorker.IsBusy)
 					{
 						if (transitioning)
-							adh.RunWorkerAsync();
+							backgroundWorker.RunWorkerAsync();
 						else
-							adh.CancelAsync();
+							backgroundWorker.CancelAsync();
 					}
 				}
 				
-				if (adg == null)
+				if (timer3 == null)
 				{
 					return;
 				}
 				
 				bool streamingActive = running && !pending && !transitioning;
 				
-				if (adg.Enabled != streamingActive)
+				if (timer3.Enabled != streamingActive)
 				{
-					adg.Stop();
+					timer3.Stop();
 					
 					if (streamingActive)
 					{
-						adm = -1;
-						adn = 0;
-						ado = 0;
-						adg.Interval = 1;
-						adg.Start();
+						int5 = -1;
+						longValue4 = 0;
+						int6 = 0;
+						timer3.Interval = 1;
+						timer3.Start();
 					}
 				}
 				
 				if (!streamingActive)
-					zi.Visible = false;
+					advancedPanel1.Visible = false;
 			}
 			
 			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
 			{
 				if (encoder)
-					adi.encoderFrameRate = frameRate;
+					streamingFrameRates.encoderFrameRate = frameRate;
 				else
-					adi.streamingFrameRate = frameRate;
+					streamingFrameRates.streamingFrameRate = frameRate;
 
 				TimeSpan badStateDelay = new TimeSpan(0, 0, 0, 0, 5000);
 				TimeSpan goodStateDelay = new TimeSpan(0, 0, 0, 0, 2000);
@@ -465,43 +465,43 @@ namespace GameCapture
 
 				if (warning != StreamingWarning.None)
 				{
-					adi.lastGoodState = DateTime.MinValue;
+					streamingFrameRates.lastGoodState = DateTime.MinValue;
 					
-					if (adi.lastBadState == DateTime.MinValue)
+					if (streamingFrameRates.lastBadState == DateTime.MinValue)
 					{
-						adi.lastBadState = DateTime.Now;
+						streamingFrameRates.lastBadState = DateTime.Now;
 						return;
 					}
 					
-					if (adi.warning != warning && (adi.warning == StreamingWarning.EncoderBadPerformance || adi.warning == StreamingWarning.EncoderCriticalPerformance || adi.warning == StreamingWarning.StreamingLowBandwidth || adi.warning == StreamingWarning.StreamingCriticalBandwidth))
+					if (streamingFrameRates.warning != warning && (streamingFrameRates.warning == StreamingWarning.EncoderBadPerformance || streamingFrameRates.warning == StreamingWarning.EncoderCriticalPerformance || streamingFrameRates.warning == StreamingWarning.StreamingLowBandwidth || streamingFrameRates.warning == StreamingWarning.StreamingCriticalBandwidth))
 					{
-						adi.warning = warning;
-						adi.lastBadState = DateTime.MinValue;
+						streamingFrameRates.warning = warning;
+						streamingFrameRates.lastBadState = DateTime.MinValue;
 						return;
 					}
 					
-					if (DateTime.Now - adi.lastBadState < badStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastBadState < badStateDelay)
 					{
 						return;
 					}
 				}
 				else
 				{
-					adi.lastBadState = DateTime.MinValue;
+					streamingFrameRates.lastBadState = DateTime.MinValue;
 					
-					if (adi.lastGoodState == DateTime.MinValue)
+					if (streamingFrameRates.lastGoodState == DateTime.MinValue)
 					{
-						adi.lastGoodState = DateTime.Now;
+						streamingFrameRates.lastGoodState = DateTime.Now;
 						return;
 					}
 
-					if (DateTime.Now - adi.lastGoodState < goodStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastGoodState < goodStateDelay)
 					{
 						return;
 					}
 				}
 				
-				adi.warning = warning;
+				streamingFrameRates.warning = warning;
 				
 				bool isFullFrameRate = false;
 				
@@ -529,51 +529,51 @@ namespace GameCapture
 							break;
 					}
 
-					if (aam.Text != text)
-						aam.Text = text;
+					if (advancedLabel8.Text != text)
+						advancedLabel8.Text = text;
 
 					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
 					{
-						if (!adl)
+						if (!flag24)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
-							adl = true;
+							imageButton13.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
+							imageButton13.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
+							flag24 = true;
 						}
 					}
 					else if (warning == StreamingWarning.EncoderBadPerformance || warning == StreamingWarning.StreamingLowBandwidth)
 					{
-						if (adl)
+						if (flag24)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
-							adl = false;
+							imageButton13.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
+							imageButton13.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
+							flag24 = false;
 						}
 					}
 					
-					if (!aan.Visible)
+					if (!advancedFlowLayoutPanel2.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", streamingFrameRates.encoderFrameRate.actualFrameRate, streamingFrameRates.encoderFrameRate.expectedFrameRate, streamingFrameRates.streamingFrameRate.actualFrameRate, streamingFrameRates.streamingFrameRate.expectedFrameRate));
 
-						aao.EnableBlend = false;
-						aao.Checked = false;
-						aao.EnableBlend = true;
+						imageButton13.EnableBlend = false;
+						imageButton13.Checked = false;
+						imageButton13.EnableBlend = true;
 						
-						adk.Interval = 100;
-						adk.Enabled = true;
+						timer4.Interval = 100;
+						timer4.Enabled = true;
 						
-						aan.Visible = true;
+						advancedFlowLayoutPanel2.Visible = true;
 					}
 				}
 				else
 				{
-					if (aan.Visible)
+					if (advancedFlowLayoutPanel2.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
-						adk.Enabled = false;
-						aan.Visible = false;
+						timer4.Enabled = false;
+						advancedFlowLayoutPanel2.Visible = false;
 					}
 				}
 			}

@@ -90,16 +90,16 @@ namespace GameCapture.GameCaptureUI
 
 		static GameCaptureControlBar()
 		{
-			aco = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
-			acp = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
-			acq = new List<string>(new string[] { gi.csi(51133) });
-			acr = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
-			acw = gi.csi(56873);
-			acx = gi.csi(51117);
-			acy = gi.csi(51155);
-			acz = gi.csi(51137);
-			ada = 0u;
-			adf = 5000;
+			staticList1 = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
+			staticList2 = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
+			staticList3 = new List<string>(new string[] { gi.csi(51133) });
+			staticList4 = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
+			staticText1 = gi.csi(56873);
+			staticText2 = gi.csi(51117);
+			staticText3 = gi.csi(51155);
+			staticText4 = gi.csi(51137);
+			staticUInt = 0u;
+			staticInt = 5000;
 		}
 
 		int IDrawableControl.Width
@@ -122,13 +122,13 @@ namespace GameCapture.GameCaptureUI
 				// Each percentage stays at 100 unless a positive expected rate exists and the
 				// actual rate falls below it, so the -1 defaults from a fresh StreamingFrameRates
 				// never raise a warning.
-				if (adi.encoderFrameRate.expectedFrameRate > 0.0 && adi.encoderFrameRate.actualFrameRate < adi.encoderFrameRate.expectedFrameRate)
+				if (streamingFrameRates.encoderFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.encoderFrameRate.actualFrameRate < streamingFrameRates.encoderFrameRate.expectedFrameRate)
 				{
-					num = adi.encoderFrameRate.actualFrameRate * 100.0 / adi.encoderFrameRate.expectedFrameRate;
+					num = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
 				}
-				if (adi.streamingFrameRate.expectedFrameRate > 0.0 && adi.streamingFrameRate.actualFrameRate < adi.streamingFrameRate.expectedFrameRate)
+				if (streamingFrameRates.streamingFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.streamingFrameRate.actualFrameRate < streamingFrameRates.streamingFrameRate.expectedFrameRate)
 				{
-					num2 = adi.streamingFrameRate.actualFrameRate * 100.0 / adi.streamingFrameRate.expectedFrameRate;
+					num2 = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
 				}
 				// Encoder problems are checked before bandwidth problems, and critical before bad,
 				// so only the most severe encoder warning is reported when both are low.
@@ -154,25 +154,25 @@ namespace GameCapture.GameCaptureUI
 
 		private void timerPulsingLed_Tick(object sender, EventArgs e)
 		{
-			aao.BlendSpeedMs = 200;
-			aao.BlendNumSteps = 20;
+			imageButton13.BlendSpeedMs = 200;
+			imageButton13.BlendNumSteps = 20;
 			// The light toggles on each tick and stays on for 800 ms and off for 400 ms, which
 			// gives a 1.2 s pulse.
-			aao.Checked = !aao.Checked;
-			if (aao.Checked)
+			imageButton13.Checked = !imageButton13.Checked;
+			if (imageButton13.Checked)
 			{
-				adk.Interval = 800;
+				timer4.Interval = 800;
 			}
 			else
 			{
-				adk.Interval = 400;
+				timer4.Interval = 400;
 			}
 		}
 
 		private void ResetStreamingFrameRates()
 		{
-			this.adi = new StreamingFrameRates();
-			this.aan.Visible = false;
+			this.streamingFrameRates = new StreamingFrameRates();
+			this.advancedFlowLayoutPanel2.Visible = false;
 		}
 
 		private void ResetStreamingState()
@@ -243,7 +243,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void UpdateStreamingFormat(long bitrateKbps)
 		{
-			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.aaa != null)
+			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.advancedLabel2 != null)
 			{
 				bool fullFrameRate = false;
 				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
@@ -263,9 +263,9 @@ namespace GameCapture.GameCaptureUI
 				}
 				// Sizing is recomputed only when the label text actually changes, since the label
 				// width affects the display and scenes layout.
-				if (!(text == aaa.Text))
+				if (!(text == advancedLabel2.Text))
 				{
-					aaa.Text = text;
+					advancedLabel2.Text = text;
 					UpdateDisplaySizing();
 					UpdateScenesSizing();
 				}

@@ -56,25 +56,25 @@ namespace GameCapture.GameCaptureUI
                 // Reloads the current scene only outside overlay edit mode, so unsaved edits in
                 // the editor are not overwritten.
                 if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode) == false)
-                    Overlays_LoadScene(aby, true, false);
+                    Overlays_LoadScene(sceneIndex, true, false);
             }
 
-            foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
+            foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
             {
-                if (ace.ContainsWebcamOverlay(window.OverlayId))
+                if (overlaySet.ContainsWebcamOverlay(window.OverlayId))
                 {
                     string id = "";
-                    // acf guards ace; the webcam ID lookup is read under the same lock used by the
-                    // other ace accessors.
-                    lock (acf)
+                    // syncRoot1 guards overlaySet; the webcam ID lookup is read under the same lock used by the
+                    // other overlaySet accessors.
+                    lock (syncRoot1)
                     {
-                        id = ace.GetWebcamIDForOverlayID(window.OverlayId);
+                        id = overlaySet.GetWebcamIDForOverlayID(window.OverlayId);
                     }
 
                     bool stillExisting = false;
                     OverlayPresenter correspondingCameraPresenter = null;
 
-                    foreach (OverlayPresenter op in abv)
+                    foreach (OverlayPresenter op in overlayPresenters)
                     {
                         if (op.Id == id)
                         {
@@ -90,12 +90,12 @@ namespace GameCapture.GameCaptureUI
                     {
                         createVideoOverlay(window, correspondingCameraPresenter);
                     }
-                    else if (false == stillExisting && abv.Count > 0)
+                    else if (false == stillExisting && overlayPresenters.Count > 0)
                     {
                         if (window.IsEmptyWindowForEditing == true)
                         {
                             // remap the camera
-                            createVideoOverlay(window, abv[0]);
+                            createVideoOverlay(window, overlayPresenters[0]);
                         }
                     }
                     else if (false == stillExisting)
@@ -148,37 +148,37 @@ namespace GameCapture.GameCaptureUI
         {
             if (ret)
             {
-                int sceneNameNumber = aby;
+                int sceneNameNumber = sceneIndex;
 
                 Obvoto.VideoCapture.COverlayManager.ImportScene(sceneNameNumber, directory);
 
                 this.BeginInvoke((MethodInvoker)delegate
                 {
-                    // Keeps the previous overlay set in acm and clears ace before windows are
+                    // Keeps the previous overlay set in originalScene and clears overlaySet before windows are
                     // removed and the scene reloads.
-                    acm = ace;
-                    ace = null;
+                    originalScene = overlaySet;
+                    overlaySet = null;
 
-                    if (abw != null)
+                    if (overlayWindows != null)
                     {
-                        // Copies abw first because RemoveOverlayWindow is called per window, and
+                        // Copies overlayWindows first because RemoveOverlayWindow is called per window, and
                         // removing from the collection while enumerating it would invalidate the
                         // enumerator.
                         List<GameCapture.Controls.WPF.OverlayWindow> windows = new List<GameCapture.Controls.WPF.OverlayWindow>();
-                        foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
                             windows.Add(window);
 
                         foreach (GameCapture.Controls.WPF.OverlayWindow window in windows)
                             RemoveOverlayWindow(window);
                     }
 
-                    abw.Clear();
+                    overlayWindows.Clear();
                     Overlays_LoadScene(sceneNameNumber, true, false);
 
-                    for (int i = 0; i < abw.Count; i++)
-                        abw[i].IsDirty = true;
+                    for (int i = 0; i < overlayWindows.Count; i++)
+                        overlayWindows[i].IsDirty = true;
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.overlayWindows);
 
                     CreateOverlayThumbnail(sceneNameNumber);
                 });
@@ -213,10 +213,10 @@ namespace GameCapture.GameCaptureUI
                 if (webcamStarted != null)
                     webcamStarted(_webcamId);
 
-                lock (acf)
+                lock (syncRoot1)
                 {
-                    if (ace != null && ace.ContainsWebcam())
-                        Game.VideoCaptureApi.Webcam_EnableLivePreview(abq);
+                    if (overlaySet != null && overlaySet.ContainsWebcam())
+                        Game.VideoCaptureApi.Webcam_EnableLivePreview(flag15);
                 }
             };
         }
@@ -230,8 +230,8 @@ namespace GameCapture.GameCaptureUI
             // The stored location and size are used only when some field differs from the -1
             // sentinel; when x, y, height and width are all -1, the default webcam overlay
             // placement is used.
-            if (!(acj.x == -1d && acj.y == -1d && ack.height == -1d) || !(ack.width == -1d))
-                wOverlay = Overlays_CreateWebcamOverlay(presenter, acj, ack, acl);
+            if (!(egcPoint.x == -1d && egcPoint.y == -1d && egcSize.height == -1d) || !(egcSize.width == -1d))
+                wOverlay = Overlays_CreateWebcamOverlay(presenter, egcPoint, egcSize, double1);
             else
                 wOverlay = Overlays_CreateWebcamOverlay(presenter);
 
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
                     window.D3DImage = presenter.D3DImage;
                     window.overlayPresenter = presenter;
 
-                    abw.Add(window);
+                    overlayWindows.Add(window);
 
                     overlayPanel.AddOverlay(window);
 
@@ -287,28 +287,28 @@ namespace GameCapture.GameCaptureUI
 
         void CreateWebcamOverlayWindow(string webcamId, BoolDelegate onComplete)
         {
-            if (webcamId != null && webcamId.Length > 0 && ace != null)
+            if (webcamId != null && webcamId.Length > 0 && overlaySet != null)
             {
                 COverlay overlay = new COverlay();
-                lock (acf)
+                lock (syncRoot1)
                 {
-                    if (ace != null)
+                    if (overlaySet != null)
                     {
                         Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
-                        ace.GetOverlayByID(ace.GetOverlayIDForWebcam(webcamId), overlay);
+                        overlaySet.GetOverlayByID(overlaySet.GetOverlayIDForWebcam(webcamId), overlay);
                     }
                 }
 
                 COverlaySource source = overlay.GetOverlaySourceForUI();
 
-                if (abv.Count > 0)
+                if (overlayPresenters.Count > 0)
                 {
                     //--------------------------------------------------
                     // Find our presenter for this overlay
                     //--------------------------------------------------
                     OverlayPresenter presenter = null;
                     bool found = false;
-                    foreach (OverlayPresenter op in abv)
+                    foreach (OverlayPresenter op in overlayPresenters)
                     {
                         if (op.Id == source.mWebcamId)
                         {
@@ -322,12 +322,12 @@ namespace GameCapture.GameCaptureUI
                     // used. When ONEWEBCAMONLY is set, the source is also remapped to it by ID.
                     if (!found)
                     {
-                        presenter = abv[0];
+                        presenter = overlayPresenters[0];
                         Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
                         if (ONEWEBCAMONLY)
                         {
-                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + abv[0].Name);
-                            source.mWebcamId = abv[0].Id;
+                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + overlayPresenters[0].Name);
+                            source.mWebcamId = overlayPresenters[0].Id;
                         }
                     }
 
@@ -341,32 +341,32 @@ namespace GameCapture.GameCaptureUI
                             window.overlayPresenter = presenter;
                         }
 
-                        abw.Add(window);
+                        overlayWindows.Add(window);
                         window.UpdateCurrentOverlaySet();
                         MainForm.OverlayPanel.AddOverlay(window);
 
                         // Remembers the last created window and its cropped location, size and
                         // aspect ratio. Overlays_CreateVideoOverlayFromPresenter reuses these to
                         // place the next webcam overlay.
-                        aci = window;
-                        if (aci != null)
+                        overlayWindow = window;
+                        if (overlayWindow != null)
                         {
-                            acj = aci.OverlayLocationWithCropping;
-                            ack = aci.OverlaySize;
-                            acl = aci.OverlayAspectRatio;
+                            egcPoint = overlayWindow.OverlayLocationWithCropping;
+                            egcSize = overlayWindow.OverlaySize;
+                            double1 = overlayWindow.OverlayAspectRatio;
                         }
                     }
                 }
                 else
                 {
                     // With no presenters at all, an empty placeholder window is created instead;
-                    // it is added to abw but not to the main overlay panel.
+                    // it is added to overlayWindows but not to the main overlay panel.
                     GameCapture.Controls.WPF.OverlayWindow emptyWindow = new GameCapture.Controls.WPF.OverlayWindow(this, overlay.GetId(), OverlayWindowClosed, true, false, null, null, null, false);
                     if (emptyWindow != null)
                     {
-                        abw.Add(emptyWindow);
+                        overlayWindows.Add(emptyWindow);
                         emptyWindow.UpdateCurrentOverlaySet();
-                        aci = emptyWindow;
+                        overlayWindow = emptyWindow;
                     }
                 }
 
@@ -376,7 +376,7 @@ namespace GameCapture.GameCaptureUI
                 overlay = null;
 
                 // Reports true even when no presenter was bound. False is reported only for an
-                // empty ID or a null ace.
+                // empty ID or a null overlaySet.
                 if (onComplete != null)
                     onComplete(true);
                 return;
@@ -388,45 +388,45 @@ namespace GameCapture.GameCaptureUI
 
         void AddOverlayTimelineEvent(bool emptyScene, bool atStart)
         {
-            // acc gates a single timeline event: it is cleared after a successful add, so a later
-            // call does nothing until acc is set again.
-            if (acc == false)
+            // flag21 gates a single timeline event: it is cleared after a successful add, so a later
+            // call does nothing until flag21 is set again.
+            if (flag21 == false)
                 return;
 
             try
             {
                 Obvoto.VideoCapture.COverlaySet set = new Obvoto.VideoCapture.COverlaySet();
                 if (!emptyScene)
-                    Obvoto.VideoCapture.COverlayManager.LoadScene(aby, new Obvoto.VideoCapture.EGCSize(abu.videoWidth, abu.videoHeight), set, false);
+                    Obvoto.VideoCapture.COverlayManager.LoadScene(sceneIndex, new Obvoto.VideoCapture.EGCSize(videoFormat.videoWidth, videoFormat.videoHeight), set, false);
 
-                set.mFriendlyName = string.Format(gi.csi(50106), aby);
+                set.mFriendlyName = string.Format(gi.csi(50106), sceneIndex);
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
-                // timeshift is on, otherwise from aaw.ael. The abm offset is added unless it holds
+                // timeshift is on, otherwise from av1.ael. The longValue1 offset is added unless it holds
                 // the -1 sentinel.
                 if (!atStart)
                 {
                     if (Game.Settings.Application_EnableTimeshift)
-                        time = abn;
+                        time = longValue2;
                     else
-                        time = (long)aaw.ael;
+                        time = (long)av1.ael;
 
-                    if (abm != -1L)
-                        time += abm;
+                    if (longValue1 != -1L)
+                        time += longValue1;
                 }
 
-                ach.AddEventWithoutBrowsers(set, time);
+                overlayTimeline.AddEventWithoutBrowsers(set, time);
 
                 // An empty scene is logged as 0 overlays, since no scene was loaded into the set.
                 uint count = emptyScene ? 0u : set.GetCount();
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, abn, abo));
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, longValue2, longValue3));
 
                 set.Dispose();
                 set = null;
 
-                acc = false;
-                Game.VideoCaptureApi.UpdateOverlayTimeline(ach);
+                flag21 = false;
+                Game.VideoCaptureApi.UpdateOverlayTimeline(overlayTimeline);
             }
             catch (Exception exc)
             {
@@ -440,7 +440,7 @@ namespace GameCapture.GameCaptureUI
             // without a native handle are skipped.
             Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
+            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
                 Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
         }
 
@@ -463,7 +463,7 @@ namespace GameCapture.GameCaptureUI
             if (delayMs > 0)
                 Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
+            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
             {
                 if (sourceId == browser.sourceID)
                     Game.VideoCaptureApi.BrowserOverlay_Reload(browser.handle);
@@ -472,25 +472,25 @@ namespace GameCapture.GameCaptureUI
 
         void UpdateStreamingViewers(StreamingStatistics statistics)
         {
-            zj.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
+            advancedLabel1.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
 
             bool visible = statistics.numViews > 0;
-            zi.Visible = visible;
+            advancedPanel1.Visible = visible;
             // The shared container stays visible while either the viewer label or the upload
             // progress bar is showing.
-            zz.Visible = visible || zg.Visible;
+            advancedFlowLayoutPanel1.Visible = visible || imageProgressBar1.Visible;
 
             int views = statistics.numViews;
             // Negative counts are excluded from the running sum and sample count, so the average
-            // adn / ado ignores them. They still take part in the peak check below.
+            // longValue4 / int6 ignores them. They still take part in the peak check below.
             if (views >= 0)
             {
-                adn = adn + views;
-                ado = ado + 1;
+                longValue4 = longValue4 + views;
+                int6 = int6 + 1;
             }
 
-            if (views > adm)
-                adm = views;
+            if (views > int5)
+                int5 = views;
         }
 
         void UpdateUploadProgress(int maximum, int value)
@@ -498,8 +498,8 @@ namespace GameCapture.GameCaptureUI
             // Scales the bar's maximum to 110% of the reported total, so the bar stops short of
             // full when value equals maximum; e.g. maximum 1000 gives 1100, and value 1000 shows
             // about 91%. A value above the scaled maximum makes the ProgressBar setter throw.
-            zg.Maximum = (int)(maximum * 1.1);
-            zg.Value = value;
+            imageProgressBar1.Maximum = (int)(maximum * 1.1);
+            imageProgressBar1.Value = value;
         }
     }
 }

@@ -16,116 +16,116 @@ namespace GameCapture.GameCaptureUI
         private void UpdateDisplaySizing()
         {
             // If any of these controls is not created yet, the layout is left unchanged.
-            if (yu == null) return;
-            if (yv == null) return;
-            if (zk == null) return;
-            if (zr == null) return;
-            if (zs == null) return;
-            if (zw == null) return;
+            if (tableLayoutPanel1 == null) return;
+            if (tableLayoutPanel2 == null) return;
+            if (tableLayoutPanel4 == null) return;
+            if (tableLayoutPanel7 == null) return;
+            if (tableLayoutPanel8 == null) return;
+            if (displayPanel1 == null) return;
 
             List<int> excludedColumns = new List<int>();
-            int displayPanelStartColumnIndex = zk.GetColumn(zw);
-            int displayPanelNumColumnsSpanned = zk.GetColumnSpan(zw);
+            int displayPanelStartColumnIndex = tableLayoutPanel4.GetColumn(displayPanel1);
+            int displayPanelNumColumnsSpanned = tableLayoutPanel4.GetColumnSpan(displayPanel1);
             for (int i = displayPanelStartColumnIndex; i < (displayPanelStartColumnIndex + displayPanelNumColumnsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = zk.GetColumnWidths();
+            var columnsWidths = tableLayoutPanel4.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
-                // Despite its name, excludedPanelWidth sums the columns outside zw's span, meaning
-                // everything in zk except the display panel.
+                // Despite its name, excludedPanelWidth sums the columns outside displayPanel1's span, meaning
+                // everything in tableLayoutPanel4 except the display panel.
                 if (!excludedColumns.Contains(i))
                     excludedPanelWidth += columnsWidths[i];
             }
 
             int scrollablePanelWidth = 0;
 
-                // Available width is the control width minus yv, zr, zs and zk's columns outside
+                // Available width is the control width minus tableLayoutPanel2, tableLayoutPanel7, tableLayoutPanel8 and tableLayoutPanel4's columns outside
                 // the display panel. For example, 1600 - 200 - 300 - 100 - 100 leaves 900.
                 scrollablePanelWidth = this.Width;
-                scrollablePanelWidth -= yv.Width;
+                scrollablePanelWidth -= tableLayoutPanel2.Width;
                 scrollablePanelWidth -= excludedPanelWidth;
-                scrollablePanelWidth -= zr.Width;
-                scrollablePanelWidth -= zs.Width;
+                scrollablePanelWidth -= tableLayoutPanel7.Width;
+                scrollablePanelWidth -= tableLayoutPanel8.Width;
 
 
-            // yq latches which layout is applied, so the column styles change only when the width
+            // flag1 latches which layout is applied, so the column styles change only when the width
             // crosses DISPLAY_MAXIMUM_WIDTH, not on every call while it stays on the same side.
-            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == false)
+            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && flag1 == false)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = yu.GetColumn(zk);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(tableLayoutPanel4);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    // The column holding zk becomes fixed at its other columns plus
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    // The column holding tableLayoutPanel4 becomes fixed at its other columns plus
                     // DISPLAY_MAXIMUM_WIDTH, which caps the display area at that maximum. The
-                    // leftover width is then split evenly between zy and zx.
-                    yu.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
+                    // leftover width is then split evenly between advancedPanel4 and advancedPanel3.
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
                 }
 
-                columnStyleIdx = yu.GetColumn(zy);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel4);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                columnStyleIdx = yu.GetColumn(zx);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel3);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                yq = true;
+                flag1 = true;
             }
-            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == true)
+            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && flag1 == true)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = yu.GetColumn(zk);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(tableLayoutPanel4);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 100;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 100;
                 }
 
-                columnStyleIdx = yu.GetColumn(zy);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel4);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                columnStyleIdx = yu.GetColumn(zx);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel3);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                yq = false;
+                flag1 = false;
             }
         }
 
         private void UpdateScenesSizing()
         {
-            if (zl == null) return;
+            if (tableLayoutPanel5 == null) return;
 
 
             List<int> excludedColumns = new List<int>();
 
-            int scenesPanelStartCol = zl.GetColumn(zn);
-            int scenesPanelNumColsSpanned = zl.GetColumnSpan(zn);
+            int scenesPanelStartCol = tableLayoutPanel5.GetColumn(scrollablePanel1);
+            int scenesPanelNumColsSpanned = tableLayoutPanel5.GetColumnSpan(scrollablePanel1);
 
             for (int i = scenesPanelStartCol; i < (scenesPanelStartCol + scenesPanelNumColsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = zl.GetColumnWidths();
+            var columnsWidths = tableLayoutPanel5.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
                 // Only positive widths are counted, so zero-width columns add nothing.
@@ -133,38 +133,38 @@ namespace GameCapture.GameCaptureUI
                     excludedPanelWidth += columnsWidths[i];
             }
 
-            // This is the width left for the scenes panel after every other column of zl.
+            // This is the width left for the scenes panel after every other column of tableLayoutPanel5.
             int availableWidthForDivider = this.Width - excludedPanelWidth;
 
 
-            int tmpScenesPanelWidth = zn.ScrollPanel.Size.Width;
+            int tmpScenesPanelWidth = scrollablePanel1.ScrollPanel.Size.Width;
             // There is no latch here, so these styles are set again on every call.
             if (availableWidthForDivider >= tmpScenesPanelWidth)
             {
                 int colIndex = -1;
 
 
-                colIndex = zl.GetColumn(zn);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(scrollablePanel1);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
                     // When there is room, the scenes column is pinned to its scroll panel's width
-                    // and the spare space goes half to aah and half to aag.
-                    zl.ColumnStyles[colIndex].Width = zn.ScrollPanel.Size.Width;
+                    // and the spare space goes half to advancedPanel6 and half to advancedPanel5.
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = scrollablePanel1.ScrollPanel.Size.Width;
                 }
 
-                colIndex = zl.GetColumn(aah);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(advancedPanel6);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 50;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 50;
                 }
 
-                colIndex = zl.GetColumn(aag);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(advancedPanel5);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 50;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 50;
                 }
             }
             else
@@ -172,27 +172,27 @@ namespace GameCapture.GameCaptureUI
                 int colIndex = -1;
 
 
-                // When there is not enough room, the scenes column takes all space and aah and aag
+                // When there is not enough room, the scenes column takes all space and advancedPanel6 and advancedPanel5
                 // collapse to 1 pixel.
-                colIndex = zl.GetColumn(zn);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(scrollablePanel1);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 100;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 100;
                 }
 
-                colIndex = zl.GetColumn(aah);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(advancedPanel6);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    zl.ColumnStyles[colIndex].Width = 1;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 1;
                 }
 
-                colIndex = zl.GetColumn(aag);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanel5.GetColumn(advancedPanel5);
+                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    zl.ColumnStyles[colIndex].Width = 1;
+                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 1;
                 }
             }
 
@@ -205,8 +205,8 @@ namespace GameCapture.GameCaptureUI
             p.startTime = DateTime.Now;
             if (! forStreaming)
                     {
-                        eventParams.resolution = abu.videoWidth + "x" + abu.videoHeight;
-                        eventParams.framerateFps = abu.frameRate;
+                        eventParams.resolution = videoFormat.videoWidth + "x" + videoFormat.videoHeight;
+                        eventParams.framerateFps = videoFormat.frameRate;
                         // The recording bitrate is the device bitrate factor scaled by 14. For
                         // example, a factor of 0.5 gives 7.0 Mbps.
                         eventParams.bitrateMbps = Game.Settings.Device_VideoBitrateFactor * 14.0;                        
@@ -274,10 +274,10 @@ namespace GameCapture.GameCaptureUI
 
         protected override void Dispose(bool disposing)
         {
-            // yt is released only when the call comes from Dispose, not from the finalizer.
-            if (disposing && (yt != null))
+            // components is released only when the call comes from Dispose, not from the finalizer.
+            if (disposing && (components != null))
             {
-                yt.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -16,29 +16,29 @@ namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
     {
-        public PreviewDecoding PreviewDecodingState => aas;
+        public PreviewDecoding PreviewDecodingState => previewDecoding;
 
-        public int CurrentSpeed => abl;
+        public int CurrentSpeed => int3;
 
-        public long CurrentPositionMs => abn;
+        public long CurrentPositionMs => longValue2;
 
-        public long MaxPositionMs => abo;
+        public long MaxPositionMs => longValue3;
 
-        public ulong RecordingDurationMs => aaw.ael;
+        public ulong RecordingDurationMs => av1.ael;
 
         public bool Preview_Mute => Game.Settings.Preview_MuteSound;
         public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
 
         // Indicates whether Live should be displayed
-        public bool IsLive => abc;
+        public bool IsLive => flag7;
 
-        public bool CanCapture => abd;
+        public bool CanCapture => flag8;
 
-        public bool CanPlayPause => abe;
+        public bool CanPlayPause => flag9;
 
-        public bool CanMute => abf;
+        public bool CanMute => flag10;
 
-        public bool CanTogglePreview => abh;
+        public bool CanTogglePreview => flag12;
 
         /// <summary>
         /// Sets up the trackbar at the live edge and creates two 500 ms timers. The status timer
@@ -47,21 +47,21 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Capture()
         {
-            yx.Maximum = 1;
+            imageTrackBar1.Maximum = 1;
 
-            yx.Value = yx.Maximum;
-            yx.ProgressValue = yx.Maximum;
+            imageTrackBar1.Value = imageTrackBar1.Maximum;
+            imageTrackBar1.ProgressValue = imageTrackBar1.Maximum;
             imageTrackBarTimeshift_UpdateText();
 
-            abj = new Timer();
-            abj.Tick += statusTimer_Tick;
-            abj.Enabled = false;
-            abj.Interval = 500;
+            timer1 = new Timer();
+            timer1.Tick += statusTimer_Tick;
+            timer1.Enabled = false;
+            timer1.Interval = 500;
 
-            abk = new Timer();
-            abk.Tick += freeDiskSpaceTimer_Tick;
-            abk.Enabled = true;
-            abk.Interval = 500;
+            timer2 = new Timer();
+            timer2.Tick += freeDiskSpaceTimer_Tick;
+            timer2.Enabled = true;
+            timer2.Interval = 500;
 
             UpdateControls_Capture();
         }
@@ -71,24 +71,24 @@ namespace GameCapture.GameCaptureUI
         {
             // Blending is switched off while Enabled changes and back on afterwards, so the button
             // redraws its new state at once rather than fading.
-            yw.EnableBlend = false;
-            yw.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abf = yw.Enabled;
-            yw.EnableBlend = true;
+            imageButton1.EnableBlend = false;
+            imageButton1.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            flag10 = imageButton1.Enabled;
+            imageButton1.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
             // re-applied. The second argument is true on every call from this refresh.
-            if (yw.Enabled == false)
+            if (imageButton1.Enabled == false)
                 SetMute(true, true);
             else
                 SetMute(Preview_Mute, true);
             
-            aal.EnableBlend = false;
-            aal.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abh = aal.Enabled;
-            aal.EnableBlend = true;
+            imageButton12.EnableBlend = false;
+            imageButton12.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            flag12 = imageButton12.Enabled;
+            imageButton12.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
             // muted above.
-            if (aal.Enabled == false)
+            if (imageButton12.Enabled == false)
                 DisablePreview(true, true);
             else
                 DisablePreview(Preview_Disabled, true);
@@ -127,7 +127,7 @@ namespace GameCapture.GameCaptureUI
 
             // The taskbar overlay is only touched when the recording flag changes, so the icon is
             // not rebuilt on every refresh.
-            if (showCaptureAsChecked != aaz)
+            if (showCaptureAsChecked != flag4)
             {
                 try
                 {
@@ -156,105 +156,105 @@ namespace GameCapture.GameCaptureUI
                 {
                     Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
                 }
-                aaz = showCaptureAsChecked;
+                flag4 = showCaptureAsChecked;
             }
 
-            abd = canTimeshift;
+            flag8 = canTimeshift;
             // When disk space runs low, capture is blocked only while the view is at the live
             // position. A delayed (timeshifted) view keeps the capture button usable.
-            if (abd && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
+            if (flag8 && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
             {
-                // This refreshes abc before it is read, so the check uses the current position.
+                // This refreshes flag7 before it is read, so the check uses the current position.
                 UpdateIsLiveProperty();
-                if (abc)
-                    abd = false;
+                if (flag7)
+                    flag8 = false;
             }
-            abe = showPositionAsEnabled;
+            flag9 = showPositionAsEnabled;
 
 
-            zd.EnableBlend = false;
-            yz.EnableBlend = false;
-            zc.EnableBlend = false;
-            zb.EnableBlend = false;
-            za.EnableBlend = false;
+            imageButton6.EnableBlend = false;
+            imageButton2.EnableBlend = false;
+            imageButton5.EnableBlend = false;
+            imageButton4.EnableBlend = false;
+            imageButton3.EnableBlend = false;
 
-            ze.Enabled = abd;
-            aac.Enabled = abd;
-            zd.Enabled = canTimeshift;
-            abg = zd.Enabled;
-            yz.Enabled = showPositionAsEnabled;
-            zc.Enabled = abe;
-            zb.Enabled = showPositionAsEnabled;
-            za.Enabled = canTimeshift;
-            yx.Enabled = showPositionAsEnabled;
+            imageButton7.Enabled = flag8;
+            advancedLabel4.Enabled = flag8;
+            imageButton6.Enabled = canTimeshift;
+            flag11 = imageButton6.Enabled;
+            imageButton2.Enabled = showPositionAsEnabled;
+            imageButton5.Enabled = flag9;
+            imageButton4.Enabled = showPositionAsEnabled;
+            imageButton3.Enabled = canTimeshift;
+            imageTrackBar1.Enabled = showPositionAsEnabled;
 
-            zd.EnableBlend = true;
-            yz.EnableBlend = true;
-            zc.EnableBlend = true;
-            zb.EnableBlend = true;
-            za.EnableBlend = true;
+            imageButton6.EnableBlend = true;
+            imageButton2.EnableBlend = true;
+            imageButton5.EnableBlend = true;
+            imageButton4.EnableBlend = true;
+            imageButton3.EnableBlend = true;
             
             // The timer text is reset only when idle and disk space is sufficient, so the
             // low-space message stays visible.
             if (showTimeAsActive && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
-                zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                displayPanel1.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
 
-            yz.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
-            zb.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
+            imageButton2.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
+            imageButton4.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
             if (Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying) || Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
             {
-                zc.ImageRegular = Resources.btn_ctrls_pause_active;
-                zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
+                imageButton5.ImageRegular = Resources.btn_ctrls_pause_active;
+                imageButton5.ImageDisabled = Resources.btn_ctrls_pause_disabled;
+                imageButton5.ImagePushed = Resources.btn_ctrls_pause_mousedown;
+                Game.ToolTips.SetToolTip(imageButton5, Loc.GetString("uiTooltipPlaybackPause"));
             }
             else // stopped or not initial
             {
-                zc.ImageRegular = Resources.btn_ctrls_play_active;
-                zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
+                imageButton5.ImageRegular = Resources.btn_ctrls_play_active;
+                imageButton5.ImageDisabled = Resources.btn_ctrls_play_disabled;
+                imageButton5.ImagePushed = Resources.btn_ctrls_play_mousedown;
+                Game.ToolTips.SetToolTip(imageButton5, Loc.GetString("uiTooltipPlaybackPlay"));
             }
 
             if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
             {
-                zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
+                displayPanel1.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
                 if (Game.UiManager.MainForm.Theme != null)
-                    zw.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Active;
+                    displayPanel1.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Active;
                 else
-                    zw.ForeColor = Color.FromArgb(142, 142, 147);
+                    displayPanel1.ForeColor = Color.FromArgb(142, 142, 147);
                 var low = Loc.GetString("uiCaptureButtonLow");
                 // When disk space recovers, the low-space text is replaced; any other text, such
                 // as a running time, is kept.
-                if (zw.Line1 == low) zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                if (displayPanel1.Line1 == low) displayPanel1.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
             }
             else
             {
-                zw.FontLine1 = zw.FontLine2;
+                displayPanel1.FontLine1 = displayPanel1.FontLine2;
                 if (Game.UiManager.MainForm.Theme != null)
-                    zw.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Error;
+                    displayPanel1.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Error;
                 else
-                    zw.ForeColor = Color.FromArgb(234, 36, 17);
-                zw.Line1 = Loc.GetString("uiCaptureButtonLow");
+                    displayPanel1.ForeColor = Color.FromArgb(234, 36, 17);
+                displayPanel1.Line1 = Loc.GetString("uiCaptureButtonLow");
             }
 
             // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
             // shows the live edge.
             if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
-                yx.Maximum = 1;
-                yx.Value = yx.Maximum;
-                yx.ProgressMaximum = yx.Maximum;
-                yx.ProgressValue = yx.Maximum;
+                imageTrackBar1.Maximum = 1;
+                imageTrackBar1.Value = imageTrackBar1.Maximum;
+                imageTrackBar1.ProgressMaximum = imageTrackBar1.Maximum;
+                imageTrackBar1.ProgressValue = imageTrackBar1.Maximum;
                 imageTrackBarTimeshift_UpdateText();
             }
 
-            if (abj != null)
+            if (timer1 != null)
             {
                 var enableStatusTimer = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
                 // The status timer runs only during timeshift. Enabled is assigned only on change,
                 // so the timer is not restarted on every refresh.
-                if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
+                if (enableStatusTimer != timer1.Enabled) timer1.Enabled = enableStatusTimer;
             }
 
             // update volume slider
@@ -264,23 +264,23 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Capture()
         {
-            if (abj != null)
+            if (timer1 != null)
             {
-                abj.Enabled = false;
-                abj.Tick -= statusTimer_Tick;
-                abj.Dispose();
-                abj = null;
+                timer1.Enabled = false;
+                timer1.Tick -= statusTimer_Tick;
+                timer1.Dispose();
+                timer1 = null;
             }
 
             // Each timer is unhooked before it is disposed, so no tick reaches a released control.
             // Nulling them lets the refresh skip the status timer.
-            if (abk == null)
+            if (timer2 == null)
                 return;
 
-            abk.Enabled = false;
-            abk.Tick -= freeDiskSpaceTimer_Tick;
-            abk.Dispose();
-            abk = null;
+            timer2.Enabled = false;
+            timer2.Tick -= freeDiskSpaceTimer_Tick;
+            timer2.Dispose();
+            timer2 = null;
         }
 
         private void InitApi_Capture()
@@ -330,11 +330,11 @@ namespace GameCapture.GameCaptureUI
 
                 UpdatePreviewDecoding();
                 // The old overlay timeline is disposed before a new one is created for the
-                // session. A negative aby selects the default timeline.
-                ach.Dispose();
+                // session. A negative sceneIndex selects the default timeline.
+                overlayTimeline.Dispose();
 
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = sceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceOut(Name, "[${CLASS}.${METHOD}]");
@@ -351,8 +351,8 @@ namespace GameCapture.GameCaptureUI
                 // With sound muted the real speed is kept. With sound on, only the direction (1,
                 // -1 or 0) is stored, so a fast forward at speed 40 is stored as 1. A speed of
                 // zero re-applies the mute setting.
-                abl = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
-                if (abl == 0)
+                int3 = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
+                if (int3 == 0)
                     SetMute(Preview_Mute, true);
 
                 UpdateControls_Capture();
@@ -365,16 +365,16 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate
             {
                 // This reduces the speed the same way as the speed-changed handler, so both events
-                // keep abl in one range.
-                abl = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
-                if (abl == 0)
+                // keep int3 in one range.
+                int3 = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
+                if (int3 == 0)
                     SetMute(Preview_Mute, true);
-                abm = state.position;
-                abn = state.position;
-                abo = state.duration;
+                longValue1 = state.position;
+                longValue2 = state.position;
+                longValue3 = state.duration;
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
-                yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+                imageTrackBar1.ProgressMaximum = longValue3 > 0 ? (ulong)longValue3 : 0;
 
                 UpdateControls_Capture();
             });
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
                 BeginInvoke((MethodInvoker)delegate
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, true);
-                    abl = 1;
+                    int3 = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
                 });
@@ -402,14 +402,14 @@ namespace GameCapture.GameCaptureUI
         {
             // This is reset on the calling thread before any UI work is queued, so a later
             // position update sees no stale position.
-            abm = -1;
+            longValue1 = -1;
 
             BeginInvoke((MethodInvoker)delegate
             {
                 if (success)
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
-                    abl = 0;
+                    int3 = 0;
                     SetLivePosition();
                 }
 
@@ -424,17 +424,17 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceInit();
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
 
-                // abc is read here from the worker thread, after the UI-thread update queued above
+                // flag7 is read here from the worker thread, after the UI-thread update queued above
                 // may or may not have run.
-                if (abc)
+                if (flag7)
                     SetLivePosition();
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
-                ach.Dispose();
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline.Dispose();
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = sceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, true);
-                SelectScene(aby, isDefaultTimeline, false);
+                SelectScene(sceneIndex, isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceTerminate();
             };
@@ -468,9 +468,9 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_LibraryAddPropertyItem(VideoCapture_PropertyItemManaged propertyItem)
         {
-            // When aay is set, the arrival of the library item closes the main window instead of
+            // When closeRequested is set, the arrival of the library item closes the main window instead of
             // updating the selection.
-            if (aay)
+            if (closeRequested)
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
@@ -566,11 +566,11 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Without timeshift, play and pause only toggle a flag and the stored speed.
                     // No player call is made.
-                    abl = 10;
+                    int3 = 10;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, true);
                 }
                 else {
-                    abl = 0;
+                    int3 = 0;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false);
                 }
             }
@@ -586,11 +586,11 @@ namespace GameCapture.GameCaptureUI
             else
             {
                 // we're moving
-                aar = true;
+                flag2 = true;
                 Player_SetSpeed(0);
-                yx.Value -= 1;
+                imageTrackBar1.Value -= 1;
                 Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
-                aar = false;
+                flag2 = false;
             }
 
             UpdatePreviewDecoding();
@@ -615,7 +615,7 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (abc)
+            if (flag7)
                 return;
 
             if (Game.Settings.Application_EnableTimeshift)
@@ -658,7 +658,7 @@ namespace GameCapture.GameCaptureUI
         {
             // While dragging, sound is muted and the player is given speed -1. On release, the
             // previous speed is restored; sound is unmuted only when the preview is on.
-            aar = true;
+            flag2 = true;
 
             Game.VideoCaptureApi.Preview_MuteSound(true);
             Game.VideoCaptureApi.Player_SetSpeed(-1);
@@ -666,26 +666,26 @@ namespace GameCapture.GameCaptureUI
 
         private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
         {
-            Player_SetSpeed(abl);
+            Player_SetSpeed(int3);
             if (!Game.Settings.Preview_DisablePreview)
                 Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);
 
-            aar = false;
+            flag2 = false;
         }
 
         private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
         {
             imageTrackBarTimeshift_UpdateText();
-            yx.ProgressValue = yx.Value;
-            // While aba is set, the value is being changed by code, so the delay is not sent back
+            imageTrackBar1.ProgressValue = imageTrackBar1.Value;
+            // While flag5 is set, the value is being changed by code, so the delay is not sent back
             // to the API and no feedback loop forms.
-            if (aba) return;
+            if (flag5) return;
             if (!DesignMode)
             {
                 // The trackbar's right end is the live edge, so the delay sent to the API is the
                 // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
                 // delay is 15000 ms.
-                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
+                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(imageTrackBar1.Maximum - imageTrackBar1.Value));
             }
 
             var needsUpdate = Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false;

@@ -29,11 +29,11 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateIsLiveProperty()
         {
-            bool bIsLive = (this.yx.Maximum == this.yx.Value);
+            bool bIsLive = (this.imageTrackBar1.Maximum == this.imageTrackBar1.Value);
             bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             if (!bTimeshift)
                 bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
-            abc = bIsLive;
+            flag7 = bIsLive;
         }
 #endregion Properties
 
@@ -49,31 +49,31 @@ namespace GameCapture.GameCaptureUI
             UpdateIsLiveProperty();
             // While capturing, the text shows the current position of the capture.
             // While timeshifting away from the end, the text shows the time left to the live position.
-            this.za.Enabled = Game.Settings.Application_EnableTimeshift;
+            this.imageButton3.Enabled = Game.Settings.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
-            if(!bTimeshift) this.za.Checked = abc; else this.za.Checked = ( abc && ( yx.Maximum > 1 ) );
+            if(!bTimeshift) this.imageButton3.Checked = flag7; else this.imageButton3.Checked = ( flag7 && ( imageTrackBar1.Maximum > 1 ) );
 
-            if ( ( ! abc || abl == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
+            if ( ( ! flag7 || int3 == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
                 if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBar1.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
                     // 2 s.
                     if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        imageTrackBar1.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBar1.Text = "";
                 } else {
                     //Right: displays the remaining time left on capture at the value where the button is positioned
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Maximum - yx.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBar1.Maximum - imageTrackBar1.Value + 500 ) / 1000 ) );
                     if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        imageTrackBar1.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBar1.Text = "";
                 }
             } else {
-                yx.Text = "";
+                imageTrackBar1.Text = "";
             }
         }
 
@@ -96,7 +96,7 @@ namespace GameCapture.GameCaptureUI
 #region Internal Methods
         /// <summary>
         /// Returns true only for keys routed to an enabled button. Seek keys (Home, End, arrows)
-        /// act but report false, so the caller still sees them as unhandled.
+        /// menuItems2 but report false, so the caller still sees them as unhandled.
         /// </summary>
         public bool HandleKey_Capture(Keys keyData)
         {
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
             switch (keyData)
             {
                 case Keys.Space:
-                    if (this.zc.Enabled)
+                    if (this.imageButton5.Enabled)
                     {
                         this.buttonPlayPause_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -115,7 +115,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Left | Keys.Alt:
-                    if (this.yz.Enabled)
+                    if (this.imageButton2.Enabled)
                     {
                         this.buttonFastRewind_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
                     // only when no recording hotkey is configured
                     if (Game.Settings.Hotkey_ToggleRecording == Keys.None)
                     {
-                        if (this.ze.Enabled)
+                        if (this.imageButton7.Enabled)
                         {
                             this.buttonCapture_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                             handled = true;
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.M | Keys.Control:
-                    if (this.yw.Enabled)
+                    if (this.imageButton1.Enabled)
                     {
                         this.buttonMute_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -153,7 +153,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.P | Keys.Control:
-                    if (this.aal.Enabled)
+                    if (this.imageButton12.Enabled)
                     {
                         this.buttonTogglePreview_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Home:
-                    if (yx != null) yx.Value = yx.Minimum;
+                    if (imageTrackBar1 != null) imageTrackBar1.Value = imageTrackBar1.Minimum;
                     break;
 
                 case Keys.End:
@@ -185,7 +185,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Right | Keys.Alt:
-                    if (this.zb.Enabled)
+                    if (this.imageButton4.Enabled)
                     {
                         this.buttonFastForward_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -201,23 +201,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void Jump(long stepMs)
         {
-            if (yx == null) return;
+            if (imageTrackBar1 == null) return;
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) )
                 return;
-            long nTimeshiftPosition = (long)yx.Value + stepMs;
+            long nTimeshiftPosition = (long)imageTrackBar1.Value + stepMs;
             // to allow fast forwarding back to live position
-            if ((stepMs < 0) && (nTimeshiftPosition > (long)yx.Maximum - 3000))
-                nTimeshiftPosition = (long)yx.Maximum - 3000;
+            if ((stepMs < 0) && (nTimeshiftPosition > (long)imageTrackBar1.Maximum - 3000))
+                nTimeshiftPosition = (long)imageTrackBar1.Maximum - 3000;
             // The clamp to Minimum and Maximum comes after the 3 s rule, so a buffer shorter than
             // 3 s still ends up at Minimum.
-            if ( nTimeshiftPosition < (long)yx.Minimum )
-                nTimeshiftPosition = (long)yx.Minimum;
-            if ( nTimeshiftPosition > (long)yx.Maximum )
-                nTimeshiftPosition = (long)yx.Maximum;
+            if ( nTimeshiftPosition < (long)imageTrackBar1.Minimum )
+                nTimeshiftPosition = (long)imageTrackBar1.Minimum;
+            if ( nTimeshiftPosition > (long)imageTrackBar1.Maximum )
+                nTimeshiftPosition = (long)imageTrackBar1.Maximum;
             // Assigning an unchanged value would only raise a redundant slider update.
-            if ( nTimeshiftPosition == (long)yx.Value )
+            if ( nTimeshiftPosition == (long)imageTrackBar1.Value )
                 return; // already at a limit
-            yx.Value = (ulong) nTimeshiftPosition;
+            imageTrackBar1.Value = (ulong) nTimeshiftPosition;
         }
 #endregion Internal Methods
 
@@ -239,16 +239,16 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The engine is only called when the mode changes or force is set. aas is updated after
+        /// The engine is only called when the mode changes or force is set. previewDecoding is updated after
         /// the call, so it always records the last mode sent.
         /// </summary>
         private void EnablePreviewDecoding(PreviewDecoding previewDecoding, bool force = false)
         {
-            if ((aas != previewDecoding) || force)
+            if ((previewDecoding != previewDecoding) || force)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
                 Game.VideoCaptureApi.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
-                aas = previewDecoding;
+                previewDecoding = previewDecoding;
             }
         }
 
@@ -296,22 +296,22 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Each call bumps aau. A worker that sees the counter rise within its 500 ms wait exits
+        /// Each call bumps int1. A worker that sees the counter rise within its 500 ms wait exits
         /// without refreshing, so a burst of calls ends in a single refresh.
         /// </summary>
         private void UpdatePreviewWindow2()
         {
-            aau++;
+            int1++;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (object sender, DoWorkEventArgs e) => {
                 // The counter is read when the worker starts running, not when
                 // UpdatePreviewWindow2 is called.
-                int ctr = aau;
+                int ctr = int1;
                 DateTime until = DateTime.Now;
                 until = until.AddMilliseconds(500);
                 while (DateTime.Now < until) {
                     Thread.Sleep(50);
-                    if (ctr < aau) {
+                    if (ctr < int1) {
                         Game.VideoCaptureApi.TraceInit();
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
                         Game.VideoCaptureApi.TraceTerminate();
@@ -337,14 +337,14 @@ namespace GameCapture.GameCaptureUI
 
             PreviewDecoding previewDecoding =
                 !bSidebarActive || bDisablePreview ? PreviewDecoding.Off
-                   : abc ? PreviewDecoding.EnabledForLivePreview
+                   : flag7 ? PreviewDecoding.EnabledForLivePreview
                    : PreviewDecoding.EnabledForTimeshift;
 
             // Returning here also leaves the mute state untouched when the mode is unchanged.
-            if ( aas == previewDecoding )
+            if ( previewDecoding == previewDecoding )
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + int3 + LocalizationInvariant.csi(55163) + flag7.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
             EnablePreviewDecoding(previewDecoding, false);
 
             // Disabling preview always mutes. Re-enabling restores the user's mute setting.
@@ -361,19 +361,19 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Does nothing unless abl is 0. Before Windows 8 the timeshift delay is set to abo - abn
+        /// Does nothing unless int3 is 0. Before Windows 8 the timeshift delay is set to longValue3 - longValue2
         /// plus 200 ms, e.g. 5000 - 2000 gives 3200.
         /// </summary>
         public void ResetVideoWindowIfPaused()
         {
-            if (abl != 0)
+            if (int3 != 0)
             {
                 return;
             }
             if (!SystemInfo.IsWindows8OrHigher())
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
-                long nDeltaMsec = abo - abn;
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + longValue2 + LocalizationInvariant.csi(55295));
+                long nDeltaMsec = longValue3 - longValue2;
                 Game.VideoCaptureApi.Timeshift_SetDelayMsec(nDeltaMsec + 200);
             }
             // Posted with BeginInvoke so the refresh runs on the control's thread after the
@@ -388,7 +388,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Base fields are filled through a copy typed as the base class. masterCopy is then set
-        /// separately, from abi and the stream-command setting.
+        /// separately, from flag13 and the stream-command setting.
         /// </summary>
         private void GetRecordingEventParams(ref ApplicationInsightsEgcw.RecordingParameters eventParams)
         {
@@ -396,24 +396,24 @@ namespace GameCapture.GameCaptureUI
             bool masterCopy = false;
 
             GetCustomEventParams(ref baseEventParams, masterCopy);
-            eventParams.flashbackSec = aav;
+            eventParams.flashbackSec = int2;
 
-            eventParams.masterCopy = abi && Game.Settings.Application_EnableStreamCommand;
+            eventParams.masterCopy = flag13 && Game.Settings.Application_EnableStreamCommand;
         }
 
         /// <summary>
-        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.ael keeps the
+        /// int2 holds whole seconds behind live, truncated: 45900 ms gives 45. av1.ael keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
         {
             int flashbackSecInt = Game.Settings.Application_EnableTimeshift ?
-                Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
+                Convert.ToInt32( (this.imageTrackBar1.Maximum - this.imageTrackBar1.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
-                ulong nTimeshift = this.yx.Maximum - this.yx.Value;
-                aaw.ael = nTimeshift;
+                ulong nTimeshift = this.imageTrackBar1.Maximum - this.imageTrackBar1.Value;
+                av1.ael = nTimeshift;
             }
-            aav = flashbackSecInt;
+            int2 = flashbackSecInt;
         }
 #endregion Private methods
 
@@ -429,7 +429,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, LocalizationInvariant.csi(55291));
             if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing ) )
             {
-                aat = deactivateAfterStart;
+                flag3 = deactivateAfterStart;
                 if (Game.UiManager.SidebarCapture != null)
                 {
                     if (Game.UiManager.SidebarCapture.TextBoxTagsGame != null && Game.UiManager.SidebarCapture.TextBoxTagsTitle != null)
@@ -451,13 +451,13 @@ namespace GameCapture.GameCaptureUI
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
-                if (this.ze != null)
+                if (this.imageButton7 != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
-                    this.ze.LoadingIconEnabled = true;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
+                    this.imageButton7.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
+                    this.imageButton7.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
+                    this.imageButton7.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
+                    this.imageButton7.LoadingIconEnabled = true;
+                    Game.ToolTips.SetToolTip(this.imageButton7, Loc.GetString(LocalizationInvariant.csi(53410)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -488,15 +488,15 @@ namespace GameCapture.GameCaptureUI
                     Game.DumpException(ex, false, true);
                 }
 
-                // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
+                // Clearing flag6 re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
-                abb = false;
-                aaw.ael = 0;
-                aaw.aem = 0;
-                aaw.aen = DateTime.Now;
+                flag6 = false;
+                av1.ael = 0;
+                av1.aem = 0;
+                av1.aen = DateTime.Now;
 
-                // Capture is only started when ach exists.
-                if (ach != null)
+                // Capture is only started when overlayTimeline exists.
+                if (overlayTimeline != null)
                 {
                     // Without timeshift, forced segmentation passes the timeshift settings so the
                     // file is still split.
@@ -514,13 +514,13 @@ namespace GameCapture.GameCaptureUI
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
 
-                if (this.ze != null)
+                if (this.imageButton7 != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
-                    this.ze.LoadingIconEnabled = false;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
+                    this.imageButton7.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
+                    this.imageButton7.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
+                    this.imageButton7.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
+                    this.imageButton7.LoadingIconEnabled = false;
+                    Game.ToolTips.SetToolTip(this.imageButton7, Loc.GetString(LocalizationInvariant.csi(44957)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -529,17 +529,17 @@ namespace GameCapture.GameCaptureUI
                 }
                 try
                 {
-                    // Overlay event times are shifted by -abm and saved next to the recording
+                    // Overlay event times are shifted by -longValue1 and saved next to the recording
                     // before capture stops. A failure here is logged and the stop still happens.
-                    this.ach.UpdateTimestamps(-this.abm);
-                    this.ach.RemoveEventsNotNeeded();
+                    this.overlayTimeline.UpdateTimestamps(-this.longValue1);
+                    this.overlayTimeline.RemoveEventsNotNeeded();
                     String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
 
                     if (!String.IsNullOrEmpty(pathOverlayEvents))
                     {
                         pathOverlayEvents = System.IO.Path.GetDirectoryName(pathOverlayEvents);
                         pathOverlayEvents = System.IO.Path.Combine(pathOverlayEvents, SwigVideoCaptureApi.EGC_OVL_OVERLAY_EVENTS_FILE);
-                        ach.SaveToDisk(pathOverlayEvents);
+                        overlayTimeline.SaveToDisk(pathOverlayEvents);
                     }
                 }
                 catch (Exception ex)
@@ -559,7 +559,7 @@ namespace GameCapture.GameCaptureUI
         {
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                 if ( Game.Settings.Application_EnableTimeshift ) {
-                    this.yx.Value =(ulong) Math.Max(0, (int) this.yx.Maximum - (int) nSeconds * 1000);
+                    this.imageTrackBar1.Value =(ulong) Math.Max(0, (int) this.imageTrackBar1.Maximum - (int) nSeconds * 1000);
                     ToggleRecording(true);
                 }
             }
@@ -591,7 +591,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Ignored when no capture, timeshift or stream recording is active, and after a low-disk
-        /// stop until the next recording start resets abb.
+        /// stop until the next recording start resets flag6.
         /// </summary>
         void
         RecordingStateUpdate(
@@ -602,19 +602,19 @@ namespace GameCapture.GameCaptureUI
               && !Game.CaptureStateManager.HasState( StateCapture.Timeshifting )
               && !Game.CaptureStateManager.HasState( StateCapture.StreamingRecording ) )
                 return;
-            // abb stops the warning and toggle from repeating on every update once the disk is
+            // flag6 stops the warning and toggle from repeating on every update once the disk is
             // low.
-            if (abb)
+            if (flag6)
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                aaw.ael = inRecordingState.recordingDurationMs;
-                aaw.aem = (long)inRecordingState.recordingSizeKB;
+                av1.ael = inRecordingState.recordingDurationMs;
+                av1.aem = (long)inRecordingState.recordingSizeKB;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                aax.ael = inRecordingState.recordingDurationMs;
-                aax.aem = (long)inRecordingState.recordingSizeKB;
+                av2.ael = inRecordingState.recordingDurationMs;
+                av2.aem = (long)inRecordingState.recordingSizeKB;
             }
 
             if (!streamRecording)
@@ -625,7 +625,7 @@ namespace GameCapture.GameCaptureUI
                 string strSize = FormatSize(inRecordingState.recordingSizeKB);
                 if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
-                    this.zw.Line1 = strFile;
+                    this.displayPanel1.Line1 = strFile;
                 }
             }
             UpdateFreeDiskSpace();
@@ -648,7 +648,7 @@ namespace GameCapture.GameCaptureUI
                 // stream-recording state.
                 if (nDiskSpaceKb <= Game.Settings.Capture_MinFreeHardDiskSpaceKB)
                 {
-                    abb = true;
+                    flag6 = true;
 
                     if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                     {
@@ -670,7 +670,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!Game.Settings.Application_EnableTimeshift)
             {
-                if (acc)
+                if (flag21)
                 {
                     if(storeTimeLineDelegate!=null)
                         storeTimeLineDelegate();
@@ -715,9 +715,9 @@ namespace GameCapture.GameCaptureUI
             // Update the remaining free space left label in the footer with the new number
             string strSize = FormatSize(nDiskSpaceKb);
             if (strSize.Length > 0)
-                this.zw.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
+                this.displayPanel1.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
             else
-                this.zw.Line2 = "";
+                this.displayPanel1.Line2 = "";
 
             // Track whether there is still enough free disk space
             bool bSufficient = true;

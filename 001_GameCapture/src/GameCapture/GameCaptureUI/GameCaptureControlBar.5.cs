@@ -106,7 +106,7 @@ namespace GameCapture.GameCaptureUI
 		private void SetLivePosition()
 		{
             // While playback runs in timeshift mode, the position is not forced back to live.
-            if (abc && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
+            if (flag7 && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
                 return;
             
             try
@@ -115,17 +115,17 @@ namespace GameCapture.GameCaptureUI
                 // to the maximum, which marks the live edge.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    if (yx != null)
+                    if (imageTrackBar1 != null)
                     {
-                        yx.Value = yx.Maximum;
-                        yx.ProgressValue = yx.Value;
+                        imageTrackBar1.Value = imageTrackBar1.Maximum;
+                        imageTrackBar1.ProgressValue = imageTrackBar1.Value;
                     }
                 }));
 
                 this.UpdatePreviewDecoding();
 
                 // The preview window is refreshed explicitly only before Windows 8.
-                if (abc && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
+                if (flag7 && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
                 {
                     this.UpdatePreviewWindow1();
                 }
@@ -139,7 +139,7 @@ namespace GameCapture.GameCaptureUI
 		public void Player_SetSpeed(int speed)
 		{
 			Game.VideoCaptureApi.Player_SetSpeed(-1, speed);
-			abl = speed;
+			int3 = speed;
 			UpdatePreviewDecoding();
 		}
 
@@ -152,19 +152,19 @@ namespace GameCapture.GameCaptureUI
 
             if (mute)
             {
-                yw.ImageRegular = Resources.btn_speaker_small_mute_active;
-                yw.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
-                yw.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
+                imageButton1.ImageRegular = Resources.btn_speaker_small_mute_active;
+                imageButton1.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
+                imageButton1.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
 
-                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(53908)));
+                Game.ToolTips.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(53908)));
             }
             else
             {
-                yw.ImageRegular = Resources.btn_speaker_small_active;
-                yw.ImagePushed = Resources.btn_speaker_small_mousedown;
-                yw.ImageDisabled = Resources.btn_speaker_small_disabled;
+                imageButton1.ImageRegular = Resources.btn_speaker_small_active;
+                imageButton1.ImagePushed = Resources.btn_speaker_small_mousedown;
+                imageButton1.ImageDisabled = Resources.btn_speaker_small_disabled;
 
-                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
+                Game.ToolTips.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(44994)));
             }
 
             // With onlyImages set, just the button images and tooltip change, and neither the
@@ -190,19 +190,19 @@ namespace GameCapture.GameCaptureUI
 
             if (disable)
             {
-                aal.ImageRegular = Resources.btn_preview_disabled_active;
-                aal.ImagePushed = Resources.btn_preview_disabled_mousedown;
-                aal.ImageDisabled = Resources.btn_preview_disabled_disabled;
+                imageButton12.ImageRegular = Resources.btn_preview_disabled_active;
+                imageButton12.ImagePushed = Resources.btn_preview_disabled_mousedown;
+                imageButton12.ImageDisabled = Resources.btn_preview_disabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(53952)));
+                Game.ToolTips.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(53952)));
             }
             else
             {
-                aal.ImageRegular = Resources.btn_preview_enabled_active;
-                aal.ImagePushed = Resources.btn_preview_enabled_mousedown;
-                aal.ImageDisabled = Resources.btn_preview_enabled_disabled;
+                imageButton12.ImageRegular = Resources.btn_preview_enabled_active;
+                imageButton12.ImagePushed = Resources.btn_preview_enabled_mousedown;
+                imageButton12.ImageDisabled = Resources.btn_preview_enabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+                Game.ToolTips.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(45035)));
             }
 
             if (onlyImages)
@@ -353,10 +353,10 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             // COMPOSE OUR OWN FILENAME
-            DateTime recordingDate = this.aaw.aen;
+            DateTime recordingDate = this.av1.aen;
 
             if (isStreamCopy)
-                recordingDate = this.aax.aen;
+                recordingDate = this.av2.aen;
 
             // GET RECORDING TAGS
             string title = "";
@@ -451,10 +451,10 @@ namespace GameCapture.GameCaptureUI
             propertyItem.originalFrameFormat += ((videoFormat.isInterlaced) ? 'i' : 'p');
 
             // DURATION
-            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.aax.ael : this.aaw.ael);
+            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.av2.ael : this.av1.ael);
 
             // SIZE
-            propertyItem.originalSizeByte = ((isStreamCopy) ? this.aax.aem * 1024 : this.aaw.aem * 1024);
+            propertyItem.originalSizeByte = ((isStreamCopy) ? this.av2.aem * 1024 : this.av1.aem * 1024);
 
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));
@@ -557,10 +557,10 @@ namespace GameCapture.GameCaptureUI
                         // FILL SHARE ITEM DATA:
                         shareItem.provider = (int)VideoCapture_CloudProvider.YouTube;
                         if (youTubeManager.WasDefaultLiveBroadcast == false)
-                            shareItem.contentUrl = this.adp;
+                            shareItem.contentUrl = this.text1;
                         else
                             shareItem.contentUrl = "";
-                        shareItem.videoId = this.adq;
+                        shareItem.videoId = this.text2;
 
                         shareItem.privacyLevel = (int)Game.UiManager.SidebarEdit.MapPrivacyLevel(Game.Settings.StreamingPrivacy != StreamingPrivacy.Private);
 
@@ -610,8 +610,8 @@ namespace GameCapture.GameCaptureUI
 
             // The broadcast URL and id belong to one recording. They are cleared here so that the
             // next library item does not carry a stale share entry.
-            adp = "";
-            adq = "";
+            text1 = "";
+            text2 = "";
 
             Game.VideoCaptureApi.TraceOut(Name, gi.csi(54130));
         }
@@ -622,24 +622,24 @@ namespace GameCapture.GameCaptureUI
 
             // This flag suppresses the dubbing button click handler while the controls are being
             // initialised.
-            this.abp = true;
+            this.flag14 = true;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56386));
 
-            Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+            Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56433)));
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56454));
 
             UpdateControls_Commentary();
 
-            this.abp = false;
+            this.flag14 = false;
 
             Game.VideoCaptureApi.TraceOut(Name, gi.csi(56362));
         }
 
 		public void UpdateControls_Commentary()
 		{
-            if (zv == null)
+            if (imageButton11 == null)
                 return;
 
             if (Game.UiManager == null)
@@ -650,29 +650,29 @@ namespace GameCapture.GameCaptureUI
 
             // Blending is switched off while the enabled state changes and switched back on
             // afterwards.
-            zv.EnableBlend = false;
-            zv.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
+            imageButton11.EnableBlend = false;
+            imageButton11.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
             // The companion control always mirrors the button's enabled state.
-            this.aae.Enabled = zv.Enabled;
-            zv.EnableBlend = true;
+            this.advancedLabel6.Enabled = imageButton11.Enabled;
+            imageButton11.EnableBlend = true;
 
             bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
             if (isDubbing)
             {
-                this.zv.ImageRegular = Resources.btn_livecommentary_checked;
-                this.zv.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
-                this.zv.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
+                this.imageButton11.ImageRegular = Resources.btn_livecommentary_checked;
+                this.imageButton11.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
+                this.imageButton11.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
 
-                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56507)));
+                Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56507)));
             }
             else
             {
-                this.zv.ImageRegular = Resources.btn_livecommentary_active;
-                this.zv.ImageDisabled = Resources.btn_livecommentary_disabled;
-                this.zv.ImagePushed = Resources.btn_livecommentary_mousedown;
+                this.imageButton11.ImageRegular = Resources.btn_livecommentary_active;
+                this.imageButton11.ImageDisabled = Resources.btn_livecommentary_disabled;
+                this.imageButton11.ImagePushed = Resources.btn_livecommentary_mousedown;
 
-                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+                Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56433)));
             }
         }
 
@@ -699,7 +699,7 @@ namespace GameCapture.GameCaptureUI
             {
                 case (Keys.Control | Keys.L):
 
-                    bool enabled = zv.Enabled;
+                    bool enabled = imageButton11.Enabled;
 
                     if (enabled)
                     {
@@ -718,7 +718,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void buttonDubbingOnOff_MouseClick(object sender, MouseEventArgs e)
 		{
-            if (this.abp == true)
+            if (this.flag14 == true)
                 return;
 
             if (Game.UiManager == null)
@@ -775,7 +775,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.aco;
+				return GameCaptureControlBar.staticList1;
 			}
 		}
 
@@ -783,7 +783,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acp;
+				return GameCaptureControlBar.staticList2;
 			}
 		}
 
@@ -791,7 +791,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acq;
+				return GameCaptureControlBar.staticList3;
 			}
 		}
 
@@ -799,7 +799,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acr;
+				return GameCaptureControlBar.staticList4;
 			}
 		}
 
@@ -807,7 +807,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return abv;
+				return overlayPresenters;
 			}
 		}
 
@@ -815,20 +815,20 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (abv == null)
+                if (overlayPresenters == null)
                     return false;
 
-                if (abv.Count <= 0)
+                if (overlayPresenters.Count <= 0)
                     return false;
 
                 // A negative index means no webcam is selected.
-                if (aby < 0)
+                if (sceneIndex < 0)
                     return false;
 
-                if (ace == null)
+                if (overlaySet == null)
                     return false;
 
-                if (!ace.ContainsWebcam())
+                if (!overlaySet.ContainsWebcam())
                     return false;
 
                 return true;

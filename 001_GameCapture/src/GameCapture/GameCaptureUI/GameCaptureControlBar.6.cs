@@ -23,7 +23,7 @@ namespace GameCapture.GameCaptureUI
         {
 			// Without the scene panel nothing is set up, including the preview event
 			// subscriptions.
-			if (zn == null)
+			if (scrollablePanel1 == null)
 				return;
 
 			Game.VideoCaptureApi.PreviewStarted += Api_PreviewStarted;
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
 			SceneControl csConfig = new SceneControl(this);
 			// The scroll step is half the width of one scene control; the control made here only
 			// serves as a size probe.
-			zn.ScrollSize = csConfig.Width / 2;
+			scrollablePanel1.ScrollSize = csConfig.Width / 2;
 			Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
 			for (int i = 0; i < GameCaptureGlobals.OVERLAYS_MAX_SCENES; i++)
@@ -44,8 +44,8 @@ namespace GameCapture.GameCaptureUI
 				csImage.Id = i+1;
 				csImage.LabelText = (i + 1).ToString();
 				// Only the scene whose index matches the current selection starts out selected.
-				csImage.Selected = (i == aby);
-				zn.Items.Add(csImage);
+				csImage.Selected = (i == sceneIndex);
+				scrollablePanel1.Items.Add(csImage);
 				LoadOVThumbnail(i);
 			}
 			
@@ -59,54 +59,54 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateControls_Overlays()
         {
-			if (zq == null)
+			if (imageButton10 == null)
 				return;
 
-			if (zp == null)
+			if (imageButton9 == null)
 				return;
 
             bool editModeActive = Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
 
             if (editModeActive)
             {
-                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_OverlayMode"));
-                aak.Text = Loc.GetString("TP_OverlayMode");
-                zu.Enabled = false;
+                Game.ToolTips.SetToolTip(imageButton10, Loc.GetString("TP_OverlayMode"));
+                advancedLabel7.Text = Loc.GetString("TP_OverlayMode");
+                buttonTitleBarCollapse.Enabled = false;
             }
             else
             {
-                // Leaving edit mode while abq is set turns that state off through ActivateEditMode
+                // Leaving edit mode while flag15 is set turns that state off through ActivateEditMode
                 // before the tooltips are set.
-                if (abq)
+                if (flag15)
                     ActivateEditMode(false, true, false);
-                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_EditMode"));
-                aak.Text = Loc.GetString("TP_EditMode");
-                zu.Enabled = true;
+                Game.ToolTips.SetToolTip(imageButton10, Loc.GetString("TP_EditMode"));
+                advancedLabel7.Text = Loc.GetString("TP_EditMode");
+                buttonTitleBarCollapse.Enabled = true;
             }
 
             // Blending is turned off while the enabled states change and turned back on
             // afterwards.
-            zp.EnableBlend = false;
-            zq.EnableBlend = false;
-            zn.SelectedIndex = aby;
+            imageButton9.EnableBlend = false;
+            imageButton10.EnableBlend = false;
+            scrollablePanel1.SelectedIndex = sceneIndex;
 
             bool previewRunning = Game.CaptureStateManager.HasState(StateCapture.PreviewRunning);
-            zn.Enabled = previewRunning;
-            zq.Enabled = previewRunning;
-            aak.Enabled = previewRunning;
-            abs = previewRunning;
-            zp.Enabled = previewRunning;
+            scrollablePanel1.Enabled = previewRunning;
+            imageButton10.Enabled = previewRunning;
+            advancedLabel7.Enabled = previewRunning;
+            flag17 = previewRunning;
+            imageButton9.Enabled = previewRunning;
 
-			aaq.Enabled = editModeActive;
-            zp.EnableBlend = true;
-            zq.EnableBlend = true;
+			advancedButton1.Enabled = editModeActive;
+            imageButton9.EnableBlend = true;
+            imageButton10.EnableBlend = true;
 
-            // With no device initialized the webcam is stopped and aca cleared, so the next
+            // With no device initialized the webcam is stopped and flag19 cleared, so the next
             // output-format event reloads the scene.
             if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
             {
                 StopWebcam(false);
-                aca = false;
+                flag19 = false;
             }
 
 
@@ -117,17 +117,17 @@ namespace GameCapture.GameCaptureUI
                 int newScenes = Game.UiManager.MainForm.SceneImport.GetNumNewScenes_Popover();
                 if (newScenes > 0)
                 {
-                    aaq.Text = newScenes.ToString();
-                    Game.ToolTips.SetToolTip(aaq, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
+                    advancedButton1.Text = newScenes.ToString();
+                    Game.ToolTips.SetToolTip(advancedButton1, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
                 }
-                aaq.Visible = newScenes > 0;
+                advancedButton1.Visible = newScenes > 0;
             }
 		}
 
 		void ReleaseControls_Overlays()
 		{
 			//stop webcam capture
-			foreach (OverlayPresenter presenter in abv)
+			foreach (OverlayPresenter presenter in overlayPresenters)
 				presenter.LivePreviewEnabled = false;
 
 			// Live previews are switched off before the webcam is stopped, and the presenters are
@@ -139,13 +139,13 @@ namespace GameCapture.GameCaptureUI
 			Game.VideoCaptureApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
 			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
 
-            foreach (OverlayPresenter presenter in abv)
+            foreach (OverlayPresenter presenter in overlayPresenters)
                 presenter.Dispose();
-			abv.Clear();
+			overlayPresenters.Clear();
 			
 			// restore the current device's scene
-			if (!Game.Settings.Application_EnableStreamCommand && abt != -1)
-				Game.Settings.OverlayImages_SelectedScene = abt;
+			if (!Game.Settings.Application_EnableStreamCommand && int4 != -1)
+				Game.Settings.OverlayImages_SelectedScene = int4;
 		}
 
         void InitApi_Overlays()
@@ -216,8 +216,8 @@ namespace GameCapture.GameCaptureUI
 
             ActivateEditMode(activateEditMode, false, true);
 
-            if (zn != null)
-                zn.Focus();
+            if (scrollablePanel1 != null)
+                scrollablePanel1.Focus();
 
             if (!activateEditMode)
             {
@@ -230,7 +230,7 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (zp == null)
+            if (imageButton9 == null)
                 return;
 
             if (Game.Settings == null)
@@ -252,7 +252,7 @@ namespace GameCapture.GameCaptureUI
             PopoverWindow popoverWindow = null;
 
             var overlays = new List<OverlaySourcesListElement>();
-            foreach (OverlayPresenter temp in abv)
+            foreach (OverlayPresenter temp in overlayPresenters)
             {
                 // Sources whose Id contains the capture device's own id string are hidden from the
                 // add list, so the capture device is not offered as a source of its own scene.
@@ -262,8 +262,8 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 bool addedAlready = false;
-                if (ace != null) 
-                    addedAlready = ace.ContainsWebcam(temp.Id);
+                if (overlaySet != null) 
+                    addedAlready = overlaySet.ContainsWebcam(temp.Id);
 
                 // The action captures popoverWindow, which is assigned only after the loop, so by
                 // the time the action runs it can close the popover.
@@ -273,7 +273,7 @@ namespace GameCapture.GameCaptureUI
                         popoverWindow.Close();
 
                     //find an overlay window of the right type, then add it to the scene
-					OverlayWindow window = abw.Find(element => element.Id == temp.Id);
+					OverlayWindow window = overlayWindows.Find(element => element.Id == temp.Id);
 					// This dereferences the result of Find without a check, so it relies on every
 					// presenter Id having a matching overlay window.
 					if (window.IsWebcam)
@@ -306,18 +306,18 @@ namespace GameCapture.GameCaptureUI
 
             var popoverCtrl = new GameCapture.Controls.WPF.PopoverAddOverlayToScene(overlays, AddImageToScene, AddSavedImageToScene, AddBrowserOverlayToScene, AddSavedBrowserOverlayToScene, ImportOverlayScene, AddTextOverlayToScene, AddSavedTextOverlayToScene, AddVideoOverlayToScene, AddSavedVideoOverlayToScene, AddCustomOverlayToScene);
             popoverWindow = new PopoverWindow(popoverCtrl, null);
-            popoverWindow.Show(zp, null);
+            popoverWindow.Show(imageButton9, null);
         }
 
         private void scrollablePanelScenes_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            if (acb)
+            if (flag20)
                 return;
 
             // Check whether the executing code is the results of the selectedindex being set to the cancelled index.
-            if (acd)
+            if (flag22)
             {
-                acd = false;
+                flag22 = false;
                 return;
             }
 
@@ -339,10 +339,10 @@ namespace GameCapture.GameCaptureUI
                     {
                         //the one we are dehighlighting is the one we actually care about, so set the index of what is selected back to that
                         //the scrollable panel will immediately fire another event for what the actual item selected now is
-                        SelectScene(aby, false, false); // No Progressive Loading
+                        SelectScene(sceneIndex, false, false); // No Progressive Loading
                         return;
                     }
-                    else if (selectedId != aby)
+                    else if (selectedId != sceneIndex)
                     {
                         // When user selects a DIFFERENT scene, make sure to save the current changes BEFORE switching!
                         DialogResult diagResult = SceneUnsavedChangesAlert();
@@ -353,30 +353,30 @@ namespace GameCapture.GameCaptureUI
                             // Assigning SelectedIndex below fires this handler again; the flag
                             // makes that re-entry return early instead of treating it as a new
                             // user selection.
-                            acd = true;
-                            zn.SelectedIndex = aby;
+                            flag22 = true;
+                            scrollablePanel1.SelectedIndex = sceneIndex;
                             return;
                         }
                         else if (diagResult == DialogResult.Yes)
                         {
                             UpdateOverlayWindows();
-                            Overlays_SaveScene(aby, false);
-                            acm = null;
+                            Overlays_SaveScene(sceneIndex, false);
+                            originalScene = null;
                         }
                         else if (diagResult == DialogResult.No)
                         {
                             // Answering No saves the held scene data back over the current scene,
                             // but only when such data exists and a scene is selected (index not
                             // -1).
-                            if (acm != null && aby >= 0)
+                            if (originalScene != null && sceneIndex >= 0)
                             {
-                                Overlays_SaveScene(aby, acm, false);
-                                acm = null;
+                                Overlays_SaveScene(sceneIndex, originalScene, false);
+                                originalScene = null;
                             }
                         }
 
                         // Now copy the selected scene file to a new backup file
-                        string backupFile = COverlayManager.GetSceneFilename(aby) + ".prev";
+                        string backupFile = COverlayManager.GetSceneFilename(sceneIndex) + ".prev";
                         string oFile = COverlayManager.GetSceneFilename(selectedId);
                         Common.SafeCopyFile(oFile, oFile + ".prev", true);
                         Common.SafeDeleteFile(backupFile);
@@ -388,28 +388,28 @@ namespace GameCapture.GameCaptureUI
 
                 // set our selected scene (or deselect)
                 if (selected)
-                    aby = selectedId;
+                    sceneIndex = selectedId;
                 else
-                    aby = -1;
+                    sceneIndex = -1;
 
-                Overlays_LoadScene(aby, true, false); // No Progressive Loading
+                Overlays_LoadScene(sceneIndex, true, false); // No Progressive Loading
 
                 if (changed)
-                    Game.UiManager.MainForm.OverlayPanel.UpdateOverlays(abw);
+                    Game.UiManager.MainForm.OverlayPanel.UpdateOverlays(overlayWindows);
 
-                if (abq)
+                if (flag15)
                 {
-					foreach (SceneControl sc in zn.Items)
+					foreach (SceneControl sc in scrollablePanel1.Items)
 					{
-						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == aby);
+						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == sceneIndex);
 					}
 				}
             }
 
             // Only a positive stored ratio is reapplied after a scene change; zero means no ratio
             // has been recorded yet.
-            if (acn > 0.0)
-                AdjustAspectRatio(acn);
+            if (double2 > 0.0)
+                AdjustAspectRatio(double2);
 
             // Usage logging runs only for selections, never for deselections, so each scene choice
             // is counted once.
@@ -430,9 +430,9 @@ namespace GameCapture.GameCaptureUI
                 COverlayVector overCopy;
                 // The overlay vector is copied under the lock so the counting loop below works on
                 // a snapshot and does not hold the lock.
-                lock (acf)
+                lock (syncRoot1)
                 {
-                    overCopy = ace.GetCopyOfOverlaysForUI();
+                    overCopy = overlaySet.GetCopyOfOverlaysForUI();
                 }
 
                 foreach (COverlay overlay in overCopy)
@@ -477,10 +477,10 @@ namespace GameCapture.GameCaptureUI
 
                 String listOfServices = Obvoto.VideoCapture.UsageStatistics.Utils.CreateSortedItemListString(ref Services);
 
-                string s_SceneGridName = ace.mFriendlyName;
+                string s_SceneGridName = overlaySet.mFriendlyName;
                 // The log uses a 1-based scene number, matching the scene labels, e.g. index 0 is
                 // logged as 1.
-                int n_SelectedSceneIndex = aby + 1;
+                int n_SelectedSceneIndex = sceneIndex + 1;
 
                 Game.UserStatistics.LogSceneSelected(nAllSourceCount, numCustomSources, numWebcams, numChromakeyWebcams, numBrowsers, numChromakeyBrowsers, listOfServices, numImages, numTexts, numVideos, s_SceneGridName, n_SelectedSceneIndex);
 			}
@@ -499,9 +499,9 @@ namespace GameCapture.GameCaptureUI
             if (!response.success)
                 return;
 
-            // abz is set on the API thread, before the UI update is queued; the output-format
+            // flag18 is set on the API thread, before the UI update is queued; the output-format
             // handler checks it before loading any scene.
-            abz = true;
+            flag18 = true;
 
             BeginInvoke((MethodInvoker)delegate
             {
@@ -526,7 +526,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				Game.VideoCaptureApi.Preview_ShowOverlays(false);
 				Game.UiManager.MainForm.SidebarCapture.EnableStatisticsOverlay(false);
-				aas = PreviewDecoding.Uninitialized;
+				previewDecoding = PreviewDecoding.Uninitialized;
 			});
         }
 
@@ -559,7 +559,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only the first started presenter gets webcam frames; any exception from the
                 // lookup is swallowed and treated as no presenter.
-                presenter = abv.Find(element => element.IsStarted);
+                presenter = overlayPresenters.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -580,7 +580,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                presenter = abv.Find(element => element.IsStarted);
+                presenter = overlayPresenters.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -608,7 +608,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Browser frames are routed to their presenter by overlay handle; an unknown
                 // handle drops the frame.
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.OverlayHandle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -631,7 +631,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.OverlayHandle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -660,23 +660,23 @@ namespace GameCapture.GameCaptureUI
 
             // The format is stored even when stream command mode is off; only the scene handling
             // below is limited to that mode.
-            abu = response.format;
+            videoFormat = response.format;
 
             if (!Game.Settings.Application_EnableStreamCommand)
                 return;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                if (!abz)
+                if (!flag18)
                     return;
 
                 // On the first format event after the preview starts, the scene is loaded once;
                 // later events reset the scene if the overlay count has fallen below OverlayLimit.
-                lock (acg)
+                lock (syncRoot2)
                 {
-                    if (!aca)
+                    if (!flag19)
                     {
-                        aca = true;
+                        flag19 = true;
                         Game.VideoCaptureApi.Preview_ShowOverlays(true);
                         Overlays_LoadScene(Game.Settings.OverlayImages_SelectedScene, true, false);
                     }

@@ -50,26 +50,26 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void ActivateWebcam(string uniqueId, Obvoto.BaseClasses.StringDelegate webcamStartedDelegate)
 		{
-			if (m_overlaySet == null) return;
+			if (overlaySet == null) return;
 
 			Obvoto.VideoCapture.COverlay cOverlay = new Obvoto.VideoCapture.COverlay();
 			uint uniqueOverlayId = 0;
 
-			// m_overlaySet is read under m_lock because it can be cleared or replaced elsewhere.
+			// overlaySet is read under syncRoot1 because it can be cleared or replaced elsewhere.
 			// The null check is repeated inside the lock for that reason.
-			lock (m_lock)
+			lock (syncRoot1)
 			{
 				// Check if an overlay with this device uuid already exists
-				if (m_overlaySet != null)
+				if (overlaySet != null)
 				{
-					uniqueOverlayId = m_overlaySet.GetOverlayIDForWebcam(uniqueId);
+					uniqueOverlayId = overlaySet.GetOverlayIDForWebcam(uniqueId);
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
-					m_overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
+					overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
 
 			// Start webcam with selected format
-			foreach (OverlayPresenter presenter in m_presenterList)
+			foreach (OverlayPresenter presenter in overlayPresenters)
 			{
 				if (presenter.Id == uniqueId)
 				{
@@ -128,7 +128,7 @@ namespace GameCapture.GameCaptureUI
 					// A new overlay marks the window dirty, so IsSceneEdited reports unsaved
 					// changes.
 					ow.IsDirty = true;
-					m_overlayWindowList.Add(ow);
+					overlayWindows.Add(ow);
 					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
@@ -147,7 +147,7 @@ namespace GameCapture.GameCaptureUI
 			if (oWindow == null || string.IsNullOrEmpty(oWindow.overlaySourceInfoID))
 				return;
 
-			foreach (var browserOverlay in m_browserOverlaySourceInfoList)
+			foreach (var browserOverlay in browserOverlaySourceInfos)
 			{
 				if ((browserOverlay.sourceID == oWindow.overlaySourceInfoID) && (browserOverlay.handle != IntPtr.Zero))
 				{
@@ -187,7 +187,7 @@ namespace GameCapture.GameCaptureUI
 			// Store data for presentation in EditMode
 			BrowserOverlaySourceInfo info = new BrowserOverlaySourceInfo(browserOverlaySettings.overlaySettings.uniqueId, presenter);
 			// The source info is stored so edit mode can refresh it and show its preview later.
-			m_browserOverlaySourceInfoList.Add(info);
+			browserOverlaySourceInfos.Add(info);
 
 			// Disable effects for BrowserOverlay
 			ShaderParameters noEffect = new ShaderParameters();
@@ -285,10 +285,10 @@ namespace GameCapture.GameCaptureUI
 
 			// When there is no overlay set, the overlay is still returned but is not registered
 			// anywhere.
-			if (null != m_overlaySet)
-				lock (m_lock)
+			if (null != overlaySet)
+				lock (syncRoot1)
 				{
-					m_overlaySet.Add(overlay);
+					overlaySet.Add(overlay);
 				}
 
 			return overlay;
@@ -306,7 +306,7 @@ namespace GameCapture.GameCaptureUI
 
 			while (true)
 			{
-				foreach (OverlayPresenter presenter in m_presenterList)
+				foreach (OverlayPresenter presenter in overlayPresenters)
 				{
 					presenter.IsStarted = false;
 				}
@@ -317,7 +317,7 @@ namespace GameCapture.GameCaptureUI
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
-				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(m_webcamOverlayID);
+				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(uintValue3);
 				break;
 			}
 		}
@@ -337,8 +337,8 @@ namespace GameCapture.GameCaptureUI
 			if (activate)
 			{
 				// Keyboard hooks of the scenes panel are turned off while editing.
-				m_overlayScenesPanel.ActivateKeyboardHooks(false);
-				m_editMode = true;
+				scrollablePanel1.ActivateKeyboardHooks(false);
+				flag15 = true;
 				EnableBrowserPreview(true);
 				EnablePreviewInApi(true);
 
@@ -358,11 +358,11 @@ namespace GameCapture.GameCaptureUI
 
 					Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-					// If this is the first time edit mode is activated, m_selectedScene will be -1.  Set this to 0.
-					if (m_selectedScene < 0)
+					// If this is the first time edit mode is activated, sceneIndex will be -1.  Set this to 0.
+					if (sceneIndex < 0)
 					{
-						m_selectedScene = 0;
-						m_overlayScenesPanel.SelectedIndex = m_selectedScene;
+						sceneIndex = 0;
+						scrollablePanel1.SelectedIndex = sceneIndex;
 					}
 					// Activate edit mode
 					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
@@ -374,12 +374,12 @@ namespace GameCapture.GameCaptureUI
 					LoadSceneForSceneIndex(true);
 
 					// Backup current scene
-					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene);
+					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex);
 					Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, sceneFilename + ".bak", true);
 
 					// When the window list is empty, the overlays are rebuilt from the temporary
 					// edit set. Overlays are shown again only after that finishes.
-					if (m_overlayWindowList != null && m_overlayWindowList.Count < 1)
+					if (overlayWindows != null && overlayWindows.Count < 1)
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
@@ -388,7 +388,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					else
 					{
-						foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+						foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 						{
 							if (ow.overlayPresenter != null)
 								ow.overlayPresenter.LivePreviewEnabled = true;
@@ -397,49 +397,49 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				Game.UiManager.MainForm.ShowOverlayPanel(true, m_overlayWindowList);
+				Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
 
-				if (m_overlayWindow != null)
+				if (overlayWindow != null)
 				{
-					m_originalOverlayLocation = m_overlayWindow.OverlayLocationWithCropping;
-					m_originalOverlaySize = m_overlayWindow.OverlaySize;
-					m_originalOverlayAspectRatio = m_overlayWindow.OverlayAspectRatio;
+					egcPoint = overlayWindow.OverlayLocationWithCropping;
+					egcSize = overlayWindow.OverlaySize;
+					double1 = overlayWindow.OverlayAspectRatio;
 				}
 
-				foreach (ToolStripMenuItem item in m_overlayMenusPreset1)
-					item.Enabled = m_scopeOverlayMenusAccessible;
+				foreach (ToolStripMenuItem item in menuItems1)
+					item.Enabled = flag23;
 
-				foreach (ToolStripMenuItem item in m_overlayMenusPreset2)
+				foreach (ToolStripMenuItem item in menuItems2)
 					item.Enabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 					ow.miPaste.IsEnabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.SceneControl scene in m_overlayScenesPanel.Items)
-					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == m_selectedScene);
+				foreach (GameCapture.Controls.SceneControl scene in scrollablePanel1.Items)
+					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == sceneIndex);
 			}
 			else
 			{
 				// Scene indexes of 0 or more mean a scene is selected.
-				if (m_selectedScene >= 0 && saveScene)
+				if (sceneIndex >= 0 && saveScene)
 				{
 					// Save any overlay changes before deactivating edit mode.
-					Overlays_SaveScene(m_selectedScene, false);
+					Overlays_SaveScene(sceneIndex, false);
 				}
 
-				m_editMode = false;
+				flag15 = false;
 				EnableBrowserPreview(false);
 				EnablePreviewInApi(false);
 
-				if (m_editNonOverlaySet != null)
+				if (originalScene != null)
 				{
-					// Discarding m_editNonOverlaySet here also clears the unsaved-state signal
+					// Discarding originalScene here also clears the unsaved-state signal
 					// that IsSceneEdited reads.
-					m_editNonOverlaySet.Dispose();
-					m_editNonOverlaySet = null;
+					originalScene.Dispose();
+					originalScene = null;
 				}
 
-				foreach (OverlayPresenter presenter in m_presenterList)
+				foreach (OverlayPresenter presenter in overlayPresenters)
 					presenter.LivePreviewEnabled = false;
 				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
 
@@ -448,29 +448,29 @@ namespace GameCapture.GameCaptureUI
 					if (saveScene)
 					{
 						UpdateOverlayWindows();
-						if (m_overlayWindow != null)
+						if (overlayWindow != null)
 						{
-							m_originalOverlayLocation = m_overlayWindow.OverlayLocationWithCropping;
-							m_originalOverlaySize = m_overlayWindow.OverlaySize;
-							m_originalOverlayAspectRatio = m_overlayWindow.OverlayAspectRatio;
+							egcPoint = overlayWindow.OverlayLocationWithCropping;
+							egcSize = overlayWindow.OverlaySize;
+							double1 = overlayWindow.OverlayAspectRatio;
 						}
 
-						if (m_selectedScene >= 0)
+						if (sceneIndex >= 0)
 						{
 							// The scene is saved a second time, after the overlay windows have
 							// been updated.
-							Overlays_SaveScene(m_selectedScene, false);
+							Overlays_SaveScene(sceneIndex, false);
 						}
 					}
 					else
 					{
-						m_overlaySet = null;
-						if (m_overlayWindowList != null)
+						overlaySet = null;
+						if (overlayWindows != null)
 						{
 							// The windows are copied into a separate list first, because
-							// RemoveOverlayWindow changes m_overlayWindowList during the loop.
+							// RemoveOverlayWindow changes overlayWindows during the loop.
 							List<GameCapture.Controls.WPF.OverlayWindow> owl = new List<GameCapture.Controls.WPF.OverlayWindow>();
-							foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+							foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 							{
 								ow.ResetParentControlBar(null);
 								owl.Add(ow);
@@ -499,7 +499,7 @@ namespace GameCapture.GameCaptureUI
 					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
 					Game.UiManager.AllowFullscreen = true;
 				}
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 				{
 					ow.IsDirty = false;
 				}
@@ -515,17 +515,17 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnablePreviewInApi(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in m_browserOverlaySourceInfoList.Where(element => element.handle != IntPtr.Zero))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
 			{
 				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
-			if (null != m_overlaySet && m_overlaySet.ContainsWebcam())
+			if (null != overlaySet && overlaySet.ContainsWebcam())
 				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in m_browserOverlaySourceInfoList.Where(element => element.oPresenter != null))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.oPresenter != null))
 			{
 				sourceInfo.oPresenter.LivePreviewEnabled = enable;
 			}
@@ -540,35 +540,35 @@ namespace GameCapture.GameCaptureUI
 		private void RestoreCurrentScene()
 		{
 			// When no scene is selected, nothing is restored.
-			if (m_selectedScene < 0)
+			if (sceneIndex < 0)
 				return;
 
 			// Overwrite the scene file with the backup file.
-			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene) + ".bak";
-			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene), true);
+			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex) + ".bak";
+			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex), true);
 		}
 
 		private void LoadSceneForSceneIndex(bool applyNow)
 		{
 			// A set is created here when none exists yet, since the set may have been cleared to
 			// null when edit mode was cancelled.
-			if (m_overlaySet == null)
-				m_overlaySet = new Obvoto.VideoCapture.COverlaySet();
+			if (overlaySet == null)
+				overlaySet = new Obvoto.VideoCapture.COverlaySet();
 
-			Obvoto.VideoCapture.COverlayManager.LoadScene(m_selectedScene, new EGCSize(m_vidFormat.videoWidth, m_vidFormat.videoHeight), m_overlaySet, applyNow);
+			Obvoto.VideoCapture.COverlayManager.LoadScene(sceneIndex, new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight), overlaySet, applyNow);
 
 			// If no overlays will be loaded, create base overlays
-			if (m_overlaySet.GetCount() < 2)
-				Overlays_CreateBasicOverlays(new System.Drawing.Size(m_vidFormat.videoWidth, m_vidFormat.videoHeight));
+			if (overlaySet.GetCount() < 2)
+				Overlays_CreateBasicOverlays(new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight));
 		}
 
 		private bool IsSceneEdited()
 		{
-			if (null != m_overlayWindowList)
-				foreach (GameCapture.Controls.WPF.OverlayWindow window in m_overlayWindowList)
+			if (null != overlayWindows)
+				foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
 					if (window.IsDirty) return true;
 
-			if (null != m_editNonOverlaySet)
+			if (null != originalScene)
 				return true;
 
 			return false;
@@ -612,7 +612,7 @@ namespace GameCapture.GameCaptureUI
 			if (thumb == null)
 				return;
 
-			SceneControl sceneControl = (SceneControl)m_overlayScenesPanel.Items[index];
+			SceneControl sceneControl = (SceneControl)scrollablePanel1.Items[index];
 			// The thumbnail is assigned on the UI thread.
 			BeginInvoke((MethodInvoker)delegate { sceneControl.Thumbnail = thumb; });
 		}
@@ -627,43 +627,43 @@ namespace GameCapture.GameCaptureUI
 			{
 				case Keys.D1:
 				case Keys.NumPad1:
-					Overlays_LoadScene((m_selectedScene == 0) ? -1 : 0, true);
+					Overlays_LoadScene((sceneIndex == 0) ? -1 : 0, true);
 					break;
 				case Keys.D2:
 				case Keys.NumPad2:
-					Overlays_LoadScene((1 == m_selectedScene) ? -1 : 1, true);
+					Overlays_LoadScene((1 == sceneIndex) ? -1 : 1, true);
 					break;
 				case Keys.D3:
 				case Keys.NumPad3:
-					Overlays_LoadScene((2 == m_selectedScene) ? -1 : 2, true);
+					Overlays_LoadScene((2 == sceneIndex) ? -1 : 2, true);
 					break;
 				case Keys.D4:
 				case Keys.NumPad4:
-					Overlays_LoadScene((3 == m_selectedScene) ? -1 : 3, true);
+					Overlays_LoadScene((3 == sceneIndex) ? -1 : 3, true);
 					break;
 				case Keys.D5:
 				case Keys.NumPad5:
-					Overlays_LoadScene((4 == m_selectedScene) ? -1 : 4, true);
+					Overlays_LoadScene((4 == sceneIndex) ? -1 : 4, true);
 					break;
 				case Keys.D6:
 				case Keys.NumPad6:
-					Overlays_LoadScene((5 == m_selectedScene) ? -1 : 5, true);
+					Overlays_LoadScene((5 == sceneIndex) ? -1 : 5, true);
 					break;
 				case Keys.D7:
 				case Keys.NumPad7:
-					Overlays_LoadScene((6 == m_selectedScene) ? -1 : 6, true);
+					Overlays_LoadScene((6 == sceneIndex) ? -1 : 6, true);
 					break;
 				case Keys.D8:
 				case Keys.NumPad8:
-					Overlays_LoadScene((7 == m_selectedScene) ? -1 : 7, true);
+					Overlays_LoadScene((7 == sceneIndex) ? -1 : 7, true);
 					break;
 				case Keys.D9:
 				case Keys.NumPad9:
-					Overlays_LoadScene((8 == m_selectedScene) ? -1 : 8, true);
+					Overlays_LoadScene((8 == sceneIndex) ? -1 : 8, true);
 					break;
 				case Keys.D0:
 				case Keys.NumPad0:
-					Overlays_LoadScene((9 == m_selectedScene) ? -1 : 9, true);
+					Overlays_LoadScene((9 == sceneIndex) ? -1 : 9, true);
 					break;
 				case Keys.Decimal:
 					Overlays_LoadScene(-1, true, false);
@@ -690,10 +690,10 @@ namespace GameCapture.GameCaptureUI
 						}
 						else if (result == DialogResult.No || result == DialogResult.None)
 						{
-							if ((null != m_editNonOverlaySet) && (m_selectedScene >= 0))
+							if ((null != originalScene) && (sceneIndex >= 0))
 							{
-								Overlays_SaveScene(m_selectedScene, m_editNonOverlaySet, false);
-								m_editNonOverlaySet = null;
+								Overlays_SaveScene(sceneIndex, originalScene, false);
+								originalScene = null;
 							}
 							ActivateEditMode(false, false, false);
 						}

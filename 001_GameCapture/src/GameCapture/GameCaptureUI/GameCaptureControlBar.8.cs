@@ -20,9 +20,9 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_SaveScene(int idx, bool doNotLoadSceneAfterSave = false)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                Overlays_SaveScene(idx, ace, doNotLoadSceneAfterSave);
+                Overlays_SaveScene(idx, overlaySet, doNotLoadSceneAfterSave);
             }
         }
 
@@ -40,14 +40,14 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Callers in the middle of an edit pass true to save without reloading. A reload would
-            // clear abw and stop every browser overlay.
+            // clear overlayWindows and stop every browser overlay.
             if (doNotLoadSceneAfterSave)
                 return;
 
             // ...we saved it, now reload so we always have a valid current set
-            var selected = aci;
+            var selected = overlayWindow;
             SelectScene(idx, false, false);
-            aci = selected;
+            overlayWindow = selected;
 
             this.LoadSceneForSceneIndex(true);
 
@@ -72,45 +72,45 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, "Overlays_LoadScene");
 
             // first remove all current overlays
-            foreach (OverlayWindow o in abw) o.ResetParentControlBar(null);
-            abw.Clear();
-            foreach (BrowserOverlaySourceInfo i in abx.Where(s => (s.handle != IntPtr.Zero)))
+            foreach (OverlayWindow o in overlayWindows) o.ResetParentControlBar(null);
+            overlayWindows.Clear();
+            foreach (BrowserOverlaySourceInfo i in browserOverlaySourceInfos.Where(s => (s.handle != IntPtr.Zero)))
             {
                 Game.VideoCaptureApi.BrowserOverlay_Stop(i.handle);
             }
-            abx.Clear();
-            EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+            browserOverlaySourceInfos.Clear();
+            EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
             bool doSetSceneFromTempEditOverlaySet = true;
 
             bool success = false;
-            lock (acf)
+            lock (syncRoot1)
             {
-                // The previous set is disposed before a new one is made, all under the acf lock.
-                if (ace != null)
+                // The previous set is disposed before a new one is made, all under the syncRoot1 lock.
+                if (overlaySet != null)
                 {
-                    ace.Dispose();
-                    ace = null;
+                    overlaySet.Dispose();
+                    overlaySet = null;
                 }
-                ace = new COverlaySet();
-                success = COverlayManager.LoadScene(idx, canvasSize, ace, applyImediately);
+                overlaySet = new COverlaySet();
+                success = COverlayManager.LoadScene(idx, canvasSize, overlaySet, applyImediately);
             }
 
             if (success)
             {
                 // Preview overlays are hidden while the scene holds a webcam. They are shown again
                 // from the scene-created callback unless edit mode is active.
-                if (ace.ContainsWebcam())
+                if (overlaySet.ContainsWebcam())
                     Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-                Game.VideoCaptureApi.Webcam_TrackEnable(ace.ContainsWebcam());
+                Game.VideoCaptureApi.Webcam_TrackEnable(overlaySet.ContainsWebcam());
                 doSetSceneFromTempEditOverlaySet = false;
 
-                ace.Dump("Overlays ("+idx+")");
+                overlaySet.Dump("Overlays ("+idx+")");
             }
             else
             {
                 // If there is no overlay set left, then reset the current one.
-                ace = null;
+                overlaySet = null;
             }
 
             // SelectScene sets the scene from the temp set only when loading failed.
@@ -139,20 +139,20 @@ namespace GameCapture.GameCaptureUI
         {
             Game.VideoCaptureApi.TraceIn(this.Name, "ResetCurrentScene");
 
-            if (zn != null)
+            if (scrollablePanel1 != null)
             {
-                // An undo snapshot is taken only while acm is null, so repeated resets keep the
+                // An undo snapshot is taken only while originalScene is null, so repeated resets keep the
                 // first snapshot.
-                if (acm == null
+                if (originalScene == null
                    && (allowUndo == true)
                   )
                 {
-                    acm = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
-                    // The snapshot is loaded from scene aby without applying it.
-                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                    originalScene = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
+                    // The snapshot is loaded from scene sceneIndex without applying it.
+                    COverlayManager.LoadScene(sceneIndex, canvasSize, originalScene, false);
                 }
-                this.ResetOverlayScene(zn.SelectedIndex);
+                this.ResetOverlayScene(scrollablePanel1.SelectedIndex);
             }
             Game.VideoCaptureApi.TraceOut(this.Name, "ResetCurrentScene");
         }
@@ -165,18 +165,18 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             COverlaySet overlaySet = new COverlaySet();
-            System.Drawing.Size canvasSize = new System.Drawing.Size(abu.videoWidth, abu.videoHeight);
+            System.Drawing.Size canvasSize = new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight);
             Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
             COverlayManager.SaveScene(index, overlaySet);
             CreateOverlayThumbnail(index);
             // Reload and show the panel only when the reset scene is the one currently selected.
-            if (zn != null && index == zn.SelectedIndex) 
+            if (scrollablePanel1 != null && index == scrollablePanel1.SelectedIndex) 
             {
                 Overlays_LoadScene(index, true, false);
                 
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
                 });
             }
 
@@ -187,14 +187,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (allowUndo)
             {
-                if (acm == null)
+                if (originalScene == null)
                 {
-                    acm = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
-                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                    originalScene = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
+                    COverlayManager.LoadScene(sceneIndex, canvasSize, originalScene, false);
                 }
             }
-            ResetSceneToDefault(aby);
+            ResetSceneToDefault(sceneIndex);
         }
 
         public void ResetSceneToDefault(int index)
@@ -209,17 +209,17 @@ namespace GameCapture.GameCaptureUI
                 // Copy the default overlays over the current overlay scene setting
                 Game.CopyDefaultOverlayScene(index);
 
-                if (index == aby)
+                if (index == sceneIndex)
                 {
-                    ace = null;
+                    overlaySet = null;
 
-                    if (abw != null)
+                    if (overlayWindows != null)
                     {
-                        // Windows are collected first and removed in a second pass, so abw is not
+                        // Windows are collected first and removed in a second pass, so overlayWindows is not
                         // changed while it is being enumerated.
                         List<OverlayWindow> toRemove = new List<OverlayWindow>();
 
-                        foreach (OverlayWindow o in abw)
+                        foreach (OverlayWindow o in overlayWindows)
                         {
                             o.ResetParentControlBar(null);
                             toRemove.Add(o);
@@ -229,17 +229,17 @@ namespace GameCapture.GameCaptureUI
                             RemoveOverlayWindow(o);
                     }
 
-                    abw.Clear();
+                    overlayWindows.Clear();
                     Overlays_LoadScene(index, true, false);
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
                 }
                 else
                 {
                     // load the default overlays to Scene index
 					COverlayManager.LoadScene(index
-                                             , new EGCSize(abu.videoWidth
-                                                          ,abu.videoHeight)
+                                             , new EGCSize(videoFormat.videoWidth
+                                                          ,videoFormat.videoHeight)
                                              , new COverlaySet()
                                              , false);
                 }
@@ -250,22 +250,22 @@ namespace GameCapture.GameCaptureUI
 
         void SetSceneFromTempEditOverlaySet(VoidDelegate sceneCreatedDelegate)
         {
-            if (ace == null)
+            if (overlaySet == null)
                 return;
 
             bool gameVideoFound = false;
 
             uint videoIndex = 0;
 
-            lock (acf)
+            lock (syncRoot1)
             {
                 // Webcam overlays are not added inside the loop. Only the index of the last one is
                 // kept and added after the loop, after browser and image windows.
-                for (uint overlayIndex = 0; overlayIndex < ace.GetCount(); overlayIndex++)
+                for (uint overlayIndex = 0; overlayIndex < overlaySet.GetCount(); overlayIndex++)
                 {
                     COverlay overlay = new COverlay();
 
-                    ace.GetOverlayAt(overlayIndex, overlay);
+                    overlaySet.GetOverlayAt(overlayIndex, overlay);
 
                     uint overlayId = overlay.GetId();
                     COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
@@ -287,7 +287,7 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            foreach (OverlayWindow ow in abw)
+            foreach (OverlayWindow ow in overlayWindows)
             {
                 // Each window updates the overlay set on its own BackgroundWorker, and nothing
                 // waits for these to finish.
@@ -301,7 +301,7 @@ namespace GameCapture.GameCaptureUI
             if (gameVideoFound)
             {
                 COverlay overlay = new COverlay();
-                ace.GetOverlayAt(videoIndex, overlay);
+                overlaySet.GetOverlayAt(videoIndex, overlay);
                 if (overlay != null)
                 {
                     // The callback runs from the webcam-added notification, which may come after
@@ -363,7 +363,7 @@ namespace GameCapture.GameCaptureUI
                     // include the scene JSON name as -WC=.
                     if (source.mVideoType != VideoOverlayType.VideoOverlayType_ChatBot)
                     {
-                        string scenepath = COverlayManager.GetSceneJSONFileName(aby);
+                        string scenepath = COverlayManager.GetSceneJSONFileName(sceneIndex);
                         string localOverlayFolder = "";
                         if (source.mVideoType != VideoOverlayType.VideoOverlayType_Overlay_Custom)
                             localOverlayFolder = GetOverlayTemplatesFolder();
@@ -382,7 +382,7 @@ namespace GameCapture.GameCaptureUI
                                out presenter);
 
                     overlayWindow.D3DImage = presenter.D3DImage;
-                    presenter.LivePreviewEnabled = abq;
+                    presenter.LivePreviewEnabled = flag15;
                     overlayWindow.overlayPresenter = presenter;
                     overlayWindow.overlaySourceInfoID = settings.overlaySettings.uniqueId;
                 }
@@ -399,7 +399,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         overlayWindow.UpdateCurrentOverlaySet();
                     }
-                    abw.Add(overlayWindow);
+                    overlayWindows.Add(overlayWindow);
                     // An edited overlay is marked dirty, added to the panel, and saved to the
                     // current scene without reloading it.
                     if (isEdited)
@@ -410,7 +410,7 @@ namespace GameCapture.GameCaptureUI
                             Game.UiManager.MainForm.OverlayPanel.AddOverlay(overlayWindow);
 
                         UpdateOverlayWindows();
-                        Overlays_SaveScene(aby, true);
+                        Overlays_SaveScene(sceneIndex, true);
                     }
                 }
 
@@ -430,7 +430,7 @@ namespace GameCapture.GameCaptureUI
 
             StringDelegate notifyGVUD = (webcamId) =>
             {
-                foreach (OverlayWindow overlayWindow in abw)
+                foreach (OverlayWindow overlayWindow in overlayWindows)
                 {
                     COverlay overlay1 = new COverlay();
                     overlayWindow.GetCurrentOverlay(overlay1);
@@ -460,8 +460,8 @@ namespace GameCapture.GameCaptureUI
             bool webcamFound = false;
             bool webcamStarted = false;
 
-            uint overlayId = ace.GetId();
-            foreach (OverlayPresenter p in abv)
+            uint overlayId = overlaySet.GetId();
+            foreach (OverlayPresenter p in overlayPresenters)
             {
                 if (p.Id == source.mWebcamId)
                 {
@@ -472,20 +472,20 @@ namespace GameCapture.GameCaptureUI
             }
             // If no presenter matches the stored webcam id, the overlay is remapped to the first
             // presenter and the scene is saved. With no presenters the id is kept.
-            if ((webcamFound == false) && (abv.Count() > 0))
+            if ((webcamFound == false) && (overlayPresenters.Count() > 0))
             {
-                lock (acf)
+                lock (syncRoot1)
                 {
-                    ace.ChangeWebcamId(source.mWebcamId, abv[0].Id);
-                    if (zn != null)
-                        COverlayManager.SaveScene(zn.SelectedIndex, ace);
+                    overlaySet.ChangeWebcamId(source.mWebcamId, overlayPresenters[0].Id);
+                    if (scrollablePanel1 != null)
+                        COverlayManager.SaveScene(scrollablePanel1.SelectedIndex, overlaySet);
                 }
-                source.mWebcamId = abv[0].Id;
-                webcamStarted = abv[0].IsStarted;
+                source.mWebcamId = overlayPresenters[0].Id;
+                webcamStarted = overlayPresenters[0].IsStarted;
             }
             // A webcam that is not yet started is activated first, and windows are notified only
             // once activation reports back.
-            if ((webcamStarted == false) && (abv.Count() > 0))
+            if ((webcamStarted == false) && (overlayPresenters.Count() > 0))
             {
                 ActivateWebcam(source.mWebcamId, (webcamId) => 
                 {
@@ -544,7 +544,7 @@ namespace GameCapture.GameCaptureUI
                 if (overlayWindow != null)
                 {
                     overlayWindow.UpdateCurrentOverlaySet();
-                    abw.Add(overlayWindow);
+                    overlayWindows.Add(overlayWindow);
                 }
                 break;
             }
@@ -554,26 +554,26 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_ResetScene()
         {
-            if (ace == null)
+            if (overlaySet == null)
                 return;
 
-            lock (acf)
+            lock (syncRoot1)
             {
-                COverlayManager.ResetOverlaySet(ace.GetId());
+                COverlayManager.ResetOverlaySet(overlaySet.GetId());
             }
 
             // Basic overlays are not created while the video width is not positive.
-            if (abu.videoWidth <= 0)
+            if (videoFormat.videoWidth <= 0)
                 return;
             
-            Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
+            Overlays_CreateBasicOverlays(new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight));
         }
 
         void Overlays_CreateBasicOverlays(System.Drawing.Size canvasSize)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                Overlays_CreateBasicOverlays(canvasSize, ref ace);
+                Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
             }
         }
 
@@ -585,7 +585,7 @@ namespace GameCapture.GameCaptureUI
             COverlay gameCaptureOverlay = new COverlay(gameCaptureOverlayWindowsSource);
             gameCaptureOverlay.mZOrder = 0;
             gameCaptureOverlay.mSize = new EGCSize(1, 1);
-            gameCaptureOverlay.mFriendlyName = acy;
+            gameCaptureOverlay.mFriendlyName = staticText3;
 
             COverlaySourceWindows text1OverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
             text1OverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
@@ -593,16 +593,16 @@ namespace GameCapture.GameCaptureUI
             COverlay text1Overlay = new COverlay(text1OverlaySource);
             text1Overlay.mZOrder = 1;
             text1Overlay.mSize = new EGCSize(1, 1);
-            text1Overlay.mFriendlyName = acz;
+            text1Overlay.mFriendlyName = staticText4;
 
             // A fresh set replaces whatever the ref parameter held.
             overlaySet = new COverlaySet();
             overlaySet.Add(gameCaptureOverlay);
             overlaySet.Add(text1Overlay);
 
-            // The ids of the two basic overlays are kept in adb and adc.
-            adb = gameCaptureOverlay.GetId();
-            adc = text1Overlay.GetId();
+            // The ids of the two basic overlays are kept in uintValue1 and uintValue2.
+            uintValue1 = gameCaptureOverlay.GetId();
+            uintValue2 = text1Overlay.GetId();
 
             // The local wrappers are disposed once they have been added to the set.
             gameCaptureOverlayWindowsSource.Dispose(); gameCaptureOverlayWindowsSource = null;
@@ -660,13 +660,13 @@ namespace GameCapture.GameCaptureUI
             webcamOverlay.SetSourceSize(webcamFormat);
             webcamOverlay.mCenter = overlayCenter;
             webcamOverlay.mAspectRatio = overlayAspectRatio;
-            webcamOverlay.mFriendlyName = acx;
+            webcamOverlay.mFriendlyName = staticText2;
 
-            lock (acf)
+            lock (syncRoot1)
             {
-                // If ace is null, the overlay is still returned but is not added to any set.
-                if (ace != null)
-                    ace.Add(webcamOverlay);
+                // If overlaySet is null, the overlay is still returned but is not added to any set.
+                if (overlaySet != null)
+                    overlaySet.Add(webcamOverlay);
             }
 
             return webcamOverlay;
@@ -691,10 +691,10 @@ namespace GameCapture.GameCaptureUI
 
             imageOverlay.mFriendlyName = Path.GetFileName(imagePath);
 
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null)
-                    ace.Add(imageOverlay);
+                if (overlaySet != null)
+                    overlaySet.Add(imageOverlay);
             }
 
             return imageOverlay;

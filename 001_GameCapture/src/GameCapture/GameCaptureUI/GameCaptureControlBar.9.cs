@@ -42,36 +42,36 @@ namespace GameCapture.GameCaptureUI
 
         private void SelectScene(int idx, bool isEmptyScene, bool scrollToSelection = false)
         {
-            if (zn == null) return;            
-            if (acb) return;
+            if (scrollablePanel1 == null) return;            
+            if (flag20) return;
             if (Game.Settings != null)
             {
                 Game.VideoCaptureApi.TraceIn(this.Name, "SelectScene");
                 // Re-entrancy guard: setting the selected index below raises selection events that
                 // can call back into SelectScene, and this flag makes those nested calls return at
                 // once until the flag is cleared near the end.
-                acb = true;
-                aby = idx;
+                flag20 = true;
+                sceneIndex = idx;
                 SetLivePosition();
                 Game.Settings.OverlayImages_SelectedScene = idx;
                 // ScrollToSelection is forced on only for the single assignment of SelectedIndex
                 // and then restored, so a caller asking for a scroll does not change the panel's
                 // own setting.
-                bool scrollState = zn.ScrollToSelection;
-                if(scrollToSelection) zn.ScrollToSelection = true;
-                zn.SelectedIndex = idx;
-                if(scrollToSelection) zn.ScrollToSelection = scrollState;
+                bool scrollState = scrollablePanel1.ScrollToSelection;
+                if(scrollToSelection) scrollablePanel1.ScrollToSelection = true;
+                scrollablePanel1.SelectedIndex = idx;
+                if(scrollToSelection) scrollablePanel1.ScrollToSelection = scrollState;
                 // Clears the remembered webcam window, location, size and aspect ratio; -1 marks
                 // each as unset so the next webcam preview loads from its preset instead of the
                 // previous scene's geometry.
-                aci = null;
-                acj = new EGCPoint(-1, -1);
-                ack = new EGCSize(-1, -1);
-                acl = -1;
+                overlayWindow = null;
+                egcPoint = new EGCPoint(-1, -1);
+                egcSize = new EGCSize(-1, -1);
+                double1 = -1;
                 //trace timeline
                 StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
-                acb = false;
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, longValue2));
+                flag20 = false;
                 Game.VideoCaptureApi.TraceOut(this.Name, "SelectScene");
             }
         }
@@ -84,10 +84,10 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke((MethodInvoker)(() => {
                 // Only reloads when a scene is selected; -1 means the canvas is empty and there is
                 // nothing to reload.
-                if(aby > -1)
+                if(sceneIndex > -1)
                 {
-                    SelectScene(aby, false, false);
-                    Overlays_LoadScene(aby, true, false);
+                    SelectScene(sceneIndex, false, false);
+                    Overlays_LoadScene(sceneIndex, true, false);
                 } 
             })); 
         }
@@ -98,7 +98,7 @@ namespace GameCapture.GameCaptureUI
                 GameCaptureControlBar m_this = this;
                 // Set before the timestamp request so the delegate below sees the flag and does
                 // not issue a second Player_GetPlaybackState for the same selection.
-                acc = true;
+                flag21 = true;
                 //get timestamp from capture implementation
                 if (Game.Settings.Application_EnableTimeshift)
                 {
@@ -109,19 +109,19 @@ namespace GameCapture.GameCaptureUI
                 // runs it later, under the same lock as the scene data.
                 VoidDelegate d = () =>
                 {
-                    lock (m_this.acf)
+                    lock (m_this.syncRoot1)
                     {
-                        if (zn == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
+                        if (scrollablePanel1 == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
                         if (Game.Settings == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "Settings null");
-                        if (ace == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
+                        if (overlaySet == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
                         // The request is skipped whenever any of the four objects is null, even
                         // though the checks above only log and do not return.
-                        bool contextOK = zn != null && Game.Settings != null && ace != null;
-                        bool reallyIgnore = acc;
+                        bool contextOK = scrollablePanel1 != null && Game.Settings != null && overlaySet != null;
+                        bool reallyIgnore = flag21;
                         if (!contextOK) reallyIgnore = true;
                         if (!reallyIgnore)
                         {
-                            acc = true;
+                            flag21 = true;
                             if (Game.Settings.Application_EnableTimeshift)
                             {
                                 Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
@@ -161,9 +161,9 @@ namespace GameCapture.GameCaptureUI
         {
             if (overlayWindow != null)
             {
-                if (ace != null) ace.Remove(overlayWindow.OverlayId);
+                if (overlaySet != null) overlaySet.Remove(overlayWindow.OverlayId);
                 // Detaches the window from this control bar before it leaves the panel and overlay
-                // manager, then it is hidden, dropped from abw, its browser stopped, and only last
+                // manager, then it is hidden, dropped from overlayWindows, its browser stopped, and only last
                 // disposed, so no step runs on a disposed window.
                 overlayWindow.ResetParentControlBar(null);
                 //remove this overlay from overlaypanel
@@ -171,7 +171,7 @@ namespace GameCapture.GameCaptureUI
                 if(p != null) p.RemoveOverlay(overlayWindow);
                 COverlayManager.RemoveOverlay(overlayWindow.OverlayId);
                 overlayWindow.Visibility = System.Windows.Visibility.Collapsed;
-                abw.Remove(overlayWindow);
+                overlayWindows.Remove(overlayWindow);
                 StopBrowserForOverlayWindow(overlayWindow);
                 overlayWindow.Dispose();
             }
@@ -181,12 +181,12 @@ namespace GameCapture.GameCaptureUI
         {
             // Without an overlay set no webcam can be mapped to an overlay id, so there is nothing
             // to remove.
-            if (ace == null) return;
+            if (overlaySet == null) return;
 
-            foreach (OverlayPresenter webcam in abv)
+            foreach (OverlayPresenter webcam in overlayPresenters)
             {
                 //remove window for overlay from current presenter list
-                uint overlayID = ace.GetOverlayIDForWebcam(webcam.Id);
+                uint overlayID = overlaySet.GetOverlayIDForWebcam(webcam.Id);
                 {
                     GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
                     if (p != null)
@@ -219,34 +219,34 @@ namespace GameCapture.GameCaptureUI
 
         private void EnableOverlayEditing(bool enable)
         {
-            // The editing controls are only toggled when abs is set; otherwise their Enabled state
+            // The editing controls are only toggled when flag17 is set; otherwise their Enabled state
             // is left untouched.
-            if (abs)
+            if (flag17)
             {
-                aak.Enabled = enable;
-                zq.Enabled = enable;
-                zp.Enabled = enable;
-                aaq.Enabled = enable;
+                advancedLabel7.Enabled = enable;
+                imageButton10.Enabled = enable;
+                imageButton9.Enabled = enable;
+                advancedButton1.Enabled = enable;
             }
         }
         public void EnableStreamCommandUI(bool show, bool initial = false)
         {
-            // The initial call always applies the state, even if abr already matches, so the
+            // The initial call always applies the state, even if flag16 already matches, so the
             // controls are set at least once at startup.
-            if (abr == show && !initial)
+            if (flag16 == show && !initial)
             {
                 return;
             }
-            abr = show;
-            zu.Visible = show;
-            aab.Visible = show;
-            zq.Visible = show;
-            aak.Visible = show;
+            flag16 = show;
+            buttonTitleBarCollapse.Visible = show;
+            advancedLabel3.Visible = show;
+            imageButton10.Visible = show;
+            advancedLabel7.Visible = show;
             if (!show)
             {
                 // Remembers the selected scene before the canvas is emptied, so turning the stream
-                // command back on restores it; -1 in abt means nothing is stored.
-                abt = Game.Settings.OverlayImages_SelectedScene;
+                // command back on restores it; -1 in int4 means nothing is stored.
+                int4 = Game.Settings.OverlayImages_SelectedScene;
                 Overlays_LoadScene(-1, true);//empty canvas
                 Game.Settings.Application_EnableStreamCommand = false;
                 Game.UiManager.MainForm.CollapseControlBar(true);
@@ -258,13 +258,13 @@ namespace GameCapture.GameCaptureUI
                 if (!initial)
                 {//by default scene and collapse flags are set in config file. Adjust them to the expected new state only in user driven changes of capture.
                     Game.Settings.Application_EnableStreamCommand = true;
-                    if(abt != -1)
+                    if(int4 != -1)
                     {
-                        Game.Settings.OverlayImages_SelectedScene = abt;
-                        aby = abt;
-                        abt = -1;
+                        Game.Settings.OverlayImages_SelectedScene = int4;
+                        sceneIndex = int4;
+                        int4 = -1;
                     }
-                    aca = false;
+                    flag19 = false;
                     //force the refresh of output capture format (which in turn loads the scene)
                     Game.VideoCaptureApi.Capture_GetOutputFormat();
                     Game.UiManager.MainForm.CollapseControlBar(Game.Settings.Application_ControlBarCollpased);
@@ -289,12 +289,12 @@ namespace GameCapture.GameCaptureUI
 
         private void AdjustAspectRatio(double newAspectRatio)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null && aby > -1)
+                if (overlaySet != null && sceneIndex > -1)
                 {
-                    double oldGameAspectRatio = ace.GetGameAspectRatio();
-                    double oldCanvasAspectRatio = ace.GetCanvasAspectRatio();
+                    double oldGameAspectRatio = overlaySet.GetGameAspectRatio();
+                    double oldCanvasAspectRatio = overlaySet.GetCanvasAspectRatio();
 
                     Boolean changed = false;
 
@@ -304,53 +304,53 @@ namespace GameCapture.GameCaptureUI
                     if((int)(oldCanvasAspectRatio * 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        // Nested lock on acf is already held by this thread; Monitor is
+                        // Nested lock on syncRoot1 is already held by this thread; Monitor is
                         // re-entrant, so this does not deadlock.
-                        lock (acf)
+                        lock (syncRoot1)
                         {
-                            ace.SetCanvasAspectRatio(newAspectRatio);
+                            overlaySet.SetCanvasAspectRatio(newAspectRatio);
                         }
                     }
 
                     if ((int)(oldGameAspectRatio* 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        ace.SetGameAspectRatio(newAspectRatio);
+                        overlaySet.SetGameAspectRatio(newAspectRatio);
                     }
 
                     if (changed) 
                     {
                         // The scene is saved before the windows are disposed so their current
                         // positions are written with the new aspect ratio.
-                        Overlays_SaveScene(aby, false); //the user may have changed the position/aspect ratio...
-                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+                        Overlays_SaveScene(sceneIndex, false); //the user may have changed the position/aspect ratio...
+                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
                         {
                             StopBrowserForOverlayWindow(ow);
                             ow.Dispose();
                         }
-                        abw.Clear();
+                        overlayWindows.Clear();
                         // Reselecting the same index rebuilds the overlay windows cleared above;
-                        // it runs inside the acf lock, so SelectScene must not wait on another
-                        // thread that needs acf.
-                        SelectScene(aby, false);//force a refresh of current scene
+                        // it runs inside the syncRoot1 lock, so SelectScene must not wait on another
+                        // thread that needs syncRoot1.
+                        SelectScene(sceneIndex, false);//force a refresh of current scene
                     }
-                    // Stored even when nothing changed, so acn always holds the last requested
+                    // Stored even when nothing changed, so double2 always holds the last requested
                     // ratio once a scene is loaded.
-                    acn = newAspectRatio;
+                    double2 = newAspectRatio;
                 }
             }
         }
 
         private void SelectNewWebcam(OverlayPresenter webcam)
         {
-            if (aci != null)
+            if (overlayWindow != null)
             {
                 //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                 //the next cam preview can assume the new position.
-                acj = aci.OverlayLocationWithCropping;
-                ack = aci.OverlaySize;
-                acl = aci.OverlayAspectRatio;
-                RemoveOverlayWindow(aci);
+                egcPoint = overlayWindow.OverlayLocationWithCropping;
+                egcSize = overlayWindow.OverlaySize;
+                double1 = overlayWindow.OverlayAspectRatio;
+                RemoveOverlayWindow(overlayWindow);
             }
             // All other webcam windows are removed too, so only one webcam preview window exists
             // after this call.
@@ -361,36 +361,36 @@ namespace GameCapture.GameCaptureUI
             }
             NewWebcamOverlayWindow(webcam, ow =>
             {
-                // aci is set in the callback, so it stays null until the new window has actually
+                // overlayWindow is set in the callback, so it stays null until the new window has actually
                 // been created.
-                aci = ow;
+                overlayWindow = ow;
             });
         }
 
         private void OverlayWindowClosed(uint overlayId, string browserID = "")
         {
-            if (ace != null)
+            if (overlaySet != null)
             {
-                if (ace.ContainsWebcamOverlay(overlayId))
+                if (overlaySet.ContainsWebcamOverlay(overlayId))
                 {
                     if (ONEWEBCAMONLY)
                     {
-                        if (aci != null)
+                        if (overlayWindow != null)
                         {//if window closing is in the overlaySet, it was created by the scene machinery, not by the user.
                             //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                             //the next cam preview can assume the new position.
-                            aci.OverlayAspectRatio = -1;
+                            overlayWindow.OverlayAspectRatio = -1;
                             //save overlay state permanently, not only as it was prior to dragging it around
-                            acj = aci.OverlayLocationWithCropping;
-                            ack = aci.OverlaySize;
-                            acl = aci.OverlayAspectRatio;
-                            aci = null;
+                            egcPoint = overlayWindow.OverlayLocationWithCropping;
+                            egcSize = overlayWindow.OverlaySize;
+                            double1 = overlayWindow.OverlayAspectRatio;
+                            overlayWindow = null;
                         }
                         //when this webcam is needed again, it will be the one displayed in the editor, by overlayPanel setup
-                        acl = -1;  //next time this cam is selected, will load from preset configuration
+                        double1 = -1;  //next time this cam is selected, will load from preset configuration
 
-                        string webcamID = ace.GetWebcamIDForOverlayID(overlayId);
-                        foreach (OverlayPresenter camera in abv)
+                        string webcamID = overlaySet.GetWebcamIDForOverlayID(overlayId);
+                        foreach (OverlayPresenter camera in overlayPresenters)
                         {
                             if (camera.Id == webcamID)
                                 camera.LivePreviewEnabled = false;
@@ -400,9 +400,9 @@ namespace GameCapture.GameCaptureUI
                 // Called with an empty id for non-browser overlays; the overlay is removed from
                 // the set whether or not it was a webcam.
                 StopBrowserWithID(browserID);
-                lock (acf)
+                lock (syncRoot1)
                 {
-                    ace.Remove(overlayId);
+                    overlaySet.Remove(overlayId);
                 }
             }
         }
@@ -432,9 +432,9 @@ namespace GameCapture.GameCaptureUI
         {
             {
                 String idR = id;
-                // The filter is lazy and runs on the worker thread after the delay, so it sees abx
+                // The filter is lazy and runs on the worker thread after the delay, so it sees browserOverlaySourceInfos
                 // as it is then, not at call time.
-                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = abx.Where(element => element.handle != IntPtr.Zero);
+                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero);
                 var t = new Thread(() =>
                 {
                     Thread.Sleep(delayMs);
@@ -443,7 +443,7 @@ namespace GameCapture.GameCaptureUI
                     // times.
                     foreach (BrowserOverlaySourceInfo info in filteredinfos)
                     {//refresh all instances of this page
-                        foreach (GameCapture.Controls.WPF.OverlayWindow w in abw)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow w in overlayWindows)
                         {
                             // Runs off the UI thread; RecaptureHWNChromeBrowser is called from
                             // this background thread.
@@ -471,33 +471,33 @@ namespace GameCapture.GameCaptureUI
 
         public void MoveOverlayOneTowardsFront(uint overlayID)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null)
+                if (overlaySet != null)
                 {
-                    ace.MoveOverlayOneTowardsFront(overlayID);
+                    overlaySet.MoveOverlayOneTowardsFront(overlayID);
                 }
             }
         }
         public void MoveOverlayOneTowardsBack(uint overlayID)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null)
+                if (overlaySet != null)
                 {
-                    ace.MoveOverlayOneTowardsBack(overlayID);
+                    overlaySet.MoveOverlayOneTowardsBack(overlayID);
                 }
             }
         }
 
         public bool GetCanvasSizeAndAspectRatio(out EGCSize canvasSize, out double canvasAspectRatio)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null)
+                if (overlaySet != null)
                 {
-                    canvasSize = ace.GetCanvasSize();
-                    canvasAspectRatio = ace.GetCanvasAspectRatio();
+                    canvasSize = overlaySet.GetCanvasSize();
+                    canvasAspectRatio = overlaySet.GetCanvasAspectRatio();
                     return true;
                 }
                 else
@@ -510,14 +510,14 @@ namespace GameCapture.GameCaptureUI
         }
         public bool GetOverlayByID(uint overlayID, out COverlay overlay)
         {
-            lock (acf)
+            lock (syncRoot1)
             {
-                if (ace != null)
+                if (overlaySet != null)
                 {
                     // A fresh COverlay is filled by the overlay set; callers should read it only
                     // when the method returns true.
                     overlay = new COverlay();
-                    return ace.GetOverlayByID(overlayID, overlay);
+                    return overlaySet.GetOverlayByID(overlayID, overlay);
                 }
                 else
                 {
@@ -542,7 +542,7 @@ namespace GameCapture.GameCaptureUI
             // Window positions are pushed into the overlay data first, otherwise the save would
             // write the state from before the latest drags.
             UpdateOverlayWindows();
-            Overlays_SaveScene(aby, doNotLoadSceneAfterSave);
+            Overlays_SaveScene(sceneIndex, doNotLoadSceneAfterSave);
         }
 
         public void CopyScene(int index)
@@ -559,10 +559,10 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(source_polxml)) File.Copy(source_polxml, target_polxml, true);
                 // Paste items are enabled even if neither source file exists, in which case paste
                 // finds no buffer and leaves the scene unchanged.
-                acu = true;
-                foreach (WF.ToolStripMenuItem wf in acs)
+                flag23 = true;
+                foreach (WF.ToolStripMenuItem wf in menuItems1)
                 {
-                    wf.Enabled = acu;
+                    wf.Enabled = flag23;
                 }
             }
             catch
@@ -577,7 +577,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Editing the target scene is ended before its files are overwritten, then the
                 // scene is reloaded from the pasted files.
-                bool reloadScene = (aby == index);
+                bool reloadScene = (sceneIndex == index);
                 if (reloadScene) ActivateEditMode(false, false, true);
                 string source_edsx = COverlayManager.GetSceneFilename(index);
                 string source_polxml = Path.ChangeExtension(source_edsx, GameCaptureGlobals.POLYGONS_EXTENSION);
@@ -589,7 +589,7 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(target_edsx)) File.Copy(target_edsx, source_edsx, true);
                 if (File.Exists(target_polxml)) File.Copy(target_polxml, source_polxml, true);
                 LoadOVThumbnail(index);
-                if (aby == index) ReloadScene();
+                if (sceneIndex == index) ReloadScene();
             }
             catch
             {
@@ -599,21 +599,21 @@ namespace GameCapture.GameCaptureUI
 
         public void CopySingleOverlay(uint overlayId)
         {
-            foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+            foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
             {
                 if(ow.IsActiveOverlay)
                 {
                     if (ow.OverlayId == overlayId)
-                        acv = ow.GetCurrentOverlay();
+                        overlay = ow.GetCurrentOverlay();
                 }
-                // Paste is enabled on every window even when no overlay matched the id and acv
+                // Paste is enabled on every window even when no overlay matched the id and overlay
                 // stays unset from before.
                 ow.miPaste.IsEnabled = true;
             }
             if (!IsCopiedOverlayAvailable()) return;
 
             AddPasteOverlayToOverlayPanel();
-            foreach (WF.ToolStripMenuItem wf in act)
+            foreach (WF.ToolStripMenuItem wf in menuItems2)
             {
                 wf.Enabled = true;
             }
@@ -625,15 +625,15 @@ namespace GameCapture.GameCaptureUI
             {
                 if (IsCopiedOverlayAvailable())
                 {
-                    // Built from the copied overlay rather than reusing acv, so repeated pastes
+                    // Built from the copied overlay rather than reusing overlay, so repeated pastes
                     // each add a separate overlay.
-                    COverlay newOverlay = new COverlay(acv, true);
+                    COverlay newOverlay = new COverlay(overlay, true);
 
-                    if (ace != null ) 
+                    if (overlaySet != null ) 
                     {
-                        lock (acf)
+                        lock (syncRoot1)
                         {                            
-                            ace.Add(newOverlay);                            
+                            overlaySet.Add(newOverlay);                            
                         }
                     }
                     OverlayType currentSourceType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mType;
@@ -671,23 +671,23 @@ namespace GameCapture.GameCaptureUI
         }
         public void AddPasteSceneMenuItemToList(WF.ToolStripMenuItem item)
         {
-            acs.Add(item);
+            menuItems1.Add(item);
         }
 
         public void AddPasteOverlayMenuItemToList(WF.ToolStripMenuItem item)
         {
-            act.Add(item);
+            menuItems2.Add(item);
         }
 
         public bool IsCopiedOverlayAvailable()
         {
-            if (acv == null) return false;
+            if (overlay == null) return false;
             return true;
         }
 
         public void SelectScene(int sceneIndex)
         {
-            if (sceneIndex != aby)
+            if (this.sceneIndex != sceneIndex)
             {
                 Overlays_LoadScene(sceneIndex, true);
             }
@@ -695,24 +695,24 @@ namespace GameCapture.GameCaptureUI
 
         public bool SpinnerVisible
         {
-            get { return zf.LoadingIconEnabled; }
+            get { return imageButton8.LoadingIconEnabled; }
         }
         
         public bool StreamingProgressVisible
         {
-            get { return zg.Visible; }
+            get { return imageProgressBar1.Visible; }
         }
         public int StreamingProgressValue
         {
-            get { return zg.Value; }
+            get { return imageProgressBar1.Value; }
         }
 
         public bool ToggleStreamingEnabled
         {
             get
             {
-                if (zf == null) return false;
-                return zf.Enabled;
+                if (imageButton8 == null) return false;
+                return imageButton8.Enabled;
             }
         }
 
@@ -720,28 +720,28 @@ namespace GameCapture.GameCaptureUI
         {
             Game.VideoCaptureApi.TraceIn(this.Name, "InitControls_Streaming");
 
-            adg = new System.Windows.Forms.Timer();
-            adg.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
-            adg.Enabled = false;
-            adg.Interval = adf;
+            timer3 = new System.Windows.Forms.Timer();
+            timer3.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
+            timer3.Enabled = false;
+            timer3.Interval = staticInt;
 
-            adh = new System.ComponentModel.BackgroundWorker();
-            adh.WorkerSupportsCancellation = true;
-            adh.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
+            backgroundWorker = new System.ComponentModel.BackgroundWorker();
+            backgroundWorker.WorkerSupportsCancellation = true;
+            backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
 
-            adk = new System.Windows.Forms.Timer();
-            adk.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
-            adk.Enabled = false;
+            timer4 = new System.Windows.Forms.Timer();
+            timer4.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
+            timer4.Enabled = false;
             // A 100 ms tick gives ten updates a second for the LED pulse.
-            adk.Interval = 100; // millisecs
+            timer4.Interval = 100; // millisecs
 
-            aam.AutoEllipsis = false;
+            advancedLabel8.AutoEllipsis = false;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
 
-            Game.ToolTips.SetToolTip(zf, Loc.GetString("s_009P53"));
-            Game.ToolTips.SetToolTip(zj, Loc.GetString("s_009P54"));
-            Game.ToolTips.SetToolTip(aam, Loc.GetString("s_009P55"));
+            Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("s_009P53"));
+            Game.ToolTips.SetToolTip(advancedLabel1, Loc.GetString("s_009P54"));
+            Game.ToolTips.SetToolTip(advancedLabel8, Loc.GetString("s_009P55"));
             
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Init UI buttons states");
             UpdateControls_Streaming();

@@ -24,7 +24,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Count before this refresh; compared against the new count below to decide whether
             // webcam-dependent overlays need refreshing.
-            int last_update_count = abv.Count;
+            int last_update_count = overlayPresenters.Count;
             // Runs once: every path ends in a break, so the loop only gives the body early exits.
             while (true)
             {
@@ -32,7 +32,7 @@ namespace GameCapture.GameCaptureUI
                 List<OverlayPresenter> to_remove_list = new List<OverlayPresenter>();
                 // Presenters whose Id matches no reported device are collected first and removed
                 // afterwards, because removing while enumerating the same list would throw.
-                foreach (var inc in abv)
+                foreach (var inc in overlayPresenters)
                 {
                     bool found = false;
                     foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
@@ -47,14 +47,14 @@ namespace GameCapture.GameCaptureUI
                 }
                 foreach (OverlayPresenter device in to_remove_list)
                 {
-                    abv.Remove(device);
+                    overlayPresenters.Remove(device);
                 }
 
                 // Add newly added devices
                 foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
                 {
                     bool found = false;
-                    foreach (var inc in abv)
+                    foreach (var inc in overlayPresenters)
                     {
                         if (inc.Id == dev.Id)
                         {
@@ -64,12 +64,12 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (!found)
                     {
-                        abv.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
+                        overlayPresenters.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
                     }
                 }
 
                 // Sort by device name
-                abv.Sort(
+                overlayPresenters.Sort(
                     delegate (OverlayPresenter device1, OverlayPresenter device2)
                     {
                         return device1.Name.CompareTo(device2.Name);
@@ -78,7 +78,7 @@ namespace GameCapture.GameCaptureUI
                 // Stops here when the list did not shrink, unless it went from empty to non-empty.
                 // Example: 2 devices before and 2 or 3 after stops; 0 before and 1 after, or 3
                 // before and 2 after, goes on to refresh the overlays.
-                if ((last_update_count != 0 || abv.Count == 0) && abv.Count >= last_update_count)
+                if ((last_update_count != 0 || overlayPresenters.Count == 0) && overlayPresenters.Count >= last_update_count)
                 {
                     break;
                 }
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
                     });
 
                 // Overlay windows are only resynced when the current overlay set holds a webcam.
-                if (ace != null && ace.ContainsWebcam())
+                if (overlaySet != null && overlaySet.ContainsWebcam())
                 {
                     // The resync is posted to the UI thread so overlay windows are touched on the
                     // thread that owns this control.
@@ -104,7 +104,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             UpdateOverlayWindows();
 
-                            foreach (OverlayPresenter presenter in abv)
+                            foreach (OverlayPresenter presenter in overlayPresenters)
                             {
                                 // Asks the engine for each device's format; the answer comes back
                                 // through Api_WebcamFormatChanged.
@@ -125,7 +125,7 @@ namespace GameCapture.GameCaptureUI
             // started.
             if (response.success)
             {
-                foreach (OverlayPresenter presenter in abv)
+                foreach (OverlayPresenter presenter in overlayPresenters)
                 {
                     // Any exception for one presenter is swallowed so the remaining presenters are
                     // still updated.
@@ -193,7 +193,7 @@ namespace GameCapture.GameCaptureUI
             // Failed format responses leave every presenter and overlay unchanged.
             if (!response.success) return;
 
-            foreach (OverlayPresenter presenter in abv)
+            foreach (OverlayPresenter presenter in overlayPresenters)
             {
                 if (presenter.Id.Equals(response.uniqueId))
                 {
@@ -201,7 +201,7 @@ namespace GameCapture.GameCaptureUI
 
                     // Every overlay set is visited because the same webcam may be placed in more
                     // than one set.
-                    COverlaySetVector overlaysSets = ach.GetOverlaySets();
+                    COverlaySetVector overlaysSets = overlayTimeline.GetOverlaySets();
                     foreach (COverlaySet os in overlaysSets)
                     {
                         COverlay _overlay = new COverlay();
@@ -230,17 +230,17 @@ namespace GameCapture.GameCaptureUI
             if (!response.success || string.IsNullOrEmpty(response.uniqueId)) return;
 
             bool match = false;
-            foreach (var browserSourceInfo in abx)
+            foreach (var browserSourceInfo in browserOverlaySourceInfos)
             {
                 if (browserSourceInfo.sourceID == response.uniqueId)
                 {
                     browserSourceInfo.handle = response.overlay;
 
-                    // Refreshes the started browser with abq right after its handle is stored.
-                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, abq);
+                    // Refreshes the started browser with flag15 right after its handle is stored.
+                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, flag15);
 
                     // Only windows bound to a browser source are checked.
-                    foreach (var overlayWindow in abw.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
+                    foreach (var overlayWindow in overlayWindows.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
                     {
                         if (overlayWindow.overlaySourceInfoID == browserSourceInfo.sourceID)
                         {
@@ -278,7 +278,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            foreach (var source in abx)
+            foreach (var source in browserOverlaySourceInfos)
             {
                 if (source.sourceID == browserID)
                 {
@@ -288,7 +288,7 @@ namespace GameCapture.GameCaptureUI
                     source.customPresenter = null;
                     // Removing during foreach is only allowed because the break right after it
                     // ends the enumeration.
-                    abx.Remove(source);
+                    browserOverlaySourceInfos.Remove(source);
                     break;
                 }
             }
@@ -362,7 +362,7 @@ namespace GameCapture.GameCaptureUI
                     filePath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
 
                 openFileDialog.InitialDirectory = filePath;
-                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(aco)));
+                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(staticList1)));
                 openFileDialog.Filters.Add(new CommonFileDialogFilter("All Files", "*.*"));
                 openFileDialog.Multiselect = false;
                 openFileDialog.RestoreDirectory = true;
@@ -673,7 +673,7 @@ namespace GameCapture.GameCaptureUI
                 }
             };
 
-            foreach (var oWindow in abw)
+            foreach (var oWindow in overlayWindows)
             {
                 if (oWindow.IsActiveOverlay)
                 {
@@ -681,17 +681,17 @@ namespace GameCapture.GameCaptureUI
                     if (wpfOverlay != null)
                     {
                         // Update Overlay
-                        if (ace != null)
+                        if (overlaySet != null)
                         {
-                            // The overlay set is changed only while holding acf.
-                            lock (acf)
+                            // The overlay set is changed only while holding syncRoot1.
+                            lock (syncRoot1)
                             {
-                                if (!ace.ContainsOverlay(wpfOverlay.GetId()))
+                                if (!overlaySet.ContainsOverlay(wpfOverlay.GetId()))
                                 {
-                                    ace.Add(wpfOverlay);
+                                    overlaySet.Add(wpfOverlay);
                                 }
                                 else
-                                    ace.UpdateOverlaySettings(wpfOverlay);
+                                    overlaySet.UpdateOverlaySettings(wpfOverlay);
                             }
                         }
 
@@ -736,12 +736,12 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             // Inactive windows are detached, removed from the manager and disposed only after
-            // enumeration, since abw cannot change during foreach.
+            // enumeration, since overlayWindows cannot change during foreach.
             foreach (var oWindow in removeList)
             {
                 oWindow.ResetParentControlBar(null);
                 COverlayManager.RemoveOverlay(oWindow.OverlayId);
-                abw.Remove(oWindow);
+                overlayWindows.Remove(oWindow);
                 oWindow.Dispose();
             }
         }

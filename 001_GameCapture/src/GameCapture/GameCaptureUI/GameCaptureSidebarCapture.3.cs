@@ -187,7 +187,7 @@ namespace GameCapture.GameCaptureUI
 			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
 			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
 			deviceName													  = "";			if (labelDeviceName           != null) deviceName		= labelDeviceName          .Text;
-			outputFormat                                                  = null;		if (outputFormat           != null) outputFormat	= outputFormat;
+			outputFormat                                                  = null;		if (this.outputFormat           != null) outputFormat	= this.outputFormat;
 		}
 
 		private void UpdateAutoCompletionStrings()

@@ -121,7 +121,7 @@ namespace GameCapture.GameCaptureUI
 
             // Keeps the requested ratio, not the snapped one, so repeated cropping changes always
             // start from the device ratio.
-            aspectRatio = aspectRatio;
+            this.aspectRatio = aspectRatio;
         }
 
         public void UpdateCropping()
