@@ -411,6 +411,7 @@ namespace GameCapture.GameCaptureUI
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
                     int3 = 0;
                     SetLivePosition();
+                    AddLibraryItem(false, flag13);
                 }
 
                 UpdateControls_Capture();
@@ -445,8 +446,7 @@ namespace GameCapture.GameCaptureUI
         {
             BeginInvoke((MethodInvoker)delegate
             {
-                CaptureState(state);
-                StreamRecording(streamRecording);
+                RecordingStateUpdate(state, streamRecording);
             });
         }
 

@@ -495,17 +495,13 @@ namespace GameCapture.GameCaptureUI
                 av1.aem = 0;
                 av1.aen = DateTime.Now;
 
-                // Capture is only started when overlayTimeline exists.
-                if (overlayTimeline != null)
-                {
-                    // Without timeshift, forced segmentation passes the timeshift settings so the
-                    // file is still split.
-                    if (!Game.Settings.Application_EnableTimeshift && Game.Settings.Application_ForceFileSegmentation) {
-                        VideoCapture_TimeshiftSettings nSettings = Game.Settings.GetTimeshiftSettings();
-                        Game.VideoCaptureApi.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
-                    } else
-                        Game.VideoCaptureApi.Capture_StartCapturing(fileName, true);
-                }
+                // Without timeshift, forced segmentation passes the timeshift settings so the
+                // file is still split.
+                if (!Game.Settings.Application_EnableTimeshift && Game.Settings.Application_ForceFileSegmentation) {
+                    VideoCapture_TimeshiftSettings nSettings = Game.Settings.GetTimeshiftSettings();
+                    Game.VideoCaptureApi.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
+                } else
+                    Game.VideoCaptureApi.Capture_StartCapturing(fileName, true);
 
                 // Runs after capture starts, so the flashback reflects the slider at that moment.
                 SetFlashbackTime();

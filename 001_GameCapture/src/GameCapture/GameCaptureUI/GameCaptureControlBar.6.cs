@@ -247,7 +247,7 @@ namespace GameCapture.GameCaptureUI
             // 256 characters is the buffer size handed to Device_GetId through str.Capacity.
             var str = new StringBuilder(256);
             if (Game.Settings.CurrentDeviceIndex >= 0)
-                Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out pid, out vid, str, str.Capacity);
+                Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, str, str.Capacity);
 
             PopoverWindow popoverWindow = null;
 

@@ -273,6 +273,8 @@ namespace GameCapture.GameCaptureUI
             // The flag is set as soon as the call returns. Success is reported later through the
             // device notifications.
             deviceInitialized = true;
+
+            if (afterFinshedCallback != null) afterFinshedCallback();
         }
 
 		private void Device_AudioDubbingStarted(VIDEO_CAPTURE_DUBBING_RESPONSE response)

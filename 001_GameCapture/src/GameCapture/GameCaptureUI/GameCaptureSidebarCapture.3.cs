@@ -168,11 +168,11 @@ namespace GameCapture.GameCaptureUI
 			buttonMore.Enabled		= tagFieldsEnabled;
 			buttonMore.EnableBlend	= true;
 
-			// When the capture sidebar is not the active one, the recording library is asked to
-			// send its state event again.
+			// When the capture sidebar is not the active one, the edit state is sent again so the
+			// shown page refreshes (the capture state would re-enter this handler).
 			if(!Game.UiManager.MainForm.CaptureSidebarActive)
 			{
-				Globals.RecordingLib.RetransmitStateChangedEvent();
+				Game.EditStateManager.RetransmitStateChangedEvent();
 			}
 
 			Game.VideoCaptureApi.TraceOut(Name, "state: ");

@@ -385,6 +385,7 @@ namespace GameCapture.GameCaptureUI
             {
                 Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                 _windows10PowerModeChanging = false;
+                deviceInitialized = false;
 
                 BeginInvoke((MethodInvoker)delegate() { ReapplyPictureSettings(1000);
                     SetIconTo9Bit(); });

@@ -59,7 +59,7 @@ namespace GameCapture.GameCaptureUI
 
 					ushort vid = 0, pid = 0;
 					StringBuilder sb = new StringBuilder(256);
-					Game.VideoCaptureApi.Device_GetId(i, out pid, out vid, sb, sb.Capacity);
+					Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, sb, sb.Capacity);
 					if (devices.ContainsKey(sbName.ToString()))
 					{
 						KeyValuePair<int, string> kvp = new KeyValuePair<int, string>(i, sb.ToString());
@@ -243,7 +243,7 @@ namespace GameCapture.GameCaptureUI
 
 			ushort vid = 0, pid = 0;
 			StringBuilder sb = new StringBuilder(256);
-			bool fResult = Game.VideoCaptureApi.Device_GetId(deviceIdx, out pid, out vid, sb, sb.Capacity);
+			bool fResult = Game.VideoCaptureApi.Device_GetId(deviceIdx, out vid, out pid, sb, sb.Capacity);
 			if (!fResult)
 			{
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
@@ -258,7 +258,7 @@ namespace GameCapture.GameCaptureUI
 
 			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
 
-			fResult = Game.Settings.SelectDevice(deviceIdx, deviceType, pid, vid,
+			fResult = Game.Settings.SelectDevice(deviceIdx, deviceType, vid, pid,
 														sb.ToString(),
 														deviceLatch, deviceLatchPhase);
 			if (!fResult)
@@ -366,7 +366,7 @@ namespace GameCapture.GameCaptureUI
 
 				// This tick runs on the UI thread every 10 ms. It starts the device once the
 				// driver reports the device is unlocked. If TIMEOUT_RELEASE_DEVICE_MS passes
-				// first, it starts the device anyway. Either way actionSelect runs exactly once,
+				// first, it starts the device anyway. Either way the device is initialized exactly once,
 				// and the timer stops right after.
 				timer.Tick += (sender, e) =>
 				{
@@ -374,14 +374,14 @@ namespace GameCapture.GameCaptureUI
 					{
 						if (!Game.VideoCaptureApi.Device_IsLocked(deviceIdx))
 						{
-							actionSelect();
+							Device_Init(actionSelect, deviceIdx);
 
 							timer.Stop();
 						}
 					}
 					else
 					{
-						actionSelect();
+						Device_Init(actionSelect, deviceIdx);
 						timer.Stop();
 					}
 				};
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				actionSelect();
+				Device_Init(actionSelect, deviceIdx);
 			}
 
 			Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
@@ -687,7 +687,7 @@ namespace GameCapture.GameCaptureUI
 				StringBuilder firmwareVersion = new StringBuilder(256);
 				StringBuilder deviceDriverVersion = new StringBuilder(256);
 				StringBuilder deviceFpgaVersion = new StringBuilder(256);
-				Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out pid, out vid, serialNumber, serialNumber.Capacity);
+				Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, serialNumber, serialNumber.Capacity);
 				Game.VideoCaptureApi.Device_GetFirmwareVersion(Game.Settings.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
 				Game.VideoCaptureApi.Device_GetDriverVersion(Game.Settings.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
 				// The detailed tooltip with versions is used only when a nonzero vendor id was
