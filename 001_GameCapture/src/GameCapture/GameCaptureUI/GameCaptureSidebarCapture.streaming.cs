@@ -433,9 +433,15 @@ namespace GameCapture.GameCaptureUI
 			HttpStatusDelegate statusDelegate = delegate( HttpStatusCode w )
 			{
 				// Called off the UI thread, so it waits for localisation to be loaded before
-				// resolving the status text.
+				// resolving the status text. A reachable service continues with the login.
 				Loc.Wait();
-				return GameCaptureForm.ResolveHttpStatusCode( w );
+				if ( w == HttpStatusCode.OK )
+				{
+					OpenOAuthLogin( manager, logoutUrl );
+					return;
+				}
+				string message = string.Format( Loc.GetString( "Streaming_ConnectionError_Message" ), ( (int)w ).ToString() + " - " + w.ToString() );
+				BeginInvoke( new MethodInvoker( () => Game.UiManager.ShowMessageBox( true, message, Loc.GetString( "Streaming_ConnectionError_Title" ), Loc.GetString( "Common_OK" ), MessageBoxIcon.Hand ) ) );
 			};
 
 			if ( useYouTubeLogin && manager is YouTubeStreamingManager )
@@ -453,7 +459,6 @@ namespace GameCapture.GameCaptureUI
 					//Are there any Youtube Accounts already.
 					int foundAccounts = 0;
 					List<AccessToken> streams = GetStreamingAccessTokens( provider );
-					List<AccessToken> tmpStreams = new List<AccessToken>();
 
 					//
 					//Try to open new window
@@ -472,9 +477,8 @@ namespace GameCapture.GameCaptureUI
 
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
 
-					// tmpStreams is always empty at this point, so this stores an empty token list
-					// for the provider.
-					SetStreamingAccessTokens( provider, tmpStreams );
+					// The stored accounts are written back, not replaced by an empty list.
+					SetStreamingAccessTokens( provider, streams );
 				} );
 				bw.RunWorkerAsync();
 			}
@@ -485,7 +489,7 @@ namespace GameCapture.GameCaptureUI
 				if ( !string.IsNullOrEmpty( manager.AuthorisationUrl ) && !useOauth )
 				{
 					Common API = new Common();
-					API.ConnectionAvailableAsync( manager.AuthorisationUrl, HTTP_Status_ConnectionAvailableAsyncCallback, statusDelegate, null );
+					API.ConnectionAvailableAsync( manager.AuthorisationUrl, ConnectionCheckTimeout, statusDelegate, null );
 				}
 				else
 				{

@@ -489,8 +489,7 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		/// <summary>
-		/// Always returns false, including after a successful dialog; the result is never set to
-		/// true.
+		/// Returns true once the confirmed upload has been started.
 		/// </summary>
 		private bool PrepareUpload_YouTube(UploadManager attachedManager, bool isPartOfMultiExport = false)
 		{
@@ -550,6 +549,14 @@ namespace GameCapture.GameCaptureUI
 				mainForm.AllowFullscreen = true;
 				if (DialogResult.OK == dialogResult)
 				{
+					// A chained caller's manager (Facebook link, e-mail) runs after this upload.
+					if (attachedManager != null)
+					{
+						youtubeManager.AttachManager(attachedManager);
+					}
+					progressManagerYoutube.AttachUploadManager(youtubeManager);
+					progressManagerOverall.AttachUploadManager(youtubeManager);
+					result = StartUpload2(value, text, youtubeManager, progressManagerYoutube, true, uiExportTracks);
 					YouTubeUploadSettings youTubeUploadSettings = youtubeManager.UploadSettings as YouTubeUploadSettings;
 					if (youTubeUploadSettings != null && youTubeUploadSettings.accessToken != null)
 					{
