@@ -85,7 +85,7 @@ namespace GameCapture
 					(
 						(MethodInvoker) delegate ()
 						{
-							streamingItem = GetStreamingItemForStart(serverUrl);
+							streamingItem = Game.UiManager.SidebarCapture.GetStreamingAccount();
 						}
 					);
 					

@@ -410,7 +410,7 @@ namespace GameCapture.GameCaptureUI
                 else
                 {
                     string statusMessage = Loc.GetString("LOC_STRP_EPTRY_STREAMING_START", statusCode);
-                    this.TraceLine(TraceLevel.Error, "Api_StreamingStarted(): Problem starting stream: \"" + statusMessage + "\".");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingStarted(): Problem starting stream: \"" + statusMessage + "\".");
 
                     ShowPopupMessage_StreamingStartProblem(statusMessage);
                 }
@@ -556,7 +556,7 @@ namespace GameCapture.GameCaptureUI
                 // too, even with hardware present.
                 if (!(Game.VideoCaptureApi.Streaming_IsHardwareEncoderAvailable() && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_SW != Game.Settings.StreamingVideoEncoderMode && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS != Game.Settings.StreamingVideoEncoderMode) || VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_MULTI == Game.Settings.StreamingVideoEncoderMode)
                 {
-                    sufficient = this.IsPerformanceSufficient_SoftwareTranscoding(profile);
+                    sufficient = Game.IsPerformanceSufficient_SoftwareTranscoding(profile);
                 }
 
                 if (!sufficient)
@@ -570,7 +570,7 @@ namespace GameCapture.GameCaptureUI
                         // profile lower than the current one.
                         foreach (VideoCapture_VidEncProfile p in new VideoCapture_VidEncProfile[] { VideoCapture_VidEncProfile.Profile_1080, VideoCapture_VidEncProfile.Profile_720, VideoCapture_VidEncProfile.Profile_480, VideoCapture_VidEncProfile.Profile_360 })
                         {
-                            if (this.IsPerformanceSufficient_SoftwareTranscoding(p))
+                            if (Game.IsPerformanceSufficient_SoftwareTranscoding(p))
                             {
                                 maxSufficientProfile = p;
                                 break;
@@ -631,7 +631,7 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
                 return;
             }
-            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = GameCaptureSettingsManager.GetStreamingProtocol(streamingProvider);
+            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
 
@@ -640,7 +640,7 @@ namespace GameCapture.GameCaptureUI
             // silent.
             StringDelegate startStreamingCB = new StringDelegate((string streamKey) =>
                 {
-                    this.TraceLine(TraceLevel.Warning, "StartStreaming(): StringDelegate called.");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): StringDelegate called.");
                     // An empty or whitespace key means the key could not be obtained. The button
                     // and the StreamingPending state are rolled back so the user can try again.
                     if (string.IsNullOrWhiteSpace(streamKey))
@@ -649,7 +649,7 @@ namespace GameCapture.GameCaptureUI
                             return;   // aborted
 
                         string status = Loc.GetString("LOC_STRP_EPTRY_STREAMING_KEY");
-                        this.TraceLine(TraceLevel.Error, "StartStreaming(): Fix: " + status);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): Fix: " + status);
                         this.ShowPopupMessage_StreamingStartProblem(status);
 
                         SetStreamingState(false, false, false);
@@ -657,7 +657,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     else
                     {
-                        this.TraceLine(TraceLevel.Warning, "StartStreaming(): Received stream key.");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): Received stream key.");
                         if (this.Disposing || this.IsDisposed)
                             return;    // aborted
 
@@ -695,13 +695,11 @@ namespace GameCapture.GameCaptureUI
                         Game.Settings.PreviousFacebookObvotoGroup = (streamSettings.FacebookDestinationId == "elgatogamingd");
                         Game.Settings.PreviousFacebookSource = streamSettings.FacebookPublishingType;
 
-                        Settings.Save(false);
+                        Game.Settings.SaveSettings();
 
-                        this.TraceLine(TraceLevel.Warning, "StartStreaming(): Save done, calling StartStreaming()");
-                        // The stream URL is the server address with the key appended as is, so the
-                        // server address must already end with whatever separator the protocol
-                        // needs.
-                        Game.VideoCaptureApi.StartStreaming(streamingAccountSelected.streamServerAddress + streamKey, streamSettings);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): Save done, calling StartStreaming()");
+                        // The selected server and the key go to Streaming_Start separately.
+                        StartStreaming(System.Net.HttpStatusCode.OK, "", this.MainForm.SidebarCapture.GetStreamingServer(), "", streamKey, null);
                     }
                 });
 
