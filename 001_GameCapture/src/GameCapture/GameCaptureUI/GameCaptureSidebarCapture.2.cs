@@ -65,10 +65,10 @@ namespace GameCapture.GameCaptureUI
                 UpdateMonitoringButtons();
                 UpdateMonitoringSetting();
             }
-            this.toolTip.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
-            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
             if (!base.DesignMode)
             {
                 this.widgetPanelDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
@@ -86,9 +86,9 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateTooltips()
         {
-            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
         }
 
         public override bool TryCloseForm()
