@@ -2,7 +2,7 @@ using Obvoto.BaseClasses.Localization;
 using GameCapture.Controls;
 using GameCapture.Dialogs;
 using GameCapture.Properties;
-using GameCapture.UsageStatistics.ApplicationInsightsEgcw;
+using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
 using Obvoto.VideoCapture.DataModel;

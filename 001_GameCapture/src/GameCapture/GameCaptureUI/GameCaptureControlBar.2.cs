@@ -7,7 +7,7 @@ using GameCapture.Controls;
 using GameCapture.Configuration;
 using GameCapture.UsageStatistics;
 using GameCapture.UsageStatistics.GoogleAnalyticsEgcw;
-using GameCapture.UsageStatistics.ApplicationInsightsEgcw;
+using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
 using GameCapture.GameCaptureMetricsHelper;
 namespace GameCapture.GameCaptureUI
 {

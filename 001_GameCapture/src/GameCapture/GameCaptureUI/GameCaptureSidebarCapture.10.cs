@@ -10,7 +10,7 @@ using Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 
 
 namespace GameCapture.GameCaptureUI

@@ -12,7 +12,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
 using GameCapture.Data;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using Obvoto.BaseClasses.Win32;
 using Obvoto.BaseClasses.XmlController;
 using Obvoto.BaseClasses.Hotkeys;

@@ -9,7 +9,7 @@ using Obvoto.BaseClasses.Streaming.YouTube;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Utility;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using GameCapture.AudioMixer;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;

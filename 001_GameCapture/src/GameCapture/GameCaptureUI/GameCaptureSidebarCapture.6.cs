@@ -10,7 +10,7 @@ namespace GameCapture.GameCaptureUI
     using Obvoto.BaseClasses.Localization;
     using GameCapture;
     using Obvoto.VideoCapture;
-    using Obvoto.VideoCapture.Api;
+    using static Obvoto.VideoCapture.Api;
     using GameCapture.Controls.WPF;
 
     using WF = System.Windows.Forms;

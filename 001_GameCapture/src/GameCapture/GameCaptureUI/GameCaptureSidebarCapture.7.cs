@@ -6,7 +6,7 @@ using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.ExceptionHandling;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Obvoto.BaseClasses.Service;
 using Obvoto.BaseClasses.Timer;

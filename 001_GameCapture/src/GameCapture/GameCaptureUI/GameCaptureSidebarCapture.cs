@@ -25,6 +25,7 @@ using Obvoto.VideoCapture.UI.Controls.WPF.Split;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
 using GameCapture.Sidebar;
+using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -10,7 +10,7 @@ using Obvoto.BaseClasses.Facebook;
 using Obvoto.BaseClasses.YouTube;
 using Obvoto.BaseClasses.iTunes;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using Microsoft.WindowsAPICodePack.Taskbar;

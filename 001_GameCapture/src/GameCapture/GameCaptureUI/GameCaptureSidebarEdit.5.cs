@@ -5,7 +5,7 @@ using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Upload;
 using Obvoto.BaseClasses.YouTube;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

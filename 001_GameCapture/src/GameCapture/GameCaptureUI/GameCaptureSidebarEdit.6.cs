@@ -13,7 +13,7 @@ namespace GameCapture.GameCaptureUI
     using Obvoto.BaseClasses.UI;
     using Obvoto.BaseClasses.Upload;
     using Obvoto.VideoCapture;
-    using Obvoto.VideoCapture.Api;
+    using static Obvoto.VideoCapture.Api;
     using GameCapture;
     using GameCapture.UI;
     using System;

@@ -1,6 +1,6 @@
 using Obvoto.BaseClasses.Upload;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;

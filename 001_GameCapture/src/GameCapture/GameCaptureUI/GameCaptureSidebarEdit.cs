@@ -25,6 +25,7 @@ namespace GameCapture.GameCaptureUI
 	using System.ComponentModel;
 	using System.Windows.Threading;
 	using System.Web;
+	using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 
 	/// <summary>
 	/// GameCaptureSidebarEdit.
