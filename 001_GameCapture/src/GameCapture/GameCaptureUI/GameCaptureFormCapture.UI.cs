@@ -32,9 +32,9 @@ namespace GameCapture.GameCaptureUI
     {
         public void UpdateControls_Streaming()
         {
-            if (this.buttonStreamingToggle != null)
+            if (this.imageButton8 != null)
             {
-                if (this.pictureBoxStreamingLogo != null)
+                if (this.pictureBox1 != null)
                 {
                     if (this.MainForm != null)
                     {
@@ -58,7 +58,7 @@ namespace GameCapture.GameCaptureUI
 
                             // Blending is switched off while Enabled changes and on again
                             // afterwards, so the state change itself is not blended.
-                            this.buttonStreamingToggle.EnableBlend = false;
+                            this.imageButton8.EnableBlend = false;
 
                             bool isEnabled = hasDevice &&
                                              hasAccount &&
@@ -69,7 +69,7 @@ namespace GameCapture.GameCaptureUI
                             // This reads the button's current Enabled value, not the freshly
                             // computed one. While the YouTube status text is still unset, an idle,
                             // enabled button is turned off until a later update sets the text.
-                            if (this.buttonStreamingToggle.Enabled &&
+                            if (this.imageButton8.Enabled &&
                                 !isCurrentlyStreaming &&
                                 !isCurrentlyTransitioning &&
                                 !isCurrentlyLoading &&
@@ -83,14 +83,14 @@ namespace GameCapture.GameCaptureUI
                             // A button that is streaming, transitioning or pending stays enabled
                             // even when the preconditions fail, so a running stream can always be
                             // stopped.
-                            this.buttonStreamingToggle.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
-                            this.labelStreamingStatus.Enabled = this.buttonStreamingToggle.Enabled;
-                            this.pictureBoxStreamingLogo.Visible = hasAccount;
+                            this.imageButton8.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
+                            this.advancedLabel3.Enabled = this.imageButton8.Enabled;
+                            this.pictureBox1.Visible = hasAccount;
 
                             if (this.MainForm.SidebarCapture.SelectedStreamingManager != null)
-                                this.pictureBoxStreamingLogo.Cursor = this.MainForm.SidebarCapture.SelectedStreamingManager.CanOpenChannelUrl ? Cursors.Hand : Cursors.Default;
+                                this.pictureBox1.Cursor = this.MainForm.SidebarCapture.SelectedStreamingManager.CanOpenChannelUrl ? Cursors.Hand : Cursors.Default;
 
-                            this.buttonStreamingToggle.EnableBlend = true;
+                            this.imageButton8.EnableBlend = true;
 
                             // Update control
                             Image image = null;
@@ -127,17 +127,17 @@ namespace GameCapture.GameCaptureUI
                             // A provider without a case here, or a custom RTMP logo that is null,
                             // leaves the previous logo in place instead of clearing it.
                             if (image != null)
-                                this.pictureBoxStreamingLogo.Image = image;
+                                this.pictureBox1.Image = image;
 
                             // Set visibility
-                            if (this.tableLayoutPanelLogoBox != null)
+                            if (this.tableLayoutPanel9 != null)
                             {
-                                bool visibilityLogoBox = (hasAccount && this.pictureBoxStreamingLogo.Image != null);
+                                bool visibilityLogoBox = (hasAccount && this.pictureBox1.Image != null);
                                 // The layout is recalculated only when the logo box visibility
                                 // actually changes, so repeated updates do no sizing work.
-                                if (this.tableLayoutPanelLogoBox.Visible != visibilityLogoBox)
+                                if (this.tableLayoutPanel9.Visible != visibilityLogoBox)
                                 {
-                                    this.tableLayoutPanelLogoBox.Visible = visibilityLogoBox;
+                                    this.tableLayoutPanel9.Visible = visibilityLogoBox;
                                     UpdateDisplaySizing();
                                 }
                             }
@@ -163,31 +163,31 @@ namespace GameCapture.GameCaptureUI
             {
                 api.TraceIn(this.Name, "Release streaming");
 
-                if (this.timerStreamingStatistics != null)
+                if (this.timer3 != null)
                 {
-                    this.timerStreamingStatistics.Enabled = false;
-                    this.timerStreamingStatistics.Tick -= new EventHandler(timerStreamingStatistics_Tick);
-                    this.timerStreamingStatistics.Dispose();
-                    this.timerStreamingStatistics = null;
+                    this.timer3.Enabled = false;
+                    this.timer3.Tick -= new EventHandler(timerStreamingStatistics_Tick);
+                    this.timer3.Dispose();
+                    this.timer3 = null;
                 }
 
-                if (this.backgroundWorkerStreamingTransition != null)
+                if (this.backgroundWorker != null)
                 {
                     // CancelAsync only sets CancellationPending. The DoWork loop checks it once
                     // per 500 ms step, so the worker may post one more LED tick after this
                     // returns.
-                    this.backgroundWorkerStreamingTransition.CancelAsync();
-                    this.backgroundWorkerStreamingTransition.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
-                    this.backgroundWorkerStreamingTransition.Dispose();
-                    this.backgroundWorkerStreamingTransition = null;
+                    this.backgroundWorker.CancelAsync();
+                    this.backgroundWorker.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
+                    this.backgroundWorker.Dispose();
+                    this.backgroundWorker = null;
                 }
 
-                if (this.timerPulsingLed != null)
+                if (this.timer4 != null)
                 {
-                    this.timerPulsingLed.Enabled = false;
-                    this.timerPulsingLed.Tick -= new EventHandler(timerPulsingLed_Tick);
-                    this.timerPulsingLed.Dispose();
-                    this.timerPulsingLed = null;
+                    this.timer4.Enabled = false;
+                    this.timer4.Tick -= new EventHandler(timerPulsingLed_Tick);
+                    this.timer4.Dispose();
+                    this.timer4 = null;
                 }
             }
             Game.VideoCaptureApi.TraceOut(this.Name, "Release streaming");
@@ -225,7 +225,7 @@ namespace GameCapture.GameCaptureUI
                 // This keeps the key from reaching other handlers while a start is in progress.
                 case Keys.S | Keys.Control | Keys.Alt: 		// Stream Shortcut
 
-                    if (this.buttonStreamingToggle.Enabled)
+                    if (this.imageButton8.Enabled)
                     {
                         if (!Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
                         {
@@ -271,7 +271,7 @@ namespace GameCapture.GameCaptureUI
         void timerStreamingStatistics_Tick(object sender, EventArgs e)
         {
             // Update interval in case it has changed
-            this.timerStreamingStatistics.Interval = TIMER_INTERVAL_MS;
+            this.timer3.Interval = TIMER_INTERVAL_MS;
 
             ComboBoxStreamingItem selectedAccount = this.MainForm.SidebarCapture.GetStreamingAccount();
 
@@ -309,11 +309,11 @@ namespace GameCapture.GameCaptureUI
             int loopCount = (totalMs / intervalMs);
             for (int i = 0; i < loopCount; ++i)
             {
-                if (this.backgroundWorkerStreamingTransition.CancellationPending)
+                if (this.backgroundWorker.CancellationPending)
                     return;
 
                 // The tick is posted to the UI thread because this loop runs on the worker thread.
-                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.timerPulsingLed, new EventArgs())));
+                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.timer4, new EventArgs())));
                 System.Threading.Thread.Sleep(intervalMs);
             }
         }
@@ -323,9 +323,9 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
                 return;
 
-            if (this.labelStreamingProblem != null)
-                if (this.labelStreamingProblem.Parent != null)
-                    if (this.popoverStreamingWarning == null)
+            if (this.advancedLabel8 != null)
+                if (this.advancedLabel8.Parent != null)
+                    if (this.popoverWindow == null)
                     {
                         StreamingWarning streamingWarning = GetCurrentStreamingWarningType();
                         if (streamingWarning == StreamingWarning.None)
@@ -369,16 +369,16 @@ namespace GameCapture.GameCaptureUI
                         // popoverStreamingWarning_PopoverClosed restores both.
                         this.MainForm.AutoHideSidebar = false;
 
-                        this.popoverStreamingWarning = new PopoverWindow(popover, new EventHandler(popoverStreamingWarning_PopoverClosed));
+                        this.popoverWindow = new PopoverWindow(popover, new EventHandler(popoverStreamingWarning_PopoverClosed));
                         this.MainForm.AllowFullscreen = false;
 
-                        this.popoverStreamingWarning.Show(this.labelStreamingProblem, null);
+                        this.popoverWindow.Show(this.advancedLabel8, null);
                     }
         }
 
         void popoverStreamingWarning_PopoverClosed(object sender, EventArgs e)
         {
-            this.popoverStreamingWarning = null;
+            this.popoverWindow = null;
 
             this.MainForm.AllowFullscreen = true;
             this.MainForm.AutoHideSidebar = true;
@@ -424,7 +424,7 @@ namespace GameCapture.GameCaptureUI
                     Game.CaptureStateManager.SetState(StateCapture.Streaming, false, false);
                     Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
 
-                    this.UserStatisticsController.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
+                    Game.UserStatistics.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
                 }));
         }
 
@@ -477,7 +477,7 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke(new MethodInvoker(delegate
             {
                 // The progress value is offset by one, so an adjusted rate of 0 still shows as 1.
-                this.progressbarStreamingBackground.Value = (int)frameRate.Adjusted + 1;
+                this.imageProgressBar1.Value = (int)frameRate.Adjusted + 1;
             }));
         }
 
