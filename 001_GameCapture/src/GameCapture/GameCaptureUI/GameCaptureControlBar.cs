@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
 		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel2;
 		private ImageButton imageButton13;
 		private AdvancedPanel advancedPanel8;
-		private BaseClasses.UI.AdvancedButton advancedButton1;
+		private Obvoto.BaseClasses.UI.AdvancedButton advancedButton1;
 
 		private EGCPoint egcPoint;
 		private EGCSize egcSize;
@@ -142,7 +142,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
 				}
-				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
+				Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
 				return num;
 			}
 		}
@@ -165,7 +165,7 @@ namespace GameCapture.GameCaptureUI
 						num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
 					}
 				}
-				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
+				Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
 				return num;
 			}
 		}

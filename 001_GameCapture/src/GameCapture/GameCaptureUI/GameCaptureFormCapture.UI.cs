@@ -130,14 +130,14 @@ namespace GameCapture.GameCaptureUI
                                 this.pictureBox1.Image = image;
 
                             // Set visibility
-                            if (this.tableLayoutPanel9 != null)
+                            if (this.tableLayoutPanel10 != null)
                             {
                                 bool visibilityLogoBox = (hasAccount && this.pictureBox1.Image != null);
                                 // The layout is recalculated only when the logo box visibility
                                 // actually changes, so repeated updates do no sizing work.
-                                if (this.tableLayoutPanel9.Visible != visibilityLogoBox)
+                                if (this.tableLayoutPanel10.Visible != visibilityLogoBox)
                                 {
-                                    this.tableLayoutPanel9.Visible = visibilityLogoBox;
+                                    this.tableLayoutPanel10.Visible = visibilityLogoBox;
                                     UpdateDisplaySizing();
                                 }
                             }

@@ -189,7 +189,7 @@ namespace GameCapture.GameCaptureUI {
 				destWidth = data.snapshotHeight*bitmap.Width/bitmap.Height;
 				destBitmap = (Bitmap)GraphicsHelper.ResizeImage(bitmap, destWidth, data.snapshotHeight, true);
 				if (destBitmap==null) {
-					Log.Instance.TraceLine(TraceLevel.Error, strings.TraceYellowScreenEx);
+					Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Error, strings.TraceYellowScreenEx);
 					return;
 				}
 			}
