@@ -1,14 +1,9 @@
 // Stand-in for Obvoto.BaseClasses.UI.ISelectableUserControl (the maker's framework library, not served):
 // an item that a ScrollablePanel lists, with its selection state and click events.
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public delegate void ControlSelectionChanged(ISelectableUserControl control, bool selected);
-
-	public delegate void ControlClicked(ISelectableUserControl control);
-
 	public interface ISelectableUserControl
 	{
 		event ControlSelectionChanged SelectionChanged;
@@ -19,10 +14,8 @@ namespace Obvoto.BaseClasses.UI
 		int Left { get; }
 		int Top { get; }
 		int Bottom { get; }
-		Rectangle Bounds { set; }
+		Rectangle Bounds { get; set; }
+		bool Visible { get; set; }
 		bool Selected { get; set; }
-
-		void ControlClicked(object sender, MouseEventArgs e);
-		void ControlDoubleClicked(object sender, MouseEventArgs e);
 	}
 }

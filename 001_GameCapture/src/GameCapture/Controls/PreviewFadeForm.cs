@@ -53,7 +53,7 @@ namespace GameCapture.Controls {
 
         #region PUBLIC METHODS
         public void FadeOut(int fadeDurationMs) {
-            Log.Instance.TraceIn();
+            Log.Instance.TraceIn(Name, "FadeOut");
 
             try {
                 _fadeDurationMs = fadeDurationMs;
@@ -119,9 +119,9 @@ namespace GameCapture.Controls {
                 t.Start();
             }
             catch (Exception ex) {
-                Program.CommonLogger.TraceLine(TraceLevel.Error, "FadeOut(): " + ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "FadeOut(): " + ex.Message);
             }
-            Log.Instance.TraceOut();
+            Log.Instance.TraceOut(Name, "FadeOut");
         }
         #endregion PUBLIC METHODS
 
@@ -153,7 +153,7 @@ namespace GameCapture.Controls {
             }
             catch (Exception ex) {
                 if (ex.GetType() != typeof(ThreadAbortException))
-                    Program.DumpException(ex);
+                    Game.DumpException(ex, false, true);
             }
         }
 
@@ -167,7 +167,7 @@ namespace GameCapture.Controls {
             if (_showBottomBarDelegate == null)
                 return;
 
-            BeginInvoke(_showBottomBarDelegate, _showEditor ? BottomBar.LiveRecordBar_Export : BottomBar.LiveRecordBar_RecordButtons, false);
+            BeginInvoke(_showBottomBarDelegate, _showEditor ? BottomBar.Editor : BottomBar.ControlBar, false);
         }
 
         void SetOpacity(double opacity) {

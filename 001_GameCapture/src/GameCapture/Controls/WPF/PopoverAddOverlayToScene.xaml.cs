@@ -2,7 +2,6 @@ using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.VideoCapture;
 using GameCapture.GameCaptureUI;
-using GameCapture.GameCaptureUI.Tools;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.IO;
-using GameCapture.GameCaptureUI.AccessLayer;
 
 namespace GameCapture.Controls.WPF
 {
@@ -30,16 +28,16 @@ namespace GameCapture.Controls.WPF
       InitializeComponent();
 
       // This hooks Unloaded only if the pop-up instance exists when the control is created.
-      if( FirstTimePopUp.Instance != null )
-        Unloaded += FirstTimePopUp.Instance.PopUp_Unload;
+      if( Game.UserStatistics != null )
+        Unloaded += Game.UserStatistics.PopUp_Unload;
 
-      labelScenesTitle.Content = Loc.GetString( "x" );
-      labelWebcamTitle.Content = Loc.GetString( "x" );
-      labelImageTitle.Content = Loc.GetString( "x" );
-      labelVideoOverlaysTitle.Content = Loc.GetString( "x" );
-      labelTextOverlaysTitle.Content = Loc.GetString( "x" );
-      labelBrowserTitle.Content = Loc.GetString( "x" );
-      labelCustomTitle.Content = Loc.GetString( "x" );
+      labelScenesTitle.Content = Loc.GetString( "ADD_OVERLAY_SCENES_TITLE" );
+      labelWebcamTitle.Content = Loc.GetString( "ADD_OVERLAY_WEBCAM_TITLE" );
+      labelImageTitle.Content = Loc.GetString( "ADD_OVERLAY_IMAGE_TITLE" );
+      labelVideoOverlaysTitle.Content = Loc.GetString( "ADD_OVERLAY_VIDEO_TITLE" );
+      labelTextOverlaysTitle.Content = Loc.GetString( "ADD_OVERLAY_TEXT_TITLE" );
+      labelBrowserTitle.Content = Loc.GetString( "ADD_OVERLAY_BROWSER_TITLE" );
+      labelCustomTitle.Content = Loc.GetString( "ADD_OVERLAY_CUSTOM_TITLE" );
 
       #region Add scenes
 
@@ -60,7 +58,7 @@ namespace GameCapture.Controls.WPF
           }
         }
 
-        labelNoWebcam.Content = Loc.GetString( "x" );
+        labelNoWebcam.Content = Loc.GetString( "ADD_OVERLAY_NO_WEBCAM" );
         // The "no webcam" label is shown only when the list ended up empty. When webcams is null,
         // none of this block runs.
         labelNoWebcam.Visibility = listViewWebcam.HasItems ? Visibility.Collapsed : Visibility.Visible;
@@ -68,13 +66,13 @@ namespace GameCapture.Controls.WPF
 
       #endregion
 
-      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "x" ), HistoryAccess.OverlayImages_AutoCompletePaths );
+      AddOverlayTypes( addImageAction, addSavedImageAction, listViewImage, Loc.GetString( "ADD_OVERLAY_ADD_IMAGE" ), Game.Settings.OverlayImages_AutoCompletePaths );
 
-      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "x" ), HistoryAccess.BrowserOverlays_AutoCompleteUrls, false );
+      AddOverlayTypes( addBrowserAction, addSavedBrowserAction, listViewBrowser, Loc.GetString( "ADD_OVERLAY_ADD_BROWSER" ), Game.Settings.BrowserOverlays_AutoCompleteUrls, false );
 
-      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "x" ), HistoryAccess.VideoOverlays_HistoryVideoOverlays );
+      AddOverlayTypes( addVideoOverlayAction, addSavedVideoOverlaysAction, listViewVideoOverlays, Loc.GetString( "ADD_OVERLAY_ADD_VIDEO" ), Game.Settings.VideoOverlays_HistoryVideoOverlays );
 
-      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "x" ), HistoryAccess.TextOverlays_HistoryTextOverlays );
+      AddOverlayTypes( addTextOverlayAction, addSavedTextOverlaysAction, listViewTextOverlays, Loc.GetString( "ADD_OVERLAY_ADD_TEXT" ), Game.Settings.TextOverlays_HistoryTextOverlays );
 
       #region Add templates when available
 
@@ -114,13 +112,13 @@ namespace GameCapture.Controls.WPF
       bool hideDivider = true;
       bool showNumNewScenes = false;
 
-      if( FirstTimePopUp.MainForm != null )
+      if( Game.UiManager?.MainForm != null )
       {
         // The import row is shown only when scene import exists and has at least one scene.
         // Otherwise _importSceneAction stays null and clicking does nothing.
-        if( FirstTimePopUp.MainForm.SceneImport != null && FirstTimePopUp.MainForm.SceneImport.Scenes != null && FirstTimePopUp.MainForm.SceneImport.Scenes.Count > 0 )
+        if( Game.UiManager.MainForm.SceneImport != null && Game.UiManager.MainForm.SceneImport.Scenes != null && Game.UiManager.MainForm.SceneImport.Scenes.Count > 0 )
         {
-          int iNumNewScenes = FirstTimePopUp.MainForm.SceneImport.GetNumNewScenes_Dialog();
+          int iNumNewScenes = Game.UiManager.MainForm.SceneImport.GetNumNewScenes_Dialog();
 
           // The count badge appears only for a positive number of new scenes.
           if( iNumNewScenes > 0 )
@@ -129,7 +127,7 @@ namespace GameCapture.Controls.WPF
             showNumNewScenes = true;
           }
 
-          labelImportScene.Content = Loc.GetString( "x" );
+          labelImportScene.Content = Loc.GetString( "ADD_OVERLAY_IMPORT_SCENE" );
 
           _importSceneAction = importSceneAction;
           hideDivider = false;
@@ -187,7 +185,7 @@ namespace GameCapture.Controls.WPF
 
           // Names longer than 40 characters are cut to their first 40, with the suffix appended.
           if( itemName.Length > 40 )
-            itemName = itemName.Substring( 0, 40 ) + "x";
+            itemName = itemName.Substring( 0, 40 ) + "...";
         }
 
         if( !string.IsNullOrWhiteSpace( item ) )
