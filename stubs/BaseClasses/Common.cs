@@ -1,5 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.Common (maker's framework library, not served): the helper
-// functions the project calls, done with the .NET classes. Partial, so each part's callers' members
+// functions the project calls, done with the .NET classes (the event log is not there under
+// Mono, so an exception is written to the error output). Partial, so each part's callers' members
 // stand in their own file.
 using System;
 using System.IO;
@@ -8,6 +9,11 @@ namespace Obvoto.BaseClasses
 {
     public static partial class Common
     {
+        public static void WriteExceptionToEventLog(Exception ex)
+        {
+            Console.Error.WriteLine(ex);
+        }
+
         public static T Clamp<T>(T value, T min, T max) where T : IComparable<T>
         {
             if (value.CompareTo(min) < 0) return min;

@@ -3,17 +3,18 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.Resources;
 
 namespace Obvoto.BaseClasses.Localization
 {
 	public class LocalizationManager
 	{
-		internal readonly Dictionary<string, ResourceManager> Languages = new Dictionary<string, ResourceManager>();
+		internal readonly Dictionary<string, Func<string, string>> Languages = new Dictionary<string, Func<string, string>>();
 		internal string Language;
+		internal bool IsRightToLeftText;
 
 		public LocalizationManager(bool rightToLeft)
 		{
+			IsRightToLeftText = rightToLeft;
 		}
 
 		/// <summary>

@@ -1,24 +1,21 @@
-// Stand-in for Obvoto.BaseClasses.UI.ISelectableUserControl (maker's framework library, not
-// served): an item of a ScrollablePanel.
+// Stand-in for Obvoto.BaseClasses.UI.ISelectableUserControl (the maker's framework library, not served):
+// an item that a ScrollablePanel lists, with its selection state and click events.
 using System.Drawing;
 
 namespace Obvoto.BaseClasses.UI
 {
-    public interface ISelectableUserControl
-    {
-        bool Selected { get; set; }
+	public interface ISelectableUserControl
+	{
+		event ControlSelectionChanged SelectionChanged;
+		event ControlClicked Clicked;
+		event ControlClicked DoubleClicked;
 
-        bool Visible { get; set; }
-
-        Rectangle Bounds { get; set; }
-
-        int Left { get; }
-        int Top { get; }
-        int Right { get; }
-        int Bottom { get; }
-
-        event ControlSelectionChanged SelectionChanged;
-        event ControlClicked Clicked;
-        event ControlClicked DoubleClicked;
-    }
+		int Right { get; }
+		int Left { get; }
+		int Top { get; }
+		int Bottom { get; }
+		Rectangle Bounds { get; set; }
+		bool Visible { get; set; }
+		bool Selected { get; set; }
+	}
 }

@@ -10,7 +10,7 @@ using Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 
 
 namespace GameCapture.GameCaptureUI
@@ -21,8 +21,8 @@ namespace GameCapture.GameCaptureUI
     {
         static GameCaptureSidebarCapture()
         {
-            awl = 5000;
-            awm = false;
+            ConnectionCheckTimeout = 5000;
+            s_bCachingStreamingServers = false;
 
             // The service names are copied once from GameCaptureGlobals when the type is first
             // used.
@@ -39,14 +39,14 @@ namespace GameCapture.GameCaptureUI
         {
             // The callback is kept in a field and stays set for later calls to the private
             // overload, including its early-return paths.
-            aww = accessTokenValidatedDelegate;
+            stringCallback = accessTokenValidatedDelegate;
 
             ValidateAccessToken(accessToken, displayName);
         }
 
         private void ValidateAccessToken(string accessToken, string displayName)
         {
-            ApiEx.TraceIn(this.Name, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ValidateAccessToken");
 
             bool isCustomRtmpStreamingServer = false;
             if (GetStreamingAccount().provider == GameCapture_StreamingProvider.CustomRtmp && accessToken != null)
@@ -58,10 +58,10 @@ namespace GameCapture.GameCaptureUI
             if (string.IsNullOrEmpty(accessToken) && !isCustomRtmpStreamingServer || string.IsNullOrEmpty(displayName))
             {
                 // callback with empty = invalid
-                if (aww != null)
-                    aww(null);
+                if (stringCallback != null)
+                    stringCallback(null);
 
-                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
@@ -70,17 +70,17 @@ namespace GameCapture.GameCaptureUI
             // no answer at all.
             if (StreamingManager == null)
             {
-                ApiEx.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
 
-                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
             GameCapture_StreamingProvider StreamingProvider = this.SelectedStreamingProvider;
             bool StreamingUseUstreamGroupUsageWorkaround = (StreamingProvider == GameCapture_StreamingProvider.Ustream);
-            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Globals.TwitchUseOauthLogin);
+            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Game.Settings.TwitchUseOauthLogin);
 
-            ApiEx.TraceLine(TraceLevel.Info, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ValidateAccessToken");
 
             // The refresh handler is set before validation starts, so a token refreshed during
             // validation is also reported.
@@ -95,12 +95,12 @@ namespace GameCapture.GameCaptureUI
                     // the callback.
                     if (validated)
                     {
-                        aww?.Invoke(accessToken);
+                        stringCallback?.Invoke(accessToken);
                     }
                 }));
             });
 
-            ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
         }
         #region StreamBitrateConversions
         /// <summary>
@@ -151,14 +151,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingAccounts()
         {
-            if (arx == null)
+            if (comboBoxStreamingAccount == null)
                 return (false);
-            if (arx.SelectedItem == null)
+            if (comboBoxStreamingAccount.SelectedItem == null)
                 return (false);
 
             // An account counts only if the selected entry is a ComboBoxStreamingItem whose token
             // has a non-empty name.
-            ComboBoxStreamingItem item = arx.SelectedItem as ComboBoxStreamingItem;
+            ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (item == null)
                 return (false);
             if (item.accessToken == null)
@@ -171,11 +171,11 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingServers()
         {
-            if (axj == null)
+            if (twitchStreamComboBox == null)
                 return (false);
-            if (axj.ComboBoxItems == null)
+            if (twitchStreamComboBox.ComboBoxItems == null)
                 return (false);
-            if (axj.ComboBoxItems.Length == 0)
+            if (twitchStreamComboBox.ComboBoxItems.Length == 0)
                 return (false);
 
             return (true);
@@ -183,12 +183,12 @@ namespace GameCapture.GameCaptureUI
 
         public bool IsStreamingServerSelected()
         {
-            if (axj == null)
+            if (twitchStreamComboBox == null)
                 return (false);
-            if (axj.ComboBoxSelectedItem == null)
+            if (twitchStreamComboBox.ComboBoxSelectedItem == null)
                 return (false);
 
-            StreamingServer streamingServer = axj.ComboBoxSelectedItem as StreamingServer;
+            StreamingServer streamingServer = twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer;
             // A selected server counts only if it is a StreamingServer with a non-empty URL
             // template.
             bool hasValidServerUrl = (streamingServer != null) ? (streamingServer.url_template.Length > 0) : (false);
@@ -200,9 +200,9 @@ namespace GameCapture.GameCaptureUI
 
         public bool IsStreamingStatusTextSet()
         {
-            if (asa == null)
+            if (textBoxStreamingStatus == null)
                 return (false);
-            if (string.IsNullOrEmpty(asa.TextBoxText) == true)
+            if (string.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText) == true)
                 return (false);
 
             return (true);
@@ -222,19 +222,19 @@ namespace GameCapture.GameCaptureUI
                 case GameCapture_StreamingProvider.TwitchTV:
                     // Returns the global list itself, not a copy, so changes by the caller affect
                     // the stored tokens.
-                    return Globals.TwitchAccessTokens;
+                    return Game.Settings.TwitchAccessTokens;
                 case GameCapture_StreamingProvider.YouTube:
-                    return Globals.YouTubeStreamingAccessTokens;
+                    return Game.Settings.YouTubeStreamingAccessTokens;
                 case GameCapture_StreamingProvider.Ustream:
-                    return Globals.UstreamAccessTokens;
+                    return Game.Settings.UstreamAccessTokens;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    return Globals.DailymotionAccessTokens;
+                    return Game.Settings.DailymotionAccessTokens;
                 case GameCapture_StreamingProvider.Facebook:
-                    return Globals.FacebookStreamingAccessTokens;
+                    return Game.Settings.FacebookStreamingAccessTokens;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    return Globals.RestreamIoAccessTokens;
+                    return Game.Settings.RestreamIoAccessTokens;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    return Globals.CustomRtmpAccessTokens;
+                    return Game.Settings.CustomRtmpAccessTokens;
                 case GameCapture_StreamingProvider.Invalid:
                     return null;
             }
@@ -250,25 +250,25 @@ namespace GameCapture.GameCaptureUI
             switch (provider)
             {
                 case GameCapture_StreamingProvider.TwitchTV:
-                    Globals.TwitchAccessTokens = accessTokens;
+                    Game.Settings.TwitchAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.YouTube:
-                    Globals.YouTubeStreamingAccessTokens = accessTokens;
+                    Game.Settings.YouTubeStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Ustream:
-                    Globals.UstreamAccessTokens = accessTokens;
+                    Game.Settings.UstreamAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    Globals.DailymotionAccessTokens = accessTokens;
+                    Game.Settings.DailymotionAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Facebook:
-                    Globals.FacebookStreamingAccessTokens = accessTokens;
+                    Game.Settings.FacebookStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    Globals.RestreamIoAccessTokens = accessTokens;
+                    Game.Settings.RestreamIoAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    Globals.CustomRtmpAccessTokens = accessTokens;
+                    Game.Settings.CustomRtmpAccessTokens = accessTokens;
                     break;
             }
         }
@@ -277,40 +277,40 @@ namespace GameCapture.GameCaptureUI
         #region StreamingServer methods
         private StreamingServer GetSelectedServerFromPersistentStreamingServerStorage()
         {
-            // All access to the server combo box goes through the axk lock, so clearing and adding
+            // All access to the server combo box goes through the syncLock lock, so clearing and adding
             // items do not interleave.
-            lock (axk)
+            lock (syncLock)
             {
-                if (axj != null)
-                    return (axj.ComboBoxSelectedItem as StreamingServer);
+                if (twitchStreamComboBox != null)
+                    return (twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer);
             }
             return (null);
         }
 
         private void ClearPersistantStorage()
         {
-            lock (axk)
+            lock (syncLock)
             {
-                axj.ClearItems();
+                twitchStreamComboBox.ClearItems();
             }
         }
 
         private void AddItemToPersistentStorage(object item)
         {
-            lock (axk)
+            lock (syncLock)
             {
-                axj.AddItem(item);
+                twitchStreamComboBox.AddItem(item);
             }
         }
 
         private void AddItemAndIconToPersistentStorage(object item, Image icon)
         {
-            lock (axk)
+            lock (syncLock)
             {
                 // The item is added before its icon is set, because the icon is looked up by the
                 // item. Both steps run under one lock.
-                axj.AddItem(item);
-                axj.SetIcon(item, icon);
+                twitchStreamComboBox.AddItem(item);
+                twitchStreamComboBox.SetIcon(item, icon);
             }
         }
 
@@ -388,7 +388,7 @@ namespace GameCapture.GameCaptureUI
 
         private void tbStreamingBitrate_ValueChanged()
         {
-            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)atn.Value), true);
+            SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackBarStreamingBitrate.Value), true);
         }
 
         private void cbStreamingAccount_CollapsedChanged(GameCaptureSidebarCapture sender_this)

@@ -39,7 +39,7 @@ namespace GameCapture.GameCaptureUI
 				// The API is read on the UI thread; when called from a worker the getter blocks in
 				// Invoke until the UI thread runs the delegate, so it can deadlock if the UI
 				// thread is waiting on that worker.
-				MethodInvoker invoker = new MethodInvoker( () => { _current = GameCaptureForm.GameCaptureApi.Constructor; } );
+				MethodInvoker invoker = new MethodInvoker( () => { _current = Game.VideoCaptureApi.Constructor; } );
 				if ( comboBoxStreamingAccount.InvokeRequired )
 					this.Invoke( invoker );
 				else
@@ -57,7 +57,6 @@ namespace GameCapture.GameCaptureUI
 		public bool CanSelectStreamingServer { get { return canSelectStreamingServer; } }
 		public bool CanSetStreamingBitrate { get { return canSetStreamingBitrate; } }
 		public bool CanOpenStreamingSettings { get { return canOpenStreamingSettings; } }
-		public Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager YouTubeStreamingManager { get { return YouTubeManagerVar; } }
 		public Image ImageLogoStreamingRtmp { get { return sImageLogoStreamingRtmp; } }
 		public Boolean ShowOnAirIcon { set { if ( pictureBoxOnAirIcon !=null ) pictureBoxOnAirIcon.Visible = value; } }
 
@@ -77,7 +76,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void InitControls_Streaming()
 		{
-			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
+			Game.VideoCaptureApi.TraceIn( Name, this.Name );
 
 			// 
 			// Streaming : Default account details
@@ -85,23 +84,23 @@ namespace GameCapture.GameCaptureUI
 
 			string clientId = Encryption.DecryptString( GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY );
 			string clientSecret = Encryption.DecryptString( GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY );
-			TwitchManagerVar = new TwitchManager( clientId, clientSecret );
+			twitchManager = new TwitchManager( clientId, clientSecret );
 
 			clientId = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_ID, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
 			clientSecret = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_SECRET, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
-			YouTubeManagerVar = new YouTubeStreamingManager( clientId, clientSecret );
-			YouTubeManagerVar.CredentialBasePath = GetAppDataFolder();
-			YouTubeManagerVar.AuthCodeRegEx = GameCaptureForm.Settings.YouTubeAuthCodeRegEx;
-			YouTubeManagerVar.UseMonitorStream = GameCaptureForm.Settings.YouTubeUseMonitorStream;
+			youTubeStreamingManager = new YouTubeStreamingManager( clientId, clientSecret );
+			youTubeStreamingManager.CredentialBasePath = GetAppDataFolder();
+			youTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+			youTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 
-			RtmpManagerVar = new CustomRtmpManager();
+			customRtmpManager = new CustomRtmpManager();
 
 			// 
 			// Streaming : Logos
 			// 
 
 			string settingsPath, settingsFileName;
-			GameCaptureForm.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
+			Game.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
 
 			string rtmpLogoPath = Path.Combine( Path.GetDirectoryName( settingsPath ), GameCaptureGlobals.STREAMING_LOGO_RTMP_FILENAME );
 
@@ -117,69 +116,69 @@ namespace GameCapture.GameCaptureUI
 
 			string clientKey = Encryption.DecryptString( GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY );
 			string clientSecret2 = Encryption.DecryptString( GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY );
-			UstreamManagerVar = new UstreamManager( clientKey, clientSecret2 );
+			ustreamManager = new UstreamManager( clientKey, clientSecret2 );
 
 			clientKey = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_KEY, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
 			string clientSecret3 = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_SECRET, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
-			DailymotionManagerVar = new DailymotionManager( clientKey, clientSecret3 );
+			dailymotionManager = new DailymotionManager( clientKey, clientSecret3 );
 
 			// Set on the static FacebookManager before the Facebook streaming manager is built, so
 			// the override is already in place when that instance is created.
-			FacebookManager.PublishActionsOverride = GameCaptureForm.Settings.FacebookVideoUploadEnabledOverrideForApi;
+			FacebookManager.PublishActionsOverride = Game.Settings.FacebookVideoUploadEnabledOverrideForApi;
 
 			string appId = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_ID, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
 			string appSecret = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_SECRET, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
-			FacebookManagerVar = new FacebookStreamingManager( appId, appSecret );
+			facebookStreamingManager = new FacebookStreamingManager( appId, appSecret );
 			// The handler stays attached for the life of the panel; ReleaseControls_Streaming does
 			// not detach it.
-			FacebookManagerVar.ReachedMaximumDuration += new FacebookMaxDurationDelegate( FacebookManager_ReachedMaximumDuration );
+			facebookStreamingManager.ReachedMaximumDuration += new FacebookMaxDurationDelegate( FacebookManager_ReachedMaximumDuration );
 
 			string appId2 = Encryption.DecryptString( GameCaptureGlobals.RESTREAM_IO_APP_ID, GameCaptureGlobals.RESTREAM_IO_ENCRYPTION_KEY );
 			string appSecret2 = Encryption.DecryptString( GameCaptureGlobals.RESTREAM_IO_APP_SECRET, GameCaptureGlobals.RESTREAM_IO_ENCRYPTION_KEY );
-			S_RestreamIoManagerVar = new RestreamIoManager( appId2, appSecret2 );
+			restreamIoManager = new RestreamIoManager( appId2, appSecret2 );
 
 			// 
 			// Streaming : Streaming Bitrate Timer
 			// 
 
-			S_timerStreamingSetBitrate = new Timer();
-			S_timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
+			timerStreamingSetBitrate = new Timer();
+			timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
 			// Created disabled; the bitrate timer only runs once something enables it, and each
 			// tick is one second apart.
-			S_timerStreamingSetBitrate.Enabled = false;
-			S_timerStreamingSetBitrate.Interval = 1000;
+			timerStreamingSetBitrate.Enabled = false;
+			timerStreamingSetBitrate.Interval = 1000;
 
-			S_timerStreamingServerTooltip = new Timer();
-			S_timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
+			timerStreamingServerTooltip = new Timer();
+			timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
 			// Unlike the bitrate timer this one starts at once and ticks every three seconds for
 			// the whole life of the panel.
-			S_timerStreamingServerTooltip.Enabled = true;
-			S_timerStreamingServerTooltip.Interval = 3000;
+			timerStreamingServerTooltip.Enabled = true;
+			timerStreamingServerTooltip.Interval = 3000;
 
 			// 
 			// Streaming : Status
 			// 
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
-			// In the designer GameCaptureForm.Settings is not available, so the saved status text
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
+			// In the designer Game.Settings is not available, so the saved status text
 			// is loaded only at run time.
 			if ( DesignMode == false )
 			{
-				textboxBar_TwitchTags.TextBoxText = GameCaptureForm.Settings.TwitchStatusText;
+				textBoxStreamingStatus.TextBoxText = Game.Settings.TwitchStatusText;
 			}
 
 			// 
 			// Let's anchor any controls that we couldn't from the designer
 			// 
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
 
-			if ( pictureBoxStreamingLogo != null && textboxBar_TwitchTags != null )
+			if ( pictureBoxStreamingLogo != null && textBoxStreamingStatus != null )
 			{
 				// Places the logo 6 pixels in from the right edge of the text box and centres it
 				// vertically, e.g. box 200x30 and logo 24x24 give (170, 3).
-				int x = textboxBar_TwitchTags.Width - pictureBoxStreamingLogo.Width - 6;
-				int y = ( textboxBar_TwitchTags.Height - pictureBoxStreamingLogo.Height ) / 2;
+				int x = textBoxStreamingStatus.Width - pictureBoxStreamingLogo.Width - 6;
+				int y = ( textBoxStreamingStatus.Height - pictureBoxStreamingLogo.Height ) / 2;
 				pictureBoxStreamingLogo.Location = new Point( x,y );
 			}
 
@@ -210,27 +209,27 @@ namespace GameCapture.GameCaptureUI
 				pictureBoxStreamingSetup.BringToFront();
 			}
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
 
 			// 
 			// Let's arrage tooltips
 			// 
 
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
 			// The provider name is baked into these tooltips now;
 			// comboBoxStreamingAccount_SelectedIndexChanged sets them again whenever the account
 			// changes.
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSendStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
+			Game.ToolTips.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSendStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
 
 			// 
 			// Update Streaming Accounts
@@ -247,38 +246,38 @@ namespace GameCapture.GameCaptureUI
 			UpdateControls_Streaming();
 			UpdateStreamingAutoCompleteStrings();
 
-			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
+			Game.VideoCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseControls_Streaming()
 		{
-			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
+			Game.VideoCaptureApi.TraceIn( Name, this.Name );
 
-			if ( S_timerStreamingSetBitrate != null )
+			if ( timerStreamingSetBitrate != null )
 			{
-				S_timerStreamingSetBitrate.Enabled = false;
+				timerStreamingSetBitrate.Enabled = false;
 				// Unhooked before Dispose so no Tick can reach a handler of a panel that is
 				// closing.
-				S_timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
-				S_timerStreamingSetBitrate.Dispose();
-				S_timerStreamingSetBitrate = null;
+				timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
+				timerStreamingSetBitrate.Dispose();
+				timerStreamingSetBitrate = null;
 			}
 
-			if ( S_timerStreamingServerTooltip != null )
+			if ( timerStreamingServerTooltip != null )
 			{
-				S_timerStreamingServerTooltip.Enabled = false;
-				S_timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
-				S_timerStreamingServerTooltip.Dispose();
-				S_timerStreamingServerTooltip = null;
+				timerStreamingServerTooltip.Enabled = false;
+				timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
+				timerStreamingServerTooltip.Dispose();
+				timerStreamingServerTooltip = null;
 			}
 
 			// The status text is saved back only on release; edits made while the panel is open
 			// live only in the text box until then.
-			GameCaptureForm.Settings.TwitchStatusText = textboxBar_TwitchTags.TextBoxText;
+			Game.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingAutoCompleteStrings();
 
-			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
+			Game.VideoCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseApi_Streaming()
@@ -312,7 +311,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					else
 					{
-						GameCaptureForm.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
+						Game.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
 					}
 				}
 			}
@@ -343,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 			enableYouTube = true;
 			enableRtmp = true;
 
-			if ( GameCaptureForm.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
+			if ( Game.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
 
 			enableRestreamIo = true;
 			enableTwitch = true;
@@ -352,9 +351,9 @@ namespace GameCapture.GameCaptureUI
 			// Auto-hide and fullscreen are switched off while the popover is open and both turned
 			// back on in the closed handler, so every path that clears S_popoverStreamingAccount
 			// must restore them.
-			GameCaptureForm.ThisForm.AutoHideSidebar = false;
+			Game.UiManager.AutoHideSidebar = false;
 			S_popoverStreamingAccount = new PopoverWindow( popover, new EventHandler( popoverStreamingAccount_PopoverClosed ) );
-			GameCaptureForm.ThisForm.AllowFullscreen = false;
+			Game.UiManager.AllowFullscreen = false;
 			S_popoverStreamingAccount.Show( pictureBoxStreamingAddAccount, null );
 		}
 
@@ -370,8 +369,8 @@ namespace GameCapture.GameCaptureUI
 			if ( popover != null ) provider = popover.StreamingProvider;
 
 			S_popoverStreamingAccount = null;
-			GameCaptureForm.ThisForm.AllowFullscreen = true;
-			GameCaptureForm.ThisForm.AutoHideSidebar = true;
+			Game.UiManager.AllowFullscreen = true;
+			Game.UiManager.AutoHideSidebar = true;
 
 			// Invalid means the user closed the popover without choosing a provider, so no login
 			// is started.
@@ -393,7 +392,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void AddStreamingAccount( GameCapture_StreamingProvider provider, StreamingManager manager, string logoutUrl )
 		{
-			if ( GameCaptureForm.Settings == null ) return; //No settings no streaming accounts
+			if ( Game.Settings == null ) return; //No settings no streaming accounts
 
 			if ( manager == null ) return;
 
@@ -418,7 +417,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// Override for Testing 
 			// 
-			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !GameCaptureForm.Settings.TwitchUseOauthLogin;
+			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !Game.Settings.TwitchUseOauthLogin;
 
 			// 
 			// Universal Control modifier
@@ -434,9 +433,15 @@ namespace GameCapture.GameCaptureUI
 			HttpStatusDelegate statusDelegate = delegate( HttpStatusCode w )
 			{
 				// Called off the UI thread, so it waits for localisation to be loaded before
-				// resolving the status text.
+				// resolving the status text. A reachable service continues with the login.
 				Loc.Wait();
-				return GameCaptureForm.ResolveHttpStatusCode( w );
+				if ( w == HttpStatusCode.OK )
+				{
+					OpenOAuthLogin( manager, logoutUrl );
+					return;
+				}
+				string message = string.Format( Loc.GetString( "Streaming_ConnectionError_Message" ), ( (int)w ).ToString() + " - " + w.ToString() );
+				BeginInvoke( new MethodInvoker( () => Game.UiManager.ShowMessageBox( true, message, Loc.GetString( "Streaming_ConnectionError_Title" ), Loc.GetString( "Common_OK" ), MessageBoxIcon.Hand ) ) );
 			};
 
 			if ( useYouTubeLogin && manager is YouTubeStreamingManager )
@@ -449,12 +454,11 @@ namespace GameCapture.GameCaptureUI
 				{
 					Loc.Wait();
 
-					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
 
 					//Are there any Youtube Accounts already.
 					int foundAccounts = 0;
 					List<AccessToken> streams = GetStreamingAccessTokens( provider );
-					List<AccessToken> tmpStreams = new List<AccessToken>();
 
 					//
 					//Try to open new window
@@ -467,15 +471,14 @@ namespace GameCapture.GameCaptureUI
 					// Cancel ends the login with no change to the stored tokens.
 					if ( t.Result == DialogResult.Cancel ) //user has selected cancel => finish login
 					{
-						GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
+						Game.VideoCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
 						return;
 					}
 
-					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
 
-					// tmpStreams is always empty at this point, so this stores an empty token list
-					// for the provider.
-					SetStreamingAccessTokens( provider, tmpStreams );
+					// The stored accounts are written back, not replaced by an empty list.
+					SetStreamingAccessTokens( provider, streams );
 				} );
 				bw.RunWorkerAsync();
 			}
@@ -486,7 +489,7 @@ namespace GameCapture.GameCaptureUI
 				if ( !string.IsNullOrEmpty( manager.AuthorisationUrl ) && !useOauth )
 				{
 					Common API = new Common();
-					API.ConnectionAvailableAsync( manager.AuthorisationUrl, HTTP_Status_ConnectionAvailableAsyncCallback, statusDelegate, null );
+					API.ConnectionAvailableAsync( manager.AuthorisationUrl, ConnectionCheckTimeout, statusDelegate, null );
 				}
 				else
 				{
@@ -501,7 +504,7 @@ namespace GameCapture.GameCaptureUI
 							{
 								// The API is read again when cancel runs, because it may be gone
 								// by the time the login window closes.
-								var API = GameCaptureForm.GameCaptureApi;
+								var API = Game.VideoCaptureApi;
 								if (API != null)
 									API.SidebarIdle = false;
 							};
@@ -523,10 +526,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				// The dialog state is preserved as soon as the login window reports its handle,
 				// and released after ShowLoginForm returns, whatever the result.
-				GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, hwndForm );
+				Game.UiManager.MainForm.PreserveDialogState( true, hwndForm );
 			} );
 
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -540,9 +543,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Reading Handle creates the window handle before ShowDialog, so it can be passed on
 			// while the dialog is still hidden.
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, loginForm.Handle );
+			Game.UiManager.MainForm.PreserveDialogState( true, loginForm.Handle );
 			DialogResult result = loginForm.ShowDialog();
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -554,7 +557,7 @@ namespace GameCapture.GameCaptureUI
 			for ( ; ; )
 			{
 				if ( e.Button != MouseButtons.Left ) return;
-				if ( GameCaptureForm.Settings == null ) return;
+				if ( Game.Settings == null ) return;
 				if ( comboBoxStreamingAccount == null ) return;
 				if ( comboBoxStreamingAccount.SelectedItem == null ) return;
 
@@ -569,7 +572,7 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Remove the host from the list
 				// 
-				DialogResult result = GameCaptureForm.ThisForm.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
+				DialogResult result = Game.UiManager.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
 				if ( DialogResult.OK != result ) return;
 
                 // 
@@ -623,10 +626,10 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Also reset the streaming
 				// 
-				GameCaptureForm.Settings.StreamingSelectedScreenName = "";
+				Game.Settings.StreamingSelectedScreenName = "";
 				// Clearing the saved selection before the refresh keeps it from reselecting the
 				// account just removed.
-				GameCaptureForm.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
+				Game.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
 				UpdateStreamingAccounts( true );
 				break;
 			}
@@ -637,7 +640,7 @@ namespace GameCapture.GameCaptureUI
 			if ( e.Button != MouseButtons.Left ) return;
 
 			StreamingTags tags = new StreamingTags();
-			tags.Status = textboxBar_TwitchTags.TextBoxText;
+			tags.Status = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingChannel( true, tags );
 			UpdateStreamingAutoCompleteStrings();
@@ -663,7 +666,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void comboBoxStreamingAccount_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if ( GameCaptureForm.Settings == null ) return;
+			if ( Game.Settings == null ) return;
 			if ( comboBoxStreamingAccount == null ) return;
 			if ( comboBoxStreamingAccount.SelectedItem == null ) return;
 
@@ -687,18 +690,18 @@ namespace GameCapture.GameCaptureUI
 			// keep their old provider name.
 			if ( string.IsNullOrEmpty( item.accessToken.name ) ) return;
 
-			GameCaptureForm.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
-			GameCaptureForm.Settings.StreamingSelectedProvider = item.provider;
+			Game.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
+			Game.Settings.StreamingSelectedProvider = item.provider;
 
 			// Restream.io accounts have no status field, so the tags box and live status label are
 			// hidden for them.
-			textboxBar_TwitchTags.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
+			textBoxStreamingStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 			labelStreamingLiveStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
 		}
 
 		#endregion
