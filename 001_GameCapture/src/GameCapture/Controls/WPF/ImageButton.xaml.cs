@@ -37,6 +37,20 @@ namespace GameCapture.Controls.WPF
             DefaultStyleKeyProperty.OverrideMetadata(typeof(ImageButton), new FrameworkPropertyMetadata(typeof(ImageButton)));
         }
 
+        /// <summary>
+        /// The style comes from Themes/Generic.xaml of this assembly, read once. The assembly
+        /// names no ThemeInfo (its WPF attribute would keep Mono from reading the assembly's
+        /// resources), so the style is set here.
+        /// </summary>
+        private static ResourceDictionary theme = null;
+
+        public ImageButton()
+        {
+            if (theme == null)
+                theme = (ResourceDictionary)Application.LoadComponent(new Uri("/GameCapture;component/Themes/Generic.xaml", UriKind.Relative));
+            Style = (Style)theme[typeof(ImageButton)];
+        }
+
         public static readonly DependencyProperty ImageSizeProperty;
 
         public static readonly DependencyProperty NormalImageLeftProperty;
