@@ -1,5 +1,7 @@
-// Stand-in for the delegate Obvoto.BaseClasses.BitmapDelegate (maker's framework library, not served).
+// Stand-in for Obvoto.BaseClasses.BitmapDelegate (the maker's framework library, not served).
+using System;
+
 namespace Obvoto.BaseClasses
 {
-    public delegate void BitmapDelegate(System.Drawing.Bitmap bitmap);
+	public delegate void BitmapDelegate(System.Drawing.Bitmap bitmap);
 }

@@ -1,5 +1,7 @@
-// Stand-in for the delegate Obvoto.BaseClasses.BoolDelegate (maker's framework library, not served).
+// Stand-in for Obvoto.BaseClasses.BoolDelegate (the maker's framework library, not served).
+using System;
+
 namespace Obvoto.BaseClasses
 {
-    public delegate void BoolDelegate(bool value);
+	public delegate void BoolDelegate(bool value);
 }

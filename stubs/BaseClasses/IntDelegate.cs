@@ -1,5 +1,7 @@
-// Stand-in for the delegate Obvoto.BaseClasses.IntDelegate (maker's framework library, not served).
+// Stand-in for Obvoto.BaseClasses.IntDelegate (the maker's framework library, not served).
+using System;
+
 namespace Obvoto.BaseClasses
 {
-    public delegate void IntDelegate(int value);
+	public delegate void IntDelegate(int value);
 }

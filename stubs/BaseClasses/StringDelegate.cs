@@ -1,5 +1,5 @@
-// Stand-in for the delegate Obvoto.BaseClasses.StringDelegate (maker's framework library, not served).
+// Stand-in for Obvoto.BaseClasses.StringDelegate (the maker's framework library, not served).
 namespace Obvoto.BaseClasses
 {
-    public delegate void StringDelegate(string value);
+	public delegate void StringDelegate(string value);
 }

@@ -1,6 +1,5 @@
 // Stand-in for Obvoto.BaseClasses.SystemInfo (maker's framework library, not served): facts about
-// the system, read from the .NET environment. Partial, so each part's callers' members stand in
-// their own file.
+// the system, read from the .NET environment. Partial: the other members stand in SystemInfo.cs.
 using System;
 
 namespace Obvoto.BaseClasses
