@@ -1,6 +1,7 @@
 // Stand-in for Obvoto.BaseClasses.Win32 (maker's framework library, not served): the user32 and
 // gdi32 calls the project makes. On Windows they are made; where the system has no user32 (Mono on
-// Linux) they do nothing and answer zero. Partial: RECT and SIZE stand in Win32.cs.
+// Linux) they do nothing and answer zero. Partial: RECT and SIZE stand in Win32.cs,
+// ShowWindow and SetWindowPos in Win32.Core.cs.
 using System;
 using System.Runtime.InteropServices;
 
@@ -45,15 +46,11 @@ namespace Obvoto.BaseClasses
             return IntPtr.Size == 8 ? NativeSetWindowLongPtr(hWnd, nIndex, dwNewLong) : new IntPtr(NativeSetWindowLong(hWnd, nIndex, dwNewLong.ToInt32()));
         }
 
-        public static bool ShowWindow(IntPtr hWnd, int nCmdShow) { return IsWindows && NativeShowWindow(hWnd, nCmdShow); }
-
         public static bool GetWindowRect(IntPtr hWnd, ref RECT rect) { return IsWindows && NativeGetWindowRect(hWnd, ref rect); }
 
         public static IntPtr BeginPaint(IntPtr hWnd, ref PAINTSTRUCT paint) { return IsWindows ? NativeBeginPaint(hWnd, ref paint) : IntPtr.Zero; }
 
         public static bool EndPaint(IntPtr hWnd, ref PAINTSTRUCT paint) { return IsWindows && NativeEndPaint(hWnd, ref paint); }
-
-        public static bool SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint uFlags) { return IsWindows && NativeSetWindowPos(hWnd, hWndInsertAfter, x, y, cx, cy, uFlags); }
 
         public static IntPtr GetForegroundWindow() { return IsWindows ? NativeGetForegroundWindow() : IntPtr.Zero; }
 
@@ -78,11 +75,9 @@ namespace Obvoto.BaseClasses
         [DllImport("user32.dll", EntryPoint = "GetWindowLong")] private static extern int NativeGetWindowLong(IntPtr hWnd, int nIndex);
         [DllImport("user32.dll", EntryPoint = "SetWindowLongPtr")] private static extern IntPtr NativeSetWindowLongPtr(IntPtr hWnd, int nIndex, IntPtr dwNewLong);
         [DllImport("user32.dll", EntryPoint = "SetWindowLong")] private static extern int NativeSetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
-        [DllImport("user32.dll", EntryPoint = "ShowWindow")] private static extern bool NativeShowWindow(IntPtr hWnd, int nCmdShow);
         [DllImport("user32.dll", EntryPoint = "GetWindowRect")] private static extern bool NativeGetWindowRect(IntPtr hWnd, ref RECT rect);
         [DllImport("user32.dll", EntryPoint = "BeginPaint")] private static extern IntPtr NativeBeginPaint(IntPtr hWnd, ref PAINTSTRUCT paint);
         [DllImport("user32.dll", EntryPoint = "EndPaint")] private static extern bool NativeEndPaint(IntPtr hWnd, ref PAINTSTRUCT paint);
-        [DllImport("user32.dll", EntryPoint = "SetWindowPos")] private static extern bool NativeSetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint uFlags);
         [DllImport("user32.dll", EntryPoint = "GetForegroundWindow")] private static extern IntPtr NativeGetForegroundWindow();
         [DllImport("user32.dll", EntryPoint = "GetDC")] private static extern IntPtr NativeGetDC(IntPtr hWnd);
         [DllImport("user32.dll", EntryPoint = "ReleaseDC")] private static extern int NativeReleaseDC(IntPtr hWnd, IntPtr hDC);
