@@ -10,6 +10,7 @@ using System.Reflection;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.COM;
 using Obvoto.VideoCapture;
 using GameCapture.GameCaptureUI;
 using GameCapture.Properties;
