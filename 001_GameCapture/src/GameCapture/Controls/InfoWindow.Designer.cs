@@ -242,7 +242,7 @@ namespace GameCapture.Controls
             // 
             this.buttonDeviceSettings.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(51)))), ((int)(((byte)(51)))), ((int)(((byte)(51)))));
             this.buttonDeviceSettings.ButtonFont = new System.Drawing.Font("Open Sans", 17F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
-            this.buttonDeviceSettings.ButtonText = "Device Settings";
+            this.buttonDeviceSettings.ButtonText = "Global Settings";
             this.buttonDeviceSettings.EnableShadow = false;
             this.buttonDeviceSettings.ImagePushed = global::GameCapture.Properties.Resources.btn_capture_noicon_middle_mousedown;
             this.buttonDeviceSettings.ImagePushedLeft = global::GameCapture.Properties.Resources.btn_capture_noicon_left_mousedown;
