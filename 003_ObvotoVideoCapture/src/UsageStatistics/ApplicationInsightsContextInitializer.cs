@@ -36,7 +36,7 @@ namespace Obvoto.VideoCapture.UsageStatistics {
         {
             try
             {
-                return new WebClientTimeOut { TimeOut = timeoutMsec }.DownloadString("http://icanhazip.com").Replace("\\r\\n", "");
+                return new WebClientTimeOut { TimeOut = timeoutMsec }.DownloadString("http://icanhazip.com").Trim();
             }
             catch
             {
@@ -121,7 +121,7 @@ namespace Obvoto.VideoCapture.UsageStatistics {
             context.Device.OperatingSystem = OSFamily;
             context.Device.ScreenResolution = screenRes;
             context.User.Id = userId; 
-            context.User.AcquisitionDate = timeOfUserId;
+            context.Properties.Add("UserAcquisitionDate", timeOfUserId.ToString("o"));
             context.User.UserAgent = _AppConfig.clientName;
             // The file-time suffix gives each Initialize call its own session id, even for the
             // same user id.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using UserStatistics;
 using System.Windows.Forms;
-using BaseClasses;
 using System.Runtime.InteropServices;
 using System.Drawing;
 using System.Drawing.Imaging;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Runtime.InteropServices;
 using Obvoto.BaseClasses;
-using Obvoto.FilterProperties;
-using Obvoto.VideoCapture.Properties;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
@@ -13,7 +11,6 @@ namespace Obvoto.VideoCapture
 {
     public partial class VideoCaptureApiEx : Api
     {
-        int intValue2 = 0;
 
         #region streaming/Encoder
 
@@ -816,7 +813,7 @@ namespace Obvoto.VideoCapture
         /// A size above zero means data holds the value itself in the pointer; any value other than
         /// zero counts as true. With size zero the handler is never called.
         /// </summary>
-        void OnBoolMessage(Api.VideoCapture_Message message, IntPtr data, int size, BoolDelegate messageHandler, bool traceLine)
+        void OnBoolMessage(VideoCapture_Message message, IntPtr data, int size, BoolDelegate messageHandler, bool traceLine)
         {
             if (traceLine)
                 TraceLine(TraceLevel.Info, "VideoCapture " + message.ToString());
@@ -835,7 +832,7 @@ namespace Obvoto.VideoCapture
         /// The response is copied into a managed struct, then the unmanaged copy is destroyed so
         /// the memory it owns is released.
         /// </summary>
-        void OnBrowserResponseMessage(Api.VideoCapture_Message message, IntPtr data, int size, BrowserOverlayResponse_Delegate messageHandler, bool traceLine)
+        void OnBrowserResponseMessage(VideoCapture_Message message, IntPtr data, int size, BrowserOverlayResponse_Delegate messageHandler, bool traceLine)
         {
             if (traceLine)
                 TraceLine(TraceLevel.Info, "VideoCapture " + message.ToString());

@@ -1,6 +1,5 @@
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Win32;
-using Obvoto.UserStatistics;
+using static Obvoto.BaseClasses.Win32;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -29,7 +28,7 @@ namespace Obvoto.VideoCapture
             // leave the method, because no code follows the switch.
             switch (message)
             {
-               case VideoCapture_Message.ExceptionInfo:
+               case VideoCapture_Message.CommonExceptionDetected:
                {
                   TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
                   // A size of zero means the engine sent no payload, so the handler is not called
@@ -969,22 +968,22 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_VIDEO_WINDOW_REDRAWN):
                {
-                  OnBoolMessage(message, data, size, boolHandler25, false); //inside
+                  OnBoolMessage(message, data, size, WebcamVideoWindowRedrawn, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_ADDED):
                {
-                  if (voidHandler6 != null)
+                  if (WebcamDeviceAdded != null)
                   {
-                     voidHandler6();
+                     WebcamDeviceAdded();
                   }
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_REMOVED):
                {
-                  OnBoolMessage(message, data, size, boolHandler26, true); //success
+                  OnBoolMessage(message, data, size, WebcamDeviceRemoved, true); //success
                   return;
                }
 
@@ -994,9 +993,9 @@ namespace Obvoto.VideoCapture
                   {
                      VideoCapture_VideoSetResponse response = (VideoCapture_VideoSetResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_VideoSetResponse));
                      Marshal.DestroyStructure(data, typeof(VideoCapture_VideoSetResponse));
-                     if (videoSetHandler5 != null)
+                     if (WebcamBrightnessSet != null)
                      {
-                        videoSetHandler5(response);
+                        WebcamBrightnessSet(response);
                      }
                   }
                   return;
@@ -1008,9 +1007,9 @@ namespace Obvoto.VideoCapture
                   {
                      VideoCapture_VideoSetResponse response = (VideoCapture_VideoSetResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_VideoSetResponse));
                      Marshal.DestroyStructure(data, typeof(VideoCapture_VideoSetResponse));
-                     if (videoSetHandler6 != null)
+                     if (WebcamContrastSet != null)
                      {
-                        videoSetHandler6(response);
+                        WebcamContrastSet(response);
                      }
                   }
                   return;
@@ -1022,9 +1021,9 @@ namespace Obvoto.VideoCapture
                   {
                      VideoCapture_VideoSetResponse response = (VideoCapture_VideoSetResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_VideoSetResponse));
                      Marshal.DestroyStructure(data, typeof(VideoCapture_VideoSetResponse));
-                     if (videoSetHandler8 != null)
+                     if (WebcamSaturationSet != null)
                      {
-                        videoSetHandler8(response);
+                        WebcamSaturationSet(response);
                      }
                   }
                   return;
@@ -1036,9 +1035,9 @@ namespace Obvoto.VideoCapture
                   {
                      VideoCapture_VideoSetResponse response = (VideoCapture_VideoSetResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_VideoSetResponse));
                      Marshal.DestroyStructure(data, typeof(VideoCapture_VideoSetResponse));
-                     if (videoSetHandler7 != null)
+                     if (WebcamHueSet != null)
                      {
-                        videoSetHandler7(response);
+                        WebcamHueSet(response);
                      }
                   }
                   return;
@@ -1046,7 +1045,7 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_SETTINGS_DIALOG_OPENED):
                {
-                  OnBoolMessage(message, data, size, boolHandler27, true); //open
+                  OnBoolMessage(message, data, size, WebcamSettingsDialogOpened, true); //open
                   return;
                }
 
@@ -1064,9 +1063,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE response = (VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
-                     if (overlayStartedHandler2 != null)
+                     if (WebcamFormatChanged != null)
                      {
-                        overlayStartedHandler2(response);
+                        WebcamFormatChanged(response);
                      }
                   }
                   return;
@@ -1074,15 +1073,15 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_LIVE_PREVIEW_ENABLED):
                {
-                  OnBoolMessage(message, data, size, boolHandler28, true); //success
+                  OnBoolMessage(message, data, size, WebcamLivePreviewEnabled, true); //success
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_NEW_PREVIEW_FRAME):
                {
-                  if (voidHandler7 != null)
+                  if (WebcamNewPreviewFrame != null)
                   {
-                     voidHandler7();
+                     WebcamNewPreviewFrame();
                   }
                   return;
                }
@@ -1093,9 +1092,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE response = (VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
-                     if (browserOverlayStartedHandler != null)
+                     if (BrowserOverlayStarted != null)
                      {
-                        browserOverlayStartedHandler(response);
+                        BrowserOverlayStarted(response);
                      }
                   }
                   return;
@@ -1105,25 +1104,25 @@ namespace Obvoto.VideoCapture
                {
                   // Browser overlay messages go through OnBrowserResponseMessage instead of
                   // OnBoolMessage. The flag follows the same success/inside notes.
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler1, true); //success
+                  OnBrowserResponseMessage(message, data, size, BrowserOverlayStopped, true); //success
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_VIDEO_WINDOW_UPDATED):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler2, false); //inside
+                  OnBrowserResponseMessage(message, data, size, BrowserOverlayVideoWindowUpdated, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_VIDEO_WINDOW_REDRAWN):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler3, false); //inside
+                  OnBrowserResponseMessage(message, data, size, BrowserOverlayVideoWindowRedrawn, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_SIZE_CHANGED):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler4, false); //inside
+                  OnBrowserResponseMessage(message, data, size, BrowserOverlaySizeChanged, false); //inside
                   return;
                }
 

@@ -5,7 +5,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Collections.Specialized;
-using Obvoto.Win32;
 using Obvoto.VideoCapture;
 using System.Collections.Generic;
 
@@ -131,7 +130,7 @@ namespace Obvoto.VideoCapture
                                     // VideoCapture_PlayerOpenResponse layout, not
                                     // VideoCapture_ClipList, so whatever that type marks for
                                     // freeing decides what is released here.
-                                    Marshal.DestroyStructure(data, typeof(VideoCapture_PlayerOpenResponse));
+                                    Marshal.DestroyStructure(data, typeof(VideoCapture_ClipList));
                                 }
                                 player.OnApi_PlayerResetClipList(clipList);
                             }

@@ -2,7 +2,6 @@ using System.Timers;
 using System.Windows.Forms;
 using Obvoto.BaseClasses;
 using Microsoft.Win32;
-using Obvoto.BaseClasses.Views;
 
 namespace Obvoto.VideoCapture
 {

@@ -9,27 +9,6 @@ namespace Obvoto.VideoCapture
     public partial class VideoCaptureApiEx : Api
     {
         /// <summary>
-        /// Backing fields for the events below; each holds null when no handler is attached and is
-        /// replaced as a whole on every change, never modified in place.
-        /// </summary>
-        private ProtectionActivationChanged_Delegate protectionActivatedHandler;
-        private ProtectionActivationChanged_Delegate protectionActivationHandler2;
-        private AudioGainResponse_Delegate audioAnalogGainHandler;
-        private AudioGainResponse_Delegate audioDigitalGainHandler;
-        private BoolDelegate audioModeHandler;
-        private AudioLevel_Delegate audioLevelHandler;
-        private DubbingResponse_Delegate dubbingHandler1;
-        private DubbingResponse_Delegate dubbingHandler2;
-        private AudioLevel_Delegate audioLevelHandler2;
-        private VoidDelegate dubbingDeviceAddedHandler;
-        private VoidDelegate dubbingDeviceRemovedHandler;
-        private DubbingGetDevices_Delegate dubbingDevicesHandler;
-        private WebcamGetDevices_Delegate webcamDevicesHandler;
-        private OverlayStartedResponse_Delegate overlayStartedHandler1;
-        private BoolDelegate boolHandler23;
-        private BoolDelegate boolHandler24;
-
-        /// <summary>
         /// Custom accessors route every add and remove through the interlocked helpers so
         /// subscription from several threads is atomic per field.
         /// </summary>

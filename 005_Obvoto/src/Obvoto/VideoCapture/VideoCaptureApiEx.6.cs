@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using Obvoto.BaseClasses;
-using UserStatistics;
 
 namespace Obvoto.VideoCapture
 {

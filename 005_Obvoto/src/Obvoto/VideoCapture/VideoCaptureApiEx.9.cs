@@ -10,6 +10,25 @@ namespace Obvoto.VideoCapture
         #region Member declarations
 
         /// <summary>
+        /// The instance the program works with (the last one created); the usage statistics read
+        /// the devices through it.
+        /// </summary>
+        internal static VideoCaptureApiEx Current;
+
+        public VideoCaptureApiEx()
+        {
+            Current = this;
+        }
+
+        /// <summary>
+        /// The program's trace output; Log hands it on to the capture trace.
+        /// </summary>
+        public Obvoto.BaseClasses.Log Trace
+        {
+            get { return Obvoto.BaseClasses.Log.Instance; }
+        }
+
+        /// <summary>
         /// Use this class to play encoded video files.
         /// </summary>
         public Player FilePlayer = new Player();

@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Threading;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using UserStatistics;
 using Obvoto.BaseClasses;
 
 namespace Obvoto.VideoCapture

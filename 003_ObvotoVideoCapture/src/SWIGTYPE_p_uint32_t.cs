@@ -1,0 +1,25 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Obvoto.VideoCapture {
+
+/// <summary>
+/// Opaque handle to a native value the wrapper does not expose as a class.
+/// </summary>
+public class SWIGTYPE_p_uint32_t {
+  private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_uint32_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
+  protected SWIGTYPE_p_uint32_t() {
+    swigCPtr = new HandleRef(null, IntPtr.Zero);
+  }
+
+  internal static HandleRef getCPtr(SWIGTYPE_p_uint32_t obj) {
+    return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
+  }
+}
+
+}
