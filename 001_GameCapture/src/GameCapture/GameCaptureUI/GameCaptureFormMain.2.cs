@@ -12,7 +12,6 @@ using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.UserStatistics;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
 using Obvoto.VideoCapture.EventIDs;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
@@ -32,16 +31,16 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnVisibleChanged(e);
 
-			// box is cleared the first time the form becomes visible after its handle exists.
-			if (box && Visible && Created)
+			// allowCancelInitialization is cleared the first time the form becomes visible after its handle exists.
+			if (allowCancelInitialization && Visible && Created)
 			{
-				box = false;
+				allowCancelInitialization = false;
 			}
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			aa.cwb.TraceIn(Name, "OnFormClosing()");
+			Game.VideoCaptureApi.TraceIn(Name, "OnFormClosing()");
 
 			bool allow = true;
 
@@ -65,13 +64,13 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (boh != null)
-				boh.Close();
+			if (mOverlayPanel != null)
+				mOverlayPanel.Close();
 
 			if (e.Cancel == false)
 			{
-				aa.cwb.Player_MuteSound(true);
-				aa.cwb.Preview_MuteSound(true);
+				Game.VideoCaptureApi.Player_MuteSound(true);
+				Game.VideoCaptureApi.Preview_MuteSound(true);
 			}
 
 			if (e.Cancel == false)
@@ -79,16 +78,16 @@ namespace GameCapture.GameCaptureUI
 				// hide the window to prevent various flickering artifacts while closing down
 				Visible = false;
 
-				if (boa != null)
-					boa.Dispose();
+				if (mTimerDelayedInitialization != null)
+					mTimerDelayedInitialization.Dispose();
 
 				AutoHideSidebar = false;
 
-				if (bnz != null)
+				if (mTimerMouseMove != null)
 				{
-					bnz.Enabled = false;
-					bnz.Dispose();
-					bnz = null;
+					mTimerMouseMove.Enabled = false;
+					mTimerMouseMove.Dispose();
+					mTimerMouseMove = null;
 				}
 			}
 			
@@ -101,47 +100,47 @@ namespace GameCapture.GameCaptureUI
 
 			// Unsubscribing stops API callbacks from calling BeginInvoke on the form after it is
 			// gone.
-			aa.cwb.DeviceInitialized -= Api_DeviceInitialized;
-			aa.cwb.DeviceReleased -= Api_DeviceReleased;
-			aa.cwb.CaptureStarted -= Api_CaptureStarted;
-			aa.cwb.CaptureStopped -= Api_CaptureStopped;
-			aa.cwb.StreamingStarted -= Api_StreamingStarted;
-			aa.cwb.StreamingStopped -= Api_StreamingStopped;
-			aa.cwb.VideoSignalState -= Api_VideoSignalState;
-			aa.cwb.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
-			aa.cwb.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			Game.VideoCaptureApi.DeviceInitialized -= Api_DeviceInitialized;
+			Game.VideoCaptureApi.DeviceReleased -= Api_DeviceReleased;
+			Game.VideoCaptureApi.CaptureStarted -= Api_CaptureStarted;
+			Game.VideoCaptureApi.CaptureStopped -= Api_CaptureStopped;
+			Game.VideoCaptureApi.StreamingStarted -= Api_StreamingStarted;
+			Game.VideoCaptureApi.StreamingStopped -= Api_StreamingStopped;
+			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
 
-			// Window bounds and editor height are stored only when aa.cwc exists.
-			if (aa.cwc != null)
+			// Window bounds and editor height are stored only when Game.Settings exists.
+			if (Game.Settings != null)
 			{
-				aa.cwc.Application_FormRectangle = Bounds;
-				aa.cwc.Edit_EditorHeight = bnc;
+				Game.Settings.Application_FormRectangle = Bounds;
+				Game.Settings.Edit_EditorHeight = mEditorHeight;
 			}
 
-			bor.Dispose();
+			mSceneImport.Dispose();
 			EnableMessageHook(false);
 
-			if (boe != null)
-				boe.Dispose();
+			if (mFullScreenAnimationForm != null)
+				mFullScreenAnimationForm.Dispose();
 
-			if (bod != null)
-				bod.Dispose();
+			if (mStopAutoHide != null)
+				mStopAutoHide.Dispose();
 
-			// This takes the window out of the clipboard viewer chain, handing on boq as the next
+			// This takes the window out of the clipboard viewer chain, handing on mNextClipboardViewer as the next
 			// window.
-			Win32.ChangeClipboardChain(Handle, boq);
+			Win32.ChangeClipboardChain(Handle, mNextClipboardViewer);
 
 			// The session is stopped before it is released.
-			if (aa.cwa != null)
+			if (Game.UserStatistics != null)
 			{
-				aa.cwb.TraceIn(Name, "aa.cwa.StopSession()");
-				aa.cwa.StopSession();
+				Game.VideoCaptureApi.TraceIn(Name, "Game.UserStatistics.StopSession()");
+				Game.UserStatistics.StopSession();
 
-				aa.cwa.Release();
-				aa.cwb.TraceOut(Name, "aa.cwa.StopSession()");
+				Game.UserStatistics.Release();
+				Game.VideoCaptureApi.TraceOut(Name, "Game.UserStatistics.StopSession()");
 			}
 
-			aa.cwb.TraceOut(Name, "OnFormClosing()");
+			Game.VideoCaptureApi.TraceOut(Name, "OnFormClosing()");
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
@@ -150,7 +149,7 @@ namespace GameCapture.GameCaptureUI
 
 			// make sure we pass the mouse wheel event to our main form
 			// so it won't accidentally change the value of another control
-			if (bmx == bpk)
+			if (mSelectedSidebar == captureSidebar1)
 			{
 				IntPtr focusControlPtr = Win32.GetFocus();
 
@@ -168,30 +167,30 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				bpk.ScrollPanel.Focus();
+				captureSidebar1.ScrollPanel.Focus();
 			}
 		}
 
 		void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
 		{
-			bol = state.Success;
+			mbAllowInput = state.Success;
 		}
 
 		void Api_CaptureStopped(bool value)
 		{
-			bol = false;
+			mbAllowInput = false;
 		}
 
 		void Api_StreamingStarted(System.Net.HttpStatusCode statusCode)
 		{
 			// Streaming counts as started only on an HTTP 200 response. Any other status leaves
-			// bom false.
-			bom = (statusCode == System.Net.HttpStatusCode.OK);
+			// mbUpdatedLayout false.
+			mbUpdatedLayout = (statusCode == System.Net.HttpStatusCode.OK);
 		}
 
 		void Api_StreamingStopped(bool value)
 		{
-			bom = false;
+			mbUpdatedLayout = false;
 		}
 
 		void Api_VideoSignalState(VideoCapture_VideoSignalState videoSignalState)
@@ -220,8 +219,8 @@ namespace GameCapture.GameCaptureUI
 
 		void Player_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			// This signals bod each time a player stores an image to a file.
-			bod.Set();
+			// This signals mStopAutoHide each time a player stores an image to a file.
+			mStopAutoHide.Set();
 		}
 
 		/// <summary>
@@ -238,17 +237,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnKeyDown(e);
 
-			// boj gathers every modifier seen on key-down and is cleared only when a shortcut is
+			// mCurrentRecoveryKey gathers every modifier seen on key-down and is cleared only when a shortcut is
 			// handled. Unhandled keys leave it set, so it can be merged into a later key-up that
 			// falls inside the 20 ms window.
 			if (e.Control)
-				boj |= Keys.Control;
+				mCurrentRecoveryKey |= Keys.Control;
 
 			if (e.Alt)
-				boj |= Keys.Alt;
+				mCurrentRecoveryKey |= Keys.Alt;
 
 			if (e.Shift)
-				boj |= Keys.Shift;
+				mCurrentRecoveryKey |= Keys.Shift;
 		}
 
 		protected override void OnKeyUp(KeyEventArgs e)
@@ -257,7 +256,7 @@ namespace GameCapture.GameCaptureUI
 
 			// remember when a modifier key was released
 			if ((int)Keys.ControlKey == e.KeyValue || (int)Keys.ShiftKey == e.KeyValue || (int)Keys.Menu == e.KeyValue)
-				bok = DateTime.Now;
+				mCurrentRecoveryKeyDate = DateTime.Now;
 			
 			if (!CanHandleKey())
 				return;
@@ -267,25 +266,25 @@ namespace GameCapture.GameCaptureUI
 			// A modifier released less than 20 ms before this key-up is still counted. For
 			// example, Ctrl released at t = 100 ms and the S key released at t = 115 ms is treated
 			// as Ctrl+S, because the key-up of S no longer carries the Ctrl flag.
-			if (bok != DateTime.MinValue && (DateTime.Now - bok).TotalMilliseconds < 20)
-				combinedKeys |= boj;
+			if (mCurrentRecoveryKeyDate != DateTime.MinValue && (DateTime.Now - mCurrentRecoveryKeyDate).TotalMilliseconds < 20)
+				combinedKeys |= mCurrentRecoveryKey;
 
 			switch (combinedKeys)
 			{
 				case Keys.F1:
-					aa.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+					Game.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
 					e.Handled = true;
 					break;
 
 				case Keys.F10:
-					// Sidebar auto-hide toggles only while bnx is set. The key is consumed either
+					// Sidebar auto-hide toggles only while mIsFullscreenForm is set. The key is consumed either
 					// way.
-					if (bnx)
+					if (mIsFullscreenForm)
 					{
-						aa.cwc.Application_AutoHideSidebar = !aa.cwc.Application_AutoHideSidebar;
+						Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
 						
-						if (bna || aa.cwc.Application_AutoHideSidebar)
-							ShowSidebar(aa.cwc.Application_AutoHideSidebar);
+						if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
+							ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 
 						UpdateFullscreenSidebarContextItems();
 					}
@@ -300,16 +299,16 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Escape:
-					if (aa.cwh.HasState(StateCapture.OverlayEditMode))
-						bpn.HandleKey(combinedKeys);
-					else if (bnx)
+					if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+						controlBar1.HandleKey(combinedKeys);
+					else if (mIsFullscreenForm)
 						ToggleMaximize();
 
 					e.Handled = true;
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton:
-					if (bmx != bpk)
+					if (mSelectedSidebar != captureSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Capture);
 						e.Handled = true;
@@ -317,7 +316,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton:
-					if (bmx != bpl)
+					if (mSelectedSidebar != editSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Edit);
 						e.Handled = true;
@@ -346,14 +345,14 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Control | Keys.Alt | Keys.A:
 				case Keys.Control | Keys.Alt | Keys.S:
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
-					// These keys go to the active page only: bpk, or bpm while bmx is bpl.
+					// These keys go to the active page only: captureSidebar1, or gameCaptureEditor1 while mSelectedSidebar is editSidebar1.
 					// Otherwise they are left unhandled.
-					if (bmx == bpk)
-						e.Handled = bpk.HandleKey(combinedKeys);
-					else if (bmx == bpl)
+					if (mSelectedSidebar == captureSidebar1)
+						e.Handled = captureSidebar1.HandleKey(combinedKeys);
+					else if (mSelectedSidebar == editSidebar1)
 					{
-						if (bpm != null)
-							e.Handled = bpm.HandleKey(combinedKeys);
+						if (gameCaptureEditor1 != null)
+							e.Handled = gameCaptureEditor1.HandleKey(combinedKeys);
 					}
 					break;
 
@@ -380,46 +379,46 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Decimal:
 				case Keys.Control | Keys.Space | Keys.MButton | Keys.RButton | Keys.Back:
 				case Keys.Control | Keys.Shift | Keys.Delete:
-					e.Handled = bpn.HandleKey(combinedKeys);
+					e.Handled = controlBar1.HandleKey(combinedKeys);
 					break;
 
 				case Keys.Control | Keys.V:
-					aa.cwf.ControlBar.PasteSingleOverlay();
+					Game.UiManager.ControlBar.PasteSingleOverlay();
 					break;
 
 				#region Keyboard Shortcuts
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.A:
-					if (bmx == bpk)
+					if (mSelectedSidebar == captureSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Preview_ShowAudioRendererProperties();
+						Game.VideoCaptureApi.Preview_ShowAudioRendererProperties();
 					}
-					else if (bmx == bpl)
+					else if (mSelectedSidebar == editSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Player_ShowAudioRendererProperties();
+						Game.VideoCaptureApi.Player_ShowAudioRendererProperties();
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.V:
-					if (bmx == bpk)
+					if (mSelectedSidebar == captureSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Preview_ShowVideoRendererProperties();
+						Game.VideoCaptureApi.Preview_ShowVideoRendererProperties();
 					}
-					else if (bmx == bpl)
+					else if (mSelectedSidebar == editSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Player_ShowVideoRendererProperties();
+						Game.VideoCaptureApi.Player_ShowVideoRendererProperties();
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
-					if (bpk != null && aa.cwc != null)
+					if (captureSidebar1 != null && Game.Settings != null)
 					{
-						aa.cwc.Debug_ShowStatistics = !aa.cwc.Debug_ShowStatistics;
-						bpk.EnableStatisticsOverlay(aa.cwc.Debug_ShowStatistics);
+						Game.Settings.Debug_ShowStatistics = !Game.Settings.Debug_ShowStatistics;
+						captureSidebar1.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
 					}
 					break;
 
@@ -430,26 +429,26 @@ namespace GameCapture.GameCaptureUI
 
 				case Keys.Control | Keys.Shift | Keys.C:
 					e.Handled = true;
-					if (bmx != null)
+					if (mSelectedSidebar != null)
 					{
-						bmx.SaveSnapshot(false, "", 0, true, true);
+						mSelectedSidebar.SaveSnapshot(false, "", 0, true, true);
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.R:
 					var cofd = new CommonOpenFileDialog();
-					// boi holds the main form handle only while the dialog is open and is reset
+					// mOverlayPanelOwner holds the main form handle only while the dialog is open and is reset
 					// right after.
-					boi = aa.cwf.MainForm.Handle;
+					mOverlayPanelOwner = Game.UiManager.MainForm.Handle;
 
 					CommonFileDialogResult result = cofd.ShowDialog();
-					boi = IntPtr.Zero;
+					mOverlayPanelOwner = IntPtr.Zero;
 
 					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
 					{
 						var mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG();
-						mux.format = VIDEO_CAPTURE_CONTAINER_FORMAT.mov;
-						mux.transcodingProfile = VIDEO_CAPTURE_VID_TRANS_PROFILE.avc_high;
+						mux.format = Api.VIDEO_CAPTURE_CONTAINER_FORMAT.VIDEO_CAPTURE_CONTAINER_FORMAT_MP4;
+						mux.transcodingProfile = Api.VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_PRESERVE;
 						mux.videoBitrateFactor = 1.0;
 						mux.inputFilename = cofd.FileName;
 						mux.title = "Obvoto Video Capture";
@@ -459,7 +458,7 @@ namespace GameCapture.GameCaptureUI
 						mux.outputFilename = Path.ChangeExtension(cofd.FileName, ".fix.mp4");
 						mux.automaticExport = false;
 
-						aa.cwb.Mux_RemultiplexFile(ref mux);
+						Game.VideoCaptureApi.Mux_RemultiplexFile(ref mux);
 					}
 
 					e.Handled = true;
@@ -470,7 +469,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Modifiers gathered so far are reset only after a handled shortcut.
 			if (e.Handled)
-				boj = Keys.None;
+				mCurrentRecoveryKey = Keys.None;
 		}
 
 		int KeyboardHookProc(int code, IntPtr wParam, IntPtr lParam)
@@ -496,16 +495,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = true;
+								mbCustomCaption = true;
 							else if (key == Keys.RShiftKey)
-								bnl = true;
+								mbAutoFullscreenSidebar = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = false;
+								mbCustomCaption = false;
 							else if (key == Keys.RShiftKey)
-								bnl = false;
+								mbAutoFullscreenSidebar = false;
 						}
 					}
 					else if (key == Keys.LControlKey || key == Keys.RControlKey)
@@ -513,16 +512,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LControlKey)
-								bnm = true;
+								mbAutoFullscreenEditor = true;
 							else if (key == Keys.RControlKey)
-								bnn = true;
+								mbInSizeMove = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LControlKey)
-								bnm = false;
+								mbAutoFullscreenEditor = false;
 							else if (key == Keys.RControlKey)
-								bnn = false;
+								mbInSizeMove = false;
 						}
 					}
 					else if (key == Keys.LWin || key == Keys.RWin)
@@ -530,16 +529,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LWin)
-								bnq = true;
+								mbAbortWindowSizing = true;
 							else if (key == Keys.RWin)
-								bnr = true;
+								mbIgnoreMouseOver = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LWin)
-								bnq = false;
+								mbAbortWindowSizing = false;
 							else if (key == Keys.RWin)
-								bnr = false;
+								mbIgnoreMouseOver = false;
 						}
 					}
 					else if (key == Keys.LMenu || key == Keys.RMenu)
@@ -547,56 +546,56 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LMenu)
-								bno = true;
+								mbPreviousAutoFullscreenSidebar = true;
 							else if (key == Keys.RMenu)
-								bnp = true;
+								mbPreviousLeftButtonDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LMenu)
-								bno = false;
+								mbPreviousAutoFullscreenSidebar = false;
 							else if (key == Keys.RMenu)
-								bnp = false;
+								mbPreviousLeftButtonDown = false;
 						}
 					}
 					else if (keyDown) // KEYDOWN HOTKEYS
 					{
 						// additional keys for virtual key code being pressed explictely
 						Keys modifierKeys = key;
-						if (bnk || bnl) modifierKeys |= Keys.Shift;
-						if (bnm || bnn) modifierKeys |= Keys.Control;
-						if (bno || bnp) modifierKeys |= Keys.Alt;
+						if (mbCustomCaption || mbAutoFullscreenSidebar) modifierKeys |= Keys.Shift;
+						if (mbAutoFullscreenEditor || mbInSizeMove) modifierKeys |= Keys.Control;
+						if (mbPreviousAutoFullscreenSidebar || mbPreviousLeftButtonDown) modifierKeys |= Keys.Alt;
 
 						if (modifierKeys != Keys.None)
 						{
-							if (modifierKeys == aa.cwc.Hotkey_ToggleRecording)
+							if (modifierKeys == Game.Settings.Hotkey_ToggleRecording)
 							{
 								// toggle recording status
 								IsRecording = !IsRecording;
 								
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_TakeScreenshot)
+							else if (modifierKeys == Game.Settings.Hotkey_TakeScreenshot)
 							{
 								// TAKE SCREENSHOT
-								if (aa.cwf.MainForm != null)
-									aa.cwf.MainForm.SaveSnapshotToDesktop(true);
+								if (Game.UiManager.MainForm != null)
+									Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
 
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_QuickCapture)
+							else if (modifierKeys == Game.Settings.Hotkey_QuickCapture)
 							{
 								// QUICK CAPTURE
-								if (bpn != null && aa.cwc != null)
-									bpn.CaptureLastNSeconds(aa.cwc.Capture_QuickCaptureSeconds);
+								if (controlBar1 != null && Game.Settings != null)
+									controlBar1.CaptureLastNSeconds(Game.Settings.Capture_QuickCaptureSeconds);
 
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_ToggleLiveCommentary)
+							else if (modifierKeys == Game.Settings.Hotkey_ToggleLiveCommentary)
 							{
 								// TOGGLE LIVE RECORD
-								if (aa.cwf.MainForm != null)
-									bpn.ToggleDubbing(true);
+								if (Game.UiManager.MainForm != null)
+									controlBar1.ToggleDubbing(true);
 
 								handled = true;
 							}
@@ -615,7 +614,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			
 
-			return Win32.CallNextHookEx(bni, code, wParam, lParam);
+			return Win32.CallNextHookEx(mHookHandle, code, wParam, lParam);
 		}
 
 
@@ -629,12 +628,12 @@ namespace GameCapture.GameCaptureUI
 			// make keyboard hook only work when app is in focus
 			bool hasFocus = ContainsFocus;
 
-			if (boh != null && boh.HasKeyboardFocus)
+			if (mOverlayPanel != null && mOverlayPanel.HasKeyboardFocus)
 				hasFocus = true;
 
-			// Only a key-down while a Windows key is held and this app, or boh, has keyboard focus
+			// Only a key-down while a Windows key is held and this app, or mOverlayPanel, has keyboard focus
 			// is acted on.
-			if (keyDown && (bnq || bnr) && hasFocus)
+			if (keyDown && (mbAbortWindowSizing || mbIgnoreMouseOver) && hasFocus)
 			{
 				if (key == Keys.Up)
 				{
@@ -646,7 +645,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					BeginInvoke(new MethodInvoker(delegate
 					{
-						if (bnx && WindowState != FormWindowState.Minimized)
+						if (mIsFullscreenForm && WindowState != FormWindowState.Minimized)
 							ToggleMaximize();
 						else
 							WindowState = FormWindowState.Minimized;

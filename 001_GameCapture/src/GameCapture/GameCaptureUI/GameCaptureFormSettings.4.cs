@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
-using Obvoto.VideoCapture.Api;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -235,9 +234,9 @@ namespace GameCapture.GameCaptureUI
         private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
         {
             // Telemetry is optional, and the tab switch is only logged when the service exists.
-            if (GameStreaming.GameStreaming.TelemetryService != null)
+            if (Game.UserStatistics != null)
             {
-                GameStreaming.GameStreaming.TelemetryService.LogPageFormSystemSettings(tabControlMain.SelectedTab.Name);
+                Game.UserStatistics.LogPageFormSystemSettings(tabControlMain.SelectedTab.Name);
             }
         }
 
@@ -322,8 +321,8 @@ namespace GameCapture.GameCaptureUI
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 // The check runs only when the chosen duration differs from the stored setting.
-                // quickCaptureDurations must line up one-to-one with the combo box items.
-                if(quickCaptureDurations[comboBoxQuickCaptureDuration.SelectedIndex] != GameStreaming.GameStreaming.SettingValues.Capture_QuickCaptureSeconds)
+                // QuickCaptureSeconds must line up one-to-one with the combo box items.
+                if(QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
                 {
                     CheckForChanges();
                 }

@@ -1,12 +1,9 @@
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using System.Windows.Automation;
 using System.Windows.Controls;
 using Obvoto.BaseClasses;
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule.Api.Model;
-using Obvoto.Framework.SiliconCore.Datamanagement.TaggingModule.Api;
 using Obvoto.BaseClasses.Signature;
 using Obvoto.BaseClasses.Localization;
 
@@ -25,8 +22,8 @@ namespace GameCapture.Controls.WPF {
 			SignatureCheck loSig = new SignatureCheck();
 			InitializeComponent();
 
-			if(Globals.MainWindow != null)
-				Unloaded += Globals.MainWindow.PopUp_Unload;
+			if(Game.UserStatistics != null)
+				Unloaded += Game.UserStatistics.PopUp_Unload;
 
 			labelTitle.Content = Loc.GetString("UploadStatus_Title");
 			buttonClear.Content = Loc.GetString("Cleanup_Clear");
