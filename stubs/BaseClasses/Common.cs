@@ -10,5 +10,10 @@ namespace Obvoto.BaseClasses
 		{
 			Console.Error.WriteLine(ex);
 		}
+
+		public static void WriteExceptionToEventLog(string source, Exception ex)
+		{
+			Console.Error.WriteLine(source + ": " + ex);
+		}
 	}
 }
