@@ -100,7 +100,32 @@ namespace Obvoto.VideoCapture
 		[XmlEnum(Name="HardwareNvidiaNvenc")]
 		VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_NVIDIA_NVENC = 131072,
 		[XmlEnum(Name="HardwareAmdVce")]
-		VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_AMD_VCE = 262144
+		VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_AMD_VCE = 262144,
+		// names the callers use for the values above
+		VIDEO_CAPTURE_VID_ENC_MODE_SOFT = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE,
+		VIDEO_CAPTURE_VID_ENC_MODE_FFMPEG = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE_X264,
+		VIDEO_CAPTURE_VID_ENC_MODE_QSV = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_INTEL_QSV,
+		VIDEO_CAPTURE_VID_ENC_MODE_NVENC = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_NVIDIA_NVENC,
+		VIDEO_CAPTURE_VID_ENC_MODE_AMF = 0x80000,
+		VIDEO_CAPTURE_VID_ENC_MODE_CUDA = 0x100000,
+		VIDEO_CAPTURE_VID_ENC_MODE_VIDEOTOOLBOX = 0x200000,
+		VIDEO_CAPTURE_VID_ENC_MODE_MFP = 0x400000,
+		CPU = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE,
+		CPU_MULTITHREAD = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE_X264,
+		INTEL = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE_INTEL_QSV,
+		QSV = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_INTEL_QSV,
+		NVIDIA = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_NVIDIA_NVENC,
+		VCE = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_AMD_VCE,
+		AMD = VIDEO_CAPTURE_VID_ENC_MODE_AMF,
+		OSX = VIDEO_CAPTURE_VID_ENC_MODE_VIDEOTOOLBOX,
+		Main_x264 = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE_X264,
+		DM1080pAMD = 0x800000,
+		DM1080pIntel = 0x1000000,
+		Main_Nvidia_Cba = 0x2000000,
+		VID_ENC_LOWLATENCY = VIDEO_CAPTURE_VID_ENC_MODE_AUTO,
+		VIDEO_CAPTURE_VID_EMC_SW = VIDEO_CAPTURE_VID_ENC_MODE_SOFTWARE,
+		VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_NVIDIA_NVENC,
+		VIDEO_CAPTURE_VID_EMC_HW_MULTI = VIDEO_CAPTURE_VID_ENC_MODE_HARDWARE_INTEL_QSV,
 	}
 
 	public enum VIDEO_CAPTURE_FILTER_VIDEO_INPUT {
@@ -159,6 +184,12 @@ namespace Obvoto.VideoCapture
 		VIDEO_ENCODE_PROFILE = 4,
 		/// <summary>Number of params (To Add new Param insert it before this)</summary>
 		NUM_AUDIO_VIDEO = 5,
+		// names the callers use for the values above
+		INPUT = INPUT_DEVICE,
+		AUDIOINPUT = AUDIO_INPUT_TYPE,
+		SCHEME = AUDIO_INPUT_NAME,
+		VIDEOINPUT = VIDEO_INPUT,
+		ENCODERPROFILE = VIDEO_ENCODE_PROFILE,
 	}
 
 	public enum USERSTATISTICS_PICTURE_PARAM
@@ -173,6 +204,11 @@ namespace Obvoto.VideoCapture
 		PIC_HUE = 3,
 		/// <summary>Number of params  (To Add new Param insert it before this)</summary>
 		NUM_PICTURE_PARAMS = 4,
+		// names the callers use for the values above
+		BRIGHTNESS = PIC_BRIGHTNESS,
+		CONTRAST = PIC_CONTRAST,
+		PRESET_VALUE = PIC_SATURATION,
+		HUE = PIC_HUE,
 	}
 
 	public enum VIDEO_CAPTURE_DEVICE_TYPE {
@@ -233,6 +269,13 @@ namespace Obvoto.VideoCapture
 	/// </summary>
 	public enum OverlayType
 	{
+		// names the callers use for the values below
+		Video = OverlayType_Video,
+		VideoImageOverlay = OverlayType_Image,
+		// video sources of one kind (0x100 | the VideoOverlayType), as COverlaySourceWindows takes them
+		OverlayType_GameVideo = 0x101,
+		OverlayType_Webcam = 0x102,
+		kOverlayBrowser = 0x103,
 		OverlayType_Invalid				= 0,
 		OverlayType_Canvas				= 1,
 		OverlayType_Video				= 2,
@@ -247,6 +290,30 @@ namespace Obvoto.VideoCapture
 	/// </summary>
 	public enum VideoOverlayType
 	{
+		// names the callers use for the values below
+		None = VideoOverlayType_Invalid,
+		eVideoOverlayTypeImage = VideoOverlayType_Invalid,
+		eVideoOverlayTypeImageMedia = VideoOverlayType_Invalid,
+		WebCam = VideoOverlayType_WebcamVideo,
+		VideoOverlayType_Webcam = VideoOverlayType_WebcamVideo,
+		HTMLPage = VideoOverlayType_Browser,
+		LBrowserPage = VideoOverlayType_Browser,
+		LBrowserWindow = VideoOverlayType_Browser,
+		ACEFBrowserPage = VideoOverlayType_Browser,
+		ChromaBrowserPage = VideoOverlayType_Browser,
+		SysBrowserPage = VideoOverlayType_Browser,
+		StaticText = VideoOverlayType_BrowserTextStatic,
+		kVideoOverlayText = VideoOverlayType_BrowserTextStatic,
+		eVideoOverlayTypeText = VideoOverlayType_BrowserTextStatic,
+		DynamicText = VideoOverlayType_BrowserTextDynamic,
+		kVideoOverlayTextDynamic = VideoOverlayType_BrowserTextDynamic,
+		Video = VideoOverlayType_BrowserVideo,
+		kVideoOverlayMedia = VideoOverlayType_BrowserVideo,
+		eVideoOverlayTypeVideoMedia = VideoOverlayType_BrowserVideo,
+		CustomHTML = VideoOverlayType_BrowserCustomHtml,
+		kVideoOverlayCustom = VideoOverlayType_BrowserCustomHtml,
+		VideoOverlayType_Overlay_Custom = VideoOverlayType_BrowserCustomHtml,
+		VideoOverlayType_ChatBot = MaxNumVideoOverlayTypes + 1,
 		VideoOverlayType_Invalid                 = 0,
 		VideoOverlayType_GameVideo               = 1,
 		VideoOverlayType_WebcamVideo             = 2,
@@ -300,6 +367,29 @@ namespace Obvoto.VideoCapture
 
 		[XmlEnum(Name="HardwareIntelQSV")]
 		ES_VIDEO_DECODER_MODE_HARDWARE_INTEL_QSV		= 0x00100000,
+		// names the callers use for the values above
+		ES_VIDEO_DECODER_MODE_SW = ES_VIDEO_DECODER_MODE_SOFTWARE_OBVOTO,
+		ES_VIDEO_DECODER_MODE_QSV = ES_VIDEO_DECODER_MODE_HARDWARE_INTEL_QSV,
+		ES_VIDEO_DECODER_MODE_DXVA2 = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_AUTO,
+		ES_VIDEO_DECODER_MODE_CUDA = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_NVIDIA,
+		ES_VIDEO_DECODER_MODE_MFP = 0x00200000,
+		ES_VIDEO_DECODER_MODE_D3D11VA = 0x00400000,
+		ES_VIDEO_DECODER_MODE_VAAPI = 0x00800000,
+		ES_VIDEO_DECODER_MODE_VIDEOTOOLBOX = 0x01000000,
+		ES_VIDEO_DECODER_MODE_CUVID = 0x02000000,
+		CPU = ES_VIDEO_DECODER_MODE_SOFTWARE_OBVOTO,
+		CPU_MULTITHREAD = ES_VIDEO_DECODER_MODE_SOFTWARE_MAINCONCEPT,
+		NVIDIA = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_NVIDIA,
+		INTEL = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_INTEL,
+		AMD = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_AMD,
+		MICROSOFT = ES_VIDEO_DECODER_MODE_MFP,
+		AUTOMATIC = ES_VIDEO_DECODER_MODE_AUTO,
+		FORCE_HARDWARE_MFT = ES_VIDEO_DECODER_MODE_MFP,
+		FORCE_HARDWARE_DXVA = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_AUTO,
+		FORCE_HARDWARE_H265 = ES_VIDEO_DECODER_MODE_HARDWARE_OBVOTO_NVIDIA,
+		FORCE_HARDWARE_MEDIASDK = ES_VIDEO_DECODER_MODE_HARDWARE_INTEL_QSV,
+		FORCE_SOFTWARE = ES_VIDEO_DECODER_MODE_SOFTWARE_OBVOTO,
+		ES_VIDEO_DECODER_SLOW_QUEUE = ES_VIDEO_DECODER_MODE_AUTO,
 	}
 
 

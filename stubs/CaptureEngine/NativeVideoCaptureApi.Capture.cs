@@ -10,7 +10,7 @@ using System.Text;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		static VideoCapture_EncoderSettings encoderSettings;
 		static AviWriter recorder;

@@ -13,7 +13,7 @@ using Obvoto.BaseClasses;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		internal sealed class Device
 		{

@@ -11,7 +11,7 @@ using System.Web.Script.Serialization;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		internal sealed class LibraryEntry
 		{

@@ -11,7 +11,7 @@ using System.Text;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedMicrophone = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{simulated-microphone}", DeviceName = "Microphone", InputName = "Microphone", Description = "Simulated microphone (tone)", Type = 0 };
 		static readonly VIDEO_CAPTURE_WEBCAM simulatedWebcam = new VIDEO_CAPTURE_WEBCAM { Id = "simulated-webcam", DeviceName = "Webcam (simulated)" };

@@ -13,7 +13,7 @@ using System.Web.Script.Serialization;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		const int FilePlayerId = 0;
 		static AviReader player;

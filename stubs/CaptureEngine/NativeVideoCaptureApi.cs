@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace Obvoto.VideoCapture
 {
-	internal static partial class NativeVideoCaptureApi
+	public static partial class NativeVideoCaptureApi
 	{
 		public delegate void DeviceHandleHolder(VideoCapture_Message message, IntPtr data, int size, IntPtr context);
 

@@ -421,6 +421,11 @@ namespace Obvoto.VideoCapture
         /// </summary>
         Min = Composite,
         Max = HDMI_AnalogAudio_Deprecated,
+        // names the callers use for the values above
+        VideoInput_Composite = Composite,
+        VideoInput_Graph = Component,
+        VideoInput_Game = HDMI,
+        VideoInput_UsbPc = 32,
     };
 
     public enum VideoCapture_VideoSignalState
@@ -430,7 +435,10 @@ namespace Obvoto.VideoCapture
         NotSupported,
         DolbyNotSupported,
         DeviceInUse,
-        Usb3Required
+        Usb3Required,
+        // names the callers use for the values above
+        Missing = Lost,
+        VIDCAP_VSS_Ok = Present,
     }
 
     public enum VideoCapture_TvFormat

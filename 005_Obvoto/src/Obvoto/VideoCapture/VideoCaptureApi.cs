@@ -66,6 +66,8 @@ namespace Obvoto.VideoCapture
         Format_4_3 = 0,
         [System.Xml.Serialization.XmlEnum("16:9")]
         Format_16_9 = 1,
+        // names the callers use for the values above
+        VideoCapture_AspectRatio_16to9 = Format_16_9,
     }
 
     //
@@ -101,7 +103,9 @@ namespace Obvoto.VideoCapture
       , [System.Xml.Serialization.XmlEnum("Limited")]
         Limited = 2
       , [System.Xml.Serialization.XmlEnum("Shoot")]
-        Shoot = 3
+        Shoot = 3,
+        // names the callers use for the values above
+        Invalid = Unspecified,
     }
 
     //
@@ -403,6 +407,10 @@ namespace Obvoto.VideoCapture
         public long SizeMsec;
         public long PosMsec;
         public int Speed;
+        // the names the player's callers read them under
+        public int playSpeed { get { return Speed; } }
+        public long position { get { return PosMsec; } }
+        public long duration { get { return SizeMsec; } }
     };
 
     ////////
