@@ -162,6 +162,12 @@ namespace Obvoto.VideoCapture
 			return false;
 		}
 
+		/// <summary>A device is held while it is the opened one.</summary>
+		public static bool Device_IsLocked(int index)
+		{
+			return current != null && current.Index == index;
+		}
+
 		public static bool Device_CanConnectToDifferentPort()
 		{
 			return false;
@@ -565,6 +571,14 @@ namespace Obvoto.VideoCapture
 			showOverlays = show;
 			PostBool(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PREVIEW_SHOW_OVERLAYS, true);
 		}
+
+		public static void Preview_SelectAudioTracks(uint trackMask)
+		{
+			previewAudioTracks = trackMask;
+			PostBool(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PREVIEW_SELECT_AUDIO_TRACKS, current != null);
+		}
+
+		static uint previewAudioTracks = 1;
 
 		public static void Preview_ShowAudioRendererProperties()
 		{

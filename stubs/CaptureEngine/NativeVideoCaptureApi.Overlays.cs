@@ -78,6 +78,11 @@ namespace Obvoto.VideoCapture
 			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_START, new VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE { success = ok, format = WebcamFormat(), uniqueId = settings.overlaySettings.uniqueId });
 		}
 
+		public static void Webcam_GetFormat(string webcamId)
+		{
+			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_FORMAT_CHANGED, new VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE { success = webcamId == simulatedWebcam.Id, format = WebcamFormat(), uniqueId = webcamId });
+		}
+
 		public static void Webcam_Stop()
 		{
 			bool was = webcam != null;

@@ -209,6 +209,14 @@ namespace Obvoto.VideoCapture
             NativeVideoCaptureApi.Webcam_SetMaxVideoHeight(maxHeight);
         }
 
+        /// <summary>
+        /// Asks for the webcam's format; it arrives through WebcamFormatChanged.
+        /// </summary>
+        public void Webcam_GetFormat(string webcamId)
+        {
+            NativeVideoCaptureApi.Webcam_GetFormat(webcamId);
+        }
+
         public bool Webcam_GetPreviewFrame(out IntPtr surface, ref VideoCapture_NormalizedRect croppingRect, bool useEffects, ref VideoCapture_OverlayEffects effects)
         {
             return NativeVideoCaptureApi.Webcam_GetPreviewFrame(out surface, ref croppingRect, useEffects, ref effects);

@@ -498,6 +498,22 @@ namespace Obvoto.VideoCapture
         }
 
         /// <summary>
+        /// The duration of a forced firmware write, the one Device_WriteFirmware() makes.
+        /// </summary>
+        public int Device_GetFirmwareWriteTime(int deviceIdx)
+        {
+            return NativeVideoCaptureApi.Device_GetFirmwareUpdateDuration(deviceIdx, true);
+        }
+
+        /// <summary>
+        /// True while the device is still held open (e.g. by a release in progress).
+        /// </summary>
+        public bool Device_IsLocked(int deviceIdx)
+        {
+            return NativeVideoCaptureApi.Device_IsLocked(deviceIdx);
+        }
+
+        /// <summary>
         /// Retrieves supported video inputs.
         /// </summary>
         public bool Device_GetAvailableVideoInputs(int deviceIdx, out int availableVideoInputs)
@@ -889,6 +905,14 @@ namespace Obvoto.VideoCapture
         public void Preview_EnableFullFrameRate(bool enableFullFrameRate)
         {
             NativeVideoCaptureApi.Preview_EnableFullFrameRate(enableFullFrameRate);
+        }
+
+        /// <summary>
+        /// Selects the audio tracks (EGCW_AUDIO_TRACK_* mask) heard in the preview.
+        /// </summary>
+        public void Preview_SelectAudioTracks(uint trackMask)
+        {
+            NativeVideoCaptureApi.Preview_SelectAudioTracks(trackMask);
         }
         #endregion
         #region Timeshift

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Text;
+using System.Threading;
+using Obvoto.VideoCapture;
+using Xunit;
+
+namespace GameCapture.Tests.VideoCapture
+{
+	/// <summary>
+	/// The capture jobs as GameCapture drives them through VideoCaptureApiEx: the engine answers
+	/// through the message callback, so each step waits for its event.
+	/// </summary>
+	public class VideoCaptureApiExTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "vcapi-" + Guid.NewGuid().ToString("N"));
+		readonly VideoCaptureApiEx api = new VideoCaptureApiEx();
+
+		public VideoCaptureApiExTests()
+		{
+			Directory.CreateDirectory(folder);
+			Assert.True(api.Initialize(2, Path.Combine(folder, "trace.log")));
+		}
+
+		public void Dispose()
+		{
+			api.Release();
+			Directory.Delete(folder, true);
+		}
+
+		static T Wait<T>(Action<Action<T>> subscribe, Action start)
+		{
+			T result = default(T);
+			ManualResetEventSlim done = new ManualResetEventSlim();
+			subscribe(value => { result = value; done.Set(); });
+			start();
+			Assert.True(done.Wait(10000), "no answer from the engine");
+			return result;
+		}
+
+		void InitDevice()
+		{
+			bool previewStarted = false;
+			api.PreviewStarted += response => previewStarted = response.success;
+			VideoCapture_DeviceInitSettings init = new VideoCapture_DeviceInitSettings { deviceIdx = 0, videoInput = VideoCapture_VideoInput.HDMI };
+			VideoCapture_DeviceResponse initialized = Wait<VideoCapture_DeviceResponse>(h => api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(h), () => api.Device_Init(ref init));
+			Assert.True(initialized.success);
+			Wait<bool>(h => api.PreviewVideoWindowRedrawn += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Preview_RedrawVideoWindow());
+			Assert.True(previewStarted);
+		}
+
+		string Record(int milliseconds)
+		{
+			string file = Path.Combine(folder, "recording.avi");
+			Assert.True(Wait<VIDEO_CAPTURE_PLAYBACK_STATE>(h => api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(h), () => api.Capture_StartCapturing(file, true)).Success);
+			Thread.Sleep(milliseconds);
+			Assert.True(Wait<bool>(h => api.CaptureStopped += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Capture_StopCapturing()));
+			return file;
+		}
+
+		[Fact]
+		public void CaptureJob_DevicePreviewRecordingSnapshotLibraryExport()
+		{
+			Assert.Equal(1, api.Device_GetCount());
+			StringBuilder name = new StringBuilder(256);
+			Assert.True(api.Device_GetName(0, name, name.Capacity));
+			Assert.False(string.IsNullOrEmpty(name.ToString()));
+			InitDevice();
+
+			string recording = Record(700);
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(recording, "", IntPtr.Zero, 0, 0));
+			Assert.True(opened.data.success);
+			Assert.True(opened.data.durationMs >= 300, "recorded " + opened.data.durationMs + " ms");
+
+			Bitmap snapshot = Wait<Bitmap>(h => api.PreviewGetSnapshot += new Obvoto.BaseClasses.BitmapDelegate(h), () => api.Preview_GetSnapshot(false, false));
+			string image = Path.Combine(folder, "snapshot.png");
+			snapshot.Save(image);
+			Assert.True(new FileInfo(image).Length > 0);
+
+			Assert.True(api.Library_Initialize(Path.Combine(folder, "library")));
+			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem { baseFilename = recording, itemTitle = "First game", gameTitle = "Racing" };
+			VideoCapture_PropertyItemManaged added = Wait<VideoCapture_PropertyItemManaged>(h => api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Library_AddPropertyItem(ref item));
+			List<VideoCapture_PropertyItemManaged> items = Wait<List<VideoCapture_PropertyItemManaged>>(h => api.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(h), () => api.Library_GetSelectedFilteredItems("/Obvoto_Gaming/Recorded_Games", "Racing", ""));
+			Assert.Single(items);
+			Assert.Equal(added.propertyItem.handle, items[0].propertyItem.handle);
+			Assert.Equal(opened.data.durationMs, items[0].propertyItem.currentDurationMs);
+
+			string export = Path.Combine(folder, "export.mp4");
+			VIDEO_CAPTURE_REMULTIPLEXER_CONFIG mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG
+			{
+				format = Api.VIDEO_CAPTURE_CONTAINER_FORMAT.VIDEO_CAPTURE_CONTAINER_FORMAT_MP4,
+				transcodingProfile = Api.VIDEO_CAPTURE_VID_TRANS_PROFILE.VIDEO_CAPTURE_VID_TRANS_PROFILE_480P,
+				inputFilename = items[0].propertyItem.baseFilename,
+				outputFilename = export,
+				overwrite = true,
+				exportTracks = new VIDEO_CAPTURE_TRACK_EXPORT_ITEM[8],
+			};
+			IntPtr done = Wait<IntPtr>(h => api.MultiplexerStoppedSuccess += new Obvoto.BaseClasses.IntPtrDelegate(h), () => api.Mux_RemultiplexFile(ref mux));
+			Assert.True(File.Exists(export));
+			VideoCapture_PlayerOpenResponseManaged exported = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(export, "", IntPtr.Zero, 0, 0));
+			Assert.Equal(opened.data.durationMs, exported.data.durationMs);
+		}
+	}
+}
