@@ -37,10 +37,10 @@ namespace GameCapture.Tests.VideoCapture
 		{
 			readonly string folder;
 
-			public Tracker(string folder, ref SystemDescription systemDesc) : base(ref systemDesc, UserStatisticsClientNames.EGCW_64, "1.2.3", 0)
+			public Tracker(string folder, ref SystemDescription systemDesc, bool enableLogging) : base(ref systemDesc, UserStatisticsClientNames.EGCW_64, "1.2.3", 0)
 			{
 				this.folder = folder;
-				_ServerConfig.enableLogging = true;
+				_ServerConfig.enableLogging = enableLogging;
 				_ServerConfig.token = "00000000-0000-0000-0000-000000000000";
 			}
 
@@ -49,18 +49,24 @@ namespace GameCapture.Tests.VideoCapture
 			protected override Dictionary<string, double> GetSoftwareSettingsMetrics() => new Dictionary<string, double>();
 		}
 
-		[Fact]
-		public void UsageEvent_WithCustomProperties_GoesToTheTelemetryChannel()
+		readonly MemoryChannel channel = new MemoryChannel();
+		readonly string folder = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
+
+		Tracker Activate(bool enableLogging)
 		{
 			// The public address lookup is pointed at this machine.
 			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-			MemoryChannel channel = new MemoryChannel();
 			TelemetryConfiguration.Active.TelemetryChannel = channel;
-			string folder = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
 			SystemDescription system = new SystemDescription();
-			Tracker tracker = new Tracker(folder, ref system);
+			Tracker tracker = new Tracker(folder, ref system, enableLogging);
 			tracker.Activate();
+			return tracker;
+		}
 
+		[Fact]
+		public void UsageEvent_WithCustomProperties_GoesToTheTelemetryChannel()
+		{
+			Tracker tracker = Activate(true);
 			string key = UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.RECORDING_RESOLUTION);
 			tracker.LogEventAdvanced(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED, new Dictionary<string, string> { { key, "1920x1080" } }, null);
 			tracker.Release();
@@ -69,6 +75,16 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Equal(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED, sent.Name);
 			Assert.Equal("1920x1080", sent.Properties[key]);
 			Assert.Equal(UserStatisticsClientNames.EGCW_64, sent.Context.Device.OemName);
+			Directory.Delete(folder, true);
+		}
+
+		[Fact]
+		public void UsageEvent_NotSentWhileTheServerConfigurationDisablesLogging()
+		{
+			Tracker tracker = Activate(false);
+			tracker.LogEvent(UserStatisticsEventNames.USER_EVENT_APP_STARTED);
+			tracker.Release();
+			Assert.Empty(channel.Sent);
 			Directory.Delete(folder, true);
 		}
 	}

@@ -103,5 +103,46 @@ namespace GameCapture.Tests.VideoCapture
 			VideoCapture_PlayerOpenResponseManaged exported = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(export, "", IntPtr.Zero, 0, 0));
 			Assert.Equal(opened.data.durationMs, exported.data.durationMs);
 		}
+
+		[Fact]
+		public void Initialize_RefusesAnotherApiVersion()
+		{
+			using (VideoCaptureApiEx other = new VideoCaptureApiEx())
+				Assert.False(other.Initialize(1, Path.Combine(folder, "other.log")));
+		}
+
+		[Fact]
+		public void WebcamEvents_ReachTheirSubscribers()
+		{
+			VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE format = Wait<VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE>(h => api.WebcamFormatChanged += new VideoCaptureApiEx.OverlayStartedResponse_Delegate(h), () => api.Webcam_GetFormat("simulated-webcam"));
+			Assert.True(format.success);
+			Assert.Equal("simulated-webcam", format.uniqueId);
+		}
+
+		[Fact]
+		public void OverlayScene_SavedAndLoadedBack()
+		{
+			COverlayManager.Initialize(Path.Combine(folder, "overlays"));
+			COverlaySet scene = new COverlaySet();
+			COverlaySourceWindows source = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(640, 360), 32);
+			source.mWebcamId = "simulated-webcam";
+			COverlay webcam = new COverlay(source);
+			webcam.mCenter = new EGCPoint(0.75, 0.25);
+			webcam.mSize = new EGCSize(0.25, 0.25);
+			scene.Add(webcam);
+			Assert.True(COverlayManager.SaveScene(0, scene));
+
+			COverlaySet loaded = new COverlaySet();
+			Assert.True(COverlayManager.LoadScene(0, new EGCSize(1280, 720), loaded, true));
+			COverlay overlay = new COverlay();
+			Assert.True(loaded.GetOverlayByID(loaded.GetOverlayIDForWebcam("simulated-webcam"), overlay));
+			Assert.True(overlay.IsWebcam());
+			Assert.Equal(webcam.GetId(), overlay.GetId());
+			EGCRect inCanvas = overlay.GetRectInCanvas(new EGCRect(1280, 720, 0, 0));
+			Assert.Equal(960 - 160, inCanvas.origin.x, 3);
+			Assert.Equal(180 - 90, inCanvas.origin.y, 3);
+			Assert.True(COverlayManager.ContainsWebcamOverlay());
+			Assert.False(COverlayManager.LoadScene(1, new EGCSize(1280, 720), new COverlaySet(), false));
+		}
 	}
 }
