@@ -1,6 +1,5 @@
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.AutoUpdate;
-using Obvoto.BaseClasses.ExceptionHandling;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;

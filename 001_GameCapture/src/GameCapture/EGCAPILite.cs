@@ -142,7 +142,7 @@ namespace GameCapture
         /// Any state change republishes the full state, including the capability flags that the
         /// command guards read.
         /// </summary>
-        void StateCapture_StateChanged(int state)
+        void StateCapture_StateChanged(long state)
         {
             UpdateState();
         }

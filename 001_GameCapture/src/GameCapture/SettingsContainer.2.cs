@@ -1,5 +1,5 @@
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 
 namespace GameCapture
 {

@@ -5,13 +5,8 @@ namespace GameCapture
 
 	using Microsoft.Win32;
 
-	using ZenvoVo.UserStatistics;
-
 	using Obvoto.VideoCapture;
-	using Obvoto.VideoCapture.Api;
-	using Obvoto.VideoCapture.Audio;
-	using Obvoto.VideoCapture.Video;
-	using Obvoto.VideoCapture.Statistics;
+	using static Obvoto.VideoCapture.Api;
 	
 	public partial class SettingsContainer
 	{

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Xml.Serialization;
 using System.IO.Compression;
 using Obvoto.VideoCapture;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 
 namespace GameCapture {
     public partial class SettingsContainer

@@ -1,9 +1,8 @@
 using System.Collections.Generic;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Facebook;
-using Obvoto.VideoCapture.Properties;
 using Obvoto.BaseClasses.Streaming;
 
 namespace GameCapture

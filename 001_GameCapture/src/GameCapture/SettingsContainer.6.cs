@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Obvoto.VideoCapture;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Streaming;
 
 namespace GameCapture

@@ -316,7 +316,7 @@ namespace GameCapture
                 //Graph is not available, so we need to check if "graph specific" input is used
                 //If this is the case we need to reset it to some other device
                 if (
-                    !((deviceInput != GameCapture_DeviceInput.Xbox_360) &&
+                    !((deviceInput != GameCapture_DeviceInput.XBox_360) &&
                     (deviceInput != GameCapture_DeviceInput.XBox_One) &&
                     (deviceInput != GameCapture_DeviceInput.Playstation_4) &&
                     (deviceInput != GameCapture_DeviceInput.iPad) &&

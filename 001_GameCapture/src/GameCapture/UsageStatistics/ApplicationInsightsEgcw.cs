@@ -148,7 +148,7 @@ namespace GameCapture.UsageStatistics
 		/// </summary>
 		public ApplicationInsightsEgcw(ref SystemDescription systemDesc, string clientName, string clientVersion, int isBetaVersion, bool querySettings):base(ref systemDesc, clientName, clientVersion, isBetaVersion)
 		{
-			Game.VideoCaptureApi.TraceIn(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
+			Game.VideoCaptureApi.TraceIn(GameCaptureGlobals.PRODUCT_NAME_SHORT, "ApplicationInsightsEgcw");
 
 			if (querySettings)
 			{
@@ -195,10 +195,10 @@ namespace GameCapture.UsageStatistics
 			List<SystemDescriptionDevice> connectedDevices = new List<SystemDescriptionDevice>();
 			// Matching devices are gathered first and removed in a second loop, because removing
 			// from ObvotoDevices while enumerating it would throw. Devices that fail
-			// Device_IsGameCaptureDevice are removed from the caller's systemDesc.
+			// Api.IsGameCaptureDevice are removed from the caller's systemDesc.
 			foreach (SystemDescriptionDevice device in systemDesc.ObvotoDevices)
 			{
-				if (!Game.Settings.Device_IsGameCaptureDevice(device.vid, device.pid))
+				if (!Api.IsGameCaptureDevice((int)device.vid, (int)device.pid))
 				{
 					connectedDevices.Add(device);
 				}
@@ -207,7 +207,7 @@ namespace GameCapture.UsageStatistics
 			foreach (SystemDescriptionDevice device in connectedDevices)
 				systemDesc.ObvotoDevices.Remove(device);
 
-			Game.VideoCaptureApi.TraceOut(GameCaptureGlobals.PRODUCT_NAME_SHORT, TRACE_CATEGORIES.UsageStatistics_G);
+			Game.VideoCaptureApi.TraceOut(GameCaptureGlobals.PRODUCT_NAME_SHORT, "ApplicationInsightsEgcw");
 		}
 
 		protected override bool IsTrackingEnabledInApp()
