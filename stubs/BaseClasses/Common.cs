@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 namespace Obvoto.BaseClasses
 {
-	public static class Common
+	public static partial class Common
 	{
 		/// <summary>
 		/// True when one argument is the switch, written bare or with a leading '-' or '/'
@@ -188,6 +188,11 @@ namespace Obvoto.BaseClasses
 			catch (Exception)
 			{
 			}
+		}
+
+		public static void WriteExceptionToEventLog(Exception ex)
+		{
+			Console.Error.WriteLine(ex);
 		}
 
 		public static void WriteExceptionToEventLog(string source, Exception ex)

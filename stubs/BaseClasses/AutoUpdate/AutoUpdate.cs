@@ -1,5 +1,5 @@
-// Stand-in for Obvoto.BaseClasses.AutoUpdate (the maker's update service): no update server is asked;
-// the check answers that no newer version is available.
+// Stand-in for Obvoto.BaseClasses.AutoUpdate.AutoUpdate (the maker's framework library, not served):
+// the update server is not reachable from here, so every check answers "no update" with a server error.
 using System.Drawing;
 
 namespace Obvoto.BaseClasses.AutoUpdate
@@ -30,8 +30,9 @@ namespace Obvoto.BaseClasses.AutoUpdate
 			System.Windows.Forms.MessageBox.Show(System.IO.File.ReadAllText(configPath), productName);
 		}
 
-		public bool CheckForUpdates(string url, string fallbackUrl, string productName, Image icon, string version, ref string lastSkippedUpdate, bool noAutomaticUpdate, bool includeBeta, bool manualUpdate, bool showUpToDateMessage, bool showErrors, ref bool installerStateFatalError, object owner)
+		public bool CheckForUpdates(string url, string fallbackUrl, string productName, Bitmap icon, string currentVersion, ref string lastSkippedUpdate, bool noCheck, bool includeBeta, bool manualUpdate, bool showUpToDateMessage, bool showErrors, ref bool serverError, object owner)
 		{
+			serverError = !noCheck;
 			return false;
 		}
 	}

@@ -55,17 +55,17 @@ namespace GameCapture.GameCaptureUI
 
 			// The handlers are attached before the Video_/Capture_ queries are sent, so their
 			// replies are not missed.
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
 
-			GameCaptureApp.VideoCaptureApi.Video_GetSignalState();
-			GameCaptureApp.VideoCaptureApi.Video_GetInputFormat();
+			Game.VideoCaptureApi.Video_GetSignalState();
+			Game.VideoCaptureApi.Video_GetInputFormat();
 
-			GameCaptureApp.VideoCaptureApi.Capture_GetOutputFormat();
+			Game.VideoCaptureApi.Capture_GetOutputFormat();
 		}
 
 		protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
@@ -86,32 +86,32 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
 
-			if (m_OverlayDelayTimer != null)
+			if (timerBitrate != null)
 			{
-				m_OverlayDelayTimer.Enabled = false;
-				m_OverlayDelayTimer.Dispose();
-				m_OverlayDelayTimer = null;
+				timerBitrate.Enabled = false;
+				timerBitrate.Dispose();
+				timerBitrate = null;
 			}
 
-			if (m_ResetDefaultsConfirmationTimer != null)
+			if (timerPerformanceCheck != null)
 			{
-				m_ResetDefaultsConfirmationTimer.Enabled = false;
-				m_ResetDefaultsConfirmationTimer.Dispose();
-				m_ResetDefaultsConfirmationTimer = null;
+				timerPerformanceCheck.Enabled = false;
+				timerPerformanceCheck.Dispose();
+				timerPerformanceCheck = null;
 			}
 
 			if (tabControlMain != null)
 			{
 				// Stores the active tab so it can be reopened later. The null check covers a
 				// handle destroyed before the designer controls exist.
-				GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
+				Game.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
 			}
 
 			base.OnHandleDestroyed(e);
@@ -159,14 +159,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Any state other than Stable makes the cached input and output formats invalid. They
 			// are cleared before the controls refresh so stale values are not shown.
-			if (videoSignalState != VideoCapture_VideoSignalState.Stable)
+			if (videoSignalState != VideoCapture_VideoSignalState.Present)
 			{
 				m_CurrentVideoFormat = null;
 				m_CurrentVideoOutputFormat = null;
 				UpdateFormatControls();
 			}
 
-			m_VideoSignalState = videoSignalState;
+			this.m_VideoSignalState = videoSignalState;
 			UpdateDeviceInfo();
 		}
 
@@ -174,12 +174,12 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Added and removed events carry no list, so both ask for a fresh one and the result
 			// arrives through Api_DubbingGetDevices.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingDeviceRemoved()
 		{
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
@@ -200,48 +200,49 @@ namespace GameCapture.GameCaptureUI
 			BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
 			{
 				var audioInputMask = 0;
-				if (!GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask))
+				if (!Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask))
 					return;
 
 				// Limits the inputs the device reports to those the current input configuration
 				// allows.
-				audioInputMask &= (int)m_InputConfiguration.AudioInputMask;
+				if (SelectedDeviceInput != null)
+					audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
 				UpdateAudioInputs(audioInputMask, VideoCapture_AudioInput.Invalid, null);
 			}));
 		}
 
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
-			if (m_InputConfiguration.DeviceInput != GameCapture_DeviceInput.PC)
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
+			if (SelectedDeviceInput == null || SelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
 		}
 
 		private void linkLabelDeviceInputComingSoon_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
 		}
 
 		private void buttonCompatibilityInfo_Click(object sender, EventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
 		}
 
 		private void buttonResetDefaults_Click(object sender, EventArgs e)
 		{
-			if (GameCaptureApp.Settings == null)
+			if (Game.Settings == null)
 				return;
 
-			if (GameCaptureApp.VideoCaptureApi == null)
+			if (Game.VideoCaptureApi == null)
 				return;
 			
-			// m_LoadingSettings stays set while the controls are changed below, and is cleared
+			// currentlyInitializing stays set while the controls are changed below, and is cleared
 			// before SetEncoderSettings and CheckForChanges run.
-			m_LoadingSettings = true;
+			currentlyInitializing = true;
 
 			var defaultSettings = new AppSettings_Device();
-			var deviceType = GameCaptureApp.VideoCaptureApi.Device_GetType(GameCaptureApp.Settings.CurrentDeviceIndex);
+			var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 			// These device types default to the 1080 encoder profile. Other types keep the default
 			// from AppSettings_Device.
 			if (deviceType == VideoCapture_DeviceType.GameCaptureHd60 ||  deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro || deviceType == VideoCapture_DeviceType.GameCaptureHd60S ||
@@ -249,37 +250,37 @@ namespace GameCapture.GameCaptureUI
 			{
 				defaultSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
 			}
-			GameCaptureApp.Settings.UpdateDefaultDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, ref defaultSettings);
+			Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultSettings);
 
 			// The checkbox shows the inverse of preserveNativeFormat.
-			checkBoxNativeVideoResolution.Checked = !defaultSettings.preserveNativeFormat;
-			m_PreserveNativeVideoFormat = defaultSettings.preserveNativeFormat;
-			m_CurrentFullFrameRate = defaultSettings.enableFullFrameRate;
-			checkBoxUse16By9.Checked = defaultSettings.videoAspectRatio == VideoCapture_AspectRatio.Format_16_9;
-			checkBoxPreviewEnableFullFrameRate.Checked = defaultSettings.previewEnableFullFrameRate;
+			checkBoxEnableInterlacedVideo.Checked = !defaultSettings.preserveNativeFormat;
+			currentPreserveNativeFormat = defaultSettings.preserveNativeFormat;
+			currentEnableFullFrameRate = defaultSettings.enableFullFrameRate;
+			checkBoxStretchSD.Checked = defaultSettings.videoAspectRatio == VideoCapture_AspectRatio.Format_16_9;
+			checkBoxPreviewAllowFullFrameRate.Checked = defaultSettings.previewEnableFullFrameRate;
 
-			foreach (ComboboxItemVidEncProfile profileItem in comboBoxVideoProfile.Items)
+			foreach (ComboboxItemVidEncProfile profileItem in comboBoxResolution.Items)
 			{
 				if (profileItem.profile == defaultSettings.videoEncoderProfile)
 				{
-					comboBoxVideoProfile.SelectedItem = profileItem;
+					comboBoxResolution.SelectedItem = profileItem;
 					break;
 				}
 			}
 
-			GameCaptureApp.Settings.SetDefaultHdmiColorRanges();
-			GameCaptureApp.Settings.SetDefaultComponentColorRanges();
+			Game.Settings.SetDefaultHdmiColorRanges();
+			Game.Settings.SetDefaultComponentColorRanges();
 
 			var videoInputMask = 0;
 			var audioInputMask = 0;
-			var success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableVideoInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out videoInputMask);
+			var success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out videoInputMask);
 			if (success)
-				success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask);
+				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
-			if (success)
+			if (success && SelectedDeviceInput != null)
 			{
-				videoInputMask &= (int)m_InputConfiguration.VideoInputMask;
-				audioInputMask &= (int)m_InputConfiguration.AudioInputMask;
+				videoInputMask &= (int)SelectedDeviceInput.VideoInputFlags;
+				audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
 			}
 
 			UpdateVideoInputs(videoInputMask);
@@ -288,37 +289,35 @@ namespace GameCapture.GameCaptureUI
 
 			// Turns the factor into trackbar units and caps it at Maximum. For example, 1.5
 			// becomes 150 and is cut to Maximum if that is below 150. There is no lower cap.
-			trackBarBitrateSetting.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrateSetting.Maximum);
-			// -1 marks the current settings as not matching any preset.
-			m_CurrentPreset = -1;
-			m_LoadingSettings = false;
+			trackBarBitrate.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrate.Maximum);
+			currentlyInitializing = false;
 
-			SetEncoderSettings(m_CurrentRateControlMode, m_CurrentConstrainedRateControlTargetBitRate, m_CurrentConstrainedRateControlTargetQualityValue, m_CurrentEncoderProfileLevel, m_EncoderPreferenceHint);
+			SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
 
-			GameCaptureApp.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewEnableFullFrameRate.Checked);
+			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewAllowFullFrameRate.Checked);
 
 			var contrast = 0;
 			var saturation = 0;
 			var brightness = 0;
 			var hue = 0;
-			GameCaptureApp.Settings.Device_GetDefaultPictureSettings(out contrast, out saturation, out brightness, out hue);
+			Game.Settings.Device_GetDefaultPictureSettings(out brightness, out contrast, out saturation, out hue);
 
 			trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
 			trackBarSaturation.Value = ValueFromSetting(saturation, trackBarSaturation);
 			trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
 			trackBarHue.Value = ValueFromSetting(hue, trackBarHue);
 
-			var leftChannelGain = GameCaptureApp.Settings.Device_GetDefaultAnalogAudioGain(m_AnalogAudioInput, m_AnalogAudioChannel);
+			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
 			// Uses the default gain for the current analog input and channel, truncated to an int.
-			trackBarCaptureDeviceGain.Value = (int)leftChannelGain;
+			trackBarVolume.Value = (int)leftChannelGain;
 
 			var latchPhase = 0;
 			var freeRunClockRate = 0;
-			GameCaptureApp.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
-			trackBarFreeRunClockRate.Value = freeRunClockRate;
-			trackBarLatchPhase.Value = latchPhase;
+			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(Game.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
+			trackBarChargePump.Value = freeRunClockRate;
+			trackBarLatchDelay.Value = latchPhase;
 
-			GameCaptureApp.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
+			Game.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxUsbPipeMode.Items)
 			{
 				if ((VideoCapture_UsbPipeMode)comboboxItem.ItemData == defaultSettings.usbPipeMode)
@@ -328,16 +327,16 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			GameCaptureApp.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
+			Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
 
-			checkBoxInterlacedVideo.Checked = defaultSettings.enableInterlacedVideo;
-			GameCaptureApp.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
+			checkBoxUseDirectShowForNtsc.Checked = defaultSettings.enableInterlacedVideo;
+			Game.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
 
-			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioBufferSize.Items)
+			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioFrameBufferSize.Items)
 			{
 				if ((int)comboboxItem.ItemData == defaultSettings.audioFrameBuffersize)
 				{
-					comboBoxAudioBufferSize.SelectedItem = comboboxItem;
+					comboBoxAudioFrameBufferSize.SelectedItem = comboboxItem;
 					break;
 				}
 			}
@@ -358,7 +357,7 @@ namespace GameCapture.GameCaptureUI
 				fileDialog.Filters.Add(new CommonFileDialogFilter("Extended Display Identification Data", "bin"));
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
 			}
 		}
 
@@ -371,17 +370,17 @@ namespace GameCapture.GameCaptureUI
 			{
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
 			}
 		}
 
 		private void buttonOk_Click(object sender, EventArgs e)
 		{
-			GameCaptureApp.Settings.LastSelectedProfile = m_Profile;
+			Game.Settings.LastSelectedProfile = selectedProfile;
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 			Close();
 		}
 
@@ -395,7 +394,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Unsubscribing and leaving the clipboard chain happen on every close, whether the
 			// changes are kept or reverted.
-			GameCaptureApp.FormManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
+			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
 			Win32.ChangeClipboardChain(Handle, m_HWNDNextClipboardWindow);
 			// OK stores all four settings groups. Any other result, including closing the window
 			// directly, reverts them.
@@ -417,7 +416,7 @@ namespace GameCapture.GameCaptureUI
 		
 		public void toolTips_Popup(object sender, System.Windows.Forms.PopupEventArgs e)
 		{
-			GameCaptureApp.UpdateTooltipSize(m_ToolTip, sender, e);
+			Game.UpdateTooltipSize(toolTips, sender, e);
 		}
 
 		private void tabControlMain_Selecting(object sender, System.Windows.Forms.TabControlCancelEventArgs e)

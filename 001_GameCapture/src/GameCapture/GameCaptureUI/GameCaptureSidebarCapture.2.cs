@@ -9,7 +9,7 @@ using Obvoto.BaseClasses.Streaming.YouTube;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Utility;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Api;
+using static Obvoto.VideoCapture.Api;
 using GameCapture.AudioMixer;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
@@ -35,12 +35,12 @@ namespace GameCapture.GameCaptureUI
             // Layout is suspended across all widget changes during load and resumed at the end, so
             // the panel is laid out once.
             this.SuspendLayout();
-            Api.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Api.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Api.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
-            Api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
-            Api.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
-            Api.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
+            Game.VideoCaptureApi.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Game.VideoCaptureApi.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Game.VideoCaptureApi.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
+            Game.VideoCaptureApi.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
+            Game.VideoCaptureApi.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
             InitApi_Device();
             InitApi_Dubbing();
             scrollablePanelWidgets.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
@@ -49,46 +49,46 @@ namespace GameCapture.GameCaptureUI
             if (!base.DesignMode)
             {
                 // This flag stops the text-changed handlers from writing each field back into
-                // Settings while the fields are being filled from Settings. It must be cleared
+                // Settings while the fields are being filled from Game.Settings. It must be cleared
                 // again before the user edits, or edits would no longer be saved.
                 ignoreTagChanges = true;
-                textBoxTagsGame.TextBoxText = Settings.Tags_Game;
-                textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
-                textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
-                textBoxTagsTags.TokenText = Settings.Tags_Tags;
+                textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
+                textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
+                textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
+                textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
                 ignoreTagChanges = false;
                 // One bit mask holds both monitoring flags: the mic flag and the sound-capture
                 // flag are each tested from it.
-                uint AudioTrackMonitoring_TrackMask = Settings.AudioTrackMonitoring_TrackMask;
-                monitoring_mic = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
-                monitoring_sc = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
+                uint AudioTrackMonitoring_TrackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
+                monitoringVoiceOverActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
+                monitoringSoundCaptureActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
                 UpdateMonitoringButtons();
                 UpdateMonitoringSetting();
             }
-            this.toolTip.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
-            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
             if (!base.DesignMode)
             {
-                this.widgetDevice.IsCollapsed = Settings.Application_WidgetDeviceCollapsed;
-                this.widgetLevels.IsCollapsed = Settings.Application_WidgetLevelsCollapsed;
-                this.widgetDubbing.IsCollapsed = Settings.Application_WidgetDubbingCollapsed;
-                this.widgetStreaming.IsCollapsed = Settings.Application_WidgetStreamingCollapsed;
-                this.widgetVirtualAudio.IsCollapsed = Settings.Application_WidgetVirtualAudioCollapsed;
+                this.widgetPanelDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
+                this.widgetPanelLevels.IsCollapsed = Game.Settings.Application_WidgetLevelsCollapsed;
+                this.widgetPanelDubbing.IsCollapsed = Game.Settings.Application_WidgetDubbingCollapsed;
+                this.widgetPanelStreaming.IsCollapsed = Game.Settings.Application_WidgetStreamingCollapsed;
+                this.widgetPanelVirtualAudio.IsCollapsed = Game.Settings.Application_WidgetVirtualAudioCollapsed;
             }
             UpdateAutoCompletionStrings();
             // The SidebarInitialized state is set before UpdateControls runs.
-            State.SetState(StateCapture.SidebarInitialized, true, false);
+            Game.CaptureStateManager.SetState(StateCapture.SidebarInitialized, true, false);
             UpdateControls();
             this.ResumeLayout();
         }
 
         public void UpdateTooltips()
         {
-            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            this.toolTip.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
         }
 
         public override bool TryCloseForm()
@@ -101,11 +101,11 @@ namespace GameCapture.GameCaptureUI
         {
             // Collapsed states are saved before the widgets are released, while they can still be
             // read. Load applies them again.
-            Settings.Application_WidgetDeviceCollapsed = this.widgetDevice.IsCollapsed;
-            Settings.Application_WidgetLevelsCollapsed = this.widgetLevels.IsCollapsed;
-            Settings.Application_WidgetDubbingCollapsed = this.widgetDubbing.IsCollapsed;
-            Settings.Application_WidgetStreamingCollapsed = this.widgetStreaming.IsCollapsed;
-            Settings.Application_WidgetVirtualAudioCollapsed = this.widgetVirtualAudio.IsCollapsed;
+            Game.Settings.Application_WidgetDeviceCollapsed = this.widgetPanelDevice.IsCollapsed;
+            Game.Settings.Application_WidgetLevelsCollapsed = this.widgetPanelLevels.IsCollapsed;
+            Game.Settings.Application_WidgetDubbingCollapsed = this.widgetPanelDubbing.IsCollapsed;
+            Game.Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
+            Game.Settings.Application_WidgetVirtualAudioCollapsed = this.widgetPanelVirtualAudio.IsCollapsed;
 
             //Release controls
             ReleaseControls_Device();
@@ -121,19 +121,19 @@ namespace GameCapture.GameCaptureUI
             }
 
             //Release device if capture is in progress
-            if (capture_device)
+            if (deviceInitialized)
             {
-                Api.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
                 ReleaseDevice();
 
-                Api.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
 
                 int waitInterval = 10;
                 // The wait runs in 10 ms steps, so the step count is the timeout divided by 10
                 // with integer division; for example, a timeout of 3000 ms gives 300 sleeps. This
-                // loop never sets capture_device itself, so it can only stop early when another
+                // loop never sets deviceInitialized itself, so it can only stop early when another
                 // thread or callback clears the flag. If the timeout runs out, closing still goes
                 // on with no extra trace line.
                 for (int i = 0; i < GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS / waitInterval; ++i)
@@ -142,18 +142,18 @@ namespace GameCapture.GameCaptureUI
                     // A break here means capture stopped inside the timeout. The elapsed time
                     // comes from the stopwatch, not from the iteration count, so it also includes
                     // the time each sleep overshoots.
-                    if (!capture_device)
+                    if (!deviceInitialized)
                     {
-                        Api.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
                         break;
                     }
                 }
             }
 
             //Unregister events
-            Api.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Api.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Api.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Game.VideoCaptureApi.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Game.VideoCaptureApi.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
 
             //Release api constrols
             ReleaseApi_Device();
@@ -163,7 +163,7 @@ namespace GameCapture.GameCaptureUI
 
             // The state handler is removed last, after the device wait, so state changes raised
             // while capture stops are still received.
-            State.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
+            Game.CaptureStateManager.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
             base.OnFormClosing(e);
         }
 
@@ -173,13 +173,13 @@ namespace GameCapture.GameCaptureUI
             // Every active mixer track is stopped with the same reason text before the device is
             // released.
             string reason = "Dubbing Down";
-            if (State.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
-            if (State.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
-            if (State.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
             // Timeshift is stopped before Device_Release, so it is not still running when the
             // device goes away.
             MainForm.ControlBar.StopTimeshiftBeforeClosing();
-            Api.Device_Release();
+            Game.VideoCaptureApi.Device_Release();
         }
 
         protected override void OnActiveChanged(bool active)
@@ -222,7 +222,7 @@ namespace GameCapture.GameCaptureUI
             this.textBoxTagsTitle.SetResizing(true);
             this.textBoxTagsGame.SetResizing(true);
             this.textBoxTagsDescription.SetResizing(true);
-            this.tagEditorTags.SetResizing(true);
+            this.textBoxTagsTags.SetResizing(true);
         }
 
         public override void OnEndResizing()
@@ -230,13 +230,13 @@ namespace GameCapture.GameCaptureUI
             this.textBoxTagsTitle.SetResizing(false);
             this.textBoxTagsGame.SetResizing(false);
             this.textBoxTagsDescription.SetResizing(false);
-            this.tagEditorTags.SetResizing(false);
+            this.textBoxTagsTags.SetResizing(false);
         }
 
         //API Callback Handler
         private void Api_CaptureOutputFormatChanged()
         {
-            Api.Capture_GetOutputFormat();
+            Game.VideoCaptureApi.Capture_GetOutputFormat();
             // The API may raise this callback off the UI thread. The bitrate control is therefore
             // updated through BeginInvoke on the control's own thread.
             this.trackBarStreamingBitrate.BeginInvoke((MethodInvoker)delegate
@@ -331,26 +331,26 @@ namespace GameCapture.GameCaptureUI
         private void scrollablePanelWidgets_SizeChanged(object sender, EventArgs e)
         {
             if (this.scrollablePanelWidgets == null) return;
-            if (this.widgetTags == null) return;
+            if (this.widgetPanelTags == null) return;
             const int minHeight = 294;
             int availableHeight = minHeight;
             int usedHeight = availableHeight;
             foreach (ISelectableUserControl item in this.scrollablePanelWidgets.Items)
             {
-                if (item == this.widgetTags) continue;
+                if (item == this.widgetPanelTags) continue;
                 usedHeight += item.Bottom - item.Top;
             }
-            // widgetTags gets at least 294 px, plus any panel height the other widgets leave free.
+            // widgetPanelTags gets at least 294 px, plus any panel height the other widgets leave free.
             // Example: other widgets total 400 and the panel is 900 high, so used is 694 and
-            // widgetTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
-            // height, so widgetTags stays at 294.
+            // widgetPanelTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
+            // height, so widgetPanelTags stays at 294.
             if (usedHeight < this.scrollablePanelWidgets.Height) availableHeight += this.scrollablePanelWidgets.Height - usedHeight;
-            Size size = new Size(this.widgetTags.Width, availableHeight);
+            Size size = new Size(this.widgetPanelTags.Width, availableHeight);
             // This returns without assigning when the size is unchanged. Setting the same size
             // would still start a layout pass, and that pass could raise size-changed events
             // again.
-            if (size == this.widgetTags.Size) return;
-            this.widgetTags.Size = size;
+            if (size == this.widgetPanelTags.Size) return;
+            this.widgetPanelTags.Size = size;
         }
 
         private void buttonMore_Click(object sender, MouseEventArgs e)
@@ -367,8 +367,8 @@ namespace GameCapture.GameCaptureUI
             tag.TagTitle = this.textBoxTagsTitle.TextBoxText;
             tag.TagDescription = this.textBoxTagsDescription.TextBoxText;
             tag.TagTags = this.textBoxTagsTags.TokenText;
-            tag.TagLevel = Settings.Tags_Level;
-            tag.TagConfiguration = Settings.Tags_Configuration;
+            tag.TagLevel = Game.Settings.Tags_Level;
+            tag.TagConfiguration = Game.Settings.Tags_Configuration;
             tag.ShowSetThumbnailButton = false;
             // Auto-hide and fullscreen stay off while the popover is open, so the sidebar cannot
             // hide under it. Both are restored in popoverTags_PopoverClosed.
@@ -389,20 +389,20 @@ namespace GameCapture.GameCaptureUI
                 // still tracks an open popover.
                 if (this.popoverTags != null)
                 {
-                    Settings.Tags_Title = control.TagTitle;
-                    Settings.Tags_Game = control.TagGame;
-                    Settings.Tags_Description = control.TagDescription;
-                    Settings.Tags_Tags = control.TagTags;
-                    Settings.Tags_Level = control.TagLevel;
-                    Settings.Tags_Configuration = control.TagConfiguration;
+                    Game.Settings.Tags_Title = control.TagTitle;
+                    Game.Settings.Tags_Game = control.TagGame;
+                    Game.Settings.Tags_Description = control.TagDescription;
+                    Game.Settings.Tags_Tags = control.TagTags;
+                    Game.Settings.Tags_Level = control.TagLevel;
+                    Game.Settings.Tags_Configuration = control.TagConfiguration;
                     // The same guard applies when the popover results are copied back. Settings
                     // already hold the new values at this point, so echo writes from the text
                     // boxes must be suppressed.
                     this.ignoreTagChanges = true;
-                    this.textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
-                    this.textBoxTagsGame.TextBoxText = Settings.Tags_Game;
-                    this.textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
-                    this.textBoxTagsTags.TokenText = Settings.Tags_Tags;
+                    this.textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
+                    this.textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
+                    this.textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
+                    this.textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
                     this.ignoreTagChanges = false;
                 }
                 this.popoverTags = null;
@@ -479,25 +479,25 @@ namespace GameCapture.GameCaptureUI
         private void textBoxTagsTitle_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
+            Game.Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
         }
 
         private void textBoxTagsGame_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
+            Game.Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
         }
 
         private void textBoxTagsDescription_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
+            Game.Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
         }
 
         private void textBoxTagsTags_TokenTextChanged(object sender, EventArgs e)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
+            Game.Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
         }
 
         private void trackBarDubbingGain_DisplayModeChanged(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The chosen display mode is saved to Settings before the gain controls are
                 // refreshed.
-                Settings.GainControls_DubbingGainMode = this.trackBarDubbingGain.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_DubbingGainMode = this.trackBarDubbingGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -515,7 +515,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (this.trackBarAudioGain != null)
             {
-                Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -524,7 +524,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (this.trackBarVAGain != null)
             {
-                Settings.GainControls_VAGainMode = this.trackBarVAGain.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_VAGainMode = this.trackBarVAGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -605,13 +605,13 @@ namespace GameCapture.GameCaptureUI
 
             // Every TraceIn is matched by a TraceOut, including on the early return when Settings
             // is null.
-            Api.TraceIn(this.Name, "UpdateControls");
+            Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
             if (Settings == null)
             {
-                Api.TraceOut(this.Name, "UpdateControls");
+                Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
                 return;
             }
-            Api.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
 
             UpdateScrollablePanel();
             InitControls_Device();
@@ -653,7 +653,7 @@ namespace GameCapture.GameCaptureUI
             }
             UpdateGainControls();
 
-            Api.TraceOut(this.Name, "UpdateControls");
+            Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
         }
 
     }

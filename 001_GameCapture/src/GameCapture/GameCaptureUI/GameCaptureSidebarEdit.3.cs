@@ -38,13 +38,13 @@ namespace GameCapture.GameCaptureUI
             }
             catch (System.SystemException ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
         private void Api_MultiplexerStoppedAbortAll()
         {
-            bxd = true;
+            canceled = true;
         }
 
         /// <summary>
@@ -54,12 +54,12 @@ namespace GameCapture.GameCaptureUI
         private string GetNextLibraryItemSelectionAfterDelete()
         {
             int deleteIndex = -1;
-            for (int i = 0; i < bym.Items.Count; i++)
+            for (int i = 0; i < scrollableClips.Items.Count; i++)
             {
-                PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                 if (item == null || item.Item == null)
                     continue;
-                if (aa.cwc.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
+                if (Game.Settings.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
                 {
                     deleteIndex = i;
                     break;
@@ -69,10 +69,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Prefers the row after the deleted one and falls back to the row before it when
                 // the deleted row is last. A single-row list yields -1 and no selection.
-                int nextIndex = deleteIndex < bym.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
+                int nextIndex = deleteIndex < scrollableClips.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
                 if (nextIndex >= 0)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[nextIndex];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[nextIndex];
                     if (item == null || item.Item == null)
                         return null;
                     return item.Item.Value.propertyItem.baseFilename;
@@ -87,14 +87,14 @@ namespace GameCapture.GameCaptureUI
             bool deletingCurrentSelection = false;
             foreach (VideoCapture_PropertyItemManaged? itemToDelete in listToDelete.Where(item => item.HasValue))
             {
-                for (int i = 0; i < bym.Items.Count; i++)
+                for (int i = 0; i < scrollableClips.Items.Count; i++)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                     if (item == null || item.Item == null)
                         continue;
                     // This check does not depend on i; it sets the flag whenever an item to delete
                     // is the selected clip, even one with no matching row.
-                    if (aa.cwc.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
+                    if (Game.Settings.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
                         deletingCurrentSelection = true;
 
                     if (itemToDelete.Value.propertyItem.baseFilename == item.Item.Value.propertyItem.baseFilename)
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
             // If the current selection is not among the deleted items it stays selected unchanged,
             // even if it is empty.
             if (!deletingCurrentSelection)
-                return aa.cwc.Edit_SelectedLibraryClip;
+                return Game.Settings.Edit_SelectedLibraryClip;
             if (listToDeleteItemIndex.Count < 1)
                 return null;
             listToDeleteItemIndex.Sort();
@@ -128,7 +128,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
             {
                 int lastItemIndex = listToDeleteItemIndex.Count - 1;
-                if (listToDeleteItemIndex[lastItemIndex] + 1 < bym.Items.Count)
+                if (listToDeleteItemIndex[lastItemIndex] + 1 < scrollableClips.Items.Count)
                     startIndex = listToDeleteItemIndex[lastItemIndex] + 1;
             }
             // The block reaches the last row, so fall back to the row just above the first deleted
@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
                 return null;
 
-            PropertyItemBox foundItem = (PropertyItemBox)bym.Items[startIndex];
+            PropertyItemBox foundItem = (PropertyItemBox)scrollableClips.Items[startIndex];
             if (foundItem == null || foundItem.Item == null)
                 return null;
             return foundItem.Item.Value.propertyItem.baseFilename;
@@ -156,11 +156,11 @@ namespace GameCapture.GameCaptureUI
             // selection when multi-select is allowed) goes to the bulk path.
             if (!((ModifierKeys & Keys.Control) != Keys.Control)) // ctrl + click - delete all recordings
             {
-                aa.cwb.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 DeleteAllRecordings();
                 return;
             }
-            else if (bym.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
+            else if (scrollableClips.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
                 DeleteClips();
             else
                 DeleteClip();
@@ -176,14 +176,14 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
             // Only uploads still connecting or loading are cancelled; finished or stopped uploads
             // of the deleted clip are left in the list.
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 if (uploadManager.ClipId == SelectedPropertyItem.Value.propertyItem.handle)
                 {
@@ -198,17 +198,17 @@ namespace GameCapture.GameCaptureUI
             // event is waited on so the file is released before the library removes it. The wait
             // is bounded by the close timeout, so removal proceeds even if the close never
             // signals.
-            if (aa.cwc.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
-                if (aa.cwc.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
+                if (Game.Settings.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
                 {
-                    if (aa.cwi.HasState(Gameplay.StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
-                        aa.cwb.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.Reset();
+                        Game.VideoCaptureApi.Player_CloseFile();
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    aa.cwc.CurrentClip = null;
+                    Game.Settings.CurrentClip = null;
                 }
             }
 
@@ -218,28 +218,28 @@ namespace GameCapture.GameCaptureUI
             // The selection is cleared before removal so nothing keeps pointing at the deleted
             // file; it is then replaced by the neighbour or, when there is none, the flag below is
             // raised.
-            if (SelectedPropertyItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
-                aa.cwc.Edit_SelectedLibraryClip = "";
+            if (SelectedPropertyItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
+                Game.Settings.Edit_SelectedLibraryClip = "";
 
-            aa.cwb.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
+            Game.VideoCaptureApi.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
 
             if (nextLibraryItemSelection != null)
-                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstItemAfterDelete = true;
 
             // With an empty filter the method returns here, so the search reset, group reload,
             // trace-out and delete logging are skipped.
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
 
             ResetSearchText();
-            aa.cwb.Library_GetGroups(filter);
-            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
+            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (aa.cwa != null)
-                aa.cwa.LogRecordingDeleted(1);
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogRecordingDeleted(1);
         }
 
         private void DeleteClips(List<VideoCapture_PropertyItemManaged?> deleteThese = null)
@@ -256,12 +256,12 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 // delete multiple path
                 foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue && uploadManager.ClipId == item.Value.propertyItem.handle))
@@ -273,18 +273,18 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (aa.cwc.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
                 // delete multiple path
-                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => aa.cwc.CurrentClip.HasValue && item.HasValue && aa.cwc.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
+                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => Game.Settings.CurrentClip.HasValue && item.HasValue && Game.Settings.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
                 {
-                    if (aa.cwi.HasState(Gameplay.StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
-                        aa.cwb.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.Reset();
+                        Game.VideoCaptureApi.Player_CloseFile();
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    aa.cwc.CurrentClip = null;
+                    Game.Settings.CurrentClip = null;
                 }
             }
 
@@ -293,44 +293,44 @@ namespace GameCapture.GameCaptureUI
             string nextLibraryItemSelection = GetNextLibraryItemSelectionAfterDeleteMultiple(selectedPropertyItems);
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                if (selectedItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
-                    aa.cwc.Edit_SelectedLibraryClip = "";
+                if (selectedItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
+                    Game.Settings.Edit_SelectedLibraryClip = "";
             }
 
             // Items are removed one by one by handle only after uploads are cancelled and the
             // player is closed.
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                aa.cwb.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
+                Game.VideoCaptureApi.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
             }
             if (!String.IsNullOrEmpty(nextLibraryItemSelection))
-                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstItemAfterDelete = true;
 
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
             ResetSearchText();
-            aa.cwb.Library_GetGroups(filter);
-            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
+            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (aa.cwa != null)
-                aa.cwa.LogRecordingDeleted(selectedPropertyItems.Count);
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogRecordingDeleted(selectedPropertyItems.Count);
         }
 
         private void imageButtonUploads_Click(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (byv == null) return;
-            if (byv.Parent == null) return;
+            if (buttonSend == null) return;
+            if (buttonSend.Parent == null) return;
             // Only one uploads popover can be open at a time; the field is cleared again when it
             // closes.
-            if (bxa != null) return;
+            if (_popoverWindow != null) return;
 
             PopoverUploads popover = new PopoverUploads();
             List<MultipleProgressManager> mpList = new List<MultipleProgressManager>();
-            foreach (UploadManager uploadManager in bxq)
+            foreach (UploadManager uploadManager in uploadManagers)
             {
                 // Child uploads (those with a parent) are not listed on their own; only top-level
                 // uploads get a row.
@@ -361,9 +361,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            bxa = new PopoverWindow(popover, popoverUploads_PopoverClosed);
+            _popoverWindow = new PopoverWindow(popover, popoverUploads_PopoverClosed);
             MainForm.AllowFullscreen = false;
-            bxa.Show(byv, null);
+            _popoverWindow.Show(buttonSend, null);
         }
 
         /// <summary>
@@ -379,7 +379,7 @@ namespace GameCapture.GameCaptureUI
             List<UploadManager> removeThese = new List<UploadManager>();
             while (true)
             {
-                foreach (UploadManager uploadManager in bxq)
+                foreach (UploadManager uploadManager in uploadManagers)
                 {
                     if (uploadManager.UploadStatus == UploadStatus.Stopped)
                     {
@@ -391,15 +391,15 @@ namespace GameCapture.GameCaptureUI
                 // being enumerated.
                 foreach (UploadManager uploadManager in removeThese)
                 {
-                    bxq.Remove(uploadManager);
+                    uploadManagers.Remove(uploadManager);
                 }
-                bxa = null;
+                _popoverWindow = null;
 
                 // Blending is switched off around the change of Enabled, and the uploads button is
                 // disabled when no uploads remain.
-                byv.EnableBlend = false;
-                byv.Enabled = bxq.Count > 0;
-                byv.EnableBlend = true;
+                buttonSend.EnableBlend = false;
+                buttonSend.Enabled = uploadManagers.Count > 0;
+                buttonSend.EnableBlend = true;
                 break;
             };
 
@@ -408,66 +408,66 @@ namespace GameCapture.GameCaptureUI
 
         void comboBoxMenuPropertyId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (byp == null) return;
-            if (byp.SelectedItem == null) return;
+            if (comboBoxGroupBy == null) return;
+            if (comboBoxGroupBy.SelectedItem == null) return;
 
-            string filter = cxt;
+            string filter = SelectedGroupByPropertyId;
             if ("" == filter)
                 return;
 
-            if (aa.cwc != null)
-                aa.cwc.Edit_SelectedMenuPropertyId = filter;
+            if (Game.Settings != null)
+                Game.Settings.Edit_SelectedMenuPropertyId = filter;
             ResetSearchText();
 
-            aa.cwb.Library_GetGroups(filter);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
         }
 
         void treeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (byk.SelectedNode != null)
+            if (treeViewGroups.SelectedNode != null)
             {
-                aa.cwc.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
+                Game.Settings.Edit_SelectedLibraryGroup = treeViewGroups.SelectedNode.Text;
                 ResetSearchText();
                 UpdatePropertyItemList();
             }
             // Marks library content as loaded even when no group node is selected.
-            aa.cwi.SetState(Gameplay.StateEdit.LibraryContentLoaded, true, false);
+            Game.EditStateManager.SetState(StateEdit.LibraryContentLoaded, true, false);
         }
 
         void listBoxClips_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null)
             {
-                aa.cwb.Player_CloseFile();
+                Game.VideoCaptureApi.Player_CloseFile();
                 return;
             }
 
             PropertyItemBox box = item as PropertyItemBox;
             if (box == null || box.Item == null)
             {
-                aa.cwb.Player_CloseFile();
+                Game.VideoCaptureApi.Player_CloseFile();
                 return;
             }
 
             // player is already opened with this recording
-            if (aa.cwc.CurrentClip.HasValue)
+            if (Game.Settings.CurrentClip.HasValue)
             {
-                if (box.Item.Value.propertyItem.baseFilename == aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
+                if (box.Item.Value.propertyItem.baseFilename == Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
                     return;
             }
             
             // setting current clip - should open the player
-            aa.cwc.CurrentClip = box.Item;
+            Game.Settings.CurrentClip = box.Item;
 
             // The opened state is cleared before the new file is opened so it can be raised again
             // for the new clip.
-            if (aa.cwi.HasState(Gameplay.StateEdit.ClipOpened))
+            if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
             {
-                aa.cwi.SetState(Gameplay.StateEdit.ClipOpened, false);
+                Game.EditStateManager.SetState(StateEdit.ClipOpened, false);
             }
 
-            aa.cwi.SetState(Gameplay.StateEdit.ClipSelected, bym.SelectedItem != null);
+            Game.EditStateManager.SetState(StateEdit.ClipSelected, scrollableClips.SelectedItem != null);
 
             if (VideoWindow != null && VideoWindow.VideoPanel != null)
             {
@@ -478,15 +478,15 @@ namespace GameCapture.GameCaptureUI
                 double hVal = box.Item.Value.propertyItem.horizontalCroppingPercent;
                 double vVal = box.Item.Value.propertyItem.verticalCroppingPercent;
 
-                string audioSelectedId = aa.cwc.Application_AudioOutputId;
+                string audioSelectedId = Game.Settings.Application_AudioOutputId;
 
-                aa.cwb.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
+                Game.VideoCaptureApi.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
             }
         }
 
         void listBoxClips_ItemDoubleClicked(ISelectableUserControl sender)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null) return;
             PropertyItemBox box = (PropertyItemBox)item;
 
@@ -494,17 +494,17 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             //prevent reset of current clip
-            if (box.Item.Value.propertyItem.baseFilename != aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
+            if (box.Item.Value.propertyItem.baseFilename != Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
             {
                 return;
             }
-            if (aa.cwf.Editor != null)
+            if (Game.UiManager.Editor != null)
             {
-                aa.cwf.Editor.HandleKey(Keys.Home);
+                Game.UiManager.Editor.HandleKey(Keys.Home);
             }
             // Restarts playback from the beginning: Home moves to the start, then speed and volume
             // are set.
-            aa.cwb.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
+            Game.VideoCaptureApi.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
         }
 
         void shareItemBox_ItemClick(ShareItemBox shareItemBox)
