@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using GameCapture;
+using Xunit;
+
+namespace GameCapture.Tests
+{
+    /// <summary>
+    /// The settings live under the user's application-data folder; each test points it (and the
+    /// home folder the library and registry use) at a fresh temporary folder.
+    /// </summary>
+    public class SettingsContainerTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "gc-settings-" + Guid.NewGuid().ToString("N"));
+        private readonly string settingsFile;
+
+        public SettingsContainerTests()
+        {
+            Directory.CreateDirectory(root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            Environment.SetEnvironmentVariable("HOME", root);
+            settingsFile = Path.Combine(root, GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_SHORT, GameCaptureGlobals.SETTINGS_FILENAME);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(root, true); } catch { }
+        }
+
+        private static SettingsContainer Load()
+        {
+            SettingsContainer settings = new SettingsContainer();
+            Assert.True(settings.Initialize());
+            return settings;
+        }
+
+        [Fact]
+        public void SavedSettingsLoadBack()
+        {
+            SettingsContainer settings = Load();
+            settings.Application_EnableToolTips = false;
+            settings.Tags_Title = "Speed run";
+            Assert.True(settings.SaveSettings());
+            Assert.False(File.Exists(Path.ChangeExtension(settingsFile, GameCaptureGlobals.EXTENSION_BAK)));
+
+            SettingsContainer reloaded = Load();
+            Assert.False(reloaded.Application_EnableToolTips);
+            Assert.Equal("Speed run", reloaded.Tags_Title);
+        }
+
+        [Fact]
+        public void FailedSaveRestoresTheBackup()
+        {
+            SettingsContainer settings = Load();
+            settings.Tags_Title = "Kept";
+            Assert.True(settings.SaveSettings());
+            string saved = File.ReadAllText(settingsFile);
+
+            // A control character cannot be written to XML: the save fails after the backup was made.
+            settings.Tags_Title = "Broken\u0001";
+            Assert.False(settings.SaveSettings());
+            Assert.Equal(saved, File.ReadAllText(settingsFile));
+            Assert.False(File.Exists(Path.ChangeExtension(settingsFile, GameCaptureGlobals.EXTENSION_BAK)));
+        }
+
+        [Fact]
+        public void CorruptSettingsFileGivesDefaults()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(settingsFile));
+            File.WriteAllText(settingsFile, "<Settings><Application><EnableToolTips>false");
+
+            SettingsContainer settings = Load();
+            Assert.True(settings.Application_EnableToolTips);
+            Assert.True(settings.SaveSettings());
+            Assert.Contains("<Settings", File.ReadAllText(settingsFile));
+        }
+    }
+}
