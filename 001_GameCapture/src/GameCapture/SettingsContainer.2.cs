@@ -15,7 +15,7 @@ namespace GameCapture
             // A null or empty device id is ignored, with no entry added and no change flagged.
             if (!string.IsNullOrEmpty(deviceId))
             {
-                foreach (AppSettings_InputGain rGain in settings.AudioDubbing.inputGainDb)
+                foreach (AppSettings_InputGain rGain in ss.AudioDubbing.inputGainDb)
                 {
                     if (deviceId == rGain.deviceId)
                     {
@@ -36,151 +36,151 @@ namespace GameCapture
                 AppSettings_InputGain sGain = new AppSettings_InputGain();
                 sGain.deviceId = deviceId;
                 sGain.inputGainDb = gainDb;
-                settings.AudioDubbing.inputGainDb.Add(sGain);
+                ss.AudioDubbing.inputGainDb.Add(sGain);
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AudioDelayOffsetMsec
         {
-            get { return settings.AudioDubbing.audioDelayOffsetMsec; }
+            get { return ss.AudioDubbing.audioDelayOffsetMsec; }
             set
             {
                 // Every setter in this class follows the same rule: an equal value returns early,
                 // any other value is stored and marks the settings as changed so they are saved
                 // later. No range is checked here, so values are stored as given.
-                if (value == settings.AudioDubbing.audioDelayOffsetMsec)
+                if (value == ss.AudioDubbing.audioDelayOffsetMsec)
                     return;
 
-                settings.AudioDubbing.audioDelayOffsetMsec = value;
+                ss.AudioDubbing.audioDelayOffsetMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AttenuationDb
         {
-            get { return settings.AudioDubbing.attenuationDb; }
+            get { return ss.AudioDubbing.attenuationDb; }
             set
             {
-                if (value == settings.AudioDubbing.attenuationDb)
+                if (value == ss.AudioDubbing.attenuationDb)
                     return;
 
-                settings.AudioDubbing.attenuationDb = value;
+                ss.AudioDubbing.attenuationDb = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_EnableDucking
         {
-            get { return settings.AudioDubbing.enableDucking; }
+            get { return ss.AudioDubbing.enableDucking; }
             set
             {
-                if (value == settings.AudioDubbing.enableDucking)
+                if (value == ss.AudioDubbing.enableDucking)
                     return;
 
-                settings.AudioDubbing.enableDucking = value;
+                ss.AudioDubbing.enableDucking = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingFadeInMsec
         {
-            get { return settings.AudioDubbing.duckingFadeInMsec; }
+            get { return ss.AudioDubbing.duckingFadeInMsec; }
             set
             {
-                if (value == settings.AudioDubbing.duckingFadeInMsec)
+                if (value == ss.AudioDubbing.duckingFadeInMsec)
                     return;
 
-                settings.AudioDubbing.duckingFadeInMsec = value;
+                ss.AudioDubbing.duckingFadeInMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingFadeOutMsec
         {
-            get { return settings.AudioDubbing.duckingFadeOutMsec; }
+            get { return ss.AudioDubbing.duckingFadeOutMsec; }
             set
             {
-                if (value == settings.AudioDubbing.duckingFadeOutMsec)
+                if (value == ss.AudioDubbing.duckingFadeOutMsec)
                     return;
 
-                settings.AudioDubbing.duckingFadeOutMsec = value;
+                ss.AudioDubbing.duckingFadeOutMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingThresholdDb
         {
-            get { return settings.AudioDubbing.duckingThresholdDb; }
+            get { return ss.AudioDubbing.duckingThresholdDb; }
             set
             {
-                if (value == settings.AudioDubbing.duckingThresholdDb)
+                if (value == ss.AudioDubbing.duckingThresholdDb)
                     return;
 
-                settings.AudioDubbing.duckingThresholdDb = value;
+                ss.AudioDubbing.duckingThresholdDb = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_ApplyMonoMix
         {
-            get { return settings.AudioDubbing.applyMonoMix; }
+            get { return ss.AudioDubbing.applyMonoMix; }
             set
             {
-                if (value == settings.AudioDubbing.applyMonoMix)
+                if (value == ss.AudioDubbing.applyMonoMix)
                     return;
 
-                settings.AudioDubbing.applyMonoMix = value;
+                ss.AudioDubbing.applyMonoMix = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AudioClientBuffersizeMs
         {
-            get { return settings.AudioDubbing.audioClientBuffersizeMs; }
+            get { return ss.AudioDubbing.audioClientBuffersizeMs; }
             set
             {
-                if (value == settings.AudioDubbing.audioClientBuffersizeMs)
+                if (value == ss.AudioDubbing.audioClientBuffersizeMs)
                     return;
 
-                settings.AudioDubbing.audioClientBuffersizeMs = value;
+                ss.AudioDubbing.audioClientBuffersizeMs = value;
                 settingsChanged = true;
             }
         }
         public int AudioDubbing_SrcMaxClump
         {
-            get { return settings.AudioDubbing.srcMaxClump; }
+            get { return ss.AudioDubbing.srcMaxClump; }
             set
             {
-                if (value == settings.AudioDubbing.srcMaxClump)
+                if (value == ss.AudioDubbing.srcMaxClump)
                     return;
 
-                settings.AudioDubbing.srcMaxClump = value;
+                ss.AudioDubbing.srcMaxClump = value;
                 settingsChanged = true;
             }
         }
         public int AudioDubbing_SrcMemoryTarget
         {
-            get { return settings.AudioDubbing.srcMemoryTarget; }
+            get { return ss.AudioDubbing.srcMemoryTarget; }
             set
             {
-                if (value == settings.AudioDubbing.srcMemoryTarget)
+                if (value == ss.AudioDubbing.srcMemoryTarget)
                     return;
 
-                settings.AudioDubbing.srcMemoryTarget = value;
+                ss.AudioDubbing.srcMemoryTarget = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_CaptureVirtualAudioDriver
         {
-            get { return settings.AudioDubbing.captureVirtualAudioDriver; }
+            get { return ss.AudioDubbing.captureVirtualAudioDriver; }
             set
             {
-                if (value == settings.AudioDubbing.captureVirtualAudioDriver)
+                if (value == ss.AudioDubbing.captureVirtualAudioDriver)
                     return;
 
-                settings.AudioDubbing.captureVirtualAudioDriver = value;
+                ss.AudioDubbing.captureVirtualAudioDriver = value;
                 settingsChanged = true;
             }
         }
@@ -189,75 +189,75 @@ namespace GameCapture
         {
             // The tag getters return an empty string when ss is null, but the setters read ss
             // without that check, so setting a tag needs ss to be loaded.
-            get { return (settings != null) ? settings.Tags.Game : ""; }
+            get { return (ss != null) ? ss.Tags.Game : ""; }
             set
             {
                 // The comparison is ordinal string equality, so a change in case alone still
                 // counts as a change; null and an empty string are treated as different values.
-                if (value == settings.Tags.Game)
+                if (value == ss.Tags.Game)
                     return;
 
-                settings.Tags.Game = value;
+                ss.Tags.Game = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Title
         {
-            get { return (settings != null) ? settings.Tags.Title : ""; }
+            get { return (ss != null) ? ss.Tags.Title : ""; }
             set
             {
-                if (value == settings.Tags.Title)
+                if (value == ss.Tags.Title)
                     return;
 
-                settings.Tags.Title = value;
+                ss.Tags.Title = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Level
         {
-            get { return (settings != null) ? settings.Tags.Level : ""; }
+            get { return (ss != null) ? ss.Tags.Level : ""; }
             set
             {
-                if (value == settings.Tags.Level)
+                if (value == ss.Tags.Level)
                     return;
 
-                settings.Tags.Level = value;
+                ss.Tags.Level = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Configuration
         {
-            get { return (settings != null) ? settings.Tags.Configuration : ""; }
+            get { return (ss != null) ? ss.Tags.Configuration : ""; }
             set
             {
-                if (value == settings.Tags.Configuration)
+                if (value == ss.Tags.Configuration)
                     return;
 
-                settings.Tags.Configuration = value;
+                ss.Tags.Configuration = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Description
         {
-            get { return (settings != null) ? settings.Tags.Description : ""; }
+            get { return (ss != null) ? ss.Tags.Description : ""; }
             set
             {
-                if (value == settings.Tags.Description)
+                if (value == ss.Tags.Description)
                     return;
 
-                settings.Tags.Description = value;
+                ss.Tags.Description = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Tags
         {
-            get { return (settings != null) ? settings.Tags.Tags : ""; }
+            get { return (ss != null) ? ss.Tags.Tags : ""; }
             set
             {
-                if (value == settings.Tags.Tags)
+                if (value == ss.Tags.Tags)
                     return;
 
-                settings.Tags.Tags = value;
+                ss.Tags.Tags = value;
                 settingsChanged = true;
             }
         }
@@ -265,155 +265,155 @@ namespace GameCapture
         {
             // The editor getters and setters read ss without a null check, so ss must be loaded
             // before any of them is used.
-            get { return (settings.Edit.SelectedMenuPropertyId); }
+            get { return (ss.Edit.SelectedMenuPropertyId); }
             set
             {
-                if (value == settings.Edit.SelectedMenuPropertyId)
+                if (value == ss.Edit.SelectedMenuPropertyId)
                     return;
 
-                settings.Edit.SelectedMenuPropertyId = value;
+                ss.Edit.SelectedMenuPropertyId = value;
                 settingsChanged = true;
             }
         }
         public string Edit_SelectedLibraryGroup
         {
-            get { return (settings.Edit.SelectedLibraryGroup); }
+            get { return (ss.Edit.SelectedLibraryGroup); }
             set
             {
-                if (value == settings.Edit.SelectedLibraryGroup)
+                if (value == ss.Edit.SelectedLibraryGroup)
                     return;
 
-                settings.Edit.SelectedLibraryGroup = value;
+                ss.Edit.SelectedLibraryGroup = value;
                 settingsChanged = true;
             }
         }
         public string Edit_SelectedLibraryClip
         {
-            get { return (settings.Edit.SelectedLibraryClip); }
+            get { return (ss.Edit.SelectedLibraryClip); }
             set
             {
-                if (value == settings.Edit.SelectedLibraryClip)
+                if (value == ss.Edit.SelectedLibraryClip)
                     return;
 
-                settings.Edit.SelectedLibraryClip = value;
+                ss.Edit.SelectedLibraryClip = value;
                 settingsChanged = true;
             }
         }
         public int Edit_SplitterDistanceClips
         {
-            get { return (settings.Edit.SplitterDistanceClips); }
+            get { return (ss.Edit.SplitterDistanceClips); }
             set
             {
-                if (value == settings.Edit.SplitterDistanceClips)
+                if (value == ss.Edit.SplitterDistanceClips)
                     return;
 
-                settings.Edit.SplitterDistanceClips = value;
+                ss.Edit.SplitterDistanceClips = value;
                 settingsChanged = true;
             }
         }
         public int Edit_SplitterDistanceGroups
         {
-            get { return (settings.Edit.SplitterDistanceGroups); }
+            get { return (ss.Edit.SplitterDistanceGroups); }
             set
             {
-                if (value == settings.Edit.SplitterDistanceGroups)
+                if (value == ss.Edit.SplitterDistanceGroups)
                     return;
 
-                settings.Edit.SplitterDistanceGroups = value;
+                ss.Edit.SplitterDistanceGroups = value;
                 settingsChanged = true;
             }
         }
         public int Edit_MaxVisibleClips
         {
-            get { return (settings.Edit.MaxVisibleClips); }
+            get { return (ss.Edit.MaxVisibleClips); }
             set
             {
-                if (value == settings.Edit.MaxVisibleClips)
+                if (value == ss.Edit.MaxVisibleClips)
                     return;
 
-                settings.Edit.MaxVisibleClips = value;
+                ss.Edit.MaxVisibleClips = value;
                 settingsChanged = true;
             }
         }
         public double Edit_TimelineScrollSpeedFactor
         {
-            get { return settings.Edit.TimelineScrollSpeedFactor; }
+            get { return ss.Edit.TimelineScrollSpeedFactor; }
             set
             {
                 // Exact floating-point equality: a value that differs only by rounding still
                 // counts as a change and flags a save.
-                if (value == settings.Edit.TimelineScrollSpeedFactor)
+                if (value == ss.Edit.TimelineScrollSpeedFactor)
                     return;
 
-                settings.Edit.TimelineScrollSpeedFactor = value;
+                ss.Edit.TimelineScrollSpeedFactor = value;
                 settingsChanged = true;
             }
         }
         public int Edit_EditorHeight
         {
-            get { return settings.Edit.EditorHeight; }
+            get { return ss.Edit.EditorHeight; }
             set
             {
-                if (value == settings.Edit.EditorHeight)
+                if (value == ss.Edit.EditorHeight)
                     return;
 
-                settings.Edit.EditorHeight = value;
+                ss.Edit.EditorHeight = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_MuteSound
         {
-            get { return settings.Edit.MuteSound; }
+            get { return ss.Edit.MuteSound; }
             set
             {
-                if (value == settings.Edit.MuteSound)
+                if (value == ss.Edit.MuteSound)
                     return;
 
-                settings.Edit.MuteSound = value;
+                ss.Edit.MuteSound = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_Enable1080pExport
         {
-            get { return settings.Edit.Enable1080pExport; }
+            get { return ss.Edit.Enable1080pExport; }
             set
             {
-                if (value == settings.Edit.Enable1080pExport)
+                if (value == ss.Edit.Enable1080pExport)
                     return;
 
-                settings.Edit.Enable1080pExport = value;
+                ss.Edit.Enable1080pExport = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_ForceFixedVideoFrameRate
         {
-            get { return settings.Edit.ForceFixedVideoFrameRate; }
+            get { return ss.Edit.ForceFixedVideoFrameRate; }
             set
             {
-                if (value == settings.Edit.ForceFixedVideoFrameRate)
+                if (value == ss.Edit.ForceFixedVideoFrameRate)
                     return;
 
-                settings.Edit.ForceFixedVideoFrameRate = value;
+                ss.Edit.ForceFixedVideoFrameRate = value;
                 settingsChanged = true;
             }
         }
 
         public bool Edit_EnableGopCacheForExport
         {
-            get { return settings.Edit.EnableGopCacheForExport; }
-            set { setValue(ref settings.Edit.EnableGopCacheForExport, value); }
+            get { return ss.Edit.EnableGopCacheForExport; }
+            set { setValue(ref ss.Edit.EnableGopCacheForExport, value); }
         }
 
         public bool Edit_Export_VideoFrameCompensation
         {
-            get { return settings.Edit.Export_VideoFrameCompensation; }
-            set { setValue(ref settings.Edit.Export_VideoFrameCompensation, value); }
+            get { return ss.Edit.Export_VideoFrameCompensation; }
+            set { setValue(ref ss.Edit.Export_VideoFrameCompensation, value); }
         }
 
         public bool Edit_Export_AudioFrameCompensation
         {
-            get { return settings.Edit.Export_AudioFrameCompensation; }
-            set { setValue(ref settings.Edit.Export_AudioFrameCompensation, value); }
+            get { return ss.Edit.Export_AudioFrameCompensation; }
+            set { setValue(ref ss.Edit.Export_AudioFrameCompensation, value); }
         }
 
         /// <summary>
@@ -432,13 +432,13 @@ namespace GameCapture
 
         public bool Edit_SeparateAudioTracks
         {
-            get { return settings.Edit.SeparateAudioTracks; }
+            get { return ss.Edit.SeparateAudioTracks; }
             set
             {
-                if (value == settings.Edit.SeparateAudioTracks)
+                if (value == ss.Edit.SeparateAudioTracks)
                     return;
 
-                settings.Edit.SeparateAudioTracks = value;
+                ss.Edit.SeparateAudioTracks = value;
                 settingsChanged = true;
             }
         }
@@ -449,25 +449,25 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    return settings.Edit.LiveCommentaryExportMode_YouTube;
+                    return ss.Edit.LiveCommentaryExportMode_YouTube;
                 case VideoCapture_ShareProvider.Facebook:
-                    return settings.Edit.LiveCommentaryExportMode_Facebook;
+                    return ss.Edit.LiveCommentaryExportMode_Facebook;
                 case VideoCapture_ShareProvider.Twitter:
-                    return settings.Edit.LiveCommentaryExportMode_Twitter;
+                    return ss.Edit.LiveCommentaryExportMode_Twitter;
                 case VideoCapture_ShareProvider.EMail:
-                    return settings.Edit.LiveCommentaryExportMode_EMail;
+                    return ss.Edit.LiveCommentaryExportMode_EMail;
                 case VideoCapture_ShareProvider.IPhone:
-                    return settings.Edit.LiveCommentaryExportMode_IPhone;
+                    return ss.Edit.LiveCommentaryExportMode_IPhone;
                 case VideoCapture_ShareProvider.MMaker:
-                    return settings.Edit.LiveCommentaryExportMode_MovieMaker;
+                    return ss.Edit.LiveCommentaryExportMode_MovieMaker;
                 case VideoCapture_ShareProvider.FileExport:
-                    return settings.Edit.LiveCommentaryExportMode_FileExport;
+                    return ss.Edit.LiveCommentaryExportMode_FileExport;
                 case VideoCapture_ShareProvider.AppleTV:
-                    return settings.Edit.LiveCommentaryExportMode_AppleTV;
+                    return ss.Edit.LiveCommentaryExportMode_AppleTV;
                 case VideoCapture_ShareProvider.IPad:
-                    return settings.Edit.LiveCommentaryExportMode_iPad;
+                    return ss.Edit.LiveCommentaryExportMode_iPad;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    return settings.Edit.LiveCommentaryExportMode_FileExportProgressive;
+                    return ss.Edit.LiveCommentaryExportMode_FileExportProgressive;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     // The separate-file providers have no stored setting. Commentary is included
                     // only in its own separate-file export and goes to a separate file for the
@@ -489,20 +489,20 @@ namespace GameCapture
 
         public void Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider shareProvider, VIDEO_CAPTURE_TRACK_EXPORT_MODE mode)
         {
-            if (!settings.Edit.LiveCommentaryExportMode_UseSeparateSettings)
+            if (!ss.Edit.LiveCommentaryExportMode_UseSeparateSettings)
             {
                 if (VideoCapture_ShareProvider.FileExport == shareProvider)
                 {
                     // Only this shared path skips an unchanged value; the per-provider switch
                     // below always flags a change, even when the mode is the same or the provider
                     // has no case.
-                    if (mode == settings.Edit.LiveCommentaryExportMode_FileExport)
+                    if (mode == ss.Edit.LiveCommentaryExportMode_FileExport)
                         return;
 
-                    settings.Edit.LiveCommentaryExportMode_FileExport = mode;
-                    settings.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
+                    ss.Edit.LiveCommentaryExportMode_FileExport = mode;
+                    ss.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
 
-                    settings.Edit.LiveCommentaryExportMode_MovieMaker = mode;
+                    ss.Edit.LiveCommentaryExportMode_MovieMaker = mode;
 
                     settingsChanged = true;
 
@@ -514,34 +514,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    settings.Edit.LiveCommentaryExportMode_YouTube = mode;
+                    ss.Edit.LiveCommentaryExportMode_YouTube = mode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    settings.Edit.LiveCommentaryExportMode_Facebook = mode;
+                    ss.Edit.LiveCommentaryExportMode_Facebook = mode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    settings.Edit.LiveCommentaryExportMode_Twitter = mode;
+                    ss.Edit.LiveCommentaryExportMode_Twitter = mode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    settings.Edit.LiveCommentaryExportMode_EMail = mode;
+                    ss.Edit.LiveCommentaryExportMode_EMail = mode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    settings.Edit.LiveCommentaryExportMode_IPhone = mode;
+                    ss.Edit.LiveCommentaryExportMode_IPhone = mode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    settings.Edit.LiveCommentaryExportMode_MovieMaker = mode;
+                    ss.Edit.LiveCommentaryExportMode_MovieMaker = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    settings.Edit.LiveCommentaryExportMode_FileExport = mode;
+                    ss.Edit.LiveCommentaryExportMode_FileExport = mode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    settings.Edit.LiveCommentaryExportMode_AppleTV = mode;
+                    ss.Edit.LiveCommentaryExportMode_AppleTV = mode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    settings.Edit.LiveCommentaryExportMode_iPad = mode;
+                    ss.Edit.LiveCommentaryExportMode_iPad = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    settings.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
+                    ss.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
                     break;
             }
 
@@ -560,34 +560,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    trackMode = settings.Edit.WebcamExportMode_YouTube;
+                    trackMode = ss.Edit.WebcamExportMode_YouTube;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    trackMode = settings.Edit.WebcamExportMode_Facebook;
+                    trackMode = ss.Edit.WebcamExportMode_Facebook;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    trackMode = settings.Edit.WebcamExportMode_Twitter;
+                    trackMode = ss.Edit.WebcamExportMode_Twitter;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    trackMode = settings.Edit.WebcamExportMode_EMail;
+                    trackMode = ss.Edit.WebcamExportMode_EMail;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    trackMode = settings.Edit.WebcamExportMode_IPhone;
+                    trackMode = ss.Edit.WebcamExportMode_IPhone;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    trackMode = settings.Edit.WebcamExportMode_MovieMaker;
+                    trackMode = ss.Edit.WebcamExportMode_MovieMaker;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    trackMode = settings.Edit.WebcamExportMode_FileExport;
+                    trackMode = ss.Edit.WebcamExportMode_FileExport;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    trackMode = settings.Edit.WebcamExportMode_AppleTV;
+                    trackMode = ss.Edit.WebcamExportMode_AppleTV;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    trackMode = settings.Edit.WebcamExportMode_iPad;
+                    trackMode = ss.Edit.WebcamExportMode_iPad;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    trackMode = settings.Edit.WebcamExportMode_FileExportProgressive;
+                    trackMode = ss.Edit.WebcamExportMode_FileExportProgressive;
                     break;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE_AS_SEPARATE_FILE;
@@ -614,17 +614,17 @@ namespace GameCapture
         public void Edit_SetWebcamExportMode(VideoCapture_ShareProvider shareProvider, VIDEO_CAPTURE_TRACK_EXPORT_MODE mode)
         {
             VIDEO_CAPTURE_TRACK_EXPORT_MODE trackMode = mode;
-            if (!settings.Edit.WebcamExportMode_UseSeparateSettings)
+            if (!ss.Edit.WebcamExportMode_UseSeparateSettings)
             {
                 if (VideoCapture_ShareProvider.FileExport == shareProvider)
                 {
-                    if (trackMode == settings.Edit.WebcamExportMode_FileExport)
+                    if (trackMode == ss.Edit.WebcamExportMode_FileExport)
                         return;
 
-                    settings.Edit.WebcamExportMode_FileExport = trackMode;
-                    settings.Edit.WebcamExportMode_FileExportProgressive = trackMode;
+                    ss.Edit.WebcamExportMode_FileExport = trackMode;
+                    ss.Edit.WebcamExportMode_FileExportProgressive = trackMode;
 
-                    settings.Edit.WebcamExportMode_MovieMaker = trackMode;
+                    ss.Edit.WebcamExportMode_MovieMaker = trackMode;
 
                     settingsChanged = true;
 
@@ -635,34 +635,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    settings.Edit.WebcamExportMode_YouTube = trackMode;
+                    ss.Edit.WebcamExportMode_YouTube = trackMode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    settings.Edit.WebcamExportMode_Facebook = trackMode;
+                    ss.Edit.WebcamExportMode_Facebook = trackMode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    settings.Edit.WebcamExportMode_Twitter = trackMode;
+                    ss.Edit.WebcamExportMode_Twitter = trackMode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    settings.Edit.WebcamExportMode_EMail = trackMode;
+                    ss.Edit.WebcamExportMode_EMail = trackMode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    settings.Edit.WebcamExportMode_IPhone = trackMode;
+                    ss.Edit.WebcamExportMode_IPhone = trackMode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    settings.Edit.WebcamExportMode_MovieMaker = trackMode;
+                    ss.Edit.WebcamExportMode_MovieMaker = trackMode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    settings.Edit.WebcamExportMode_FileExport = trackMode;
+                    ss.Edit.WebcamExportMode_FileExport = trackMode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    settings.Edit.WebcamExportMode_AppleTV = trackMode;
+                    ss.Edit.WebcamExportMode_AppleTV = trackMode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    settings.Edit.WebcamExportMode_iPad = trackMode;
+                    ss.Edit.WebcamExportMode_iPad = trackMode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    settings.Edit.WebcamExportMode_FileExportProgressive = trackMode;
+                    ss.Edit.WebcamExportMode_FileExportProgressive = trackMode;
                     break;
             }
 
@@ -682,34 +682,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    trackMode = settings.Edit.SoundCaptureExportMode_YouTube;
+                    trackMode = ss.Edit.SoundCaptureExportMode_YouTube;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    trackMode = settings.Edit.SoundCaptureExportMode_Facebook;
+                    trackMode = ss.Edit.SoundCaptureExportMode_Facebook;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    trackMode = settings.Edit.SoundCaptureExportMode_Twitter;
+                    trackMode = ss.Edit.SoundCaptureExportMode_Twitter;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    trackMode = settings.Edit.SoundCaptureExportMode_EMail;
+                    trackMode = ss.Edit.SoundCaptureExportMode_EMail;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    trackMode = settings.Edit.SoundCaptureExportMode_IPhone;
+                    trackMode = ss.Edit.SoundCaptureExportMode_IPhone;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    trackMode = settings.Edit.SoundCaptureExportMode_MovieMaker;
+                    trackMode = ss.Edit.SoundCaptureExportMode_MovieMaker;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    trackMode = settings.Edit.SoundCaptureExportMode_FileExport;
+                    trackMode = ss.Edit.SoundCaptureExportMode_FileExport;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    trackMode = settings.Edit.SoundCaptureExportMode_AppleTV;
+                    trackMode = ss.Edit.SoundCaptureExportMode_AppleTV;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    trackMode = settings.Edit.SoundCaptureExportMode_iPad;
+                    trackMode = ss.Edit.SoundCaptureExportMode_iPad;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    trackMode = settings.Edit.SoundCaptureExportMode_FileExportProgressive;
+                    trackMode = ss.Edit.SoundCaptureExportMode_FileExportProgressive;
                     break;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE_AS_SEPARATE_FILE;

@@ -5,6 +5,7 @@ namespace GameCapture
 
 	using Microsoft.Win32;
 
+
 	using Obvoto.VideoCapture;
 	using static Obvoto.VideoCapture.Api;
 	
@@ -22,47 +23,47 @@ namespace GameCapture
 			// change is copied to FileExportProgressive and MovieMaker too, so those three stay
 			// equal. Any other provider, and every provider once separate settings are on, falls
 			// through to the switch and changes only its own entry.
-			if (!settings.Edit.SoundCaptureExportMode_UseSeparateSettings && shareProvider == VideoCapture_ShareProvider.FileExport)
+			if (!ss.Edit.SoundCaptureExportMode_UseSeparateSettings && shareProvider == VideoCapture_ShareProvider.FileExport)
 			{
                 // This early return is the only path that leaves settingsChanged untouched. It
                 // covers only the shared FileExport case.
-                if(mode == settings.Edit.SoundCaptureExportMode_FileExport) return; // Don't change anything, if FileExport isn't changed
+                if(mode == ss.Edit.SoundCaptureExportMode_FileExport) return; // Don't change anything, if FileExport isn't changed
 
-                settings.Edit.SoundCaptureExportMode_FileExport = mode;
-                settings.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
-                settings.Edit.SoundCaptureExportMode_MovieMaker = mode;
+                ss.Edit.SoundCaptureExportMode_FileExport = mode;
+                ss.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
+                ss.Edit.SoundCaptureExportMode_MovieMaker = mode;
             }
             else switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    settings.Edit.SoundCaptureExportMode_YouTube = mode;
+                    ss.Edit.SoundCaptureExportMode_YouTube = mode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    settings.Edit.SoundCaptureExportMode_Facebook = mode;
+                    ss.Edit.SoundCaptureExportMode_Facebook = mode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    settings.Edit.SoundCaptureExportMode_Twitter = mode;
+                    ss.Edit.SoundCaptureExportMode_Twitter = mode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    settings.Edit.SoundCaptureExportMode_EMail = mode;
+                    ss.Edit.SoundCaptureExportMode_EMail = mode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    settings.Edit.SoundCaptureExportMode_IPhone = mode;
+                    ss.Edit.SoundCaptureExportMode_IPhone = mode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    settings.Edit.SoundCaptureExportMode_MovieMaker = mode;
+                    ss.Edit.SoundCaptureExportMode_MovieMaker = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    settings.Edit.SoundCaptureExportMode_FileExport = mode;
+                    ss.Edit.SoundCaptureExportMode_FileExport = mode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    settings.Edit.SoundCaptureExportMode_AppleTV = mode;
+                    ss.Edit.SoundCaptureExportMode_AppleTV = mode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    settings.Edit.SoundCaptureExportMode_iPad = mode;
+                    ss.Edit.SoundCaptureExportMode_iPad = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    settings.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
+                    ss.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
                     break;
             }
             // Every path that reaches this line sets the flag, even when the stored mode was
@@ -73,23 +74,23 @@ namespace GameCapture
 
 		public Boolean Edit_ExportAfterRecording
 		{
-			get { return settings.Edit.ExportAfterRecording; }
+			get { return ss.Edit.ExportAfterRecording; }
 			set
 			{
 				// Returning on an equal value keeps an unchanged toggle from forcing a save.
-				if (value == settings.Edit.ExportAfterRecording) return;
-				settings.Edit.ExportAfterRecording = value;
+				if (value == ss.Edit.ExportAfterRecording) return;
+				ss.Edit.ExportAfterRecording = value;
 				settingsChanged = true;
 			}
 		}
 
 		public Boolean Edit_ExportOpenFileAutomatically
 		{
-			get { return settings.Edit.ExportOpenFileAutomatically; }
+			get { return ss.Edit.ExportOpenFileAutomatically; }
 			set
 			{
-				if (value == settings.Edit.ExportOpenFileAutomatically) return;
-				settings.Edit.ExportOpenFileAutomatically = value;
+				if (value == ss.Edit.ExportOpenFileAutomatically) return;
+				ss.Edit.ExportOpenFileAutomatically = value;
 				settingsChanged = true;
 			}
 		}
@@ -103,25 +104,25 @@ namespace GameCapture
 			switch (provider)
 			{
 				case VideoCapture_ShareProvider.YouTube:
-					return settings.Edit.EnableShareAction_YouTube;
+					return ss.Edit.EnableShareAction_YouTube;
 				case VideoCapture_ShareProvider.Facebook:
-					return settings.Edit.EnableShareAction_Facebook;
+					return ss.Edit.EnableShareAction_Facebook;
 				case VideoCapture_ShareProvider.Twitter:
-					return settings.Edit.EnableShareAction_Twitter;
+					return ss.Edit.EnableShareAction_Twitter;
 				case VideoCapture_ShareProvider.EMail:
-					return settings.Edit.EnableShareAction_Email;
+					return ss.Edit.EnableShareAction_Email;
 				case VideoCapture_ShareProvider.IPhone:
-					return settings.Edit.EnableShareAction_iPhone;
+					return ss.Edit.EnableShareAction_iPhone;
 				case VideoCapture_ShareProvider.MMaker:
-					return settings.Edit.EnableShareAction_MovieMaker;
+					return ss.Edit.EnableShareAction_MovieMaker;
 				case VideoCapture_ShareProvider.FileExport:
-					return settings.Edit.EnableShareAction_FileExport;
+					return ss.Edit.EnableShareAction_FileExport;
 				case VideoCapture_ShareProvider.FileExportProgressive:
-					return settings.Edit.EnableShareAction_FileExportProgressive;
+					return ss.Edit.EnableShareAction_FileExportProgressive;
 				case VideoCapture_ShareProvider.AppleTV:
-					return settings.Edit.EnableShareAction_AppleTV;
+					return ss.Edit.EnableShareAction_AppleTV;
 				case VideoCapture_ShareProvider.IPad:
-					return settings.Edit.EnableShareAction_iPad;
+					return ss.Edit.EnableShareAction_iPad;
 				case VideoCapture_ShareProvider.SonyVegasPro:
 					// SonyVegasPro and AdobePremiere have no stored flag and always report
 					// enabled. Any provider not listed reports disabled.
@@ -140,44 +141,44 @@ namespace GameCapture
 			switch (provider)
 			{
 				case VideoCapture_ShareProvider.YouTube:
-					currentEnable = settings.Edit.EnableShareAction_YouTube;
-					settings.Edit.EnableShareAction_YouTube = enable;
+					currentEnable = ss.Edit.EnableShareAction_YouTube;
+					ss.Edit.EnableShareAction_YouTube = enable;
 					break;
 				case VideoCapture_ShareProvider.Facebook:
-					currentEnable = settings.Edit.EnableShareAction_Facebook;
-					settings.Edit.EnableShareAction_Facebook = enable;
+					currentEnable = ss.Edit.EnableShareAction_Facebook;
+					ss.Edit.EnableShareAction_Facebook = enable;
 					break;
 				case VideoCapture_ShareProvider.Twitter:
-					currentEnable = settings.Edit.EnableShareAction_Twitter;
-					settings.Edit.EnableShareAction_Twitter = enable;
+					currentEnable = ss.Edit.EnableShareAction_Twitter;
+					ss.Edit.EnableShareAction_Twitter = enable;
 					break;
 				case VideoCapture_ShareProvider.EMail:
-					currentEnable = settings.Edit.EnableShareAction_Email;
-					settings.Edit.EnableShareAction_Email = enable;
+					currentEnable = ss.Edit.EnableShareAction_Email;
+					ss.Edit.EnableShareAction_Email = enable;
 					break;
 				case VideoCapture_ShareProvider.IPhone:
-					currentEnable = settings.Edit.EnableShareAction_iPhone;
-					settings.Edit.EnableShareAction_iPhone = enable;
+					currentEnable = ss.Edit.EnableShareAction_iPhone;
+					ss.Edit.EnableShareAction_iPhone = enable;
 					break;
 				case VideoCapture_ShareProvider.MMaker:
-					currentEnable = settings.Edit.EnableShareAction_MovieMaker;
-					settings.Edit.EnableShareAction_MovieMaker = enable;
+					currentEnable = ss.Edit.EnableShareAction_MovieMaker;
+					ss.Edit.EnableShareAction_MovieMaker = enable;
 					break;
 				case VideoCapture_ShareProvider.FileExport:
-					currentEnable = settings.Edit.EnableShareAction_FileExport;
-					settings.Edit.EnableShareAction_FileExport = enable;
+					currentEnable = ss.Edit.EnableShareAction_FileExport;
+					ss.Edit.EnableShareAction_FileExport = enable;
 					break;
 				case VideoCapture_ShareProvider.FileExportProgressive:
-					currentEnable = settings.Edit.EnableShareAction_FileExportProgressive;
-					settings.Edit.EnableShareAction_FileExportProgressive = enable;
+					currentEnable = ss.Edit.EnableShareAction_FileExportProgressive;
+					ss.Edit.EnableShareAction_FileExportProgressive = enable;
 					break;
 				case VideoCapture_ShareProvider.AppleTV:
-					currentEnable = settings.Edit.EnableShareAction_AppleTV;
-					settings.Edit.EnableShareAction_AppleTV = enable;
+					currentEnable = ss.Edit.EnableShareAction_AppleTV;
+					ss.Edit.EnableShareAction_AppleTV = enable;
 					break;
 				case VideoCapture_ShareProvider.IPad:
-					currentEnable = settings.Edit.EnableShareAction_iPad;
-					settings.Edit.EnableShareAction_iPad = enable;
+					currentEnable = ss.Edit.EnableShareAction_iPad;
+					ss.Edit.EnableShareAction_iPad = enable;
 					break;
 				// There is no stored flag for these providers, nor for unlisted ones, so this
 				// returns without storing or flagging anything. This also keeps currentEnable
@@ -197,30 +198,30 @@ namespace GameCapture
 		// How many videos are exported simultaneously ?
 		public Int32 Edit_NumberOfSimultaneousExports
 		{
-			get { return settings.Edit.NumberOfSimultaneousExports; }
+			get { return ss.Edit.NumberOfSimultaneousExports; }
 			// No range is enforced. Zero or negative counts are stored and flagged like any other
 			// value.
-			set { if (settings.Edit.NumberOfSimultaneousExports != value) { settings.Edit.NumberOfSimultaneousExports = value; settingsChanged = true; } }
+			set { if (ss.Edit.NumberOfSimultaneousExports != value) { ss.Edit.NumberOfSimultaneousExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingForAutomaticExports
 		{
-			get { return settings.Edit.usePerformanceThrottlingForAutomaticExports; }
+			get { return ss.Edit.usePerformanceThrottlingForAutomaticExports; }
 			// The automatic, manual and not-transcoding throttling switches are independent.
 			// Changing one never touches the others.
-			set { if (value != settings.Edit.usePerformanceThrottlingForAutomaticExports) { settings.Edit.usePerformanceThrottlingForAutomaticExports = value; settingsChanged = true; } }
+			set { if (value != ss.Edit.usePerformanceThrottlingForAutomaticExports) { ss.Edit.usePerformanceThrottlingForAutomaticExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingForManualExports
 		{
-			get { return settings.Edit.usePerformanceThrottlingForManualExports; }
-			set { if (value != settings.Edit.usePerformanceThrottlingForManualExports) { settings.Edit.usePerformanceThrottlingForManualExports = value; settingsChanged = true; } }
+			get { return ss.Edit.usePerformanceThrottlingForManualExports; }
+			set { if (value != ss.Edit.usePerformanceThrottlingForManualExports) { ss.Edit.usePerformanceThrottlingForManualExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingIfNotTranscoding
 		{
-			get { return settings.Edit.usePerformanceThrottlingIfNotTranscoding; }
-			set { if (value != settings.Edit.usePerformanceThrottlingIfNotTranscoding) { settings.Edit.usePerformanceThrottlingIfNotTranscoding = value; settingsChanged = true; } }
+			get { return ss.Edit.usePerformanceThrottlingIfNotTranscoding; }
+			set { if (value != ss.Edit.usePerformanceThrottlingIfNotTranscoding) { ss.Edit.usePerformanceThrottlingIfNotTranscoding = value; settingsChanged = true; } }
 		}
 		#endregion
 
@@ -229,16 +230,16 @@ namespace GameCapture
 		{
 			// The level is stored as a plain Int32. Any stored number casts back without a range
 			// check, so values outside TraceLevel pass through as they are.
-			get { return (TraceLevel)settings.Debug.traceLevel; }
+			get { return (TraceLevel)ss.Debug.traceLevel; }
 			// The comparison is done on the Int32 form so that it matches the stored field
 			// exactly.
-			set { if ((Int32)value != settings.Debug.traceLevel) { settings.Debug.traceLevel = (Int32)value; settingsChanged = true; } }
+			set { if ((Int32)value != ss.Debug.traceLevel) { ss.Debug.traceLevel = (Int32)value; settingsChanged = true; } }
 		}
 
 		public Boolean Debug_ShowStatistics
 		{
-			get { return settings.Debug.showStatistics; }
-			set { if (value != settings.Debug.showStatistics) { settings.Debug.showStatistics = value; settingsChanged = true; } }
+			get { return ss.Debug.showStatistics; }
+			set { if (value != ss.Debug.showStatistics) { ss.Debug.showStatistics = value; settingsChanged = true; } }
 		}
 		#endregion
 
@@ -256,9 +257,9 @@ namespace GameCapture
 			{
 				// Without st, every device getter returns a fixed default, and every setter drops
 				// the value without flagging a change. Nothing can be saved until st exists.
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.deviceInput;
+					return st.deviceInput;
 				}
 
 				// default
@@ -268,10 +269,10 @@ namespace GameCapture
 			{
 				// The same check guards every device setter: no st means the write is lost without
 				// notice.
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.deviceInput) return;
-					device.deviceInput = value;
+					if (value == st.deviceInput) return;
+					st.deviceInput = value;
 					settingsChanged = true;
 				}
 			}
@@ -285,9 +286,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.videoEncoderType;
+					return st.videoEncoderType;
 				}
 
 				// default
@@ -295,10 +296,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.videoEncoderType) return;
-					device.videoEncoderType = value;
+					if (value == st.videoEncoderType) return;
+					st.videoEncoderType = value;
 					settingsChanged = true;
 				}
 			}
@@ -308,9 +309,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.videoEncoderProfile;
+					return st.videoEncoderProfile;
 				}
 
 				// default
@@ -318,10 +319,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.videoEncoderProfile) return;
-					device.videoEncoderProfile = value;
+					if (value == st.videoEncoderProfile) return;
+					st.videoEncoderProfile = value;
 					settingsChanged = true;
 				}
 			}
@@ -331,9 +332,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.preserveNativeFormat;
+					return st.preserveNativeFormat;
 				}
 
 				// default
@@ -341,10 +342,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.preserveNativeFormat) return;
-					device.preserveNativeFormat = value;
+					if (value == st.preserveNativeFormat) return;
+					st.preserveNativeFormat = value;
 					settingsChanged = true;
 				}
 			}
@@ -354,9 +355,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.enableFullFrameRate;
+					return st.enableFullFrameRate;
 				}
 
 				// default
@@ -364,10 +365,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.enableFullFrameRate) return;
-					device.enableFullFrameRate = value;
+					if (value == st.enableFullFrameRate) return;
+					st.enableFullFrameRate = value;
 					settingsChanged = true;
 				}
 			}
@@ -377,9 +378,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.previewEnableFullFrameRate;
+					return st.previewEnableFullFrameRate;
 				}
 
 				// default
@@ -387,10 +388,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.previewEnableFullFrameRate) return;
-					device.previewEnableFullFrameRate = value;
+					if (value == st.previewEnableFullFrameRate) return;
+					st.previewEnableFullFrameRate = value;
 					settingsChanged = true;
 				}
 			}
@@ -400,7 +401,7 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					// The per-console value is picked by CurrentDeviceInput rather than by
 					// Device_Input. The two must agree, or reads and writes hit another console's
@@ -408,33 +409,33 @@ namespace GameCapture
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return device.videoInput_XBox_360;
+							return st.videoInput_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return device.videoInput_Playstation_3;
+							return st.videoInput_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return device.videoInput_iPad;
+							return st.videoInput_iPad;
 						case GameCapture_DeviceInput.Other:
-							return device.videoInput_Other;
+							return st.videoInput_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return device.videoInput_iPhone;
+							return st.videoInput_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return device.videoInput_Wii;
+							return st.videoInput_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return device.videoInput_WiiU;
+							return st.videoInput_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return device.videoInput_XBox_One;
+							return st.videoInput_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return device.videoInput_Playstation_4;
+							return st.videoInput_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return device.videoInput_PC;
+							return st.videoInput_PC;
 						case GameCapture_DeviceInput.Switch:
-							return device.videoInput_Switch;
+							return st.videoInput_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return device.videoInput_Playstation_5;
+							return st.videoInput_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return device.videoInput_XBox_Series_S;
+							return st.videoInput_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return device.videoInput_Xbox_Series_X;
+							return st.videoInput_Xbox_Series_X;
 					}
 				}
 
@@ -443,59 +444,59 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					// A console with no case here stores nothing. The mirror below is still
 					// updated and the change is still flagged.
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							device.videoInput_XBox_360 = value;
+							st.videoInput_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							device.videoInput_Playstation_3 = value;
+							st.videoInput_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							device.videoInput_iPad = value;
+							st.videoInput_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							device.videoInput_Other = value;
+							st.videoInput_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							device.videoInput_iPhone = value;
+							st.videoInput_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							device.videoInput_Wii = value;
+							st.videoInput_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							device.videoInput_WiiU = value;
+							st.videoInput_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							device.videoInput_XBox_One = value;
+							st.videoInput_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							device.videoInput_Playstation_4 = value;
+							st.videoInput_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							device.videoInput_PC = value;
+							st.videoInput_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							device.videoInput_Switch = value;
+							st.videoInput_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							device.videoInput_Playstation_5 = value;
+							st.videoInput_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							device.videoInput_XBox_Series_S = value;
+							st.videoInput_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							device.videoInput_Xbox_Series_X = value;
+							st.videoInput_Xbox_Series_X = value;
 							break;
 					}
 					// The sw copy and the change flag are set even when the value equals the
 					// stored one. This setter has no early return, unlike the single-value
 					// properties.
-					deviceVideoInput = value;
+					sw = value;
 					settingsChanged = true;
 				}
 			}
@@ -505,38 +506,38 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return device.audioInput_XBox_360;
+							return st.audioInput_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return device.audioInput_Playstation_3;
+							return st.audioInput_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return device.audioInput_iPad;
+							return st.audioInput_iPad;
 						case GameCapture_DeviceInput.Other:
-							return device.audioInput_Other;
+							return st.audioInput_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return device.audioInput_iPhone;
+							return st.audioInput_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return device.audioInput_Wii;
+							return st.audioInput_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return device.audioInput_WiiU;
+							return st.audioInput_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return device.audioInput_XBox_One;
+							return st.audioInput_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return device.audioInput_Playstation_4;
+							return st.audioInput_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return device.audioInput_PC;
+							return st.audioInput_PC;
 						case GameCapture_DeviceInput.Switch:
-							return device.audioInput_Switch;
+							return st.audioInput_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return device.audioInput_Playstation_5;
+							return st.audioInput_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return device.audioInput_XBox_Series_S;
+							return st.audioInput_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return device.audioInput_XBox_Series_X;
+							return st.audioInput_XBox_Series_X;
 					}
 				}
 
@@ -545,56 +546,56 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							device.audioInput_XBox_360 = value;
+							st.audioInput_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							device.audioInput_Playstation_3 = value;
+							st.audioInput_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							device.audioInput_iPad = value;
+							st.audioInput_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							device.audioInput_Other = value;
+							st.audioInput_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							device.audioInput_iPhone = value;
+							st.audioInput_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							device.audioInput_Wii = value;
+							st.audioInput_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							device.audioInput_WiiU = value;
+							st.audioInput_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							device.audioInput_XBox_One = value;
+							st.audioInput_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							device.audioInput_Playstation_4 = value;
+							st.audioInput_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							device.audioInput_PC = value;
+							st.audioInput_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							device.audioInput_Switch = value;
+							st.audioInput_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							device.audioInput_Playstation_5 = value;
+							st.audioInput_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							device.audioInput_XBox_Series_S = value;
+							st.audioInput_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							device.audioInput_XBox_Series_X = value;
+							st.audioInput_XBox_Series_X = value;
 							break;
 					}
 					// The sx copy and the flag follow the same rule as the video input: they are
 					// set on every write while st exists.
-					deviceAudioInput = value;
+					sx = value;
 					settingsChanged = true;
 				}
 			}
@@ -604,7 +605,7 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					// This is keyed by CurrentDeviceInput like the other per-console inputs. Each
 					// console keeps its own device id beside its own audio input, so the two
@@ -612,33 +613,33 @@ namespace GameCapture
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return device.audioInputId_XBox_360;
+							return st.audioInputId_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return device.audioInputId_Playstation_3;
+							return st.audioInputId_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return device.audioInputId_iPad;
+							return st.audioInputId_iPad;
 						case GameCapture_DeviceInput.Other:
-							return device.audioInputId_Other;
+							return st.audioInputId_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return device.audioInputId_iPhone;
+							return st.audioInputId_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return device.audioInputId_Wii;
+							return st.audioInputId_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return device.audioInputId_WiiU;
+							return st.audioInputId_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return device.audioInputId_XBox_One;
+							return st.audioInputId_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return device.audioInputId_Playstation_4;
+							return st.audioInputId_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return device.audioInputId_PC;
+							return st.audioInputId_PC;
 						case GameCapture_DeviceInput.Switch:
-							return device.audioInputId_Switch;
+							return st.audioInputId_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return device.audioInputId_Playstation_5;
+							return st.audioInputId_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return device.audioInputId_XBox_Series_S;
+							return st.audioInputId_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return device.audioInputId_XBox_Series_X;
+							return st.audioInputId_XBox_Series_X;
 					}
 				}
 				// An empty string is returned both when st is missing and when the console has no
@@ -647,56 +648,56 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							device.audioInputId_XBox_360 = value;
+							st.audioInputId_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							device.audioInputId_Playstation_3 = value;
+							st.audioInputId_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							device.audioInputId_iPad = value;
+							st.audioInputId_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							device.audioInputId_Other = value;
+							st.audioInputId_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							device.audioInputId_iPhone = value;
+							st.audioInputId_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							device.audioInputId_Wii = value;
+							st.audioInputId_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							device.audioInputId_WiiU = value;
+							st.audioInputId_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							device.audioInputId_XBox_One = value;
+							st.audioInputId_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							device.audioInputId_Playstation_4 = value;
+							st.audioInputId_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							device.audioInputId_PC = value;
+							st.audioInputId_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							device.audioInputId_Switch = value;
+							st.audioInputId_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							device.audioInputId_Playstation_5 = value;
+							st.audioInputId_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							device.audioInputId_XBox_Series_S = value;
+							st.audioInputId_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							device.audioInputId_XBox_Series_X = value;
+							st.audioInputId_XBox_Series_X = value;
 							break;
 					}
 					// The sy copy and the flag are set on every write while st exists, even if the
 					// id is unchanged.
-					deviceAudioInputId = value;
+					sy = value;
 					settingsChanged = true;
 				}
 			}
@@ -706,9 +707,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.videoAspectRatio;
+					return st.videoAspectRatio;
 				}
 
 				// default
@@ -716,13 +717,13 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.videoAspectRatio) return;
-					device.videoAspectRatio = value;
+					if (value == st.videoAspectRatio) return;
+					st.videoAspectRatio = value;
 					// Unlike the per-console inputs, sv is only refreshed on a real change,
 					// because of the early return above.
-					deviceResolution = value;
+					sv = value;
 					settingsChanged = true;
 				}
 			}
@@ -734,9 +735,9 @@ namespace GameCapture
 			{
 				// Without st the factor is 1. The setter compares doubles exactly, so a recomputed
 				// value that differs only by rounding still counts as a change.
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.videoBitrateFactor;
+					return st.videoBitrateFactor;
 				}
 
 				// default
@@ -744,10 +745,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.videoBitrateFactor) return;
-					device.videoBitrateFactor = value;
+					if (value == st.videoBitrateFactor) return;
+					st.videoBitrateFactor = value;
 					settingsChanged = true;
 				}
 			}
@@ -761,9 +762,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					return device.videoCropping_iPad;
+					return st.videoCropping_iPad;
 				}
 
 				// default
@@ -771,10 +772,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (device != null)
+				if (st != null)
 				{ // for xml
-					if (value == device.videoCropping_iPad) return;
-					device.videoCropping_iPad = value;
+					if (value == st.videoCropping_iPad) return;
+					st.videoCropping_iPad = value;
 					settingsChanged = true;
 				}
 			}

@@ -14,10 +14,10 @@ namespace GameCapture {
             // Device properties follow one pattern. Without device settings the getter returns a
             // fixed default and the setter silently drops the value. The change flag is raised
             // only when the stored value actually differs.
-            get { return (device!=null) ? device.videoCropping_iPhone : GameCapture_Cropping.None; }
-            set { if (device!=null) {
-                    if (value != device.videoCropping_iPhone) {
-                        device.videoCropping_iPhone = value;
+            get { return (st!=null) ? st.videoCropping_iPhone : GameCapture_Cropping.None; }
+            set { if (st!=null) {
+                    if (value != st.videoCropping_iPhone) {
+                        st.videoCropping_iPhone = value;
                         settingsChanged = true;
                     }
                 }
@@ -25,10 +25,10 @@ namespace GameCapture {
         }
         public GameCapture_Cropping Device_VideoCropping_Other
         {
-            get { return (device!=null) ? device.videoCropping_Other : GameCapture_Cropping.None; }
-            set { if (device!=null) {
-                    if (value != device.videoCropping_Other) {
-                        device.videoCropping_Other = value;
+            get { return (st!=null) ? st.videoCropping_Other : GameCapture_Cropping.None; }
+            set { if (st!=null) {
+                    if (value != st.videoCropping_Other) {
+                        st.videoCropping_Other = value;
                         settingsChanged = true;
                     }
                 }
@@ -37,10 +37,10 @@ namespace GameCapture {
 
         public bool Device_AudioModeStereo
         {
-            get { return (device!=null) ? device.audioModeStereo : false; }
-            set { if (device!=null) {
-                    if (value != device.audioModeStereo) {
-                        device.audioModeStereo = value;
+            get { return (st!=null) ? st.audioModeStereo : false; }
+            set { if (st!=null) {
+                    if (value != st.audioModeStereo) {
+                        st.audioModeStereo = value;
                         settingsChanged = true;
                     }
                 }
@@ -52,25 +52,25 @@ namespace GameCapture {
             // The outs are zeroed before any early return, so a false result always comes with
             // four zeros.
             brightness = contrast = saturation = hue = 0;
-            if (device==null) return false;
+            if (st==null) return false;
 
             AppSettings_PictureSettings ps = null;
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    ps = device.pictureSettingsComponent;
+                    ps = st.pictureSettingsComponent;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    ps = device.pictureSettingsComposite;
+                    ps = st.pictureSettingsComposite;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    ps = device.pictureSettingsSVideo;
+                    ps = st.pictureSettingsSVideo;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                 // Any input other than Component, Composite or SVideo, including unknown values,
                 // maps to the HDMI picture settings.
                 default:
-                    ps = device.pictureSettingsHDMI;
+                    ps = st.pictureSettingsHDMI;
                     break;
             }
             // A missing settings block for the chosen input returns false with the zeroed outs.
@@ -98,25 +98,25 @@ namespace GameCapture {
 
         public bool Device_SetPictureSettings(VideoCapture_VideoInput videoInput, int brightness, int contrast, int saturation, int hue)
         {
-            if (device==null) return false;
+            if (st==null) return false;
 
             AppSettings_PictureSettings ps = null;
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    ps = device.pictureSettingsComponent;
+                    ps = st.pictureSettingsComponent;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    ps = device.pictureSettingsComposite;
+                    ps = st.pictureSettingsComposite;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    ps = device.pictureSettingsSVideo;
+                    ps = st.pictureSettingsSVideo;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                 // The mapping here must match the getter, so Get and Set address the same block
                 // for a given input.
                 default:
-                    ps = device.pictureSettingsHDMI;
+                    ps = st.pictureSettingsHDMI;
                     break;
             }
             // A missing block means nothing is written and false is returned.
@@ -137,19 +137,19 @@ namespace GameCapture {
 
         public double Device_GetAnalogAudioGain(VideoCapture_VideoInput videoInput, VideoCapture_AudioInput audioInput)
         {
-            if (device!=null) {
+            if (st!=null) {
                 switch (videoInput) {
                     case VideoCapture_VideoInput.Component:
-                        return device.audioGainComponentAnalog;
+                        return st.audioGainComponentAnalog;
                     case VideoCapture_VideoInput.Composite:
-                        return device.audioGainCompositeAnalog;
+                        return st.audioGainCompositeAnalog;
                     case VideoCapture_VideoInput.HDMI:
                         // For HDMI, a stored analog gain is returned only when audio comes in as
                         // Embedded_Analog. Every other HDMI audio input reports 0.0.
                         if (audioInput != VideoCapture_AudioInput.Embedded_Analog) return 0.0;
-                        else return device.audioGainHDMIAnalog;
+                        else return st.audioGainHDMIAnalog;
                     case VideoCapture_VideoInput.SVideo:
-                        return device.audioGainSVideoAnalog;
+                        return st.audioGainSVideoAnalog;
                 }
             }
             // This is returned when device settings are missing or the video input is none of the
@@ -161,19 +161,19 @@ namespace GameCapture {
         {
             // A freshly constructed AppSettings_Device supplies the defaults. This local st hides
             // the field, so stored settings are never read here.
-            AppSettings_Device device = new AppSettings_Device();
+            AppSettings_Device st = new AppSettings_Device();
 
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    return device.audioGainComponentAnalog;
+                    return st.audioGainComponentAnalog;
                 case VideoCapture_VideoInput.Composite:
-                    return device.audioGainCompositeAnalog;
+                    return st.audioGainCompositeAnalog;
                 case VideoCapture_VideoInput.HDMI:
                     if (audioInput != VideoCapture_AudioInput.Embedded_Analog) return 0.0;
-                    else return device.audioGainHDMIAnalog;
+                    else return st.audioGainHDMIAnalog;
                 case VideoCapture_VideoInput.SVideo:
-                    return device.audioGainSVideoAnalog;
+                    return st.audioGainSVideoAnalog;
             }
             // An unlisted video input gets -6.0, the same fallback as the stored-gain getter.
             return -6.0;
@@ -181,23 +181,23 @@ namespace GameCapture {
 
         public bool Device_SetAnalogAudioGain(VideoCapture_VideoInput videoInput, VideoCapture_AudioInput audioInput, double audioGain)
         {
-            if (device==null) return false;
+            if (st==null) return false;
 
             switch (videoInput) {
                 case VideoCapture_VideoInput.Component:
-                    device.audioGainComponentAnalog = audioGain;
+                    st.audioGainComponentAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    device.audioGainCompositeAnalog = audioGain;
+                    st.audioGainCompositeAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                     // Only Embedded_HDMI skips the write. Any other audio input on HDMI stores
                     // into the HDMI analog gain.
                     if (audioInput == VideoCapture_AudioInput.Embedded_HDMI) break;
-                    else device.audioGainHDMIAnalog = audioGain;
+                    else st.audioGainHDMIAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    device.audioGainSVideoAnalog = audioGain;
+                    st.audioGainSVideoAnalog = audioGain;
                     break;
             }
             // The change flag is set on every call where device settings exist. It is set without
@@ -208,16 +208,16 @@ namespace GameCapture {
 
         public double Device_GetDigitalAudioGain(VideoCapture_VideoInput videoInput)
         {
-            if (device!=null) {
+            if (st!=null) {
                 switch (videoInput) {
                     case VideoCapture_VideoInput.HDMI:
-                        return device.audioGainHDMIDigital;
+                        return st.audioGainHDMIDigital;
                     case VideoCapture_VideoInput.Component:
-                        return device.audioGainComponentDigital;
+                        return st.audioGainComponentDigital;
                     case VideoCapture_VideoInput.Composite:
-                        return device.audioGainCompositeDigital;
+                        return st.audioGainCompositeDigital;
                     case VideoCapture_VideoInput.SVideo:
-                        return device.audioGainSVideoDigital;
+                        return st.audioGainSVideoDigital;
                 }
             }
             // The fallback here is 0.0, while the default-gain getter below falls back to -6.0 for
@@ -228,18 +228,18 @@ namespace GameCapture {
         public double Device_GetDefaultDigitalAudioGain(VideoCapture_VideoInput videoInput)
         {
             // The local st hides the field, so only constructor defaults are read.
-            AppSettings_Device device = new AppSettings_Device();
+            AppSettings_Device st = new AppSettings_Device();
 
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.HDMI:
-                    return device.audioGainHDMIDigital;
+                    return st.audioGainHDMIDigital;
                 case VideoCapture_VideoInput.Component:
-                    return device.audioGainComponentDigital;
+                    return st.audioGainComponentDigital;
                 case VideoCapture_VideoInput.Composite:
-                    return device.audioGainCompositeDigital;
+                    return st.audioGainCompositeDigital;
                 case VideoCapture_VideoInput.SVideo:
-                    return device.audioGainSVideoDigital;
+                    return st.audioGainSVideoDigital;
             }
             // An unlisted video input yields -6.0.
             return -6.0;
@@ -247,20 +247,20 @@ namespace GameCapture {
 
         public bool Device_SetDigitalAudioGain(VideoCapture_VideoInput videoInput, double audioGain)
         {
-            if (device==null) return false;
+            if (st==null) return false;
 
             switch (videoInput) {
                 case VideoCapture_VideoInput.HDMI:
-                    device.audioGainHDMIDigital = audioGain;
+                    st.audioGainHDMIDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.Component:
-                    device.audioGainComponentDigital = audioGain;
+                    st.audioGainComponentDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    device.audioGainCompositeDigital = audioGain;
+                    st.audioGainCompositeDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    device.audioGainSVideoDigital = audioGain;
+                    st.audioGainSVideoDigital = audioGain;
                     break;
             }
             // As with the analog setter, the flag is raised on every call with device settings
@@ -271,10 +271,10 @@ namespace GameCapture {
 
         public int Device_LatchDelay
         {
-            get { return (device!=null) ? device.latchDelay : 0; }
-            set { if (device!=null) {
-                    if (value != device.latchDelay) {
-                        device.latchDelay = value;
+            get { return (st!=null) ? st.latchDelay : 0; }
+            set { if (st!=null) {
+                    if (value != st.latchDelay) {
+                        st.latchDelay = value;
                         settingsChanged = true;
                     }
                 }
@@ -283,10 +283,10 @@ namespace GameCapture {
 
         public int Device_PllChargePump
         {
-            get { return (device!=null) ? device.pllChargePump : 0; }
-            set { if (device!=null) {
-                    if (value != device.pllChargePump) {
-                        device.pllChargePump = value;
+            get { return (st!=null) ? st.pllChargePump : 0; }
+            set { if (st!=null) {
+                    if (value != st.pllChargePump) {
+                        st.pllChargePump = value;
                         settingsChanged = true;
                     }
                 }
@@ -296,18 +296,18 @@ namespace GameCapture {
         public VideoCapture_ColorRange Device_HdmiInputColorRange
         {
             get { 
-                int i = (int)deviceDeviceInput;
+                int i = (int)sz;
                 // sz is cast to int and used as an index into a 14-entry table, so only 0 to 13
                 // are read. Any other value, or missing device settings, gives Limited.
-                return ((i>=0) && (i<=13) && (device!=null)) ? device.hdmiInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
+                return ((i>=0) && (i<=13) && (st!=null)) ? st.hdmiInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
             }
             set {
                 // This uses the same 0 to 13 bound as the getter. An out-of-range index or missing
                 // device settings drops the value without flagging a change.
-                int i = (int)deviceDeviceInput;
-                if ((i>=0) && (i<=13) && (device!=null)) {
-                    if (device.hdmiInputColorRanges[i] != value) {
-                        device.hdmiInputColorRanges[i] = value;
+                int i = (int)sz;
+                if ((i>=0) && (i<=13) && (st!=null)) {
+                    if (st.hdmiInputColorRanges[i] != value) {
+                        st.hdmiInputColorRanges[i] = value;
                         settingsChanged = true;
                     }
                 }
@@ -318,24 +318,24 @@ namespace GameCapture {
             // Entries 0 and 9 default to Full and every other entry defaults to Limited. This
             // writes through st with no null check, so device settings must already exist.
             for (int i=0;i<14;i++) {
-                if (i==0) device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
-                else if (i==9) device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
-                else device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Limited;
+                if (i==0) st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                else if (i==9) st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                else st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Limited;
             }
         }
 
         public VideoCapture_ColorRange Device_ComponentInputColorRange
         {
             get { 
-                int i = (int)deviceDeviceInput;
+                int i = (int)sz;
                 // This has the same 0 to 13 bound and Limited fallback as the HDMI colour range.
-                return ((i>=0) && (i<=13) && (device!=null)) ? device.componentInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
+                return ((i>=0) && (i<=13) && (st!=null)) ? st.componentInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
             }
             set {
-                int i = (int)deviceDeviceInput;
-                if ((i>=0) && (i<=13) && (device!=null)) {
-                    if (device.componentInputColorRanges[i] != value) {
-                        device.componentInputColorRanges[i] = value;
+                int i = (int)sz;
+                if ((i>=0) && (i<=13) && (st!=null)) {
+                    if (st.componentInputColorRanges[i] != value) {
+                        st.componentInputColorRanges[i] = value;
                         settingsChanged = true;
                     }
                 }
@@ -346,17 +346,17 @@ namespace GameCapture {
             // Every one of the 14 component entries defaults to Full, unlike the HDMI table. This
             // also writes through st with no null check.
             for (int i=0;i<14;i++) {
-                device.componentInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                st.componentInputColorRanges[i] = VideoCapture_ColorRange.Full;
             }
         }
 
 
         public bool Device_LowLatencyMode
         {
-            get { return (device!=null) ? device.lowLatencyMode : false; }
-            set { if (device!=null) {
-                    if (value != device.lowLatencyMode) {
-                        device.lowLatencyMode = value;
+            get { return (st!=null) ? st.lowLatencyMode : false; }
+            set { if (st!=null) {
+                    if (value != st.lowLatencyMode) {
+                        st.lowLatencyMode = value;
                         settingsChanged = true;
                     }
                 }
@@ -367,10 +367,10 @@ namespace GameCapture {
         {
             // -1 is returned when no device settings exist, rather than 0 as the other numeric
             // device properties return.
-            get { return (device!=null) ? device.maxCPBDelayMs : -1; }
-            set { if (device!=null) {
-                    if (value != device.maxCPBDelayMs) {
-                        device.maxCPBDelayMs = value;
+            get { return (st!=null) ? st.maxCPBDelayMs : -1; }
+            set { if (st!=null) {
+                    if (value != st.maxCPBDelayMs) {
+                        st.maxCPBDelayMs = value;
                         settingsChanged = true;
                     }
                 }
@@ -379,10 +379,10 @@ namespace GameCapture {
 
         public bool Device_AlwaysOverwriteEDID
         {
-            get { return (device!=null) ? device.alwaysOverwriteEDID : false; }
-            set { if (device!=null) {
-                    if (value != device.alwaysOverwriteEDID) {
-                        device.alwaysOverwriteEDID = value;
+            get { return (st!=null) ? st.alwaysOverwriteEDID : false; }
+            set { if (st!=null) {
+                    if (value != st.alwaysOverwriteEDID) {
+                        st.alwaysOverwriteEDID = value;
                         settingsChanged = true;
                     }
                 }
@@ -390,10 +390,10 @@ namespace GameCapture {
         }
         public bool Device_ResetPreviewOnce
         {
-            get { return (device!=null) ? device.resetPreviewOnce : false; }
-            set { if (device!=null) {
-                    if (value != device.resetPreviewOnce) {
-                        device.resetPreviewOnce = value;
+            get { return (st!=null) ? st.resetPreviewOnce : false; }
+            set { if (st!=null) {
+                    if (value != st.resetPreviewOnce) {
+                        st.resetPreviewOnce = value;
                         settingsChanged = true;
                     }
                 }
@@ -402,10 +402,10 @@ namespace GameCapture {
         public VideoCapture_UsbPipeMode Device_UsbPipeMode
         {
             // Auto is the fallback when device settings are missing.
-            get { return (device!=null) ? device.usbPipeMode : VideoCapture_UsbPipeMode.Auto; }
-            set { if (device!=null) {
-                    if (value != device.usbPipeMode) {
-                        device.usbPipeMode = value;
+            get { return (st!=null) ? st.usbPipeMode : VideoCapture_UsbPipeMode.Auto; }
+            set { if (st!=null) {
+                    if (value != st.usbPipeMode) {
+                        st.usbPipeMode = value;
                         settingsChanged = true;
                     }
                 }
@@ -414,12 +414,12 @@ namespace GameCapture {
 
         public int Device_AudioFrameBuffersize
         {
-            get { return (device!=null) ? device.audioFrameBuffersize : 0;}
-            set { if (device!=null)
+            get { return (st!=null) ? st.audioFrameBuffersize : 0;}
+            set { if (st!=null)
                 {
-                    if (value != device.audioFrameBuffersize)
+                    if (value != st.audioFrameBuffersize)
                     {
-                        device.audioFrameBuffersize = value;
+                        st.audioFrameBuffersize = value;
                         settingsChanged = true;
                     }
                 }
@@ -428,14 +428,14 @@ namespace GameCapture {
 
         public bool Device_EnableInterlacedVideo
         {
-            get { return (device!=null) ? device.enableInterlacedVideo : false; }
+            get { return (st!=null) ? st.enableInterlacedVideo : false; }
             set
             {
-                if (device!=null)
+                if (st!=null)
                 {
-                    if (value != device.enableInterlacedVideo)
+                    if (value != st.enableInterlacedVideo)
                     {
-                        device.enableInterlacedVideo = value;
+                        st.enableInterlacedVideo = value;
                         settingsChanged = true;
                     }
                 }
@@ -447,50 +447,50 @@ namespace GameCapture {
         {
             // The YouTube properties dereference ss and its YouTube block without null checks, so
             // both must exist before any access. Setters flag a change only on a real difference.
-            get { return settings.YouTube.selectedAccount; }
+            get { return ss.YouTube.selectedAccount; }
             set { 
-                if (settings.YouTube.selectedAccount != value) {
-                    settings.YouTube.selectedAccount = value;
+                if (ss.YouTube.selectedAccount != value) {
+                    ss.YouTube.selectedAccount = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeSelectedCategory
         {
-            get { return settings.YouTube.selectedCategory; }
+            get { return ss.YouTube.selectedCategory; }
             set { 
-                if (settings.YouTube.selectedCategory != value) {
-                    settings.YouTube.selectedCategory = value;
+                if (ss.YouTube.selectedCategory != value) {
+                    ss.YouTube.selectedCategory = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeTags
         {
-            get { return settings.YouTube.tags; }
+            get { return ss.YouTube.tags; }
             set { 
-                if (settings.YouTube.tags != value) {
-                    settings.YouTube.tags = value;
+                if (ss.YouTube.tags != value) {
+                    ss.YouTube.tags = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubePrivateFlag
         {
-            get { return settings.YouTube.privateFlag; }
+            get { return ss.YouTube.privateFlag; }
             set { 
-                if (settings.YouTube.privateFlag != value) {
-                    settings.YouTube.privateFlag = value;
+                if (ss.YouTube.privateFlag != value) {
+                    ss.YouTube.privateFlag = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubeAddToObvotoGaming
         {
-            get { return settings.YouTube.addToObvotoGaming; }
+            get { return ss.YouTube.addToObvotoGaming; }
             set { 
-                if (settings.YouTube.addToObvotoGaming != value) {
-                    settings.YouTube.addToObvotoGaming = value;
+                if (ss.YouTube.addToObvotoGaming != value) {
+                    ss.YouTube.addToObvotoGaming = value;
                     settingsChanged = true;
                 }
             }
@@ -500,10 +500,10 @@ namespace GameCapture {
         /// </summary>
         public int YouTubeChunkSizeBytes
         {
-            get { return settings.YouTube.chunkSizeBytes; }
+            get { return ss.YouTube.chunkSizeBytes; }
             set { 
-                if (settings.YouTube.chunkSizeBytes != value) {
-                    settings.YouTube.chunkSizeBytes= value;
+                if (ss.YouTube.chunkSizeBytes != value) {
+                    ss.YouTube.chunkSizeBytes= value;
                     settingsChanged = true;
                 }
             }
@@ -515,11 +515,11 @@ namespace GameCapture {
                 // Each read builds a new list of new AccessToken objects. Edits to the returned
                 // list are not kept until the list is assigned back.
                 List<AccessToken> accessTokens = new List<AccessToken>();
-                if (settings.YouTubeStreaming.accessTokens!=null) {
+                if (ss.YouTubeStreaming.accessTokens!=null) {
                     // This loop variable is named st and hides the device settings field inside
                     // the loop.
-                    foreach (AppSettings_AccessToken device in settings.YouTubeStreaming.accessTokens) {
-                        accessTokens.Add(new AccessToken(device.encryptedKey, device.encryptedSecret, device.name, device.displayName));
+                    foreach (AppSettings_AccessToken st in ss.YouTubeStreaming.accessTokens) {
+                        accessTokens.Add(new AccessToken(st.encryptedKey, st.encryptedSecret, st.name, st.displayName));
                     }
                 }
                 return accessTokens;
@@ -529,17 +529,17 @@ namespace GameCapture {
                 if (value != null) {
                     // If no stored token list exists, the assignment is dropped and nothing is
                     // flagged.
-                    if (settings.YouTubeStreaming.accessTokens == null) return;
+                    if (ss.YouTubeStreaming.accessTokens == null) return;
                     // The stored list is replaced wholesale, so tokens left out of value are
                     // removed.
-                    settings.YouTubeStreaming.accessTokens.Clear();
+                    ss.YouTubeStreaming.accessTokens.Clear();
                     foreach (AccessToken t in value) {
-                        AppSettings_AccessToken device = new AppSettings_AccessToken();
-                        device.encryptedKey = t.encryptedkey;
-                        device.encryptedSecret = t.encryptedSecret;
-                        device.name = t.name;
-                        device.displayName = t.displayName;
-                        settings.YouTubeStreaming.accessTokens.Add(device);
+                        AppSettings_AccessToken st = new AppSettings_AccessToken();
+                        st.encryptedKey = t.encryptedkey;
+                        st.encryptedSecret = t.encryptedSecret;
+                        st.name = t.name;
+                        st.displayName = t.displayName;
+                        ss.YouTubeStreaming.accessTokens.Add(st);
                     }
                     // The flag is set after any non-null assignment, even one with identical
                     // tokens.
@@ -551,40 +551,40 @@ namespace GameCapture {
         {
             // Unlike the upload settings, this reads the YouTubeStreaming block, which must exist
             // as well.
-            get { return settings.YouTubeStreaming.authCodeRegEx; }
+            get { return ss.YouTubeStreaming.authCodeRegEx; }
             set { 
-                if (settings.YouTubeStreaming.authCodeRegEx != value) {
-                    settings.YouTubeStreaming.authCodeRegEx = value;
+                if (ss.YouTubeStreaming.authCodeRegEx != value) {
+                    ss.YouTubeStreaming.authCodeRegEx = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubeUseMonitorStream
         {
-            get { return settings.YouTubeStreaming.useMonitorStream; }
+            get { return ss.YouTubeStreaming.useMonitorStream; }
             set { 
-                if (settings.YouTubeStreaming.useMonitorStream != value) {
-                    settings.YouTubeStreaming.useMonitorStream = value;
+                if (ss.YouTubeStreaming.useMonitorStream != value) {
+                    ss.YouTubeStreaming.useMonitorStream = value;
                     settingsChanged = true;
                 }
             }
         }
         public VideoCapture_StreamingProtocol YouTubeStreamingProtocol
         {
-            get { return settings.YouTubeStreaming.streamingProtocol; }
+            get { return ss.YouTubeStreaming.streamingProtocol; }
             set { 
-                if (settings.YouTubeStreaming.streamingProtocol != value) {
-                    settings.YouTubeStreaming.streamingProtocol = value;
+                if (ss.YouTubeStreaming.streamingProtocol != value) {
+                    ss.YouTubeStreaming.streamingProtocol = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeStreamingCategoryId
         {
-            get { return settings.YouTubeStreaming.categoryId; }
+            get { return ss.YouTubeStreaming.categoryId; }
             set { 
-                if (settings.YouTubeStreaming.categoryId != value) {
-                    settings.YouTubeStreaming.categoryId = value;
+                if (ss.YouTubeStreaming.categoryId != value) {
+                    ss.YouTubeStreaming.categoryId = value;
                     settingsChanged = true;
                 }
             }

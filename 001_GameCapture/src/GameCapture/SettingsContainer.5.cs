@@ -21,24 +21,24 @@ namespace GameCapture
             // means that a value really changed since it was last cleared.
             set
             {
-                if (settings.YouTubeStreaming.transitionDurationMs == value)
+                if (ss.YouTubeStreaming.transitionDurationMs == value)
                     return;
-                settings.YouTubeStreaming.transitionDurationMs = value;
+                ss.YouTubeStreaming.transitionDurationMs = value;
                 settingsChanged = true;
             }
-            get { return settings.YouTubeStreaming.transitionDurationMs; }
+            get { return ss.YouTubeStreaming.transitionDurationMs; }
         }
 
         public int YouTubeStreamingBitrateKbps
         {
             set
             {
-                if (settings.YouTubeStreaming.bitrateKbps == value)
+                if (ss.YouTubeStreaming.bitrateKbps == value)
                     return;
-                settings.YouTubeStreaming.bitrateKbps = value;
+                ss.YouTubeStreaming.bitrateKbps = value;
                 settingsChanged = true;
             }
-            get { return settings.YouTubeStreaming.bitrateKbps; }
+            get { return ss.YouTubeStreaming.bitrateKbps; }
         }
 
         /// <summary>
@@ -47,17 +47,17 @@ namespace GameCapture
         /// </summary>
         public int YouTubeStreamingMaxBitrateKbps
         {
-            get { return settings.YouTubeStreaming.maxBitrateKbps; }
+            get { return ss.YouTubeStreaming.maxBitrateKbps; }
         }
 
         public int YouTubeStreamingMaxBitrate60fpsKbps
         {
-            get { return settings.YouTubeStreaming.maxBitrate60fpsKbps; }
+            get { return ss.YouTubeStreaming.maxBitrate60fpsKbps; }
         }
 
         public VideoCapture_VidEncProfile YouTubeStreamingMaxProfile
         {
-            get { return settings.YouTubeStreaming.maxProfile; }
+            get { return ss.YouTubeStreaming.maxProfile; }
         }
 
         /// <summary>
@@ -68,14 +68,14 @@ namespace GameCapture
         {
             set
             {
-                if (device == null)
+                if (st == null)
                     return;
-                if (value == settings.YouTubeStreaming.videoEncoderProfileStreaming)
+                if (value == ss.YouTubeStreaming.videoEncoderProfileStreaming)
                     return;
-                settings.YouTubeStreaming.videoEncoderProfileStreaming = value;
+                ss.YouTubeStreaming.videoEncoderProfileStreaming = value;
                 settingsChanged = true;
             }
-            get { return settings.YouTubeStreaming.videoEncoderProfileStreaming; }
+            get { return ss.YouTubeStreaming.videoEncoderProfileStreaming; }
         }
 
         /// <summary>
@@ -85,26 +85,26 @@ namespace GameCapture
         {
             set
             {
-                if (device == null)
+                if (st == null)
                     return;
-                if (value == settings.YouTubeStreaming.useConstantBitrate)
+                if (value == ss.YouTubeStreaming.useConstantBitrate)
                     return;
-                settings.YouTubeStreaming.useConstantBitrate = value;
+                ss.YouTubeStreaming.useConstantBitrate = value;
                 settingsChanged = true;
             }
-            get { return settings.YouTubeStreaming.useConstantBitrate; }
+            get { return ss.YouTubeStreaming.useConstantBitrate; }
         }
 
         public bool YouTubeStreamingAllowFullFrameRate
         {
             set
             {
-                if (value == settings.YouTubeStreaming.allowFullFrameRate)
+                if (value == ss.YouTubeStreaming.allowFullFrameRate)
                     return;
-                settings.YouTubeStreaming.allowFullFrameRate = value;
+                ss.YouTubeStreaming.allowFullFrameRate = value;
                 settingsChanged = true;
             }
-            get { return settings.YouTubeStreaming.allowFullFrameRate; }
+            get { return ss.YouTubeStreaming.allowFullFrameRate; }
         }
 
         //
@@ -114,74 +114,74 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Facebook.minApiVersion == value)
+                if (ss.Facebook.minApiVersion == value)
                     return;
-                settings.Facebook.minApiVersion = value;
+                ss.Facebook.minApiVersion = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.minApiVersion; }
+            get { return ss.Facebook.minApiVersion; }
         }
 
         public bool FacebookVideoUploadEnabled
         {
             set
             {
-                if (settings.Facebook.videoUploadEnabled == value)
+                if (ss.Facebook.videoUploadEnabled == value)
                     return;
-                settings.Facebook.videoUploadEnabled = value;
+                ss.Facebook.videoUploadEnabled = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.videoUploadEnabled; }
+            get { return ss.Facebook.videoUploadEnabled; }
         }
 
         public bool FacebookVideoUploadEnabledOverrideForApi
         {
             set
             {
-                if (settings.Facebook.videoUploadEnabledOverrideForApi == value)
+                if (ss.Facebook.videoUploadEnabledOverrideForApi == value)
                     return;
-                settings.Facebook.videoUploadEnabledOverrideForApi = value;
+                ss.Facebook.videoUploadEnabledOverrideForApi = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.videoUploadEnabledOverrideForApi; }
+            get { return ss.Facebook.videoUploadEnabledOverrideForApi; }
         }
 
         public bool FacebookLiveStreamingEnabled
         {
             set
             {
-                if (settings.Facebook.liveStreamingEnabled == value)
+                if (ss.Facebook.liveStreamingEnabled == value)
                     return;
-                settings.Facebook.liveStreamingEnabled = value;
+                ss.Facebook.liveStreamingEnabled = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.liveStreamingEnabled; }
+            get { return ss.Facebook.liveStreamingEnabled; }
         }
 
         public bool FacebookUploadMediaFlag
         {
             set
             {
-                if (settings.Facebook.uploadMediaFlag == value )
+                if (ss.Facebook.uploadMediaFlag == value )
                     return;
                 
-                settings.Facebook.uploadMediaFlag = value;
+                ss.Facebook.uploadMediaFlag = value;
                 settingsChanged = true;
             }
 
-            get { return settings.Facebook.uploadMediaFlag; }
+            get { return ss.Facebook.uploadMediaFlag; }
         }
 
         public FacebookPrivacy FacebookSelectedPrivacyLevel
         {
             set
             {
-                if (settings.Facebook.selectedPrivacyLevel == value)
+                if (ss.Facebook.selectedPrivacyLevel == value)
                     return;
-                settings.Facebook.selectedPrivacyLevel = value;
+                ss.Facebook.selectedPrivacyLevel = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.selectedPrivacyLevel; }
+            get { return ss.Facebook.selectedPrivacyLevel; }
         }
 
         /// <summary>
@@ -192,12 +192,12 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Facebook.selectedAccount == value)
+                if (ss.Facebook.selectedAccount == value)
                     return;
-                settings.Facebook.selectedAccount = value;
+                ss.Facebook.selectedAccount = value;
                 settingsChanged = true;
             }
-            get { return settings.Facebook.selectedAccount; }
+            get { return ss.Facebook.selectedAccount; }
         }
 
         //
@@ -211,12 +211,12 @@ namespace GameCapture
             {
                 if (value == null)
                     return;
-                if (settings.FacebookStreaming.accessTokens == null)
+                if (ss.FacebookStreaming.accessTokens == null)
                     return;
                 // Replaces the whole stored list, so tokens left out of value are dropped.
                 // settingsChanged is set even when the new list equals the old one, because no
                 // comparison is made.
-                settings.FacebookStreaming.accessTokens.Clear();
+                ss.FacebookStreaming.accessTokens.Clear();
                 foreach (var v in value)
                 {
                     // Each token is copied into a new settings entry, so later edits to the
@@ -226,7 +226,7 @@ namespace GameCapture
                     at.encryptedSecret = v.encryptedSecret;
                     at.name = v.name;
                     at.displayName = v.displayName;
-                    settings.FacebookStreaming.accessTokens.Add(at);
+                    ss.FacebookStreaming.accessTokens.Add(at);
                 }
 
                 settingsChanged = true;
@@ -237,9 +237,9 @@ namespace GameCapture
             get
             {
                 List<AccessToken> copy = new List<AccessToken>();
-                if (settings.FacebookStreaming.accessTokens != null)
+                if (ss.FacebookStreaming.accessTokens != null)
                 {
-                    foreach (AppSettings_AccessToken at in settings.FacebookStreaming.accessTokens)
+                    foreach (AppSettings_AccessToken at in ss.FacebookStreaming.accessTokens)
                     {
                         copy.Add(new AccessToken(at.encryptedKey, at.encryptedSecret, at.name, at.displayName));
                     }
@@ -252,27 +252,27 @@ namespace GameCapture
         {
             set
             {
-                if (settings.FacebookStreaming.bitrateKbps == value)
+                if (ss.FacebookStreaming.bitrateKbps == value)
                     return;
-                settings.FacebookStreaming.bitrateKbps = value;
+                ss.FacebookStreaming.bitrateKbps = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.bitrateKbps; }
+            get { return ss.FacebookStreaming.bitrateKbps; }
         }
 
         public int FacebookStreamingMaxBitrateKbps
         {
-            get { return settings.FacebookStreaming.maxBitrateKbps; }
+            get { return ss.FacebookStreaming.maxBitrateKbps; }
         }
 
         public int FacebookStreamingMaxBitrate60fpsKbps
         {
-            get { return settings.FacebookStreaming.maxBitrate60fpsKbps; }
+            get { return ss.FacebookStreaming.maxBitrate60fpsKbps; }
         }
 
         public VideoCapture_VidEncProfile FacebookStreamingMaxProfile
         {
-            get { return settings.FacebookStreaming.maxProfile; }
+            get { return ss.FacebookStreaming.maxProfile; }
         }
 
         /// <summary>
@@ -283,14 +283,14 @@ namespace GameCapture
         {
             set
             {
-                if (device == null)
+                if (st == null)
                     return;
-                if (value == settings.FacebookStreaming.videoEncoderProfileStreaming)
+                if (value == ss.FacebookStreaming.videoEncoderProfileStreaming)
                     return;
-                settings.FacebookStreaming.videoEncoderProfileStreaming = value;
+                ss.FacebookStreaming.videoEncoderProfileStreaming = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.videoEncoderProfileStreaming; }
+            get { return ss.FacebookStreaming.videoEncoderProfileStreaming; }
         }
 
         /// <summary>
@@ -301,74 +301,74 @@ namespace GameCapture
         {
             set
             {
-                if (device == null)
+                if (st == null)
                     return;
-                if (value == settings.FacebookStreaming.useConstantBitrate)
+                if (value == ss.FacebookStreaming.useConstantBitrate)
                     return;
-                settings.FacebookStreaming.useConstantBitrate = value;
+                ss.FacebookStreaming.useConstantBitrate = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.useConstantBitrate; }
+            get { return ss.FacebookStreaming.useConstantBitrate; }
         }
 
         public VideoCapture_StreamingProtocol FacebookStreamingProtocol
         {
             set
             {
-                if (settings.FacebookStreaming.streamingProtocol == value)
+                if (ss.FacebookStreaming.streamingProtocol == value)
                     return;
-                settings.FacebookStreaming.streamingProtocol = value;
+                ss.FacebookStreaming.streamingProtocol = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.streamingProtocol; }
+            get { return ss.FacebookStreaming.streamingProtocol; }
         }
 
         public bool FacebookStreamingAllowFullFrameRate
         {
             set
             {
-                if (value == settings.FacebookStreaming.allowFullFrameRate)
+                if (value == ss.FacebookStreaming.allowFullFrameRate)
                     return;
-                settings.FacebookStreaming.allowFullFrameRate = value;
+                ss.FacebookStreaming.allowFullFrameRate = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.allowFullFrameRate; }
+            get { return ss.FacebookStreaming.allowFullFrameRate; }
         }
 
         public StreamingPrivacy FacebookStreamingPrivacy
         {
             set
             {
-                if (settings.FacebookStreaming.privacy == value)
+                if (ss.FacebookStreaming.privacy == value)
                     return;
-                settings.FacebookStreaming.privacy = value;
+                ss.FacebookStreaming.privacy = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.privacy; }
+            get { return ss.FacebookStreaming.privacy; }
         }
 
         public bool FacebookStreamingArchive
         {
             set
             {
-                if (settings.FacebookStreaming.archive == value)
+                if (ss.FacebookStreaming.archive == value)
                     return;
-                settings.FacebookStreaming.archive = value;
+                ss.FacebookStreaming.archive = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.archive; }
+            get { return ss.FacebookStreaming.archive; }
         }
 
         public bool FacebookStreamingForceSquarePixels
         {
             set
             {
-                if (settings.FacebookStreaming.forceSquarePixels == value)
+                if (ss.FacebookStreaming.forceSquarePixels == value)
                     return;
-                settings.FacebookStreaming.forceSquarePixels = value;
+                ss.FacebookStreaming.forceSquarePixels = value;
                 settingsChanged = true;
             }
-            get { return settings.FacebookStreaming.forceSquarePixels; }
+            get { return ss.FacebookStreaming.forceSquarePixels; }
         }
         
         //
@@ -378,24 +378,24 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Twitter.selectedProviderId == value)
+                if (ss.Twitter.selectedProviderId == value)
                     return;
-                settings.Twitter.selectedProviderId = value;
+                ss.Twitter.selectedProviderId = value;
                 settingsChanged = true;
             }
-            get { return settings.Twitter.selectedProviderId; }
+            get { return ss.Twitter.selectedProviderId; }
         }
 
         public string TwitterSelectedScreenName
         {
             set
             {
-                if (settings.Twitter.selectedScreenName == value)
+                if (ss.Twitter.selectedScreenName == value)
                     return;
-                settings.Twitter.selectedScreenName = value;
+                ss.Twitter.selectedScreenName = value;
                 settingsChanged = true;
             }
-            get { return settings.Twitter.selectedScreenName; }
+            get { return ss.Twitter.selectedScreenName; }
         }
 
         /// <summary>
@@ -405,12 +405,12 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Twitter.preferredUploadChunkSizeInByte == value)
+                if (ss.Twitter.preferredUploadChunkSizeInByte == value)
                     return;
-                settings.Twitter.preferredUploadChunkSizeInByte = value;
+                ss.Twitter.preferredUploadChunkSizeInByte = value;
                 settingsChanged = true;
             }
-            get { return settings.Twitter.preferredUploadChunkSizeInByte; }
+            get { return ss.Twitter.preferredUploadChunkSizeInByte; }
         }
 
         public List<AccessToken> TwitterAccessTokens
@@ -421,11 +421,11 @@ namespace GameCapture
             {
                 if (value == null)
                     return;
-                if (settings.Twitter.accessTokens == null)
+                if (ss.Twitter.accessTokens == null)
                     return;
                 // Clears and refills the stored list, then always sets settingsChanged, even if
                 // the content is the same.
-                settings.Twitter.accessTokens.Clear();
+                ss.Twitter.accessTokens.Clear();
                 foreach (var v in value)
                 {
                     // Only the key, the secret and the name are copied into the stored entry here.
@@ -433,7 +433,7 @@ namespace GameCapture
                     at.encryptedKey = v.encryptedkey;
                     at.encryptedSecret = v.encryptedSecret;
                     at.name = v.name;
-                    settings.Twitter.accessTokens.Add(at);
+                    ss.Twitter.accessTokens.Add(at);
                 }
 
                 settingsChanged = true;
@@ -443,9 +443,9 @@ namespace GameCapture
             get
             {
                 List<AccessToken> accessTokens = new List<AccessToken>();
-                if (settings.Twitter.accessTokens != null)
+                if (ss.Twitter.accessTokens != null)
                 {
-                    foreach (AppSettings_AccessToken sat in settings.Twitter.accessTokens)
+                    foreach (AppSettings_AccessToken sat in ss.Twitter.accessTokens)
                     {
                         accessTokens.Add(new AccessToken(sat.encryptedKey, sat.encryptedSecret, sat.name, sat.displayName));
                     }
@@ -461,12 +461,12 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Twitter.pinRegEx == value)
+                if (ss.Twitter.pinRegEx == value)
                     return;
-                settings.Twitter.pinRegEx = value;
+                ss.Twitter.pinRegEx = value;
                 settingsChanged = true;
             }
-            get { return settings.Twitter.pinRegEx; }
+            get { return ss.Twitter.pinRegEx; }
         }
 
         //
@@ -476,12 +476,12 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Twitter.selectedProviderId == value)
+                if (ss.Twitter.selectedProviderId == value)
                     return;
-                settings.Twitter.selectedProviderId = value;
+                ss.Twitter.selectedProviderId = value;
                 settingsChanged = true;
             }
-            get { return settings.Twitter.selectedProviderId; }
+            get { return ss.Twitter.selectedProviderId; }
         }
 
         //
@@ -491,24 +491,24 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.selectedScreenName == value)
+                if (ss.Streaming.selectedScreenName == value)
                     return;
-                settings.Streaming.selectedScreenName = value;
+                ss.Streaming.selectedScreenName = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.selectedScreenName; }
+            get { return ss.Streaming.selectedScreenName; }
         }
 
         public GameCapture_StreamingProvider StreamingSelectedProvider
         {
             set
             {
-                if (settings.Streaming.selectedProvider == value)
+                if (ss.Streaming.selectedProvider == value)
                     return;
-                settings.Streaming.selectedProvider = value;
+                ss.Streaming.selectedProvider = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.selectedProvider; }
+            get { return ss.Streaming.selectedProvider; }
         }
 
         /// <summary>
@@ -803,12 +803,12 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.privacy == value)
+                if (ss.Streaming.privacy == value)
                     return;
-                settings.Streaming.privacy = value;
+                ss.Streaming.privacy = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.privacy; }
+            get { return ss.Streaming.privacy; }
         }
 
         /// <summary>
@@ -818,24 +818,24 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.delayStreamMs == value)
+                if (ss.Streaming.delayStreamMs == value)
                     return;
-                settings.Streaming.delayStreamMs = value;
+                ss.Streaming.delayStreamMs = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.delayStreamMs; }
+            get { return ss.Streaming.delayStreamMs; }
         }
 
         public bool StreamingRecording
         {
             set
             {
-                if (settings.Streaming.recordStream == value)
+                if (ss.Streaming.recordStream == value)
                     return;
-                settings.Streaming.recordStream = value;
+                ss.Streaming.recordStream = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.recordStream; }
+            get { return ss.Streaming.recordStream; }
         }
 
         /// <summary>
@@ -846,25 +846,25 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.videoDecoderMode != value)
+                if (ss.Streaming.videoDecoderMode != value)
                 {
-                    settings.Streaming.videoDecoderMode = value;
+                    ss.Streaming.videoDecoderMode = value;
                     settingsChanged = true;
                 }
             }
-            get { return settings.Streaming.videoDecoderMode; }
+            get { return ss.Streaming.videoDecoderMode; }
         }
 
         public VIDEO_CAPTURE_VID_ENC_MODE StreamingVideoEncoderMode
         {
             set
             {
-                if (settings.Streaming.videoEncoderMode == value)
+                if (ss.Streaming.videoEncoderMode == value)
                     return;
-                settings.Streaming.videoEncoderMode = value;
+                ss.Streaming.videoEncoderMode = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.videoEncoderMode; }
+            get { return ss.Streaming.videoEncoderMode; }
         }
 
         /// <summary>
@@ -874,24 +874,24 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.videoEncoderGpuIndex == value)
+                if (ss.Streaming.videoEncoderGpuIndex == value)
                     return;
-                settings.Streaming.videoEncoderGpuIndex = value;
+                ss.Streaming.videoEncoderGpuIndex = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.videoEncoderGpuIndex; }
+            get { return ss.Streaming.videoEncoderGpuIndex; }
         }
 
         public int StreamingVideoEncoderQuality
         {
             set
             {
-                if (settings.Streaming.videoEncoderQuality == value)
+                if (ss.Streaming.videoEncoderQuality == value)
                     return;
-                settings.Streaming.videoEncoderQuality = value;
+                ss.Streaming.videoEncoderQuality = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.videoEncoderQuality; }
+            get { return ss.Streaming.videoEncoderQuality; }
         }
 
         /// <summary>
@@ -901,24 +901,24 @@ namespace GameCapture
         {
             set
             {
-                if (settings.Streaming.videoEncoderMaxQuality == value)
+                if (ss.Streaming.videoEncoderMaxQuality == value)
                     return;
-                settings.Streaming.videoEncoderMaxQuality = value;
+                ss.Streaming.videoEncoderMaxQuality = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.videoEncoderMaxQuality; }
+            get { return ss.Streaming.videoEncoderMaxQuality; }
         }
 
         public VideoCapture_AudEncProvider StreamingAudioEncoderProvider
         {
             set
             {
-                if (settings.Streaming.audioEncoderProvider == value)
+                if (ss.Streaming.audioEncoderProvider == value)
                     return;
-                settings.Streaming.audioEncoderProvider = value;
+                ss.Streaming.audioEncoderProvider = value;
                 settingsChanged = true;
             }
-            get { return settings.Streaming.audioEncoderProvider; }
+            get { return ss.Streaming.audioEncoderProvider; }
         }
     }
 }

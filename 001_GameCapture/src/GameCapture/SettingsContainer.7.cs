@@ -310,15 +310,25 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
-        private int currentDeviceIndex = 0;
-        private int lastSelectedDeviceIndex = 0;
-        private Boolean checkForBetaVersions = false;
-        private UInt64 captureTrimDurationMs = 0;
-        private String recordingFilePath = "";
-        private String streamRecordingFilePath = "";
-
+        // the other partial files name these fields by short names
+        private AppSettings ss { get { return settings; } set { settings = value; } }
+        private AppSettings_Device st { get { return device; } set { device = value; } }
+        private VideoCapture_PropertyItemManaged? su { get { return devicePropertyItem; } set { devicePropertyItem = value; } }
+        private VideoCapture_AspectRatio sv { get { return deviceResolution; } set { deviceResolution = value; } }
+        private VideoCapture_VideoInput sw { get { return deviceVideoInput; } set { deviceVideoInput = value; } }
+        private VideoCapture_AudioInput sx { get { return deviceAudioInput; } set { deviceAudioInput = value; } }
+        private String sy { get { return deviceAudioInputId; } set { deviceAudioInputId = value; } }
+        private GameCapture_DeviceInput sz { get { return deviceDeviceInput; } set { deviceDeviceInput = value; } }
+        private GameCapture_Cropping ta { get { return deviceCropping; } set { deviceCropping = value; } }
+        private String sp { get { return settingsParentPath; } }
+        private int tb = 0; // current device index
+        private int tc = 0; // last selected device index
+        private Boolean td = false; // check for beta versions
+        private UInt64 te = 0; // capture trim duration (ms)
+        private String sq = ""; // recording file path
+        private String sr = ""; // stream recording file path
         // Registry key of the application's own values (decoder crash flags, webcam cache flags)
-        private static String registryBasePath = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
+        private static String sn = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
         private int deviceProposedSubsamplingMode = -1;
 		public Boolean settingsChanged = false;
 
@@ -326,6 +336,7 @@ namespace GameCapture {
         private UInt64 totalInterlacedFramesStartTime = 0;
 
         private Dictionary<string, AutoCompleteStringCollection> autoCompleteCollections = new Dictionary<string, AutoCompleteStringCollection>();
+        private Dictionary<string, AutoCompleteStringCollection> tf { get { return autoCompleteCollections; } }
 
         private PictureSettingsProfile lastSelectedProfile = null;
         #region Constructors/Deconstructors
@@ -581,7 +592,7 @@ namespace GameCapture {
 
             try
             {
-                String basePath_liveOnPreview = registryBasePath + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
+                String basePath_liveOnPreview = sn + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
                 
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(basePath_liveOnPreview, true);
                 if (key == null) { return; }
@@ -646,7 +657,7 @@ namespace GameCapture {
             {
                 // The key is created when absent. Afterwards the three cache flags are written on
                 // every start, so the registry mirrors the settings file. Errors are swallowed.
-                String path = registryBasePath + @"Webcam";
+                String path = sn + @"Webcam";
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(path, true);
                 if (key == null)
                 {

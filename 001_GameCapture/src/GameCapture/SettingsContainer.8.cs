@@ -146,14 +146,14 @@ namespace GameCapture {
         /// </summary>
         public bool RegisterDevice(int deviceIdx, string deviceId)
         {
-            if (settings != null)
+            if (ss != null)
             {
                 // is device already registered ?
-                if (null != settings.Devices)
+                if (null != ss.Devices)
                 {
-                    for (int i = 0; i < settings.Devices.Count; i++ )
+                    for (int i = 0; i < ss.Devices.Count; i++ )
                     {
-                        AppSettings_Device s = settings.Devices[i];
+                        AppSettings_Device s = ss.Devices[i];
                         // Match is by unique ID only. On a reconnect, the device settings are
                         // checked again for the new index.
                         if (s.uniqueId == deviceId)
@@ -181,16 +181,16 @@ namespace GameCapture {
 
         public bool UnregisterDevice(string deviceId)
         {
-            if (settings != null)
+            if (ss != null)
             {
                 // is device already registered ?
-                if (null == settings.Devices)
+                if (null == ss.Devices)
                 {
                     return false;
                 }
                 else
                 {
-                    foreach (AppSettings_Device s in settings.Devices)
+                    foreach (AppSettings_Device s in ss.Devices)
                     {
                         if (s.uniqueId == deviceId)
                         {
@@ -208,17 +208,17 @@ namespace GameCapture {
         public bool SelectDevice(int deviceIdx, VideoCapture_DeviceType deviceType, UInt16 vendorId, UInt16 productId, string deviceId, int defaultPllChargePump, int defaultLatchDelay)
         {
             // is current selected device - return immediately
-            if (device != null && deviceId == settings.Application.selectedDeviceId)
+            if (st != null && deviceId == ss.Application.selectedDeviceId)
             {
                 return true;
             }
 
-            if (settings == null)
+            if (ss == null)
             {
                 return false;
             }
 
-            if (settings.Devices == null)
+            if (ss.Devices == null)
             {
                 return false;
             }
@@ -226,7 +226,7 @@ namespace GameCapture {
             AppSettings_Device deviceSettings = null;
 
             // is device already registered ?
-            foreach (AppSettings_Device s in settings.Devices)
+            foreach (AppSettings_Device s in ss.Devices)
             {
                 if (s.uniqueId == deviceId)
                 {
@@ -238,7 +238,7 @@ namespace GameCapture {
             // unique Id hasn't been found - search for products with same vendor- and productId (guid could be corrupted ...)
             if (deviceSettings == null)
             {
-                foreach (AppSettings_Device s in settings.Devices)
+                foreach (AppSettings_Device s in ss.Devices)
                 {
                     // Only a disconnected entry with the same vendor and product ID is reused. Its
                     // ID is overwritten, so two devices that are plugged in at the same time never
@@ -277,7 +277,7 @@ namespace GameCapture {
                     deviceSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
                 }
                 ValidateDeviceSettings(deviceIdx, ref deviceSettings);
-                settings.Devices.Add(deviceSettings);
+                ss.Devices.Add(deviceSettings);
             }
 
             // update device settings
@@ -285,8 +285,8 @@ namespace GameCapture {
 
             // st and selectedDeviceId always change together. The short cut at the top relies on
             // this.
-            device = deviceSettings;
-            settings.Application.selectedDeviceId = deviceSettings.uniqueId;
+            st = deviceSettings;
+            ss.Application.selectedDeviceId = deviceSettings.uniqueId;
 
             settingsChanged = true;
 
@@ -416,8 +416,8 @@ namespace GameCapture {
 
             timeshiftSettings.wszTimeshiftFolder = GetTimeshiftFolder(true);
             timeshiftSettings.wszAudioDeviceIdOutput = Application_AudioOutputId;
-            timeshiftSettings.nTimeshiftOffsetFromLiveMsec = settings.Preview.timeshiftOffsetFromLiveMsec;
-            timeshiftSettings.nTimeshiftDetectionRangeAddOffsetMsec = settings.Preview.timeshiftDetectionRangeAddOffsetMsec;
+            timeshiftSettings.nTimeshiftOffsetFromLiveMsec = ss.Preview.timeshiftOffsetFromLiveMsec;
+            timeshiftSettings.nTimeshiftDetectionRangeAddOffsetMsec = ss.Preview.timeshiftDetectionRangeAddOffsetMsec;
             GetCroppingValues(out timeshiftSettings.dbHorizontalCroppingPercent, out timeshiftSettings.dbVerticalCroppingPercent);
             // 1 asks for 4 GB segments. FAT file systems cannot store larger files, and a drive
             // that cannot be examined is handled the same way.
@@ -446,11 +446,11 @@ namespace GameCapture {
 
             // A value of zero means no cropping. The percentages below apply only to the input
             // types listed. A value that is non-zero but not handled leaves both at zero.
-            if ((int)deviceCropping != 0)
+            if ((int)ta != 0)
             {
                 if (CurrentDeviceInput == GameCapture_DeviceInput.iPhone)
                 {
-                    if (deviceCropping == GameCapture_Cropping.iDeviceLess)
+                    if (ta == GameCapture_Cropping.iDeviceLess)
                     {
                         verticalCroppingPercent = 5.4;
                         horizontalCroppingPercent = 5.4;
@@ -463,7 +463,7 @@ namespace GameCapture {
                 }
                 else if (CurrentDeviceInput == GameCapture_DeviceInput.iPad)
                 {
-                    if (deviceCropping == GameCapture_Cropping.iDeviceLess)
+                    if (ta == GameCapture_Cropping.iDeviceLess)
                     {
                         verticalCroppingPercent = 5.5;
                         horizontalCroppingPercent = 29;
@@ -482,7 +482,7 @@ namespace GameCapture {
                 else if (CurrentDeviceInput == GameCapture_DeviceInput.Playstation_4)
                 {
                     //Check if PS4 is playing VR
-                    if (deviceCropping == GameCapture_Cropping.PS4VR)
+                    if (ta == GameCapture_Cropping.PS4VR)
                     {
                         verticalCroppingPercent = 12.5;
                         horizontalCroppingPercent = 12.5;
@@ -502,14 +502,14 @@ namespace GameCapture {
 
                 // The recording path is created again only when asked for. Otherwise the last path
                 // that was generated is returned, which may be empty.
-                recordingFilePath = GetNewRecordingFilePath();
+                sq = GetNewRecordingFilePath();
             }
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info," using recording file path: " + recordingFilePath);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info," using recording file path: " + sq);
 
             Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetRecordingFilePath");
 
-            return recordingFilePath;
+            return sq;
         }
 
         public string GetStreamRecordingFilePath(bool createNew)
@@ -519,14 +519,14 @@ namespace GameCapture {
 
             if (createNew)
             {
-                streamRecordingFilePath = GetNewRecordingFilePath();
+                sr = GetNewRecordingFilePath();
             }
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " using recording file path: " + streamRecordingFilePath);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " using recording file path: " + sr);
 
             Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetStreamRecordingFilePath");
             
-            return streamRecordingFilePath;
+            return sr;
         }
 
         private string GetNewRecordingFilePath()
@@ -583,19 +583,19 @@ namespace GameCapture {
                 uploadSettings.showProgress = manager.ShowProgress;
                 // Uploads are written into the settings object, so pending uploads are kept when
                 // the settings are saved.
-                settings.Uploads.Add(uploadSettings);
+                ss.Uploads.Add(uploadSettings);
             }
         }
 
         public void RemoveUpload(Obvoto.BaseClasses.Upload.UploadManager manager)
         {
-            foreach (AppSettings_Upload s in settings.Uploads)
+            foreach (AppSettings_Upload s in ss.Uploads)
             {
                 if (manager.UploadGuid == s.uploadGuid)
                 {
                     // The loop breaks right after Remove. Going on after changing the list would
                     // throw.
-                    settings.Uploads.Remove(s);
+                    ss.Uploads.Remove(s);
                     break;
                 }
             }
@@ -603,7 +603,7 @@ namespace GameCapture {
 
         public void ClearUploads()
         {
-            settings.Uploads.Clear();
+            ss.Uploads.Clear();
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace GameCapture {
             string sTime = date.ToString(GameCaptureGlobals.FILE_EXPORT_TIME_FORMAT);
             string sDateTime = date.ToString(GameCaptureGlobals.FILE_EXPORT_DATETIME_FORMAT);
 
-            string filename = settings.Capture.snapshotFileName;
+            string filename = ss.Capture.snapshotFileName;
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_TITLE, title);
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_GAME, game);
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_DATETIME, sDateTime);

@@ -12,15 +12,15 @@ namespace GameCapture
         /// This value and the Current*, device-index and trim values below live only in fields.
         /// Setting them never flags the settings as changed.
         /// </summary>
-        public bool CheckForBetaVersions { get { return checkForBetaVersions; } set { checkForBetaVersions = value; } }
+        public bool CheckForBetaVersions { get { return td; } set { td = value; } }
         /// <summary>
         /// Returns null when no completion list exists for the title key. The same applies to the
         /// game, configuration and level lists below.
         /// </summary>
-        public AutoCompleteStringCollection AutoCompletionStrings_Title { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Game { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Configuration { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Level { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Title { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Game { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Configuration { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Level { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL] : null; } }
 
         /// <summary>
         /// Changing the device index reloads the aspect ratio, input type, video input, audio input
@@ -29,36 +29,36 @@ namespace GameCapture
         /// </summary>
         public int CurrentDeviceIndex
         {
-            get { return currentDeviceIndex; }
+            get { return tb; }
             set
             {
-                currentDeviceIndex = value;
-                deviceResolution = Device_VideoAspectRatio;
-                deviceDeviceInput = Device_Input;
-                deviceVideoInput = Device_VideoInput;
-                deviceAudioInput = Device_AudioInput;
-                deviceAudioInputId = Device_AudioInputId;
+                tb = value;
+                sv = Device_VideoAspectRatio;
+                sz = Device_Input;
+                sw = Device_VideoInput;
+                sx = Device_AudioInput;
+                sy = Device_AudioInputId;
 
                 // Cropping depends on the input type just loaded, so this switch must run after sz
                 // is set. Any input type without its own cropping setting gets no cropping.
-                switch (deviceDeviceInput)
+                switch (sz)
                 {
                     case GameCapture_DeviceInput.iPad:
-                        deviceCropping = Device_VideoCropping_iPad;
+                        ta = Device_VideoCropping_iPad;
                         break;
                     case GameCapture_DeviceInput.iPhone:
-                        deviceCropping = Device_VideoCropping_iPhone;
+                        ta = Device_VideoCropping_iPhone;
                         break;
                     case GameCapture_DeviceInput.Other:
-                        deviceCropping = Device_VideoCropping_Other;
+                        ta = Device_VideoCropping_Other;
                         break;
                     default:
-                        deviceCropping = GameCapture_Cropping.None;
+                        ta = GameCapture_Cropping.None;
                         break;
                 }
             }
         }         
-        public int LastSelectedDeviceIndex { get { return lastSelectedDeviceIndex; } set { lastSelectedDeviceIndex = value; } }
+        public int LastSelectedDeviceIndex { get { return tc; } set { tc = value; } }
         /// <summary>
         /// When the stored clip is null, the getter returns null, never a clip without a value.
         /// </summary>
@@ -66,15 +66,15 @@ namespace GameCapture
         {
             get 
             { 
-                return (devicePropertyItem != null && devicePropertyItem.HasValue ? devicePropertyItem : null); 
+                return (su != null && su.HasValue ? su : null); 
             }
             // Clearing the clip leaves Edit_SelectedLibraryClip unchanged. Only a clip with a
             // value writes its base file name there.
             set 
             {
-                devicePropertyItem = value;
-                if (devicePropertyItem == null || !devicePropertyItem.HasValue) return;
-                Edit_SelectedLibraryClip = devicePropertyItem.Value.propertyItem.baseFilename;
+                su = value;
+                if (su == null || !su.HasValue) return;
+                Edit_SelectedLibraryClip = su.Value.propertyItem.baseFilename;
             }
         }
         /// <summary>
@@ -87,10 +87,10 @@ namespace GameCapture
             Size size = new Size(x, y);
             // With no current clip there is nothing to crop, so the caller's size is returned as a
             // plain Size rather than a ratio.
-            if (devicePropertyItem == null || !devicePropertyItem.HasValue) return size;
+            if (su == null || !su.HasValue) return size;
 
-            double cropX = devicePropertyItem.Value.propertyItem.horizontalCroppingPercent;
-            double cropY = devicePropertyItem.Value.propertyItem.verticalCroppingPercent;
+            double cropX = su.Value.propertyItem.horizontalCroppingPercent;
+            double cropY = su.Value.propertyItem.verticalCroppingPercent;
 
             double w = (size.Width * (1 - (cropX / 100)));
             double h = (size.Height * (1 - (cropY / 100)));
@@ -110,8 +110,8 @@ namespace GameCapture
         }
         public VideoCapture_AspectRatio CurrentAspectRatio
         {
-            get { return deviceResolution; }
-            set { deviceResolution = value; }
+            get { return sv; }
+            set { sv = value; }
         }
         /// <summary>
         /// Setting the input type also replaces the current cropping with the one stored for that
@@ -120,50 +120,50 @@ namespace GameCapture
         /// </summary>
         public GameCapture_DeviceInput CurrentDeviceInput
         {
-            get { return deviceDeviceInput; }
+            get { return sz; }
             set
             {
-                deviceDeviceInput = value;
-                switch (deviceDeviceInput)
+                sz = value;
+                switch (sz)
                 {
                     case GameCapture_DeviceInput.iPad:
-                        deviceCropping = Device_VideoCropping_iPad;
+                        ta = Device_VideoCropping_iPad;
                         break;
                     case GameCapture_DeviceInput.iPhone:
-                        deviceCropping = Device_VideoCropping_iPhone;
+                        ta = Device_VideoCropping_iPhone;
                         break;
                     case GameCapture_DeviceInput.Other:
-                        deviceCropping = Device_VideoCropping_Other;
+                        ta = Device_VideoCropping_Other;
                         break;
                     default:
-                        deviceCropping = GameCapture_Cropping.None;
+                        ta = GameCapture_Cropping.None;
                         break;
                 }
             }
         }
         public GameCapture_Cropping CurrentCropping
         {
-            get { return deviceCropping; }
-            set { deviceCropping = value; }
+            get { return ta; }
+            set { ta = value; }
         }
         public VideoCapture_VideoInput CurrentVideoInput
         {
-            get { return deviceVideoInput; }
-            set { deviceVideoInput = value; }
+            get { return sw; }
+            set { sw = value; }
         }
         public VideoCapture_AudioInput CurrentAudioInput
         {
-            get { return deviceAudioInput; }
-            set { deviceAudioInput = value; }
+            get { return sx; }
+            set { sx = value; }
         }
         public string CurrentAudioInputId
         {
-            get { return deviceAudioInputId; }
-            set { deviceAudioInputId = value; }
+            get { return sy; }
+            set { sy = value; }
         }
         public string LogFilePath
         {
-            get { return settingsParentPath; }
+            get { return sp; }
         }
         /// <summary>
         /// This is the library subfolder inside the configured capture library directory, not that
@@ -179,8 +179,8 @@ namespace GameCapture
         /// </summary>
         public ulong CaptureTrimDurationMs
         {
-            get { return captureTrimDurationMs; }
-            set { captureTrimDurationMs = value; }
+            get { return te; }
+            set { te = value; }
         }
         /// <summary>
         /// The getter returns the stored language only when overwriteLanguage is set, otherwise the
@@ -191,13 +191,13 @@ namespace GameCapture
         {
             get 
             {
-                return (settings.Application.overwriteLanguage ? settings.Application.language : settings.Application.defaultLanguage);
+                return (ss.Application.overwriteLanguage ? ss.Application.language : ss.Application.defaultLanguage);
                 
             }
             set 
             { 
-                if (value == settings.Application.language) return;
-                settings.Application.language = value;
+                if (value == ss.Application.language) return;
+                ss.Application.language = value;
                 settingsChanged = true;
             }
         }
@@ -207,25 +207,25 @@ namespace GameCapture
         /// </summary>
         public string Application_SelectedDeviceId
         {
-            get { return settings.Application.selectedDeviceId; }            
+            get { return ss.Application.selectedDeviceId; }            
         }
         public string Application_AudioOutputIdUser
         {
-            get { return settings.Application.audioOutputId; }
+            get { return ss.Application.audioOutputId; }
             set
             {
-                if (value == settings.Application.audioOutputId) return;
-                settings.Application.audioOutputId = value;
+                if (value == ss.Application.audioOutputId) return;
+                ss.Application.audioOutputId = value;
                 settingsChanged = true;
             }
         }
         public string Application_AudioOutputIdAutomatic
         {
-            get { return settings.Application.audioOutputIdAutomatic; }
+            get { return ss.Application.audioOutputIdAutomatic; }
             set
             {
-                if (value == settings.Application.audioOutputIdAutomatic) return;
-                settings.Application.audioOutputIdAutomatic = value;
+                if (value == ss.Application.audioOutputIdAutomatic) return;
+                ss.Application.audioOutputIdAutomatic = value;
                 settingsChanged = true;
             }
         }
@@ -248,31 +248,31 @@ namespace GameCapture
         }
         public GameCapturePage Application_CurrentPage
         {
-            get { return settings.Application.currentPage; }
+            get { return ss.Application.currentPage; }
             set 
             {
-                if (value == settings.Application.currentPage) return;
-                settings.Application.currentPage = value;
+                if (value == ss.Application.currentPage) return;
+                ss.Application.currentPage = value;
                 settingsChanged = true;
             }
         }
         public bool Application_CheckForUpdates
         {
-            get { return settings.Application.checkForUpdates; }
+            get { return ss.Application.checkForUpdates; }
             set 
             {
-                if (value == settings.Application.checkForUpdates) return;
-                settings.Application.checkForUpdates = value;
+                if (value == ss.Application.checkForUpdates) return;
+                ss.Application.checkForUpdates = value;
                 settingsChanged = true;
             }
         }
         public string Application_LastSkippedUpdate
         {
-            get { return settings.Application.lastSkippedUpdate; }
+            get { return ss.Application.lastSkippedUpdate; }
             set 
             {
-                if (value == settings.Application.lastSkippedUpdate) return;
-                settings.Application.lastSkippedUpdate = value;
+                if (value == ss.Application.lastSkippedUpdate) return;
+                ss.Application.lastSkippedUpdate = value;
                 settingsChanged = true;
             }
         }
@@ -282,31 +282,31 @@ namespace GameCapture
         /// </summary>
         public Rectangle Application_FormRectangle
         {
-            get { return settings.Application.formRectangle; }
+            get { return ss.Application.formRectangle; }
             set
             {
-                if (value == settings.Application.formRectangle) return;
-                settings.Application.formRectangle = value;
+                if (value == ss.Application.formRectangle) return;
+                ss.Application.formRectangle = value;
                 settingsChanged = true;
             }
         }
         public bool Application_EnableToolTips
         {
-            get { return settings.Application.enableToolTips; }
+            get { return ss.Application.enableToolTips; }
             set
             {
-                if (value == settings.Application.enableToolTips) return;
-                settings.Application.enableToolTips = value;
+                if (value == ss.Application.enableToolTips) return;
+                ss.Application.enableToolTips = value;
                 settingsChanged = true;
             }
         }
         public bool Application_EnableTimeshift
         {
-            get { return settings.Application.enableTimeshift; }
+            get { return ss.Application.enableTimeshift; }
             set
             {
-                if (value == settings.Application.enableTimeshift) return;
-                settings.Application.enableTimeshift = value;
+                if (value == ss.Application.enableTimeshift) return;
+                ss.Application.enableTimeshift = value;
                 settingsChanged = true;
             }
         }
@@ -316,132 +316,132 @@ namespace GameCapture
         /// </summary>
         public bool Application_EnableStreamCommand
         {
-            get { return settings.Application.enableStreamCommand; }
+            get { return ss.Application.enableStreamCommand; }
             set
             {
-                if (value == settings.Application.enableStreamCommand) return;
-                settings.Application.enableStreamCommand = value;
+                if (value == ss.Application.enableStreamCommand) return;
+                ss.Application.enableStreamCommand = value;
                 settingsChanged = true;
                 if (Game.UiManager != null) Game.UiManager.MainForm.UpdateState();
             }
         }
         public bool Application_EnableInstantGameviewOverlay
         {
-            get { return settings.Application.enableInstantGameviewOverlay; }
+            get { return ss.Application.enableInstantGameviewOverlay; }
             set
             {
-                if (value == settings.Application.enableInstantGameviewOverlay) return;
-                settings.Application.enableInstantGameviewOverlay = value;
+                if (value == ss.Application.enableInstantGameviewOverlay) return;
+                ss.Application.enableInstantGameviewOverlay = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ControlBarCollpased
         {
-            get { return settings.Application.controlBarCollpased; }
+            get { return ss.Application.controlBarCollpased; }
             set
             {
-                if (value == settings.Application.controlBarCollpased) return;
-                settings.Application.controlBarCollpased = value;
+                if (value == ss.Application.controlBarCollpased) return;
+                ss.Application.controlBarCollpased = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetDeviceCollapsed
         {
-            get { return settings.Application.widgetDeviceCollapsed; }
+            get { return ss.Application.widgetDeviceCollapsed; }
             set
             {
-                if (value == settings.Application.widgetDeviceCollapsed) return;
-                settings.Application.widgetDeviceCollapsed = value;
+                if (value == ss.Application.widgetDeviceCollapsed) return;
+                ss.Application.widgetDeviceCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetLevelsCollapsed
         {
-            get { return settings.Application.widgetLevelsCollapsed; }
+            get { return ss.Application.widgetLevelsCollapsed; }
             set
             {
-                if (value == settings.Application.widgetLevelsCollapsed) return;
-                settings.Application.widgetLevelsCollapsed = value;
+                if (value == ss.Application.widgetLevelsCollapsed) return;
+                ss.Application.widgetLevelsCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetDubbingCollapsed
         {
-            get { return settings.Application.widgetDubbingCollapsed; }
+            get { return ss.Application.widgetDubbingCollapsed; }
             set
             {
-                if (value == settings.Application.widgetDubbingCollapsed) return;
-                settings.Application.widgetDubbingCollapsed = value;
+                if (value == ss.Application.widgetDubbingCollapsed) return;
+                ss.Application.widgetDubbingCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetStreamingCollapsed
         {
-            get { return settings.Application.widgetStreamingCollapsed; }
+            get { return ss.Application.widgetStreamingCollapsed; }
             set
             {
-                if (value == settings.Application.widgetStreamingCollapsed) return;
-                settings.Application.widgetStreamingCollapsed = value;
+                if (value == ss.Application.widgetStreamingCollapsed) return;
+                ss.Application.widgetStreamingCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetVirtualAudioCollapsed
         {
-            get { return settings.Application.widgetVirtualAudioCollapsed; }
+            get { return ss.Application.widgetVirtualAudioCollapsed; }
             set
             {
-                if (value == settings.Application.widgetVirtualAudioCollapsed) return;
-                settings.Application.widgetVirtualAudioCollapsed = value;
+                if (value == ss.Application.widgetVirtualAudioCollapsed) return;
+                ss.Application.widgetVirtualAudioCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_DoNotShowCompositVideoInfo
         {
-            get { return settings.Application.doNotShowCompositVideoInfo; }
+            get { return ss.Application.doNotShowCompositVideoInfo; }
             set
             {
-                if (value == settings.Application.doNotShowCompositVideoInfo) return;
-                settings.Application.doNotShowCompositVideoInfo = value;
+                if (value == ss.Application.doNotShowCompositVideoInfo) return;
+                ss.Application.doNotShowCompositVideoInfo = value;
                 settingsChanged = true;
             }
         }
         public int Application_SelectedDeviceSettingsTab
         {
-            get { return settings.Application.selectedDeviceSettingsTab; }
+            get { return ss.Application.selectedDeviceSettingsTab; }
             set
             {
-                if (value == settings.Application.selectedDeviceSettingsTab) return;
-                settings.Application.selectedDeviceSettingsTab = value;
+                if (value == ss.Application.selectedDeviceSettingsTab) return;
+                ss.Application.selectedDeviceSettingsTab = value;
                 settingsChanged = true;
             }
         }
         public int Application_SelectedSettingsTab
         {
-            get { return settings.Application.selectedSettingsTab; }
+            get { return ss.Application.selectedSettingsTab; }
             set
             {
-                if (value == settings.Application.selectedSettingsTab) return;
-                settings.Application.selectedSettingsTab = value;
+                if (value == ss.Application.selectedSettingsTab) return;
+                ss.Application.selectedSettingsTab = value;
                 settingsChanged = true;
             }
         }
         public bool Application_AutoHideSidebar
         {
-            get { return settings.Application.autoHideSidebar; }
+            get { return ss.Application.autoHideSidebar; }
             set
             {
-                if (value == settings.Application.autoHideSidebar) return;
-                settings.Application.autoHideSidebar = value;
+                if (value == ss.Application.autoHideSidebar) return;
+                ss.Application.autoHideSidebar = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ShowSidebarShadow
         {
-            get { return settings.Application.showSidebarShadow; }
+            get { return ss.Application.showSidebarShadow; }
             set
             {
-                if (value == settings.Application.showSidebarShadow) return;
-                settings.Application.showSidebarShadow = value;
+                if (value == ss.Application.showSidebarShadow) return;
+                ss.Application.showSidebarShadow = value;
                 settingsChanged = true;
             }
         }
@@ -450,12 +450,12 @@ namespace GameCapture
         /// </summary>
         public bool Application_AlwaysOverwriteFirmware
         {
-            get { return settings.Application.alwaysOverwriteFirmware; }
+            get { return ss.Application.alwaysOverwriteFirmware; }
         }
 
         public bool Application_VideoDecoderWasResetToSoftware
         {
-            get { return settings.Application.videoDecoderWasResetToSoftware; }
+            get { return ss.Application.videoDecoderWasResetToSoftware; }
         }
         
         /// <summary>
@@ -464,31 +464,31 @@ namespace GameCapture
         /// </summary>
         public DateTime Application_LastCrashReport
         {
-            get { return settings.Application.lastCrashReport; }
+            get { return ss.Application.lastCrashReport; }
             set
             {
-                if (value == settings.Application.lastCrashReport) return;
-                settings.Application.lastCrashReport = value;
+                if (value == ss.Application.lastCrashReport) return;
+                ss.Application.lastCrashReport = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ForceFileSegmentation
         {
-            get { return settings.Application.forceFileSegmentation; }
+            get { return ss.Application.forceFileSegmentation; }
             set
             {
-                if (value == settings.Application.forceFileSegmentation) return;
-                settings.Application.forceFileSegmentation = value;
+                if (value == ss.Application.forceFileSegmentation) return;
+                ss.Application.forceFileSegmentation = value;
                 settingsChanged = true;
             }
         }
         public int Application_InstantGameviewDurationMs
         {
-            get { return settings.Application.instantGameviewDurationMs; }
+            get { return ss.Application.instantGameviewDurationMs; }
             set
             {
-                if (value == settings.Application.instantGameviewDurationMs) return;
-                settings.Application.instantGameviewDurationMs = value;
+                if (value == ss.Application.instantGameviewDurationMs) return;
+                ss.Application.instantGameviewDurationMs = value;
                 settingsChanged = true;
             }
         }
@@ -499,83 +499,83 @@ namespace GameCapture
         /// </summary>
         public Keys Hotkey_ToggleRecording 
         {
-            get { return (Keys)settings.Hotkeys.toggleRecording; }
+            get { return (Keys)ss.Hotkeys.toggleRecording; }
             set 
             {
-                if ((int)value == settings.Hotkeys.toggleRecording) return;
-                settings.Hotkeys.toggleRecording = (int)value;
+                if ((int)value == ss.Hotkeys.toggleRecording) return;
+                ss.Hotkeys.toggleRecording = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_TakeScreenshot
         {
-            get { return (Keys)settings.Hotkeys.takeScreenshot; }
+            get { return (Keys)ss.Hotkeys.takeScreenshot; }
             set 
             {
-                if ((int)value == settings.Hotkeys.takeScreenshot) return;
-                settings.Hotkeys.takeScreenshot = (int)value;
+                if ((int)value == ss.Hotkeys.takeScreenshot) return;
+                ss.Hotkeys.takeScreenshot = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_QuickCapture 
         {
-            get { return (Keys)settings.Hotkeys.quickCapture; }
+            get { return (Keys)ss.Hotkeys.quickCapture; }
             set
             {
-                if ((int)value == settings.Hotkeys.quickCapture) return;
-                settings.Hotkeys.quickCapture = (int)value;
+                if ((int)value == ss.Hotkeys.quickCapture) return;
+                ss.Hotkeys.quickCapture = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_ToggleLiveCommentary 
         {
-            get { return (Keys)settings.Hotkeys.toggleLiveCommentary; }
+            get { return (Keys)ss.Hotkeys.toggleLiveCommentary; }
             set
             {
-                if ((int)value == settings.Hotkeys.toggleLiveCommentary) return;
-                settings.Hotkeys.toggleLiveCommentary = (int)value;
+                if ((int)value == ss.Hotkeys.toggleLiveCommentary) return;
+                ss.Hotkeys.toggleLiveCommentary = (int)value;
                 settingsChanged = true;
             }        
         }
         public Keys Hotkey_ToggleStreaming
         {
-            get { return (Keys)settings.Hotkeys.toggleStreaming; }
+            get { return (Keys)ss.Hotkeys.toggleStreaming; }
             set
             {
-                if ((int)value == settings.Hotkeys.toggleStreaming) return;
-                settings.Hotkeys.toggleStreaming = (int)value;
+                if ((int)value == ss.Hotkeys.toggleStreaming) return;
+                ss.Hotkeys.toggleStreaming = (int)value;
                 settingsChanged = true;
             }        
         }
 
         public bool UserStatistics_Activated 
         {
-            get { return settings.UserStatistics.activated; }
+            get { return ss.UserStatistics.activated; }
             set 
             {
-                if (value == settings.UserStatistics.activated) return;
-                settings.UserStatistics.activated = value;
+                if (value == ss.UserStatistics.activated) return;
+                ss.UserStatistics.activated = value;
                 settingsChanged = true;
             }
         }
         public bool UserStatistics_IsBeta
         {
-            get { return settings.UserStatistics.isBeta; }
+            get { return ss.UserStatistics.isBeta; }
             set
             {
-                if (value == settings.UserStatistics.isBeta) return;
-                settings.UserStatistics.isBeta = value;
+                if (value == ss.UserStatistics.isBeta) return;
+                ss.UserStatistics.isBeta = value;
                 settingsChanged = true;
             }
         }
 
         public bool Preview_MuteSound 
         {
-            get { return settings.Preview.muteSound; }
+            get { return ss.Preview.muteSound; }
             set
             {
-                if (value == settings.Preview.muteSound) return;
-                settings.Preview.muteSound = value;
+                if (value == ss.Preview.muteSound) return;
+                ss.Preview.muteSound = value;
                 settingsChanged = true;
             }
         }
@@ -584,51 +584,51 @@ namespace GameCapture
         /// </summary>
         public int Preview_TimeshiftOffsetFromLiveMsec
         {
-            get { return settings.Preview.timeshiftOffsetFromLiveMsec; }
+            get { return ss.Preview.timeshiftOffsetFromLiveMsec; }
             set
             {
-                if (value == settings.Preview.timeshiftOffsetFromLiveMsec) return;
-                settings.Preview.timeshiftOffsetFromLiveMsec = value;
+                if (value == ss.Preview.timeshiftOffsetFromLiveMsec) return;
+                ss.Preview.timeshiftOffsetFromLiveMsec = value;
                 settingsChanged = true;
             }
         }
         public int Preview_TimeshiftDetectionRangeAddOffsetMsec
         {
-            get { return settings.Preview.timeshiftDetectionRangeAddOffsetMsec; }
+            get { return ss.Preview.timeshiftDetectionRangeAddOffsetMsec; }
             set
             {
-                if (value == settings.Preview.timeshiftDetectionRangeAddOffsetMsec) return;
-                settings.Preview.timeshiftDetectionRangeAddOffsetMsec = value;
+                if (value == ss.Preview.timeshiftDetectionRangeAddOffsetMsec) return;
+                ss.Preview.timeshiftDetectionRangeAddOffsetMsec = value;
                 settingsChanged = true;
             }
         }
         public bool Preview_ForceYUY2
         {
-            get { return settings.Preview.forceYUY2; }
+            get { return ss.Preview.forceYUY2; }
             set 
             {
-                if (value == settings.Preview.forceYUY2) return;
-                settings.Preview.forceYUY2 = value;
+                if (value == ss.Preview.forceYUY2) return;
+                ss.Preview.forceYUY2 = value;
                 settingsChanged = true;
             }        
         }
         public bool Preview_DisablePreview
         {
-            get { return settings.Preview.disablePreview; }
+            get { return ss.Preview.disablePreview; }
             set
             {
-                if (value == settings.Preview.disablePreview) return;
-                settings.Preview.disablePreview = value;
+                if (value == ss.Preview.disablePreview) return;
+                ss.Preview.disablePreview = value;
                 settingsChanged = true;
             }
         }
         public bool Preview_BypassPreviewWhileStreaming
         {
-            get { return settings.Preview.bypassPreviewWhileStreaming; }
+            get { return ss.Preview.bypassPreviewWhileStreaming; }
             set
             {
-                if (value == settings.Preview.bypassPreviewWhileStreaming) return;
-                settings.Preview.bypassPreviewWhileStreaming = value;
+                if (value == ss.Preview.bypassPreviewWhileStreaming) return;
+                ss.Preview.bypassPreviewWhileStreaming = value;
                 settingsChanged = true;
             }
         }
@@ -640,27 +640,27 @@ namespace GameCapture
         /// </summary>
         public string Capture_LibraryDirectory 
         { 
-            get { return settings.Capture.libraryDirectory; }
+            get { return ss.Capture.libraryDirectory; }
             set 
             {
-                if (value == settings.Capture.libraryDirectory) return;
-                settings.Capture.libraryDirectory = value;
-                settings.Edit.SelectedMenuPropertyId = string.Empty;
-                settings.Edit.SelectedLibraryGroup = string.Empty;
-                settings.Edit.SelectedLibraryClip = string.Empty;
-                devicePropertyItem = null;
+                if (value == ss.Capture.libraryDirectory) return;
+                ss.Capture.libraryDirectory = value;
+                ss.Edit.SelectedMenuPropertyId = string.Empty;
+                ss.Edit.SelectedLibraryGroup = string.Empty;
+                ss.Edit.SelectedLibraryClip = string.Empty;
+                su = null;
                 CreateLibraryDir();
                 settingsChanged = true;
             }
         }
-        public string Capture_DefaultDirectory { get { return settings.Capture.directory_Default; } }
+        public string Capture_DefaultDirectory { get { return ss.Capture.directory_Default; } }
         public string Capture_SnapshotDirectory 
         { 
-            get { return settings.Capture.snapshotDirectory; }
+            get { return ss.Capture.snapshotDirectory; }
             set 
             {
-                if (value == settings.Capture.snapshotDirectory) return;
-                settings.Capture.snapshotDirectory = value;
+                if (value == ss.Capture.snapshotDirectory) return;
+                ss.Capture.snapshotDirectory = value;
                 settingsChanged = true;
             }        
         }
@@ -669,41 +669,41 @@ namespace GameCapture
         /// </summary>
         public ulong Capture_QuickCaptureSeconds
         {
-            get { return settings.Capture.quickCaptureSeconds; }
+            get { return ss.Capture.quickCaptureSeconds; }
             set
             {
-                if (value == settings.Capture.quickCaptureSeconds) return;
-                settings.Capture.quickCaptureSeconds = value;
+                if (value == ss.Capture.quickCaptureSeconds) return;
+                ss.Capture.quickCaptureSeconds = value;
                 settingsChanged = true;
             }
         }
         public string Capture_SnapshotFileName
         {
-            get { return settings.Capture.snapshotFileName; }
+            get { return ss.Capture.snapshotFileName; }
             set
             {
-                if (value == settings.Capture.snapshotFileName) return;
-                settings.Capture.snapshotFileName = value;
+                if (value == ss.Capture.snapshotFileName) return;
+                ss.Capture.snapshotFileName = value;
                 settingsChanged = true;
             }
         }
         public string Capture_VideoExportDirectory
         {
-            get { return settings.Capture.videoExportDirectory; }
+            get { return ss.Capture.videoExportDirectory; }
             set 
             {
-                if (value == settings.Capture.videoExportDirectory) return;
-                settings.Capture.videoExportDirectory = value; 
+                if (value == ss.Capture.videoExportDirectory) return;
+                ss.Capture.videoExportDirectory = value; 
                 settingsChanged = true;
             }
         }
         public string Capture_VideoExportFileName
         {
-            get { return settings.Capture.videoExportFileName; }
+            get { return ss.Capture.videoExportFileName; }
             set
             {
-                if (value == settings.Capture.videoExportFileName) return;
-                settings.Capture.videoExportFileName = value;
+                if (value == ss.Capture.videoExportFileName) return;
+                ss.Capture.videoExportFileName = value;
                 settingsChanged = true;
             }        
         }
@@ -713,21 +713,21 @@ namespace GameCapture
         /// </summary>
         public ulong Capture_MinFreeHardDiskSpaceKB
         {
-            get { return settings.Capture.minFreeHardDiskSpaceKB; }
+            get { return ss.Capture.minFreeHardDiskSpaceKB; }
             set
             {
-                if (value == settings.Capture.minFreeHardDiskSpaceKB) return;
-                settings.Capture.minFreeHardDiskSpaceKB = value;
+                if (value == ss.Capture.minFreeHardDiskSpaceKB) return;
+                ss.Capture.minFreeHardDiskSpaceKB = value;
                 settingsChanged = true;
             }        
         }
         public VideoCapture_VidEncProfile Capture_MaxProfileWhileStreaming
         {
-            get { return settings.Capture.maxProfileWhileStreaming; }
+            get { return ss.Capture.maxProfileWhileStreaming; }
             set
             {
-                if (value == settings.Capture.maxProfileWhileStreaming) return;
-                settings.Capture.maxProfileWhileStreaming = value;
+                if (value == ss.Capture.maxProfileWhileStreaming) return;
+                ss.Capture.maxProfileWhileStreaming = value;
                 settingsChanged = true;
             }         
         }
@@ -735,21 +735,21 @@ namespace GameCapture
 
         public bool AudioDubbing_Enable
         {
-            get { return settings.AudioDubbing.enableLiveCommentary; }
+            get { return ss.AudioDubbing.enableLiveCommentary; }
             set
             {
-                if (value == settings.AudioDubbing.enableLiveCommentary) return;
-                settings.AudioDubbing.enableLiveCommentary = value;
+                if (value == ss.AudioDubbing.enableLiveCommentary) return;
+                ss.AudioDubbing.enableLiveCommentary = value;
                 settingsChanged = true;
             }
         }
         public string AudioDubbing_SelectedDeviceId
         {
-            get { return settings.AudioDubbing.selectedDeviceId; }
+            get { return ss.AudioDubbing.selectedDeviceId; }
             set
             {
-                if (value == settings.AudioDubbing.selectedDeviceId) return;
-                settings.AudioDubbing.selectedDeviceId = value;
+                if (value == ss.AudioDubbing.selectedDeviceId) return;
+                ss.AudioDubbing.selectedDeviceId = value;
                 settingsChanged = true;
             }        
         }
@@ -759,7 +759,7 @@ namespace GameCapture
         /// </summary>
         public int GetAudioDubbing_InputGainDb(string deviceId)
         {
-            foreach (AppSettings_InputGain inputGain_ in settings.AudioDubbing.inputGainDb)
+            foreach (AppSettings_InputGain inputGain_ in ss.AudioDubbing.inputGainDb)
                 if (deviceId == inputGain_.deviceId)
                     return inputGain_.inputGainDb;
             return 0;
