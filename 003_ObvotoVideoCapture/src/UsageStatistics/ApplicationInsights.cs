@@ -66,7 +66,7 @@ namespace Obvoto.VideoCapture.UsageStatistics
                 Log.Instance.TraceLine(TraceLevel.Info, "USERSTATISTICS no server configuration: " + initParams.configUrl);
 
             _Client = new TelemetryClient(TelemetryConfiguration.Active);
-            _Client.InstrumentationKey = _ServerConfig.token;
+            _Client.InstrumentationKey = _ServerConfig.token ?? "";
             GetContextInitializer().Initialize(_Client.Context);
         }
 
@@ -110,6 +110,15 @@ namespace Obvoto.VideoCapture.UsageStatistics
         {
             if (IsTrackingEnabledInApp() && _ServerConfig.logPageViews)
                 _Client.TrackPageView(new PageViewTelemetry(pageName) { Url = url });
+        }
+
+        /// <summary>
+        /// Sets a property that every later event of this session carries.
+        /// </summary>
+        public void ChangeContextProperty(string key, string value)
+        {
+            if (_Client != null)
+                _Client.Context.GlobalProperties[key] = value;
         }
 
         public void LogException(Exception exception, string logFolder)

@@ -14,6 +14,9 @@ namespace Obvoto.BaseClasses.UI
 			Text,
 			AudioIcon,
 			AbsoluteValue,
+			CenterDisplay_Image = AudioIcon,
+			CenterMode_Icon = AudioIcon,
+			CenterMode_Label = AbsoluteValue,
 		}
 
 		public delegate double AbsoluteValueTranslationDelegate(double value);

@@ -9,6 +9,7 @@ namespace GameCapture.Tests
     /// The settings live under the user's application-data folder; each test points it (and the
     /// home folder the library and registry use) at a fresh temporary folder.
     /// </summary>
+    [Collection("application data folder")]
     public class SettingsContainerTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "gc-settings-" + Guid.NewGuid().ToString("N"));

@@ -1,0 +1,51 @@
+using System;
+using System.IO;
+using System.Reflection;
+using GameCapture.UsageStatistics;
+using Obvoto.BaseClasses;
+using Obvoto.VideoCapture;
+using Xunit;
+
+namespace GameCapture.Tests
+{
+    [Collection("application data folder")]
+    public class UsageStatisticsTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "gc-stats-" + Guid.NewGuid().ToString("N"));
+
+        public UsageStatisticsTests()
+        {
+            Directory.CreateDirectory(root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            Environment.SetEnvironmentVariable("HOME", root);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(root, true); } catch { }
+        }
+
+        [Fact]
+        public void RecordingStopIsCountedInTheUserTotals()
+        {
+            // Main starts the capture API and loads the settings before usage statistics start.
+            typeof(Game).GetField("videoCaptureApi", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new VideoCaptureApiEx());
+            Assert.True(Game.Settings.Initialize());
+
+            SystemDescription description = SystemInfo.GetSystemDescription(true);
+            ApplicationInsightsEgcw statistics = new ApplicationInsightsEgcw(ref description, "GameCapture test", "1.0", 0, false);
+            statistics.Activate();
+
+            ApplicationInsightsEgcw.RecordingParameters recording = new ApplicationInsightsEgcw.RecordingParameters();
+            recording.resolution = "1920x1080";
+            statistics.LogRecordingStart(ref recording);
+            statistics.LogRecordingStop(ref recording, 12);
+
+            string totals = File.ReadAllText(Path.Combine(root, GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_SHORT, "UserStatistics.txt"));
+            Assert.Contains("flashbackRecordings=1", totals);
+            Assert.Contains("recordingMb=12", totals);
+            Assert.Contains("lastRecordingResolution=1920x1080", totals);
+            statistics.Release();
+        }
+    }
+}
