@@ -16,15 +16,16 @@ namespace GameCapture.Tests
             manager.SetState(StateCapture.DevicePresent, true, false);
             manager.SetState(StateCapture.DeviceInitialized, true, false);
             manager.SetState(StateCapture.CDVReady, true, false);
+            manager.SetState(StateCapture.OverlayEditMode, true, false); // a flag above bit 31
             manager.SetState(StateCapture.CDVReady, true, false); // unchanged: not raised again
-            Assert.Equal(3, raised.Count);
+            Assert.Equal(4, raised.Count);
             Assert.True(manager.HasState(StateCapture.CDVReady));
 
-            // Unplugging clears the device and every state that rests on it, the flags above bit 31 too.
+            // Unplugging clears the device and every state that rests on it, and nothing else.
             manager.SetState(StateCapture.DevicePresent, false, false);
             Assert.False(manager.HasState(StateCapture.DeviceInitialized));
             Assert.False(manager.HasState(StateCapture.CDVReady));
-            Assert.Equal(0, raised[3]);
+            Assert.Equal((long)StateCapture.OverlayEditMode, raised[4]);
         }
 
         [Fact]

@@ -125,122 +125,122 @@ namespace GameCapture
         /// <summary>
         /// No Timeshift playing
         /// </summary>
-        NoTimeshiftPlaying = 0x00080000,
+        NoTimeshiftPlaying = 0x0000000100000000,
 
         /// <summary>
         /// Enough space on the disk to capture...
         /// </summary>
-        SufficientDiskSpace = 0x00100000,
+        SufficientDiskSpace = 0x0000000200000000,
 
         /// <summary>
         /// HDCP Protection active
         /// </summary>
-        HDCPProtectionOn = 0x00200000,
+        HDCPProtectionOn = 0x0000000400000000,
 
         /// <summary>
         /// HDCP Protection failed
         /// </summary>
-        HDCPFailed = 0x00400000,
+        HDCPFailed = 0x0000000800000000,
 
         /// <summary>
         /// HDCP Protection not capable
         /// </summary>
-        HDCPNotCapable = 0x00800000,
+        HDCPNotCapable = 0x0000001000000000,
 
         /// <summary>
         /// Screen recording software found
         /// </summary>
-        ScreenCapFound = 0x01000000,
+        ScreenCapFound = 0x0000002000000000,
 
         /// <summary>
         /// Virtual environment present
         /// </summary>
-        RunningInVM = 0x02000000,
+        RunningInVM = 0x0000004000000000,
 
         /// <summary>
         /// Webcam on
         /// </summary>
-        WebcamOn = 0x04000000,
+        WebcamOn = 0x0000008000000000,
 
         /// <summary>
         /// Overlay EditMode
         /// </summary>
-        OverlayEditMode = 0x08000000,
+        OverlayEditMode = 0x0000010000000000,
 
         /// <summary>
         /// Game preview is shown
         /// </summary>
-        GamePreview = 0x0000000000008000,
+        GamePreview = 0x00008000,
 
         /// <summary>
         /// Device needs a firmware update
         /// </summary>
-        DeviceFirmwareUpdateNeeded = 0x0000000010000000,
+        DeviceFirmwareUpdateNeeded = 0x00080000,
 
         /// <summary>
         /// Device is paging
         /// </summary>
-        Paging = 0x0000000020000000,
+        Paging = 0x00100000,
 
         /// <summary>
         /// Boundary overlay enabled
         /// </summary>
-        BoundaryOverlayEnabled = 0x0000000040000000,
+        BoundaryOverlayEnabled = 0x00200000,
 
         /// <summary>
         /// Freeze frame overlay shown
         /// </summary>
-        FreezeframeOverlay = 0x0000000080000000,
+        FreezeframeOverlay = 0x00400000,
 
         /// <summary>
         /// Recording too large for YouTube
         /// </summary>
-        FileTooLargeForYouTube = 0x0000000100000000,
+        FileTooLargeForYouTube = 0x00800000,
 
         /// <summary>
         /// CDV overlay shown
         /// </summary>
-        CDVOverlay = 0x0000000200000000,
+        CDVOverlay = 0x01000000,
 
         /// <summary>
         /// CDV ready
         /// </summary>
-        CDVReady = 0x0000000400000000,
+        CDVReady = 0x02000000,
 
         /// <summary>
         /// Logo TV overlay shown
         /// </summary>
-        LogoTVOverlay = 0x0000000800000000,
+        LogoTVOverlay = 0x04000000,
 
         /// <summary>
         /// Freeze frame paused
         /// </summary>
-        FreezeframePaused = 0x0000001000000000,
+        FreezeframePaused = 0x08000000,
 
         /// <summary>
         /// Audio preview is running
         /// </summary>
-        AudioPreviewRunning = 0x0000002000000000,
+        AudioPreviewRunning = 0x10000000,
 
         /// <summary>
         /// Video preview is running
         /// </summary>
-        VideoPreviewRunning = 0x0000004000000000,
+        VideoPreviewRunning = 0x20000000,
 
         /// <summary>
         /// Timeshift paused
         /// </summary>
-        TimeshiftPaused = 0x0000008000000000,
+        TimeshiftPaused = 0x40000000,
 
         /// <summary>
         /// Streaming in a critical state
         /// </summary>
-        StreamingCritical = 0x0000010000000000,
+        StreamingCritical = 0x0000020000000000,
 
         /// <summary>
         /// Video signal lost
         /// </summary>
-        VideoSignalGone = 0x0000020000000000,
+        VideoSignalGone = 0x0000040000000000,
 
     };
 }

@@ -69,82 +69,82 @@ namespace GameCapture
                 // A combination of bits with no matching enum name formats as a number, so it is
                 // logged in hex.
                 String capture = ((StateCapture)flag).ToString();
-                Int64 captureNum = 0;
-                if (Int64.TryParse(capture, out captureNum))
+                Int32 captureNum = 0;
+                if (Int32.TryParse(capture, out captureNum))
                     capture = String.Format("0x{0:X}", captureNum);
 
                 Log.Instance.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("State manager capture state {0} {1}", add ? "added" : "removed", capture));
 
                 // Some states are inherited by child states, so if the parent is cleared, we need to remove the child too
                 if (!HasState(StateCapture.SidebarInitialized))
-                    state = state & ~((Int64)StateCapture.GamePreview);
+                    state = state & ~((Int32)StateCapture.GamePreview);
 
                 // The order matters. Clearing DevicePresent clears DeviceInitialized first, and
                 // the check below then clears that flag's dependents in the same pass.
                 if (!HasState(StateCapture.DevicePresent))
-                    state = state & ~((Int64)StateCapture.DeviceInitialized);
+                    state = state & ~((Int32)StateCapture.DeviceInitialized);
 
                 if (!HasState(StateCapture.DeviceInitialized))
                 {
-                    state = state & ~((Int64)StateCapture.DeviceFirmwareUpdateNeeded);
-                    state = state & ~((Int64)StateCapture.Paging);
-                    state = state & ~((Int64)StateCapture.BoundaryOverlayEnabled);
-                    state = state & ~((Int64)StateCapture.FreezeframeOverlay);
-                    state = state & ~((Int64)StateCapture.FileTooLargeForYouTube);
-                    state = state & ~((Int64)StateCapture.CDVOverlay);
-                    state = state & ~((Int64)StateCapture.CDVReady);
-                    state = state & ~((Int64)StateCapture.LogoTVOverlay);
-                    state = state & ~((Int64)StateCapture.FreezeframePaused);
+                    state = state & ~((Int32)StateCapture.DeviceFirmwareUpdateNeeded);
+                    state = state & ~((Int32)StateCapture.Paging);
+                    state = state & ~((Int32)StateCapture.BoundaryOverlayEnabled);
+                    state = state & ~((Int32)StateCapture.FreezeframeOverlay);
+                    state = state & ~((Int32)StateCapture.FileTooLargeForYouTube);
+                    state = state & ~((Int32)StateCapture.CDVOverlay);
+                    state = state & ~((Int32)StateCapture.CDVReady);
+                    state = state & ~((Int32)StateCapture.LogoTVOverlay);
+                    state = state & ~((Int32)StateCapture.FreezeframePaused);
                 }
 
                 if (!HasState(StateCapture.PreviewRunning))
                 {
-                    state = state & ~((Int64)StateCapture.AudioPreviewRunning);
-                    state = state & ~((Int64)StateCapture.VideoPreviewRunning);
+                    state = state & ~((Int32)StateCapture.AudioPreviewRunning);
+                    state = state & ~((Int32)StateCapture.VideoPreviewRunning);
                 }
 
                 if (!HasState(StateCapture.Timeshifting))
                 {
-                    state = state & ~((Int64)StateCapture.TimeshiftPaused);
-                    state = state & ~((Int64)StateCapture.TimeshiftFastForward);
-                    state = state & ~((Int64)StateCapture.TimeshiftFastRewind);
+                    state = state & ~((Int32)StateCapture.TimeshiftPaused);
+                    state = state & ~((Int32)StateCapture.TimeshiftFastForward);
+                    state = state & ~((Int32)StateCapture.TimeshiftFastRewind);
                 }
                 else
                 {
                     // Only one of fast forward and fast rewind survives. If both are set, fast
                     // forward wins.
                     if (HasState(StateCapture.TimeshiftFastForward))
-                        state = state & ~((Int64)StateCapture.TimeshiftFastRewind);
+                        state = state & ~((Int32)StateCapture.TimeshiftFastRewind);
                     else if (HasState(StateCapture.TimeshiftFastRewind))
-                        state = state & ~((Int64)StateCapture.TimeshiftFastForward);
+                        state = state & ~((Int32)StateCapture.TimeshiftFastForward);
 
                     // Timeshifting and a paused freeze frame are mutually exclusive.
-                    state = state & ~((Int64)StateCapture.FreezeframePaused);
+                    state = state & ~((Int32)StateCapture.FreezeframePaused);
                 }
             }
             else if (managerType == StateManagerType.Edit)
             {
                 String edit = ((StateEdit)flag).ToString();
-                Int64 editNum = 0;
-                if (Int64.TryParse(edit, out editNum))
+                Int32 editNum = 0;
+                if (Int32.TryParse(edit, out editNum))
                     edit = String.Format("0x{0:X}", editNum);
 
                 Log.Instance.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("State manager edit state {0} {1}", add ? "added" : "removed", edit));
 
                 // Some states are inherited by child states, so if the parent is cleared, we need to remove the child too
                 if (!HasState(StateEdit.SidebarInitialized))
-                    state = state & ~((Int64)StateEdit.ClipReady);
+                    state = state & ~((Int32)StateEdit.ClipReady);
 
                 if (!HasState(StateEdit.LibraryContentLoaded))
-                    state = state & ~((Int64)StateEdit.LibraryHasClips);
+                    state = state & ~((Int32)StateEdit.LibraryHasClips);
 
                 // This runs after the LibraryContentLoaded check, so clearing that flag cascades
                 // through LibraryHasClips, ClipOpened and ClipPlaying.
                 if (!HasState(StateEdit.LibraryHasClips))
-                    state = state & ~((Int64)StateEdit.ClipOpened);
+                    state = state & ~((Int32)StateEdit.ClipOpened);
 
                 if (!HasState(StateEdit.ClipOpened))
-                    state = state & ~((Int64)StateEdit.ClipPlaying);
+                    state = state & ~((Int32)StateEdit.ClipPlaying);
             }
 
             // Fire callbacks
