@@ -850,7 +850,7 @@ namespace GameCapture
 			// Tracing is done only when the capture API exists, so this method also works before
 			// that API is created.
 			if (Game.VideoCaptureApi != null)
-				Game.VideoCaptureApi.TraceIn ("OpenHelpUrl", "type:" + type.ToString () + "; languageCode: " + languageCode + ".");
+				Game.VideoCaptureApi.TraceIn ("", "" + type.ToString () + "" + languageCode + "");
 
 			string url = GetHelpUrl (type, languageCode);
 
@@ -867,7 +867,7 @@ namespace GameCapture
 			}
 
 			if (Game.VideoCaptureApi != null)
-				Game.VideoCaptureApi.TraceOut ("OpenHelpUrl", "");
+				Game.VideoCaptureApi.TraceOut ("", "");
 
 			return url;
 		}
