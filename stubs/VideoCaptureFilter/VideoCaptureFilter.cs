@@ -129,7 +129,14 @@ namespace VideoCaptureFilterProperties
 						break;
 
 					case VIDEO_CAPTURE_FILTER_MESSAGE.RefreshMediaTypes:
+						bool otherDevice = clientSettings.deviceIndex != settings.deviceIndex;
 						settings = clientSettings;
+						// Another device starts from its own defaults, which the client is sent.
+						if (otherDevice)
+						{
+							SetDefaults();
+							Post(FilterMessage.VIDEO_CAPTURE_FILTER_MESSAGE_GET_SETTINGS, settings);
+						}
 						NegotiateMediaType();
 						Post(FilterMessage.VIDEO_CAPTURE_FILTER_MESSAGE_GET_SIGNAL_INFO, signal);
 						break;
