@@ -16,19 +16,25 @@ namespace Tests.VideoCaptureFilterProperties
 	/// The dialog as the filter starts it, against a fresh filter stand-in: each test works a control and checks what
 	/// the filter then holds and what the dialog shows after the filter's answers.
 	/// </summary>
-	[Collection("WinForms")]
+	[CollectionDefinition("VideoCaptureFilterProperties dialog", DisableParallelization = true)]
+	public class DialogCollection
+	{
+	}
+
+	[Collection("VideoCaptureFilterProperties dialog")]
 	public class FormMainTests : IDisposable
 	{
+		private static readonly FieldInfo locManager = typeof(Loc).GetField("s_manager", BindingFlags.NonPublic | BindingFlags.Static);
+		private readonly object otherManager = locManager.GetValue(null);
 		private readonly VideoCaptureFilter filter;
 		private readonly FormMain form;
 
-		static FormMainTests()
-		{
-			Loc.AddLanguage("#39417", Strings_English.TRANSLATIONS);
-		}
-
 		public FormMainTests()
 		{
+			// The languages as the dialog registers them, under their hidden names.
+			Loc.SetManager(new LocalizationManager(false));
+			Loc.AddLanguage("#39358", Strings_Arabic.TRANSLATIONS);
+			Loc.AddLanguage("#39417", Strings_English.TRANSLATIONS);
 			filter = (VideoCaptureFilter)Activator.CreateInstance(typeof(VideoCaptureFilter), true);
 			typeof(VideoCaptureFilter).GetField("window", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, filter);
 			form = new FormMain(new CmdLineOptions());
@@ -41,6 +47,7 @@ namespace Tests.VideoCaptureFilterProperties
 			if (!form.IsDisposed)
 				form.Close();
 			form.Dispose();
+			locManager.SetValue(null, otherManager);
 		}
 
 		private static void Pump(int ms = 50)

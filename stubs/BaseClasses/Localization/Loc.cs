@@ -1,58 +1,188 @@
-// Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library, not served):
-// the registered language tables and the key lookup, falling back to English and then to the key.
+// Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library): looks texts up in
+// the registered language tables, falling back to English, then to the library's own common texts,
+// then to the key.
+using System;
 using System.Collections.Generic;
-using System.Globalization;
+using System.Resources;
 using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.Localization
 {
 	public static class Loc
 	{
-		private static LocalizationManager manager = new LocalizationManager(false);
+		public const string LANGUAGE_STR_ENGLISH = "English";
+		public const string LANGUAGE_STR_GERMAN = "German";
+		public const string LANGUAGE_STR_FRENCH = "French";
+		public const string LANGUAGE_STR_CHINESE_SIMPLIFIED = "Chinese (Simplified)";
+		public const string LANGUAGE_STR_CHINESE_TRADITIONAL = "Chinese (Traditional)";
+		public const string LANGUAGE_STR_JAPANESE = "Japanese";
+		public const string LANGUAGE_STR_SPANISH = "Spanish";
+		public const string LANGUAGE_STR_TURKISH = "Turkish";
+		public const string LANGUAGE_STR_KOREAN = "Korean";
+		public const string LANGUAGE_STR_DANISH = "Danish";
+		public const string LANGUAGE_STR_DUTCH = "Dutch";
+		public const string LANGUAGE_STR_SWEDISH = "Swedish";
+		public const string LANGUAGE_STR_ARABIC = "Arabic";
+		public const string LANGUAGE_STR_POLISH = "Polish";
+		public const string LANGUAGE_STR_PORTUGUESE = "Portuguese (Portugal)";
+		public const string LANGUAGE_STR_PORTUGUESE_BRAZIL = "Portuguese (Brazil)";
+		public const string LANGUAGE_STR_ITALIAN = "Italian";
+		public const string LANGUAGE_STR_RUSSIAN = "Russian";
 
-		public static void SetManager(LocalizationManager localizationManager)
+		static LocalizationManager s_manager = new LocalizationManager(false);
+
+		static readonly Dictionary<string, string> s_common = new Dictionary<string, string>()
 		{
-			manager = localizationManager;
+			{ "Common_OK", "OK" },
+			{ "Common_Cancel", "Cancel" },
+			{ "Common_Yes", "Yes" },
+			{ "Common_No", "No" },
+			{ "Common_Error", "Error" },
+			{ "Common_MoreInfo", "More Info" },
+		};
+
+		static readonly Dictionary<string, string> s_codes = new Dictionary<string, string>()
+		{
+			{ "Arabic", "ar" }, { "Chinese (Simplified)", "zh-cn" }, { "Chinese (Traditional)", "zh-tw" }, { "Danish", "da" },
+			{ "Dutch", "nl" }, { "English", "en" }, { "French", "fr" }, { "German", "de" }, { "Italian", "it" },
+			{ "Japanese", "ja" }, { "Portuguese (Portugal)", "pt" }, { "Portuguese (Brazil)", "pt-br" }, { "Russian", "ru" },
+			{ "Spanish", "es" }, { "Swedish", "sv" },
+		};
+
+		internal static string CodeOf(string language)
+		{
+			string code;
+			return s_codes.TryGetValue(language, out code) ? code : "en";
 		}
 
-		public static void AddLanguage(string language, IDictionary<string, string> translations)
+		public static void SetManager(LocalizationManager manager)
 		{
-			manager.Languages.Add(new KeyValuePair<string, IDictionary<string, string>>(language, translations));
+			s_manager = manager;
 		}
 
-		public static string GetString(string key)
+		public static void AddLanguage(string name, ResourceManager table)
 		{
-			return key == null ? null : (manager.Lookup(key) ?? key);
+			s_manager.Languages[name] = table;
 		}
 
-		public static string GetLanguage()
+		public static void AddLanguage(LocalizationLanguageInfo language, ResourceManager table)
 		{
-			return manager.Language;
-		}
-
-		public static string GetLanguageCode()
-		{
-			foreach (CultureInfo c in CultureInfo.GetCultures(CultureTypes.NeutralCultures))
-				if (c.EnglishName == manager.Language)
-					return c.TwoLetterISOLanguageName;
-			return "en";
+			AddLanguage(language.Name, table);
 		}
 
 		public static bool IsRightToLeftText
 		{
-			get { return manager.IsRightToLeftText; }
+			get { return GetLanguage() == LANGUAGE_STR_ARABIC; }
 		}
 
 		/// <summary>
-		/// Gives every control whose name is a key of the tables that key's text.
+		/// Numeric ids are hidden strings: a placeholder built from the id.
+		/// </summary>
+		public static string GetString(int id)
+		{
+			return "#" + id;
+		}
+
+		/// <summary>
+		/// Switches to a registered language; false (and no change) for any other name.
+		/// </summary>
+		public static bool SetLanguage(string name)
+		{
+			if (name == null || !s_manager.Languages.ContainsKey(name))
+			{
+				return false;
+			}
+			s_manager.Language = name;
+			return true;
+		}
+
+		public static string GetLanguage()
+		{
+			if (s_manager.Language == null)
+			{
+				s_manager.Language = s_manager.DetectLanguage();
+			}
+			return s_manager.Language;
+		}
+
+		public static string GetLanguageCode()
+		{
+			return CodeOf(GetLanguage());
+		}
+
+		static string Lookup(string language, string key)
+		{
+			ResourceManager table;
+			if (!s_manager.Languages.TryGetValue(language, out table))
+			{
+				return null;
+			}
+			try
+			{
+				string text = table.GetString(key);
+				return String.IsNullOrEmpty(text) ? null : text;
+			}
+			catch (MissingManifestResourceException)
+			{
+				return null;
+			}
+		}
+
+		/// <summary>
+		/// Where the languages are registered under hidden names, English is not found by its name: the
+		/// first table that holds the key is taken.
+		/// </summary>
+		static string LookupAnyLanguage(string key)
+		{
+			if (s_manager.Languages.ContainsKey("English"))
+			{
+				return null;
+			}
+			foreach (string language in s_manager.Languages.Keys)
+			{
+				string text = Lookup(language, key);
+				if (text != null)
+				{
+					return text;
+				}
+			}
+			return null;
+		}
+
+		public static string GetString(string key)
+		{
+			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key) ?? LookupAnyLanguage(key);
+			if (text == null && !s_common.TryGetValue(key, out text))
+			{
+				text = key;
+			}
+			return text;
+		}
+
+		/// <summary>
+		/// Gives every control whose text is a "_..." placeholder the text of the key
+		/// "[top control's name]_[control's name]", where the tables hold one.
 		/// </summary>
 		public static void LocalizeControls(Control control)
 		{
-			string text = control.Name == null ? null : manager.Lookup(control.Name);
-			if (text != null)
-				control.Text = text;
+			LocalizeControls(control.Name, control);
+		}
+
+		static void LocalizeControls(string prefix, Control control)
+		{
 			foreach (Control child in control.Controls)
-				LocalizeControls(child);
+			{
+				if (child.Text != null && child.Text.StartsWith("_"))
+				{
+					string key = prefix + "_" + child.Name;
+					string text = GetString(key);
+					if (text != key)
+					{
+						child.Text = text;
+					}
+				}
+				LocalizeControls(prefix, child);
+			}
 		}
 	}
 }

@@ -1,38 +1,38 @@
-// Stand-in for Obvoto.BaseClasses.Localization.LocalizationManager (the maker's framework library, not served):
-// keeps the registered language tables in order and the current language.
+// Stand-in for Obvoto.BaseClasses.Localization.LocalizationManager (the maker's framework library):
+// keeps the registered language tables and the current language.
+using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Resources;
 
 namespace Obvoto.BaseClasses.Localization
 {
 	public class LocalizationManager
 	{
-		internal readonly List<KeyValuePair<string, IDictionary<string, string>>> Languages = new List<KeyValuePair<string, IDictionary<string, string>>>();
+		internal readonly Dictionary<string, ResourceManager> Languages = new Dictionary<string, ResourceManager>();
+		internal string Language;
 
 		public LocalizationManager(bool rightToLeft)
 		{
-			IsRightToLeftText = rightToLeft;
-			Language = CultureInfo.CurrentUICulture.Parent.EnglishName;
 		}
 
-		internal bool IsRightToLeftText;
-
-		internal string Language;
-
 		/// <summary>
-		/// The current language's table, then the English one, then the first table that has the key.
+		/// The registered language of the user's UI culture, else English.
 		/// </summary>
-		internal string Lookup(string key)
+		internal string DetectLanguage()
 		{
-			string text;
-			foreach (string language in new[] { Language, "English" })
-				foreach (var l in Languages)
-					if (l.Key == language && l.Value.TryGetValue(key, out text))
-						return text;
-			foreach (var l in Languages)
-				if (l.Value.TryGetValue(key, out text))
-					return text;
-			return null;
+			CultureInfo culture = CultureInfo.CurrentUICulture;
+			foreach (string code in new string[] { culture.Name.ToLower(), culture.TwoLetterISOLanguageName })
+			{
+				foreach (string name in Languages.Keys)
+				{
+					if (Loc.CodeOf(name) == code)
+					{
+						return name;
+					}
+				}
+			}
+			return "English";
 		}
 	}
 }
