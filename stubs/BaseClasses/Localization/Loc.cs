@@ -1,5 +1,5 @@
 // Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library): looks texts up in
-// the registered language tables, falling back to English, then to the library's own common texts,
+// the registered language tables (resource tables or dictionaries), falling back to English, then to the library's own common texts,
 // then to the key.
 using System;
 using System.Collections.Generic;
@@ -62,7 +62,12 @@ namespace Obvoto.BaseClasses.Localization
 
 		public static void AddLanguage(string name, ResourceManager table)
 		{
-			s_manager.Languages[name] = table;
+			s_manager.Languages[name] = key => table.GetString(key);
+		}
+
+		public static void AddLanguage(string name, IDictionary<string, string> translations)
+		{
+			s_manager.Languages[name] = key => { string text; return translations.TryGetValue(key, out text) ? text : null; };
 		}
 
 		public static void AddLanguage(LocalizationLanguageInfo language, ResourceManager table)
@@ -72,7 +77,7 @@ namespace Obvoto.BaseClasses.Localization
 
 		public static bool IsRightToLeftText
 		{
-			get { return GetLanguage() == LANGUAGE_STR_ARABIC; }
+			get { return s_manager.IsRightToLeftText || GetLanguage() == LANGUAGE_STR_ARABIC; }
 		}
 
 		/// <summary>
@@ -112,14 +117,14 @@ namespace Obvoto.BaseClasses.Localization
 
 		static string Lookup(string language, string key)
 		{
-			ResourceManager table;
+			Func<string, string> table;
 			if (!s_manager.Languages.TryGetValue(language, out table))
 			{
 				return null;
 			}
 			try
 			{
-				string text = table.GetString(key);
+				string text = table(key);
 				return String.IsNullOrEmpty(text) ? null : text;
 			}
 			catch (MissingManifestResourceException)
@@ -161,7 +166,8 @@ namespace Obvoto.BaseClasses.Localization
 
 		/// <summary>
 		/// Gives every control whose text is a "_..." placeholder the text of the key
-		/// "[top control's name]_[control's name]", where the tables hold one.
+		/// "[top control's name]_[control's name]", and every other control whose name is a key
+		/// the text of that key, where the tables hold one.
 		/// </summary>
 		public static void LocalizeControls(Control control)
 		{
@@ -172,9 +178,9 @@ namespace Obvoto.BaseClasses.Localization
 		{
 			foreach (Control child in control.Controls)
 			{
-				if (child.Text != null && child.Text.StartsWith("_"))
+				string key = child.Text != null && child.Text.StartsWith("_") ? prefix + "_" + child.Name : child.Name;
+				if (!String.IsNullOrEmpty(key))
 				{
-					string key = prefix + "_" + child.Name;
 					string text = GetString(key);
 					if (text != key)
 					{

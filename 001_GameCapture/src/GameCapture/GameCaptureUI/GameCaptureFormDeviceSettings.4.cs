@@ -6,8 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using GameCapture.GameCaptureUI;
 using GameCapture.Properties;
-using GameCapture.Sidebar;
-using GameCapture.Sidebar.CaptureMainGui;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
@@ -25,8 +23,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Advanced()
         {
-            this.trackBarChargePump.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump;
-            this.trackBarLatchDelay.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay;
+            this.trackBarChargePump.Value = Game.Settings.Device_PllChargePump;
+            this.trackBarLatchDelay.Value = Game.Settings.Device_LatchDelay;
 
             // Usb Pipe Mode
             this.comboBoxUsbPipeMode.Items.Clear();
@@ -39,7 +37,7 @@ namespace GameCapture.GameCaptureUI
             AdvancedComboBoxItem matchingItem = null;
             foreach (AdvancedComboBoxItem a in this.comboBoxUsbPipeMode.Items)
             {
-                if ((VideoCapture_UsbPipeMode)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode)
+                if ((VideoCapture_UsbPipeMode)a.ItemData == Game.Settings.Device_UsbPipeMode)
                 {
                     matchingItem = a;
                     break;
@@ -52,8 +50,8 @@ namespace GameCapture.GameCaptureUI
                 this.comboBoxUsbPipeMode.SelectedIndex = 0;
 
             // Enable interlaced video
-            this.checkBoxEnableInterlacedVideo.Checked =
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo;
+            this.checkBoxUseDirectShowForNtsc.Checked =
+                Game.Settings.Device_EnableInterlacedVideo;
 
             // Audio Frame Buffer size
             this.comboBoxAudioFrameBufferSize.Items.Clear();
@@ -75,7 +73,7 @@ namespace GameCapture.GameCaptureUI
             matchingItem = null;
             foreach (AdvancedComboBoxItem a in this.comboBoxAudioFrameBufferSize.Items)
             {
-                if ((int)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize)
+                if ((int)a.ItemData == Game.Settings.Device_AudioFrameBuffersize)
                 {
                     matchingItem = a;
                     break;
@@ -91,17 +89,17 @@ namespace GameCapture.GameCaptureUI
             StringBuilder version = new StringBuilder(256);
             // The label is shown only when the call succeeds and returns text, so a device that
             // reports nothing leaves the label blank.
-            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            if (Game.VideoCaptureApi.Device_GetFirmwareVersion(
+                Game.Settings.CurrentDeviceIndex,
                 version,
                 version.Capacity) &&
                 version.Length > 0)
             {
-                this.labelFirmware.Text = string.Format(Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_FORMAT"), version.ToString());
+                this.labelUpdateFirmwareCurrentStatus.Text = string.Format(Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_FORMAT"), version.ToString());
             }
             else
             {
-                this.labelFirmware.Text = "";
+                this.labelUpdateFirmwareCurrentStatus.Text = "";
             }
         }
 
@@ -111,21 +109,21 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void StoreSettings_Advanced()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump = this.trackBarChargePump.Value;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay = this.trackBarLatchDelay.Value;
+            Game.Settings.Device_PllChargePump = this.trackBarChargePump.Value;
+            Game.Settings.Device_LatchDelay = this.trackBarLatchDelay.Value;
             AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize = (int)thisItem.ItemData;
+            Game.Settings.Device_AudioFrameBuffersize = (int)thisItem.ItemData;
             AdvancedComboBoxItem pipeModeItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo =
-                this.checkBoxEnableInterlacedVideo.Checked;
+            Game.Settings.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
+            Game.Settings.Device_EnableInterlacedVideo =
+                this.checkBoxUseDirectShowForNtsc.Checked;
 
             // Always make sure that the pipe mode remains, 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
+            Game.VideoCaptureApi.Device_SetUsbPipeMode(
+                Game.Settings.Device_UsbPipeMode);
         }
 
         /// <summary>
@@ -137,20 +135,20 @@ namespace GameCapture.GameCaptureUI
             if (SettingsChanged_Advanced() == false)
                 return;
 
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay,
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump);
+            Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.Settings.Device_LatchDelay,
+                Game.Settings.Device_PllChargePump);
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize);
+            Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(
+                Game.Settings.Device_AudioFrameBuffersize);
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo);
+            Game.VideoCaptureApi.Device_SetUsbPipeMode(
+                Game.Settings.Device_UsbPipeMode);
+            Game.VideoCaptureApi.Device_EnableInterlacedVideo(
+                Game.Settings.Device_EnableInterlacedVideo);
         }
 
         /// <summary>
@@ -159,30 +157,30 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private bool SettingsChanged_Advanced()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return false;
 
             bool returnValue = false;
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump != this.trackBarChargePump.Value)
+            if (Game.Settings.Device_PllChargePump != this.trackBarChargePump.Value)
                 returnValue = true;
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay != this.trackBarLatchDelay.Value)
+            if (Game.Settings.Device_LatchDelay != this.trackBarLatchDelay.Value)
                 returnValue = true;
 
             AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
             if (thisItem != null)
             {
-                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize != (int)thisItem.ItemData)
+                if (Game.Settings.Device_AudioFrameBuffersize != (int)thisItem.ItemData)
                     returnValue = true;
             }
 
             thisItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
             if (thisItem != null)
             {
-                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode != (VideoCapture_UsbPipeMode)thisItem.ItemData)
+                if (Game.Settings.Device_UsbPipeMode != (VideoCapture_UsbPipeMode)thisItem.ItemData)
                     returnValue = true;
             }
 
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo != this.checkBoxEnableInterlacedVideo.Checked)
+            if (Game.Settings.Device_EnableInterlacedVideo != this.checkBoxUseDirectShowForNtsc.Checked)
                 returnValue = true;
 
             return returnValue;
@@ -198,11 +196,11 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void trackBarChargePump_ValueChanged(object sender, System.EventArgs e)
         {
-            this.labelChargePumpValue.Text = this.trackBarChargePump.Value.ToString();
+            this.labelUpdateFirmware.Text = this.trackBarChargePump.Value.ToString();
 
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
                     this.trackBarChargePump.Value);
             }
@@ -212,11 +210,11 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarLatchDelay_ValueChanged(object sender, System.EventArgs e)
         {
-            this.labelLatchDelayValue.Text = this.trackBarLatchDelay.Value.ToString();
+            this.labelUseMediaFoundationForUsbDevices.Text = this.trackBarLatchDelay.Value.ToString();
 
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
                     this.trackBarChargePump.Value);
             }
@@ -230,10 +228,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void comboBoxAudioFrameBufferSize_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
                 AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
+                Game.VideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
             }
             CheckForChanges();
         }
@@ -249,10 +247,10 @@ namespace GameCapture.GameCaptureUI
 
         private void checkBoxEnableInterlacedVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.m_isUpdatingFormatControls == false)
+            if (this.currentlyInitializing == false)
             {
-                bool interlacedVideoIsEnabled = this.checkBoxEnableInterlacedVideo.Checked;
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
+                bool interlacedVideoIsEnabled = this.checkBoxUseDirectShowForNtsc.Checked;
+                Game.VideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
             }
 
             CheckForChanges();
@@ -270,16 +268,16 @@ namespace GameCapture.GameCaptureUI
 
                 // Subscribe before asking, so that an answer raised during the call still reaches
                 // the handler.
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable += 
+                Game.VideoCaptureApi.DeviceNewerFirmwareAvailable += 
                     new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_NewerFirmwareAvailable();
+                Game.VideoCaptureApi.Device_NewerFirmwareAvailable();
         }
 
         private void Api_DeviceNewerFirmwareAvailable(bool available)
         {
             // Removing a new delegate built from the same method matches the one added, so this
             // handler is detached after one callback. Each button click subscribes again.
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable -= 
+            Game.VideoCaptureApi.DeviceNewerFirmwareAvailable -= 
                 new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
 
             // The API callback may arrive off the UI thread, so the dialog and the control changes
@@ -288,27 +286,26 @@ namespace GameCapture.GameCaptureUI
             {
                 if (available)
                 {
-                    if (EntryPoint.QuestionMessageBox(
-                        this,
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_MESSAGE_1" , 
-                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
-                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                    if (AdvancedMessageBox.Show("",
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_TITLE_2"),
-                        true))
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_MESSAGE_1" , 
+                        Game.Settings.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
+                        Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Loc.GetString("OK"), Loc.GetString("str_cancel"), MessageBoxIcon.Question, false) == DialogResult.OK)
                     {
                         // Subscribe before calling Device_WriteFirmware so that a completion
                         // raised during the call is not missed. The handler removes itself when it
                         // runs.
-                        GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware += 
+                        Game.VideoCaptureApi.DeviceWriteFirmware += 
                             new BoolDelegate(Api_DeviceWriteFirmware);
                         SetFirmwareUpdateActive(true);
                         // The thread is created before the write starts but started after it, so
                         // the bar starts moving only once the write has begun. The parameter is
                         // the device's reported write time cast to int.
-                        this.m_firmwareProgressThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
-                        GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_WriteFirmware();
-                        this.m_firmwareProgressThread.Start((int)(GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareWriteTime(
-                            GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex) * 1.0));
+                        this.workerThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
+                        Game.VideoCaptureApi.Device_WriteFirmware();
+                        this.workerThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
+                            Game.Settings.CurrentDeviceIndex) * 1.0));
                     }
                     else
                     {
@@ -318,16 +315,17 @@ namespace GameCapture.GameCaptureUI
                 }
                 else
                 {
-                    EntryPoint.InfoMessageBox(this,
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_MESSAGE"),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                        Loc.GetString("OK"), MessageBoxIcon.Information);
                 }
             });
         }
 
         private void Api_DeviceWriteFirmware(bool success)
         {
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware -= 
+            Game.VideoCaptureApi.DeviceWriteFirmware -= 
                 new BoolDelegate(Api_DeviceWriteFirmware);
 
             // Marshal to the UI thread, show the result, then unlock the dialog and reload the
@@ -336,16 +334,18 @@ namespace GameCapture.GameCaptureUI
             {
                 if (success)
                 {
-                    EntryPoint.ImportantInfoMessageBox(this,
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_SUCCESS_MESSAGE"),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
+                        Loc.GetString("OK"), MessageBoxIcon.Information);
                 }
                 else
                 {
-                    EntryPoint.ImportantErrorMessageBox(this,
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"));
-                    Telemetry.Write("\tFirmware", Telemetry.EventStatus.Failed);
+                    AdvancedMessageBox.Show("",
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Loc.GetString("OK"), MessageBoxIcon.Error);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "\tFirmware update failed");
                 }
 
                 // This must run before _reloadDevice so the form can close and switch devices
@@ -367,33 +367,32 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void SetFirmwareUpdateActive(bool active)
         {
-            this.pictureBoxFirmwareUpdateOverlay.Visible = active;
-            this.labelUpdatingFirmware.Visible = active;
-            this.labelPleaseWait.Visible = active;
+            this.pictureBoxWarningIcon.Visible = active;
+            this.labelUpdateFirmwareUpdateReminder.Visible = active;
             this.progressBarUpdateFirmware.Visible = active;
             // Reset on both show and hide so the next update starts from an empty bar.
             this.progressBarUpdateFirmware.Value = 0;
 
             // Disable everything when updating
-            this.buttonRestoreDefaultSettings.Enabled = !active;
+            this.buttonResetDefaults.Enabled = !active;
             this.trackBarChargePump.Enabled = !active;
             this.trackBarLatchDelay.Enabled = !active;
             this.comboBoxAudioFrameBufferSize.Enabled = !active;
             this.comboBoxUsbPipeMode.Enabled = !active;
-            this.checkBoxEnableInterlacedVideo.Enabled = !active;
+            this.checkBoxUseDirectShowForNtsc.Enabled = !active;
             this.buttonUpdateFirmware.Enabled = !active;
-            this.buttonAccept.Enabled = !active;
+            this.buttonOk.Enabled = !active;
             this.buttonCancel.Enabled = !active;
 
-            foreach (TabPage page in this.tabControl.TabPages)
+            foreach (TabPage page in this.tabControlMain.TabPages)
             {
                 if (page == this.tabPageAdvanced)
                     continue;
                 page.Enabled = !active;
             }
 
-            m_isFormCloseAllowed = !active;
-            m_isDeviceChangeAllowed = !active;
+            m_CanClose = !active;
+            m_ValueRetrievalComplete = !active;
         }
 
         /// <summary>
@@ -412,7 +411,7 @@ namespace GameCapture.GameCaptureUI
                     // The loop stops once the thread field is cleared or its thread is no longer
                     // Running. Because this check runs on the progress thread, ThreadState reads
                     // Running while it works, so clearing the field is what ends it early.
-                    if (m_firmwareProgressThread == null || m_firmwareProgressThread.ThreadState != System.Threading.ThreadState.Running)
+                    if (workerThread == null || workerThread.ThreadState != System.Threading.ThreadState.Running)
                     {
                         return;
                     }
@@ -449,41 +448,50 @@ namespace GameCapture.GameCaptureUI
         {
             // Stop timeshift only when the video input changes and timeshift is enabled in the
             // settings. An encoder-only change does not restart it.
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceIn(this.Name, "Settings.TimeshiftRestart()");
+            Game.VideoCaptureApi.TraceIn(this.Name, "Settings.TimeshiftRestart()");
 
-            bool timeshiftEnabled = updateVideoInput && GameCaptureGlobals.theInstance.theSettingsContainer.Application_EnableTimeshift;
+            bool timeshiftEnabled = updateVideoInput && Game.Settings.Application_EnableTimeshift;
             if (timeshiftEnabled)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Stop();
+                Game.VideoCaptureApi.Timeshift_Stop();
 
             if (updateVideoInput)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Video_SetInput(
-                    this.m_videoInput, this.m_audioInput, this.m_deviceVideoStandard);
+                Game.VideoCaptureApi.Video_SetInput(
+                    this.SelectedVideoInput, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
             if (updateEncoderSettings)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
+                Game.VideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
 
             if (timeshiftEnabled)
             {
                 VideoCapture_TimeshiftSettings inSettings =
-                    GameCaptureGlobals.theInstance.theSettingsContainer.GetTimeshiftSettings();
+                    Game.Settings.GetTimeshiftSettings();
                 // Starting timeshift again seems to drop the preview mute state, so it is set
                 // again from the control bar.
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Start(ref inSettings);
-                if (GameCaptureGlobals.theInstance.theSidebarCaptureForm.ControlBar.Preview_Mute)
+                Game.VideoCaptureApi.Timeshift_Start(ref inSettings);
+                if (Game.UiManager.ControlBar.Preview_Mute)
                 {
-                    GameCaptureGlobals.theInstance.theVideoCaptureApi.Preview_MuteSound(true);
+                    Game.VideoCaptureApi.Preview_MuteSound(true);
                 }
             }
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceOut(this.Name, "Settings.TimeshiftRestart()");
+            Game.VideoCaptureApi.TraceOut(this.Name, "Settings.TimeshiftRestart()");
         }
 
         /// <summary>
         /// Update the ok/cancel/apply control
         /// </summary>
+        /// <summary>
+        /// Releasing the device makes the application initialise it again, with the new
+        /// firmware.
+        /// </summary>
+        private void _reloadDevice()
+        {
+            Game.VideoCaptureApi.Device_Release();
+        }
+
         private void CheckForChanges()
         {
             // Accept is enabled only while some tab differs from the stored settings.
-            this.buttonAccept.Enabled = this.SettingsChanged();
-            if (this.m_ignoreSettingsChanged == false)
+            this.buttonOk.Enabled = this.SettingsChanged();
+            if (this.currentlyInitializing == false)
             {
                 this.PSProfileSettingsChanged();                
             }
@@ -495,7 +503,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private bool SettingsChanged()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return false;
 
             // Stops at the first tab that reports a change.
@@ -547,19 +555,20 @@ namespace GameCapture.GameCaptureUI
         {
             // Ask again what inputs are available
             int availableAudioInputs = 0;
-            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetAvailableAudioInputs(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            if (Game.VideoCaptureApi.Device_GetAvailableAudioInputs(
+                Game.Settings.CurrentDeviceIndex,
                 out availableAudioInputs))
             {
                 // mask the available inputs
-                availableAudioInputs &= (int)this.m_audioInputSupport.InputMask;
+                if (this.SelectedDeviceInput != null)
+                    availableAudioInputs &= (int)this.SelectedDeviceInput.AudioInputFlags;
                 this.UpdateAudioInputs(
-                    availableAudioInputs, this.m_audioInput, this.m_deviceVideoStandard);
+                    availableAudioInputs, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
             }
 
-            // disable gained microphone if we selected embedded analog
-            this.checkBoxMic.Enabled =
-            (this.m_videoInput == VideoCapture_VideoInput.HDMI && this.m_audioInput != VideoCapture_AudioInput.Embedded_Analog);
+            // the analog gain applies to analog inputs and to embedded analog audio
+            this.trackBarVolume.Enabled =
+            (this.SelectedVideoInput != VideoCapture_VideoInput.HDMI || this.SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
         }
 
         ///<summary>
@@ -569,24 +578,26 @@ namespace GameCapture.GameCaptureUI
         {
             // This keeps the flag's earlier state, so a nested call does not clear the flag while
             // its caller is still filling controls.
-            bool wasUpdating = m_isUpdatingFormatControls;
+            bool wasUpdating = currentlyInitializing;
 
             if (!wasUpdating)
             {
-                m_isUpdatingFormatControls = true;
+                currentlyInitializing = true;
             }
-            // The 240, 360 and 480 profiles hide and clear the upload-as-60 option.
-            bool opHasBuiltInUploadProfiles = (this.m_profileMode == VideoCapture_VidEncProfile.Profile_240 ||
-                this.m_profileMode == VideoCapture_VidEncProfile.Profile_360 ||
-                this.m_profileMode == VideoCapture_VidEncProfile.Profile_480);
+            // The 240, 360 and 480 profiles have no full frame rate, and 360 keeps the native
+            // format.
+            VideoCapture_VidEncProfile profile = this.SelectedVidEncProfile;
+            bool smallProfile = (profile == VideoCapture_VidEncProfile.Profile_240 ||
+                profile == VideoCapture_VidEncProfile.Profile_360 ||
+                profile == VideoCapture_VidEncProfile.Profile_480);
 
-            this.checkBoxUploadAs60Fps.Visible = !opHasBuiltInUploadProfiles;
-            this.checkBoxUploadAs60Fps.Enabled = !opHasBuiltInUploadProfiles;
-            this.checkBoxUploadAs60Fps.Checked = !opHasBuiltInUploadProfiles && m_uploadAsSixty;
-            this.radioButtonQualityPreferUpload.Checked = !m_operatingHDVQuality;
+            this.checkBoxEnableFullFrameRate.Enabled = !smallProfile;
+            this.checkBoxEnableFullFrameRate.Checked = !smallProfile && currentEnableFullFrameRate;
+            this.checkBoxEnableInterlacedVideo.Enabled = (profile != VideoCapture_VidEncProfile.Profile_360);
+            this.checkBoxEnableInterlacedVideo.Checked = !currentPreserveNativeFormat;
 
             if (!wasUpdating)
-                m_isUpdatingFormatControls = false;
+                currentlyInitializing = false;
         }
 
         /// <summary>
@@ -594,22 +605,22 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateDeviceInfo()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex < 0)
+            if (Game.Settings.CurrentDeviceIndex < 0)
                 return;
 
-            if ( GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture == null )
+            if ( Game.UiManager.SidebarCapture == null )
                return;
 
-            if (this.labelDeviceName == null)
+            if (this.labelEgInfoText == null)
                 return;
 
             // First build generic Name-ID-Buildversion
             StringBuilder deviceFriendlyName = new StringBuilder(256);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetName(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetName(
+                Game.Settings.CurrentDeviceIndex,
                 deviceFriendlyName,
                 deviceFriendlyName.Capacity);
 
@@ -623,86 +634,73 @@ namespace GameCapture.GameCaptureUI
             StringBuilder firmware = new StringBuilder(256);
             StringBuilder driverVersion = new StringBuilder(256);
             StringBuilder driverDate = new StringBuilder(256);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetId(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetId(
+                Game.Settings.CurrentDeviceIndex,
                 out vendorId,
                 out deviceId,
                 serial,
                 serial.Capacity);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetFirmwareVersion(
+                Game.Settings.CurrentDeviceIndex,
                 firmware,
                 firmware.Capacity);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetDriverVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetDriverVersion(
+                Game.Settings.CurrentDeviceIndex,
                 driverVersion, driverVersion.Capacity,
                 driverDate, driverDate.Capacity);
             // A device id of 0 is treated as no id, and the tooltip is then cleared.
             if (deviceId > 0)
             {
                 string deviceID = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, deviceFriendlyName.ToString(), deviceId, driverVersion, firmware.ToString());
-                toolTip.SetToolTip(this.pictureBoxDeviceIcon, deviceID);
+                toolTips.SetToolTip(this.pictureBoxEgLogo, deviceID);
             }
             else
-                toolTip.SetToolTip(this.pictureBoxDeviceIcon, "");
+                toolTips.SetToolTip(this.pictureBoxEgLogo, "");
 
             // Then add test generator details
-            if (this.m_testGeneratorSetting == 0 && this.m_format.HasValue && this.m_format.HasValue && 
-                this.m_bitRate.HasValue && this.m_bitRate.HasValue)
+            if (this.m_CurrentVideoFormat.HasValue && 
+                this.m_CurrentVideoOutputFormat.HasValue && this.m_CurrentVideoOutputFormat.HasValue)
             {
                 string resolution = "";
                 string scale = "";
                 string bitrate = "";
-                GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture.GetDeviceInfoText(
-                    this.m_format.Value, this.m_bitRate.Value, out resolution, out scale, out bitrate);
-                deviceName = string.Format("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3", 
+                Game.UiManager.SidebarCapture.GetDeviceInfoText(
+                    this.m_CurrentVideoFormat.Value, this.m_CurrentVideoOutputFormat.Value, out resolution, out scale, out bitrate);
+                deviceName = string.Format(Loc.GetString("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3"), 
                     resolution, scale, bitrate);
             }
 
             // Finally update the label text, tooltip, and icon
-            this.labelDeviceName.Text = deviceName;
+            this.labelEgInfoText.Text = deviceName;
             VideoCapture_DeviceType deviceType =
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetType(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex);
+                Game.VideoCaptureApi.Device_GetType(
+                Game.Settings.CurrentDeviceIndex);
 
             if (deviceType == VideoCapture_DeviceType.GameCaptureHd60S)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60Pro_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD60Pro_Settings;
             else if (deviceType == VideoCapture_DeviceType.GameCapture4K)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCapture4K60Pro_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCapture4K60Pro_Settings;
             else if (deviceType == VideoCapture_DeviceType.CamLink ||
                      deviceType == VideoCapture_DeviceType.CamLink4K)
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_CamLink_Settings;
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_CamLink_Settings;
             else
-                this.pictureBoxDeviceIcon.Image = GameCapture.Properties.Resources.Device_GameCaptureHD_Settings;
-
-            // Set the 60 vs 50 fps stuff for the upload profile dialog
-            int fps = 60;
-            // 50 and 25 Hz sources are labelled 50 fps, and every other rate, or no known format,
-            // is labelled 60.
-            if ( this.m_format.HasValue && this.m_format.HasValue )
-            {
-                int hz = (int)this.m_format.Value.frameRate;
-                if (hz == 50 || hz == 25)
-                    fps = 50;
-            }
-            this.checkBoxUploadAs60Fps.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_QUALITY_UPLOAD_CHECKBOX_TEXT"), fps);
-            this.checkBoxDontShowThisAgain.Text = string.Format(Loc.GetString("#SETTINGS_DEVICE_PS_REMEMBER_SELECTION_FOR_FINDER_UPLOADS_THIS_FRAMERATE_ONLY"), fps);
+                this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHD_Settings;
         }
 
         private void SetShowAdvancedSettings(bool show)
         {
-            if (this.tabControl == null)
+            if (this.tabControlMain == null)
                 return;
             if (this.tabPageAdvanced == null)
                 return;
 
             // The tab is only ever removed here. Passing true does not add it back.
             if (show == false)
-                this.tabControl.TabPages.Remove(this.tabPageAdvanced);
+                this.tabControlMain.TabPages.Remove(this.tabPageAdvanced);
         }
 
         private void SetShowFirmwareUpdate(bool show, bool showSeparatorLine)
@@ -710,22 +708,21 @@ namespace GameCapture.GameCaptureUI
             if (this.buttonUpdateFirmware == null)
                 return;
 
-            this.labelFirmware.Visible = show;
+            this.labelUpdateFirmwareCurrentStatus.Visible = show;
             this.buttonUpdateFirmware.Visible = show;
             // The divider is shown only when both the section and the separator line are
             // requested.
-            this.advancedFirmwareSectionDivider.Visible = show & showSeparatorLine;
+            this.panel1.Visible = show & showSeparatorLine;
         }
 
         private void SetShowColorRangeSettings(bool show)
         {
-            if (this.labelSignalColorRangeSelectionForAllProfile == null)
-                return;
-            if (this.labelSignalColorRangeSelectionForUploadProfile == null)
+            if (this.labelColorRange == null)
                 return;
 
-            this.labelSignalColorRangeSelectionForAllProfile.Visible = show;
-            this.labelSignalColorRangeSelectionForUploadProfile.Visible = show;
+            this.labelColorRange.Visible = show;
+            this.radioButtonColorRangeFullRange.Visible = show;
+            this.radioButtonColorRangeLimitedRange.Visible = show;
         }
         #endregion
     }

@@ -52,8 +52,8 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            var tooltip = s_FormMain.m_SidebarToolTip.GetToolTip(control);
-                            s_FormMain.m_SidebarToolTip.Show(tooltip, widgetPanelStreaming, e.Location);
+                            var tooltip = Game.ToolTips.GetToolTip(control);
+                            Game.ToolTips.Show(tooltip, widgetPanelStreaming, e.Location);
                             twitchStreamComboBoxInside = true;
                         }
                     }
@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            s_FormMain.m_SidebarToolTip.Hide(control);
+                            Game.ToolTips.Hide(control);
                             twitchStreamComboBoxInside = false;
                         }
                     }
@@ -116,9 +116,9 @@ namespace GameCapture.GameCaptureUI
             long bestResponseTime = long.MaxValue;
 
             object[] comboBoxItems = null;
-            // The item array is read under ServerLock and then scanned outside it, so the scan
+            // The item array is read under syncLock and then scanned outside it, so the scan
             // works on whatever array reference was current at the time of the read.
-            lock (ServerLock)
+            lock (syncLock)
             {
                 if (twitchStreamComboBox.ComboBoxItems != null) comboBoxItems = twitchStreamComboBox.ComboBoxItems;
             }
@@ -155,13 +155,13 @@ namespace GameCapture.GameCaptureUI
         {
             // A null list disables loading, and a non-empty list is never refreshed here, so
             // categories are fetched once per session.
-            if (m_YouTubeVideoCategories == null) return;
-            if (m_YouTubeVideoCategories.Count > 0) return;
+            if (youTubeCategories == null) return;
+            if (youTubeCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.YouTube) return;
-            if (m_YouTubeManager == null) return;
+            if (youTubeStreamingManager == null) return;
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            m_YouTubeVideoCategories = m_YouTubeManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
+            youTubeCategories = youTubeStreamingManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
         }
 
         /// <summary>
@@ -169,18 +169,18 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateDailymotionCategories()
         {
-            if (m_DailymotionVideoCategories == null) return;
-            if (m_DailymotionVideoCategories.Count > 0) return;
+            if (dailymotionCategories == null) return;
+            if (dailymotionCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.Dailymotion) return;
-            if (m_DailymotionManager == null) return;
+            if (dailymotionManager == null) return;
             // This reads the YouTube access token property even for Dailymotion.
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            var categories = m_DailymotionManager.GetVideoCategories(accessToken);
-            m_DailymotionVideoCategories.Clear();
+            var categories = dailymotionManager.GetVideoCategories(accessToken);
+            dailymotionCategories.Clear();
             // Dailymotion categories are kept as YouTubeVideoCategory objects, so both providers
             // share one category list type.
-            foreach (var id in categories.Keys) m_DailymotionVideoCategories.Add(new YouTubeVideoCategory(id, categories[id]));
+            foreach (var id in categories.Keys) dailymotionCategories.Add(new YouTubeVideoCategory(id, categories[id]));
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public ComboBoxStreamingItem GetStreamingAccount()
         {
-            var accountSelected = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            var accountSelected = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (accountSelected == null) return null;
             // Both the placeholder item and tokens without a name count as no account.
             if (accountSelected.accessToken == null || String.IsNullOrEmpty(accountSelected.accessToken.name)) return null;
@@ -203,7 +203,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public string GetStreamingServer()
         {
-            s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "GetStreamingServer()");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GetStreamingServer()");
 
             var server = "";
             // Only TwitchTV and RestreamIo resolve a server here. Every other provider gets an
@@ -220,7 +220,7 @@ namespace GameCapture.GameCaptureUI
                         var bestName = "";
                         GetFastestServer(out bestName, out server, false);
                         if (String.IsNullOrEmpty(server)) return "";
-                        s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
                     }
                     else
                     {
@@ -240,7 +240,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateControls_Streaming()
         {
-            if (twitchAccountComboBox == null) return;
+            if (comboBoxStreamingAccount == null) return;
             if (twitchStreamComboBox == null) return;
             if (streamingTokenTextBox == null) return;
             if (textBoxStreamingBitrate == null) return;
@@ -248,7 +248,7 @@ namespace GameCapture.GameCaptureUI
             if (textBoxStreamingStatus == null) return;
             if (buttonStreamingStatus == null) return;
 
-            if (cSharpSlider_Bitrate == null) return;
+            if (trackBarStreamingBitrate == null) return;
 
             if (buttonStreamingGame == null) return;
             if (buttonStreamingDescription == null) return;
@@ -256,14 +256,14 @@ namespace GameCapture.GameCaptureUI
 
             #region Update controls
 
-            bool bInitialized = PipelineManager.HasState(StateCapture.DeviceInitialized);
+            bool bInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
             bool bHasAccount = this.HasStreamingAccounts();
             bool bHasServer = this.HasStreamingServers();
             // StreamingTransitioning also counts as streaming, so controls stay locked while a
             // stream is starting or stopping.
-            bool bStreaming = PipelineManager.HasState(StateCapture.Streaming) || PipelineManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingTransitioning = PipelineManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingPending = PipelineManager.HasState(StateCapture.StreamingPending);
+            bool bStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingTransitioning = Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingPending = Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
             bool bTwitch = this.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV;
             bool bYouTube = this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube;
             bool bUstream = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream;
@@ -289,10 +289,10 @@ namespace GameCapture.GameCaptureUI
             streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
             // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
             // title first, and every provider needs a video signal.
-            if (s_FormMain != null && s_FormMain.ControlBar != null && s_FormMain.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            if (s_FormMain != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
             {
                 if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
-                else if (!PipelineManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
+                else if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
             }
             streamAccountEnabled = bHasAccount && !bStreaming && !bStreamingPending;
             streamServerEnabled = bHasAccount && bHasServer && !bStreaming && !bStreamingPending && (bTwitch || bRestreamIo || bOpenRelay);
@@ -302,14 +302,14 @@ namespace GameCapture.GameCaptureUI
             streamParametersLightButtonEnabled = bHasAccount && !bStreamingPending && !bStreaming;
             
             // and set
-            twitchAccountComboBox.Enabled = streamAccountEnabled;
+            comboBoxStreamingAccount.Enabled = streamAccountEnabled;
             // The enabled flag is set twice under the same lock; the second assignment is guarded
             // by the combobox null check.
-            lock (ServerLock)
+            lock (syncLock)
             {
-                if (ServerLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+                if (syncLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
             }
-            lock (ServerLock)
+            lock (syncLock)
             {
                 if (twitchStreamComboBox != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
             }
@@ -322,7 +322,7 @@ namespace GameCapture.GameCaptureUI
             buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
             buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
 
-            cSharpSlider_Bitrate.Enabled = this.streamParametersLightButtonEnabled;
+            trackBarStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
             labelStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
             streamingChannel.Enabled = this.streamingChannelEnabled;
 
@@ -379,7 +379,7 @@ namespace GameCapture.GameCaptureUI
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
             if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
-            s_FormMain.m_SidebarToolTip.SetToolTip(streamParametersLightButton, tooltipText);
+            Game.ToolTips.SetToolTip(streamParametersLightButton, tooltipText);
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
@@ -399,14 +399,14 @@ namespace GameCapture.GameCaptureUI
 
                 #region update bitrate slider and textbox
 
-                var accountBitrateKbps = s_FormMain.m_Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
-                var accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
+                var accountBitrateKbps = Game.Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
+                var accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
 
                 // support 60 fps
-                if (s_FormMain.m_Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
+                if (Game.Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
                 {
-                    if (s_FormMain.m_Settings.StreamingAllow1080p60WithStreamCommand || !s_FormMain.m_Settings.Application_EnableStreamCommand)
-                        accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
+                    if (Game.Settings.StreamingAllow1080p60WithStreamCommand || !Game.Settings.Application_EnableStreamCommand)
+                        accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
                 }
 
                 // never show more bit rate than maximum allowed
@@ -414,12 +414,12 @@ namespace GameCapture.GameCaptureUI
 
                 // The slider maximum is set before the value so the value is not limited by the
                 // previous maximum.
-                cSharpSlider_Bitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
+                trackBarStreamingBitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
                 SetStreamingBitrate(accountBitrateKbps, true);
                 #endregion
             }
 
-            if (s_FormMain != null && s_FormMain.ControlBar != null) s_FormMain.ControlBar.UpdateControls_Streaming();
+            if (s_FormMain != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
             if (m_LayoutManager != null) m_LayoutManager.UpdateState();
         }
 
@@ -429,17 +429,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateStreamingAccounts(bool updateControls)
         {
-            if (twitchAccountComboBox == null) return;
-            if (s_FormMain.m_Settings == null) return;
-            twitchAccountComboBox.SuspendLayout();
-            twitchAccountComboBox.Items.Clear();
+            if (comboBoxStreamingAccount == null) return;
+            if (Game.Settings == null) return;
+            comboBoxStreamingAccount.SuspendLayout();
+            comboBoxStreamingAccount.Items.Clear();
 
             var providers = new[] { GameCapture_StreamingProvider.TwitchTV, GameCapture_StreamingProvider.YouTube, GameCapture_StreamingProvider.Ustream, GameCapture_StreamingProvider.Dailymotion, GameCapture_StreamingProvider.Facebook, GameCapture_StreamingProvider.RestreamIo, GameCapture_StreamingProvider.CustomRtmp };
             foreach (var provider in providers)
             {
                 if (provider == GameCapture_StreamingProvider.Facebook)
                 {
-                    if (!s_FormMain.m_Settings.FacebookLiveStreamingEnabled) continue;
+                    if (!Game.Settings.FacebookLiveStreamingEnabled) continue;
                 }
                 var accessTokens = this.GetStreamingAccessTokens(provider);
                 if (accessTokens != null)
@@ -450,46 +450,46 @@ namespace GameCapture.GameCaptureUI
                     if (provider == GameCapture_StreamingProvider.RestreamIo) hasAccounts = accessTokens.Count == 1;
                     foreach (AccessToken accessToken in accessTokens)
                     {
-                        twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
+                        comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
                     }
                 }
             }
 
-            if (twitchAccountComboBox.Items.Count > 0)
+            if (comboBoxStreamingAccount.Items.Count > 0)
             {
                 int selectedIndex = 0;
                 // Reselects the saved account by display name and provider. If none matches, the
                 // first item stays selected.
-                if (s_FormMain.m_Settings.StreamingSelectedScreenName.Length > 0 && s_FormMain.m_Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
+                if (Game.Settings.StreamingSelectedScreenName.Length > 0 && Game.Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
                 {
-                    for (int i = 0; i < twitchAccountComboBox.Items.Count; i++)
+                    for (int i = 0; i < comboBoxStreamingAccount.Items.Count; i++)
                     {
-                        var item = twitchAccountComboBox.Items[i] as ComboBoxStreamingItem;
+                        var item = comboBoxStreamingAccount.Items[i] as ComboBoxStreamingItem;
                         if (item == null) continue;
                         if (item.accessToken == null) continue;
-                        if (item.accessToken.displayName == s_FormMain.m_Settings.StreamingSelectedScreenName && item.provider == s_FormMain.m_Settings.StreamingSelectedProvider)
+                        if (item.accessToken.displayName == Game.Settings.StreamingSelectedScreenName && item.provider == Game.Settings.StreamingSelectedProvider)
                         {
                             selectedIndex = i;
                             break;
                         }
                     }
                 }
-                twitchAccountComboBox.SelectedIndex = selectedIndex;
+                comboBoxStreamingAccount.SelectedIndex = selectedIndex;
             } 
             else
             {
                 // With no accounts, a placeholder with provider Invalid and an empty token name is
                 // added, so GetStreamingAccount returns null for it.
                 var emptyAccessToken = new AccessToken("", "", "", Loc.GetString("STRING_SELECT_ACCOUNT"));
-                twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
-                twitchAccountComboBox.SelectedIndex = 0;
+                comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
+                comboBoxStreamingAccount.SelectedIndex = 0;
             }
-            twitchAccountComboBox.ResumeLayout();
-            if (twitchAccountComboBox.SelectedItem != null)
+            comboBoxStreamingAccount.ResumeLayout();
+            if (comboBoxStreamingAccount.SelectedItem != null)
             {
                 // set the access tokens so the dialog can use them
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)twitchAccountComboBox.SelectedItem).accessToken;
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
+                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
             }
             if (updateControls) UpdateControls_Streaming();
         }
@@ -521,7 +521,7 @@ namespace GameCapture.GameCaptureUI
                     // Download from server
                     m_UpdateStreamingServers = true;
 
-                    bool allowUnknowServers = s_FormMain.m_Settings.StreamingAllowUnknownTwitchServers;
+                    bool allowUnknowServers = Game.Settings.StreamingAllowUnknownTwitchServers;
                     // Only TwitchTV honours the unknown-servers setting; every other provider
                     // always accepts servers that are not on the known list.
                     if (SelectedStreamingProvider != GameCapture_StreamingProvider.TwitchTV) allowUnknowServers = true;
@@ -536,10 +536,10 @@ namespace GameCapture.GameCaptureUI
                     }
                     catch (Exception exception)
                     {
-                        s_VideoCaptureApiEx.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
+                        Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, s_FormMain.m_Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -553,7 +553,7 @@ namespace GameCapture.GameCaptureUI
                             var parts = serverHost.Split(new[] {"/"}, StringSplitOptions.RemoveEmptyEntries);
                             if (parts.Length < 2 )
                             {
-                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
+                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
                                 continue;
                             }
                             // name, rtmp://url/key
@@ -561,7 +561,7 @@ namespace GameCapture.GameCaptureUI
                             var url_template = serverHost.Substring(name.Length).TrimStart(new[] {'/'});
                             if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(url_template))
                             {
-                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
+                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
                                 continue;
                             }
                             var server = new StreamingServer { name = name, url_template = url_template };
@@ -603,8 +603,8 @@ namespace GameCapture.GameCaptureUI
                             #region Populate server items in dropdown
                             {
                                 if (twitchStreamComboBox == null) return;
-                                if (twitchAccountComboBox.SelectedItem == null) return;
-                                var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+                                if (comboBoxStreamingAccount.SelectedItem == null) return;
+                                var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
                                 if (account == null) return;
                                 // The old items are cleared before the new array is assigned, so
                                 // per-item icons and fonts from the previous provider are not
@@ -637,20 +637,20 @@ namespace GameCapture.GameCaptureUI
                                 }
 
                                 // add the selected server
-                                var streamingServerIndex = s_FormMain.m_Settings.TwitchStreamingServersXml_index;
-                                var streamingServers = s_FormMain.m_Settings.TwitchStreamingServersXml;
+                                var streamingServerIndex = Game.Settings.TwitchStreamingServersXml_index;
+                                var streamingServers = Game.Settings.TwitchStreamingServersXml;
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.RestreamIoStreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.RestreamIoStreamingServers;
+                                    streamingServerIndex = Game.Settings.RestreamIoStreamingServers_index;
+                                    streamingServers = Game.Settings.RestreamIoStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.OpenRelay)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.OpenRelayStreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.OpenRelayStreamingServers;
+                                    streamingServerIndex = Game.Settings.OpenRelayStreamingServers_index;
+                                    streamingServers = Game.Settings.OpenRelayStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.CustomRtmp_StreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.CustomRtmp_StreamingServers;
+                                    streamingServerIndex = Game.Settings.CustomRtmp_StreamingServers_index;
+                                    streamingServers = Game.Settings.CustomRtmp_StreamingServers;
                                 }
 
                                 // add the existing index but don't allow overwriting best server, auto server
@@ -707,11 +707,11 @@ namespace GameCapture.GameCaptureUI
 
                 if (icon == null) return;
 
-                lock (ServerLock)
+                lock (syncLock)
                 {
                     twitchStreamComboBox.SetIcon(server, icon);
                 }
-                lock (ServerLock)
+                lock (syncLock)
                 {
                     if (twitchStreamComboBox != null) twitchStreamComboBox.SetIcon(server, icon);
                 }
@@ -765,7 +765,7 @@ namespace GameCapture.GameCaptureUI
                 if ("best" == selectedItem.url_template)
                 {
                     long fastestPing = long.MaxValue;
-                    lock (ServerLock)
+                    lock (syncLock)
                     {
                         foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
                         {
@@ -786,7 +786,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // only the match should be underlined
-            lock (ServerLock)
+            lock (syncLock)
             {
                 twitchStreamComboBox.ResetItemFonts();
                 if (fastest != null)
@@ -827,10 +827,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="tags">The values to send to the channel.</param>
         private void UpdateStreamingChannel(bool validateAccess, StreamingTags tags)
         {
-            if (twitchAccountComboBox == null) return;
-            if (twitchAccountComboBox.SelectedItem == null) return;
+            if (comboBoxStreamingAccount == null) return;
+            if (comboBoxStreamingAccount.SelectedItem == null) return;
             if (!HasStreamingAccounts()) return;
-            var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
+            var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
             if (account == null) return;
             if (account.accessToken == null) return;
             // The token is decrypted once here and then passed to the delegate, either directly or
@@ -844,7 +844,7 @@ namespace GameCapture.GameCaptureUI
             {
                 try
                 {
-                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
                     var validServer = this.ValidServer();
                     // Null tags, status and title are replaced with empty values before they are
                     // sent to the manager.
@@ -856,7 +856,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception exception)
                 {
-                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
                 }
             };
 
@@ -882,16 +882,16 @@ namespace GameCapture.GameCaptureUI
                 };
 
             // Facebook has its own privacy setting; every other provider uses the shared one.
-            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = s_FormMain.m_Settings.FacebookStreamingPrivacy;
-            else tags.Privacy = s_FormMain.m_Settings.StreamingPrivacy;
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = Game.Settings.FacebookStreamingPrivacy;
+            else tags.Privacy = Game.Settings.StreamingPrivacy;
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                tags.CategoryId = s_FormMain.m_Settings.YouTubeStreamingCategoryId;
+                tags.CategoryId = Game.Settings.YouTubeStreamingCategoryId;
             } else
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                tags.CategoryId = s_FormMain.m_Settings.DailymotionCategoryId;
+                tags.CategoryId = Game.Settings.DailymotionCategoryId;
             }
             else
             {
@@ -908,17 +908,17 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateStreamingAutoCompleteStrings()
         {
-            if (s_FormMain.m_Settings == null) return;
-            if (s_FormMain.m_Settings.TwitchAutoCompleteStatusText == null) return;
+            if (Game.Settings == null) return;
+            if (Game.Settings.TwitchAutoCompleteStatusText == null) return;
             if (textBoxStreamingStatus == null) return;
             if (!String.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText))
             {
                 // Adds a non-empty status to the history only if it is not already there, then
                 // rebuilds the whole autocomplete source.
-                if (!s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
+                if (!Game.Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) Game.Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
             }
             var collection = new AutoCompleteStringCollection();
-            foreach (var s in s_FormMain.m_Settings.TwitchAutoCompleteStatusText) collection.Add(s);
+            foreach (var s in Game.Settings.TwitchAutoCompleteStatusText) collection.Add(s);
             textBoxStreamingStatus.AutoCompleteCustomSource = collection;
         }
         #endregion

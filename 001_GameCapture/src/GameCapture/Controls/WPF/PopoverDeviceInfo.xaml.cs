@@ -1,5 +1,4 @@
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.Menus;
 using Obvoto.BaseClasses.Signature;
 using System.Windows;
 using System.Windows.Controls;
@@ -47,8 +46,8 @@ namespace GameCapture.Controls.WPF
             InitializeComponent();
 
             // Only hooked when the main form exists, so the popup can also be built without it.
-            if (MainForm.Instance != null)
-                Unloaded += MainForm.Instance.PopUp_Unload;
+            if (Game.UserStatistics != null)
+                Unloaded += Game.UserStatistics.PopUp_Unload;
         }
     }
 }
