@@ -260,23 +260,43 @@ namespace Tests.VideoCaptureFilterProperties
 			Assert.False(form.Visible);
 		}
 
+		/// <summary>
+		/// Runs an action that opens a modal window, and closes that window once it is up: the texts it showed.
+		/// </summary>
+		private string[] TextsOfModal(Action open)
+		{
+			string[] texts = null;
+			System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 100 };
+			close.Tick += delegate
+			{
+				Form modal = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != form && f.Visible);
+				if (modal == null)
+					return;
+				close.Stop();
+				texts = modal.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text).ToArray();
+				modal.Close();
+			};
+			close.Start();
+			open();
+			return texts;
+		}
+
 		[Fact]
 		public void AboutShowsTheVersion()
 		{
-			string aboutVersion = null;
-			System.Windows.Forms.Timer closeAbout = new System.Windows.Forms.Timer { Interval = 100 };
-			closeAbout.Tick += delegate
-			{
-				Form about = Application.OpenForms.OfType<FormAbout>().FirstOrDefault();
-				if (about == null)
-					return;
-				closeAbout.Stop();
-				aboutVersion = about.Controls[0].Controls[1].Text;
-				about.Close();
-			};
-			closeAbout.Start();
-			Click("buttonPreserveSourceFormat");
-			Assert.StartsWith("V ", aboutVersion);
+			string[] texts = TextsOfModal(() => Click("buttonPreserveSourceFormat"));
+
+			Assert.Contains(texts, t => t.StartsWith("V "));
+		}
+
+		[Fact]
+		public void UpdateCheckReportsTheUnreachableServerUnderItsTitleAndRearms()
+		{
+			string[] texts = TextsOfModal(() => typeof(FormMain).GetMethod("timerUpdate_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
+
+			Assert.Equal("Update check failed", texts[0]);
+			Assert.Equal("The update server could not be reached.", texts[1]);
+			Assert.Equal(21600 * 1000, Get<System.Windows.Forms.Timer>("updateTimer").Interval);
 		}
 	}
 }
