@@ -86,6 +86,28 @@ namespace Tests.VideoCaptureFilterProperties
 		}
 
 		[Fact]
+		public void MainStartsTheDialogAsTheFilterDoes()
+		{
+			form.Close();
+			string device = null;
+			System.Windows.Forms.Timer close = new System.Windows.Forms.Timer { Interval = 200 };
+			close.Tick += delegate
+			{
+				FormMain started = Application.OpenForms.OfType<FormMain>().FirstOrDefault();
+				if (started == null)
+					return;
+				close.Stop();
+				device = ((Control)typeof(FormMain).GetField("comboBoxDeviceSelection", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(started)).Text;
+				started.Close();
+			};
+			close.Start();
+
+			typeof(AppStartup).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { "#39286=host.exe" } });
+
+			Assert.Equal("Simulated HD capture device", device);
+		}
+
+		[Fact]
 		public void StartShowsTheFiltersDevicesAndSettings()
 		{
 			ComboBox devices = Get<ComboBox>("comboBoxDeviceSelection");
