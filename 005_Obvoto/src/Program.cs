@@ -9,6 +9,7 @@ using GameCapture;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Localization;
+using Obvoto.VideoCapture;
 using VideoCaptureFilterProperties;
 using VideoCaptureFilterProperties.Localization;
 

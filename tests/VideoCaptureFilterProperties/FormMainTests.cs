@@ -282,6 +282,21 @@ namespace Tests.VideoCaptureFilterProperties
 			Assert.False(form.Visible);
 		}
 
+		[Fact]
+		public void UsageStatisticsNameTheHostProgramAndStartASession()
+		{
+			form.Close();
+			using (FormMain hosted = new FormMain(new CmdLineOptions { userStatisticsActivated = true, exeFilePath = "OBS64.exe" }))
+			{
+				hosted.Show();
+				Pump(500);
+
+				Assert.Equal(Obvoto.VideoCapture.UserStatisticsClientNames.OBS_MP_64, typeof(FormMain).GetField("clientName", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				Assert.NotNull(typeof(FormMain).GetField("appInsights", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
+				hosted.Close();
+			}
+		}
+
 		/// <summary>
 		/// Runs an action that opens a modal window, and closes that window once it is up: the texts it showed.
 		/// </summary>
