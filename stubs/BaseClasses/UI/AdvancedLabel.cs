@@ -24,7 +24,11 @@ namespace Obvoto.BaseClasses.UI
 				base.OnPaint(e);
 				return;
 			}
-			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColorDisabled, TextFormatFlags.VerticalCenter | TextFormatFlags.WordBreak);
+			int align = (int)TextAlign;
+			TextFormatFlags flags = TextFormatFlags.WordBreak;
+			flags |= (align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left;
+			flags |= (align & 0x700) != 0 ? TextFormatFlags.Bottom : (align & 0x070) != 0 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Top;
+			TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColorDisabled, flags);
 		}
 	}
 }
