@@ -133,9 +133,30 @@ namespace Obvoto.BaseClasses.Localization
 			}
 		}
 
+		/// <summary>
+		/// Where the languages are registered under hidden names, English is not found by its name: the
+		/// first table that holds the key is taken.
+		/// </summary>
+		static string LookupAnyLanguage(string key)
+		{
+			if (s_manager.Languages.ContainsKey("English"))
+			{
+				return null;
+			}
+			foreach (string language in s_manager.Languages.Keys)
+			{
+				string text = Lookup(language, key);
+				if (text != null)
+				{
+					return text;
+				}
+			}
+			return null;
+		}
+
 		public static string GetString(string key)
 		{
-			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key);
+			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key) ?? LookupAnyLanguage(key);
 			if (text == null && !s_common.TryGetValue(key, out text))
 			{
 				text = key;
