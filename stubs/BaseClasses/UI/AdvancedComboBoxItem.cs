@@ -1,5 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedComboBoxItem (the maker's framework library, not served):
-// a combo box entry that shows a text and carries the caller's data.
+// a combo box entry that shows a text (and an image) and carries the caller's data; a disabled entry
+// cannot be chosen in an AdvancedComboBox.
 namespace Obvoto.BaseClasses.UI
 {
 	public class AdvancedComboBoxItem
@@ -9,6 +10,16 @@ namespace Obvoto.BaseClasses.UI
 			Text = text;
 			ItemData = itemData;
 		}
+
+		public AdvancedComboBoxItem(string text, object itemData, System.Drawing.Image image)
+			: this(text, itemData)
+		{
+			Image = image;
+		}
+
+		public System.Drawing.Image Image { get; set; }
+
+		public bool Enabled { get; set; } = true;
 
 		public string Text { get; set; }
 

@@ -1,0 +1,10 @@
+// Stand-in for Obvoto.BaseClasses.UI.AdvancedTrackBar (the maker's framework library, not served):
+// the framework's skinned slider; a plain WinForms track bar does its work.
+using System.Windows.Forms;
+
+namespace Obvoto.BaseClasses.UI
+{
+	public class AdvancedTrackBar : TrackBar
+	{
+	}
+}
