@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 
-using Obvoto;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.VideoProcessing;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 

@@ -13,15 +13,11 @@ using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Win32Types;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.StateManagement;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Enums;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Drawing.Drawing2D;
-using GameCapture.Cloud;
 using GameCapture.Controls;
 using Obvoto.BaseClasses.Hooking;
-using GameCapture.GameCaptureUI.OculusStreaming;
 using System.ComponentModel.Design;
 
 namespace GameCapture.GameCaptureUI

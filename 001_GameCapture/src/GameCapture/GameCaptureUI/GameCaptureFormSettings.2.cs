@@ -2,18 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Text;
 using System.Timers;
-using Obvoto.Framework;
-using Obvoto.Applications.Layout;
-using Obvoto.Applications.ViewController;
-using Obvoto.Application.ObvotoVideoPlayer;
 using Obvoto.BaseClasses.UI;
-using AutoUpdateLauncher;
 using Obvoto.BaseClasses.AutoUpdate;
-using Obvoto.BaseClasses.Converters;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
-using UserFeedback;
-using FFmpegImport;
 using Obvoto.VideoCapture;
 using static Obvoto.VideoCapture.Api;
 

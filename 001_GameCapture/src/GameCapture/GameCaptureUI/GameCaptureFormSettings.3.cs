@@ -13,7 +13,6 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.VideoCapture;
 using Microsoft.ApplicationInsights;
-using UserStatistics;
 
 using GameCapture.Properties;
 using Microsoft.ApplicationInsights.DataContracts;

@@ -6,7 +6,6 @@ namespace GameCapture.GameCaptureUI
 	using System.Drawing;
 	using System.Linq;
 	using System.Windows.Forms;
-	using Obvoto.BaseClasses.Helper;
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Obvoto.VideoCapture;
