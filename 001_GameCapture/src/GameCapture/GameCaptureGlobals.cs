@@ -8,7 +8,7 @@ using System.Globalization;
 
 namespace GameCapture
 {
-	public static class GameCaptureGlobals
+	public static partial class GameCaptureGlobals
 	{
 
 		#region definitions

@@ -55,17 +55,17 @@ namespace GameCapture.GameCaptureUI
 
 			// The handlers are attached before the Video_/Capture_ queries are sent, so their
 			// replies are not missed.
-			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			Game.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
-			Game.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
-			Game.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
-			Game.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
+			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			GameCaptureApp.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
+			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
+			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
+			GameCaptureApp.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
 
-			Game.VideoCaptureApi.Video_GetSignalState();
-			Game.VideoCaptureApi.Video_GetInputFormat();
+			GameCaptureApp.VideoCaptureApi.Video_GetSignalState();
+			GameCaptureApp.VideoCaptureApi.Video_GetInputFormat();
 
-			Game.VideoCaptureApi.Capture_GetOutputFormat();
+			GameCaptureApp.VideoCaptureApi.Capture_GetOutputFormat();
 		}
 
 		protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
@@ -86,12 +86,12 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
-			Game.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
-			Game.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
-			Game.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
+			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			GameCaptureApp.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
+			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
+			GameCaptureApp.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
 
 			if (timerBitrate != null)
 			{
@@ -111,7 +111,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Stores the active tab so it can be reopened later. The null check covers a
 				// handle destroyed before the designer controls exist.
-				Game.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
+				GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
 			}
 
 			base.OnHandleDestroyed(e);
@@ -131,7 +131,7 @@ namespace GameCapture.GameCaptureUI
 			if (!response.success || !Created)
 				return;
 
-			m_CurrentVideoFormat = response.format;
+			m_format = response.format;
 			UpdateDeviceInfo();
 			UpdateFormatControls();
 		}
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
 			// are cleared before the controls refresh so stale values are not shown.
 			if (videoSignalState != VideoCapture_VideoSignalState.Present)
 			{
-				m_CurrentVideoFormat = null;
+				m_format = null;
 				m_CurrentVideoOutputFormat = null;
 				UpdateFormatControls();
 			}
@@ -174,12 +174,12 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Added and removed events carry no list, so both ask for a fresh one and the result
 			// arrives through Api_DubbingGetDevices.
-			Game.VideoCaptureApi.Dubbing_GetDevices();
+			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingDeviceRemoved()
 		{
-			Game.VideoCaptureApi.Dubbing_GetDevices();
+			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
@@ -200,49 +200,49 @@ namespace GameCapture.GameCaptureUI
 			BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
 			{
 				var audioInputMask = 0;
-				if (!Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask))
+				if (!GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask))
 					return;
 
 				// Limits the inputs the device reports to those the current input configuration
 				// allows.
-				if (SelectedDeviceInput != null)
-					audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
+				if (NewSelectedDeviceInput != null)
+					audioInputMask &= (int)NewSelectedDeviceInput.AudioInputFlags;
 				UpdateAudioInputs(audioInputMask, VideoCapture_AudioInput.Invalid, null);
 			}));
 		}
 
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
-			if (SelectedDeviceInput == null || SelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
-				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
+			if (NewSelectedDeviceInput == null || NewSelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
+				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
-				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
+				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
 		}
 
 		private void linkLabelDeviceInputComingSoon_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
+			GameCaptureApp.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
 		}
 
 		private void buttonCompatibilityInfo_Click(object sender, EventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
+			GameCaptureApp.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
 		}
 
 		private void buttonResetDefaults_Click(object sender, EventArgs e)
 		{
-			if (Game.Settings == null)
+			if (GameCaptureApp.Settings == null)
 				return;
 
-			if (Game.VideoCaptureApi == null)
+			if (GameCaptureApp.VideoCaptureApi == null)
 				return;
 			
-			// currentlyInitializing stays set while the controls are changed below, and is cleared
+			// m_LoadingSettings stays set while the controls are changed below, and is cleared
 			// before SetEncoderSettings and CheckForChanges run.
 			currentlyInitializing = true;
 
 			var defaultSettings = new AppSettings_Device();
-			var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
+			var deviceType = GameCaptureApp.VideoCaptureApi.Device_GetType(GameCaptureApp.Settings.CurrentDeviceIndex);
 			// These device types default to the 1080 encoder profile. Other types keep the default
 			// from AppSettings_Device.
 			if (deviceType == VideoCapture_DeviceType.GameCaptureHd60 ||  deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro || deviceType == VideoCapture_DeviceType.GameCaptureHd60S ||
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				defaultSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
 			}
-			Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultSettings);
+			GameCaptureApp.Settings.UpdateDefaultDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, ref defaultSettings);
 
 			// The checkbox shows the inverse of preserveNativeFormat.
 			checkBoxEnableInterlacedVideo.Checked = !defaultSettings.preserveNativeFormat;
@@ -268,19 +268,19 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			Game.Settings.SetDefaultHdmiColorRanges();
-			Game.Settings.SetDefaultComponentColorRanges();
+			GameCaptureApp.Settings.SetDefaultHdmiColorRanges();
+			GameCaptureApp.Settings.SetDefaultComponentColorRanges();
 
 			var videoInputMask = 0;
 			var audioInputMask = 0;
-			var success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out videoInputMask);
+			var success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableVideoInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out videoInputMask);
 			if (success)
-				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
+				success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
-			if (success && SelectedDeviceInput != null)
+			if (success && NewSelectedDeviceInput != null)
 			{
-				videoInputMask &= (int)SelectedDeviceInput.VideoInputFlags;
-				audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
+				videoInputMask &= (int)NewSelectedDeviceInput.VideoInputFlags;
+				audioInputMask &= (int)NewSelectedDeviceInput.AudioInputFlags;
 			}
 
 			UpdateVideoInputs(videoInputMask);
@@ -292,7 +292,7 @@ namespace GameCapture.GameCaptureUI
 			trackBarBitrate.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrate.Maximum);
 			currentlyInitializing = false;
 
-			SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+			SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
 
 			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewAllowFullFrameRate.Checked);
 
@@ -307,17 +307,17 @@ namespace GameCapture.GameCaptureUI
 			trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
 			trackBarHue.Value = ValueFromSetting(hue, trackBarHue);
 
-			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
+			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
 			// Uses the default gain for the current analog input and channel, truncated to an int.
 			trackBarVolume.Value = (int)leftChannelGain;
 
 			var latchPhase = 0;
 			var freeRunClockRate = 0;
-			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(Game.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
+			GameCaptureApp.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
 			trackBarChargePump.Value = freeRunClockRate;
 			trackBarLatchDelay.Value = latchPhase;
 
-			Game.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
+			GameCaptureApp.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxUsbPipeMode.Items)
 			{
 				if ((VideoCapture_UsbPipeMode)comboboxItem.ItemData == defaultSettings.usbPipeMode)
@@ -327,10 +327,10 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
+			GameCaptureApp.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
 
 			checkBoxUseDirectShowForNtsc.Checked = defaultSettings.enableInterlacedVideo;
-			Game.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
+			GameCaptureApp.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
 
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioFrameBufferSize.Items)
 			{
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
 				fileDialog.Filters.Add(new CommonFileDialogFilter("Extended Display Identification Data", "bin"));
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					Game.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
+					GameCaptureApp.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
 			}
 		}
 
@@ -370,17 +370,17 @@ namespace GameCapture.GameCaptureUI
 			{
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					Game.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
+					GameCaptureApp.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
 			}
 		}
 
 		private void buttonOk_Click(object sender, EventArgs e)
 		{
-			Game.Settings.LastSelectedProfile = selectedProfile;
+			Game.Settings.LastSelectedProfile = m_currentPictureSettingsProfile;
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.
-			Game.VideoCaptureApi.Dubbing_GetDevices();
+			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
 			Close();
 		}
 
@@ -394,7 +394,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Unsubscribing and leaving the clipboard chain happen on every close, whether the
 			// changes are kept or reverted.
-			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
+			GameCaptureApp.FormManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
 			Win32.ChangeClipboardChain(Handle, m_HWNDNextClipboardWindow);
 			// OK stores all four settings groups. Any other result, including closing the window
 			// directly, reverts them.

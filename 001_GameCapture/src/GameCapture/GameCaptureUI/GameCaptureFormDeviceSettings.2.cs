@@ -14,7 +14,7 @@ namespace GameCapture.GameCaptureUI
 	{
 		private void InitControls_Common()
 		{
-			if (Game.Settings == null)
+			if (GameCaptureGlobals.instance == null)
 				return;
 
 			// Each entry pairs a console with the video inputs it can use. Every console allows
@@ -37,9 +37,9 @@ namespace GameCapture.GameCaptureUI
 			int availableVideoInputs = 0;
 			// The return value tells whether the device reports a video input mask. When it is
 			// false, no console filtering is done and the expert video list is not filled.
-			bool usingSplitSubdevices = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out availableVideoInputs);
+			bool usingSplitSubdevices = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableVideoInputs(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableVideoInputs);
 			int availableAudioInputs = 0;
-			bool usingAudioInputs = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out availableAudioInputs);
+			bool usingAudioInputs = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableAudioInputs(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableAudioInputs);
 
 			AdvancedComboBoxItem deviceSelectedItem = null;
 
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
 				new AdvancedComboBoxItem(Loc.GetString(9370), itemOther, null)
 			};
 
-			GameCapture_DeviceInput currentDeviceInput = Game.Settings.Device_Input;
+			GameCapture_DeviceInput currentDeviceInput = GameCaptureGlobals.instance.Device_Input;
 			ComboboxItemDeviceInput selectedDeviceInput = null;
 			foreach (AdvancedComboBoxItem item in items)
 			{
@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
 			CheckAudioSettings();
 
 			int availableEncoderProfiles = 0;
-			bool usingProfiles = Game.VideoCaptureApi.Device_GetAvailableVideoEncoderProfiles(Game.Settings.CurrentDeviceIndex, out availableEncoderProfiles);
+			bool usingProfiles = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableVideoEncoderProfiles(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableEncoderProfiles);
 			if (usingProfiles)
 			{
 				ComboboxItemVidEncProfile selectedEncodingProfile = null;
@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						comboBoxResolution.Items.Add(item);
 
-						if (item.profile == Game.Settings.Device_VideoEncoderProfile)
+						if (item.profile == GameCaptureGlobals.instance.Device_VideoEncoderProfile)
 							selectedEncodingProfile = item;
 					}
 				}
@@ -179,7 +179,7 @@ namespace GameCapture.GameCaptureUI
 			trackBarBitrate.Value = Math.Min((int)(Game.Settings.Device_VideoBitrateFactor * 100), trackBarBitrate.Maximum);
 
 			// Keep the starting slider value for later comparison.
-			lastBitrateValue = trackBarBitrate.Value;
+			m_lastValueBitrateFactor = trackBarBitrate.Value;
 
 			// The sound linker is created and started each time the controls are initialised.
 			m_gameCaptureSoundCaptureLinker = new GameCaptureSoundCaptureLinker();
@@ -199,7 +199,7 @@ namespace GameCapture.GameCaptureUI
 				new AdvancedComboBoxItem(Loc.GetString(6242), VideoCapture_VideoInput.SVideo, null)
 			};
 
-			VideoCapture_VideoInput currentVideoInput = Game.Settings.Device_VideoInput;
+			VideoCapture_VideoInput currentVideoInput = GameCaptureGlobals.instance.Device_VideoInput;
 
 			AdvancedComboBoxItem selectedItem = null;
 
@@ -233,15 +233,15 @@ namespace GameCapture.GameCaptureUI
 
 			// Color range applies only to HDMI and Component. For any other input, the radio
 			// buttons are disabled and forced to Limited below.
-			radioButtonColorRangeFullRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
-			radioButtonColorRangeLimitedRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeFullRange.Enabled = (NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeLimitedRange.Enabled = (NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component);
 
 			if (radioButtonColorRangeFullRange.Enabled)
 			{
-				var currentColorRange = Game.Settings.Device_HdmiInputColorRange;
+				var currentColorRange = GameCaptureGlobals.instance.Device_HdmiInputColorRange;
 
 				if (currentVideoInput == VideoCapture_VideoInput.Component)
-					currentColorRange = Game.Settings.Device_ComponentInputColorRange;
+					currentColorRange = GameCaptureGlobals.instance.Device_ComponentInputColorRange;
 
 				radioButtonColorRangeLimitedRange.Checked = currentColorRange == VideoCapture_ColorRange.Limited;
 				radioButtonColorRangeFullRange.Checked = currentColorRange == VideoCapture_ColorRange.Full;
@@ -260,13 +260,13 @@ namespace GameCapture.GameCaptureUI
 
 			// The device takes the HDMI and Component ranges together. The input not being edited
 			// is sent with its stored value, so it is left unchanged.
-			if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+			if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component)
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, SelectedColorRange, VideoCapture_ColorRange.Limited);
+				GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GameCaptureGlobals.instance.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GetCurrentColorRange(), VideoCapture_ColorRange.Limited);
 			}
 			else
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(SelectedColorRange, VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+				GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GetCurrentColorRange(), VideoCapture_ColorRange.Limited, GameCaptureGlobals.instance.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			}
 		}
 
@@ -279,9 +279,9 @@ namespace GameCapture.GameCaptureUI
 			comboBoxAudioInput.Items.Clear();
 
 			StringBuilder sb = new StringBuilder(256);
-			bool gotDeviceName = Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
+			bool gotDeviceName = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetName(GameCaptureGlobals.instance.CurrentDeviceIndex, sb, sb.Capacity);
 			// Embedded HDMI audio is only offered while the video input is HDMI.
-			if (SelectedVideoInput != VideoCapture_VideoInput.HDMI)
+			if (GetCurrentVideoInput() != VideoCapture_VideoInput.HDMI)
 				availableAudioInputs &= ~(int)VideoCapture_AudioInput.Embedded_HDMI;
 
 			// The device name, with the short company name removed, becomes a suffix on the
@@ -297,10 +297,10 @@ namespace GameCapture.GameCaptureUI
 			};
 
 			if(selectedAudioInput == VideoCapture_AudioInput.Invalid)
-				selectedAudioInput = Game.Settings.Device_AudioInput;
+				selectedAudioInput = GameCaptureGlobals.instance.Device_AudioInput;
 
 			if (selectedAudioInputId == null)
-				selectedAudioInputId = Game.Settings.Device_AudioInputId;
+				selectedAudioInputId = GameCaptureGlobals.instance.Device_AudioInputId;
 
 			foreach (var item in items){
 				if ((int)item.audioInput == ((int)availableAudioInputs & (int)item.audioInput)){
@@ -330,7 +330,7 @@ namespace GameCapture.GameCaptureUI
 					bool isEnabled = true;
 					// An endpoint already used for audio dubbing is still listed but disabled, so
 					// it cannot be chosen twice.
-					if (endpoint.Id == Game.Settings.AudioDubbing_SelectedDeviceId && Game.Settings.AudioDubbing_Enable)
+					if (endpoint.Id == GameCaptureGlobals.instance.AudioDubbing_SelectedDeviceId && GameCaptureGlobals.instance.AudioDubbing_Enable)
 					{
 						isEnabled = false;
 					}
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateCroppingControls()
 		{
 			// Cropping depends on the selected console, so nothing changes until one is selected.
-			if (SelectedDeviceInput == null)
+			if (GetCurrentDeviceInput() == null)
 				return;
 
 			if (comboBoxCropping == null)
@@ -398,19 +398,19 @@ namespace GameCapture.GameCaptureUI
 
 			comboBoxCropping.Items.Clear();
 
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9300), GameCapture_Cropping.iDeviceLess));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9600), GameCapture_Cropping.iDeviceMore));
 			}
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9430), GameCapture_Cropping.Overscan));
 			}
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9605), GameCapture_Cropping.PS4VR));
@@ -422,8 +422,8 @@ namespace GameCapture.GameCaptureUI
 			if (suppressEvents == false)
 				currentlyInitializing = true;
 
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone || SelectedDeviceInput.Device == GameCapture_DeviceInput.Other
-				|| SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other
+				|| GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
 			{
 				labelCropping.Visible = true;
 				comboBoxCropping.Visible = true;
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
 					// because the list was cleared above.
 					foreach (ComboboxItemCropping item in comboBoxCropping.Items)
 					{
-						if (item.cropping == Game.Settings.CurrentCropping)
+						if (item.cropping == GameCaptureGlobals.instance.CurrentCropping)
 						{
 							comboBoxCropping.SelectedItem = item;
 
@@ -456,13 +456,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateInputDeviceControls()
 		{
-			if (SelectedDeviceInput == null)
+			if (GetCurrentDeviceInput() == null)
 				return;
 
 			// Only the PS4 can show "coming soon", and only when the global flag is set. It then
 			// replaces the audio check link with the device connection link.
 			bool isComingSoon = false;
-			switch (SelectedDeviceInput.Device)
+			switch (GetCurrentDeviceInput().Device)
 			{
 				case GameCapture_DeviceInput.Playstation_4:
 					{
@@ -486,41 +486,41 @@ namespace GameCapture.GameCaptureUI
 		
 		private void StoreSettings_Common()
 		{
-			if (Game.Settings == null)
+			if (GameCaptureGlobals.instance == null)
 				return;
 
 			// Save other settings controls
-			if (SelectedDeviceInput != null)
-				Game.Settings.Device_Input = SelectedDeviceInput.Device;
+			if (GetCurrentDeviceInput() != null)
+				GameCaptureGlobals.instance.Device_Input = GetCurrentDeviceInput().Device;
 			// An Invalid selection (the placeholder) leaves the stored value unchanged. The same
 			// applies to the checks that follow.
-			if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
-				Game.Settings.Device_VideoInput = SelectedVideoInput;
-			if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
-				Game.Settings.Device_AudioInput = SelectedAudioInput;
+			if (GetCurrentVideoInput() != VideoCapture_VideoInput.Invalid)
+				GameCaptureGlobals.instance.Device_VideoInput = GetCurrentVideoInput();
+			if (GetCurrentAudioInput() != VideoCapture_AudioInput.Invalid)
+				GameCaptureGlobals.instance.Device_AudioInput = GetCurrentAudioInput();
 			// An endpoint id is stored only for sound card audio. For embedded audio the previous
 			// id is kept.
-			if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-				Game.Settings.Device_AudioInputId = SelectedSoundCardIdentifier;
+			if (GetCurrentAudioInput() == VideoCapture_AudioInput.SoundCard)
+				GameCaptureGlobals.instance.Device_AudioInputId = GetCurrentAudioInputId();
 			// The color range is stored for the input it was edited on: Component or HDMI.
-			if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
+			if (GetCurrentColorRange() != VideoCapture_ColorRange.Invalid)
 			{
-				if (SelectedVideoInput == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = SelectedColorRange;
-				else Game.Settings.Device_HdmiInputColorRange = SelectedColorRange;
+				if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component) GameCaptureGlobals.instance.Device_ComponentInputColorRange = GetCurrentColorRange();
+				else GameCaptureGlobals.instance.Device_HdmiInputColorRange = GetCurrentColorRange();
 			}
 
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-				Game.Settings.Device_VideoEncoderProfile = SelectedVidEncProfile;
-			if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
-				Game.Settings.Device_VideoAspectRatio = SelectedAspectRatio;
+			if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+				GameCaptureGlobals.instance.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
+			if (VideoCapture_AspectRatio.Invalid != GetCurrentAspectRatio())
+				GameCaptureGlobals.instance.Device_VideoAspectRatio = GetCurrentAspectRatio();
 
-			Game.Settings.Device_VideoBitrateFactor = BitrateFactor;
+			GameCaptureGlobals.instance.Device_VideoBitrateFactor = GetCurrentVideoBitrateFactor();
 
 			// Preserve-native-format is not saved at the 360 profile.
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360)
+			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360)
 				Game.Settings.Device_PreserveNativeFormat = currentPreserveNativeFormat;
 			// Full frame rate is saved for every profile except 360 and 480, including Invalid.
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360 && SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_480)
+			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360 && GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_480)
 			{
 				Game.Settings.Device_EnableFullFrameRate = currentEnableFullFrameRate;
 			}
@@ -535,14 +535,14 @@ namespace GameCapture.GameCaptureUI
 			// Save cropping depending on device
 			if (selectedCroppingItem != null)
 			{
-				if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
-					Game.Settings.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
+				if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
+					GameCaptureGlobals.instance.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
 
-				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
-					Game.Settings.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
+				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
+					GameCaptureGlobals.instance.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
 
-				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
-					Game.Settings.Device_VideoCropping_Other = selectedCroppingItem.cropping;
+				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
+					GameCaptureGlobals.instance.Device_VideoCropping_Other = selectedCroppingItem.cropping;
 			}
 		}
 
@@ -556,31 +556,31 @@ namespace GameCapture.GameCaptureUI
 			if (!SettingsChanged_Common())
 				return;
 
-			if (Game.Settings == null)
+			if (GameCaptureGlobals.instance == null)
 				return;
 
-			var deviceInput = Game.Settings.Device_Input;
+			var deviceInput = GameCaptureGlobals.instance.Device_Input;
 			// Restore the console first, because the cropping restore below reads the current
 			// console.
-			Game.Settings.CurrentDeviceInput = deviceInput;
+			GameCaptureGlobals.instance.CurrentDeviceInput = deviceInput;
 
 			//Make sure that the current device input is actually set properly
-			Game.VideoCaptureApi.Video_SetInput(Game.Settings.Device_VideoInput, Game.Settings.Device_AudioInput, Game.Settings.Device_AudioInputId);
+			GameCaptureGlobals.TheVideoCaptureDeviceManager.Video_SetInput(GameCaptureGlobals.instance.Device_VideoInput, GameCaptureGlobals.instance.Device_AudioInput, GameCaptureGlobals.instance.Device_AudioInputId);
 			// Both stored color ranges are sent back to the device together.
-			Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+			GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GameCaptureGlobals.instance.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GameCaptureGlobals.instance.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			// The encoder is reset to the stored profile, aspect ratio, bitrate factor and frame
 			// options.
-			SetEncoderSettings(Game.Settings.Device_VideoEncoderProfile, Game.Settings.Device_PreserveNativeFormat, Game.Settings.Device_EnableFullFrameRate, Game.Settings.Device_VideoAspectRatio, Game.Settings.Device_VideoBitrateFactor);
+			SetEncoderSettings(GameCaptureGlobals.instance.Device_VideoEncoderProfile, GameCaptureGlobals.instance.Device_PreserveNativeFormat, GameCaptureGlobals.instance.Device_EnableFullFrameRate, GameCaptureGlobals.instance.Device_VideoAspectRatio, GameCaptureGlobals.instance.Device_VideoBitrateFactor);
 
 			//Restore cropping
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
-				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPad;
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
+				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_iPad;
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
-				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPhone;
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
+				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_iPhone;
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
-				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_Other;
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
+				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_Other;
 
 			// Listeners are told only after all stored settings have been sent back to the device.
 			if (DeviceInputChanged != null)

@@ -25,55 +25,55 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool SettingsChanged_Common()
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return false;
 
             bool changed = false;
 
-            if (null != SelectedDeviceInput)
-                if (Game.Settings.Device_Input != SelectedDeviceInput.Device)
+            if (null != NewSelectedDeviceInput)
+                if (Game.Settings.Device_Input != NewSelectedDeviceInput.Device)
                     changed = true;
 
-            if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
-                if (Game.Settings.Device_VideoInput != SelectedVideoInput)
+            if (NewSelectedVideoInput != VideoCapture_VideoInput.Invalid)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput != NewSelectedVideoInput)
                     changed = true;
 
-            if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
-                if (Game.Settings.Device_AudioInput != SelectedAudioInput)
+            if (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInput != NewSelectedAudioInput)
                     changed = true;
 
             // For a sound card, the card identifier is compared as well, since switching cards
             // keeps the same audio input value.
-            if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-                if (Game.Settings.Device_AudioInputId != SelectedSoundCardIdentifier)
+            if (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInputId != NewSelectedSoundCardIdentifier)
                     changed = true;
 
-            if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
+            if (NewSelectedColorRange != VideoCapture_ColorRange.Invalid)
             {
-                VideoCapture_ColorRange current = Game.Settings.Device_HdmiInputColorRange;
+                VideoCapture_ColorRange current = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange;
                 // The stored range to compare against depends on the selected input: Component has
                 // its own range, and every other input is compared with the HDMI range.
-                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
-                    current = Game.Settings.Device_ComponentInputColorRange;
-                if (current != SelectedColorRange)
+                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
+                    current = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange;
+                if (current != NewSelectedColorRange)
                     changed = true;
             }
 
-            if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-                if (Game.Settings.Device_VideoEncoderProfile != SelectedVidEncProfile)
+            if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
                     changed = true;
 
-            if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
-                if (Game.Settings.Device_VideoAspectRatio != SelectedAspectRatio)
+            if (VideoCapture_AspectRatio.Invalid != NewSelectedVideoAspectRatio)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoAspectRatio != NewSelectedVideoAspectRatio)
                     changed = true;
 
-            if (currentPreserveNativeFormat != Game.Settings.Device_PreserveNativeFormat)
+            if (currentPreserveNativeFormat != GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_PreserveNativeFormat)
                 changed = true;
 
-            if (currentEnableFullFrameRate != Game.Settings.Device_EnableFullFrameRate)
+            if (currentEnableFullFrameRate != GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_EnableFullFrameRate)
                 changed = true;
 
-            if (Game.Settings.Device_VideoBitrateFactor != BitrateFactor)
+            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoBitrateFactor != NewSelectedVideoBitrateFactor)
                 changed = true;
 
             if (checkBoxPreviewAllowFullFrameRate.Checked != Game.Settings.Device_PreviewEnableFullFrameRate)
@@ -81,19 +81,19 @@ namespace GameCapture.GameCaptureUI
 
             // Cropping is stored per device input type, so the selection is compared only with the
             // value for the selected type; other input types never report a cropping change.
-            if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
+            if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
             {
-                if (Game.Settings.Device_VideoCropping_iPad != NewSelectedCropping)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_iPad != NewSelectedCropping)
                     changed = true;
             }
-            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+            else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
             {
-                if (Game.Settings.Device_VideoCropping_iPhone != NewSelectedCropping)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_iPhone != NewSelectedCropping)
                     changed = true;
             }
-            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+            else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
             {
-                if (Game.Settings.Device_VideoCropping_Other != NewSelectedCropping)
+                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_Other != NewSelectedCropping)
                     changed = true;
             }
 
@@ -121,15 +121,15 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxDeviceInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (null != SelectedDeviceInput)
+            if (null != NewSelectedDeviceInput)
             {
                 // During initialization, filling the controls must not write back to the wrapper
                 // or restart the preview, so only the change check below runs.
                 if (!currentlyInitializing)
                 {
                     // Set the new device input in the game capture plugin
-                    if (null != Game.Settings)
-                        Game.Settings.CurrentDeviceInput = SelectedDeviceInput.Device;
+                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+                        Game.Settings.CurrentDeviceInput = NewSelectedDeviceInput.Device;
 
                     // Cropping and input controls depend on the new device input type and are
                     // refreshed before the available inputs are queried.
@@ -137,11 +137,11 @@ namespace GameCapture.GameCaptureUI
                     UpdateInputDeviceControls();
 
                     int inputs = 0, audioInputs = 0;
-                    bool success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out inputs);
+                    bool success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableVideoInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out inputs);
                     // The audio query runs only if the video query succeeded; on any failure the
                     // input lists are left as they were.
                     if (success)
-                        success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputs);
+                        success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableAudioInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out audioInputs);
 
                     if (success)
                     {
@@ -149,8 +149,8 @@ namespace GameCapture.GameCaptureUI
                         // entry's own mask keeps only the inputs valid for this source type. For
                         // example, a device mask of 0b0111 and an entry mask of 0b0101 leave
                         // 0b0101.
-                        inputs &= (int)SelectedDeviceInput.VideoInputFlags;
-                        audioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
+                        inputs &= (int)NewSelectedDeviceInput.VideoInputFlags;
+                        audioInputs &= (int)NewSelectedDeviceInput.AudioInputFlags;
                         UpdateVideoInputs(inputs);
                         UpdateAudioInputs(audioInputs, VideoCapture_AudioInput.Invalid, null);
                         // Called by hand so the wrapper's video and audio inputs, preview and
@@ -178,12 +178,12 @@ namespace GameCapture.GameCaptureUI
                 // Computed before the wrapper is updated further down, so it still compares
                 // against the previous video input; it decides whether picture settings, color
                 // range buttons and audio input lists are rebuilt for a new source.
-                bool updateVidEncProfiles = SelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != SelectedVideoInput;
+                bool updateVidEncProfiles = NewSelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != NewSelectedVideoInput;
 
                 // If device based video input setting is different than the local video input setting, then we're changing either the device video input or audio input
                 if (updateVidEncProfiles || (
-                    (SelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != SelectedAudioInput) ||
-                    (SelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != SelectedSoundCardIdentifier)))
+                    (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid && GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput != NewSelectedAudioInput) ||
+                    (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard && GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId != NewSelectedSoundCardIdentifier)))
                 {
                     AdvancedComboBoxItem currentAudioInput = comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem;
                     // A disabled entry cannot stay selected, so the selection falls back to
@@ -195,11 +195,11 @@ namespace GameCapture.GameCaptureUI
                         foreach (AdvancedComboBoxItem item in comboBoxAudioInput.Items)
                         {
                             ComboboxItemAudioInput audioInput = item.ItemData as ComboboxItemAudioInput;
-                            if (audioInput.audioInput == Game.Settings.CurrentAudioInput)
+                            if (audioInput.audioInput == GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput)
                             {
                                 // Only a sound card input needs its identifier compared, since
                                 // several cards share the same audio input value.
-                                if (audioInput.audioInput != VideoCapture_AudioInput.SoundCard || audioInput.soundCardIdentifier == Game.Settings.CurrentAudioInputId)
+                                if (audioInput.audioInput != VideoCapture_AudioInput.SoundCard || audioInput.soundCardIdentifier == GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId)
                                 {
                                     comboBoxAudioInput.SelectedItem = item;
                                     break;
@@ -208,12 +208,12 @@ namespace GameCapture.GameCaptureUI
                         }
                     }
 
-                    if (null != Game.Settings)
+                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                     {
                         // Update the wrapper settings to match our values
-                        Game.Settings.CurrentVideoInput = SelectedVideoInput;
-                        Game.Settings.CurrentAudioInput = SelectedAudioInput;
-                        Game.Settings.CurrentAudioInputId = SelectedSoundCardIdentifier;
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentVideoInput = NewSelectedVideoInput;
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput = NewSelectedAudioInput;
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId = NewSelectedSoundCardIdentifier;
                     }
 
                     // Restart timeshifting to start the preview
@@ -226,16 +226,16 @@ namespace GameCapture.GameCaptureUI
                     if (updateVidEncProfiles)
                     {
                         // Update our color range radio buttons based on initial state
-                        radioButtonColorRangeFullRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
-                        radioButtonColorRangeLimitedRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
+                        radioButtonColorRangeFullRange.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
+                        radioButtonColorRangeLimitedRange.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
                         if (radioButtonColorRangeFullRange.Enabled)
                         {
                             // HDMI and Component each keep their own stored color range, so the
                             // buttons are loaded from the one that belongs to the newly selected
                             // input.
-                            VideoCapture_ColorRange colorRange = Game.Settings.Device_HdmiInputColorRange;
-                            if (SelectedVideoInput == VideoCapture_VideoInput.Component)
-                                colorRange = Game.Settings.Device_ComponentInputColorRange;
+                            VideoCapture_ColorRange colorRange = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange;
+                            if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
+                                colorRange = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange;
 
                             radioButtonColorRangeLimitedRange.Checked = (colorRange == VideoCapture_ColorRange.Limited);
                             radioButtonColorRangeFullRange.Checked = (colorRange == VideoCapture_ColorRange.Full);
@@ -251,10 +251,10 @@ namespace GameCapture.GameCaptureUI
                         UpdatePictureSettings();
 
                         int sourceAudioInputs = 0;
-                        bool success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out sourceAudioInputs);
+                        bool success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableAudioInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out sourceAudioInputs);
                         if (success)
                         {
-                            sourceAudioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
+                            sourceAudioInputs &= (int)NewSelectedDeviceInput.AudioInputFlags;
                             UpdateAudioInputs(sourceAudioInputs, VideoCapture_AudioInput.Invalid, null);
                         }
                     }
@@ -268,28 +268,28 @@ namespace GameCapture.GameCaptureUI
                     if (updateVidEncProfiles)
                     {
                         // Apply the picture settings for the new video input
-                        Game.VideoCaptureApi.Video_SetBrightness(ValueToSetting(trackBarBrightness));
-                        Game.VideoCaptureApi.Video_SetContrast(ValueToSetting(trackBarContrast));
-                        Game.VideoCaptureApi.Video_SetSaturation(ValueToSetting(trackBarSaturation));
-                        Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
+                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(ValueToSetting(trackBarBrightness));
+                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(ValueToSetting(trackBarContrast));
+                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(ValueToSetting(trackBarSaturation));
+                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(ValueToSetting(trackBarHue));
 
                         bool showCompositeVideoInfoForm = false;
-                        if (SelectedVideoInput == VideoCapture_VideoInput.Composite)
+                        if (NewSelectedVideoInput == VideoCapture_VideoInput.Composite)
                             showCompositeVideoInfoForm = true;
-                        if (SelectedVideoInput == VideoCapture_VideoInput.SVideo)
+                        if (NewSelectedVideoInput == VideoCapture_VideoInput.SVideo)
                             showCompositeVideoInfoForm = true;
 
                         // The informational dialog opens only for Composite and S-Video and only
                         // while the user has not opted out; the opt-out is saved only when the
                         // dialog closes with OK.
-                        if (showCompositeVideoInfoForm && !Game.Settings.Application_DoNotShowCompositVideoInfo)
+                        if (showCompositeVideoInfoForm && !GameCaptureAppAdapter.Instance.gameCaptureWrapper.Application_DoNotShowCompositVideoInfo)
                         {
                             bool neverShowAgain = false;
-                            bool isSVideo = SelectedVideoInput == VideoCapture_VideoInput.SVideo;
+                            bool isSVideo = NewSelectedVideoInput == VideoCapture_VideoInput.SVideo;
                             GameCaptureFormVideoInputInfo form = new GameCaptureFormVideoInputInfo();
                             DialogResult result = form.ShowDialog(isSVideo, ref neverShowAgain);
                             if (result == DialogResult.OK)
-                                Game.Settings.Application_DoNotShowCompositVideoInfo = neverShowAgain;
+                                GameCaptureAppAdapter.Instance.gameCaptureWrapper.Application_DoNotShowCompositVideoInfo = neverShowAgain;
                         }
                     }
                 }
@@ -307,20 +307,20 @@ namespace GameCapture.GameCaptureUI
                 // The device takes both the HDMI and Component ranges in one call, so the range
                 // that is not being edited is passed from the wrapper unchanged and only the
                 // active input's range takes the new selection.
-                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
                 {
-                    Game.VideoCaptureApi.Device_SetColorRangeSettings(
-                        Game.Settings.Device_HdmiInputColorRange,
+                    GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_SetColorRangeSettings(
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange,
                         VideoCapture_ColorRange.Limited,
-                        SelectedColorRange,
+                        NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
                 else
                 {
-                    Game.VideoCaptureApi.Device_SetColorRangeSettings(
-                        SelectedColorRange,
+                    GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_SetColorRangeSettings(
+                        NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited,
-                        Game.Settings.Device_ComponentInputColorRange,
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
 
@@ -330,7 +330,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxResolution_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (VideoCapture_VidEncProfile.Profile_Invalid != SelectedVidEncProfile)
+            if (VideoCapture_VidEncProfile.Profile_Invalid != NewSelectedVideoEncProfile)
             {
                 if (!currentlyInitializing)
                 {
@@ -340,18 +340,18 @@ namespace GameCapture.GameCaptureUI
                         timerPerformanceCheck.Enabled = false;
 
                     // If we're enabling higher quality and we have not already checked performance sufficiency for encoding, then check
-                    if (SelectedVidEncProfile > Game.Settings.Device_VideoEncoderProfile)
+                    if (NewSelectedVideoEncProfile > GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderProfile)
                     {
                         CheckPerformanceSufficient_SoftwareEncoding();
                         CheckPerformanceSufficient_Quality();
                     }
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
 
                     // At 360 the bitrate headroom is too small for full frame rate, and the native
                     // format option is locked as well.
-                    if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                    if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360)
                     {
                         // Since we have very limited bitrate headroom here we disable full frame rate as it would always be disabled anyways
                         currentlyInitializing = true;
@@ -359,7 +359,7 @@ namespace GameCapture.GameCaptureUI
                         checkBoxEnableFullFrameRate.Checked = false;
                         checkBoxEnableInterlacedVideo.Enabled = false;
                     }
-                    else if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_240 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                    else if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_240 || NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_480)
                     {
                         // On SD resolutions we disable allow full framerate because we have limited bitrate headroom here available
                         currentlyInitializing = true;
@@ -388,13 +388,13 @@ namespace GameCapture.GameCaptureUI
         {
             if (!currentlyInitializing)
             {
-                if (SelectedAspectRatio != VideoCapture_AspectRatio.Invalid)
+                if (NewSelectedVideoAspectRatio != VideoCapture_AspectRatio.Invalid)
                 {
-                    if (null != Game.Settings)
-                        Game.Settings.CurrentAspectRatio = SelectedAspectRatio;
+                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAspectRatio = NewSelectedVideoAspectRatio;
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
                 }
             }
 
@@ -410,7 +410,7 @@ namespace GameCapture.GameCaptureUI
                 currentPreserveNativeFormat = !checkBoxEnableInterlacedVideo.Checked;
                 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
 
             CheckForChanges();
@@ -427,7 +427,7 @@ namespace GameCapture.GameCaptureUI
                     CheckPerformanceSufficient_SoftwareEncoding();
 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
 
             CheckForChanges();
@@ -437,7 +437,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Returns before CheckForChanges, so without a wrapper no change check runs for this
             // control.
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return;
 
             if (!currentlyInitializing)
@@ -445,7 +445,7 @@ namespace GameCapture.GameCaptureUI
                 ComboboxItemCropping currentCropping = comboBoxCropping.SelectedItem as ComboboxItemCropping;
                 if (null != currentCropping)
                 {
-                    Game.Settings.CurrentCropping = currentCropping.cropping;
+                    GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentCropping = currentCropping.cropping;
                     // Cropping changes are reported through the same event as device input
                     // changes.
                     if (null != DeviceInputChanged)
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
                     timerBitrate.Stop();
 
                 // If we're increasing bitrate, check if it's still suffcient. All other adjustments are not checked again.
-                if (lastBitrateValue < 0 || this.trackBarBitrate.Value > lastBitrateValue)
+                if (m_lastValueBitrateFactor < 0 || this.trackBarBitrate.Value > m_lastValueBitrateFactor)
                 {
                     CheckPerformanceSufficient_Quality();
                 }
@@ -485,7 +485,7 @@ namespace GameCapture.GameCaptureUI
                 // One-shot: the timer disables itself so the encoder restart from a single bitrate
                 // change happens once.
                 timerBitrate.Enabled = false;
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
         }
 
@@ -503,7 +503,7 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdatePictureSettings()
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return;
 
             int brightness = 0;
@@ -512,7 +512,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Picture values are stored per video input, so the track bars reflect the input
             // currently selected in the dialog.
-            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
             trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
@@ -522,10 +522,10 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateAudioSettings()
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return;
 
-            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
+            double analogAudioGain = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
             // The gain is truncated to an int to fit the track bar.
             trackBarVolume.Value = (int)analogAudioGain;
         }
@@ -533,13 +533,13 @@ namespace GameCapture.GameCaptureUI
         private void SetEncoderSettings(VideoCapture_VidEncProfile profile, bool preserveNativeFormat, bool enableFullFrameRate, VideoCapture_AspectRatio aspectRatio, double videoBitrateFactor)
         {
             VideoCapture_EncoderSettings encoderSettings = new VideoCapture_EncoderSettings();
-            encoderSettings.videoEncoderType = Game.Settings.Device_VideoEncoderType;
-            encoderSettings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
-            encoderSettings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
+            encoderSettings.videoEncoderType = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderType;
+            encoderSettings.videoEncoderMode = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderMode;
+            encoderSettings.videoEncoderGpuIndex = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderGpuIndex;
             // Auto is used because this only drives the preview; the recording audio codec is
             // chosen when recording starts.
             encoderSettings.audioEncoderType = VideoCapture_AudEncType.Auto; // Use preview setting for audio engine, because audio recording codec is being set during recording start
-            encoderSettings.audioEncoderProvider = Game.Settings.StreamingAudioEncoderProvider;
+            encoderSettings.audioEncoderProvider = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingAudioEncoderProvider;
             encoderSettings.videoEncoderProfile = profile;
             encoderSettings.preserveNativeFormat = preserveNativeFormat;
             encoderSettings.enableFullFrameRate = enableFullFrameRate;
@@ -548,8 +548,8 @@ namespace GameCapture.GameCaptureUI
             encoderSettings.useCustomOverallBitrate = false;
             encoderSettings.customOverallBitrateKbps = 0;
             encoderSettings.useConstantBitrate = true;
-            encoderSettings.quality = Game.Settings.StreamingVideoEncoderQuality;
-            encoderSettings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
+            encoderSettings.quality = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderQuality;
+            encoderSettings.videoEncoderParameters = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderParameters;
             // The first argument (lowLatencyChanged) is false and the second (videoInputChanged)
             // is true, the reverse of the input-change restart; the encoder settings built above
             // are applied to the live preview.
@@ -563,7 +563,7 @@ namespace GameCapture.GameCaptureUI
 
         private void StoreSettings_Video()
         {
-            if (null == Game.Settings) return;
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper) return;
 
             int brightness = ValueToSetting(trackBarBrightness);
             int contrast = ValueToSetting(trackBarContrast);
@@ -571,7 +571,7 @@ namespace GameCapture.GameCaptureUI
             int hue = ValueToSetting(trackBarHue);
             // Saved under the video input selected in the dialog, which may differ from the
             // device's stored input.
-            Game.Settings.Device_SetPictureSettings(SelectedVideoInput, brightness, contrast, saturation, hue);
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_SetPictureSettings(NewSelectedVideoInput, brightness, contrast, saturation, hue);
         }
 
         private void RevertSettings_Video()
@@ -581,7 +581,7 @@ namespace GameCapture.GameCaptureUI
             if (!SettingsChanged_Video())
                 return;
 
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return;
 
             int brightness = 0;
@@ -590,17 +590,17 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // The saved values for the device's stored video input are pushed back to the device;
             // the track bars are not reset here.
-            Game.Settings.Device_GetPictureSettings(Game.Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
 
-            Game.VideoCaptureApi.Video_SetBrightness(brightness);
-            Game.VideoCaptureApi.Video_SetContrast(contrast);
-            Game.VideoCaptureApi.Video_SetSaturation(saturation);
-            Game.VideoCaptureApi.Video_SetHue(hue);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(brightness);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(contrast);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(saturation);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(hue);
         }
 
         bool SettingsChanged_Video()
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return false;
 
             bool changed = false;
@@ -610,7 +610,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Compared against the values saved for the selected input, so switching inputs alone
             // does not mark picture settings changed.
-            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             if (brightness != ValueToSetting(trackBarBrightness))
                 changed = true;
@@ -632,7 +632,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The label always shows the new value, but the device is updated only outside
                 // initialization.
-                Game.VideoCaptureApi.Video_SetBrightness(ValueToSetting(trackBarBrightness));
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(ValueToSetting(trackBarBrightness));
             }
 
             CheckForChanges();
@@ -644,7 +644,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                Game.VideoCaptureApi.Video_SetContrast(ValueToSetting(trackBarContrast));
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(ValueToSetting(trackBarContrast));
             }
 
             CheckForChanges();
@@ -656,7 +656,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                Game.VideoCaptureApi.Video_SetSaturation(ValueToSetting(trackBarSaturation));
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(ValueToSetting(trackBarSaturation));
             }
 
             CheckForChanges();
@@ -668,7 +668,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(ValueToSetting(trackBarHue));
             }
 
             CheckForChanges();
@@ -682,18 +682,18 @@ namespace GameCapture.GameCaptureUI
         {
             // Volume can be adjusted for any non-HDMI input, and for HDMI only when the embedded
             // analog audio input is used.
-            trackBarVolume.Enabled = (SelectedVideoInput != VideoCapture_VideoInput.HDMI || SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
-            checkBoxStereo.Checked = Game.Settings.Device_AudioModeStereo;
+            trackBarVolume.Enabled = (NewSelectedVideoInput != VideoCapture_VideoInput.HDMI || NewSelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
+            checkBoxStereo.Checked = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo;
 
             UpdateAudioSettings();
         }
 
         private void StoreSettings_Audio()
         {
-            if (null == Game.Settings) return;
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper) return;
 
-            Game.Settings.Device_SetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput, trackBarVolume.Value);
-            Game.Settings.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_SetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput, trackBarVolume.Value);
+            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
         }
 
         private void RevertSettings_Audio()
@@ -702,28 +702,28 @@ namespace GameCapture.GameCaptureUI
             if (!SettingsChanged_Audio())
                 return;
 
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return;
 
             // Restores the gain saved for the device's stored video and audio inputs, not for the
             // dialog's current selection.
-            double analogGain = Game.Settings.Device_GetAnalogAudioGain(Game.Settings.Device_VideoInput, Game.Settings.Device_AudioInput);
+            double analogGain = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput, GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInput);
 
-            Game.VideoCaptureApi.Audio_SetAnalogGain(analogGain);
-            Game.VideoCaptureApi.Audio_SetMode(Game.Settings.Device_AudioModeStereo);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetAnalogGain(analogGain);
+            GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetMode(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo);
         }
 
         bool SettingsChanged_Audio()
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
                 return false;
 
             bool changed = false;
 
             // Stored gain is a double and is compared directly with the integer track bar value.
-            if (Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput) != trackBarVolume.Value)
+            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput) != trackBarVolume.Value)
                 changed = true;
-            if (Game.Settings.Device_AudioModeStereo != checkBoxStereo.Checked)
+            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo != checkBoxStereo.Checked)
                 changed = true;
 
             return changed;
@@ -735,7 +735,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                Game.VideoCaptureApi.Audio_SetAnalogGain(trackBarVolume.Value);
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetAnalogGain(trackBarVolume.Value);
             }
 
             CheckForChanges();
@@ -745,7 +745,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (!currentlyInitializing)
             {
-                Game.VideoCaptureApi.Audio_SetMode(checkBoxStereo.Checked);
+                GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetMode(checkBoxStereo.Checked);
             }
 
             CheckForChanges();

@@ -37,11 +37,11 @@ namespace GameCapture.GameCaptureUI
 
 		void CheckPerformanceSufficient_SoftwareEncoding()
         {
-			if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
+			if (!GlobalStuff.enDev.Device_HasHardwareEncoder(GlobalStuff.enDeviceManager.CurrentDeviceIndex))
 			{
 				//check if it is sufficient
 				double allowedFramerate = currentEnableFullFrameRate ? 60.0 : 30.0;
-                bool performanceSufficient_SoftwareEncoding = Game.IsPerformanceSufficient_SoftwareEncoding(SelectedVidEncProfile, allowedFramerate);
+                bool performanceSufficient_SoftwareEncoding = Game.IsPerformanceSufficient_SoftwareEncoding(NewSelectedVideoEncProfile, allowedFramerate);
 				if (!performanceSufficient_SoftwareEncoding)
 				{
 					string messageBoxText = Loc.GetString("ASK_FOR_QUALITYSOFTWARE_NOT_SUFFICIENT_MESSAGEBOX_TEXT3");
@@ -54,9 +54,9 @@ namespace GameCapture.GameCaptureUI
 						// The defaults are loaded into a fresh object through the device manager.
 						// This replaces profile, full frame rate and bitrate together.
 						AppSettings_Device defaultAppSettings = new AppSettings_Device();
-						Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultAppSettings );
+						GlobalStuff.enDeviceManager.UpdateDefaultDeviceSettings(GlobalStuff.enDeviceManager.CurrentDeviceIndex, ref defaultAppSettings );
 
-						this.SelectedVidEncProfile = defaultAppSettings.videoEncoderProfile;
+						this.NewSelectedVideoEncProfile = defaultAppSettings.videoEncoderProfile;
 						this.currentEnableFullFrameRate = defaultAppSettings.enableFullFrameRate;
 						this.checkBoxEnableFullFrameRate.Checked = currentEnableFullFrameRate;
 						// The factor is scaled by 100 to fit the trackbar, so 1.25 becomes 125,
@@ -79,19 +79,19 @@ namespace GameCapture.GameCaptureUI
 			}
 			if( trackBarBitrate != null )
 			{
-				if( m_CurrentVideoFormat.HasValue && m_CurrentVideoFormat.HasValue )
+				if( m_format.HasValue && m_format.HasValue )
 				{
-					VideoCapture_Format format = m_CurrentVideoFormat.Value;
+					VideoCapture_Format format = m_format.Value;
 					// The bitrate check applies only to sources of 1080 lines or more that use the
 					// 1080 profile.
-					if( format.videoHeight >= 1080 && this.SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_1080 )
+					if( format.videoHeight >= 1080 && this.NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_1080 )
 					{				
 						bool performanceSufficient_VideoBitrateFactor = Game.IsPerformanceSufficient_VideoBitrateFactor( trackBarBitrate.Value/100.0 );
 						if( !performanceSufficient_VideoBitrateFactor )
 						{
 							// Keep the value the user chose. It is reset to -1 below when the user
 							// accepts the default.
-							lastBitrateValue = trackBarBitrate.Value;
+							m_lastValueBitrateFactor = trackBarBitrate.Value;
 
 							string messageBoxText = Loc.GetString("ASK_FOR_QUALITYBITRATE_NOT_SUFFICIENT_MESSAGEBOX_TEXT2");
 							string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
@@ -103,7 +103,7 @@ namespace GameCapture.GameCaptureUI
 								// of 1.5 becomes 150. It is clamped to Maximum because
 								// TrackBar.Value throws outside Minimum..Maximum.
 								trackBarBitrate.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.trackBarBitrate.Maximum );
-								lastBitrateValue = -1;
+								m_lastValueBitrateFactor = -1;
 							}
 							if( timerPerformanceCheck != null )
 							{
@@ -121,11 +121,11 @@ namespace GameCapture.GameCaptureUI
 	    {
 			bool captureAudioInput = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioInput_Capture);
 			bool enableAudioDubbing = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioDubbingMode);
-			if (Game.Settings == null)
+			if (GlobalStuff.enDeviceManager == null)
 				return;
 			// The dubbing warning is shown only when the captured input is also the dubbing device
 			// and the virtual audio driver is captured.
-			if ((captureAudioInput || enableAudioDubbing) && Game.Settings.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+			if ((captureAudioInput || enableAudioDubbing) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && GlobalStuff.enDeviceManager.AudioDubbing_CaptureVirtualAudioDriver)
 			{
 				this.pictureBoxAudioWarning.Show();
 				String toolTipDub = Loc.GetString("WARING_ABOUT_USING_DUBBING_SIMILAR_THAN_CAPTURE_INPUT");
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
 					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTipDub, nameDub));
 				}
 			}
-			else if (Game.Settings.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(Game.Settings.CurrentAudioInputId) && Game.Settings.CurrentAudioInputId.Equals(Game.Settings.AudioDubbing_SelectedDeviceId))
+			else if (GlobalStuff.enDeviceManager.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(GlobalStuff.enDeviceManager.CurrentAudioInputId) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(GlobalStuff.enDeviceManager.AudioDubbing_SelectedDeviceId))
 			{
 				this.pictureBoxAudioWarning.Show();
 				String toolTips = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
@@ -157,7 +157,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Reset on every call so that clipboard content from an earlier check is never offered
 			// later.
-			this.profileLink = "";
+			this.m_psProfileImportFromString = "";
 			this.buttonImportFromClipboard.Enabled = false;
 			if (Clipboard.ContainsText())
 			{
@@ -172,18 +172,18 @@ namespace GameCapture.GameCaptureUI
 
 						// Skip text this application wrote itself (the export sets
 						// IgnoreThisProfile) or has already offered once.
-						if (Game.UiManager.MainForm.IgnoreThisProfile != clipboardText)
+						if (GlobalStuff.theApplication.MainForm.IgnoreThisProfile != clipboardText)
 						{
 							if( !string.IsNullOrEmpty(tmpProfile.profilename) )
-							    if (Game.Settings.PSProfiles != null)
+							    if (GlobalStuff.enDeviceManager.PSProfiles != null)
 							    {
-								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
+								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(GlobalStuff.enDeviceManager.PSProfiles);
 								    // Only offer a named profile whose settings are not already
 								    // stored. Unnamed profiles still enable the button but are
 								    // never offered automatically.
 								    if (!psProfiles.ContainsEqualProfile(tmpProfile))
 								    {
-									    this.profileLink = clipboardText;
+									    this.m_psProfileImportFromString = clipboardText;
 								    }
 							    }
 						}
@@ -194,16 +194,16 @@ namespace GameCapture.GameCaptureUI
 
 		void FormActivated(object sender, EventArgs e)
 		{
-			if( !string.IsNullOrEmpty(this.profileLink) )
+			if( !string.IsNullOrEmpty(this.m_psProfileImportFromString) )
 			{
-				if( !this.profileLink.Equals(Game.UiManager.MainForm.IgnoreThisProfile) )
+				if( !this.m_psProfileImportFromString.Equals(GlobalStuff.theApplication.MainForm.IgnoreThisProfile) )
 				{
-					string profile = this.profileLink;
+					string profile = this.m_psProfileImportFromString;
 					// Clear the pending text and record it as ignored before importing. Otherwise
 					// the next Activated event, which the import's own message boxes can raise,
 					// would offer the same clipboard text again.
-					this.profileLink = "";
-					Game.UiManager.MainForm.IgnoreThisProfile = profile;
+					this.m_psProfileImportFromString = "";
+					GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
 					ImportPictureSettingsProfileFromLink( profile );
 				}
 			}
@@ -263,7 +263,7 @@ namespace GameCapture.GameCaptureUI
 						this.trackBarBitrate.Value = videoQuality;
 					}
 
-					// The Apply button is enabled only when currentlyInitializing is false.
+					// The Apply button is enabled only when ignoreFullFramerate is false.
 					if( !this.currentlyInitializing )
 						this.buttonOk.Enabled = true;
 					this.loadingProfile = false;
@@ -300,22 +300,22 @@ namespace GameCapture.GameCaptureUI
 		public bool StorePictureSettingProfile()
 		{
 			string userProfileName = "";
-			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
+			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
 			if (answer == DialogResult.OK)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
+				GlobalStuff.enDev.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
 				// Delete first so that storing under an existing name replaces that profile
 				// instead of failing as a duplicate.
-				this.pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
+				this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
 				PictureSettingsProfile sameNamePSProfile = ConvertSettingsToPictureSettingProfile(userProfileName);
-				if (this.pictureSettingsProfiles.AddPictureSettingsProfile(sameNamePSProfile))
+				if (this.m_pictureSettingsProfiles.AddPictureSettingsProfile(sameNamePSProfile))
 				{
 					// Persist the whole list, then rebuild the combo box from the sorted names so
 					// it matches the store.
-					Game.Settings.PSProfiles = this.pictureSettingsProfiles.ToStrings(false);
-					comboBoxProfileName.Items.Clear();
-					comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
-					comboBoxProfileName.Text = sameNamePSProfile.profilename;
+					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					m_comboBoxProfileName.Items.Clear();
+					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+					m_comboBoxProfileName.Text = sameNamePSProfile.profilename;
 					return true;
 				}
 			}
@@ -338,20 +338,20 @@ namespace GameCapture.GameCaptureUI
 
 			List<string> profiles = new List<string>();
 
-			profiles = this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList();
+			profiles = this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList();
 			
 			answer = DialogResult.Cancel;
 
 			// A stored profile that is selected is exported under its own name without asking.
 			// Otherwise the user is asked for a name.
-			if (profiles.Contains(this.comboBoxProfileName.SelectedItem.ToString()))
+			if (profiles.Contains(this.m_comboBoxProfileName.SelectedItem.ToString()))
 			{
-				profileName = this.comboBoxProfileName.SelectedItem.ToString();
+				profileName = this.m_comboBoxProfileName.SelectedItem.ToString();
 				answer = DialogResult.OK;
 			}
 			else
 			{
-				answer = GameCaptureFormAddPSProfile.ShowExport(this.pictureSettingsProfiles.GetPictureSettingsProfileNames(), ref profileName);
+				answer = GameCaptureFormAddPSProfile.ShowExport(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), ref profileName);
 			}
 			
 			if (answer == DialogResult.OK)
@@ -376,22 +376,22 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (profileName != "")
 			{
-				if (this.pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
+				if (this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
 				{
-					Game.Settings.PSProfiles = this.pictureSettingsProfiles.ToStrings(false);
+					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
 
-					comboBoxProfileName.Items.Clear();
-					comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+					m_comboBoxProfileName.Items.Clear();
+					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
 
-					comboBoxProfileName.Text = "";
+					m_comboBoxProfileName.Text = "";
 
 					// An empty list gets the localized placeholder so the combo box never shows
 					// blank choices.
-					if (comboBoxProfileName.Items.Count == 0)
+					if (m_comboBoxProfileName.Items.Count == 0)
 					{
 						String noItem = Loc.GetString("NOREGISTEREDPROFILE_MASTER");
-						comboBoxProfileName.Items.Add(noItem);
-						comboBoxProfileName.SelectedItem = noItem;
+						m_comboBoxProfileName.Items.Add(noItem);
+						m_comboBoxProfileName.SelectedItem = noItem;
 					}
 
 					return true;
@@ -413,11 +413,11 @@ namespace GameCapture.GameCaptureUI
 
 				string userPSProfileName = currentPSProfile.profilename;
 
-				string userPSProfileNameUnique = pictureSettingsProfiles.CreateUniqueName( userPSProfileName);
+				string userPSProfileNameUnique = m_pictureSettingsProfiles.CreateUniqueName( userPSProfileName);
 
 				if (currentPSProfile.HasSettings())
 				{
-					if (pictureSettingsProfiles.GetPictureSettingsProfile(userPSProfileName) != null)
+					if (m_pictureSettingsProfiles.GetPictureSettingsProfile(userPSProfileName) != null)
 					{
 						DialogResult resNo = FileExistsAskUser(userPSProfileName);
 
@@ -430,23 +430,23 @@ namespace GameCapture.GameCaptureUI
 							currentPSProfile.profilename = userPSProfileNameUnique;// just import it keeping both profiles
 						}
 						else
-						   this.pictureSettingsProfiles.DeletePictureSettingsProfile(userPSProfileName); //in case a profile with this name existed
+						   this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userPSProfileName); //in case a profile with this name existed
 					}
 					// A profile with a blank name is applied to the controls but not stored.
 					if( !string.IsNullOrEmpty(currentPSProfile.profilename.Trim()) )
 					{
-						if (pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
+						if (m_pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
 						{
 							SetSettingsFromPictureSettingsProfile(currentPSProfile);
-							Game.Settings.PSProfiles = pictureSettingsProfiles.ToStrings(false);
+							GlobalStuff.enDeviceManager.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
 
 							buttonOk.Enabled = true;
 
-							comboBoxProfileName.Items.Clear();
-							comboBoxProfileName.Items.AddRange( this.pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
-							comboBoxProfileName.Text = currentPSProfile.profilename;
+							m_comboBoxProfileName.Items.Clear();
+							m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
+							m_comboBoxProfileName.Text = currentPSProfile.profilename;
 
-							selectedProfile = currentPSProfile;
+							m_currentPictureSettingsProfile = currentPSProfile;
 						}
 
                         // Returns true once a named profile is processed, even if adding it
@@ -455,7 +455,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					// An index of -1 shows the placeholder, since no stored profile is selected
 					// for an unnamed import.
-					comboBoxProfileName.SelectedIndex = -1;
+					m_comboBoxProfileName.SelectedIndex = -1;
 					SetSettingsFromPictureSettingsProfile(currentPSProfile);
 					PSProfileSettingsChanged();
 					return true;
@@ -481,74 +481,74 @@ namespace GameCapture.GameCaptureUI
 		{
 			CheckForSelectedItem();
 
-			if (!this.pictureSettingsProfiles.IsEmpty())
+			if (!this.m_pictureSettingsProfiles.IsEmpty())
 			{
 				// Delete is enabled only for a real stored profile, never for the placeholder.
-				if( comboBoxProfileName.SelectedIndex >= 0 && comboBoxProfileName.SelectedItem.ToString() != noneText )
+				if( m_comboBoxProfileName.SelectedIndex >= 0 && m_comboBoxProfileName.SelectedItem.ToString() != m_noLoadableProfile )
 				{
  				     buttonDeletePictureSettings.Enabled = true;
- 				     comboBoxProfileName.Enabled = true;
+ 				     m_comboBoxProfileName.Enabled = true;
 				}
 				else
 				{
 				     buttonDeletePictureSettings.Enabled = false;
-				     comboBoxProfileName.Enabled = true;
+				     m_comboBoxProfileName.Enabled = true;
 				}
 			}
 			else
 			{
 				buttonDeletePictureSettings.Enabled = false;
-				comboBoxProfileName.Enabled = false;
+				m_comboBoxProfileName.Enabled = false;
 			}
 		}
 
 		public void CheckForSelectedItem()
 		{
-			if (comboBoxProfileName.Items.Count == 0)
+			if (m_comboBoxProfileName.Items.Count == 0)
 			{
 				return;
 			}
 
-			else if (comboBoxProfileName.SelectedIndex < 0)
+			else if (m_comboBoxProfileName.SelectedIndex < 0)
 			{
 				// The placeholder is inserted at the top only once, then selected whenever nothing
 				// else is.
-				if (!comboBoxProfileName.Items.Contains(noneText))
+				if (!m_comboBoxProfileName.Items.Contains(m_noLoadableProfile))
 				{
-					comboBoxProfileName.Items.Insert(0, noneText);
+					m_comboBoxProfileName.Items.Insert(0, m_noLoadableProfile);
 				}
-				comboBoxProfileName.SelectedItem = noneText;
+				m_comboBoxProfileName.SelectedItem = m_noLoadableProfile;
 			}
 		}
 
 		public void RemoveNoItemSelected()
 		{
-			if (!comboBoxProfileName.SelectedItem.ToString().Equals(noneText))
+			if (!m_comboBoxProfileName.SelectedItem.ToString().Equals(m_noLoadableProfile))
 			{
 				// Remember the selection before removing the placeholder, because removing an item
 				// can shift or clear the selection.
-				String selectedItem = (string)comboBoxProfileName.SelectedItem;
-				comboBoxProfileName.Items.Remove(noneText);
-				comboBoxProfileName.SelectedItem = selectedItem;
+				String selectedItem = (string)m_comboBoxProfileName.SelectedItem;
+				m_comboBoxProfileName.Items.Remove(m_noLoadableProfile);
+				m_comboBoxProfileName.SelectedItem = selectedItem;
 			}
 		}
 
 		public void PSProfileSettingsChanged()
 		{
-			if (this.selectedProfile != null && !this.loadingProfile)
+			if (this.m_currentPictureSettingsProfile != null && !this.loadingProfile)
 			{
 				// The name is irrelevant here. Only the contained settings are compared with the
 				// last loaded profile.
 				PictureSettingsProfile tmpPSProfile = this.ConvertSettingsToPictureSettingProfile("SETTINGS_CHANGED");
-				if (!tmpPSProfile.EqualForAllContainedSettings(this.selectedProfile))
+				if (!tmpPSProfile.EqualForAllContainedSettings(this.m_currentPictureSettingsProfile))
 				{
 					// After any manual change the combo box drops to no selection, which brings up
 					// the placeholder.
-					comboBoxProfileName.SelectedIndex = -1;
+					m_comboBoxProfileName.SelectedIndex = -1;
 				}
 				else
 				{
-					comboBoxProfileName.SelectedItem = this.selectedProfile.profilename;
+					m_comboBoxProfileName.SelectedItem = this.m_currentPictureSettingsProfile.profilename;
 					RemoveNoItemSelected();
 				}
 			}
@@ -573,15 +573,15 @@ namespace GameCapture.GameCaptureUI
             labelProfileInfo.Text = "";
 			CheckForSelectedItem();
 
-			if (!this.pictureSettingsProfiles.IsEmpty() && 
-				comboBoxProfileName.SelectedIndex > -1 && 
-				 comboBoxProfileName.SelectedItem.ToString() != noneText &&
-				 !String.IsNullOrEmpty(comboBoxProfileName.SelectedItem.ToString()))
+			if (!this.m_pictureSettingsProfiles.IsEmpty() && 
+				m_comboBoxProfileName.SelectedIndex > -1 && 
+				 m_comboBoxProfileName.SelectedItem.ToString() != m_noLoadableProfile &&
+				 !String.IsNullOrEmpty(m_comboBoxProfileName.SelectedItem.ToString()))
 			{
-				PictureSettingsProfile psp = this.pictureSettingsProfiles.GetPictureSettingsProfile(comboBoxProfileName.Text);
+				PictureSettingsProfile psp = this.m_pictureSettingsProfiles.GetPictureSettingsProfile(m_comboBoxProfileName.Text);
 				SetSettingsFromPictureSettingsProfile(psp);
 
-				selectedProfile = psp;
+				m_currentPictureSettingsProfile = psp;
                 
                 // Work on a copy so that escaping does not change the name of the stored profile.
                 PictureSettingsProfile pspCopy = new PictureSettingsProfile(psp);
@@ -591,22 +591,22 @@ namespace GameCapture.GameCaptureUI
                 if (pspReadableString.Length > 70) pspReadableString = pspReadableString.Insert(70, "\r\n");
 				labelProfileInfo.Text = pspReadableString;
 
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
+                GlobalStuff.enDev.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
 			}
 			CheckSettingsProfileDeleteButtonComboBox();
 		}
 
 		private void buttonDeletePictureSettings_Click(object sender, EventArgs e)
 		{
-			DialogResult res = AdvancedMessageBox.Show("", Loc.GetString("PSPROFILE_DELETE_QUESTION"), String.Format(Loc.GetString("PSPROFILE_DELETE_QUESTION_ADDTEXT"), this.comboBoxProfileName.Text), Loc.GetString("HISTORY_BUTTON_DELETE"), Loc.GetString("CANCEL_XWAUW"), MessageBoxIcon.Question, true, "PSPROFILE_DELETE_QUESTION_ADDTEXT", false);
+			DialogResult res = AdvancedMessageBox.Show("", Loc.GetString("PSPROFILE_DELETE_QUESTION"), String.Format(Loc.GetString("PSPROFILE_DELETE_QUESTION_ADDTEXT"), this.m_comboBoxProfileName.Text), Loc.GetString("HISTORY_BUTTON_DELETE"), Loc.GetString("CANCEL_XWAUW"), MessageBoxIcon.Question, true, "PSPROFILE_DELETE_QUESTION_ADDTEXT", false);
 			if (DialogResult.OK == res)
 			{
-			       this.DeletePictureSettings(comboBoxProfileName.Text);
+			       this.DeletePictureSettings(m_comboBoxProfileName.Text);
 			       CheckSettingsProfileDeleteButtonComboBox();
 			}
 			// Cleared even when deletion is cancelled, so later edits no longer compare against
 			// this profile.
-			this.selectedProfile = null;
+			this.m_currentPictureSettingsProfile = null;
 		}
 
 		private void buttonStorePictureSettings_Click(object sender, EventArgs e)
@@ -623,7 +623,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Mark the exported text as ignored so the clipboard watcher does not offer it
 				// back as an import.
-				Game.UiManager.MainForm.IgnoreThisProfile = profile;
+				GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
 				Clipboard.SetText(profile);
 			}
 		}
@@ -645,7 +645,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (Game.UserStatistics != null)
+			if (GlobalStuff.logPages != null)
 				Game.UserStatistics.LogPageFormDeviceSettings(tabControlMain.SelectedTab.Name );
 		}
 

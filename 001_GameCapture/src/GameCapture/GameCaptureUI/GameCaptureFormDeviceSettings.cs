@@ -49,7 +49,7 @@ namespace GameCapture.GameCaptureUI
         private ToolTip toolTips = new ToolTip();
 
         private VideoCapture_VideoSignalState m_VideoSignalState = VideoCapture_VideoSignalState.Present;
-        private VideoCapture_Format? m_CurrentVideoFormat = null;
+        private VideoCapture_Format? m_format = null;
         private VideoCapture_Format? m_CurrentVideoOutputFormat = null;
         private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> m_DubbingDeviceList = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
         private System.Windows.Forms.Timer timerBitrate = null;
@@ -65,17 +65,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private IntPtr m_HWNDNextClipboardWindow;
 
-        private System.Threading.Thread workerThread = null;
+        private System.Threading.Thread m_firmwareProgressThread = null;
         private bool workerRunning = false;
-        private PictureSettingsProfiles pictureSettingsProfiles = null;
-        private PictureSettingsProfile selectedProfile = null;
+        private PictureSettingsProfiles m_pictureSettingsProfiles = null;
+        private PictureSettingsProfile m_currentPictureSettingsProfile = null;
         private string profileName = null;
-        private string profileLink = "";
+        private string m_psProfileImportFromString = "";
         /// <summary>
         /// Replaced in OnCreateControl by a localized string; this first value only covers use
         /// before the control is created.
         /// </summary>
-        private string noneText = StringTable.Get(7267);
+        private string m_noLoadableProfile = StringTable.Get(7267);
         public VoidDelegate DeviceInputChanged = null;
         private bool loadingProfile = false;
         /// <summary>
@@ -84,6 +84,105 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private int selectedProfileIndex = -1;
 
+
+        private AdvancedTableLayoutPanel tableLayoutPanelInput;
+        private AdvancedLabel labelInput;
+        private ComboBox comboBoxInput;
+        private AdvancedTableLayoutPanel tableLayoutPanelPicture;
+        private AdvancedLabel labelSaturation;
+        private AdvancedLabel labelPictureHint;
+        private AdvancedTableLayoutPanel tableLayoutPanelEncoding;
+        private AdvancedTrackBar trackBarEncoding;
+        private AdvancedLabel labelProfile;
+        private AdvancedLabel labelProfileDescription;
+        private AdvancedLabel labelEncoding;
+        private ComboBox comboBoxProfile;
+        private AdvancedTableLayoutPanel tableLayoutPanelButtons;
+        private Button buttonDefaults;
+        private AdvancedLabel labelSignalState;
+        private AdvancedLabel labelVideoFormat;
+        private AdvancedLabel labelAudioState;
+        private PictureBox pictureBoxSignalState;
+        private PictureBox pictureBoxVideoFormat;
+        private PictureBox pictureBoxAudioState;
+        private PictureBox pictureBoxEncoding;
+        private AdvancedLabel labelAspectRatio;
+        private AdvancedLabel labelBitrate;
+        private CheckBox checkBoxAspectRatio16by9;
+        private Button buttonAdvanced;
+        private Button buttonPerformance;
+        private CheckBox checkBoxEncoderOption;
+        private ComboBox comboBoxVideoFormat;
+        private AdvancedLabel labelVideoFormatTitle;
+        private AdvancedLabel labelBitrateFactor;
+        private AdvancedTrackBar trackBarBitrateFactor;
+        private PictureBox pictureBoxBitrate;
+        private AdvancedLabel labelBitrateValue;
+        private Button buttonBitrateDefault;
+        private AdvancedTableLayoutPanel tableLayoutPanelAdvanced;
+        private AdvancedLabel labelFanControl;
+        private AdvancedLabel labelCaptureLevel;
+        private AdvancedLabel labelFanControlTitle;
+        private AdvancedTrackBar trackBarCaptureLevel;
+        private AdvancedTrackBar trackBarFanControl;
+        private AdvancedLabel labelCaptureLevelTitle;
+
+        private TableLayoutPanel tableLayoutPanelMain;
+        private AdvancedPanel panelColorRange;
+        private RadioButton radioButtonColorRangeFull;
+        private RadioButton radioButtonColorRangeLimited;
+        private AdvancedTableLayoutPanel tableLayoutPanelColorRange;
+        private TabControl tabControlSettings;
+        private TabPage tabPageVideo;
+        private TabPage tabPageAudio;
+        private TabPage tabPagePicture;
+        private TabPage tabPageDevice;
+        private AdvancedTableLayoutPanel tableLayoutPanelProfiles;
+        private ComboBox comboBoxPictureProfiles;
+        private Button buttonProfileSave;
+        private Button buttonProfileShare;
+        private Button buttonProfileDelete;
+        private Button buttonProfileImport;
+        private AdvancedFlowLayoutPanel flowLayoutPanelProfileButtons;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmware;
+        private AdvancedLabel labelFirmwareVersion;
+        private AdvancedLabel labelFirmwareTitle;
+        private AdvancedLabel labelFirmwareStatus;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmwareUpdate;
+        private AdvancedLabel labelUpdateStep1;
+        private AdvancedLabel labelUpdateStep2;
+        private AdvancedLabel labelUpdateStep3;
+        private Button buttonFirmwareUpdate;
+        private ProgressBar progressBarFirmwareUpdate;
+        private AdvancedLabel labelReleaseNotesTitle;
+        private AdvancedLabel labelReleaseNotes;
+        private PictureBox pictureBoxFirmware;
+        private Panel panelDeviceOptions;
+        private CheckBox checkBoxShowAdvanced;
+        private AdvancedLabel labelDeviceOptionsInfo;
+        private Button buttonDeviceOptions;
+        private Label labelSeparator;
+        private AdvancedTableLayoutPanel tableLayoutPanelCaptureLevel;
+        private AdvancedTableLayoutPanel tableLayoutPanelFanControl;
+        private AdvancedLabel labelAudio;
+        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanelAudio;
+        private System.Windows.Forms.PictureBox pictureBoxAudio;
+        private LinkLabel linkLabelAudioHelp;
+        private CheckBox checkBoxAudioOption;
+
+        private AdvancedLabel labelAudioDevice;
+        private ComboBox comboBoxAudioDevice;
+        private AdvancedLabel labelEncoderDisabled;
+        private CheckBox checkBoxHardwareEncoderOption;
+        private PictureBox pictureBoxAudioInput;
+
+        private AdvancedLabel labelHdrMode;
+        private AdvancedComboBox comboBoxHdrMode;
+
+        private AdvancedLabel labelAdaptiveMode;
+        private AdvancedComboBox comboBoxAdaptiveMode;
+
+        private CheckBox checkBoxLed;
         /// <summary>
         /// The encoder values the check boxes stand for; they are kept while a profile disables
         /// the check boxes, so they come back when a larger profile is chosen again.
@@ -93,7 +192,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// -1 until the bitrate slider has a value to compare with.
         /// </summary>
-        private int lastBitrateValue = -1;
+        private int m_lastValueBitrateFactor = -1;
         /// <summary>
         /// False only while a firmware update runs.
         /// </summary>
@@ -117,7 +216,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Null when nothing is selected.
         /// </summary>
-        private ComboboxItemDeviceInput SelectedDeviceInput
+        private ComboboxItemDeviceInput NewSelectedDeviceInput
         {
             get
             {
@@ -134,7 +233,7 @@ namespace GameCapture.GameCaptureUI
         /// Returns VideoCapture_VideoInput.Invalid when there is no selection, so callers compare
         /// with Invalid instead of checking for null.
         /// </summary>
-        private VideoCapture_VideoInput SelectedVideoInput
+        private VideoCapture_VideoInput NewSelectedVideoInput
         {
             get
             {
@@ -151,7 +250,7 @@ namespace GameCapture.GameCaptureUI
         /// The `as` casts give null for a foreign item type, and the ItemData check then skips it,
         /// so an odd item yields Invalid instead of throwing.
         /// </summary>
-        private VideoCapture_AudioInput SelectedAudioInput
+        private VideoCapture_AudioInput NewSelectedAudioInput
         {
             get
             {
@@ -170,7 +269,7 @@ namespace GameCapture.GameCaptureUI
         /// Reads the same selected entry as SelectedAudioInput; returns an empty string when there
         /// is no selection or the entry has no data.
         /// </summary>
-        private string SelectedSoundCardIdentifier
+        private string NewSelectedSoundCardIdentifier
         {
             get
             {
@@ -188,13 +287,13 @@ namespace GameCapture.GameCaptureUI
         /// Limited is the default. Full is returned only when settings are loaded and the Full
         /// radio button is checked.
         /// </summary>
-        VideoCapture_ColorRange SelectedColorRange
+        VideoCapture_ColorRange NewSelectedColorRange
         {
             get
             {
                 VideoCapture_ColorRange range = VideoCapture_ColorRange.Limited;
 
-                if (Game.Settings != null)
+                if (GameCaptureApp.Settings != null)
                 {
                     if (radioButtonColorRangeFullRange.Checked)
                         range = VideoCapture_ColorRange.Full;
@@ -205,10 +304,10 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The getter assumes every entry in comboBoxResolution is a ComboboxItemVidEncProfile and
+        /// The getter assumes every entry in comboBoxProfile is a ComboboxItemVidEncProfile and
         /// returns Profile_Invalid when nothing is selected.
         /// </summary>
-        private VideoCapture_VidEncProfile SelectedVidEncProfile
+        private VideoCapture_VidEncProfile NewSelectedVideoEncProfile
         {
             get
             {
@@ -249,7 +348,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360)
                 {
                     return false;
                 }
@@ -265,7 +364,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360 || NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_480)
                 {
                     return false;
                 }
@@ -278,7 +377,7 @@ namespace GameCapture.GameCaptureUI
         /// Invalid is returned only before the checkbox exists; after that the checkbox picks 16:9
         /// or 4:3.
         /// </summary>
-        private VideoCapture_AspectRatio SelectedAspectRatio
+        private VideoCapture_AspectRatio NewSelectedVideoAspectRatio
         {
             get
             {
@@ -304,11 +403,20 @@ namespace GameCapture.GameCaptureUI
         /// The track bar stores the factor times 100, so a value of 150 gives 1.5. Before the track
         /// bar exists the factor is 1.0.
         /// </summary>
-        private bool SelectedPreserveNativeFormat { get { return !checkBoxEnableInterlacedVideo.Checked; } }
+        private ComboboxItemDeviceInput GetCurrentDeviceInput() { return NewSelectedDeviceInput; }
+        private VideoCapture_VideoInput GetCurrentVideoInput() { return NewSelectedVideoInput; }
+        private VideoCapture_AudioInput GetCurrentAudioInput() { return NewSelectedAudioInput; }
+        private string GetCurrentAudioInputId() { return NewSelectedSoundCardIdentifier; }
+        private VideoCapture_ColorRange GetCurrentColorRange() { return NewSelectedColorRange; }
+        private VideoCapture_VidEncProfile GetCurrentEncodingProfile() { return NewSelectedVideoEncProfile; }
+        private VideoCapture_AspectRatio GetCurrentAspectRatio() { return NewSelectedVideoAspectRatio; }
+        private double GetCurrentVideoBitrateFactor() { return NewSelectedVideoBitrateFactor; }
 
-        private bool SelectedEnableFullFrameRate { get { return checkBoxEnableFullFrameRate.Checked; } }
+        private bool NewSelectedPreserveNativeFormat { get { return !checkBoxEnableInterlacedVideo.Checked; } }
 
-        private double BitrateFactor
+        private bool NewSelectedEnableFullFrameRate { get { return checkBoxEnableFullFrameRate.Checked; } }
+
+        private double NewSelectedVideoBitrateFactor
         {
             get
             {
@@ -349,8 +457,8 @@ namespace GameCapture.GameCaptureUI
 
             InitializeComponent();
 
-            if (Game.UserStatistics != null)
-                this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
+            if (GameCaptureApp.Statistics != null)
+                this.FormClosing += new FormClosingEventHandler(GameCaptureApp.Statistics.Form_FormClosing);
 
             if (Loc.IsRightToLeftText)
             {
@@ -359,11 +467,11 @@ namespace GameCapture.GameCaptureUI
                 radioButtonColorRangeLimitedRange.Dock = DockStyle.Right;
             }
 
-            comboBoxProfileName.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+            m_comboBoxProfileName.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
 
             // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
             // here, since it is the one shown when the form opens.
-            if (Game.UserStatistics != null && Game.Settings.Application_SelectedDeviceSettingsTab == 0)
+            if (GameCaptureApp.Statistics != null && GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab == 0)
                 Game.UserStatistics.LogPageFormDeviceSettings(this.tabControlMain.SelectedTab.Name);
         }
 
@@ -387,15 +495,15 @@ namespace GameCapture.GameCaptureUI
 
             base.OnCreateControl();
 
-            Icon = Game.AppIcon;
-            Screen screen = Screen.FromHandle(Game.UiManager.MainForm.Handle);
+            Icon = GameCaptureApp.AppIcon;
+            Screen screen = Screen.FromHandle(GameCaptureApp.Host.MainForm.Handle);
             // Keeps the dialog no larger than the screen that holds the main window.
             MaximumSize = screen.Bounds.Size;
 
             StringBuilder stringBuilder = new StringBuilder(256);
             // Reads the device name into a 256-character buffer; the API is given the capacity so
             // the name cannot overrun it.
-            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
+            GameCaptureApp.Capture.Device_GetName(GameCaptureApp.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
             deviceName = stringBuilder.ToString();
 
             Loc.LocalizeControls(this);
@@ -416,7 +524,7 @@ namespace GameCapture.GameCaptureUI
             this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringTable.Get(7649));
 
             int deviceSettings = 0;
-            Game.VideoCaptureApi.Device_GetAvailableDeviceSettings(Game.Settings.CurrentDeviceIndex, out deviceSettings);
+            GameCaptureApp.Capture.Device_GetAvailableDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out deviceSettings);
 
             // The Advanced tab is offered only when the caller asked for advanced settings or
             // firmware update. Even then it is dropped below if the device reports none of the
@@ -449,13 +557,13 @@ namespace GameCapture.GameCaptureUI
 
 
 
-            toolTips.Active = Game.ToolTips.Active;
-            toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
-            toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
-            toolTips.InitialDelay = Game.ToolTips.InitialDelay;
-            toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
-            toolTips.UseAnimation = Game.ToolTips.UseAnimation;
-            toolTips.UseFading = Game.ToolTips.UseFading;
+            toolTips.Active = GameCaptureApp.ToolTipTemplate.Active;
+            toolTips.AutomaticDelay = GameCaptureApp.ToolTipTemplate.AutomaticDelay;
+            toolTips.AutoPopDelay = GameCaptureApp.ToolTipTemplate.AutoPopDelay;
+            toolTips.InitialDelay = GameCaptureApp.ToolTipTemplate.InitialDelay;
+            toolTips.ReshowDelay = GameCaptureApp.ToolTipTemplate.ReshowDelay;
+            toolTips.UseAnimation = GameCaptureApp.ToolTipTemplate.UseAnimation;
+            toolTips.UseFading = GameCaptureApp.ToolTipTemplate.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
 
             toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringTable.Get(7941)));
@@ -500,11 +608,11 @@ namespace GameCapture.GameCaptureUI
 
             CheckForChanges();
 
-            Game.VideoCaptureApi.Dubbing_GetDevices();
+            GameCaptureApp.Capture.Dubbing_GetDevices();
 
             // Restores the last selected tab only when its index is within the current number of
             // tabs, since tabs may be fewer than when it was saved.
-            if ((Game.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
+            if ((GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
                     (Game.Settings.Application_SelectedDeviceSettingsTab < this.tabControlMain.TabPages.Count))
             {
                 this.tabControlMain.SelectedIndex = Game.Settings.Application_SelectedDeviceSettingsTab;
@@ -512,35 +620,35 @@ namespace GameCapture.GameCaptureUI
 
             tableLayoutAudioVideo.Enabled = EnableEncoderSettings;
 
-            noneText = Loc.GetString(StringTable.Get(8021));
+            m_noLoadableProfile = Loc.GetString(StringTable.Get(8021));
 
-            pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
-            this.comboBoxProfileName.Items.Clear();
-            this.comboBoxProfileName.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
+            m_pictureSettingsProfiles = new PictureSettingsProfiles(GameCaptureApp.Settings.PSProfiles);
+            this.m_comboBoxProfileName.Items.Clear();
+            this.m_comboBoxProfileName.Items.AddRange(m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
 
             // A profile link that reached the main form before this dialog opened is imported now.
             // Links that arrive later come through OnUrlReceived.
-            if (!Game.UiManager.MainForm.latestLink.Equals(""))
+            if (!GameCaptureApp.Host.MainForm.latestLink.Equals(""))
             {
 
-               ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestLink);
+               ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestLink);
             }
 
-            if (!Game.UiManager.MainForm.latestProfileFromClipboard.Equals(""))
+            if (!GameCaptureApp.Host.MainForm.latestProfileFromClipboard.Equals(""))
             {
-                ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestProfileFromClipboard);
+                ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestProfileFromClipboard);
             }
 
-            Game.UiManager.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
+            GameCaptureApp.Host.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
 
 
             // With no saved profiles, a placeholder entry is added and selected so the combo box
             // is never empty.
-            if (comboBoxProfileName.Items.Count == 0)
+            if (m_comboBoxProfileName.Items.Count == 0)
             {
                 var item = Loc.GetString(StringTable.Get(8060));
-                this.comboBoxProfileName.Items.Add(item);
-                this.comboBoxProfileName.SelectedItem = item;
+                this.m_comboBoxProfileName.Items.Add(item);
+                this.m_comboBoxProfileName.SelectedItem = item;
             }
 
             // Joins the clipboard viewer chain; the returned handle is the next viewer, which this
@@ -551,7 +659,7 @@ namespace GameCapture.GameCaptureUI
             // loadingProfile marks that the last selected profile is being applied while the
             // dialog starts, not chosen by the user.
             loadingProfile = true;
-            selectedProfile = Game.Settings.LastSelectedProfile;
+            m_currentPictureSettingsProfile = GameCaptureApp.Settings.LastSelectedProfile;
             PSProfileSettingsChanged();
             loadingProfile = false;
             Activated += FormActivated;

@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnCreateControl();
 
-			this.Icon = Game.AppIcon;
+			this.Icon = GameCaptureApp.GetAppIcon();
 			Loc.LocalizeControls(this);
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 			butImport.Text = Obvoto.BaseClasses.Localization.Loc.GetString("Import");

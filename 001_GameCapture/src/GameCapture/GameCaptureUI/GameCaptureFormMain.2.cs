@@ -29,16 +29,16 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnVisibleChanged(e);
 
-			// allowCancelInitialization is cleared the first time the form becomes visible after its handle exists.
-			if (allowCancelInitialization && Visible && Created)
+			// box is cleared the first time the form becomes visible after its handle exists.
+			if (box && Visible && Created)
 			{
-				allowCancelInitialization = false;
+				box = false;
 			}
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			Game.VideoCaptureApi.TraceIn(Name, "OnFormClosing()");
+			aa.cwb.TraceIn(Name, "OnFormClosing()");
 
 			bool allow = true;
 
@@ -62,13 +62,13 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (mOverlayPanel != null)
-				mOverlayPanel.Close();
+			if (boh != null)
+				boh.Close();
 
 			if (e.Cancel == false)
 			{
-				Game.VideoCaptureApi.Player_MuteSound(true);
-				Game.VideoCaptureApi.Preview_MuteSound(true);
+				aa.cwb.Player_MuteSound(true);
+				aa.cwb.Preview_MuteSound(true);
 			}
 
 			if (e.Cancel == false)
@@ -76,16 +76,16 @@ namespace GameCapture.GameCaptureUI
 				// hide the window to prevent various flickering artifacts while closing down
 				Visible = false;
 
-				if (mTimerDelayedInitialization != null)
-					mTimerDelayedInitialization.Dispose();
+				if (boa != null)
+					boa.Dispose();
 
 				AutoHideSidebar = false;
 
-				if (mTimerMouseMove != null)
+				if (bnz != null)
 				{
-					mTimerMouseMove.Enabled = false;
-					mTimerMouseMove.Dispose();
-					mTimerMouseMove = null;
+					bnz.Enabled = false;
+					bnz.Dispose();
+					bnz = null;
 				}
 			}
 			
@@ -98,20 +98,20 @@ namespace GameCapture.GameCaptureUI
 
 			// Unsubscribing stops API callbacks from calling BeginInvoke on the form after it is
 			// gone.
-			Game.VideoCaptureApi.DeviceInitialized -= Api_DeviceInitialized;
-			Game.VideoCaptureApi.DeviceReleased -= Api_DeviceReleased;
-			Game.VideoCaptureApi.CaptureStarted -= Api_CaptureStarted;
-			Game.VideoCaptureApi.CaptureStopped -= Api_CaptureStopped;
-			Game.VideoCaptureApi.StreamingStarted -= Api_StreamingStarted;
-			Game.VideoCaptureApi.StreamingStopped -= Api_StreamingStopped;
-			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
-			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
-			Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			aa.cwb.DeviceInitialized -= Api_DeviceInitialized;
+			aa.cwb.DeviceReleased -= Api_DeviceReleased;
+			aa.cwb.CaptureStarted -= Api_CaptureStarted;
+			aa.cwb.CaptureStopped -= Api_CaptureStopped;
+			aa.cwb.StreamingStarted -= Api_StreamingStarted;
+			aa.cwb.StreamingStopped -= Api_StreamingStopped;
+			aa.cwb.VideoSignalState -= Api_VideoSignalState;
+			aa.cwb.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			aa.cwb.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
 
-			// Window bounds and editor height are stored only when Game.Settings exists.
-			if (Game.Settings != null)
+			// Window bounds and editor height are stored only when aa.cwc exists.
+			if (aa.cwc != null)
 			{
-				Game.Settings.Application_FormRectangle = Bounds;
+				aa.cwc.Application_FormRectangle = Bounds;
 				Game.Settings.Edit_EditorHeight = mEditorHeight;
 			}
 
@@ -121,24 +121,24 @@ namespace GameCapture.GameCaptureUI
 			if (mFullScreenAnimationForm != null)
 				mFullScreenAnimationForm.Dispose();
 
-			if (mStopAutoHide != null)
-				mStopAutoHide.Dispose();
+			if (bod != null)
+				bod.Dispose();
 
-			// This takes the window out of the clipboard viewer chain, handing on mNextClipboardViewer as the next
+			// This takes the window out of the clipboard viewer chain, handing on boq as the next
 			// window.
 			Win32.ChangeClipboardChain(Handle, mNextClipboardViewer);
 
 			// The session is stopped before it is released.
-			if (Game.UserStatistics != null)
+			if (aa.cwa != null)
 			{
-				Game.VideoCaptureApi.TraceIn(Name, "Game.UserStatistics.StopSession()");
-				Game.UserStatistics.StopSession();
+				aa.cwb.TraceIn(Name, "aa.cwa.StopSession()");
+				aa.cwa.StopSession();
 
-				Game.UserStatistics.Release();
-				Game.VideoCaptureApi.TraceOut(Name, "Game.UserStatistics.StopSession()");
+				aa.cwa.Release();
+				aa.cwb.TraceOut(Name, "aa.cwa.StopSession()");
 			}
 
-			Game.VideoCaptureApi.TraceOut(Name, "OnFormClosing()");
+			aa.cwb.TraceOut(Name, "OnFormClosing()");
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
@@ -147,7 +147,7 @@ namespace GameCapture.GameCaptureUI
 
 			// make sure we pass the mouse wheel event to our main form
 			// so it won't accidentally change the value of another control
-			if (mSelectedSidebar == captureSidebar1)
+			if (bmx == bpk)
 			{
 				IntPtr focusControlPtr = Win32.GetFocus();
 
@@ -165,30 +165,30 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				captureSidebar1.ScrollPanel.Focus();
+				bpk.ScrollPanel.Focus();
 			}
 		}
 
 		void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
 		{
-			mbAllowInput = state.Success;
+			bol = state.Success;
 		}
 
 		void Api_CaptureStopped(bool value)
 		{
-			mbAllowInput = false;
+			bol = false;
 		}
 
 		void Api_StreamingStarted(System.Net.HttpStatusCode statusCode)
 		{
 			// Streaming counts as started only on an HTTP 200 response. Any other status leaves
-			// mbUpdatedLayout false.
-			mbUpdatedLayout = (statusCode == System.Net.HttpStatusCode.OK);
+			// bom false.
+			bom = (statusCode == System.Net.HttpStatusCode.OK);
 		}
 
 		void Api_StreamingStopped(bool value)
 		{
-			mbUpdatedLayout = false;
+			bom = false;
 		}
 
 		void Api_VideoSignalState(VideoCapture_VideoSignalState videoSignalState)
@@ -217,8 +217,8 @@ namespace GameCapture.GameCaptureUI
 
 		void Player_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			// This signals mStopAutoHide each time a player stores an image to a file.
-			mStopAutoHide.Set();
+			// This signals bod each time a player stores an image to a file.
+			bod.Set();
 		}
 
 		/// <summary>
@@ -235,17 +235,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnKeyDown(e);
 
-			// mCurrentRecoveryKey gathers every modifier seen on key-down and is cleared only when a shortcut is
+			// boj gathers every modifier seen on key-down and is cleared only when a shortcut is
 			// handled. Unhandled keys leave it set, so it can be merged into a later key-up that
 			// falls inside the 20 ms window.
 			if (e.Control)
-				mCurrentRecoveryKey |= Keys.Control;
+				boj |= Keys.Control;
 
 			if (e.Alt)
-				mCurrentRecoveryKey |= Keys.Alt;
+				boj |= Keys.Alt;
 
 			if (e.Shift)
-				mCurrentRecoveryKey |= Keys.Shift;
+				boj |= Keys.Shift;
 		}
 
 		protected override void OnKeyUp(KeyEventArgs e)
@@ -254,7 +254,7 @@ namespace GameCapture.GameCaptureUI
 
 			// remember when a modifier key was released
 			if ((int)Keys.ControlKey == e.KeyValue || (int)Keys.ShiftKey == e.KeyValue || (int)Keys.Menu == e.KeyValue)
-				mCurrentRecoveryKeyDate = DateTime.Now;
+				bok = DateTime.Now;
 			
 			if (!CanHandleKey())
 				return;
@@ -264,25 +264,25 @@ namespace GameCapture.GameCaptureUI
 			// A modifier released less than 20 ms before this key-up is still counted. For
 			// example, Ctrl released at t = 100 ms and the S key released at t = 115 ms is treated
 			// as Ctrl+S, because the key-up of S no longer carries the Ctrl flag.
-			if (mCurrentRecoveryKeyDate != DateTime.MinValue && (DateTime.Now - mCurrentRecoveryKeyDate).TotalMilliseconds < 20)
-				combinedKeys |= mCurrentRecoveryKey;
+			if (bok != DateTime.MinValue && (DateTime.Now - bok).TotalMilliseconds < 20)
+				combinedKeys |= boj;
 
 			switch (combinedKeys)
 			{
 				case Keys.F1:
-					Game.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+					aa.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
 					e.Handled = true;
 					break;
 
 				case Keys.F10:
-					// Sidebar auto-hide toggles only while mIsFullscreenForm is set. The key is consumed either
+					// Sidebar auto-hide toggles only while bnx is set. The key is consumed either
 					// way.
-					if (mIsFullscreenForm)
+					if (bnx)
 					{
-						Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
+						aa.cwc.Application_AutoHideSidebar = !aa.cwc.Application_AutoHideSidebar;
 						
-						if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
-							ShowSidebar(Game.Settings.Application_AutoHideSidebar);
+						if (bna || aa.cwc.Application_AutoHideSidebar)
+							ShowSidebar(aa.cwc.Application_AutoHideSidebar);
 
 						UpdateFullscreenSidebarContextItems();
 					}
@@ -297,16 +297,16 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Escape:
-					if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
-						controlBar1.HandleKey(combinedKeys);
-					else if (mIsFullscreenForm)
+					if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+						bottomBarControlBar.HandleKey(combinedKeys);
+					else if (bnx)
 						ToggleMaximize();
 
 					e.Handled = true;
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton:
-					if (mSelectedSidebar != captureSidebar1)
+					if (bmx != bpk)
 					{
 						SetSidebarEx(GameCapturePage.Capture);
 						e.Handled = true;
@@ -314,7 +314,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton:
-					if (mSelectedSidebar != editSidebar1)
+					if (bmx != editSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Edit);
 						e.Handled = true;
@@ -343,11 +343,11 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Control | Keys.Alt | Keys.A:
 				case Keys.Control | Keys.Alt | Keys.S:
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
-					// These keys go to the active page only: captureSidebar1, or gameCaptureEditor1 while mSelectedSidebar is editSidebar1.
+					// These keys go to the active page only: bpk, or bpm while bmx is bpl.
 					// Otherwise they are left unhandled.
-					if (mSelectedSidebar == captureSidebar1)
-						e.Handled = captureSidebar1.HandleKey(combinedKeys);
-					else if (mSelectedSidebar == editSidebar1)
+					if (bmx == bpk)
+						e.Handled = bpk.HandleKey(combinedKeys);
+					else if (bmx == editSidebar1)
 					{
 						if (gameCaptureEditor1 != null)
 							e.Handled = gameCaptureEditor1.HandleKey(combinedKeys);
@@ -377,46 +377,46 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Decimal:
 				case Keys.Control | Keys.Space | Keys.MButton | Keys.RButton | Keys.Back:
 				case Keys.Control | Keys.Shift | Keys.Delete:
-					e.Handled = controlBar1.HandleKey(combinedKeys);
+					e.Handled = bottomBarControlBar.HandleKey(combinedKeys);
 					break;
 
 				case Keys.Control | Keys.V:
-					Game.UiManager.ControlBar.PasteSingleOverlay();
+					aa.cwf.ControlBar.PasteSingleOverlay();
 					break;
 
 				#region Keyboard Shortcuts
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.A:
-					if (mSelectedSidebar == captureSidebar1)
+					if (bmx == bpk)
 					{
 						e.Handled = true;
-						Game.VideoCaptureApi.Preview_ShowAudioRendererProperties();
+						aa.cwb.Preview_ShowAudioRendererProperties();
 					}
-					else if (mSelectedSidebar == editSidebar1)
+					else if (bmx == editSidebar1)
 					{
 						e.Handled = true;
-						Game.VideoCaptureApi.Player_ShowAudioRendererProperties();
+						aa.cwb.Player_ShowAudioRendererProperties();
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.V:
-					if (mSelectedSidebar == captureSidebar1)
+					if (bmx == bpk)
 					{
 						e.Handled = true;
-						Game.VideoCaptureApi.Preview_ShowVideoRendererProperties();
+						aa.cwb.Preview_ShowVideoRendererProperties();
 					}
-					else if (mSelectedSidebar == editSidebar1)
+					else if (bmx == editSidebar1)
 					{
 						e.Handled = true;
-						Game.VideoCaptureApi.Player_ShowVideoRendererProperties();
+						aa.cwb.Player_ShowVideoRendererProperties();
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
-					if (captureSidebar1 != null && Game.Settings != null)
+					if (bpk != null && aa.cwc != null)
 					{
-						Game.Settings.Debug_ShowStatistics = !Game.Settings.Debug_ShowStatistics;
-						captureSidebar1.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
+						aa.cwc.Debug_ShowStatistics = !aa.cwc.Debug_ShowStatistics;
+						bpk.EnableStatisticsOverlay(aa.cwc.Debug_ShowStatistics);
 					}
 					break;
 
@@ -427,20 +427,20 @@ namespace GameCapture.GameCaptureUI
 
 				case Keys.Control | Keys.Shift | Keys.C:
 					e.Handled = true;
-					if (mSelectedSidebar != null)
+					if (bmx != null)
 					{
-						mSelectedSidebar.SaveSnapshot(false, "", 0, true, true);
+						bmx.SaveSnapshot(false, "", 0, true, true);
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.R:
 					var cofd = new CommonOpenFileDialog();
-					// mOverlayPanelOwner holds the main form handle only while the dialog is open and is reset
+					// boi holds the main form handle only while the dialog is open and is reset
 					// right after.
-					mOverlayPanelOwner = Game.UiManager.MainForm.Handle;
+					boi = aa.cwf.MainForm.Handle;
 
 					CommonFileDialogResult result = cofd.ShowDialog();
-					mOverlayPanelOwner = IntPtr.Zero;
+					boi = IntPtr.Zero;
 
 					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
 					{
@@ -456,7 +456,7 @@ namespace GameCapture.GameCaptureUI
 						mux.outputFilename = Path.ChangeExtension(cofd.FileName, ".fix.mp4");
 						mux.automaticExport = false;
 
-						Game.VideoCaptureApi.Mux_RemultiplexFile(ref mux);
+						aa.cwb.Mux_RemultiplexFile(ref mux);
 					}
 
 					e.Handled = true;
@@ -467,7 +467,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Modifiers gathered so far are reset only after a handled shortcut.
 			if (e.Handled)
-				mCurrentRecoveryKey = Keys.None;
+				boj = Keys.None;
 		}
 
 		int KeyboardHookProc(int code, IntPtr wParam, IntPtr lParam)
@@ -493,16 +493,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LShiftKey)
-								mbCustomCaption = true;
+								bnk = true;
 							else if (key == Keys.RShiftKey)
-								mbAutoFullscreenSidebar = true;
+								bnl = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LShiftKey)
-								mbCustomCaption = false;
+								bnk = false;
 							else if (key == Keys.RShiftKey)
-								mbAutoFullscreenSidebar = false;
+								bnl = false;
 						}
 					}
 					else if (key == Keys.LControlKey || key == Keys.RControlKey)
@@ -510,16 +510,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LControlKey)
-								mbAutoFullscreenEditor = true;
+								bnm = true;
 							else if (key == Keys.RControlKey)
-								mbInSizeMove = true;
+								bnn = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LControlKey)
-								mbAutoFullscreenEditor = false;
+								bnm = false;
 							else if (key == Keys.RControlKey)
-								mbInSizeMove = false;
+								bnn = false;
 						}
 					}
 					else if (key == Keys.LWin || key == Keys.RWin)
@@ -527,16 +527,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LWin)
-								mbAbortWindowSizing = true;
+								bnq = true;
 							else if (key == Keys.RWin)
-								mbIgnoreMouseOver = true;
+								bnr = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LWin)
-								mbAbortWindowSizing = false;
+								bnq = false;
 							else if (key == Keys.RWin)
-								mbIgnoreMouseOver = false;
+								bnr = false;
 						}
 					}
 					else if (key == Keys.LMenu || key == Keys.RMenu)
@@ -544,56 +544,56 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LMenu)
-								mbPreviousAutoFullscreenSidebar = true;
+								bno = true;
 							else if (key == Keys.RMenu)
-								mbPreviousLeftButtonDown = true;
+								bnp = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LMenu)
-								mbPreviousAutoFullscreenSidebar = false;
+								bno = false;
 							else if (key == Keys.RMenu)
-								mbPreviousLeftButtonDown = false;
+								bnp = false;
 						}
 					}
 					else if (keyDown) // KEYDOWN HOTKEYS
 					{
 						// additional keys for virtual key code being pressed explictely
 						Keys modifierKeys = key;
-						if (mbCustomCaption || mbAutoFullscreenSidebar) modifierKeys |= Keys.Shift;
-						if (mbAutoFullscreenEditor || mbInSizeMove) modifierKeys |= Keys.Control;
-						if (mbPreviousAutoFullscreenSidebar || mbPreviousLeftButtonDown) modifierKeys |= Keys.Alt;
+						if (bnk || bnl) modifierKeys |= Keys.Shift;
+						if (bnm || bnn) modifierKeys |= Keys.Control;
+						if (bno || bnp) modifierKeys |= Keys.Alt;
 
 						if (modifierKeys != Keys.None)
 						{
-							if (modifierKeys == Game.Settings.Hotkey_ToggleRecording)
+							if (modifierKeys == aa.cwc.Hotkey_ToggleRecording)
 							{
 								// toggle recording status
 								IsRecording = !IsRecording;
 								
 								handled = true;
 							}
-							else if (modifierKeys == Game.Settings.Hotkey_TakeScreenshot)
+							else if (modifierKeys == aa.cwc.Hotkey_TakeScreenshot)
 							{
 								// TAKE SCREENSHOT
-								if (Game.UiManager.MainForm != null)
-									Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
+								if (aa.cwf.MainForm != null)
+									aa.cwf.MainForm.SaveSnapshotToDesktop(true);
 
 								handled = true;
 							}
-							else if (modifierKeys == Game.Settings.Hotkey_QuickCapture)
+							else if (modifierKeys == aa.cwc.Hotkey_QuickCapture)
 							{
 								// QUICK CAPTURE
-								if (controlBar1 != null && Game.Settings != null)
-									controlBar1.CaptureLastNSeconds(Game.Settings.Capture_QuickCaptureSeconds);
+								if (bottomBarControlBar != null && Game.Settings != null)
+									bottomBarControlBar.CaptureLastNSeconds(Game.Settings.Capture_QuickCaptureSeconds);
 
 								handled = true;
 							}
-							else if (modifierKeys == Game.Settings.Hotkey_ToggleLiveCommentary)
+							else if (modifierKeys == aa.cwc.Hotkey_ToggleLiveCommentary)
 							{
 								// TOGGLE LIVE RECORD
-								if (Game.UiManager.MainForm != null)
-									controlBar1.ToggleDubbing(true);
+								if (aa.cwf.MainForm != null)
+									bottomBarControlBar.ToggleDubbing(true);
 
 								handled = true;
 							}
@@ -612,7 +612,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			
 
-			return Win32.CallNextHookEx(mHookHandle, code, wParam, lParam);
+			return Win32.CallNextHookEx(bni, code, wParam, lParam);
 		}
 
 
@@ -626,12 +626,12 @@ namespace GameCapture.GameCaptureUI
 			// make keyboard hook only work when app is in focus
 			bool hasFocus = ContainsFocus;
 
-			if (mOverlayPanel != null && mOverlayPanel.HasKeyboardFocus)
+			if (boh != null && boh.HasKeyboardFocus)
 				hasFocus = true;
 
-			// Only a key-down while a Windows key is held and this app, or mOverlayPanel, has keyboard focus
+			// Only a key-down while a Windows key is held and this app, or boh, has keyboard focus
 			// is acted on.
-			if (keyDown && (mbAbortWindowSizing || mbIgnoreMouseOver) && hasFocus)
+			if (keyDown && (bnq || bnr) && hasFocus)
 			{
 				if (key == Keys.Up)
 				{
@@ -643,7 +643,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					BeginInvoke(new MethodInvoker(delegate
 					{
-						if (mIsFullscreenForm && WindowState != FormWindowState.Minimized)
+						if (bnx && WindowState != FormWindowState.Minimized)
 							ToggleMaximize();
 						else
 							WindowState = FormWindowState.Minimized;

@@ -21,9 +21,9 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (captureSidebar1 != null)
+                if (bpk != null)
                 {
-                    if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingPending) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
+                    if (aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingPending) || aa.cwh.HasState(StateCapture.StreamingTransitioning))
                     {
                         return true;
                     }
@@ -33,13 +33,13 @@ namespace GameCapture.GameCaptureUI
             set
             {
                 bool flag = value;
-                // Comparison is against mbUpdatedLayout, not the state read by the getter. The toggle is
+                // Comparison is against bom, not the state read by the getter. The toggle is
                 // posted with BeginInvoke so the setter can be called from any thread.
-                if (flag == mbUpdatedLayout || controlBar1 == null || !captureSidebar1.CanStream)
+                if (flag == bom || bottomBarControlBar == null || !bpk.CanStream)
                 {
                     return;
                 }
-                BeginInvoke((MethodInvoker)delegate { controlBar1.ToggleStreaming(false); });
+                BeginInvoke((MethodInvoker)delegate { bottomBarControlBar.ToggleStreaming(false); });
             }
         }
 
@@ -47,15 +47,15 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return captureSidebar1 != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
+                return bpk != null && aa.cwh.HasState(StateCapture.Capturing);
             }
             set
             {
-                // A null controlBar1 counts as unable to capture. The toggle happens only when the
+                // A null bpn counts as unable to capture. The toggle happens only when the
                 // requested value differs from the current capture state.
-                if (!controlBar1?.CanCapture ?? true) return;
-                if (value == Game.CaptureStateManager.HasState(StateCapture.Capturing)) return;
-                BeginInvoke((MethodInvoker)delegate { controlBar1.ToggleRecording(false); });
+                if (!bottomBarControlBar?.CanCapture ?? true) return;
+                if (value == aa.cwh.HasState(StateCapture.Capturing)) return;
+                BeginInvoke((MethodInvoker)delegate { bottomBarControlBar.ToggleRecording(false); });
             }
         }
 
@@ -75,21 +75,21 @@ namespace GameCapture.GameCaptureUI
                     case Keys.Control | Keys.Alt | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
-                        if (mSelectedSidebar == captureSidebar1)
+                        if (bmx == bpk)
                         {
-                            if (captureSidebar1.HandleKey(keyData))
+                            if (bpk.HandleKey(keyData))
                             {
-                                // A key that was consumed clears mCurrentRecoveryKey, so a pending key is not
+                                // A key that was consumed clears boj, so a pending key is not
                                 // replayed after it.
-                                mCurrentRecoveryKey = Keys.None;
+                                boj = Keys.None;
                                 return true;
                             }
                         }
-                        else if (mSelectedSidebar == editSidebar1 && gameCaptureEditor1 != null)
+                        else if (bmx == editSidebar1 && gameCaptureEditor1 != null)
                         {
                             if (gameCaptureEditor1.HandleKey(keyData))
                             {
-                                mCurrentRecoveryKey = Keys.None;
+                                boj = Keys.None;
                                 return true;
                             }
                         }
@@ -113,12 +113,12 @@ namespace GameCapture.GameCaptureUI
             else if (Form.ActiveForm != null)
                 ignoreKeys = true;
             else
-                ignoreKeys = mOverlayPanel.Visibility != System.Windows.Visibility.Visible;
+                ignoreKeys = boh.Visibility != System.Windows.Visibility.Visible;
 
             if (ignoreKeys)
                 return false;
 
-            // Don't intercept keys if focused window is a text allowCancelInitialization
+            // Don't intercept keys if focused window is a text box
             IntPtr intPtr = Win32.GetFocus();
             if (IntPtr.Zero != intPtr)
             {
@@ -146,12 +146,12 @@ namespace GameCapture.GameCaptureUI
         public void SELVEVEX_URL_Listener_OnUrlReceived(string Link)
         {
             // Without a capture device there is nothing that can take the link, so it is dropped.
-            if (Game.VideoCaptureApi.Device_GetCount() <= 0)
+            if (aa.cwb.Device_GetCount() <= 0)
             {
                 return;
             }
 
-            Game.UiManager.MainForm.CaptureSidebarActive = true;
+            aa.cwf.MainForm.CaptureSidebarActive = true;
 
             this.BeginInvoke((MethodInvoker)(() =>
             {
@@ -163,14 +163,14 @@ namespace GameCapture.GameCaptureUI
             // Blocks the calling thread and polls every 10 ms, giving up after about 10 seconds
             // (1000 polls). It must not run on the UI thread, or the device could not finish
             // initializing while this waits.
-            while (Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) == false)
+            while (aa.cwh.HasState(StateCapture.DeviceInitialized) == false)
             {
                 Thread.Sleep(10);
                 i++;
 
                 if (i > 1000)
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "SELVEVEX_URL_Listener.OnUrlReceived(..): Device initialization timeout");
+                    aa.cwb.TraceLine(TraceLevel.Warning, "SELVEVEX_URL_Listener.OnUrlReceived(..): Device initialization timeout");
                     return;
                 }
             }
@@ -230,12 +230,12 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            if (mFullscreenSidebarContextMenu != null)
+            if (bnf != null)
             {
                 Rectangle rectangle = buttonAbout.RectangleToScreen(buttonAbout.ClientRectangle);
-                // The menu opens under the buttonAbout control, at its bottom-left corner in screen
+                // The menu opens under the bps control, at its bottom-left corner in screen
                 // coordinates.
-                mFullscreenSidebarContextMenu.Show(rectangle.Left, rectangle.Bottom);
+                bnf.Show(rectangle.Left, rectangle.Bottom);
             }
             PreserveDialogState(false, base.Handle);
         }
@@ -264,26 +264,26 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseMove(object sender, MouseEventArgs e)
         {
-            if (mbHooked)
+            if (bnh)
             {
                 return false;
             }
             ShowCursor = true;
             // In fullscreen there is no border resizing. Mouse movement restarts the hide timer,
             // or shows the sidebar when auto-hide is enabled and it is hidden.
-            if (mIsFullscreenForm)
+            if (bnx)
             {
-                if (mReceivedNotification)
+                if (bna)
                 {
-                    if (mTimerMouseMove != null && mbAutoHideSidebar)
+                    if (bnz != null && mbAutoHideSidebar)
                     {
                         // Calling Stop and then Start restarts the countdown, so the sidebar hides
                         // only after the mouse has been idle for the full interval.
-                        mTimerMouseMove.Stop();
-                        mTimerMouseMove.Start();
+                        bnz.Stop();
+                        bnz.Start();
                     }
                 }
-                else if (Game.Settings.Application_AutoHideSidebar)
+                else if (aa.cwc.Application_AutoHideSidebar)
                 {
                     ShowSidebar(true);
                 }
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
             // Not dragging: pick the resize edge and cursor from the client position. Corners take
             // priority over plain edges, and any pressed button leaves the current edge choice
             // unchanged.
-            if (!mbTrackingMouseEventsForEditor)
+            if (!bnt)
             {
                 if (Control.MouseButtons != 0)
                 {
@@ -305,17 +305,17 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        mSidebarSizing = SizingType.TopLeft;
+                        bnw = SizingType.TopLeft;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        mSidebarSizing = SizingType.BottomLeft;
+                        bnw = SizingType.BottomLeft;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        mSidebarSizing = SizingType.Left;
+                        bnw = SizingType.Left;
                     }
                 }
                 else if (point.X >= base.Width - GameCaptureGlobals.FORM_SIZING_AREA)
@@ -323,33 +323,33 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        mSidebarSizing = SizingType.TopRight;
+                        bnw = SizingType.TopRight;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        mSidebarSizing = SizingType.BottomRight;
+                        bnw = SizingType.BottomRight;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        mSidebarSizing = SizingType.Right;
+                        bnw = SizingType.Right;
                     }
                 }
                 else if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    mSidebarSizing = SizingType.Top;
+                    bnw = SizingType.Top;
                 }
                 else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    mSidebarSizing = SizingType.Bottom;
+                    bnw = SizingType.Bottom;
                 }
                 else
                 {
                     cursor = Cursors.Arrow;
-                    mSidebarSizing = SizingType.None;
+                    bnw = SizingType.None;
                 }
                 // An unchanged cursor returns early, so ShowSizingCursor is only asked when the
                 // cursor would change.
@@ -362,11 +362,11 @@ namespace GameCapture.GameCaptureUI
                     base.Cursor = cursor;
                     if (Cursors.Arrow == base.Cursor)
                     {
-                        mbTrackingMouseEventsForFullscreen = false;
+                        bns = false;
                     }
                     else
                     {
-                        mbTrackingMouseEventsForFullscreen = true;
+                        bns = true;
                     }
                 }
                 else
@@ -374,25 +374,25 @@ namespace GameCapture.GameCaptureUI
                     // When sizing is not allowed, the sizing state is cleared, so a later
                     // MouseDown starts a plain move instead of a resize.
                     base.Cursor = Cursors.Arrow;
-                    mbTrackingMouseEventsForFullscreen = false;
-                    mSidebarSizing = SizingType.None;
+                    bns = false;
+                    bnw = SizingType.None;
                 }
             }
             else
             {
-                // Dragging or resizing: mLastWindowedMousePos is the client point of the previous event, so
+                // Dragging or resizing: bnv is the client point of the previous event, so
                 // deltaX/deltaY are the movement since then, positive when the mouse moved left or
                 // up.
                 Rectangle rectangle = base.Bounds;
-                int deltaX = mLastWindowedMousePos.X - point.X;
-                int deltaY = mLastWindowedMousePos.Y - point.Y;
-                if (mbTrackingMouseEventsForFullscreen)
+                int deltaX = bnv.X - point.X;
+                int deltaY = bnv.Y - point.Y;
+                if (bns)
                 {
                     // Edges that move the left or top side shift the origin and grow the size by
                     // the delta, while right and bottom edges only change the size. Example:
                     // dragging the left edge 20 pixels left gives deltaX = 20, so X drops by 20
                     // and Width grows by 20.
-                    switch (mSidebarSizing)
+                    switch (bnw)
                     {
                         case SizingType.Left:
                             rectangle.X -= deltaX;
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
                     // origin is moved back only when the drag had shifted it.
                     if (rectangle.Width < base.MinimumSize.Width)
                     {
-                        if (mSidebarSizing == SizingType.Right || mSidebarSizing == SizingType.BottomRight || mSidebarSizing == SizingType.TopRight)
+                        if (bnw == SizingType.Right || bnw == SizingType.BottomRight || bnw == SizingType.TopRight)
                         {
                             // Example: Width 380 against a minimum of 400 on a right-edge drag
                             // moves point.X 20 to the right and then sets Width to 400.
@@ -444,7 +444,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.X -= base.MinimumSize.Width - rectangle.Width;
                         }
-                        deltaX = mLastWindowedMousePos.X - point.X;
+                        deltaX = bnv.X - point.X;
                         if (rectangle.X != base.Bounds.X)
                         {
                             rectangle.X -= base.MinimumSize.Width - rectangle.Width;
@@ -453,7 +453,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (rectangle.Height < base.MinimumSize.Height)
                     {
-                        if (mSidebarSizing == SizingType.Top || mSidebarSizing == SizingType.TopLeft || mSidebarSizing == SizingType.TopRight)
+                        if (bnw == SizingType.Top || bnw == SizingType.TopLeft || bnw == SizingType.TopRight)
                         {
                             point.Y -= base.MinimumSize.Height - rectangle.Height;
                         }
@@ -461,7 +461,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.Y += base.MinimumSize.Height - rectangle.Height;
                         }
-                        deltaY = mLastWindowedMousePos.Y - point.Y;
+                        deltaY = bnv.Y - point.Y;
                         if (rectangle.Y != base.Bounds.Y)
                         {
                             rectangle.Y -= base.MinimumSize.Height - rectangle.Height;
@@ -480,7 +480,7 @@ namespace GameCapture.GameCaptureUI
                     return false;
                 }
                 // When the window origin moves, the cursor's client coordinates move with it, so
-                // the delta is added back to keep mLastWindowedMousePos relative to the original grab point. Without
+                // the delta is added back to keep bnv relative to the original grab point. Without
                 // this the window would drift away from the cursor.
                 if (rectangle.X != base.Bounds.X)
                 {
@@ -490,7 +490,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     point.Y += deltaY;
                 }
-                mLastWindowedMousePos = point;
+                bnv = point;
                 // The size check has to be read before Bounds is assigned, because afterwards the
                 // two values would always match.
                 bool sizeChanged = base.Bounds.Size != rectangle.Size;
@@ -509,7 +509,7 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseDown(object sender, MouseEventArgs e)
         {
-            if (mbHooked)
+            if (bnh)
             {
                 return false;
             }
@@ -523,25 +523,25 @@ namespace GameCapture.GameCaptureUI
             {
                 return false;
             }
-            if (mSelectedSidebar == captureSidebar1)
+            if (bmx == bpk)
             {
-                if (mSelectedSidebar.VideoWindow != null)
+                if (bmx.VideoWindow != null)
                 {
-                    mSelectedSidebar.VideoWindow.Focus();
+                    bmx.VideoWindow.Focus();
                 }
             }
-            else if (mSelectedSidebar == editSidebar1 && gameCaptureEditor1 != null)
+            else if (bmx == editSidebar1 && gameCaptureEditor1 != null)
             {
                 gameCaptureEditor1.Focus();
             }
             Point point = base.PointToClient(System.Windows.Forms.Cursor.Position);
-            mLastWindowedMousePos = point;
-            mbTrackingMouseEventsForEditor = true;
-            if (mbTrackingMouseEventsForFullscreen)
+            bnv = point;
+            bnt = true;
+            if (bns)
             {
-                if (captureSidebar1 != null)
+                if (bpk != null)
                 {
-                    captureSidebar1.OnBeginResizing();
+                    bpk.OnBeginResizing();
                 }
                 if (editSidebar1 != null)
                 {
@@ -553,25 +553,25 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseUp(object sender, MouseEventArgs e)
         {
-            if (mbHooked)
+            if (bnh)
             {
                 return false;
             }
             // After a resize the thumbnail clip is recomputed from the video window's visible
             // panel.
-            if (SizingType.None != mSidebarSizing)
+            if (SizingType.None != bnw)
             {
-                if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
+                if (bmx != null && bmx.VideoWindow != null)
                 {
-                    UpdateThumbnailClip(mSelectedSidebar.VideoWindow.VisiblePanel);
+                    UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
                 }
             }
-            mbTrackingMouseEventsForEditor = false;
-            if (mbTrackingMouseEventsForFullscreen)
+            bnt = false;
+            if (bns)
             {
-                if (captureSidebar1 != null)
+                if (bpk != null)
                 {
-                    captureSidebar1.OnEndResizing();
+                    bpk.OnEndResizing();
                 }
                 if (editSidebar1 != null)
                 {
@@ -583,11 +583,11 @@ namespace GameCapture.GameCaptureUI
 
         private void timerMouseMove_Tick(object sender, EventArgs e)
         {
-            // While mReceivedNotification is false, the timer only hides the cursor in fullscreen when neither the
-            // mFullscreenSidebarContextMenu menu nor mbActiveCaptureBeingBuilt is open.
-            if (!mReceivedNotification)
+            // While bna is false, the timer only hides the cursor in fullscreen when neither the
+            // bnf menu nor boo is open.
+            if (!bna)
             {
-                if (mIsFullscreenForm && !mFullscreenSidebarContextMenu.Visible && !mbActiveCaptureBeingBuilt)
+                if (bnx && !bnf.Visible && !boo)
                 {
                     ShowCursor = false;
                 }
@@ -595,20 +595,20 @@ namespace GameCapture.GameCaptureUI
             }
             try
             {
-                if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
+                if (bmx != null && bmx.VideoWindow != null)
                 {
                     Point point = System.Windows.Forms.Cursor.Position;
                     bool overVideoWindow = false;
                     bool outsideForm = false;
                     try
                     {
-                        VideoWindow videoWindow = mSelectedSidebar.VideoWindow;
+                        VideoWindow videoWindow = bmx.VideoWindow;
                         overVideoWindow = videoWindow.ClientRectangle.Contains(videoWindow.PointToClient(point));
                         outsideForm = !base.Bounds.Contains(base.PointToClient(point));
                     }
                     catch (Exception exception)
                     {
-                        Game.DumpException(exception, false, true);
+                        aa.DumpException(exception, false, true);
                     }
                     // The sidebar stays visible while the cursor is over it, meaning inside the
                     // form but not over the video. A failed hit test falls through and hides it.
@@ -620,21 +620,21 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "WndMain.timerMouseMove_Tick(obj, e): " + ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, "WndMain.timerMouseMove_Tick(obj, e): " + ex.Message);
             }
-            if (Game.Settings.Application_AutoHideSidebar)
+            if (aa.cwc.Application_AutoHideSidebar)
             {
                 ShowSidebar(false);
             }
-            mTimerMouseMove.Enabled = false;
+            bnz.Enabled = false;
         }
 
         private void timerDelayedInitialization_Tick(object state)
         {
             // One-shot: the timer is disposed on its first tick. The tick runs on a timer thread,
             // so UI work is posted with BeginInvoke.
-            mTimerDelayedInitialization.Dispose();
-            mTimerDelayedInitialization = null;
+            boa.Dispose();
+            boa = null;
             bool restartRequired = false;
             try
             {
@@ -642,7 +642,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
             // A pending update restart closes the main window instead of showing the initial
             // popover.
@@ -670,7 +670,7 @@ namespace GameCapture.GameCaptureUI
             bool rebootRequired = CheckForReboot();
             if (rebootRequired)
             {
-                Game.VideoCaptureApi.Device_SystemReboot();
+                aa.cwb.Device_SystemReboot();
                 Close();
             }
         }
@@ -687,19 +687,19 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            if (Game.UiManager == null)
+            if (aa.cwf == null)
             {
                 return;
             }
-            if (Game.UiManager.MainForm == null)
+            if (aa.cwf.MainForm == null)
             {
                 return;
             }
             // A thin 10-pixel strip along the sidebar's left edge, below the title bar. In
             // fullscreen it starts one pixel higher and is one pixel taller.
             int top = base.Top + TitleBarHeight;
-            int height = base.Height - Game.UiManager.MainForm.TitleBarHeight;
-            if (mIsFullscreenForm)
+            int height = base.Height - aa.cwf.MainForm.TitleBarHeight;
+            if (bnx)
             {
                 top--;
                 height++;
@@ -710,18 +710,18 @@ namespace GameCapture.GameCaptureUI
 
         public void ToggleMaximize()
         {
-            Game.VideoCaptureApi.TraceIn(base.Name, "ToggleMaximize(..)");
+            aa.cwb.TraceIn(base.Name, "ToggleMaximize(..)");
             if (WindowState == FormWindowState.Minimized)
             {
                 return;
             }
-            mTimerMouseMove.Enabled = false;
+            bnz.Enabled = false;
             Rectangle bounds = base.Bounds;
             // Entering fullscreen fills the screen the window is on. The restore bounds are stored
             // only when the window is not docked to a side, so docking is not restored later.
-            if (!mIsFullscreenForm)
+            if (!bnx)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
+                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
                 Screen screen = Screen.FromHandle(base.Handle);
                 if (screen != null)
                 {
@@ -734,14 +734,14 @@ namespace GameCapture.GameCaptureUI
                 Cursor = Cursors.Default;
                 buttonMaximize.ImagePushed = Resources.win_restore_mousedown;
                 buttonMaximize.ImageRegular = Resources.win_restore_active;
-                if (!Game.Settings.Application_AutoHideSidebar)
+                if (!aa.cwc.Application_AutoHideSidebar)
                 {
                     ShowSidebarAndEditor(false);
                 }
             }
             else
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Restoring Window");
+                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Restoring Window");
                 // On restore, WindowState is set to Normal first so that the Bounds assignment
                 // below takes effect.
                 WindowState = FormWindowState.Normal;
@@ -750,27 +750,27 @@ namespace GameCapture.GameCaptureUI
                 buttonMaximize.ImagePushed = Resources.win_maximize_mousedown;
                 buttonMaximize.ImageRegular = Resources.win_maximize_active;
             }
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
+            aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
             ForceRepaintForRedstone();
-            // With identical bounds nothing is toggled and mIsFullscreenForm stays unchanged.
+            // With identical bounds nothing is toggled and bnx stays unchanged.
             if (base.Bounds == bounds)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
-                Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
+                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
+                aa.cwb.TraceOut(base.Name, "ToggleMaximize(..)");
                 return;
             }
-            if (mIsFullscreenForm && !mReceivedNotification)
+            if (bnx && !bna)
             {
                 ShowSidebarAndEditor(true);
             }
-            // ShowTitleBar receives the old mIsFullscreenForm value, so the title bar is shown when leaving
+            // ShowTitleBar receives the old bnx value, so the title bar is shown when leaving
             // fullscreen and hidden when entering it. The flag flips only after the new Bounds are
             // applied.
-            ShowTitleBar(mIsFullscreenForm, true);
+            ShowTitleBar(bnx, true);
             base.Bounds = bounds;
-            mIsFullscreenForm = !mIsFullscreenForm;
+            bnx = !bnx;
             // The sidebar hide timer runs only in fullscreen.
-            mTimerMouseMove.Enabled = mIsFullscreenForm;
+            bnz.Enabled = bnx;
             if (gameCaptureEditor1 != null && gameCaptureEditor1.Visible)
             {
                 gameCaptureEditor1.UpdateEditorControls();
@@ -779,27 +779,27 @@ namespace GameCapture.GameCaptureUI
             {
                 mPreviewShadow.UpdateBounds();
             }
-            if (Game.Settings.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
+            if (aa.cwc.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
             {
-                ShowOverlayIndicators(mIsFullscreenForm);
+                ShowOverlayIndicators(bnx);
             }
             UpdateFullscreenSidebarContextItems();
             ResetVideoWindowIfPaused();
-            Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
+            aa.cwb.TraceOut(base.Name, "ToggleMaximize(..)");
         }
 
         private void ResetVideoWindowIfPaused()
         {
-            if (mSelectedSidebar == captureSidebar1)
+            if (bmx == bpk)
             {
-                if (Game.UiManager.ControlBar != null)
+                if (aa.cwf.ControlBar != null)
                 {
-                    Game.UiManager.ControlBar.ResetVideoWindowIfPaused();
+                    aa.cwf.ControlBar.ResetVideoWindowIfPaused();
                 }
             }
-            else if (mSelectedSidebar == editSidebar1 && Game.UiManager.Editor != null)
+            else if (bmx == editSidebar1 && Game.UiManager.Editor != null)
             {
-                Game.UiManager.Editor.ResetVideoWindowIfPaused();
+                aa.cwf.Editor.ResetVideoWindowIfPaused();
             }
         }
 
@@ -807,20 +807,20 @@ namespace GameCapture.GameCaptureUI
         {
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
             {
-                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the mEditorHeaderHeight
-                // height and tableLayoutPanelWindowControls spans both rows, so part of the bar stays visible.
+                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the bmw
+                // height and bpz spans both rows, so part of the bar stays visible.
                 if (!show)
                 {
                     tableLayoutPanelOuterWrapper.RowStyles[0].Height = 0f;
                     if (justRemoveLeftPart)
                     {
-                        tableLayoutPanelOuterWrapper.RowStyles[1].Height = mEditorHeaderHeight;
+                        tableLayoutPanelOuterWrapper.RowStyles[1].Height = bmw;
                         tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 2);
                     }
                 }
                 else
                 {
-                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = mEditorHeaderHeight;
+                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = bmw;
                     tableLayoutPanelOuterWrapper.RowStyles[1].Height = 0f;
                     tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 1);
                 }

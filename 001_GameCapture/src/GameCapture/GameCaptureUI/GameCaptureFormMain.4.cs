@@ -40,13 +40,13 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Error, exc.Message );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Error, exc.Message );
 		}
 	}
 
 	public DialogResult ShowYesNoCancel( string caption , string message , string explanation , string buttonYes , string buttonNo , string buttonCancel , MessageBoxIcon icon , bool enableDoNotShowAgain , string doNotShowAgainId , out bool resultFromRegistry )
 	{
-		// The mIsFullscreenForm permission is saved before the dialog runs, because the callback forces
+		// The fullscreen permission is saved before the dialog runs, because the callback forces
 		// it off while the dialog is open.
 		bool	fullscreenAllowed = mbAllowFullscreen;
 		bool	resultFromReg = true;
@@ -56,7 +56,7 @@ public partial class GameCaptureFormMain : Form
 
 		resultFromRegistry = resultFromReg;
 
-		// This restores the saved mIsFullscreenForm permission and clears the stored dialog handle.
+		// This restores the saved fullscreen permission and clears the stored dialog handle.
 		PreserveDialogState( !fullscreenAllowed , IntPtr.Zero );
 
 		return dr;
@@ -110,13 +110,13 @@ public partial class GameCaptureFormMain : Form
 		else
 			AllowFullscreen = true;
 
-		mOverlayPanelOwner = hwndDialog;
-		if( mOverlayPanel == null )
+		boi = hwndDialog;
+		if( boh == null )
 			return;
 
 		// Without the sizing grip the overlay is not yet set up, so the z-order is only adjusted
 		// once it exists.
-		OverlayPanel.AdjustZOrder( mOverlayPanelOwner );
+		OverlayPanel.AdjustZOrder( boi );
 	}
 
 	private void ForceRepaintForRedstone()
@@ -166,7 +166,7 @@ public partial class GameCaptureFormMain : Form
 
 			// When exported files open automatically, the clip selection is left to that path
 			// rather than jumping to the last clip.
-			if( !Game.Settings.Edit_ExportOpenFileAutomatically )
+			if( !GameCaptureApp.Settings.Edit_ExportOpenFileAutomatically )
 				SidebarEdit.ListBoxClips_SelectLastItem();
 		}
 		else
@@ -189,7 +189,7 @@ public partial class GameCaptureFormMain : Form
 
 	public bool SetSidebar( GameCaptureSidebarBase sidebar )
 	{
-		// When panelEditorAndRecordWrapper is null the form is in editor-only layout, so no sidebar can be
+		// When sidebarPanel is null the form is in editor-only layout, so no sidebar can be
 		// switched.
 		bool							inEditor = panelEditorAndRecordWrapper == null;
 
@@ -199,89 +199,89 @@ public partial class GameCaptureFormMain : Form
 		if( sidebar == null )
 			return false;
 
-		Game.VideoCaptureApi.TraceIn( Name , "set sidebar" );
+		GameCaptureApp.Api.TraceIn( Name , "set sidebar" );
 
-		if( sidebar == mSelectedSidebar )
+		if( sidebar == bmx )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  sidebar already active..." );
-			Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  sidebar already active..." );
+			GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
 			return false;
 		}
 
 		// leave page on active sidebar is about to be left
-		if( mSelectedSidebar == captureSidebar1 && controlBar1 != null )
+		if( bmx == bpk && bottomBarControlBar != null )
 		{
-			if( !controlBar1.TryLeavePage() )
+			if( !bottomBarControlBar.TryLeavePage() )
 				return false;
 		}
 
 		bool			inEdit = sidebar == SidebarEdit;
 
-		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
+		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
 
 		// The bar that fades out belongs to the sidebar being left: the editor bar for the edit
 		// sidebar, otherwise the control bar.
-		IDrawableControl		fadeOutControl = controlBar1;
-		if( mSelectedSidebar == SidebarEdit )
+		IDrawableControl		fadeOutControl = bottomBarControlBar;
+		if( bmx == SidebarEdit )
 			fadeOutControl = gameCaptureEditor1;
 
-		if( mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null )
+		if( bmx != null && bmx.VideoWindow != null )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
 
 			// transition animation while switching sidebars
-			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( mSelectedSidebar.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
+			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( bmx.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
 			fadeOut.FadeOut( GameCaptureGlobals.FADE_PREVIEW_WINDOW_DURATION_MS );
 		}
 		else
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
 			// With no preview to fade out, the matching bottom bar is shown at once instead of
 			// after the fade.
 			ShowEditor( inEdit ? BottomBar.Editor : BottomBar.ControlBar , false );
 		}
 
-		if( mSelectedSidebar != null )
+		if( bmx != null )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
-			mSelectedSidebar.Active = false;
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
+			bmx.Active = false;
 		}
 
-		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
+		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
 
-		// This is captured before mSelectedSidebar is replaced. Only a switch from an existing
+		// This is captured before activeSidebar is replaced. Only a switch from an existing
 		// sidebar is animated; the first assignment snaps into place.
-		bool			inLiveView = mSelectedSidebar != null;
+		bool			inLiveView = bmx != null;
 
-		mSelectedSidebar = sidebar;
+		bmx = sidebar;
 		if( sidebar != null )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    active sidebar set..." );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    active sidebar set..." );
 			sidebar.Active = true;
 		}
 
 		if( inLiveView )
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
 			// stop animation thread that might be working on the background
-			if( mResizeHookThread != null )
+			if( threadSidebarAnimation != null )
 			{
-				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
+				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
 				// Aborting here can happen while the old thread holds the lock. The lock statement
 				// releases it when unwinding, so the new thread can then take it.
-				mResizeHookThread.Abort();
+				threadSidebarAnimation.Abort();
 			}
 
 			// kick off a background thread for a fancy scroll transition between the two pages
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
 			ParameterizedThreadStart	param = new ParameterizedThreadStart( SidebarAnimationThread );
-			mResizeHookThread = new Thread( param );
-			mResizeHookThread.Start( sidebar );
+			threadSidebarAnimation = new Thread( param );
+			threadSidebarAnimation.Start( sidebar );
 		}
 		else
 		{
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
+			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
 
 			// just flip the two sidebars with no fancy animation
 			int			index = GetSidebarIndex( sidebar );
@@ -291,14 +291,14 @@ public partial class GameCaptureFormMain : Form
 
 			if( sidebar.VideoWindow != null )
 			{
-				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "      updating window clipping..." );
+				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 				// This is queued so the clip is measured after the new panel location has been
 				// laid out.
 				BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , sidebar.VideoWindow.VisiblePanel );
 			}
 		}
 
-		Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
+		GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
 
 		return true;
 	}
@@ -320,7 +320,7 @@ public partial class GameCaptureFormMain : Form
 		if( gameCaptureEditor1 == null )
 			return;
 
-		if( controlBar1 == null )
+		if( bottomBarControlBar == null )
 			return;
 
 		if( tableLayoutPanelOuterWrapper == null )
@@ -328,27 +328,27 @@ public partial class GameCaptureFormMain : Form
 
 		// A negative CollapsedHeight means the control bar has not been measured yet, so no row
 		// height can be computed.
-		if( controlBar1.CollapsedHeight < 0 )
+		if( bottomBarControlBar.CollapsedHeight < 0 )
 			return;		// control bar not yet loaded
 
 		// Without force, nothing is done if the visible bars already match the request, which
 		// avoids needless relayouts.
 		if( !force )
 		{
-			if( type == BottomBar.None && !gameCaptureEditor1.Visible && !controlBar1.Visible )
+			if( type == BottomBar.None && !gameCaptureEditor1.Visible && !bottomBarControlBar.Visible )
 				return;
 
-			if( type == BottomBar.ControlBar && !gameCaptureEditor1.Visible && controlBar1.Visible )
+			if( type == BottomBar.ControlBar && !gameCaptureEditor1.Visible && bottomBarControlBar.Visible )
 				return;
 
-			if( type == BottomBar.Editor && gameCaptureEditor1.Visible && !controlBar1.Visible )
+			if( type == BottomBar.Editor && gameCaptureEditor1.Visible && !bottomBarControlBar.Visible )
 				return;
 		}
 
-		controlBar1.Visible = type == BottomBar.ControlBar;
+		bottomBarControlBar.Visible = type == BottomBar.ControlBar;
 		gameCaptureEditor1.Visible = type == BottomBar.Editor;
 
-		// The bottom bar lives in the row of panelEditorAndRecordWrapper. Row 0 or a missing row (-1) means there
+		// The bottom bar lives in the row of sidebarPanel. Row 0 or a missing row (-1) means there
 		// is no bottom row to resize.
 		int			row = tableLayoutPanelOuterWrapper.GetRow( panelEditorAndRecordWrapper );
 		int			newHeight = -1;
@@ -358,15 +358,15 @@ public partial class GameCaptureFormMain : Form
 
 		if( type == BottomBar.ControlBar )
 		{
-			if( Game.Settings.Application_ControlBarCollpased )
-				newHeight = controlBar1.CollapsedHeight;
+			if( GameCaptureApp.Settings.Application_ControlBarCollpased )
+				newHeight = bottomBarControlBar.CollapsedHeight;
 			else
-				newHeight = controlBar1.Height;
+				newHeight = bottomBarControlBar.Height;
 		}
 		else if( type == BottomBar.Editor )
 		{
 			// The height is chosen from mbEditorEnabled: mEditorHeight when it is set, otherwise
-			// mEditorDisabledHeight.
+			// sizeEditorDefault.
 			if( mbEditorEnabled )
 				newHeight = mEditorHeight;
 			else
@@ -389,10 +389,10 @@ public partial class GameCaptureFormMain : Form
 
 	public void CollapseControlBar( bool collapse )
 	{
-		if( controlBar1 == null )
+		if( bottomBarControlBar == null )
 			return;
 
-		if( controlBar1.CollapsedHeight < 0 )
+		if( bottomBarControlBar.CollapsedHeight < 0 )
 			return;		// control bar not yet loaded
 
 		int			row = tableLayoutPanelOuterWrapper.GetRow( panelEditorAndRecordWrapper );
@@ -402,9 +402,9 @@ public partial class GameCaptureFormMain : Form
 			int		newHeight = 0;
 
 			if( collapse )
-				newHeight = controlBar1.CollapsedHeight;
+				newHeight = bottomBarControlBar.CollapsedHeight;
 			else
-				newHeight = controlBar1.Height;
+				newHeight = bottomBarControlBar.Height;
 
 			Log.Instance.TraceLine( TraceLevel.Info ,
 									String.Format( "collapse control bar to height = {0}" , newHeight ) );
@@ -412,12 +412,12 @@ public partial class GameCaptureFormMain : Form
 			tableLayoutPanelOuterWrapper.RowStyles[row].Height = newHeight;
 		}
 
-		controlBar1.Collapsed = collapse;
+		bottomBarControlBar.Collapsed = collapse;
 	}
 
 	private void SidebarAnimationThread( object obj )
 	{
-		VideoCaptureApiEx		api = Game.VideoCaptureApi;
+		VideoCaptureApiEx		api = GameCaptureApp.Api;
 
 		api.TraceInit();
 
@@ -441,7 +441,7 @@ public partial class GameCaptureFormMain : Form
 				return;
 			}
 
-			// The lock keeps a new animation thread from working on panelSidebarScrolling while an earlier
+			// The lock keeps a new animation thread from working on panelSidebar while an earlier
 			// one still holds it.
 			lock( mResizeHookObject )
 			{
@@ -466,7 +466,7 @@ public partial class GameCaptureFormMain : Form
 
 					// animate fancy sliding effect
 					int		current = panelSidebarScrolling.Location.X;
-					// Sidebars sit side by side inside panelSidebarScrolling, each one panelSidebar.Width
+					// Sidebars sit side by side inside panelSidebar, each one panelMainSplit.Width
 					// wide, so showing sidebar n means shifting the panel left by n widths.
 					// Example: index 2, width 300 gives X = -600.
 					int		scrollTo = -(index*panelSidebar.Width);
@@ -494,14 +494,14 @@ public partial class GameCaptureFormMain : Form
 				// we're done, switch back to plain background mode, removing the bitmap
 				Invoke( new BoolDelegate( SidebarUseBitmapBackground ) , false );
 
-				if( mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null )
+				if( bmx != null && bmx.VideoWindow != null )
 				{
 					api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 
-					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , mSelectedSidebar.VideoWindow.VisiblePanel );
+					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , bmx.VideoWindow.VisiblePanel );
 				}
 
-				if( mSelectedSidebar != SidebarCapture )
+				if( bmx != SidebarCapture )
 				{
 					api.TraceLine( TraceLevel.Info , "SidebarAnimationThread: hide capture sidebar..." );
 					BeginInvoke( new BoolDelegate( ShowCaptureSidebar ) , false );
@@ -513,7 +513,7 @@ public partial class GameCaptureFormMain : Form
 			// Abort() from SetSidebar ends this thread with ThreadAbortException. That is
 			// expected, so it is not dumped.
 			if( exc.GetType() != typeof( ThreadAbortException ) )
-				Game.DumpException( exc , false , true );
+				GameCaptureApp.DumpException( exc , false , true );
 		}
 
 		// After an abort the ThreadAbortException is raised again at the end of the catch, so
@@ -566,48 +566,48 @@ public partial class GameCaptureFormMain : Form
 		panelSidebarScrolling.Location = point;
 	}
 
-	// show/hide sidebar with mIsFullscreenForm form animation
+	// show/hide sidebar with fullscreen form animation
 	private void ShowSidebar( bool show )
 	{
 		if( !show )
 		{
-			if( !mIsFullscreenForm )
+			if( !bnx )
 				return;
 
 			if( !mbAllowFullscreen )
 				return;
 
-			if( mSelectedSidebar != null && !mSelectedSidebar.AllowFullscreen )
+			if( bmx != null && !bmx.AllowFullscreen )
 				return;
 		}
 
 		if( WindowState == FormWindowState.Minimized )
 			return;
 
-		if( mSelectedSidebar == null )
+		if( bmx == null )
 			return;
 
-		if( mSelectedSidebar.VideoWindow == null )
+		if( bmx.VideoWindow == null )
 			return;
 
 		// With auto-hide on, the sidebar is kept while the window shows neither a preview nor the
 		// alternative wait screen.
-		if( !show && !mSelectedSidebar.VideoWindow.HasAlternativeWaitScreen && mSelectedSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
+		if( !show && !bmx.VideoWindow.HasAlternativeWaitScreen && bmx.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
 			return;
 
-		bool		isEditor = mSelectedSidebar == SidebarEdit;
+		bool		isEditor = bmx == SidebarEdit;
 		Size		sidebarSize = Size.Empty;
 
 		// This is the size left for the video once the sidebar column and the bottom bar for this
 		// page are taken away.
 		if( isEditor )
-			sidebarSize = new Size( Width-(int)mSidebarWidthForAnimation , Height-mEditorHeight );
+			sidebarSize = new Size( Width-(int)sizeSidebarMaxAllowed , Height-mEditorHeight );
 		else
-			sidebarSize = new Size( Width-(int)mSidebarWidthForAnimation , Height-controlBar1.Height );
+			sidebarSize = new Size( Width-(int)sizeSidebarMaxAllowed , Height-bottomBarControlBar.Height );
 
-		mFullScreenAnimationForm.UpdateControls( mSelectedSidebar.VideoWindow , sidebarSize , mSelectedSidebar ,
-											  isEditor ? (IDrawableControl) gameCaptureEditor1 : (IDrawableControl) controlBar1 ,
-											  new BoolDelegate( ShowSidebarAndEditor ) , mOverlayPanel );
+		mFullScreenAnimationForm.UpdateControls( bmx.VideoWindow , sidebarSize , bmx ,
+											  isEditor ? (IDrawableControl) gameCaptureEditor1 : (IDrawableControl) bottomBarControlBar ,
+											  new BoolDelegate( ShowSidebarAndEditor ) , boh );
 
 		// request animation
 		try
@@ -616,10 +616,10 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			Game.DumpException( exc , false , true );
+			GameCaptureApp.DumpException( exc , false , true );
 		}
 
-		if( show && Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		if( show && GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 			ShowOverlayIndicators( false );
 
 		if( show )
@@ -633,17 +633,17 @@ public partial class GameCaptureFormMain : Form
 
 	private void fullScreenAnimationForm_AnimationCompleted( object sender , EventArgs e )
 	{
-		if( mReceivedNotification && overlayVolumeControlForFullscreen != null )
+		if( bna && overlayVolumeControlForFullscreen != null )
 			overlayVolumeControlForFullscreen.Show();
 
 		bool	showOverlayIndicators = false;
 
-		if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
+		if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
 			showOverlayIndicators = true;
 
-		else if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		else if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 		{
-			if( !mReceivedNotification )
+			if( !bna )
 				showOverlayIndicators = true;
 		}
 
@@ -670,20 +670,20 @@ public partial class GameCaptureFormMain : Form
 		if( col >= 0 && col < tableLayoutPanelOuterWrapper.ColumnStyles.Count )
 		{
 			if( show )
-				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = mSidebarWidthForAnimation;
+				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = sizeSidebarMaxAllowed;
 			else
 				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = 0;
 		}
 
-		if( mSelectedSidebar == SidebarCapture )
+		if( bmx == SidebarCapture )
 			ShowEditor( show ? BottomBar.ControlBar : BottomBar.None , false );
-		else if( mSelectedSidebar == SidebarEdit )
+		else if( bmx == SidebarEdit )
 			ShowEditor( show ? BottomBar.Editor : BottomBar.None , false );
 
 		ResumeLayout();
 
-		// mReceivedNotification is set last, so it reflects the state only after the layout has been applied.
-		mReceivedNotification = show;
+		// IsShown is set last, so it reflects the state only after the layout has been applied.
+		bna = show;
 	}
 
 	private int GetSidebarIndex( GameCaptureSidebarBase sidebar )
@@ -704,7 +704,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void OnVideoSignalState( VideoCapture_VideoSignalState videoSignalState )
 	{
-		if( !mIsFullscreenForm )
+		if( !bnx )
 			return;
 
 		bool		showSidebar = true;
@@ -716,53 +716,53 @@ public partial class GameCaptureFormMain : Form
 		// wait screen.
 		if( videoSignalState != VideoCapture_VideoSignalState.Present && showSidebar )
 		{
-			if( !mReceivedNotification && Game.Settings.Application_AutoHideSidebar )
+			if( !bna && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( mTimerMouseMove != null && mbAutoHideSidebar )
+		if( bnz != null && mbAutoHideSidebar )
 		{
 			// Stopping and then starting the timer restarts the auto-hide countdown from zero.
-			mTimerMouseMove.Stop();
-			mTimerMouseMove.Start();
+			bnz.Stop();
+			bnz.Start();
 		}
 	}
 
 	private void OnDevicePresent( bool devicePresent )
 	{
-		if( !mIsFullscreenForm )
+		if( !bnx )
 			return;
 
 		if( !devicePresent )
 		{
-			if( !mReceivedNotification && Game.Settings.Application_AutoHideSidebar )
+			if( !bna && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( mTimerMouseMove != null && mbAutoHideSidebar )
+		if( bnz != null && mbAutoHideSidebar )
 		{
-			mTimerMouseMove.Stop();
-			mTimerMouseMove.Start();
+			bnz.Stop();
+			bnz.Start();
 		}
 	}
 
 	public void SaveSnapshotToFile( string sourceFile , string destPath , int height , bool useCurrentPosition , bool useCurrentSidebar , bool withOverlays , bool withBrowserOverlays )
 	{
-		if( mSelectedSidebar == null )
+		if( bmx == null )
 			return;
 
-		if( controlBar1 == null )
+		if( bottomBarControlBar == null )
 			return;
 
 		// When fromPlayer is true, the frame comes from a file through the API; otherwise the
 		// player sidebar saves what it is currently showing.
-		bool		fromPlayer = useCurrentSidebar && mSelectedSidebar != captureSidebar1;
+		bool		fromPlayer = useCurrentSidebar && bmx != bpk;
 
 		// Timeshifting behind live means the displayed frame is not the live picture, so it is
 		// taken from the recording.
-		if( Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) && !controlBar1.IsLive )
+		if( GameCaptureApp.Session.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
 			fromPlayer = true;
 
 		if( fromPlayer )
@@ -773,10 +773,10 @@ public partial class GameCaptureFormMain : Form
 
 			if( useCurrentPosition )
 			{
-				if( useCurrentSidebar && mSelectedSidebar == editSidebar1 )
+				if( useCurrentSidebar && bmx == editSidebar1 )
 					posMs = Editor.CurrentPositionMs;
 				else
-					posMs = controlBar1.CurrentPositionMs;
+					posMs = bottomBarControlBar.CurrentPositionMs;
 			}
 
 			filter = new VIDEO_CAPTURE_PLAYER_STORE_IMAGE();
@@ -785,10 +785,10 @@ public partial class GameCaptureFormMain : Form
 			filter.RequestedPositionMs = posMs;
 			filter.ImageHeight = height;
 
-			Game.VideoCaptureApi.Player_StoreImageToFile( ref filter );
+			GameCaptureApp.Api.Player_StoreImageToFile( ref filter );
 		}
 		else
-			captureSidebar1.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
+			bpk.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
 	}
 }
 }

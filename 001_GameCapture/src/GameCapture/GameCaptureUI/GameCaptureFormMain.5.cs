@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// This method saves a screenshot directly to disk
 			// It does not utilize the queuing system
-			if (mSelectedSidebar != null)
+			if (bmx != null)
 			{
 				// These start empty so FormatScreenshotFileName always gets non-null strings, even
 				// when no clip is selected.
@@ -36,15 +36,15 @@ namespace GameCapture.GameCaptureUI
 				String title = "";
 
 				// Parse clip properties if the edit view is active (and the option to enforce this behavior was chosen)
-				if (useCurrentSidebar && mSelectedSidebar == editSidebar1)
+				if (useCurrentSidebar && bmx == editSidebar1)
 				{
-					if (Game.Settings.CurrentClip.HasValue)
+					if (CriticalLayoutFactory.gameCapture.CurrentClip.HasValue)
 					{
 						// Checks the same HasValue as the line above. Without a current clip,
 						// game, title and subfolder stay empty.
-						if (Game.Settings.CurrentClip.HasValue)
+						if (CriticalLayoutFactory.gameCapture.CurrentClip.HasValue)
 						{
-							VideoCapture_PropertyItem ClipInfo = Game.Settings.CurrentClip.Value.propertyItem;
+							VideoCapture_PropertyItem ClipInfo = CriticalLayoutFactory.gameCapture.CurrentClip.Value.propertyItem;
 							game = ClipInfo.gameTitle;
 							title = ClipInfo.itemTitle;
 						}
@@ -52,17 +52,17 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					game = Game.Settings.Tags_Game;
-					title = Game.Settings.Tags_Title;
+					game = CriticalLayoutFactory.gameCapture.Tags_Game;
+					title = CriticalLayoutFactory.gameCapture.Tags_Title;
 					// Only the live-capture path sets a game subfolder. In the edit view the
 					// snapshot goes to the base snapshot folder.
-					gameSubfolder = Game.Settings.GetTimeshiftFolder(false);
+					gameSubfolder = CriticalLayoutFactory.gameCapture.GetTimeshiftFolder(false);
 				}
 		
-				List<String> queuedSnapshots = mSelectedSidebar.GetSnapshotNamesInQueue();
+				List<String> queuedSnapshots = bmx.GetSnapshotNamesInQueue();
 
 				// Generate file name and path
-				String saveName = Game.Settings.FormatScreenshotFileName(game, title, DateTime.Now);
+				String saveName = CriticalLayoutFactory.gameCapture.FormatScreenshotFileName(game, title, DateTime.Now);
 				// Removes characters that are invalid in a file name, because game and title come
 				// from user tags or clip metadata.
 				Common.RemoveInvalidChars_Filename(ref saveName);
@@ -91,24 +91,24 @@ namespace GameCapture.GameCaptureUI
 
 		public void ShowOverlayPanel(Boolean show, List<OverlayWindow> overlayWindows)
 		{
-			// When captureWindow is null there is nothing to align the panel to, so the call falls through
+			// When bpi is null there is nothing to align the panel to, so the call falls through
 			// to the hide branch.
 			if (show && captureWindow != null)
 			{
-				mOverlayPanel.UpdateOverlays(overlayWindows);
+				boh.UpdateOverlays(overlayWindows);
 
 				// Show the overlay panel
-				mOverlayPanel.Show();
-				// Aligns only after Show, so the panel follows captureWindow's bounds and aspect ratio once
+				boh.Show();
+				// Aligns only after Show, so the panel follows bpi's bounds and aspect ratio once
 				// it is visible.
-				mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+				boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
 			}
 			else
 			{
 				// Remove the state from the overlays being deleted, and hide the panel
-				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
-				mOverlayPanel.Clear();
-				mOverlayPanel.Hide();
+				boh.RemoveNonDefaultStateFromOverlays();
+				boh.Clear();
+				boh.Hide();
 			}
 		}
 
@@ -117,9 +117,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Null-checked because this can be called before the panel exists. ShowOverlayPanel
 			// has no such check.
-			if (mOverlayPanel != null)
+			if (boh != null)
 			{
-				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
+				boh.RemoveNonDefaultStateFromOverlays();
 			}
 		}
 
@@ -132,17 +132,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Disposes the old strip before building a new one, so calling this again does not
 			// leak the previous menu.
-			if (mFullscreenSidebarContextMenu != null)
+			if (bnf != null)
 			{
-				mFullscreenSidebarContextMenu.Dispose();
-				mFullscreenSidebarContextMenu = null;
+				bnf.Dispose();
+				bnf = null;
 			}
-			mFullscreenSidebarContextMenu = new ContextMenuStrip();
+			bnf = new ContextMenuStrip();
 			// Any exception from creating the font is ignored, and the strip keeps its default
 			// font.
 			try
 			{
-				mFullscreenSidebarContextMenu.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
+				bnf.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
 			}
 			catch
 			{
@@ -151,20 +151,20 @@ namespace GameCapture.GameCaptureUI
 			// Build context menu
 
 			// Help
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
 			// Hotkeys
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
 
 			// Visit product website
-			mFullscreenSidebarContextMenu.Items.Add("-");
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
+			bnf.Items.Add("-");
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
 
 			// Check for Update
-			mFullscreenSidebarContextMenu.Items.Add("-");
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
+			bnf.Items.Add("-");
+			AddContextMenuItem(ref bnf, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
 
 			// About GameCapture
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
 
 			
 			// Initialize fullscreen menus
@@ -176,7 +176,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Sidebar
 			FullScreenMenus[1] = new MenuItem(Loc.GetString("GC_ContextMenu_ShowSidebar"), new EventHandler(ContextMenu_HideShow_Sidebar));
-			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while mIsFullscreenForm
+			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while bnx
 			// is set.
 			FullScreenMenus[1].Visible = false;
 			
@@ -220,16 +220,16 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Popup(Object sender, EventArgs e)
 		{
-			// While a menu is open the cursor is forced visible, and mbActiveCaptureBeingBuilt stays true until Collapse
+			// While a menu is open the cursor is forced visible, and boo stays true until Collapse
 			// clears it.
 			ShowCursor = true;
-			mbActiveCaptureBeingBuilt = true;
+			boo = true;
 		}
 
 
 		private void ContextMenu_Collapse(Object sender, EventArgs e)
 		{
-			mbActiveCaptureBeingBuilt = false;
+			boo = false;
 		}
 
 
@@ -244,19 +244,19 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Help_Click(Object sender, EventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
 		}
 
 
 		private void ContextMenu_Hotkeys_Click(Object sender, EventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.Hotkeys, Loc.GetLanguageCode());
+			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.Hotkeys, Loc.GetLanguageCode());
 		}
 
 
 		private void ContextMenu_GameCaptureWebsite_Click(Object sender, EventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.ProductHome, Loc.GetLanguageCode());
+			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.ProductHome, Loc.GetLanguageCode());
 		}
 
 
@@ -276,9 +276,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_About_Click(Object sender, EventArgs e)
 		{
-			// Stops mTimerMouseMove while the modal About dialog is open and starts it again only after the
+			// Stops bnz while the modal About dialog is open and starts it again only after the
 			// dialog is disposed.
-			this.mTimerMouseMove.Stop();
+			this.bnz.Stop();
 			GameCaptureFormAbout frmAbout = new GameCaptureFormAbout();
 			Boolean hungGameDialog = true;
 			IntPtr dialogHwnd = frmAbout.Handle;
@@ -289,7 +289,7 @@ namespace GameCapture.GameCaptureUI
 			frmAbout.Dispose();
 			frmAbout = null;
 			PreserveDialogState(false, IntPtr.Zero);
-			this.mTimerMouseMove.Start();
+			this.bnz.Start();
 		}
 
 
@@ -301,15 +301,15 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_HideShow_Sidebar(Object sender, EventArgs e)
 		{
-			if (mIsFullscreenForm)
+			if (bnx)
 			{
 				// Toggle the auto hide setting, and show the sidebar if it is already showing as an overlay or auto hide is on
-				Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
-				// Shows the sidebar if it is already showing as an overlay (mReceivedNotification), or if auto-hide
+				CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar = !CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar;
+				// Shows the sidebar if it is already showing as an overlay (bna), or if auto-hide
 				// has just been turned on.
-				if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
+				if (bna || CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar)
 				{
-					ShowSidebar(Game.Settings.Application_AutoHideSidebar);
+					ShowSidebar(CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar);
 				}
 				UpdateFullscreenSidebarContextItems();
 			}
@@ -324,7 +324,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateFullscreenSidebarContextItems()
 		{
-			if (mIsFullscreenForm)
+			if (bnx)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
 				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
@@ -342,8 +342,8 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// The sidebar item's text depends only on the auto-hide setting, while its visibility
-			// depends on mIsFullscreenForm.
-			if (Game.Settings.Application_AutoHideSidebar == true)
+			// depends on bnx.
+			if (CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar == true)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
 				this.captureWindow.ContextMenu.MenuItems[1].Text = text;
@@ -363,50 +363,50 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnableMessageHook(Boolean enable)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, "enable=" + enable.ToString());
+			CriticalLayoutFactory.videoCaptureApi.TraceIn(this.Name, "enable=" + enable.ToString());
 
 			// Calling again with the same state is a no-op. This stops the same handlers from
 			// being added twice or the hook from being removed twice.
-			if (enable == mbHooked)
+			if (enable == bnh)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
+				CriticalLayoutFactory.videoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
 				return;
 			}
 
 			if (enable)
 			{
 				// Init the mouse MessageHook
-				mMessageHook.Init(this);
-				mMessageHook.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
-				mMessageHook.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
-				mMessageHook.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
+				bng.Init(this);
+				bng.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
+				bng.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
+				bng.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
 
 				// Install the keyboard hook
-				mKeyboardHookProcedure = KeyboardHookProc;
+				bnj = KeyboardHookProc;
 				// Passing IntPtr.Zero with thread 0 installs a WH_KEYBOARD_LL hook for the whole
 				// desktop, so this handler sees keys even when the form is not focused.
-				mHookHandle = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, mKeyboardHookProcedure, IntPtr.Zero, 0);
+				bni = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, bnj, IntPtr.Zero, 0);
 			}
 			else
 			{
 				// Release the mouse MessageHook
-				mMessageHook.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
-				mMessageHook.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
-				mMessageHook.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
-				mMessageHook.Release();
+				bng.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
+				bng.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
+				bng.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
+				bng.Release();
 
 				// Release the keyboard hook
-				Win32.UnhookWindowsHookEx(mHookHandle);
+				Win32.UnhookWindowsHookEx(bni);
 				// The handle and the delegate are cleared only after unhooking, so the native side
 				// never calls a collected delegate.
-				mHookHandle = IntPtr.Zero;
-				mKeyboardHookProcedure = null;
+				bni = IntPtr.Zero;
+				bnj = null;
 			}
 			// The state is recorded only after install or release, and it is the flag checked at
 			// the top of this method.
-			mbHooked = enable;
+			bnh = enable;
 
-			Game.VideoCaptureApi.TraceOut(this.Name, "(done)");
+			CriticalLayoutFactory.videoCaptureApi.TraceOut(this.Name, "(done)");
 		}
 
 
@@ -582,9 +582,9 @@ namespace GameCapture.GameCaptureUI
 			// Blocks the calling thread for ten seconds before the update check starts.
 			System.Threading.Thread.Sleep(10000);
 
-			AutoUpdate au = new AutoUpdate(Game.Settings.Application_Language);
+			AutoUpdate au = new AutoUpdate(CriticalLayoutFactory.gameCapture.Application_Language);
 			Boolean hungGameDialog = false;
-			String lastSkippedUpdate = Game.Settings.Application_LastSkippedUpdate;
+			String lastSkippedUpdate = CriticalLayoutFactory.gameCapture.Application_LastSkippedUpdate;
 
 			Bitmap icon = GameCapture.Properties.Resources.GameCaptureIcon;
 
@@ -594,7 +594,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Switches all three URLs to the staging host by replacing the server name in each
 			// string.
-			if (Game.UseStagingServer)
+			if (CriticalLayoutFactory.useStagingServer)
 			{
 				xmlUrl = xmlUrl.Replace(GameCaptureGlobals.AUTOUPDATE_SERVER, GameCaptureGlobals.AUTOUPDATE_STAGING_SERVER);
 				xmlUrlFallback = xmlUrlFallback.Replace(GameCaptureGlobals.AUTOUPDATE_SERVER, GameCaptureGlobals.AUTOUPDATE_STAGING_SERVER);
@@ -605,14 +605,14 @@ namespace GameCapture.GameCaptureUI
 			Boolean userUpdated = au.CheckForUpdates(xmlUrl, xmlUrlFallback, GameCaptureGlobals.PRODUCT_NAME_LONG, icon, AStrVersion, ref lastSkippedUpdate, 
 				!checkForUpdates, includeBeta, manualUpdate, showUpToDateMessage, true, ref hungGameDialog, this);
 			// Writes back the ref value, because the updater may record a newly skipped version.
-			Game.Settings.Application_LastSkippedUpdate = lastSkippedUpdate;
+			CriticalLayoutFactory.gameCapture.Application_LastSkippedUpdate = lastSkippedUpdate;
 
 
 			// Refresh the overlay scenes and the overlay controls
 			mSceneImport.Initialize();
 			this.BeginInvoke((MethodInvoker)delegate
 			{
-				controlBar1.UpdateControls_Overlays();
+				bottomBarControlBar.UpdateControls_Overlays();
 			});
 
 
@@ -625,11 +625,11 @@ namespace GameCapture.GameCaptureUI
 			Boolean foundURL = au.GetConfigData("YouTube", "AuthCodeRegEx", out regex);
 			if (foundURL)
 			{
-				if (Game.Settings.YouTubeAuthCodeRegEx != regex)
+				if (CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx != regex)
 				{
-					Game.Settings.YouTubeAuthCodeRegEx = regex;
-					if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
-						captureSidebar1.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+					CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx = regex;
+					if (bpk != null && bpk.YouTubeStreamingManager != null)
+						bpk.YouTubeStreamingManager.AuthCodeRegEx = CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx;
 				}
 			}
 
@@ -638,39 +638,39 @@ namespace GameCapture.GameCaptureUI
 			foundURL = au.GetConfigData("YouTube", "UseMonitorStream", out useMonitorStream);
 			if (foundURL)
 			{
-				Game.Settings.YouTubeUseMonitorStream = true;
+				CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream = true;
 				// Any found value other than "false" (case-insensitive), including an empty one,
 				// counts as true.
 				if ("false" == useMonitorStream.ToLower())
-					Game.Settings.YouTubeUseMonitorStream = false;
-				if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
-					captureSidebar1.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+					CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream = false;
+				if (bpk != null && bpk.YouTubeStreamingManager != null)
+					bpk.YouTubeStreamingManager.UseMonitorStream = CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream;
 			}
 
 			// Retrieve revoke token CDN URL for YouTube
 			String revokeTokenCdnUrl;
 			foundURL = au.GetConfigData("YouTube", "RevokeTokenUrl", out revokeTokenCdnUrl);
 			if (foundURL)
-				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
+				bpk.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
 			else
-				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = "";
+				bpk.YouTubeStreamingManager.RevokeTokenUrl = "";
 
 			// Retrieve live control room CDN URL
 			String liveControlRoomUrl;
 			foundURL = au.GetConfigData("YouTube", "LiveControlRoomUrl", out liveControlRoomUrl);
 			if (foundURL)
-				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
+				bpk.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
 			else
-				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = "";
+				bpk.YouTubeStreamingManager.LiveControlRoomUrl = "";
 
 			// Retrieve Twitter PIN regex
 			String twitterPinRegex;
 			foundURL = au.GetConfigData("Twitter", "PinRegEx", out twitterPinRegex);
 			if (foundURL)
 			{
-				if (Game.Settings.TwitterPinRegex != twitterPinRegex)
+				if (CriticalLayoutFactory.gameCapture.TwitterPinRegex != twitterPinRegex)
 				{
-					Game.Settings.TwitterPinRegex = twitterPinRegex;
+					CriticalLayoutFactory.gameCapture.TwitterPinRegex = twitterPinRegex;
 				}
 			}
 
@@ -682,9 +682,9 @@ namespace GameCapture.GameCaptureUI
 				Boolean useOauth = true;
 				if ("false" == twitchOauth.ToLower())
 					useOauth = false;
-				if (Game.Settings.TwitchUseOauthLogin != useOauth)
+				if (CriticalLayoutFactory.gameCapture.TwitchUseOauthLogin != useOauth)
 				{
-					Game.Settings.TwitchUseOauthLogin = useOauth;
+					CriticalLayoutFactory.gameCapture.TwitchUseOauthLogin = useOauth;
 				}
 			}
 
@@ -693,9 +693,9 @@ namespace GameCapture.GameCaptureUI
 			foundURL = au.GetConfigData("Twitch", "TFARegEx", out twitchTFARegex);
 			if (foundURL)
 			{
-				if (Game.Settings.TwitchTFARegEx != twitchTFARegex)
+				if (CriticalLayoutFactory.gameCapture.TwitchTFARegEx != twitchTFARegex)
 				{
-					Game.Settings.TwitchTFARegEx = twitchTFARegex;
+					CriticalLayoutFactory.gameCapture.TwitchTFARegEx = twitchTFARegex;
 				}
 			}
 
@@ -703,16 +703,16 @@ namespace GameCapture.GameCaptureUI
 			String ingestServersUrl;
 			foundURL = au.GetConfigData("Twitch", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				captureSidebar1.TwitchManager.IngestServersUrl = ingestServersUrl;
+				bpk.TwitchManager.IngestServersUrl = ingestServersUrl;
 			else
-				captureSidebar1.TwitchManager.IngestServersUrl = "";
+				bpk.TwitchManager.IngestServersUrl = "";
 
 			// Retrieve restream.io manager ingest servers URL
 			foundURL = au.GetConfigData("Restream", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				captureSidebar1.RestreamIoManager.IngestServersUrl = ingestServersUrl;
+				bpk.RestreamIoManager.IngestServersUrl = ingestServersUrl;
 			else
-				captureSidebar1.RestreamIoManager.IngestServersUrl = "";
+				bpk.RestreamIoManager.IngestServersUrl = "";
 
 			
 			// Retrieve Facebook SDK version
@@ -729,7 +729,7 @@ namespace GameCapture.GameCaptureUI
 				// If the configured value cannot be parsed it becomes 0, which can never exceed
 				// the SDK version, so publishing stays allowed.
 				Double.TryParse(FBMinApiVersion, NumberStyles.Any, CultureInfo.InvariantCulture, out confVersionI);
-				Game.Settings.FacebookMinApiVersion = confVersionI;
+				CriticalLayoutFactory.gameCapture.FacebookMinApiVersion = confVersionI;
 				FBMinApiVersionI = confVersionI;
 			}
 
@@ -756,18 +756,18 @@ namespace GameCapture.GameCaptureUI
 					fbVideoPublishingUploadEnabledOverrideForApi = false;
 
 			// The share view is rebuilt only when either flag actually changes.
-			if (Game.Settings.FacebookVideoUploadEnabled != fbVideoPublishingUploadEnabled
-				|| Game.Settings.FacebookVideoUploadEnabledOverrideForApi != fbVideoPublishingUploadEnabledOverrideForApi)
+			if (CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabled != fbVideoPublishingUploadEnabled
+				|| CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabledOverrideForApi != fbVideoPublishingUploadEnabledOverrideForApi)
 			{
-				Game.Settings.FacebookVideoUploadEnabled = fbVideoPublishingUploadEnabled;
-				Game.Settings.FacebookVideoUploadEnabledOverrideForApi = fbVideoPublishingUploadEnabledOverrideForApi;
+				CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabled = fbVideoPublishingUploadEnabled;
+				CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabledOverrideForApi = fbVideoPublishingUploadEnabledOverrideForApi;
 
 				// Reload Social Media Buttons, depending on FB version/permissions (needs BeginInvoke cause we are NOT in main UI thread for the update request)
-				if (Game.UiManager.SidebarEdit != null)
+				if (CriticalLayoutFactory.layoutInstance.SidebarEdit != null)
 				{
 					this.BeginInvoke((MethodInvoker)delegate
 					{
-						Game.UiManager.SidebarEdit.UpdateShareView();
+						CriticalLayoutFactory.layoutInstance.SidebarEdit.UpdateShareView();
 					});
 				}
 			}
@@ -786,16 +786,16 @@ namespace GameCapture.GameCaptureUI
 						fbStreamingEnabled = false;
 				}
 			}
-			if (Game.Settings.FacebookLiveStreamingEnabled != fbStreamingEnabled)
+			if (CriticalLayoutFactory.gameCapture.FacebookLiveStreamingEnabled != fbStreamingEnabled)
 			{
-				Game.Settings.FacebookLiveStreamingEnabled = fbStreamingEnabled;
+				CriticalLayoutFactory.gameCapture.FacebookLiveStreamingEnabled = fbStreamingEnabled;
 
 				// Reload Streaming/Social Media Buttons, depending on FB version/permissions (needs BeginInvoke cause we are NOT in main UI thread for the update request)
-				if (Game.UiManager.SidebarCapture != null)
+				if (CriticalLayoutFactory.layoutInstance.SidebarCapture != null)
 				{
 					this.BeginInvoke((MethodInvoker)delegate
 					{
-						Game.UiManager.SidebarCapture.UpdateStreamingAccounts(true);
+						CriticalLayoutFactory.layoutInstance.SidebarCapture.UpdateStreamingAccounts(true);
 					});
 				}
 			}
@@ -835,7 +835,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			Boolean rebootRequired = false;
 
-			Boolean isRebootRequired = Game.VideoCaptureApi.Device_GetRebootRequired(Game.Settings.CurrentDeviceIndex);
+			Boolean isRebootRequired = CriticalLayoutFactory.videoCaptureApi.Device_GetRebootRequired(CriticalLayoutFactory.gameCapture.CurrentDeviceIndex);
 			if (isRebootRequired)
 			{
 				// The flag is set inside Invoke, so the call blocks until the UI thread runs it

@@ -161,9 +161,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// These values are captured before the dialog opens so that only settings the user
 			// actually changed trigger updates afterwards.
-			bool oldSetting_EnableStreamCommandForStreaming = Game.Settings.Application_EnableStreamCommand;
-			bool oldSetting_Use1080p60WithStreamCommand = Game.Settings.StreamingAllow1080p60WithStreamCommand;
-			bool oldSetting_UserStatistics_Activated = Game.Settings.UserStatistics_Activated;
+			bool oldSetting_EnableStreamCommandForStreaming = aa.cwc.Application_EnableStreamCommand;
+			bool oldSetting_Use1080p60WithStreamCommand = aa.cwc.StreamingAllow1080p60WithStreamCommand;
+			bool oldSetting_UserStatistics_Activated = aa.cwc.UserStatistics_Activated;
 
 			// The debug tabs appear only when Control alone is held at the moment the dialog
 			// opens.
@@ -189,39 +189,39 @@ namespace GameCapture.GameCaptureUI
 
 			// The bitrate cap is reapplied whenever 1080p60 is off, not only when that setting
 			// changed.
-			if (!Game.Settings.StreamingAllow1080p60WithStreamCommand)
+			if (!aa.cwc.StreamingAllow1080p60WithStreamCommand)
 			{
 				// streaming cap might have changed, we need to check this
-				if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.Settings != null)
+				if (aa.cwf != null && aa.cwf.ControlBar != null && aa.cwc != null)
 				{
-					GameCapture_StreamingProvider selectedProvider = Game.Settings.StreamingSelectedProvider;
+					GameCapture_StreamingProvider selectedProvider = aa.cwc.StreamingSelectedProvider;
 					if (selectedProvider != GameCapture_StreamingProvider.Invalid)
-						Game.UiManager.ControlBar.UpdateStreamingFormat(Game.Settings.GetStreamingBitrateKbps(selectedProvider));
+						aa.cwf.ControlBar.UpdateStreamingFormat(aa.cwc.GetStreamingBitrateKbps(selectedProvider));
 				}
 			}
 
-			if (oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand ||
-				oldSetting_Use1080p60WithStreamCommand != Game.Settings.StreamingAllow1080p60WithStreamCommand)
+			if (oldSetting_EnableStreamCommandForStreaming != aa.cwc.Application_EnableStreamCommand ||
+				oldSetting_Use1080p60WithStreamCommand != aa.cwc.StreamingAllow1080p60WithStreamCommand)
 			{
-				if (captureSidebar1 != null)
-					captureSidebar1.UpdateControls_Streaming();
+				if (bpk != null)
+					bpk.UpdateControls_Streaming();
 			}
 
-			if (oldSetting_UserStatistics_Activated != Game.Settings.UserStatistics_Activated)
+			if (oldSetting_UserStatistics_Activated != aa.cwc.UserStatistics_Activated)
 			{
-				if (Game.UserStatistics != null)
+				if (aa.cwa != null)
 				{
-					if (Game.Settings.UserStatistics_Activated)
-						Game.UserStatistics.Activate();
+					if (aa.cwc.UserStatistics_Activated)
+						aa.cwa.Activate();
 					else
-						Game.UserStatistics.Deactivate();
+						aa.cwa.Deactivate();
 				}
 			}
 
 			// Edit mode stops only when the stream command has just been switched off.
-			if (controlBar1 != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
+			if (bottomBarControlBar != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
 			{
-				controlBar1.StopEditMode();
+				bottomBarControlBar.StopEditMode();
 			}
 		}
 
@@ -241,25 +241,25 @@ namespace GameCapture.GameCaptureUI
 		private void onAirIndicator_GetRectDelegate(out Rectangle rect)
 		{
 			rect = Rectangle.Empty;
-			if (Game.UiManager == null)
+			if (aa.cwf == null)
 			{
 				return;
 			}
 			else
 			{
-				if (Game.UiManager.MainForm == null)
+				if (aa.cwf.MainForm == null)
 				{
 					return;
 				}
 				else
 				{
 					// Both overlays start just below this form's title bar. In borderless mode
-					// (mIsFullscreenForm), each is moved up by 1 px and made 1 px taller to cover the seam.
+					// (bnx), each is moved up by 1 px and made 1 px taller to cover the seam.
 					int iTop = Top + TitleBarHeight;
 					// The on-air overlay is a fixed 500 px wide and at most 250 px high.
-					int iHeight = Math.Min(250, Height - Game.UiManager.MainForm.TitleBarHeight);
+					int iHeight = Math.Min(250, Height - aa.cwf.MainForm.TitleBarHeight);
 
-					if (mIsFullscreenForm)
+					if (bnx)
 					{
 						iTop -= 1;
 						iHeight += 1;
@@ -274,15 +274,15 @@ namespace GameCapture.GameCaptureUI
 		private void instantGameviewWindow_GetRectDelegate(out Rectangle rect)
 		{
 			rect = Rectangle.Empty;
-			if (Game.UiManager == null)
+			if (aa.cwf == null)
 			{
 				return;
 			}
-			else if (Game.UiManager.MainForm == null)
+			else if (aa.cwf.MainForm == null)
 			{
 				return;
 			}
-			else if (captureSidebar1 == null || captureSidebar1.VideoWindow == null)
+			else if (bpk == null || bpk.VideoWindow == null)
 			{
 				return;
 			}
@@ -290,10 +290,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				int marginLeft = Left;
 				int marginTop = Top + TitleBarHeight;
-				int width = captureSidebar1.VideoWindow.Width;
-				int height = captureSidebar1.VideoWindow.Height;
+				int width = bpk.VideoWindow.Width;
+				int height = bpk.VideoWindow.Height;
 
-				if (mIsFullscreenForm)
+				if (bnx)
 				{
 					marginTop--;
 					height++;
@@ -312,7 +312,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			int margin = 0;
 
-			// Game.UiManager is dereferenced here without a null check, unlike in the rect delegates.
+			// aa.cwf is dereferenced here without a null check, unlike in the rect delegates.
 			bool mainFormAvailable = tableLayoutPanelTitleBar != null && Game.UiManager.MainForm != null;
 
 			if (mainFormAvailable && tableLayoutPanelTitleBar.Visible)
@@ -329,7 +329,7 @@ namespace GameCapture.GameCaptureUI
 
 		public static void UpdateControlColors(Control control)
 		{
-			if (Game.Appearance == null)
+			if (aa.cwd == null)
 			{
 				return;
 			}
@@ -353,61 +353,61 @@ namespace GameCapture.GameCaptureUI
 			{
 				ScrollablePanel panel = control as ScrollablePanel;
 
-				panel.PrimaryBackColor = Game.Appearance.Application_BackColor;
-				panel.SecondaryBackColor = Game.Appearance.Application_BackColor;
-				panel.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+				panel.PrimaryBackColor = aa.cwd.Application_BackColor;
+				panel.SecondaryBackColor = aa.cwd.Application_BackColor;
+				panel.ForeColor = aa.cwd.TextBox_TextColor_Active;
 			}
 			else if (control is AdvancedLabel)
 			{
 				AdvancedLabel al = control as AdvancedLabel;
 
-				al.ForeColor = Game.Appearance.Label_TextColor_Active;
-				al.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
+				al.ForeColor = aa.cwd.Label_TextColor_Active;
+				al.ForeColorDisabled = aa.cwd.Label_TextColor_Disabled;
 			}
 			else if (control is AdvancedTextBox)
 			{
 				AdvancedTextBox abt = control as AdvancedTextBox;
 
-				abt.TextBoxBackColor = Game.Appearance.TextBox_BackColor;
-				abt.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+				abt.TextBoxBackColor = aa.cwd.TextBox_BackColor;
+				abt.ForeColor = aa.cwd.TextBox_TextColor_Active;
 			}
 			else if (control is AdvancedTokenField)
 			{
 				AdvancedTokenField atf = control as AdvancedTokenField;
 
-				atf.TokenBackColor = Game.Appearance.TextBox_BackColor;
-				atf.ForeColor = Game.Appearance.TextBox_TextColor_Active;
-				atf.TokenForeColor = Game.Appearance.TextBox_TextColor_Active;
-				atf.TokenSelectedForeColor = Game.Appearance.TextBox_TextColor_Active;
+				atf.TokenBackColor = aa.cwd.TextBox_BackColor;
+				atf.ForeColor = aa.cwd.TextBox_TextColor_Active;
+				atf.TokenForeColor = aa.cwd.TextBox_TextColor_Active;
+				atf.TokenSelectedForeColor = aa.cwd.TextBox_TextColor_Active;
 			}
 			else if (control is ImageComboBox)
 			{
 				ImageComboBox combo = control as ImageComboBox;
 
-				combo.PrimaryBackColor = Game.Appearance.ComboBox_BackColor;
-				combo.SecondaryBackColor = Game.Appearance.ComboBox_BackColor;
+				combo.PrimaryBackColor = aa.cwd.ComboBox_BackColor;
+				combo.SecondaryBackColor = aa.cwd.ComboBox_BackColor;
 
-				combo.BorderColor = Game.Appearance.ComboBox_BorderColor;
+				combo.BorderColor = aa.cwd.ComboBox_BorderColor;
 
-				combo.SelectedTextColor = Game.Appearance.ComboBox_TextColor_Active;
-				combo.TextColor = Game.Appearance.ComboBox_TextColor_Active;
-				combo.DisabledTextColor = Game.Appearance.ComboBox_TextColor_Disabled;
+				combo.SelectedTextColor = aa.cwd.ComboBox_TextColor_Active;
+				combo.TextColor = aa.cwd.ComboBox_TextColor_Active;
+				combo.DisabledTextColor = aa.cwd.ComboBox_TextColor_Disabled;
 
 			}
 			else if (control is DisplayPanel)
 			{
 				DisplayPanel dpanel = control as DisplayPanel;
-				dpanel.ForeColor = Game.Appearance.Display_TextColor_Active;
+				dpanel.ForeColor = aa.cwd.Display_TextColor_Active;
 			}
 			else if (control is AdvancedTreeView)
 			{
 				AdvancedTreeView tree = control as AdvancedTreeView;
 
-				tree.PrimaryBackColor = Game.Appearance.TreeView_BackColor_Primary;
-				tree.SecondaryBackColor = Game.Appearance.TreeView_BackColor_Secondary;
-				tree.ForeColor = Game.Appearance.TreeView_TextColor_Active;
+				tree.PrimaryBackColor = aa.cwd.TreeView_BackColor_Primary;
+				tree.SecondaryBackColor = aa.cwd.TreeView_BackColor_Secondary;
+				tree.ForeColor = aa.cwd.TreeView_TextColor_Active;
 
-				tree.SelectedForeColor = Game.Appearance.TreeView_TextColor_Active;
+				tree.SelectedForeColor = aa.cwd.TreeView_TextColor_Active;
 			}
 		}
 
@@ -431,9 +431,9 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (components != null))
+			if (disposing && (boy != null))
 			{
-				components.Dispose();
+				boy.Dispose();
 			}
 
 			base.Dispose(disposing);

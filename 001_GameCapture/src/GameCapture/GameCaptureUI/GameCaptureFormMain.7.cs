@@ -31,13 +31,13 @@ namespace GameCapture.GameCaptureUI {
 			this.buttonBetaLogo = new Obvoto.BaseClasses.UI.ImageButton();
 			this.panelSidebar = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.panelSidebarScrolling = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.captureSidebar1 = new GameCaptureSidebarCapture();
+			this.bpk = new GameCaptureSidebarCapture();
 			this.captureWindow = new GameCapture.Controls.AdvancedVideoWindow();
 			this.editSidebar1 = new GameCaptureSidebarEdit();
 			this.resultWindow = new GameCapture.Controls.AdvancedVideoWindow();
 			this.panelVideoWrapper = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.panelEditorAndRecordWrapper = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.controlBar1 = new GameCaptureControlBar();
+			this.bottomBarControlBar = new GameCaptureControlBar();
 			this.gameCaptureEditor1 = new GameCaptureEditor();
 			this.panelTopLeftCorner = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.panelTopRightCorner = new Obvoto.BaseClasses.UI.AdvancedPanel();
@@ -415,7 +415,7 @@ namespace GameCapture.GameCaptureUI {
 			this.panelSidebarScrolling.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
 			this.panelSidebarScrolling.AutoScroll = true;
 			this.panelSidebarScrolling.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.panelSidebarScrolling.Controls.Add(this.captureSidebar1);
+			this.panelSidebarScrolling.Controls.Add(this.bpk);
 			this.panelSidebarScrolling.Controls.Add(this.editSidebar1);
 			this.panelSidebarScrolling.Location = new System.Drawing.Point(0, 0);
 			this.panelSidebarScrolling.Margin = new System.Windows.Forms.Padding(0);
@@ -425,16 +425,16 @@ namespace GameCapture.GameCaptureUI {
 			// 
 			// captureSidebar1
 			// 
-			this.captureSidebar1.Active = false;
-			this.captureSidebar1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
-			this.captureSidebar1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.captureSidebar1.Location = new System.Drawing.Point(0, 0);
-			this.captureSidebar1.MainForm = null;
-			this.captureSidebar1.Margin = new System.Windows.Forms.Padding(0);
-			this.captureSidebar1.Name = "captureSidebar1";
-			this.captureSidebar1.Size = new System.Drawing.Size(418, 670);
-			this.captureSidebar1.TabIndex = 0;
-			this.captureSidebar1.VideoWindow = this.captureWindow;
+			this.bpk.Active = false;
+			this.bpk.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
+			this.bpk.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.bpk.Location = new System.Drawing.Point(0, 0);
+			this.bpk.MainForm = null;
+			this.bpk.Margin = new System.Windows.Forms.Padding(0);
+			this.bpk.Name = "captureSidebar1";
+			this.bpk.Size = new System.Drawing.Size(418, 670);
+			this.bpk.TabIndex = 0;
+			this.bpk.VideoWindow = this.captureWindow;
 			// 
 			// captureWindow
 			// 
@@ -501,7 +501,7 @@ namespace GameCapture.GameCaptureUI {
 			// panelEditorAndRecordWrapper
 			// 
 			this.panelEditorAndRecordWrapper.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
-			this.panelEditorAndRecordWrapper.Controls.Add(this.controlBar1);
+			this.panelEditorAndRecordWrapper.Controls.Add(this.bottomBarControlBar);
 			this.panelEditorAndRecordWrapper.Controls.Add(this.gameCaptureEditor1);
 			this.panelEditorAndRecordWrapper.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelEditorAndRecordWrapper.Location = new System.Drawing.Point(0, 574);
@@ -512,15 +512,15 @@ namespace GameCapture.GameCaptureUI {
 			// 
 			// controlBar1
 			// 
-			this.controlBar1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
-			this.controlBar1.Collapsed = false;
-			this.controlBar1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.controlBar1.Location = new System.Drawing.Point(0, 0);
-			this.controlBar1.MainForm = null;
-			this.controlBar1.Margin = new System.Windows.Forms.Padding(0);
-			this.controlBar1.Name = "controlBar1";
-			this.controlBar1.Size = new System.Drawing.Size(860, 150);
-			this.controlBar1.TabIndex = 1;
+			this.bottomBarControlBar.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
+			this.bottomBarControlBar.Collapsed = false;
+			this.bottomBarControlBar.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.bottomBarControlBar.Location = new System.Drawing.Point(0, 0);
+			this.bottomBarControlBar.MainForm = null;
+			this.bottomBarControlBar.Margin = new System.Windows.Forms.Padding(0);
+			this.bottomBarControlBar.Name = "controlBar1";
+			this.bottomBarControlBar.Size = new System.Drawing.Size(860, 150);
+			this.bottomBarControlBar.TabIndex = 1;
 			// 
 			// gameCaptureEditor1
 			// 

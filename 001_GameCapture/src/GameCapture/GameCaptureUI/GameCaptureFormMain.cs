@@ -43,10 +43,10 @@ namespace GameCapture.GameCaptureUI
         AdvancedPanel panelEditorAndRecordWrapper;
         AdvancedVideoWindow captureWindow;
         AdvancedVideoWindow resultWindow;
-        GameCaptureSidebarCapture captureSidebar1;
+        GameCaptureSidebarCapture bpk;
         GameCaptureSidebarEdit editSidebar1;
         GameCaptureEditor gameCaptureEditor1;
-        GameCaptureControlBar controlBar1;
+        GameCaptureControlBar bottomBarControlBar;
         AdvancedTableLayoutPanel tableLayoutPanelModeButtons;
         PictureBox pictureBoxAppIcon;
         AdvancedPanel panelSidebarScrolling;
@@ -66,11 +66,11 @@ namespace GameCapture.GameCaptureUI
 
         public OverlaySceneImport SceneImport { get { return mSceneImport; } }
 
-        public GameCaptureSidebarCapture SidebarCapture { get { return captureSidebar1; } }
+        public GameCaptureSidebarCapture SidebarCapture { get { return bpk; } }
 
         public GameCaptureSidebarEdit SidebarEdit { get { return editSidebar1; } }
 
-        public GameCaptureControlBar ControlBar { get { return controlBar1; } }
+        public GameCaptureControlBar ControlBar { get { return bottomBarControlBar; } }
 
         public GameCaptureEditor Editor { get { return gameCaptureEditor1; } }
 
@@ -78,7 +78,7 @@ namespace GameCapture.GameCaptureUI
 
         public ImageButton ButtonEdit { get { return buttonEdit; } }
 
-        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return mOverlayPanel; } }
+        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return boh; } }
 
         //support for custom titlebar & borders
         public int TitleBarHeight { get { return (tableLayoutPanelTitleBar == null) ? 0 : tableLayoutPanelTitleBar.Height; } }
@@ -122,7 +122,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // The row is resized only while the edit sidebar is shown; the value is still
                     // stored so it applies on switching to the edit page.
-                    if (mSelectedSidebar == editSidebar1)
+                    if (bmx == editSidebar1)
                         tableLayoutPanelOuterWrapper.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
 
                     Log.Instance.TraceLine(TraceLevel.Info, string.Format("Updated Editor Height: {0}", nNewEditorHeight));
@@ -132,11 +132,11 @@ namespace GameCapture.GameCaptureUI
                     if (mbEditorEnabled)
                         mEditorHeight = nNewEditorHeight;
 
-                    if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
+                    if (bmx != null && bmx.VideoWindow != null)
                     {
                         // The preview area changes size with the editor row, so the thumbnail clip
                         // of the visible video panel is recalculated.
-                        UpdateThumbnailClip(mSelectedSidebar.VideoWindow.VisiblePanel);
+                        UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
                     }
                 }
             }
@@ -169,11 +169,11 @@ namespace GameCapture.GameCaptureUI
 
                 // The mouse timer drives sidebar auto-hide only in fullscreen, so in windowed mode
                 // just the flag is kept.
-                if (!mIsFullscreenForm)
+                if (!bnx)
                     return;
 
-                if (mTimerMouseMove != null)
-                    mTimerMouseMove.Enabled = mbAutoHideSidebar;
+                if (bnz != null)
+                    bnz.Enabled = mbAutoHideSidebar;
             }
         }
 
@@ -185,14 +185,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool CaptureSidebarActive
         {
-            get { return (mSelectedSidebar == captureSidebar1); }
+            get { return (bmx == bpk); }
             set
             {
                 //capture page active?
                 if (value)
-                    mSelectedSidebar = captureSidebar1;
+                    bmx = bpk;
                 else
-                    mSelectedSidebar = editSidebar1;
+                    bmx = editSidebar1;
             }
         }
 
@@ -228,87 +228,87 @@ namespace GameCapture.GameCaptureUI
 
         #region Helper Variables
 
-        float mEditorHeaderHeight = 0.0F;
-        GameCaptureSidebarBase mSelectedSidebar = null;
+        float bmw = 0.0F;
+        GameCaptureSidebarBase bmx = null;
 
         //resize hook thread
         object mResizeHookObject = new object();
-        Thread mResizeHookThread = null;
-        bool mReceivedNotification = true;
+        Thread threadSidebarAnimation = null;
+        bool bna = true;
 
-        float mSidebarWidthForAnimation = 0.0F;
+        float sizeSidebarMaxAllowed = 0.0F;
         
         int mEditorHeight = 0;
         bool mbEditorEnabled = true;
         int mEditorDisabledHeight = 0; 
 
-        ContextMenuStrip mFullscreenSidebarContextMenu = null;
+        ContextMenuStrip bnf = null;
 
         //internal messagehook for all window messages
-        MessageHook mMessageHook = new MessageHook();
-        bool mbHooked = false;
-        IntPtr mHookHandle = IntPtr.Zero;
+        MessageHook bng = new MessageHook();
+        bool bnh = false;
+        IntPtr bni = IntPtr.Zero;
         /// <summary>
         /// Holding the delegate in a field keeps it alive while native code holds the callback
         /// pointer.
         /// </summary>
-        private Win32.HookProc mKeyboardHookProcedure; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
+        private Win32.HookProc bnj; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
 
-        bool mbCustomCaption = false;
+        bool bnk = false;
 
-        bool mbAutoFullscreenSidebar = false;
-        bool mbAutoFullscreenEditor = false;
+        bool bnl = false;
+        bool bnm = false;
 
-        bool mbInSizeMove = false;
-        bool mbPreviousAutoFullscreenSidebar = false;
+        bool bnn = false;
+        bool bno = false;
 
         //fix for NotifyWinEvents
-        bool mbPreviousLeftButtonDown = false;
-        bool mbAbortWindowSizing = false;
+        bool bnp = false;
+        bool bnq = false;
 
-        bool mbIgnoreMouseOver = false;
+        bool bnr = false;
 
         public bool focusOnDialog = false;
 
-        bool mbTrackingMouseEventsForFullscreen = false;
-        bool mbTrackingMouseEventsForEditor = false;
+        bool bns = false;
+        bool bnt = false;
 
         bool mbAllowFullscreen = true;
 
-        Point mLastWindowedMousePos = new Point();
+        Point bnv = new Point();
 
         //mouse dragging of the sidebar in fullscreen
-        SizingType mSidebarSizing = SizingType.None;
+        SizingType bnw = SizingType.None;
 
-        bool mIsFullscreenForm = false;
+        bool bnx = false;
 
         Rectangle mSmallFormRectWhileNonFSAnim = new Rectangle();
 
-        System.Windows.Forms.Timer mTimerMouseMove = new System.Windows.Forms.Timer();
-        System.Threading.Timer mTimerDelayedInitialization = null;
+        System.Windows.Forms.Timer bnz = new System.Windows.Forms.Timer();
+        System.Threading.Timer boa = null;
 
         System.Windows.Forms.Timer mTimerRebootCheck = new System.Windows.Forms.Timer();
         bool mbAutoHideSidebar = true;
 
-        ManualResetEvent mStopAutoHide = new ManualResetEvent(false);
+        ManualResetEvent bod = new ManualResetEvent(false);
 
         FullscreenAnimationForm mFullScreenAnimationForm = new FullscreenAnimationForm();
         bool mbFullScreenAnimForm = false;
 
         PreviewShadow mPreviewShadow = null;
-        private GameCapture.Controls.WPF.OverlayPanel mOverlayPanel = null;
-        IntPtr mOverlayPanelOwner = IntPtr.Zero;
+        private GameCapture.Controls.WPF.OverlayPanel boh = null;
+        IntPtr boi = IntPtr.Zero;
 
         public bool blockOverlaySwitching = false;
 
-        Keys mCurrentRecoveryKey = Keys.None;
-        DateTime mCurrentRecoveryKeyDate = DateTime.MinValue;
+        Keys boj = Keys.None;
+        DateTime bok = DateTime.MinValue;
 
-        bool mbAllowInput = false;
-        bool mbUpdatedLayout = false;
+        bool bol = false;
+        bool bom = false;
         bool mIsAppInitialized = false;
 
-        bool mbActiveCaptureBeingBuilt = false;
+        bool boo = false;
 
         SELVEVEX_URL_Handler mSELVEVEX_URL_Listener = null;
 
@@ -323,20 +323,20 @@ namespace GameCapture.GameCaptureUI
 
         int mCurrentWindowsVersion = -1;
 
-        bool allowCancelInitialization = true;
+        bool box = true;
 
         public string IgnoreThisProfile = "";
 
-        private IContainer components = null;
+        private IContainer boy = null;
 
         #endregion
 
         //default constructor
         public GameCaptureFormMain()
         {
-            Game.VideoCaptureApi.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            GCApplication.Api.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Started...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Started...");
 
             //init UI elements
             InitializeComponent();
@@ -344,10 +344,10 @@ namespace GameCapture.GameCaptureUI
             #region SETUP / UPDATE CAPTURE UI
 
             //setup colors based on layout XML
-            if (Game.Appearance != null)
+            if (GCApplication.AppLayout != null)
             {
                 //setup application background color
-                this.BackColor = Game.Appearance.Application_BackColor;
+                this.BackColor = GCApplication.AppLayout.Application_BackColor;
                 tableLayoutPanelOuterWrapper.BackColor = Game.Appearance.Application_BackColor;
 
                 //setup titlebar colors
@@ -372,11 +372,11 @@ namespace GameCapture.GameCaptureUI
                 //editor panel does use the base form color
                 panelEditorAndRecordWrapper.BackColor = Game.Appearance.Application_BackColor;
 
-                captureSidebar1.BackColor = Game.Appearance.Application_BackColor;
+                bpk.BackColor = Game.Appearance.Application_BackColor;
                 editSidebar1.BackColor = Game.Appearance.Application_BackColor;
                 captureWindow.BackColor = Game.Appearance.Application_BackColor;
                 resultWindow.BackColor = Game.Appearance.Application_BackColor;
-                controlBar1.BackColor = Game.Appearance.Application_BackColor;
+                bottomBarControlBar.BackColor = Game.Appearance.Application_BackColor;
                 gameCaptureEditor1.BackColor = Game.Appearance.Application_BackColor;
 
                 labelAppTitle.ForeColor = Game.Appearance.Label_TextColor_Active;
@@ -385,7 +385,7 @@ namespace GameCapture.GameCaptureUI
             //applies to < Win 8, replace the "Open Sans" font with "Microsoft Sans Serif"
             if(!SystemInfo.IsWindows8OrHigher())
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! win 7 or lower found");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "! win 7 or lower found");
                 ReplaceFontFamily(this, "Open Sans", FontStyle.Regular, 9F, "Microsoft Sans Serif");
             }
 
@@ -396,31 +396,31 @@ namespace GameCapture.GameCaptureUI
             if(tableLayoutPanelTitleBar != null)
                 tableLayoutPanelTitleBar.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Localized texts...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Localized texts...");
 
             buttonCapture.ButtonText = Loc.GetString("Capture");
             buttonEdit.ButtonText = Loc.GetString("Edit");
             labelAppTitle.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
 
             //setup double buffering
             this.DoubleBuffered = true;
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true); //this fixes left/right border redraw issue for highly dynamic resizing
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup timers...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup timers...");
 
             //fullscreen animation controller timer
-            mTimerMouseMove.Enabled = false;
-            mTimerMouseMove.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
-            mTimerMouseMove.Tick += new EventHandler(timerMouseMove_Tick);
+            bnz.Enabled = false;
+            bnz.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
+            bnz.Tick += new EventHandler(timerMouseMove_Tick);
 
             mTimerRebootCheck.Enabled = false;
             mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
             mTimerRebootCheck.Tick += new EventHandler(timerRebootCheck_Tick);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup controls...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup controls...");
 
             //setup context menu
             UpdateContextMenu();
@@ -430,36 +430,36 @@ namespace GameCapture.GameCaptureUI
 
             if (Loc.IsRightToLeftText)
             {
-                mFullscreenSidebarContextMenu.RightToLeft = RightToLeft.Yes;
+                bnf.RightToLeft = RightToLeft.Yes;
             }
 
             #endregion
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
-            if (captureSidebar1 != null)
+            if (bpk != null)
             {
                 // set callback for recording indicator
-                captureSidebar1.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
+                bpk.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
 
                 // set callback for instant gameview indicator
-                captureSidebar1.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
-                captureSidebar1.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
+                bpk.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
+                bpk.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
 
-                if (captureSidebar1.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
-                    captureSidebar1.VideoWindow.ShowOverlayIndicators(true);
+                if (bpk.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
+                    bpk.VideoWindow.ShowOverlayIndicators(true);
             }
 
-            Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
-            Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
+            GCApplication.AppState.SetState(StateEdit.SidebarInitialized, true, true);
+            GCApplication.Api.SetMaxNumberOfExports(GCApplication.AppConfig.Edit_NumberOfSimultaneousExports);
 
             // The build number of ntdll.dll identifies the running Windows build.
             string ntdllPath = Path.Combine(Environment.SystemDirectory, "ntdll.dll");
             if (File.Exists(ntdllPath))
                 mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(ntdllPath).FileBuildPart;
 
-            Game.VideoCaptureApi.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            GCApplication.Api.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>
@@ -489,7 +489,7 @@ namespace GameCapture.GameCaptureUI
                 CreateParams cp = base.CreateParams;
 
                 // 0x00020000 is a class style and a window style at once with different meanings;
-                // the custom border form needs both the drop shadow and the minimize allowCancelInitialization.
+                // the custom border form needs both the drop shadow and the minimize box.
                 cp.ClassStyle |= 0x00020000; // CS_DROPSHADOW
                 cp.Style |= 0x00020000; // WS_MINIMIZEBOX
 
@@ -505,24 +505,24 @@ namespace GameCapture.GameCaptureUI
 
         private void GameCaptureFormMain_Load(object sender, EventArgs e)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "GameCaptureFormMain_Load");
+            GCApplication.Api.TraceIn(this.Name, "GameCaptureFormMain_Load");
 
-            this.Icon = Game.AppIcon;
+            this.Icon = GCApplication.AppIcon;
 
             //register for important events
-            Game.VideoCaptureApi.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            Game.VideoCaptureApi.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
-            Game.VideoCaptureApi.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
-            Game.VideoCaptureApi.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
-            Game.VideoCaptureApi.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
-            Game.VideoCaptureApi.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
-            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            GCApplication.Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            GCApplication.Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            GCApplication.Api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
+            GCApplication.Api.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
+            GCApplication.Api.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            GCApplication.Api.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            GCApplication.Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
 
             //OnApi_PlayerStoreImageToFile is triggered by every screenshot
-            Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            GCApplication.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // same event handling for timeshift mode
-            Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            GCApplication.Api.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // add tooltips to gameview buttons
             Game.ToolTips.SetToolTip(buttonSettings, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
@@ -537,8 +537,8 @@ namespace GameCapture.GameCaptureUI
             buttonBetaLogo.Visible = false;
 
             //setup sidebars to allow them access to the main form
-            if (captureSidebar1 != null)
-                captureSidebar1.MainForm = this;
+            if (bpk != null)
+                bpk.MainForm = this;
 
             if (editSidebar1 != null)
                 editSidebar1.MainForm = this;
@@ -550,8 +550,8 @@ namespace GameCapture.GameCaptureUI
             // fullscreen animation.
             mSmallFormRectWhileNonFSAnim = this.Bounds;
 
-            if (Game.Settings != null)
-                this.Bounds = Game.Settings.Application_FormRectangle;
+            if (GCApplication.AppConfig != null)
+                this.Bounds = GCApplication.AppConfig.Application_FormRectangle;
 
             //detect if we're in fullscreen on any monitor
             foreach (Screen screen in Screen.AllScreens) 
@@ -560,7 +560,7 @@ namespace GameCapture.GameCaptureUI
                 // exactly.
                 if (this.Bounds == screen.Bounds)
                 {
-                    mIsFullscreenForm = true;
+                    bnx = true;
                     buttonMaximize.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
                     buttonMaximize.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
 
@@ -569,8 +569,8 @@ namespace GameCapture.GameCaptureUI
             }
 
             // reset autohide to enabled
-            if(!mIsFullscreenForm)
-                Game.Settings.Application_AutoHideSidebar = true;
+            if(!bnx)
+                GCApplication.AppConfig.Application_AutoHideSidebar = true;
 
             Loc.LocalizeControls(this);
 
@@ -582,20 +582,20 @@ namespace GameCapture.GameCaptureUI
             {
                 int MainColumn = tableLayoutPanelOuterWrapper.GetColumn(panelSidebar);
                 if (MainColumn >= 0 && MainColumn < tableLayoutPanelOuterWrapper.ColumnStyles.Count)
-                    mSidebarWidthForAnimation = tableLayoutPanelOuterWrapper.ColumnStyles[MainColumn].Width;
+                    sizeSidebarMaxAllowed = tableLayoutPanelOuterWrapper.ColumnStyles[MainColumn].Width;
             }
 
             // store the titlebar gradientheight
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
-                mEditorHeaderHeight = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
+                bmw = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
 
-            ShowTitleBar(!mIsFullscreenForm, true);
+            ShowTitleBar(!bnx, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
-            mEditorHeight = Game.Settings.Edit_EditorHeight;
+            mEditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
 
             if (tableLayoutPanelOuterWrapper != null)
-                EditorHeight = Game.Settings.Edit_EditorHeight;
+                EditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
 
             if (gameCaptureEditor1 != null)
             {
@@ -608,12 +608,12 @@ namespace GameCapture.GameCaptureUI
 
 
             //setup streamcommand UI
-            controlBar1.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
+            bottomBarControlBar.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
 
             //setup current page
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "CurrentPage: " + Game.Settings.Application_CurrentPage);
+            GCApplication.Api.TraceLine(TraceLevel.Info, "CurrentPage: " + GCApplication.AppConfig.Application_CurrentPage);
 
-            if (Game.Settings.Application_CurrentPage == GameCapturePage.Edit)
+            if (GCApplication.AppConfig.Application_CurrentPage == GameCapturePage.Edit)
             {
                 captureWindow.Visible = false;
 
@@ -635,12 +635,12 @@ namespace GameCapture.GameCaptureUI
             }
 
             //hide sidebars if in fullscreen...will be done properly once fullscreenhook kicks off!
-            if (mIsFullscreenForm)
+            if (bnx)
             {
                 // mReceivedNotification starts true, so this applies on load unless the resize
                 // hook has cleared it.
-                if(mReceivedNotification)
-                    ShowSidebarAndEditor(Game.Settings.Application_AutoHideSidebar);
+                if(bna)
+                    ShowSidebarAndEditor(GCApplication.AppConfig.Application_AutoHideSidebar);
             }
             
             UpdateFullscreenSidebarContextItems();
@@ -655,32 +655,32 @@ namespace GameCapture.GameCaptureUI
             mFullScreenAnimationForm.AnimationCompleted += new EventHandler(fullScreenAnimationForm_AnimationCompleted);
 
             //enable fullscreen animation timer to take over mouse over between sidebar / preview
-            if (mIsFullscreenForm)
-                mTimerMouseMove.Enabled = true;
+            if (bnx)
+                bnz.Enabled = true;
 
             // Runs once after 3000 ms on a thread pool thread, not the UI thread; Timeout.Infinite
             // stops it from repeating.
-            mTimerDelayedInitialization = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
+            boa = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Initialized form");
+            GCApplication.Api.TraceLine(TraceLevel.Info, "Initialized form");
 
             mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
             mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
 
-            mOverlayPanel = new GameCapture.Controls.WPF.OverlayPanel();
+            boh = new GameCapture.Controls.WPF.OverlayPanel();
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureFormMain_Load");
+            GCApplication.Api.TraceOut(this.Name, "GameCaptureFormMain_Load");
         }
 
         private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
         {
 
-            if (mOverlayPanel != null)
+            if (boh != null)
             {
                 // reposition overlay panel
                 if(captureWindow != null)
                 {
-                    mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                    boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
                 }
             }
         }
@@ -700,16 +700,16 @@ namespace GameCapture.GameCaptureUI
         private void GameCaptureFormMain_SizeChanged(object sender, EventArgs e)
         {
             // catch edge case when snapping window with (win) key
-            if (WindowState == FormWindowState.Maximized && !mIsFullscreenForm)
+            if (WindowState == FormWindowState.Maximized && !bnx)
             {
                 WindowState = FormWindowState.Normal;
                 ToggleMaximize();
                 return;
             }
 
-            if (mOverlayPanel != null && captureWindow != null)
+            if (boh != null && captureWindow != null)
             {
-                mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
             }
 
             this.ForceRepaintForRedstone();
@@ -724,7 +724,7 @@ namespace GameCapture.GameCaptureUI
                 // Measures from process start, so the time includes startup work done before the
                 // form existed.
                 TimeSpan deltaTime = DateTime.Now - Process.GetCurrentProcess().StartTime;
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
                 
                 mIsAppInitialized = true;
             }
@@ -747,7 +747,7 @@ namespace GameCapture.GameCaptureUI
             // 0x0085 is WM_NCPAINT, so the shadow is set up once the frame is first painted.
             if (0x0085 == m.Msg) // WM_NCPAINT
             {
-                if (Game.Settings != null && Game.Settings.Application_ShowSidebarShadow)
+                if (GCApplication.AppConfig != null && GCApplication.AppConfig.Application_ShowSidebarShadow)
                 {
                     if (!mbFullScreenAnimForm)
                     {
@@ -779,23 +779,23 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
 
                 // Only writes the configuration when something changed since the last save.
-                if (Game.Settings.settingsChanged)
+                if (GCApplication.AppConfig.settingsChanged)
                 {
-                    Game.Settings.SaveSettings();
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Saving Configuration...");
+                    GCApplication.AppConfig.SaveSettings();
+                    GCApplication.Api.TraceLine(TraceLevel.Info, "Saving Configuration...");
                 }
             }
             else if (0x0016 == m.Msg) // WM_ENDSESSION
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {
-                if (mOverlayPanel != null)
-                    mOverlayPanel.AdjustZOrder(mOverlayPanelOwner);
+                if (boh != null)
+                    boh.AdjustZOrder(boi);
             }
 
             switch (m.Msg)

@@ -27,24 +27,24 @@ namespace GameCapture.GameCaptureUI
         {
             updateEncoderSettings = false;
 
-            if (Game.Settings == null) return false;
+            if (GameCaptureGlobals.Settings == null) return false;
 
             bool settingsChanged = false;
             // Queried once up front because the encoder and decoder branches below treat software
             // and hardware encoder devices differently.
-            bool newHasHardwareEncoder = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
+            bool newHasHardwareEncoder = GameCaptureGlobals.CaptureLib.Device_HasHardwareEncoder(GameCaptureGlobals.Settings.CurrentDeviceIndex);
 
             if (Game.Settings.Capture_LibraryDirectory != textBoxLibraryLocation.Text)
             {
                 Game.Settings.Capture_LibraryDirectory = textBoxLibraryLocation.Text;
                 // The stored selections refer to the old library, so they are cleared before the
                 // library path is handed to the capture library.
-                Game.Settings.Edit_SelectedLibraryClip = "";
-                Game.Settings.Edit_SelectedLibraryGroup = "";
-                Game.Settings.Edit_SelectedMenuPropertyId = "";
+                GameCaptureGlobals.Settings.Edit_SelectedLibraryClip = "";
+                GameCaptureGlobals.Settings.Edit_SelectedLibraryGroup = "";
+                GameCaptureGlobals.Settings.Edit_SelectedMenuPropertyId = "";
                 // Passes LibraryDirectory, not Capture_LibraryDirectory; the value is read back
                 // from settings after the assignment above.
-                Game.VideoCaptureApi.Library_SetDirectoryPath(Game.Settings.LibraryDirectory);
+                GameCaptureGlobals.CaptureLib.Library_SetDirectoryPath(GameCaptureGlobals.Settings.LibraryDirectory);
             }
             if (Game.Settings.Capture_VideoExportDirectory != textBoxClipLocation.Text)
             {
@@ -64,23 +64,23 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.Application_EnableStreamCommand != checkboxEnableStreamCommand.Checked)
             {
                 Game.Settings.Application_EnableStreamCommand = checkboxEnableStreamCommand.Checked;
-                if ((Game.UiManager != null) && (Game.UiManager.ControlBar != null))
+                if ((GameCaptureGlobals.ApplicationViewController != null) && (GameCaptureGlobals.ApplicationViewController.ControlBar != null))
                     Game.UiManager.ControlBar.EnableStreamCommandUI(checkboxEnableStreamCommand.Checked, false);
                 settingsChanged = true;
             }
             // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
             // choice.
-            if (comboBoxStreamingEncoder.Enabled)
+            if (btq.Enabled)
             {
-                ComboBoxCodecItem codec = comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
+                ComboBoxCodecItem codec = btq.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
                     // another GPU still counts as a change.
-                    if (Game.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || Game.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
+                    if (GameCaptureGlobals.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
                     {
-                        Game.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
-                        Game.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
+                        GameCaptureGlobals.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
+                        GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
                         if (!newHasHardwareEncoder)
                             updateEncoderSettings = true;
                     }
@@ -98,17 +98,17 @@ namespace GameCapture.GameCaptureUI
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (comboBoxAudioSource.Enabled)
+            if (bts.Enabled)
             {
-                var codec = comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
+                var codec = bts.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
-                    if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
+                    if (GameCaptureGlobals.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
                     {
                         // The decoder is switched in the API before the setting is stored, so both
                         // hold the same mode afterwards.
                         Api.SetDecoderMode(ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264, codec.desc.mode.decoderMode);
-                        Game.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
+                        GameCaptureGlobals.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
                         if (newHasHardwareEncoder)
                             settingsChanged = true;
                     }
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Set while code changes controls itself; a change made that way is ignored here, so
             // the warnings below appear only for user clicks.
-            if (m_isLoading) return;
+            if (brj) return;
 
             bool isValid = true;
             string nonIFS_LSP = null;
@@ -160,9 +160,9 @@ namespace GameCapture.GameCaptureUI
                 // The flag is raised around the programmatic uncheck so the CheckedChanged event
                 // it fires returns at once instead of re-running these checks and showing the
                 // dialog again.
-                m_isLoading = true;
+                brj = true;
                 checkboxEnableStreamCommand.Checked = false;
-                m_isLoading = false;
+                brj = false;
                 return;
             }
 
@@ -173,9 +173,9 @@ namespace GameCapture.GameCaptureUI
                 var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
                 {
-                    m_isLoading = true;
+                    brj = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    m_isLoading = false;
+                    brj = false;
                     return;
                 }
             }
@@ -184,7 +184,7 @@ namespace GameCapture.GameCaptureUI
             // component conflict check.
             if (checkboxEnableStreamCommand.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
             {
-                var au = new AutoUpdate(Game.Settings.Application_Language);
+                var au = new AutoUpdate(GameCaptureGlobals.Settings.Application_Language);
                 au.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
                 string producerName;
                 // Only the first space-separated word of the detected component is used as the
@@ -204,9 +204,9 @@ namespace GameCapture.GameCaptureUI
                 // switched off; any other answer leaves it checked.
                 if (dResult == DialogResult.Yes)
                 {
-                    m_isLoading = true;
+                    brj = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    m_isLoading = false;
+                    brj = false;
                 }
             }
             // Reached on every path that keeps or clears the box without an early return, so the
@@ -227,14 +227,14 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Sharing()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return;
 
             checkBoxAutoExport.Checked = Game.Settings.Edit_ExportAfterRecording;
             checkBoxEnable1080p.Checked = Game.Settings.Edit_Enable1080pExport;
-            exportModeLiveCommentaryF = Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeSoundCaptureF = Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeWebcamF = Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeLiveCommentaryF = GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeSoundCaptureF = GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeWebcamF = GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
             InitListView_Sharing();
         }
         /// <summary>
@@ -242,24 +242,24 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool SettingsChanged_Sharing()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
             if (Game.Settings.Edit_ExportAfterRecording != checkBoxAutoExport.Checked)
                 return true;
             if (Game.Settings.Edit_Enable1080pExport != checkBoxEnable1080p.Checked)
                 return true;
-            if (exportModeLiveCommentaryF != Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeLiveCommentaryF != GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeSoundCaptureF != Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeSoundCaptureF != GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeWebcamF != GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            foreach (ListViewItem item in listViewShareActions.Items)
+            foreach (ListViewItem item in bte.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
-                if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     return true;
             }
             bool numberOfSimultaneousExportsChanged = (upDownMaxSimultaneousExports.Value != Game.Settings.Edit_NumberOfSimultaneousExports);
@@ -271,29 +271,29 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Sharing()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
                 Game.Settings.Edit_ExportAfterRecording = checkBoxAutoExport.Checked;
                 Game.Settings.Edit_Enable1080pExport = checkBoxEnable1080p.Checked;
-                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
+                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
                 // The same mode is written for both FileExport and FileExportProgressive, keeping
                 // the two providers in step; only FileExport is read back when loading or
                 // comparing.
-                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
-                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
-                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
-                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
-                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
+                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
+                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
+                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
+                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
+                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
-                foreach (ListViewItem item in listViewShareActions.Items)
+                foreach (ListViewItem item in bte.Items)
                 {
-                    if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                    if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
-                        Game.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
+                        GameCaptureGlobals.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
                         changedShareActions = true;
                     }
                 }
@@ -301,8 +301,8 @@ namespace GameCapture.GameCaptureUI
                 {
                     // ApplicationViewController is not checked for null here, unlike in the
                     // capture tab.
-                    if (Game.UiManager.SidebarEdit != null)
-                        Game.UiManager.SidebarEdit.UpdateShareView();
+                    if (GameCaptureGlobals.ApplicationViewController.SidebarEdit != null)
+                        GameCaptureGlobals.ApplicationViewController.SidebarEdit.UpdateShareView();
                 }
 
                 if (Game.Settings.Edit_NumberOfSimultaneousExports != (int)upDownMaxSimultaneousExports.Value)
@@ -310,7 +310,7 @@ namespace GameCapture.GameCaptureUI
                     Game.Settings.Edit_NumberOfSimultaneousExports = (int)upDownMaxSimultaneousExports.Value;
                     // The capture library is told the new limit only when the count really
                     // changed.
-                    Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
+                    GameCaptureGlobals.CaptureLib.SetMaxNumberOfExports(GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
                 }
             }
 
@@ -341,14 +341,14 @@ namespace GameCapture.GameCaptureUI
 
         void checkBoxOverlaysIncludeInVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
 
         void checkBoxWebcamExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
@@ -360,7 +360,7 @@ namespace GameCapture.GameCaptureUI
 
         private void listViewShareActions_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
@@ -374,7 +374,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Advanced()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return;
 
             checkBoxEnableGopCache.Checked = Game.Settings.Edit_EnableGopCacheForExport;
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
         }
         bool SettingsChanged_Advanced()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
             if (Game.Settings.Preview_ForceYUY2 != checkBoxNvidiaMobileCompatibility.Checked)
@@ -407,7 +407,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Advanced()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
             bool settingsChanged = false;
@@ -464,65 +464,65 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Hotkeys()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return;
 
             textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
-            m_hotkeyStartStop = Game.Settings.Hotkey_ToggleRecording;
+            brn = GameCaptureGlobals.Settings.Hotkey_ToggleRecording;
             textBoxHotkeyRecord.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
-            m_hotkeySnapshot = Game.Settings.Hotkey_TakeScreenshot;
+            bro = GameCaptureGlobals.Settings.Hotkey_TakeScreenshot;
             textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("str_no_hotkey");
 
             labelHotkeyQuickCapture.Text = Loc.GetString("str_devices_quick_capture_duration");
             textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
-            m_hotkeyQuickCapture = Game.Settings.Hotkey_QuickCapture;
+            brp = GameCaptureGlobals.Settings.Hotkey_QuickCapture;
             textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
-            m_hotkeyStream = Game.Settings.Hotkey_ToggleLiveCommentary;
+            brq = GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary;
             textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
-            if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
+            if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
                 return true;
-            if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
+            if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
                 return true;
-            if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
+            if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
-            // left out of the comparison; otherwise the index selects the matching entry of QuickCaptureSeconds.
+            // left out of the comparison; otherwise the index selects the matching entry of bru.
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                     return true;
             }
-            return (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream);
+            return (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq);
         }
         bool StoreSettings_Hotkeys()
         {
-            if (Game.Settings == null)
+            if (GameCaptureGlobals.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
-                if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
-                    Game.Settings.Hotkey_ToggleRecording = m_hotkeyStartStop;
-                if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
-                    Game.Settings.Hotkey_TakeScreenshot = m_hotkeySnapshot;
-                if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
-                    Game.Settings.Hotkey_QuickCapture = m_hotkeyQuickCapture;
+                if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
+                    GameCaptureGlobals.Settings.Hotkey_ToggleRecording = brn;
+                if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
+                    GameCaptureGlobals.Settings.Hotkey_TakeScreenshot = bro;
+                if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
+                    GameCaptureGlobals.Settings.Hotkey_QuickCapture = brp;
                 if (comboBoxQuickCaptureDuration.SelectedIndex > -1)
                     if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                         Game.Settings.Capture_QuickCaptureSeconds = (ulong)QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex];
 
-                if (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream)
-                    Game.Settings.Hotkey_ToggleLiveCommentary = m_hotkeyStream;
+                if (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq)
+                    GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary = brq;
             }
             return settingsChanged;
         }
@@ -532,10 +532,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void ShowOriginalHotkeys()
         {
-            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(m_hotkeyStartStop, false);
-            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(m_hotkeySnapshot, false);
-            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(m_hotkeyQuickCapture, false);
-            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(m_hotkeyStream, false);
+            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(brn, false);
+            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(bro, false);
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(brp, false);
+            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(brq, false);
         }
 
         void textBoxHotkeyQuickCapture_KeyDown(object sender, KeyEventArgs e)
@@ -564,7 +564,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            m_hotkeyQuickCapture = k;
+            brp = k;
             CheckForChanges();
         }
         #endregion
@@ -607,8 +607,8 @@ namespace GameCapture.GameCaptureUI
                 checkBoxSoundCaptureIncludeInVideo.Enabled = enable;
             if (checkBoxSoundCaptureExportToSeparateFile != null)
                 checkBoxSoundCaptureExportToSeparateFile.Enabled = enable;
-            exportModeLiveCommentaryF = (enable) ? Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
-            exportModeSoundCaptureF = (enable) ? Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeLiveCommentaryF = (enable) ? GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeSoundCaptureF = (enable) ? GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
         }
         /// <summary>
         /// Tries an exact match first, then a case-insensitive one; when the text is not found at

@@ -34,10 +34,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="encoders">Detected encoder list from video capture.</param>
         private void InitComboBox_Encoder(List<ES_VIDEO_CODEC_DESCRIPTION> encoders = null)
         {
-            if (null == this.comboBoxStreamingEncoder)
+            if (null == this.btq)
                 return;
 
-            this.comboBoxStreamingEncoder.Items.Clear();
+            this.btq.Items.Clear();
 
             if (null != encoders)
             {
@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
                     var e = (ES_VIDEO_CODEC_DESCRIPTION)i;
                     // Unless the stored setting asks for every encoder, these three modes are
                     // never listed.
-                    if (false == Game.Settings.StreamingShowAllVideoEncoders)
+                    if (false == GameCaptureUI.aa.cwc.StreamingShowAllVideoEncoders)
                     {
                         if (e.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.DM1080pAMD)
                             continue;
@@ -57,32 +57,32 @@ namespace GameCapture.GameCaptureUI
                     }
 
                     var item = new ComboBoxCodecItem(e, true);
-                    this.comboBoxStreamingEncoder.Items.Add(item);
+                    this.btq.Items.Add(item);
                 }
             }
 
             // Selection only runs when some encoder is left after filtering; an empty list keeps
             // no selection.
-            if (0 < this.comboBoxStreamingEncoder.Items.Count)
+            if (0 < this.btq.Items.Count)
             {
                 // Prefer the stored encoder on the stored GPU, then the stored encoder on any GPU.
-                bool found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode, Game.Settings.StreamingVideoEncoderGpuIndex);
+                bool found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode, GameCaptureUI.aa.cwc.StreamingVideoEncoderGpuIndex);
                 // Falls back to the same mode on any GPU when the stored GPU no longer offers it.
                 if (!found)
-                    found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode);
+                    found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode);
 
-                if (!found && 0 < this.comboBoxStreamingEncoder.Items.Count)
-                    this.comboBoxStreamingEncoder.SelectedIndex = 0;
+                if (!found && 0 < this.btq.Items.Count)
+                    this.btq.SelectedIndex = 0;
             }
 
             // The combo is locked when there is nothing to choose from (one item or none) and
             // while capturing or streaming.
-            bool enabled = (1 < this.comboBoxStreamingEncoder.Items.Count);
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+            bool enabled = (1 < this.btq.Items.Count);
+            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
+            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.comboBoxStreamingEncoder.Enabled = enabled;
+            this.btq.Enabled = enabled;
         }
 
         /// <summary>
@@ -93,7 +93,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns>True if a matching encoder was selected.</returns>
         private bool SelectEncoder(VIDEO_CAPTURE_VID_ENC_MODE mode, int gpuIndex = -1)
         {
-            foreach (ComboBoxCodecItem item in this.comboBoxStreamingEncoder.Items)
+            foreach (ComboBoxCodecItem item in this.btq.Items)
             {
                 if (item.desc.mode.encoderMode == mode)
                 {
@@ -101,7 +101,7 @@ namespace GameCapture.GameCaptureUI
                     // wins.
                     if (gpuIndex < 0 || item.desc.gpuIndex == gpuIndex)
                     {
-                        this.comboBoxStreamingEncoder.SelectedItem = item;
+                        this.btq.SelectedItem = item;
                         return true;
                     }
                 }
@@ -117,7 +117,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == this.labelStreamingCodecDescription)
                 return;
-            if (null == this.comboBoxStreamingEncoder)
+            if (null == this.btq)
                 return;
             if (null == this.trackBarStreamingEncoderQuality)
                 return;
@@ -125,9 +125,9 @@ namespace GameCapture.GameCaptureUI
             string text = "";
             // The preset text is shown only when the encoder combo is enabled and set to x264.
             // Every other case clears the label.
-            if (this.comboBoxStreamingEncoder.Enabled)
+            if (this.btq.Enabled)
             {
-                var item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
+                var item = this.btq.SelectedItem as ComboBoxCodecItem;
                 if (null != item)
                 {
                     if (item.desc.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.Main_x264)
@@ -154,42 +154,42 @@ namespace GameCapture.GameCaptureUI
         /// <param name="decoders">Detected decoder list from video capture.</param>
         private void InitComboBox_Decoder(List<ES_VIDEO_CODEC_DESCRIPTION> decoders = null)
         {
-            if (null == this.comboBoxAudioSource)
+            if (null == this.bts)
                 return;
 
-            this.comboBoxAudioSource.Items.Clear();
+            this.bts.Items.Clear();
 
             if (null != decoders)
             {
                 foreach (var i in decoders)
-                    this.comboBoxAudioSource.Items.Add(new ComboBoxCodecItem(i, false));
+                    this.bts.Items.Add(new ComboBoxCodecItem(i, false));
             }
 
-            if (0 < this.comboBoxAudioSource.Items.Count)
+            if (0 < this.bts.Items.Count)
             {
                 bool found = false;
-                foreach (ComboBoxCodecItem i in this.comboBoxAudioSource.Items)
+                foreach (ComboBoxCodecItem i in this.bts.Items)
                 {
                     // Decoders are matched by mode only, with no GPU check.
-                    if (i.desc.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
+                    if (i.desc.mode.decoderMode == GameCaptureUI.aa.cwc.StreamingVideoDecoderMode)
                     {
-                        this.comboBoxAudioSource.SelectedItem = i;
+                        this.bts.SelectedItem = i;
                         found = true;
                         break;
                     }
                 }
 
-                if (!found && 0 < this.comboBoxAudioSource.Items.Count)
-                    this.comboBoxAudioSource.SelectedIndex = 0;
+                if (!found && 0 < this.bts.Items.Count)
+                    this.bts.SelectedIndex = 0;
             }
 
             // Locked under the same rules as the encoder combo.
-            bool enabled = (1 < this.comboBoxAudioSource.Items.Count);
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+            bool enabled = (1 < this.bts.Items.Count);
+            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
+            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.comboBoxAudioSource.Enabled = enabled;
+            this.bts.Enabled = enabled;
         }
 
         /// <summary>
@@ -197,29 +197,29 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitListView_Sharing()
         {
-            if (null == this.listViewShareActions)
+            if (null == this.bte)
                 return;
 
             // BeginUpdate stops redraws while the list is cleared and every item is added.
-            this.listViewShareActions.BeginUpdate();
-            this.listViewShareActions.Items.Clear();
+            this.bte.BeginUpdate();
+            this.bte.Items.Clear();
 
             // Build image list.
-            this.listViewShareActions.LargeImageList = new ImageList();
+            this.bte.LargeImageList = new ImageList();
             // Each cell is the share icon size plus 5 pixels of height. This matches the 5-pixel
             // top offset that AddListViewItem draws.
-            this.listViewShareActions.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
-            this.listViewShareActions.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
-            this.listViewShareActions.LargeImageList.TransparentColor = Color.Transparent;
+            this.bte.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
+            this.bte.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
+            this.bte.LargeImageList.TransparentColor = Color.Transparent;
 
             // Set icon spacing.
-            Win32.SendMessage(this.listViewShareActions.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
+            Win32.SendMessage(this.bte.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
 
             // Build share options list.
             this.AddListViewItem(GameCaptureGlobals.YoutubeLocKey, GameCapture.Properties.Resources.btn_share_youtube, VideoCapture_ShareProvider.YouTube);
             // Facebook is listed only when the API override allows it and either the stored flag
             // or the publish-actions constant is set.
-            if ((Game.Settings.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
+            if ((GameCaptureUI.aa.cwc.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && GameCaptureUI.aa.cwc.FacebookVideoUploadEnabledOverrideForApi)
                 this.AddListViewItem("ui_preferences_advanced_facebook_edit", GameCapture.Properties.Resources.btn_share_facebook, VideoCapture_ShareProvider.Facebook);
             this.AddListViewItem("ui_preferences_advanced_twitter_edit", GameCapture.Properties.Resources.btn_share_twitter, VideoCapture_ShareProvider.Twitter);
             this.AddListViewItem(Loc.GetString("ui_settings_mail_name"), GameCapture.Properties.Resources.btn_share_mail, VideoCapture_ShareProvider.EMail);
@@ -229,7 +229,7 @@ namespace GameCapture.GameCaptureUI
             this.AddListViewItem("tools_filemanager_unpackprogress_header_windowsmediamaker", GameCapture.Properties.Resources.btn_share_moviemaker, VideoCapture_ShareProvider.MMaker);
             this.AddListViewItem(String.Format(Loc.GetString("generic_diskfilename"), GameCaptureGlobals.FILE_FORMAT_MP4), GameCapture.Properties.Resources.btn_share_disk_pro, VideoCapture_ShareProvider.FileExportProgressive);
 
-            this.listViewShareActions.EndUpdate();
+            this.bte.EndUpdate();
         }
 
         /// <summary>
@@ -242,14 +242,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == image)
                 return;
-            if (null == this.listViewShareActions)
+            if (null == this.bte)
                 return;
 
             // The bitmap is 5 pixels taller than the icon; the icon is drawn at y = 5, leaving a
             // band of background colour on top.
             Bitmap bitmap = new Bitmap(image.Width, image.Height + 5);
             Graphics graphics = Graphics.FromImage(bitmap);
-            Brush brush = new SolidBrush(this.listViewShareActions.BackColor);
+            Brush brush = new SolidBrush(this.bte.BackColor);
 
             // Mirror the image for right-to-left layouts.
             if (RightToLeftLayout)
@@ -265,21 +265,21 @@ namespace GameCapture.GameCaptureUI
             graphics.DrawImage(image, 0, 5);
             // ImageList keeps its own copy of the image, which is why the bitmap can be disposed
             // right after adding it.
-            this.listViewShareActions.LargeImageList.Images.Add(bitmap);
+            this.bte.LargeImageList.Images.Add(bitmap);
             brush.Dispose();
             graphics.Dispose();
             bitmap.Dispose();
 
             // The new image is always the last one, so its index links this item to the icon just
             // added.
-            int index = this.listViewShareActions.LargeImageList.Images.Count - 1;
+            int index = this.bte.LargeImageList.Images.Count - 1;
             var item = new ListViewItem(text, index);
             item.Tag = provider;
             item.Font = new System.Drawing.Font("Open Sans", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            item.BackColor = this.listViewShareActions.BackColor;
+            item.BackColor = this.bte.BackColor;
             item.ForeColor = Color.FromArgb(234, 234, 239);
-            item.Checked = Game.Settings.GetEnableShareAction(provider);
-            this.listViewShareActions.Items.Add(item);
+            item.Checked = GameCaptureUI.aa.cwc.GetEnableShareAction(provider);
+            this.bte.Items.Add(item);
         }
 
         #region Keys
@@ -334,12 +334,12 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void buttonResetDefaults_Click(object sender, EventArgs e)
         {
-            if (null == Game.Settings)
+            if (null == GameCaptureUI.aa.cwc)
                 return;
 
-            // m_isLoading stays true while controls are reset, and is set back before CheckForChanges runs
+            // brj stays true while controls are reset, and is set back before CheckForChanges runs
             // at the end.
-            this.m_isLoading = true;
+            this.brj = true;
 
             // New settings objects supply the default values. Nothing is saved here; only the
             // controls change.
@@ -364,7 +364,7 @@ namespace GameCapture.GameCaptureUI
             this.checkboxEnableStreamCommand.Checked = settingsApplication.enableStreamCommand;
 
             // Pairing/share settings.
-            foreach (ListViewItem item in this.listViewShareActions.Items)
+            foreach (ListViewItem item in this.bte.Items)
                 item.Checked = true;
             this.checkBoxEnable1080p.Checked = settingsEdit.Enable1080pExport;
             this.checkBoxAutoExport.Checked = settingsEdit.ExportAfterRecording;
@@ -374,8 +374,8 @@ namespace GameCapture.GameCaptureUI
             this.SetCheckBoxStateByExportMode(ref this.checkBoxOverlaysIncludeInVideo, ref this.checkBoxWebcamExportToSeparateFile, settingsEdit.WebcamExportMode_FileExport);
 
             // Streaming settings.
-            this.comboBoxAudioSource.SelectedIndex = 0;
-            this.comboBoxStreamingEncoder.SelectedIndex = 0;
+            this.bts.SelectedIndex = 0;
+            this.btq.SelectedIndex = 0;
 
             this.checkBoxEnableGopCache.Checked = settingsEdit.EnableGopCacheForExport;
             this.checkBoxVideoFrameCompensation.Checked = settingsEdit.Export_VideoFrameCompensation;
@@ -386,7 +386,7 @@ namespace GameCapture.GameCaptureUI
             this.UpdateEncoderQualityText();
 
             // The encoder and quality controls are enabled here even while capturing or streaming.
-            this.comboBoxStreamingEncoder.Enabled = true;
+            this.btq.Enabled = true;
             this.trackBarStreamingEncoderQuality.Enabled = true;
 
             // LED animations.
@@ -396,15 +396,15 @@ namespace GameCapture.GameCaptureUI
             this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
             // The stored key values are reset along with the text, so the defaults count as the
             // new hotkeys.
-            this.m_hotkeyStartStop = (Keys)settingsHotkeys.toggleRecording;
+            this.brn = (Keys)settingsHotkeys.toggleRecording;
             this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
-            this.m_hotkeySnapshot = (Keys)settingsHotkeys.takeScreenshot;
+            this.bro = (Keys)settingsHotkeys.takeScreenshot;
             this.textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
-            this.m_hotkeyQuickCapture = (Keys)settingsHotkeys.quickCapture;
+            this.brp = (Keys)settingsHotkeys.quickCapture;
             this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
-            this.m_hotkeyStream = (Keys)settingsHotkeys.toggleLiveCommentary;
+            this.brq = (Keys)settingsHotkeys.toggleLiveCommentary;
 
-            this.m_isLoading = false;
+            this.brj = false;
 
             // Update UI.
             this.CheckForChanges();
@@ -419,8 +419,8 @@ namespace GameCapture.GameCaptureUI
         private string ChangeSaveLocationDialog(string initialSaveLocation, bool folderCreationCheck)
         {
             string folder = initialSaveLocation;
-            // m_folderCreationCheck selects the kind of check that FolderChanging applies to each folder browsed to.
-            this.m_folderCreationCheck = folderCreationCheck;
+            // brs selects the kind of check that FolderChanging applies to each folder browsed to.
+            this.brs = folderCreationCheck;
 
             // The legacy FolderBrowserDialog branch runs whenever this flag is true. The log lines
             // record which branch was taken.
@@ -447,8 +447,8 @@ namespace GameCapture.GameCaptureUI
 
                 // Starts with the select button allowed and no handle known, so the timer does
                 // nothing until the first FolderChanging event finds the button.
-                this.m_folderWritable = true;
-                this.m_folderSelectButton = IntPtr.Zero;
+                this.brt = true;
+                this.brr = IntPtr.Zero;
 
                 var folderDialog = new Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog(Loc.GetString("ui_generic_browsetitle"));
                 if (null != folderDialog)
@@ -507,10 +507,10 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // Has the select folder button been found?
-                if (IntPtr.Zero != this.m_folderSelectButton)
+                if (IntPtr.Zero != this.brr)
                 {
                     // Enable the select folder button only for writable paths.
-                    Win32.EnableWindow(this.m_folderSelectButton, this.m_folderWritable);
+                    Win32.EnableWindow(this.brr, this.brt);
                 }
             }
             catch { }
@@ -530,12 +530,12 @@ namespace GameCapture.GameCaptureUI
             IntPtr windowOwner = Win32.FindWindowByCaption(IntPtr.Zero,  Loc.GetString("ui_generic_browsetitle"));
             // Takes the first "Button" child of the dialog window found by its caption. The timer
             // only toggles it once this handle is non-zero.
-            this.m_folderSelectButton = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
+            this.brr = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
 
             // Caches the writability result for the timer. CheckWritePermission has no await, so
-            // the value is set before FolderChanging returns; m_folderCreationCheck holds the mode chosen when the
+            // the value is set before FolderChanging returns; brs holds the mode chosen when the
             // dialog was opened.
-            this.m_folderWritable = CheckWritePermission(newFolder, this.m_folderCreationCheck);
+            this.brt = CheckWritePermission(newFolder, this.brs);
         }
 
         /// <summary>
@@ -636,7 +636,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void tableLayoutPanelHotkeys_Click(object sender, EventArgs e)
         {
-            // Focus goes to buttonOk when it is enabled, otherwise to buttonCancel, so a hotkey box loses focus
+            // Focus goes to brz when it is enabled, otherwise to bry, so a hotkey box loses focus
             // and its Leave handler runs.
             if (this.buttonOk.Enabled)
             {
@@ -688,7 +688,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.m_hotkeyStartStop = keyData;
+            this.brn = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -733,7 +733,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.m_hotkeySnapshot = keyData;
+            this.bro = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -778,7 +778,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.m_hotkeyStream = keyData;
+            this.brq = keyData;
 
             // Update UI.
             this.CheckForChanges();

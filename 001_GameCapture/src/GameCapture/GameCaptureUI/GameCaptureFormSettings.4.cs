@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
+using Obvoto.VideoCapture;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -321,7 +322,7 @@ namespace GameCapture.GameCaptureUI
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 // The check runs only when the chosen duration differs from the stored setting.
-                // QuickCaptureSeconds must line up one-to-one with the combo box items.
+                // quickCaptureDurations must line up one-to-one with the combo box items.
                 if(QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
                 {
                     CheckForChanges();

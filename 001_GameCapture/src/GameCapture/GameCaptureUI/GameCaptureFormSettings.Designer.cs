@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
             this.advancedLabelExportSettings = new Obvoto.BaseClasses.UI.AdvancedLabel();
             this.panelGeneralSeparatorExport = new System.Windows.Forms.Panel();
             this.advancedLabelExport = new Obvoto.BaseClasses.UI.AdvancedLabel();
-            this.listViewShareActions = new System.Windows.Forms.ListView();
+            this.bte = new System.Windows.Forms.ListView();
             this.checkBoxAutoExport = new System.Windows.Forms.CheckBox();
             this.checkBoxEnable1080p = new System.Windows.Forms.CheckBox();
             this.checkBoxLiveCommentaryIncludeInVideo = new System.Windows.Forms.CheckBox();
@@ -78,9 +78,9 @@ namespace GameCapture.GameCaptureUI
             this.tabPageEncoder = new System.Windows.Forms.TabPage();
             this.tableLayoutPanelEncoder = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
             this.labelAudioSource = new System.Windows.Forms.Label();
-            this.comboBoxStreamingEncoder = new System.Windows.Forms.ComboBox();
+            this.btq = new System.Windows.Forms.ComboBox();
             this.labelStreamingCodec = new System.Windows.Forms.Label();
-            this.comboBoxAudioSource = new System.Windows.Forms.ComboBox();
+            this.bts = new System.Windows.Forms.ComboBox();
             this.panelEncoderSeparatorAudio = new System.Windows.Forms.Panel();
             this.tableLayoutPanelEncoderOptions = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
             this.advancedLabelAudio = new Obvoto.BaseClasses.UI.AdvancedLabel();
@@ -892,7 +892,7 @@ namespace GameCapture.GameCaptureUI
             this.tableLayoutPanelGeneral.Controls.Add(this.advancedLabelExportSettings, 1, 1);
             this.tableLayoutPanelGeneral.Controls.Add(this.panelGeneralSeparatorExport, 1, 11);
             this.tableLayoutPanelGeneral.Controls.Add(this.advancedLabelExport, 1, 10);
-            this.tableLayoutPanelGeneral.Controls.Add(this.listViewShareActions, 2, 4);
+            this.tableLayoutPanelGeneral.Controls.Add(this.bte, 2, 4);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxAutoExport, 2, 13);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxEnable1080p, 2, 6);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxLiveCommentaryIncludeInVideo, 2, 17);
@@ -1052,18 +1052,18 @@ namespace GameCapture.GameCaptureUI
             // 
             // listViewShareActions
             // 
-            this.listViewShareActions.BackColor = System.Drawing.Color.FromArgb(60, 60, 60);
-            this.listViewShareActions.CheckBoxes = true;
-            this.listViewShareActions.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.listViewShareActions.Location = new System.Drawing.Point(20, 65);
-            this.listViewShareActions.Margin = new System.Windows.Forms.Padding(0);
-            this.listViewShareActions.MultiSelect = false;
-            this.listViewShareActions.Name = "listViewShareActions";
-            this.listViewShareActions.Scrollable = false;
-            this.listViewShareActions.Size = new System.Drawing.Size(529, 150);
-            this.listViewShareActions.TabIndex = 2;
-            this.listViewShareActions.UseCompatibleStateImageBehavior = false;
-            this.listViewShareActions.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listViewShareActions_ItemChecked);
+            this.bte.BackColor = System.Drawing.Color.FromArgb(60, 60, 60);
+            this.bte.CheckBoxes = true;
+            this.bte.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.bte.Location = new System.Drawing.Point(20, 65);
+            this.bte.Margin = new System.Windows.Forms.Padding(0);
+            this.bte.MultiSelect = false;
+            this.bte.Name = "listViewShareActions";
+            this.bte.Scrollable = false;
+            this.bte.Size = new System.Drawing.Size(529, 150);
+            this.bte.TabIndex = 2;
+            this.bte.UseCompatibleStateImageBehavior = false;
+            this.bte.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listViewShareActions_ItemChecked);
             // 
             // checkBoxAutoExport
             // 
@@ -1211,9 +1211,9 @@ namespace GameCapture.GameCaptureUI
             this.tableLayoutPanelEncoder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 10F));
             this.tableLayoutPanelEncoder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 10F));
             this.tableLayoutPanelEncoder.Controls.Add(this.labelAudioSource, 2, 8);
-            this.tableLayoutPanelEncoder.Controls.Add(this.comboBoxStreamingEncoder, 2, 9);
+            this.tableLayoutPanelEncoder.Controls.Add(this.btq, 2, 9);
             this.tableLayoutPanelEncoder.Controls.Add(this.labelStreamingCodec, 2, 5);
-            this.tableLayoutPanelEncoder.Controls.Add(this.comboBoxAudioSource, 2, 6);
+            this.tableLayoutPanelEncoder.Controls.Add(this.bts, 2, 6);
             this.tableLayoutPanelEncoder.Controls.Add(this.panelEncoderSeparatorAudio, 1, 10);
             this.tableLayoutPanelEncoder.Controls.Add(this.labelCodecDescription, 2, 4);
             this.tableLayoutPanelEncoder.Controls.Add(this.panelEncoderSeparatorVideo, 1, 2);
@@ -1282,14 +1282,14 @@ namespace GameCapture.GameCaptureUI
             // 
             // comboBoxStreamingEncoder
             // 
-            this.comboBoxStreamingEncoder.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxStreamingEncoder.FormattingEnabled = true;
-            this.comboBoxStreamingEncoder.Location = new System.Drawing.Point(20, 202);
-            this.comboBoxStreamingEncoder.Margin = new System.Windows.Forms.Padding(0);
-            this.comboBoxStreamingEncoder.Name = "comboBoxStreamingEncoder";
-            this.comboBoxStreamingEncoder.Size = new System.Drawing.Size(350, 23);
-            this.comboBoxStreamingEncoder.TabIndex = 6;
-            this.comboBoxStreamingEncoder.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingEncoder_SelectedIndexChanged);
+            this.btq.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.btq.FormattingEnabled = true;
+            this.btq.Location = new System.Drawing.Point(20, 202);
+            this.btq.Margin = new System.Windows.Forms.Padding(0);
+            this.btq.Name = "comboBoxStreamingEncoder";
+            this.btq.Size = new System.Drawing.Size(350, 23);
+            this.btq.TabIndex = 6;
+            this.btq.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingEncoder_SelectedIndexChanged);
             // 
             // labelStreamingCodec
             // 
@@ -1309,14 +1309,14 @@ namespace GameCapture.GameCaptureUI
             // 
             // comboBoxAudioSource
             // 
-            this.comboBoxAudioSource.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.comboBoxAudioSource.FormattingEnabled = true;
-            this.comboBoxAudioSource.Location = new System.Drawing.Point(20, 145);
-            this.comboBoxAudioSource.Margin = new System.Windows.Forms.Padding(0);
-            this.comboBoxAudioSource.Name = "comboBoxAudioSource";
-            this.comboBoxAudioSource.Size = new System.Drawing.Size(350, 23);
-            this.comboBoxAudioSource.TabIndex = 4;
-            this.comboBoxAudioSource.SelectedIndexChanged += new System.EventHandler(this.control_DefaultHandler);
+            this.bts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.bts.FormattingEnabled = true;
+            this.bts.Location = new System.Drawing.Point(20, 145);
+            this.bts.Margin = new System.Windows.Forms.Padding(0);
+            this.bts.Name = "comboBoxAudioSource";
+            this.bts.Size = new System.Drawing.Size(350, 23);
+            this.bts.TabIndex = 4;
+            this.bts.SelectedIndexChanged += new System.EventHandler(this.control_DefaultHandler);
             // 
             // panelEncoderSeparatorAudio
             // 
@@ -1895,38 +1895,31 @@ namespace GameCapture.GameCaptureUI
             this.ResumeLayout(false);
         }
     
-        private System.Windows.Forms.TableLayoutPanel tableLayoutPanelMain;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelButtons;
         private System.Windows.Forms.Button buttonCancel;
-        private System.Windows.Forms.Button buttonOk;
         private System.Windows.Forms.Button buttonResetDefaults;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelUi;
         private System.Windows.Forms.TabControl tabControlMain;
         private System.Windows.Forms.TabPage tabPageBasics;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelBasics;
         private System.Windows.Forms.LinkLabel linkLabelUserStatisticsPrivacyPolicy;
-        private System.Windows.Forms.CheckBox checkBoxUserStatisticsActivate;
         private System.Windows.Forms.Panel panelBasicsSeparatorUserStatistics;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelUserStatsHeadline;
-        private System.Windows.Forms.CheckBox checkBoxCheckForUpdates;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelBasicsVersionUpdate;
         private System.Windows.Forms.Panel panelVersionUpdateSeparator;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelVersionUpdate;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelBasicRemoteControl;
         private System.Windows.Forms.CheckBox checkBoxEnableRemoteControl;
         private System.Windows.Forms.Panel panelBasicsSeparatorRemoteControl;
-        private System.Windows.Forms.LinkLabel linkLabelRemoteControl;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelAppDownloadLinks;
         private System.Windows.Forms.PictureBox pictureBoxIosApp;
         private System.Windows.Forms.PictureBox pictureBoxAndroidApp;
         private System.Windows.Forms.Button buttonRemoteControlPin;
-        private System.Windows.Forms.TabPage tabPageHotkeys;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelHotkeys;
         private System.Windows.Forms.CheckBox checkboxEnableStreamCommand;
         private System.Windows.Forms.Panel hotkeysPanelSeparatorGeneral;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelGeneralHotkeys;
         private System.Windows.Forms.Label labelHotkeysHead;
-        private System.Windows.Forms.CheckBox checkBoxEnableTimeshift;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanelExportLocation;
         private System.Windows.Forms.Label labelLibraryLocation;
         private System.Windows.Forms.Label labelClipLocation;
@@ -1937,8 +1930,6 @@ namespace GameCapture.GameCaptureUI
         private System.Windows.Forms.TextBox textBoxClipLocation;
         private System.Windows.Forms.Button buttonChangeSnapshotLocation;
         private System.Windows.Forms.TextBox textBoxScreenshotLocation;
-        private System.Windows.Forms.TabPage tabPageGeneral;
-        private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelGeneral;
         private System.Windows.Forms.CheckBox checkBoxSoundCaptureExportToSeparateFile;
         private System.Windows.Forms.CheckBox checkBoxSoundCaptureIncludeInVideo;
         private System.Windows.Forms.CheckBox checkBoxWebcamExportToSeparateFile;
@@ -1947,7 +1938,7 @@ namespace GameCapture.GameCaptureUI
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelExportSettings;
         private System.Windows.Forms.Panel panelGeneralSeparatorExport;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelExport;
-        private System.Windows.Forms.ListView listViewShareActions;
+        private System.Windows.Forms.ListView bte;
         private System.Windows.Forms.CheckBox checkBoxAutoExport;
         private System.Windows.Forms.CheckBox checkBoxEnable1080p;
         private System.Windows.Forms.CheckBox checkBoxLiveCommentaryIncludeInVideo;
@@ -1955,20 +1946,17 @@ namespace GameCapture.GameCaptureUI
         private System.Windows.Forms.Label labelShareActionsTitle;
         private System.Windows.Forms.Label labelSharingTitle;
         private Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel advancedFlowLayoutPanelMaxSimultaneousExports;
-        private System.Windows.Forms.Label labelMaxSimultaneousExports;
-        private System.Windows.Forms.NumericUpDown upDownMaxSimultaneousExports;
         private System.Windows.Forms.TabPage tabPageEncoder;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelEncoder;
         private System.Windows.Forms.Label labelAudioSource;
-        private System.Windows.Forms.ComboBox comboBoxStreamingEncoder;
+        private System.Windows.Forms.ComboBox btq;
         private System.Windows.Forms.Label labelStreamingCodec;
-        private System.Windows.Forms.ComboBox comboBoxAudioSource;
+        private System.Windows.Forms.ComboBox bts;
         private System.Windows.Forms.Panel panelEncoderSeparatorAudio;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelEncoderOptions;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelAudio;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelAudioSource;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelBitrate;
-        private Obvoto.BaseClasses.UI.AdvancedTrackBar trackBarStreamingEncoderQuality;
         private System.Windows.Forms.LinkLabel labelCodecDescription;
         private System.Windows.Forms.Panel panelEncoderSeparatorVideo;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelEncoderHeadline;

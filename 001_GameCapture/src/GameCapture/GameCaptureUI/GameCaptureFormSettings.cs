@@ -12,15 +12,135 @@ namespace GameCapture.GameCaptureUI
 
 	public partial class GameCaptureFormSettings : Form
 	{
-		private Keys m_hotkeyStartStop;
-		private Keys m_hotkeySnapshot;
-		private Keys m_hotkeyQuickCapture;
-		private Keys m_hotkeyStream;
+		private Keys brn;
+		private Keys bro;
+		private Keys brp;
+		private Keys brq;
 
 		/// <summary>
 		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
 		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
 		/// </summary>
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelHotkeys;
+		private CheckBox checkBoxCheckForUpdates;
+		private Button buttonHotkeysReset;
+		private Button buttonHotkeysDefault;
+		private CheckBox checkBoxSimpleModeAddMicrophone;
+		private TableLayoutPanel tableLayoutPanelMain;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAdvanced;
+		private TabControl tabControlSettings;
+		private TabPage tabPageGeneral;
+		private TabPage tabPageCapture;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelCapture;
+		private TabPage tabPageHotkeys;
+		private TabPage tabPageAbout;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAbout;
+		private Button buttonOk;
+		private CheckBox checkBoxUseGpuAdapterForEncoding;
+		private AdvancedLabel labelCombined;
+		private AdvancedLabel labelSeparate;
+		private Panel panelBitmapCombined;
+		private Panel panelBitmapSeparate;
+		private Panel panelAdvancedBeta;
+		private AdvancedLabel labelAdvancedBeta;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAudioTracks;
+		private PictureBox pictureBoxLogo;
+		private PictureBox pictureBoxProduct;
+		private LinkLabel linkLabelRemoteControl;
+		private AdvancedTableLayoutPanel tableLayoutPanelGeneral;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth;
+		private Panel panelBitmapNone;
+		private AdvancedLabel labelAdvancedCapture;
+		private Panel panelAdvancedCapture;
+		private AdvancedLabel labelNone;
+		private ListView listColorCorrectPresets;
+		private CheckBox checkBoxESeparateCombinedEnable;
+		private CheckBox checkBoxESeparateSeparateEnable;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicCombined;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicSeparate;
+		private CheckBox checkBoxColorCorrection;
+		private Label labelCombinedInfo;
+		private Label labelSeparateInfo;
+		private LinkLabel linkPerformSupport;
+		private Panel panelPerformSupport;
+		private AdvancedLabel labelVersion;
+		private Label labelSelectedVideoEncoder;
+		private ComboBox comboBoxSelectedVideoEncoder;
+		private Label labelSelectedVideoDecoder;
+		private ComboBox comboBoxSelectedVideoDecoder;
+		private Panel panelDevice;
+		private AdvancedLabel labelAdvancedDevice;
+		private CheckBox checkBoxRestartCaptureWhenSignalIsLost;
+		private CheckBox checkBoxPassthroughVideo;
+		private CheckBox checkBoxPassthroughAudio;
+		private Panel panelStreamingEncoder;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelStreamingEncoder;
+		private AdvancedLabel labelStreamingEncoderQualityLabel;
+		private AdvancedLabel labelStreamingEncoderQualityLabelRight;
+		private AdvancedTrackBar trackBarStreamingEncoderQuality;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelDirectories;
+		private Button buttonSelectLibraryDirectory;
+		private Panel panelDirectories;
+		private AdvancedLabel labelStreamingEncoderQuality;
+		private Label labelCaptureCanNotAdjustSettingWarning;
+		private TextBox textBoxLibraryDirectory;
+		private Label labelLibraryDirectory;
+		private TextBox textBoxExportDirectory;
+		private TextBox textBoxSnapshotDirectory;
+		private Button buttonSelectExportDirectory;
+		private Button buttonSelectSnapshotDirectory;
+		private Label labelExportDirectory;
+		private Label labelSnapshotDirectory;
+		private Button buttonAdvancedReset;
+		private TableLayoutPanel tableLayoutPanelCapture;
+		private TabPage tabPageSharing;
+		private TableLayoutPanel tableLayoutPanelSharing;
+		private AdvancedLabel labelSharing;
+		private Label labelSharingName;
+		private TextBoxEx textBoxSharingName;
+		private Panel panelSharing;
+		private Label labelSharingDescription;
+		private TextBoxEx textBoxSharingDescription;
+		private Label labelSharingTags;
+		private TextBoxEx textBoxSharingTags;
+		private LinkLabel linkVideoExport_Help;
+		private CheckBox checkBoxUserStatisticsActivate;
+		private Panel panelUserStatistics;
+		private AdvancedLabel labelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately;
+		private CheckBox checkBoxEnableStreamCommand;
+		private CheckBox checkBoxEnableTimeshift;
+		private TextBoxEx textBoxStreamCommand;
+		private Label labelStreamCommand;
+		private AdvancedFlowLayoutPanel flowLayoutPanelMaxSimultaneousExports;
+		private Label labelMaxSimultaneousExports;
+		private NumericUpDown upDownMaxSimultaneousExports;
+		private AdvancedLabel labelEncoderParameters;
+		private Label labelEncodingInfo;
+		private TextBoxEx textBoxEncoderParameters;
+		private ComboBox comboBoxQuickCaptureSeconds;
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE CombinedTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE SeparateTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE NoneTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth, value); }
+		}
+
 		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeLiveCommentaryF
 		{
 			get { return GetSelectedExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile); }
@@ -39,7 +159,7 @@ namespace GameCapture.GameCaptureUI
 			set { SetCheckBoxStateByExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile, value); }
 		}
 
-		private bool m_isLoading = false;
+		private bool brj = false;
 		private ToolTip m_toolTips = new ToolTip();
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoEncoders = null;
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoDecoders = null;
@@ -51,9 +171,9 @@ namespace GameCapture.GameCaptureUI
 		/// The folder dialog's select button, the folder check asked for and whether the folder
 		/// shown is writable; the select button is enabled only for a writable folder.
 		/// </summary>
-		private IntPtr m_folderSelectButton = IntPtr.Zero;
-		private bool m_folderCreationCheck = false;
-		private bool m_folderWritable = true;
+		private IntPtr brr = IntPtr.Zero;
+		private bool brs = false;
+		private bool brt = true;
 		private IContainer components = null;
 
 		public GameCaptureFormSettings(bool showAdvancedSettings)
@@ -68,9 +188,9 @@ namespace GameCapture.GameCaptureUI
 
 			InitializeComponent();
 
-			if (Game.UserStatistics != null)
+			if (App.mainWindow != null)
 			{
-				this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
+				this.FormClosing += new FormClosingEventHandler(App.mainWindow.Form_FormClosing);
 			}
 
 
@@ -79,8 +199,8 @@ namespace GameCapture.GameCaptureUI
 				this.textBoxNvidiaEncoderArguments.Visible = false;
 			}
 
-			// This reads the dereference of Game.Settings without a null check, while other paths here
-			// guard Game.Settings; it also reads SelectedTab, which requires at least one tab page.
+			// This reads the dereference of App.mc without a null check, while other paths here
+			// guard App.mc; it also reads SelectedTab, which requires at least one tab page.
 			if (Game.UserStatistics != null && Game.Settings.Application_SelectedSettingsTab == 0) Game.UserStatistics.LogPageFormSystemSettings(this.tabControlMain.SelectedTab.Name);
 
 			if (comboBoxQuickCaptureDuration != null)
@@ -98,7 +218,7 @@ namespace GameCapture.GameCaptureUI
 				// QuickCaptureSeconds, for example 20, leaves the combo box with no selection.
 				for (int i = 0; i < QuickCaptureSeconds.Length; i++)
 				{
-					if (QuickCaptureSeconds[i] == Game.Settings.Capture_QuickCaptureSeconds)
+					if (QuickCaptureSeconds[i] == App.mc.Capture_QuickCaptureSeconds)
 					{
 						comboBoxQuickCaptureDuration.SelectedIndex = i;
 						break;
@@ -113,7 +233,7 @@ namespace GameCapture.GameCaptureUI
 
 			#region Localize controls
 
-			this.Icon = Game.AppIcon;
+			this.Icon = App.mainIcon;
 
 			Loc.LocalizeControls(this);
 
@@ -126,14 +246,14 @@ namespace GameCapture.GameCaptureUI
 			// While m_isLoading is true the change handlers return early, so filling the controls
 			// from stored settings is not mistaken for user edits; CheckForChanges runs once
 			// afterwards.
-			m_isLoading = true;
+			brj = true;
 			InitControls_General();
 			InitControls_Capture();
 			InitControls_Sharing();
 			InitControls_Advanced();
 			InitControls_Hotkeys();
-			EnableSeparateAudioTracks(Game.Settings.Edit_SeparateAudioTracks);
-			m_isLoading = false;
+			EnableSeparateAudioTracks(App.mc.Edit_SeparateAudioTracks);
+			brj = false;
 
 			// The saved tab index is applied only when it is in range, because the tab set can
 			// differ between runs; an out-of-range index keeps the default first tab.
@@ -145,20 +265,20 @@ namespace GameCapture.GameCaptureUI
 			CheckForChanges();
 
 			// update tooltip behaviour according to settings from main window
-			m_toolTips.Active = Game.ToolTips.Active;
-			m_toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
-			m_toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
-			m_toolTips.InitialDelay = Game.ToolTips.InitialDelay;
-			m_toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
-			m_toolTips.UseAnimation = Game.ToolTips.UseAnimation;
-			m_toolTips.UseFading = Game.ToolTips.UseFading;
+			m_toolTips.Active = App.mc_tmp.Active;
+			m_toolTips.AutomaticDelay = App.mc_tmp.AutomaticDelay;
+			m_toolTips.AutoPopDelay = App.mc_tmp.AutoPopDelay;
+			m_toolTips.InitialDelay = App.mc_tmp.InitialDelay;
+			m_toolTips.ReshowDelay = App.mc_tmp.ReshowDelay;
+			m_toolTips.UseAnimation = App.mc_tmp.UseAnimation;
+			m_toolTips.UseFading = App.mc_tmp.UseFading;
 
 			m_toolTips.Popup += toolTips_Popup;
 		}
 
 		public void toolTips_Popup(object sender, PopupEventArgs e)
 		{
-			Game.UpdateTooltipSize(m_toolTips, sender, e);
+			App.UpdateTooltipSize(m_toolTips, sender, e);
 		}
 
 		protected override void OnHandleDestroyed(EventArgs e)
@@ -186,12 +306,12 @@ namespace GameCapture.GameCaptureUI
 
 		private void GameCaptureFormSettings_Load(object sender, EventArgs e)
 		{
-			Game.VideoCaptureApi.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
-			Game.VideoCaptureApi.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
+			App.video.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
+			App.video.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
 			UpdateAvailableEncoders();
 
-			Game.VideoCaptureApi.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
-			Game.VideoCaptureApi.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
+			App.video.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
+			App.video.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
 			UpdateAvailableDecoders();
 		}
 
@@ -200,10 +320,10 @@ namespace GameCapture.GameCaptureUI
 			// Unsubscribing before anything else keeps encoder or decoder list callbacks from
 			// reaching this form after it closes, where BeginInvoke would target a disposed
 			// handle.
-			Game.VideoCaptureApi.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
-			Game.VideoCaptureApi.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
-			Game.VideoCaptureApi.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
-			Game.VideoCaptureApi.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
+			App.video.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
+			App.video.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
+			App.video.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
+			App.video.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
 
 			// Settings are written only when the dialog closes with OK; Cancel and the window
 			// close box leave the stored settings untouched, while the event unsubscription above
@@ -232,7 +352,7 @@ namespace GameCapture.GameCaptureUI
 				if (videoEncoderChanged)
 				{
 					// This might open a message box to warn the user, that his settings were changed automated
-					Game.UiManager.SidebarCapture.SetEncoderSettings(false);
+					App.mainForm.SidebarCapture.SetEncoderSettings(false);
 				}
 
 				// StoreSettings_General always returns false, so the update check and data
@@ -242,7 +362,7 @@ namespace GameCapture.GameCaptureUI
 					// Dropping the device handle only when a device is selected, so the next use
 					// goes through full initialisation and picks up every stored change; with no
 					// device (index below zero) there is nothing to release.
-					if (Game.Settings.CurrentDeviceIndex >= 0) Game.VideoCaptureApi.Device_Release(); // Force application to do (re)init
+					if (App.mc.CurrentDeviceIndex >= 0) App.video.Device_Release(); // Force application to do (re)init
 				}
 			}
 		}
@@ -250,7 +370,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void control_DefaultHandler(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
@@ -260,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			// Both handlers return early during loading and then reuse the default handler, so the
 			// quality text is refreshed only for user edits; InitControls_Capture updates it
 			// itself.
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -269,7 +389,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void trackBarStreamingEncoderQuality_ValueChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -291,7 +411,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Before the control is created there is no handle for BeginInvoke; the stored list is
 			// picked up later by InitControls_Capture instead.
-			if (!this.comboBoxStreamingEncoder.Created)
+			if (!this.btq.Created)
 				return;
 
 			// The list callback can arrive on a non-UI thread, so the combo box is filled through
@@ -312,14 +432,14 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableEncoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableEncoders will be called with the new encoder list
-			Game.VideoCaptureApi.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
+			App.video.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void Api_StreamingGetAvailableDecoders(List<ES_VIDEO_CODEC_DESCRIPTION> decoderList)
 		{
 			this.m_availableVideoDecoders = decoderList;
 
-			if (!this.comboBoxAudioSource.Created)
+			if (!this.bts.Created)
 				return;
 
 			// Same as the encoder callback: store first, then marshal the combo box update to the
@@ -338,40 +458,40 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableDecoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableDecoders will be called with the new decoder list
-			Game.VideoCaptureApi.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
+			App.video.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void InitControls_General()
 		{
-			if (Game.Settings == null) return;
+			if (App.mc == null) return;
 
-			this.checkBoxCheckForUpdates.Checked = Game.Settings.Application_CheckForUpdates;
-			this.checkBoxUserStatisticsActivate.Checked = Game.Settings.UserStatistics_Activated;
+			this.checkBoxCheckForUpdates.Checked = App.mc.Application_CheckForUpdates;
+			this.checkBoxUserStatisticsActivate.Checked = App.mc.UserStatistics_Activated;
 		}
 
 		private bool SettingsChanged_General()
 		{
-			if (Game.Settings == null) return false;
+			if (App.mc == null) return false;
 
-			if (Game.Settings.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
-			if (Game.Settings.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
+			if (App.mc.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
+			if (App.mc.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
 
 			return false;
 		}
 
 		private void checkBox_CheckedChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
 
 		private bool StoreSettings_General()
 		{
-			if (Game.Settings == null) return false;
+			if (App.mc == null) return false;
 
-			Game.Settings.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
-			Game.Settings.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
+			App.mc.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
+			App.mc.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
 
 			return false;
 		}
@@ -388,7 +508,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkUserStatisticsPrivacyPolicy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
+			App.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
 		}
 
 		private void checkBoxLEDAnimations_CheckedChanged(object sender, EventArgs e)
@@ -406,14 +526,14 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkLabelRemoteControl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Game.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
+			App.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
 		}
 		#endregion
 		#region ### CAPTURE TAB ###################################################################################################
 
 		private void InitControls_Capture()
 		{
-			if (Game.Settings == null) return;
+			if (App.mc == null) return;
 
 			// Library
 			this.textBoxLibraryLocation.Text = Game.Settings.Capture_LibraryDirectory;
@@ -424,28 +544,28 @@ namespace GameCapture.GameCaptureUI
 			// Snapshot
 			this.textBoxScreenshotLocation.Text = Game.Settings.Capture_SnapshotDirectory;
 
-			this.checkBoxEnableTimeshift.Checked = Game.Settings.Application_EnableTimeshift;
+			this.checkBoxEnableTimeshift.Checked = App.mc.Application_EnableTimeshift;
 			this.checkboxEnableStreamCommand.Checked = Game.Settings.Application_EnableStreamCommand;
 
 			InitComboBox_Encoder(m_availableVideoEncoders);
 			InitComboBox_Decoder(m_availableVideoDecoders);
 			// Maximum is set before Value because a track bar rejects a value above its current
 			// maximum.
-			this.trackBarStreamingEncoderQuality.Maximum = Game.Settings.StreamingVideoEncoderMaxQuality;
-			this.trackBarStreamingEncoderQuality.Value = Game.Settings.StreamingVideoEncoderQuality;
+			this.trackBarStreamingEncoderQuality.Maximum = App.mc.StreamingVideoEncoderMaxQuality;
+			this.trackBarStreamingEncoderQuality.Value = App.mc.StreamingVideoEncoderQuality;
 			this.textBoxNvidiaEncoderArguments.Text = Game.Settings.StreamingVideoEncoderParameters;
 
 			UpdateEncoderQualityText();
 
-			bool isCapturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
-			bool isStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
+			bool isCapturing = App.state.HasState(StateCapture.Capturing);
+			bool isStreaming = App.state.HasState(StateCapture.Streaming);
 
 			bool enableEdit = !(isCapturing || isStreaming);
 
 			// A list with one entry or none offers no real choice, so the combo box stays disabled
 			// even when editing is allowed.
-			bool isEncoderListModifyable = (this.comboBoxStreamingEncoder.Items.Count > 1);
-			bool isDecoderListModifyable = (this.comboBoxAudioSource.Items.Count > 1);
+			bool isEncoderListModifyable = (this.btq.Items.Count > 1);
+			bool isDecoderListModifyable = (this.bts.Items.Count > 1);
 
 			this.buttonChangeLibraryLocation.Enabled = enableEdit;
 			this.buttonChangeVideoExportLocation.Enabled = enableEdit;
@@ -458,45 +578,45 @@ namespace GameCapture.GameCaptureUI
 			this.checkBoxEnableTimeshift.Enabled = enableEdit;
 			this.checkboxEnableStreamCommand.Enabled = enableEdit;
 
-			this.comboBoxStreamingEncoder.Enabled = enableEdit && isEncoderListModifyable;
-			this.comboBoxAudioSource.Enabled = enableEdit && isDecoderListModifyable;
+			this.btq.Enabled = enableEdit && isEncoderListModifyable;
+			this.bts.Enabled = enableEdit && isDecoderListModifyable;
 
 			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
 		}
 
 		private bool SettingsChanged_Capture()
 		{
-			if (Game.Settings == null) return false;
+			if (App.mc == null) return false;
 
 			if (Game.Settings.Capture_LibraryDirectory != this.textBoxLibraryLocation.Text) return true;
 			if (Game.Settings.Capture_VideoExportDirectory != this.textBoxClipLocation.Text) return true;
 			if (Game.Settings.Capture_SnapshotDirectory != this.textBoxScreenshotLocation.Text) return true;
 
-			if (Game.Settings.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
+			if (App.mc.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
 			if (Game.Settings.Application_EnableStreamCommand != this.checkboxEnableStreamCommand.Checked) return true;
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
 			// single-entry list never reports a difference.
-			if (this.comboBoxStreamingEncoder.Enabled)
+			if (this.btq.Enabled)
 			{
 				// Note that item can be null, if we have no devices at all!
-				ComboBoxCodecItem item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.btq.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
-					if (Game.Settings.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
+					if (App.mc.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
+					if (App.mc.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
 				}
 			}
 
-			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
+			if (App.mc.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
 			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
-			if (this.comboBoxAudioSource.Enabled)
+			if (this.bts.Enabled)
 			{
-				ComboBoxCodecItem item = this.comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.bts.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
+					if (App.mc.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
 				}
 			}
 
