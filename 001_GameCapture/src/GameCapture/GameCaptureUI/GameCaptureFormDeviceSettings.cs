@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
         /// Replaced in OnCreateControl by a localized string; this first value only covers use
         /// before the control is created.
         /// </summary>
-        private string m_noLoadableProfile = StringTable.Get(7267);
+        private string m_noLoadableProfile = StringHelper.GetString(7267);
         public VoidDelegate DeviceInputChanged = null;
         private bool loadingProfile = false;
         /// <summary>
@@ -508,20 +508,20 @@ namespace GameCapture.GameCaptureUI
 
             Loc.LocalizeControls(this);
 
-            this.Text = String.Format(Loc.GetString(StringTable.Get(7324)), stringBuilder);
-            this.buttonOk.Text = Loc.GetString(StringTable.Get(35919));
+            this.Text = String.Format(Loc.GetString(StringHelper.GetString(7324)), stringBuilder);
+            this.buttonOk.Text = Loc.GetString(StringHelper.GetString(35919));
 
 
-            this.buttonResetDefaults.Text = Loc.GetString(StringTable.Get(36516));
-            this.buttonImportFromClipboard.Text = Loc.GetString(StringTable.Get(47877));
-            this.buttonExportPictureSettings.Text = Loc.GetString(StringTable.Get(7354));
-            this.tabPageCompatibility.Text = Loc.GetString(StringTable.Get(7336));
-            this.tabPageVideoAdjustments.Text = Loc.GetString(StringTable.Get(7421));
-            this.tabPageColorControl.Text = Loc.GetString(StringTable.Get(7428));
-            this.tabPageAdvanced.Text = Loc.GetString(StringTable.Get(7471));
+            this.buttonResetDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
+            this.buttonImportFromClipboard.Text = Loc.GetString(StringHelper.GetString(47877));
+            this.buttonExportPictureSettings.Text = Loc.GetString(StringHelper.GetString(7354));
+            this.tabPageCompatibility.Text = Loc.GetString(StringHelper.GetString(7336));
+            this.tabPageVideoAdjustments.Text = Loc.GetString(StringHelper.GetString(7421));
+            this.tabPageColorControl.Text = Loc.GetString(StringHelper.GetString(7428));
+            this.tabPageAdvanced.Text = Loc.GetString(StringHelper.GetString(7471));
 
-            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringTable.Get(7638));
-            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringTable.Get(7649));
+            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringHelper.GetString(7638));
+            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
 
             int deviceSettings = 0;
             GameCaptureApp.Capture.Device_GetAvailableDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out deviceSettings);
@@ -566,7 +566,7 @@ namespace GameCapture.GameCaptureUI
             toolTips.UseFading = GameCaptureApp.ToolTipTemplate.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
 
-            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringTable.Get(7941)));
+            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringHelper.GetString(7941)));
 
             this.trackBarBitrate.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
             this.trackBarBrightness.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
@@ -620,7 +620,7 @@ namespace GameCapture.GameCaptureUI
 
             tableLayoutAudioVideo.Enabled = EnableEncoderSettings;
 
-            m_noLoadableProfile = Loc.GetString(StringTable.Get(8021));
+            m_noLoadableProfile = Loc.GetString(StringHelper.GetString(8021));
 
             m_pictureSettingsProfiles = new PictureSettingsProfiles(GameCaptureApp.Settings.PSProfiles);
             this.m_comboBoxProfileName.Items.Clear();
@@ -646,7 +646,7 @@ namespace GameCapture.GameCaptureUI
             // is never empty.
             if (m_comboBoxProfileName.Items.Count == 0)
             {
-                var item = Loc.GetString(StringTable.Get(8060));
+                var item = Loc.GetString(StringHelper.GetString(8060));
                 this.m_comboBoxProfileName.Items.Add(item);
                 this.m_comboBoxProfileName.SelectedItem = item;
             }

@@ -97,4 +97,10 @@ namespace GameCapture.GameCaptureUI
 		public static Icon gameCaptureToolsMenuIcon { get { return Game.AppIcon; } }
 		public static void OpenHelpUrl(HelpLinkType type, string languageCode) { Game.OpenHelpUrl(type, languageCode); }
 	}
+
+	// The device dialog's name for the hidden-string lookup.
+	internal static class StringHelper
+	{
+		public static string GetString(int id) { return StringResources.LookupString(id); }
+	}
 }
