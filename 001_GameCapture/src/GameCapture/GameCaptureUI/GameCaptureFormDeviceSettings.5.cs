@@ -48,7 +48,7 @@ namespace GameCapture.GameCaptureUI
 
 					string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
 
-					DialogResult haveReadingRights = AdvancedMessageBox.Show("", messageBoxText, boxTitle,  Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
+					DialogResult haveReadingRights = AdvancedMessageBox.Show("", boxTitle, messageBoxText,  Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
 					if (haveReadingRights == DialogResult.Cancel)
 					{
 						// The defaults are loaded into a fresh object through the device manager.
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
 
 							string messageBoxText = Loc.GetString("ASK_FOR_QUALITYBITRATE_NOT_SUFFICIENT_MESSAGEBOX_TEXT2");
 							string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
-						    DialogResult haveReadingRights = AdvancedMessageBox.Show("", messageBoxText, boxTitle, Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
+						    DialogResult haveReadingRights = AdvancedMessageBox.Show("", boxTitle, messageBoxText, Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
 							if( haveReadingRights == DialogResult.Cancel )
 							{
 								AppSettings_Device defaultAppSettings = new AppSettings_Device();

@@ -156,7 +156,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!isValid)
             {
-                AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_recording_notification_text"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue_anyway"), MessageBoxIcon.Exclamation);
+                AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_insufficient_performance_recording_notification_text"), Loc.GetString("str_continue_anyway"), MessageBoxIcon.Exclamation);
                 // The flag is raised around the programmatic uncheck so the CheckedChanged event
                 // it fires returns at once instead of re-running these checks and showing the
                 // dialog again.
@@ -170,7 +170,7 @@ namespace GameCapture.GameCaptureUI
             // answer keeps streaming enabled.
             if (checkboxEnableStreamCommand.Checked && !Game.IsPerformanceSufficient_StreamCommand())
             {
-                var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
+                var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
                 {
                     brj = true;
