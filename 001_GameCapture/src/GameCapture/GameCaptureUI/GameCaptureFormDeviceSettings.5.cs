@@ -219,42 +219,42 @@ namespace GameCapture.GameCaptureUI
 
 					// Only keys present in the profile are applied, so a partial profile leaves
 					// the other controls unchanged.
-					if (psp.settings.ContainsKey(PictureSettingsProfile.brightnessString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS))
 					{
-						int brightness = psp.settings[PictureSettingsProfile.brightnessString];
-						this.trackBarBrightness.Value = psp.settings[PictureSettingsProfile.brightnessString];
+						int brightness = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
+						this.trackBarBrightness.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
 					}
 
-					if (psp.settings.ContainsKey(PictureSettingsProfile.contrastString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST))
 					{
-						int contrast = psp.settings[PictureSettingsProfile.contrastString];
-						this.trackBarContrast.Value = psp.settings[PictureSettingsProfile.contrastString];
+						int contrast = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
+						this.trackBarContrast.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
 					}
 
-					if (psp.settings.ContainsKey(PictureSettingsProfile.saturationString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_SATURATION))
 					{
-						int saturation = psp.settings[PictureSettingsProfile.saturationString];
-						this.trackBarSaturation.Value = psp.settings[PictureSettingsProfile.saturationString];
+						int saturation = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
+						this.trackBarSaturation.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
 					}
 
-					if (psp.settings.ContainsKey(PictureSettingsProfile.hueString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_GAMMA))
 					{
-						int gamma = psp.settings[PictureSettingsProfile.hueString];
-						this.trackBarHue.Value = psp.settings[PictureSettingsProfile.hueString];
+						int gamma = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
+						this.trackBarHue.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
 					}
 
-					if (psp.settings.ContainsKey(PictureSettingsProfile.hdmiColorRangeLimitedString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY))
 					{
 						// A non-zero value selects the limited colour range. Zero selects the full range.
-						if( Convert.ToBoolean(psp.settings[PictureSettingsProfile.hdmiColorRangeLimitedString]) )
+						if( Convert.ToBoolean(psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY]) )
 						    this.radioButtonColorRangeLimitedRange.Checked = true;
                         else
                             this.radioButtonColorRangeFullRange.Checked = true;
 					}
 
-					if (psp.settings.ContainsKey(PictureSettingsProfile.captureQualityString))
+					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_VIDEO_QUALITY))
 					{
-						int videoQuality = psp.settings[PictureSettingsProfile.captureQualityString];
+						int videoQuality = psp.settings[HelperNoPlugIn.ISETTING_VIDEO_QUALITY];
 
 						//limit to profile boundary
 						videoQuality = Math.Min(videoQuality, this.trackBarBitrate.Maximum);

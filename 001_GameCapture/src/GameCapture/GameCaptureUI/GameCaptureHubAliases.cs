@@ -103,4 +103,15 @@ namespace GameCapture.GameCaptureUI
 	{
 		public static string GetString(int id) { return StringResources.LookupString(id); }
 	}
+
+	// The keys of a picture settings profile, as the device dialog names them.
+	internal static class HelperNoPlugIn
+	{
+		public const string ISETTING_GLOBAL_BRIGHTNESS = PictureSettingsProfile.brightnessString;
+		public const string ISETTING_GLOBAL_CONTRAST = PictureSettingsProfile.contrastString;
+		public const string ISETTING_GLOBAL_SATURATION = PictureSettingsProfile.saturationString;
+		public const string ISETTING_GLOBAL_GAMMA = PictureSettingsProfile.hueString;
+		public const string ISETTING_GLOBAL_VIDEOQUALITY = PictureSettingsProfile.hdmiColorRangeLimitedString;
+		public const string ISETTING_VIDEO_QUALITY = PictureSettingsProfile.captureQualityString;
+	}
 }
