@@ -779,7 +779,7 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_QUERYENDSESSION");
 
                 // Only writes the configuration when something changed since the last save.
                 if (GCApplication.AppConfig.settingsChanged)
@@ -790,7 +790,7 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0016 == m.Msg) // WM_ENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
+                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_ENDSESSION");
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {
