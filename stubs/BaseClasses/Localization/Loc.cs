@@ -144,6 +144,20 @@ namespace Obvoto.BaseClasses.Localization
 		}
 
 		/// <summary>
+		/// The text of the key with the arguments put into its placeholders.
+		/// </summary>
+		public static string GetString(string key, params object[] args)
+		{
+			return string.Format(GetString(key), args);
+		}
+
+		/// <summary>
+		/// Unicode LEFT-TO-RIGHT OVERRIDE: text after it runs left to right in right-to-left
+		/// layouts.
+		/// </summary>
+		public static readonly string LRO = "\u202D";
+
+		/// <summary>
 		/// Gives every control whose text is a "_..." placeholder the text of the key
 		/// "[top control's name]_[control's name]", and every other control whose name is a key
 		/// the text of that key, where the tables hold one.

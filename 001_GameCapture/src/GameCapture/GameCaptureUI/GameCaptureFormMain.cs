@@ -17,7 +17,6 @@ using Obvoto.VideoCapture;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Drawing.Drawing2D;
 using GameCapture.Controls;
-using Obvoto.BaseClasses.Hooking;
 using System.ComponentModel.Design;
 
 namespace GameCapture.GameCaptureUI
