@@ -55,9 +55,6 @@ namespace Obvoto.BaseClasses
 		[DllImport("user32.dll", EntryPoint = "GetFocus")]
 		private static extern IntPtr NativeGetFocus();
 
-		[DllImport("user32.dll", EntryPoint = "SetForegroundWindow")]
-		private static extern bool NativeSetForegroundWindow(IntPtr hWnd);
-
 		[DllImport("user32.dll", EntryPoint = "EnableWindow")]
 		private static extern bool NativeEnableWindow(IntPtr hWnd, bool enable);
 
@@ -121,12 +118,6 @@ namespace Obvoto.BaseClasses
 		{
 			try { return NativeGetFocus(); }
 			catch (Exception) { return IntPtr.Zero; }
-		}
-
-		public static bool SetForegroundWindow(IntPtr hWnd)
-		{
-			try { return NativeSetForegroundWindow(hWnd); }
-			catch (Exception) { return false; }
 		}
 
 		public static bool EnableWindow(IntPtr hWnd, bool enable)
@@ -203,16 +194,6 @@ namespace Obvoto.BaseClasses
 			{
 				Marshal.FreeHGlobal(option);
 			}
-		}
-
-		/// <summary>
-		/// Whether a non-IFS layered service provider sits in the network stack (it breaks the
-		/// hardware encoder); the stand-in does not read the Winsock catalogue and finds none.
-		/// </summary>
-		public static bool DetectNonIFS_LSP(out string providerName)
-		{
-			providerName = "";
-			return false;
 		}
 	}
 }

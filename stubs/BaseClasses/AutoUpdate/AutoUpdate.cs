@@ -1,22 +1,13 @@
 // Stand-in for Obvoto.BaseClasses.AutoUpdate.AutoUpdate (the maker's framework library, not served):
-// the update server is not reachable from here, so every check answers "no update" with a server error,
-// and the remote configuration has no values.
+// the update server is not reachable from here, so every check answers "no update" with a server error.
 using System.Drawing;
 
 namespace Obvoto.BaseClasses.AutoUpdate
 {
 	public class AutoUpdate
 	{
-		public string thirdPartySettingsUrl = "";
-
 		public AutoUpdate(string language)
 		{
-		}
-
-		public bool GetConfigData(string section, string key, out string value)
-		{
-			value = "";
-			return false;
 		}
 
 		public bool CheckForUpdates(string url, string fallbackUrl, string productName, Bitmap icon, string currentVersion, ref string lastSkippedUpdate, bool noCheck, bool includeBeta, bool manualUpdate, bool showUpToDateMessage, bool showErrors, ref bool serverError, object owner)
