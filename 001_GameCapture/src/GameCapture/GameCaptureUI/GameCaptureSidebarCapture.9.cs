@@ -246,12 +246,12 @@ namespace GameCapture.GameCaptureUI
             if (textBoxStreamingBitrate == null) return;
 
             if (textBoxStreamingStatus == null) return;
-            if (buttonStreamingStatus == null) return;
+            if (buttonStreamingSendStatus == null) return;
 
             if (trackBarStreamingBitrate == null) return;
 
-            if (buttonStreamingGame == null) return;
-            if (buttonStreamingDescription == null) return;
+            if (buttonStreamingSendGame == null) return;
+            if (buttonStreamingSendDescription == null) return;
             if (buttonStreamingCategory == null) return;
 
             #region Update controls
@@ -278,10 +278,10 @@ namespace GameCapture.GameCaptureUI
             // on at the end, so the controls update together rather than step by step.
             streamingTokenTextBox.EnableBlend = false;
             textBoxStreamingBitrate.EnableBlend = false;
-            buttonStreamingStatus.EnableBlend = false;
-            buttonStreamingGame.EnableBlend = false;
+            buttonStreamingSendStatus.EnableBlend = false;
+            buttonStreamingSendGame.EnableBlend = false;
 
-            buttonStreamingDescription.EnableBlend = false;
+            buttonStreamingSendDescription.EnableBlend = false;
             buttonStreamingCategory.EnableBlend = false;
             streamingChannel.EnableBlend = false;
 
@@ -317,9 +317,9 @@ namespace GameCapture.GameCaptureUI
             streamingTokenTextBox.Enabled = !bStreaming && !bStreamingPending;
             textBoxStreamingBitrate.Enabled = bHasAccount && !bStreaming && !bStreamingPending;
             textBoxStreamingStatus.Enabled = bHasAccount && !bStreamingPending && !bCustomRtmp;
-            buttonStreamingStatus.Enabled = bHasAccount && !bStreamingPending;
-            buttonStreamingGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
-            buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
+            buttonStreamingSendStatus.Enabled = bHasAccount && !bStreamingPending;
+            buttonStreamingSendGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
+            buttonStreamingSendDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
             buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
 
             trackBarStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
@@ -328,53 +328,53 @@ namespace GameCapture.GameCaptureUI
 
             // visible
             if (bYouTube) {
-                buttonStreamingStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = true;
             } else if (bTwitch) {
-                buttonStreamingStatus.Visible = true;
-                buttonStreamingGame.Visible = bHasAccount;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = true;
+                buttonStreamingSendGame.Visible = bHasAccount;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bDailymotion) {
-                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = false;
             } else if (bFacebook) {
-                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bRestreamIo) {
-                buttonStreamingStatus.Visible = false;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = false;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bOpenRelay) {
-                buttonStreamingStatus.Visible = true;
-                buttonStreamingGame.Visible = true;
-                buttonStreamingDescription.Visible = true;
+                buttonStreamingSendStatus.Visible = true;
+                buttonStreamingSendGame.Visible = true;
+                buttonStreamingSendDescription.Visible = true;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else {
-                buttonStreamingStatus.Visible = false;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = false;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             }
 
             // offset text boxes
-            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingStatus.Visible ? 25 : 6); // padding_right & margin_right
-            streamingCustom.TextOffsetAfter = (uint)(buttonStreamingGame.Visible ? 25 : 6); // padding_right & margin_right
-            textBoxStreamingDescription.TextOffsetAfter = (uint)(buttonStreamingDescription.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingSendStatus.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsGame.TextOffsetAfter = (uint)(buttonStreamingSendGame.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsDescription.TextOffsetAfter = (uint)(buttonStreamingSendDescription.Visible ? 25 : 6); // padding_right & margin_right
 
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
@@ -383,10 +383,10 @@ namespace GameCapture.GameCaptureUI
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
-            buttonStreamingStatus.EnableBlend = true;
-            buttonStreamingGame.EnableBlend = true;
+            buttonStreamingSendStatus.EnableBlend = true;
+            buttonStreamingSendGame.EnableBlend = true;
 
-            buttonStreamingDescription.EnableBlend = true;
+            buttonStreamingSendDescription.EnableBlend = true;
             buttonStreamingCategory.EnableBlend = true;
             streamingChannel.EnableBlend = true;
 
@@ -876,8 +876,8 @@ namespace GameCapture.GameCaptureUI
             var tags = new StreamingTags
                 {
                     Status = textBoxStreamingStatus.TextBoxText,
-                    Description = textBoxStreamingDescription.TextBoxText,
-                    Game = streamingCustom.TextBoxText,
+                    Description = textBoxTagsDescription.TextBoxText,
+                    Game = textBoxTagsGame.TextBoxText,
                     Tags = streamingTags.TokenText,
                 };
 

@@ -54,7 +54,7 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel rigidLabel8;
+        private AdvancedLabel labelDeviceName;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
@@ -144,7 +144,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel rigidLabel1;
+        private AdvancedLabel labelDeviceStatus;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -853,8 +853,8 @@ namespace GameCapture.GameCaptureUI
             if (Game.Appearance != null)
             {
                 this.BackColor = Game.Appearance.Application_BackColor;
-                this.rigidLabel8.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.rigidLabel1.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
             Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 

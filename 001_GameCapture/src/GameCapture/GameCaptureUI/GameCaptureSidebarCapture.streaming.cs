@@ -226,8 +226,8 @@ namespace GameCapture.GameCaptureUI
 			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
 			Game.ToolTips.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
 			Game.ToolTips.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingSendStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
+			Game.ToolTips.SetToolTip( buttonStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
+			Game.ToolTips.SetToolTip( buttonStreamingSendStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
 
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
 
