@@ -1,22 +1,15 @@
 using Obvoto.BaseClasses.Localization;
 using GameCapture.Controls;
-using GameCapture.Dialogs;
 using GameCapture.Properties;
 using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GameCapture.Controls.WPF;
 using Obvoto.BaseClasses;
-using GameCapture.Converters;
 using Obvoto.BaseClasses.Streaming;
-using GameCapture.GameCaptureUI.Messages;
-using GameCapture.GameCaptureUI.OverlayPresets;
-using GameCapture.GameCaptureUI.OverlayPresets.OverlaysInformation.VideoCaptureApi;
-using GameCapture.GameCaptureUI.OverlayPresets.OverlayParameters;
 
 namespace GameCapture.GameCaptureUI
 {

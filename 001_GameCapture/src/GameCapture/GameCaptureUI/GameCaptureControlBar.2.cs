@@ -4,11 +4,8 @@ using System.Collections.Generic;
 
 using GameCapture;
 using GameCapture.Controls;
-using GameCapture.Configuration;
 using GameCapture.UsageStatistics;
-using GameCapture.UsageStatistics.GoogleAnalyticsEgcw;
 using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
-using GameCapture.GameCaptureMetricsHelper;
 namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl

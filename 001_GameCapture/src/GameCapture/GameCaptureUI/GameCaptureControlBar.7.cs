@@ -24,19 +24,11 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Tracing;
 using Obvoto.BaseClasses.Queues;
 using Microsoft.ApplicationInsights.DataContracts;
-using Obvoto.VideoCapture.Session;
 using Microsoft.ApplicationInsights;
-using Obvoto.VideoCapture.Queues;
-using GameCapture.Common.Telemetry;
-using GameCapture.Common.Configs;
-using GameCapture.Common.Utils;
-using UserStatistics.Tracking;
 using System.Windows.Automation;
 using Microsoft.Win32;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using VideoCapture.Controls;
-using VideoCapture.AudioLevel;
 using GameCapture.Properties;
 
 namespace GameCapture.GameCaptureUI

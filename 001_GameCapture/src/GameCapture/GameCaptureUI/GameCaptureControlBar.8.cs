@@ -9,7 +9,6 @@ namespace GameCapture.GameCaptureUI
     using GameCapture.Controls.WPF;
     using System.ComponentModel;
     using System.Linq;
-    using GameCapture.Models;
     using Obvoto.VideoCapture;
     using Obvoto.BaseClasses;
     using Obvoto.BaseClasses.UI;

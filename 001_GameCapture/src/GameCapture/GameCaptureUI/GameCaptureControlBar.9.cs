@@ -22,7 +22,6 @@ using Microsoft.WindowsAPICodePack.Taskbar;
 using Obvoto.BaseClasses;
 using System.Management;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using GameCapture.FloatingPanels;
 using Microsoft.ApplicationInsights;
 
 namespace GameCapture.GameCaptureUI

@@ -6,7 +6,7 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;

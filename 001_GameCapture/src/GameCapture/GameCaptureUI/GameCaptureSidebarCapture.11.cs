@@ -11,9 +11,8 @@ using Obvoto.BaseClasses.UI;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using GameCapture.Data;
 using static Obvoto.VideoCapture.Api;
-using Obvoto.BaseClasses.Win32;
+using static Obvoto.BaseClasses.Win32;
 using Obvoto.BaseClasses.XmlController;
 using Obvoto.BaseClasses.Hotkeys;
 

@@ -6,7 +6,7 @@ using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.Twitch;

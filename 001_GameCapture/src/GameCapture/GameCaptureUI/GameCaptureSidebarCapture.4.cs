@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using BaseClasses.UI;
-using BaseClasses.UI.DrawingHelper;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;

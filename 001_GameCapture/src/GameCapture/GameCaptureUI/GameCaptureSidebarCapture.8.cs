@@ -9,10 +9,7 @@ using System.Xml.Serialization;
 using System.Windows.Automation;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
-using Obvoto.SystemUtils;
-using Obvoto.InputClasses;
 using SystemInfoConstants;
-using UserStatisticsConstants;
 using Sane = Obvoto.SystemUtils.Sane;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
@@ -20,7 +17,6 @@ using WFToolTip = Obvoto.BaseClasses.UI.ToolTip;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using WP = GameCapture.Controls.WPF;
-using GameCapture.FileExplorer;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -18,13 +18,8 @@ using Obvoto.BaseClasses.Streaming.Ustream;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.GameCapture;
-using Obvoto.VideoCapture.IO;
-using Obvoto.VideoCapture.UI.Controls.WPF;
-using Obvoto.VideoCapture.UI.Controls.WPF.Split;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using GameCapture.Sidebar;
 using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 
 namespace GameCapture.GameCaptureUI

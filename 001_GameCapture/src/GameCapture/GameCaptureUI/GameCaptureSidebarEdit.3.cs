@@ -18,8 +18,6 @@ using Obvoto.BaseClasses.WindowsControls;
 using Obvoto.VideoCapture;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using GameCapture.GameCaptureUI.UploadDialogs;
-using GameCapture.Gameplay;
 
 namespace GameCapture.GameCaptureUI
 {

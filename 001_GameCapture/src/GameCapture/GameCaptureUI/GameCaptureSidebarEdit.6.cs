@@ -21,7 +21,6 @@ namespace GameCapture.GameCaptureUI
     using System.Diagnostics;
     using System.IO;
     using System.Windows.Forms;
-    using Telemetry;
     using AccessToken = Obvoto.BaseClasses.Common.AccessToken;
     using ProviderInfo = Obvoto.BaseClasses.Common.ProviderInfo;
 

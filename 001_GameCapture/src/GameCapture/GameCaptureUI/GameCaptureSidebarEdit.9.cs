@@ -1,12 +1,4 @@
-using Obvoto.AutocropMenu;
-using Obvoto.GamuteMenu;
-using Obvoto.GCR.Main;
-using Obvoto.PerfMonMenu;
-using Obvoto.ReframeMenu;
-using Obvoto.RemoveSilenceMenu;
-using Obvoto.StabilizeMenu;
 using Obvoto.VideoCapture;
-using GameCapture.GCRSharp;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows;
@@ -21,7 +13,6 @@ using Obvoto.BaseClasses.Twitter;
 using Obvoto.BaseClasses.Twitch;
 using Obvoto.BaseClasses.Shell;
 using Obvoto.BaseClasses.Bang;
-using Obvoto.VCSharp;
 
 namespace GameCapture.GameCaptureUI
 {
