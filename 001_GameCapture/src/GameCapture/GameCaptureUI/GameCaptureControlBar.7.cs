@@ -598,7 +598,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			catch (Exception ex)
 			{
-				DumpException(ex, false, true);
+				Game.DumpException(ex, false, true);
 			}
 
 			if (thumb == null)

@@ -14,7 +14,6 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GameCapture.Controls;
-using GameCaptureApp = GameCapture.GameCaptureApplication;
 
 namespace GameCapture.GameCaptureUI
 {

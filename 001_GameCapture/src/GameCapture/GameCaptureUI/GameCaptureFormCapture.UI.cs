@@ -432,7 +432,7 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new MethodInvoker(delegate
             {
-                TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
 
                 ShowPopupMessage_StreamingStartProblem(error.ToString());
                 // Simulating a left click toggles the stream, which stops it, because the stream

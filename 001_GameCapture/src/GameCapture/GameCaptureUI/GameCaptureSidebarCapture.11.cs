@@ -534,8 +534,8 @@ namespace GameCapture.GameCaptureUI
 
                 if (mode == GameCaptureSoundCaptureLinker.SoundCaptureMode.NativeMedium)
                 {
-                    string endpointName = soundCaptureEndpoints.SelectedAudioEndpointName;
-                    string gamingSoundOutput = soundCaptureEndpoints.PcGamingSoundOutput;
+                    string endpointName = soundCaptureLinker.SelectedAudioEndpointName;
+                    string gamingSoundOutput = soundCaptureLinker.PcGamingSoundOutput;
 
                     // The endpoint is named only when both the selected endpoint and the gaming
                     // output are non-empty and neither contains the device tag after upper-casing.

@@ -277,7 +277,7 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonDeviceHelp_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            OpenHelpUrl(HelpLinkType.DeviceHelp, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.DeviceHelp, Loc.GetLanguageCode());
         }
 
         private void popoverDeviceInfo_PopoverClosed(object sender, System.EventArgs e)

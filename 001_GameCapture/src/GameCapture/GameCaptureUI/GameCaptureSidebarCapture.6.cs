@@ -237,7 +237,7 @@ namespace GameCapture.GameCaptureUI
             if (trackBarDubbingGain == null) return;
             if (buttonDubbingDucking == null) return;
             if (buttonCaptureVirtualAudio == null) return;
-            if (dubbingOption == null) return;
+            if (widgetPanelDubbing == null) return;
 
             Game.VideoCaptureApi.Dubbing_GetDevices();
 

@@ -301,7 +301,7 @@ namespace GameCapture.GameCaptureUI
 
             // Capture: Input
             bool deviceIsInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            bool dubbingOptionIsAvailable = dubbingOption.IsAvailable;
+            bool dubbingOptionIsAvailable = widgetPanelDubbing.IsAvailable;
             bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             bool enableDucking = false; try { enableDucking = Game.Settings.AudioDubbing_EnableDucking; } catch { }
             bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = Game.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
@@ -324,7 +324,7 @@ namespace GameCapture.GameCaptureUI
             // Capture: Virtual Audio
             bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             bool virtualAudioDeviceAvailable = virtualAudioEndpointId.Length > 0;
-            bool addVirtualAudioOptionIsAvailable = virtualAudioOption.IsAvailable;
+            bool addVirtualAudioOptionIsAvailable = widgetPanelVirtualAudio.IsAvailable;
 
             buttonCaptureVirtualAudio.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
             progressBarVirtualAudioLevel.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
@@ -447,8 +447,6 @@ namespace GameCapture.GameCaptureUI
             // audio device.
             UpdateVirtualAudioGain();
 
-            if (GameCap.StatusNotifier != null)
-                GameCap.StatusNotifier.UpdateState();
         }
 
         public void UpdateDubbingGain()

@@ -29,7 +29,7 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == m_settings || null == Game.Settings) return;
+            if (null == Game.Settings) return;
             if (null == twitchStreamComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();

@@ -287,7 +287,7 @@ namespace GameCapture.GameCaptureUI
             streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
             // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
             // title first, and every provider needs a video signal.
-            if (s_FormMain != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
             {
                 if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
                 else if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
@@ -377,7 +377,7 @@ namespace GameCapture.GameCaptureUI
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
             if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
-            Game.ToolTips.SetToolTip(streamParametersLightButton, tooltipText);
+            Game.ToolTips.SetToolTip(buttonStreamingSettings, tooltipText);
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
 
             #endregion
 
-            // Settings are reached through s_FormMain, so the bitrate code is skipped in the
+            // Settings are not available in the designer, so the bitrate code is skipped in the
             // designer.
             if (!this.DesignMode)
             {
@@ -417,8 +417,7 @@ namespace GameCapture.GameCaptureUI
                 #endregion
             }
 
-            if (s_FormMain != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
-            if (m_LayoutManager != null) m_LayoutManager.UpdateState();
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
         }
 
         #region streaming combobox
@@ -483,12 +482,6 @@ namespace GameCapture.GameCaptureUI
                 comboBoxStreamingAccount.SelectedIndex = 0;
             }
             comboBoxStreamingAccount.ResumeLayout();
-            if (comboBoxStreamingAccount.SelectedItem != null)
-            {
-                // set the access tokens so the dialog can use them
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
-            }
             if (updateControls) UpdateControls_Streaming();
         }
 
@@ -537,7 +530,7 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    TwitchTVStreamingManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -850,7 +843,7 @@ namespace GameCapture.GameCaptureUI
                     if (tags.Status == null) tags.Status = "";
                     if (tags.Title == null) tags.Title = "";
 
-                    streamingManager.UpdateStreamingChannel(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_ApplicationName, s_FormMain.m_EncryptionPassword, s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, accessToken1, tags, validServer);
+                    streamingManager.UpdateStreamingChannel(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.PRODUCT_NAME_LONG, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY, GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, accessToken1, tags, validServer);
                 }
                 catch (Exception exception)
                 {

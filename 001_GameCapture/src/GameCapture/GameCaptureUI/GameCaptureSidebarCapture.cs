@@ -270,8 +270,8 @@ namespace GameCapture.GameCaptureUI
 
             if (this.trackBarAudioGain != null)
                 trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.trackBarDubbingGain != null)
-                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarVAGain != null)
+                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
             if (this.trackBarDubbingGain != null)
                 trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
@@ -673,6 +673,14 @@ namespace GameCapture.GameCaptureUI
         private PopoverWindow colorPopover = null;
 
         private GameCaptureSidebarCapture.AudioLevelData audioLevelData = new GameCaptureSidebarCapture.AudioLevelData();
+
+        /// <summary>
+        /// The last audio level reported by the capture driver.
+        /// </summary>
+        public class AudioLevelData
+        {
+            public VIDEO_CAPTURE_AUDIO_LEVEL AudioLevel;
+        }
 
         /// <summary>
         /// The timer to check for live stream status
