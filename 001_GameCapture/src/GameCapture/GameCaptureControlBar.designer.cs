@@ -240,7 +240,7 @@ namespace GameCapture
 
 								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 								{
-									if (GameCaptureApp.instance != null && Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
+									if (Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
 									{
 										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = Game.UiManager.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 										if (youTubeManager != null)

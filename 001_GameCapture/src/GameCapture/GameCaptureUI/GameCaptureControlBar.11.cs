@@ -403,14 +403,14 @@ namespace GameCapture.GameCaptureUI
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
-                // timeshift is on, otherwise from av1.ael. The longValue1 offset is added unless it holds
+                // timeshift is on, otherwise from av1.recordingDurationMs. The longValue1 offset is added unless it holds
                 // the -1 sentinel.
                 if (!atStart)
                 {
                     if (Game.Settings.Application_EnableTimeshift)
                         time = longValue2;
                     else
-                        time = (long)av1.ael;
+                        time = (long)av1.recordingDurationMs;
 
                     if (longValue1 != -1L)
                         time += longValue1;

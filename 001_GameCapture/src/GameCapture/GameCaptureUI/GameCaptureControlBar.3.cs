@@ -24,7 +24,7 @@ namespace GameCapture.GameCaptureUI
 
         public long MaxPositionMs => longValue3;
 
-        public ulong RecordingDurationMs => av1.ael;
+        public ulong RecordingDurationMs => av1.recordingDurationMs;
 
         public bool Preview_Mute => Game.Settings.Preview_MuteSound;
         public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;

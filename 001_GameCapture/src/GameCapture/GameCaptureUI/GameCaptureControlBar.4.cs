@@ -402,7 +402,7 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// int2 holds whole seconds behind live, truncated: 45900 ms gives 45. av1.ael keeps the
+        /// int2 holds whole seconds behind live, truncated: 45900 ms gives 45. av1.recordingDurationMs keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
@@ -411,7 +411,7 @@ namespace GameCapture.GameCaptureUI
                 Convert.ToInt32( (this.imageTrackBar1.Maximum - this.imageTrackBar1.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
                 ulong nTimeshift = this.imageTrackBar1.Maximum - this.imageTrackBar1.Value;
-                av1.ael = nTimeshift;
+                av1.recordingDurationMs = nTimeshift;
             }
             int2 = flashbackSecInt;
         }
@@ -491,9 +491,9 @@ namespace GameCapture.GameCaptureUI
                 // Clearing flag6 re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
                 flag6 = false;
-                av1.ael = 0;
-                av1.aem = 0;
-                av1.aen = DateTime.Now;
+                av1.recordingDurationMs = 0;
+                av1.recordingSizeKB = 0;
+                av1.recordingStarted = DateTime.Now;
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
@@ -604,13 +604,13 @@ namespace GameCapture.GameCaptureUI
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                av1.ael = inRecordingState.recordingDurationMs;
-                av1.aem = (long)inRecordingState.recordingSizeKB;
+                av1.recordingDurationMs = inRecordingState.recordingDurationMs;
+                av1.recordingSizeKB = (long)inRecordingState.recordingSizeKB;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                av2.ael = inRecordingState.recordingDurationMs;
-                av2.aem = (long)inRecordingState.recordingSizeKB;
+                av2.recordingDurationMs = inRecordingState.recordingDurationMs;
+                av2.recordingSizeKB = (long)inRecordingState.recordingSizeKB;
             }
 
             if (!streamRecording)

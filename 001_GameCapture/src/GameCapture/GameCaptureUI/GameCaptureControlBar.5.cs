@@ -353,10 +353,10 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             // COMPOSE OUR OWN FILENAME
-            DateTime recordingDate = this.av1.aen;
+            DateTime recordingDate = this.av1.recordingStarted;
 
             if (isStreamCopy)
-                recordingDate = this.av2.aen;
+                recordingDate = this.av2.recordingStarted;
 
             // GET RECORDING TAGS
             string title = "";
@@ -451,10 +451,10 @@ namespace GameCapture.GameCaptureUI
             propertyItem.originalFrameFormat += ((videoFormat.isInterlaced) ? 'i' : 'p');
 
             // DURATION
-            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.av2.ael : this.av1.ael);
+            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.av2.recordingDurationMs : this.av1.recordingDurationMs);
 
             // SIZE
-            propertyItem.originalSizeByte = ((isStreamCopy) ? this.av2.aem * 1024 : this.av1.aem * 1024);
+            propertyItem.originalSizeByte = ((isStreamCopy) ? this.av2.recordingSizeKB * 1024 : this.av1.recordingSizeKB * 1024);
 
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));

@@ -210,8 +210,8 @@ namespace GameCapture.GameCaptureUI
 		private bool flag3 = false;
 		private int int1 = 0;
 		private int int2 = 0;
-		private av av1 = new av();
-		private av av2 = new av();
+		private RecordingStatistics av1 = new RecordingStatistics();
+		private RecordingStatistics av2 = new RecordingStatistics();
 		private bool closeRequested = false;
 		private bool flag4 = false;
 		private bool flag5 = false;

@@ -604,7 +604,7 @@ namespace GameCapture.GameCaptureUI
             // Every TraceIn is matched by a TraceOut, including on the early return when Settings
             // is null.
             Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
-            if (Settings == null)
+            if (Game.Settings == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
                 return;

@@ -74,7 +74,7 @@ namespace GameCapture.GameCaptureUI
 
             if (Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Game || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Other)
             {
-                if (Game.Settings.CurrentCropping != GameCapture_VideoCropping.None)
+                if (Game.Settings.CurrentCropping != GameCapture_Cropping.None)
                 {
                     double horizontalCroppingPercent = 0;
                     double verticalCroppingPercent = 0;

@@ -393,7 +393,7 @@ namespace GameCapture.GameCaptureUI
                 // Providers without categories get one "None" entry with an empty id, so the
                 // category control always has something to show.
                 youtubecategories = new List<YouTubeVideoCategory>();
-                youtubecategories.Add(new YouTubeVideoCategory("", Localization.Loc.GetString("ID_COMBOBOX_NONE")));
+                youtubecategories.Add(new YouTubeVideoCategory("", Obvoto.BaseClasses.Localization.Loc.GetString("ID_COMBOBOX_NONE")));
             }
 
             var popoverSettings = new WP.PopoverStreamingSettings(bStreamingBitrateVisible, bShowProtocolsControl, bShowResolutionControl, bShowResolutionControlDescription, bShowResolutionControlText,
@@ -591,7 +591,7 @@ namespace GameCapture.GameCaptureUI
                 trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
-            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
+            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
 
             // Update old bitrate overlay
             if (null != Game.UiManager && null != Game.UiManager.ControlBar)

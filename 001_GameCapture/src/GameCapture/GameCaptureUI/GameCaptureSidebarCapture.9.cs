@@ -742,6 +742,19 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
+        /// Starts a response-time check for each server; server_StatusChanged picks up the result.
+        /// </summary>
+        private void UpdateStreamingServerPing(List<StreamingServer> servers)
+        {
+            foreach (StreamingServer server in servers)
+            {
+                server.StatusChanged -= new EventHandler(server_StatusChanged);
+                server.StatusChanged += new EventHandler(server_StatusChanged);
+                server.StartResponseTimer(2000);
+            }
+        }
+
+        /// <summary>
         /// Updates the channel name to reflect which server has the lowest ping.
         /// </summary>
         private void UpdateFastestStreamingServer()
@@ -869,7 +882,7 @@ namespace GameCapture.GameCaptureUI
                     Status = textBoxStreamingStatus.TextBoxText,
                     Description = textBoxTagsDescription.TextBoxText,
                     Game = textBoxTagsGame.TextBoxText,
-                    Tags = streamingTags.TokenText,
+                    Tags = textBoxTagsTags.TokenText,
                 };
 
             // Facebook has its own privacy setting; every other provider uses the shared one.

@@ -828,6 +828,84 @@ namespace GameCapture.GameCaptureUI
 
         private YouTubeStreamingManager youTubeStreamingManager = null;
 
+        private bool ignoreTagChanges = false;
+        private bool tagFieldsEnabled = true;
+        private bool deviceInitialized = false;
+        private bool releaseDeviceBeforeSelect = false;
+        private bool deviceSwitchPending = false;
+        private bool suppressUpdateDeviceSelection = false;
+        private bool _p2p4kMode = false;
+        private bool _windows10PowerModeChanging = false;
+        private VideoCapture_Format outputFormat = new VideoCapture_Format();
+        private int droppedFrameCount = 0;
+        private int _averageFrameRate = -1;
+        private PopoverDeviceInfoData _popoverDeviceInfo_Data = new PopoverDeviceInfoData();
+        private PopoverWindow _popoverDeviceInfo = null;
+        private PopoverWindow _popoverLowFpsWarning = null;
+        private PopoverWindow popoverTags = null;
+        private PopoverWindow popoverLiveCommentarySettings = null;
+        private PopoverWindow m_popoverStreamingSettings = null;
+        private PopoverWindow S_popoverStreamingAccount = null;
+        private System.Windows.Forms.Timer timerStatisticsOverlay = null;
+        private System.Windows.Forms.Timer timerStreamingSetBitrate = null;
+        private System.Windows.Forms.Timer timerStreamingServerTooltip = null;
+        private object selectAudioFormatMethodLockObject = new object();
+
+        private bool initializingDubbingControls = false;
+        private bool updatingDubbingDevices = false;
+        private bool canLiveComment = false;
+        private float[] dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
+        private float[] dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
+        private string audioInputName = "";
+        private string virtualAudioEndpointId = "";
+        private string soundCaptureInput = "";
+
+        private static int ConnectionCheckTimeout;
+        private static bool s_bCachingStreamingServers;
+        private static bool s_bIsClosingApp = false;
+        private static Image sImageLogoStreamingRtmp = null;
+        private bool canStream = false;
+        private bool canSelectStreamingAccount = false;
+        private bool canSelectStreamingServer = false;
+        private bool canSetStreamingBitrate = false;
+        private bool canOpenStreamingSettings = false;
+        private bool streamAccountEnabled = false;
+        private bool streamServerEnabled = false;
+        private bool streamButtonEnabled = false;
+        private bool streamingChannelEnabled = false;
+        private bool streamParametersLightButtonEnabled = false;
+        private bool twitchStreamComboBoxInside = false;
+        private bool m_bTrackbarStreamingBitrateCallingValueChanged = false;
+        private bool m_UpdateStreamingServers = false;
+        private bool updatingStreamingServers = false;
+        private StringDelegate m_UpdateStreamingChannelDelegate = null;
+        private List<YouTubeVideoCategory> dailymotionCategories = new List<YouTubeVideoCategory>();
+        private List<StreamingServer> twitchStreamingServers = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_beta = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_alpha = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_test = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_twitch = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_restream = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_open_relay = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_custom = new List<StreamingServer>();
+
+        /// <summary>
+        /// The input, output and audio texts shown in the device info popover.
+        /// </summary>
+        private class PopoverDeviceInfoData
+        {
+            public string Input = "";
+            public string Output = "";
+            public string Audio = "";
+
+            public void Reset()
+            {
+                Input = "";
+                Output = "";
+                Audio = "";
+            }
+        }
+
         #endregion
 
         #region Constructor and Destructor
