@@ -50,6 +50,21 @@ namespace GameCapture
 					eventParams.avgConcurrentViewers = (int)(longValue4 / int6);
 			}
 			
+			private void ShowStreamingServiceNotFoundError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowStreamingStartError(statusCode, errorMessage);
+			}
+
+			private void ShowUstreamChannelGoneError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowStreamingStartError(statusCode, errorMessage);
+			}
+
+			private void ShowStreamingStartError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowPopupMessage_StreamingStartProblem(string.Format(Loc.GetString("LOC_STRP_EPTRY_STREAMING_START"), statusCode) + " " + errorMessage);
+			}
+
 			private void StartStreaming(System.Net.HttpStatusCode statusCode, string errorMessage, string url, string backupUrl, string streamKey, string updatedToken)
 			{
 				if (statusCode == System.Net.HttpStatusCode.OK)

@@ -263,7 +263,7 @@ namespace GameCapture.GameCaptureUI
                     eventParams.withLiveCommentary = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
                     eventParams.withWebcam = WebcamActive;
-                    eventParams.numberOverlays = GameCaptureControlBar.OverlaysPlus.GetNumOverlays(true);
+                    eventParams.numberOverlays = OverlayHelper.GetNumOverlays(true);
 
                     eventParams.withSoundCapture = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             

@@ -671,7 +671,7 @@ namespace GameCapture.GameCaptureUI
                     return;
 
                 // On the first format event after the preview starts, the scene is loaded once;
-                // later events reset the scene if the overlay count has fallen below OverlayLimit.
+                // later events reset the scene if fewer overlays than the two internal ones are left.
                 lock (syncRoot2)
                 {
                     if (!flag19)
@@ -680,7 +680,7 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.Preview_ShowOverlays(true);
                         Overlays_LoadScene(Game.Settings.OverlayImages_SelectedScene, true, false);
                     }
-                    else if (GetNumOverlays(false) < OverlayLimit)
+                    else if (OverlayHelper.GetNumOverlays(false) < OverlayHelper.MAX_INTERNAL_OVERLAYS_COUNT)
                     {
                         // Looks like we lost all of our overlays, but we shouldn't have - reset the scene.
                         Overlays_ResetScene();

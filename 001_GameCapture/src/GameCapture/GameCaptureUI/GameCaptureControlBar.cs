@@ -283,6 +283,8 @@ namespace GameCapture.GameCaptureUI
 		private int int6 = 0;
 		private string text1 = "";
 		private string text2 = "";
+		private string m_presetOverlayCaption = "";
+		private bool m_allowOverlayPositioning = false;
 
 		//-------------------------------------------------------------------------------------
 		//

@@ -645,12 +645,20 @@ namespace GameCapture.GameCaptureUI
                         // The download goes to the temp folder under the file's name without
                         // extension. Example: "scene.zip" goes to "<temp>\scene".
                         tempScene = Path.Combine(tempScene, Path.GetFileNameWithoutExtension(file));
-                        Game.UiManager.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, ImportOverlaySceneCallback);
+                        Game.UiManager.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, (bool ret) => ImportScene_Completed(ret, tempScene));
                     }
                 }
                 Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
             }
             Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+        }
+
+        /// <summary>
+        /// Kind label of a text overlay history entry holding static text.
+        /// </summary>
+        private static class ConstLabels
+        {
+            public const string LabelStat = "Static";
         }
 
         private void UpdateOverlayWindows()

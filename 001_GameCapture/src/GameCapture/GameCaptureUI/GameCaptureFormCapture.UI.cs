@@ -271,7 +271,7 @@ namespace GameCapture.GameCaptureUI
         void timerStreamingStatistics_Tick(object sender, EventArgs e)
         {
             // Update interval in case it has changed
-            this.timer3.Interval = TIMER_INTERVAL_MS;
+            this.timer3.Interval = staticInt;
 
             ComboBoxStreamingItem selectedAccount = this.MainForm.SidebarCapture.GetStreamingAccount();
 
@@ -376,6 +376,14 @@ namespace GameCapture.GameCaptureUI
                     }
         }
 
+        /// <summary>
+        /// Tells the user why the stream could not be started.
+        /// </summary>
+        private void ShowPopupMessage_StreamingStartProblem(string message)
+        {
+            Game.UiManager.ShowMessageBox(true, Loc.GetString("Streaming_ConnectionError_Title"), message, Loc.GetString("Common_OK"), MessageBoxIcon.Hand);
+        }
+
         void popoverStreamingWarning_PopoverClosed(object sender, EventArgs e)
         {
             this.popoverWindow = null;
@@ -409,7 +417,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 else
                 {
-                    string statusMessage = Loc.GetString("LOC_STRP_EPTRY_STREAMING_START", statusCode);
+                    string statusMessage = string.Format(Loc.GetString("LOC_STRP_EPTRY_STREAMING_START"), statusCode);
                     Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingStarted(): Problem starting stream: \"" + statusMessage + "\".");
 
                     ShowPopupMessage_StreamingStartProblem(statusMessage);
