@@ -11,9 +11,8 @@ using Obvoto.BaseClasses.UI;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Text;
-using GameCapture.Data;
 using static Obvoto.VideoCapture.Api;
-using Obvoto.BaseClasses.Win32;
+using static Obvoto.BaseClasses.Win32;
 using Obvoto.BaseClasses.XmlController;
 using Obvoto.BaseClasses.Hotkeys;
 
@@ -535,8 +534,8 @@ namespace GameCapture.GameCaptureUI
 
                 if (mode == GameCaptureSoundCaptureLinker.SoundCaptureMode.NativeMedium)
                 {
-                    string endpointName = soundCaptureEndpoints.SelectedAudioEndpointName;
-                    string gamingSoundOutput = soundCaptureEndpoints.PcGamingSoundOutput;
+                    string endpointName = soundCaptureLinker.SelectedAudioEndpointName;
+                    string gamingSoundOutput = soundCaptureLinker.PcGamingSoundOutput;
 
                     // The endpoint is named only when both the selected endpoint and the gaming
                     // output are non-empty and neither contains the device tag after upper-casing.

@@ -9,10 +9,7 @@ using System.Xml.Serialization;
 using System.Windows.Automation;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
-using Obvoto.SystemUtils;
-using Obvoto.InputClasses;
 using SystemInfoConstants;
-using UserStatisticsConstants;
 using Sane = Obvoto.SystemUtils.Sane;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
@@ -20,7 +17,6 @@ using WFToolTip = Obvoto.BaseClasses.UI.ToolTip;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using WP = GameCapture.Controls.WPF;
-using GameCapture.FileExplorer;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -33,7 +29,7 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == m_settings || null == Game.Settings) return;
+            if (null == Game.Settings) return;
             if (null == twitchStreamComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
@@ -397,7 +393,7 @@ namespace GameCapture.GameCaptureUI
                 // Providers without categories get one "None" entry with an empty id, so the
                 // category control always has something to show.
                 youtubecategories = new List<YouTubeVideoCategory>();
-                youtubecategories.Add(new YouTubeVideoCategory("", Localization.Loc.GetString("ID_COMBOBOX_NONE")));
+                youtubecategories.Add(new YouTubeVideoCategory("", Obvoto.BaseClasses.Localization.Loc.GetString("ID_COMBOBOX_NONE")));
             }
 
             var popoverSettings = new WP.PopoverStreamingSettings(bStreamingBitrateVisible, bShowProtocolsControl, bShowResolutionControl, bShowResolutionControlDescription, bShowResolutionControlText,
@@ -595,7 +591,7 @@ namespace GameCapture.GameCaptureUI
                 trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
-            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
+            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
 
             // Update old bitrate overlay
             if (null != Game.UiManager && null != Game.UiManager.ControlBar)
