@@ -139,15 +139,50 @@ namespace Obvoto.BaseClasses.Localization
 			}
 		}
 
+		/// <summary>
+		/// Where the languages are registered under hidden names, English is not found by its name: the
+		/// first table that holds the key is taken.
+		/// </summary>
+		static string LookupAnyLanguage(string key)
+		{
+			if (s_manager.Languages.ContainsKey("English"))
+			{
+				return null;
+			}
+			foreach (string language in s_manager.Languages.Keys)
+			{
+				string text = Lookup(language, key);
+				if (text != null)
+				{
+					return text;
+				}
+			}
+			return null;
+		}
+
 		public static string GetString(string key)
 		{
-			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key);
+			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key) ?? LookupAnyLanguage(key);
 			if (text == null && !s_common.TryGetValue(key, out text))
 			{
 				text = key;
 			}
 			return text;
 		}
+
+		/// <summary>
+		/// The text of the key with the arguments put into its placeholders.
+		/// </summary>
+		public static string GetString(string key, params object[] args)
+		{
+			return string.Format(GetString(key), args);
+		}
+
+		/// <summary>
+		/// Unicode LEFT-TO-RIGHT OVERRIDE: text after it runs left to right in right-to-left
+		/// layouts.
+		/// </summary>
+		public static readonly string LRO = "\u202D";
 
 		/// <summary>
 		/// Gives every control whose text is a "_..." placeholder the text of the key

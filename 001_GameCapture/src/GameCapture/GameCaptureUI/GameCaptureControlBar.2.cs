@@ -4,11 +4,8 @@ using System.Collections.Generic;
 
 using GameCapture;
 using GameCapture.Controls;
-using GameCapture.Configuration;
 using GameCapture.UsageStatistics;
-using GameCapture.UsageStatistics.GoogleAnalyticsEgcw;
 using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
-using GameCapture.GameCaptureMetricsHelper;
 namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
@@ -266,7 +263,7 @@ namespace GameCapture.GameCaptureUI
                     eventParams.withLiveCommentary = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
                     eventParams.withWebcam = WebcamActive;
-                    eventParams.numberOverlays = GameCaptureControlBar.OverlaysPlus.GetNumOverlays(true);
+                    eventParams.numberOverlays = OverlayHelper.GetNumOverlays(true);
 
                     eventParams.withSoundCapture = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             

@@ -10,10 +10,8 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Utility;
 using Obvoto.VideoCapture;
 using static Obvoto.VideoCapture.Api;
-using GameCapture.AudioMixer;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using GameCapture.GameCaptureControlBar;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;
@@ -606,7 +604,7 @@ namespace GameCapture.GameCaptureUI
             // Every TraceIn is matched by a TraceOut, including on the early return when Settings
             // is null.
             Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
-            if (Settings == null)
+            if (Game.Settings == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
                 return;

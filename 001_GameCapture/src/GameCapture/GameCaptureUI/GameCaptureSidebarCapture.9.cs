@@ -11,7 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using System.Windows.Media;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -24,8 +24,6 @@ using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.Streaming.DailymotionStreaming;
 using Obvoto.BaseClasses.Streaming.FacebookStreaming;
 using System.Windows.Media.Animation;
-using UserStatisticsApi;
-using GameCapture.Helpers;
 using Obvoto.BaseClasses.UI.WpfConverters;
 using System.Security.Cryptography;
 using Obvoto.BaseClasses.Streaming.OpenRelayStreaming;
@@ -246,12 +244,12 @@ namespace GameCapture.GameCaptureUI
             if (textBoxStreamingBitrate == null) return;
 
             if (textBoxStreamingStatus == null) return;
-            if (buttonStreamingStatus == null) return;
+            if (buttonStreamingSendStatus == null) return;
 
             if (trackBarStreamingBitrate == null) return;
 
-            if (buttonStreamingGame == null) return;
-            if (buttonStreamingDescription == null) return;
+            if (buttonStreamingSendGame == null) return;
+            if (buttonStreamingSendDescription == null) return;
             if (buttonStreamingCategory == null) return;
 
             #region Update controls
@@ -278,10 +276,10 @@ namespace GameCapture.GameCaptureUI
             // on at the end, so the controls update together rather than step by step.
             streamingTokenTextBox.EnableBlend = false;
             textBoxStreamingBitrate.EnableBlend = false;
-            buttonStreamingStatus.EnableBlend = false;
-            buttonStreamingGame.EnableBlend = false;
+            buttonStreamingSendStatus.EnableBlend = false;
+            buttonStreamingSendGame.EnableBlend = false;
 
-            buttonStreamingDescription.EnableBlend = false;
+            buttonStreamingSendDescription.EnableBlend = false;
             buttonStreamingCategory.EnableBlend = false;
             streamingChannel.EnableBlend = false;
 
@@ -289,7 +287,7 @@ namespace GameCapture.GameCaptureUI
             streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
             // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
             // title first, and every provider needs a video signal.
-            if (s_FormMain != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
             {
                 if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
                 else if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
@@ -317,9 +315,9 @@ namespace GameCapture.GameCaptureUI
             streamingTokenTextBox.Enabled = !bStreaming && !bStreamingPending;
             textBoxStreamingBitrate.Enabled = bHasAccount && !bStreaming && !bStreamingPending;
             textBoxStreamingStatus.Enabled = bHasAccount && !bStreamingPending && !bCustomRtmp;
-            buttonStreamingStatus.Enabled = bHasAccount && !bStreamingPending;
-            buttonStreamingGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
-            buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
+            buttonStreamingSendStatus.Enabled = bHasAccount && !bStreamingPending;
+            buttonStreamingSendGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
+            buttonStreamingSendDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
             buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
 
             trackBarStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
@@ -328,71 +326,71 @@ namespace GameCapture.GameCaptureUI
 
             // visible
             if (bYouTube) {
-                buttonStreamingStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = true;
             } else if (bTwitch) {
-                buttonStreamingStatus.Visible = true;
-                buttonStreamingGame.Visible = bHasAccount;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = true;
+                buttonStreamingSendGame.Visible = bHasAccount;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bDailymotion) {
-                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = false;
             } else if (bFacebook) {
-                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bRestreamIo) {
-                buttonStreamingStatus.Visible = false;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = false;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bOpenRelay) {
-                buttonStreamingStatus.Visible = true;
-                buttonStreamingGame.Visible = true;
-                buttonStreamingDescription.Visible = true;
+                buttonStreamingSendStatus.Visible = true;
+                buttonStreamingSendGame.Visible = true;
+                buttonStreamingSendDescription.Visible = true;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else {
-                buttonStreamingStatus.Visible = false;
-                buttonStreamingGame.Visible = false;
-                buttonStreamingDescription.Visible = false;
+                buttonStreamingSendStatus.Visible = false;
+                buttonStreamingSendGame.Visible = false;
+                buttonStreamingSendDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             }
 
             // offset text boxes
-            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingStatus.Visible ? 25 : 6); // padding_right & margin_right
-            streamingCustom.TextOffsetAfter = (uint)(buttonStreamingGame.Visible ? 25 : 6); // padding_right & margin_right
-            textBoxStreamingDescription.TextOffsetAfter = (uint)(buttonStreamingDescription.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingSendStatus.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsGame.TextOffsetAfter = (uint)(buttonStreamingSendGame.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsDescription.TextOffsetAfter = (uint)(buttonStreamingSendDescription.Visible ? 25 : 6); // padding_right & margin_right
 
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
             if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
-            Game.ToolTips.SetToolTip(streamParametersLightButton, tooltipText);
+            Game.ToolTips.SetToolTip(buttonStreamingSettings, tooltipText);
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
-            buttonStreamingStatus.EnableBlend = true;
-            buttonStreamingGame.EnableBlend = true;
+            buttonStreamingSendStatus.EnableBlend = true;
+            buttonStreamingSendGame.EnableBlend = true;
 
-            buttonStreamingDescription.EnableBlend = true;
+            buttonStreamingSendDescription.EnableBlend = true;
             buttonStreamingCategory.EnableBlend = true;
             streamingChannel.EnableBlend = true;
 
             #endregion
 
-            // Settings are reached through s_FormMain, so the bitrate code is skipped in the
+            // Settings are not available in the designer, so the bitrate code is skipped in the
             // designer.
             if (!this.DesignMode)
             {
@@ -419,8 +417,7 @@ namespace GameCapture.GameCaptureUI
                 #endregion
             }
 
-            if (s_FormMain != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
-            if (m_LayoutManager != null) m_LayoutManager.UpdateState();
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
         }
 
         #region streaming combobox
@@ -485,12 +482,6 @@ namespace GameCapture.GameCaptureUI
                 comboBoxStreamingAccount.SelectedIndex = 0;
             }
             comboBoxStreamingAccount.ResumeLayout();
-            if (comboBoxStreamingAccount.SelectedItem != null)
-            {
-                // set the access tokens so the dialog can use them
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp) m_CustomRtmpSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
-                if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream) m_UstreamSettings.SelectedAccount = ((ComboBoxStreamingItem)comboBoxStreamingAccount.SelectedItem).accessToken;
-            }
             if (updateControls) UpdateControls_Streaming();
         }
 
@@ -539,7 +530,7 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    TwitchTVStreamingManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -751,6 +742,19 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
+        /// Starts a response-time check for each server; server_StatusChanged picks up the result.
+        /// </summary>
+        private void UpdateStreamingServerPing(List<StreamingServer> servers)
+        {
+            foreach (StreamingServer server in servers)
+            {
+                server.StatusChanged -= new EventHandler(server_StatusChanged);
+                server.StatusChanged += new EventHandler(server_StatusChanged);
+                server.StartResponseTimer(2000);
+            }
+        }
+
+        /// <summary>
         /// Updates the channel name to reflect which server has the lowest ping.
         /// </summary>
         private void UpdateFastestStreamingServer()
@@ -852,7 +856,7 @@ namespace GameCapture.GameCaptureUI
                     if (tags.Status == null) tags.Status = "";
                     if (tags.Title == null) tags.Title = "";
 
-                    streamingManager.UpdateStreamingChannel(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_ApplicationName, s_FormMain.m_EncryptionPassword, s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, accessToken1, tags, validServer);
+                    streamingManager.UpdateStreamingChannel(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.PRODUCT_NAME_LONG, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY, GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, accessToken1, tags, validServer);
                 }
                 catch (Exception exception)
                 {
@@ -876,9 +880,9 @@ namespace GameCapture.GameCaptureUI
             var tags = new StreamingTags
                 {
                     Status = textBoxStreamingStatus.TextBoxText,
-                    Description = textBoxStreamingDescription.TextBoxText,
-                    Game = streamingCustom.TextBoxText,
-                    Tags = streamingTags.TokenText,
+                    Description = textBoxTagsDescription.TextBoxText,
+                    Game = textBoxTagsGame.TextBoxText,
+                    Tags = textBoxTagsTags.TokenText,
                 };
 
             // Facebook has its own privacy setting; every other provider uses the shared one.
