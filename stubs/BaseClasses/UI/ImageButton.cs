@@ -113,6 +113,7 @@ namespace Obvoto.BaseClasses.UI
 		protected override void OnPaint(PaintEventArgs pe)
 		{
 			base.OnPaint(pe);
+			DrawParts(pe.Graphics);
 			if (buttonText.Length == 0)
 				return;
 
@@ -121,6 +122,33 @@ namespace Obvoto.BaseClasses.UI
 			Rectangle bounds = new Rectangle(margin.Left, margin.Top, Width - margin.Horizontal, Height - margin.Vertical);
 			pe.Graphics.TextRenderingHint = TextRenderingHint;
 			TextRenderer.DrawText(pe.Graphics, buttonText, ButtonFont ?? Font, bounds, color, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+		}
+
+		// Three-part buttons: left and right caps beside the (stretched) middle image, and an icon
+		// before the text.
+		public Image ImageRegularLeft { get; set; }
+		public Image ImageRegularRight { get; set; }
+		public Image ImagePushedLeft { get; set; }
+		public Image ImagePushedRight { get; set; }
+		public Image IconRegular { get; set; }
+		public Image IconPushed { get; set; }
+
+		private void DrawParts(Graphics g)
+		{
+			Image left = (pressed ? ImagePushedLeft : null) ?? ImageRegularLeft;
+			Image right = (pressed ? ImagePushedRight : null) ?? ImageRegularRight;
+			Image icon = (pressed ? IconPushed : null) ?? IconRegular;
+			if (left == null && right == null && icon == null)
+				return;
+
+			int x = 0;
+			int end = Width;
+			if (left != null) { g.DrawImage(left, 0, 0, left.Width, Height); x = left.Width; }
+			if (right != null) { end = Width - right.Width; g.DrawImage(right, end, 0, right.Width, Height); }
+			if (Image != null && (left != null || right != null) && end > x)
+				g.DrawImage(Image, x, 0, end - x, Height);
+			if (icon != null)
+				g.DrawImage(icon, x + IconMargin.Left, (Height - icon.Height) / 2, icon.Width, icon.Height);
 		}
 
 		protected override void OnEnabledChanged(System.EventArgs e)
