@@ -12,6 +12,14 @@ namespace GameCapture.Tests.Controls
     /// </summary>
     public class AdvancedVideoWindowTests
     {
+        public AdvancedVideoWindowTests()
+        {
+            // What Game.Main does before the main window exists: the capture API is created.
+            System.Reflection.FieldInfo api = typeof(Game).GetField("videoCaptureApi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
+            if (api.GetValue(null) == null)
+                api.SetValue(null, new VideoCaptureApiEx());
+        }
+
         private static Rectangle VideoBounds(int width, int height, VideoCapture_AspectRatio aspectRatio)
         {
             using (Form form = new Form())
@@ -20,10 +28,12 @@ namespace GameCapture.Tests.Controls
                 form.ClientSize = new Size(width, height);
                 window.Dock = DockStyle.Fill;
                 form.Controls.Add(window);
+                // The video panel is laid out while the preview runs.
+                window.Mode = VideoWindowMode.VideoPreview;
                 window.AspectRatio = aspectRatio;
-                form.PerformLayout();
-                window.PerformLayout();
-                return window.RectangleToClient(window.VideoPanel.RectangleToScreen(window.VideoPanel.ClientRectangle));
+                form.Show();
+                Application.DoEvents();
+                return new Rectangle(window.PointToClient(window.VideoPanel.PointToScreen(Point.Empty)), window.VideoPanel.Size);
             }
         }
 
