@@ -391,6 +391,7 @@ namespace Obvoto.VideoCapture
 				framesReceived++;
 				framesInInterval++;
 				recorder?.AddFrame(frame);
+				PaintPreview(frame);
 			}
 			long now = clock.ElapsedMilliseconds;
 			if (now - lastLevelMs >= 100)
@@ -411,6 +412,29 @@ namespace Obvoto.VideoCapture
 				int dropped = Math.Max(0, expected - received);
 				Post(VideoCapture_Message.DeviceDroppedFramesInfo, new VideoCapture_DroppedFramesInfo { intervalMs = (int)(now - lastDroppedMs), numFramesReceived = received, numFramesDropped = dropped, percentFramesDropped = expected == 0 ? 0 : 100.0 * dropped / expected });
 				lastDroppedMs = now;
+			}
+		}
+
+		/// <summary>Shows the frame in the preview window (a WinForms control of this process), on its UI thread.</summary>
+		static void PaintPreview(Bitmap frame)
+		{
+			System.Windows.Forms.Control window = previewWindow == IntPtr.Zero ? null : System.Windows.Forms.Control.FromHandle(previewWindow);
+			if (window == null || !window.IsHandleCreated || !decoding)
+				return;
+			Bitmap copy = new Bitmap(frame);
+			try
+			{
+				window.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
+				{
+					using (copy)
+						if (!window.IsDisposed)
+							using (Graphics g = window.CreateGraphics())
+								g.DrawImage(copy, window.ClientRectangle);
+				});
+			}
+			catch (InvalidOperationException)
+			{
+				copy.Dispose();
 			}
 		}
 

@@ -203,15 +203,6 @@ namespace Obvoto.VideoCapture
 			apiLiteState = state;
 		}
 
-		/// <summary>
-		/// A remote controller's request, as the engine's APILite server hands it on (the data
-		/// value is the scene index or the flashback seconds).
-		/// </summary>
-		internal static void APILite_Request(VideoCapture_Message request, int value)
-		{
-			PostValue(request, value);
-		}
-
 		public static bool Dump_GetCallStackFromMemoryDump(string dumpFile, IntPtr frames, int maxFrames, out int framesWritten)
 		{
 			// The engine reads call stacks only from its own minidumps; none is written here.

@@ -87,6 +87,8 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Single(items);
 			Assert.Equal(added.propertyItem.handle, items[0].propertyItem.handle);
 			Assert.Equal(opened.data.durationMs, items[0].propertyItem.currentDurationMs);
+			Assert.True(api.Library_Release() && api.Library_Initialize(Path.Combine(folder, "library")));
+			Assert.Equal(1, api.Library_GetTotalItemCount());
 
 			string export = Path.Combine(folder, "export.mp4");
 			VIDEO_CAPTURE_REMULTIPLEXER_CONFIG mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG
