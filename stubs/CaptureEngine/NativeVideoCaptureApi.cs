@@ -32,9 +32,14 @@ namespace Obvoto.VideoCapture
 
 		static void Dispatch(Action deliver)
 		{
-			BlockingCollection<Action> queue = messages;
-			if (queue != null && !queue.IsAddingCompleted)
-				queue.Add(deliver);
+			try
+			{
+				messages?.Add(deliver);
+			}
+			catch (InvalidOperationException)
+			{
+				// released: the engine sends nothing more
+			}
 		}
 
 		static void Deliver(VideoCapture_Message message, IntPtr data, int size)
@@ -93,17 +98,6 @@ namespace Obvoto.VideoCapture
 		static void PostBitmap(VideoCapture_Message message, Bitmap bitmap)
 		{
 			Dispatch(() => Deliver(message, bitmap == null ? IntPtr.Zero : bitmap.GetHbitmap(), bitmap == null ? 0 : IntPtr.Size));
-		}
-
-		/// <summary>Blocks until every message posted so far has been delivered.</summary>
-		internal static void Flush()
-		{
-			using (ManualResetEventSlim done = new ManualResetEventSlim())
-			{
-				Dispatch(done.Set);
-				if (messages != null && !messages.IsAddingCompleted)
-					done.Wait(10000);
-			}
 		}
 
 		#endregion
