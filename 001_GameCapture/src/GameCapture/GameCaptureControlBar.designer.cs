@@ -5,7 +5,7 @@ using System.Net;
 using System.Windows.Forms;
 
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Common;
+using static Obvoto.BaseClasses.Common;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
@@ -50,6 +50,21 @@ namespace GameCapture
 					eventParams.avgConcurrentViewers = (int)(longValue4 / int6);
 			}
 			
+			private void ShowStreamingServiceNotFoundError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowStreamingStartError(statusCode, errorMessage);
+			}
+
+			private void ShowUstreamChannelGoneError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowStreamingStartError(statusCode, errorMessage);
+			}
+
+			private void ShowStreamingStartError(System.Net.HttpStatusCode statusCode, string errorMessage)
+			{
+				ShowPopupMessage_StreamingStartProblem(string.Format(Loc.GetString("LOC_STRP_EPTRY_STREAMING_START"), statusCode) + " " + errorMessage);
+			}
+
 			private void StartStreaming(System.Net.HttpStatusCode statusCode, string errorMessage, string url, string backupUrl, string streamKey, string updatedToken)
 			{
 				if (statusCode == System.Net.HttpStatusCode.OK)
@@ -240,7 +255,7 @@ namespace GameCapture
 
 								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 								{
-									if (GameCaptureApp.instance != null && Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
+									if (Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
 									{
 										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = Game.UiManager.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 										if (youTubeManager != null)
