@@ -498,6 +498,19 @@ namespace Obvoto.VideoCapture
 			level.dubbingAudioPeakDb_left[0] = level.dubbingAudioPeakDb_right[0] = peakDb;
 			level.dubbingAudioRmsDb_left[0] = level.dubbingAudioRmsDb_right[0] = rmsDb;
 			Post(VideoCapture_Message.AudioLevel, level);
+			lock (audioTracks)
+			{
+				if (audioTracks.Count == 0)
+					return;
+				// The simulated microphone's tone (half the amplitude of the signal's), after each track's input gain.
+				foreach (VIDEO_CAPTURE_AUDIOTRACK_SETTINGS track in audioTracks.Values)
+				{
+					int t = (int)track.TrackId;
+					level.dubbingAudioPeakDb_left[t] = level.dubbingAudioPeakDb_right[t] = peakDb - 6 + track.InputGainDb;
+					level.dubbingAudioRmsDb_left[t] = level.dubbingAudioRmsDb_right[t] = rmsDb - 6 + track.InputGainDb;
+				}
+			}
+			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_DUBBING_LEVEL, level);
 		}
 
 		static long audioSamples;
