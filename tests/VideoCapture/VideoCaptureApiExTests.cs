@@ -98,7 +98,7 @@ namespace GameCapture.Tests.VideoCapture
 				inputFilename = items[0].propertyItem.baseFilename,
 				outputFilename = export,
 				overwrite = true,
-				exportTracks = new VIDEO_CAPTURE_TRACK_EXPORT_ITEM[8],
+				exportTracks = new VIDEO_CAPTURE_TRACK_EXPORT_ITEM[Api.MAX_EXPORT_TRACKS],
 			};
 			IntPtr done = Wait<IntPtr>(h => api.MultiplexerStoppedSuccess += new Obvoto.BaseClasses.IntPtrDelegate(h), () => api.Mux_RemultiplexFile(ref mux));
 			Assert.True(File.Exists(export));
