@@ -17,7 +17,7 @@ namespace Obvoto.VideoCapture
 		readonly int width, height;
 		readonly double fps;
 		readonly long moviStart;
-		readonly long quality;
+		public readonly long quality;
 		public long BytesWritten => file.Length;
 		public int Frames => index.Count;
 
@@ -56,13 +56,18 @@ namespace Obvoto.VideoCapture
 
 		public void AddFrame(Bitmap frame)
 		{
+			AddJpeg(Jpeg(frame, quality));
+		}
+
+		public static byte[] Jpeg(Bitmap frame, long quality)
+		{
 			using (MemoryStream jpeg = new MemoryStream())
 			{
 				ImageCodecInfo codec = Array.Find(ImageCodecInfo.GetImageEncoders(), c => c.FormatID == ImageFormat.Jpeg.Guid);
 				EncoderParameters parameters = new EncoderParameters(1);
 				parameters.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, quality);
 				frame.Save(jpeg, codec, parameters);
-				AddJpeg(jpeg.ToArray());
+				return jpeg.ToArray();
 			}
 		}
 
@@ -149,6 +154,84 @@ namespace Obvoto.VideoCapture
 			using (MemoryStream stream = new MemoryStream(Jpeg(frame)))
 			using (Image image = Image.FromStream(stream))
 				return new Bitmap(image);
+		}
+	}
+
+	/// <summary>
+	/// The timeshift buffer: every frame since the timeshift started, as JPEG, appended to segment
+	/// files in the timeshift folder (two segments of ten minutes are kept), its places in memory.
+	/// </summary>
+	internal sealed class TimeshiftBuffer : IDisposable
+	{
+		const int SegmentSeconds = 600;
+		readonly string folder;
+		readonly int segmentFrames;
+		readonly List<FileStream> segments = new List<FileStream>();
+		readonly List<long[]> frames = new List<long[]>();
+		int dropped;
+
+		public TimeshiftBuffer(string folder, double fps)
+		{
+			this.folder = folder;
+			segmentFrames = (int)(SegmentSeconds * fps);
+		}
+
+		public int Count
+		{
+			get { lock (frames) return frames.Count - dropped; }
+		}
+
+		public void Add(byte[] jpeg)
+		{
+			lock (frames)
+			{
+				int segment = frames.Count / segmentFrames;
+				if (segment == segments.Count)
+				{
+					segments.Add(new FileStream(Path.Combine(folder, "timeshift" + segment + ".mjpg"), FileMode.Create, FileAccess.ReadWrite, FileShare.Read));
+					if (segment >= 2)
+					{
+						string old = segments[segment - 2].Name;
+						segments[segment - 2].Dispose();
+						File.Delete(old);
+						dropped = (segment - 1) * segmentFrames;
+					}
+				}
+				FileStream file = segments[segment];
+				frames.Add(new[] { segment, file.Length, jpeg.Length });
+				file.Seek(0, SeekOrigin.End);
+				file.Write(jpeg, 0, jpeg.Length);
+			}
+		}
+
+		/// <summary>The frames of the last milliseconds (at most what the buffer holds).</summary>
+		public List<byte[]> Last(long milliseconds, double fps)
+		{
+			lock (frames)
+			{
+				int count = (int)Math.Min(Count, milliseconds * fps / 1000);
+				var jpegs = new List<byte[]>();
+				for (int i = frames.Count - count; i < frames.Count; i++)
+				{
+					FileStream file = segments[(int)frames[i][0]];
+					byte[] jpeg = new byte[frames[i][2]];
+					file.Seek(frames[i][1], SeekOrigin.Begin);
+					file.Read(jpeg, 0, jpeg.Length);
+					jpegs.Add(jpeg);
+				}
+				return jpegs;
+			}
+		}
+
+		public void Dispose()
+		{
+			lock (frames)
+				foreach (FileStream segment in segments)
+				{
+					string name = segment.Name;
+					segment.Dispose();
+					File.Delete(name);
+				}
 		}
 	}
 }

@@ -18,6 +18,7 @@ namespace Obvoto.VideoCapture
 		static readonly Stopwatch recordingClock = new Stopwatch();
 		static VideoCapture_TimeshiftSettings timeshiftSettings;
 		static bool timeshiftRunning;
+		static TimeshiftBuffer timeshift;
 		static long timeshiftDelayMs;
 		static VideoCapture_StreamingSettings streamingSettings;
 		static bool streaming;
@@ -52,6 +53,9 @@ namespace Obvoto.VideoCapture
 					try
 					{
 						recorder = new AviWriter(filename, inputFormat.videoWidth, inputFormat.videoHeight, inputFormat.frameRate, 40 + Math.Max(0, Math.Min(60, encoderSettings.quality)));
+						// Behind live (flashback), the recording starts with the frame shown.
+						if (timeshift != null && timeshiftDelayMs > 0)
+							timeshift.Last(timeshiftDelayMs, inputFormat.frameRate).ForEach(recorder.AddJpeg);
 						recordingFile = filename;
 						recordingClock.Restart();
 						ok = true;
@@ -137,6 +141,11 @@ namespace Obvoto.VideoCapture
 			bool ok = current != null && !string.IsNullOrEmpty(settings.wszTimeshiftFolder);
 			if (ok)
 				Directory.CreateDirectory(settings.wszTimeshiftFolder);
+			lock (sync)
+			{
+				timeshift?.Dispose();
+				timeshift = ok ? new TimeshiftBuffer(settings.wszTimeshiftFolder, inputFormat.frameRate) : null;
+			}
 			timeshiftRunning = ok;
 			timeshiftDelayMs = settings.nTimeshiftOffsetFromLiveMsec;
 			PostBool(VideoCapture_Message.TimeshiftStart, ok);
@@ -152,6 +161,11 @@ namespace Obvoto.VideoCapture
 		{
 			bool wasRunning = timeshiftRunning;
 			timeshiftRunning = false;
+			lock (sync)
+			{
+				timeshift?.Dispose();
+				timeshift = null;
+			}
 			PostBool(VideoCapture_Message.TimeshiftStop, wasRunning);
 		}
 

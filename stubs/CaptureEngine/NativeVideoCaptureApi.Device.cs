@@ -224,6 +224,9 @@ namespace Obvoto.VideoCapture
 				frameClock = null;
 				previewRunning = false;
 				current = null;
+				timeshift?.Dispose();
+				timeshift = null;
+				timeshiftRunning = false;
 				signalState = VideoCapture_VideoSignalState.Lost;
 			}
 		}
@@ -390,7 +393,12 @@ namespace Obvoto.VideoCapture
 				old?.Dispose();
 				framesReceived++;
 				framesInInterval++;
-				recorder?.AddFrame(frame);
+				if (recorder != null || timeshift != null)
+				{
+					byte[] jpeg = AviWriter.Jpeg(frame, recorder?.quality ?? 80);
+					recorder?.AddJpeg(jpeg);
+					timeshift?.Add(jpeg);
+				}
 				PaintPreview(frame);
 			}
 			long now = clock.ElapsedMilliseconds;

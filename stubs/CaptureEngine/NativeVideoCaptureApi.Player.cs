@@ -174,7 +174,10 @@ namespace Obvoto.VideoCapture
 			lock (sync)
 			{
 				if (playerId < 0)
-					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = timeshiftRunning, PlayerId = playerId, IsLive = timeshiftDelayMs == 0, SizeMsec = recorder == null ? 0 : (long)recordingClock.ElapsedMilliseconds, PosMsec = Math.Max(0, (recorder == null ? 0 : recordingClock.ElapsedMilliseconds) - timeshiftDelayMs), Speed = 1 };
+				{
+					long buffered = timeshift == null ? 0 : (long)(timeshift.Count * 1000 / inputFormat.frameRate);
+					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = timeshift != null, PlayerId = playerId, IsLive = timeshiftDelayMs == 0, SizeMsec = buffered, PosMsec = Math.Max(0, buffered - timeshiftDelayMs), Speed = 1 };
+				}
 				else
 					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = player != null, PlayerId = playerId, IsLive = false, SizeBytes = playerFile == null ? 0 : new FileInfo(playerFile).Length, SizeMsec = (long)(player?.DurationMs ?? 0), PosMsec = (long)playerPositionMs, Speed = playerSpeed };
 			}

@@ -107,6 +107,20 @@ namespace GameCapture.Tests.VideoCapture
 		}
 
 		[Fact]
+		public void FlashbackRecording_StartsAtTheTimeshiftPosition()
+		{
+			InitDevice();
+			VideoCapture_TimeshiftSettings timeshift = new VideoCapture_TimeshiftSettings { wszTimeshiftFolder = Path.Combine(folder, "timeshift") };
+			Assert.True(Wait<bool>(h => api.TimeshiftStart += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Timeshift_Start(ref timeshift)));
+			Thread.Sleep(1500);
+			Assert.True(Wait<bool>(h => api.TimeshiftSetDelayMsec += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Timeshift_SetDelayMsec(1000)));
+
+			string recording = Record(200);
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(recording, "", IntPtr.Zero, 0, 0));
+			Assert.True(opened.data.durationMs >= 1000, "recorded " + opened.data.durationMs + " ms");
+		}
+
+		[Fact]
 		public void Initialize_RefusesAnotherApiVersion()
 		{
 			using (VideoCaptureApiEx other = new VideoCaptureApiEx())
