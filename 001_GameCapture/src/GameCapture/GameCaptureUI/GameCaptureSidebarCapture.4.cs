@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using BaseClasses.UI;
-using BaseClasses.UI.DrawingHelper;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
@@ -278,7 +277,7 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonDeviceHelp_MouseClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            OpenHelpUrl(HelpLinkType.DeviceHelp, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.DeviceHelp, Loc.GetLanguageCode());
         }
 
         private void popoverDeviceInfo_PopoverClosed(object sender, System.EventArgs e)

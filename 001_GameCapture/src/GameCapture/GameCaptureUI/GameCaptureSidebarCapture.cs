@@ -18,13 +18,8 @@ using Obvoto.BaseClasses.Streaming.Ustream;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.GameCapture;
-using Obvoto.VideoCapture.IO;
-using Obvoto.VideoCapture.UI.Controls.WPF;
-using Obvoto.VideoCapture.UI.Controls.WPF.Split;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using GameCapture.Sidebar;
 using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 
 namespace GameCapture.GameCaptureUI
@@ -54,7 +49,7 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel rigidLabel8;
+        private AdvancedLabel labelDeviceName;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
@@ -144,7 +139,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel rigidLabel1;
+        private AdvancedLabel labelDeviceStatus;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -275,8 +270,8 @@ namespace GameCapture.GameCaptureUI
 
             if (this.trackBarAudioGain != null)
                 trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.trackBarDubbingGain != null)
-                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarVAGain != null)
+                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
             if (this.trackBarDubbingGain != null)
                 trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
@@ -680,6 +675,14 @@ namespace GameCapture.GameCaptureUI
         private GameCaptureSidebarCapture.AudioLevelData audioLevelData = new GameCaptureSidebarCapture.AudioLevelData();
 
         /// <summary>
+        /// The last audio level reported by the capture driver.
+        /// </summary>
+        public class AudioLevelData
+        {
+            public VIDEO_CAPTURE_AUDIO_LEVEL AudioLevel;
+        }
+
+        /// <summary>
         /// The timer to check for live stream status
         /// </summary>
         private Timer liveStreamTimer = null;
@@ -825,6 +828,84 @@ namespace GameCapture.GameCaptureUI
 
         private YouTubeStreamingManager youTubeStreamingManager = null;
 
+        private bool ignoreTagChanges = false;
+        private bool tagFieldsEnabled = true;
+        private bool deviceInitialized = false;
+        private bool releaseDeviceBeforeSelect = false;
+        private bool deviceSwitchPending = false;
+        private bool suppressUpdateDeviceSelection = false;
+        private bool _p2p4kMode = false;
+        private bool _windows10PowerModeChanging = false;
+        private VideoCapture_Format outputFormat = new VideoCapture_Format();
+        private int droppedFrameCount = 0;
+        private int _averageFrameRate = -1;
+        private PopoverDeviceInfoData _popoverDeviceInfo_Data = new PopoverDeviceInfoData();
+        private PopoverWindow _popoverDeviceInfo = null;
+        private PopoverWindow _popoverLowFpsWarning = null;
+        private PopoverWindow popoverTags = null;
+        private PopoverWindow popoverLiveCommentarySettings = null;
+        private PopoverWindow m_popoverStreamingSettings = null;
+        private PopoverWindow S_popoverStreamingAccount = null;
+        private System.Windows.Forms.Timer timerStatisticsOverlay = null;
+        private System.Windows.Forms.Timer timerStreamingSetBitrate = null;
+        private System.Windows.Forms.Timer timerStreamingServerTooltip = null;
+        private object selectAudioFormatMethodLockObject = new object();
+
+        private bool initializingDubbingControls = false;
+        private bool updatingDubbingDevices = false;
+        private bool canLiveComment = false;
+        private float[] dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
+        private float[] dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
+        private string audioInputName = "";
+        private string virtualAudioEndpointId = "";
+        private string soundCaptureInput = "";
+
+        private static int ConnectionCheckTimeout;
+        private static bool s_bCachingStreamingServers;
+        private static bool s_bIsClosingApp = false;
+        private static Image sImageLogoStreamingRtmp = null;
+        private bool canStream = false;
+        private bool canSelectStreamingAccount = false;
+        private bool canSelectStreamingServer = false;
+        private bool canSetStreamingBitrate = false;
+        private bool canOpenStreamingSettings = false;
+        private bool streamAccountEnabled = false;
+        private bool streamServerEnabled = false;
+        private bool streamButtonEnabled = false;
+        private bool streamingChannelEnabled = false;
+        private bool streamParametersLightButtonEnabled = false;
+        private bool twitchStreamComboBoxInside = false;
+        private bool m_bTrackbarStreamingBitrateCallingValueChanged = false;
+        private bool m_UpdateStreamingServers = false;
+        private bool updatingStreamingServers = false;
+        private StringDelegate m_UpdateStreamingChannelDelegate = null;
+        private List<YouTubeVideoCategory> dailymotionCategories = new List<YouTubeVideoCategory>();
+        private List<StreamingServer> twitchStreamingServers = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_beta = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_alpha = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_test = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_twitch = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_restream = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_open_relay = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_custom = new List<StreamingServer>();
+
+        /// <summary>
+        /// The input, output and audio texts shown in the device info popover.
+        /// </summary>
+        private class PopoverDeviceInfoData
+        {
+            public string Input = "";
+            public string Output = "";
+            public string Audio = "";
+
+            public void Reset()
+            {
+                Input = "";
+                Output = "";
+                Audio = "";
+            }
+        }
+
         #endregion
 
         #region Constructor and Destructor
@@ -853,8 +934,8 @@ namespace GameCapture.GameCaptureUI
             if (Game.Appearance != null)
             {
                 this.BackColor = Game.Appearance.Application_BackColor;
-                this.rigidLabel8.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.rigidLabel1.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
             Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
