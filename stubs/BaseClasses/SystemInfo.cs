@@ -30,7 +30,7 @@ namespace Obvoto.BaseClasses
 		public string HotFixID = "";
 	}
 
-	public static class SystemInfo
+	public static partial class SystemInfo
 	{
 		public static SystemDescription GetSystemDescription(bool full)
 		{
