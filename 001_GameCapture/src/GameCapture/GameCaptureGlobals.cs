@@ -8,7 +8,7 @@ using System.Globalization;
 
 namespace GameCapture
 {
-	public static partial class GameCaptureGlobals
+	public static class GameCaptureGlobals
 	{
 
 		#region definitions

@@ -55,17 +55,17 @@ namespace GameCapture.GameCaptureUI
 
 			// The handlers are attached before the Video_/Capture_ queries are sent, so their
 			// replies are not missed.
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState += Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded += Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved += Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices += Api_DubbingGetDevices;
 
-			GameCaptureApp.VideoCaptureApi.Video_GetSignalState();
-			GameCaptureApp.VideoCaptureApi.Video_GetInputFormat();
+			Game.VideoCaptureApi.Video_GetSignalState();
+			Game.VideoCaptureApi.Video_GetInputFormat();
 
-			GameCaptureApp.VideoCaptureApi.Capture_GetOutputFormat();
+			Game.VideoCaptureApi.Capture_GetOutputFormat();
 		}
 
 		protected override void OnFormClosing(System.Windows.Forms.FormClosingEventArgs e)
@@ -86,12 +86,12 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
-			GameCaptureApp.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			GameCaptureApp.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			GameCaptureApp.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
-			GameCaptureApp.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
-			GameCaptureApp.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
+			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			Game.VideoCaptureApi.DubbingDeviceAdded -= Api_DubbingDeviceAdded;
+			Game.VideoCaptureApi.DubbingDeviceRemoved -= Api_DubbingDeviceRemoved;
+			Game.VideoCaptureApi.DubbingGetDevices -= Api_DubbingGetDevices;
 
 			if (timerBitrate != null)
 			{
@@ -111,7 +111,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Stores the active tab so it can be reopened later. The null check covers a
 				// handle destroyed before the designer controls exist.
-				GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
+				Game.Settings.Application_SelectedDeviceSettingsTab = tabControlMain.SelectedIndex;
 			}
 
 			base.OnHandleDestroyed(e);
@@ -174,12 +174,12 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Added and removed events carry no list, so both ask for a fresh one and the result
 			// arrives through Api_DubbingGetDevices.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingDeviceRemoved()
 		{
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 		}
 
 		private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 			BeginInvoke(new System.Windows.Forms.MethodInvoker(() =>
 			{
 				var audioInputMask = 0;
-				if (!GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask))
+				if (!Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask))
 					return;
 
 				// Limits the inputs the device reports to those the current input configuration
@@ -214,27 +214,27 @@ namespace GameCapture.GameCaptureUI
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
 			if (NewSelectedDeviceInput == null || NewSelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
-				GameCaptureApp.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
+				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
 		}
 
 		private void linkLabelDeviceInputComingSoon_LinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.PS4ComingSoon, Loc.GetLanguageCode());
 		}
 
 		private void buttonCompatibilityInfo_Click(object sender, EventArgs e)
 		{
-			GameCaptureApp.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.TvCompatibility, Loc.GetLanguageCode());
 		}
 
 		private void buttonResetDefaults_Click(object sender, EventArgs e)
 		{
-			if (GameCaptureApp.Settings == null)
+			if (Game.Settings == null)
 				return;
 
-			if (GameCaptureApp.VideoCaptureApi == null)
+			if (Game.VideoCaptureApi == null)
 				return;
 			
 			// m_LoadingSettings stays set while the controls are changed below, and is cleared
@@ -242,7 +242,7 @@ namespace GameCapture.GameCaptureUI
 			currentlyInitializing = true;
 
 			var defaultSettings = new AppSettings_Device();
-			var deviceType = GameCaptureApp.VideoCaptureApi.Device_GetType(GameCaptureApp.Settings.CurrentDeviceIndex);
+			var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 			// These device types default to the 1080 encoder profile. Other types keep the default
 			// from AppSettings_Device.
 			if (deviceType == VideoCapture_DeviceType.GameCaptureHd60 ||  deviceType == VideoCapture_DeviceType.GameCaptureHd60Pro || deviceType == VideoCapture_DeviceType.GameCaptureHd60S ||
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				defaultSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
 			}
-			GameCaptureApp.Settings.UpdateDefaultDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, ref defaultSettings);
+			Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultSettings);
 
 			// The checkbox shows the inverse of preserveNativeFormat.
 			checkBoxEnableInterlacedVideo.Checked = !defaultSettings.preserveNativeFormat;
@@ -268,14 +268,14 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			GameCaptureApp.Settings.SetDefaultHdmiColorRanges();
-			GameCaptureApp.Settings.SetDefaultComponentColorRanges();
+			Game.Settings.SetDefaultHdmiColorRanges();
+			Game.Settings.SetDefaultComponentColorRanges();
 
 			var videoInputMask = 0;
 			var audioInputMask = 0;
-			var success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableVideoInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out videoInputMask);
+			var success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out videoInputMask);
 			if (success)
-				success = GameCaptureApp.VideoCaptureApi.Device_GetAvailableAudioInputs(GameCaptureApp.Settings.CurrentDeviceIndex, out audioInputMask);
+				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
 			if (success && NewSelectedDeviceInput != null)
 			{
@@ -313,11 +313,11 @@ namespace GameCapture.GameCaptureUI
 
 			var latchPhase = 0;
 			var freeRunClockRate = 0;
-			GameCaptureApp.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
+			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(Game.Settings.CurrentDeviceIndex, out latchPhase, out freeRunClockRate);
 			trackBarChargePump.Value = freeRunClockRate;
 			trackBarLatchDelay.Value = latchPhase;
 
-			GameCaptureApp.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
+			Game.VideoCaptureApi.Device_SetUsbPipeMode(defaultSettings.usbPipeMode);
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxUsbPipeMode.Items)
 			{
 				if ((VideoCapture_UsbPipeMode)comboboxItem.ItemData == defaultSettings.usbPipeMode)
@@ -327,10 +327,10 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			GameCaptureApp.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
+			Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(defaultSettings.audioFrameBuffersize);
 
 			checkBoxUseDirectShowForNtsc.Checked = defaultSettings.enableInterlacedVideo;
-			GameCaptureApp.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
+			Game.VideoCaptureApi.Device_EnableInterlacedVideo(defaultSettings.enableInterlacedVideo);
 
 			foreach (AdvancedComboBoxItem comboboxItem in comboBoxAudioFrameBufferSize.Items)
 			{
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
 				fileDialog.Filters.Add(new CommonFileDialogFilter("Extended Display Identification Data", "bin"));
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_ReadEDID(fileDialog.FileName);
 			}
 		}
 
@@ -370,7 +370,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				var result = fileDialog.ShowDialog();
 				if (result == CommonFileDialogResult.Ok)
-					GameCaptureApp.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
+					Game.VideoCaptureApi.Device_WriteEDID(fileDialog.FileName);
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.
-			GameCaptureApp.VideoCaptureApi.Dubbing_GetDevices();
+			Game.VideoCaptureApi.Dubbing_GetDevices();
 			Close();
 		}
 
@@ -394,7 +394,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Unsubscribing and leaving the clipboard chain happen on every close, whether the
 			// changes are kept or reverted.
-			GameCaptureApp.FormManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
+			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
 			Win32.ChangeClipboardChain(Handle, m_HWNDNextClipboardWindow);
 			// OK stores all four settings groups. Any other result, including closing the window
 			// directly, reverts them.

@@ -53,8 +53,8 @@ namespace GameCapture.GameCaptureUI
             RightToLeft = (Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No);
             RightToLeftLayout = Loc.IsRightToLeftText;
             InitializeComponent();
-            if (GCApp.gameCaptureWindow != null)
-                this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(GCApp.gameCaptureWindow.Form_FormClosing);
+            if (Game.UserStatistics != null)
+                this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
         }
         #endregion
 
@@ -73,7 +73,7 @@ namespace GameCapture.GameCaptureUI
             string LoadedFontsFilePath = "";
             string SettingsRoamingFolder = "";
             string SettingsFilePath = "";
-            if (GCApp.captureSettings.GetSettingsPath(out SettingsFilePath, out SettingsRoamingFolder))
+            if (Game.Settings.GetSettingsPath(out SettingsFilePath, out SettingsRoamingFolder))
             {
                 string Settings_DirectoryName = System.IO.Path.GetDirectoryName(SettingsFilePath);
                 LoadedFontsFilePath = System.IO.Path.Combine(Settings_DirectoryName, GameCaptureGlobals.OVERLAYS_TINY_MCE_FONTS_FILE);
@@ -86,7 +86,7 @@ namespace GameCapture.GameCaptureUI
             catch { }
             #endregion
             base.OnCreateControl();
-            this.Icon = GCApp.gameCaptureToolsMenuIcon;
+            this.Icon = Game.AppIcon;
             Loc.LocalizeControls(this);
             this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
             buttonMoreInfo.Text = Loc.GetString("STR_MORE_INFO");
@@ -208,7 +208,7 @@ namespace GameCapture.GameCaptureUI
 
         public System.Windows.Forms.DialogResult ShowEditDialog(IWin32Window owner, string textFormatOld, string dynamicTextFilePathOld, bool dynamicTextOld, out string textFormatNew, out string dynamicTextFilePathNew, OverlayWindow parentOverlayWindow)
         {
-            GCApp.userInterfaceManager.FocusOnDialog = true;
+            Game.UiManager.FocusOnDialog = true;
             this.editMode = true;
             checkBoxDynamicText.Enabled = false;
             this.dynamicTextOld = dynamicTextOld;
@@ -284,7 +284,7 @@ namespace GameCapture.GameCaptureUI
                     dynamicTextFilePathNew = dynamicTextFilePathOld;
                 }
             }
-            GCApp.userInterfaceManager.FocusOnDialog = false;
+            Game.UiManager.FocusOnDialog = false;
             // The temp text file exists only for the editor session and is deleted whatever the
             // result. Failures are ignored, including when the path was never set.
             try
@@ -297,7 +297,7 @@ namespace GameCapture.GameCaptureUI
 
         public System.Windows.Forms.DialogResult ShowDialog(IWin32Window owner, out string textFormat, out string dynamicTextFilePath, out bool dynamicText, out int detectedHeigth, out int detectedWidth, out bool autoScaling)
         {
-            GCApp.userInterfaceManager.FocusOnDialog = true;
+            Game.UiManager.FocusOnDialog = true;
             editMode = false;
             textFormat = "";
             this.dynamicText = false;
@@ -385,7 +385,7 @@ namespace GameCapture.GameCaptureUI
                     textFormat = newTinyMCE;
                 }
             }
-            GCApp.userInterfaceManager.FocusOnDialog = false;
+            Game.UiManager.FocusOnDialog = false;
             return dialogResult;
         }
 
@@ -441,7 +441,7 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonMoreInfo_Click(object sender, EventArgs e)
         {
-            GCApp.OpenHelpUrl(HelpLinkType.TextOverlays, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.TextOverlays, Loc.GetLanguageCode());
         }
 
         private void buttonFilePath_Click(object sender, EventArgs e)
@@ -450,7 +450,7 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             CommonOpenFileDialog dlg = new CommonOpenFileDialog();
-            string initialPath = GCApp.captureSettings.TextOverlays_LastDirectory;
+            string initialPath = Game.Settings.TextOverlays_LastDirectory;
             if (!Directory.Exists(initialPath))
                 initialPath = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
             dlg.InitialDirectory = initialPath;
@@ -464,7 +464,7 @@ namespace GameCapture.GameCaptureUI
             if (result == CommonFileDialogResult.Ok)
             {
                 filePath = dlg.FileName;
-                GCApp.captureSettings.TextOverlays_LastDirectory = System.IO.Path.GetDirectoryName(dlg.FileName);
+                Game.Settings.TextOverlays_LastDirectory = System.IO.Path.GetDirectoryName(dlg.FileName);
             }
             else
                 return;

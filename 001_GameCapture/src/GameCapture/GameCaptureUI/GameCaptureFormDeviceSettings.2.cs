@@ -14,7 +14,7 @@ namespace GameCapture.GameCaptureUI
 	{
 		private void InitControls_Common()
 		{
-			if (GameCaptureGlobals.instance == null)
+			if (Game.Settings == null)
 				return;
 
 			// Each entry pairs a console with the video inputs it can use. Every console allows
@@ -37,9 +37,9 @@ namespace GameCapture.GameCaptureUI
 			int availableVideoInputs = 0;
 			// The return value tells whether the device reports a video input mask. When it is
 			// false, no console filtering is done and the expert video list is not filled.
-			bool usingSplitSubdevices = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableVideoInputs(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableVideoInputs);
+			bool usingSplitSubdevices = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out availableVideoInputs);
 			int availableAudioInputs = 0;
-			bool usingAudioInputs = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableAudioInputs(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableAudioInputs);
+			bool usingAudioInputs = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out availableAudioInputs);
 
 			AdvancedComboBoxItem deviceSelectedItem = null;
 
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
 				new AdvancedComboBoxItem(Loc.GetString(9370), itemOther, null)
 			};
 
-			GameCapture_DeviceInput currentDeviceInput = GameCaptureGlobals.instance.Device_Input;
+			GameCapture_DeviceInput currentDeviceInput = Game.Settings.Device_Input;
 			ComboboxItemDeviceInput selectedDeviceInput = null;
 			foreach (AdvancedComboBoxItem item in items)
 			{
@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
 			CheckAudioSettings();
 
 			int availableEncoderProfiles = 0;
-			bool usingProfiles = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetAvailableVideoEncoderProfiles(GameCaptureGlobals.instance.CurrentDeviceIndex, out availableEncoderProfiles);
+			bool usingProfiles = Game.VideoCaptureApi.Device_GetAvailableVideoEncoderProfiles(Game.Settings.CurrentDeviceIndex, out availableEncoderProfiles);
 			if (usingProfiles)
 			{
 				ComboboxItemVidEncProfile selectedEncodingProfile = null;
@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						comboBoxResolution.Items.Add(item);
 
-						if (item.profile == GameCaptureGlobals.instance.Device_VideoEncoderProfile)
+						if (item.profile == Game.Settings.Device_VideoEncoderProfile)
 							selectedEncodingProfile = item;
 					}
 				}
@@ -199,7 +199,7 @@ namespace GameCapture.GameCaptureUI
 				new AdvancedComboBoxItem(Loc.GetString(6242), VideoCapture_VideoInput.SVideo, null)
 			};
 
-			VideoCapture_VideoInput currentVideoInput = GameCaptureGlobals.instance.Device_VideoInput;
+			VideoCapture_VideoInput currentVideoInput = Game.Settings.Device_VideoInput;
 
 			AdvancedComboBoxItem selectedItem = null;
 
@@ -238,10 +238,10 @@ namespace GameCapture.GameCaptureUI
 
 			if (radioButtonColorRangeFullRange.Enabled)
 			{
-				var currentColorRange = GameCaptureGlobals.instance.Device_HdmiInputColorRange;
+				var currentColorRange = Game.Settings.Device_HdmiInputColorRange;
 
 				if (currentVideoInput == VideoCapture_VideoInput.Component)
-					currentColorRange = GameCaptureGlobals.instance.Device_ComponentInputColorRange;
+					currentColorRange = Game.Settings.Device_ComponentInputColorRange;
 
 				radioButtonColorRangeLimitedRange.Checked = currentColorRange == VideoCapture_ColorRange.Limited;
 				radioButtonColorRangeFullRange.Checked = currentColorRange == VideoCapture_ColorRange.Full;
@@ -262,11 +262,11 @@ namespace GameCapture.GameCaptureUI
 			// is sent with its stored value, so it is left unchanged.
 			if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component)
 			{
-				GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GameCaptureGlobals.instance.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GetCurrentColorRange(), VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GetCurrentColorRange(), VideoCapture_ColorRange.Limited);
 			}
 			else
 			{
-				GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GetCurrentColorRange(), VideoCapture_ColorRange.Limited, GameCaptureGlobals.instance.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(GetCurrentColorRange(), VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			}
 		}
 
@@ -279,7 +279,7 @@ namespace GameCapture.GameCaptureUI
 			comboBoxAudioInput.Items.Clear();
 
 			StringBuilder sb = new StringBuilder(256);
-			bool gotDeviceName = GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_GetName(GameCaptureGlobals.instance.CurrentDeviceIndex, sb, sb.Capacity);
+			bool gotDeviceName = Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
 			// Embedded HDMI audio is only offered while the video input is HDMI.
 			if (GetCurrentVideoInput() != VideoCapture_VideoInput.HDMI)
 				availableAudioInputs &= ~(int)VideoCapture_AudioInput.Embedded_HDMI;
@@ -297,10 +297,10 @@ namespace GameCapture.GameCaptureUI
 			};
 
 			if(selectedAudioInput == VideoCapture_AudioInput.Invalid)
-				selectedAudioInput = GameCaptureGlobals.instance.Device_AudioInput;
+				selectedAudioInput = Game.Settings.Device_AudioInput;
 
 			if (selectedAudioInputId == null)
-				selectedAudioInputId = GameCaptureGlobals.instance.Device_AudioInputId;
+				selectedAudioInputId = Game.Settings.Device_AudioInputId;
 
 			foreach (var item in items){
 				if ((int)item.audioInput == ((int)availableAudioInputs & (int)item.audioInput)){
@@ -330,7 +330,7 @@ namespace GameCapture.GameCaptureUI
 					bool isEnabled = true;
 					// An endpoint already used for audio dubbing is still listed but disabled, so
 					// it cannot be chosen twice.
-					if (endpoint.Id == GameCaptureGlobals.instance.AudioDubbing_SelectedDeviceId && GameCaptureGlobals.instance.AudioDubbing_Enable)
+					if (endpoint.Id == Game.Settings.AudioDubbing_SelectedDeviceId && Game.Settings.AudioDubbing_Enable)
 					{
 						isEnabled = false;
 					}
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
 					// because the list was cleared above.
 					foreach (ComboboxItemCropping item in comboBoxCropping.Items)
 					{
-						if (item.cropping == GameCaptureGlobals.instance.CurrentCropping)
+						if (item.cropping == Game.Settings.CurrentCropping)
 						{
 							comboBoxCropping.SelectedItem = item;
 
@@ -486,35 +486,35 @@ namespace GameCapture.GameCaptureUI
 		
 		private void StoreSettings_Common()
 		{
-			if (GameCaptureGlobals.instance == null)
+			if (Game.Settings == null)
 				return;
 
 			// Save other settings controls
 			if (GetCurrentDeviceInput() != null)
-				GameCaptureGlobals.instance.Device_Input = GetCurrentDeviceInput().Device;
+				Game.Settings.Device_Input = GetCurrentDeviceInput().Device;
 			// An Invalid selection (the placeholder) leaves the stored value unchanged. The same
 			// applies to the checks that follow.
 			if (GetCurrentVideoInput() != VideoCapture_VideoInput.Invalid)
-				GameCaptureGlobals.instance.Device_VideoInput = GetCurrentVideoInput();
+				Game.Settings.Device_VideoInput = GetCurrentVideoInput();
 			if (GetCurrentAudioInput() != VideoCapture_AudioInput.Invalid)
-				GameCaptureGlobals.instance.Device_AudioInput = GetCurrentAudioInput();
+				Game.Settings.Device_AudioInput = GetCurrentAudioInput();
 			// An endpoint id is stored only for sound card audio. For embedded audio the previous
 			// id is kept.
 			if (GetCurrentAudioInput() == VideoCapture_AudioInput.SoundCard)
-				GameCaptureGlobals.instance.Device_AudioInputId = GetCurrentAudioInputId();
+				Game.Settings.Device_AudioInputId = GetCurrentAudioInputId();
 			// The color range is stored for the input it was edited on: Component or HDMI.
 			if (GetCurrentColorRange() != VideoCapture_ColorRange.Invalid)
 			{
-				if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component) GameCaptureGlobals.instance.Device_ComponentInputColorRange = GetCurrentColorRange();
-				else GameCaptureGlobals.instance.Device_HdmiInputColorRange = GetCurrentColorRange();
+				if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = GetCurrentColorRange();
+				else Game.Settings.Device_HdmiInputColorRange = GetCurrentColorRange();
 			}
 
 			if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-				GameCaptureGlobals.instance.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
+				Game.Settings.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
 			if (VideoCapture_AspectRatio.Invalid != GetCurrentAspectRatio())
-				GameCaptureGlobals.instance.Device_VideoAspectRatio = GetCurrentAspectRatio();
+				Game.Settings.Device_VideoAspectRatio = GetCurrentAspectRatio();
 
-			GameCaptureGlobals.instance.Device_VideoBitrateFactor = GetCurrentVideoBitrateFactor();
+			Game.Settings.Device_VideoBitrateFactor = GetCurrentVideoBitrateFactor();
 
 			// Preserve-native-format is not saved at the 360 profile.
 			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360)
@@ -536,13 +536,13 @@ namespace GameCapture.GameCaptureUI
 			if (selectedCroppingItem != null)
 			{
 				if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
-					GameCaptureGlobals.instance.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
+					Game.Settings.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
 
 				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
-					GameCaptureGlobals.instance.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
+					Game.Settings.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
 
 				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
-					GameCaptureGlobals.instance.Device_VideoCropping_Other = selectedCroppingItem.cropping;
+					Game.Settings.Device_VideoCropping_Other = selectedCroppingItem.cropping;
 			}
 		}
 
@@ -556,31 +556,31 @@ namespace GameCapture.GameCaptureUI
 			if (!SettingsChanged_Common())
 				return;
 
-			if (GameCaptureGlobals.instance == null)
+			if (Game.Settings == null)
 				return;
 
-			var deviceInput = GameCaptureGlobals.instance.Device_Input;
+			var deviceInput = Game.Settings.Device_Input;
 			// Restore the console first, because the cropping restore below reads the current
 			// console.
-			GameCaptureGlobals.instance.CurrentDeviceInput = deviceInput;
+			Game.Settings.CurrentDeviceInput = deviceInput;
 
 			//Make sure that the current device input is actually set properly
-			GameCaptureGlobals.TheVideoCaptureDeviceManager.Video_SetInput(GameCaptureGlobals.instance.Device_VideoInput, GameCaptureGlobals.instance.Device_AudioInput, GameCaptureGlobals.instance.Device_AudioInputId);
+			Game.VideoCaptureApi.Video_SetInput(Game.Settings.Device_VideoInput, Game.Settings.Device_AudioInput, Game.Settings.Device_AudioInputId);
 			// Both stored color ranges are sent back to the device together.
-			GameCaptureGlobals.TheVideoCaptureDeviceManager.Device_SetColorRangeSettings(GameCaptureGlobals.instance.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GameCaptureGlobals.instance.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+			Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			// The encoder is reset to the stored profile, aspect ratio, bitrate factor and frame
 			// options.
-			SetEncoderSettings(GameCaptureGlobals.instance.Device_VideoEncoderProfile, GameCaptureGlobals.instance.Device_PreserveNativeFormat, GameCaptureGlobals.instance.Device_EnableFullFrameRate, GameCaptureGlobals.instance.Device_VideoAspectRatio, GameCaptureGlobals.instance.Device_VideoBitrateFactor);
+			SetEncoderSettings(Game.Settings.Device_VideoEncoderProfile, Game.Settings.Device_PreserveNativeFormat, Game.Settings.Device_EnableFullFrameRate, Game.Settings.Device_VideoAspectRatio, Game.Settings.Device_VideoBitrateFactor);
 
 			//Restore cropping
 			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
-				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_iPad;
+				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPad;
 
 			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
-				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_iPhone;
+				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPhone;
 
 			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
-				GameCaptureGlobals.instance.CurrentCropping = GameCaptureGlobals.instance.Device_VideoCropping_Other;
+				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_Other;
 
 			// Listeners are told only after all stored settings have been sent back to the device.
 			if (DeviceInputChanged != null)

@@ -25,7 +25,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool SettingsChanged_Common()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return false;
 
             bool changed = false;
@@ -35,45 +35,45 @@ namespace GameCapture.GameCaptureUI
                     changed = true;
 
             if (NewSelectedVideoInput != VideoCapture_VideoInput.Invalid)
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput != NewSelectedVideoInput)
+                if (Game.Settings.Device_VideoInput != NewSelectedVideoInput)
                     changed = true;
 
             if (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid)
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInput != NewSelectedAudioInput)
+                if (Game.Settings.Device_AudioInput != NewSelectedAudioInput)
                     changed = true;
 
             // For a sound card, the card identifier is compared as well, since switching cards
             // keeps the same audio input value.
             if (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInputId != NewSelectedSoundCardIdentifier)
+                if (Game.Settings.Device_AudioInputId != NewSelectedSoundCardIdentifier)
                     changed = true;
 
             if (NewSelectedColorRange != VideoCapture_ColorRange.Invalid)
             {
-                VideoCapture_ColorRange current = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange;
+                VideoCapture_ColorRange current = Game.Settings.Device_HdmiInputColorRange;
                 // The stored range to compare against depends on the selected input: Component has
                 // its own range, and every other input is compared with the HDMI range.
                 if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
-                    current = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange;
+                    current = Game.Settings.Device_ComponentInputColorRange;
                 if (current != NewSelectedColorRange)
                     changed = true;
             }
 
             if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
+                if (Game.Settings.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
                     changed = true;
 
             if (VideoCapture_AspectRatio.Invalid != NewSelectedVideoAspectRatio)
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoAspectRatio != NewSelectedVideoAspectRatio)
+                if (Game.Settings.Device_VideoAspectRatio != NewSelectedVideoAspectRatio)
                     changed = true;
 
-            if (currentPreserveNativeFormat != GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_PreserveNativeFormat)
+            if (currentPreserveNativeFormat != Game.Settings.Device_PreserveNativeFormat)
                 changed = true;
 
-            if (currentEnableFullFrameRate != GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_EnableFullFrameRate)
+            if (currentEnableFullFrameRate != Game.Settings.Device_EnableFullFrameRate)
                 changed = true;
 
-            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoBitrateFactor != NewSelectedVideoBitrateFactor)
+            if (Game.Settings.Device_VideoBitrateFactor != NewSelectedVideoBitrateFactor)
                 changed = true;
 
             if (checkBoxPreviewAllowFullFrameRate.Checked != Game.Settings.Device_PreviewEnableFullFrameRate)
@@ -83,17 +83,17 @@ namespace GameCapture.GameCaptureUI
             // value for the selected type; other input types never report a cropping change.
             if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
             {
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_iPad != NewSelectedCropping)
+                if (Game.Settings.Device_VideoCropping_iPad != NewSelectedCropping)
                     changed = true;
             }
             else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
             {
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_iPhone != NewSelectedCropping)
+                if (Game.Settings.Device_VideoCropping_iPhone != NewSelectedCropping)
                     changed = true;
             }
             else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
             {
-                if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoCropping_Other != NewSelectedCropping)
+                if (Game.Settings.Device_VideoCropping_Other != NewSelectedCropping)
                     changed = true;
             }
 
@@ -128,7 +128,7 @@ namespace GameCapture.GameCaptureUI
                 if (!currentlyInitializing)
                 {
                     // Set the new device input in the game capture plugin
-                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+                    if (null != Game.Settings)
                         Game.Settings.CurrentDeviceInput = NewSelectedDeviceInput.Device;
 
                     // Cropping and input controls depend on the new device input type and are
@@ -137,11 +137,11 @@ namespace GameCapture.GameCaptureUI
                     UpdateInputDeviceControls();
 
                     int inputs = 0, audioInputs = 0;
-                    bool success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableVideoInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out inputs);
+                    bool success = Game.VideoCaptureApi.Device_GetAvailableVideoInputs(Game.Settings.CurrentDeviceIndex, out inputs);
                     // The audio query runs only if the video query succeeded; on any failure the
                     // input lists are left as they were.
                     if (success)
-                        success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableAudioInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out audioInputs);
+                        success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputs);
 
                     if (success)
                     {
@@ -182,8 +182,8 @@ namespace GameCapture.GameCaptureUI
 
                 // If device based video input setting is different than the local video input setting, then we're changing either the device video input or audio input
                 if (updateVidEncProfiles || (
-                    (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid && GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput != NewSelectedAudioInput) ||
-                    (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard && GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId != NewSelectedSoundCardIdentifier)))
+                    (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != NewSelectedAudioInput) ||
+                    (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != NewSelectedSoundCardIdentifier)))
                 {
                     AdvancedComboBoxItem currentAudioInput = comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem;
                     // A disabled entry cannot stay selected, so the selection falls back to
@@ -195,11 +195,11 @@ namespace GameCapture.GameCaptureUI
                         foreach (AdvancedComboBoxItem item in comboBoxAudioInput.Items)
                         {
                             ComboboxItemAudioInput audioInput = item.ItemData as ComboboxItemAudioInput;
-                            if (audioInput.audioInput == GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput)
+                            if (audioInput.audioInput == Game.Settings.CurrentAudioInput)
                             {
                                 // Only a sound card input needs its identifier compared, since
                                 // several cards share the same audio input value.
-                                if (audioInput.audioInput != VideoCapture_AudioInput.SoundCard || audioInput.soundCardIdentifier == GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId)
+                                if (audioInput.audioInput != VideoCapture_AudioInput.SoundCard || audioInput.soundCardIdentifier == Game.Settings.CurrentAudioInputId)
                                 {
                                     comboBoxAudioInput.SelectedItem = item;
                                     break;
@@ -208,12 +208,12 @@ namespace GameCapture.GameCaptureUI
                         }
                     }
 
-                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+                    if (null != Game.Settings)
                     {
                         // Update the wrapper settings to match our values
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentVideoInput = NewSelectedVideoInput;
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInput = NewSelectedAudioInput;
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAudioInputId = NewSelectedSoundCardIdentifier;
+                        Game.Settings.CurrentVideoInput = NewSelectedVideoInput;
+                        Game.Settings.CurrentAudioInput = NewSelectedAudioInput;
+                        Game.Settings.CurrentAudioInputId = NewSelectedSoundCardIdentifier;
                     }
 
                     // Restart timeshifting to start the preview
@@ -233,9 +233,9 @@ namespace GameCapture.GameCaptureUI
                             // HDMI and Component each keep their own stored color range, so the
                             // buttons are loaded from the one that belongs to the newly selected
                             // input.
-                            VideoCapture_ColorRange colorRange = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange;
+                            VideoCapture_ColorRange colorRange = Game.Settings.Device_HdmiInputColorRange;
                             if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
-                                colorRange = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange;
+                                colorRange = Game.Settings.Device_ComponentInputColorRange;
 
                             radioButtonColorRangeLimitedRange.Checked = (colorRange == VideoCapture_ColorRange.Limited);
                             radioButtonColorRangeFullRange.Checked = (colorRange == VideoCapture_ColorRange.Full);
@@ -251,7 +251,7 @@ namespace GameCapture.GameCaptureUI
                         UpdatePictureSettings();
 
                         int sourceAudioInputs = 0;
-                        bool success = GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_GetAvailableAudioInputs(GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentDeviceIndex, out sourceAudioInputs);
+                        bool success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out sourceAudioInputs);
                         if (success)
                         {
                             sourceAudioInputs &= (int)NewSelectedDeviceInput.AudioInputFlags;
@@ -268,10 +268,10 @@ namespace GameCapture.GameCaptureUI
                     if (updateVidEncProfiles)
                     {
                         // Apply the picture settings for the new video input
-                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(ValueToSetting(trackBarBrightness));
-                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(ValueToSetting(trackBarContrast));
-                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(ValueToSetting(trackBarSaturation));
-                        GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(ValueToSetting(trackBarHue));
+                        Game.VideoCaptureApi.Video_SetBrightness(ValueToSetting(trackBarBrightness));
+                        Game.VideoCaptureApi.Video_SetContrast(ValueToSetting(trackBarContrast));
+                        Game.VideoCaptureApi.Video_SetSaturation(ValueToSetting(trackBarSaturation));
+                        Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
 
                         bool showCompositeVideoInfoForm = false;
                         if (NewSelectedVideoInput == VideoCapture_VideoInput.Composite)
@@ -282,14 +282,14 @@ namespace GameCapture.GameCaptureUI
                         // The informational dialog opens only for Composite and S-Video and only
                         // while the user has not opted out; the opt-out is saved only when the
                         // dialog closes with OK.
-                        if (showCompositeVideoInfoForm && !GameCaptureAppAdapter.Instance.gameCaptureWrapper.Application_DoNotShowCompositVideoInfo)
+                        if (showCompositeVideoInfoForm && !Game.Settings.Application_DoNotShowCompositVideoInfo)
                         {
                             bool neverShowAgain = false;
                             bool isSVideo = NewSelectedVideoInput == VideoCapture_VideoInput.SVideo;
                             GameCaptureFormVideoInputInfo form = new GameCaptureFormVideoInputInfo();
                             DialogResult result = form.ShowDialog(isSVideo, ref neverShowAgain);
                             if (result == DialogResult.OK)
-                                GameCaptureAppAdapter.Instance.gameCaptureWrapper.Application_DoNotShowCompositVideoInfo = neverShowAgain;
+                                Game.Settings.Application_DoNotShowCompositVideoInfo = neverShowAgain;
                         }
                     }
                 }
@@ -309,18 +309,18 @@ namespace GameCapture.GameCaptureUI
                 // active input's range takes the new selection.
                 if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
                 {
-                    GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_SetColorRangeSettings(
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_HdmiInputColorRange,
+                    Game.VideoCaptureApi.Device_SetColorRangeSettings(
+                        Game.Settings.Device_HdmiInputColorRange,
                         VideoCapture_ColorRange.Limited,
                         NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
                 else
                 {
-                    GameCaptureAppAdapter.Instance.gameCaptureInterface.Device_SetColorRangeSettings(
+                    Game.VideoCaptureApi.Device_SetColorRangeSettings(
                         NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited,
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_ComponentInputColorRange,
+                        Game.Settings.Device_ComponentInputColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
 
@@ -340,7 +340,7 @@ namespace GameCapture.GameCaptureUI
                         timerPerformanceCheck.Enabled = false;
 
                     // If we're enabling higher quality and we have not already checked performance sufficiency for encoding, then check
-                    if (NewSelectedVideoEncProfile > GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderProfile)
+                    if (NewSelectedVideoEncProfile > Game.Settings.Device_VideoEncoderProfile)
                     {
                         CheckPerformanceSufficient_SoftwareEncoding();
                         CheckPerformanceSufficient_Quality();
@@ -390,8 +390,8 @@ namespace GameCapture.GameCaptureUI
             {
                 if (NewSelectedVideoAspectRatio != VideoCapture_AspectRatio.Invalid)
                 {
-                    if (null != GameCaptureAppAdapter.Instance.gameCaptureWrapper)
-                        GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentAspectRatio = NewSelectedVideoAspectRatio;
+                    if (null != Game.Settings)
+                        Game.Settings.CurrentAspectRatio = NewSelectedVideoAspectRatio;
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
                     SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
@@ -437,7 +437,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Returns before CheckForChanges, so without a wrapper no change check runs for this
             // control.
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return;
 
             if (!currentlyInitializing)
@@ -445,7 +445,7 @@ namespace GameCapture.GameCaptureUI
                 ComboboxItemCropping currentCropping = comboBoxCropping.SelectedItem as ComboboxItemCropping;
                 if (null != currentCropping)
                 {
-                    GameCaptureAppAdapter.Instance.gameCaptureWrapper.CurrentCropping = currentCropping.cropping;
+                    Game.Settings.CurrentCropping = currentCropping.cropping;
                     // Cropping changes are reported through the same event as device input
                     // changes.
                     if (null != DeviceInputChanged)
@@ -503,7 +503,7 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdatePictureSettings()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return;
 
             int brightness = 0;
@@ -512,7 +512,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Picture values are stored per video input, so the track bars reflect the input
             // currently selected in the dialog.
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
             trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
@@ -522,10 +522,10 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateAudioSettings()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return;
 
-            double analogAudioGain = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
+            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
             // The gain is truncated to an int to fit the track bar.
             trackBarVolume.Value = (int)analogAudioGain;
         }
@@ -533,13 +533,13 @@ namespace GameCapture.GameCaptureUI
         private void SetEncoderSettings(VideoCapture_VidEncProfile profile, bool preserveNativeFormat, bool enableFullFrameRate, VideoCapture_AspectRatio aspectRatio, double videoBitrateFactor)
         {
             VideoCapture_EncoderSettings encoderSettings = new VideoCapture_EncoderSettings();
-            encoderSettings.videoEncoderType = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoEncoderType;
-            encoderSettings.videoEncoderMode = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderMode;
-            encoderSettings.videoEncoderGpuIndex = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderGpuIndex;
+            encoderSettings.videoEncoderType = Game.Settings.Device_VideoEncoderType;
+            encoderSettings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
+            encoderSettings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
             // Auto is used because this only drives the preview; the recording audio codec is
             // chosen when recording starts.
             encoderSettings.audioEncoderType = VideoCapture_AudEncType.Auto; // Use preview setting for audio engine, because audio recording codec is being set during recording start
-            encoderSettings.audioEncoderProvider = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingAudioEncoderProvider;
+            encoderSettings.audioEncoderProvider = Game.Settings.StreamingAudioEncoderProvider;
             encoderSettings.videoEncoderProfile = profile;
             encoderSettings.preserveNativeFormat = preserveNativeFormat;
             encoderSettings.enableFullFrameRate = enableFullFrameRate;
@@ -548,8 +548,8 @@ namespace GameCapture.GameCaptureUI
             encoderSettings.useCustomOverallBitrate = false;
             encoderSettings.customOverallBitrateKbps = 0;
             encoderSettings.useConstantBitrate = true;
-            encoderSettings.quality = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderQuality;
-            encoderSettings.videoEncoderParameters = GameCaptureAppAdapter.Instance.gameCaptureWrapper.StreamingVideoEncoderParameters;
+            encoderSettings.quality = Game.Settings.StreamingVideoEncoderQuality;
+            encoderSettings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
             // The first argument (lowLatencyChanged) is false and the second (videoInputChanged)
             // is true, the reverse of the input-change restart; the encoder settings built above
             // are applied to the live preview.
@@ -563,7 +563,7 @@ namespace GameCapture.GameCaptureUI
 
         private void StoreSettings_Video()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper) return;
+            if (null == Game.Settings) return;
 
             int brightness = ValueToSetting(trackBarBrightness);
             int contrast = ValueToSetting(trackBarContrast);
@@ -571,7 +571,7 @@ namespace GameCapture.GameCaptureUI
             int hue = ValueToSetting(trackBarHue);
             // Saved under the video input selected in the dialog, which may differ from the
             // device's stored input.
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_SetPictureSettings(NewSelectedVideoInput, brightness, contrast, saturation, hue);
+            Game.Settings.Device_SetPictureSettings(NewSelectedVideoInput, brightness, contrast, saturation, hue);
         }
 
         private void RevertSettings_Video()
@@ -581,7 +581,7 @@ namespace GameCapture.GameCaptureUI
             if (!SettingsChanged_Video())
                 return;
 
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return;
 
             int brightness = 0;
@@ -590,17 +590,17 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // The saved values for the device's stored video input are pushed back to the device;
             // the track bars are not reset here.
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(Game.Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
 
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(brightness);
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(contrast);
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(saturation);
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(hue);
+            Game.VideoCaptureApi.Video_SetBrightness(brightness);
+            Game.VideoCaptureApi.Video_SetContrast(contrast);
+            Game.VideoCaptureApi.Video_SetSaturation(saturation);
+            Game.VideoCaptureApi.Video_SetHue(hue);
         }
 
         bool SettingsChanged_Video()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return false;
 
             bool changed = false;
@@ -610,7 +610,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Compared against the values saved for the selected input, so switching inputs alone
             // does not mark picture settings changed.
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             if (brightness != ValueToSetting(trackBarBrightness))
                 changed = true;
@@ -632,7 +632,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The label always shows the new value, but the device is updated only outside
                 // initialization.
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetBrightness(ValueToSetting(trackBarBrightness));
+                Game.VideoCaptureApi.Video_SetBrightness(ValueToSetting(trackBarBrightness));
             }
 
             CheckForChanges();
@@ -644,7 +644,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetContrast(ValueToSetting(trackBarContrast));
+                Game.VideoCaptureApi.Video_SetContrast(ValueToSetting(trackBarContrast));
             }
 
             CheckForChanges();
@@ -656,7 +656,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetSaturation(ValueToSetting(trackBarSaturation));
+                Game.VideoCaptureApi.Video_SetSaturation(ValueToSetting(trackBarSaturation));
             }
 
             CheckForChanges();
@@ -668,7 +668,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Video_SetHue(ValueToSetting(trackBarHue));
+                Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
             }
 
             CheckForChanges();
@@ -683,17 +683,17 @@ namespace GameCapture.GameCaptureUI
             // Volume can be adjusted for any non-HDMI input, and for HDMI only when the embedded
             // analog audio input is used.
             trackBarVolume.Enabled = (NewSelectedVideoInput != VideoCapture_VideoInput.HDMI || NewSelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
-            checkBoxStereo.Checked = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo;
+            checkBoxStereo.Checked = Game.Settings.Device_AudioModeStereo;
 
             UpdateAudioSettings();
         }
 
         private void StoreSettings_Audio()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper) return;
+            if (null == Game.Settings) return;
 
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_SetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput, trackBarVolume.Value);
-            GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
+            Game.Settings.Device_SetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput, trackBarVolume.Value);
+            Game.Settings.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
         }
 
         private void RevertSettings_Audio()
@@ -702,28 +702,28 @@ namespace GameCapture.GameCaptureUI
             if (!SettingsChanged_Audio())
                 return;
 
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return;
 
             // Restores the gain saved for the device's stored video and audio inputs, not for the
             // dialog's current selection.
-            double analogGain = GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_VideoInput, GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioInput);
+            double analogGain = Game.Settings.Device_GetAnalogAudioGain(Game.Settings.Device_VideoInput, Game.Settings.Device_AudioInput);
 
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetAnalogGain(analogGain);
-            GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetMode(GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo);
+            Game.VideoCaptureApi.Audio_SetAnalogGain(analogGain);
+            Game.VideoCaptureApi.Audio_SetMode(Game.Settings.Device_AudioModeStereo);
         }
 
         bool SettingsChanged_Audio()
         {
-            if (null == GameCaptureAppAdapter.Instance.gameCaptureWrapper)
+            if (null == Game.Settings)
                 return false;
 
             bool changed = false;
 
             // Stored gain is a double and is compared directly with the integer track bar value.
-            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput) != trackBarVolume.Value)
+            if (Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput) != trackBarVolume.Value)
                 changed = true;
-            if (GameCaptureAppAdapter.Instance.gameCaptureWrapper.Device_AudioModeStereo != checkBoxStereo.Checked)
+            if (Game.Settings.Device_AudioModeStereo != checkBoxStereo.Checked)
                 changed = true;
 
             return changed;
@@ -735,7 +735,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!currentlyInitializing)
             {
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetAnalogGain(trackBarVolume.Value);
+                Game.VideoCaptureApi.Audio_SetAnalogGain(trackBarVolume.Value);
             }
 
             CheckForChanges();
@@ -745,7 +745,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (!currentlyInitializing)
             {
-                GameCaptureAppAdapter.Instance.gameCaptureInterface.Audio_SetMode(checkBoxStereo.Checked);
+                Game.VideoCaptureApi.Audio_SetMode(checkBoxStereo.Checked);
             }
 
             CheckForChanges();

@@ -23,8 +23,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Advanced()
         {
-            this.trackBarChargePump.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump;
-            this.trackBarLatchDelay.Value = GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay;
+            this.trackBarChargePump.Value = Game.Settings.Device_PllChargePump;
+            this.trackBarLatchDelay.Value = Game.Settings.Device_LatchDelay;
 
             // Usb Pipe Mode
             this.comboBoxUsbPipeMode.Items.Clear();
@@ -37,7 +37,7 @@ namespace GameCapture.GameCaptureUI
             AdvancedComboBoxItem matchingItem = null;
             foreach (AdvancedComboBoxItem a in this.comboBoxUsbPipeMode.Items)
             {
-                if ((VideoCapture_UsbPipeMode)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode)
+                if ((VideoCapture_UsbPipeMode)a.ItemData == Game.Settings.Device_UsbPipeMode)
                 {
                     matchingItem = a;
                     break;
@@ -51,7 +51,7 @@ namespace GameCapture.GameCaptureUI
 
             // Enable interlaced video
             this.checkBoxUseDirectShowForNtsc.Checked =
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo;
+                Game.Settings.Device_EnableInterlacedVideo;
 
             // Audio Frame Buffer size
             this.comboBoxAudioFrameBufferSize.Items.Clear();
@@ -73,7 +73,7 @@ namespace GameCapture.GameCaptureUI
             matchingItem = null;
             foreach (AdvancedComboBoxItem a in this.comboBoxAudioFrameBufferSize.Items)
             {
-                if ((int)a.ItemData == GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize)
+                if ((int)a.ItemData == Game.Settings.Device_AudioFrameBuffersize)
                 {
                     matchingItem = a;
                     break;
@@ -89,8 +89,8 @@ namespace GameCapture.GameCaptureUI
             StringBuilder version = new StringBuilder(256);
             // The label is shown only when the call succeeds and returns text, so a device that
             // reports nothing leaves the label blank.
-            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            if (Game.VideoCaptureApi.Device_GetFirmwareVersion(
+                Game.Settings.CurrentDeviceIndex,
                 version,
                 version.Capacity) &&
                 version.Length > 0)
@@ -109,21 +109,21 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void StoreSettings_Advanced()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump = this.trackBarChargePump.Value;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay = this.trackBarLatchDelay.Value;
+            Game.Settings.Device_PllChargePump = this.trackBarChargePump.Value;
+            Game.Settings.Device_LatchDelay = this.trackBarLatchDelay.Value;
             AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize = (int)thisItem.ItemData;
+            Game.Settings.Device_AudioFrameBuffersize = (int)thisItem.ItemData;
             AdvancedComboBoxItem pipeModeItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
-            GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo =
+            Game.Settings.Device_UsbPipeMode = (VideoCapture_UsbPipeMode)pipeModeItem.ItemData;
+            Game.Settings.Device_EnableInterlacedVideo =
                 this.checkBoxUseDirectShowForNtsc.Checked;
 
             // Always make sure that the pipe mode remains, 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
+            Game.VideoCaptureApi.Device_SetUsbPipeMode(
+                Game.Settings.Device_UsbPipeMode);
         }
 
         /// <summary>
@@ -135,20 +135,20 @@ namespace GameCapture.GameCaptureUI
             if (SettingsChanged_Advanced() == false)
                 return;
 
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay,
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump);
+            Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.Settings.Device_LatchDelay,
+                Game.Settings.Device_PllChargePump);
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize);
+            Game.VideoCaptureApi.Device_SetAudioFrameBuffersize(
+                Game.Settings.Device_AudioFrameBuffersize);
 
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetUsbPipeMode(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(
-                GameCaptureGlobals.theInstance.theSettingsContainer.Device_EnableInterlacedVideo);
+            Game.VideoCaptureApi.Device_SetUsbPipeMode(
+                Game.Settings.Device_UsbPipeMode);
+            Game.VideoCaptureApi.Device_EnableInterlacedVideo(
+                Game.Settings.Device_EnableInterlacedVideo);
         }
 
         /// <summary>
@@ -157,26 +157,26 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private bool SettingsChanged_Advanced()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return false;
 
             bool returnValue = false;
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_PllChargePump != this.trackBarChargePump.Value)
+            if (Game.Settings.Device_PllChargePump != this.trackBarChargePump.Value)
                 returnValue = true;
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_LatchDelay != this.trackBarLatchDelay.Value)
+            if (Game.Settings.Device_LatchDelay != this.trackBarLatchDelay.Value)
                 returnValue = true;
 
             AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
             if (thisItem != null)
             {
-                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_AudioFrameBuffersize != (int)thisItem.ItemData)
+                if (Game.Settings.Device_AudioFrameBuffersize != (int)thisItem.ItemData)
                     returnValue = true;
             }
 
             thisItem = this.comboBoxUsbPipeMode.SelectedItem as AdvancedComboBoxItem;
             if (thisItem != null)
             {
-                if (GameCaptureGlobals.theInstance.theSettingsContainer.Device_UsbPipeMode != (VideoCapture_UsbPipeMode)thisItem.ItemData)
+                if (Game.Settings.Device_UsbPipeMode != (VideoCapture_UsbPipeMode)thisItem.ItemData)
                     returnValue = true;
             }
 
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 
             if (this.currentlyInitializing == false)
             {
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
                     this.trackBarChargePump.Value);
             }
@@ -214,7 +214,7 @@ namespace GameCapture.GameCaptureUI
 
             if (this.currentlyInitializing == false)
             {
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetLatchPhaseSettings(
+                Game.VideoCaptureApi.Device_SetLatchPhaseSettings(
                     this.trackBarLatchDelay.Value,
                     this.trackBarChargePump.Value);
             }
@@ -231,7 +231,7 @@ namespace GameCapture.GameCaptureUI
             if (this.currentlyInitializing == false)
             {
                 AdvancedComboBoxItem thisItem = this.comboBoxAudioFrameBufferSize.SelectedItem as AdvancedComboBoxItem;
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
+                Game.VideoCaptureApi.Device_SetAudioFrameBuffersize((int)thisItem.ItemData);
             }
             CheckForChanges();
         }
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
             if (this.currentlyInitializing == false)
             {
                 bool interlacedVideoIsEnabled = this.checkBoxUseDirectShowForNtsc.Checked;
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
+                Game.VideoCaptureApi.Device_EnableInterlacedVideo(interlacedVideoIsEnabled);
             }
 
             CheckForChanges();
@@ -268,16 +268,16 @@ namespace GameCapture.GameCaptureUI
 
                 // Subscribe before asking, so that an answer raised during the call still reaches
                 // the handler.
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable += 
+                Game.VideoCaptureApi.DeviceNewerFirmwareAvailable += 
                     new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_NewerFirmwareAvailable();
+                Game.VideoCaptureApi.Device_NewerFirmwareAvailable();
         }
 
         private void Api_DeviceNewerFirmwareAvailable(bool available)
         {
             // Removing a new delegate built from the same method matches the one added, so this
             // handler is detached after one callback. Each button click subscribes again.
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceNewerFirmwareAvailable -= 
+            Game.VideoCaptureApi.DeviceNewerFirmwareAvailable -= 
                 new BoolDelegate(Api_DeviceNewerFirmwareAvailable);
 
             // The API callback may arrive off the UI thread, so the dialog and the control changes
@@ -289,23 +289,23 @@ namespace GameCapture.GameCaptureUI
                     if (AdvancedMessageBox.Show("",
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_TITLE_2"),
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_SEARCH_MESSAGE_1" , 
-                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
-                        GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Game.Settings.CurrentDeviceInfo.UpdateFirmwareVersion.ToString() , 
+                        Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
                         Loc.GetString("OK"), Loc.GetString("str_cancel"), MessageBoxIcon.Question, false) == DialogResult.OK)
                     {
                         // Subscribe before calling Device_WriteFirmware so that a completion
                         // raised during the call is not missed. The handler removes itself when it
                         // runs.
-                        GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware += 
+                        Game.VideoCaptureApi.DeviceWriteFirmware += 
                             new BoolDelegate(Api_DeviceWriteFirmware);
                         SetFirmwareUpdateActive(true);
                         // The thread is created before the write starts but started after it, so
                         // the bar starts moving only once the write has begun. The parameter is
                         // the device's reported write time cast to int.
                         this.m_firmwareProgressThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
-                        GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_WriteFirmware();
-                        this.m_firmwareProgressThread.Start((int)(GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareWriteTime(
-                            GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex) * 1.0));
+                        Game.VideoCaptureApi.Device_WriteFirmware();
+                        this.m_firmwareProgressThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
+                            Game.Settings.CurrentDeviceIndex) * 1.0));
                     }
                     else
                     {
@@ -325,7 +325,7 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_DeviceWriteFirmware(bool success)
         {
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.DeviceWriteFirmware -= 
+            Game.VideoCaptureApi.DeviceWriteFirmware -= 
                 new BoolDelegate(Api_DeviceWriteFirmware);
 
             // Marshal to the UI thread, show the result, then unlock the dialog and reload the
@@ -343,7 +343,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     AdvancedMessageBox.Show("",
                         Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_TITLE"),
-                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
+                        Loc.GetString("#SETTINGS_ADVANCED_FIRMWARE_UPDATE_FAILED_MESSAGE", Game.Settings.CurrentDeviceInfo.NewFirmwareChangeLog.ToString()),
                         Loc.GetString("OK"), MessageBoxIcon.Error);
                     Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "\tFirmware update failed");
                 }
@@ -448,31 +448,31 @@ namespace GameCapture.GameCaptureUI
         {
             // Stop timeshift only when the video input changes and timeshift is enabled in the
             // settings. An encoder-only change does not restart it.
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceIn(this.Name, "Settings.TimeshiftRestart()");
+            Game.VideoCaptureApi.TraceIn(this.Name, "Settings.TimeshiftRestart()");
 
-            bool timeshiftEnabled = updateVideoInput && GameCaptureGlobals.theInstance.theSettingsContainer.Application_EnableTimeshift;
+            bool timeshiftEnabled = updateVideoInput && Game.Settings.Application_EnableTimeshift;
             if (timeshiftEnabled)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Stop();
+                Game.VideoCaptureApi.Timeshift_Stop();
 
             if (updateVideoInput)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Video_SetInput(
+                Game.VideoCaptureApi.Video_SetInput(
                     this.NewSelectedVideoInput, this.NewSelectedAudioInput, this.NewSelectedSoundCardIdentifier);
             if (updateEncoderSettings)
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
+                Game.VideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
 
             if (timeshiftEnabled)
             {
                 VideoCapture_TimeshiftSettings inSettings =
-                    GameCaptureGlobals.theInstance.theSettingsContainer.GetTimeshiftSettings();
+                    Game.Settings.GetTimeshiftSettings();
                 // Starting timeshift again seems to drop the preview mute state, so it is set
                 // again from the control bar.
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Timeshift_Start(ref inSettings);
-                if (GameCaptureGlobals.theInstance.theSidebarCaptureForm.ControlBar.Preview_Mute)
+                Game.VideoCaptureApi.Timeshift_Start(ref inSettings);
+                if (Game.UiManager.ControlBar.Preview_Mute)
                 {
-                    GameCaptureGlobals.theInstance.theVideoCaptureApi.Preview_MuteSound(true);
+                    Game.VideoCaptureApi.Preview_MuteSound(true);
                 }
             }
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.TraceOut(this.Name, "Settings.TimeshiftRestart()");
+            Game.VideoCaptureApi.TraceOut(this.Name, "Settings.TimeshiftRestart()");
         }
 
         /// <summary>
@@ -503,7 +503,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private bool SettingsChanged()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return false;
 
             // Stops at the first tab that reports a change.
@@ -555,8 +555,8 @@ namespace GameCapture.GameCaptureUI
         {
             // Ask again what inputs are available
             int availableAudioInputs = 0;
-            if (GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetAvailableAudioInputs(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            if (Game.VideoCaptureApi.Device_GetAvailableAudioInputs(
+                Game.Settings.CurrentDeviceIndex,
                 out availableAudioInputs))
             {
                 // mask the available inputs
@@ -605,13 +605,13 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateDeviceInfo()
         {
-            if (GameCaptureGlobals.theInstance.theSettingsContainer == null)
+            if (Game.Settings == null)
                 return;
 
-            if (GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex < 0)
+            if (Game.Settings.CurrentDeviceIndex < 0)
                 return;
 
-            if ( GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture == null )
+            if ( Game.UiManager.SidebarCapture == null )
                return;
 
             if (this.labelEgInfoText == null)
@@ -619,8 +619,8 @@ namespace GameCapture.GameCaptureUI
 
             // First build generic Name-ID-Buildversion
             StringBuilder deviceFriendlyName = new StringBuilder(256);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetName(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetName(
+                Game.Settings.CurrentDeviceIndex,
                 deviceFriendlyName,
                 deviceFriendlyName.Capacity);
 
@@ -634,18 +634,18 @@ namespace GameCapture.GameCaptureUI
             StringBuilder firmware = new StringBuilder(256);
             StringBuilder driverVersion = new StringBuilder(256);
             StringBuilder driverDate = new StringBuilder(256);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetId(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetId(
+                Game.Settings.CurrentDeviceIndex,
                 out vendorId,
                 out deviceId,
                 serial,
                 serial.Capacity);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetFirmwareVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetFirmwareVersion(
+                Game.Settings.CurrentDeviceIndex,
                 firmware,
                 firmware.Capacity);
-            GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetDriverVersion(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex,
+            Game.VideoCaptureApi.Device_GetDriverVersion(
+                Game.Settings.CurrentDeviceIndex,
                 driverVersion, driverVersion.Capacity,
                 driverDate, driverDate.Capacity);
             // A device id of 0 is treated as no id, and the tooltip is then cleared.
@@ -664,7 +664,7 @@ namespace GameCapture.GameCaptureUI
                 string resolution = "";
                 string scale = "";
                 string bitrate = "";
-                GameCaptureGlobals.theInstance.theSidebarCaptureForm.SidebarCapture.GetDeviceInfoText(
+                Game.UiManager.SidebarCapture.GetDeviceInfoText(
                     this.m_format.Value, this.m_CurrentVideoOutputFormat.Value, out resolution, out scale, out bitrate);
                 deviceName = string.Format(Loc.GetString("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3"), 
                     resolution, scale, bitrate);
@@ -673,8 +673,8 @@ namespace GameCapture.GameCaptureUI
             // Finally update the label text, tooltip, and icon
             this.labelEgInfoText.Text = deviceName;
             VideoCapture_DeviceType deviceType =
-                GameCaptureGlobals.theInstance.theVideoCaptureApi.Device_GetType(
-                GameCaptureGlobals.theInstance.theSettingsContainer.CurrentDeviceIndex);
+                Game.VideoCaptureApi.Device_GetType(
+                Game.Settings.CurrentDeviceIndex);
 
             if (deviceType == VideoCapture_DeviceType.GameCaptureHd60S)
                 this.pictureBoxEgLogo.Image = GameCapture.Properties.Resources.Device_GameCaptureHd60S_Settings;

@@ -37,7 +37,7 @@ namespace GameCapture.GameCaptureUI
 
 		void CheckPerformanceSufficient_SoftwareEncoding()
         {
-			if (!GlobalStuff.enDev.Device_HasHardwareEncoder(GlobalStuff.enDeviceManager.CurrentDeviceIndex))
+			if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 			{
 				//check if it is sufficient
 				double allowedFramerate = currentEnableFullFrameRate ? 60.0 : 30.0;
@@ -54,7 +54,7 @@ namespace GameCapture.GameCaptureUI
 						// The defaults are loaded into a fresh object through the device manager.
 						// This replaces profile, full frame rate and bitrate together.
 						AppSettings_Device defaultAppSettings = new AppSettings_Device();
-						GlobalStuff.enDeviceManager.UpdateDefaultDeviceSettings(GlobalStuff.enDeviceManager.CurrentDeviceIndex, ref defaultAppSettings );
+						Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultAppSettings );
 
 						this.NewSelectedVideoEncProfile = defaultAppSettings.videoEncoderProfile;
 						this.currentEnableFullFrameRate = defaultAppSettings.enableFullFrameRate;
@@ -121,11 +121,11 @@ namespace GameCapture.GameCaptureUI
 	    {
 			bool captureAudioInput = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioInput_Capture);
 			bool enableAudioDubbing = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioDubbingMode);
-			if (GlobalStuff.enDeviceManager == null)
+			if (Game.Settings == null)
 				return;
 			// The dubbing warning is shown only when the captured input is also the dubbing device
 			// and the virtual audio driver is captured.
-			if ((captureAudioInput || enableAudioDubbing) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && GlobalStuff.enDeviceManager.AudioDubbing_CaptureVirtualAudioDriver)
+			if ((captureAudioInput || enableAudioDubbing) && Game.Settings.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
 			{
 				this.pictureBoxAudioWarning.Show();
 				String toolTipDub = Loc.GetString("WARING_ABOUT_USING_DUBBING_SIMILAR_THAN_CAPTURE_INPUT");
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
 					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTipDub, nameDub));
 				}
 			}
-			else if (GlobalStuff.enDeviceManager.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(GlobalStuff.enDeviceManager.CurrentAudioInputId) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(GlobalStuff.enDeviceManager.AudioDubbing_SelectedDeviceId))
+			else if (Game.Settings.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(Game.Settings.CurrentAudioInputId) && Game.Settings.CurrentAudioInputId.Equals(Game.Settings.AudioDubbing_SelectedDeviceId))
 			{
 				this.pictureBoxAudioWarning.Show();
 				String toolTips = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
@@ -172,12 +172,12 @@ namespace GameCapture.GameCaptureUI
 
 						// Skip text this application wrote itself (the export sets
 						// IgnoreThisProfile) or has already offered once.
-						if (GlobalStuff.theApplication.MainForm.IgnoreThisProfile != clipboardText)
+						if (Game.UiManager.MainForm.IgnoreThisProfile != clipboardText)
 						{
 							if( !string.IsNullOrEmpty(tmpProfile.profilename) )
-							    if (GlobalStuff.enDeviceManager.PSProfiles != null)
+							    if (Game.Settings.PSProfiles != null)
 							    {
-								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(GlobalStuff.enDeviceManager.PSProfiles);
+								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
 								    // Only offer a named profile whose settings are not already
 								    // stored. Unnamed profiles still enable the button but are
 								    // never offered automatically.
@@ -196,14 +196,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			if( !string.IsNullOrEmpty(this.m_psProfileImportFromString) )
 			{
-				if( !this.m_psProfileImportFromString.Equals(GlobalStuff.theApplication.MainForm.IgnoreThisProfile) )
+				if( !this.m_psProfileImportFromString.Equals(Game.UiManager.MainForm.IgnoreThisProfile) )
 				{
 					string profile = this.m_psProfileImportFromString;
 					// Clear the pending text and record it as ignored before importing. Otherwise
 					// the next Activated event, which the import's own message boxes can raise,
 					// would offer the same clipboard text again.
 					this.m_psProfileImportFromString = "";
-					GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
+					Game.UiManager.MainForm.IgnoreThisProfile = profile;
 					ImportPictureSettingsProfileFromLink( profile );
 				}
 			}
@@ -219,42 +219,42 @@ namespace GameCapture.GameCaptureUI
 
 					// Only keys present in the profile are applied, so a partial profile leaves
 					// the other controls unchanged.
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.brightnessString))
 					{
-						int brightness = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
-						this.trackBarBrightness.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
+						int brightness = psp.settings[PictureSettingsProfile.brightnessString];
+						this.trackBarBrightness.Value = psp.settings[PictureSettingsProfile.brightnessString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.contrastString))
 					{
-						int contrast = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
-						this.trackBarContrast.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
+						int contrast = psp.settings[PictureSettingsProfile.contrastString];
+						this.trackBarContrast.Value = psp.settings[PictureSettingsProfile.contrastString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_SATURATION))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.saturationString))
 					{
-						int saturation = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
-						this.trackBarSaturation.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
+						int saturation = psp.settings[PictureSettingsProfile.saturationString];
+						this.trackBarSaturation.Value = psp.settings[PictureSettingsProfile.saturationString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_GAMMA))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hueString))
 					{
-						int gamma = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
-						this.trackBarHue.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
+						int gamma = psp.settings[PictureSettingsProfile.hueString];
+						this.trackBarHue.Value = psp.settings[PictureSettingsProfile.hueString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hdmiColorRangeLimitedString))
 					{
 						// A non-zero value selects the limited colour range. Zero selects the full range.
-						if( Convert.ToBoolean(psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY]) )
+						if( Convert.ToBoolean(psp.settings[PictureSettingsProfile.hdmiColorRangeLimitedString]) )
 						    this.radioButtonColorRangeLimitedRange.Checked = true;
                         else
                             this.radioButtonColorRangeFullRange.Checked = true;
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_VIDEO_QUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.captureQualityString))
 					{
-						int videoQuality = psp.settings[HelperNoPlugIn.ISETTING_VIDEO_QUALITY];
+						int videoQuality = psp.settings[PictureSettingsProfile.captureQualityString];
 
 						//limit to profile boundary
 						videoQuality = Math.Min(videoQuality, this.trackBarBitrate.Maximum);
@@ -303,7 +303,7 @@ namespace GameCapture.GameCaptureUI
 			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
 			if (answer == DialogResult.OK)
 			{
-				GlobalStuff.enDev.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
 				// Delete first so that storing under an existing name replaces that profile
 				// instead of failing as a duplicate.
 				this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
@@ -312,7 +312,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					// Persist the whole list, then rebuild the combo box from the sorted names so
 					// it matches the store.
-					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
 					m_comboBoxProfileName.Items.Clear();
 					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
 					m_comboBoxProfileName.Text = sameNamePSProfile.profilename;
@@ -378,7 +378,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				if (this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
 				{
-					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
 
 					m_comboBoxProfileName.Items.Clear();
 					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
 						if (m_pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
 						{
 							SetSettingsFromPictureSettingsProfile(currentPSProfile);
-							GlobalStuff.enDeviceManager.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
+							Game.Settings.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
 
 							buttonOk.Enabled = true;
 
@@ -591,7 +591,7 @@ namespace GameCapture.GameCaptureUI
                 if (pspReadableString.Length > 70) pspReadableString = pspReadableString.Insert(70, "\r\n");
 				labelProfileInfo.Text = pspReadableString;
 
-                GlobalStuff.enDev.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
 			}
 			CheckSettingsProfileDeleteButtonComboBox();
 		}
@@ -623,7 +623,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Mark the exported text as ignored so the clipboard watcher does not offer it
 				// back as an import.
-				GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
+				Game.UiManager.MainForm.IgnoreThisProfile = profile;
 				Clipboard.SetText(profile);
 			}
 		}
@@ -645,7 +645,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (GlobalStuff.logPages != null)
+			if (Game.UserStatistics != null)
 				Game.UserStatistics.LogPageFormDeviceSettings(tabControlMain.SelectedTab.Name );
 		}
 

@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
         /// Replaced in OnCreateControl by a localized string; this first value only covers use
         /// before the control is created.
         /// </summary>
-        private string m_noLoadableProfile = StringHelper.GetString(7267);
+        private string m_noLoadableProfile = StringResources.LookupString(7267);
         public VoidDelegate DeviceInputChanged = null;
         private bool loadingProfile = false;
         /// <summary>
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
             {
                 VideoCapture_ColorRange range = VideoCapture_ColorRange.Limited;
 
-                if (GameCaptureApp.Settings != null)
+                if (Game.Settings != null)
                 {
                     if (radioButtonColorRangeFullRange.Checked)
                         range = VideoCapture_ColorRange.Full;
@@ -457,8 +457,8 @@ namespace GameCapture.GameCaptureUI
 
             InitializeComponent();
 
-            if (GameCaptureApp.Statistics != null)
-                this.FormClosing += new FormClosingEventHandler(GameCaptureApp.Statistics.Form_FormClosing);
+            if (Game.UserStatistics != null)
+                this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
 
             if (Loc.IsRightToLeftText)
             {
@@ -471,7 +471,7 @@ namespace GameCapture.GameCaptureUI
 
             // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
             // here, since it is the one shown when the form opens.
-            if (GameCaptureApp.Statistics != null && GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab == 0)
+            if (Game.UserStatistics != null && Game.Settings.Application_SelectedDeviceSettingsTab == 0)
                 Game.UserStatistics.LogPageFormDeviceSettings(this.tabControlMain.SelectedTab.Name);
         }
 
@@ -495,36 +495,36 @@ namespace GameCapture.GameCaptureUI
 
             base.OnCreateControl();
 
-            Icon = GameCaptureApp.AppIcon;
-            Screen screen = Screen.FromHandle(GameCaptureApp.Host.MainForm.Handle);
+            Icon = Game.AppIcon;
+            Screen screen = Screen.FromHandle(Game.UiManager.MainForm.Handle);
             // Keeps the dialog no larger than the screen that holds the main window.
             MaximumSize = screen.Bounds.Size;
 
             StringBuilder stringBuilder = new StringBuilder(256);
             // Reads the device name into a 256-character buffer; the API is given the capacity so
             // the name cannot overrun it.
-            GameCaptureApp.Capture.Device_GetName(GameCaptureApp.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
+            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, stringBuilder, stringBuilder.Capacity);
             deviceName = stringBuilder.ToString();
 
             Loc.LocalizeControls(this);
 
-            this.Text = String.Format(Loc.GetString(StringHelper.GetString(7324)), stringBuilder);
-            this.buttonOk.Text = Loc.GetString(StringHelper.GetString(35919));
+            this.Text = String.Format(Loc.GetString(StringResources.LookupString(7324)), stringBuilder);
+            this.buttonOk.Text = Loc.GetString(StringResources.LookupString(35919));
 
 
-            this.buttonResetDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
-            this.buttonImportFromClipboard.Text = Loc.GetString(StringHelper.GetString(47877));
-            this.buttonExportPictureSettings.Text = Loc.GetString(StringHelper.GetString(7354));
-            this.tabPageCompatibility.Text = Loc.GetString(StringHelper.GetString(7336));
-            this.tabPageVideoAdjustments.Text = Loc.GetString(StringHelper.GetString(7421));
-            this.tabPageColorControl.Text = Loc.GetString(StringHelper.GetString(7428));
-            this.tabPageAdvanced.Text = Loc.GetString(StringHelper.GetString(7471));
+            this.buttonResetDefaults.Text = Loc.GetString(StringResources.LookupString(36516));
+            this.buttonImportFromClipboard.Text = Loc.GetString(StringResources.LookupString(47877));
+            this.buttonExportPictureSettings.Text = Loc.GetString(StringResources.LookupString(7354));
+            this.tabPageCompatibility.Text = Loc.GetString(StringResources.LookupString(7336));
+            this.tabPageVideoAdjustments.Text = Loc.GetString(StringResources.LookupString(7421));
+            this.tabPageColorControl.Text = Loc.GetString(StringResources.LookupString(7428));
+            this.tabPageAdvanced.Text = Loc.GetString(StringResources.LookupString(7471));
 
-            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringHelper.GetString(7638));
-            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
+            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringResources.LookupString(7638));
+            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringResources.LookupString(7649));
 
             int deviceSettings = 0;
-            GameCaptureApp.Capture.Device_GetAvailableDeviceSettings(GameCaptureApp.Settings.CurrentDeviceIndex, out deviceSettings);
+            Game.VideoCaptureApi.Device_GetAvailableDeviceSettings(Game.Settings.CurrentDeviceIndex, out deviceSettings);
 
             // The Advanced tab is offered only when the caller asked for advanced settings or
             // firmware update. Even then it is dropped below if the device reports none of the
@@ -557,16 +557,16 @@ namespace GameCapture.GameCaptureUI
 
 
 
-            toolTips.Active = GameCaptureApp.ToolTipTemplate.Active;
-            toolTips.AutomaticDelay = GameCaptureApp.ToolTipTemplate.AutomaticDelay;
-            toolTips.AutoPopDelay = GameCaptureApp.ToolTipTemplate.AutoPopDelay;
-            toolTips.InitialDelay = GameCaptureApp.ToolTipTemplate.InitialDelay;
-            toolTips.ReshowDelay = GameCaptureApp.ToolTipTemplate.ReshowDelay;
-            toolTips.UseAnimation = GameCaptureApp.ToolTipTemplate.UseAnimation;
-            toolTips.UseFading = GameCaptureApp.ToolTipTemplate.UseFading;
+            toolTips.Active = Game.ToolTips.Active;
+            toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
+            toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
+            toolTips.InitialDelay = Game.ToolTips.InitialDelay;
+            toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
+            toolTips.UseAnimation = Game.ToolTips.UseAnimation;
+            toolTips.UseFading = Game.ToolTips.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
 
-            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringHelper.GetString(7941)));
+            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringResources.LookupString(7941)));
 
             this.trackBarBitrate.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
             this.trackBarBrightness.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
@@ -608,11 +608,11 @@ namespace GameCapture.GameCaptureUI
 
             CheckForChanges();
 
-            GameCaptureApp.Capture.Dubbing_GetDevices();
+            Game.VideoCaptureApi.Dubbing_GetDevices();
 
             // Restores the last selected tab only when its index is within the current number of
             // tabs, since tabs may be fewer than when it was saved.
-            if ((GameCaptureApp.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
+            if ((Game.Settings.Application_SelectedDeviceSettingsTab >= 0) &&
                     (Game.Settings.Application_SelectedDeviceSettingsTab < this.tabControlMain.TabPages.Count))
             {
                 this.tabControlMain.SelectedIndex = Game.Settings.Application_SelectedDeviceSettingsTab;
@@ -620,33 +620,33 @@ namespace GameCapture.GameCaptureUI
 
             tableLayoutAudioVideo.Enabled = EnableEncoderSettings;
 
-            m_noLoadableProfile = Loc.GetString(StringHelper.GetString(8021));
+            m_noLoadableProfile = Loc.GetString(StringResources.LookupString(8021));
 
-            m_pictureSettingsProfiles = new PictureSettingsProfiles(GameCaptureApp.Settings.PSProfiles);
+            m_pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
             this.m_comboBoxProfileName.Items.Clear();
             this.m_comboBoxProfileName.Items.AddRange(m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
 
             // A profile link that reached the main form before this dialog opened is imported now.
             // Links that arrive later come through OnUrlReceived.
-            if (!GameCaptureApp.Host.MainForm.latestLink.Equals(""))
+            if (!Game.UiManager.MainForm.latestLink.Equals(""))
             {
 
-               ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestLink);
+               ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestLink);
             }
 
-            if (!GameCaptureApp.Host.MainForm.latestProfileFromClipboard.Equals(""))
+            if (!Game.UiManager.MainForm.latestProfileFromClipboard.Equals(""))
             {
-                ImportPictureSettingsProfileFromLink(GameCaptureApp.Host.MainForm.latestProfileFromClipboard);
+                ImportPictureSettingsProfileFromLink(Game.UiManager.MainForm.latestProfileFromClipboard);
             }
 
-            GameCaptureApp.Host.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
+            Game.UiManager.MainForm.URL_Listener.OnUrlReceived += URL_Listener_OnUrlReceived;
 
 
             // With no saved profiles, a placeholder entry is added and selected so the combo box
             // is never empty.
             if (m_comboBoxProfileName.Items.Count == 0)
             {
-                var item = Loc.GetString(StringHelper.GetString(8060));
+                var item = Loc.GetString(StringResources.LookupString(8060));
                 this.m_comboBoxProfileName.Items.Add(item);
                 this.m_comboBoxProfileName.SelectedItem = item;
             }
@@ -659,7 +659,7 @@ namespace GameCapture.GameCaptureUI
             // loadingProfile marks that the last selected profile is being applied while the
             // dialog starts, not chosen by the user.
             loadingProfile = true;
-            m_currentPictureSettingsProfile = GameCaptureApp.Settings.LastSelectedProfile;
+            m_currentPictureSettingsProfile = Game.Settings.LastSelectedProfile;
             PSProfileSettingsChanged();
             loadingProfile = false;
             Activated += FormActivated;

@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnCreateControl();
 
-			this.Icon = GameCaptureApp.GetAppIcon();
+			this.Icon = Game.AppIcon;
 			Loc.LocalizeControls(this);
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 			butImport.Text = Obvoto.BaseClasses.Localization.Loc.GetString("Import");

@@ -38,7 +38,7 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void OnFormClosing(FormClosingEventArgs e)
 		{
-			aa.cwb.TraceIn(Name, "OnFormClosing()");
+			Game.VideoCaptureApi.TraceIn(Name, "OnFormClosing()");
 
 			bool allow = true;
 
@@ -67,8 +67,8 @@ namespace GameCapture.GameCaptureUI
 
 			if (e.Cancel == false)
 			{
-				aa.cwb.Player_MuteSound(true);
-				aa.cwb.Preview_MuteSound(true);
+				Game.VideoCaptureApi.Player_MuteSound(true);
+				Game.VideoCaptureApi.Preview_MuteSound(true);
 			}
 
 			if (e.Cancel == false)
@@ -98,20 +98,20 @@ namespace GameCapture.GameCaptureUI
 
 			// Unsubscribing stops API callbacks from calling BeginInvoke on the form after it is
 			// gone.
-			aa.cwb.DeviceInitialized -= Api_DeviceInitialized;
-			aa.cwb.DeviceReleased -= Api_DeviceReleased;
-			aa.cwb.CaptureStarted -= Api_CaptureStarted;
-			aa.cwb.CaptureStopped -= Api_CaptureStopped;
-			aa.cwb.StreamingStarted -= Api_StreamingStarted;
-			aa.cwb.StreamingStopped -= Api_StreamingStopped;
-			aa.cwb.VideoSignalState -= Api_VideoSignalState;
-			aa.cwb.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
-			aa.cwb.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			Game.VideoCaptureApi.DeviceInitialized -= Api_DeviceInitialized;
+			Game.VideoCaptureApi.DeviceReleased -= Api_DeviceReleased;
+			Game.VideoCaptureApi.CaptureStarted -= Api_CaptureStarted;
+			Game.VideoCaptureApi.CaptureStopped -= Api_CaptureStopped;
+			Game.VideoCaptureApi.StreamingStarted -= Api_StreamingStarted;
+			Game.VideoCaptureApi.StreamingStopped -= Api_StreamingStopped;
+			Game.VideoCaptureApi.VideoSignalState -= Api_VideoSignalState;
+			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
+			Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile -= Player_OnApi_PlayerStoreImageToFile;
 
-			// Window bounds and editor height are stored only when aa.cwc exists.
-			if (aa.cwc != null)
+			// Window bounds and editor height are stored only when Game.Settings exists.
+			if (Game.Settings != null)
 			{
-				aa.cwc.Application_FormRectangle = Bounds;
+				Game.Settings.Application_FormRectangle = Bounds;
 				Game.Settings.Edit_EditorHeight = mEditorHeight;
 			}
 
@@ -129,16 +129,16 @@ namespace GameCapture.GameCaptureUI
 			Win32.ChangeClipboardChain(Handle, mNextClipboardViewer);
 
 			// The session is stopped before it is released.
-			if (aa.cwa != null)
+			if (Game.UserStatistics != null)
 			{
-				aa.cwb.TraceIn(Name, "aa.cwa.StopSession()");
-				aa.cwa.StopSession();
+				Game.VideoCaptureApi.TraceIn(Name, "Game.UserStatistics.StopSession()");
+				Game.UserStatistics.StopSession();
 
-				aa.cwa.Release();
-				aa.cwb.TraceOut(Name, "aa.cwa.StopSession()");
+				Game.UserStatistics.Release();
+				Game.VideoCaptureApi.TraceOut(Name, "Game.UserStatistics.StopSession()");
 			}
 
-			aa.cwb.TraceOut(Name, "OnFormClosing()");
+			Game.VideoCaptureApi.TraceOut(Name, "OnFormClosing()");
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
@@ -270,7 +270,7 @@ namespace GameCapture.GameCaptureUI
 			switch (combinedKeys)
 			{
 				case Keys.F1:
-					aa.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+					Game.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
 					e.Handled = true;
 					break;
 
@@ -279,10 +279,10 @@ namespace GameCapture.GameCaptureUI
 					// way.
 					if (bnx)
 					{
-						aa.cwc.Application_AutoHideSidebar = !aa.cwc.Application_AutoHideSidebar;
+						Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
 						
-						if (bna || aa.cwc.Application_AutoHideSidebar)
-							ShowSidebar(aa.cwc.Application_AutoHideSidebar);
+						if (bna || Game.Settings.Application_AutoHideSidebar)
+							ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 
 						UpdateFullscreenSidebarContextItems();
 					}
@@ -297,7 +297,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Escape:
-					if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+					if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
 						bottomBarControlBar.HandleKey(combinedKeys);
 					else if (bnx)
 						ToggleMaximize();
@@ -381,7 +381,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.V:
-					aa.cwf.ControlBar.PasteSingleOverlay();
+					Game.UiManager.ControlBar.PasteSingleOverlay();
 					break;
 
 				#region Keyboard Shortcuts
@@ -390,12 +390,12 @@ namespace GameCapture.GameCaptureUI
 					if (bmx == bpk)
 					{
 						e.Handled = true;
-						aa.cwb.Preview_ShowAudioRendererProperties();
+						Game.VideoCaptureApi.Preview_ShowAudioRendererProperties();
 					}
 					else if (bmx == editSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Player_ShowAudioRendererProperties();
+						Game.VideoCaptureApi.Player_ShowAudioRendererProperties();
 					}
 					break;
 
@@ -403,20 +403,20 @@ namespace GameCapture.GameCaptureUI
 					if (bmx == bpk)
 					{
 						e.Handled = true;
-						aa.cwb.Preview_ShowVideoRendererProperties();
+						Game.VideoCaptureApi.Preview_ShowVideoRendererProperties();
 					}
 					else if (bmx == editSidebar1)
 					{
 						e.Handled = true;
-						aa.cwb.Player_ShowVideoRendererProperties();
+						Game.VideoCaptureApi.Player_ShowVideoRendererProperties();
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
-					if (bpk != null && aa.cwc != null)
+					if (bpk != null && Game.Settings != null)
 					{
-						aa.cwc.Debug_ShowStatistics = !aa.cwc.Debug_ShowStatistics;
-						bpk.EnableStatisticsOverlay(aa.cwc.Debug_ShowStatistics);
+						Game.Settings.Debug_ShowStatistics = !Game.Settings.Debug_ShowStatistics;
+						bpk.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
 					}
 					break;
 
@@ -437,7 +437,7 @@ namespace GameCapture.GameCaptureUI
 					var cofd = new CommonOpenFileDialog();
 					// boi holds the main form handle only while the dialog is open and is reset
 					// right after.
-					boi = aa.cwf.MainForm.Handle;
+					boi = Game.UiManager.MainForm.Handle;
 
 					CommonFileDialogResult result = cofd.ShowDialog();
 					boi = IntPtr.Zero;
@@ -456,7 +456,7 @@ namespace GameCapture.GameCaptureUI
 						mux.outputFilename = Path.ChangeExtension(cofd.FileName, ".fix.mp4");
 						mux.automaticExport = false;
 
-						aa.cwb.Mux_RemultiplexFile(ref mux);
+						Game.VideoCaptureApi.Mux_RemultiplexFile(ref mux);
 					}
 
 					e.Handled = true;
@@ -566,22 +566,22 @@ namespace GameCapture.GameCaptureUI
 
 						if (modifierKeys != Keys.None)
 						{
-							if (modifierKeys == aa.cwc.Hotkey_ToggleRecording)
+							if (modifierKeys == Game.Settings.Hotkey_ToggleRecording)
 							{
 								// toggle recording status
 								IsRecording = !IsRecording;
 								
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_TakeScreenshot)
+							else if (modifierKeys == Game.Settings.Hotkey_TakeScreenshot)
 							{
 								// TAKE SCREENSHOT
-								if (aa.cwf.MainForm != null)
-									aa.cwf.MainForm.SaveSnapshotToDesktop(true);
+								if (Game.UiManager.MainForm != null)
+									Game.UiManager.MainForm.SaveSnapshotToDesktop(true);
 
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_QuickCapture)
+							else if (modifierKeys == Game.Settings.Hotkey_QuickCapture)
 							{
 								// QUICK CAPTURE
 								if (bottomBarControlBar != null && Game.Settings != null)
@@ -589,10 +589,10 @@ namespace GameCapture.GameCaptureUI
 
 								handled = true;
 							}
-							else if (modifierKeys == aa.cwc.Hotkey_ToggleLiveCommentary)
+							else if (modifierKeys == Game.Settings.Hotkey_ToggleLiveCommentary)
 							{
 								// TOGGLE LIVE RECORD
-								if (aa.cwf.MainForm != null)
+								if (Game.UiManager.MainForm != null)
 									bottomBarControlBar.ToggleDubbing(true);
 
 								handled = true;

@@ -23,7 +23,7 @@ namespace GameCapture.GameCaptureUI
             {
                 if (bpk != null)
                 {
-                    if (aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingPending) || aa.cwh.HasState(StateCapture.StreamingTransitioning))
+                    if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingPending) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
                     {
                         return true;
                     }
@@ -47,14 +47,14 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return bpk != null && aa.cwh.HasState(StateCapture.Capturing);
+                return bpk != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
             }
             set
             {
                 // A null bpn counts as unable to capture. The toggle happens only when the
                 // requested value differs from the current capture state.
                 if (!bottomBarControlBar?.CanCapture ?? true) return;
-                if (value == aa.cwh.HasState(StateCapture.Capturing)) return;
+                if (value == Game.CaptureStateManager.HasState(StateCapture.Capturing)) return;
                 BeginInvoke((MethodInvoker)delegate { bottomBarControlBar.ToggleRecording(false); });
             }
         }
@@ -146,12 +146,12 @@ namespace GameCapture.GameCaptureUI
         public void SELVEVEX_URL_Listener_OnUrlReceived(string Link)
         {
             // Without a capture device there is nothing that can take the link, so it is dropped.
-            if (aa.cwb.Device_GetCount() <= 0)
+            if (Game.VideoCaptureApi.Device_GetCount() <= 0)
             {
                 return;
             }
 
-            aa.cwf.MainForm.CaptureSidebarActive = true;
+            Game.UiManager.MainForm.CaptureSidebarActive = true;
 
             this.BeginInvoke((MethodInvoker)(() =>
             {
@@ -163,14 +163,14 @@ namespace GameCapture.GameCaptureUI
             // Blocks the calling thread and polls every 10 ms, giving up after about 10 seconds
             // (1000 polls). It must not run on the UI thread, or the device could not finish
             // initializing while this waits.
-            while (aa.cwh.HasState(StateCapture.DeviceInitialized) == false)
+            while (Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) == false)
             {
                 Thread.Sleep(10);
                 i++;
 
                 if (i > 1000)
                 {
-                    aa.cwb.TraceLine(TraceLevel.Warning, "SELVEVEX_URL_Listener.OnUrlReceived(..): Device initialization timeout");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "SELVEVEX_URL_Listener.OnUrlReceived(..): Device initialization timeout");
                     return;
                 }
             }
@@ -283,7 +283,7 @@ namespace GameCapture.GameCaptureUI
                         bnz.Start();
                     }
                 }
-                else if (aa.cwc.Application_AutoHideSidebar)
+                else if (Game.Settings.Application_AutoHideSidebar)
                 {
                     ShowSidebar(true);
                 }
@@ -608,7 +608,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     catch (Exception exception)
                     {
-                        aa.DumpException(exception, false, true);
+                        Game.DumpException(exception, false, true);
                     }
                     // The sidebar stays visible while the cursor is over it, meaning inside the
                     // form but not over the video. A failed hit test falls through and hides it.
@@ -620,9 +620,9 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, "WndMain.timerMouseMove_Tick(obj, e): " + ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "WndMain.timerMouseMove_Tick(obj, e): " + ex.Message);
             }
-            if (aa.cwc.Application_AutoHideSidebar)
+            if (Game.Settings.Application_AutoHideSidebar)
             {
                 ShowSidebar(false);
             }
@@ -642,7 +642,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
             // A pending update restart closes the main window instead of showing the initial
             // popover.
@@ -670,7 +670,7 @@ namespace GameCapture.GameCaptureUI
             bool rebootRequired = CheckForReboot();
             if (rebootRequired)
             {
-                aa.cwb.Device_SystemReboot();
+                Game.VideoCaptureApi.Device_SystemReboot();
                 Close();
             }
         }
@@ -687,18 +687,18 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            if (aa.cwf == null)
+            if (Game.UiManager == null)
             {
                 return;
             }
-            if (aa.cwf.MainForm == null)
+            if (Game.UiManager.MainForm == null)
             {
                 return;
             }
             // A thin 10-pixel strip along the sidebar's left edge, below the title bar. In
             // fullscreen it starts one pixel higher and is one pixel taller.
             int top = base.Top + TitleBarHeight;
-            int height = base.Height - aa.cwf.MainForm.TitleBarHeight;
+            int height = base.Height - Game.UiManager.MainForm.TitleBarHeight;
             if (bnx)
             {
                 top--;
@@ -710,7 +710,7 @@ namespace GameCapture.GameCaptureUI
 
         public void ToggleMaximize()
         {
-            aa.cwb.TraceIn(base.Name, "ToggleMaximize(..)");
+            Game.VideoCaptureApi.TraceIn(base.Name, "ToggleMaximize(..)");
             if (WindowState == FormWindowState.Minimized)
             {
                 return;
@@ -721,7 +721,7 @@ namespace GameCapture.GameCaptureUI
             // only when the window is not docked to a side, so docking is not restored later.
             if (!bnx)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
                 Screen screen = Screen.FromHandle(base.Handle);
                 if (screen != null)
                 {
@@ -734,14 +734,14 @@ namespace GameCapture.GameCaptureUI
                 Cursor = Cursors.Default;
                 buttonMaximize.ImagePushed = Resources.win_restore_mousedown;
                 buttonMaximize.ImageRegular = Resources.win_restore_active;
-                if (!aa.cwc.Application_AutoHideSidebar)
+                if (!Game.Settings.Application_AutoHideSidebar)
                 {
                     ShowSidebarAndEditor(false);
                 }
             }
             else
             {
-                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Restoring Window");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Restoring Window");
                 // On restore, WindowState is set to Normal first so that the Bounds assignment
                 // below takes effect.
                 WindowState = FormWindowState.Normal;
@@ -750,13 +750,13 @@ namespace GameCapture.GameCaptureUI
                 buttonMaximize.ImagePushed = Resources.win_maximize_mousedown;
                 buttonMaximize.ImageRegular = Resources.win_maximize_active;
             }
-            aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
             ForceRepaintForRedstone();
             // With identical bounds nothing is toggled and bnx stays unchanged.
             if (base.Bounds == bounds)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
-                aa.cwb.TraceOut(base.Name, "ToggleMaximize(..)");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
+                Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
                 return;
             }
             if (bnx && !bna)
@@ -779,27 +779,27 @@ namespace GameCapture.GameCaptureUI
             {
                 mPreviewShadow.UpdateBounds();
             }
-            if (aa.cwc.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
+            if (Game.Settings.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
             {
                 ShowOverlayIndicators(bnx);
             }
             UpdateFullscreenSidebarContextItems();
             ResetVideoWindowIfPaused();
-            aa.cwb.TraceOut(base.Name, "ToggleMaximize(..)");
+            Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
         }
 
         private void ResetVideoWindowIfPaused()
         {
             if (bmx == bpk)
             {
-                if (aa.cwf.ControlBar != null)
+                if (Game.UiManager.ControlBar != null)
                 {
-                    aa.cwf.ControlBar.ResetVideoWindowIfPaused();
+                    Game.UiManager.ControlBar.ResetVideoWindowIfPaused();
                 }
             }
             else if (bmx == editSidebar1 && Game.UiManager.Editor != null)
             {
-                aa.cwf.Editor.ResetVideoWindowIfPaused();
+                Game.UiManager.Editor.ResetVideoWindowIfPaused();
             }
         }
 

@@ -40,7 +40,7 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Error, exc.Message );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Error, exc.Message );
 		}
 	}
 
@@ -166,7 +166,7 @@ public partial class GameCaptureFormMain : Form
 
 			// When exported files open automatically, the clip selection is left to that path
 			// rather than jumping to the last clip.
-			if( !GameCaptureApp.Settings.Edit_ExportOpenFileAutomatically )
+			if( !Game.Settings.Edit_ExportOpenFileAutomatically )
 				SidebarEdit.ListBoxClips_SelectLastItem();
 		}
 		else
@@ -199,12 +199,12 @@ public partial class GameCaptureFormMain : Form
 		if( sidebar == null )
 			return false;
 
-		GameCaptureApp.Api.TraceIn( Name , "set sidebar" );
+		Game.VideoCaptureApi.TraceIn( Name , "set sidebar" );
 
 		if( sidebar == bmx )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  sidebar already active..." );
-			GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  sidebar already active..." );
+			Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
 			return false;
 		}
 
@@ -217,7 +217,7 @@ public partial class GameCaptureFormMain : Form
 
 		bool			inEdit = sidebar == SidebarEdit;
 
-		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
+		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  in edit: " + inEdit );
 
 		// The bar that fades out belongs to the sidebar being left: the editor bar for the edit
 		// sidebar, otherwise the control bar.
@@ -227,7 +227,7 @@ public partial class GameCaptureFormMain : Form
 
 		if( bmx != null && bmx.VideoWindow != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
 
 			// transition animation while switching sidebars
 			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( bmx.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
@@ -235,7 +235,7 @@ public partial class GameCaptureFormMain : Form
 		}
 		else
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  no fade out animation for previous page..." );
 			// With no preview to fade out, the matching bottom bar is shown at once instead of
 			// after the fade.
 			ShowEditor( inEdit ? BottomBar.Editor : BottomBar.ControlBar , false );
@@ -243,11 +243,11 @@ public partial class GameCaptureFormMain : Form
 
 		if( bmx != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
 			bmx.Active = false;
 		}
 
-		GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
+		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
 
 		// This is captured before activeSidebar is replaced. Only a switch from an existing
 		// sidebar is animated; the first assignment snaps into place.
@@ -256,32 +256,32 @@ public partial class GameCaptureFormMain : Form
 		bmx = sidebar;
 		if( sidebar != null )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    active sidebar set..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    active sidebar set..." );
 			sidebar.Active = true;
 		}
 
 		if( inLiveView )
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need a sidebar animation..." );
 			// stop animation thread that might be working on the background
 			if( threadSidebarAnimation != null )
 			{
-				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
+				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    aborting running animation thread..." );
 				// Aborting here can happen while the old thread holds the lock. The lock statement
 				// releases it when unwinding, so the new thread can then take it.
 				threadSidebarAnimation.Abort();
 			}
 
 			// kick off a background thread for a fancy scroll transition between the two pages
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    spawning thread for smooth animation between sidebars: " + sidebar.Name );
 			ParameterizedThreadStart	param = new ParameterizedThreadStart( SidebarAnimationThread );
 			threadSidebarAnimation = new Thread( param );
 			threadSidebarAnimation.Start( sidebar );
 		}
 		else
 		{
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
-			GameCaptureApp.Api.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  just switch sidebars instantly..." );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    switching sidebars instantly" );
 
 			// just flip the two sidebars with no fancy animation
 			int			index = GetSidebarIndex( sidebar );
@@ -291,14 +291,14 @@ public partial class GameCaptureFormMain : Form
 
 			if( sidebar.VideoWindow != null )
 			{
-				GameCaptureApp.Api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
+				Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 				// This is queued so the clip is measured after the new panel location has been
 				// laid out.
 				BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , sidebar.VideoWindow.VisiblePanel );
 			}
 		}
 
-		GameCaptureApp.Api.TraceOut( Name , "set sidebar" );
+		Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
 
 		return true;
 	}
@@ -358,7 +358,7 @@ public partial class GameCaptureFormMain : Form
 
 		if( type == BottomBar.ControlBar )
 		{
-			if( GameCaptureApp.Settings.Application_ControlBarCollpased )
+			if( Game.Settings.Application_ControlBarCollpased )
 				newHeight = bottomBarControlBar.CollapsedHeight;
 			else
 				newHeight = bottomBarControlBar.Height;
@@ -417,7 +417,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void SidebarAnimationThread( object obj )
 	{
-		VideoCaptureApiEx		api = GameCaptureApp.Api;
+		VideoCaptureApiEx		api = Game.VideoCaptureApi;
 
 		api.TraceInit();
 
@@ -513,7 +513,7 @@ public partial class GameCaptureFormMain : Form
 			// Abort() from SetSidebar ends this thread with ThreadAbortException. That is
 			// expected, so it is not dumped.
 			if( exc.GetType() != typeof( ThreadAbortException ) )
-				GameCaptureApp.DumpException( exc , false , true );
+				Game.DumpException( exc , false , true );
 		}
 
 		// After an abort the ThreadAbortException is raised again at the end of the catch, so
@@ -616,10 +616,10 @@ public partial class GameCaptureFormMain : Form
 		}
 		catch( Exception exc )
 		{
-			GameCaptureApp.DumpException( exc , false , true );
+			Game.DumpException( exc , false , true );
 		}
 
-		if( show && GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		if( show && Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 			ShowOverlayIndicators( false );
 
 		if( show )
@@ -638,10 +638,10 @@ public partial class GameCaptureFormMain : Form
 
 		bool	showOverlayIndicators = false;
 
-		if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
+		if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreen )
 			showOverlayIndicators = true;
 
-		else if( GameCaptureApp.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
+		else if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 		{
 			if( !bna )
 				showOverlayIndicators = true;
@@ -762,7 +762,7 @@ public partial class GameCaptureFormMain : Form
 
 		// Timeshifting behind live means the displayed frame is not the live picture, so it is
 		// taken from the recording.
-		if( GameCaptureApp.Session.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
+		if( Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) && !bottomBarControlBar.IsLive )
 			fromPlayer = true;
 
 		if( fromPlayer )
@@ -785,7 +785,7 @@ public partial class GameCaptureFormMain : Form
 			filter.RequestedPositionMs = posMs;
 			filter.ImageHeight = height;
 
-			GameCaptureApp.Api.Player_StoreImageToFile( ref filter );
+			Game.VideoCaptureApi.Player_StoreImageToFile( ref filter );
 		}
 		else
 			bpk.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );

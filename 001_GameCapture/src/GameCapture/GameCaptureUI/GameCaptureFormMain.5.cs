@@ -38,13 +38,13 @@ namespace GameCapture.GameCaptureUI
 				// Parse clip properties if the edit view is active (and the option to enforce this behavior was chosen)
 				if (useCurrentSidebar && bmx == editSidebar1)
 				{
-					if (CriticalLayoutFactory.gameCapture.CurrentClip.HasValue)
+					if (Game.Settings.CurrentClip.HasValue)
 					{
 						// Checks the same HasValue as the line above. Without a current clip,
 						// game, title and subfolder stay empty.
-						if (CriticalLayoutFactory.gameCapture.CurrentClip.HasValue)
+						if (Game.Settings.CurrentClip.HasValue)
 						{
-							VideoCapture_PropertyItem ClipInfo = CriticalLayoutFactory.gameCapture.CurrentClip.Value.propertyItem;
+							VideoCapture_PropertyItem ClipInfo = Game.Settings.CurrentClip.Value.propertyItem;
 							game = ClipInfo.gameTitle;
 							title = ClipInfo.itemTitle;
 						}
@@ -52,17 +52,17 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					game = CriticalLayoutFactory.gameCapture.Tags_Game;
-					title = CriticalLayoutFactory.gameCapture.Tags_Title;
+					game = Game.Settings.Tags_Game;
+					title = Game.Settings.Tags_Title;
 					// Only the live-capture path sets a game subfolder. In the edit view the
 					// snapshot goes to the base snapshot folder.
-					gameSubfolder = CriticalLayoutFactory.gameCapture.GetTimeshiftFolder(false);
+					gameSubfolder = Game.Settings.GetTimeshiftFolder(false);
 				}
 		
 				List<String> queuedSnapshots = bmx.GetSnapshotNamesInQueue();
 
 				// Generate file name and path
-				String saveName = CriticalLayoutFactory.gameCapture.FormatScreenshotFileName(game, title, DateTime.Now);
+				String saveName = Game.Settings.FormatScreenshotFileName(game, title, DateTime.Now);
 				// Removes characters that are invalid in a file name, because game and title come
 				// from user tags or clip metadata.
 				Common.RemoveInvalidChars_Filename(ref saveName);
@@ -244,19 +244,19 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Help_Click(Object sender, EventArgs e)
 		{
-			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.Help, Loc.GetLanguageCode());
 		}
 
 
 		private void ContextMenu_Hotkeys_Click(Object sender, EventArgs e)
 		{
-			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.Hotkeys, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.Hotkeys, Loc.GetLanguageCode());
 		}
 
 
 		private void ContextMenu_GameCaptureWebsite_Click(Object sender, EventArgs e)
 		{
-			CriticalLayoutFactory.OpenHelpUrl(HelpLinkType.ProductHome, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.ProductHome, Loc.GetLanguageCode());
 		}
 
 
@@ -304,12 +304,12 @@ namespace GameCapture.GameCaptureUI
 			if (bnx)
 			{
 				// Toggle the auto hide setting, and show the sidebar if it is already showing as an overlay or auto hide is on
-				CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar = !CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar;
+				Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
 				// Shows the sidebar if it is already showing as an overlay (bna), or if auto-hide
 				// has just been turned on.
-				if (bna || CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar)
+				if (bna || Game.Settings.Application_AutoHideSidebar)
 				{
-					ShowSidebar(CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar);
+					ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 				}
 				UpdateFullscreenSidebarContextItems();
 			}
@@ -343,7 +343,7 @@ namespace GameCapture.GameCaptureUI
 
 			// The sidebar item's text depends only on the auto-hide setting, while its visibility
 			// depends on bnx.
-			if (CriticalLayoutFactory.gameCapture.Application_AutoHideSidebar == true)
+			if (Game.Settings.Application_AutoHideSidebar == true)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
 				this.captureWindow.ContextMenu.MenuItems[1].Text = text;
@@ -363,13 +363,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnableMessageHook(Boolean enable)
 		{
-			CriticalLayoutFactory.videoCaptureApi.TraceIn(this.Name, "enable=" + enable.ToString());
+			Game.VideoCaptureApi.TraceIn(this.Name, "enable=" + enable.ToString());
 
 			// Calling again with the same state is a no-op. This stops the same handlers from
 			// being added twice or the hook from being removed twice.
 			if (enable == bnh)
 			{
-				CriticalLayoutFactory.videoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
 				return;
 			}
 
@@ -406,7 +406,7 @@ namespace GameCapture.GameCaptureUI
 			// the top of this method.
 			bnh = enable;
 
-			CriticalLayoutFactory.videoCaptureApi.TraceOut(this.Name, "(done)");
+			Game.VideoCaptureApi.TraceOut(this.Name, "(done)");
 		}
 
 
@@ -582,9 +582,9 @@ namespace GameCapture.GameCaptureUI
 			// Blocks the calling thread for ten seconds before the update check starts.
 			System.Threading.Thread.Sleep(10000);
 
-			AutoUpdate au = new AutoUpdate(CriticalLayoutFactory.gameCapture.Application_Language);
+			AutoUpdate au = new AutoUpdate(Game.Settings.Application_Language);
 			Boolean hungGameDialog = false;
-			String lastSkippedUpdate = CriticalLayoutFactory.gameCapture.Application_LastSkippedUpdate;
+			String lastSkippedUpdate = Game.Settings.Application_LastSkippedUpdate;
 
 			Bitmap icon = GameCapture.Properties.Resources.GameCaptureIcon;
 
@@ -594,7 +594,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Switches all three URLs to the staging host by replacing the server name in each
 			// string.
-			if (CriticalLayoutFactory.useStagingServer)
+			if (Game.UseStagingServer)
 			{
 				xmlUrl = xmlUrl.Replace(GameCaptureGlobals.AUTOUPDATE_SERVER, GameCaptureGlobals.AUTOUPDATE_STAGING_SERVER);
 				xmlUrlFallback = xmlUrlFallback.Replace(GameCaptureGlobals.AUTOUPDATE_SERVER, GameCaptureGlobals.AUTOUPDATE_STAGING_SERVER);
@@ -605,7 +605,7 @@ namespace GameCapture.GameCaptureUI
 			Boolean userUpdated = au.CheckForUpdates(xmlUrl, xmlUrlFallback, GameCaptureGlobals.PRODUCT_NAME_LONG, icon, AStrVersion, ref lastSkippedUpdate, 
 				!checkForUpdates, includeBeta, manualUpdate, showUpToDateMessage, true, ref hungGameDialog, this);
 			// Writes back the ref value, because the updater may record a newly skipped version.
-			CriticalLayoutFactory.gameCapture.Application_LastSkippedUpdate = lastSkippedUpdate;
+			Game.Settings.Application_LastSkippedUpdate = lastSkippedUpdate;
 
 
 			// Refresh the overlay scenes and the overlay controls
@@ -625,11 +625,11 @@ namespace GameCapture.GameCaptureUI
 			Boolean foundURL = au.GetConfigData("YouTube", "AuthCodeRegEx", out regex);
 			if (foundURL)
 			{
-				if (CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx != regex)
+				if (Game.Settings.YouTubeAuthCodeRegEx != regex)
 				{
-					CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx = regex;
+					Game.Settings.YouTubeAuthCodeRegEx = regex;
 					if (bpk != null && bpk.YouTubeStreamingManager != null)
-						bpk.YouTubeStreamingManager.AuthCodeRegEx = CriticalLayoutFactory.gameCapture.YouTubeAuthCodeRegEx;
+						bpk.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
 				}
 			}
 
@@ -638,13 +638,13 @@ namespace GameCapture.GameCaptureUI
 			foundURL = au.GetConfigData("YouTube", "UseMonitorStream", out useMonitorStream);
 			if (foundURL)
 			{
-				CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream = true;
+				Game.Settings.YouTubeUseMonitorStream = true;
 				// Any found value other than "false" (case-insensitive), including an empty one,
 				// counts as true.
 				if ("false" == useMonitorStream.ToLower())
-					CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream = false;
+					Game.Settings.YouTubeUseMonitorStream = false;
 				if (bpk != null && bpk.YouTubeStreamingManager != null)
-					bpk.YouTubeStreamingManager.UseMonitorStream = CriticalLayoutFactory.gameCapture.YouTubeUseMonitorStream;
+					bpk.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 			}
 
 			// Retrieve revoke token CDN URL for YouTube
@@ -668,9 +668,9 @@ namespace GameCapture.GameCaptureUI
 			foundURL = au.GetConfigData("Twitter", "PinRegEx", out twitterPinRegex);
 			if (foundURL)
 			{
-				if (CriticalLayoutFactory.gameCapture.TwitterPinRegex != twitterPinRegex)
+				if (Game.Settings.TwitterPinRegex != twitterPinRegex)
 				{
-					CriticalLayoutFactory.gameCapture.TwitterPinRegex = twitterPinRegex;
+					Game.Settings.TwitterPinRegex = twitterPinRegex;
 				}
 			}
 
@@ -682,9 +682,9 @@ namespace GameCapture.GameCaptureUI
 				Boolean useOauth = true;
 				if ("false" == twitchOauth.ToLower())
 					useOauth = false;
-				if (CriticalLayoutFactory.gameCapture.TwitchUseOauthLogin != useOauth)
+				if (Game.Settings.TwitchUseOauthLogin != useOauth)
 				{
-					CriticalLayoutFactory.gameCapture.TwitchUseOauthLogin = useOauth;
+					Game.Settings.TwitchUseOauthLogin = useOauth;
 				}
 			}
 
@@ -693,9 +693,9 @@ namespace GameCapture.GameCaptureUI
 			foundURL = au.GetConfigData("Twitch", "TFARegEx", out twitchTFARegex);
 			if (foundURL)
 			{
-				if (CriticalLayoutFactory.gameCapture.TwitchTFARegEx != twitchTFARegex)
+				if (Game.Settings.TwitchTFARegEx != twitchTFARegex)
 				{
-					CriticalLayoutFactory.gameCapture.TwitchTFARegEx = twitchTFARegex;
+					Game.Settings.TwitchTFARegEx = twitchTFARegex;
 				}
 			}
 
@@ -729,7 +729,7 @@ namespace GameCapture.GameCaptureUI
 				// If the configured value cannot be parsed it becomes 0, which can never exceed
 				// the SDK version, so publishing stays allowed.
 				Double.TryParse(FBMinApiVersion, NumberStyles.Any, CultureInfo.InvariantCulture, out confVersionI);
-				CriticalLayoutFactory.gameCapture.FacebookMinApiVersion = confVersionI;
+				Game.Settings.FacebookMinApiVersion = confVersionI;
 				FBMinApiVersionI = confVersionI;
 			}
 
@@ -756,18 +756,18 @@ namespace GameCapture.GameCaptureUI
 					fbVideoPublishingUploadEnabledOverrideForApi = false;
 
 			// The share view is rebuilt only when either flag actually changes.
-			if (CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabled != fbVideoPublishingUploadEnabled
-				|| CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabledOverrideForApi != fbVideoPublishingUploadEnabledOverrideForApi)
+			if (Game.Settings.FacebookVideoUploadEnabled != fbVideoPublishingUploadEnabled
+				|| Game.Settings.FacebookVideoUploadEnabledOverrideForApi != fbVideoPublishingUploadEnabledOverrideForApi)
 			{
-				CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabled = fbVideoPublishingUploadEnabled;
-				CriticalLayoutFactory.gameCapture.FacebookVideoUploadEnabledOverrideForApi = fbVideoPublishingUploadEnabledOverrideForApi;
+				Game.Settings.FacebookVideoUploadEnabled = fbVideoPublishingUploadEnabled;
+				Game.Settings.FacebookVideoUploadEnabledOverrideForApi = fbVideoPublishingUploadEnabledOverrideForApi;
 
 				// Reload Social Media Buttons, depending on FB version/permissions (needs BeginInvoke cause we are NOT in main UI thread for the update request)
-				if (CriticalLayoutFactory.layoutInstance.SidebarEdit != null)
+				if (Game.UiManager.SidebarEdit != null)
 				{
 					this.BeginInvoke((MethodInvoker)delegate
 					{
-						CriticalLayoutFactory.layoutInstance.SidebarEdit.UpdateShareView();
+						Game.UiManager.SidebarEdit.UpdateShareView();
 					});
 				}
 			}
@@ -786,16 +786,16 @@ namespace GameCapture.GameCaptureUI
 						fbStreamingEnabled = false;
 				}
 			}
-			if (CriticalLayoutFactory.gameCapture.FacebookLiveStreamingEnabled != fbStreamingEnabled)
+			if (Game.Settings.FacebookLiveStreamingEnabled != fbStreamingEnabled)
 			{
-				CriticalLayoutFactory.gameCapture.FacebookLiveStreamingEnabled = fbStreamingEnabled;
+				Game.Settings.FacebookLiveStreamingEnabled = fbStreamingEnabled;
 
 				// Reload Streaming/Social Media Buttons, depending on FB version/permissions (needs BeginInvoke cause we are NOT in main UI thread for the update request)
-				if (CriticalLayoutFactory.layoutInstance.SidebarCapture != null)
+				if (Game.UiManager.SidebarCapture != null)
 				{
 					this.BeginInvoke((MethodInvoker)delegate
 					{
-						CriticalLayoutFactory.layoutInstance.SidebarCapture.UpdateStreamingAccounts(true);
+						Game.UiManager.SidebarCapture.UpdateStreamingAccounts(true);
 					});
 				}
 			}
@@ -835,7 +835,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			Boolean rebootRequired = false;
 
-			Boolean isRebootRequired = CriticalLayoutFactory.videoCaptureApi.Device_GetRebootRequired(CriticalLayoutFactory.gameCapture.CurrentDeviceIndex);
+			Boolean isRebootRequired = Game.VideoCaptureApi.Device_GetRebootRequired(Game.Settings.CurrentDeviceIndex);
 			if (isRebootRequired)
 			{
 				// The flag is set inside Invoke, so the call blocks until the UI thread runs it

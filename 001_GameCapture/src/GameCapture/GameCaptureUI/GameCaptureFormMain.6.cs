@@ -161,9 +161,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// These values are captured before the dialog opens so that only settings the user
 			// actually changed trigger updates afterwards.
-			bool oldSetting_EnableStreamCommandForStreaming = aa.cwc.Application_EnableStreamCommand;
-			bool oldSetting_Use1080p60WithStreamCommand = aa.cwc.StreamingAllow1080p60WithStreamCommand;
-			bool oldSetting_UserStatistics_Activated = aa.cwc.UserStatistics_Activated;
+			bool oldSetting_EnableStreamCommandForStreaming = Game.Settings.Application_EnableStreamCommand;
+			bool oldSetting_Use1080p60WithStreamCommand = Game.Settings.StreamingAllow1080p60WithStreamCommand;
+			bool oldSetting_UserStatistics_Activated = Game.Settings.UserStatistics_Activated;
 
 			// The debug tabs appear only when Control alone is held at the moment the dialog
 			// opens.
@@ -189,32 +189,32 @@ namespace GameCapture.GameCaptureUI
 
 			// The bitrate cap is reapplied whenever 1080p60 is off, not only when that setting
 			// changed.
-			if (!aa.cwc.StreamingAllow1080p60WithStreamCommand)
+			if (!Game.Settings.StreamingAllow1080p60WithStreamCommand)
 			{
 				// streaming cap might have changed, we need to check this
-				if (aa.cwf != null && aa.cwf.ControlBar != null && aa.cwc != null)
+				if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.Settings != null)
 				{
-					GameCapture_StreamingProvider selectedProvider = aa.cwc.StreamingSelectedProvider;
+					GameCapture_StreamingProvider selectedProvider = Game.Settings.StreamingSelectedProvider;
 					if (selectedProvider != GameCapture_StreamingProvider.Invalid)
-						aa.cwf.ControlBar.UpdateStreamingFormat(aa.cwc.GetStreamingBitrateKbps(selectedProvider));
+						Game.UiManager.ControlBar.UpdateStreamingFormat(Game.Settings.GetStreamingBitrateKbps(selectedProvider));
 				}
 			}
 
-			if (oldSetting_EnableStreamCommandForStreaming != aa.cwc.Application_EnableStreamCommand ||
-				oldSetting_Use1080p60WithStreamCommand != aa.cwc.StreamingAllow1080p60WithStreamCommand)
+			if (oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand ||
+				oldSetting_Use1080p60WithStreamCommand != Game.Settings.StreamingAllow1080p60WithStreamCommand)
 			{
 				if (bpk != null)
 					bpk.UpdateControls_Streaming();
 			}
 
-			if (oldSetting_UserStatistics_Activated != aa.cwc.UserStatistics_Activated)
+			if (oldSetting_UserStatistics_Activated != Game.Settings.UserStatistics_Activated)
 			{
-				if (aa.cwa != null)
+				if (Game.UserStatistics != null)
 				{
-					if (aa.cwc.UserStatistics_Activated)
-						aa.cwa.Activate();
+					if (Game.Settings.UserStatistics_Activated)
+						Game.UserStatistics.Activate();
 					else
-						aa.cwa.Deactivate();
+						Game.UserStatistics.Deactivate();
 				}
 			}
 
@@ -241,13 +241,13 @@ namespace GameCapture.GameCaptureUI
 		private void onAirIndicator_GetRectDelegate(out Rectangle rect)
 		{
 			rect = Rectangle.Empty;
-			if (aa.cwf == null)
+			if (Game.UiManager == null)
 			{
 				return;
 			}
 			else
 			{
-				if (aa.cwf.MainForm == null)
+				if (Game.UiManager.MainForm == null)
 				{
 					return;
 				}
@@ -257,7 +257,7 @@ namespace GameCapture.GameCaptureUI
 					// (bnx), each is moved up by 1 px and made 1 px taller to cover the seam.
 					int iTop = Top + TitleBarHeight;
 					// The on-air overlay is a fixed 500 px wide and at most 250 px high.
-					int iHeight = Math.Min(250, Height - aa.cwf.MainForm.TitleBarHeight);
+					int iHeight = Math.Min(250, Height - Game.UiManager.MainForm.TitleBarHeight);
 
 					if (bnx)
 					{
@@ -274,11 +274,11 @@ namespace GameCapture.GameCaptureUI
 		private void instantGameviewWindow_GetRectDelegate(out Rectangle rect)
 		{
 			rect = Rectangle.Empty;
-			if (aa.cwf == null)
+			if (Game.UiManager == null)
 			{
 				return;
 			}
-			else if (aa.cwf.MainForm == null)
+			else if (Game.UiManager.MainForm == null)
 			{
 				return;
 			}
@@ -312,7 +312,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			int margin = 0;
 
-			// aa.cwf is dereferenced here without a null check, unlike in the rect delegates.
+			// Game.UiManager is dereferenced here without a null check, unlike in the rect delegates.
 			bool mainFormAvailable = tableLayoutPanelTitleBar != null && Game.UiManager.MainForm != null;
 
 			if (mainFormAvailable && tableLayoutPanelTitleBar.Visible)
@@ -329,7 +329,7 @@ namespace GameCapture.GameCaptureUI
 
 		public static void UpdateControlColors(Control control)
 		{
-			if (aa.cwd == null)
+			if (Game.Appearance == null)
 			{
 				return;
 			}
@@ -353,61 +353,61 @@ namespace GameCapture.GameCaptureUI
 			{
 				ScrollablePanel panel = control as ScrollablePanel;
 
-				panel.PrimaryBackColor = aa.cwd.Application_BackColor;
-				panel.SecondaryBackColor = aa.cwd.Application_BackColor;
-				panel.ForeColor = aa.cwd.TextBox_TextColor_Active;
+				panel.PrimaryBackColor = Game.Appearance.Application_BackColor;
+				panel.SecondaryBackColor = Game.Appearance.Application_BackColor;
+				panel.ForeColor = Game.Appearance.TextBox_TextColor_Active;
 			}
 			else if (control is AdvancedLabel)
 			{
 				AdvancedLabel al = control as AdvancedLabel;
 
-				al.ForeColor = aa.cwd.Label_TextColor_Active;
-				al.ForeColorDisabled = aa.cwd.Label_TextColor_Disabled;
+				al.ForeColor = Game.Appearance.Label_TextColor_Active;
+				al.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
 			}
 			else if (control is AdvancedTextBox)
 			{
 				AdvancedTextBox abt = control as AdvancedTextBox;
 
-				abt.TextBoxBackColor = aa.cwd.TextBox_BackColor;
-				abt.ForeColor = aa.cwd.TextBox_TextColor_Active;
+				abt.TextBoxBackColor = Game.Appearance.TextBox_BackColor;
+				abt.ForeColor = Game.Appearance.TextBox_TextColor_Active;
 			}
 			else if (control is AdvancedTokenField)
 			{
 				AdvancedTokenField atf = control as AdvancedTokenField;
 
-				atf.TokenBackColor = aa.cwd.TextBox_BackColor;
-				atf.ForeColor = aa.cwd.TextBox_TextColor_Active;
-				atf.TokenForeColor = aa.cwd.TextBox_TextColor_Active;
-				atf.TokenSelectedForeColor = aa.cwd.TextBox_TextColor_Active;
+				atf.TokenBackColor = Game.Appearance.TextBox_BackColor;
+				atf.ForeColor = Game.Appearance.TextBox_TextColor_Active;
+				atf.TokenForeColor = Game.Appearance.TextBox_TextColor_Active;
+				atf.TokenSelectedForeColor = Game.Appearance.TextBox_TextColor_Active;
 			}
 			else if (control is ImageComboBox)
 			{
 				ImageComboBox combo = control as ImageComboBox;
 
-				combo.PrimaryBackColor = aa.cwd.ComboBox_BackColor;
-				combo.SecondaryBackColor = aa.cwd.ComboBox_BackColor;
+				combo.PrimaryBackColor = Game.Appearance.ComboBox_BackColor;
+				combo.SecondaryBackColor = Game.Appearance.ComboBox_BackColor;
 
-				combo.BorderColor = aa.cwd.ComboBox_BorderColor;
+				combo.BorderColor = Game.Appearance.ComboBox_BorderColor;
 
-				combo.SelectedTextColor = aa.cwd.ComboBox_TextColor_Active;
-				combo.TextColor = aa.cwd.ComboBox_TextColor_Active;
-				combo.DisabledTextColor = aa.cwd.ComboBox_TextColor_Disabled;
+				combo.SelectedTextColor = Game.Appearance.ComboBox_TextColor_Active;
+				combo.TextColor = Game.Appearance.ComboBox_TextColor_Active;
+				combo.DisabledTextColor = Game.Appearance.ComboBox_TextColor_Disabled;
 
 			}
 			else if (control is DisplayPanel)
 			{
 				DisplayPanel dpanel = control as DisplayPanel;
-				dpanel.ForeColor = aa.cwd.Display_TextColor_Active;
+				dpanel.ForeColor = Game.Appearance.Display_TextColor_Active;
 			}
 			else if (control is AdvancedTreeView)
 			{
 				AdvancedTreeView tree = control as AdvancedTreeView;
 
-				tree.PrimaryBackColor = aa.cwd.TreeView_BackColor_Primary;
-				tree.SecondaryBackColor = aa.cwd.TreeView_BackColor_Secondary;
-				tree.ForeColor = aa.cwd.TreeView_TextColor_Active;
+				tree.PrimaryBackColor = Game.Appearance.TreeView_BackColor_Primary;
+				tree.SecondaryBackColor = Game.Appearance.TreeView_BackColor_Secondary;
+				tree.ForeColor = Game.Appearance.TreeView_TextColor_Active;
 
-				tree.SelectedForeColor = aa.cwd.TreeView_TextColor_Active;
+				tree.SelectedForeColor = Game.Appearance.TreeView_TextColor_Active;
 			}
 		}
 

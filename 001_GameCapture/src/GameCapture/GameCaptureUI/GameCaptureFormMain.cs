@@ -333,9 +333,9 @@ namespace GameCapture.GameCaptureUI
         //default constructor
         public GameCaptureFormMain()
         {
-            GCApplication.Api.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            Game.VideoCaptureApi.TraceIn(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Started...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Started...");
 
             //init UI elements
             InitializeComponent();
@@ -343,10 +343,10 @@ namespace GameCapture.GameCaptureUI
             #region SETUP / UPDATE CAPTURE UI
 
             //setup colors based on layout XML
-            if (GCApplication.AppLayout != null)
+            if (Game.Appearance != null)
             {
                 //setup application background color
-                this.BackColor = GCApplication.AppLayout.Application_BackColor;
+                this.BackColor = Game.Appearance.Application_BackColor;
                 tableLayoutPanelOuterWrapper.BackColor = Game.Appearance.Application_BackColor;
 
                 //setup titlebar colors
@@ -384,7 +384,7 @@ namespace GameCapture.GameCaptureUI
             //applies to < Win 8, replace the "Open Sans" font with "Microsoft Sans Serif"
             if(!SystemInfo.IsWindows8OrHigher())
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "! win 7 or lower found");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! win 7 or lower found");
                 ReplaceFontFamily(this, "Open Sans", FontStyle.Regular, 9F, "Microsoft Sans Serif");
             }
 
@@ -395,20 +395,20 @@ namespace GameCapture.GameCaptureUI
             if(tableLayoutPanelTitleBar != null)
                 tableLayoutPanelTitleBar.RightToLeft = (Loc.IsRightToLeftText) ? RightToLeft.Yes : RightToLeft.No;
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Localized texts...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Localized texts...");
 
             buttonCapture.ButtonText = Loc.GetString("Capture");
             buttonEdit.ButtonText = Loc.GetString("Edit");
             labelAppTitle.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "! DOPP Buffering ! GameView Formatting...");
 
             //setup double buffering
             this.DoubleBuffered = true;
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer, true); //this fixes left/right border redraw issue for highly dynamic resizing
             this.SetStyle(ControlStyles.AllPaintingInWmPaint, true);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup timers...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup timers...");
 
             //fullscreen animation controller timer
             bnz.Enabled = false;
@@ -419,7 +419,7 @@ namespace GameCapture.GameCaptureUI
             mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
             mTimerRebootCheck.Tick += new EventHandler(timerRebootCheck_Tick);
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Setup controls...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup controls...");
 
             //setup context menu
             UpdateContextMenu();
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
 
             #endregion
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
             if (bpk != null)
@@ -450,15 +450,15 @@ namespace GameCapture.GameCaptureUI
                     bpk.VideoWindow.ShowOverlayIndicators(true);
             }
 
-            GCApplication.AppState.SetState(StateEdit.SidebarInitialized, true, true);
-            GCApplication.Api.SetMaxNumberOfExports(GCApplication.AppConfig.Edit_NumberOfSimultaneousExports);
+            Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
+            Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
 
             // The build number of ntdll.dll identifies the running Windows build.
             string ntdllPath = Path.Combine(Environment.SystemDirectory, "ntdll.dll");
             if (File.Exists(ntdllPath))
                 mCurrentWindowsVersion = FileVersionInfo.GetVersionInfo(ntdllPath).FileBuildPart;
 
-            GCApplication.Api.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
+            Game.VideoCaptureApi.TraceOut(MethodInfo.GetCurrentMethod().Name, MethodInfo.GetCurrentMethod().Name);
         }
 
         /// <summary>
@@ -504,24 +504,24 @@ namespace GameCapture.GameCaptureUI
 
         private void GameCaptureFormMain_Load(object sender, EventArgs e)
         {
-            GCApplication.Api.TraceIn(this.Name, "GameCaptureFormMain_Load");
+            Game.VideoCaptureApi.TraceIn(this.Name, "GameCaptureFormMain_Load");
 
-            this.Icon = GCApplication.AppIcon;
+            this.Icon = Game.AppIcon;
 
             //register for important events
-            GCApplication.Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            GCApplication.Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
-            GCApplication.Api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
-            GCApplication.Api.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
-            GCApplication.Api.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
-            GCApplication.Api.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
-            GCApplication.Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Game.VideoCaptureApi.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Game.VideoCaptureApi.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Game.VideoCaptureApi.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(Api_CaptureStarted);
+            Game.VideoCaptureApi.CaptureStopped += new BoolDelegate(Api_CaptureStopped);
+            Game.VideoCaptureApi.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            Game.VideoCaptureApi.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
 
             //OnApi_PlayerStoreImageToFile is triggered by every screenshot
-            GCApplication.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // same event handling for timeshift mode
-            GCApplication.Api.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
+            Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(Player_OnApi_PlayerStoreImageToFile);
 
             // add tooltips to gameview buttons
             Game.ToolTips.SetToolTip(buttonSettings, String.Format(Loc.GetString("ToolTip_BackToCapture"), GameCaptureGlobals.PRODUCT_NAME_LONG));
@@ -549,8 +549,8 @@ namespace GameCapture.GameCaptureUI
             // fullscreen animation.
             mSmallFormRectWhileNonFSAnim = this.Bounds;
 
-            if (GCApplication.AppConfig != null)
-                this.Bounds = GCApplication.AppConfig.Application_FormRectangle;
+            if (Game.Settings != null)
+                this.Bounds = Game.Settings.Application_FormRectangle;
 
             //detect if we're in fullscreen on any monitor
             foreach (Screen screen in Screen.AllScreens) 
@@ -569,7 +569,7 @@ namespace GameCapture.GameCaptureUI
 
             // reset autohide to enabled
             if(!bnx)
-                GCApplication.AppConfig.Application_AutoHideSidebar = true;
+                Game.Settings.Application_AutoHideSidebar = true;
 
             Loc.LocalizeControls(this);
 
@@ -591,10 +591,10 @@ namespace GameCapture.GameCaptureUI
             ShowTitleBar(!bnx, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
-            mEditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+            mEditorHeight = Game.Settings.Edit_EditorHeight;
 
             if (tableLayoutPanelOuterWrapper != null)
-                EditorHeight = GCApplication.AppConfig.Edit_EditorHeight;
+                EditorHeight = Game.Settings.Edit_EditorHeight;
 
             if (gameCaptureEditor1 != null)
             {
@@ -610,9 +610,9 @@ namespace GameCapture.GameCaptureUI
             bottomBarControlBar.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
 
             //setup current page
-            GCApplication.Api.TraceLine(TraceLevel.Info, "CurrentPage: " + GCApplication.AppConfig.Application_CurrentPage);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "CurrentPage: " + Game.Settings.Application_CurrentPage);
 
-            if (GCApplication.AppConfig.Application_CurrentPage == GameCapturePage.Edit)
+            if (Game.Settings.Application_CurrentPage == GameCapturePage.Edit)
             {
                 captureWindow.Visible = false;
 
@@ -639,7 +639,7 @@ namespace GameCapture.GameCaptureUI
                 // mReceivedNotification starts true, so this applies on load unless the resize
                 // hook has cleared it.
                 if(bna)
-                    ShowSidebarAndEditor(GCApplication.AppConfig.Application_AutoHideSidebar);
+                    ShowSidebarAndEditor(Game.Settings.Application_AutoHideSidebar);
             }
             
             UpdateFullscreenSidebarContextItems();
@@ -661,14 +661,14 @@ namespace GameCapture.GameCaptureUI
             // stops it from repeating.
             boa = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
 
-            GCApplication.Api.TraceLine(TraceLevel.Info, "Initialized form");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Initialized form");
 
             mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
             mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
 
             boh = new GameCapture.Controls.WPF.OverlayPanel();
 
-            GCApplication.Api.TraceOut(this.Name, "GameCaptureFormMain_Load");
+            Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureFormMain_Load");
         }
 
         private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
@@ -723,7 +723,7 @@ namespace GameCapture.GameCaptureUI
                 // Measures from process start, so the time includes startup work done before the
                 // form existed.
                 TimeSpan deltaTime = DateTime.Now - Process.GetCurrentProcess().StartTime;
-                GCApplication.Api.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UI Ready In: " + (int)deltaTime.TotalMilliseconds + " ms.");
                 
                 mIsAppInitialized = true;
             }
@@ -746,7 +746,7 @@ namespace GameCapture.GameCaptureUI
             // 0x0085 is WM_NCPAINT, so the shadow is set up once the frame is first painted.
             if (0x0085 == m.Msg) // WM_NCPAINT
             {
-                if (GCApplication.AppConfig != null && GCApplication.AppConfig.Application_ShowSidebarShadow)
+                if (Game.Settings != null && Game.Settings.Application_ShowSidebarShadow)
                 {
                     if (!mbFullScreenAnimForm)
                     {
@@ -778,18 +778,18 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_QUERYENDSESSION");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_QUERYENDSESSION");
 
                 // Only writes the configuration when something changed since the last save.
-                if (GCApplication.AppConfig.settingsChanged)
+                if (Game.Settings.settingsChanged)
                 {
-                    GCApplication.AppConfig.SaveSettings();
-                    GCApplication.Api.TraceLine(TraceLevel.Info, "Saving Configuration...");
+                    Game.Settings.SaveSettings();
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Saving Configuration...");
                 }
             }
             else if (0x0016 == m.Msg) // WM_ENDSESSION
             {
-                GCApplication.Api.TraceLine(TraceLevel.Info, "WM_ENDSESSION");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_ENDSESSION");
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {

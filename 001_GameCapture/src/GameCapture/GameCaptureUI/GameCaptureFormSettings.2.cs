@@ -27,24 +27,24 @@ namespace GameCapture.GameCaptureUI
         {
             updateEncoderSettings = false;
 
-            if (GameCaptureGlobals.Settings == null) return false;
+            if (Game.Settings == null) return false;
 
             bool settingsChanged = false;
             // Queried once up front because the encoder and decoder branches below treat software
             // and hardware encoder devices differently.
-            bool newHasHardwareEncoder = GameCaptureGlobals.CaptureLib.Device_HasHardwareEncoder(GameCaptureGlobals.Settings.CurrentDeviceIndex);
+            bool newHasHardwareEncoder = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
 
             if (Game.Settings.Capture_LibraryDirectory != textBoxLibraryLocation.Text)
             {
                 Game.Settings.Capture_LibraryDirectory = textBoxLibraryLocation.Text;
                 // The stored selections refer to the old library, so they are cleared before the
                 // library path is handed to the capture library.
-                GameCaptureGlobals.Settings.Edit_SelectedLibraryClip = "";
-                GameCaptureGlobals.Settings.Edit_SelectedLibraryGroup = "";
-                GameCaptureGlobals.Settings.Edit_SelectedMenuPropertyId = "";
+                Game.Settings.Edit_SelectedLibraryClip = "";
+                Game.Settings.Edit_SelectedLibraryGroup = "";
+                Game.Settings.Edit_SelectedMenuPropertyId = "";
                 // Passes LibraryDirectory, not Capture_LibraryDirectory; the value is read back
                 // from settings after the assignment above.
-                GameCaptureGlobals.CaptureLib.Library_SetDirectoryPath(GameCaptureGlobals.Settings.LibraryDirectory);
+                Game.VideoCaptureApi.Library_SetDirectoryPath(Game.Settings.LibraryDirectory);
             }
             if (Game.Settings.Capture_VideoExportDirectory != textBoxClipLocation.Text)
             {
@@ -64,7 +64,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.Application_EnableStreamCommand != checkboxEnableStreamCommand.Checked)
             {
                 Game.Settings.Application_EnableStreamCommand = checkboxEnableStreamCommand.Checked;
-                if ((GameCaptureGlobals.ApplicationViewController != null) && (GameCaptureGlobals.ApplicationViewController.ControlBar != null))
+                if ((Game.UiManager != null) && (Game.UiManager.ControlBar != null))
                     Game.UiManager.ControlBar.EnableStreamCommandUI(checkboxEnableStreamCommand.Checked, false);
                 settingsChanged = true;
             }
@@ -77,10 +77,10 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
                     // another GPU still counts as a change.
-                    if (GameCaptureGlobals.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
+                    if (Game.Settings.StreamingVideoEncoderMode != codec.desc.mode.encoderMode || Game.Settings.StreamingVideoEncoderGpuIndex != codec.desc.gpuIndex)
                     {
-                        GameCaptureGlobals.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
-                        GameCaptureGlobals.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
+                        Game.Settings.StreamingVideoEncoderMode = codec.desc.mode.encoderMode;
+                        Game.Settings.StreamingVideoEncoderGpuIndex = codec.desc.gpuIndex;
                         if (!newHasHardwareEncoder)
                             updateEncoderSettings = true;
                     }
@@ -103,12 +103,12 @@ namespace GameCapture.GameCaptureUI
                 var codec = bts.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
-                    if (GameCaptureGlobals.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
+                    if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
                     {
                         // The decoder is switched in the API before the setting is stored, so both
                         // hold the same mode afterwards.
                         Api.SetDecoderMode(ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264, codec.desc.mode.decoderMode);
-                        GameCaptureGlobals.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
+                        Game.Settings.StreamingVideoDecoderMode = codec.desc.mode.decoderMode;
                         if (newHasHardwareEncoder)
                             settingsChanged = true;
                     }
@@ -184,7 +184,7 @@ namespace GameCapture.GameCaptureUI
             // component conflict check.
             if (checkboxEnableStreamCommand.Checked && Obvoto.BaseClasses.Win32.DetectNonIFS_LSP(out nonIFS_LSP))
             {
-                var au = new AutoUpdate(GameCaptureGlobals.Settings.Application_Language);
+                var au = new AutoUpdate(Game.Settings.Application_Language);
                 au.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
                 string producerName;
                 // Only the first space-separated word of the detected component is used as the
@@ -227,14 +227,14 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
             checkBoxAutoExport.Checked = Game.Settings.Edit_ExportAfterRecording;
             checkBoxEnable1080p.Checked = Game.Settings.Edit_Enable1080pExport;
-            exportModeLiveCommentaryF = GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeSoundCaptureF = GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
-            exportModeWebcamF = GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeLiveCommentaryF = Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeSoundCaptureF = Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
+            exportModeWebcamF = Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
             InitListView_Sharing();
         }
         /// <summary>
@@ -242,24 +242,24 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool SettingsChanged_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             if (Game.Settings.Edit_ExportAfterRecording != checkBoxAutoExport.Checked)
                 return true;
             if (Game.Settings.Edit_Enable1080pExport != checkBoxEnable1080p.Checked)
                 return true;
-            if (exportModeLiveCommentaryF != GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeLiveCommentaryF != Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeSoundCaptureF != GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeSoundCaptureF != Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            if (exportModeWebcamF != GameCaptureGlobals.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
+            if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
             foreach (ListViewItem item in bte.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
-                if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     return true;
             }
             bool numberOfSimultaneousExportsChanged = (upDownMaxSimultaneousExports.Value != Game.Settings.Edit_NumberOfSimultaneousExports);
@@ -271,29 +271,29 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Sharing()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
                 Game.Settings.Edit_ExportAfterRecording = checkBoxAutoExport.Checked;
                 Game.Settings.Edit_Enable1080pExport = checkBoxEnable1080p.Checked;
-                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
+                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport, exportModeLiveCommentaryF);
                 // The same mode is written for both FileExport and FileExportProgressive, keeping
                 // the two providers in step; only FileExport is read back when loading or
                 // comparing.
-                GameCaptureGlobals.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
-                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
-                GameCaptureGlobals.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
-                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
-                GameCaptureGlobals.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
+                Game.Settings.Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeLiveCommentaryF);
+                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport, exportModeSoundCaptureF);
+                Game.Settings.Edit_SetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeSoundCaptureF);
+                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExport, exportModeWebcamF);
+                Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
                 foreach (ListViewItem item in bte.Items)
                 {
-                    if (item.Checked != GameCaptureGlobals.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
+                    if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
-                        GameCaptureGlobals.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
+                        Game.Settings.SetEnableShareAction((VideoCapture_ShareProvider)item.Tag, item.Checked);
                         changedShareActions = true;
                     }
                 }
@@ -301,8 +301,8 @@ namespace GameCapture.GameCaptureUI
                 {
                     // ApplicationViewController is not checked for null here, unlike in the
                     // capture tab.
-                    if (GameCaptureGlobals.ApplicationViewController.SidebarEdit != null)
-                        GameCaptureGlobals.ApplicationViewController.SidebarEdit.UpdateShareView();
+                    if (Game.UiManager.SidebarEdit != null)
+                        Game.UiManager.SidebarEdit.UpdateShareView();
                 }
 
                 if (Game.Settings.Edit_NumberOfSimultaneousExports != (int)upDownMaxSimultaneousExports.Value)
@@ -310,7 +310,7 @@ namespace GameCapture.GameCaptureUI
                     Game.Settings.Edit_NumberOfSimultaneousExports = (int)upDownMaxSimultaneousExports.Value;
                     // The capture library is told the new limit only when the count really
                     // changed.
-                    GameCaptureGlobals.CaptureLib.SetMaxNumberOfExports(GameCaptureGlobals.Settings.Edit_NumberOfSimultaneousExports);
+                    Game.VideoCaptureApi.SetMaxNumberOfExports(Game.Settings.Edit_NumberOfSimultaneousExports);
                 }
             }
 
@@ -374,7 +374,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
             checkBoxEnableGopCache.Checked = Game.Settings.Edit_EnableGopCacheForExport;
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
         }
         bool SettingsChanged_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             if (Game.Settings.Preview_ForceYUY2 != checkBoxNvidiaMobileCompatibility.Checked)
@@ -407,7 +407,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool StoreSettings_Advanced()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
@@ -464,36 +464,36 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void InitControls_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return;
 
             textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
-            brn = GameCaptureGlobals.Settings.Hotkey_ToggleRecording;
+            brn = Game.Settings.Hotkey_ToggleRecording;
             textBoxHotkeyRecord.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
-            bro = GameCaptureGlobals.Settings.Hotkey_TakeScreenshot;
+            bro = Game.Settings.Hotkey_TakeScreenshot;
             textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("str_no_hotkey");
 
             labelHotkeyQuickCapture.Text = Loc.GetString("str_devices_quick_capture_duration");
             textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
-            brp = GameCaptureGlobals.Settings.Hotkey_QuickCapture;
+            brp = Game.Settings.Hotkey_QuickCapture;
             textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
-            brq = GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary;
+            brq = Game.Settings.Hotkey_ToggleLiveCommentary;
             textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
-            if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
+            if (Game.Settings.Hotkey_ToggleRecording != brn)
                 return true;
-            if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
+            if (Game.Settings.Hotkey_TakeScreenshot != bro)
                 return true;
-            if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
+            if (Game.Settings.Hotkey_QuickCapture != brp)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
             // left out of the comparison; otherwise the index selects the matching entry of bru.
@@ -502,27 +502,27 @@ namespace GameCapture.GameCaptureUI
                 if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                     return true;
             }
-            return (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq);
+            return (Game.Settings.Hotkey_ToggleLiveCommentary != brq);
         }
         bool StoreSettings_Hotkeys()
         {
-            if (GameCaptureGlobals.Settings == null)
+            if (Game.Settings == null)
                 return false;
 
             bool settingsChanged = false;
             {
-                if (GameCaptureGlobals.Settings.Hotkey_ToggleRecording != brn)
-                    GameCaptureGlobals.Settings.Hotkey_ToggleRecording = brn;
-                if (GameCaptureGlobals.Settings.Hotkey_TakeScreenshot != bro)
-                    GameCaptureGlobals.Settings.Hotkey_TakeScreenshot = bro;
-                if (GameCaptureGlobals.Settings.Hotkey_QuickCapture != brp)
-                    GameCaptureGlobals.Settings.Hotkey_QuickCapture = brp;
+                if (Game.Settings.Hotkey_ToggleRecording != brn)
+                    Game.Settings.Hotkey_ToggleRecording = brn;
+                if (Game.Settings.Hotkey_TakeScreenshot != bro)
+                    Game.Settings.Hotkey_TakeScreenshot = bro;
+                if (Game.Settings.Hotkey_QuickCapture != brp)
+                    Game.Settings.Hotkey_QuickCapture = brp;
                 if (comboBoxQuickCaptureDuration.SelectedIndex > -1)
                     if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                         Game.Settings.Capture_QuickCaptureSeconds = (ulong)QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex];
 
-                if (GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary != brq)
-                    GameCaptureGlobals.Settings.Hotkey_ToggleLiveCommentary = brq;
+                if (Game.Settings.Hotkey_ToggleLiveCommentary != brq)
+                    Game.Settings.Hotkey_ToggleLiveCommentary = brq;
             }
             return settingsChanged;
         }
@@ -607,8 +607,8 @@ namespace GameCapture.GameCaptureUI
                 checkBoxSoundCaptureIncludeInVideo.Enabled = enable;
             if (checkBoxSoundCaptureExportToSeparateFile != null)
                 checkBoxSoundCaptureExportToSeparateFile.Enabled = enable;
-            exportModeLiveCommentaryF = (enable) ? GameCaptureGlobals.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
-            exportModeSoundCaptureF = (enable) ? GameCaptureGlobals.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeLiveCommentaryF = (enable) ? Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport) : 0;
+            exportModeSoundCaptureF = (enable) ? Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport) : 0;
         }
         /// <summary>
         /// Tries an exact match first, then a case-insensitive one; when the text is not found at

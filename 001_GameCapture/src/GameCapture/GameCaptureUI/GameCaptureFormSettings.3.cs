@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
                     var e = (ES_VIDEO_CODEC_DESCRIPTION)i;
                     // Unless the stored setting asks for every encoder, these three modes are
                     // never listed.
-                    if (false == GameCaptureUI.aa.cwc.StreamingShowAllVideoEncoders)
+                    if (false == Game.Settings.StreamingShowAllVideoEncoders)
                     {
                         if (e.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.DM1080pAMD)
                             continue;
@@ -66,10 +66,10 @@ namespace GameCapture.GameCaptureUI
             if (0 < this.btq.Items.Count)
             {
                 // Prefer the stored encoder on the stored GPU, then the stored encoder on any GPU.
-                bool found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode, GameCaptureUI.aa.cwc.StreamingVideoEncoderGpuIndex);
+                bool found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode, Game.Settings.StreamingVideoEncoderGpuIndex);
                 // Falls back to the same mode on any GPU when the stored GPU no longer offers it.
                 if (!found)
-                    found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode);
+                    found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode);
 
                 if (!found && 0 < this.btq.Items.Count)
                     this.btq.SelectedIndex = 0;
@@ -78,9 +78,9 @@ namespace GameCapture.GameCaptureUI
             // The combo is locked when there is nothing to choose from (one item or none) and
             // while capturing or streaming.
             bool enabled = (1 < this.btq.Items.Count);
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
             this.btq.Enabled = enabled;
         }
@@ -171,7 +171,7 @@ namespace GameCapture.GameCaptureUI
                 foreach (ComboBoxCodecItem i in this.bts.Items)
                 {
                     // Decoders are matched by mode only, with no GPU check.
-                    if (i.desc.mode.decoderMode == GameCaptureUI.aa.cwc.StreamingVideoDecoderMode)
+                    if (i.desc.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
                     {
                         this.bts.SelectedItem = i;
                         found = true;
@@ -185,9 +185,9 @@ namespace GameCapture.GameCaptureUI
 
             // Locked under the same rules as the encoder combo.
             bool enabled = (1 < this.bts.Items.Count);
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
             this.bts.Enabled = enabled;
         }
@@ -219,7 +219,7 @@ namespace GameCapture.GameCaptureUI
             this.AddListViewItem(GameCaptureGlobals.YoutubeLocKey, GameCapture.Properties.Resources.btn_share_youtube, VideoCapture_ShareProvider.YouTube);
             // Facebook is listed only when the API override allows it and either the stored flag
             // or the publish-actions constant is set.
-            if ((GameCaptureUI.aa.cwc.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && GameCaptureUI.aa.cwc.FacebookVideoUploadEnabledOverrideForApi)
+            if ((Game.Settings.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
                 this.AddListViewItem("ui_preferences_advanced_facebook_edit", GameCapture.Properties.Resources.btn_share_facebook, VideoCapture_ShareProvider.Facebook);
             this.AddListViewItem("ui_preferences_advanced_twitter_edit", GameCapture.Properties.Resources.btn_share_twitter, VideoCapture_ShareProvider.Twitter);
             this.AddListViewItem(Loc.GetString("ui_settings_mail_name"), GameCapture.Properties.Resources.btn_share_mail, VideoCapture_ShareProvider.EMail);
@@ -278,7 +278,7 @@ namespace GameCapture.GameCaptureUI
             item.Font = new System.Drawing.Font("Open Sans", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             item.BackColor = this.bte.BackColor;
             item.ForeColor = Color.FromArgb(234, 234, 239);
-            item.Checked = GameCaptureUI.aa.cwc.GetEnableShareAction(provider);
+            item.Checked = Game.Settings.GetEnableShareAction(provider);
             this.bte.Items.Add(item);
         }
 
@@ -334,7 +334,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void buttonResetDefaults_Click(object sender, EventArgs e)
         {
-            if (null == GameCaptureUI.aa.cwc)
+            if (null == Game.Settings)
                 return;
 
             // brj stays true while controls are reset, and is set back before CheckForChanges runs

@@ -188,9 +188,9 @@ namespace GameCapture.GameCaptureUI
 
 			InitializeComponent();
 
-			if (App.mainWindow != null)
+			if (Game.UserStatistics != null)
 			{
-				this.FormClosing += new FormClosingEventHandler(App.mainWindow.Form_FormClosing);
+				this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
 			}
 
 
@@ -199,8 +199,8 @@ namespace GameCapture.GameCaptureUI
 				this.textBoxNvidiaEncoderArguments.Visible = false;
 			}
 
-			// This reads the dereference of App.mc without a null check, while other paths here
-			// guard App.mc; it also reads SelectedTab, which requires at least one tab page.
+			// This reads the dereference of Game.Settings without a null check, while other paths here
+			// guard Game.Settings; it also reads SelectedTab, which requires at least one tab page.
 			if (Game.UserStatistics != null && Game.Settings.Application_SelectedSettingsTab == 0) Game.UserStatistics.LogPageFormSystemSettings(this.tabControlMain.SelectedTab.Name);
 
 			if (comboBoxQuickCaptureDuration != null)
@@ -218,7 +218,7 @@ namespace GameCapture.GameCaptureUI
 				// QuickCaptureSeconds, for example 20, leaves the combo box with no selection.
 				for (int i = 0; i < QuickCaptureSeconds.Length; i++)
 				{
-					if (QuickCaptureSeconds[i] == App.mc.Capture_QuickCaptureSeconds)
+					if (QuickCaptureSeconds[i] == Game.Settings.Capture_QuickCaptureSeconds)
 					{
 						comboBoxQuickCaptureDuration.SelectedIndex = i;
 						break;
@@ -233,7 +233,7 @@ namespace GameCapture.GameCaptureUI
 
 			#region Localize controls
 
-			this.Icon = App.mainIcon;
+			this.Icon = Game.AppIcon;
 
 			Loc.LocalizeControls(this);
 
@@ -252,7 +252,7 @@ namespace GameCapture.GameCaptureUI
 			InitControls_Sharing();
 			InitControls_Advanced();
 			InitControls_Hotkeys();
-			EnableSeparateAudioTracks(App.mc.Edit_SeparateAudioTracks);
+			EnableSeparateAudioTracks(Game.Settings.Edit_SeparateAudioTracks);
 			brj = false;
 
 			// The saved tab index is applied only when it is in range, because the tab set can
@@ -265,20 +265,20 @@ namespace GameCapture.GameCaptureUI
 			CheckForChanges();
 
 			// update tooltip behaviour according to settings from main window
-			m_toolTips.Active = App.mc_tmp.Active;
-			m_toolTips.AutomaticDelay = App.mc_tmp.AutomaticDelay;
-			m_toolTips.AutoPopDelay = App.mc_tmp.AutoPopDelay;
-			m_toolTips.InitialDelay = App.mc_tmp.InitialDelay;
-			m_toolTips.ReshowDelay = App.mc_tmp.ReshowDelay;
-			m_toolTips.UseAnimation = App.mc_tmp.UseAnimation;
-			m_toolTips.UseFading = App.mc_tmp.UseFading;
+			m_toolTips.Active = Game.ToolTips.Active;
+			m_toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
+			m_toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
+			m_toolTips.InitialDelay = Game.ToolTips.InitialDelay;
+			m_toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
+			m_toolTips.UseAnimation = Game.ToolTips.UseAnimation;
+			m_toolTips.UseFading = Game.ToolTips.UseFading;
 
 			m_toolTips.Popup += toolTips_Popup;
 		}
 
 		public void toolTips_Popup(object sender, PopupEventArgs e)
 		{
-			App.UpdateTooltipSize(m_toolTips, sender, e);
+			Game.UpdateTooltipSize(m_toolTips, sender, e);
 		}
 
 		protected override void OnHandleDestroyed(EventArgs e)
@@ -306,12 +306,12 @@ namespace GameCapture.GameCaptureUI
 
 		private void GameCaptureFormSettings_Load(object sender, EventArgs e)
 		{
-			App.video.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
-			App.video.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
+			Game.VideoCaptureApi.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
 			UpdateAvailableEncoders();
 
-			App.video.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
-			App.video.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
+			Game.VideoCaptureApi.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
 			UpdateAvailableDecoders();
 		}
 
@@ -320,10 +320,10 @@ namespace GameCapture.GameCaptureUI
 			// Unsubscribing before anything else keeps encoder or decoder list callbacks from
 			// reaching this form after it closes, where BeginInvoke would target a disposed
 			// handle.
-			App.video.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
-			App.video.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
-			App.video.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
-			App.video.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
+			Game.VideoCaptureApi.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
+			Game.VideoCaptureApi.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
 
 			// Settings are written only when the dialog closes with OK; Cancel and the window
 			// close box leave the stored settings untouched, while the event unsubscription above
@@ -352,7 +352,7 @@ namespace GameCapture.GameCaptureUI
 				if (videoEncoderChanged)
 				{
 					// This might open a message box to warn the user, that his settings were changed automated
-					App.mainForm.SidebarCapture.SetEncoderSettings(false);
+					Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 				}
 
 				// StoreSettings_General always returns false, so the update check and data
@@ -362,7 +362,7 @@ namespace GameCapture.GameCaptureUI
 					// Dropping the device handle only when a device is selected, so the next use
 					// goes through full initialisation and picks up every stored change; with no
 					// device (index below zero) there is nothing to release.
-					if (App.mc.CurrentDeviceIndex >= 0) App.video.Device_Release(); // Force application to do (re)init
+					if (Game.Settings.CurrentDeviceIndex >= 0) Game.VideoCaptureApi.Device_Release(); // Force application to do (re)init
 				}
 			}
 		}
@@ -432,7 +432,7 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableEncoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableEncoders will be called with the new encoder list
-			App.video.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void Api_StreamingGetAvailableDecoders(List<ES_VIDEO_CODEC_DESCRIPTION> decoderList)
@@ -458,23 +458,23 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableDecoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableDecoders will be called with the new decoder list
-			App.video.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void InitControls_General()
 		{
-			if (App.mc == null) return;
+			if (Game.Settings == null) return;
 
-			this.checkBoxCheckForUpdates.Checked = App.mc.Application_CheckForUpdates;
-			this.checkBoxUserStatisticsActivate.Checked = App.mc.UserStatistics_Activated;
+			this.checkBoxCheckForUpdates.Checked = Game.Settings.Application_CheckForUpdates;
+			this.checkBoxUserStatisticsActivate.Checked = Game.Settings.UserStatistics_Activated;
 		}
 
 		private bool SettingsChanged_General()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
-			if (App.mc.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
-			if (App.mc.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
+			if (Game.Settings.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
+			if (Game.Settings.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
 
 			return false;
 		}
@@ -488,10 +488,10 @@ namespace GameCapture.GameCaptureUI
 
 		private bool StoreSettings_General()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
-			App.mc.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
-			App.mc.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
+			Game.Settings.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
+			Game.Settings.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
 
 			return false;
 		}
@@ -508,7 +508,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkUserStatisticsPrivacyPolicy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			App.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
 		}
 
 		private void checkBoxLEDAnimations_CheckedChanged(object sender, EventArgs e)
@@ -526,14 +526,14 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkLabelRemoteControl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			App.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
 		}
 		#endregion
 		#region ### CAPTURE TAB ###################################################################################################
 
 		private void InitControls_Capture()
 		{
-			if (App.mc == null) return;
+			if (Game.Settings == null) return;
 
 			// Library
 			this.textBoxLibraryLocation.Text = Game.Settings.Capture_LibraryDirectory;
@@ -544,21 +544,21 @@ namespace GameCapture.GameCaptureUI
 			// Snapshot
 			this.textBoxScreenshotLocation.Text = Game.Settings.Capture_SnapshotDirectory;
 
-			this.checkBoxEnableTimeshift.Checked = App.mc.Application_EnableTimeshift;
+			this.checkBoxEnableTimeshift.Checked = Game.Settings.Application_EnableTimeshift;
 			this.checkboxEnableStreamCommand.Checked = Game.Settings.Application_EnableStreamCommand;
 
 			InitComboBox_Encoder(m_availableVideoEncoders);
 			InitComboBox_Decoder(m_availableVideoDecoders);
 			// Maximum is set before Value because a track bar rejects a value above its current
 			// maximum.
-			this.trackBarStreamingEncoderQuality.Maximum = App.mc.StreamingVideoEncoderMaxQuality;
-			this.trackBarStreamingEncoderQuality.Value = App.mc.StreamingVideoEncoderQuality;
+			this.trackBarStreamingEncoderQuality.Maximum = Game.Settings.StreamingVideoEncoderMaxQuality;
+			this.trackBarStreamingEncoderQuality.Value = Game.Settings.StreamingVideoEncoderQuality;
 			this.textBoxNvidiaEncoderArguments.Text = Game.Settings.StreamingVideoEncoderParameters;
 
 			UpdateEncoderQualityText();
 
-			bool isCapturing = App.state.HasState(StateCapture.Capturing);
-			bool isStreaming = App.state.HasState(StateCapture.Streaming);
+			bool isCapturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
+			bool isStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
 
 			bool enableEdit = !(isCapturing || isStreaming);
 
@@ -586,13 +586,13 @@ namespace GameCapture.GameCaptureUI
 
 		private bool SettingsChanged_Capture()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
 			if (Game.Settings.Capture_LibraryDirectory != this.textBoxLibraryLocation.Text) return true;
 			if (Game.Settings.Capture_VideoExportDirectory != this.textBoxClipLocation.Text) return true;
 			if (Game.Settings.Capture_SnapshotDirectory != this.textBoxScreenshotLocation.Text) return true;
 
-			if (App.mc.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
+			if (Game.Settings.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
 			if (Game.Settings.Application_EnableStreamCommand != this.checkboxEnableStreamCommand.Checked) return true;
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
@@ -603,12 +603,12 @@ namespace GameCapture.GameCaptureUI
 				ComboBoxCodecItem item = this.btq.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (App.mc.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
-					if (App.mc.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
+					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
+					if (Game.Settings.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
 				}
 			}
 
-			if (App.mc.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
+			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
 			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
 			if (this.bts.Enabled)
@@ -616,7 +616,7 @@ namespace GameCapture.GameCaptureUI
 				ComboBoxCodecItem item = this.bts.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (App.mc.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
+					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
 				}
 			}
 
