@@ -374,6 +374,8 @@ namespace Obvoto.VideoCapture
 			{
 				frameClock?.Dispose();
 				previewRunning = true;
+				lastDroppedMs = clock.ElapsedMilliseconds;
+				framesInInterval = 0;
 				frameClock = new Timer(_ => NextFrame(), null, 0, (int)(1000 / inputFormat.frameRate));
 			}
 			Post(VideoCapture_Message.PreviewStarted, new VideoCapture_PreviewStartedResponse { success = true, aspectRatio = inputFormat.aspectRatio });
@@ -416,9 +418,12 @@ namespace Obvoto.VideoCapture
 			{
 				int received = framesInInterval;
 				framesInInterval = 0;
-				int expected = (int)Math.Round(inputFormat.frameRate * (now - lastDroppedMs) / 1000.0);
+				long interval = now - lastDroppedMs;
+				int expected = (int)Math.Round(inputFormat.frameRate * interval / 1000.0);
 				int dropped = Math.Max(0, expected - received);
-				Post(VideoCapture_Message.DeviceDroppedFramesInfo, new VideoCapture_DroppedFramesInfo { intervalMs = (int)(now - lastDroppedMs), numFramesReceived = received, numFramesDropped = dropped, percentFramesDropped = expected == 0 ? 0 : 100.0 * dropped / expected });
+				Post(VideoCapture_Message.DeviceDroppedFramesInfo, new VideoCapture_DroppedFramesInfo { intervalMs = (int)interval, numFramesReceived = received, numFramesDropped = dropped, percentFramesDropped = expected == 0 ? 0 : 100.0 * dropped / expected });
+				if (streaming)
+					Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_FRAME_RATE_DATA_SENT, new VideoCapture_StreamingFrameRate { expectedFrameRate = inputFormat.frameRate, actualFrameRate = received * 1000.0 / interval });
 				lastDroppedMs = now;
 			}
 		}
