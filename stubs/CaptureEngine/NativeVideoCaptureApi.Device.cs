@@ -224,6 +224,9 @@ namespace Obvoto.VideoCapture
 				frameClock = null;
 				previewRunning = false;
 				current = null;
+				timeshift?.Dispose();
+				timeshift = null;
+				timeshiftRunning = false;
 				signalState = VideoCapture_VideoSignalState.Lost;
 			}
 		}
@@ -371,6 +374,8 @@ namespace Obvoto.VideoCapture
 			{
 				frameClock?.Dispose();
 				previewRunning = true;
+				lastDroppedMs = clock.ElapsedMilliseconds;
+				framesInInterval = 0;
 				frameClock = new Timer(_ => NextFrame(), null, 0, (int)(1000 / inputFormat.frameRate));
 			}
 			Post(VideoCapture_Message.PreviewStarted, new VideoCapture_PreviewStartedResponse { success = true, aspectRatio = inputFormat.aspectRatio });
@@ -390,7 +395,13 @@ namespace Obvoto.VideoCapture
 				old?.Dispose();
 				framesReceived++;
 				framesInInterval++;
-				recorder?.AddFrame(frame);
+				if (recorder != null || timeshift != null)
+				{
+					byte[] jpeg = AviWriter.Jpeg(frame, recorder?.quality ?? 80);
+					recorder?.AddJpeg(jpeg);
+					timeshift?.Add(jpeg);
+				}
+				PaintPreview(frame);
 			}
 			long now = clock.ElapsedMilliseconds;
 			if (now - lastLevelMs >= 100)
@@ -407,10 +418,36 @@ namespace Obvoto.VideoCapture
 			{
 				int received = framesInInterval;
 				framesInInterval = 0;
-				int expected = (int)Math.Round(inputFormat.frameRate * (now - lastDroppedMs) / 1000.0);
+				long interval = now - lastDroppedMs;
+				int expected = (int)Math.Round(inputFormat.frameRate * interval / 1000.0);
 				int dropped = Math.Max(0, expected - received);
-				Post(VideoCapture_Message.DeviceDroppedFramesInfo, new VideoCapture_DroppedFramesInfo { intervalMs = (int)(now - lastDroppedMs), numFramesReceived = received, numFramesDropped = dropped, percentFramesDropped = expected == 0 ? 0 : 100.0 * dropped / expected });
+				Post(VideoCapture_Message.DeviceDroppedFramesInfo, new VideoCapture_DroppedFramesInfo { intervalMs = (int)interval, numFramesReceived = received, numFramesDropped = dropped, percentFramesDropped = expected == 0 ? 0 : 100.0 * dropped / expected });
+				if (streaming)
+					Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_FRAME_RATE_DATA_SENT, new VideoCapture_StreamingFrameRate { expectedFrameRate = inputFormat.frameRate, actualFrameRate = received * 1000.0 / interval });
 				lastDroppedMs = now;
+			}
+		}
+
+		/// <summary>Shows the frame in the preview window (a WinForms control of this process), on its UI thread.</summary>
+		static void PaintPreview(Bitmap frame)
+		{
+			System.Windows.Forms.Control window = previewWindow == IntPtr.Zero ? null : System.Windows.Forms.Control.FromHandle(previewWindow);
+			if (window == null || !window.IsHandleCreated || !decoding)
+				return;
+			Bitmap copy = new Bitmap(frame);
+			try
+			{
+				window.BeginInvoke((System.Windows.Forms.MethodInvoker)delegate
+				{
+					using (copy)
+						if (!window.IsDisposed)
+							using (Graphics g = window.CreateGraphics())
+								g.DrawImage(copy, window.ClientRectangle);
+				});
+			}
+			catch (InvalidOperationException)
+			{
+				copy.Dispose();
 			}
 		}
 
@@ -474,6 +511,19 @@ namespace Obvoto.VideoCapture
 			level.dubbingAudioPeakDb_left[0] = level.dubbingAudioPeakDb_right[0] = peakDb;
 			level.dubbingAudioRmsDb_left[0] = level.dubbingAudioRmsDb_right[0] = rmsDb;
 			Post(VideoCapture_Message.AudioLevel, level);
+			lock (audioTracks)
+			{
+				if (audioTracks.Count == 0)
+					return;
+				// The simulated microphone's tone (half the amplitude of the signal's), after each track's input gain.
+				foreach (VIDEO_CAPTURE_AUDIOTRACK_SETTINGS track in audioTracks.Values)
+				{
+					int t = (int)track.TrackId;
+					level.dubbingAudioPeakDb_left[t] = level.dubbingAudioPeakDb_right[t] = peakDb - 6 + track.InputGainDb;
+					level.dubbingAudioRmsDb_left[t] = level.dubbingAudioRmsDb_right[t] = rmsDb - 6 + track.InputGainDb;
+				}
+			}
+			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_DUBBING_LEVEL, level);
 		}
 
 		static long audioSamples;

@@ -32,9 +32,14 @@ namespace Obvoto.VideoCapture
 
 		static void Dispatch(Action deliver)
 		{
-			BlockingCollection<Action> queue = messages;
-			if (queue != null && !queue.IsAddingCompleted)
-				queue.Add(deliver);
+			try
+			{
+				messages?.Add(deliver);
+			}
+			catch (InvalidOperationException)
+			{
+				// released: the engine sends nothing more
+			}
 		}
 
 		static void Deliver(VideoCapture_Message message, IntPtr data, int size)
@@ -93,17 +98,6 @@ namespace Obvoto.VideoCapture
 		static void PostBitmap(VideoCapture_Message message, Bitmap bitmap)
 		{
 			Dispatch(() => Deliver(message, bitmap == null ? IntPtr.Zero : bitmap.GetHbitmap(), bitmap == null ? 0 : IntPtr.Size));
-		}
-
-		/// <summary>Blocks until every message posted so far has been delivered.</summary>
-		internal static void Flush()
-		{
-			using (ManualResetEventSlim done = new ManualResetEventSlim())
-			{
-				Dispatch(done.Set);
-				if (messages != null && !messages.IsAddingCompleted)
-					done.Wait(10000);
-			}
 		}
 
 		#endregion
@@ -201,15 +195,6 @@ namespace Obvoto.VideoCapture
 		public static void APILite_SetState(ref EGCAPILiteServerData state)
 		{
 			apiLiteState = state;
-		}
-
-		/// <summary>
-		/// A remote controller's request, as the engine's APILite server hands it on (the data
-		/// value is the scene index or the flashback seconds).
-		/// </summary>
-		internal static void APILite_Request(VideoCapture_Message request, int value)
-		{
-			PostValue(request, value);
 		}
 
 		public static bool Dump_GetCallStackFromMemoryDump(string dumpFile, IntPtr frames, int maxFrames, out int framesWritten)
