@@ -13,6 +13,8 @@ using Obvoto.VideoCapture;
 
 using GameCapture.UsageStatistics;
 
+using GameCaptureApp = GameCapture.GameCaptureApplication;
+
 namespace GameCapture
 {
 	namespace GameCaptureUI
@@ -27,7 +29,7 @@ namespace GameCapture
 				ApplicationInsightsEgcw.BaseParameters baseParams = eventParams;
 				GetCustomEventParams(ref baseParams, true);
 
-				StreamingManager manager = Game.UiManager.SidebarCapture.SelectedStreamingManager;
+				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
 				if (manager is Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager)
 					eventParams.streamingService = "YOUTUBE_LIVE_STREAMING";
 				else if (manager is Obvoto.BaseClasses.Streaming.Twitch.TwitchManager)
@@ -43,11 +45,11 @@ namespace GameCapture
 				else if (manager is Obvoto.BaseClasses.Streaming.RestreamIo.RestreamIoManager)
 					eventParams.streamingService = "RESTREAM_IO";
 				
-				eventParams.streamCopy = Game.Settings.StreamingRecording;
-				eventParams.maxConcurrentViewers = int5;
+				eventParams.streamCopy = GameCaptureApp.instance.Settings.StreamingRecording;
+				eventParams.maxConcurrentViewers = adm;
 
-				if (int6 > 0)
-					eventParams.avgConcurrentViewers = (int)(longValue4 / int6);
+				if (ado > 0)
+					eventParams.avgConcurrentViewers = (int)(adn / ado);
 			}
 			
 			private void ShowStreamingServiceNotFoundError(System.Net.HttpStatusCode statusCode, string errorMessage)
@@ -69,7 +71,7 @@ namespace GameCapture
 			{
 				if (statusCode == System.Net.HttpStatusCode.OK)
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming");
 					BeginInvoke
 					(
 						(MethodInvoker)delegate()
@@ -81,14 +83,14 @@ namespace GameCapture
 					(
 						(MethodInvoker)delegate()
 						{
-							Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Start streaming");
+							GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Start streaming");
 
-							GameCapture_StreamingProvider provider = Game.UiManager.SidebarCapture.SelectedStreamingProvider;
+							GameCapture_StreamingProvider provider = GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider;
 							bool updateChannel = provider != GameCapture_StreamingProvider.TwitchTV && provider != GameCapture_StreamingProvider.Dailymotion;
 							if (updateChannel)
-								Game.UiManager.SidebarCapture.UpdateStreamingChannel(false);
+								GameCaptureApp.instance.SidebarCapture.UpdateStreamingChannel(false);
 
-							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("STOP_STREAMING"));
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
 						}
 					);
 
@@ -100,7 +102,7 @@ namespace GameCapture
 					(
 						(MethodInvoker) delegate ()
 						{
-							streamingItem = Game.UiManager.SidebarCapture.GetStreamingAccount();
+							streamingItem = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
 						}
 					);
 					
@@ -109,12 +111,12 @@ namespace GameCapture
 						return;
 					}
 					
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Updating Streaming Encoder Settings");
-					Game.UiManager.SidebarCapture.SetEncoderSettings(true);
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Updating Streaming Encoder Settings");
+					GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(true);
 
 					if (!string.IsNullOrEmpty(updatedToken) && streamingItem.provider == GameCapture_StreamingProvider.YouTube)
 					{
-						List<AccessToken> tokens = Game.UiManager.SidebarCapture.GetStreamingAccessTokens(streamingItem.provider);
+						List<AccessToken> tokens = GameCaptureApp.instance.SidebarCapture.GetStreamingAccessTokens(streamingItem.provider);
 						
 						for (int index = 0; index < tokens.Count; index++)
 						{
@@ -128,7 +130,7 @@ namespace GameCapture
 							}
 						}
 						
-						Game.UiManager.SidebarCapture.SetStreamingAccessTokens(streamingItem.provider, tokens);
+						GameCaptureApp.instance.SidebarCapture.SetStreamingAccessTokens(streamingItem.provider, tokens);
 					}
 					
 					string version = "";
@@ -144,11 +146,11 @@ namespace GameCapture
 
 					}
 					
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Calling Streaming_Start");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Calling Streaming_Start");
 					
 					VideoCapture_StreamingSettings settings = new VideoCapture_StreamingSettings();
 					
-					settings.protocol = Game.Settings.GetStreamingProtocol(streamingItem.provider);
+					settings.protocol = GameCaptureApp.instance.Settings.GetStreamingProtocol(streamingItem.provider);
 					settings.companyName = GameCaptureGlobals.COMPANY_NAME_SHORT;
 					settings.applicationName = GameCaptureGlobals.PRODUCT_NAME_LONG + " Streaming";
 					settings.applicationVersion = version;
@@ -156,76 +158,76 @@ namespace GameCapture
 					settings.serverBackupUrl = serverBackupUrl;
 					settings.username = streamingItem.accessToken.name;
 					settings.streamKey = streamKey;
-					settings.timeshiftFolder = Game.Settings.GetStreamingFolder(true);
-					settings.StreamingRecording = Game.Settings.StreamingRecording;
+					settings.timeshiftFolder = GameCaptureApp.instance.Settings.GetStreamingFolder(true);
+					settings.StreamingRecording = GameCaptureApp.instance.Settings.StreamingRecording;
 					if (settings.StreamingRecording)
-						settings.recordingFolder = System.IO.Path.GetDirectoryName(Game.Settings.GetStreamRecordingFilePath(true));
+						settings.recordingFolder = System.IO.Path.GetDirectoryName(GameCaptureApp.instance.Settings.GetStreamRecordingFilePath(true));
 					settings.streamingDelayMs = 0;
-					settings.useSoftwareTranscoding = Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming;
-					settings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
-					settings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
-					settings.customOverallBitrateKbps = Game.Settings.StreamingBitrateKbps;
-					settings.maxResolution = Game.Settings.GetStreamingMaxResolution(streamingItem.provider);
-					Game.Settings.GetCroppingValues(out settings.horizontalCroppingPercent, out settings.verticalCroppingPercent);
-					settings.allowFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
-					if (!Game.Settings.StreamingAllow1080p60WithStreamCommand)
+					settings.useSoftwareTranscoding = GameCaptureApp.instance.SidebarCapture.NeedsSoftwareTranscodingForStreaming;
+					settings.videoEncoderMode = GameCaptureApp.instance.Settings.StreamingVideoEncoderMode;
+					settings.videoEncoderGpuIndex = GameCaptureApp.instance.Settings.StreamingVideoEncoderGpuIndex;
+					settings.customOverallBitrateKbps = GameCaptureApp.instance.Settings.StreamingBitrateKbps;
+					settings.maxResolution = GameCaptureApp.instance.Settings.GetStreamingMaxResolution(streamingItem.provider);
+					GameCaptureApp.instance.Settings.GetCroppingValues(out settings.horizontalCroppingPercent, out settings.verticalCroppingPercent);
+					settings.allowFullFrameRate = GameCaptureApp.instance.Settings.GetStreamingAllowFullFrameRate(GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider);
+					if (!GameCaptureApp.instance.Settings.StreamingAllow1080p60WithStreamCommand)
 					{
-						if (settings.allowFullFrameRate && Game.Settings.Application_EnableStreamCommand)
+						if (settings.allowFullFrameRate && GameCaptureApp.instance.Settings.Application_EnableStreamCommand)
 						{
 							if (settings.maxResolution == VideoCapture_VidEncProfile.Profile_1080 && !(settings.customOverallBitrateKbps < 7000))
 								settings.allowFullFrameRate = false;
 						}
 					}
-					settings.transferDataOnGpu = Game.Settings.StreamingTransferDataOnGpu;
+					settings.transferDataOnGpu = GameCaptureApp.instance.Settings.StreamingTransferDataOnGpu;
 					settings.forceSquarePixels = false;
-					if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-						settings.forceSquarePixels = Game.Settings.FacebookStreamingForceSquarePixels;
-					if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
+					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+						settings.forceSquarePixels = GameCaptureApp.instance.Settings.FacebookStreamingForceSquarePixels;
+					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
 					{
-						settings.useConstantBitrate = Game.Settings.TwitchUseConstantBitrate;
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.TwitchUseConstantBitrate;
 					}
-					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
 					{
-						settings.useConstantBitrate = Game.Settings.YouTubeStreamingUseConstantBitrate;
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.YouTubeStreamingUseConstantBitrate;
 					}
-					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
 					{
-						settings.useConstantBitrate = Game.Settings.UstreamUseConstantBitrate;
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.UstreamUseConstantBitrate;
 					}
-					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
 					{
-						settings.useConstantBitrate = Game.Settings.CustomRtmpUseConstantBitrate;
+						settings.useConstantBitrate = GameCaptureApp.instance.Settings.CustomRtmpUseConstantBitrate;
 					}
 					else
 						settings.useConstantBitrate = true;
-					settings.videoEncoderQuality = Game.Settings.StreamingVideoEncoderQuality;
+					settings.videoEncoderQuality = GameCaptureApp.instance.Settings.StreamingVideoEncoderQuality;
 					if (settings.videoEncoderQuality < 0)	settings.videoEncoderQuality = 0;
 					if (settings.videoEncoderQuality > 15) settings.videoEncoderQuality = 15;
-					settings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
-					Game.VideoCaptureApi.Streaming_Start(ref settings);
+					settings.videoEncoderParameters = GameCaptureApp.instance.Settings.StreamingVideoEncoderParameters;
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
+					GameCaptureApp.instance.VideoCapture.Streaming_Start(ref settings);
 					
-					av2.streamingStarted = DateTime.Now;
+					aax.streamingStarted = DateTime.Now;
 				}
 				else if (statusCode == System.Net.HttpStatusCode.NotFound)
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowStreamingServiceNotFoundError(statusCode, errorMessage); });
 				}
-				else if (statusCode == System.Net.HttpStatusCode.Gone && GameCapture_StreamingProvider.Ustream == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
+				else if (statusCode == System.Net.HttpStatusCode.Gone && GameCapture_StreamingProvider.Ustream == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowUstreamChannelGoneError(statusCode, errorMessage); });
 				}
-				else if (statusCode == System.Net.HttpStatusCode.Forbidden && (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider || GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider))
+				else if (statusCode == System.Net.HttpStatusCode.Forbidden && (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider || GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider))
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke
@@ -233,31 +235,31 @@ namespace GameCapture
 							(MethodInvoker)delegate ()
 							{
 								string accountName = "";
-								ComboBoxStreamingItem account = Game.UiManager.SidebarCapture.GetStreamingAccount();
+								ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
 								if (account != null)
 									accountName = account.accessToken.displayName;
 
 								bool isPartner = false;
-								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
 								{
-									Obvoto.BaseClasses.AutoUpdate.AutoUpdate autoUpdate = new Obvoto.BaseClasses.AutoUpdate.AutoUpdate(Game.Settings.Application_Language);
+									Obvoto.BaseClasses.AutoUpdate.AutoUpdate autoUpdate = new Obvoto.BaseClasses.AutoUpdate.AutoUpdate(GameCaptureApp.instance.Settings.Application_Language);
 									autoUpdate.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
 									string configValue;
 									if (autoUpdate.GetConfigData("CheckIfYTPartner", "Enabled", out configValue) && configValue == "true")
 										isPartner = true;
 								}
-								else if (GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
+								else if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
 								{
 									isPartner = true;
 								}
 
 								bool inGoodStanding = true;
 
-								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
 								{
-									if (Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
+									if (GameCaptureApp.instance != null && GameCaptureApp.instance.SidebarCapture != null && GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager != null)
 									{
-										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = Game.UiManager.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
+										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 										if (youTubeManager != null)
 										{
 											string token = account.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
@@ -266,14 +268,14 @@ namespace GameCapture
 									}
 								}
 
-								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider && !inGoodStanding)
+								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider && !inGoodStanding)
 								{
-									string strikeMessage = String.Format(Loc.GetString("YOUTUBE_CHANNEL_STRIKE"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
+									string strikeMessage = String.Format(Loc.GetString("YOUTUBE_CHANNEL_STRIKE"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
 									string strikeInfo = Loc.GetString("THIRD_PARTY_PROVIDERS_URL");
-									DialogResult strikeResult = Game.UiManager.ShowMessageBox(true, strikeMessage, "", strikeInfo, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+									DialogResult strikeResult = GameCaptureApp.instance.ShowMessageBox(true, strikeMessage, "", strikeInfo, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
 									if (DialogResult.OK == strikeResult)
 									{
-										Game.OpenHelpUrl(HelpLinkType.YouTubeAccountFeatures, Loc.GetLanguageCode());
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeAccountFeatures, Loc.GetLanguageCode());
 									}
 									return;
 								}
@@ -282,53 +284,53 @@ namespace GameCapture
 								string info = "";
 								if (!isPartner)
 								{
-									message = String.Format(Loc.GetString("ACCOUNT_NOT_ALLOWED_FOR_STREAMING"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
+									message = String.Format(Loc.GetString("ACCOUNT_NOT_ALLOWED_FOR_STREAMING"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
 									info = Loc.GetString("GO_TO_SIDEBAR_AND_SWITCH_ACCOUNT");
 								}
 								else
 								{
-									message = String.Format(Loc.GetString("STREAMING_NEEDS_ACTIVATION"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
+									message = String.Format(Loc.GetString("STREAMING_NEEDS_ACTIVATION"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
 									info = Loc.GetString("STREAMING_NEEDS_ACTIVATION_INFO");
 								}
-								DialogResult result = Game.UiManager.ShowMessageBox(true, message, "", info, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+								DialogResult result = GameCaptureApp.instance.ShowMessageBox(true, message, "", info, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
 								if (DialogResult.OK == result)
 								{
-									if (GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
-										Game.OpenHelpUrl(HelpLinkType.ActivateDailymotionStreaming, Loc.GetLanguageCode());
+									if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.ActivateDailymotionStreaming, Loc.GetLanguageCode());
 									else
-										Game.OpenHelpUrl(HelpLinkType.YouTubeActivateYouTubeStreaming, Loc.GetLanguageCode());
+										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeActivateYouTubeStreaming, Loc.GetLanguageCode());
 								}
 							}
 						);
 				}
 				else
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowStreamingStartError(statusCode, errorMessage); });
 				}
 
-				bool showMasterCopy = Game.CaptureStateManager.HasState(StateCapture.Capturing) && Game.Settings.Application_EnableStreamCommand && Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
+				bool showMasterCopy = GameCaptureApp.instance.SidebarCapture.State.HasState(StateCapture.Capturing) && GameCaptureApp.instance.Settings.Application_EnableStreamCommand && GameCaptureApp.instance.VideoCapture.Device_HasHardwareEncoder(GameCaptureApp.instance.Settings.CurrentDeviceIndex);
 				if (showMasterCopy)
-					Game.UiManager.VideoWindowCapture.ShowMasterCopyOverlay();
+					GameCaptureApp.instance.VideoWindowCapture.ShowMasterCopyOverlay();
 			}
 			
 			public void StopStreaming(bool abortedAfterError = false)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Stop Streaming");
+				GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Stop Streaming");
 
-				ComboBoxStreamingItem account = Game.UiManager.SidebarCapture.GetStreamingAccount();
+				ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
 				if (account == null)
 					return;
 				
-				Game.CaptureStateManager.SetState(StateCapture.StreamingPending, true, false);
+				GameCaptureApp.instance.SidebarCapture.State.SetState(StateCapture.StreamingPending, true, false);
 				
 				SetStreamingState(false, true, false);
 				ResetStreamingFrameRates();
 				
-				StreamingManager manager = Game.UiManager.SidebarCapture.SelectedStreamingManager;
+				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
 				if (manager == null)
 					return;
 				
@@ -338,8 +340,8 @@ namespace GameCapture
 					Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = manager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 					if (youTubeManager != null)
 					{
-						text1 = youTubeManager.LiveStreamUrl;
-						text2 = youTubeManager.LiveStreamUrl;
+						adp = youTubeManager.LiveStreamUrl;
+						adq = youTubeManager.LiveStreamUrl;
 					}
 				}
 				
@@ -347,16 +349,16 @@ namespace GameCapture
 				{
 					BeginInvoke((MethodInvoker)delegate()
 					{
-						Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("START_STREAMING"));
-						Game.UiManager.SidebarCapture.SetEncoderSettings(false);
+						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(false);
 					}
 					);
 
-					Game.VideoCaptureApi.Streaming_Stop();
+					GameCaptureApp.instance.VideoCapture.Streaming_Stop();
 				}
 				);
 				
-				if (null == Game.UserStatistics)
+				if (null == GameCaptureApp.instance.Ribbon.AppMenu)
 				{
 					return;
 				}
@@ -365,7 +367,7 @@ namespace GameCapture
 				GetStreamingEventParams(ref eventParams);
 				
 				if (!abortedAfterError)
-					Game.UserStatistics.LogStreamingStop(ref eventParams);
+					GameCaptureApp.instance.Ribbon.AppMenu.LogStreamingStop(ref eventParams);
 			}
 			
 			private void SetStreamingState(bool running, bool pending, bool transitioning)
@@ -375,13 +377,13 @@ namespace GameCapture
 
 				if (pending)
 				{
-					imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					
-					Game.ToolTips.SetToolTip(imageButton8, "");
+					GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, "");
 					
-					imageButton8.LoadingIconEnabled = true;
+					zf.LoadingIconEnabled = true;
 				}
 				else
 				{
@@ -389,89 +391,89 @@ namespace GameCapture
 					{
 						if (transitioning)
 						{
-							imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
-							imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
-							imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
+							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
+							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
+							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
 							
-							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("SETTING_UP_STREAMING"));
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
 							
 							showProgress = true;
 						}
 						else
 						{
-							imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
-							imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
-							imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
+							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
+							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
+							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
 							
-							Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("STOP_STREAMING"));
+							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
 							
-							Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
+							GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
 						}
-						Game.UiManager.SidebarCapture.ShowOnAirIcon = !transitioning;
+						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = !transitioning;
 						
 						if (!transitioning)
-							showStatusPanel = advancedPanel1.Visible;
+							showStatusPanel = zi.Visible;
 					}
 					else
 					{
-						imageButton8.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
-						imageButton8.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
-						imageButton8.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
+						zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
+						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
+						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
 						
-						Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("START_STREAMING"));
+						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
 						
-						Game.UiManager.SidebarCapture.ShowOnAirIcon = false;
-						Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
+						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = false;
+						GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
 					}
-					imageButton8.LoadingIconEnabled = false;
+					zf.LoadingIconEnabled = false;
 				}
 				
 				advancedFlowLayoutPanel1.Visible = showProgress || showStatusPanel;
-				imageProgressBar1.Visible = showProgress;
-				advancedPanel1.Visible = showStatusPanel;
+				zg.Visible = showProgress;
+				zi.Visible = showStatusPanel;
 				
-				if (backgroundWorker != null)
+				if (adh != null)
 				{
-					if (transitioning != backgroundWorker.IsBusy)
+					if (transitioning != adh.IsBusy)
 					{
 						if (transitioning)
-							backgroundWorker.RunWorkerAsync();
+							adh.RunWorkerAsync();
 						else
-							backgroundWorker.CancelAsync();
+							adh.CancelAsync();
 					}
 				}
 				
-				if (timer3 == null)
+				if (adg == null)
 				{
 					return;
 				}
 				
 				bool streamingActive = running && !pending && !transitioning;
 				
-				if (timer3.Enabled != streamingActive)
+				if (adg.Enabled != streamingActive)
 				{
-					timer3.Stop();
+					adg.Stop();
 					
 					if (streamingActive)
 					{
-						int5 = -1;
-						longValue4 = 0;
-						int6 = 0;
-						timer3.Interval = 1;
-						timer3.Start();
+						adm = -1;
+						adn = 0;
+						ado = 0;
+						adg.Interval = 1;
+						adg.Start();
 					}
 				}
 				
 				if (!streamingActive)
-					advancedPanel1.Visible = false;
+					zi.Visible = false;
 			}
 			
 			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
 			{
 				if (encoder)
-					streamingFrameRates.encoderFrameRate = frameRate;
+					adi.encoderFrameRate = frameRate;
 				else
-					streamingFrameRates.streamingFrameRate = frameRate;
+					adi.streamingFrameRate = frameRate;
 
 				TimeSpan badStateDelay = new TimeSpan(0, 0, 0, 0, 5000);
 				TimeSpan goodStateDelay = new TimeSpan(0, 0, 0, 0, 2000);
@@ -480,47 +482,47 @@ namespace GameCapture
 
 				if (warning != StreamingWarning.None)
 				{
-					streamingFrameRates.lastGoodState = DateTime.MinValue;
+					adi.lastGoodState = DateTime.MinValue;
 					
-					if (streamingFrameRates.lastBadState == DateTime.MinValue)
+					if (adi.lastBadState == DateTime.MinValue)
 					{
-						streamingFrameRates.lastBadState = DateTime.Now;
+						adi.lastBadState = DateTime.Now;
 						return;
 					}
 					
-					if (streamingFrameRates.warning != warning && (streamingFrameRates.warning == StreamingWarning.EncoderBadPerformance || streamingFrameRates.warning == StreamingWarning.EncoderCriticalPerformance || streamingFrameRates.warning == StreamingWarning.StreamingLowBandwidth || streamingFrameRates.warning == StreamingWarning.StreamingCriticalBandwidth))
+					if (adi.warning != warning && (adi.warning == StreamingWarning.EncoderBadPerformance || adi.warning == StreamingWarning.EncoderCriticalPerformance || adi.warning == StreamingWarning.StreamingLowBandwidth || adi.warning == StreamingWarning.StreamingCriticalBandwidth))
 					{
-						streamingFrameRates.warning = warning;
-						streamingFrameRates.lastBadState = DateTime.MinValue;
+						adi.warning = warning;
+						adi.lastBadState = DateTime.MinValue;
 						return;
 					}
 					
-					if (DateTime.Now - streamingFrameRates.lastBadState < badStateDelay)
+					if (DateTime.Now - adi.lastBadState < badStateDelay)
 					{
 						return;
 					}
 				}
 				else
 				{
-					streamingFrameRates.lastBadState = DateTime.MinValue;
+					adi.lastBadState = DateTime.MinValue;
 					
-					if (streamingFrameRates.lastGoodState == DateTime.MinValue)
+					if (adi.lastGoodState == DateTime.MinValue)
 					{
-						streamingFrameRates.lastGoodState = DateTime.Now;
+						adi.lastGoodState = DateTime.Now;
 						return;
 					}
 
-					if (DateTime.Now - streamingFrameRates.lastGoodState < goodStateDelay)
+					if (DateTime.Now - adi.lastGoodState < goodStateDelay)
 					{
 						return;
 					}
 				}
 				
-				streamingFrameRates.warning = warning;
+				adi.warning = warning;
 				
 				bool isFullFrameRate = false;
 				
-				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile(Game.Settings.StreamingBitrateKbps, out isFullFrameRate);
+				VideoCapture_VidEncProfile profile = GameCaptureApp.instance.SidebarCapture.GetStreamingProfile(GameCaptureApp.instance.Settings.StreamingBitrateKbps, out isFullFrameRate);
 				
 				string streamingFrameRate = GetStreamingFrameRate(profile, isFullFrameRate);
 
@@ -544,51 +546,51 @@ namespace GameCapture
 							break;
 					}
 
-					if (advancedLabel8.Text != text)
-						advancedLabel8.Text = text;
+					if (aam.Text != text)
+						aam.Text = text;
 
 					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
 					{
-						if (!flag24)
+						if (!adl)
 						{
-							imageButton13.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
-							imageButton13.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
-							flag24 = true;
+							aao.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
+							aao.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
+							adl = true;
 						}
 					}
 					else if (warning == StreamingWarning.EncoderBadPerformance || warning == StreamingWarning.StreamingLowBandwidth)
 					{
-						if (flag24)
+						if (adl)
 						{
-							imageButton13.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
-							imageButton13.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
-							flag24 = false;
+							aao.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
+							aao.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
+							adl = false;
 						}
 					}
 					
-					if (!advancedFlowLayoutPanel2.Visible)
+					if (!aan.Visible)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", streamingFrameRates.encoderFrameRate.actualFrameRate, streamingFrameRates.encoderFrameRate.expectedFrameRate, streamingFrameRates.streamingFrameRate.actualFrameRate, streamingFrameRates.streamingFrameRate.expectedFrameRate));
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
 
-						imageButton13.EnableBlend = false;
-						imageButton13.Checked = false;
-						imageButton13.EnableBlend = true;
+						aao.EnableBlend = false;
+						aao.Checked = false;
+						aao.EnableBlend = true;
 						
-						timer4.Interval = 100;
-						timer4.Enabled = true;
+						adk.Interval = 100;
+						adk.Enabled = true;
 						
-						advancedFlowLayoutPanel2.Visible = true;
+						aan.Visible = true;
 					}
 				}
 				else
 				{
-					if (advancedFlowLayoutPanel2.Visible)
+					if (aan.Visible)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
+						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
-						timer4.Enabled = false;
-						advancedFlowLayoutPanel2.Visible = false;
+						adk.Enabled = false;
+						aan.Visible = false;
 					}
 				}
 			}

@@ -47,7 +47,7 @@ namespace GameCapture
 						}
 					}
 					bdz.SetStreamingAccessTokens(bds, accessTokens);
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
+					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
 					if (bdz.StreamingTokenChanged != null)
 						bdz.StreamingTokenChanged.Invoke(newToken);
 				}
@@ -61,7 +61,7 @@ namespace GameCapture
 				{
 					if (accessGranted)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming access granted");
+						App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access granted");
 						if (bdz.StreamingTokenChanged != null)
 						{
 							// An empty token is still reported as a token when bdv is set;
@@ -74,20 +74,20 @@ namespace GameCapture
 						return;
 					}
 
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming access not granted, login required");
+					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access not granted, login required");
 					HttpStatusDelegate connectionCallback = new HttpStatusDelegate(OnConnectionChecked);
 					// The reachability check is skipped when there is no authorisation URL or when
 					// bdy is set; the callback is then run with OK so the login dialog opens
 					// either way.
 					if (!string.IsNullOrEmpty(bdx.AuthorisationUrl) && !bdy)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Checking connection to " + bdx.AuthorisationUrl);
+						App.VideoCapture.TraceLine(TraceLevel.Info, "Checking connection to " + bdx.AuthorisationUrl);
 						Common connectionCheck = new Common();
 						connectionCheck.ConnectionAvailableAsync(bdx.AuthorisationUrl, GameCaptureSidebarCapture.ConnectionCheckTimeout, connectionCallback, null);
 					}
 					else
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Skipping connection check");
+						App.VideoCapture.TraceLine(TraceLevel.Info, "Skipping connection check");
 						// The callback runs on a worker thread here, matching the asynchronous
 						// check, so OnConnectionChecked must never assume it runs on the UI
 						// thread.
@@ -112,14 +112,14 @@ namespace GameCapture
 				{
 					if (statusCode == HttpStatusCode.OK)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming service reachable, opening login");
+						App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming service reachable, opening login");
 						// The connection callback can arrive on a background thread, so the dialog
 						// is marshalled onto the control's UI thread.
 						bdz.BeginInvoke(new MethodInvoker(ShowLoginDialog));
 						return;
 					}
 
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming service not reachable, HTTP status: " + (int)statusCode);
+					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming service not reachable, HTTP status: " + (int)statusCode);
 					// Listeners learn about the failure right away with null; the message box
 					// follows later on the UI thread.
 					if (bdz.StreamingTokenChanged != null)
@@ -131,7 +131,7 @@ namespace GameCapture
 						// NotFound".
 						string statusText = ((int)statusCode).ToString() + " - " + statusCode.ToString();
 						string message = string.Format(Loc.GetString("Streaming_ConnectionError_Message"), statusText);
-						Game.UiManager.ShowMessageBox(true, message, Loc.GetString("Streaming_ConnectionError_Title"), Loc.GetString("Common_OK"), MessageBoxIcon.Hand);
+						App.Gui.ShowMessageBox(true, message, Loc.GetString("Streaming_ConnectionError_Title"), Loc.GetString("Common_OK"), MessageBoxIcon.Hand);
 					}));
 				}
 
@@ -147,10 +147,10 @@ namespace GameCapture
 						{
 							string clientKey = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
 							string clientSecret = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
-							FormUstreamStreaming loginForm = new FormUstreamStreaming(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, clientKey,
+							FormUstreamStreaming loginForm = new FormUstreamStreaming(App.UserMessageOwner, GameCaptureGlobals.PRODUCT_NAME_LONG, clientKey,
 								clientSecret);
 							loginForm.SetRightToLeft(bdz.RightToLeft);
-							loginForm.OnMoreInfoClicked += () => { Game.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode()); };
+							loginForm.OnMoreInfoClicked += () => { App.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode()); };
 
 							string inOutUserName = selectedUstreamItem.accessToken.name;
 							string inOutChannelUrl = "";
@@ -161,7 +161,7 @@ namespace GameCapture
 							// Every PreserveDialogState(true, ...) must be matched by
 							// PreserveDialogState(false, IntPtr.Zero) on each path out of the
 							// dialog.
-							Game.UiManager.MainForm.PreserveDialogState(true, loginForm.Handle);
+							App.Gui.MainForm.PreserveDialogState(true, loginForm.Handle);
 							DialogResult result = loginForm.ShowDialog(ref inOutUserName, ref inOutChannelUrl, ref inOutAccessToken, ref inOutRefreshToken);
 							if (result == DialogResult.OK)
 							{
@@ -173,7 +173,7 @@ namespace GameCapture
 								if (bdz.StreamingTokenChanged != null)
 									bdz.StreamingTokenChanged.Invoke(null);
 							}
-							Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
+							App.Gui.MainForm.PreserveDialogState(false, IntPtr.Zero);
 						}
 						// The Ustream branch returns here even when no item is selected, so it
 						// never falls through to the OAuth logins below.
@@ -189,14 +189,14 @@ namespace GameCapture
 						// Opens the simple/alternate Twitch login window
 						string clientID = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
 						string clientSecret = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
-						FormTwitchAlternateLogin loginForm = new FormTwitchAlternateLogin(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID,
-								clientSecret, Game.Settings.TwitchTFARegEx, false);
+						FormTwitchAlternateLogin loginForm = new FormTwitchAlternateLogin(App.UserMessageOwner, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID,
+								clientSecret, App.ConfigSettings.TwitchTFARegEx, false);
 						loginForm.SetRightToLeft(bdz.RightToLeft);
-						loginForm.OnMoreInfoClicked += () => { Game.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode()); };
+						loginForm.OnMoreInfoClicked += () => { App.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode()); };
 
 						string v_streamingToken = selectedTwitchItem.accessToken.name;
 						string v_streamingTitle = "";
-						Game.UiManager.MainForm.PreserveDialogState(true, loginForm.Handle);
+						App.Gui.MainForm.PreserveDialogState(true, loginForm.Handle);
 						bool useChromiumLogin = false;
 						// The dialog can ask for the Chromium login instead; that result then
 						// replaces the dialog's own result.
@@ -217,7 +217,7 @@ namespace GameCapture
 						}
 						if (result == DialogResult.OK)
 						{
-							Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Alt. login succeeded. Username: " + v_streamingToken + " OAuth: [REDACTED]");
+							App.VideoCapture.TraceLine(TraceLevel.Info, "Alt. login succeeded. Username: " + v_streamingToken + " OAuth: [REDACTED]");
 							// The entered username is used as both the name and the display name
 							// of the new token.
 							Common.AccessToken a_accessToken = new Common.AccessToken(v_streamingTitle,
@@ -227,11 +227,11 @@ namespace GameCapture
 						}
 						else
 						{
-							Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Alt. login aborted by user");
+							App.VideoCapture.TraceLine(TraceLevel.Info, "Alt. login aborted by user");
 							if (bdz.StreamingTokenChanged != null)
 								bdz.StreamingTokenChanged.Invoke(null);
 						}
-						Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
+						App.Gui.MainForm.PreserveDialogState(false, IntPtr.Zero);
 						return;
 					}
 
@@ -273,7 +273,7 @@ namespace GameCapture
 						// While streaming, or while streaming is changing state, the selection
 						// stays fixed and listeners receive an empty string first; the final
 						// notification below still sends the new token.
-						if (!Game.CaptureStateManager.HasState(StateCapture.Streaming) && !Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
+						if (!App.STATE.HasState(StateCapture.Streaming) && !App.STATE.HasState(StateCapture.StreamingTransitioning))
 						{
 							bdz.Invoke(
 								new MethodInvoker(() =>
@@ -335,7 +335,7 @@ namespace GameCapture
 						}
 					}
 
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Updating stored streaming access token");
+					App.VideoCapture.TraceLine(TraceLevel.Info, "Updating stored streaming access token");
 					List<Common.AccessToken> accessTokens = bdz.GetStreamingAccessTokens(bds);
 					// A stored entry with the same displayName is replaced. A new account is not
 					// added to the stored list here, so that list is written back unchanged.
@@ -360,7 +360,7 @@ namespace GameCapture
 								cboi.accessToken = accessTokenObj;
 							}
 						}));
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
+					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
 					if (bdz.StreamingTokenChanged != null)
 						bdz.StreamingTokenChanged.Invoke(bdu);
 				}

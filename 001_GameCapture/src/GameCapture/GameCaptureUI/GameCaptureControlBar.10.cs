@@ -83,16 +83,16 @@ namespace GameCapture.GameCaptureUI
 
 		static GameCaptureControlBar()
 		{
-			staticList1 = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
-			staticList2 = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
-			staticList3 = new List<string>(new string[] { gi.csi(51133) });
-			staticList4 = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
+			aco = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
+			acp = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
+			acq = new List<string>(new string[] { gi.csi(51133) });
+			acr = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
 			staticText1 = gi.csi(56873);
-			staticText2 = gi.csi(51117);
-			staticText3 = gi.csi(51155);
-			staticText4 = gi.csi(51137);
+			acx = gi.csi(51117);
+			acy = gi.csi(51155);
+			acz = gi.csi(51137);
 			staticUInt = 0u;
-			staticInt = 5000;
+			adf = 5000;
 		}
 
 		int IDrawableControl.Width
@@ -108,20 +108,20 @@ namespace GameCapture.GameCaptureUI
 			StreamingWarning result = StreamingWarning.None;
 			// Warnings are given only while streaming or transitioning and never while streaming
 			// is still pending.
-			if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
+			if ((app.VideoCaptureAppState.HasState(StateCapture.Streaming) || app.VideoCaptureAppState.HasState(StateCapture.StreamingTransitioning)) && !app.VideoCaptureAppState.HasState(StateCapture.StreamingPending))
 			{
 				double num = 100.0;
 				double num2 = 100.0;
 				// Each percentage stays at 100 unless a positive expected rate exists and the
 				// actual rate falls below it, so the -1 defaults from a fresh StreamingFrameRates
 				// never raise a warning.
-				if (streamingFrameRates.encoderFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.encoderFrameRate.actualFrameRate < streamingFrameRates.encoderFrameRate.expectedFrameRate)
+				if (adi.encoderFrameRate.expectedFrameRate > 0.0 && adi.encoderFrameRate.actualFrameRate < adi.encoderFrameRate.expectedFrameRate)
 				{
-					num = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
+					num = adi.encoderFrameRate.actualFrameRate * 100.0 / adi.encoderFrameRate.expectedFrameRate;
 				}
-				if (streamingFrameRates.streamingFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.streamingFrameRate.actualFrameRate < streamingFrameRates.streamingFrameRate.expectedFrameRate)
+				if (adi.streamingFrameRate.expectedFrameRate > 0.0 && adi.streamingFrameRate.actualFrameRate < adi.streamingFrameRate.expectedFrameRate)
 				{
-					num2 = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
+					num2 = adi.streamingFrameRate.actualFrameRate * 100.0 / adi.streamingFrameRate.expectedFrameRate;
 				}
 				// Encoder problems are checked before bandwidth problems, and critical before bad,
 				// so only the most severe encoder warning is reported when both are low.
@@ -147,43 +147,43 @@ namespace GameCapture.GameCaptureUI
 
 		private void timerPulsingLed_Tick(object sender, EventArgs e)
 		{
-			imageButton13.BlendSpeedMs = 200;
-			imageButton13.BlendNumSteps = 20;
+			aao.BlendSpeedMs = 200;
+			aao.BlendNumSteps = 20;
 			// The light toggles on each tick and stays on for 800 ms and off for 400 ms, which
 			// gives a 1.2 s pulse.
-			imageButton13.Checked = !imageButton13.Checked;
-			if (imageButton13.Checked)
+			aao.Checked = !aao.Checked;
+			if (aao.Checked)
 			{
-				timer4.Interval = 800;
+				adk.Interval = 800;
 			}
 			else
 			{
-				timer4.Interval = 400;
+				adk.Interval = 400;
 			}
 		}
 
 		private void ResetStreamingFrameRates()
 		{
-			this.streamingFrameRates = new StreamingFrameRates();
-			this.advancedFlowLayoutPanel2.Visible = false;
+			this.adi = new StreamingFrameRates();
+			this.aan.Visible = false;
 		}
 
 		private void ResetStreamingState()
 		{
-			Game.CaptureStateManager.SetState(StateCapture.StreamingCritical, false, false);
+			app.VideoCaptureAppState.SetState(StateCapture.StreamingCritical, false, false);
 			SetStreamingState(false, false, false);
 		}
 
 		public StreamingSettings GetStreamingSettings(VideoCapture_StreamingProtocol protocol)
 		{
-			if (Game.Settings == null)
+			if (app.Settings == null)
 			{
 				return null;
 			}
 			StreamingSettings streamingSettings = new StreamingSettings();
-			int num = Game.Settings.GetStreamingBitrateKbps(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+			int num = app.Settings.GetStreamingBitrateKbps(app.SideBar.SidebarCapture.SelectedStreamingProvider);
 			bool fullFrameRate = false;
-			VideoCapture_VidEncProfile streamingProfile = Game.UiManager.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
+			VideoCapture_VidEncProfile streamingProfile = app.SideBar.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
 			switch (protocol)
 			{
 			case VideoCapture_StreamingProtocol.HTTP:
@@ -223,23 +223,23 @@ namespace GameCapture.GameCaptureUI
 				streamingSettings.Format = StreamingFormat.Profile4;
 				break;
 			}
-			streamingSettings.DelayStreamMs = Game.Settings.StreamingDelayStreamMs;
+			streamingSettings.DelayStreamMs = app.Settings.StreamingDelayStreamMs;
 			streamingSettings.frameRate = GetStreamingFrameRateDouble(streamingProfile, fullFrameRate);
 			streamingSettings.archiveOnline = false;
 			// Online archiving applies only to the Facebook provider and is off otherwise.
-			if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+			if (app.SideBar.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
 			{
-				streamingSettings.archiveOnline = Game.Settings.FacebookStreamingArchive;
+				streamingSettings.archiveOnline = app.Settings.FacebookStreamingArchive;
 			}
 			return streamingSettings;
 		}
 
 		public void UpdateStreamingFormat(long bitrateKbps)
 		{
-			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.advancedLabel2 != null)
+			if (app.SideBar != null && app.SideBar.SidebarCapture != null && this.aaa != null)
 			{
 				bool fullFrameRate = false;
-				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
+				VideoCapture_VidEncProfile profile = app.SideBar.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
 				string profileString = GetProfileString(profile, fullFrameRate);
 				string arg = "";
 				// A bitrate of zero or less leaves the label empty, because the text is built only
@@ -250,15 +250,15 @@ namespace GameCapture.GameCaptureUI
 					arg = string.Format(gi.csi(51010), (double)bitrateKbps / 1000.0);
 				}
 				string text = "";
-				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && Game.UiManager.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
+				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && app.SideBar.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
 				{
 					text = string.Format(gi.csi(51056), arg, profileString);
 				}
 				// Sizing is recomputed only when the label text actually changes, since the label
 				// width affects the display and scenes layout.
-				if (!(text == advancedLabel2.Text))
+				if (!(text == aaa.Text))
 				{
-					advancedLabel2.Text = text;
+					aaa.Text = text;
 					UpdateDisplaySizing();
 					UpdateScenesSizing();
 				}
@@ -286,7 +286,7 @@ namespace GameCapture.GameCaptureUI
 				text = gi.csi(51090);
 				break;
 			}
-			if (!string.IsNullOrEmpty(text) && Game.UiManager != null && Game.UiManager.SidebarCapture != null)
+			if (!string.IsNullOrEmpty(text) && app.SideBar != null && app.SideBar.SidebarCapture != null)
 			{
 				string streamingFrameRate = GetStreamingFrameRate(profile, allowFullFrameRate);
 				if (!string.IsNullOrEmpty(streamingFrameRate))
@@ -299,16 +299,16 @@ namespace GameCapture.GameCaptureUI
 
 		private double GetStreamingFrameRateDouble(VideoCapture_VidEncProfile profile, bool allowFullFrameRate)
 		{
-			double num = Game.UiManager.SidebarCapture.OutputFormatFrameRate;
-			if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null)
+			double num = app.SideBar.SidebarCapture.OutputFormatFrameRate;
+			if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null)
 			{
 				// The hardware encoder's output rate is replaced by the input rate when the device
 				// has no hardware encoder, or when it gives raw output that must be transcoded in
 				// software for streaming.
-				if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex) || (Game.VideoCaptureApi.Device_HasRawAudioVideoOutput(Game.Settings.CurrentDeviceIndex) && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
+				if (!app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex) || (app.GameCaptureApi.Device_HasRawAudioVideoOutput(app.Settings.CurrentDeviceIndex) && app.SideBar.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
 				{
-					num = Game.UiManager.SidebarCapture.InputFormatFrameRate;
-					if (Game.UiManager.SidebarCapture.IsInputFormatInterlaced)
+					num = app.SideBar.SidebarCapture.InputFormatFrameRate;
+					if (app.SideBar.SidebarCapture.IsInputFormatInterlaced)
 					{
 						num /= 2.0;
 					}
@@ -317,19 +317,19 @@ namespace GameCapture.GameCaptureUI
 			bool flag = false;
 			if (allowFullFrameRate)
 			{
-				if (Game.Settings.StreamingAllow1080p60WithStreamCommand)
+				if (app.Settings.StreamingAllow1080p60WithStreamCommand)
 				{
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || profile == VideoCapture_VidEncProfile.Profile_1080)
 					{
-						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 				else
 				{
-					bool flag2 = Game.Settings.Application_EnableStreamCommand;
+					bool flag2 = app.Settings.Application_EnableStreamCommand;
 					// A device without a hardware encoder is treated as if the stream command were
 					// on, which bars full frame rate at 1080p.
-					if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null && !Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
+					if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null && !app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex))
 					{
 						flag2 = true;
 					}
@@ -338,7 +338,7 @@ namespace GameCapture.GameCaptureUI
 					// hardware encoder.
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || (profile == VideoCapture_VidEncProfile.Profile_1080 && !flag2))
 					{
-						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 			}

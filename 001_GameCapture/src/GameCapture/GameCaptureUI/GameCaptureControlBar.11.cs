@@ -55,26 +55,26 @@ namespace GameCapture.GameCaptureUI
             {
                 // Reloads the current scene only outside overlay edit mode, so unsaved edits in
                 // the editor are not overwritten.
-                if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode) == false)
-                    Overlays_LoadScene(sceneIndex, true, false);
+                if (aa.cwh.HasState(StateCapture.OverlayEditMode) == false)
+                    Overlays_LoadScene(aby, true, false);
             }
 
-            foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
+            foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
             {
-                if (overlaySet.ContainsWebcamOverlay(window.OverlayId))
+                if (ace.ContainsWebcamOverlay(window.OverlayId))
                 {
                     string id = "";
-                    // syncRoot1 guards overlaySet; the webcam ID lookup is read under the same lock used by the
-                    // other overlaySet accessors.
-                    lock (syncRoot1)
+                    // acf guards ace; the webcam ID lookup is read under the same lock used by the
+                    // other ace accessors.
+                    lock (acf)
                     {
-                        id = overlaySet.GetWebcamIDForOverlayID(window.OverlayId);
+                        id = ace.GetWebcamIDForOverlayID(window.OverlayId);
                     }
 
                     bool stillExisting = false;
                     OverlayPresenter correspondingCameraPresenter = null;
 
-                    foreach (OverlayPresenter op in overlayPresenters)
+                    foreach (OverlayPresenter op in abv)
                     {
                         if (op.Id == id)
                         {
@@ -90,12 +90,12 @@ namespace GameCapture.GameCaptureUI
                     {
                         createVideoOverlay(window, correspondingCameraPresenter);
                     }
-                    else if (false == stillExisting && overlayPresenters.Count > 0)
+                    else if (false == stillExisting && abv.Count > 0)
                     {
                         if (window.IsEmptyWindowForEditing == true)
                         {
                             // remap the camera
-                            createVideoOverlay(window, overlayPresenters[0]);
+                            createVideoOverlay(window, abv[0]);
                         }
                     }
                     else if (false == stillExisting)
@@ -138,47 +138,47 @@ namespace GameCapture.GameCaptureUI
             if (presenter.WebcamStartedDelegate != null)
                 presenter.WebcamStartedDelegate(response.uniqueId);
 
-            if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+            if (aa.cwh.HasState(StateCapture.OverlayEditMode))
                 EnableOverlayEditing(true);
 
-            Game.Settings.Webcam_SelectedDeviceId = response.uniqueId;
+            aa.cwc.Webcam_SelectedDeviceId = response.uniqueId;
         }
 
         void ImportScene_Completed(bool ret, string directory)
         {
             if (ret)
             {
-                int sceneNameNumber = sceneIndex;
+                int sceneNameNumber = aby;
 
                 Obvoto.VideoCapture.COverlayManager.ImportScene(sceneNameNumber, directory);
 
                 this.BeginInvoke((MethodInvoker)delegate
                 {
-                    // Keeps the previous overlay set in originalScene and clears overlaySet before windows are
+                    // Keeps the previous overlay set in acm and clears ace before windows are
                     // removed and the scene reloads.
-                    originalScene = overlaySet;
-                    overlaySet = null;
+                    acm = ace;
+                    ace = null;
 
-                    if (overlayWindows != null)
+                    if (abw != null)
                     {
-                        // Copies overlayWindows first because RemoveOverlayWindow is called per window, and
+                        // Copies abw first because RemoveOverlayWindow is called per window, and
                         // removing from the collection while enumerating it would invalidate the
                         // enumerator.
                         List<GameCapture.Controls.WPF.OverlayWindow> windows = new List<GameCapture.Controls.WPF.OverlayWindow>();
-                        foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
                             windows.Add(window);
 
                         foreach (GameCapture.Controls.WPF.OverlayWindow window in windows)
                             RemoveOverlayWindow(window);
                     }
 
-                    overlayWindows.Clear();
+                    abw.Clear();
                     Overlays_LoadScene(sceneNameNumber, true, false);
 
-                    for (int i = 0; i < overlayWindows.Count; i++)
-                        overlayWindows[i].IsDirty = true;
+                    for (int i = 0; i < abw.Count; i++)
+                        abw[i].IsDirty = true;
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.overlayWindows);
+                    aa.cwf.MainForm.ShowOverlayPanel(true, this.abw);
 
                     CreateOverlayThumbnail(sceneNameNumber);
                 });
@@ -200,11 +200,11 @@ namespace GameCapture.GameCaptureUI
             VIDEO_CAPTURE_WEBCAM_SETTINGS vcws = default(VIDEO_CAPTURE_WEBCAM_SETTINGS);
             vcws.webcamId = webcamPresenter.Id;
             vcws.overlaySettings.uniqueId = webcamPresenter.Id;
-            vcws.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
+            vcws.overlaySettings.previewWindow = aa.cwf.MainForm.Handle;
             vcws.overlaySettings.customPresenter = webcamPresenter.CustomPresenterInterface;
-            vcws.overlaySettings.delayOffsetMs = Game.Settings.Webcam_DelayOffsetMs;
+            vcws.overlaySettings.delayOffsetMs = aa.cwc.Webcam_DelayOffsetMs;
             vcws.overlaySettings.overlayId = overlayId;
-            Game.VideoCaptureApi.Webcam_Start(ref vcws);
+            aa.cwb.Webcam_Start(ref vcws);
 
             // Assigned after Webcam_Start. WebcamFormatChanged invokes it once the format response
             // arrives, and live preview is then enabled if the current set holds a webcam.
@@ -213,10 +213,10 @@ namespace GameCapture.GameCaptureUI
                 if (webcamStarted != null)
                     webcamStarted(_webcamId);
 
-                lock (syncRoot1)
+                lock (acf)
                 {
-                    if (overlaySet != null && overlaySet.ContainsWebcam())
-                        Game.VideoCaptureApi.Webcam_EnableLivePreview(flag15);
+                    if (ace != null && ace.ContainsWebcam())
+                        aa.cwb.Webcam_EnableLivePreview(abq);
                 }
             };
         }
@@ -230,8 +230,8 @@ namespace GameCapture.GameCaptureUI
             // The stored location and size are used only when some field differs from the -1
             // sentinel; when x, y, height and width are all -1, the default webcam overlay
             // placement is used.
-            if (!(egcPoint.x == -1d && egcPoint.y == -1d && egcSize.height == -1d) || !(egcSize.width == -1d))
-                wOverlay = Overlays_CreateWebcamOverlay(presenter, egcPoint, egcSize, double1);
+            if (!(acj.x == -1d && acj.y == -1d && ack.height == -1d) || !(ack.width == -1d))
+                wOverlay = Overlays_CreateWebcamOverlay(presenter, acj, ack, acl);
             else
                 wOverlay = Overlays_CreateWebcamOverlay(presenter);
 
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
                     window.D3DImage = presenter.D3DImage;
                     window.overlayPresenter = presenter;
 
-                    overlayWindows.Add(window);
+                    abw.Add(window);
 
                     overlayPanel.AddOverlay(window);
 
@@ -264,7 +264,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception exc)
                 {
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, exc.Message);
+                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, exc.Message);
                     wOverlayCreated = false;
                 }
             }
@@ -287,28 +287,28 @@ namespace GameCapture.GameCaptureUI
 
         void CreateWebcamOverlayWindow(string webcamId, BoolDelegate onComplete)
         {
-            if (webcamId != null && webcamId.Length > 0 && overlaySet != null)
+            if (webcamId != null && webcamId.Length > 0 && ace != null)
             {
                 COverlay overlay = new COverlay();
-                lock (syncRoot1)
+                lock (acf)
                 {
-                    if (overlaySet != null)
+                    if (ace != null)
                     {
-                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
-                        overlaySet.GetOverlayByID(overlaySet.GetOverlayIDForWebcam(webcamId), overlay);
+                        aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
+                        ace.GetOverlayByID(ace.GetOverlayIDForWebcam(webcamId), overlay);
                     }
                 }
 
                 COverlaySource source = overlay.GetOverlaySourceForUI();
 
-                if (overlayPresenters.Count > 0)
+                if (abv.Count > 0)
                 {
                     //--------------------------------------------------
                     // Find our presenter for this overlay
                     //--------------------------------------------------
                     OverlayPresenter presenter = null;
                     bool found = false;
-                    foreach (OverlayPresenter op in overlayPresenters)
+                    foreach (OverlayPresenter op in abv)
                     {
                         if (op.Id == source.mWebcamId)
                         {
@@ -322,12 +322,12 @@ namespace GameCapture.GameCaptureUI
                     // used. When ONEWEBCAMONLY is set, the source is also remapped to it by ID.
                     if (!found)
                     {
-                        presenter = overlayPresenters[0];
-                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
+                        presenter = abv[0];
+                        aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
                         if (ONEWEBCAMONLY)
                         {
-                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + overlayPresenters[0].Name);
-                            source.mWebcamId = overlayPresenters[0].Id;
+                            aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + abv[0].Name);
+                            source.mWebcamId = abv[0].Id;
                         }
                     }
 
@@ -341,32 +341,32 @@ namespace GameCapture.GameCaptureUI
                             window.overlayPresenter = presenter;
                         }
 
-                        overlayWindows.Add(window);
+                        abw.Add(window);
                         window.UpdateCurrentOverlaySet();
                         MainForm.OverlayPanel.AddOverlay(window);
 
                         // Remembers the last created window and its cropped location, size and
                         // aspect ratio. Overlays_CreateVideoOverlayFromPresenter reuses these to
                         // place the next webcam overlay.
-                        overlayWindow = window;
-                        if (overlayWindow != null)
+                        aci = window;
+                        if (aci != null)
                         {
-                            egcPoint = overlayWindow.OverlayLocationWithCropping;
-                            egcSize = overlayWindow.OverlaySize;
-                            double1 = overlayWindow.OverlayAspectRatio;
+                            acj = aci.OverlayLocationWithCropping;
+                            ack = aci.OverlaySize;
+                            acl = aci.OverlayAspectRatio;
                         }
                     }
                 }
                 else
                 {
                     // With no presenters at all, an empty placeholder window is created instead;
-                    // it is added to overlayWindows but not to the main overlay panel.
+                    // it is added to abw but not to the main overlay panel.
                     GameCapture.Controls.WPF.OverlayWindow emptyWindow = new GameCapture.Controls.WPF.OverlayWindow(this, overlay.GetId(), OverlayWindowClosed, true, false, null, null, null, false);
                     if (emptyWindow != null)
                     {
-                        overlayWindows.Add(emptyWindow);
+                        abw.Add(emptyWindow);
                         emptyWindow.UpdateCurrentOverlaySet();
-                        overlayWindow = emptyWindow;
+                        aci = emptyWindow;
                     }
                 }
 
@@ -376,7 +376,7 @@ namespace GameCapture.GameCaptureUI
                 overlay = null;
 
                 // Reports true even when no presenter was bound. False is reported only for an
-                // empty ID or a null overlaySet.
+                // empty ID or a null ace.
                 if (onComplete != null)
                     onComplete(true);
                 return;
@@ -388,49 +388,49 @@ namespace GameCapture.GameCaptureUI
 
         void AddOverlayTimelineEvent(bool emptyScene, bool atStart)
         {
-            // flag21 gates a single timeline event: it is cleared after a successful add, so a later
-            // call does nothing until flag21 is set again.
-            if (flag21 == false)
+            // acc gates a single timeline event: it is cleared after a successful add, so a later
+            // call does nothing until acc is set again.
+            if (acc == false)
                 return;
 
             try
             {
                 Obvoto.VideoCapture.COverlaySet set = new Obvoto.VideoCapture.COverlaySet();
                 if (!emptyScene)
-                    Obvoto.VideoCapture.COverlayManager.LoadScene(sceneIndex, new Obvoto.VideoCapture.EGCSize(videoFormat.videoWidth, videoFormat.videoHeight), set, false);
+                    Obvoto.VideoCapture.COverlayManager.LoadScene(aby, new Obvoto.VideoCapture.EGCSize(abu.videoWidth, abu.videoHeight), set, false);
 
-                set.mFriendlyName = string.Format(gi.csi(50106), sceneIndex);
+                set.mFriendlyName = string.Format(gi.csi(50106), aby);
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
-                // timeshift is on, otherwise from av1.recordingDurationMs. The longValue1 offset is added unless it holds
+                // timeshift is on, otherwise from aaw.ael. The abm offset is added unless it holds
                 // the -1 sentinel.
                 if (!atStart)
                 {
-                    if (Game.Settings.Application_EnableTimeshift)
-                        time = longValue2;
+                    if (aa.cwc.Application_EnableTimeshift)
+                        time = abn;
                     else
-                        time = (long)av1.recordingDurationMs;
+                        time = (long)aaw.ael;
 
-                    if (longValue1 != -1L)
-                        time += longValue1;
+                    if (abm != -1L)
+                        time += abm;
                 }
 
-                overlayTimeline.AddEventWithoutBrowsers(set, time);
+                ach.AddEventWithoutBrowsers(set, time);
 
                 // An empty scene is logged as 0 overlays, since no scene was loaded into the set.
                 uint count = emptyScene ? 0u : set.GetCount();
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, longValue2, longValue3));
+                aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, abn, abo));
 
                 set.Dispose();
                 set = null;
 
-                flag21 = false;
-                Game.VideoCaptureApi.UpdateOverlayTimeline(overlayTimeline);
+                acc = false;
+                aa.cwb.UpdateOverlayTimeline(ach);
             }
             catch (Exception exc)
             {
-                Game.DumpException(exc, false, true);
+                aa.DumpException(exc, false, true);
             }
         }
 
@@ -440,8 +440,8 @@ namespace GameCapture.GameCaptureUI
             // without a native handle are skipped.
             Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
-                Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
+            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
+                aa.cwb.BrowserOverlay_Refresh(browser.handle);
         }
 
         static void RefreshBrowserOverlays(int delayMs, IEnumerable<BrowserOverlaySourceInfo> browsers, string sourceId)
@@ -454,7 +454,7 @@ namespace GameCapture.GameCaptureUI
                 // Refreshes only browsers whose sourceID matches. Unlike the other two methods,
                 // this one does not filter out zero handles.
                 if (sourceId == browser.sourceID)
-                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
+                    aa.cwb.BrowserOverlay_Refresh(browser.handle);
             }
         }
 
@@ -463,34 +463,34 @@ namespace GameCapture.GameCaptureUI
             if (delayMs > 0)
                 Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
+            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
             {
                 if (sourceId == browser.sourceID)
-                    Game.VideoCaptureApi.BrowserOverlay_Reload(browser.handle);
+                    aa.cwb.BrowserOverlay_Reload(browser.handle);
             }
         }
 
         void UpdateStreamingViewers(StreamingStatistics statistics)
         {
-            advancedLabel1.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
+            zj.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
 
             bool visible = statistics.numViews > 0;
-            advancedPanel1.Visible = visible;
+            zi.Visible = visible;
             // The shared container stays visible while either the viewer label or the upload
             // progress bar is showing.
-            advancedFlowLayoutPanel1.Visible = visible || imageProgressBar1.Visible;
+            advancedFlowLayoutPanel1.Visible = visible || zg.Visible;
 
             int views = statistics.numViews;
             // Negative counts are excluded from the running sum and sample count, so the average
-            // longValue4 / int6 ignores them. They still take part in the peak check below.
+            // adn / ado ignores them. They still take part in the peak check below.
             if (views >= 0)
             {
-                longValue4 = longValue4 + views;
-                int6 = int6 + 1;
+                adn = adn + views;
+                ado = ado + 1;
             }
 
-            if (views > int5)
-                int5 = views;
+            if (views > adm)
+                adm = views;
         }
 
         void UpdateUploadProgress(int maximum, int value)
@@ -498,8 +498,8 @@ namespace GameCapture.GameCaptureUI
             // Scales the bar's maximum to 110% of the reported total, so the bar stops short of
             // full when value equals maximum; e.g. maximum 1000 gives 1100, and value 1000 shows
             // about 91%. A value above the scaled maximum makes the ProgressBar setter throw.
-            imageProgressBar1.Maximum = (int)(maximum * 1.1);
-            imageProgressBar1.Value = value;
+            zg.Maximum = (int)(maximum * 1.1);
+            zg.Value = value;
         }
     }
 }

@@ -13,116 +13,116 @@ namespace GameCapture.GameCaptureUI
         private void UpdateDisplaySizing()
         {
             // If any of these controls is not created yet, the layout is left unchanged.
-            if (tableLayoutPanel1 == null) return;
-            if (tableLayoutPanel2 == null) return;
-            if (tableLayoutPanel4 == null) return;
-            if (tableLayoutPanel7 == null) return;
-            if (tableLayoutPanel8 == null) return;
-            if (displayPanel1 == null) return;
+            if (yu == null) return;
+            if (yv == null) return;
+            if (zk == null) return;
+            if (zr == null) return;
+            if (zs == null) return;
+            if (zw == null) return;
 
             List<int> excludedColumns = new List<int>();
-            int displayPanelStartColumnIndex = tableLayoutPanel4.GetColumn(displayPanel1);
-            int displayPanelNumColumnsSpanned = tableLayoutPanel4.GetColumnSpan(displayPanel1);
+            int displayPanelStartColumnIndex = zk.GetColumn(zw);
+            int displayPanelNumColumnsSpanned = zk.GetColumnSpan(zw);
             for (int i = displayPanelStartColumnIndex; i < (displayPanelStartColumnIndex + displayPanelNumColumnsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = tableLayoutPanel4.GetColumnWidths();
+            var columnsWidths = zk.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
-                // Despite its name, excludedPanelWidth sums the columns outside displayPanel1's span, meaning
-                // everything in tableLayoutPanel4 except the display panel.
+                // Despite its name, excludedPanelWidth sums the columns outside zw's span, meaning
+                // everything in zk except the display panel.
                 if (!excludedColumns.Contains(i))
                     excludedPanelWidth += columnsWidths[i];
             }
 
             int scrollablePanelWidth = 0;
 
-                // Available width is the control width minus tableLayoutPanel2, tableLayoutPanel7, tableLayoutPanel8 and tableLayoutPanel4's columns outside
+                // Available width is the control width minus yv, zr, zs and zk's columns outside
                 // the display panel. For example, 1600 - 200 - 300 - 100 - 100 leaves 900.
                 scrollablePanelWidth = this.Width;
-                scrollablePanelWidth -= tableLayoutPanel2.Width;
+                scrollablePanelWidth -= yv.Width;
                 scrollablePanelWidth -= excludedPanelWidth;
-                scrollablePanelWidth -= tableLayoutPanel7.Width;
-                scrollablePanelWidth -= tableLayoutPanel8.Width;
+                scrollablePanelWidth -= zr.Width;
+                scrollablePanelWidth -= zs.Width;
 
 
-            // flag1 latches which layout is applied, so the column styles change only when the width
+            // yq latches which layout is applied, so the column styles change only when the width
             // crosses DISPLAY_MAXIMUM_WIDTH, not on every call while it stays on the same side.
-            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && flag1 == false)
+            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == false)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(tableLayoutPanel4);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zk);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    // The column holding tableLayoutPanel4 becomes fixed at its other columns plus
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    // The column holding zk becomes fixed at its other columns plus
                     // DISPLAY_MAXIMUM_WIDTH, which caps the display area at that maximum. The
-                    // leftover width is then split evenly between advancedPanel4 and advancedPanel3.
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
+                    // leftover width is then split evenly between zy and zx.
+                    yu.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
                 }
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel4);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zy);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 50;
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel3);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zx);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 50;
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                flag1 = true;
+                yq = true;
             }
-            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && flag1 == true)
+            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == true)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(tableLayoutPanel4);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zk);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 100;
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    yu.ColumnStyles[columnStyleIdx].Width = 100;
                 }
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel4);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zy);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 1;
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    yu.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                columnStyleIdx = tableLayoutPanel1.GetColumn(advancedPanel3);
-                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanel1.ColumnStyles.Count)
+                columnStyleIdx = yu.GetColumn(zx);
+                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
                 {
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    tableLayoutPanel1.ColumnStyles[columnStyleIdx].Width = 1;
+                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    yu.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                flag1 = false;
+                yq = false;
             }
         }
 
         private void UpdateScenesSizing()
         {
-            if (tableLayoutPanel5 == null) return;
+            if (zl == null) return;
 
 
             List<int> excludedColumns = new List<int>();
 
-            int scenesPanelStartCol = tableLayoutPanel5.GetColumn(scrollablePanel1);
-            int scenesPanelNumColsSpanned = tableLayoutPanel5.GetColumnSpan(scrollablePanel1);
+            int scenesPanelStartCol = zl.GetColumn(zn);
+            int scenesPanelNumColsSpanned = zl.GetColumnSpan(zn);
 
             for (int i = scenesPanelStartCol; i < (scenesPanelStartCol + scenesPanelNumColsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = tableLayoutPanel5.GetColumnWidths();
+            var columnsWidths = zl.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
                 // Only positive widths are counted, so zero-width columns add nothing.
@@ -130,38 +130,38 @@ namespace GameCapture.GameCaptureUI
                     excludedPanelWidth += columnsWidths[i];
             }
 
-            // This is the width left for the scenes panel after every other column of tableLayoutPanel5.
+            // This is the width left for the scenes panel after every other column of zl.
             int availableWidthForDivider = this.Width - excludedPanelWidth;
 
 
-            int tmpScenesPanelWidth = scrollablePanel1.ScrollPanel.Size.Width;
+            int tmpScenesPanelWidth = zn.ScrollPanel.Size.Width;
             // There is no latch here, so these styles are set again on every call.
             if (availableWidthForDivider >= tmpScenesPanelWidth)
             {
                 int colIndex = -1;
 
 
-                colIndex = tableLayoutPanel5.GetColumn(scrollablePanel1);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(zn);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
                     // When there is room, the scenes column is pinned to its scroll panel's width
-                    // and the spare space goes half to advancedPanel6 and half to advancedPanel5.
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = scrollablePanel1.ScrollPanel.Size.Width;
+                    // and the spare space goes half to aah and half to aag.
+                    zl.ColumnStyles[colIndex].Width = zn.ScrollPanel.Size.Width;
                 }
 
-                colIndex = tableLayoutPanel5.GetColumn(advancedPanel6);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(aah);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 50;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 50;
                 }
 
-                colIndex = tableLayoutPanel5.GetColumn(advancedPanel5);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(aag);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 50;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 50;
                 }
             }
             else
@@ -169,27 +169,27 @@ namespace GameCapture.GameCaptureUI
                 int colIndex = -1;
 
 
-                // When there is not enough room, the scenes column takes all space and advancedPanel6 and advancedPanel5
+                // When there is not enough room, the scenes column takes all space and aah and aag
                 // collapse to 1 pixel.
-                colIndex = tableLayoutPanel5.GetColumn(scrollablePanel1);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(zn);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 100;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    zl.ColumnStyles[colIndex].Width = 100;
                 }
 
-                colIndex = tableLayoutPanel5.GetColumn(advancedPanel6);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(aah);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 1;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    zl.ColumnStyles[colIndex].Width = 1;
                 }
 
-                colIndex = tableLayoutPanel5.GetColumn(advancedPanel5);
-                if (colIndex >= 0 && colIndex < tableLayoutPanel5.ColumnStyles.Count)
+                colIndex = zl.GetColumn(aag);
+                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
                 {
-                    tableLayoutPanel5.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    tableLayoutPanel5.ColumnStyles[colIndex].Width = 1;
+                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    zl.ColumnStyles[colIndex].Width = 1;
                 }
             }
 
@@ -202,38 +202,38 @@ namespace GameCapture.GameCaptureUI
             p.startTime = DateTime.Now;
             if (! forStreaming)
                     {
-                        eventParams.resolution = videoFormat.videoWidth + "x" + videoFormat.videoHeight;
-                        eventParams.framerateFps = videoFormat.frameRate;
+                        eventParams.resolution = abu.videoWidth + "x" + abu.videoHeight;
+                        eventParams.framerateFps = abu.frameRate;
                         // The recording bitrate is the device bitrate factor scaled by 14. For
                         // example, a factor of 0.5 gives 7.0 Mbps.
-                        eventParams.bitrateMbps = Game.Settings.Device_VideoBitrateFactor * 14.0;                        
+                        eventParams.bitrateMbps = m_TargetVideoSettings.Device_VideoBitrateFactor * 14.0;                        
                     }
                     else
                     {
                         // live resolution helpers
-                        int liveBitrateKbps = Game.Settings.StreamingBitrateKbps;
+                        int liveBitrateKbps = m_TargetVideoSettings.StreamingBitrateKbps;
                         bool allowExternalLowLatency = false;
                         // GetStreamingProfile chooses the encoder profile for the streaming
                         // bitrate and reports through the out flag whether external low latency is
                         // allowed.
-                        Obvoto.VideoCapture.VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile(liveBitrateKbps, out allowExternalLowLatency);
+                        Obvoto.VideoCapture.VideoCapture_VidEncProfile profile = m_TargetCapture.SidebarCapture.GetStreamingProfile(liveBitrateKbps, out allowExternalLowLatency);
                         string liveResolution = "";
                         switch (profile)
                         {
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_240:
-                                liveResolution = Loc.GetString("itemValue240");
+                                liveResolution = GameCaptureRM.GetMessage("itemValue240");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_360:
-                                liveResolution = Loc.GetString("itemValue360");
+                                liveResolution = GameCaptureRM.GetMessage("itemValue360");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_480:
-                                liveResolution = Loc.GetString("itemValue480");
+                                liveResolution = GameCaptureRM.GetMessage("itemValue480");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_720:
-                                liveResolution = Loc.GetString("itemValue720");
+                                liveResolution = GameCaptureRM.GetMessage("itemValue720");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_1080:
-                                liveResolution = Loc.GetString("itemValue1080");
+                                liveResolution = GameCaptureRM.GetMessage("itemValue1080");
                                 break;
                             // Profiles without a matching resource fall back to the shared "other"
                             // value.
@@ -260,21 +260,21 @@ namespace GameCapture.GameCaptureUI
 
                     // Commentary and sound capture are read from the sidebar capture's states at
                     // the moment the event is built.
-                    eventParams.withLiveCommentary = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+                    eventParams.withLiveCommentary = m_SidebarCapture.HasState(StateCapture.Dubbing);
 
                     eventParams.withWebcam = WebcamActive;
                     eventParams.numberOverlays = OverlayHelper.GetNumOverlays(true);
 
-                    eventParams.withSoundCapture = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
+                    eventParams.withSoundCapture = m_SidebarCapture.HasState(StateCapture.VirtualAudio);
             
         }
 
         protected override void Dispose(bool disposing)
         {
-            // components is released only when the call comes from Dispose, not from the finalizer.
-            if (disposing && (components != null))
+            // yt is released only when the call comes from Dispose, not from the finalizer.
+            if (disposing && (yt != null))
             {
-                components.Dispose();
+                yt.Dispose();
             }
             base.Dispose(disposing);
         }

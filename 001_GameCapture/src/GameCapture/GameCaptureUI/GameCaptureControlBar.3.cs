@@ -12,33 +12,35 @@ using GameCapture.Controls;
 using GameCapture.Properties;
 using System.ComponentModel;
 
+using GameCaptureApp = GameCapture.GameCaptureApplication;
+
 namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
     {
-        public PreviewDecoding PreviewDecodingState => previewDecoding;
+        public PreviewDecoding PreviewDecodingState => aas;
 
-        public int CurrentSpeed => int3;
+        public int CurrentSpeed => abl;
 
-        public long CurrentPositionMs => longValue2;
+        public long CurrentPositionMs => abn;
 
-        public long MaxPositionMs => longValue3;
+        public long MaxPositionMs => abo;
 
-        public ulong RecordingDurationMs => av1.recordingDurationMs;
+        public ulong RecordingDurationMs => aaw.ael;
 
-        public bool Preview_Mute => Game.Settings.Preview_MuteSound;
-        public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
+        public bool Preview_Mute => Config.current.Preview_MuteSound;
+        public bool Preview_Disabled => Config.current.Preview_DisablePreview;
 
         // Indicates whether Live should be displayed
-        public bool IsLive => flag7;
+        public bool IsLive => abc;
 
-        public bool CanCapture => flag8;
+        public bool CanCapture => abd;
 
-        public bool CanPlayPause => flag9;
+        public bool CanPlayPause => abe;
 
-        public bool CanMute => flag10;
+        public bool CanMute => abf;
 
-        public bool CanTogglePreview => flag12;
+        public bool CanTogglePreview => abh;
 
         /// <summary>
         /// Sets up the trackbar at the live edge and creates two 500 ms timers. The status timer
@@ -47,21 +49,21 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Capture()
         {
-            imageTrackBar1.Maximum = 1;
+            yx.Maximum = 1;
 
-            imageTrackBar1.Value = imageTrackBar1.Maximum;
-            imageTrackBar1.ProgressValue = imageTrackBar1.Maximum;
+            yx.Value = yx.Maximum;
+            yx.ProgressValue = yx.Maximum;
             imageTrackBarTimeshift_UpdateText();
 
-            timer1 = new Timer();
-            timer1.Tick += statusTimer_Tick;
-            timer1.Enabled = false;
-            timer1.Interval = 500;
+            abj = new Timer();
+            abj.Tick += statusTimer_Tick;
+            abj.Enabled = false;
+            abj.Interval = 500;
 
-            timer2 = new Timer();
-            timer2.Tick += freeDiskSpaceTimer_Tick;
-            timer2.Enabled = true;
-            timer2.Interval = 500;
+            abk = new Timer();
+            abk.Tick += freeDiskSpaceTimer_Tick;
+            abk.Enabled = true;
+            abk.Interval = 500;
 
             UpdateControls_Capture();
         }
@@ -71,29 +73,29 @@ namespace GameCapture.GameCaptureUI
         {
             // Blending is switched off while Enabled changes and back on afterwards, so the button
             // redraws its new state at once rather than fading.
-            imageButton1.EnableBlend = false;
-            imageButton1.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            flag10 = imageButton1.Enabled;
-            imageButton1.EnableBlend = true;
+            yw.EnableBlend = false;
+            yw.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            abf = yw.Enabled;
+            yw.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
             // re-applied. The second argument is true on every call from this refresh.
-            if (imageButton1.Enabled == false)
+            if (yw.Enabled == false)
                 SetMute(true, true);
             else
                 SetMute(Preview_Mute, true);
             
-            imageButton12.EnableBlend = false;
-            imageButton12.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            flag12 = imageButton12.Enabled;
-            imageButton12.EnableBlend = true;
+            aal.EnableBlend = false;
+            aal.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            abh = aal.Enabled;
+            aal.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
             // muted above.
-            if (imageButton12.Enabled == false)
+            if (aal.Enabled == false)
                 DisablePreview(true, true);
             else
                 DisablePreview(Preview_Disabled, true);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "[${CLASS}.${METHOD}]");
+            GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Info, "[${CLASS}.${METHOD}]");
             UpdateFreeDiskSpace();
 
             ///////////////////////////////////////////////////////////////////////////////
@@ -101,25 +103,25 @@ namespace GameCapture.GameCaptureUI
             bool canTimeshift = true;
             bool showPositionAsEnabled = false;
             bool showTimeAsActive = true;
-            var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
+            var deviceType = GameCaptureApp.VideoCaptureAPI.Device_GetType(Config.current.CurrentDeviceIndex);
             // Timeshift controls need an initialized device of a supported type. Either condition
             // alone disables them.
             if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
                 canTimeshift = false;
-            if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
+            if (!State.HasState(StateCapture.DeviceInitialized))
                 canTimeshift = false;
 
             // While recording, the timer display is not reset to the empty time.
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+            if (State.HasState(StateCapture.Capturing))
             {
                 showTimeAsActive = false;
                 showCaptureAsChecked = true;
             }
 
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+            if (State.HasState(StateCapture.Capturing))
                 showTimeAsActive = false;
 
-            if (Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (State.HasState(StateCapture.Timeshifting))
             {
                 showTimeAsActive = false;
                 showPositionAsEnabled = true;
@@ -127,7 +129,7 @@ namespace GameCapture.GameCaptureUI
 
             // The taskbar overlay is only touched when the recording flag changes, so the icon is
             // not rebuilt on every refresh.
-            if (showCaptureAsChecked != flag4)
+            if (showCaptureAsChecked != aaz)
             {
                 try
                 {
@@ -142,172 +144,172 @@ namespace GameCapture.GameCaptureUI
                             {
                                 var icon = Icon.FromHandle(hIcon);
                                 if (icon != null)
-                                    TaskbarManager.Instance.SetOverlayIcon(Game.UiManager.MainForm.Handle, icon, "");
+                                    TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, icon, "");
                             }
                         }
                     }
                     else
                     {
                         if (TaskbarManager.IsPlatformSupported)
-                            TaskbarManager.Instance.SetOverlayIcon(Game.UiManager.MainForm.Handle, (Icon)null, "");
+                            TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, (Icon)null, "");
                     }
                 }
                 catch (Exception ex)
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                    GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
                 }
-                flag4 = showCaptureAsChecked;
+                aaz = showCaptureAsChecked;
             }
 
-            flag8 = canTimeshift;
+            abd = canTimeshift;
             // When disk space runs low, capture is blocked only while the view is at the live
             // position. A delayed (timeshifted) view keeps the capture button usable.
-            if (flag8 && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
+            if (abd && State.HasState(StateCapture.SufficientDiskSpace) == false)
             {
-                // This refreshes flag7 before it is read, so the check uses the current position.
+                // This refreshes abc before it is read, so the check uses the current position.
                 UpdateIsLiveProperty();
-                if (flag7)
-                    flag8 = false;
+                if (abc)
+                    abd = false;
             }
-            flag9 = showPositionAsEnabled;
+            abe = showPositionAsEnabled;
 
 
-            imageButton6.EnableBlend = false;
-            imageButton2.EnableBlend = false;
-            imageButton5.EnableBlend = false;
-            imageButton4.EnableBlend = false;
-            imageButton3.EnableBlend = false;
+            zd.EnableBlend = false;
+            yz.EnableBlend = false;
+            zc.EnableBlend = false;
+            zb.EnableBlend = false;
+            za.EnableBlend = false;
 
-            imageButton7.Enabled = flag8;
-            advancedLabel4.Enabled = flag8;
-            imageButton6.Enabled = canTimeshift;
-            flag11 = imageButton6.Enabled;
-            imageButton2.Enabled = showPositionAsEnabled;
-            imageButton5.Enabled = flag9;
-            imageButton4.Enabled = showPositionAsEnabled;
-            imageButton3.Enabled = canTimeshift;
-            imageTrackBar1.Enabled = showPositionAsEnabled;
+            ze.Enabled = abd;
+            advancedLabel4.Enabled = abd;
+            zd.Enabled = canTimeshift;
+            flag11 = zd.Enabled;
+            yz.Enabled = showPositionAsEnabled;
+            zc.Enabled = abe;
+            zb.Enabled = showPositionAsEnabled;
+            za.Enabled = canTimeshift;
+            yx.Enabled = showPositionAsEnabled;
 
-            imageButton6.EnableBlend = true;
-            imageButton2.EnableBlend = true;
-            imageButton5.EnableBlend = true;
-            imageButton4.EnableBlend = true;
-            imageButton3.EnableBlend = true;
+            zd.EnableBlend = true;
+            yz.EnableBlend = true;
+            zc.EnableBlend = true;
+            zb.EnableBlend = true;
+            za.EnableBlend = true;
             
             // The timer text is reset only when idle and disk space is sufficient, so the
             // low-space message stays visible.
-            if (showTimeAsActive && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
-                displayPanel1.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+            if (showTimeAsActive && State.HasState(StateCapture.SufficientDiskSpace))
+                zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
 
-            imageButton2.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
-            imageButton4.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
-            if (Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying) || Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
+            yz.Checked = State.HasState(StateCapture.TimeshiftFastRewind);
+            zb.Checked = State.HasState(StateCapture.TimeshiftFastForward);
+            if (State.HasState(StateCapture.TimeshiftPlaying) || State.HasState(StateCapture.NoTimeshiftPlaying))
             {
-                imageButton5.ImageRegular = Resources.btn_ctrls_pause_active;
-                imageButton5.ImageDisabled = Resources.btn_ctrls_pause_disabled;
-                imageButton5.ImagePushed = Resources.btn_ctrls_pause_mousedown;
-                Game.ToolTips.SetToolTip(imageButton5, Loc.GetString("uiTooltipPlaybackPause"));
+                zc.ImageRegular = Resources.btn_ctrls_pause_active;
+                zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
+                zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
+                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
             }
             else // stopped or not initial
             {
-                imageButton5.ImageRegular = Resources.btn_ctrls_play_active;
-                imageButton5.ImageDisabled = Resources.btn_ctrls_play_disabled;
-                imageButton5.ImagePushed = Resources.btn_ctrls_play_mousedown;
-                Game.ToolTips.SetToolTip(imageButton5, Loc.GetString("uiTooltipPlaybackPlay"));
+                zc.ImageRegular = Resources.btn_ctrls_play_active;
+                zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
+                zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
+                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
             }
 
-            if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
+            if (State.HasState(StateCapture.SufficientDiskSpace))
             {
-                displayPanel1.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
-                if (Game.UiManager.MainForm.Theme != null)
-                    displayPanel1.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Active;
+                zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
+                if (GameCaptureApp.MainForm.Theme != null)
+                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Active;
                 else
-                    displayPanel1.ForeColor = Color.FromArgb(142, 142, 147);
+                    zw.ForeColor = Color.FromArgb(142, 142, 147);
                 var low = Loc.GetString("uiCaptureButtonLow");
                 // When disk space recovers, the low-space text is replaced; any other text, such
                 // as a running time, is kept.
-                if (displayPanel1.Line1 == low) displayPanel1.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                if (zw.Line1 == low) zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
             }
             else
             {
-                displayPanel1.FontLine1 = displayPanel1.FontLine2;
-                if (Game.UiManager.MainForm.Theme != null)
-                    displayPanel1.ForeColor = Game.UiManager.MainForm.Theme.Display_TextColor_Error;
+                zw.FontLine1 = zw.FontLine2;
+                if (GameCaptureApp.MainForm.Theme != null)
+                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Error;
                 else
-                    displayPanel1.ForeColor = Color.FromArgb(234, 36, 17);
-                displayPanel1.Line1 = Loc.GetString("uiCaptureButtonLow");
+                    zw.ForeColor = Color.FromArgb(234, 36, 17);
+                zw.Line1 = Loc.GetString("uiCaptureButtonLow");
             }
 
             // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
             // shows the live edge.
-            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (!State.HasState(StateCapture.Timeshifting))
             {
-                imageTrackBar1.Maximum = 1;
-                imageTrackBar1.Value = imageTrackBar1.Maximum;
-                imageTrackBar1.ProgressMaximum = imageTrackBar1.Maximum;
-                imageTrackBar1.ProgressValue = imageTrackBar1.Maximum;
+                yx.Maximum = 1;
+                yx.Value = yx.Maximum;
+                yx.ProgressMaximum = yx.Maximum;
+                yx.ProgressValue = yx.Maximum;
                 imageTrackBarTimeshift_UpdateText();
             }
 
-            if (timer1 != null)
+            if (abj != null)
             {
-                var enableStatusTimer = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
+                var enableStatusTimer = State.HasState(StateCapture.Timeshifting);
                 // The status timer runs only during timeshift. Enabled is assigned only on change,
                 // so the timer is not restarted on every refresh.
-                if (enableStatusTimer != timer1.Enabled) timer1.Enabled = enableStatusTimer;
+                if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
             }
 
             // update volume slider
-            if (!(Game.UiManager.MainForm.SidebarPanel is VolumePanel volumePanel)) return;
+            if (!(GameCaptureApp.MainForm.SidebarPanel is VolumePanel volumePanel)) return;
             volumePanel.UpdateState();
         }
 
         private void ReleaseControls_Capture()
         {
-            if (timer1 != null)
+            if (abj != null)
             {
-                timer1.Enabled = false;
-                timer1.Tick -= statusTimer_Tick;
-                timer1.Dispose();
-                timer1 = null;
+                abj.Enabled = false;
+                abj.Tick -= statusTimer_Tick;
+                abj.Dispose();
+                abj = null;
             }
 
             // Each timer is unhooked before it is disposed, so no tick reaches a released control.
             // Nulling them lets the refresh skip the status timer.
-            if (timer2 == null)
+            if (abk == null)
                 return;
 
-            timer2.Enabled = false;
-            timer2.Tick -= freeDiskSpaceTimer_Tick;
-            timer2.Dispose();
-            timer2 = null;
+            abk.Enabled = false;
+            abk.Tick -= freeDiskSpaceTimer_Tick;
+            abk.Dispose();
+            abk = null;
         }
 
         private void InitApi_Capture()
         {
-            Game.VideoCaptureApi.TimeshiftStart       += Api_TimeshiftStart;
+            GameCaptureApp.VideoCaptureAPI.TimeshiftStart       += Api_TimeshiftStart;
 
-            Game.VideoCaptureApi.CaptureStarted       += Api_CaptureStarted;
-            Game.VideoCaptureApi.CaptureStopped       += Api_CaptureStopped;
+            GameCaptureApp.VideoCaptureAPI.CaptureStarted       += Api_CaptureStarted;
+            GameCaptureApp.VideoCaptureAPI.CaptureStopped       += Api_CaptureStopped;
 
-            Game.VideoCaptureApi.CaptureState         += Api_CaptureState;
-            Game.VideoCaptureApi.LibrarySetDirectoryPath  += Api_LibrarySetDirectoryPath;
-            Game.VideoCaptureApi.LibraryAddPropertyItem   += Api_LibraryAddPropertyItem;
+            GameCaptureApp.VideoCaptureAPI.CaptureState         += Api_CaptureState;
+            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath  += Api_LibrarySetDirectoryPath;
+            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem   += Api_LibraryAddPropertyItem;
         }
 
         private void ReleaseApi_Capture()
         {
-            Game.VideoCaptureApi.TimeshiftStart -= Api_TimeshiftStart;
+            GameCaptureApp.VideoCaptureAPI.TimeshiftStart -= Api_TimeshiftStart;
             // This handler is added in Api_TimeshiftStart, not in InitApi_Capture. Removing it
             // here covers the case where timeshift started.
-            Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerGetPlaybackState -= Api_PlayerGetPlaybackState;
+            GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState -= Api_PlayerGetPlaybackState;
 
-            Game.VideoCaptureApi.CaptureStarted -= Api_CaptureStarted;
-            Game.VideoCaptureApi.CaptureStopped -= Api_CaptureStopped;
+            GameCaptureApp.VideoCaptureAPI.CaptureStarted -= Api_CaptureStarted;
+            GameCaptureApp.VideoCaptureAPI.CaptureStopped -= Api_CaptureStopped;
 
-            Game.VideoCaptureApi.CaptureState -= Api_CaptureState;
-            Game.VideoCaptureApi.LibrarySetDirectoryPath -= Api_LibrarySetDirectoryPath;
-            Game.VideoCaptureApi.LibraryAddPropertyItem -= Api_LibraryAddPropertyItem;
+            GameCaptureApp.VideoCaptureAPI.CaptureState -= Api_CaptureState;
+            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath -= Api_LibrarySetDirectoryPath;
+            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem -= Api_LibraryAddPropertyItem;
         }
 
         private void Api_TimeshiftStart(bool success)
@@ -317,27 +319,27 @@ namespace GameCapture.GameCaptureUI
             if (!success) return;
             BeginInvoke((MethodInvoker)delegate
             {
-                Game.VideoCaptureApi.TraceIn(Name, "[${CLASS}.${METHOD}]");
+                GameCaptureApp.VideoCaptureAPI.TraceIn(Name, "[${CLASS}.${METHOD}]");
 
                 SetMute(Preview_Mute);
 
-                Game.CaptureStateManager.SetState(StateCapture.Timeshifting, true);
-                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
-                Game.VideoCaptureApi.TimeshiftPlayer.OnSpeedChanged += Api_PlayerSpeedChanged;
-                Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += Api_PlayerGetPlaybackState;
+                State.SetState(StateCapture.Timeshifting, true);
+                State.SetState(StateCapture.TimeshiftPlaying, true);
+                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnSpeedChanged += Api_PlayerSpeedChanged;
+                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += Api_PlayerGetPlaybackState;
 
                 SetLivePosition();
 
                 UpdatePreviewDecoding();
                 // The old overlay timeline is disposed before a new one is created for the
-                // session. A negative sceneIndex selects the default timeline.
-                overlayTimeline.Dispose();
+                // session. A negative aby selects the default timeline.
+                ach.Dispose();
 
-                overlayTimeline = new COverlayTimeline();
-                var isDefaultTimeline = sceneIndex < 0;
+                ach = new COverlayTimeline();
+                var isDefaultTimeline = aby < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, false);
 
-                Game.VideoCaptureApi.TraceOut(Name, "[${CLASS}.${METHOD}]");
+                GameCaptureApp.VideoCaptureAPI.TraceOut(Name, "[${CLASS}.${METHOD}]");
             });
         }
 
@@ -351,8 +353,8 @@ namespace GameCapture.GameCaptureUI
                 // With sound muted the real speed is kept. With sound on, only the direction (1,
                 // -1 or 0) is stored, so a fast forward at speed 40 is stored as 1. A speed of
                 // zero re-applies the mute setting.
-                int3 = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
-                if (int3 == 0)
+                abl = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
+                if (abl == 0)
                     SetMute(Preview_Mute, true);
 
                 UpdateControls_Capture();
@@ -365,16 +367,16 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate
             {
                 // This reduces the speed the same way as the speed-changed handler, so both events
-                // keep int3 in one range.
-                int3 = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
-                if (int3 == 0)
+                // keep abl in one range.
+                abl = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
+                if (abl == 0)
                     SetMute(Preview_Mute, true);
-                longValue1 = state.position;
-                longValue2 = state.position;
-                longValue3 = state.duration;
+                abm = state.position;
+                abn = state.position;
+                abo = state.duration;
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
-                imageTrackBar1.ProgressMaximum = longValue3 > 0 ? (ulong)longValue3 : 0;
+                yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
 
                 UpdateControls_Capture();
             });
@@ -386,15 +388,15 @@ namespace GameCapture.GameCaptureUI
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-                    Game.CaptureStateManager.SetState(StateCapture.Capturing, true);
-                    int3 = 1;
+                    State.SetState(StateCapture.Capturing, true);
+                    abl = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
                 });
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -402,16 +404,16 @@ namespace GameCapture.GameCaptureUI
         {
             // This is reset on the calling thread before any UI work is queued, so a later
             // position update sees no stale position.
-            longValue1 = -1;
+            abm = -1;
 
             BeginInvoke((MethodInvoker)delegate
             {
                 if (success)
                 {
-                    Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
-                    int3 = 0;
+                    State.SetState(StateCapture.Capturing, false);
+                    abl = 0;
                     SetLivePosition();
-                    AddLibraryItem(false, flag13);
+                    AddLibraryItem(false, abi);
                 }
 
                 UpdateControls_Capture();
@@ -422,22 +424,22 @@ namespace GameCapture.GameCaptureUI
             var worker = new BackgroundWorker();
             worker.DoWork += (sender, e) =>
             {
-                Game.VideoCaptureApi.TraceInit();
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+                GameCaptureApp.VideoCaptureAPI.TraceInit();
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
 
-                // flag7 is read here from the worker thread, after the UI-thread update queued above
+                // abc is read here from the worker thread, after the UI-thread update queued above
                 // may or may not have run.
-                if (flag7)
+                if (abc)
                     SetLivePosition();
 
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
-                overlayTimeline.Dispose();
-                overlayTimeline = new COverlayTimeline();
-                var isDefaultTimeline = sceneIndex < 0;
+                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+                ach.Dispose();
+                ach = new COverlayTimeline();
+                var isDefaultTimeline = aby < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, true);
-                SelectScene(sceneIndex, isDefaultTimeline, false);
+                SelectScene(aby, isDefaultTimeline, false);
 
-                Game.VideoCaptureApi.TraceTerminate();
+                GameCaptureApp.VideoCaptureAPI.TraceTerminate();
             };
             worker.RunWorkerAsync();
         }
@@ -455,14 +457,14 @@ namespace GameCapture.GameCaptureUI
             if (!value) return;
             BeginInvoke((MethodInvoker)delegate
             {
-                var running = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
+                var running = State.HasState(StateCapture.Timeshifting);
                 if (!running)
                     return;
 
                 // A new library directory needs the timeshift restarted on the capture panel. This
                 // is done only if timeshift is running.
                 Timeshift_Stop();
-                Timeshift_Start(Game.UiManager.MainForm.VideoPanelCapture.Handle);
+                Timeshift_Start(GameCaptureApp.MainForm.VideoPanelCapture.Handle);
             });
         }
 
@@ -474,50 +476,50 @@ namespace GameCapture.GameCaptureUI
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-                    Game.UiManager.MainForm.Close();
+                    GameCaptureApp.MainForm.Close();
                 });
                 return;
             }
 
-            var propertyIDString = Game.VideoCaptureApi.Library_GetPropertyItemValue(ref propertyItem.propertyItem, Game.Settings.Edit_SelectedMenuPropertyId);
+            var propertyIDString = GameCaptureApp.VideoCaptureAPI.Library_GetPropertyItemValue(ref propertyItem.propertyItem, Config.current.Edit_SelectedMenuPropertyId);
 
-            if (Game.Settings.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.DateCreated)
+            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.DateCreated)
             {
-                var dateList = Game.Settings.GetCreationDateReplacementString();
+                var dateList = Config.current.GetCreationDateReplacementString();
                 // For the creation-date grouping, the raw value is mapped to its display string.
                 // Unknown values become empty and so clear the group below.
                 propertyIDString = dateList.ContainsKey(propertyIDString) ? dateList[propertyIDString] : "";
             }
 
-            if (Game.Settings.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.Tags)
+            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.Tags)
             {
                 // For tags the value is a comma-separated list. The selected group is kept if it
                 // matches any one tag; an empty tag value leaves it as is.
                 if (propertyIDString.Length > 0)
                 {
                     var propertyValue = propertyIDString.Split(',');
-                    var found = propertyValue.Any(tag => tag == Game.Settings.Edit_SelectedLibraryGroup);
+                    var found = propertyValue.Any(tag => tag == Config.current.Edit_SelectedLibraryGroup);
                     if (!found)
-                        Game.Settings.Edit_SelectedLibraryGroup = "";
+                        Config.current.Edit_SelectedLibraryGroup = "";
                 }
             }
-            else if (Game.Settings.Edit_SelectedLibraryGroup != propertyIDString)
+            else if (Config.current.Edit_SelectedLibraryGroup != propertyIDString)
             {
-                Game.Settings.Edit_SelectedLibraryGroup = "";
+                Config.current.Edit_SelectedLibraryGroup = "";
             }
 
-            Game.Settings.Edit_SelectedLibraryClip = propertyItem.propertyItem.baseFilename;
+            Config.current.Edit_SelectedLibraryClip = propertyItem.propertyItem.baseFilename;
             // The new clip becomes the selection by base filename, and the current clip is cleared
             // so it is reloaded.
-            Game.Settings.CurrentClip = null;
+            Config.current.CurrentClip = null;
 
-            Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
+            GameCaptureApp.VideoCaptureAPI.Library_GetGroupByMenuPropertyIDs();
 
-            if (!Game.Settings.Edit_ExportAfterRecording) return;
+            if (!Config.current.Edit_ExportAfterRecording) return;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                Game.UiManager.MainForm.Edit_SelectLastClipAsync();
+                GameCaptureApp.MainForm.Edit_SelectLastClipAsync();
             });
         }
 
@@ -542,11 +544,11 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (!State.HasState(StateCapture.Timeshifting))
                 return;
 
-            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastForward, false);
-            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftPlaying, true);
+            State.SetState(StateCapture.TimeshiftFastForward, false);
+            State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftPlaying, true);
 
             // Rewind is the forward fast speed made negative. Rewind and fast forward exclude each
             // other, and both count as playing.
@@ -558,39 +560,39 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (!State.HasState(StateCapture.Timeshifting))
             {
                 // the game is not running
                 // toggle state of not timeshifting play button
-                if (!Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
+                if (!State.HasState(StateCapture.NoTimeshiftPlaying))
                 {
                     // Without timeshift, play and pause only toggle a flag and the stored speed.
                     // No player call is made.
-                    int3 = 10;
-                    Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, true);
+                    abl = 10;
+                    State.SetState(StateCapture.NoTimeshiftPlaying, true);
                 }
                 else {
-                    int3 = 0;
-                    Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false);
+                    abl = 0;
+                    State.SetState(StateCapture.NoTimeshiftPlaying, false);
                 }
             }
-            else if (!Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying)
-                     && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward)
-                     && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind))
+            else if (!State.HasState(StateCapture.TimeshiftPlaying)
+                     && !State.HasState(StateCapture.TimeshiftFastForward)
+                     && !State.HasState(StateCapture.TimeshiftFastRewind))
             {
                 // We're not moving
-                Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward, false);
-                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
+                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward, false);
+                State.SetState(StateCapture.TimeshiftPlaying, true);
                 Player_SetSpeed(10);
             }
             else
             {
                 // we're moving
-                flag2 = true;
+                aar = true;
                 Player_SetSpeed(0);
-                imageTrackBar1.Value -= 1;
-                Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
-                flag2 = false;
+                yx.Value -= 1;
+                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
+                aar = false;
             }
 
             UpdatePreviewDecoding();
@@ -601,11 +603,11 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (!State.HasState(StateCapture.Timeshifting))
                 return;
 
-            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind, false);
-            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, true);
+            State.SetState(StateCapture.TimeshiftFastRewind, false);
+            State.SetState(StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, true);
 
             Player_SetSpeed(10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR);
         }
@@ -615,18 +617,18 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (flag7)
+            if (abc)
                 return;
 
-            if (Game.Settings.Application_EnableTimeshift)
+            if (Config.current.Application_EnableTimeshift)
             {
                 SetLivePosition();
-                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
+                State.SetState(StateCapture.TimeshiftPlaying, true);
             }
             else
             {
                 // The play/pause handler toggles, so it is called only when not already playing.
-                if (!Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying)) // Check if already playing to avoid toggle
+                if (!State.HasState(StateCapture.NoTimeshiftPlaying)) // Check if already playing to avoid toggle
                     buttonPlayPause_Click(this, e);
             }
             
@@ -658,42 +660,42 @@ namespace GameCapture.GameCaptureUI
         {
             // While dragging, sound is muted and the player is given speed -1. On release, the
             // previous speed is restored; sound is unmuted only when the preview is on.
-            flag2 = true;
+            aar = true;
 
-            Game.VideoCaptureApi.Preview_MuteSound(true);
-            Game.VideoCaptureApi.Player_SetSpeed(-1);
+            GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(true);
+            GameCaptureApp.VideoCaptureAPI.Player_SetSpeed(-1);
         }
 
         private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
         {
-            Player_SetSpeed(int3);
-            if (!Game.Settings.Preview_DisablePreview)
-                Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);
+            Player_SetSpeed(abl);
+            if (!Config.current.Preview_DisablePreview)
+                GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(Config.current.Preview_MuteSound);
 
-            flag2 = false;
+            aar = false;
         }
 
         private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
         {
             imageTrackBarTimeshift_UpdateText();
-            imageTrackBar1.ProgressValue = imageTrackBar1.Value;
-            // While flag5 is set, the value is being changed by code, so the delay is not sent back
+            yx.ProgressValue = yx.Value;
+            // While aba is set, the value is being changed by code, so the delay is not sent back
             // to the API and no feedback loop forms.
-            if (flag5) return;
+            if (aba) return;
             if (!DesignMode)
             {
                 // The trackbar's right end is the live edge, so the delay sent to the API is the
                 // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
                 // delay is 15000 ms.
-                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(imageTrackBar1.Maximum - imageTrackBar1.Value));
+                GameCaptureApp.VideoCaptureAPI.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
             }
 
-            var needsUpdate = Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false;
+            var needsUpdate = State.HasState(StateCapture.Timeshifting) && State.HasState(StateCapture.SufficientDiskSpace) == false;
             if (!needsUpdate) return;
 
             // Setting Timeshifting again with the third argument re-raises the state while disk
             // space is low, so the control bar is refreshed after a seek.
-            Game.CaptureStateManager.SetState(StateCapture.Timeshifting, true, true);
+            State.SetState(StateCapture.Timeshifting, true, true);
         }
     }
 }

@@ -29,11 +29,11 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateIsLiveProperty()
         {
-            bool bIsLive = (this.imageTrackBar1.Maximum == this.imageTrackBar1.Value);
-            bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
+            bool bIsLive = (this.yx.Maximum == this.yx.Value);
+            bool bTimeshift = DesignMode ? false : aa.cwc.Application_EnableTimeshift;
             if (!bTimeshift)
-                bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
-            flag7 = bIsLive;
+                bIsLive = aa.cwh.HasState(StateCapture.NoTimeshiftPlaying);
+            abc = bIsLive;
         }
 #endregion Properties
 
@@ -45,35 +45,35 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void imageTrackBarTimeshift_UpdateText()
         {
-            bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
+            bool bTimeshift = DesignMode ? false : aa.cwc.Application_EnableTimeshift;
             UpdateIsLiveProperty();
             // While capturing, the text shows the current position of the capture.
             // While timeshifting away from the end, the text shows the time left to the live position.
-            this.imageButton3.Enabled = Game.Settings.Application_EnableTimeshift;
+            this.za.Enabled = aa.cwc.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
-            if(!bTimeshift) this.imageButton3.Checked = flag7; else this.imageButton3.Checked = ( flag7 && ( imageTrackBar1.Maximum > 1 ) );
+            if(!bTimeshift) this.za.Checked = abc; else this.za.Checked = ( abc && ( yx.Maximum > 1 ) );
 
-            if ( ( ! flag7 || int3 == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
-                if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
+            if ( ( ! abc || abl == 0 ) && aa.cwh.HasState( StateCapture.Timeshifting ) ) {
+                if ( aa.cwh.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBar1.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
                     // 2 s.
                     if ( xv1.TotalSeconds > 0 )
-                        imageTrackBar1.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        yx.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        imageTrackBar1.Text = "";
+                        yx.Text = "";
                 } else {
                     //Right: displays the remaining time left on capture at the value where the button is positioned
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBar1.Maximum - imageTrackBar1.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Maximum - yx.Value + 500 ) / 1000 ) );
                     if ( xv1.TotalSeconds > 0 )
-                        imageTrackBar1.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        yx.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        imageTrackBar1.Text = "";
+                        yx.Text = "";
                 }
             } else {
-                imageTrackBar1.Text = "";
+                yx.Text = "";
             }
         }
 
@@ -82,7 +82,7 @@ namespace GameCapture.GameCaptureUI
             EventArgs e)
         {
             // Polls playback state on each tick.
-            Game.VideoCaptureApi.Player_GetPlaybackState(-1, false);
+            aa.cwb.Player_GetPlaybackState(-1, false);
         }
 
         private void freeDiskSpaceTimer_Tick(
@@ -96,7 +96,7 @@ namespace GameCapture.GameCaptureUI
 #region Internal Methods
         /// <summary>
         /// Returns true only for keys routed to an enabled button. Seek keys (Home, End, arrows)
-        /// menuItems2 but report false, so the caller still sees them as unhandled.
+        /// act but report false, so the caller still sees them as unhandled.
         /// </summary>
         public bool HandleKey_Capture(Keys keyData)
         {
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
             switch (keyData)
             {
                 case Keys.Space:
-                    if (this.imageButton5.Enabled)
+                    if (this.zc.Enabled)
                     {
                         this.buttonPlayPause_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -115,7 +115,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Left | Keys.Alt:
-                    if (this.imageButton2.Enabled)
+                    if (this.yz.Enabled)
                     {
                         this.buttonFastRewind_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -134,9 +134,9 @@ namespace GameCapture.GameCaptureUI
                 // so it cannot collide with a user binding.
                 case Keys.R | Keys.Control:
                     // only when no recording hotkey is configured
-                    if (Game.Settings.Hotkey_ToggleRecording == Keys.None)
+                    if (aa.cwc.Hotkey_ToggleRecording == Keys.None)
                     {
-                        if (this.imageButton7.Enabled)
+                        if (this.ze.Enabled)
                         {
                             this.buttonCapture_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                             handled = true;
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.M | Keys.Control:
-                    if (this.imageButton1.Enabled)
+                    if (this.yw.Enabled)
                     {
                         this.buttonMute_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -153,7 +153,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.P | Keys.Control:
-                    if (this.imageButton12.Enabled)
+                    if (this.aal.Enabled)
                     {
                         this.buttonTogglePreview_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Home:
-                    if (imageTrackBar1 != null) imageTrackBar1.Value = imageTrackBar1.Minimum;
+                    if (yx != null) yx.Value = yx.Minimum;
                     break;
 
                 case Keys.End:
@@ -185,7 +185,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Right | Keys.Alt:
-                    if (this.imageButton4.Enabled)
+                    if (this.zb.Enabled)
                     {
                         this.buttonFastForward_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -201,23 +201,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void Jump(long stepMs)
         {
-            if (imageTrackBar1 == null) return;
-            if ( ! Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) )
+            if (yx == null) return;
+            if ( ! aa.cwh.HasState( StateCapture.Timeshifting ) )
                 return;
-            long nTimeshiftPosition = (long)imageTrackBar1.Value + stepMs;
+            long nTimeshiftPosition = (long)yx.Value + stepMs;
             // to allow fast forwarding back to live position
-            if ((stepMs < 0) && (nTimeshiftPosition > (long)imageTrackBar1.Maximum - 3000))
-                nTimeshiftPosition = (long)imageTrackBar1.Maximum - 3000;
+            if ((stepMs < 0) && (nTimeshiftPosition > (long)yx.Maximum - 3000))
+                nTimeshiftPosition = (long)yx.Maximum - 3000;
             // The clamp to Minimum and Maximum comes after the 3 s rule, so a buffer shorter than
             // 3 s still ends up at Minimum.
-            if ( nTimeshiftPosition < (long)imageTrackBar1.Minimum )
-                nTimeshiftPosition = (long)imageTrackBar1.Minimum;
-            if ( nTimeshiftPosition > (long)imageTrackBar1.Maximum )
-                nTimeshiftPosition = (long)imageTrackBar1.Maximum;
+            if ( nTimeshiftPosition < (long)yx.Minimum )
+                nTimeshiftPosition = (long)yx.Minimum;
+            if ( nTimeshiftPosition > (long)yx.Maximum )
+                nTimeshiftPosition = (long)yx.Maximum;
             // Assigning an unchanged value would only raise a redundant slider update.
-            if ( nTimeshiftPosition == (long)imageTrackBar1.Value )
+            if ( nTimeshiftPosition == (long)yx.Value )
                 return; // already at a limit
-            imageTrackBar1.Value = (ulong) nTimeshiftPosition;
+            yx.Value = (ulong) nTimeshiftPosition;
         }
 #endregion Internal Methods
 
@@ -239,16 +239,16 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The engine is only called when the mode changes or force is set. previewDecoding is updated after
+        /// The engine is only called when the mode changes or force is set. aas is updated after
         /// the call, so it always records the last mode sent.
         /// </summary>
         private void EnablePreviewDecoding(PreviewDecoding previewDecoding, bool force = false)
         {
-            if ((previewDecoding != previewDecoding) || force)
+            if ((aas != previewDecoding) || force)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
-                Game.VideoCaptureApi.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
-                previewDecoding = previewDecoding;
+                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
+                aa.cwb.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
+                aas = previewDecoding;
             }
         }
 
@@ -260,14 +260,14 @@ namespace GameCapture.GameCaptureUI
         {
             MethodInvoker _resize_self = delegate
             {
-                Game.UiManager.VideoWindowCapture.Refresh();
+                aa.cwf.VideoWindowCapture.Refresh();
                 Thread.Sleep(sleepResize);
             };
 
-            if (Game.UiManager.VideoWindowCapture == null)
+            if (aa.cwf.VideoWindowCapture == null)
                 return;
-            if (Game.UiManager.VideoWindowCapture.InvokeRequired)
-                Game.UiManager.VideoWindowCapture.BeginInvoke(_resize_self);
+            if (aa.cwf.VideoWindowCapture.InvokeRequired)
+                aa.cwf.VideoWindowCapture.BeginInvoke(_resize_self);
             else
                 _resize_self();
         }
@@ -280,13 +280,13 @@ namespace GameCapture.GameCaptureUI
         private void UpdatePreviewWindow1() {
             BackgroundWorker w = new BackgroundWorker();
             w.DoWork += (object workerSender, DoWorkEventArgs workerArgs) => {
-                Game.VideoCaptureApi.TraceInit();
+                aa.cwb.TraceInit();
                 for (int i = 0; i < 3; i++)
                 {
                     Thread.Sleep(300);
                     UpdatePreviewWindow0(500, 500);
                 }
-                Game.VideoCaptureApi.TraceTerminate();
+                aa.cwb.TraceTerminate();
             };
 
             for (int j = 1; j-- > 0; )
@@ -296,25 +296,25 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Each call bumps int1. A worker that sees the counter rise within its 500 ms wait exits
+        /// Each call bumps aau. A worker that sees the counter rise within its 500 ms wait exits
         /// without refreshing, so a burst of calls ends in a single refresh.
         /// </summary>
         private void UpdatePreviewWindow2()
         {
-            int1++;
+            aau++;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (object sender, DoWorkEventArgs e) => {
                 // The counter is read when the worker starts running, not when
                 // UpdatePreviewWindow2 is called.
-                int ctr = int1;
+                int ctr = aau;
                 DateTime until = DateTime.Now;
                 until = until.AddMilliseconds(500);
                 while (DateTime.Now < until) {
                     Thread.Sleep(50);
-                    if (ctr < int1) {
-                        Game.VideoCaptureApi.TraceInit();
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
-                        Game.VideoCaptureApi.TraceTerminate();
+                    if (ctr < aau) {
+                        aa.cwb.TraceInit();
+                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
+                        aa.cwb.TraceTerminate();
                         return;
                     }
                 }
@@ -332,26 +332,26 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdatePreviewDecoding()
         {
-            bool bSidebarActive = Game.UiManager.SidebarCapture != null ? Game.UiManager.SidebarCapture.Active : false;
-            bool bDisablePreview = Game.Settings.Preview_DisablePreview;
+            bool bSidebarActive = aa.cwf.SidebarCapture != null ? aa.cwf.SidebarCapture.Active : false;
+            bool bDisablePreview = aa.cwc.Preview_DisablePreview;
 
             PreviewDecoding previewDecoding =
                 !bSidebarActive || bDisablePreview ? PreviewDecoding.Off
-                   : flag7 ? PreviewDecoding.EnabledForLivePreview
+                   : abc ? PreviewDecoding.EnabledForLivePreview
                    : PreviewDecoding.EnabledForTimeshift;
 
             // Returning here also leaves the mute state untouched when the mode is unchanged.
-            if ( previewDecoding == previewDecoding )
+            if ( aas == previewDecoding )
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + int3 + LocalizationInvariant.csi(55163) + flag7.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
+            aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
             EnablePreviewDecoding(previewDecoding, false);
 
             // Disabling preview always mutes. Re-enabling restores the user's mute setting.
-            if (Game.Settings.Preview_DisablePreview)
-                Game.VideoCaptureApi.Preview_MuteSound(true);        // force the mute when disabling preview
+            if (aa.cwc.Preview_DisablePreview)
+                aa.cwb.Preview_MuteSound(true);        // force the mute when disabling preview
             else
-                Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);        // restore mute
+                aa.cwb.Preview_MuteSound(aa.cwc.Preview_MuteSound);        // restore mute
 
             // The delayed refresh is used only before Windows 8.
             if (!SystemInfo.IsWindows8OrHigher())
@@ -361,34 +361,34 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Does nothing unless int3 is 0. Before Windows 8 the timeshift delay is set to longValue3 - longValue2
+        /// Does nothing unless abl is 0. Before Windows 8 the timeshift delay is set to abo - abn
         /// plus 200 ms, e.g. 5000 - 2000 gives 3200.
         /// </summary>
         public void ResetVideoWindowIfPaused()
         {
-            if (int3 != 0)
+            if (abl != 0)
             {
                 return;
             }
             if (!SystemInfo.IsWindows8OrHigher())
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + longValue2 + LocalizationInvariant.csi(55295));
-                long nDeltaMsec = longValue3 - longValue2;
-                Game.VideoCaptureApi.Timeshift_SetDelayMsec(nDeltaMsec + 200);
+                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
+                long nDeltaMsec = abo - abn;
+                aa.cwb.Timeshift_SetDelayMsec(nDeltaMsec + 200);
             }
             // Posted with BeginInvoke so the refresh runs on the control's thread after the
             // current work finishes.
             this.BeginInvoke(new MethodInvoker(delegate()
             {
-                if (Game.UiManager.VideoWindowCapture == null)
+                if (aa.cwf.VideoWindowCapture == null)
                     return;
-                Game.UiManager.VideoWindowCapture.Refresh();
+                aa.cwf.VideoWindowCapture.Refresh();
             }));
         }
 
         /// <summary>
         /// Base fields are filled through a copy typed as the base class. masterCopy is then set
-        /// separately, from flag13 and the stream-command setting.
+        /// separately, from abi and the stream-command setting.
         /// </summary>
         private void GetRecordingEventParams(ref ApplicationInsightsEgcw.RecordingParameters eventParams)
         {
@@ -396,24 +396,24 @@ namespace GameCapture.GameCaptureUI
             bool masterCopy = false;
 
             GetCustomEventParams(ref baseEventParams, masterCopy);
-            eventParams.flashbackSec = int2;
+            eventParams.flashbackSec = aav;
 
-            eventParams.masterCopy = flag13 && Game.Settings.Application_EnableStreamCommand;
+            eventParams.masterCopy = abi && aa.cwc.Application_EnableStreamCommand;
         }
 
         /// <summary>
-        /// int2 holds whole seconds behind live, truncated: 45900 ms gives 45. av1.recordingDurationMs keeps the
+        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.ael keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
         {
-            int flashbackSecInt = Game.Settings.Application_EnableTimeshift ?
-                Convert.ToInt32( (this.imageTrackBar1.Maximum - this.imageTrackBar1.Value) / 1000) : 0;
-            if ( Game.Settings.Application_EnableTimeshift ) {
-                ulong nTimeshift = this.imageTrackBar1.Maximum - this.imageTrackBar1.Value;
-                av1.recordingDurationMs = nTimeshift;
+            int flashbackSecInt = aa.cwc.Application_EnableTimeshift ?
+                Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
+            if ( aa.cwc.Application_EnableTimeshift ) {
+                ulong nTimeshift = this.yx.Maximum - this.yx.Value;
+                aaw.ael = nTimeshift;
             }
-            int2 = flashbackSecInt;
+            aav = flashbackSecInt;
         }
 #endregion Private methods
 
@@ -426,125 +426,125 @@ namespace GameCapture.GameCaptureUI
         void ToggleRecording(
             bool deactivateAfterStart=false)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, LocalizationInvariant.csi(55291));
-            if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing ) )
+            aa.cwb.TraceIn(this.Name, LocalizationInvariant.csi(55291));
+            if ( !aa.cwh.HasState( StateCapture.Capturing ) )
             {
                 flag3 = deactivateAfterStart;
-                if (Game.UiManager.SidebarCapture != null)
+                if (aa.cwf.SidebarCapture != null)
                 {
-                    if (Game.UiManager.SidebarCapture.TextBoxTagsGame != null && Game.UiManager.SidebarCapture.TextBoxTagsTitle != null)
+                    if (aa.cwf.SidebarCapture.TextBoxTagsGame != null && aa.cwf.SidebarCapture.TextBoxTagsTitle != null)
                     {
                         // Recording does not start while the game or title tag is empty. Focus
                         // goes to the first empty box.
-                        if (Game.UiManager.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0 || Game.UiManager.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
+                        if (aa.cwf.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0 || aa.cwf.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
                         {
                             string message = String.Format(Loc.GetString(LocalizationInvariant.csi(55275)), Loc.GetString(LocalizationInvariant.csi(53302)), Loc.GetString(LocalizationInvariant.csi(53337)));
-                            Game.UiManager.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(53345)), message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning);
-                            if (Game.UiManager.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0)
-                                ((Control)Game.UiManager.SidebarCapture.TextBoxTagsGame).Focus();
-                            else if (Game.UiManager.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
-                                ((Control)Game.UiManager.SidebarCapture.TextBoxTagsTitle).Focus();
+                            aa.cwf.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(53345)), message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning);
+                            if (aa.cwf.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0)
+                                ((Control)aa.cwf.SidebarCapture.TextBoxTagsGame).Focus();
+                            else if (aa.cwf.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
+                                ((Control)aa.cwf.SidebarCapture.TextBoxTagsTitle).Focus();
                             return;
                         }
                     }
                 }
 
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
+                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
-                if (this.imageButton7 != null)
+                if (this.ze != null)
                 {
-                    this.imageButton7.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
-                    this.imageButton7.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
-                    this.imageButton7.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
-                    this.imageButton7.LoadingIconEnabled = true;
-                    Game.ToolTips.SetToolTip(this.imageButton7, Loc.GetString(LocalizationInvariant.csi(53410)));
+                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
+                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
+                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
+                    this.ze.LoadingIconEnabled = true;
+                    aa.cwj.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
 
-                    if (Game.UiManager.VideoWindowCapture != null)
+                    if (aa.cwf.VideoWindowCapture != null)
                     {
-                        Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = true;
+                        aa.cwf.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = true;
                     }
                 }
 
-                string fileName = Game.Settings.GetRecordingFilePath(true);
+                string fileName = aa.cwc.GetRecordingFilePath(true);
                 if (fileName != null)
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53490) + fileName);
+                    aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53490) + fileName);
 
                 // A failed snapshot is logged and does not stop recording from starting.
                 try
                 {
-                    string path = Game.Settings.GetRecordingFilePath(false);
+                    string path = aa.cwc.GetRecordingFilePath(false);
                     if (!string.IsNullOrEmpty(path))
                     {
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53475) + path);
+                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53475) + path);
                         path = System.IO.Path.GetDirectoryName(path);
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53524) + path);
+                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53524) + path);
                         path = System.IO.Path.Combine(path, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);
                         path = System.IO.Path.ChangeExtension(path, GameCaptureGlobals.EXTENSION_PNG);
-                        Game.UiManager.SidebarCapture.SaveSnapshot(true, path, 100, true, false);
+                        aa.cwf.SidebarCapture.SaveSnapshot(true, path, 100, true, false);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Game.DumpException(ex, false, true);
+                    aa.DumpException(ex, false, true);
                 }
 
-                // Clearing flag6 re-arms the low-disk check in RecordingStateUpdate. The counters
+                // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
-                flag6 = false;
-                av1.recordingDurationMs = 0;
-                av1.recordingSizeKB = 0;
-                av1.recordingStarted = DateTime.Now;
+                abb = false;
+                aaw.ael = 0;
+                aaw.aem = 0;
+                aaw.aen = DateTime.Now;
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
-                if (!Game.Settings.Application_EnableTimeshift && Game.Settings.Application_ForceFileSegmentation) {
-                    VideoCapture_TimeshiftSettings nSettings = Game.Settings.GetTimeshiftSettings();
-                    Game.VideoCaptureApi.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
+                if (!aa.cwc.Application_EnableTimeshift && aa.cwc.Application_ForceFileSegmentation) {
+                    VideoCapture_TimeshiftSettings nSettings = aa.cwc.GetTimeshiftSettings();
+                    aa.cwb.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
                 } else
-                    Game.VideoCaptureApi.Capture_StartCapturing(fileName, true);
+                    aa.cwb.Capture_StartCapturing(fileName, true);
 
                 // Runs after capture starts, so the flashback reflects the slider at that moment.
                 SetFlashbackTime();
             }
             else
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
+                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
 
-                if (this.imageButton7 != null)
+                if (this.ze != null)
                 {
-                    this.imageButton7.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
-                    this.imageButton7.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
-                    this.imageButton7.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
-                    this.imageButton7.LoadingIconEnabled = false;
-                    Game.ToolTips.SetToolTip(this.imageButton7, Loc.GetString(LocalizationInvariant.csi(44957)));
+                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
+                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
+                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
+                    this.ze.LoadingIconEnabled = false;
+                    aa.cwj.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
 
-                    if (Game.UiManager.VideoWindowCapture != null)
+                    if (aa.cwf.VideoWindowCapture != null)
                     {
-                        Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = false;
+                        aa.cwf.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = false;
                     }
                 }
                 try
                 {
-                    // Overlay event times are shifted by -longValue1 and saved next to the recording
+                    // Overlay event times are shifted by -abm and saved next to the recording
                     // before capture stops. A failure here is logged and the stop still happens.
-                    this.overlayTimeline.UpdateTimestamps(-this.longValue1);
-                    this.overlayTimeline.RemoveEventsNotNeeded();
-                    String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
+                    this.ach.UpdateTimestamps(-this.abm);
+                    this.ach.RemoveEventsNotNeeded();
+                    String pathOverlayEvents = aa.cwc.GetRecordingFilePath(false);
 
                     if (!String.IsNullOrEmpty(pathOverlayEvents))
                     {
                         pathOverlayEvents = System.IO.Path.GetDirectoryName(pathOverlayEvents);
                         pathOverlayEvents = System.IO.Path.Combine(pathOverlayEvents, SwigVideoCaptureApi.EGC_OVL_OVERLAY_EVENTS_FILE);
-                        overlayTimeline.SaveToDisk(pathOverlayEvents);
+                        ach.SaveToDisk(pathOverlayEvents);
                     }
                 }
                 catch (Exception ex)
                 {
-                    Game.DumpException(ex, false, true);
+                    aa.DumpException(ex, false, true);
                 }
-                Game.VideoCaptureApi.Capture_StopCapturing();
+                aa.cwb.Capture_StopCapturing();
             }
-            Game.VideoCaptureApi.TraceOut(this.Name, LocalizationInvariant.csi(55291));
+            aa.cwb.TraceOut(this.Name, LocalizationInvariant.csi(55291));
         }
 
         /// <summary>
@@ -553,9 +553,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void CaptureLastNSeconds(ulong nSeconds)
         {
-            if ( ! Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
-                if ( Game.Settings.Application_EnableTimeshift ) {
-                    this.imageTrackBar1.Value =(ulong) Math.Max(0, (int) this.imageTrackBar1.Maximum - (int) nSeconds * 1000);
+            if ( ! aa.cwh.HasState( StateCapture.Capturing ) ) {
+                if ( aa.cwc.Application_EnableTimeshift ) {
+                    this.yx.Value =(ulong) Math.Max(0, (int) this.yx.Maximum - (int) nSeconds * 1000);
                     ToggleRecording(true);
                 }
             }
@@ -587,45 +587,45 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Ignored when no capture, timeshift or stream recording is active, and after a low-disk
-        /// stop until the next recording start resets flag6.
+        /// stop until the next recording start resets abb.
         /// </summary>
         void
         RecordingStateUpdate(
             VideoCapture_RecordingState inRecordingState,
             bool streamRecording)
         {
-            if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing )
-              && !Game.CaptureStateManager.HasState( StateCapture.Timeshifting )
-              && !Game.CaptureStateManager.HasState( StateCapture.StreamingRecording ) )
+            if ( !aa.cwh.HasState( StateCapture.Capturing )
+              && !aa.cwh.HasState( StateCapture.Timeshifting )
+              && !aa.cwh.HasState( StateCapture.StreamingRecording ) )
                 return;
-            // flag6 stops the warning and toggle from repeating on every update once the disk is
+            // abb stops the warning and toggle from repeating on every update once the disk is
             // low.
-            if (flag6)
+            if (abb)
                 return;
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
+            if (aa.cwh.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                av1.recordingDurationMs = inRecordingState.recordingDurationMs;
-                av1.recordingSizeKB = (long)inRecordingState.recordingSizeKB;
+                aaw.ael = inRecordingState.ael;
+                aaw.aem = (long)inRecordingState.aem;
             }
-            else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
+            else if (aa.cwh.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                av2.recordingDurationMs = inRecordingState.recordingDurationMs;
-                av2.recordingSizeKB = (long)inRecordingState.recordingSizeKB;
+                aax.ael = inRecordingState.ael;
+                aax.aem = (long)inRecordingState.aem;
             }
 
             if (!streamRecording)
             {
                 // 3725000 ms gives 1:02:05.
-                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.recordingDurationMs / 1000);
+                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.ael / 1000);
                 string strFile = String.Format(LocalizationInvariant.csi(55003), nTimeElapsed.Hours, nTimeElapsed.Minutes, nTimeElapsed.Seconds);
-                string strSize = FormatSize(inRecordingState.recordingSizeKB);
-                if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
+                string strSize = FormatSize(inRecordingState.aem);
+                if (aa.cwh.HasState(StateCapture.SufficientDiskSpace))
                 {
-                    this.displayPanel1.Line1 = strFile;
+                    this.zw.Line1 = strFile;
                 }
             }
             UpdateFreeDiskSpace();
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) || Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
+            if (aa.cwh.HasState(StateCapture.Capturing) || aa.cwh.HasState(StateCapture.StreamingRecording))
             {
                 ulong nDiskSpaceKb = 0;
                 string strDiskName = "";
@@ -633,7 +633,7 @@ namespace GameCapture.GameCaptureUI
                 // recording stops.
                 try
                 {
-                    System.IO.DriveInfo driveInfo = new System.IO.DriveInfo(Game.Settings.Capture_LibraryDirectory);
+                    System.IO.DriveInfo driveInfo = new System.IO.DriveInfo(aa.cwc.Capture_LibraryDirectory);
                     nDiskSpaceKb = (ulong)(driveInfo.AvailableFreeSpace / 1024);
                     strDiskName = GetDiskName(ref driveInfo);
                 }
@@ -642,31 +642,31 @@ namespace GameCapture.GameCaptureUI
 
                 // Free space at or below the minimum stops file recording, or clears the
                 // stream-recording state.
-                if (nDiskSpaceKb <= Game.Settings.Capture_MinFreeHardDiskSpaceKB)
+                if (nDiskSpaceKb <= aa.cwc.Capture_MinFreeHardDiskSpaceKB)
                 {
-                    flag6 = true;
+                    abb = true;
 
-                    if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+                    if (aa.cwh.HasState(StateCapture.Capturing))
                     {
                         this.ToggleRecording(false);
                     }
-                    else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
+                    else if (aa.cwh.HasState(StateCapture.StreamingRecording))
                     {
-                        Game.CaptureStateManager.SetState(StateCapture.StreamingRecording, false, false);
+                        aa.cwh.SetState(StateCapture.StreamingRecording, false, false);
                     }
                     // The threshold in KB is divided by 1024 for the message.
-                    ulong nGBytes = (ulong)(Game.Settings.Capture_MinFreeHardDiskSpaceKB / 1024);
+                    ulong nGBytes = (ulong)(aa.cwc.Capture_MinFreeHardDiskSpaceKB / 1024);
                     string message = String.Format(Loc.GetString(LocalizationInvariant.csi(53563)),
                         nGBytes, strDiskName);
-                    Game.UiManager.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(54931)),
+                    aa.cwf.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(54931)),
                         message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning,
                         true, LocalizationInvariant.csi(54931));
                 }
             }
 
-            if (!Game.Settings.Application_EnableTimeshift)
+            if (!aa.cwc.Application_EnableTimeshift)
             {
-                if (flag21)
+                if (acc)
                 {
                     if(storeTimeLineDelegate!=null)
                         storeTimeLineDelegate();
@@ -681,17 +681,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateFreeDiskSpace()
         {
-            if (Game.Settings == null)
+            if (aa.cwc == null)
                 return;
 
             System.IO.DriveInfo driveInfo = null;
             try
             {
-                driveInfo = new System.IO.DriveInfo(Game.Settings.Capture_LibraryDirectory);
+                driveInfo = new System.IO.DriveInfo(aa.cwc.Capture_LibraryDirectory);
             }
             catch (Exception e)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, e.Message);
             }
 
             if (driveInfo == null)
@@ -711,20 +711,20 @@ namespace GameCapture.GameCaptureUI
             // Update the remaining free space left label in the footer with the new number
             string strSize = FormatSize(nDiskSpaceKb);
             if (strSize.Length > 0)
-                this.displayPanel1.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
+                this.zw.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
             else
-                this.displayPanel1.Line2 = "";
+                this.zw.Line2 = "";
 
             // Track whether there is still enough free disk space
             bool bSufficient = true;
             // Strictly below the minimum here, while RecordingStateUpdate stops at or below it.
-            if (nDiskSpaceKb < Game.Settings.Capture_MinFreeHardDiskSpaceKB)
+            if (nDiskSpaceKb < aa.cwc.Capture_MinFreeHardDiskSpaceKB)
             {
                 bSufficient = false;
             }
-            if (bSufficient != Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
+            if (bSufficient != aa.cwh.HasState(StateCapture.SufficientDiskSpace))
             {
-                Game.CaptureStateManager.SetState(StateCapture.SufficientDiskSpace, bSufficient, false);
+                aa.cwh.SetState(StateCapture.SufficientDiskSpace, bSufficient, false);
             }
         }
     }

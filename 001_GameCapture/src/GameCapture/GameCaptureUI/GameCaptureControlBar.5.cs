@@ -21,22 +21,22 @@ namespace GameCapture.GameCaptureUI
 	{
         public void Timeshift_Start(IntPtr window)
         {
-            if (!Game.Settings.Application_EnableTimeshift)
+            if (!aa.cwc.Application_EnableTimeshift)
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53654));
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53654));
 
             // Timeshift needs a video signal. Calling start a second time while already
             // timeshifting is a no-op.
-            if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent))
+            if (!aa.cwh.HasState(StateCapture.VideoPresent))
                 return;
 
-            if (Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (aa.cwh.HasState(StateCapture.Timeshifting))
             {
                 return;
             }
 
-            string timeshiftFolder = Game.Settings.GetTimeshiftFolder(false);
+            string timeshiftFolder = aa.cwc.GetTimeshiftFolder(false);
 
             try
             {
@@ -45,7 +45,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format(gi.csi(53672), timeshiftFolder, ex.Message));
+                aa.cwb.TraceLine(TraceLevel.Warning, String.Format(gi.csi(53672), timeshiftFolder, ex.Message));
             }
 
             if (Directory.Exists(timeshiftFolder))
@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, String.Format(gi.csi(53755), timeshiftFolder, deadFolderPath, ex.Message));
+                    aa.cwb.TraceLine(TraceLevel.Error, String.Format(gi.csi(53755), timeshiftFolder, deadFolderPath, ex.Message));
                 }
 
                 try
@@ -74,39 +74,39 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, String.Format(gi.csi(53762), deadFolderPath, ex.Message));
+                    aa.cwb.TraceLine(TraceLevel.Error, String.Format(gi.csi(53762), deadFolderPath, ex.Message));
                 }
             }
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53853));
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53853));
 
             // The settings are fetched fresh and the preview window handle is set before the call,
             // because it is passed by reference to the native layer.
-            VideoCapture_TimeshiftSettings settings = Game.Settings.GetTimeshiftSettings();
+            VideoCapture_TimeshiftSettings settings = aa.cwc.GetTimeshiftSettings();
             settings.hVideoWindow = window;
 
-            Game.VideoCaptureApi.Timeshift_Start(ref settings);
+            aa.cwb.Timeshift_Start(ref settings);
         }
 
         private void Timeshift_Stop()
         {
-            if (!Game.Settings.Application_EnableTimeshift)
+            if (!aa.cwc.Application_EnableTimeshift)
                 return;
 
-            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+            if (!aa.cwh.HasState(StateCapture.Timeshifting))
                 return;
 
             // The state flag is cleared before the native stop, so re-entrant calls return early
             // at the check above.
-            Game.CaptureStateManager.SetState(StateCapture.Timeshifting, false, false);
+            aa.cwh.SetState(StateCapture.Timeshifting, false, false);
 
-            Game.VideoCaptureApi.Timeshift_Stop();
+            aa.cwb.Timeshift_Stop();
         }
 		
 		private void SetLivePosition()
 		{
             // While playback runs in timeshift mode, the position is not forced back to live.
-            if (flag7 && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
+            if (abc && aa.cwh.HasState(StateCapture.TimeshiftPlaying))
                 return;
             
             try
@@ -115,31 +115,31 @@ namespace GameCapture.GameCaptureUI
                 // to the maximum, which marks the live edge.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    if (imageTrackBar1 != null)
+                    if (yx != null)
                     {
-                        imageTrackBar1.Value = imageTrackBar1.Maximum;
-                        imageTrackBar1.ProgressValue = imageTrackBar1.Value;
+                        yx.Value = yx.Maximum;
+                        yx.ProgressValue = yx.Value;
                     }
                 }));
 
                 this.UpdatePreviewDecoding();
 
                 // The preview window is refreshed explicitly only before Windows 8.
-                if (flag7 && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
+                if (abc && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
                 {
                     this.UpdatePreviewWindow1();
                 }
 			}
 			catch(Exception Exc)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, Exc.Message);
+				aa.cwb.TraceLine(TraceLevel.Error, Exc.Message);
 			}
 		}
 
 		public void Player_SetSpeed(int speed)
 		{
-			Game.VideoCaptureApi.Player_SetSpeed(-1, speed);
-			int3 = speed;
+			aa.cwb.Player_SetSpeed(-1, speed);
+			abl = speed;
 			UpdatePreviewDecoding();
 		}
 
@@ -148,23 +148,23 @@ namespace GameCapture.GameCaptureUI
             if (this.DesignMode == true)
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format(gi.csi(53886), Name, mute, onlyImages));
+            aa.cwb.TraceLine(TraceLevel.Info, String.Format(gi.csi(53886), Name, mute, onlyImages));
 
             if (mute)
             {
-                imageButton1.ImageRegular = Resources.btn_speaker_small_mute_active;
-                imageButton1.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
-                imageButton1.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
+                yw.ImageRegular = Resources.btn_speaker_small_mute_active;
+                yw.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
+                yw.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
 
-                Game.ToolTips.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(53908)));
+                aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(53908)));
             }
             else
             {
-                imageButton1.ImageRegular = Resources.btn_speaker_small_active;
-                imageButton1.ImagePushed = Resources.btn_speaker_small_mousedown;
-                imageButton1.ImageDisabled = Resources.btn_speaker_small_disabled;
+                yw.ImageRegular = Resources.btn_speaker_small_active;
+                yw.ImagePushed = Resources.btn_speaker_small_mousedown;
+                yw.ImageDisabled = Resources.btn_speaker_small_disabled;
 
-                Game.ToolTips.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(44994)));
+                aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
             }
 
             // With onlyImages set, just the button images and tooltip change, and neither the
@@ -172,13 +172,13 @@ namespace GameCapture.GameCaptureUI
             if (onlyImages)
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53951) + mute.ToString());
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53951) + mute.ToString());
 
-            Game.VideoCaptureApi.Preview_MuteSound(mute);
+            aa.cwb.Preview_MuteSound(mute);
 
             // This persists the mute choice so it survives the next call that reads the setting.
-            if (Game.Settings != null)
-                Game.Settings.Preview_MuteSound = mute;
+            if (aa.cwc != null)
+                aa.cwc.Preview_MuteSound = mute;
         }
 
         public void DisablePreview(bool disable, bool onlyImages)
@@ -186,37 +186,37 @@ namespace GameCapture.GameCaptureUI
             if (this.DesignMode == true)
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format(gi.csi(53933), Name, disable, onlyImages));
+            aa.cwb.TraceLine(TraceLevel.Info, String.Format(gi.csi(53933), Name, disable, onlyImages));
 
             if (disable)
             {
-                imageButton12.ImageRegular = Resources.btn_preview_disabled_active;
-                imageButton12.ImagePushed = Resources.btn_preview_disabled_mousedown;
-                imageButton12.ImageDisabled = Resources.btn_preview_disabled_disabled;
+                aal.ImageRegular = Resources.btn_preview_disabled_active;
+                aal.ImagePushed = Resources.btn_preview_disabled_mousedown;
+                aal.ImageDisabled = Resources.btn_preview_disabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(53952)));
+                aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(53952)));
             }
             else
             {
-                imageButton12.ImageRegular = Resources.btn_preview_enabled_active;
-                imageButton12.ImagePushed = Resources.btn_preview_enabled_mousedown;
-                imageButton12.ImageDisabled = Resources.btn_preview_enabled_disabled;
+                aal.ImageRegular = Resources.btn_preview_enabled_active;
+                aal.ImagePushed = Resources.btn_preview_enabled_mousedown;
+                aal.ImageDisabled = Resources.btn_preview_enabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(45035)));
+                aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
             }
 
             if (onlyImages)
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(54032) + disable.ToString());
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(54032) + disable.ToString());
 
-            if (Game.Settings != null)
-                Game.Settings.Preview_DisablePreview = disable;
+            if (aa.cwc != null)
+                aa.cwc.Preview_DisablePreview = disable;
 
             // The state is updated before decoding is re-evaluated, which reads it.
-            Game.CaptureStateManager.SetState(StateCapture.PreviewDisabled, disable, false);
+            aa.cwh.SetState(StateCapture.PreviewDisabled, disable, false);
 
-            Game.UiManager.ControlBar.UpdatePreviewDecoding();
+            aa.cwf.ControlBar.UpdatePreviewDecoding();
         }
 
         private void Library_DeleteInvalidRecordingFolders()
@@ -224,7 +224,7 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // LIBRARY PATH
-                string libraryPath = Game.Settings.GetLibraryFolder();
+                string libraryPath = aa.cwc.GetLibraryFolder();
 
                 // Very short library paths, under 6 characters (a drive root such as "C:\" for
                 // example), are rejected so that recursive deletes never run against a root.
@@ -246,7 +246,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -255,13 +255,13 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // LIBRARY PATH
-                string libraryPath = Game.Settings.GetLibraryFolder();
+                string libraryPath = aa.cwc.GetLibraryFolder();
 
                 if ((libraryPath == null) || (libraryPath.Length < 6))
                     return false;
 
                 // DO NOT DELETE NON-LIBRARY FOLDERS
-                if (!dirInfo.FullName.Contains(Game.Settings.GetLibraryFolder()))
+                if (!dirInfo.FullName.Contains(aa.cwc.GetLibraryFolder()))
                     return false;
 
                 // GET EXTENSION OF FILES
@@ -301,7 +301,7 @@ namespace GameCapture.GameCaptureUI
 
                     if (!isValid)
                     {
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, gi.csi(54063) + missingItems + gi.csi(54081) + dirInfo.Name);
+                        aa.cwb.TraceLine(TraceLevel.Error, gi.csi(54063) + missingItems + gi.csi(54081) + dirInfo.Name);
 
                         Directory.Delete(dirInfo.FullName, true);
 
@@ -311,7 +311,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             return false;
@@ -319,15 +319,15 @@ namespace GameCapture.GameCaptureUI
 
         private void AddLibraryItem(bool isStreamCopy, bool isMasterCopy)
 		{
-            Game.VideoCaptureApi.TraceIn(Name, gi.csi(54130));
+            aa.cwb.TraceIn(Name, gi.csi(54130));
 
             // SOURCE
             string recordingFilePath;
 
             if (isStreamCopy)
-                recordingFilePath = Game.Settings.GetStreamRecordingFilePath(false);
+                recordingFilePath = aa.cwc.GetStreamRecordingFilePath(false);
             else
-                recordingFilePath = Game.Settings.GetRecordingFilePath(false);
+                recordingFilePath = aa.cwc.GetRecordingFilePath(false);
 
             // GET SOURCE FOLDER
             DirectoryInfo recordingFolder = null;
@@ -338,7 +338,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             if (recordingFolder == null)
@@ -353,10 +353,10 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             // COMPOSE OUR OWN FILENAME
-            DateTime recordingDate = this.av1.recordingStarted;
+            DateTime recordingDate = this.aaw.aen;
 
             if (isStreamCopy)
-                recordingDate = this.av2.recordingStarted;
+                recordingDate = this.aax.aen;
 
             // GET RECORDING TAGS
             string title = "";
@@ -366,7 +366,7 @@ namespace GameCapture.GameCaptureUI
             string captureDevice = "";
             VideoCapture_Format videoFormat = new VideoCapture_Format();
 
-            Game.UiManager.SidebarCapture.GetTags(out title, out gameTitle, out level, out configuration, out captureDevice, out videoFormat);
+            aa.cwf.SidebarCapture.GetTags(out title, out gameTitle, out level, out configuration, out captureDevice, out videoFormat);
 
             // ADD SUFFIX
             if (isMasterCopy)
@@ -376,7 +376,7 @@ namespace GameCapture.GameCaptureUI
                 title += gi.csi(54160);
 
             // FOLDER NAME
-            string baseFileName = Game.Settings.FormatBaseFileName(title, gameTitle, recordingDate);
+            string baseFileName = aa.cwc.FormatBaseFileName(title, gameTitle, recordingDate);
 
             Common.RemoveInvalidChars_Path(ref baseFileName);
 
@@ -408,7 +408,7 @@ namespace GameCapture.GameCaptureUI
                 if (targetPath.Length >= maxPathLength)
                     targetPath = targetPath.Substring(0, maxPathLength - 1 - 1);
 
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Format(gi.csi(54145), recordingFolder.FullName, targetPath));
+                aa.cwb.TraceLine(TraceLevel.Info, string.Format(gi.csi(54145), recordingFolder.FullName, targetPath));
 
                 DirectoryInfo targetFolder = new DirectoryInfo(targetPath);
 
@@ -418,7 +418,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             // ITEM PROPERTY ITEM
@@ -428,12 +428,12 @@ namespace GameCapture.GameCaptureUI
             // The base filename is relative: the recording folder's name plus the capture item
             // file name.
             propertyItem.baseFilename = Path.Combine(recordingFolder.Name, GameCaptureGlobals.CAPTURE_ITEM_FILENAME);
-            propertyItem.gameTitle = Game.Settings.Tags_Game;
-            propertyItem.itemTitle = Game.Settings.Tags_Title;
-            propertyItem.gameLevel = Game.Settings.Tags_Level;
-            propertyItem.configuration = Game.Settings.Tags_Configuration;
-            propertyItem.description = Game.Settings.Tags_Description;
-            propertyItem.tags = Game.Settings.Tags_Tags;
+            propertyItem.gameTitle = aa.cwc.Tags_Game;
+            propertyItem.itemTitle = aa.cwc.Tags_Title;
+            propertyItem.gameLevel = aa.cwc.Tags_Level;
+            propertyItem.configuration = aa.cwc.Tags_Configuration;
+            propertyItem.description = aa.cwc.Tags_Description;
+            propertyItem.tags = aa.cwc.Tags_Tags;
 
             // TIMESTAMPS ARE STORED IN UTC
             DateTime utcDate = recordingDate.ToUniversalTime();
@@ -451,15 +451,15 @@ namespace GameCapture.GameCaptureUI
             propertyItem.originalFrameFormat += ((videoFormat.isInterlaced) ? 'i' : 'p');
 
             // DURATION
-            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.av2.recordingDurationMs : this.av1.recordingDurationMs);
+            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.aax.ael : this.aaw.ael);
 
             // SIZE
-            propertyItem.originalSizeByte = ((isStreamCopy) ? this.av2.recordingSizeKB * 1024 : this.av1.recordingSizeKB * 1024);
+            propertyItem.originalSizeByte = ((isStreamCopy) ? this.aax.aem * 1024 : this.aaw.aem * 1024);
 
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));
 
-            switch (Game.Settings.CurrentDeviceInput)
+            switch (aa.cwc.CurrentDeviceInput)
             {
                 case GameCapture_DeviceInput.iPad:
                     propertyItem.gamingDevice = gi.csi(54182);
@@ -518,18 +518,18 @@ namespace GameCapture.GameCaptureUI
             propertyItem.masterCopy = "";
 
             if (isMasterCopy)
-                propertyItem.masterCopy = Game.UiManager.SidebarCapture.SelectedStreamingProviderName;
+                propertyItem.masterCopy = aa.cwf.SidebarCapture.SelectedStreamingProviderName;
 
             if (isStreamCopy)
-                propertyItem.streamCopy = Game.UiManager.SidebarCapture.SelectedStreamingProviderName;
+                propertyItem.streamCopy = aa.cwf.SidebarCapture.SelectedStreamingProviderName;
 
-            if (Game.Settings.Edit_SeparateAudioTracks)
+            if (aa.cwc.Edit_SeparateAudioTracks)
                 propertyItem.separateAudioTracks = 1;
             else
                 propertyItem.separateAudioTracks = 0;
 
             // GET CROPPING VALUES
-            Game.Settings.GetCroppingValues(out propertyItem.horizontalCroppingPercent, out propertyItem.verticalCroppingPercent);
+            aa.cwc.GetCroppingValues(out propertyItem.horizontalCroppingPercent, out propertyItem.verticalCroppingPercent);
 
             // PUBLISH ITEMS:
 
@@ -542,12 +542,12 @@ namespace GameCapture.GameCaptureUI
             IntPtr shareItemPointer = IntPtr.Zero;
 
             // ONLY SEND SHARE ITEM IF CAPTURE IS STREAMING OR STREAMING RECORDING:
-            if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
+            if (aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingRecording))
             {
-                if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+                if (aa.cwf.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
                 {
                     // CAST TO YouTubeStreamingManager WHICH HOLDS STREAMING ID
-                    YouTubeStreamingManager youTubeManager = (Game.UiManager.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager);
+                    YouTubeStreamingManager youTubeManager = (aa.cwf.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager);
 
                     if (youTubeManager != null)
                     {
@@ -557,12 +557,12 @@ namespace GameCapture.GameCaptureUI
                         // FILL SHARE ITEM DATA:
                         shareItem.provider = (int)VideoCapture_CloudProvider.YouTube;
                         if (youTubeManager.WasDefaultLiveBroadcast == false)
-                            shareItem.contentUrl = this.text1;
+                            shareItem.contentUrl = this.adp;
                         else
                             shareItem.contentUrl = "";
-                        shareItem.videoId = this.text2;
+                        shareItem.videoId = this.adq;
 
-                        shareItem.privacyLevel = (int)Game.UiManager.SidebarEdit.MapPrivacyLevel(Game.Settings.StreamingPrivacy != StreamingPrivacy.Private);
+                        shareItem.privacyLevel = (int)aa.cwf.SidebarEdit.MapPrivacyLevel(aa.cwc.StreamingPrivacy != StreamingPrivacy.Private);
 
                         shareItem.utcUploadDate = Common.DateTimeToUnixEpoch(DateTime.Now.ToUniversalTime()) * 1000;
 
@@ -596,7 +596,7 @@ namespace GameCapture.GameCaptureUI
 
             // If this call throws, the two HGlobal blocks above are never freed, because the frees
             // below do not sit in a finally block.
-            Game.VideoCaptureApi.Library_AddPropertyItem(ref propertyItem);
+            aa.cwb.Library_AddPropertyItem(ref propertyItem);
 
             // DISPOSE SINGLE SHARE ITEM ON NATIVE LEVEL
             if (shareItemPointer != IntPtr.Zero)
@@ -610,77 +610,77 @@ namespace GameCapture.GameCaptureUI
 
             // The broadcast URL and id belong to one recording. They are cleared here so that the
             // next library item does not carry a stale share entry.
-            text1 = "";
-            text2 = "";
+            adp = "";
+            adq = "";
 
-            Game.VideoCaptureApi.TraceOut(Name, gi.csi(54130));
+            aa.cwb.TraceOut(Name, gi.csi(54130));
         }
 
         private void InitControls_Commentary()
         {
-            Game.VideoCaptureApi.TraceIn(Name, gi.csi(56362));
+            aa.cwb.TraceIn(Name, gi.csi(56362));
 
             // This flag suppresses the dubbing button click handler while the controls are being
             // initialised.
-            this.flag14 = true;
+            this.abp = true;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56386));
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(56386));
 
-            Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56433)));
+            aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56454));
+            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(56454));
 
             UpdateControls_Commentary();
 
-            this.flag14 = false;
+            this.abp = false;
 
-            Game.VideoCaptureApi.TraceOut(Name, gi.csi(56362));
+            aa.cwb.TraceOut(Name, gi.csi(56362));
         }
 
 		public void UpdateControls_Commentary()
 		{
-            if (imageButton11 == null)
+            if (zv == null)
                 return;
 
-            if (Game.UiManager == null)
+            if (aa.cwf == null)
                 return;
 
-            if (Game.UiManager.SidebarCapture == null)
+            if (aa.cwf.SidebarCapture == null)
                 return;
 
             // Blending is switched off while the enabled state changes and switched back on
             // afterwards.
-            imageButton11.EnableBlend = false;
-            imageButton11.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
+            zv.EnableBlend = false;
+            zv.Enabled = aa.cwf.SidebarCapture.CanLiveComment;
             // The companion control always mirrors the button's enabled state.
-            this.advancedLabel6.Enabled = imageButton11.Enabled;
-            imageButton11.EnableBlend = true;
+            this.advancedLabel6.Enabled = zv.Enabled;
+            zv.EnableBlend = true;
 
-            bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+            bool isDubbing = aa.cwh.HasState(StateCapture.Dubbing);
 
             if (isDubbing)
             {
-                this.imageButton11.ImageRegular = Resources.btn_livecommentary_checked;
-                this.imageButton11.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
-                this.imageButton11.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
+                this.zv.ImageRegular = Resources.btn_livecommentary_checked;
+                this.zv.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
+                this.zv.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
 
-                Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56507)));
+                aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56507)));
             }
             else
             {
-                this.imageButton11.ImageRegular = Resources.btn_livecommentary_active;
-                this.imageButton11.ImageDisabled = Resources.btn_livecommentary_disabled;
-                this.imageButton11.ImagePushed = Resources.btn_livecommentary_mousedown;
+                this.zv.ImageRegular = Resources.btn_livecommentary_active;
+                this.zv.ImageDisabled = Resources.btn_livecommentary_disabled;
+                this.zv.ImagePushed = Resources.btn_livecommentary_mousedown;
 
-                Game.ToolTips.SetToolTip(this.imageButton11, Loc.GetString(gi.csi(56433)));
+                aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
             }
         }
 
 		private void ReleaseControls_Commentary()
 		{
-            Game.VideoCaptureApi.TraceIn(Name, gi.csi(56523));
+            aa.cwb.TraceIn(Name, gi.csi(56523));
 
-            Game.VideoCaptureApi.TraceOut(Name, gi.csi(56523));
+            aa.cwb.TraceOut(Name, gi.csi(56523));
 		}
 
         private void InitApi_Commentary()
@@ -699,7 +699,7 @@ namespace GameCapture.GameCaptureUI
             {
                 case (Keys.Control | Keys.L):
 
-                    bool enabled = imageButton11.Enabled;
+                    bool enabled = zv.Enabled;
 
                     if (enabled)
                     {
@@ -718,13 +718,13 @@ namespace GameCapture.GameCaptureUI
 
 		public void buttonDubbingOnOff_MouseClick(object sender, MouseEventArgs e)
 		{
-            if (this.flag14 == true)
+            if (this.abp == true)
                 return;
 
-            if (Game.UiManager == null)
+            if (aa.cwf == null)
                 return;
 
-            if (Game.UiManager.SidebarCapture == null)
+            if (aa.cwf.SidebarCapture == null)
                 return;
 
             if (e.Button != MouseButtons.Left)
@@ -735,47 +735,47 @@ namespace GameCapture.GameCaptureUI
 
         public void ToggleDubbing(bool logAsUsageStatisticsEvent)
         {
-            if (Game.CaptureStateManager == null)
+            if (aa.cwh == null)
                 return;
 
-            if (Game.UiManager == null)
+            if (aa.cwf == null)
                 return;
 
-            if (Game.UiManager.SidebarCapture == null)
+            if (aa.cwf.SidebarCapture == null)
                 return;
 
-            if (Game.UiManager.ControlBar == null)
+            if (aa.cwf.ControlBar == null)
                 return;
 
-            if (Game.Settings == null)
+            if (aa.cwc == null)
                 return;
 
-            bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+            bool isDubbing = aa.cwh.HasState(StateCapture.Dubbing);
             string sParameter = gi.csi(56556);
 
             if (!isDubbing)
-                Game.UiManager.SidebarCapture.StartMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
+                aa.cwf.SidebarCapture.StartMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
             else
-                Game.UiManager.SidebarCapture.StopMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
+                aa.cwf.SidebarCapture.StopMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
 
             // The state flips regardless of whether starting or stopping the mixing track
             // succeeded.
             isDubbing = !isDubbing;
 
-            Game.CaptureStateManager.SetState(StateCapture.Dubbing, isDubbing, false);
+            aa.cwh.SetState(StateCapture.Dubbing, isDubbing, false);
 
-            Game.UiManager.SidebarCapture.UpdateControls_Dubbing();
+            aa.cwf.SidebarCapture.UpdateControls_Dubbing();
             UpdateControls_Commentary();
 
             // IN CASE AUDIO TRACKS DO CHANGE PUTTING LIVECOMMENTARY INTO MASTER OUT AUDIO
-            this.SetMute(Game.UiManager.ControlBar.Preview_Mute, false);
+            this.SetMute(aa.cwf.ControlBar.Preview_Mute, false);
         }
 
 		public static List<string> ImageFileExtensions
 		{
 			get
 			{
-				return GameCaptureControlBar.staticList1;
+				return GameCaptureControlBar.aco;
 			}
 		}
 
@@ -783,7 +783,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.staticList2;
+				return GameCaptureControlBar.acp;
 			}
 		}
 
@@ -791,7 +791,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.staticList3;
+				return GameCaptureControlBar.acq;
 			}
 		}
 
@@ -799,7 +799,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.staticList4;
+				return GameCaptureControlBar.acr;
 			}
 		}
 
@@ -807,7 +807,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return overlayPresenters;
+				return abv;
 			}
 		}
 
@@ -815,20 +815,20 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (overlayPresenters == null)
+                if (abv == null)
                     return false;
 
-                if (overlayPresenters.Count <= 0)
+                if (abv.Count <= 0)
                     return false;
 
                 // A negative index means no webcam is selected.
-                if (sceneIndex < 0)
+                if (aby < 0)
                     return false;
 
-                if (overlaySet == null)
+                if (ace == null)
                     return false;
 
-                if (!overlaySet.ContainsWebcam())
+                if (!ace.ContainsWebcam())
                     return false;
 
                 return true;

@@ -23,20 +23,20 @@ namespace GameCapture.GameCaptureUI
         {
 			// Without the scene panel nothing is set up, including the preview event
 			// subscriptions.
-			if (scrollablePanel1 == null)
+			if (zn == null)
 				return;
 
-			Game.VideoCaptureApi.PreviewStarted += Api_PreviewStarted;
-			Game.VideoCaptureApi.PreviewStopped += Api_PreviewStopped;
-			Game.VideoCaptureApi.PreviewAspectRatioChanged += Api_PreviewAspectRatioChanged;
-			Game.VideoCaptureApi.WebcamNewPreviewFrame += Api_WebcamNewPreviewFrame;
-			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame += Api_BrowserOverlayNewPreviewFrame;
+			myApi.PreviewStarted += Api_PreviewStarted;
+			myApi.PreviewStopped += Api_PreviewStopped;
+			myApi.PreviewAspectRatioChanged += Api_PreviewAspectRatioChanged;
+			myApi.WebcamNewPreviewFrame += Api_WebcamNewPreviewFrame;
+			myApi.BrowserOverlayNewPreviewFrame += Api_BrowserOverlayNewPreviewFrame;
 
 			SceneControl csConfig = new SceneControl(this);
 			// The scroll step is half the width of one scene control; the control made here only
 			// serves as a size probe.
-			scrollablePanel1.ScrollSize = csConfig.Width / 2;
-			Game.VideoCaptureApi.Preview_ShowOverlays(false);
+			zn.ScrollSize = csConfig.Width / 2;
+			myApi.Preview_ShowOverlays(false);
 
 			for (int i = 0; i < GameCaptureGlobals.OVERLAYS_MAX_SCENES; i++)
 			{
@@ -44,8 +44,8 @@ namespace GameCapture.GameCaptureUI
 				csImage.Id = i+1;
 				csImage.LabelText = (i + 1).ToString();
 				// Only the scene whose index matches the current selection starts out selected.
-				csImage.Selected = (i == sceneIndex);
-				scrollablePanel1.Items.Add(csImage);
+				csImage.Selected = (i == aby);
+				zn.Items.Add(csImage);
 				LoadOVThumbnail(i);
 			}
 			
@@ -54,117 +54,117 @@ namespace GameCapture.GameCaptureUI
 			if (!GameCaptureFormMain.UseSavedMediaPreviewImages)
 				CreateAllOverlayThumbnails();
 
-            lastCropping = Game.Settings.CurrentCropping;
+            lastCropping = aVideoCaptureDevice.CurrentCropping;
         }
 
         public void UpdateControls_Overlays()
         {
-			if (imageButton10 == null)
+			if (zq == null)
 				return;
 
-			if (imageButton9 == null)
+			if (zp == null)
 				return;
 
-            bool editModeActive = Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
+            bool editModeActive = myStateManager.HasState(StateCapture.OverlayEditMode);
 
             if (editModeActive)
             {
-                Game.ToolTips.SetToolTip(imageButton10, Loc.GetString("TP_OverlayMode"));
-                advancedLabel7.Text = Loc.GetString("TP_OverlayMode");
+                toolTipCaptureStatus.SetToolTip(zq, Loc.GetString("TP_OverlayMode"));
+                aak.Text = Loc.GetString("TP_OverlayMode");
                 buttonTitleBarCollapse.Enabled = false;
             }
             else
             {
-                // Leaving edit mode while flag15 is set turns that state off through ActivateEditMode
+                // Leaving edit mode while abq is set turns that state off through ActivateEditMode
                 // before the tooltips are set.
-                if (flag15)
+                if (abq)
                     ActivateEditMode(false, true, false);
-                Game.ToolTips.SetToolTip(imageButton10, Loc.GetString("TP_EditMode"));
-                advancedLabel7.Text = Loc.GetString("TP_EditMode");
+                toolTipCaptureStatus.SetToolTip(zq, Loc.GetString("TP_EditMode"));
+                aak.Text = Loc.GetString("TP_EditMode");
                 buttonTitleBarCollapse.Enabled = true;
             }
 
             // Blending is turned off while the enabled states change and turned back on
             // afterwards.
-            imageButton9.EnableBlend = false;
-            imageButton10.EnableBlend = false;
-            scrollablePanel1.SelectedIndex = sceneIndex;
+            zp.EnableBlend = false;
+            zq.EnableBlend = false;
+            zn.SelectedIndex = aby;
 
-            bool previewRunning = Game.CaptureStateManager.HasState(StateCapture.PreviewRunning);
-            scrollablePanel1.Enabled = previewRunning;
-            imageButton10.Enabled = previewRunning;
-            advancedLabel7.Enabled = previewRunning;
-            flag17 = previewRunning;
-            imageButton9.Enabled = previewRunning;
+            bool previewRunning = myStateManager.HasState(StateCapture.PreviewRunning);
+            zn.Enabled = previewRunning;
+            zq.Enabled = previewRunning;
+            aak.Enabled = previewRunning;
+            abs = previewRunning;
+            zp.Enabled = previewRunning;
 
-			advancedButton1.Enabled = editModeActive;
-            imageButton9.EnableBlend = true;
-            imageButton10.EnableBlend = true;
+			aaq.Enabled = editModeActive;
+            zp.EnableBlend = true;
+            zq.EnableBlend = true;
 
-            // With no device initialized the webcam is stopped and flag19 cleared, so the next
+            // With no device initialized the webcam is stopped and aca cleared, so the next
             // output-format event reloads the scene.
-            if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
+            if (!myStateManager.HasState(StateCapture.DeviceInitialized))
             {
                 StopWebcam(false);
-                flag19 = false;
+                aca = false;
             }
 
 
-            if (Game.UiManager.MainForm != null && Game.UiManager.MainForm.SceneImport != null)
+            if (mainForm != null && mainForm.SceneImport != null)
             {
                 // The import badge shows a count only when it is above zero; otherwise it is
                 // hidden.
-                int newScenes = Game.UiManager.MainForm.SceneImport.GetNumNewScenes_Popover();
+                int newScenes = mainForm.SceneImport.GetNumNewScenes_Popover();
                 if (newScenes > 0)
                 {
-                    advancedButton1.Text = newScenes.ToString();
-                    Game.ToolTips.SetToolTip(advancedButton1, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
+                    aaq.Text = newScenes.ToString();
+                    toolTipCaptureStatus.SetToolTip(aaq, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
                 }
-                advancedButton1.Visible = newScenes > 0;
+                aaq.Visible = newScenes > 0;
             }
 		}
 
 		void ReleaseControls_Overlays()
 		{
 			//stop webcam capture
-			foreach (OverlayPresenter presenter in overlayPresenters)
+			foreach (OverlayPresenter presenter in abv)
 				presenter.LivePreviewEnabled = false;
 
 			// Live previews are switched off before the webcam is stopped, and the presenters are
 			// disposed only after the frame events are unsubscribed.
-			Game.VideoCaptureApi.Webcam_Stop();
-			Game.VideoCaptureApi.PreviewStarted -= Api_PreviewStarted;
-            Game.VideoCaptureApi.PreviewStopped -= Api_PreviewStopped;
-			Game.VideoCaptureApi.PreviewAspectRatioChanged -= Api_PreviewAspectRatioChanged;
-			Game.VideoCaptureApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
-			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
+			myApi.Webcam_Stop();
+			myApi.PreviewStarted -= Api_PreviewStarted;
+            myApi.PreviewStopped -= Api_PreviewStopped;
+			myApi.PreviewAspectRatioChanged -= Api_PreviewAspectRatioChanged;
+			myApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
+			myApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
 
-            foreach (OverlayPresenter presenter in overlayPresenters)
+            foreach (OverlayPresenter presenter in abv)
                 presenter.Dispose();
-			overlayPresenters.Clear();
+			abv.Clear();
 			
 			// restore the current device's scene
-			if (!Game.Settings.Application_EnableStreamCommand && int4 != -1)
-				Game.Settings.OverlayImages_SelectedScene = int4;
+			if (!Game.Settings.Application_EnableStreamCommand && abt != -1)
+				Game.Settings.OverlayImages_SelectedScene = abt;
 		}
 
         void InitApi_Overlays()
         {
-            Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			Game.VideoCaptureApi.WebcamGetDevices += Api_WebcamGetDevices;
-			Game.VideoCaptureApi.WebcamStarted += Api_WebcamStarted;
-			Game.VideoCaptureApi.WebcamStopped += Api_WebcamStopped;
-			Game.VideoCaptureApi.WebcamDeviceAdded += Api_WebcamDeviceAdded;
-			Game.VideoCaptureApi.WebcamDeviceRemoved += Api_WebcamDeviceRemoved;
-			Game.VideoCaptureApi.WebcamFormatChanged += Api_WebcamFormatChanged;
-			Game.VideoCaptureApi.BrowserOverlayStarted += Api_BrowserOverlayStarted;
-			Game.VideoCaptureApi.PreviewOverlayThumbnailCreated += Api_PreviewOverlayThumbnailCreated;
-			Game.VideoCaptureApi.PreviewAllOverlayThumbnailsCreated += Api_PreviewAllOverlayThumbnailsCreated;
+            myApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			myApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			myApi.WebcamGetDevices += Api_WebcamGetDevices;
+			myApi.WebcamStarted += Api_WebcamStarted;
+			myApi.WebcamStopped += Api_WebcamStopped;
+			myApi.WebcamDeviceAdded += Api_WebcamDeviceAdded;
+			myApi.WebcamDeviceRemoved += Api_WebcamDeviceRemoved;
+			myApi.WebcamFormatChanged += Api_WebcamFormatChanged;
+			myApi.BrowserOverlayStarted += Api_BrowserOverlayStarted;
+			myApi.PreviewOverlayThumbnailCreated += Api_PreviewOverlayThumbnailCreated;
+			myApi.PreviewAllOverlayThumbnailsCreated += Api_PreviewAllOverlayThumbnailsCreated;
 		
 			// The device query follows the subscriptions so that the WebcamGetDevices reply has a
 			// handler.
-			Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
+			myApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
         }
 
         void Api_VideoGetInputFormat(VideoCapture_VideoFormatResponse response)
@@ -173,10 +173,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only a change in cropping since the last successful format reply triggers a
                 // scene reload.
-                if (lastCropping != Game.Settings.CurrentCropping)
+                if (lastCropping != aVideoCaptureDevice.CurrentCropping)
                 {
                     // Cropping has changed. Reload scene now!
-                    lastCropping = Game.Settings.CurrentCropping;
+                    lastCropping = aVideoCaptureDevice.CurrentCropping;
                     ReloadScene();
                 }
             }
@@ -184,19 +184,19 @@ namespace GameCapture.GameCaptureUI
 		
 		void ReleaseApi_Overlays()
         {
-			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			Game.VideoCaptureApi.WebcamGetDevices -= Api_WebcamGetDevices;
-			Game.VideoCaptureApi.WebcamStarted -= Api_WebcamStarted;
-			Game.VideoCaptureApi.WebcamStopped -= Api_WebcamStopped;
-			Game.VideoCaptureApi.WebcamDeviceAdded -= Api_WebcamDeviceAdded;
-			Game.VideoCaptureApi.WebcamDeviceRemoved -= Api_WebcamDeviceRemoved;
-			Game.VideoCaptureApi.WebcamFormatChanged -= Api_WebcamFormatChanged;
+			myApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			myApi.WebcamGetDevices -= Api_WebcamGetDevices;
+			myApi.WebcamStarted -= Api_WebcamStarted;
+			myApi.WebcamStopped -= Api_WebcamStopped;
+			myApi.WebcamDeviceAdded -= Api_WebcamDeviceAdded;
+			myApi.WebcamDeviceRemoved -= Api_WebcamDeviceRemoved;
+			myApi.WebcamFormatChanged -= Api_WebcamFormatChanged;
 			// VideoGetInputFormat is subscribed in InitApi_Overlays, so it must be unsubscribed
 			// here as well to keep the pair balanced.
-			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			Game.VideoCaptureApi.BrowserOverlayStarted -= Api_BrowserOverlayStarted;
-			Game.VideoCaptureApi.PreviewOverlayThumbnailCreated -= Api_PreviewOverlayThumbnailCreated;
-			Game.VideoCaptureApi.PreviewAllOverlayThumbnailsCreated -= Api_PreviewAllOverlayThumbnailsCreated;
+			myApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			myApi.BrowserOverlayStarted -= Api_BrowserOverlayStarted;
+			myApi.PreviewOverlayThumbnailCreated -= Api_PreviewOverlayThumbnailCreated;
+			myApi.PreviewAllOverlayThumbnailsCreated -= Api_PreviewAllOverlayThumbnailsCreated;
         }
         #endregion
 
@@ -212,12 +212,12 @@ namespace GameCapture.GameCaptureUI
 
         private void ToggleEditModeButtonPressed()
         {
-            bool activateEditMode = !Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
+            bool activateEditMode = !myStateManager.HasState(StateCapture.OverlayEditMode);
 
             ActivateEditMode(activateEditMode, false, true);
 
-            if (scrollablePanel1 != null)
-                scrollablePanel1.Focus();
+            if (zn != null)
+                zn.Focus();
 
             if (!activateEditMode)
             {
@@ -230,29 +230,29 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (imageButton9 == null)
+            if (zp == null)
                 return;
 
-            if (Game.Settings == null)
+            if (aVideoCaptureDevice == null)
                 return;
 
-            if (Game.VideoCaptureApi == null)
+            if (myApi == null)
                 return;
 
-            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+            if (!myStateManager.HasState(StateCapture.OverlayEditMode))
                 ToggleEditModeButtonPressed();
 
             ushort vid = 0;
             ushort pid = 0;
             // 256 characters is the buffer size handed to Device_GetId through str.Capacity.
             var str = new StringBuilder(256);
-            if (Game.Settings.CurrentDeviceIndex >= 0)
-                Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, str, str.Capacity);
+            if (aVideoCaptureDevice.CurrentDeviceIndex >= 0)
+                myApi.Device_GetId(aVideoCaptureDevice.CurrentDeviceIndex, out vid, out pid, str, str.Capacity);
 
             PopoverWindow popoverWindow = null;
 
             var overlays = new List<OverlaySourcesListElement>();
-            foreach (OverlayPresenter temp in overlayPresenters)
+            foreach (OverlayPresenter temp in abv)
             {
                 // Sources whose Id contains the capture device's own id string are hidden from the
                 // add list, so the capture device is not offered as a source of its own scene.
@@ -262,8 +262,8 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 bool addedAlready = false;
-                if (overlaySet != null) 
-                    addedAlready = overlaySet.ContainsWebcam(temp.Id);
+                if (ace != null) 
+                    addedAlready = ace.ContainsWebcam(temp.Id);
 
                 // The action captures popoverWindow, which is assigned only after the loop, so by
                 // the time the action runs it can close the popover.
@@ -273,7 +273,7 @@ namespace GameCapture.GameCaptureUI
                         popoverWindow.Close();
 
                     //find an overlay window of the right type, then add it to the scene
-					OverlayWindow window = overlayWindows.Find(element => element.Id == temp.Id);
+					OverlayWindow window = abw.Find(element => element.Id == temp.Id);
 					// This dereferences the result of Find without a check, so it relies on every
 					// presenter Id having a matching overlay window.
 					if (window.IsWebcam)
@@ -296,28 +296,28 @@ namespace GameCapture.GameCaptureUI
                     temp.IsStarted = false;
             }
 
-            if (Game.UiManager.MainForm != null && Game.UiManager.MainForm.SceneImport != null)
+            if (mainForm != null && mainForm.SceneImport != null)
             {
                 // Marking the popover as opened changes the count of new imported scenes, so the
                 // controls are refreshed before the popover is shown.
-                Game.UiManager.MainForm.SceneImport.NotifyPopoverOpened();
+                mainForm.SceneImport.NotifyPopoverOpened();
                 UpdateControls_Overlays();
             }
 
             var popoverCtrl = new GameCapture.Controls.WPF.PopoverAddOverlayToScene(overlays, AddImageToScene, AddSavedImageToScene, AddBrowserOverlayToScene, AddSavedBrowserOverlayToScene, ImportOverlayScene, AddTextOverlayToScene, AddSavedTextOverlayToScene, AddVideoOverlayToScene, AddSavedVideoOverlayToScene, AddCustomOverlayToScene);
             popoverWindow = new PopoverWindow(popoverCtrl, null);
-            popoverWindow.Show(imageButton9, null);
+            popoverWindow.Show(zp, null);
         }
 
         private void scrollablePanelScenes_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            if (flag20)
+            if (acb)
                 return;
 
             // Check whether the executing code is the results of the selectedindex being set to the cancelled index.
-            if (flag22)
+            if (acd)
             {
-                flag22 = false;
+                acd = false;
                 return;
             }
 
@@ -327,10 +327,10 @@ namespace GameCapture.GameCaptureUI
                 // Scene controls carry 1-based Ids (set as i+1 at creation), while the selected
                 // scene index is 0-based, so subtract one here.
                 int selectedId = item.Id - 1;
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Scene " + selectedId + ((selected) ? " selected" : " deselected"));
+                myApi.TraceLine(TraceLevel.Info, "Scene " + selectedId + ((selected) ? " selected" : " deselected"));
                 bool changed = false;
 
-                if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+                if (myStateManager.HasState(StateCapture.OverlayEditMode))
                 {
                     // In edit mode a deselect event is answered by reselecting the current scene;
                     // the panel then raises a second event for the newly chosen item, which is
@@ -339,10 +339,10 @@ namespace GameCapture.GameCaptureUI
                     {
                         //the one we are dehighlighting is the one we actually care about, so set the index of what is selected back to that
                         //the scrollable panel will immediately fire another event for what the actual item selected now is
-                        SelectScene(sceneIndex, false, false); // No Progressive Loading
+                        SelectScene(aby, false, false); // No Progressive Loading
                         return;
                     }
-                    else if (selectedId != sceneIndex)
+                    else if (selectedId != aby)
                     {
                         // When user selects a DIFFERENT scene, make sure to save the current changes BEFORE switching!
                         DialogResult diagResult = SceneUnsavedChangesAlert();
@@ -353,67 +353,67 @@ namespace GameCapture.GameCaptureUI
                             // Assigning SelectedIndex below fires this handler again; the flag
                             // makes that re-entry return early instead of treating it as a new
                             // user selection.
-                            flag22 = true;
-                            scrollablePanel1.SelectedIndex = sceneIndex;
+                            acd = true;
+                            zn.SelectedIndex = aby;
                             return;
                         }
                         else if (diagResult == DialogResult.Yes)
                         {
                             UpdateOverlayWindows();
-                            Overlays_SaveScene(sceneIndex, false);
-                            originalScene = null;
+                            Overlays_SaveScene(aby, false);
+                            acm = null;
                         }
                         else if (diagResult == DialogResult.No)
                         {
                             // Answering No saves the held scene data back over the current scene,
                             // but only when such data exists and a scene is selected (index not
                             // -1).
-                            if (originalScene != null && sceneIndex >= 0)
+                            if (acm != null && aby >= 0)
                             {
-                                Overlays_SaveScene(sceneIndex, originalScene, false);
-                                originalScene = null;
+                                Overlays_SaveScene(aby, acm, false);
+                                acm = null;
                             }
                         }
 
                         // Now copy the selected scene file to a new backup file
-                        string backupFile = COverlayManager.GetSceneFilename(sceneIndex) + ".prev";
+                        string backupFile = COverlayManager.GetSceneFilename(aby) + ".prev";
                         string oFile = COverlayManager.GetSceneFilename(selectedId);
                         Common.SafeCopyFile(oFile, oFile + ".prev", true);
                         Common.SafeDeleteFile(backupFile);
 
                         changed = true;
-                        Game.UiManager.MainForm.OverlayPanel.Clear();
+                        mainForm.OverlayPanel.Clear();
                     }
                 }
 
                 // set our selected scene (or deselect)
                 if (selected)
-                    sceneIndex = selectedId;
+                    aby = selectedId;
                 else
-                    sceneIndex = -1;
+                    aby = -1;
 
-                Overlays_LoadScene(sceneIndex, true, false); // No Progressive Loading
+                Overlays_LoadScene(aby, true, false); // No Progressive Loading
 
                 if (changed)
-                    Game.UiManager.MainForm.OverlayPanel.UpdateOverlays(overlayWindows);
+                    mainForm.OverlayPanel.UpdateOverlays(abw);
 
-                if (flag15)
+                if (abq)
                 {
-					foreach (SceneControl sc in scrollablePanel1.Items)
+					foreach (SceneControl sc in zn.Items)
 					{
-						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == sceneIndex);
+						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == aby);
 					}
 				}
             }
 
             // Only a positive stored ratio is reapplied after a scene change; zero means no ratio
             // has been recorded yet.
-            if (double2 > 0.0)
-                AdjustAspectRatio(double2);
+            if (acn > 0.0)
+                AdjustAspectRatio(acn);
 
             // Usage logging runs only for selections, never for deselections, so each scene choice
             // is counted once.
-            if (selected && Game.VideoCaptureApi != null)
+            if (selected && myApi != null)
             {
 				int nAllSourceCount = 0;
 				int numWebcams = 0;
@@ -430,9 +430,9 @@ namespace GameCapture.GameCaptureUI
                 COverlayVector overCopy;
                 // The overlay vector is copied under the lock so the counting loop below works on
                 // a snapshot and does not hold the lock.
-                lock (syncRoot1)
+                lock (acf)
                 {
-                    overCopy = overlaySet.GetCopyOfOverlaysForUI();
+                    overCopy = ace.GetCopyOfOverlaysForUI();
                 }
 
                 foreach (COverlay overlay in overCopy)
@@ -464,7 +464,7 @@ namespace GameCapture.GameCaptureUI
 						numBrowsers++;
                         if (overlay.mUseChromaKey) numChromakeyBrowsers++;
                         var UriSource = overlay.GetOverlaySourceForUI().GetResourcePath();
-                        Services.Add(Game.VideoCaptureApi.GetServiceNameOfWebAddress(UriSource));
+                        Services.Add(myApi.GetServiceNameOfWebAddress(UriSource));
 					}
 					else
 						numCustomSources++;
@@ -477,10 +477,10 @@ namespace GameCapture.GameCaptureUI
 
                 String listOfServices = Obvoto.VideoCapture.UsageStatistics.Utils.CreateSortedItemListString(ref Services);
 
-                string s_SceneGridName = overlaySet.mFriendlyName;
+                string s_SceneGridName = ace.mFriendlyName;
                 // The log uses a 1-based scene number, matching the scene labels, e.g. index 0 is
                 // logged as 1.
-                int n_SelectedSceneIndex = sceneIndex + 1;
+                int n_SelectedSceneIndex = aby + 1;
 
                 Game.UserStatistics.LogSceneSelected(nAllSourceCount, numCustomSources, numWebcams, numChromakeyWebcams, numBrowsers, numChromakeyBrowsers, listOfServices, numImages, numTexts, numVideos, s_SceneGridName, n_SelectedSceneIndex);
 			}
@@ -499,21 +499,21 @@ namespace GameCapture.GameCaptureUI
             if (!response.success)
                 return;
 
-            // flag18 is set on the API thread, before the UI update is queued; the output-format
+            // abz is set on the API thread, before the UI update is queued; the output-format
             // handler checks it before loading any scene.
-            flag18 = true;
+            abz = true;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                Game.VideoCaptureApi.Preview_ShowOverlays(true);
+                myApi.Preview_ShowOverlays(true);
                 // The statistics overlay is enabled only in debug-statistics mode, and only after
                 // the preview overlays are shown.
                 if (!Game.Settings.Debug_ShowStatistics)
                     return;
 
-                if (Game.UiManager.MainForm?.SidebarCapture != null)
+                if (mainForm?.SidebarCapture != null)
                 {
-                    Game.UiManager.MainForm.SidebarCapture.EnableStatisticsOverlay(true);
+                    mainForm.SidebarCapture.EnableStatisticsOverlay(true);
                 }
             });
 
@@ -524,9 +524,9 @@ namespace GameCapture.GameCaptureUI
         {
 			BeginInvoke((MethodInvoker)delegate
 			{
-				Game.VideoCaptureApi.Preview_ShowOverlays(false);
-				Game.UiManager.MainForm.SidebarCapture.EnableStatisticsOverlay(false);
-				previewDecoding = PreviewDecoding.Uninitialized;
+				myApi.Preview_ShowOverlays(false);
+				mainForm.SidebarCapture.EnableStatisticsOverlay(false);
+				aas = PreviewDecoding.Uninitialized;
 			});
         }
 
@@ -559,7 +559,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only the first started presenter gets webcam frames; any exception from the
                 // lookup is swallowed and treated as no presenter.
-                presenter = overlayPresenters.Find(element => element.IsStarted);
+                presenter = abv.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -580,7 +580,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                presenter = overlayPresenters.Find(element => element.IsStarted);
+                presenter = abv.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -593,12 +593,12 @@ namespace GameCapture.GameCaptureUI
             Overlay_GetEffectSettings(presenter, out tmpCrop, out tmpAutoAspect, out tmpOverlayEffects);
             // Crop, aspect and effect settings are read for each frame, so preview changes apply
             // to the next frame.
-            return Game.VideoCaptureApi.Webcam_GetPreviewFrame(out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
+            return myApi.Webcam_GetPreviewFrame(out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
         }
 
         private void WebcamReleasePreviewFrame(IntPtr overlay)
         {
-            Game.VideoCaptureApi.Webcam_ReleasePreviewFrame();
+            myApi.Webcam_ReleasePreviewFrame();
         }
 
         void Api_BrowserOverlayNewPreviewFrame(IntPtr overlay, bool success)
@@ -608,7 +608,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Browser frames are routed to their presenter by overlay handle; an unknown
                 // handle drops the frame.
-                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -631,7 +631,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -644,13 +644,13 @@ namespace GameCapture.GameCaptureUI
             bool tmpAutoAspect;
             VideoCapture_OverlayEffects tmpOverlayEffects;
             Overlay_GetEffectSettings(presenter, out tmpCrop, out tmpAutoAspect, out tmpOverlayEffects);
-            return Game.VideoCaptureApi.BrowserOverlay_GetPreviewFrame(overlay, out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
+            return myApi.BrowserOverlay_GetPreviewFrame(overlay, out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
 
         }
 
         private void BrowserOverlayReleasePreviewFrame(IntPtr overlay)
         {
-            Game.VideoCaptureApi.BrowserOverlay_ReleasePreviewFrame(overlay);
+            myApi.BrowserOverlay_ReleasePreviewFrame(overlay);
         }
 
         void Api_CaptureGetOutputFormat(Obvoto.VideoCapture.VideoCapture_VideoFormatResponse response)
@@ -660,24 +660,24 @@ namespace GameCapture.GameCaptureUI
 
             // The format is stored even when stream command mode is off; only the scene handling
             // below is limited to that mode.
-            videoFormat = response.format;
+            abu = response.format;
 
             if (!Game.Settings.Application_EnableStreamCommand)
                 return;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                if (!flag18)
+                if (!abz)
                     return;
 
                 // On the first format event after the preview starts, the scene is loaded once;
                 // later events reset the scene if fewer overlays than the two internal ones are left.
                 lock (syncRoot2)
                 {
-                    if (!flag19)
+                    if (!aca)
                     {
-                        flag19 = true;
-                        Game.VideoCaptureApi.Preview_ShowOverlays(true);
+                        aca = true;
+                        myApi.Preview_ShowOverlays(true);
                         Overlays_LoadScene(Game.Settings.OverlayImages_SelectedScene, true, false);
                     }
                     else if (OverlayHelper.GetNumOverlays(false) < OverlayHelper.MAX_INTERNAL_OVERLAYS_COUNT)

@@ -42,32 +42,32 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void ActivateWebcam(string uniqueId, Obvoto.BaseClasses.StringDelegate webcamStartedDelegate)
 		{
-			if (overlaySet == null) return;
+			if (ace == null) return;
 
 			Obvoto.VideoCapture.COverlay cOverlay = new Obvoto.VideoCapture.COverlay();
 			uint uniqueOverlayId = 0;
 
-			// overlaySet is read under syncRoot1 because it can be cleared or replaced elsewhere.
+			// ace is read under acf because it can be cleared or replaced elsewhere.
 			// The null check is repeated inside the lock for that reason.
-			lock (syncRoot1)
+			lock (acf)
 			{
 				// Check if an overlay with this device uuid already exists
-				if (overlaySet != null)
+				if (ace != null)
 				{
-					uniqueOverlayId = overlaySet.GetOverlayIDForWebcam(uniqueId);
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
-					overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
+					uniqueOverlayId = ace.GetOverlayIDForWebcam(uniqueId);
+					kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam");
+					ace.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
 
 			// Start webcam with selected format
-			foreach (OverlayPresenter presenter in overlayPresenters)
+			foreach (OverlayPresenter presenter in abv)
 			{
 				if (presenter.Id == uniqueId)
 				{
 					if (!presenter.IsStarted)
 					{
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
+						kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
 						try
 						{
 							// Start is posted to the control's UI thread, so it runs after this
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 						}
 						catch (Exception e)
 						{
-							Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+							kTracer.TraceLine(TraceLevel.Error, e.Message);
 						}
 					}
 					else if (webcamStartedDelegate != null)
@@ -120,12 +120,12 @@ namespace GameCapture.GameCaptureUI
 					// A new overlay marks the window dirty, so IsSceneEdited reports unsaved
 					// changes.
 					ow.IsDirty = true;
-					overlayWindows.Add(ow);
-					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
+					abw.Add(ow);
+					kFormMain.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
 				{
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+					kTracer.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 		}
@@ -139,7 +139,7 @@ namespace GameCapture.GameCaptureUI
 			if (oWindow == null || string.IsNullOrEmpty(oWindow.overlaySourceInfoID))
 				return;
 
-			foreach (var browserOverlay in browserOverlaySourceInfos)
+			foreach (var browserOverlay in abx)
 			{
 				if ((browserOverlay.sourceID == oWindow.overlaySourceInfoID) && (browserOverlay.handle != IntPtr.Zero))
 				{
@@ -147,7 +147,7 @@ namespace GameCapture.GameCaptureUI
 					Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS browserOverlaySettings = new Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS();
 					browserOverlaySettings.height = height;
 					browserOverlaySettings.width = width;
-					Game.VideoCaptureApi.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
+					kAPI.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
 				}
 			}
 		}
@@ -179,7 +179,7 @@ namespace GameCapture.GameCaptureUI
 			// Store data for presentation in EditMode
 			BrowserOverlaySourceInfo info = new BrowserOverlaySourceInfo(browserOverlaySettings.overlaySettings.uniqueId, presenter);
 			// The source info is stored so edit mode can refresh it and show its preview later.
-			browserOverlaySourceInfos.Add(info);
+			abx.Add(info);
 
 			// Disable effects for BrowserOverlay
 			ShaderParameters noEffect = new ShaderParameters();
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 			setting.width = width;
 			setting.height = height;
 			setting.overlaySettings.delayOffsetMs = 0;
-			setting.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
+			setting.overlaySettings.previewWindow = kFormMain.MainForm.Handle;
 			// A fresh GUID per call means every browser source gets its own id, even for the same
 			// URL.
 			setting.overlaySettings.uniqueId = Guid.NewGuid().ToString();
@@ -277,10 +277,10 @@ namespace GameCapture.GameCaptureUI
 
 			// When there is no overlay set, the overlay is still returned but is not registered
 			// anywhere.
-			if (null != overlaySet)
-				lock (syncRoot1)
+			if (null != ace)
+				lock (acf)
 				{
-					overlaySet.Add(overlay);
+					ace.Add(overlay);
 				}
 
 			return overlay;
@@ -292,20 +292,20 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopWebcam(bool destroyWindow)
 		{
-			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = Game.VideoCaptureApi;
+			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = kAPI;
 
 			vcAPI.Webcam_Stop();
 
 			while (true)
 			{
-				foreach (OverlayPresenter presenter in overlayPresenters)
+				foreach (OverlayPresenter presenter in abv)
 				{
 					presenter.IsStarted = false;
 				}
 
 				if (!destroyWindow) break;
 
-				var videoWindow = Game.UiManager.VideoWindowCapture;
+				var videoWindow = kFormMain.VideoWindowCapture;
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
@@ -329,16 +329,16 @@ namespace GameCapture.GameCaptureUI
 			if (activate)
 			{
 				// Keyboard hooks of the scenes panel are turned off while editing.
-				scrollablePanel1.ActivateKeyboardHooks(false);
-				flag15 = true;
+				zn.ActivateKeyboardHooks(false);
+				abq = true;
 				EnableBrowserPreview(true);
 				EnablePreviewInApi(true);
 
 				if (!preserveState)
 				{
-					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						Game.VideoCaptureApi.Streaming_PreviewLiveStream(false);
+						kAPI.Streaming_PreviewLiveStream(false);
 					}
 
 					// Preserve current overlays while editing.
@@ -348,39 +348,39 @@ namespace GameCapture.GameCaptureUI
 					if (!m_allowOverlayPositioning)
 						SetLivePosition();
 
-					Game.VideoCaptureApi.Preview_ShowOverlays(false);
+					kAPI.Preview_ShowOverlays(false);
 
-					// If this is the first time edit mode is activated, sceneIndex will be -1.  Set this to 0.
-					if (sceneIndex < 0)
+					// If this is the first time edit mode is activated, aby will be -1.  Set this to 0.
+					if (aby < 0)
 					{
-						sceneIndex = 0;
-						scrollablePanel1.SelectedIndex = sceneIndex;
+						aby = 0;
+						zn.SelectedIndex = aby;
 					}
 					// Activate edit mode
-					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
+					kSession.SetState(StateCapture.OverlayEditMode, true, false);
 
-					Game.UiManager.AllowFullscreen = false;
+					kFormMain.AllowFullscreen = false;
 
 					// The scene is loaded before the backup is taken. The .bak copy restored on
 					// cancel is the scene file as it was when editing began.
 					LoadSceneForSceneIndex(true);
 
 					// Backup current scene
-					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex);
+					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby);
 					Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, sceneFilename + ".bak", true);
 
 					// When the window list is empty, the overlays are rebuilt from the temporary
 					// edit set. Overlays are shown again only after that finishes.
-					if (overlayWindows != null && overlayWindows.Count < 1)
+					if (abw != null && abw.Count < 1)
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
-							Game.VideoCaptureApi.Preview_ShowOverlays(true);
+							kAPI.Preview_ShowOverlays(true);
 						});
 					}
 					else
 					{
-						foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+						foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 						{
 							if (ow.overlayPresenter != null)
 								ow.overlayPresenter.LivePreviewEnabled = true;
@@ -388,81 +388,81 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
+				kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+				kFormMain.MainForm.ShowOverlayPanel(true, abw);
 
-				if (overlayWindow != null)
+				if (aci != null)
 				{
-					egcPoint = overlayWindow.OverlayLocationWithCropping;
-					egcSize = overlayWindow.OverlaySize;
-					double1 = overlayWindow.OverlayAspectRatio;
+					acj = aci.OverlayLocationWithCropping;
+					ack = aci.OverlaySize;
+					acl = aci.OverlayAspectRatio;
 				}
 
-				foreach (ToolStripMenuItem item in menuItems1)
-					item.Enabled = flag23;
+				foreach (ToolStripMenuItem item in acs)
+					item.Enabled = acu;
 
-				foreach (ToolStripMenuItem item in menuItems2)
+				foreach (ToolStripMenuItem item in act)
 					item.Enabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 					ow.miPaste.IsEnabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.SceneControl scene in scrollablePanel1.Items)
-					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == sceneIndex);
+				foreach (GameCapture.Controls.SceneControl scene in zn.Items)
+					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == aby);
 			}
 			else
 			{
 				// Scene indexes of 0 or more mean a scene is selected.
-				if (sceneIndex >= 0 && saveScene)
+				if (aby >= 0 && saveScene)
 				{
 					// Save any overlay changes before deactivating edit mode.
-					Overlays_SaveScene(sceneIndex, false);
+					Overlays_SaveScene(aby, false);
 				}
 
-				flag15 = false;
+				abq = false;
 				EnableBrowserPreview(false);
 				EnablePreviewInApi(false);
 
-				if (originalScene != null)
+				if (acm != null)
 				{
-					// Discarding originalScene here also clears the unsaved-state signal
+					// Discarding acm here also clears the unsaved-state signal
 					// that IsSceneEdited reads.
-					originalScene.Dispose();
-					originalScene = null;
+					acm.Dispose();
+					acm = null;
 				}
 
-				foreach (OverlayPresenter presenter in overlayPresenters)
+				foreach (OverlayPresenter presenter in abv)
 					presenter.LivePreviewEnabled = false;
-				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
+				kFormMain.MainForm.ShowOverlayPanel(false, null);
 
 				if (!preserveState)
 				{
 					if (saveScene)
 					{
 						UpdateOverlayWindows();
-						if (overlayWindow != null)
+						if (aci != null)
 						{
-							egcPoint = overlayWindow.OverlayLocationWithCropping;
-							egcSize = overlayWindow.OverlaySize;
-							double1 = overlayWindow.OverlayAspectRatio;
+							acj = aci.OverlayLocationWithCropping;
+							ack = aci.OverlaySize;
+							acl = aci.OverlayAspectRatio;
 						}
 
-						if (sceneIndex >= 0)
+						if (aby >= 0)
 						{
 							// The scene is saved a second time, after the overlay windows have
 							// been updated.
-							Overlays_SaveScene(sceneIndex, false);
+							Overlays_SaveScene(aby, false);
 						}
 					}
 					else
 					{
-						overlaySet = null;
-						if (overlayWindows != null)
+						ace = null;
+						if (abw != null)
 						{
 							// The windows are copied into a separate list first, because
-							// RemoveOverlayWindow changes overlayWindows during the loop.
+							// RemoveOverlayWindow changes abw during the loop.
 							List<GameCapture.Controls.WPF.OverlayWindow> owl = new List<GameCapture.Controls.WPF.OverlayWindow>();
-							foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+							foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 							{
 								ow.ResetParentControlBar(null);
 								owl.Add(ow);
@@ -475,23 +475,23 @@ namespace GameCapture.GameCaptureUI
 						// scene.
 						RestoreBackupAndLoadSceneForSceneIndex(true);
 						SetSceneFromTempEditOverlaySet(null);
-						Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+						kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
 					}
 
-					Game.VideoCaptureApi.Preview_ShowOverlays(true);
+					kAPI.Preview_ShowOverlays(true);
 
 					if (!Obvoto.VideoCapture.COverlayManager.ContainsWebcamOverlay())
 						StopWebcam(false);
 
-					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						Game.VideoCaptureApi.Streaming_PreviewLiveStream(true);
+						kAPI.Streaming_PreviewLiveStream(true);
 					}
 
-					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
-					Game.UiManager.AllowFullscreen = true;
+					kSession.SetState(StateCapture.OverlayEditMode, false, false);
+					kFormMain.AllowFullscreen = true;
 				}
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 				{
 					ow.IsDirty = false;
 				}
@@ -507,17 +507,17 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnablePreviewInApi(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
+			foreach (BrowserOverlaySourceInfo sourceInfo in abx.Where(element => element.handle != IntPtr.Zero))
 			{
-				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
+				kAPI.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
-			if (null != overlaySet && overlaySet.ContainsWebcam())
-				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
+			if (null != ace && ace.ContainsWebcam())
+				kAPI.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.oPresenter != null))
+			foreach (BrowserOverlaySourceInfo sourceInfo in abx.Where(element => element.oPresenter != null))
 			{
 				sourceInfo.oPresenter.LivePreviewEnabled = enable;
 			}
@@ -532,35 +532,35 @@ namespace GameCapture.GameCaptureUI
 		private void RestoreCurrentScene()
 		{
 			// When no scene is selected, nothing is restored.
-			if (sceneIndex < 0)
+			if (aby < 0)
 				return;
 
 			// Overwrite the scene file with the backup file.
-			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex) + ".bak";
-			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex), true);
+			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby) + ".bak";
+			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby), true);
 		}
 
 		private void LoadSceneForSceneIndex(bool applyNow)
 		{
 			// A set is created here when none exists yet, since the set may have been cleared to
 			// null when edit mode was cancelled.
-			if (overlaySet == null)
-				overlaySet = new Obvoto.VideoCapture.COverlaySet();
+			if (ace == null)
+				ace = new Obvoto.VideoCapture.COverlaySet();
 
-			Obvoto.VideoCapture.COverlayManager.LoadScene(sceneIndex, new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight), overlaySet, applyNow);
+			Obvoto.VideoCapture.COverlayManager.LoadScene(aby, new EGCSize(abu.videoWidth, abu.videoHeight), ace, applyNow);
 
 			// If no overlays will be loaded, create base overlays
-			if (overlaySet.GetCount() < 2)
-				Overlays_CreateBasicOverlays(new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight));
+			if (ace.GetCount() < 2)
+				Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
 		}
 
 		private bool IsSceneEdited()
 		{
-			if (null != overlayWindows)
-				foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
+			if (null != abw)
+				foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
 					if (window.IsDirty) return true;
 
-			if (null != originalScene)
+			if (null != acm)
 				return true;
 
 			return false;
@@ -598,13 +598,13 @@ namespace GameCapture.GameCaptureUI
 			}
 			catch (Exception ex)
 			{
-				Game.DumpException(ex, false, true);
+				DumpException(ex, false, true);
 			}
 
 			if (thumb == null)
 				return;
 
-			SceneControl sceneControl = (SceneControl)scrollablePanel1.Items[index];
+			SceneControl sceneControl = (SceneControl)zn.Items[index];
 			// The thumbnail is assigned on the UI thread.
 			BeginInvoke((MethodInvoker)delegate { sceneControl.Thumbnail = thumb; });
 		}
@@ -619,43 +619,43 @@ namespace GameCapture.GameCaptureUI
 			{
 				case Keys.D1:
 				case Keys.NumPad1:
-					Overlays_LoadScene((sceneIndex == 0) ? -1 : 0, true);
+					Overlays_LoadScene((aby == 0) ? -1 : 0, true);
 					break;
 				case Keys.D2:
 				case Keys.NumPad2:
-					Overlays_LoadScene((1 == sceneIndex) ? -1 : 1, true);
+					Overlays_LoadScene((1 == aby) ? -1 : 1, true);
 					break;
 				case Keys.D3:
 				case Keys.NumPad3:
-					Overlays_LoadScene((2 == sceneIndex) ? -1 : 2, true);
+					Overlays_LoadScene((2 == aby) ? -1 : 2, true);
 					break;
 				case Keys.D4:
 				case Keys.NumPad4:
-					Overlays_LoadScene((3 == sceneIndex) ? -1 : 3, true);
+					Overlays_LoadScene((3 == aby) ? -1 : 3, true);
 					break;
 				case Keys.D5:
 				case Keys.NumPad5:
-					Overlays_LoadScene((4 == sceneIndex) ? -1 : 4, true);
+					Overlays_LoadScene((4 == aby) ? -1 : 4, true);
 					break;
 				case Keys.D6:
 				case Keys.NumPad6:
-					Overlays_LoadScene((5 == sceneIndex) ? -1 : 5, true);
+					Overlays_LoadScene((5 == aby) ? -1 : 5, true);
 					break;
 				case Keys.D7:
 				case Keys.NumPad7:
-					Overlays_LoadScene((6 == sceneIndex) ? -1 : 6, true);
+					Overlays_LoadScene((6 == aby) ? -1 : 6, true);
 					break;
 				case Keys.D8:
 				case Keys.NumPad8:
-					Overlays_LoadScene((7 == sceneIndex) ? -1 : 7, true);
+					Overlays_LoadScene((7 == aby) ? -1 : 7, true);
 					break;
 				case Keys.D9:
 				case Keys.NumPad9:
-					Overlays_LoadScene((8 == sceneIndex) ? -1 : 8, true);
+					Overlays_LoadScene((8 == aby) ? -1 : 8, true);
 					break;
 				case Keys.D0:
 				case Keys.NumPad0:
-					Overlays_LoadScene((9 == sceneIndex) ? -1 : 9, true);
+					Overlays_LoadScene((9 == aby) ? -1 : 9, true);
 					break;
 				case Keys.Decimal:
 					Overlays_LoadScene(-1, true, false);
@@ -682,10 +682,10 @@ namespace GameCapture.GameCaptureUI
 						}
 						else if (result == DialogResult.No || result == DialogResult.None)
 						{
-							if ((null != originalScene) && (sceneIndex >= 0))
+							if ((null != acm) && (aby >= 0))
 							{
-								Overlays_SaveScene(sceneIndex, originalScene, false);
-								originalScene = null;
+								Overlays_SaveScene(aby, acm, false);
+								acm = null;
 							}
 							ActivateEditMode(false, false, false);
 						}

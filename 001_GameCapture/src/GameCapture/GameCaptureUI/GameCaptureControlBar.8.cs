@@ -19,9 +19,9 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_SaveScene(int idx, bool doNotLoadSceneAfterSave = false)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                Overlays_SaveScene(idx, overlaySet, doNotLoadSceneAfterSave);
+                Overlays_SaveScene(idx, ace, doNotLoadSceneAfterSave);
             }
         }
 
@@ -39,14 +39,14 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Callers in the middle of an edit pass true to save without reloading. A reload would
-            // clear overlayWindows and stop every browser overlay.
+            // clear abw and stop every browser overlay.
             if (doNotLoadSceneAfterSave)
                 return;
 
             // ...we saved it, now reload so we always have a valid current set
-            var selected = overlayWindow;
+            var selected = aci;
             SelectScene(idx, false, false);
-            overlayWindow = selected;
+            aci = selected;
 
             this.LoadSceneForSceneIndex(true);
 
@@ -56,7 +56,7 @@ namespace GameCapture.GameCaptureUI
         void Overlays_LoadScene(int idx, bool scrollToSelection)
         {
             // Loading is skipped while overlay switching is blocked.
-            if (!Game.UiManager.MainForm.blockOverlaySwitching)
+            if (!Globals.AppForm.MainForm.blockOverlaySwitching)
             {
                 Overlays_LoadScene(idx, true, scrollToSelection);
             }
@@ -65,51 +65,51 @@ namespace GameCapture.GameCaptureUI
         void Overlays_LoadScene(int idx, bool applyImediately, bool scrollToSelection)
         {
             // Returns without changing anything while the stream command is disabled.
-            if (!Game.Settings.Application_EnableStreamCommand)
+            if (!Globals.Settings.Application_EnableStreamCommand)
                 return;
 
-            Game.VideoCaptureApi.TraceIn(this.Name, "Overlays_LoadScene");
+            Globals.videoCaptureAPI.TraceIn(this.Name, "Overlays_LoadScene");
 
             // first remove all current overlays
-            foreach (OverlayWindow o in overlayWindows) o.ResetParentControlBar(null);
-            overlayWindows.Clear();
-            foreach (BrowserOverlaySourceInfo i in browserOverlaySourceInfos.Where(s => (s.handle != IntPtr.Zero)))
+            foreach (OverlayWindow o in abw) o.ResetParentControlBar(null);
+            abw.Clear();
+            foreach (BrowserOverlaySourceInfo i in abx.Where(s => (s.handle != IntPtr.Zero)))
             {
-                Game.VideoCaptureApi.BrowserOverlay_Stop(i.handle);
+                Globals.videoCaptureAPI.BrowserOverlay_Stop(i.handle);
             }
-            browserOverlaySourceInfos.Clear();
-            EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
+            abx.Clear();
+            EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
             bool doSetSceneFromTempEditOverlaySet = true;
 
             bool success = false;
-            lock (syncRoot1)
+            lock (acf)
             {
-                // The previous set is disposed before a new one is made, all under the syncRoot1 lock.
-                if (overlaySet != null)
+                // The previous set is disposed before a new one is made, all under the acf lock.
+                if (ace != null)
                 {
-                    overlaySet.Dispose();
-                    overlaySet = null;
+                    ace.Dispose();
+                    ace = null;
                 }
-                overlaySet = new COverlaySet();
-                success = COverlayManager.LoadScene(idx, canvasSize, overlaySet, applyImediately);
+                ace = new COverlaySet();
+                success = COverlayManager.LoadScene(idx, canvasSize, ace, applyImediately);
             }
 
             if (success)
             {
                 // Preview overlays are hidden while the scene holds a webcam. They are shown again
                 // from the scene-created callback unless edit mode is active.
-                if (overlaySet.ContainsWebcam())
-                    Game.VideoCaptureApi.Preview_ShowOverlays(false);
+                if (ace.ContainsWebcam())
+                    Globals.videoCaptureAPI.Preview_ShowOverlays(false);
 
-                Game.VideoCaptureApi.Webcam_TrackEnable(overlaySet.ContainsWebcam());
+                Globals.videoCaptureAPI.Webcam_TrackEnable(ace.ContainsWebcam());
                 doSetSceneFromTempEditOverlaySet = false;
 
-                overlaySet.Dump("Overlays ("+idx+")");
+                ace.Dump("Overlays ("+idx+")");
             }
             else
             {
                 // If there is no overlay set left, then reset the current one.
-                overlaySet = null;
+                ace = null;
             }
 
             // SelectScene sets the scene from the temp set only when loading failed.
@@ -120,105 +120,105 @@ namespace GameCapture.GameCaptureUI
                 // Set the Scene from the loaded overlay set
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
-                        Game.VideoCaptureApi.Preview_ShowOverlays(true);
+                    if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+                        Globals.videoCaptureAPI.Preview_ShowOverlays(true);
                 });
 
             }
             else
             {
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "No overlays defined for Scene " + idx + ", recreating basic Scene");
+                Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Info, "No overlays defined for Scene " + idx + ", recreating basic Scene");
                 // A failed load falls back to the basic game-video scene.
                 Overlays_ResetScene();
             }
-            Game.VideoCaptureApi.TraceOut(this.Name, "Overlays_LoadScene");
+            Globals.videoCaptureAPI.TraceOut(this.Name, "Overlays_LoadScene");
         }
 
         void ResetCurrentScene(bool allowUndo = false)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "ResetCurrentScene");
+            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetCurrentScene");
 
-            if (scrollablePanel1 != null)
+            if (zn != null)
             {
-                // An undo snapshot is taken only while originalScene is null, so repeated resets keep the
+                // An undo snapshot is taken only while acm is null, so repeated resets keep the
                 // first snapshot.
-                if (originalScene == null
+                if (acm == null
                    && (allowUndo == true)
                   )
                 {
-                    originalScene = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
-                    // The snapshot is loaded from scene sceneIndex without applying it.
-                    COverlayManager.LoadScene(sceneIndex, canvasSize, originalScene, false);
+                    acm = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+                    // The snapshot is loaded from scene aby without applying it.
+                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
                 }
-                this.ResetOverlayScene(scrollablePanel1.SelectedIndex);
+                this.ResetOverlayScene(zn.SelectedIndex);
             }
-            Game.VideoCaptureApi.TraceOut(this.Name, "ResetCurrentScene");
+            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetCurrentScene");
         }
 
         public void ResetOverlayScene(int index)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "ResetOverlayScene:" + index.ToString());
+            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetOverlayScene:" + index.ToString());
             // Resetting is only done in overlay edit mode; otherwise nothing changes.
-            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
                 return;
 
             COverlaySet overlaySet = new COverlaySet();
-            System.Drawing.Size canvasSize = new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight);
+            System.Drawing.Size canvasSize = new System.Drawing.Size(abu.videoWidth, abu.videoHeight);
             Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
             COverlayManager.SaveScene(index, overlaySet);
             CreateOverlayThumbnail(index);
             // Reload and show the panel only when the reset scene is the one currently selected.
-            if (scrollablePanel1 != null && index == scrollablePanel1.SelectedIndex) 
+            if (zn != null && index == zn.SelectedIndex) 
             {
                 Overlays_LoadScene(index, true, false);
                 
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
+                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
                 });
             }
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "ResetOverlayScene");
+            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetOverlayScene");
         }
 
         void ResetCurrentSceneToDefault(bool allowUndo = false)
         {
             if (allowUndo)
             {
-                if (originalScene == null)
+                if (acm == null)
                 {
-                    originalScene = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight);
-                    COverlayManager.LoadScene(sceneIndex, canvasSize, originalScene, false);
+                    acm = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
                 }
             }
-            ResetSceneToDefault(sceneIndex);
+            ResetSceneToDefault(aby);
         }
 
         public void ResetSceneToDefault(int index)
         {
             // Only reset while in "Edit Overlays" mode.
-            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
                 return;
 
             // Valid indexes are 0 to OVERLAYS_MAX_SCENES - 1; anything else is ignored.
             if (index >= 0 && index < GameCaptureGlobals.OVERLAYS_MAX_SCENES)
             {
                 // Copy the default overlays over the current overlay scene setting
-                Game.CopyDefaultOverlayScene(index);
+                Globals.CopyDefaultOverlayScene(index);
 
-                if (index == sceneIndex)
+                if (index == aby)
                 {
-                    overlaySet = null;
+                    ace = null;
 
-                    if (overlayWindows != null)
+                    if (abw != null)
                     {
-                        // Windows are collected first and removed in a second pass, so overlayWindows is not
+                        // Windows are collected first and removed in a second pass, so abw is not
                         // changed while it is being enumerated.
                         List<OverlayWindow> toRemove = new List<OverlayWindow>();
 
-                        foreach (OverlayWindow o in overlayWindows)
+                        foreach (OverlayWindow o in abw)
                         {
                             o.ResetParentControlBar(null);
                             toRemove.Add(o);
@@ -228,17 +228,17 @@ namespace GameCapture.GameCaptureUI
                             RemoveOverlayWindow(o);
                     }
 
-                    overlayWindows.Clear();
+                    abw.Clear();
                     Overlays_LoadScene(index, true, false);
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
+                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
                 }
                 else
                 {
                     // load the default overlays to Scene index
 					COverlayManager.LoadScene(index
-                                             , new EGCSize(videoFormat.videoWidth
-                                                          ,videoFormat.videoHeight)
+                                             , new EGCSize(abu.videoWidth
+                                                          ,abu.videoHeight)
                                              , new COverlaySet()
                                              , false);
                 }
@@ -249,22 +249,22 @@ namespace GameCapture.GameCaptureUI
 
         void SetSceneFromTempEditOverlaySet(VoidDelegate sceneCreatedDelegate)
         {
-            if (overlaySet == null)
+            if (ace == null)
                 return;
 
             bool gameVideoFound = false;
 
             uint videoIndex = 0;
 
-            lock (syncRoot1)
+            lock (acf)
             {
                 // Webcam overlays are not added inside the loop. Only the index of the last one is
                 // kept and added after the loop, after browser and image windows.
-                for (uint overlayIndex = 0; overlayIndex < overlaySet.GetCount(); overlayIndex++)
+                for (uint overlayIndex = 0; overlayIndex < ace.GetCount(); overlayIndex++)
                 {
                     COverlay overlay = new COverlay();
 
-                    overlaySet.GetOverlayAt(overlayIndex, overlay);
+                    ace.GetOverlayAt(overlayIndex, overlay);
 
                     uint overlayId = overlay.GetId();
                     COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
@@ -286,7 +286,7 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            foreach (OverlayWindow ow in overlayWindows)
+            foreach (OverlayWindow ow in abw)
             {
                 // Each window updates the overlay set on its own BackgroundWorker, and nothing
                 // waits for these to finish.
@@ -300,7 +300,7 @@ namespace GameCapture.GameCaptureUI
             if (gameVideoFound)
             {
                 COverlay overlay = new COverlay();
-                overlaySet.GetOverlayAt(videoIndex, overlay);
+                ace.GetOverlayAt(videoIndex, overlay);
                 if (overlay != null)
                 {
                     // The callback runs from the webcam-added notification, which may come after
@@ -362,7 +362,7 @@ namespace GameCapture.GameCaptureUI
                     // include the scene JSON name as -WC=.
                     if (source.mVideoType != VideoOverlayType.VideoOverlayType_ChatBot)
                     {
-                        string scenepath = COverlayManager.GetSceneJSONFileName(sceneIndex);
+                        string scenepath = COverlayManager.GetSceneJSONFileName(aby);
                         string localOverlayFolder = "";
                         if (source.mVideoType != VideoOverlayType.VideoOverlayType_Overlay_Custom)
                             localOverlayFolder = GetOverlayTemplatesFolder();
@@ -381,13 +381,13 @@ namespace GameCapture.GameCaptureUI
                                out presenter);
 
                     overlayWindow.D3DImage = presenter.D3DImage;
-                    presenter.LivePreviewEnabled = flag15;
+                    presenter.LivePreviewEnabled = abq;
                     overlayWindow.overlayPresenter = presenter;
                     overlayWindow.overlaySourceInfoID = settings.overlaySettings.uniqueId;
                 }
                 catch (Exception ex)
                 {
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.Message);
+                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, ex.Message);
                 }
 
                 // Windows are added only when construction succeeded; errors above are only
@@ -398,23 +398,23 @@ namespace GameCapture.GameCaptureUI
                     {
                         overlayWindow.UpdateCurrentOverlaySet();
                     }
-                    overlayWindows.Add(overlayWindow);
+                    abw.Add(overlayWindow);
                     // An edited overlay is marked dirty, added to the panel, and saved to the
                     // current scene without reloading it.
                     if (isEdited)
                     {
                         overlayWindow.IsDirty = true;
-                        if ((Game.UiManager != null) && (Game.UiManager.MainForm != null)
-                            && (Game.UiManager.MainForm.OverlayPanel != null))
-                            Game.UiManager.MainForm.OverlayPanel.AddOverlay(overlayWindow);
+                        if ((Globals.AppForm != null) && (Globals.AppForm.MainForm != null)
+                            && (Globals.AppForm.MainForm.OverlayPanel != null))
+                            Globals.AppForm.MainForm.OverlayPanel.AddOverlay(overlayWindow);
 
                         UpdateOverlayWindows();
-                        Overlays_SaveScene(sceneIndex, true);
+                        Overlays_SaveScene(aby, true);
                     }
                 }
 
                 // start the overlay browser
-                Game.VideoCaptureApi.BrowserOverlay_Start(ref settings);
+                Globals.videoCaptureAPI.BrowserOverlay_Start(ref settings);
                 break;
             }
             source.Dispose(); source = null;
@@ -429,7 +429,7 @@ namespace GameCapture.GameCaptureUI
 
             StringDelegate notifyGVUD = (webcamId) =>
             {
-                foreach (OverlayWindow overlayWindow in overlayWindows)
+                foreach (OverlayWindow overlayWindow in abw)
                 {
                     COverlay overlay1 = new COverlay();
                     overlayWindow.GetCurrentOverlay(overlay1);
@@ -459,8 +459,8 @@ namespace GameCapture.GameCaptureUI
             bool webcamFound = false;
             bool webcamStarted = false;
 
-            uint overlayId = overlaySet.GetId();
-            foreach (OverlayPresenter p in overlayPresenters)
+            uint overlayId = ace.GetId();
+            foreach (OverlayPresenter p in abv)
             {
                 if (p.Id == source.mWebcamId)
                 {
@@ -471,20 +471,20 @@ namespace GameCapture.GameCaptureUI
             }
             // If no presenter matches the stored webcam id, the overlay is remapped to the first
             // presenter and the scene is saved. With no presenters the id is kept.
-            if ((webcamFound == false) && (overlayPresenters.Count() > 0))
+            if ((webcamFound == false) && (abv.Count() > 0))
             {
-                lock (syncRoot1)
+                lock (acf)
                 {
-                    overlaySet.ChangeWebcamId(source.mWebcamId, overlayPresenters[0].Id);
-                    if (scrollablePanel1 != null)
-                        COverlayManager.SaveScene(scrollablePanel1.SelectedIndex, overlaySet);
+                    ace.ChangeWebcamId(source.mWebcamId, abv[0].Id);
+                    if (zn != null)
+                        COverlayManager.SaveScene(zn.SelectedIndex, ace);
                 }
-                source.mWebcamId = overlayPresenters[0].Id;
-                webcamStarted = overlayPresenters[0].IsStarted;
+                source.mWebcamId = abv[0].Id;
+                webcamStarted = abv[0].IsStarted;
             }
             // A webcam that is not yet started is activated first, and windows are notified only
             // once activation reports back.
-            if ((webcamStarted == false) && (overlayPresenters.Count() > 0))
+            if ((webcamStarted == false) && (abv.Count() > 0))
             {
                 ActivateWebcam(source.mWebcamId, (webcamId) => 
                 {
@@ -537,13 +537,13 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "No overlays defined for Scene " + ex.Message);
+                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, "No overlays defined for Scene " + ex.Message);
                 }
 
                 if (overlayWindow != null)
                 {
                     overlayWindow.UpdateCurrentOverlaySet();
-                    overlayWindows.Add(overlayWindow);
+                    abw.Add(overlayWindow);
                 }
                 break;
             }
@@ -553,26 +553,26 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_ResetScene()
         {
-            if (overlaySet == null)
+            if (ace == null)
                 return;
 
-            lock (syncRoot1)
+            lock (acf)
             {
-                COverlayManager.ResetOverlaySet(overlaySet.GetId());
+                COverlayManager.ResetOverlaySet(ace.GetId());
             }
 
             // Basic overlays are not created while the video width is not positive.
-            if (videoFormat.videoWidth <= 0)
+            if (abu.videoWidth <= 0)
                 return;
             
-            Overlays_CreateBasicOverlays(new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight));
+            Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
         }
 
         void Overlays_CreateBasicOverlays(System.Drawing.Size canvasSize)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
+                Overlays_CreateBasicOverlays(canvasSize, ref ace);
             }
         }
 
@@ -584,7 +584,7 @@ namespace GameCapture.GameCaptureUI
             COverlay gameCaptureOverlay = new COverlay(gameCaptureOverlayWindowsSource);
             gameCaptureOverlay.mZOrder = 0;
             gameCaptureOverlay.mSize = new EGCSize(1, 1);
-            gameCaptureOverlay.mFriendlyName = staticText3;
+            gameCaptureOverlay.mFriendlyName = acy;
 
             COverlaySourceWindows text1OverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
             text1OverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
@@ -592,16 +592,16 @@ namespace GameCapture.GameCaptureUI
             COverlay text1Overlay = new COverlay(text1OverlaySource);
             text1Overlay.mZOrder = 1;
             text1Overlay.mSize = new EGCSize(1, 1);
-            text1Overlay.mFriendlyName = staticText4;
+            text1Overlay.mFriendlyName = acz;
 
             // A fresh set replaces whatever the ref parameter held.
             overlaySet = new COverlaySet();
             overlaySet.Add(gameCaptureOverlay);
             overlaySet.Add(text1Overlay);
 
-            // The ids of the two basic overlays are kept in uintValue1 and uintValue2.
-            uintValue1 = gameCaptureOverlay.GetId();
-            uintValue2 = text1Overlay.GetId();
+            // The ids of the two basic overlays are kept in adb and adc.
+            adb = gameCaptureOverlay.GetId();
+            adc = text1Overlay.GetId();
 
             // The local wrappers are disposed once they have been added to the set.
             gameCaptureOverlayWindowsSource.Dispose(); gameCaptureOverlayWindowsSource = null;
@@ -634,9 +634,9 @@ namespace GameCapture.GameCaptureUI
 
             EGCSize overlaySourceSize = new EGCSize();
 
-            if (Game.Settings != null)
+            if (Globals.Settings != null)
             {
-                overlaySourceSize.height = (int)Game.Settings.Webcam_Height;
+                overlaySourceSize.height = (int)Globals.Settings.Webcam_Height;
                 // Width follows from the configured height and the aspect ratio. For example,
                 // Webcam_Height 480 gives 853.33 at 16:9 and 640 at 4:3. With no Settings the
                 // source size keeps its default values.
@@ -659,13 +659,13 @@ namespace GameCapture.GameCaptureUI
             webcamOverlay.SetSourceSize(webcamFormat);
             webcamOverlay.mCenter = overlayCenter;
             webcamOverlay.mAspectRatio = overlayAspectRatio;
-            webcamOverlay.mFriendlyName = staticText2;
+            webcamOverlay.mFriendlyName = acx;
 
-            lock (syncRoot1)
+            lock (acf)
             {
-                // If overlaySet is null, the overlay is still returned but is not added to any set.
-                if (overlaySet != null)
-                    overlaySet.Add(webcamOverlay);
+                // If ace is null, the overlay is still returned but is not added to any set.
+                if (ace != null)
+                    ace.Add(webcamOverlay);
             }
 
             return webcamOverlay;
@@ -690,10 +690,10 @@ namespace GameCapture.GameCaptureUI
 
             imageOverlay.mFriendlyName = Path.GetFileName(imagePath);
 
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null)
-                    overlaySet.Add(imageOverlay);
+                if (ace != null)
+                    ace.Add(imageOverlay);
             }
 
             return imageOverlay;

@@ -41,37 +41,37 @@ namespace GameCapture.GameCaptureUI
 
         private void SelectScene(int idx, bool isEmptyScene, bool scrollToSelection = false)
         {
-            if (scrollablePanel1 == null) return;            
-            if (flag20) return;
-            if (Game.Settings != null)
+            if (zn == null) return;            
+            if (acb) return;
+            if (ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null)
             {
-                Game.VideoCaptureApi.TraceIn(this.Name, "SelectScene");
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "SelectScene");
                 // Re-entrancy guard: setting the selected index below raises selection events that
                 // can call back into SelectScene, and this flag makes those nested calls return at
                 // once until the flag is cleared near the end.
-                flag20 = true;
-                sceneIndex = idx;
+                acb = true;
+                aby = idx;
                 SetLivePosition();
-                Game.Settings.OverlayImages_SelectedScene = idx;
+                ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = idx;
                 // ScrollToSelection is forced on only for the single assignment of SelectedIndex
                 // and then restored, so a caller asking for a scroll does not change the panel's
                 // own setting.
-                bool scrollState = scrollablePanel1.ScrollToSelection;
-                if(scrollToSelection) scrollablePanel1.ScrollToSelection = true;
-                scrollablePanel1.SelectedIndex = idx;
-                if(scrollToSelection) scrollablePanel1.ScrollToSelection = scrollState;
+                bool scrollState = zn.ScrollToSelection;
+                if(scrollToSelection) zn.ScrollToSelection = true;
+                zn.SelectedIndex = idx;
+                if(scrollToSelection) zn.ScrollToSelection = scrollState;
                 // Clears the remembered webcam window, location, size and aspect ratio; -1 marks
                 // each as unset so the next webcam preview loads from its preset instead of the
                 // previous scene's geometry.
-                overlayWindow = null;
-                egcPoint = new EGCPoint(-1, -1);
-                egcSize = new EGCSize(-1, -1);
-                double1 = -1;
+                aci = null;
+                acj = new EGCPoint(-1, -1);
+                ack = new EGCSize(-1, -1);
+                acl = -1;
                 //trace timeline
                 StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, longValue2));
-                flag20 = false;
-                Game.VideoCaptureApi.TraceOut(this.Name, "SelectScene");
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
+                acb = false;
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "SelectScene");
             }
         }
 
@@ -83,10 +83,10 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke((MethodInvoker)(() => {
                 // Only reloads when a scene is selected; -1 means the canvas is empty and there is
                 // nothing to reload.
-                if(sceneIndex > -1)
+                if(aby > -1)
                 {
-                    SelectScene(sceneIndex, false, false);
-                    Overlays_LoadScene(sceneIndex, true, false);
+                    SelectScene(aby, false, false);
+                    Overlays_LoadScene(aby, true, false);
                 } 
             })); 
         }
@@ -97,33 +97,36 @@ namespace GameCapture.GameCaptureUI
                 GameCaptureControlBar m_this = this;
                 // Set before the timestamp request so the delegate below sees the flag and does
                 // not issue a second Player_GetPlaybackState for the same selection.
-                flag21 = true;
+                acc = true;
                 //get timestamp from capture implementation
-                if (Game.Settings.Application_EnableTimeshift)
+                if (ApplicationManager.Instance.Application_EnableTimeshift)
                 {
-                    Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                    ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
                     //we finalize the operation when we get the message log confirming that we have an updated timestamp
                 }
                 // The delegate is only stored here, not run; whoever calls storeTimeLineDelegate
                 // runs it later, under the same lock as the scene data.
                 VoidDelegate d = () =>
                 {
-                    lock (m_this.syncRoot1)
+                    lock (m_this.acf)
                     {
-                        if (scrollablePanel1 == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
-                        if (Game.Settings == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "Settings null");
-                        if (overlaySet == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
+                        if (zn == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
+                        // This check can never log usefully: if Instance is null, the LogEvent
+                        // argument dereferences it first and throws.
+                        if (ApplicationManager.Instance == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
+                        if (ApplicationManager.Instance.OverlayImages == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance.OverlayImages null");
+                        if (ace == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
                         // The request is skipped whenever any of the four objects is null, even
                         // though the checks above only log and do not return.
-                        bool contextOK = scrollablePanel1 != null && Game.Settings != null && overlaySet != null;
-                        bool reallyIgnore = flag21;
+                        bool contextOK = zn != null && ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null && ace != null;
+                        bool reallyIgnore = acc;
                         if (!contextOK) reallyIgnore = true;
                         if (!reallyIgnore)
                         {
-                            flag21 = true;
-                            if (Game.Settings.Application_EnableTimeshift)
+                            acc = true;
+                            if (ApplicationManager.Instance.Application_EnableTimeshift)
                             {
-                                Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                                ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
                             }
                         }
                     }
@@ -136,11 +139,11 @@ namespace GameCapture.GameCaptureUI
         {
             try
             {
-                Game.VideoCaptureApi.Preview_CreateOverlayThumbnail(idx);
+                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateOverlayThumbnail(idx);
             }
             catch (Exception e)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
             }
         }
 
@@ -148,11 +151,11 @@ namespace GameCapture.GameCaptureUI
         {
             try
             {
-                Game.VideoCaptureApi.Preview_CreateAllOverlayThumbnails(GameCaptureGlobals.OVERLAYS_MAX_SCENES);                
+                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateAllOverlayThumbnails(GameCaptureGlobals.OVERLAYS_MAX_SCENES);                
             }
             catch (Exception e)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
             }
         }
 
@@ -160,17 +163,17 @@ namespace GameCapture.GameCaptureUI
         {
             if (overlayWindow != null)
             {
-                if (overlaySet != null) overlaySet.Remove(overlayWindow.OverlayId);
+                if (ace != null) ace.Remove(overlayWindow.OverlayId);
                 // Detaches the window from this control bar before it leaves the panel and overlay
-                // manager, then it is hidden, dropped from overlayWindows, its browser stopped, and only last
+                // manager, then it is hidden, dropped from abw, its browser stopped, and only last
                 // disposed, so no step runs on a disposed window.
                 overlayWindow.ResetParentControlBar(null);
                 //remove this overlay from overlaypanel
-                GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
+                GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
                 if(p != null) p.RemoveOverlay(overlayWindow);
                 COverlayManager.RemoveOverlay(overlayWindow.OverlayId);
                 overlayWindow.Visibility = System.Windows.Visibility.Collapsed;
-                overlayWindows.Remove(overlayWindow);
+                abw.Remove(overlayWindow);
                 StopBrowserForOverlayWindow(overlayWindow);
                 overlayWindow.Dispose();
             }
@@ -180,14 +183,14 @@ namespace GameCapture.GameCaptureUI
         {
             // Without an overlay set no webcam can be mapped to an overlay id, so there is nothing
             // to remove.
-            if (overlaySet == null) return;
+            if (ace == null) return;
 
-            foreach (OverlayPresenter webcam in overlayPresenters)
+            foreach (OverlayPresenter webcam in abv)
             {
                 //remove window for overlay from current presenter list
-                uint overlayID = overlaySet.GetOverlayIDForWebcam(webcam.Id);
+                uint overlayID = ace.GetOverlayIDForWebcam(webcam.Id);
                 {
-                    GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
+                    GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
                     if (p != null)
                     {
                         // Live preview is turned off before the window is removed so the presenter
@@ -207,10 +210,10 @@ namespace GameCapture.GameCaptureUI
             DialogResult result = System.Windows.Forms.DialogResult.None;
             if (IsSceneEdited())
             {
-                Game.UiManager.MainForm.Activate();
+                ApplicationManager.Instance.target.MainForm.Activate();
                 String firstThreeButtonLabels = Loc.GetString("s_002003");
                 String sceneName = Loc.GetString("s_002003");
-                result = Game.UiManager.MainForm.ShowYesNoCancel("", firstThreeButtonLabels,
+                result = ApplicationManager.Instance.target.MainForm.ShowYesNoCancel("", firstThreeButtonLabels,
                     sceneName, Loc.GetString("s_000G0M"), Loc.GetString("s_006D13"), Loc.GetString("s_000GQ2"), MessageBoxIcon.Question, true, "s_002003");
             }
             return result;
@@ -218,56 +221,56 @@ namespace GameCapture.GameCaptureUI
 
         private void EnableOverlayEditing(bool enable)
         {
-            // The editing controls are only toggled when flag17 is set; otherwise their Enabled state
+            // The editing controls are only toggled when abs is set; otherwise their Enabled state
             // is left untouched.
-            if (flag17)
+            if (abs)
             {
-                advancedLabel7.Enabled = enable;
-                imageButton10.Enabled = enable;
-                imageButton9.Enabled = enable;
-                advancedButton1.Enabled = enable;
+                aak.Enabled = enable;
+                zq.Enabled = enable;
+                zp.Enabled = enable;
+                aaq.Enabled = enable;
             }
         }
         public void EnableStreamCommandUI(bool show, bool initial = false)
         {
-            // The initial call always applies the state, even if flag16 already matches, so the
+            // The initial call always applies the state, even if abr already matches, so the
             // controls are set at least once at startup.
-            if (flag16 == show && !initial)
+            if (abr == show && !initial)
             {
                 return;
             }
-            flag16 = show;
+            abr = show;
             buttonTitleBarCollapse.Visible = show;
             advancedLabel3.Visible = show;
-            imageButton10.Visible = show;
-            advancedLabel7.Visible = show;
+            zq.Visible = show;
+            aak.Visible = show;
             if (!show)
             {
                 // Remembers the selected scene before the canvas is emptied, so turning the stream
-                // command back on restores it; -1 in int4 means nothing is stored.
-                int4 = Game.Settings.OverlayImages_SelectedScene;
+                // command back on restores it; -1 in abt means nothing is stored.
+                abt = ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene;
                 Overlays_LoadScene(-1, true);//empty canvas
-                Game.Settings.Application_EnableStreamCommand = false;
-                Game.UiManager.MainForm.CollapseControlBar(true);
-                Game.UiManager.MainForm.ShowEditor(Game.UiManager.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                ApplicationManager.Instance.Application_EnableStreamCommand = false;
+                ApplicationManager.Instance.target.MainForm.CollapseControlBar(true);
+                ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
                 StopWebcam(false);
             }
             else
             {
                 if (!initial)
                 {//by default scene and collapse flags are set in config file. Adjust them to the expected new state only in user driven changes of capture.
-                    Game.Settings.Application_EnableStreamCommand = true;
-                    if(int4 != -1)
+                    ApplicationManager.Instance.Application_EnableStreamCommand = true;
+                    if(abt != -1)
                     {
-                        Game.Settings.OverlayImages_SelectedScene = int4;
-                        sceneIndex = int4;
-                        int4 = -1;
+                        ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = abt;
+                        aby = abt;
+                        abt = -1;
                     }
-                    flag19 = false;
+                    aca = false;
                     //force the refresh of output capture format (which in turn loads the scene)
-                    Game.VideoCaptureApi.Capture_GetOutputFormat();
-                    Game.UiManager.MainForm.CollapseControlBar(Game.Settings.Application_ControlBarCollpased);
-                    Game.UiManager.MainForm.ShowEditor(Game.UiManager.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                    ApplicationManager.Instance.VideoCaptureApiEx.Capture_GetOutputFormat();
+                    ApplicationManager.Instance.target.MainForm.CollapseControlBar(ApplicationManager.Instance.Application_ControlBarCollpased);
+                    ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
                 }                
             }
         }
@@ -288,12 +291,12 @@ namespace GameCapture.GameCaptureUI
 
         private void AdjustAspectRatio(double newAspectRatio)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null && sceneIndex > -1)
+                if (ace != null && aby > -1)
                 {
-                    double oldGameAspectRatio = overlaySet.GetGameAspectRatio();
-                    double oldCanvasAspectRatio = overlaySet.GetCanvasAspectRatio();
+                    double oldGameAspectRatio = ace.GetGameAspectRatio();
+                    double oldCanvasAspectRatio = ace.GetCanvasAspectRatio();
 
                     Boolean changed = false;
 
@@ -303,53 +306,53 @@ namespace GameCapture.GameCaptureUI
                     if((int)(oldCanvasAspectRatio * 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        // Nested lock on syncRoot1 is already held by this thread; Monitor is
+                        // Nested lock on acf is already held by this thread; Monitor is
                         // re-entrant, so this does not deadlock.
-                        lock (syncRoot1)
+                        lock (acf)
                         {
-                            overlaySet.SetCanvasAspectRatio(newAspectRatio);
+                            ace.SetCanvasAspectRatio(newAspectRatio);
                         }
                     }
 
                     if ((int)(oldGameAspectRatio* 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        overlaySet.SetGameAspectRatio(newAspectRatio);
+                        ace.SetGameAspectRatio(newAspectRatio);
                     }
 
                     if (changed) 
                     {
                         // The scene is saved before the windows are disposed so their current
                         // positions are written with the new aspect ratio.
-                        Overlays_SaveScene(sceneIndex, false); //the user may have changed the position/aspect ratio...
-                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+                        Overlays_SaveScene(aby, false); //the user may have changed the position/aspect ratio...
+                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
                         {
                             StopBrowserForOverlayWindow(ow);
                             ow.Dispose();
                         }
-                        overlayWindows.Clear();
+                        abw.Clear();
                         // Reselecting the same index rebuilds the overlay windows cleared above;
-                        // it runs inside the syncRoot1 lock, so SelectScene must not wait on another
-                        // thread that needs syncRoot1.
-                        SelectScene(sceneIndex, false);//force a refresh of current scene
+                        // it runs inside the acf lock, so SelectScene must not wait on another
+                        // thread that needs acf.
+                        SelectScene(aby, false);//force a refresh of current scene
                     }
-                    // Stored even when nothing changed, so double2 always holds the last requested
+                    // Stored even when nothing changed, so acn always holds the last requested
                     // ratio once a scene is loaded.
-                    double2 = newAspectRatio;
+                    acn = newAspectRatio;
                 }
             }
         }
 
         private void SelectNewWebcam(OverlayPresenter webcam)
         {
-            if (overlayWindow != null)
+            if (aci != null)
             {
                 //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                 //the next cam preview can assume the new position.
-                egcPoint = overlayWindow.OverlayLocationWithCropping;
-                egcSize = overlayWindow.OverlaySize;
-                double1 = overlayWindow.OverlayAspectRatio;
-                RemoveOverlayWindow(overlayWindow);
+                acj = aci.OverlayLocationWithCropping;
+                ack = aci.OverlaySize;
+                acl = aci.OverlayAspectRatio;
+                RemoveOverlayWindow(aci);
             }
             // All other webcam windows are removed too, so only one webcam preview window exists
             // after this call.
@@ -360,36 +363,36 @@ namespace GameCapture.GameCaptureUI
             }
             NewWebcamOverlayWindow(webcam, ow =>
             {
-                // overlayWindow is set in the callback, so it stays null until the new window has actually
+                // aci is set in the callback, so it stays null until the new window has actually
                 // been created.
-                overlayWindow = ow;
+                aci = ow;
             });
         }
 
         private void OverlayWindowClosed(uint overlayId, string browserID = "")
         {
-            if (overlaySet != null)
+            if (ace != null)
             {
-                if (overlaySet.ContainsWebcamOverlay(overlayId))
+                if (ace.ContainsWebcamOverlay(overlayId))
                 {
                     if (ONEWEBCAMONLY)
                     {
-                        if (overlayWindow != null)
+                        if (aci != null)
                         {//if window closing is in the overlaySet, it was created by the scene machinery, not by the user.
                             //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                             //the next cam preview can assume the new position.
-                            overlayWindow.OverlayAspectRatio = -1;
+                            aci.OverlayAspectRatio = -1;
                             //save overlay state permanently, not only as it was prior to dragging it around
-                            egcPoint = overlayWindow.OverlayLocationWithCropping;
-                            egcSize = overlayWindow.OverlaySize;
-                            double1 = overlayWindow.OverlayAspectRatio;
-                            overlayWindow = null;
+                            acj = aci.OverlayLocationWithCropping;
+                            ack = aci.OverlaySize;
+                            acl = aci.OverlayAspectRatio;
+                            aci = null;
                         }
                         //when this webcam is needed again, it will be the one displayed in the editor, by overlayPanel setup
-                        double1 = -1;  //next time this cam is selected, will load from preset configuration
+                        acl = -1;  //next time this cam is selected, will load from preset configuration
 
-                        string webcamID = overlaySet.GetWebcamIDForOverlayID(overlayId);
-                        foreach (OverlayPresenter camera in overlayPresenters)
+                        string webcamID = ace.GetWebcamIDForOverlayID(overlayId);
+                        foreach (OverlayPresenter camera in abv)
                         {
                             if (camera.Id == webcamID)
                                 camera.LivePreviewEnabled = false;
@@ -399,13 +402,21 @@ namespace GameCapture.GameCaptureUI
                 // Called with an empty id for non-browser overlays; the overlay is removed from
                 // the set whether or not it was a webcam.
                 StopBrowserWithID(browserID);
-                lock (syncRoot1)
+                lock (acf)
                 {
-                    overlaySet.Remove(overlayId);
+                    ace.Remove(overlayId);
                 }
             }
         }
         
+        /// <summary>
+        /// Time since the last recording was started.
+        /// </summary>
+        private TimeSpan TimeSpanSinceLastCapture()
+        {
+            return DateTime.Now - aaw.aen;
+        }
+
         private void RefreshAllWindows()
         {
             {
@@ -420,7 +431,7 @@ namespace GameCapture.GameCaptureUI
                     DateTime d = new DateTime(1, 1, 1).Add(m_this.TimeSpanSinceLastCapture());
                     if (d.Second < numberSeconds / 1000) { numberSeconds = 500;}
                     Thread.Sleep(numberSeconds);                    
-                   Game.UiManager.MainForm.BringAppToFrontShort();   
+                   ApplicationManager.Instance.target.MainForm.BringAppToFrontShort();   
                 });//attempting to focus the app with multiple throttled Show commands and a refresh at the end
                 //fails with the exception of fixed height captures.
                 t.Start();
@@ -431,9 +442,9 @@ namespace GameCapture.GameCaptureUI
         {
             {
                 String idR = id;
-                // The filter is lazy and runs on the worker thread after the delay, so it sees browserOverlaySourceInfos
+                // The filter is lazy and runs on the worker thread after the delay, so it sees abx
                 // as it is then, not at call time.
-                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero);
+                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = abx.Where(element => element.handle != IntPtr.Zero);
                 var t = new Thread(() =>
                 {
                     Thread.Sleep(delayMs);
@@ -442,7 +453,7 @@ namespace GameCapture.GameCaptureUI
                     // times.
                     foreach (BrowserOverlaySourceInfo info in filteredinfos)
                     {//refresh all instances of this page
-                        foreach (GameCapture.Controls.WPF.OverlayWindow w in overlayWindows)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow w in abw)
                         {
                             // Runs off the UI thread; RecaptureHWNChromeBrowser is called from
                             // this background thread.
@@ -462,7 +473,7 @@ namespace GameCapture.GameCaptureUI
                 // Run on a new thread so the delay in ReloadBrowser does not block the caller.
                 var t = new Thread(() =>
                 {
-                    Game.VideoCaptureApi.ReloadBrowser(delayMs, idR);
+                    ApplicationManager.Instance.VideoCaptureApiEx.ReloadBrowser(delayMs, idR);
                 });
                 t.Start();
             }
@@ -470,33 +481,33 @@ namespace GameCapture.GameCaptureUI
 
         public void MoveOverlayOneTowardsFront(uint overlayID)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null)
+                if (ace != null)
                 {
-                    overlaySet.MoveOverlayOneTowardsFront(overlayID);
+                    ace.MoveOverlayOneTowardsFront(overlayID);
                 }
             }
         }
         public void MoveOverlayOneTowardsBack(uint overlayID)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null)
+                if (ace != null)
                 {
-                    overlaySet.MoveOverlayOneTowardsBack(overlayID);
+                    ace.MoveOverlayOneTowardsBack(overlayID);
                 }
             }
         }
 
         public bool GetCanvasSizeAndAspectRatio(out EGCSize canvasSize, out double canvasAspectRatio)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null)
+                if (ace != null)
                 {
-                    canvasSize = overlaySet.GetCanvasSize();
-                    canvasAspectRatio = overlaySet.GetCanvasAspectRatio();
+                    canvasSize = ace.GetCanvasSize();
+                    canvasAspectRatio = ace.GetCanvasAspectRatio();
                     return true;
                 }
                 else
@@ -509,14 +520,14 @@ namespace GameCapture.GameCaptureUI
         }
         public bool GetOverlayByID(uint overlayID, out COverlay overlay)
         {
-            lock (syncRoot1)
+            lock (acf)
             {
-                if (overlaySet != null)
+                if (ace != null)
                 {
                     // A fresh COverlay is filled by the overlay set; callers should read it only
                     // when the method returns true.
                     overlay = new COverlay();
-                    return overlaySet.GetOverlayByID(overlayID, overlay);
+                    return ace.GetOverlayByID(overlayID, overlay);
                 }
                 else
                 {
@@ -528,12 +539,12 @@ namespace GameCapture.GameCaptureUI
 
         public static string GetOverlayTemplatesFolder()
         {
-            return Path.Combine(Game.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_FOLDER);
+            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_FOLDER);
         }
 
         public static string GetOverlayCustomTemplatesFolder()
         {
-            return Path.Combine(Game.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
+            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
         }
 
         public void SaveScene(bool doNotLoadSceneAfterSave = false)
@@ -541,7 +552,7 @@ namespace GameCapture.GameCaptureUI
             // Window positions are pushed into the overlay data first, otherwise the save would
             // write the state from before the latest drags.
             UpdateOverlayWindows();
-            Overlays_SaveScene(sceneIndex, doNotLoadSceneAfterSave);
+            Overlays_SaveScene(aby, doNotLoadSceneAfterSave);
         }
 
         public void CopyScene(int index)
@@ -558,10 +569,10 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(source_polxml)) File.Copy(source_polxml, target_polxml, true);
                 // Paste items are enabled even if neither source file exists, in which case paste
                 // finds no buffer and leaves the scene unchanged.
-                flag23 = true;
-                foreach (WF.ToolStripMenuItem wf in menuItems1)
+                acu = true;
+                foreach (WF.ToolStripMenuItem wf in acs)
                 {
-                    wf.Enabled = flag23;
+                    wf.Enabled = acu;
                 }
             }
             catch
@@ -576,7 +587,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Editing the target scene is ended before its files are overwritten, then the
                 // scene is reloaded from the pasted files.
-                bool reloadScene = (sceneIndex == index);
+                bool reloadScene = (aby == index);
                 if (reloadScene) ActivateEditMode(false, false, true);
                 string source_edsx = COverlayManager.GetSceneFilename(index);
                 string source_polxml = Path.ChangeExtension(source_edsx, GameCaptureGlobals.POLYGONS_EXTENSION);
@@ -588,7 +599,7 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(target_edsx)) File.Copy(target_edsx, source_edsx, true);
                 if (File.Exists(target_polxml)) File.Copy(target_polxml, source_polxml, true);
                 LoadOVThumbnail(index);
-                if (sceneIndex == index) ReloadScene();
+                if (aby == index) ReloadScene();
             }
             catch
             {
@@ -598,21 +609,21 @@ namespace GameCapture.GameCaptureUI
 
         public void CopySingleOverlay(uint overlayId)
         {
-            foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
+            foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
             {
                 if(ow.IsActiveOverlay)
                 {
                     if (ow.OverlayId == overlayId)
-                        overlay = ow.GetCurrentOverlay();
+                        acv = ow.GetCurrentOverlay();
                 }
-                // Paste is enabled on every window even when no overlay matched the id and overlay
+                // Paste is enabled on every window even when no overlay matched the id and acv
                 // stays unset from before.
                 ow.miPaste.IsEnabled = true;
             }
             if (!IsCopiedOverlayAvailable()) return;
 
             AddPasteOverlayToOverlayPanel();
-            foreach (WF.ToolStripMenuItem wf in menuItems2)
+            foreach (WF.ToolStripMenuItem wf in act)
             {
                 wf.Enabled = true;
             }
@@ -624,15 +635,15 @@ namespace GameCapture.GameCaptureUI
             {
                 if (IsCopiedOverlayAvailable())
                 {
-                    // Built from the copied overlay rather than reusing overlay, so repeated pastes
+                    // Built from the copied overlay rather than reusing acv, so repeated pastes
                     // each add a separate overlay.
-                    COverlay newOverlay = new COverlay(overlay, true);
+                    COverlay newOverlay = new COverlay(acv, true);
 
-                    if (overlaySet != null ) 
+                    if (ace != null ) 
                     {
-                        lock (syncRoot1)
+                        lock (acf)
                         {                            
-                            overlaySet.Add(newOverlay);                            
+                            ace.Add(newOverlay);                            
                         }
                     }
                     OverlayType currentSourceType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mType;
@@ -662,31 +673,31 @@ namespace GameCapture.GameCaptureUI
         {
             // Replaces the whole panel context menu, so any earlier items are dropped and only the
             // paste item remains.
-            Game.UiManager.MainForm.OverlayPanel.ContextMenu = new WPF.ContextMenu() { };
+            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu = new WPF.ContextMenu() { };
             System.Windows.Controls.MenuItem undo = new System.Windows.Controls.MenuItem() { };
             undo.Header = Loc.GetString("s_009P51");
             undo.Click += new System.Windows.RoutedEventHandler(OverlayPanelMenuItem_Click);
-            Game.UiManager.MainForm.OverlayPanel.ContextMenu.Items.Add(undo);
+            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu.Items.Add(undo);
         }
         public void AddPasteSceneMenuItemToList(WF.ToolStripMenuItem item)
         {
-            menuItems1.Add(item);
+            acs.Add(item);
         }
 
         public void AddPasteOverlayMenuItemToList(WF.ToolStripMenuItem item)
         {
-            menuItems2.Add(item);
+            act.Add(item);
         }
 
         public bool IsCopiedOverlayAvailable()
         {
-            if (overlay == null) return false;
+            if (acv == null) return false;
             return true;
         }
 
         public void SelectScene(int sceneIndex)
         {
-            if (this.sceneIndex != sceneIndex)
+            if (sceneIndex != aby)
             {
                 Overlays_LoadScene(sceneIndex, true);
             }
@@ -694,57 +705,57 @@ namespace GameCapture.GameCaptureUI
 
         public bool SpinnerVisible
         {
-            get { return imageButton8.LoadingIconEnabled; }
+            get { return zf.LoadingIconEnabled; }
         }
         
         public bool StreamingProgressVisible
         {
-            get { return imageProgressBar1.Visible; }
+            get { return zg.Visible; }
         }
         public int StreamingProgressValue
         {
-            get { return imageProgressBar1.Value; }
+            get { return zg.Value; }
         }
 
         public bool ToggleStreamingEnabled
         {
             get
             {
-                if (imageButton8 == null) return false;
-                return imageButton8.Enabled;
+                if (zf == null) return false;
+                return zf.Enabled;
             }
         }
 
         private void InitControls_Streaming()
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "InitControls_Streaming");
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "InitControls_Streaming");
 
-            timer3 = new System.Windows.Forms.Timer();
-            timer3.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
-            timer3.Enabled = false;
-            timer3.Interval = staticInt;
+            adg = new System.Windows.Forms.Timer();
+            adg.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
+            adg.Enabled = false;
+            adg.Interval = adf;
 
-            backgroundWorker = new System.ComponentModel.BackgroundWorker();
-            backgroundWorker.WorkerSupportsCancellation = true;
-            backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
+            adh = new System.ComponentModel.BackgroundWorker();
+            adh.WorkerSupportsCancellation = true;
+            adh.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
 
-            timer4 = new System.Windows.Forms.Timer();
-            timer4.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
-            timer4.Enabled = false;
+            adk = new System.Windows.Forms.Timer();
+            adk.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
+            adk.Enabled = false;
             // A 100 ms tick gives ten updates a second for the LED pulse.
-            timer4.Interval = 100; // millisecs
+            adk.Interval = 100; // millisecs
 
-            advancedLabel8.AutoEllipsis = false;
+            aam.AutoEllipsis = false;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
 
-            Game.ToolTips.SetToolTip(imageButton8, Loc.GetString("s_009P53"));
-            Game.ToolTips.SetToolTip(advancedLabel1, Loc.GetString("s_009P54"));
-            Game.ToolTips.SetToolTip(advancedLabel8, Loc.GetString("s_009P55"));
+            ApplicationManager.Instance.ToolTip.SetToolTip(zf, Loc.GetString("s_009P53"));
+            ApplicationManager.Instance.ToolTip.SetToolTip(zj, Loc.GetString("s_009P54"));
+            ApplicationManager.Instance.ToolTip.SetToolTip(aam, Loc.GetString("s_009P55"));
             
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Init UI buttons states");
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Init UI buttons states");
             UpdateControls_Streaming();
-            Game.VideoCaptureApi.TraceOut(this.Name, "InitControls_Streaming");
+            ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "InitControls_Streaming");
         }
     }
 }

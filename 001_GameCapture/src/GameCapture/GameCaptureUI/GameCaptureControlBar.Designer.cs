@@ -13,66 +13,66 @@ namespace GameCapture.GameCaptureUI
 			this.advancedTableLayoutPanel1 = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
 			this.tableLayoutPanel9 = new System.Windows.Forms.TableLayoutPanel();
 			this.buttonTitleBarCollapse = new Obvoto.BaseClasses.UI.ImageButton();
-			this.advancedLabel7 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.imageButton10 = new Obvoto.BaseClasses.UI.ImageButton();
+			this.aak = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.zq = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedPanel2 = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.advancedPanel7 = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.advancedPanel8 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.tableLayoutPanel5 = new System.Windows.Forms.TableLayoutPanel();
-			this.advancedPanel5 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.scrollablePanel1 = new Obvoto.BaseClasses.UI.ScrollablePanel();
-			this.advancedPanel6 = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.zl = new System.Windows.Forms.TableLayoutPanel();
+			this.aag = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.zn = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.aah = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
-			this.imageButton9 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.advancedButton1 = new Obvoto.BaseClasses.UI.AdvancedButton();
-			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-			this.tableLayoutPanel2 = new System.Windows.Forms.TableLayoutPanel();
+			this.zp = new Obvoto.BaseClasses.UI.ImageButton();
+			this.aaq = new Obvoto.BaseClasses.UI.AdvancedButton();
+			this.yu = new System.Windows.Forms.TableLayoutPanel();
+			this.yv = new System.Windows.Forms.TableLayoutPanel();
 			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-			this.imageButton2 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.imageButton5 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.imageButton4 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.imageButton3 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.imageTrackBar1 = new Obvoto.BaseClasses.UI.ImageTrackBar();
-			this.imageButton1 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.imageButton12 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.advancedPanel3 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.tableLayoutPanel4 = new System.Windows.Forms.TableLayoutPanel();
-			this.imageButton7 = new Obvoto.BaseClasses.UI.ImageButton();
+			this.yz = new Obvoto.BaseClasses.UI.ImageButton();
+			this.zc = new Obvoto.BaseClasses.UI.ImageButton();
+			this.zb = new Obvoto.BaseClasses.UI.ImageButton();
+			this.za = new Obvoto.BaseClasses.UI.ImageButton();
+			this.yx = new Obvoto.BaseClasses.UI.ImageTrackBar();
+			this.yw = new Obvoto.BaseClasses.UI.ImageButton();
+			this.aal = new Obvoto.BaseClasses.UI.ImageButton();
+			this.zx = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.zk = new System.Windows.Forms.TableLayoutPanel();
+			this.ze = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel4 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.displayPanel1 = new GameCapture.Controls.DisplayPanel();
-			this.imageButton6 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.advancedPanel4 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.tableLayoutPanel7 = new System.Windows.Forms.TableLayoutPanel();
-			this.imageButton11 = new Obvoto.BaseClasses.UI.ImageButton();
+			this.zw = new GameCapture.Controls.DisplayPanel();
+			this.zd = new Obvoto.BaseClasses.UI.ImageButton();
+			this.zy = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.zr = new System.Windows.Forms.TableLayoutPanel();
+			this.zv = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel6 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.tableLayoutPanel8 = new System.Windows.Forms.TableLayoutPanel();
+			this.zs = new System.Windows.Forms.TableLayoutPanel();
 			this.advancedFlowLayoutPanel1 = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
-			this.tableLayoutPanel10 = new System.Windows.Forms.TableLayoutPanel();
-			this.pictureBox1 = new System.Windows.Forms.PictureBox();
-			this.imageButton8 = new Obvoto.BaseClasses.UI.ImageButton();
+			this.tableLayoutPanelLogoBox = new System.Windows.Forms.TableLayoutPanel();
+			this.pictureBoxStreamingLogo = new System.Windows.Forms.PictureBox();
+			this.zf = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel3 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.advancedPanel1 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.imageProgressBar1 = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.advancedLabel1 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.advancedLabel2 = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.zi = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.zg = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.zj = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.aaa = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedLabel5 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.advancedFlowLayoutPanel2 = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
-			this.imageButton13 = new Obvoto.BaseClasses.UI.ImageButton();
-			this.advancedLabel8 = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.aan = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
+			this.aao = new Obvoto.BaseClasses.UI.ImageButton();
+			this.aam = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedTableLayoutPanel1.SuspendLayout();
 			this.tableLayoutPanel9.SuspendLayout();
-			this.tableLayoutPanel5.SuspendLayout();
+			this.zl.SuspendLayout();
 			this.tableLayoutPanel6.SuspendLayout();
-			this.tableLayoutPanel1.SuspendLayout();
-			this.tableLayoutPanel2.SuspendLayout();
+			this.yu.SuspendLayout();
+			this.yv.SuspendLayout();
 			this.tableLayoutPanel3.SuspendLayout();
-			this.tableLayoutPanel4.SuspendLayout();
-			this.tableLayoutPanel7.SuspendLayout();
-			this.tableLayoutPanel8.SuspendLayout();
+			this.zk.SuspendLayout();
+			this.zr.SuspendLayout();
+			this.zs.SuspendLayout();
 			this.advancedFlowLayoutPanel1.SuspendLayout();
-			this.tableLayoutPanel10.SuspendLayout();
-			this.advancedPanel1.SuspendLayout();
-			this.advancedFlowLayoutPanel2.SuspendLayout();
+			this.tableLayoutPanelLogoBox.SuspendLayout();
+			this.zi.SuspendLayout();
+			this.aan.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// advancedTableLayoutPanel1
@@ -80,8 +80,8 @@ namespace GameCapture.GameCaptureUI
 			this.advancedTableLayoutPanel1.ColumnCount = 1;
 			this.advancedTableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanel9, 0, 0);
-			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanel5, 0, 1);
-			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanel1, 0, 2);
+			this.advancedTableLayoutPanel1.Controls.Add(this.zl, 0, 1);
+			this.advancedTableLayoutPanel1.Controls.Add(this.yu, 0, 2);
 			this.advancedTableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.advancedTableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.advancedTableLayoutPanel1.Name = "advancedTableLayoutPanel1";
@@ -102,8 +102,8 @@ namespace GameCapture.GameCaptureUI
 			this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel9.Controls.Add(this.buttonTitleBarCollapse, 0, 0);
-			this.tableLayoutPanel9.Controls.Add(this.advancedLabel7, 1, 0);
-			this.tableLayoutPanel9.Controls.Add(this.imageButton10, 2, 0);
+			this.tableLayoutPanel9.Controls.Add(this.aak, 1, 0);
+			this.tableLayoutPanel9.Controls.Add(this.zq, 2, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel2, 3, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel7, 4, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel8, 5, 0);
@@ -125,20 +125,20 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedLabel7
 			// 
-			this.advancedLabel7.AutoSize = true;
-			this.advancedLabel7.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedLabel7.Name = "advancedLabel7";
-			this.advancedLabel7.Size = new System.Drawing.Size(120, 32);
-			this.advancedLabel7.TabIndex = 1;
-			this.advancedLabel7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.aak.AutoSize = true;
+			this.aak.Margin = new System.Windows.Forms.Padding(0);
+			this.aak.Name = "aak";
+			this.aak.Size = new System.Drawing.Size(120, 32);
+			this.aak.TabIndex = 1;
+			this.aak.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// imageButton10
 			// 
-			this.imageButton10.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton10.Name = "imageButton10";
-			this.imageButton10.Size = new System.Drawing.Size(32, 32);
-			this.imageButton10.TabIndex = 2;
-			this.imageButton10.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonEditOverlaySet_MouseClick);
+			this.zq.Margin = new System.Windows.Forms.Padding(0);
+			this.zq.Name = "zq";
+			this.zq.Size = new System.Drawing.Size(32, 32);
+			this.zq.TabIndex = 2;
+			this.zq.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonEditOverlaySet_MouseClick);
 			// 
 			// advancedPanel2
 			// 
@@ -164,55 +164,55 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// tableLayoutPanel5
 			// 
-			this.tableLayoutPanel5.ColumnCount = 4;
-			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 600F));
-			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.tableLayoutPanel5.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel5.Controls.Add(this.advancedPanel5, 0, 0);
-			this.tableLayoutPanel5.Controls.Add(this.scrollablePanel1, 1, 0);
-			this.tableLayoutPanel5.Controls.Add(this.advancedPanel6, 2, 0);
-			this.tableLayoutPanel5.Controls.Add(this.tableLayoutPanel6, 3, 0);
-			this.tableLayoutPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel5.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel5.Name = "tableLayoutPanel5";
-			this.tableLayoutPanel5.RowCount = 1;
-			this.tableLayoutPanel5.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel5.Size = new System.Drawing.Size(1280, 96);
-			this.tableLayoutPanel5.TabIndex = 1;
+			this.zl.ColumnCount = 4;
+			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 600F));
+			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.zl.Controls.Add(this.aag, 0, 0);
+			this.zl.Controls.Add(this.zn, 1, 0);
+			this.zl.Controls.Add(this.aah, 2, 0);
+			this.zl.Controls.Add(this.tableLayoutPanel6, 3, 0);
+			this.zl.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zl.Margin = new System.Windows.Forms.Padding(0);
+			this.zl.Name = "zl";
+			this.zl.RowCount = 1;
+			this.zl.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.zl.Size = new System.Drawing.Size(1280, 96);
+			this.zl.TabIndex = 1;
 			// 
 			// advancedPanel5
 			// 
-			this.advancedPanel5.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.advancedPanel5.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedPanel5.Name = "advancedPanel5";
-			this.advancedPanel5.Size = new System.Drawing.Size(300, 96);
-			this.advancedPanel5.TabIndex = 0;
+			this.aag.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.aag.Margin = new System.Windows.Forms.Padding(0);
+			this.aag.Name = "aag";
+			this.aag.Size = new System.Drawing.Size(300, 96);
+			this.aag.TabIndex = 0;
 			// 
 			// scrollablePanel1
 			// 
-			this.scrollablePanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.scrollablePanel1.Margin = new System.Windows.Forms.Padding(0);
-			this.scrollablePanel1.Name = "scrollablePanel1";
-			this.scrollablePanel1.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.scrollablePanel1.Size = new System.Drawing.Size(600, 96);
-			this.scrollablePanel1.TabIndex = 1;
-			this.scrollablePanel1.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.scrollablePanelScenes_ItemSelectionChanged);
+			this.zn.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zn.Margin = new System.Windows.Forms.Padding(0);
+			this.zn.Name = "zn";
+			this.zn.Orientation = System.Windows.Forms.Orientation.Horizontal;
+			this.zn.Size = new System.Drawing.Size(600, 96);
+			this.zn.TabIndex = 1;
+			this.zn.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.scrollablePanelScenes_ItemSelectionChanged);
 			// 
 			// advancedPanel6
 			// 
-			this.advancedPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.advancedPanel6.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedPanel6.Name = "advancedPanel6";
-			this.advancedPanel6.Size = new System.Drawing.Size(300, 96);
-			this.advancedPanel6.TabIndex = 2;
+			this.aah.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.aah.Margin = new System.Windows.Forms.Padding(0);
+			this.aah.Name = "aah";
+			this.aah.Size = new System.Drawing.Size(300, 96);
+			this.aah.TabIndex = 2;
 			// 
 			// tableLayoutPanel6
 			// 
 			this.tableLayoutPanel6.ColumnCount = 1;
 			this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel6.Controls.Add(this.imageButton9, 0, 0);
-			this.tableLayoutPanel6.Controls.Add(this.advancedButton1, 0, 1);
+			this.tableLayoutPanel6.Controls.Add(this.zp, 0, 0);
+			this.tableLayoutPanel6.Controls.Add(this.aaq, 0, 1);
 			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel6.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
@@ -224,60 +224,60 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// imageButton9
 			// 
-			this.imageButton9.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton9.Name = "imageButton9";
-			this.imageButton9.Size = new System.Drawing.Size(32, 32);
-			this.imageButton9.TabIndex = 0;
-			this.imageButton9.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonAddOverlayToScene_MouseClick);
+			this.zp.Margin = new System.Windows.Forms.Padding(0);
+			this.zp.Name = "zp";
+			this.zp.Size = new System.Drawing.Size(32, 32);
+			this.zp.TabIndex = 0;
+			this.zp.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonAddOverlayToScene_MouseClick);
 			// 
 			// advancedButton1
 			// 
-			this.advancedButton1.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedButton1.Name = "advancedButton1";
-			this.advancedButton1.Size = new System.Drawing.Size(80, 24);
-			this.advancedButton1.TabIndex = 1;
+			this.aaq.Margin = new System.Windows.Forms.Padding(0);
+			this.aaq.Name = "aaq";
+			this.aaq.Size = new System.Drawing.Size(80, 24);
+			this.aaq.TabIndex = 1;
 			// 
 			// tableLayoutPanel1
 			// 
-			this.tableLayoutPanel1.ColumnCount = 6;
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 300F));
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel2, 0, 0);
-			this.tableLayoutPanel1.Controls.Add(this.advancedPanel3, 1, 0);
-			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel4, 2, 0);
-			this.tableLayoutPanel1.Controls.Add(this.advancedPanel4, 3, 0);
-			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel7, 4, 0);
-			this.tableLayoutPanel1.Controls.Add(this.tableLayoutPanel8, 5, 0);
-			this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-			this.tableLayoutPanel1.RowCount = 1;
-			this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel1.Size = new System.Drawing.Size(1280, 72);
-			this.tableLayoutPanel1.TabIndex = 2;
+			this.yu.ColumnCount = 6;
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 300F));
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yu.Controls.Add(this.yv, 0, 0);
+			this.yu.Controls.Add(this.zx, 1, 0);
+			this.yu.Controls.Add(this.zk, 2, 0);
+			this.yu.Controls.Add(this.zy, 3, 0);
+			this.yu.Controls.Add(this.zr, 4, 0);
+			this.yu.Controls.Add(this.zs, 5, 0);
+			this.yu.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.yu.Margin = new System.Windows.Forms.Padding(0);
+			this.yu.Name = "yu";
+			this.yu.RowCount = 1;
+			this.yu.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.yu.Size = new System.Drawing.Size(1280, 72);
+			this.yu.TabIndex = 2;
 			// 
 			// tableLayoutPanel2
 			// 
-			this.tableLayoutPanel2.ColumnCount = 4;
-			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 240F));
-			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel2.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel2.Controls.Add(this.tableLayoutPanel3, 0, 0);
-			this.tableLayoutPanel2.Controls.Add(this.imageTrackBar1, 1, 0);
-			this.tableLayoutPanel2.Controls.Add(this.imageButton1, 2, 0);
-			this.tableLayoutPanel2.Controls.Add(this.imageButton12, 3, 0);
-			this.tableLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel2.Name = "tableLayoutPanel2";
-			this.tableLayoutPanel2.RowCount = 1;
-			this.tableLayoutPanel2.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel2.Size = new System.Drawing.Size(400, 72);
-			this.tableLayoutPanel2.TabIndex = 0;
+			this.yv.ColumnCount = 4;
+			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 240F));
+			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.yv.Controls.Add(this.tableLayoutPanel3, 0, 0);
+			this.yv.Controls.Add(this.yx, 1, 0);
+			this.yv.Controls.Add(this.yw, 2, 0);
+			this.yv.Controls.Add(this.aal, 3, 0);
+			this.yv.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.yv.Margin = new System.Windows.Forms.Padding(0);
+			this.yv.Name = "yv";
+			this.yv.RowCount = 1;
+			this.yv.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.yv.Size = new System.Drawing.Size(400, 72);
+			this.yv.TabIndex = 0;
 			// 
 			// tableLayoutPanel3
 			// 
@@ -286,10 +286,10 @@ namespace GameCapture.GameCaptureUI
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel3.Controls.Add(this.imageButton2, 0, 0);
-			this.tableLayoutPanel3.Controls.Add(this.imageButton5, 1, 0);
-			this.tableLayoutPanel3.Controls.Add(this.imageButton4, 2, 0);
-			this.tableLayoutPanel3.Controls.Add(this.imageButton3, 3, 0);
+			this.tableLayoutPanel3.Controls.Add(this.yz, 0, 0);
+			this.tableLayoutPanel3.Controls.Add(this.zc, 1, 0);
+			this.tableLayoutPanel3.Controls.Add(this.zb, 2, 0);
+			this.tableLayoutPanel3.Controls.Add(this.za, 3, 0);
 			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
@@ -300,97 +300,97 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// imageButton2
 			// 
-			this.imageButton2.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton2.Name = "imageButton2";
-			this.imageButton2.Size = new System.Drawing.Size(32, 32);
-			this.imageButton2.TabIndex = 0;
-			this.imageButton2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastRewind_Click);
+			this.yz.Margin = new System.Windows.Forms.Padding(0);
+			this.yz.Name = "yz";
+			this.yz.Size = new System.Drawing.Size(32, 32);
+			this.yz.TabIndex = 0;
+			this.yz.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastRewind_Click);
 			// 
 			// imageButton5
 			// 
-			this.imageButton5.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton5.Name = "imageButton5";
-			this.imageButton5.Size = new System.Drawing.Size(32, 32);
-			this.imageButton5.TabIndex = 1;
-			this.imageButton5.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPlayPause_Click);
+			this.zc.Margin = new System.Windows.Forms.Padding(0);
+			this.zc.Name = "zc";
+			this.zc.Size = new System.Drawing.Size(32, 32);
+			this.zc.TabIndex = 1;
+			this.zc.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPlayPause_Click);
 			// 
 			// imageButton4
 			// 
-			this.imageButton4.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton4.Name = "imageButton4";
-			this.imageButton4.Size = new System.Drawing.Size(32, 32);
-			this.imageButton4.TabIndex = 2;
-			this.imageButton4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastForward_Click);
+			this.zb.Margin = new System.Windows.Forms.Padding(0);
+			this.zb.Name = "zb";
+			this.zb.Size = new System.Drawing.Size(32, 32);
+			this.zb.TabIndex = 2;
+			this.zb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastForward_Click);
 			// 
 			// imageButton3
 			// 
-			this.imageButton3.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton3.Name = "imageButton3";
-			this.imageButton3.Size = new System.Drawing.Size(32, 32);
-			this.imageButton3.TabIndex = 3;
-			this.imageButton3.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLive_Click);
+			this.za.Margin = new System.Windows.Forms.Padding(0);
+			this.za.Name = "za";
+			this.za.Size = new System.Drawing.Size(32, 32);
+			this.za.TabIndex = 3;
+			this.za.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLive_Click);
 			// 
 			// imageTrackBar1
 			// 
-			this.imageTrackBar1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.imageTrackBar1.Margin = new System.Windows.Forms.Padding(0);
-			this.imageTrackBar1.Name = "imageTrackBar1";
-			this.imageTrackBar1.Size = new System.Drawing.Size(240, 72);
-			this.imageTrackBar1.TabIndex = 1;
-			this.imageTrackBar1.MouseDown += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseDown);
-			this.imageTrackBar1.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseUp);
-			this.imageTrackBar1.ValueChanged += new System.EventHandler(this.imageTrackBarTimeshift_ValueChanged);
+			this.yx.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.yx.Margin = new System.Windows.Forms.Padding(0);
+			this.yx.Name = "yx";
+			this.yx.Size = new System.Drawing.Size(240, 72);
+			this.yx.TabIndex = 1;
+			this.yx.MouseDown += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseDown);
+			this.yx.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseUp);
+			this.yx.ValueChanged += new System.EventHandler(this.imageTrackBarTimeshift_ValueChanged);
 			// 
 			// imageButton1
 			// 
-			this.imageButton1.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton1.Name = "imageButton1";
-			this.imageButton1.Size = new System.Drawing.Size(32, 32);
-			this.imageButton1.TabIndex = 2;
-			this.imageButton1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonMute_Click);
+			this.yw.Margin = new System.Windows.Forms.Padding(0);
+			this.yw.Name = "yw";
+			this.yw.Size = new System.Drawing.Size(32, 32);
+			this.yw.TabIndex = 2;
+			this.yw.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonMute_Click);
 			// 
 			// imageButton12
 			// 
-			this.imageButton12.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton12.Name = "imageButton12";
-			this.imageButton12.Size = new System.Drawing.Size(32, 32);
-			this.imageButton12.TabIndex = 3;
-			this.imageButton12.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonTogglePreview_Click);
+			this.aal.Margin = new System.Windows.Forms.Padding(0);
+			this.aal.Name = "aal";
+			this.aal.Size = new System.Drawing.Size(32, 32);
+			this.aal.TabIndex = 3;
+			this.aal.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonTogglePreview_Click);
 			// 
 			// advancedPanel3
 			// 
-			this.advancedPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.advancedPanel3.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedPanel3.Name = "advancedPanel3";
-			this.advancedPanel3.Size = new System.Drawing.Size(100, 72);
-			this.advancedPanel3.TabIndex = 1;
+			this.zx.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zx.Margin = new System.Windows.Forms.Padding(0);
+			this.zx.Name = "zx";
+			this.zx.Size = new System.Drawing.Size(100, 72);
+			this.zx.TabIndex = 1;
 			// 
 			// tableLayoutPanel4
 			// 
-			this.tableLayoutPanel4.ColumnCount = 3;
-			this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel4.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel4.Controls.Add(this.imageButton7, 0, 0);
-			this.tableLayoutPanel4.Controls.Add(this.advancedLabel4, 0, 1);
-			this.tableLayoutPanel4.Controls.Add(this.displayPanel1, 1, 0);
-			this.tableLayoutPanel4.Controls.Add(this.imageButton6, 2, 0);
-			this.tableLayoutPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel4.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-			this.tableLayoutPanel4.RowCount = 2;
-			this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.tableLayoutPanel4.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.tableLayoutPanel4.Size = new System.Drawing.Size(300, 72);
-			this.tableLayoutPanel4.TabIndex = 2;
+			this.zk.ColumnCount = 3;
+			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.zk.Controls.Add(this.ze, 0, 0);
+			this.zk.Controls.Add(this.advancedLabel4, 0, 1);
+			this.zk.Controls.Add(this.zw, 1, 0);
+			this.zk.Controls.Add(this.zd, 2, 0);
+			this.zk.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zk.Margin = new System.Windows.Forms.Padding(0);
+			this.zk.Name = "zk";
+			this.zk.RowCount = 2;
+			this.zk.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.zk.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.zk.Size = new System.Drawing.Size(300, 72);
+			this.zk.TabIndex = 2;
 			// 
 			// imageButton7
 			// 
-			this.imageButton7.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton7.Name = "imageButton7";
-			this.imageButton7.Size = new System.Drawing.Size(48, 48);
-			this.imageButton7.TabIndex = 0;
-			this.imageButton7.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCapture_Click);
+			this.ze.Margin = new System.Windows.Forms.Padding(0);
+			this.ze.Name = "ze";
+			this.ze.Size = new System.Drawing.Size(48, 48);
+			this.ze.TabIndex = 0;
+			this.ze.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCapture_Click);
 			// 
 			// advancedLabel4
 			// 
@@ -402,51 +402,51 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// displayPanel1
 			// 
-			this.tableLayoutPanel4.SetRowSpan(this.displayPanel1, 2);
-			this.displayPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.displayPanel1.Margin = new System.Windows.Forms.Padding(0);
-			this.displayPanel1.Name = "displayPanel1";
-			this.displayPanel1.Size = new System.Drawing.Size(204, 72);
-			this.displayPanel1.TabIndex = 2;
+			this.zk.SetRowSpan(this.zw, 2);
+			this.zw.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zw.Margin = new System.Windows.Forms.Padding(0);
+			this.zw.Name = "zw";
+			this.zw.Size = new System.Drawing.Size(204, 72);
+			this.zw.TabIndex = 2;
 			// 
 			// imageButton6
 			// 
-			this.imageButton6.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton6.Name = "imageButton6";
-			this.imageButton6.Size = new System.Drawing.Size(48, 48);
-			this.imageButton6.TabIndex = 3;
-			this.imageButton6.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSnapshot_MouseClick);
+			this.zd.Margin = new System.Windows.Forms.Padding(0);
+			this.zd.Name = "zd";
+			this.zd.Size = new System.Drawing.Size(48, 48);
+			this.zd.TabIndex = 3;
+			this.zd.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSnapshot_MouseClick);
 			// 
 			// advancedPanel4
 			// 
-			this.advancedPanel4.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.advancedPanel4.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedPanel4.Name = "advancedPanel4";
-			this.advancedPanel4.Size = new System.Drawing.Size(100, 72);
-			this.advancedPanel4.TabIndex = 3;
+			this.zy.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zy.Margin = new System.Windows.Forms.Padding(0);
+			this.zy.Name = "zy";
+			this.zy.Size = new System.Drawing.Size(100, 72);
+			this.zy.TabIndex = 3;
 			// 
 			// tableLayoutPanel7
 			// 
-			this.tableLayoutPanel7.ColumnCount = 1;
-			this.tableLayoutPanel7.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel7.Controls.Add(this.imageButton11, 0, 0);
-			this.tableLayoutPanel7.Controls.Add(this.advancedLabel6, 0, 1);
-			this.tableLayoutPanel7.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel7.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel7.Name = "tableLayoutPanel7";
-			this.tableLayoutPanel7.RowCount = 2;
-			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.tableLayoutPanel7.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.tableLayoutPanel7.Size = new System.Drawing.Size(80, 72);
-			this.tableLayoutPanel7.TabIndex = 4;
+			this.zr.ColumnCount = 1;
+			this.zr.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.zr.Controls.Add(this.zv, 0, 0);
+			this.zr.Controls.Add(this.advancedLabel6, 0, 1);
+			this.zr.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zr.Margin = new System.Windows.Forms.Padding(0);
+			this.zr.Name = "zr";
+			this.zr.RowCount = 2;
+			this.zr.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.zr.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.zr.Size = new System.Drawing.Size(80, 72);
+			this.zr.TabIndex = 4;
 			// 
 			// imageButton11
 			// 
-			this.imageButton11.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton11.Name = "imageButton11";
-			this.imageButton11.Size = new System.Drawing.Size(48, 48);
-			this.imageButton11.TabIndex = 0;
-			this.imageButton11.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingOnOff_MouseClick);
+			this.zv.Margin = new System.Windows.Forms.Padding(0);
+			this.zv.Name = "zv";
+			this.zv.Size = new System.Drawing.Size(48, 48);
+			this.zv.TabIndex = 0;
+			this.zv.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingOnOff_MouseClick);
 			// 
 			// advancedLabel6
 			// 
@@ -458,25 +458,25 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// tableLayoutPanel8
 			// 
-			this.tableLayoutPanel8.ColumnCount = 1;
-			this.tableLayoutPanel8.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel8.Controls.Add(this.advancedFlowLayoutPanel1, 0, 0);
-			this.tableLayoutPanel8.Controls.Add(this.advancedFlowLayoutPanel2, 0, 1);
-			this.tableLayoutPanel8.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.tableLayoutPanel8.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel8.Name = "tableLayoutPanel8";
-			this.tableLayoutPanel8.RowCount = 2;
-			this.tableLayoutPanel8.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.tableLayoutPanel8.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.tableLayoutPanel8.Size = new System.Drawing.Size(300, 72);
-			this.tableLayoutPanel8.TabIndex = 5;
+			this.zs.ColumnCount = 1;
+			this.zs.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.zs.Controls.Add(this.advancedFlowLayoutPanel1, 0, 0);
+			this.zs.Controls.Add(this.aan, 0, 1);
+			this.zs.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.zs.Margin = new System.Windows.Forms.Padding(0);
+			this.zs.Name = "zs";
+			this.zs.RowCount = 2;
+			this.zs.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.zs.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.zs.Size = new System.Drawing.Size(300, 72);
+			this.zs.TabIndex = 5;
 			// 
 			// advancedFlowLayoutPanel1
 			// 
-			this.advancedFlowLayoutPanel1.Controls.Add(this.tableLayoutPanel10);
-			this.advancedFlowLayoutPanel1.Controls.Add(this.imageButton8);
+			this.advancedFlowLayoutPanel1.Controls.Add(this.tableLayoutPanelLogoBox);
+			this.advancedFlowLayoutPanel1.Controls.Add(this.zf);
 			this.advancedFlowLayoutPanel1.Controls.Add(this.advancedLabel3);
-			this.advancedFlowLayoutPanel1.Controls.Add(this.advancedPanel1);
+			this.advancedFlowLayoutPanel1.Controls.Add(this.zi);
 			this.advancedFlowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.advancedFlowLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.advancedFlowLayoutPanel1.Name = "advancedFlowLayoutPanel1";
@@ -485,33 +485,33 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// tableLayoutPanel10
 			// 
-			this.tableLayoutPanel10.ColumnCount = 1;
-			this.tableLayoutPanel10.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel10.Controls.Add(this.pictureBox1, 0, 0);
-			this.tableLayoutPanel10.Dock = System.Windows.Forms.DockStyle.None;
-			this.tableLayoutPanel10.Margin = new System.Windows.Forms.Padding(0);
-			this.tableLayoutPanel10.Name = "tableLayoutPanel10";
-			this.tableLayoutPanel10.RowCount = 1;
-			this.tableLayoutPanel10.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.tableLayoutPanel10.Size = new System.Drawing.Size(48, 48);
-			this.tableLayoutPanel10.TabIndex = 0;
+			this.tableLayoutPanelLogoBox.ColumnCount = 1;
+			this.tableLayoutPanelLogoBox.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelLogoBox.Controls.Add(this.pictureBoxStreamingLogo, 0, 0);
+			this.tableLayoutPanelLogoBox.Dock = System.Windows.Forms.DockStyle.None;
+			this.tableLayoutPanelLogoBox.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelLogoBox.Name = "tableLayoutPanelLogoBox";
+			this.tableLayoutPanelLogoBox.RowCount = 1;
+			this.tableLayoutPanelLogoBox.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelLogoBox.Size = new System.Drawing.Size(48, 48);
+			this.tableLayoutPanelLogoBox.TabIndex = 0;
 			// 
 			// pictureBox1
 			// 
-			this.pictureBox1.Margin = new System.Windows.Forms.Padding(0);
-			this.pictureBox1.Name = "pictureBox1";
-			this.pictureBox1.Size = new System.Drawing.Size(48, 48);
-			this.pictureBox1.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
-			this.pictureBox1.TabIndex = 0;
-			this.pictureBox1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pictureBoxStreamingLogo_MouseClick);
+			this.pictureBoxStreamingLogo.Margin = new System.Windows.Forms.Padding(0);
+			this.pictureBoxStreamingLogo.Name = "pictureBoxStreamingLogo";
+			this.pictureBoxStreamingLogo.Size = new System.Drawing.Size(48, 48);
+			this.pictureBoxStreamingLogo.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
+			this.pictureBoxStreamingLogo.TabIndex = 0;
+			this.pictureBoxStreamingLogo.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pictureBoxStreamingLogo_MouseClick);
 			// 
 			// imageButton8
 			// 
-			this.imageButton8.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton8.Name = "imageButton8";
-			this.imageButton8.Size = new System.Drawing.Size(48, 48);
-			this.imageButton8.TabIndex = 1;
-			this.imageButton8.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingToggle_Click);
+			this.zf.Margin = new System.Windows.Forms.Padding(0);
+			this.zf.Name = "zf";
+			this.zf.Size = new System.Drawing.Size(48, 48);
+			this.zf.TabIndex = 1;
+			this.zf.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingToggle_Click);
 			// 
 			// advancedLabel3
 			// 
@@ -523,38 +523,38 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedPanel1
 			// 
-			this.advancedPanel1.Controls.Add(this.imageProgressBar1);
-			this.advancedPanel1.Controls.Add(this.advancedLabel1);
-			this.advancedPanel1.Controls.Add(this.advancedLabel2);
-			this.advancedPanel1.Controls.Add(this.advancedLabel5);
-			this.advancedPanel1.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedPanel1.Name = "advancedPanel1";
-			this.advancedPanel1.Size = new System.Drawing.Size(120, 48);
-			this.advancedPanel1.TabIndex = 3;
+			this.zi.Controls.Add(this.zg);
+			this.zi.Controls.Add(this.zj);
+			this.zi.Controls.Add(this.aaa);
+			this.zi.Controls.Add(this.advancedLabel5);
+			this.zi.Margin = new System.Windows.Forms.Padding(0);
+			this.zi.Name = "zi";
+			this.zi.Size = new System.Drawing.Size(120, 48);
+			this.zi.TabIndex = 3;
 			// 
 			// imageProgressBar1
 			// 
-			this.imageProgressBar1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.imageProgressBar1.Margin = new System.Windows.Forms.Padding(0);
-			this.imageProgressBar1.Name = "imageProgressBar1";
-			this.imageProgressBar1.Size = new System.Drawing.Size(120, 8);
-			this.imageProgressBar1.TabIndex = 0;
+			this.zg.Dock = System.Windows.Forms.DockStyle.Top;
+			this.zg.Margin = new System.Windows.Forms.Padding(0);
+			this.zg.Name = "zg";
+			this.zg.Size = new System.Drawing.Size(120, 8);
+			this.zg.TabIndex = 0;
 			// 
 			// advancedLabel1
 			// 
-			this.advancedLabel1.Dock = System.Windows.Forms.DockStyle.Top;
-			this.advancedLabel1.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedLabel1.Name = "advancedLabel1";
-			this.advancedLabel1.Size = new System.Drawing.Size(120, 20);
-			this.advancedLabel1.TabIndex = 1;
+			this.zj.Dock = System.Windows.Forms.DockStyle.Top;
+			this.zj.Margin = new System.Windows.Forms.Padding(0);
+			this.zj.Name = "zj";
+			this.zj.Size = new System.Drawing.Size(120, 20);
+			this.zj.TabIndex = 1;
 			// 
 			// advancedLabel2
 			// 
-			this.advancedLabel2.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.advancedLabel2.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedLabel2.Name = "advancedLabel2";
-			this.advancedLabel2.Size = new System.Drawing.Size(120, 20);
-			this.advancedLabel2.TabIndex = 2;
+			this.aaa.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.aaa.Margin = new System.Windows.Forms.Padding(0);
+			this.aaa.Name = "aaa";
+			this.aaa.Size = new System.Drawing.Size(120, 20);
+			this.aaa.TabIndex = 2;
 			// 
 			// advancedLabel5
 			// 
@@ -566,29 +566,29 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedFlowLayoutPanel2
 			// 
-			this.advancedFlowLayoutPanel2.Controls.Add(this.imageButton13);
-			this.advancedFlowLayoutPanel2.Controls.Add(this.advancedLabel8);
-			this.advancedFlowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.advancedFlowLayoutPanel2.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedFlowLayoutPanel2.Name = "advancedFlowLayoutPanel2";
-			this.advancedFlowLayoutPanel2.Size = new System.Drawing.Size(300, 22);
-			this.advancedFlowLayoutPanel2.TabIndex = 1;
+			this.aan.Controls.Add(this.aao);
+			this.aan.Controls.Add(this.aam);
+			this.aan.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.aan.Margin = new System.Windows.Forms.Padding(0);
+			this.aan.Name = "aan";
+			this.aan.Size = new System.Drawing.Size(300, 22);
+			this.aan.TabIndex = 1;
 			// 
 			// imageButton13
 			// 
-			this.imageButton13.Margin = new System.Windows.Forms.Padding(0);
-			this.imageButton13.Name = "imageButton13";
-			this.imageButton13.Size = new System.Drawing.Size(16, 16);
-			this.imageButton13.TabIndex = 0;
+			this.aao.Margin = new System.Windows.Forms.Padding(0);
+			this.aao.Name = "aao";
+			this.aao.Size = new System.Drawing.Size(16, 16);
+			this.aao.TabIndex = 0;
 			// 
 			// advancedLabel8
 			// 
-			this.advancedLabel8.AutoSize = true;
-			this.advancedLabel8.Margin = new System.Windows.Forms.Padding(0);
-			this.advancedLabel8.Name = "advancedLabel8";
-			this.advancedLabel8.Size = new System.Drawing.Size(260, 22);
-			this.advancedLabel8.TabIndex = 1;
-			this.advancedLabel8.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelStreamingProblem_MouseClick);
+			this.aam.AutoSize = true;
+			this.aam.Margin = new System.Windows.Forms.Padding(0);
+			this.aam.Name = "aam";
+			this.aam.Size = new System.Drawing.Size(260, 22);
+			this.aam.TabIndex = 1;
+			this.aam.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelStreamingProblem_MouseClick);
 			// 
 			// GameCaptureControlBar
 			// 
@@ -598,18 +598,18 @@ namespace GameCapture.GameCaptureUI
 			this.Name = "GameCaptureControlBar";
 			this.Size = new System.Drawing.Size(1280, 176);
 			this.Load += new System.EventHandler(this.GameCaptureControlBar_Load);
-			this.advancedFlowLayoutPanel2.ResumeLayout(false);
-			this.advancedPanel1.ResumeLayout(false);
-			this.tableLayoutPanel10.ResumeLayout(false);
+			this.aan.ResumeLayout(false);
+			this.zi.ResumeLayout(false);
+			this.tableLayoutPanelLogoBox.ResumeLayout(false);
 			this.advancedFlowLayoutPanel1.ResumeLayout(false);
-			this.tableLayoutPanel8.ResumeLayout(false);
-			this.tableLayoutPanel7.ResumeLayout(false);
-			this.tableLayoutPanel4.ResumeLayout(false);
+			this.zs.ResumeLayout(false);
+			this.zr.ResumeLayout(false);
+			this.zk.ResumeLayout(false);
 			this.tableLayoutPanel3.ResumeLayout(false);
-			this.tableLayoutPanel2.ResumeLayout(false);
-			this.tableLayoutPanel1.ResumeLayout(false);
+			this.yv.ResumeLayout(false);
+			this.yu.ResumeLayout(false);
 			this.tableLayoutPanel6.ResumeLayout(false);
-			this.tableLayoutPanel5.ResumeLayout(false);
+			this.zl.ResumeLayout(false);
 			this.tableLayoutPanel9.ResumeLayout(false);
 			this.advancedTableLayoutPanel1.ResumeLayout(false);
 			this.ResumeLayout(false);

@@ -15,69 +15,69 @@ namespace GameCapture.GameCaptureUI
 	/// </summary>
 	public partial class GameCaptureControlBar : UserControl, GameCapture.Controls.IDrawableControl
 	{
-		private TableLayoutPanel tableLayoutPanel1;
-		private TableLayoutPanel tableLayoutPanel2;
-		private ImageButton imageButton1;
-		private ImageTrackBar imageTrackBar1;
+		private TableLayoutPanel yu;
+		private TableLayoutPanel yv;
+		private ImageButton yw;
+		private ImageTrackBar yx;
 		private TableLayoutPanel tableLayoutPanel3;
-		private ImageButton imageButton2;
-		private ImageButton imageButton3;
-		private ImageButton imageButton4;
-		private ImageButton imageButton5;
-		private ImageButton imageButton6;
-		private ImageButton imageButton7;
-		private ImageButton imageButton8;
-		private ImageProgressBar imageProgressBar1;
-		private PictureBox pictureBox1;
-		private AdvancedPanel advancedPanel1;
-		private AdvancedLabel advancedLabel1;
-		private TableLayoutPanel tableLayoutPanel4;
-		private TableLayoutPanel tableLayoutPanel5;
+		private ImageButton yz;
+		private ImageButton za;
+		private ImageButton zb;
+		private ImageButton zc;
+		private ImageButton zd;
+		private ImageButton ze;
+		private ImageButton zf;
+		private ImageProgressBar zg;
+		private PictureBox pictureBoxStreamingLogo;
+		private AdvancedPanel zi;
+		private AdvancedLabel zj;
+		private TableLayoutPanel zk;
+		private TableLayoutPanel zl;
 		private AdvancedTableLayoutPanel advancedTableLayoutPanel1;
-		private ScrollablePanel scrollablePanel1;
+		private ScrollablePanel zn;
 		private TableLayoutPanel tableLayoutPanel6;
-		private ImageButton imageButton9;
-		private ImageButton imageButton10;
-		private TableLayoutPanel tableLayoutPanel7;
-		private TableLayoutPanel tableLayoutPanel8;
+		private ImageButton zp;
+		private ImageButton zq;
+		private TableLayoutPanel zr;
+		private TableLayoutPanel zs;
 		private AdvancedPanel advancedPanel2;
 		private ImageButton buttonTitleBarCollapse;
-		private ImageButton imageButton11;
-		private GameCapture.Controls.DisplayPanel displayPanel1;
-		private AdvancedPanel advancedPanel3;
-		private AdvancedPanel advancedPanel4;
+		private ImageButton zv;
+		private GameCapture.Controls.DisplayPanel zw;
+		private AdvancedPanel zx;
+		private AdvancedPanel zy;
 		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel1;
-		private AdvancedLabel advancedLabel2;
+		private AdvancedLabel aaa;
 		private AdvancedLabel advancedLabel3;
 		private AdvancedLabel advancedLabel4;
 		private AdvancedLabel advancedLabel5;
 		private AdvancedLabel advancedLabel6;
 		private TableLayoutPanel tableLayoutPanel9;
-		private AdvancedPanel advancedPanel5;
-		private AdvancedPanel advancedPanel6;
+		private AdvancedPanel aag;
+		private AdvancedPanel aah;
 		private AdvancedPanel advancedPanel7;
-		private TableLayoutPanel tableLayoutPanel10;
-		private AdvancedLabel advancedLabel7;
-		private ImageButton imageButton12;
-		private AdvancedLabel advancedLabel8;
-		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel2;
-		private ImageButton imageButton13;
+		private TableLayoutPanel tableLayoutPanelLogoBox;
+		private AdvancedLabel aak;
+		private ImageButton aal;
+		private AdvancedLabel aam;
+		private AdvancedFlowLayoutPanel aan;
+		private ImageButton aao;
 		private AdvancedPanel advancedPanel8;
-		private Obvoto.BaseClasses.UI.AdvancedButton advancedButton1;
+		private Obvoto.BaseClasses.UI.AdvancedButton aaq;
 
-		private EGCPoint egcPoint;
-		private EGCSize egcSize;
+		private EGCPoint acj;
+		private EGCSize ack;
 
-		private static List<string> staticList1;
-		private static List<string> staticList2;
-		private static List<string> staticList3;
-		private static List<string> staticList4;
+		private static List<string> aco;
+		private static List<string> acp;
+		private static List<string> acq;
+		private static List<string> acr;
 		private static string staticText1;
-		private static string staticText2;
-		private static string staticText3;
-		private static string staticText4;
+		private static string acx;
+		private static string acy;
+		private static string acz;
 		private static uint staticUInt;
-		private static int staticInt;
+		private static int adf;
 
 		public bool Collapsed
 		{
@@ -96,12 +96,12 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				this.collapsed = value;
-				if (this.tableLayoutPanel5 != null && this.advancedTableLayoutPanel1 != null)
+				if (this.zl != null && this.advancedTableLayoutPanel1 != null)
 				{
-					// The row holding tableLayoutPanel5 is searched for rather than fixed, so a
+					// The row holding zl is searched for rather than fixed, so a
 					// change to the designer layout does not break collapsing. A row outside
 					// RowStyles is left alone.
-					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.tableLayoutPanel5);
+					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.zl);
 					if (row >= 0 && row < ((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles.Count)
 					{
 						// Collapsing gives the row an absolute height of 0. Expanding gives it 100
@@ -120,12 +120,12 @@ namespace GameCapture.GameCaptureUI
 				}
 				// Called from the constructor path before InitializeComponent may have run, so the
 				// controls may not exist yet; the collapsed flag is still stored.
-				if (this.imageButton10 == null)
+				if (this.zq == null)
 				{
 					return;
 				}
-				this.imageButton10.Visible = !this.collapsed;
-				this.advancedLabel7.Visible = !this.collapsed;
+				this.zq.Visible = !this.collapsed;
+				this.aak.Visible = !this.collapsed;
 			}
 		}
 
@@ -138,11 +138,11 @@ namespace GameCapture.GameCaptureUI
 			get
 			{
 				int num = -1;
-				if (this.tableLayoutPanel9 != null && this.tableLayoutPanel1 != null)
+				if (this.tableLayoutPanel9 != null && this.yu != null)
 				{
-					num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
+					num = this.tableLayoutPanel9.Height + this.yu.Height;
 				}
-				Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
+				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
 				return num;
 			}
 		}
@@ -157,15 +157,15 @@ namespace GameCapture.GameCaptureUI
 			get
 			{
 				int num = base.Height;
-				if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
+				if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
 				{
 					num = 0;
-					if (this.tableLayoutPanel9 != null && this.tableLayoutPanel1 != null)
+					if (this.tableLayoutPanel9 != null && this.yu != null)
 					{
-						num = this.tableLayoutPanel9.Height + this.tableLayoutPanel1.Height;
+						num = this.tableLayoutPanel9.Height + this.yu.Height;
 					}
 				}
-				Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
+				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
 				return num;
 			}
 		}
@@ -197,92 +197,92 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		private int fixedHeight = 0;
-		private bool flag1 = false;
+		private bool yq = false;
 		private bool collapsed = false;
 		private GameCaptureFormMain mainForm = null;
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
-		private System.ComponentModel.IContainer components = null;
+		private System.ComponentModel.IContainer yt = null;
 
-		private bool flag2 = false;
-		private PreviewDecoding previewDecoding = PreviewDecoding.Uninitialized;
+		private bool aar = false;
+		private PreviewDecoding aas = PreviewDecoding.Uninitialized;
 		private bool flag3 = false;
-		private int int1 = 0;
-		private int int2 = 0;
-		private RecordingStatistics av1 = new RecordingStatistics();
-		private RecordingStatistics av2 = new RecordingStatistics();
+		private int aau = 0;
+		private int aav = 0;
+		private av aaw = new av();
+		private av aax = new av();
 		private bool closeRequested = false;
-		private bool flag4 = false;
-		private bool flag5 = false;
-		private bool flag6 = false;
-		private bool flag7 = false;
-		private bool flag8 = false;
-		private bool flag9 = false;
-		private bool flag10 = false;
+		private bool aaz = false;
+		private bool aba = false;
+		private bool abb = false;
+		private bool abc = false;
+		private bool abd = false;
+		private bool abe = false;
+		private bool abf = false;
 		private bool flag11 = false;
-		private bool flag12 = false;
-		private bool flag13 = false;
-		private System.Windows.Forms.Timer timer1 = null;
-		private System.Windows.Forms.Timer timer2 = null;
-		private int int3 = 10;
-		private long longValue1 = -1;
-		private long longValue2 = 0;
-		private long longValue3 = 0;
-		private bool flag14 = false;
+		private bool abh = false;
+		private bool abi = false;
+		private System.Windows.Forms.Timer abj = null;
+		private System.Windows.Forms.Timer abk = null;
+		private int abl = 10;
+		private long abm = -1;
+		private long abn = 0;
+		private long abo = 0;
+		private bool abp = false;
 		public bool ONEWEBCAMONLY = true;
-		private bool flag15 = false;
+		private bool abq = false;
 
 		protected OverlayWindowDelegate overlayWindowsCreated = null;
 		protected VoidDelegate storeTimeLineDelegate = null;
 
-		private bool flag16 = true;
-		private bool flag17 = true;
-		private int int4 = -1;
+		private bool abr = true;
+		private bool abs = true;
+		private int abt = -1;
 
-		private VideoCapture_Format videoFormat = new VideoCapture_Format();
-		private List<OverlayPresenter> overlayPresenters = new List<OverlayPresenter>();
-		private List<GameCapture.Controls.WPF.OverlayWindow> overlayWindows = new List<GameCapture.Controls.WPF.OverlayWindow>();
-		private List<BrowserOverlaySourceInfo> browserOverlaySourceInfos = new List<BrowserOverlaySourceInfo>();
+		private VideoCapture_Format abu = new VideoCapture_Format();
+		private List<OverlayPresenter> abv = new List<OverlayPresenter>();
+		private List<GameCapture.Controls.WPF.OverlayWindow> abw = new List<GameCapture.Controls.WPF.OverlayWindow>();
+		private List<BrowserOverlaySourceInfo> abx = new List<BrowserOverlaySourceInfo>();
 
-		private int sceneIndex = -1;
+		private int aby = -1;
 
-		private bool flag18 = false;
-		private bool flag19 = false;
-		private bool flag20 = false;
-		private bool flag21 = false;
-		private bool flag22 = false;
-		private COverlaySet overlaySet = null;
+		private bool abz = false;
+		private bool aca = false;
+		private bool acb = false;
+		private bool acc = false;
+		private bool acd = false;
+		private COverlaySet ace = null;
 
-		private object syncRoot1 = new object();
+		private object acf = new object();
 		private object syncRoot2 = new object();
 
-		private COverlayTimeline overlayTimeline = null;
-		private GameCapture.Controls.WPF.OverlayWindow overlayWindow = null;
-		private double double1 = -1;
-		private COverlaySet originalScene = null;
-		private double double2 = -1;
+		private COverlayTimeline ach = null;
+		private GameCapture.Controls.WPF.OverlayWindow aci = null;
+		private double acl = -1;
+		private COverlaySet acm = null;
+		private double acn = -1;
 
 		public GameCapture_Cropping lastCropping = GameCapture_Cropping.None;
 
-		private List<ToolStripMenuItem> menuItems1 = new List<ToolStripMenuItem>();
-		private List<ToolStripMenuItem> menuItems2 = new List<ToolStripMenuItem>();
-		private bool flag23 = false;
-		private COverlay overlay = null;
-		private uint uintValue1 = staticUInt;
-		private uint uintValue2 = staticUInt;
+		private List<ToolStripMenuItem> acs = new List<ToolStripMenuItem>();
+		private List<ToolStripMenuItem> act = new List<ToolStripMenuItem>();
+		private bool acu = false;
+		private COverlay acv = null;
+		private uint adb = staticUInt;
+		private uint adc = staticUInt;
 		private uint uintValue3 = staticUInt;
-		private System.Windows.Forms.Timer timer3 = null;
-		private System.ComponentModel.BackgroundWorker backgroundWorker = null;
-		private StreamingFrameRates streamingFrameRates = new StreamingFrameRates();
-		private GameCapture.Controls.WPF.PopoverWindow popoverWindow = null;
-		private System.Windows.Forms.Timer timer4 = null;
-		private bool flag24 = true;
-		private int int5 = -1;
-		private long longValue4 = 0;
-		private int int6 = 0;
-		private string text1 = "";
-		private string text2 = "";
+		private System.Windows.Forms.Timer adg = null;
+		private System.ComponentModel.BackgroundWorker adh = null;
+		private StreamingFrameRates adi = new StreamingFrameRates();
+		private GameCapture.Controls.WPF.PopoverWindow popoverStreamingWarning = null;
+		private System.Windows.Forms.Timer adk = null;
+		private bool adl = true;
+		private int adm = -1;
+		private long adn = 0;
+		private int ado = 0;
+		private string adp = "";
+		private string adq = "";
 		private string m_presetOverlayCaption = "";
 		private bool m_allowOverlayPositioning = false;
 
@@ -293,58 +293,58 @@ namespace GameCapture.GameCaptureUI
 		//-------------------------------------------------------------------------------------
 		public GameCaptureControlBar()
 		{
-			// Without the global context the control stays empty, with no components and no event
+			// Without the global context the control stays empty, with no yt and no event
 			// hooks. This is what happens in the designer.
-			if (Game.VideoCaptureApi == null) { return; }
-			Game.VideoCaptureApi.TraceIn(gi.csi(44450), gi.csi(44450));
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44504));
+			if (aa.cwb == null) { return; }
+			aa.cwb.TraceIn(gi.csi(44450), gi.csi(44450));
+			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44504));
 			this.InitializeComponent();
 			// This subscription is removed in MainForm_FormClosing; a bar that is never attached
 			// to a closing main form keeps the handler.
-			Game.CaptureStateManager.StateChanged += StateCapture_StateChanged;
+			aa.cwh.StateChanged += StateCapture_StateChanged;
 			GameCaptureFormMain.UpdateControlColors(this);
-			if (Game.Appearance != null)
+			if (aa.cwd != null)
 			{
-				this.BackColor = Game.Appearance.Application_BackColor;
-				this.advancedTableLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.tableLayoutPanel5.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.scrollablePanel1.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.scrollablePanel1.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.advancedPanel6.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.advancedPanel5.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.tableLayoutPanel6.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.tableLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.tableLayoutPanel2.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.imageTrackBar1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.imageTrackBar1.ForeColor = Game.Appearance.Label_TextColor_Active;
-				this.imageTrackBar1.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
-				this.tableLayoutPanel4.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.displayPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.tableLayoutPanel7.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.tableLayoutPanel10.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.pictureBox1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.advancedFlowLayoutPanel2.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.advancedPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.imageProgressBar1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.advancedFlowLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.tableLayoutPanel8.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.advancedPanel4.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.advancedPanel3.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.BackColor = aa.cwd.Application_BackColor;
+				this.advancedTableLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.zl.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.zn.PrimaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.zn.SecondaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.aah.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.aag.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.tableLayoutPanel6.BackColor = aa.cwd.StreamCommand_BackColor_Top;
+				this.yu.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.yv.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.yx.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.yx.ForeColor = aa.cwd.Label_TextColor_Active;
+				this.yx.ForeColorDisabled = aa.cwd.Label_TextColor_Disabled;
+				this.zk.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zw.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zr.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelLogoBox.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.pictureBoxStreamingLogo.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.aan.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zi.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zg.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.advancedFlowLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zs.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zy.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.zx.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
 			}
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44535));
+			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44535));
 			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
-			this.advancedLabel7.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
+			this.aak.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
 
-			this.overlayTimeline = new COverlayTimeline();
-			this.egcPoint = new EGCPoint(-1, -1);
-			this.egcSize = new EGCSize(-1, -1);
+			this.ach = new COverlayTimeline();
+			this.acj = new EGCPoint(-1, -1);
+			this.ack = new EGCSize(-1, -1);
 
 			//Force the scrollpanel into LTR
-			this.scrollablePanel1.RightToLeft = RightToLeft.No;
-			this.displayPanel1.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
-			Game.VideoCaptureApi.BrowserOverlay_SetSizeBoundaries(Game.Settings.BrowserOverlays_MaxSizeX, Game.Settings.BrowserOverlays_MaxSizeY, Game.Settings.BrowserOverlays_MinSizeX, Game.Settings.BrowserOverlays_MinSizeY);
-			Game.VideoCaptureApi.Webcam_SetMaxHeight(Game.Settings.Webcam_MaxVideoHeight);
-			Game.VideoCaptureApi.TraceOut(gi.csi(44450), gi.csi(44450));
+			this.zn.RightToLeft = RightToLeft.No;
+			this.zw.FontLine1 = new Font(aa.cwk, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
+			aa.cwb.BrowserOverlay_SetSizeBoundaries(aa.cwc.BrowserOverlays_MaxSizeX, aa.cwc.BrowserOverlays_MaxSizeY, aa.cwc.BrowserOverlays_MinSizeX, aa.cwc.BrowserOverlays_MinSizeY);
+			aa.cwb.Webcam_SetMaxHeight(aa.cwc.Webcam_MaxVideoHeight);
+			aa.cwb.TraceOut(gi.csi(44450), gi.csi(44450));
 		}
 
 		protected override void OnCreateControl()
@@ -363,27 +363,27 @@ namespace GameCapture.GameCaptureUI
 			this.InitApi_Capture();
 			this.InitApi_Streaming();
 			this.InitApi_Commentary();
-			Game.ToolTips.SetToolTip(this.imageButton10, Loc.GetString(gi.csi(44513)));
-			Game.ToolTips.SetToolTip(this.imageButton9, Loc.GetString(gi.csi(44581)));
-			if (Game.Settings.Application_ControlBarCollpased)
-				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+			aa.cwj.SetToolTip(this.zq, Loc.GetString(gi.csi(44513)));
+			aa.cwj.SetToolTip(this.zp, Loc.GetString(gi.csi(44581)));
+			if (aa.cwc.Application_ControlBarCollpased)
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			else
-				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
-			Game.ToolTips.SetToolTip(this.imageButton2, Loc.GetString(gi.csi(44746)));
-			Game.ToolTips.SetToolTip(this.imageButton5, Loc.GetString(gi.csi(44825)));
-			Game.ToolTips.SetToolTip(this.imageButton4, Loc.GetString(gi.csi(44838)));
-			Game.ToolTips.SetToolTip(this.imageButton3, Loc.GetString(gi.csi(44916)));
-			Game.ToolTips.SetToolTip(this.imageButton7, Loc.GetString(gi.csi(44957)));
-			Game.ToolTips.SetToolTip(this.imageButton6, Loc.GetString(gi.csi(44972)));
-			Game.ToolTips.SetToolTip(this.imageButton1, Loc.GetString(gi.csi(44994)));
-			Game.ToolTips.SetToolTip(this.imageButton12, Loc.GetString(gi.csi(45035)));
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+			aa.cwj.SetToolTip(this.yz, Loc.GetString(gi.csi(44746)));
+			aa.cwj.SetToolTip(this.zc, Loc.GetString(gi.csi(44825)));
+			aa.cwj.SetToolTip(this.zb, Loc.GetString(gi.csi(44838)));
+			aa.cwj.SetToolTip(this.za, Loc.GetString(gi.csi(44916)));
+			aa.cwj.SetToolTip(this.ze, Loc.GetString(gi.csi(44957)));
+			aa.cwj.SetToolTip(this.zd, Loc.GetString(gi.csi(44972)));
+			aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
+			aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
 			// Uses the Collapsed setter so the row and button visibility match the saved setting
 			// before the sizing updates run.
-			this.Collapsed = Game.Settings.Application_ControlBarCollpased;
+			this.Collapsed = aa.cwc.Application_ControlBarCollpased;
 			// Blending is switched off so the checked state changes without the transition effect,
 			// then switched back on.
 			this.buttonTitleBarCollapse.EnableBlend = false;
-			this.buttonTitleBarCollapse.Checked = Game.Settings.Application_ControlBarCollpased;
+			this.buttonTitleBarCollapse.Checked = aa.cwc.Application_ControlBarCollpased;
 			this.buttonTitleBarCollapse.EnableBlend = true;
 			this.InitControls_Overlays();
 			this.InitControls_Capture();
@@ -427,8 +427,8 @@ namespace GameCapture.GameCaptureUI
 			this.ReleaseApi_Streaming();
 			this.ReleaseApi_Commentary();
 			// Unhooks through the global main form, not the mainForm field set by MainForm.
-			if (Game.UiManager.MainForm != null) { Game.UiManager.MainForm.FormClosing -= this.MainForm_FormClosing; }
-			Game.CaptureStateManager.StateChanged -= StateCapture_StateChanged;
+			if (aa.cwf.MainForm != null) { aa.cwf.MainForm.FormClosing -= this.MainForm_FormClosing; }
+			aa.cwh.StateChanged -= StateCapture_StateChanged;
 			this.Library_DeleteInvalidRecordingFolders();
 		}
 
@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopTimeshiftBeforeClosing()
 		{
-			Game.VideoCaptureApi.TimeshiftPlayer.OnSpeedChanged -= this.Api_PlayerSpeedChanged;
+			aa.cwb.TimeshiftPlayer.OnSpeedChanged -= this.Api_PlayerSpeedChanged;
 			this.Timeshift_Stop();
 		}
 
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
 			if (bitmap == null) { return; }
 			if (this.advancedPanel2 == null) { return; }
 			Rectangle rect = this.ClientRectangle;
-			if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
+			if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
 			{
 				// CollapsedHeight is -1 when either panel is missing, and a Bitmap cannot be built
 				// with that height.
@@ -494,22 +494,22 @@ namespace GameCapture.GameCaptureUI
 			// Only a left click toggles the bar. The setting is saved and the main form is
 			// collapsed first; the button and tooltip are updated only when their state differs.
 			if (e.Button != MouseButtons.Left) { return; }
-			if (Game.UiManager == null) { return; }
-			if (Game.UiManager.MainForm == null) { return; }
+			if (aa.cwf == null) { return; }
+			if (aa.cwf.MainForm == null) { return; }
 			bool collapse = !this.buttonTitleBarCollapse.Checked;
-			Game.Settings.Application_ControlBarCollpased = collapse;
-			Game.UiManager.MainForm.CollapseControlBar(collapse);
+			aa.cwc.Application_ControlBarCollpased = collapse;
+			aa.cwf.MainForm.CollapseControlBar(collapse);
 			if (collapse == this.buttonTitleBarCollapse.Checked) { return; }
 			this.buttonTitleBarCollapse.EnableBlend = false;
 			this.buttonTitleBarCollapse.Checked = collapse;
 			this.buttonTitleBarCollapse.EnableBlend = true;
 			if (collapse)
 			{
-				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			}
 			else
 			{
-				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
 			}
 		}
 
@@ -544,10 +544,10 @@ namespace GameCapture.GameCaptureUI
 		public bool TryCloseForm()
 		{
 			bool shouldClose = true;
-			if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
+			if (aa.cwh.HasState(StateCapture.Capturing))
 			{
 				shouldClose = true;
-				DialogResult dialogResult = Game.UiManager.ShowMessageBox(true, Loc.GetString(gi.csi(43066)), string.Format(Loc.GetString(gi.csi(43081)), GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43166)), MessageBoxIcon.Question);
+				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43066)), string.Format(Loc.GetString(gi.csi(43081)), GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43166)), MessageBoxIcon.Question);
 				if (dialogResult == DialogResult.Cancel)
 				{
 					shouldClose = false;
@@ -561,9 +561,9 @@ namespace GameCapture.GameCaptureUI
 					shouldClose = false;
 				}
 			}
-			else if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
+			else if ((aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingTransitioning)) && !aa.cwh.HasState(StateCapture.StreamingPending))
 			{
-				DialogResult dialogResult = Game.UiManager.ShowMessageBox(true, Loc.GetString(gi.csi(43222)), string.Format(Loc.GetString(gi.csi(43237)), Game.UiManager.SidebarCapture.SelectedStreamingProviderName, GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43274)), MessageBoxIcon.Question);
+				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43222)), string.Format(Loc.GetString(gi.csi(43237)), aa.cwf.SidebarCapture.SelectedStreamingProviderName, GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43274)), MessageBoxIcon.Question);
 				if (dialogResult == DialogResult.Cancel)
 				{
 					shouldClose = false;
@@ -575,7 +575,7 @@ namespace GameCapture.GameCaptureUI
 					shouldClose = false;
 				}
 			}
-			else if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+			else if (aa.cwh.HasState(StateCapture.OverlayEditMode))
 			{
 				DialogResult alertResult = this.SceneUnsavedChangesAlert();
 				if (alertResult == DialogResult.Cancel)
@@ -584,13 +584,13 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					// No means discard: the copy kept in originalScene is written back over the
+					// No means discard: the copy kept in acm is written back over the
 					// scene at sceneIndex before edit mode ends. It is cleared afterwards so a
 					// second prompt cannot restore it again.
-					if (alertResult == DialogResult.No && this.originalScene != null && this.sceneIndex >= 0)
+					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
 					{
-						this.Overlays_SaveScene(this.sceneIndex, this.originalScene, false);
-						this.originalScene = null;
+						this.Overlays_SaveScene(this.aby, this.acm, false);
+						this.acm = null;
 					}
 					this.closeRequested = true;
 					// The third argument is true only for Yes, so only that answer keeps the
@@ -610,7 +610,7 @@ namespace GameCapture.GameCaptureUI
 		public bool TryLeavePage()
 		{
 			bool leave = true;
-			if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+			if (aa.cwh.HasState(StateCapture.OverlayEditMode))
 			{
 				DialogResult alertResult = this.SceneUnsavedChangesAlert();
 				if (alertResult == DialogResult.Cancel)
@@ -619,10 +619,10 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					if (alertResult == DialogResult.No && this.originalScene != null && this.sceneIndex >= 0)
+					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
 					{
-						this.Overlays_SaveScene(this.sceneIndex, this.originalScene, false);
-						this.originalScene = null;
+						this.Overlays_SaveScene(this.aby, this.acm, false);
+						this.acm = null;
 					}
 					this.ActivateEditMode(false, false, alertResult == DialogResult.Yes);
 					leave = true;

@@ -14,6 +14,7 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GameCapture.Controls;
+using GameCaptureApp = GameCapture.GameCaptureApplication;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -23,7 +24,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Count before this refresh; compared against the new count below to decide whether
             // webcam-dependent overlays need refreshing.
-            int last_update_count = overlayPresenters.Count;
+            int last_update_count = abv.Count;
             // Runs once: every path ends in a break, so the loop only gives the body early exits.
             while (true)
             {
@@ -31,7 +32,7 @@ namespace GameCapture.GameCaptureUI
                 List<OverlayPresenter> to_remove_list = new List<OverlayPresenter>();
                 // Presenters whose Id matches no reported device are collected first and removed
                 // afterwards, because removing while enumerating the same list would throw.
-                foreach (var inc in overlayPresenters)
+                foreach (var inc in abv)
                 {
                     bool found = false;
                     foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
@@ -46,14 +47,14 @@ namespace GameCapture.GameCaptureUI
                 }
                 foreach (OverlayPresenter device in to_remove_list)
                 {
-                    overlayPresenters.Remove(device);
+                    abv.Remove(device);
                 }
 
                 // Add newly added devices
                 foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
                 {
                     bool found = false;
-                    foreach (var inc in overlayPresenters)
+                    foreach (var inc in abv)
                     {
                         if (inc.Id == dev.Id)
                         {
@@ -63,12 +64,12 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (!found)
                     {
-                        overlayPresenters.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
+                        abv.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
                     }
                 }
 
                 // Sort by device name
-                overlayPresenters.Sort(
+                abv.Sort(
                     delegate (OverlayPresenter device1, OverlayPresenter device2)
                     {
                         return device1.Name.CompareTo(device2.Name);
@@ -77,7 +78,7 @@ namespace GameCapture.GameCaptureUI
                 // Stops here when the list did not shrink, unless it went from empty to non-empty.
                 // Example: 2 devices before and 2 or 3 after stops; 0 before and 1 after, or 3
                 // before and 2 after, goes on to refresh the overlays.
-                if ((last_update_count != 0 || overlayPresenters.Count == 0) && overlayPresenters.Count >= last_update_count)
+                if ((last_update_count != 0 || abv.Count == 0) && abv.Count >= last_update_count)
                 {
                     break;
                 }
@@ -94,7 +95,7 @@ namespace GameCapture.GameCaptureUI
                     });
 
                 // Overlay windows are only resynced when the current overlay set holds a webcam.
-                if (overlaySet != null && overlaySet.ContainsWebcam())
+                if (ace != null && ace.ContainsWebcam())
                 {
                     // The resync is posted to the UI thread so overlay windows are touched on the
                     // thread that owns this control.
@@ -103,11 +104,11 @@ namespace GameCapture.GameCaptureUI
                         {
                             UpdateOverlayWindows();
 
-                            foreach (OverlayPresenter presenter in overlayPresenters)
+                            foreach (OverlayPresenter presenter in abv)
                             {
                                 // Asks the engine for each device's format; the answer comes back
                                 // through Api_WebcamFormatChanged.
-                                Game.VideoCaptureApi.Webcam_GetFormat(presenter.Id);
+                                GameCaptureApp.VideoCaptureApi.Webcam_GetFormat(presenter.Id);
                             }
                         }));
                     break;
@@ -124,7 +125,7 @@ namespace GameCapture.GameCaptureUI
             // started.
             if (response.success)
             {
-                foreach (OverlayPresenter presenter in overlayPresenters)
+                foreach (OverlayPresenter presenter in abv)
                 {
                     // Any exception for one presenter is swallowed so the remaining presenters are
                     // still updated.
@@ -158,7 +159,7 @@ namespace GameCapture.GameCaptureUI
                 this.BeginInvoke(new MethodInvoker(
                     delegate
                     {
-                        if (Game.UiManager.MainForm != null && Game.UiManager.MainForm.HasState(StateCapture.OverlayEditMode))
+                        if (GameCaptureApp.MainApplicationWindow != null && GameCaptureApp.MainApplicationWindow.HasState(StateCapture.OverlayEditMode))
                         {
                             EnableOverlayEditing(true);
                         }
@@ -172,14 +173,14 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_WebcamDeviceAdded()
         {
-            Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
+            GameCaptureApp.VideoCaptureApi.Webcam_GetDevices(GameCaptureApp.ProfileUserSettings.Webcam_EnableSoftwareDevices);
         }
 
         private void Api_WebcamDeviceRemoved(bool currentWebcam)
         {
             // The device list is fetched again before the scene reload, so the presenter list
             // reflects the removal.
-            Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
+            GameCaptureApp.VideoCaptureApi.Webcam_GetDevices(GameCaptureApp.ProfileUserSettings.Webcam_EnableSoftwareDevices);
 
             if (currentWebcam)
             {
@@ -192,7 +193,7 @@ namespace GameCapture.GameCaptureUI
             // Failed format responses leave every presenter and overlay unchanged.
             if (!response.success) return;
 
-            foreach (OverlayPresenter presenter in overlayPresenters)
+            foreach (OverlayPresenter presenter in abv)
             {
                 if (presenter.Id.Equals(response.uniqueId))
                 {
@@ -200,13 +201,13 @@ namespace GameCapture.GameCaptureUI
 
                     // Every overlay set is visited because the same webcam may be placed in more
                     // than one set.
-                    COverlaySetVector overlaysSets = overlayTimeline.GetOverlaySets();
+                    COverlaySetVector overlaysSets = ach.GetOverlaySets();
                     foreach (COverlaySet os in overlaysSets)
                     {
                         COverlay _overlay = new COverlay();
                         uint id = os.GetOverlayIDForWebcam(presenter.Id);
 
-                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam_GetFormat - Setting overlay webcam size");
+                        GameCaptureApp.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam_GetFormat - Setting overlay webcam size");
 
                         // Only sets that return an overlay for this webcam's ID are updated.
                         if (os.GetOverlayByID(id, _overlay))
@@ -229,17 +230,17 @@ namespace GameCapture.GameCaptureUI
             if (!response.success || string.IsNullOrEmpty(response.uniqueId)) return;
 
             bool match = false;
-            foreach (var browserSourceInfo in browserOverlaySourceInfos)
+            foreach (var browserSourceInfo in abx)
             {
                 if (browserSourceInfo.sourceID == response.uniqueId)
                 {
                     browserSourceInfo.handle = response.overlay;
 
-                    // Refreshes the started browser with flag15 right after its handle is stored.
-                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, flag15);
+                    // Refreshes the started browser with abq right after its handle is stored.
+                    GameCaptureApp.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, abq);
 
                     // Only windows bound to a browser source are checked.
-                    foreach (var overlayWindow in overlayWindows.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
+                    foreach (var overlayWindow in abw.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
                     {
                         if (overlayWindow.overlaySourceInfoID == browserSourceInfo.sourceID)
                         {
@@ -258,7 +259,7 @@ namespace GameCapture.GameCaptureUI
             // A started browser that no overlay window owns is stopped at once.
             if (!match)
             {
-                Game.VideoCaptureApi.BrowserOverlay_Stop(response.overlay);
+                GameCaptureApp.VideoCaptureApi.BrowserOverlay_Stop(response.overlay);
             }
         }
 
@@ -277,17 +278,17 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            foreach (var source in browserOverlaySourceInfos)
+            foreach (var source in abx)
             {
                 if (source.sourceID == browserID)
                 {
                     // A zero handle means the browser never reported as started, so there is
                     // nothing to stop in the engine.
-                    if (source.handle != IntPtr.Zero) Game.VideoCaptureApi.BrowserOverlay_Stop(source.handle);
+                    if (source.handle != IntPtr.Zero) GameCaptureApp.VideoCaptureApi.BrowserOverlay_Stop(source.handle);
                     source.customPresenter = null;
                     // Removing during foreach is only allowed because the break right after it
                     // ends the enumeration.
-                    browserOverlaySourceInfos.Remove(source);
+                    abx.Remove(source);
                     break;
                 }
             }
@@ -303,13 +304,13 @@ namespace GameCapture.GameCaptureUI
                 bool resizeSource = false;
                 double width = 0, height = 0;
 
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
                 // Overlay switching stays blocked while the modal dialog is open and is released
                 // right after it closes.
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
-                DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, ref initialAddress, ref resizeSource, ref width, ref height);
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
+                DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, ref initialAddress, ref resizeSource, ref width, ref height);
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result != DialogResult.OK)
                 {
@@ -333,11 +334,11 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedBrowserOverlayToScene(int index)
         {
-            Game.UiManager.ControlBar.MainForm.Focus();
+            GameCaptureApp.ControlBar.MainForm.Focus();
             // An index past the end of the saved list does nothing.
-            if (Game.Settings.BrowserOverlays_AutoCompleteUrls.Length > index)
+            if (GameCaptureApp.ProfileUserSettings.BrowserOverlays_AutoCompleteUrls.Length > index)
             {
-                var browserOverlayParameters = new BrowserOverlayParameters(Game.Settings.BrowserOverlays_AutoCompleteUrls[index]);
+                var browserOverlayParameters = new BrowserOverlayParameters(GameCaptureApp.ProfileUserSettings.BrowserOverlays_AutoCompleteUrls[index]);
                 NewBrowserOverlay(browserOverlayParameters);
             }
         }
@@ -353,23 +354,23 @@ namespace GameCapture.GameCaptureUI
 
                 openFileDialog = new CommonOpenFileDialog();
 
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, Game.UiManager.ControlBar.MainForm.Handle);
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, GameCaptureApp.ControlBar.MainForm.Handle);
 
-                filePath = Game.Settings.OverlayImages_LastDirectory;
+                filePath = GameCaptureApp.ProfileUserSettings.OverlayImages_LastDirectory;
                 // Make sure directory still exists
                 if (!Directory.Exists(filePath))
                     filePath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
 
                 openFileDialog.InitialDirectory = filePath;
-                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(staticList1)));
+                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(aco)));
                 openFileDialog.Filters.Add(new CommonFileDialogFilter("All Files", "*.*"));
                 openFileDialog.Multiselect = false;
                 openFileDialog.RestoreDirectory = true;
                 // The later assignment wins, so several files can be picked.
                 openFileDialog.Multiselect = true;
 
-                dialogResult = openFileDialog.ShowDialog(Game.UiManager.ControlBar.MainForm.Handle);
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                dialogResult = openFileDialog.ShowDialog(GameCaptureApp.ControlBar.MainForm.Handle);
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (dialogResult == CommonFileDialogResult.Ok)
                 {
@@ -378,18 +379,18 @@ namespace GameCapture.GameCaptureUI
                     {
                         try
                         {
-                            Game.Settings.OverlayImages_LastDirectory = Path.GetDirectoryName(f);
+                            GameCaptureApp.ProfileUserSettings.OverlayImages_LastDirectory = Path.GetDirectoryName(f);
                             NewImageOverlay(f, null);
 
                             // Moves the path to the front of the history, removing any earlier
                             // copy so each path appears at most once, most recent first.
                             List<string> overlayImagesAutoCompletePaths = new List<string>();
-                            if (Game.Settings.OverlayImages_AutoCompletePaths != null)
-                                overlayImagesAutoCompletePaths.AddRange(Game.Settings.OverlayImages_AutoCompletePaths);
+                            if (GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths != null)
+                                overlayImagesAutoCompletePaths.AddRange(GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths);
                             if (overlayImagesAutoCompletePaths.Contains(f))
                                 overlayImagesAutoCompletePaths.Remove(f);
                             overlayImagesAutoCompletePaths.Insert(0, f);
-                            Game.Settings.OverlayImages_AutoCompletePaths = overlayImagesAutoCompletePaths.ToArray();
+                            GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths = overlayImagesAutoCompletePaths.ToArray();
                         }
                         catch (Exception)
                         {
@@ -402,13 +403,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedImageToScene(int index)
         {
-            Game.UiManager.ControlBar.MainForm.Focus();
+            GameCaptureApp.ControlBar.MainForm.Focus();
             // An index past the end of the saved list does nothing.
-            if (Game.Settings.OverlayImages_AutoCompletePaths.Length > index)
+            if (GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths.Length > index)
             {
                 try
                 {
-                    string _fp = Game.Settings.OverlayImages_AutoCompletePaths[index];
+                    string _fp = GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths[index];
                     NewImageOverlay(_fp, null);
                 }
                 catch (Exception)
@@ -421,17 +422,17 @@ namespace GameCapture.GameCaptureUI
         {
             GameCaptureFormAddVideoOverlay form = new GameCaptureFormAddVideoOverlay();
 
-            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
 
-            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
+            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
             {
                 string url = "";
                 bool loop = true;
 
-                DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, out url, out loop);
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
+                DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, out url, out loop);
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
 
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result == DialogResult.OK)
                 {
@@ -448,8 +449,8 @@ namespace GameCapture.GameCaptureUI
         {
             GameCaptureFormAddCustomOverlay form = new GameCaptureFormAddCustomOverlay();
 
-            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
-            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
+            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
             {
                 string initialURL = "";
                 string lastCustomData = "";
@@ -463,7 +464,7 @@ namespace GameCapture.GameCaptureUI
                 form.setCustomOverlayName(cgt.GetTemplateName());
 
                 // Search for custom data
-                lastCustomData = Game.GetOverlaysFolder();
+                lastCustomData = GameCaptureApp.GetOverlaysFolder();
                 lastCustomData = Path.Combine(lastCustomData, GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER);
                 lastCustomData = Path.Combine(lastCustomData, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
                 // The template's .html name is mapped to its .json data file. Example:
@@ -491,14 +492,14 @@ namespace GameCapture.GameCaptureUI
                 // Without a custom data file no dialog is shown and the result stays OK, so the
                 // template is added with its default data.
                 if (File.Exists(lastCustomData))
-                    result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, lastCustomData, width, height, out initialURL);
+                    result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, lastCustomData, width, height, out initialURL);
 
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result == DialogResult.OK)
                 {
-                    Game.UiManager.ControlBar.MainForm.Focus();
+                    GameCaptureApp.ControlBar.MainForm.Focus();
 
                     if (cgt != null) // Mount the custom data
                     {
@@ -518,13 +519,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedVideoOverlayToScene(int index)
         {
-            Game.UiManager.ControlBar.MainForm.Focus();
+            GameCaptureApp.ControlBar.MainForm.Focus();
             // An index past the end of the history does nothing.
-            if (Game.Settings.VideoOverlays_HistoryVideoOverlays.Length > index)
+            if (GameCaptureApp.ProfileUserSettings.VideoOverlays_HistoryVideoOverlays.Length > index)
             {
                 AddVideoOverlayToScene(
-                    Game.Settings.VideoOverlays_HistoryVideoOverlays[index],
-                    Game.Settings.VideoOverlays_LoopVideo);
+                    GameCaptureApp.ProfileUserSettings.VideoOverlays_HistoryVideoOverlays[index],
+                    GameCaptureApp.ProfileUserSettings.VideoOverlays_LoopVideo);
             }
         }
 
@@ -532,16 +533,16 @@ namespace GameCapture.GameCaptureUI
         {
             var videoOverlayParameters = new BrowserVideoOverlayParameters(url, loop);
             NewBrowserOverlay(videoOverlayParameters);
-            if (Game.UserStatistics != null)
-                Game.UserStatistics.LogVideoOverlayCreated(loop);
+            if (GameCaptureApp.VideoCaptureService != null)
+                GameCaptureApp.VideoCaptureService.LogVideoOverlayCreated(loop);
         }
 
         private void AddCustomOverlayToScene(string htmlFilename, string customDataJson)
         {
             var customOverlayParameters = new BrowserCustomOverlayParameters(htmlFilename, customDataJson);
             NewBrowserOverlay(customOverlayParameters);
-            if (Game.UserStatistics != null)
-                Game.UserStatistics.LogCustomOverlayCreated();
+            if (GameCaptureApp.VideoCaptureService != null)
+                GameCaptureApp.VideoCaptureService.LogCustomOverlayCreated();
         }
 
         private void AddTextOverlayToScene()
@@ -550,9 +551,9 @@ namespace GameCapture.GameCaptureUI
             string initialText = "";
             while (true)
             {
-                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
 
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
                 {
                     string initialContent = "";
                     bool dynamic = false;
@@ -560,9 +561,9 @@ namespace GameCapture.GameCaptureUI
                     int width = 0;
                     bool autoShrinkToFit = true;
 
-                    DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, out initialText, out initialContent, out dynamic, out height, out width, out autoShrinkToFit);
-                    Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
-                    Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, out initialText, out initialContent, out dynamic, out height, out width, out autoShrinkToFit);
+                    GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
+                    GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                     if (result != DialogResult.OK)
                     {
@@ -583,8 +584,8 @@ namespace GameCapture.GameCaptureUI
                         BrowserStaticTextOverlayParameters sourceInfo = new BrowserStaticTextOverlayParameters(initialText, autoShrinkToFit);
                         NewBrowserOverlay(sourceInfo, new EGCSize(width, height), resizeSource);
                     }
-                    if (Game.UserStatistics != null)
-                        Game.UserStatistics.LogTextOverlayCreated(dynamic);
+                    if (GameCaptureApp.VideoCaptureService != null)
+                        GameCaptureApp.VideoCaptureService.LogTextOverlayCreated(dynamic);
                     break;
                 }
             }
@@ -592,13 +593,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedTextOverlayToScene(int index)
         {
-            Game.UiManager.ControlBar.MainForm.Focus();
+            GameCaptureApp.ControlBar.MainForm.Focus();
             // An index past the end of the history does nothing.
-            if (Game.Settings.TextOverlays_HistoryTextOverlays.Length > index)
+            if (GameCaptureApp.ProfileUserSettings.TextOverlays_HistoryTextOverlays.Length > index)
             {
                 // History entries are '|'-separated: a kind label, then the text, and for dynamic
                 // entries a third field with the content.
-                string[] items = Game.Settings.TextOverlays_HistoryTextOverlays[index].Split('|');
+                string[] items = GameCaptureApp.ProfileUserSettings.TextOverlays_HistoryTextOverlays[index].Split('|');
 
                 // Anything other than the static label is read as dynamic, which requires three
                 // fields; fewer throws IndexOutOfRangeException.
@@ -618,18 +619,18 @@ namespace GameCapture.GameCaptureUI
         private void ImportOverlayScene()
         {
             // Cannot go through with this if the main window is not available.
-            if (Game.UiManager.ControlBar == null || Game.UiManager.ControlBar.MainForm == null || Game.UiManager.ControlBar.MainForm.SceneImport == null) return;
+            if (GameCaptureApp.ControlBar == null || GameCaptureApp.ControlBar.MainForm == null || GameCaptureApp.ControlBar.MainForm.SceneImport == null) return;
 
-            Game.UiManager.ControlBar.MainForm.SceneImport.NotifyDialogOpened();
+            GameCaptureApp.ControlBar.MainForm.SceneImport.NotifyDialogOpened();
 
             var form = new GameCaptureFormImportOverlayScene();
-            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
-            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
+            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
 
             {
                 OverlayScene overlayScene = null;
                 var initialStatIsForWebcam = false;
-                var formResult = form.ShowDialog(Game.UiManager.ControlBar.MainForm, ref overlayScene, ref initialStatIsForWebcam);
+                var formResult = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, ref overlayScene, ref initialStatIsForWebcam);
 
                 // A cancelled dialog or a missing scene imports nothing.
                 if (formResult == DialogResult.OK && overlayScene != null)
@@ -645,12 +646,12 @@ namespace GameCapture.GameCaptureUI
                         // The download goes to the temp folder under the file's name without
                         // extension. Example: "scene.zip" goes to "<temp>\scene".
                         tempScene = Path.Combine(tempScene, Path.GetFileNameWithoutExtension(file));
-                        Game.UiManager.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, (bool ret) => ImportScene_Completed(ret, tempScene));
+                        GameCaptureApp.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, (bool ret) => ImportScene_Completed(ret, tempScene));
                     }
                 }
-                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
+                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
             }
-            Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
         }
 
         /// <summary>
@@ -680,7 +681,7 @@ namespace GameCapture.GameCaptureUI
                 }
             };
 
-            foreach (var oWindow in overlayWindows)
+            foreach (var oWindow in abw)
             {
                 if (oWindow.IsActiveOverlay)
                 {
@@ -688,17 +689,17 @@ namespace GameCapture.GameCaptureUI
                     if (wpfOverlay != null)
                     {
                         // Update Overlay
-                        if (overlaySet != null)
+                        if (ace != null)
                         {
-                            // The overlay set is changed only while holding syncRoot1.
-                            lock (syncRoot1)
+                            // The overlay set is changed only while holding acf.
+                            lock (acf)
                             {
-                                if (!overlaySet.ContainsOverlay(wpfOverlay.GetId()))
+                                if (!ace.ContainsOverlay(wpfOverlay.GetId()))
                                 {
-                                    overlaySet.Add(wpfOverlay);
+                                    ace.Add(wpfOverlay);
                                 }
                                 else
-                                    overlaySet.UpdateOverlaySettings(wpfOverlay);
+                                    ace.UpdateOverlaySettings(wpfOverlay);
                             }
                         }
 
@@ -743,12 +744,12 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             // Inactive windows are detached, removed from the manager and disposed only after
-            // enumeration, since overlayWindows cannot change during foreach.
+            // enumeration, since abw cannot change during foreach.
             foreach (var oWindow in removeList)
             {
                 oWindow.ResetParentControlBar(null);
                 COverlayManager.RemoveOverlay(oWindow.OverlayId);
-                overlayWindows.Remove(oWindow);
+                abw.Remove(oWindow);
                 oWindow.Dispose();
             }
         }

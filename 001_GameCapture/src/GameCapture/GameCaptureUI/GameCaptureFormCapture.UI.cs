@@ -32,33 +32,33 @@ namespace GameCapture.GameCaptureUI
     {
         public void UpdateControls_Streaming()
         {
-            if (this.imageButton8 != null)
+            if (this.zf != null)
             {
-                if (this.pictureBox1 != null)
+                if (this.pictureBoxStreamingLogo != null)
                 {
                     if (this.MainForm != null)
                     {
                         if (this.MainForm.SidebarCapture != null)
                         {
                             // Update button state
-                            bool hasDevice = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+                            bool hasDevice = this.VideoCaptureApiEx.HasState(StateCapture.DeviceInitialized);
                             bool hasAccount = this.MainForm.SidebarCapture.HasStreamingAccounts();
                             bool hasStreamingServers = this.MainForm.SidebarCapture.HasStreamingServers();
 
-                            bool isCurrentlyStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming) ||
-                                                        Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+                            bool isCurrentlyStreaming = this.VideoCaptureApiEx.HasState(StateCapture.Streaming) ||
+                                                        this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning);
 
-                            bool isCurrentlyTransitioning = Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+                            bool isCurrentlyTransitioning = this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning);
 
-                            bool isCurrentlyLoading = Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
+                            bool isCurrentlyLoading = this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending);
 
                             bool isYouTubeSelected = (this.MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube);
                             bool isServerSelected = this.MainForm.SidebarCapture.IsStreamingServerSelected();
-                            bool hasVideo = Game.CaptureStateManager.HasState(StateCapture.VideoPresent);
+                            bool hasVideo = this.VideoCaptureApiEx.HasState(StateCapture.VideoPresent);
 
                             // Blending is switched off while Enabled changes and on again
                             // afterwards, so the state change itself is not blended.
-                            this.imageButton8.EnableBlend = false;
+                            this.zf.EnableBlend = false;
 
                             bool isEnabled = hasDevice &&
                                              hasAccount &&
@@ -69,7 +69,7 @@ namespace GameCapture.GameCaptureUI
                             // This reads the button's current Enabled value, not the freshly
                             // computed one. While the YouTube status text is still unset, an idle,
                             // enabled button is turned off until a later update sets the text.
-                            if (this.imageButton8.Enabled &&
+                            if (this.zf.Enabled &&
                                 !isCurrentlyStreaming &&
                                 !isCurrentlyTransitioning &&
                                 !isCurrentlyLoading &&
@@ -83,14 +83,14 @@ namespace GameCapture.GameCaptureUI
                             // A button that is streaming, transitioning or pending stays enabled
                             // even when the preconditions fail, so a running stream can always be
                             // stopped.
-                            this.imageButton8.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
-                            this.advancedLabel3.Enabled = this.imageButton8.Enabled;
-                            this.pictureBox1.Visible = hasAccount;
+                            this.zf.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
+                            this.advancedLabel3.Enabled = this.zf.Enabled;
+                            this.pictureBoxStreamingLogo.Visible = hasAccount;
 
                             if (this.MainForm.SidebarCapture.SelectedStreamingManager != null)
-                                this.pictureBox1.Cursor = this.MainForm.SidebarCapture.SelectedStreamingManager.CanOpenChannelUrl ? Cursors.Hand : Cursors.Default;
+                                this.pictureBoxStreamingLogo.Cursor = this.MainForm.SidebarCapture.SelectedStreamingManager.CanOpenChannelUrl ? Cursors.Hand : Cursors.Default;
 
-                            this.imageButton8.EnableBlend = true;
+                            this.zf.EnableBlend = true;
 
                             // Update control
                             Image image = null;
@@ -127,17 +127,17 @@ namespace GameCapture.GameCaptureUI
                             // A provider without a case here, or a custom RTMP logo that is null,
                             // leaves the previous logo in place instead of clearing it.
                             if (image != null)
-                                this.pictureBox1.Image = image;
+                                this.pictureBoxStreamingLogo.Image = image;
 
                             // Set visibility
-                            if (this.tableLayoutPanel10 != null)
+                            if (this.tableLayoutPanelLogoBox != null)
                             {
-                                bool visibilityLogoBox = (hasAccount && this.pictureBox1.Image != null);
+                                bool visibilityLogoBox = (hasAccount && this.pictureBoxStreamingLogo.Image != null);
                                 // The layout is recalculated only when the logo box visibility
                                 // actually changes, so repeated updates do no sizing work.
-                                if (this.tableLayoutPanel10.Visible != visibilityLogoBox)
+                                if (this.tableLayoutPanelLogoBox.Visible != visibilityLogoBox)
                                 {
-                                    this.tableLayoutPanel10.Visible = visibilityLogoBox;
+                                    this.tableLayoutPanelLogoBox.Visible = visibilityLogoBox;
                                     UpdateDisplaySizing();
                                 }
                             }
@@ -148,7 +148,7 @@ namespace GameCapture.GameCaptureUI
                                 return;
 
                             // Update streaming format
-                            int bitrateTier = Game.Settings.GetStreamingBitrateKbps(this.MainForm.SidebarCapture.SelectedStreamingProvider);
+                            int bitrateTier = this.GameCaptureSettingsManager.GetStreamingBitrateKbps(this.MainForm.SidebarCapture.SelectedStreamingProvider);
 
                             UpdateStreamingFormat(bitrateTier);
                         }
@@ -159,60 +159,60 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Streaming()
         {
-            VideoCaptureApiEx api = Game.VideoCaptureApi;
+            VideoCaptureApiEx api = this.VideoCaptureApiEx;
             {
                 api.TraceIn(this.Name, "Release streaming");
 
-                if (this.timer3 != null)
+                if (this.adg != null)
                 {
-                    this.timer3.Enabled = false;
-                    this.timer3.Tick -= new EventHandler(timerStreamingStatistics_Tick);
-                    this.timer3.Dispose();
-                    this.timer3 = null;
+                    this.adg.Enabled = false;
+                    this.adg.Tick -= new EventHandler(timerStreamingStatistics_Tick);
+                    this.adg.Dispose();
+                    this.adg = null;
                 }
 
-                if (this.backgroundWorker != null)
+                if (this.adh != null)
                 {
                     // CancelAsync only sets CancellationPending. The DoWork loop checks it once
                     // per 500 ms step, so the worker may post one more LED tick after this
                     // returns.
-                    this.backgroundWorker.CancelAsync();
-                    this.backgroundWorker.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
-                    this.backgroundWorker.Dispose();
-                    this.backgroundWorker = null;
+                    this.adh.CancelAsync();
+                    this.adh.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
+                    this.adh.Dispose();
+                    this.adh = null;
                 }
 
-                if (this.timer4 != null)
+                if (this.adk != null)
                 {
-                    this.timer4.Enabled = false;
-                    this.timer4.Tick -= new EventHandler(timerPulsingLed_Tick);
-                    this.timer4.Dispose();
-                    this.timer4 = null;
+                    this.adk.Enabled = false;
+                    this.adk.Tick -= new EventHandler(timerPulsingLed_Tick);
+                    this.adk.Dispose();
+                    this.adk = null;
                 }
             }
-            Game.VideoCaptureApi.TraceOut(this.Name, "Release streaming");
+            this.VideoCaptureApiEx.TraceOut(this.Name, "Release streaming");
         }
 
         private void InitApi_Streaming()
         {
-            Game.VideoCaptureApi.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
-            Game.VideoCaptureApi.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
-            Game.VideoCaptureApi.StreamingError += new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
-            Game.VideoCaptureApi.StreamingFirstDataSent += new VoidDelegate(Api_StreamingFirstDataSent);
+            this.VideoCaptureApiEx.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            this.VideoCaptureApiEx.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            this.VideoCaptureApiEx.StreamingError += new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
+            this.VideoCaptureApiEx.StreamingFirstDataSent += new VoidDelegate(Api_StreamingFirstDataSent);
 
-            Game.VideoCaptureApi.StreamingFrameRate_DataSent += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
-            Game.VideoCaptureApi.StreamingFrameRate_DataEncoded += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
+            this.VideoCaptureApiEx.StreamingFrameRate_DataSent += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
+            this.VideoCaptureApiEx.StreamingFrameRate_DataEncoded += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
         }
 
         private void ReleaseApi_Streaming()
         {
-            Game.VideoCaptureApi.StreamingStarted -= new HttpStatusDelegate(Api_StreamingStarted);
-            Game.VideoCaptureApi.StreamingStopped -= new BoolDelegate(Api_StreamingStopped);
-            Game.VideoCaptureApi.StreamingError -= new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
-            Game.VideoCaptureApi.StreamingFirstDataSent -= new VoidDelegate(Api_StreamingFirstDataSent);
+            this.VideoCaptureApiEx.StreamingStarted -= new HttpStatusDelegate(Api_StreamingStarted);
+            this.VideoCaptureApiEx.StreamingStopped -= new BoolDelegate(Api_StreamingStopped);
+            this.VideoCaptureApiEx.StreamingError -= new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
+            this.VideoCaptureApiEx.StreamingFirstDataSent -= new VoidDelegate(Api_StreamingFirstDataSent);
 
-            Game.VideoCaptureApi.StreamingFrameRate_DataSent -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
-            Game.VideoCaptureApi.StreamingFrameRate_DataEncoded -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
+            this.VideoCaptureApiEx.StreamingFrameRate_DataSent -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
+            this.VideoCaptureApiEx.StreamingFrameRate_DataEncoded -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
         }
 
         public bool HandleKey_Streaming(Keys keyData)
@@ -225,9 +225,9 @@ namespace GameCapture.GameCaptureUI
                 // This keeps the key from reaching other handlers while a start is in progress.
                 case Keys.S | Keys.Control | Keys.Alt: 		// Stream Shortcut
 
-                    if (this.imageButton8.Enabled)
+                    if (this.zf.Enabled)
                     {
-                        if (!Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
+                        if (!this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending))
                         {
                             buttonStreamingToggle_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         }
@@ -271,7 +271,7 @@ namespace GameCapture.GameCaptureUI
         void timerStreamingStatistics_Tick(object sender, EventArgs e)
         {
             // Update interval in case it has changed
-            this.timer3.Interval = staticInt;
+            this.adg.Interval = TIMER_INTERVAL_MS;
 
             ComboBoxStreamingItem selectedAccount = this.MainForm.SidebarCapture.GetStreamingAccount();
 
@@ -298,8 +298,8 @@ namespace GameCapture.GameCaptureUI
             int expectedTransitionDurationMs = YouTubeStreamingManager.LIVE_TRANSITION_DURATION_MS;
             // A measured duration saved from an earlier live transition overrides the built-in
             // default. Zero or less keeps the default.
-            if (Game.Settings.YouTubeStreamingTransitionDurationMs > 0)
-                expectedTransitionDurationMs = Game.Settings.YouTubeStreamingTransitionDurationMs;
+            if (this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs > 0)
+                expectedTransitionDurationMs = this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs;
 
             int totalMs = expectedTransitionDurationMs;
             int intervalMs = 500;
@@ -309,11 +309,11 @@ namespace GameCapture.GameCaptureUI
             int loopCount = (totalMs / intervalMs);
             for (int i = 0; i < loopCount; ++i)
             {
-                if (this.backgroundWorker.CancellationPending)
+                if (this.adh.CancellationPending)
                     return;
 
                 // The tick is posted to the UI thread because this loop runs on the worker thread.
-                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.timer4, new EventArgs())));
+                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.adk, new EventArgs())));
                 System.Threading.Thread.Sleep(intervalMs);
             }
         }
@@ -323,9 +323,9 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
                 return;
 
-            if (this.advancedLabel8 != null)
-                if (this.advancedLabel8.Parent != null)
-                    if (this.popoverWindow == null)
+            if (this.aam != null)
+                if (this.aam.Parent != null)
+                    if (this.popoverStreamingWarning == null)
                     {
                         StreamingWarning streamingWarning = GetCurrentStreamingWarningType();
                         if (streamingWarning == StreamingWarning.None)
@@ -333,7 +333,7 @@ namespace GameCapture.GameCaptureUI
 
                         bool hwVendorSpecific = false;
 
-                        VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)Game.Settings.StreamingBitrateKbps, out hwVendorSpecific);
+                        VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)this.GameCaptureSettingsManager.StreamingBitrateKbps, out hwVendorSpecific);
                         string frameRateString = this.GetStreamingFrameRate(profile, hwVendorSpecific);
                         PopoverWarning popover = new PopoverWarning(HelpLinkType.StreamingWarnings);
                         switch (streamingWarning)
@@ -351,17 +351,17 @@ namespace GameCapture.GameCaptureUI
                             case StreamingWarning.StreamingLowBandwidth:
                                 popover.Title = Loc.GetString("LOC_STRP_STRW_BW_LOW_TITLE");
                                 if (MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_TWITCH_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_TWITCH_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
                                 else
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_OTHER_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_OTHER_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
                                 break;
 
                             case StreamingWarning.StreamingCriticalBandwidth:
                                 popover.Title = Loc.GetString("LOC_STRP_STRW_BW_CRIT_TITLE");
                                 if (MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_TWITCH_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_TWITCH_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
                                 else
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
                                 break;
                         }
 
@@ -369,10 +369,10 @@ namespace GameCapture.GameCaptureUI
                         // popoverStreamingWarning_PopoverClosed restores both.
                         this.MainForm.AutoHideSidebar = false;
 
-                        this.popoverWindow = new PopoverWindow(popover, new EventHandler(popoverStreamingWarning_PopoverClosed));
+                        this.popoverStreamingWarning = new PopoverWindow(popover, new EventHandler(popoverStreamingWarning_PopoverClosed));
                         this.MainForm.AllowFullscreen = false;
 
-                        this.popoverWindow.Show(this.advancedLabel8, null);
+                        this.popoverStreamingWarning.Show(this.aam, null);
                     }
         }
 
@@ -386,7 +386,7 @@ namespace GameCapture.GameCaptureUI
 
         void popoverStreamingWarning_PopoverClosed(object sender, EventArgs e)
         {
-            this.popoverWindow = null;
+            this.popoverStreamingWarning = null;
 
             this.MainForm.AllowFullscreen = true;
             this.MainForm.AutoHideSidebar = true;
@@ -402,23 +402,23 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Success is reported only when a best tracking frame rate has been measured.
                     // A value of 0 means no matching resolution was found.
-                    if (Game.VideoCaptureApi.LastBestTrackingFrameRate > 0)
+                    if (this.VideoCaptureApiEx.LastBestTrackingFrameRate > 0)
                     {
-                        Game.VideoCaptureApi.ProcessStreamingSucceeded();
+                        this.VideoCaptureApiEx.ProcessStreamingSucceeded();
                     }
 
-                    Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
+                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, false, false);
                     // YouTube streams first enter the transitioning state.
                     // Api_StreamingFirstDataSent moves them to Streaming once the broadcast goes
                     // live. Other providers skip this step.
-                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, Game.Settings.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube, false);
+                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, this.GameCaptureSettingsManager.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube, false);
 
                     SetStreamingState(true, false, false);
                 }
                 else
                 {
                     string statusMessage = string.Format(Loc.GetString("LOC_STRP_EPTRY_STREAMING_START"), statusCode);
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingStarted(): Problem starting stream: \"" + statusMessage + "\".");
+                    this.TraceLine(TraceLevel.Error, "Api_StreamingStarted(): Problem starting stream: \"" + statusMessage + "\".");
 
                     ShowPopupMessage_StreamingStartProblem(statusMessage);
                 }
@@ -429,10 +429,10 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new MethodInvoker(delegate
                 {
-                    Game.CaptureStateManager.SetState(StateCapture.Streaming, false, false);
-                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
+                    this.VideoCaptureApiEx.SetState(StateCapture.Streaming, false, false);
+                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, false, false);
 
-                    Game.UserStatistics.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
+                    this.UserStatisticsController.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
                 }));
         }
 
@@ -440,7 +440,7 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new MethodInvoker(delegate
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
+                TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
 
                 ShowPopupMessage_StreamingStartProblem(error.ToString());
                 // Simulating a left click toggles the stream, which stops it, because the stream
@@ -467,12 +467,12 @@ namespace GameCapture.GameCaptureUI
                         YouTubeStreamingManager ytsm = this.MainForm.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager;
                         if (ytsm != null)
                             if (ytsm.LastTransitionDurationMs > 0)
-                                Game.Settings.YouTubeStreamingTransitionDurationMs = ytsm.LastTransitionDurationMs;
+                                this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs = ytsm.LastTransitionDurationMs;
 
                         this.BeginInvoke(new MethodInvoker(delegate
                         {
-                            Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
-                            Game.CaptureStateManager.SetState(StateCapture.Streaming, true, false);
+                            this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, false, false);
+                            this.VideoCaptureApiEx.SetState(StateCapture.Streaming, true, false);
 
                             SetStreamingState(true, false, false);
                         }));
@@ -485,7 +485,7 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke(new MethodInvoker(delegate
             {
                 // The progress value is offset by one, so an adjusted rate of 0 still shows as 1.
-                this.imageProgressBar1.Value = (int)frameRate.Adjusted + 1;
+                this.zg.Value = (int)frameRate.Adjusted + 1;
             }));
         }
 
@@ -496,17 +496,17 @@ namespace GameCapture.GameCaptureUI
                 // The encoded frame rate is passed as an integer scaled by 1,000,000, for example
                 // 29.97 fps becomes 29970000. The returned Fps is divided by 1000 to get frames
                 // per second.
-                var bestResolutionResult = Game.VideoCaptureApi.GetBestStreamingResolution((uint)(frameRate.Encoded * 1000000));
+                var bestResolutionResult = this.VideoCaptureApiEx.GetBestStreamingResolution((uint)(frameRate.Encoded * 1000000));
                 if (bestResolutionResult != null)
                 {
                     StreamingResolution bestRes = bestResolutionResult();
                     if (bestRes != null)
                     {
-                        Game.VideoCaptureApi.LastBestTrackingFrameRate = (float)bestRes.Fps / 1000;
+                        this.VideoCaptureApiEx.LastBestTrackingFrameRate = (float)bestRes.Fps / 1000;
                     }
                     else
                     {
-                        Game.VideoCaptureApi.LastBestTrackingFrameRate = 0;
+                        this.VideoCaptureApiEx.LastBestTrackingFrameRate = 0;
                     }
                 }
             }));
@@ -519,11 +519,11 @@ namespace GameCapture.GameCaptureUI
         public void ToggleStreaming(bool streamToDefaultEvent = false)
         {
             // A start already in progress blocks a toggle in either direction.
-            if (Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
+            if (this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending))
                 return;
 
-            if (Game.CaptureStateManager.HasState(StateCapture.Streaming) ||
-                Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
+            if (this.VideoCaptureApiEx.HasState(StateCapture.Streaming) ||
+                this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning))
             {
                 // A stream that is still transitioning counts as running, so toggling it stops it
                 // rather than starting a second one.
@@ -537,10 +537,10 @@ namespace GameCapture.GameCaptureUI
 
         public void StartStreaming(bool streamToDefaultEvent = false, string facebookDestinationId = "")
         {
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): ENTER");
+            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): ENTER");
 
             // Ask before streaming while a recording is running
-            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+            if (this.VideoCaptureApiEx.HasState(StateCapture.Capturing) && !this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
             {
                 DialogResult dialogResult = this.MainForm.ShowMessageBox(true, "", Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_BODY"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_OK"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_CANCEL"), System.Windows.Forms.MessageBoxIcon.Question, true, "LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE");
                 if (DialogResult.OK != dialogResult)
@@ -552,7 +552,7 @@ namespace GameCapture.GameCaptureUI
             // Check if performance of software encoder if sufficient
             else if (this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
             {
-                long streamingBitrateTier = Game.Settings.StreamingBitrateKbps;
+                long streamingBitrateTier = this.GameCaptureSettingsManager.StreamingBitrateKbps;
 
                 bool hwVendorSpecific = false;
                 VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)streamingBitrateTier, out hwVendorSpecific);
@@ -562,9 +562,9 @@ namespace GameCapture.GameCaptureUI
                 // The performance check runs when no hardware encoder is available, or when the
                 // user chose the software or Optimus mode. The HW_MULTI mode is always checked
                 // too, even with hardware present.
-                if (!(Game.VideoCaptureApi.Streaming_IsHardwareEncoderAvailable() && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_SW != Game.Settings.StreamingVideoEncoderMode && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS != Game.Settings.StreamingVideoEncoderMode) || VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_MULTI == Game.Settings.StreamingVideoEncoderMode)
+                if (!(this.VideoCaptureApiEx.Streaming_IsHardwareEncoderAvailable() && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_SW != this.GameCaptureSettingsManager.StreamingVideoEncoderMode && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS != this.GameCaptureSettingsManager.StreamingVideoEncoderMode) || VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_MULTI == this.GameCaptureSettingsManager.StreamingVideoEncoderMode)
                 {
-                    sufficient = Game.IsPerformanceSufficient_SoftwareTranscoding(profile);
+                    sufficient = this.IsPerformanceSufficient_SoftwareTranscoding(profile);
                 }
 
                 if (!sufficient)
@@ -578,7 +578,7 @@ namespace GameCapture.GameCaptureUI
                         // profile lower than the current one.
                         foreach (VideoCapture_VidEncProfile p in new VideoCapture_VidEncProfile[] { VideoCapture_VidEncProfile.Profile_1080, VideoCapture_VidEncProfile.Profile_720, VideoCapture_VidEncProfile.Profile_480, VideoCapture_VidEncProfile.Profile_360 })
                         {
-                            if (Game.IsPerformanceSufficient_SoftwareTranscoding(p))
+                            if (this.IsPerformanceSufficient_SoftwareTranscoding(p))
                             {
                                 maxSufficientProfile = p;
                                 break;
@@ -617,38 +617,38 @@ namespace GameCapture.GameCaptureUI
 
             if (streamingAccountSelected == null)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming account!");
+                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming account!");
                 return;
             }
 
             // StreamingPending is set before the asynchronous key request. While it is set,
             // ToggleStreaming and the shortcut ignore further presses, so a second start cannot
             // begin. The Api_StreamingStarted and key-failure paths clear it.
-            Game.CaptureStateManager.SetState(StateCapture.StreamingPending, true, false);
+            this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, true, false);
             SetStreamingState(true, true, false);
 
             StreamingManager selectedStreamingManager = this.MainForm.SidebarCapture.SelectedStreamingManager;
             if (selectedStreamingManager == null)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming manager assigned!");
+                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming manager assigned!");
                 return;
             }
             GameCapture_StreamingProvider streamingProvider = this.MainForm.SidebarCapture.SelectedStreamingProvider;
             if (streamingProvider == GameCapture_StreamingProvider.Invalid)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
+                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
                 return;
             }
-            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
+            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = GameCaptureSettingsManager.GetStreamingProtocol(streamingProvider);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
+            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
 
             // This callback may run after the control is torn down. Both branches check
             // Disposing/IsDisposed before touching the UI or settings, so an aborted start stays
             // silent.
             StringDelegate startStreamingCB = new StringDelegate((string streamKey) =>
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): StringDelegate called.");
+                    this.TraceLine(TraceLevel.Warning, "StartStreaming(): StringDelegate called.");
                     // An empty or whitespace key means the key could not be obtained. The button
                     // and the StreamingPending state are rolled back so the user can try again.
                     if (string.IsNullOrWhiteSpace(streamKey))
@@ -657,15 +657,15 @@ namespace GameCapture.GameCaptureUI
                             return;   // aborted
 
                         string status = Loc.GetString("LOC_STRP_EPTRY_STREAMING_KEY");
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): Fix: " + status);
+                        this.TraceLine(TraceLevel.Error, "StartStreaming(): Fix: " + status);
                         this.ShowPopupMessage_StreamingStartProblem(status);
 
                         SetStreamingState(false, false, false);
-                        Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
+                        this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, false, false);
                     }
                     else
                     {
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): Received stream key.");
+                        this.TraceLine(TraceLevel.Warning, "StartStreaming(): Received stream key.");
                         if (this.Disposing || this.IsDisposed)
                             return;    // aborted
 
@@ -705,13 +705,13 @@ namespace GameCapture.GameCaptureUI
 
                         Game.Settings.SaveSettings();
 
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "StartStreaming(): Save done, calling StartStreaming()");
+                        this.TraceLine(TraceLevel.Warning, "StartStreaming(): Save done, calling StartStreaming()");
                         // The selected server and the key go to Streaming_Start separately.
                         StartStreaming(System.Net.HttpStatusCode.OK, "", this.MainForm.SidebarCapture.GetStreamingServer(), "", streamKey, null);
                     }
                 });
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Stream key callback created");
+            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): Stream key callback created");
 
             // The stored token is decrypted only here, just before validation. The callback above
             // runs once validation produces a stream key, or an empty key on failure.

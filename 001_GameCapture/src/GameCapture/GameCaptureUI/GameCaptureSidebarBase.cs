@@ -13,6 +13,12 @@ using Obvoto.BaseClasses.UI;
 namespace GameCapture.GameCaptureUI {
 	public class GameCaptureSidebarBase : UserControl {
 		protected GameCaptureFormMain mainForm = null;
+		private protected StateManager StateController => Game.EditStateManager;
+
+		private static class strings
+		{
+			public const string TraceYellowScreenEx = "The snapshot could not be resized.";
+		}
 
 		public GameCapture.Controls.AdvancedVideoWindow VideoWindow {
 			get {
@@ -91,14 +97,14 @@ namespace GameCapture.GameCaptureUI {
 		/// closing goes ahead, so a cancelled close keeps the panel listening.
 		/// </summary>
 		void mainForm_FormClosing(object sender, FormClosingEventArgs e) {
-			Game.VideoCaptureApi.TraceIn(Name, "mainForm_FormClosing");
+			GameCaptureVideoCapture.instance.TraceIn(Name, "mainForm_FormClosing");
 			if (!e.Cancel) {
 				if (Created) OnFormClosing(e);
 			}
 			if (!e.Cancel) {
 				if (mainForm!=null) mainForm.FormClosing-=mainForm_FormClosing;
 			}
-			Game.VideoCaptureApi.TraceOut(Name, "mainForm_FormClosing");
+			GameCaptureVideoCapture.instance.TraceOut(Name, "mainForm_FormClosing");
 		}
 
 		void Parent_SizeChanged(object sender, System.EventArgs e) {
@@ -189,7 +195,7 @@ namespace GameCapture.GameCaptureUI {
 				destWidth = data.snapshotHeight*bitmap.Width/bitmap.Height;
 				destBitmap = (Bitmap)GraphicsHelper.ResizeImage(bitmap, destWidth, data.snapshotHeight, true);
 				if (destBitmap==null) {
-					Obvoto.BaseClasses.Log.Instance.TraceLine(TraceLevel.Error, strings.TraceYellowScreenEx);
+					Log.Instance.TraceLine(TraceLevel.Error, strings.TraceYellowScreenEx);
 					return;
 				}
 			}
@@ -201,7 +207,7 @@ namespace GameCapture.GameCaptureUI {
 				// is not disposed.
 				bool deleteSucceeded = Common.SafeDeleteFile(data.snapshotFilename);
 				if (!deleteSucceeded) {
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "");
+					GameCaptureVideoCapture.instance.TraceLine(TraceLevel.Error, "");
 					return;
 				}
 
@@ -209,7 +215,7 @@ namespace GameCapture.GameCaptureUI {
 				try {
 					destBitmap.Save(data.snapshotFilename, ImageFormat.Png);
 				} catch (Exception e) {
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
+					GameCaptureVideoCapture.instance.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 

@@ -39,14 +39,14 @@ namespace GameCapture.GameCaptureUI
         {
             // The callback is kept in a field and stays set for later calls to the private
             // overload, including its early-return paths.
-            stringCallback = accessTokenValidatedDelegate;
+            aww = accessTokenValidatedDelegate;
 
             ValidateAccessToken(accessToken, displayName);
         }
 
         private void ValidateAccessToken(string accessToken, string displayName)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "ValidateAccessToken");
+            ApiEx.TraceIn(this.Name, "ValidateAccessToken");
 
             bool isCustomRtmpStreamingServer = false;
             if (GetStreamingAccount().provider == GameCapture_StreamingProvider.CustomRtmp && accessToken != null)
@@ -58,10 +58,10 @@ namespace GameCapture.GameCaptureUI
             if (string.IsNullOrEmpty(accessToken) && !isCustomRtmpStreamingServer || string.IsNullOrEmpty(displayName))
             {
                 // callback with empty = invalid
-                if (stringCallback != null)
-                    stringCallback(null);
+                if (aww != null)
+                    aww(null);
 
-                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
+                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
@@ -70,17 +70,17 @@ namespace GameCapture.GameCaptureUI
             // no answer at all.
             if (StreamingManager == null)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
+                ApiEx.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
 
-                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
+                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
             GameCapture_StreamingProvider StreamingProvider = this.SelectedStreamingProvider;
             bool StreamingUseUstreamGroupUsageWorkaround = (StreamingProvider == GameCapture_StreamingProvider.Ustream);
-            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Game.Settings.TwitchUseOauthLogin);
+            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Globals.TwitchUseOauthLogin);
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ValidateAccessToken");
+            ApiEx.TraceLine(TraceLevel.Info, "ValidateAccessToken");
 
             // The refresh handler is set before validation starts, so a token refreshed during
             // validation is also reported.
@@ -95,13 +95,33 @@ namespace GameCapture.GameCaptureUI
                     // the callback.
                     if (validated)
                     {
-                        stringCallback?.Invoke(accessToken);
+                        aww?.Invoke(accessToken);
                     }
                 }));
             });
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
+            ApiEx.TraceOut(this.Name, "ValidateAccessToken");
         }
+        /// <summary>
+        /// Stores a token that the streaming manager refreshed during validation for the selected
+        /// account; the other accounts are written back unchanged.
+        /// </summary>
+        private void TokenRefreshed(string newToken)
+        {
+            ComboBoxStreamingItem item = GetStreamingAccount();
+            if (item == null) return;
+            List<AccessToken> accessTokens = GetStreamingAccessTokens(item.provider);
+            foreach (AccessToken token in accessTokens)
+            {
+                if (token.displayName == item.accessToken.displayName)
+                {
+                    token.UpdateAccessToken(newToken, null, token.name, token.displayName, StreamingManager.STREAMING_ENCRYPTION_KEY);
+                    break;
+                }
+            }
+            SetStreamingAccessTokens(item.provider, accessTokens);
+        }
+
         #region StreamBitrateConversions
         /// <summary>
         /// Maps a slider position to kbit/s in three segments. Positions 0-15 step by 100 from 500
@@ -151,14 +171,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingAccounts()
         {
-            if (comboBoxStreamingAccount == null)
+            if (twitchAccountComboBox == null)
                 return (false);
-            if (comboBoxStreamingAccount.SelectedItem == null)
+            if (twitchAccountComboBox.SelectedItem == null)
                 return (false);
 
             // An account counts only if the selected entry is a ComboBoxStreamingItem whose token
             // has a non-empty name.
-            ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+            ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
             if (item == null)
                 return (false);
             if (item.accessToken == null)
@@ -171,11 +191,11 @@ namespace GameCapture.GameCaptureUI
 
         public bool HasStreamingServers()
         {
-            if (twitchStreamComboBox == null)
+            if (m_popoverComboBox == null)
                 return (false);
-            if (twitchStreamComboBox.ComboBoxItems == null)
+            if (m_popoverComboBox.ComboBoxItems == null)
                 return (false);
-            if (twitchStreamComboBox.ComboBoxItems.Length == 0)
+            if (m_popoverComboBox.ComboBoxItems.Length == 0)
                 return (false);
 
             return (true);
@@ -183,12 +203,12 @@ namespace GameCapture.GameCaptureUI
 
         public bool IsStreamingServerSelected()
         {
-            if (twitchStreamComboBox == null)
+            if (m_popoverComboBox == null)
                 return (false);
-            if (twitchStreamComboBox.ComboBoxSelectedItem == null)
+            if (m_popoverComboBox.ComboBoxSelectedItem == null)
                 return (false);
 
-            StreamingServer streamingServer = twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer;
+            StreamingServer streamingServer = m_popoverComboBox.ComboBoxSelectedItem as StreamingServer;
             // A selected server counts only if it is a StreamingServer with a non-empty URL
             // template.
             bool hasValidServerUrl = (streamingServer != null) ? (streamingServer.url_template.Length > 0) : (false);
@@ -222,19 +242,19 @@ namespace GameCapture.GameCaptureUI
                 case GameCapture_StreamingProvider.TwitchTV:
                     // Returns the global list itself, not a copy, so changes by the caller affect
                     // the stored tokens.
-                    return Game.Settings.TwitchAccessTokens;
+                    return Globals.TwitchAccessTokens;
                 case GameCapture_StreamingProvider.YouTube:
-                    return Game.Settings.YouTubeStreamingAccessTokens;
+                    return Globals.YouTubeStreamingAccessTokens;
                 case GameCapture_StreamingProvider.Ustream:
-                    return Game.Settings.UstreamAccessTokens;
+                    return Globals.UstreamAccessTokens;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    return Game.Settings.DailymotionAccessTokens;
+                    return Globals.DailymotionAccessTokens;
                 case GameCapture_StreamingProvider.Facebook:
-                    return Game.Settings.FacebookStreamingAccessTokens;
+                    return Globals.FacebookStreamingAccessTokens;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    return Game.Settings.RestreamIoAccessTokens;
+                    return Globals.RestreamIoAccessTokens;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    return Game.Settings.CustomRtmpAccessTokens;
+                    return Globals.CustomRtmpAccessTokens;
                 case GameCapture_StreamingProvider.Invalid:
                     return null;
             }
@@ -250,25 +270,25 @@ namespace GameCapture.GameCaptureUI
             switch (provider)
             {
                 case GameCapture_StreamingProvider.TwitchTV:
-                    Game.Settings.TwitchAccessTokens = accessTokens;
+                    Globals.TwitchAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.YouTube:
-                    Game.Settings.YouTubeStreamingAccessTokens = accessTokens;
+                    Globals.YouTubeStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Ustream:
-                    Game.Settings.UstreamAccessTokens = accessTokens;
+                    Globals.UstreamAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    Game.Settings.DailymotionAccessTokens = accessTokens;
+                    Globals.DailymotionAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Facebook:
-                    Game.Settings.FacebookStreamingAccessTokens = accessTokens;
+                    Globals.FacebookStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    Game.Settings.RestreamIoAccessTokens = accessTokens;
+                    Globals.RestreamIoAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    Game.Settings.CustomRtmpAccessTokens = accessTokens;
+                    Globals.CustomRtmpAccessTokens = accessTokens;
                     break;
             }
         }
@@ -277,40 +297,40 @@ namespace GameCapture.GameCaptureUI
         #region StreamingServer methods
         private StreamingServer GetSelectedServerFromPersistentStreamingServerStorage()
         {
-            // All access to the server combo box goes through the syncLock lock, so clearing and adding
+            // All access to the server combo box goes through the ServerLock lock, so clearing and adding
             // items do not interleave.
-            lock (syncLock)
+            lock (ServerLock)
             {
-                if (twitchStreamComboBox != null)
-                    return (twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer);
+                if (m_popoverComboBox != null)
+                    return (m_popoverComboBox.ComboBoxSelectedItem as StreamingServer);
             }
             return (null);
         }
 
         private void ClearPersistantStorage()
         {
-            lock (syncLock)
+            lock (ServerLock)
             {
-                twitchStreamComboBox.ClearItems();
+                m_popoverComboBox.ClearItems();
             }
         }
 
         private void AddItemToPersistentStorage(object item)
         {
-            lock (syncLock)
+            lock (ServerLock)
             {
-                twitchStreamComboBox.AddItem(item);
+                m_popoverComboBox.AddItem(item);
             }
         }
 
         private void AddItemAndIconToPersistentStorage(object item, Image icon)
         {
-            lock (syncLock)
+            lock (ServerLock)
             {
                 // The item is added before its icon is set, because the icon is looked up by the
                 // item. Both steps run under one lock.
-                twitchStreamComboBox.AddItem(item);
-                twitchStreamComboBox.SetIcon(item, icon);
+                m_popoverComboBox.AddItem(item);
+                m_popoverComboBox.SetIcon(item, icon);
             }
         }
 

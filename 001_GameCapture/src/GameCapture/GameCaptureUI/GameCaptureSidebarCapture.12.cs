@@ -26,10 +26,10 @@ namespace GameCapture.GameCaptureUI
             string accessToken = null;
             Invoke((MethodInvoker)delegate
             {
-                if (this.comboBoxStreamingAccount == null || this.comboBoxStreamingAccount.SelectedItem == null)
+                if (this.twitchAccountComboBox == null || this.twitchAccountComboBox.SelectedItem == null)
                     return;
 
-                ComboBoxStreamingItem tmpStreamingItem = this.comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+                ComboBoxStreamingItem tmpStreamingItem = this.twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
                 if (tmpStreamingItem != null)
                 {
                     accessToken = (tmpStreamingItem.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY));
@@ -55,7 +55,7 @@ namespace GameCapture.GameCaptureUI
                             // "401/Unauthorized".
                             string code = (int)statusCode + "/" + statusCode.ToString();
                             string sss = String.Format(Loc.GetString("Login Error - Code: {0}"), code);
-                            Game.UiManager.ShowMessageBox(false, sss, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
+                            GameCaptureRoot.cfmMain.ShowMessageBox(false, sss, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
                         });
                         return;
                     }
@@ -96,8 +96,8 @@ namespace GameCapture.GameCaptureUI
                         // check comes out. The token list is only saved when the account is new.
                         streamingManager.HasChannel(accessToken.DecryptKey(accessToken.encryptedkey), delegate(bool hasChannel)
                         {
-                            Game.Settings.StreamingSelectedScreenName = accessToken.displayName;
-                            Game.Settings.StreamingSelectedProvider = provider;
+                            GameCaptureRoot.cfmSettings.StreamingSelectedScreenName = accessToken.displayName;
+                            GameCaptureRoot.cfmSettings.StreamingSelectedProvider = provider;
                             if (!hasLogin)
                             {
                                 streamingAccessTokens.Add(accessToken);
@@ -115,16 +115,16 @@ namespace GameCapture.GameCaptureUI
                                 {
                                     string header = Loc.GetString("You don't have a YouTube Streaming Channel yet.");
                                     string content = String.Format(Loc.GetString("In this case Obvoto Game Capture HD can't stream to YouTube using account:  {0}."), accessToken.displayName);
-                                    DialogResult dr = Game.UiManager.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
+                                    DialogResult dr = GameCaptureRoot.cfmMain.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
                                     // No opens the create-channel help and Yes opens the
                                     // streaming-channel help. Cancel does nothing, and the account
                                     // stays stored either way.
                                     if (dr == DialogResult.No)
                                     {
-                                        Game.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
+                                        GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
                                     }
                                     else if (dr == DialogResult.Yes) { 
-                                        Game.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
+                                        GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
                                     }
                                 });
                             }
@@ -135,11 +135,11 @@ namespace GameCapture.GameCaptureUI
                     {
                         var client_key = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
                         var client_secret = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
-                        FormUstreamStreaming ft = new FormUstreamStreaming(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, client_key, client_secret);
+                        FormUstreamStreaming ft = new FormUstreamStreaming(GameCaptureRoot.AuthHostName, GameCaptureGlobals.PRODUCT_NAME_LONG, client_key, client_secret);
                         ft.SetRightToLeft(this.RightToLeft);
                         ft.OnMoreInfoClicked += () =>
                         {
-                            Game.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode());
+                            GameCaptureRoot.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode());
                         };
 
                         string private_channel_name = "";
@@ -150,9 +150,9 @@ namespace GameCapture.GameCaptureUI
                         // PreserveDialogState is switched on before the modal dialog opens and
                         // switched off after it closes. The two calls must stay paired around
                         // ShowDialog.
-                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref access_token_local, ref stream_token);
-                        Game.UiManager.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
                         // A token is only built when the dialog returns OK. Cancelling adds
                         // nothing.
                         if (dr == DialogResult.OK)
@@ -170,9 +170,9 @@ namespace GameCapture.GameCaptureUI
                         string displayname = "";
                         string url = "";
 
-                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref url);
-                        Game.UiManager.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
                         if (dr == DialogResult.OK)
                         {
                             // For a custom RTMP entry the URL goes in the first AccessToken
@@ -187,18 +187,18 @@ namespace GameCapture.GameCaptureUI
                         var clientID = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
                         var clientSecret = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
 
-                        FormTwitchAlternateLogin ft = new FormTwitchAlternateLogin(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID, clientSecret, Game.Settings.TwitchTFARegEx, false);
+                        FormTwitchAlternateLogin ft = new FormTwitchAlternateLogin(GameCaptureRoot.AuthHostName, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID, clientSecret, GameCaptureRoot.cfmSettings.TwitchTFARegEx, false);
 
                         ft.SetRightToLeft(this.RightToLeft);
                         ft.OnMoreInfoClicked += () =>
                         {
-                            Game.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode());
+                            GameCaptureRoot.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode());
                         };
 
                         string private_channel_name = "";
                         string displayname = "";
 
-                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
                         bool useChromium = false;
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref useChromium);
                         // If the user picks the Chromium login, its result replaces the dialog's
@@ -210,7 +210,7 @@ namespace GameCapture.GameCaptureUI
                             if (dr != DialogResult.OK)
                                 return;
                         }
-                        Game.UiManager.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
                         if (dr == DialogResult.OK)
                         {
                             AccessToken token = new AccessToken(displayname, "/", private_channel_name, private_channel_name, StreamingManager.STREAMING_ENCRYPTION_KEY);
@@ -269,8 +269,8 @@ namespace GameCapture.GameCaptureUI
                     var streamingAccessTokens = GetStreamingAccessTokens(provider);
                     streamingManager.HasChannel(accessToken.DecryptKey(accessToken.encryptedkey), delegate(bool hasChannel)
                     {
-                        Game.Settings.StreamingSelectedScreenName = accessToken.displayName;
-                        Game.Settings.StreamingSelectedProvider = provider;
+                        GameCaptureRoot.cfmSettings.StreamingSelectedScreenName = accessToken.displayName;
+                        GameCaptureRoot.cfmSettings.StreamingSelectedProvider = provider;
                         if (!hasLogin)
                         {
                             streamingAccessTokens.Add(accessToken);
@@ -286,13 +286,13 @@ namespace GameCapture.GameCaptureUI
                             {
                                 string header = Loc.GetString("You don't have a YouTube Streaming Channel yet.");
                                 string content = String.Format(Loc.GetString("In this case Obvoto Game Capture HD can't stream to YouTube using account:  {0}."), accessToken.displayName);
-                                DialogResult dr = Game.UiManager.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
+                                DialogResult dr = GameCaptureRoot.cfmMain.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
                                 if (dr == DialogResult.No)
                                 {
-                                    Game.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
+                                    GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
                                 }
                                 else if (dr == DialogResult.Yes) { 
-                                    Game.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
+                                    GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
                                 }
                             });
                         }
@@ -314,7 +314,7 @@ namespace GameCapture.GameCaptureUI
         {
             // The stream is stopped before the warning is shown, so it is already down while the
             // dialog waits for an answer.
-            Game.UiManager.ControlBar.StopStreaming(false);
+            GameCaptureRoot.cfmMain.ControlBar.StopStreaming(false);
 
             // Worked example: 7000 s gives 116 min, so 1 h and 56 min. Because 56 is over 55 it
             // rounds up to 2 h. Likewise 3500 s gives 58 min, which becomes 1 h and 0 min.
@@ -337,13 +337,13 @@ namespace GameCapture.GameCaptureUI
             else
                 duration = string.Format(Loc.GetString(""), minutes);
 
-            DialogResult dr = Game.UiManager.ShowMessageBox(true, "", Loc.GetString(""), duration, Loc.GetString(""), Loc.GetString(""), MessageBoxIcon.Warning, true, "");
+            DialogResult dr = GameCaptureRoot.cfmMain.ShowMessageBox(true, "", Loc.GetString(""), duration, Loc.GetString(""), Loc.GetString(""), MessageBoxIcon.Warning, true, "");
             // Only OK restarts the stream; any other answer leaves it stopped.
             if (dr != DialogResult.OK)
                 return;
 
             // The restart reuses the URL the stopped stream was using.
-            Game.UiManager.ControlBar.StartStreaming(true, streamingUrl);
+            GameCaptureRoot.cfmMain.ControlBar.StartStreaming(true, streamingUrl);
         }
 
         void LoadStreamingServers(bool fastCheck, bool showServers)
@@ -360,7 +360,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     string settingsFile;
                     string settingsFolder;
-                    Game.Settings.GetSettingsPath(out settingsFile, out settingsFolder);
+                    GameCaptureRoot.cfmSettings.GetSettingsPath(out settingsFile, out settingsFolder);
 
                     string backupFolder = Path.GetDirectoryName(settingsFile);
                     backupFolder = Path.Combine(backupFolder, GameCaptureGlobals.SETTINGS_BACKUPFOLDER_NAME);
@@ -423,9 +423,9 @@ namespace GameCapture.GameCaptureUI
 
                         // Custom servers default to the Twitch list. Only Restream.io switches to
                         // its own list.
-                        List<StreamingServer> customServers = Game.Settings.TwitchCustomServers;
+                        List<StreamingServer> customServers = GameCaptureRoot.cfmSettings.TwitchCustomServers;
                         if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                            customServers = Game.Settings.RestreamIoCustomServers;
+                            customServers = GameCaptureRoot.cfmSettings.RestreamIoCustomServers;
 
                         if (customServers.Count > 0)
                         {
@@ -456,20 +456,20 @@ namespace GameCapture.GameCaptureUI
                         AddItemToPersistentStorage(customServer);
                     }
 
-                    // The selection is changed under syncLock.
-                    lock (syncLock)
+                    // The selection is changed under ServerLock.
+                    lock (ServerLock)
                     {
-                        if (twitchStreamComboBox != null && twitchStreamComboBox.ComboBoxItems.Length != 0)
+                        if (m_popoverComboBox != null && m_popoverComboBox.ComboBoxItems.Length != 0)
                         {
                             // When no saved URL matches, or none is saved, index 0 is selected,
                             // which is the automatic entry.
                             int selectedIndex = 0;
-                            string selectedServerUrl = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
+                            string selectedServerUrl = GameCaptureRoot.cfmSettings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
                             if (!string.IsNullOrEmpty(selectedServerUrl))
                             {
-                                for (int i = 0; i < twitchStreamComboBox.ComboBoxItems.Length; i++)
+                                for (int i = 0; i < m_popoverComboBox.ComboBoxItems.Length; i++)
                                 {
-                                    StreamingServer server = twitchStreamComboBox.ComboBoxItems[i] as StreamingServer;
+                                    StreamingServer server = m_popoverComboBox.ComboBoxItems[i] as StreamingServer;
                                     // Items that are not StreamingServer objects, or that have no
                                     // name, are never matched.
                                     if (server == null || string.IsNullOrEmpty(server.name))
@@ -482,7 +482,7 @@ namespace GameCapture.GameCaptureUI
                                     }
                                 }
                             }
-                            twitchStreamComboBox.ComboBoxSelectedIndex = selectedIndex;
+                            m_popoverComboBox.ComboBoxSelectedIndex = selectedIndex;
                         }
                     }
 

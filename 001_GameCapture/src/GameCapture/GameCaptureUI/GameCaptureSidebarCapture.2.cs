@@ -33,60 +33,60 @@ namespace GameCapture.GameCaptureUI
             // Layout is suspended across all widget changes during load and resumed at the end, so
             // the panel is laid out once.
             this.SuspendLayout();
-            Game.VideoCaptureApi.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Game.VideoCaptureApi.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
-            Game.VideoCaptureApi.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
-            Game.VideoCaptureApi.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
-            Game.VideoCaptureApi.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
+            Api.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Api.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Api.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
+            Api.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
+            Api.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
             InitApi_Device();
             InitApi_Dubbing();
-            scrollablePanelWidgets.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
+            ars.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
             // In the designer, Settings and the capture track mask are not read. Tag fields,
             // monitoring and collapsed states keep their designer defaults.
             if (!base.DesignMode)
             {
                 // This flag stops the text-changed handlers from writing each field back into
-                // Settings while the fields are being filled from Game.Settings. It must be cleared
+                // Settings while the fields are being filled from Settings. It must be cleared
                 // again before the user edits, or edits would no longer be saved.
                 ignoreTagChanges = true;
-                textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
-                textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
-                textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
-                textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
+                textBoxTagsGame.TextBoxText = Settings.Tags_Game;
+                textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
+                textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
+                textBoxTagsTags.TokenText = Settings.Tags_Tags;
                 ignoreTagChanges = false;
                 // One bit mask holds both monitoring flags: the mic flag and the sound-capture
                 // flag are each tested from it.
-                uint AudioTrackMonitoring_TrackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
+                uint AudioTrackMonitoring_TrackMask = Settings.AudioTrackMonitoring_TrackMask;
                 monitoringVoiceOverActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
                 monitoringSoundCaptureActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
                 UpdateMonitoringButtons();
                 UpdateMonitoringSetting();
             }
-            Game.ToolTips.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonMore, Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_MORE"));
+            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonStreamingGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonStreamingDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
             if (!base.DesignMode)
             {
-                this.widgetPanelDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
-                this.widgetPanelLevels.IsCollapsed = Game.Settings.Application_WidgetLevelsCollapsed;
-                this.widgetPanelDubbing.IsCollapsed = Game.Settings.Application_WidgetDubbingCollapsed;
-                this.widgetPanelStreaming.IsCollapsed = Game.Settings.Application_WidgetStreamingCollapsed;
-                this.widgetPanelVirtualAudio.IsCollapsed = Game.Settings.Application_WidgetVirtualAudioCollapsed;
+                this.widgetDevice.IsCollapsed = Settings.Application_WidgetDeviceCollapsed;
+                this.widgetLevels.IsCollapsed = Settings.Application_WidgetLevelsCollapsed;
+                this.widgetDubbing.IsCollapsed = Settings.Application_WidgetDubbingCollapsed;
+                this.widgetPanelStreaming.IsCollapsed = Settings.Application_WidgetStreamingCollapsed;
+                this.widgetVirtualAudio.IsCollapsed = Settings.Application_WidgetVirtualAudioCollapsed;
             }
             UpdateAutoCompletionStrings();
             // The SidebarInitialized state is set before UpdateControls runs.
-            Game.CaptureStateManager.SetState(StateCapture.SidebarInitialized, true, false);
+            State.SetState(StateCapture.SidebarInitialized, true, false);
             UpdateControls();
             this.ResumeLayout();
         }
 
         public void UpdateTooltips()
         {
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
-            Game.ToolTips.SetToolTip(this.buttonStreamingSendDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonStreamingSendTags, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonStreamingGame, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
+            this.toolTip.SetToolTip(this.buttonStreamingDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
         }
 
         public override bool TryCloseForm()
@@ -99,11 +99,11 @@ namespace GameCapture.GameCaptureUI
         {
             // Collapsed states are saved before the widgets are released, while they can still be
             // read. Load applies them again.
-            Game.Settings.Application_WidgetDeviceCollapsed = this.widgetPanelDevice.IsCollapsed;
-            Game.Settings.Application_WidgetLevelsCollapsed = this.widgetPanelLevels.IsCollapsed;
-            Game.Settings.Application_WidgetDubbingCollapsed = this.widgetPanelDubbing.IsCollapsed;
-            Game.Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
-            Game.Settings.Application_WidgetVirtualAudioCollapsed = this.widgetPanelVirtualAudio.IsCollapsed;
+            Settings.Application_WidgetDeviceCollapsed = this.widgetDevice.IsCollapsed;
+            Settings.Application_WidgetLevelsCollapsed = this.widgetLevels.IsCollapsed;
+            Settings.Application_WidgetDubbingCollapsed = this.widgetDubbing.IsCollapsed;
+            Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
+            Settings.Application_WidgetVirtualAudioCollapsed = this.widgetVirtualAudio.IsCollapsed;
 
             //Release controls
             ReleaseControls_Device();
@@ -119,19 +119,19 @@ namespace GameCapture.GameCaptureUI
             }
 
             //Release device if capture is in progress
-            if (deviceInitialized)
+            if (capture_device)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
+                Api.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
                 ReleaseDevice();
 
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
+                Api.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
 
                 int waitInterval = 10;
                 // The wait runs in 10 ms steps, so the step count is the timeout divided by 10
                 // with integer division; for example, a timeout of 3000 ms gives 300 sleeps. This
-                // loop never sets deviceInitialized itself, so it can only stop early when another
+                // loop never sets capture_device itself, so it can only stop early when another
                 // thread or callback clears the flag. If the timeout runs out, closing still goes
                 // on with no extra trace line.
                 for (int i = 0; i < GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS / waitInterval; ++i)
@@ -140,18 +140,18 @@ namespace GameCapture.GameCaptureUI
                     // A break here means capture stopped inside the timeout. The elapsed time
                     // comes from the stopwatch, not from the iteration count, so it also includes
                     // the time each sleep overshoots.
-                    if (!deviceInitialized)
+                    if (!capture_device)
                     {
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
+                        Api.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
                         break;
                     }
                 }
             }
 
             //Unregister events
-            Game.VideoCaptureApi.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Game.VideoCaptureApi.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Api.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Api.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Api.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
 
             //Release api constrols
             ReleaseApi_Device();
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
 
             // The state handler is removed last, after the device wait, so state changes raised
             // while capture stops are still received.
-            Game.CaptureStateManager.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
+            State.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
             base.OnFormClosing(e);
         }
 
@@ -171,13 +171,13 @@ namespace GameCapture.GameCaptureUI
             // Every active mixer track is stopped with the same reason text before the device is
             // released.
             string reason = "Dubbing Down";
-            if (Game.CaptureStateManager.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
-            if (Game.CaptureStateManager.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
-            if (Game.CaptureStateManager.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
+            if (State.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
+            if (State.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
+            if (State.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
             // Timeshift is stopped before Device_Release, so it is not still running when the
             // device goes away.
             MainForm.ControlBar.StopTimeshiftBeforeClosing();
-            Game.VideoCaptureApi.Device_Release();
+            Api.Device_Release();
         }
 
         protected override void OnActiveChanged(bool active)
@@ -234,7 +234,7 @@ namespace GameCapture.GameCaptureUI
         //API Callback Handler
         private void Api_CaptureOutputFormatChanged()
         {
-            Game.VideoCaptureApi.Capture_GetOutputFormat();
+            Api.Capture_GetOutputFormat();
             // The API may raise this callback off the UI thread. The bitrate control is therefore
             // updated through BeginInvoke on the control's own thread.
             this.trackBarStreamingBitrate.BeginInvoke((MethodInvoker)delegate
@@ -328,27 +328,27 @@ namespace GameCapture.GameCaptureUI
 
         private void scrollablePanelWidgets_SizeChanged(object sender, EventArgs e)
         {
-            if (this.scrollablePanelWidgets == null) return;
-            if (this.widgetPanelTags == null) return;
+            if (this.ars == null) return;
+            if (this.widgetTags == null) return;
             const int minHeight = 294;
             int availableHeight = minHeight;
             int usedHeight = availableHeight;
-            foreach (ISelectableUserControl item in this.scrollablePanelWidgets.Items)
+            foreach (ISelectableUserControl item in this.ars.Items)
             {
-                if (item == this.widgetPanelTags) continue;
+                if (item == this.widgetTags) continue;
                 usedHeight += item.Bottom - item.Top;
             }
-            // widgetPanelTags gets at least 294 px, plus any panel height the other widgets leave free.
+            // widgetTags gets at least 294 px, plus any panel height the other widgets leave free.
             // Example: other widgets total 400 and the panel is 900 high, so used is 694 and
-            // widgetPanelTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
-            // height, so widgetPanelTags stays at 294.
-            if (usedHeight < this.scrollablePanelWidgets.Height) availableHeight += this.scrollablePanelWidgets.Height - usedHeight;
-            Size size = new Size(this.widgetPanelTags.Width, availableHeight);
+            // widgetTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
+            // height, so widgetTags stays at 294.
+            if (usedHeight < this.ars.Height) availableHeight += this.ars.Height - usedHeight;
+            Size size = new Size(this.widgetTags.Width, availableHeight);
             // This returns without assigning when the size is unchanged. Setting the same size
             // would still start a layout pass, and that pass could raise size-changed events
             // again.
-            if (size == this.widgetPanelTags.Size) return;
-            this.widgetPanelTags.Size = size;
+            if (size == this.widgetTags.Size) return;
+            this.widgetTags.Size = size;
         }
 
         private void buttonMore_Click(object sender, MouseEventArgs e)
@@ -365,8 +365,8 @@ namespace GameCapture.GameCaptureUI
             tag.TagTitle = this.textBoxTagsTitle.TextBoxText;
             tag.TagDescription = this.textBoxTagsDescription.TextBoxText;
             tag.TagTags = this.textBoxTagsTags.TokenText;
-            tag.TagLevel = Game.Settings.Tags_Level;
-            tag.TagConfiguration = Game.Settings.Tags_Configuration;
+            tag.TagLevel = Settings.Tags_Level;
+            tag.TagConfiguration = Settings.Tags_Configuration;
             tag.ShowSetThumbnailButton = false;
             // Auto-hide and fullscreen stay off while the popover is open, so the sidebar cannot
             // hide under it. Both are restored in popoverTags_PopoverClosed.
@@ -387,20 +387,20 @@ namespace GameCapture.GameCaptureUI
                 // still tracks an open popover.
                 if (this.popoverTags != null)
                 {
-                    Game.Settings.Tags_Title = control.TagTitle;
-                    Game.Settings.Tags_Game = control.TagGame;
-                    Game.Settings.Tags_Description = control.TagDescription;
-                    Game.Settings.Tags_Tags = control.TagTags;
-                    Game.Settings.Tags_Level = control.TagLevel;
-                    Game.Settings.Tags_Configuration = control.TagConfiguration;
+                    Settings.Tags_Title = control.TagTitle;
+                    Settings.Tags_Game = control.TagGame;
+                    Settings.Tags_Description = control.TagDescription;
+                    Settings.Tags_Tags = control.TagTags;
+                    Settings.Tags_Level = control.TagLevel;
+                    Settings.Tags_Configuration = control.TagConfiguration;
                     // The same guard applies when the popover results are copied back. Settings
                     // already hold the new values at this point, so echo writes from the text
                     // boxes must be suppressed.
                     this.ignoreTagChanges = true;
-                    this.textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
-                    this.textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
-                    this.textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
-                    this.textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
+                    this.textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
+                    this.textBoxTagsGame.TextBoxText = Settings.Tags_Game;
+                    this.textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
+                    this.textBoxTagsTags.TokenText = Settings.Tags_Tags;
                     this.ignoreTagChanges = false;
                 }
                 this.popoverTags = null;
@@ -477,34 +477,34 @@ namespace GameCapture.GameCaptureUI
         private void textBoxTagsTitle_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Game.Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
+            Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
         }
 
         private void textBoxTagsGame_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Game.Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
+            Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
         }
 
         private void textBoxTagsDescription_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Game.Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
+            Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
         }
 
         private void textBoxTagsTags_TokenTextChanged(object sender, EventArgs e)
         {
             if (this.ignoreTagChanges) return;
-            Game.Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
+            Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
         }
 
         private void trackBarDubbingGain_DisplayModeChanged(object sender, EventArgs e)
         {
-            if (this.trackBarDubbingGain != null)
+            if (this.ash != null)
             {
                 // The chosen display mode is saved to Settings before the gain controls are
                 // refreshed.
-                Game.Settings.GainControls_DubbingGainMode = this.trackBarDubbingGain.DisplayModeCenterDisplay;
+                Settings.GainControls_DubbingGainMode = this.ash.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -513,16 +513,16 @@ namespace GameCapture.GameCaptureUI
         {
             if (this.trackBarAudioGain != null)
             {
-                Game.Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
+                Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
 
         private void trackBarVAGain_DisplayModeChanged(object sender, EventArgs e)
         {
-            if (this.trackBarVAGain != null)
+            if (this.atw != null)
             {
-                Game.Settings.GainControls_VAGainMode = this.trackBarVAGain.DisplayModeCenterDisplay;
+                Settings.GainControls_VAGainMode = this.atw.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -547,38 +547,38 @@ namespace GameCapture.GameCaptureUI
 
         private void labelDBDubbingGain_Click(object sender, EventArgs e)
         {
-            if (this.trackBarDubbingGain == null)
+            if (this.ash == null)
             {
                 return;
             }
-            this.trackBarDubbingGain.ToggleCenterDisplayMode();
+            this.ash.ToggleCenterDisplayMode();
         }
 
         private void pictureBoxDubbingGain_Click(object sender, EventArgs e)
         {
-            if (this.trackBarDubbingGain == null)
+            if (this.ash == null)
             {
                 return;
             }
-            this.trackBarDubbingGain.ToggleCenterDisplayMode();
+            this.ash.ToggleCenterDisplayMode();
         }
 
         private void labelDBVAGain_Click(object sender, EventArgs e)
         {
-            if (this.trackBarVAGain == null)
+            if (this.atw == null)
             {
                 return;
             }
-            this.trackBarVAGain.ToggleCenterDisplayMode();
+            this.atw.ToggleCenterDisplayMode();
         }
 
         private void pictureBoxSoundCaptureGain_Click(object sender, EventArgs e)
         {
-            if (this.trackBarVAGain == null)
+            if (this.atw == null)
             {
                 return;
             }
-            this.trackBarVAGain.ToggleCenterDisplayMode();
+            this.atw.ToggleCenterDisplayMode();
         }
 
         private double trackBarStreamingBitrate_AbsoluteValueTranslation(double inValue)
@@ -603,13 +603,13 @@ namespace GameCapture.GameCaptureUI
 
             // Every TraceIn is matched by a TraceOut, including on the early return when Settings
             // is null.
-            Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
-            if (Game.Settings == null)
+            Api.TraceIn(this.Name, "UpdateControls");
+            if (Settings == null)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
+                Api.TraceOut(this.Name, "UpdateControls");
                 return;
             }
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
+            Api.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
 
             UpdateScrollablePanel();
             InitControls_Device();
@@ -624,23 +624,23 @@ namespace GameCapture.GameCaptureUI
             }
             InitControls_Streaming();
             SetVideoPanelAspectRatio(VideoCapture_AspectRatio.Format_16_9);
-            if (this.buttonStreamingSendGame != null && this.textBoxTagsGame != null)
+            if (this.buttonStreamingGame != null && this.textBoxTagsGame != null)
             {
                 // The button is placed 7 px in from the right edge and centred vertically, plus 1
                 // px. Example: a 200x30 box and a 20x20 button give (173, 6).
-                int inputX = this.textBoxTagsGame.Width - this.buttonStreamingSendGame.Width - 7;
-                int inputY = (this.textBoxTagsGame.Height - this.buttonStreamingSendGame.Height) / 2 + 1;
-                this.buttonStreamingSendGame.Location = new Point(inputX, inputY);
+                int inputX = this.textBoxTagsGame.Width - this.buttonStreamingGame.Width - 7;
+                int inputY = (this.textBoxTagsGame.Height - this.buttonStreamingGame.Height) / 2 + 1;
+                this.buttonStreamingGame.Location = new Point(inputX, inputY);
             }
-            if (this.buttonStreamingSendDescription != null && this.textBoxTagsDescription != null)
+            if (this.buttonStreamingDescription != null && this.textBoxTagsDescription != null)
             {
-                int inputX = this.textBoxTagsDescription.Width - this.buttonStreamingSendDescription.Width - 7;
+                int inputX = this.textBoxTagsDescription.Width - this.buttonStreamingDescription.Width - 7;
                 // The description button is anchored to the bottom-right, 7 px from the right and
                 // 6 px from the bottom. It is brought to the front so the multi-line box does not
                 // cover it.
-                int inputY = this.textBoxTagsDescription.Height - this.buttonStreamingSendDescription.Height - 6;
-                this.buttonStreamingSendDescription.Location = new Point(inputX, inputY);
-                this.buttonStreamingSendDescription.BringToFront();
+                int inputY = this.textBoxTagsDescription.Height - this.buttonStreamingDescription.Height - 6;
+                this.buttonStreamingDescription.Location = new Point(inputX, inputY);
+                this.buttonStreamingDescription.BringToFront();
             }
             if (this.buttonStreamingSendTags != null && this.textBoxTagsTags != null)
             {
@@ -651,7 +651,7 @@ namespace GameCapture.GameCaptureUI
             }
             UpdateGainControls();
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
+            Api.TraceOut(this.Name, "UpdateControls");
         }
 
     }

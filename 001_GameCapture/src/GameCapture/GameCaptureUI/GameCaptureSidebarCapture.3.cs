@@ -23,61 +23,61 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Monitoring.
 
-			if ((trackBarDubbingGain != null) && (labelDBDubbingGain != null) && (pictureBoxDubbingGain != null))
+			if ((ash != null) && (avb != null) && (avc != null))
 			{
 				// Exactly one of the label and the icon is visible for each knob, following the
 				// knob's center display mode; neither is shown for any other mode.
-				labelDBDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				pictureBoxDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				avb.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				avc.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
-			if ((labelDBAudioGain != null) && (pictureBoxGameAudioGain != null) && (trackBarAudioGain != null))
+			if ((auz != null) && (ask != null) && (trackBarAudioGain != null))
 			{
-				labelDBAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				pictureBoxGameAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				auz.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				ask.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
 			// Stream.
 
-			if ((labelDBVAGain != null) && (pictureBoxSoundCaptureGain != null) && (trackBarVAGain != null))
+			if ((ava != null) && (atv != null) && (atw != null))
 			{
-				labelDBVAGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				pictureBoxSoundCaptureGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				ava.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				atv.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 		}
 
 		private void UpdateScrollablePanel()
 		{
-			if (scrollablePanelWidgets == null) return;
+			if (ars == null) return;
 
-			scrollablePanelWidgets.SuspendLayout();
+			ars.SuspendLayout();
 
 			// Redraw stays off until the panels are moved, so the moves are not drawn one at a
 			// time; it is turned back on after layout resumes.
-			scrollablePanelWidgets.SetRedraw(false);
+			ars.SetRedraw(false);
 
 			// Remove all with the exception of the video window.
 
 			var tmp = new List<WidgetPanel>();
-			// The list is copied first because removing controls while enumerating scrollablePanelWidgets.Controls
+			// The list is copied first because removing controls while enumerating ars.Controls
 			// would change the collection during the loop.
-			foreach (Control c in scrollablePanelWidgets.Controls)
+			foreach (Control c in ars.Controls)
 			{
 				if (c is WidgetPanel) tmp.Add(c as WidgetPanel);
 			}
 
 			foreach (WidgetPanel c in tmp)
 			{
-				scrollablePanelWidgets.Controls.Remove(c);
+				ars.Controls.Remove(c);
 
-				// The video window widgetPanelVideo is taken out of Controls but not added to Items.
-				if (c == widgetPanelVideo) continue;
-				scrollablePanelWidgets.Items.Add(c);
+				// The video window ari is taken out of Controls but not added to Items.
+				if (c == ari) continue;
+				ars.Items.Add(c);
 			}
 
-			scrollablePanelWidgets.ResumeLayout();
+			ars.ResumeLayout();
 
-			scrollablePanelWidgets.SetRedraw(true);
+			ars.SetRedraw(true);
 		}
 
 		public void UpdatedTags()
@@ -86,10 +86,10 @@ namespace GameCapture.GameCaptureUI
 			// are set.
 			ignoreTagChanges = true;
 
-			textBoxTagsGame				.TextBoxText	= Game.Settings.Tags_Game;
-			textBoxTagsTitle				.TextBoxText	= Game.Settings.Tags_Title;
-			textBoxTagsDescription				.TextBoxText	= Game.Settings.Tags_Description;
-			textBoxTagsTags				.TokenText		= Game.Settings.Tags_Tags;
+			textBoxTagsGame				.TextBoxText	= Globals.Product.Tags_Game;
+			textBoxTagsTitle				.TextBoxText	= Globals.Product.Tags_Title;
+			textBoxTagsDescription				.TextBoxText	= Globals.Product.Tags_Description;
+			textBoxTagsTags				.TokenText		= Globals.Product.Tags_Tags;
 
 			ignoreTagChanges = false;
 		}
@@ -101,38 +101,38 @@ namespace GameCapture.GameCaptureUI
 		private void StateCapture_StateChanged(int state)
 		{
 			// Get the sidebar into a clear state.
-			Game.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
+			Globals.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
 
 			// Start from live preview; each following check may override it, so later checks take
 			// precedence over earlier ones.
 			VideoWindowMode mode = VideoWindowMode.VideoPreview;
 
-			tagFieldsEnabled = true;
+			aqo = true;
 
 			// Preview disabled is only kept if the device checks below do not replace it with
 			// NoDevice or Waiting.
-			if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
-			if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
+			if (Globals.CaptureState.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
+			if (!Globals.CaptureState.HasState(StateCapture.DevicePresent))
 			{
-				// Without a device the tag fields and the button below are disabled, because tagFieldsEnabled
+				// Without a device the tag fields and the button below are disabled, because aqo
 				// is cleared here.
 				mode = VideoWindowMode.NoDevice;
-				tagFieldsEnabled = false;
+				aqo = false;
 			}
-			if (Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
+			if (Globals.CaptureState.HasState(StateCapture.DevicePresent))
 			{
 				// A present device that is not yet initialized, or whose preview is not running,
 				// shows the waiting screen instead of the preview.
-				if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) || !Game.CaptureStateManager.HasState(StateCapture.PreviewRunning ))	mode = VideoWindowMode.Waiting;
+				if (!Globals.CaptureState.HasState(StateCapture.DeviceInitialized) || !Globals.CaptureState.HasState(StateCapture.PreviewRunning ))	mode = VideoWindowMode.Waiting;
 			}
 
-			if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent))
+			if (!Globals.CaptureState.HasState(StateCapture.VideoPresent))
 			{
 				// A signal problem only replaces a live or disabled preview; NoDevice and Waiting
 				// stay as they are. Signal states not listed leave the mode unchanged.
 				if ((mode == VideoWindowMode.VideoPreview) || (mode == VideoWindowMode.PreviewDisabled))
 				{
-					switch (this.videoSignalState)
+					switch (avo)
 					{
 					default:													break;
 					case VideoCapture_VideoSignalState.Lost           :			mode = VideoWindowMode.NoVideo;					break;
@@ -157,25 +157,25 @@ namespace GameCapture.GameCaptureUI
 
 			// Update control state.
 
-			textBoxTagsGame.Enabled				= tagFieldsEnabled;
-			textBoxTagsTitle.Enabled				= tagFieldsEnabled;
-			textBoxTagsDescription.Enabled				= tagFieldsEnabled;
-			textBoxTagsTags.Enabled				= tagFieldsEnabled;
+			textBoxTagsGame.Enabled				= aqo;
+			textBoxTagsTitle.Enabled				= aqo;
+			textBoxTagsDescription.Enabled				= aqo;
+			textBoxTagsTags.Enabled				= aqo;
 
 			// Blending is turned off while Enabled changes and turned back on afterwards, so the
 			// change applies at once.
 			buttonMore.EnableBlend	= false;
-			buttonMore.Enabled		= tagFieldsEnabled;
+			buttonMore.Enabled		= aqo;
 			buttonMore.EnableBlend	= true;
 
 			// When the capture sidebar is not the active one, the edit state is sent again so the
 			// shown page refreshes (the capture state would re-enter this handler).
-			if(!Game.UiManager.MainForm.CaptureSidebarActive)
+			if(!Globals.Window.MainForm.CaptureSidebarActive)
 			{
 				Game.EditStateManager.RetransmitStateChangedEvent();
 			}
 
-			Game.VideoCaptureApi.TraceOut(Name, "state: ");
+			Globals.VideoCaptureApi.TraceOut(Name, "state: ");
 		}
 
 		public void GetTags(out string game, out string title, out string description, out string tags, out string deviceName, out VideoCapture_Format outputFormat)
@@ -186,8 +186,8 @@ namespace GameCapture.GameCaptureUI
 			title			= "";			if (textBoxTagsTitle           != null) title			= textBoxTagsTitle          .TextBoxText;
 			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
 			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
-			deviceName													  = "";			if (labelDeviceName           != null) deviceName		= labelDeviceName          .Text;
-			outputFormat                                                  = null;		if (this.outputFormat           != null) outputFormat	= this.outputFormat;
+			deviceName													  = "";			if (arl           != null) deviceName		= arl          .Text;
+			outputFormat                                                  = null;		if (avq           != null) outputFormat	= avq;
 		}
 
 		private void UpdateAutoCompletionStrings()
@@ -195,10 +195,10 @@ namespace GameCapture.GameCaptureUI
 			// The designer has no live capture API, so nothing is requested in design mode.
 			if (DesignMode) return;
 
-			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Games", "");
-			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Products", "");
-			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Tags", "");
-			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("AUTOCOMPLETION_KEY_PLACEHOLDER", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Games", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Products", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Tags", "");
+			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("AUTOCOMPLETION_KEY_PLACEHOLDER", "");
 		}
 
 		public void SetContentProtection(bool enabled)
@@ -221,47 +221,47 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateMonitoringButtons()
 		{
-			if (buttonLiveCommentaryMonitoring != null)
+			if (avi != null)
 			{
 				// monitoringVoiceOverActive selects the images and tooltip for the live commentary button, and monitoringSoundCaptureActive does
 				// the same for the sound capture button below.
 				if (monitoringVoiceOverActive)
 				{
 					// Monitoring is on!
-					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
+					avi.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					avi.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					avi.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Globals.ToolTip.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off!
-					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
+					avi.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					avi.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					avi.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Globals.ToolTip.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
 				}
 			}
 
-			if (buttonSoundCaptureMonitoring != null)
+			if (avj != null)
 			{
 				if (monitoringSoundCaptureActive)
 				{
 					// Monitoring is on.
 
-					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
+					avj.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					avj.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					avj.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Globals.ToolTip.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off.
 
-					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
+					avj.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					avj.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					avj.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Globals.ToolTip.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
 				}
 			}
 		}
@@ -275,39 +275,39 @@ namespace GameCapture.GameCaptureUI
 		{
 			// The sound-capture and microphone tracks are added to or removed from the stored
 			// mask, while any other track bits are kept unchanged.
-			uint trackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
+			uint trackMask = Globals.Product.AudioTrackMonitoring_TrackMask;
 
 			if (MonitoringSoundCaptureActive)
 			{
-				trackMask = Game.Settings.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
 			}
 			else
 			{
-				trackMask = Game.Settings.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
 			}
 
 			if (MonitoringVoiceOverActive)
 			{
-				trackMask = Game.Settings.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
 			}
 			else
 			{
-				trackMask = Game.Settings.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
 			};
 
 			// The mask is stored first and then sent to the preview, so the saved setting and the
 			// audio that is heard stay in step.
-			Game.Settings.AudioTrackMonitoring_TrackMask = trackMask;
+			Globals.Product.AudioTrackMonitoring_TrackMask = trackMask;
 
-			Game.VideoCaptureApi.Preview_SelectAudioTracks(trackMask);
+			preview.Preview_SelectAudioTracks(trackMask);
 		}
 
 		protected override void Dispose(bool disposing)
 		{
-			// Only managed disposal releases components; the base class then does its own cleanup.
-			if (disposing && (components != null))
+			// Only managed disposal releases aqs; the base class then does its own cleanup.
+			if (disposing && (aqs != null))
 			{
-				components.Dispose();
+				aqs.Dispose();
 			}
 			base.Dispose(disposing);
 		}

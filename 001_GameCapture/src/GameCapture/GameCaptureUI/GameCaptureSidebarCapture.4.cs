@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(videoFormat);
+                return GetFormatString_Short(avp);
             }
         }
 
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(outputFormat);
+                return GetFormatString_Short(avq);
             }
         }
 
@@ -43,7 +43,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return outputFormat;
+                return avq;
             }
         }
 
@@ -51,7 +51,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return outputFormat.frameRate;
+                return avq.frameRate;
             }
         }
 
@@ -59,7 +59,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return videoFormat.frameRate;
+                return avp.frameRate;
             }
         }
 
@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return videoFormat.isInterlaced;
+                return avp.isInterlaced;
             }
         }
 
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return this.videoSignalState;
+                return avo;
             }
         }
         
@@ -139,9 +139,9 @@ namespace GameCapture.GameCaptureUI
             timerStatisticsOverlay.Enabled = false;
             timerStatisticsOverlay.Interval = 1000;
 
-            Game.ToolTips.SetToolTip(buttonDeviceSettings, Loc.GetString("Device Picture Settings"));
+            toolTip.SetToolTip(buttonDeviceSettings, Loc.GetString("Device Picture Settings"));
 
-            Game.ToolTips.SetToolTip(advancedButtonLowFps, Loc.GetString("Dropped Frames Warning"));
+            toolTip.SetToolTip(advancedButtonLowFps, Loc.GetString("Dropped Frames Warning"));
         }
 
         private void ReleaseControls_Device()
@@ -168,56 +168,56 @@ namespace GameCapture.GameCaptureUI
 
         private void InitApi_Device()
         {
-            Game.VideoCaptureApi.DeviceAdded += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
-            Game.VideoCaptureApi.DeviceRemoved += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
+            Api.DeviceAdded += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
+            Api.DeviceRemoved += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
 
-            Game.VideoCaptureApi.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            Game.VideoCaptureApi.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
 
-            Game.VideoCaptureApi.DeviceGetStatistics += new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
-            Game.VideoCaptureApi.DeviceDroppedFramesInfo += new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
+            Api.DeviceGetStatistics += new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
+            Api.DeviceDroppedFramesInfo += new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
-            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
-            Game.VideoCaptureApi.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
-            Game.VideoCaptureApi.VideoInputFormatChanged += new MethodInvoker(Api_VideoInputFormatChanged);
+            Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Api.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
+            Api.VideoInputFormatChanged += new MethodInvoker(Api_VideoInputFormatChanged);
 
-            Game.VideoCaptureApi.CaptureGetOutputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
+            Api.CaptureGetOutputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
 
-            Game.VideoCaptureApi.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
-            Game.VideoCaptureApi.PreviewStopped += new BoolDelegate(Api_PreviewStopped);
+            Api.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
+            Api.PreviewStopped += new BoolDelegate(Api_PreviewStopped);
 
-            Game.VideoCaptureApi.TimeshiftStart += new BoolDelegate(Api_TimeshiftStart);
+            Api.TimeshiftStart += new BoolDelegate(Api_TimeshiftStart);
             
-            Game.VideoCaptureApi.PreviewGetSnapshot += new BitmapDelegate(Api_PreviewGetSnapshot);
-            Game.VideoCaptureApi.PreviewAspectRatioChanged += new SizeDelegate(Api_PreviewAspectRatioChanged);
+            Api.PreviewGetSnapshot += new BitmapDelegate(Api_PreviewGetSnapshot);
+            Api.PreviewAspectRatioChanged += new SizeDelegate(Api_PreviewAspectRatioChanged);
         }
 
         private void ReleaseApi_Device()
         {
             // Removing a newly built delegate works because delegates compare equal by target and
             // method; every event added in InitApi_Device needs its removal here.
-            Game.VideoCaptureApi.DeviceAdded -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
-            Game.VideoCaptureApi.DeviceRemoved -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
+            Api.DeviceAdded -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
+            Api.DeviceRemoved -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
             
-            Game.VideoCaptureApi.DeviceInitialized -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            Game.VideoCaptureApi.DeviceReleased -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Api.DeviceInitialized -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Api.DeviceReleased -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
 
-            Game.VideoCaptureApi.DeviceGetStatistics -= new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
-            Game.VideoCaptureApi.DeviceDroppedFramesInfo -= new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
+            Api.DeviceGetStatistics -= new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
+            Api.DeviceDroppedFramesInfo -= new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
-            Game.VideoCaptureApi.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
-            Game.VideoCaptureApi.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
-            Game.VideoCaptureApi.VideoInputFormatChanged -= new MethodInvoker(Api_VideoInputFormatChanged);
+            Api.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Api.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
+            Api.VideoInputFormatChanged -= new MethodInvoker(Api_VideoInputFormatChanged);
 
-            Game.VideoCaptureApi.CaptureGetOutputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
+            Api.CaptureGetOutputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
 
-            Game.VideoCaptureApi.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
-            Game.VideoCaptureApi.PreviewStopped -= new BoolDelegate(Api_PreviewStopped);
+            Api.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
+            Api.PreviewStopped -= new BoolDelegate(Api_PreviewStopped);
 
-            Game.VideoCaptureApi.TimeshiftStart -= new BoolDelegate(Api_TimeshiftStart);
+            Api.TimeshiftStart -= new BoolDelegate(Api_TimeshiftStart);
             
-            Game.VideoCaptureApi.PreviewGetSnapshot -= new BitmapDelegate(Api_PreviewGetSnapshot);
-            Game.VideoCaptureApi.PreviewAspectRatioChanged -= new SizeDelegate(Api_PreviewAspectRatioChanged);
+            Api.PreviewGetSnapshot -= new BitmapDelegate(Api_PreviewGetSnapshot);
+            Api.PreviewAspectRatioChanged -= new SizeDelegate(Api_PreviewAspectRatioChanged);
         }
 
         #endregion
@@ -246,9 +246,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = _popoverDeviceInfo_Data.Input;
-            popoverDeviceInfo.Output = _popoverDeviceInfo_Data.Output;
-            popoverDeviceInfo.Audio  = _popoverDeviceInfo_Data.Audio;
+            popoverDeviceInfo.Input  = avv.Input;
+            popoverDeviceInfo.Output = avv.Output;
+            popoverDeviceInfo.Audio  = avv.Audio;
             
             // Sidebar auto-hide and fullscreen stay off while a popover is open; the close handler
             // turns both back on.
@@ -265,9 +265,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = _popoverDeviceInfo_Data.Input;
-            popoverDeviceInfo.Output = _popoverDeviceInfo_Data.Output;
-            popoverDeviceInfo.Audio  = _popoverDeviceInfo_Data.Audio;
+            popoverDeviceInfo.Input  = avv.Input;
+            popoverDeviceInfo.Output = avv.Output;
+            popoverDeviceInfo.Audio  = avv.Audio;
             
             MainForm.AutoHideSidebar = false;
             _popoverDeviceInfo = new PopoverWindow(popoverDeviceInfo, popoverDeviceInfo_PopoverClosed);
@@ -289,10 +289,10 @@ namespace GameCapture.GameCaptureUI
         
         private void comboBoxDeviceSelection_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (comboBoxDeviceSelection == null) return;
-            if (comboBoxDeviceSelection.SelectedItem == null) return;
+            if (atq == null) return;
+            if (atq.SelectedItem == null) return;
 
-            AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.SelectedItem;
+            AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.SelectedItem;
             int newIndex = (int)item.ItemData;
             // Items with a negative ItemData are not devices and are ignored.
             if (newIndex < 0) return;
@@ -313,7 +313,7 @@ namespace GameCapture.GameCaptureUI
             StringBuilder deviceName = new StringBuilder(256);
             // The buffer capacity is passed as the size limit for the device name, so names longer
             // than 256 characters are not expected to fit.
-            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
+            Api.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
             popoverLowFpsWarning.Text  = String.Format(Loc.GetString("Your {0} is encountering lost video frames."), deviceName.ToString());
             MainForm.AutoHideSidebar = false;
             _popoverLowFpsWarning = new PopoverWindow(popoverLowFpsWarning, popoverDroppedFramesWarning_PopoverClosed);
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
                 bool success = response.success;
                 if (success)
                 {
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
+                    Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                     // Cleared here and on release, so a later suspend releases the device only if
                     // the flag was set again in between.
                     _windows10PowerModeChanging = false;
@@ -369,7 +369,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 else
                 {
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
+                    Api.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
                 }
             }
             );
@@ -382,16 +382,16 @@ namespace GameCapture.GameCaptureUI
             bool success = response.success;
             if (success)
             {
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
+                Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                 _windows10PowerModeChanging = false;
-                deviceInitialized = false;
+                capture_device = false;
 
                 BeginInvoke((MethodInvoker)delegate() { ReapplyPictureSettings(1000);
                     SetIconTo9Bit(); });
             }
             else
             {
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
+                Api.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
             }
         }
 
@@ -407,11 +407,11 @@ namespace GameCapture.GameCaptureUI
         {
             BeginInvoke((MethodInvoker)delegate() 
             {
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("GameCaptureSidebarCapture Api_DeviceDroppedFramesInfo intervalMs: {0}, numFramesReceived: {1}, percentFramesDropped: {2}", info.intervalMs, info.numFramesReceived, info.percentFramesDropped));
+                Api.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("GameCaptureSidebarCapture Api_DeviceDroppedFramesInfo intervalMs: {0}, numFramesReceived: {1}, percentFramesDropped: {2}", info.intervalMs, info.numFramesReceived, info.percentFramesDropped));
             }
             );
 
-            // Runs on the calling thread, not through BeginInvoke, so droppedFrames and
+            // Runs on the calling thread, not through BeginInvoke, so _droppedFramesInfo and
             // _averageFrameRate are changed outside the UI thread; only the trace line and the UI
             // refresh are posted.
             int averageFrameRate = -1;
@@ -419,15 +419,15 @@ namespace GameCapture.GameCaptureUI
             double percentFramesDroppedThreshold = 3;
             // Newest sample goes first, so removing index nrSamples after an insert keeps exactly
             // the five most recent; nothing is computed until five have arrived.
-            droppedFrames.Insert(0, info);
+            _droppedFramesInfo.Insert(0, info);
 
             // keep only the most recent samples
-            if (droppedFrames.Count < nrSamples) return;
-            if (droppedFrames.Count > nrSamples) droppedFrames.RemoveAt(nrSamples);
+            if (_droppedFramesInfo.Count < nrSamples) return;
+            if (_droppedFramesInfo.Count > nrSamples) _droppedFramesInfo.RemoveAt(nrSamples);
 
             // Only samples at or above the drop threshold add to the sum. A below-threshold sample
             // either aborts with -1, when no earlier average exists, or reduces the divisor.
-            foreach (VideoCapture_DroppedFramesInfo item in droppedFrames)
+            foreach (VideoCapture_DroppedFramesInfo item in _droppedFramesInfo)
             {
                 int framesReceived = item.numFramesReceived;
                 if (item.percentFramesDropped < percentFramesDroppedThreshold)
@@ -479,7 +479,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The field is written on the calling thread before the UI refresh is posted; a
                 // failed response keeps the previous format.
-                outputFormat = response.format;
+                avq = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -493,7 +493,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate() 
             {
                 // Assigned inside the posted delegate, so the field changes only on the UI thread.
-                this.videoSignalState = videoSignalState;
+                avo = videoSignalState;
                 UpdateDeviceInfo();
             }
             );
@@ -504,7 +504,7 @@ namespace GameCapture.GameCaptureUI
             bool success = response.success;
             if (success)
             {
-                videoFormat = response.format;
+                avp = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -517,7 +517,7 @@ namespace GameCapture.GameCaptureUI
         {            
             // Only requests the new format; the result arrives later through
             // Api_VideoGetInputFormat.
-            Game.VideoCaptureApi.Video_GetInputFormat();
+            Api.Video_GetInputFormat();
 
             // Invoked through the trackbar so the bitrate is reapplied on its UI thread with the
             // current slider value.
@@ -554,17 +554,17 @@ namespace GameCapture.GameCaptureUI
             int saturation = 0;
             int hue = 0;
             
-            Game.Settings.Device_GetPictureSettings(Game.Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
+            Settings.Device_GetPictureSettings(Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
 
-            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture.ReapplyPictureSettings  forceDivergentContrast:" + inForceDivergentContrast);
+            Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture.ReapplyPictureSettings  forceDivergentContrast:" + inForceDivergentContrast);
             
-            Game.VideoCaptureApi.Video_SetBrightness(brightness);
+            Api.Video_SetBrightness(brightness);
             // With the flag set, contrast is written 1 percent higher so the value differs from
             // the stored one, e.g. 100 becomes 101; the int cast truncates, so values below 100
             // come out unchanged, e.g. 99.
-            Game.VideoCaptureApi.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
-            Game.VideoCaptureApi.Video_SetSaturation(saturation);
-            Game.VideoCaptureApi.Video_SetHue(hue);
+            Api.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
+            Api.Video_SetSaturation(saturation);
+            Api.Video_SetHue(hue);
             
             if(inForceDivergentContrast == false)
             {
@@ -642,8 +642,8 @@ namespace GameCapture.GameCaptureUI
                 // The device is released on suspend only while _windows10PowerModeChanging is set.
                 if (_windows10PowerModeChanging)
                 {
-                    Game.VideoCaptureApi.Device_Release();
-                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: App Suspend, Device Release!");
+                    Api.Device_Release();
+                    Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: App Suspend, Device Release!");
                 }
             }
         }
@@ -654,7 +654,7 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateControls_Device()
         {
-            VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
+            VideoCapture_DeviceType deviceType = Api.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
             bool toolbarEnable = true;
             // The toolbar button is disabled until the device is initialized and for unsupported
@@ -668,7 +668,7 @@ namespace GameCapture.GameCaptureUI
             buttonDeviceSettings.EnableBlend = false;
             buttonDeviceSettings.Enabled = toolbarEnable;
             buttonDeviceSettings.EnableBlend = true;
-            comboBoxDeviceSelection.Enabled = _AllowDeviceChange;
+            atq.Enabled = _AllowDeviceChange;
 
             UpdateDeviceInfo();
         }

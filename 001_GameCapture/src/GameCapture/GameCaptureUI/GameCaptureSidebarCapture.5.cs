@@ -26,28 +26,28 @@ namespace GameCapture.GameCaptureUI
 
 			// This runs during form construction too, before global state or the child controls
 			// exist.
-			if (Game.Settings == null) return;
-			if (comboBoxDeviceSelection == null) return;
-			if (labelDeviceName == null) return;
-			if (flowLayoutPanelDeviceSelection == null) return;
+			if (GameCaptureMain.globalState == null) return;
+			if (atq == null) return;
+			if (arl == null) return;
+			if (auj == null) return;
 
-			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
+			int deviceCount = GameCaptureMain.videoCaptureDevice.Device_GetCount();
 			bool hasMultipleDevices = false;
 			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
 
-			comboBoxDeviceSelection.Visible = hasMultipleDevices;
-			labelDeviceName.Visible = !hasMultipleDevices;
+			atq.Visible = hasMultipleDevices;
+			arl.Visible = !hasMultipleDevices;
 
-			Padding fSPadding = flowLayoutPanelDeviceSelection.Padding;
+			Padding fSPadding = auj.Padding;
 			// The padding shifts the panel to line up with either the combo (multiple devices) or
 			// the single name label.
 			fSPadding.Top = hasMultipleDevices ? 3 : 0;
 			fSPadding.Left = hasMultipleDevices ? 0 : 4;
-			flowLayoutPanelDeviceSelection.Padding = fSPadding;
+			auj.Padding = fSPadding;
 
 			if (hasMultipleDevices)
 			{
-				comboBoxDeviceSelection.Items.Clear();
+				atq.Items.Clear();
 
 				// Devices are grouped by display name. A unique name is listed as-is, and repeated
 				// names get a 1-based suffix. Two identical devices become "Name 1" and "Name 2".
@@ -55,11 +55,11 @@ namespace GameCapture.GameCaptureUI
 				for (int i = 0; i < deviceCount; ++i)
 				{
 					StringBuilder sbName = new StringBuilder(256);
-					Game.VideoCaptureApi.Device_GetName(i, sbName, sbName.Capacity);
+					GameCaptureMain.videoCaptureDevice.Device_GetName(i, sbName, sbName.Capacity);
 
 					ushort vid = 0, pid = 0;
 					StringBuilder sb = new StringBuilder(256);
-					Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, sb, sb.Capacity);
+					GameCaptureMain.videoCaptureDevice.Device_GetId(i, out vid, out pid, sb, sb.Capacity);
 					if (devices.ContainsKey(sbName.ToString()))
 					{
 						KeyValuePair<int, string> kvp = new KeyValuePair<int, string>(i, sb.ToString());
@@ -78,7 +78,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (kvp.Value.Count == 1)
 					{
-						comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
+						atq.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
 					}
 					else
 					{
@@ -88,7 +88,7 @@ namespace GameCapture.GameCaptureUI
 						kvp.Value.Sort((KeyValuePair<int, string> a, KeyValuePair<int, string> b) => { return a.Value.CompareTo(b.Value); });
 						for (int n = 0; n < kvp.Value.Count; ++n)
 						{
-							comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
+							atq.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
 						}
 					}
 				}
@@ -102,8 +102,8 @@ namespace GameCapture.GameCaptureUI
 				{
 					ushort vid = 0, pid = 0;
 					StringBuilder sbId = new StringBuilder(256);
-					if (Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, sbId, sbId.Capacity))
-						if (sbId.ToString() == Game.Settings.Application_SelectedDeviceId)
+					if (GameCaptureMain.videoCaptureDevice.Device_GetId(i, out vid, out pid, sbId, sbId.Capacity))
+						if (sbId.ToString() == GameCaptureMain.globalState.Application_SelectedDeviceId)
 							foundDeviceIndex = i;
 				}
 
@@ -115,9 +115,9 @@ namespace GameCapture.GameCaptureUI
 				// combo position is looked up through ItemData. The device index is only a
 				// fallback when no item matches.
 				int desiredSelectIdx = foundDeviceIndex;
-				for (int i = 0; i < comboBoxDeviceSelection.Items.Count; ++i)
+				for (int i = 0; i < atq.Items.Count; ++i)
 				{
-					AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.Items[i];
+					AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.Items[i];
 					// ItemData always holds the driver device index, never the combo position.
 					if ((int)item.ItemData == foundDeviceIndex)
 					{
@@ -126,7 +126,7 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				comboBoxDeviceSelection.SelectedIndex = desiredSelectIdx;
+				atq.SelectedIndex = desiredSelectIdx;
 			}
 			else if (deviceCount > 0)
 			{
@@ -136,20 +136,20 @@ namespace GameCapture.GameCaptureUI
 			if (foundDeviceIndex >= 0)
 			{
 				StringBuilder sbName = new StringBuilder(256);
-				Game.VideoCaptureApi.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
-				if (sbName.ToString() != labelDeviceName.Text)
-					labelDeviceName.Text = sbName.ToString();
+				GameCaptureMain.videoCaptureDevice.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
+				if (sbName.ToString() != arl.Text)
+					arl.Text = sbName.ToString();
 
-				labelNoDevice.Visible = false;
-				panelDeviceStatus.Visible = true;
-				labelDeviceStatus.Visible = true;
-				labelHdcp.Visible = true;
-				pictureBoxDeviceLogo.Visible = true;
+				auy.Visible = false;
+				atp.Visible = true;
+				aun.Visible = true;
+				arq.Visible = true;
+				ark.Visible = true;
 				buttonDeviceSettings.Visible = true;
 
 				UpdateDeviceLogo(foundDeviceIndex);
 				UpdateDeviceInfo();
-				Game.CaptureStateManager.SetState(StateCapture.DevicePresent, true, false);
+				GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, true, false);
 				SelectDevice(foundDeviceIndex);
 				return;
 			}
@@ -157,60 +157,60 @@ namespace GameCapture.GameCaptureUI
 			{
 				string str = Loc.GetString("NO_DEVICE_ATTACHED");
 
-				if (str != labelDeviceName.Text)
+				if (str != arl.Text)
 				{
-					labelNoDevice.Text = str;
+					auy.Text = str;
 				}
 
-				labelNoDevice.Visible = true;
-				panelDeviceStatus.Visible = false;
-				labelDeviceStatus.Visible = false;
-				labelHdcp.Visible = false;
-				pictureBoxDeviceLogo.Visible = false;
+				auy.Visible = true;
+				atp.Visible = false;
+				aun.Visible = false;
+				arq.Visible = false;
+				ark.Visible = false;
 				buttonDeviceSettings.Visible = false;
 			}
 
 			// This is reached only when no device is attached. The present branch returns early.
-			Game.CaptureStateManager.SetState(StateCapture.DevicePresent, false, false);
+			GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, false, false);
 		}
 
 		private void UpdateDeviceLogo(int deviceIdx)
 		{
-			if (pictureBoxDeviceLogo == null) return;
+			if (ark == null) return;
 
-			VideoCapture_DeviceType devType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
+			VideoCapture_DeviceType devType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
 
 			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
+				ark.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
+				ark.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60Pro)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
+				ark.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCapture4K)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
+				ark.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
+				ark.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink4K)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
+				ark.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
+				ark.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
 			}
 			else
 			{
-				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
+				ark.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
 			}
 		}
 
@@ -219,60 +219,60 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private bool SelectDevice(int deviceIdx)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, "SelectDevice");
+			GameCaptureMain.videoCaptureDevice.TraceIn(this.Name, "SelectDevice");
 
-			if (Game.Settings == null)
+			if (GameCaptureMain.globalState == null)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, @"No Global form yet");
-				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"No Global form yet");
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			// Re-selecting the current device returns success without reinitializing it or
 			// touching audio and encoder settings.
-			if (deviceIdx == Game.Settings.CurrentDeviceIndex)
+			if (deviceIdx == GameCaptureMain.globalState.CurrentDeviceIndex)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Device is already selected");
-				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device is already selected");
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
 				return true;
 			}
 
-			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
 
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"SelectDevice : deviceIdx = " + deviceIdx);
+			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"SelectDevice : deviceIdx = " + deviceIdx);
 
 			ushort vid = 0, pid = 0;
 			StringBuilder sb = new StringBuilder(256);
-			bool fResult = Game.VideoCaptureApi.Device_GetId(deviceIdx, out vid, out pid, sb, sb.Capacity);
+			bool fResult = GameCaptureMain.videoCaptureDevice.Device_GetId(deviceIdx, out vid, out pid, sb, sb.Capacity);
 			if (!fResult)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
-				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			int deviceLatch = 0;
 			int deviceLatchPhase = 0;
 
-			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(deviceIdx, out deviceLatchPhase, out deviceLatch);
+			GameCaptureMain.videoCaptureDevice.Device_GetDefaultLatchPhaseSettings(deviceIdx, out deviceLatchPhase, out deviceLatch);
 
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
+			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
 
-			fResult = Game.Settings.SelectDevice(deviceIdx, deviceType, vid, pid,
+			fResult = GameCaptureMain.globalState.SelectDevice(deviceIdx, deviceType, vid, pid,
 														sb.ToString(),
 														deviceLatch, deviceLatchPhase);
 			if (!fResult)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Error,
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error,
 					@"State::SelectDevice failed : pid = " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
-				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
+				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			// LastSelectedDeviceIndex must be written before CurrentDeviceIndex, or both would end
 			// up holding the new index.
-			Game.Settings.LastSelectedDeviceIndex = Game.Settings.CurrentDeviceIndex;
-			Game.Settings.CurrentDeviceIndex = deviceIdx;
+			GameCaptureMain.globalState.LastSelectedDeviceIndex = GameCaptureMain.globalState.CurrentDeviceIndex;
+			GameCaptureMain.globalState.CurrentDeviceIndex = deviceIdx;
 
 			if (VideoWindow != null)
 			{
@@ -281,13 +281,13 @@ namespace GameCapture.GameCaptureUI
 
 			// This keeps the combo in sync when the selection comes from code rather than from the
 			// user.
-			if (comboBoxDeviceSelection.Visible)
+			if (atq.Visible)
 			{
-				foreach (AdvancedComboBoxItem item in comboBoxDeviceSelection.Items)
+				foreach (AdvancedComboBoxItem item in atq.Items)
 				{
 					if ((int)item.ItemData == deviceIdx)
 					{
-						comboBoxDeviceSelection.SelectedItem = item;
+						atq.SelectedItem = item;
 						UpdateDeviceLogo(deviceIdx);
 						break;
 					}
@@ -309,16 +309,16 @@ namespace GameCapture.GameCaptureUI
 				WaveAudioDevice.ActiveDevice_Changed(true);
 
 				VideoCaptureEncoderProfiles.MediaEncodersEnabled = VideoCapture_MediaEncoders.AllCapture;
-				VideoCapture_Format format = Game.VideoCaptureApi.Video_GetInputFormat();
+				VideoCapture_Format format = GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
 
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
 				SetEncoderSettings(false);
 
-				VideoCapture_Result result = Game.VideoCaptureApi.Device_SetAudioOutput(
-														Game.Settings.Device_AudioOutput,
-														Game.Settings.Device_AudioOutputFormat);
+				VideoCapture_Result result = GameCaptureMain.videoCaptureDevice.Device_SetAudioOutput(
+														GameCaptureMain.globalState.Device_AudioOutput,
+														GameCaptureMain.globalState.Device_AudioOutputFormat);
 
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
 
 				WaveAudioDevice.ActiveDevice_Changed(false);
 
@@ -332,30 +332,30 @@ namespace GameCapture.GameCaptureUI
 					VideoWindow.UpdateStrings();
 				}
 
-				UpdateCameraAndSignalStateInfo();
+				UpdateDeviceInfo();
 
-				Game.CaptureStateManager.SetState(StateCapture.DeviceInitialized, true, false);
+				GameCaptureMain.guiState.SetState(StateCapture.DeviceInitialized, true, false);
 
 				// Check device version
 				CheckDeviceVersion(deviceIdx);
 			};
 
-			// When releaseDeviceBeforeSelect is set, the current device is released first. Starting the new one is then
+			// When avx is set, the current device is released first. Starting the new one is then
 			// deferred to a timer instead of running inline.
-			if (releaseDeviceBeforeSelect)
+			if (avx)
 			{
-				if (comboBoxDeviceSelection != null && comboBoxDeviceSelection.Visible)
+				if (atq != null && atq.Visible)
 				{
 					// The combo stays disabled while the switch is pending, so that a second
 					// selection cannot start another release during it.
-					deviceSwitchPending = true;
-					comboBoxDeviceSelection.Enabled = false;
+					avy = true;
+					atq.Enabled = false;
 				}
 
 				// Release device before selecting device
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Release current device before selecting the new one");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Release current device before selecting the new one");
 				ReleaseDevice();
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @" Release done");
+				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @" Release done");
 
 				int timeoutReleaseDeviceMs = GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS;
 				var sw = new Stopwatch();
@@ -372,7 +372,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (sw.ElapsedMilliseconds < timeoutReleaseDeviceMs)
 					{
-						if (!Game.VideoCaptureApi.Device_IsLocked(deviceIdx))
+						if (!GameCaptureMain.videoCaptureDevice.Device_IsLocked(deviceIdx))
 						{
 							Device_Init(actionSelect, deviceIdx);
 
@@ -393,7 +393,7 @@ namespace GameCapture.GameCaptureUI
 				Device_Init(actionSelect, deviceIdx);
 			}
 
-			Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
+			GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
 
 			return true;
 		}
@@ -408,16 +408,16 @@ namespace GameCapture.GameCaptureUI
 
 			if (!buttonDeviceSettings.Enabled)
 				return;
-			if (Game.UiManager.MainForm == null) return;
+			if (GameCaptureMain.globalForm.MainForm == null) return;
 
-			Game.UiManager.AutoHideSidebar = false;
+			GameCaptureMain.globalForm.AutoHideSidebar = false;
 			GameCaptureFormDeviceSettings gameCaptureFormGeneralSettings = new GameCaptureFormDeviceSettings();
 			gameCaptureFormGeneralSettings.EnableEncoderSettings = true;
 
-			if (Game.CaptureStateManager.HasState(StateCapture.Capturing)
-				|| Game.CaptureStateManager.HasState(StateCapture.Streaming)
-				|| Game.CaptureStateManager.HasState(StateCapture.StreamingPending)
-				|| Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)
+			if (GameCaptureMain.guiState.HasState(StateCapture.Capturing)
+				|| GameCaptureMain.guiState.HasState(StateCapture.Streaming)
+				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingPending)
+				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingTransitioning)
 				)
 			{
 				// Encoder settings cannot be edited while recording, streaming, or a stream start
@@ -425,7 +425,7 @@ namespace GameCapture.GameCaptureUI
 				gameCaptureFormGeneralSettings.EnableEncoderSettings = false;
 			}
 
-			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
 			// Advanced settings are offered only for the three device types listed.
 			gameCaptureFormGeneralSettings.ShowAdvancedSettings = deviceType == VideoCapture_DeviceType.GameCaptureHd || deviceType == VideoCapture_DeviceType.GameCaptureHdM03 || deviceType == VideoCapture_DeviceType.GameCaptureHd60;
 
@@ -437,18 +437,18 @@ namespace GameCapture.GameCaptureUI
 			// The URL handler is detached while the modal settings dialog is open and re-attached
 			// after it closes. The dialog is disposed in between, so the handler is added back
 			// exactly once.
-			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= new SELVEVEX_URL_Handler.PassLink(Game.UiManager.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived -= new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
 
 			DialogResult dr = gameCaptureFormGeneralSettings.ShowDialog();
 			MainForm.PreserveDialogState(false, IntPtr.Zero);
 
 			gameCaptureFormGeneralSettings.Dispose();
-			Game.UiManager.MainForm.URL_Listener.OnUrlReceived += new SELVEVEX_URL_Handler.PassLink(Game.UiManager.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived += new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
 
 			gameCaptureFormGeneralSettings = null;
 
 
-			Game.UiManager.AutoHideSidebar = true;
+			GameCaptureMain.globalForm.AutoHideSidebar = true;
 		}
 
 		/// <summary>
@@ -459,61 +459,61 @@ namespace GameCapture.GameCaptureUI
 		private VideoCapture_EncoderSettings GetEncoderSettings(bool fForStreaming)
 		{
 			VideoCapture_EncoderSettings settings = default(VideoCapture_EncoderSettings);
-			settings.videoEncoderType = Game.Settings.Device_VideoEncoderType;
-			settings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
-			settings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
+			settings.videoEncoderType = GameCaptureMain.globalState.Device_VideoEncoderType;
+			settings.videoEncoderMode = GameCaptureMain.globalState.StreamingVideoEncoderMode;
+			settings.videoEncoderGpuIndex = GameCaptureMain.globalState.StreamingVideoEncoderGpuIndex;
 			settings.audioEncoderType = VideoCapture_AudEncType.Auto;
-			settings.audioEncoderProvider = Game.Settings.StreamingAudioEncoderProvider;
-			settings.videoEncoderProfile = Game.Settings.Device_VideoEncoderProfile;
-			settings.aspectRatio = Game.Settings.Device_VideoAspectRatio;
-			settings.preserveNativeFormat = Game.Settings.Device_PreserveNativeFormat;
-			settings.videoBitrateFactor = Game.Settings.Device_VideoBitrateFactor;
-			settings.lowLatencyMode = Game.Settings.Device_LowLatencyMode;
-			settings.maxCPBDelayMs = Game.Settings.Device_MaxCPBDelayMs;
-			settings.quality = Game.Settings.StreamingVideoEncoderQuality;
-			settings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
+			settings.audioEncoderProvider = GameCaptureMain.globalState.StreamingAudioEncoderProvider;
+			settings.videoEncoderProfile = GameCaptureMain.globalState.Device_VideoEncoderProfile;
+			settings.aspectRatio = GameCaptureMain.globalState.Device_VideoAspectRatio;
+			settings.preserveNativeFormat = GameCaptureMain.globalState.Device_PreserveNativeFormat;
+			settings.videoBitrateFactor = GameCaptureMain.globalState.Device_VideoBitrateFactor;
+			settings.lowLatencyMode = GameCaptureMain.globalState.Device_LowLatencyMode;
+			settings.maxCPBDelayMs = GameCaptureMain.globalState.Device_MaxCPBDelayMs;
+			settings.quality = GameCaptureMain.globalState.StreamingVideoEncoderQuality;
+			settings.videoEncoderParameters = GameCaptureMain.globalState.StreamingVideoEncoderParameters;
 
 			if (fForStreaming)
 			{
 				// Twitch values are the default. Providers not matched below keep the Twitch
 				// profile and CBR setting.
-				VideoCapture_VidEncProfile profile = Game.Settings.TwitchVideoEncoderProfile;
-				bool useCbr = Game.Settings.TwitchUseConstantBitrate;
-				bool allowFullFPS = Game.Settings.GetStreamingAllowFullFrameRate(this.SelectedStreamingProvider);
+				VideoCapture_VidEncProfile profile = GameCaptureMain.globalState.TwitchVideoEncoderProfile;
+				bool useCbr = GameCaptureMain.globalState.TwitchUseConstantBitrate;
+				bool allowFullFPS = GameCaptureMain.globalState.GetStreamingAllowFullFrameRate(this.SelectedStreamingProvider);
 
 				if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
 				{
-					profile = Game.Settings.YouTubeStreamingVideoEncoderProfile;
-					useCbr = Game.Settings.YouTubeStreamingUseConstantBitrate;
+					profile = GameCaptureMain.globalState.YouTubeStreamingVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.YouTubeStreamingUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
 				{
-					profile = Game.Settings.CustomRtmpVideoEncoderProfile;
-					useCbr = Game.Settings.CustomRtmpUseConstantBitrate;
+					profile = GameCaptureMain.globalState.CustomRtmpVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.CustomRtmpUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
 				{
-					profile = Game.Settings.UstreamVideoEncoderProfile;
-					useCbr = Game.Settings.UstreamUseConstantBitrate;
+					profile = GameCaptureMain.globalState.UstreamVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.UstreamUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
 				{
-					profile = Game.Settings.DailymotionVideoEncoderProfile;
-					useCbr = Game.Settings.DailymotionUseConstantBitrate;
+					profile = GameCaptureMain.globalState.DailymotionVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.DailymotionUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
 				{
-					profile = Game.Settings.FacebookStreamingVideoEncoderProfile;
-					useCbr = Game.Settings.FacebookStreamingUseConstantBitrate;
+					profile = GameCaptureMain.globalState.FacebookStreamingVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.FacebookStreamingUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
 				{
-					profile = Game.Settings.RestreamIoVideoEncoderProfile;
-					useCbr = Game.Settings.RestreamIoUseConstantBitrate;
+					profile = GameCaptureMain.globalState.RestreamIoVideoEncoderProfile;
+					useCbr = GameCaptureMain.globalState.RestreamIoUseConstantBitrate;
 				}
 
 				// Clamp to original
-				settings.videoEncoderProfile = (VideoCapture_VidEncProfile)Math.Min((int)profile, (int)Game.Settings.Device_VideoEncoderProfile);
+				settings.videoEncoderProfile = (VideoCapture_VidEncProfile)Math.Min((int)profile, (int)GameCaptureMain.globalState.Device_VideoEncoderProfile);
 
 				// For streaming, the overall bitrate comes from the sidebar's StreamingBitrateKbps
 				// instead of the device bitrate factor.
@@ -528,7 +528,7 @@ namespace GameCapture.GameCaptureUI
 				settings.useCustomOverallBitrate = false;
 				settings.customOverallBitrateKbps = 0;
 				settings.useConstantBitrate = true;
-				settings.enableFullFrameRate = Game.Settings.Device_EnableFullFrameRate;
+				settings.enableFullFrameRate = GameCaptureMain.globalState.Device_EnableFullFrameRate;
 			}
 
 			return settings;
@@ -539,7 +539,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void SetEncoderSettings(bool forStreaming)
 		{
-			if (Game.Settings == null) return;
+			if (GameCaptureMain.globalState == null) return;
 
 			bool usingStreamingProfile = forStreaming;
 
@@ -552,7 +552,7 @@ namespace GameCapture.GameCaptureUI
 
 			VideoCapture_EncoderSettings settings = GetEncoderSettings(usingStreamingProfile);
 
-			Game.VideoCaptureApi.Capture_SetEncoderSettings(ref settings);
+			GameCaptureMain.videoCaptureDevice.Capture_SetEncoderSettings(ref settings);
 		}
 
 		private void DeviceInputChanged()
@@ -562,16 +562,16 @@ namespace GameCapture.GameCaptureUI
 				VideoWindow.UpdateStrings();
 			}
 
-			Game.VideoCaptureApi.Video_GetInputFormat();
+			GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
 
 			UpdateCropping();
 		}
 
 		private void UpdateDeviceInfo()
 		{
-			if (labelDeviceStatus == null) return;
-			if (panelInputFormat == null) return;
-			if (labelResolution == null) return;
+			if (aun == null) return;
+			if (aro == null) return;
+			if (auk == null) return;
 
 			bool showInputFormat = false;
 			bool showNoDevice = false;
@@ -592,50 +592,50 @@ namespace GameCapture.GameCaptureUI
 
 			string hdcpText = "";
 
-			Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, "");
-			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
+			GameCaptureMain.mainToolTip.SetToolTip(ark, "");
+			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
 
 			// An unsupported device is reported before any state checks, regardless of the
 			// presence or preview state.
 			if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
 				resolutionText = Loc.GetString("GC__DEVICE_UNSUPPORTED");
-				_popoverDeviceInfo_Data.Reset();
+				avv.Reset();
 			}
 			else
 			{
 				// Only the first unmet condition in this chain is shown: presence, then
 				// initialization, then preview, then signal state.
-				if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
+				if (!GameCaptureMain.guiState.HasState(StateCapture.DevicePresent))
 				{
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 					showNoDevice = true;
 				}
-				else if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
+				else if (!GameCaptureMain.guiState.HasState(StateCapture.DeviceInitialized))
 				{
 					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 				}
-				else if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
+				else if (!GameCaptureMain.guiState.HasState(StateCapture.PreviewRunning))
 				{
 					resolutionText = Loc.GetString("STARTING_PREVIEW");
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 				}
-				else if (this.videoSignalState == VideoCapture_VideoSignalState.DeviceInUse)
+				else if (avo == VideoCapture_VideoSignalState.DeviceInUse)
 				{
 					resolutionText = Loc.GetString("TILE_STATE_VIDEO_DEVICE_IN_USE");
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 				}
-				else if (this.videoSignalState == VideoCapture_VideoSignalState.Usb3Required)
+				else if (avo == VideoCapture_VideoSignalState.Usb3Required)
 				{
 					resolutionText = Loc.GetString("USB3_REQUIRED");
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 				}
-				else if (this.videoSignalState != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || videoFormat.videoWidth <= 0 || outputFormat.videoWidth <= 0)
+				else if (avo != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || avp.videoWidth <= 0 || avq.videoWidth <= 0)
 				{
 					resolutionText = Loc.GetString("GC__NO_SIGNAL");
 
-					_popoverDeviceInfo_Data.Reset();
+					avv.Reset();
 					showNoSignalNotification = true;
 					showDeviceTooltip = true;
 
@@ -643,20 +643,20 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					GetDeviceInfoText(videoFormat, outputFormat, out _popoverDeviceInfo_Data.Input, out _popoverDeviceInfo_Data.Output, out _popoverDeviceInfo_Data.Audio);
+					GetDeviceInfoText(avp, avq, out avv.Input, out avv.Output, out avv.Audio);
 
-					if (640 == outputFormat.videoWidth && 480 == outputFormat.videoHeight)
-						resolutionText = outputFormat.videoWidth + "p";
+					if (640 == avq.videoWidth && 480 == avq.videoHeight)
+						resolutionText = avq.videoWidth + "p";
 
-					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", outputFormat.videoHeight,
-													 outputFormat.isInterlaced ? "i" : "p",
-													 Math.Round(outputFormat.frameRate));
+					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", avq.videoHeight,
+													 avq.isInterlaced ? "i" : "p",
+													 Math.Round(avq.frameRate));
 
-					if (videoFormat.hdcpProtected)
+					if (avp.hdcpProtected)
 					{
 						// HDCP notices are suppressed for iPad and iPhone inputs even when the
 						// stream is protected.
-						if (Game.Settings.CurrentDeviceInput != GameCapture_DeviceInput.iPad && Game.Settings.CurrentDeviceInput != GameCapture_DeviceInput.iPhone)
+						if (GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPad && GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPhone)
 						{
 							hdcpText = Loc.GetString("HDCP_ENABLED_MSG");
 							showHdcpNotification = true;
@@ -664,12 +664,12 @@ namespace GameCapture.GameCaptureUI
 						}
 					}
 
-					// droppedFrameCount counts dropped frames. Any value above zero shows the drop notice with
+					// avt counts dropped frames. Any value above zero shows the drop notice with
 					// that count.
-					if (droppedFrameCount > 0)
+					if (avt > 0)
 					{
 						showFrameDrops = true;
-						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), droppedFrameCount);
+						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), avt);
 					}
 					showInputFormat = true;
 					showDeviceTooltip = true;
@@ -679,7 +679,7 @@ namespace GameCapture.GameCaptureUI
 			if (showDeviceTooltip)
 			{
 				StringBuilder sb = new StringBuilder(256);
-				Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetName(GameCaptureMain.globalState.CurrentDeviceIndex, sb, sb.Capacity);
 				string tooltip = sb.ToString();
 
 				ushort vid = 0, pid = 0;
@@ -687,78 +687,78 @@ namespace GameCapture.GameCaptureUI
 				StringBuilder firmwareVersion = new StringBuilder(256);
 				StringBuilder deviceDriverVersion = new StringBuilder(256);
 				StringBuilder deviceFpgaVersion = new StringBuilder(256);
-				Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, serialNumber, serialNumber.Capacity);
-				Game.VideoCaptureApi.Device_GetFirmwareVersion(Game.Settings.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
-				Game.VideoCaptureApi.Device_GetDriverVersion(Game.Settings.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetId(GameCaptureMain.globalState.CurrentDeviceIndex, out vid, out pid, serialNumber, serialNumber.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetFirmwareVersion(GameCaptureMain.globalState.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
+				GameCaptureMain.videoCaptureDevice.Device_GetDriverVersion(GameCaptureMain.globalState.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
 				// The detailed tooltip with versions is used only when a nonzero vendor id was
 				// read. Otherwise it is the plain device name.
 				if (vid > 0)
 					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
-				Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, tooltip);
+				GameCaptureMain.mainToolTip.SetToolTip(ark, tooltip);
 			}
 
 
-			if (resolutionText != labelDeviceStatus.Text)
-				labelDeviceStatus.Text = resolutionText;
+			if (resolutionText != aun.Text)
+				aun.Text = resolutionText;
 
-			if (resolutionText != labelResolution.Text)
+			if (resolutionText != auk.Text)
 			{
-				labelResolution.Text = resolutionText;
-				labelResolution.Invalidate(true);
+				auk.Text = resolutionText;
+				auk.Invalidate(true);
 			}
 
-			if (hdcpText != labelHdcp.Text)
-				labelHdcp.Text = hdcpText;
+			if (hdcpText != arq.Text)
+				arq.Text = hdcpText;
 
-			// In right-to-left layout, labels are right-aligned inside panelDeviceInfo by position.
+			// In right-to-left layout, labels are right-aligned inside arn by position.
 			if (RightToLeft == RightToLeft.Yes)
 			{
-				labelDeviceStatus.Left = panelDeviceInfo.Width - labelDeviceStatus.Width;
-				labelHdcp.Left = panelDeviceInfo.Width - labelHdcp.Width;
+				aun.Left = arn.Width - aun.Width;
+				arq.Left = arn.Width - arq.Width;
 			}
 
-			// labelDeviceStatus, the plain status text, is hidden whenever any specific notice or the input
+			// aun, the plain status text, is hidden whenever any specific notice or the input
 			// format is shown.
 			showNotification = showInputFormat || showNoDevice || showHdcpNotification || showNoSignalNotification;
 
-			labelDeviceStatus.Visible = !showNotification;
-			panelInputFormat.Visible = showInputFormat;
-			labelResolution.Visible = showInputFormat;
+			aun.Visible = !showNotification;
+			aro.Visible = showInputFormat;
+			auk.Visible = showInputFormat;
 
-			pictureBoxNoDevice.Visible = showNoDevice;
+			auo.Visible = showNoDevice;
 
 			if (VideoWindow != null)
 			{
 				string inputFormat = "";
-				if (videoFormat.frameRate > 0)
+				if (avp.frameRate > 0)
 				{
-					inputFormat = videoFormat.videoHeight.ToString();
-					inputFormat += videoFormat.isInterlaced ? "i" : "p";
+					inputFormat = avp.videoHeight.ToString();
+					inputFormat += avp.isInterlaced ? "i" : "p";
 					// This tests for a whole frame rate to two decimals. 60.0 gives 6000 % 100 = 0
 					// and uses the integer format. 59.94 gives 5994 % 100 = 94 and uses the
 					// general format.
-					if (0 == (videoFormat.frameRate * 100) % 100)
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), videoFormat.frameRate) + ")";
+					if (0 == (avp.frameRate * 100) % 100)
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), avp.frameRate) + ")";
 					else
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), videoFormat.frameRate) + ")";
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), avp.frameRate) + ")";
 				}
 				else
 				{
 					// With no frame rate, the width and height are shown instead, for example
 					// "0×0" before a signal arrives.
-					inputFormat = videoFormat.videoWidth.ToString() + "×" + videoFormat.videoHeight.ToString();
+					inputFormat = avp.videoWidth.ToString() + "×" + avp.videoHeight.ToString();
 				}
 				VideoWindow.InputFormatString = inputFormat;
 			}
-			labelHdcpNotification.Text = hdcpNotificationText;
-			labelHdcpNotification.Visible = showHdcpNotification;
-			labelNoSignal.Text = noSignalText;
-			labelNoSignal.Visible = showNoSignalNotification;
-			labelFrameDrops.Text = frameDropsText;
-			labelFrameDrops.Visible = showFrameDrops;
+			aul.Text = hdcpNotificationText;
+			aul.Visible = showHdcpNotification;
+			aum.Text = noSignalText;
+			aum.Visible = showNoSignalNotification;
+			avn.Text = frameDropsText;
+			avn.Visible = showFrameDrops;
 
 			// The sound panel is shown as Off unless sound capture is running.
-			UpdateSoundCapturePanel(soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
+			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
 		}
 
 		public void GetDeviceInfoText(VideoCapture_Format inputFormt, VideoCapture_Format outputFormat, out string input, out string output, out string audio)

@@ -65,16 +65,16 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Picks the preview's aspect ratio. For game, desktop and other inputs with cropping on,
         /// the ratio left after cropping is snapped to 4:3 or 16:9. Every other case uses the
-        /// requested ratio as it is. The requested ratio is always stored in aspectRatio, so UpdateCropping
+        /// requested ratio as it is. The requested ratio is always stored in avz, so UpdateCropping
         /// can work it out again later.
         /// </summary>
         private void SetVideoPanelAspectRatio(VideoCapture_AspectRatio aspectRatio)
         {
             if (VideoWindow == null) return;
 
-            if (Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Game || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Other)
+            if (aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Game || aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Other)
             {
-                if (Game.Settings.CurrentCropping != GameCapture_Cropping.None)
+                if (aa.cwc.CurrentCropping != GameCapture_Cropping.None)
                 {
                     double horizontalCroppingPercent = 0;
                     double verticalCroppingPercent = 0;
@@ -90,7 +90,7 @@ namespace GameCapture.GameCaptureUI
                         unCroppedHeight = 3;
                     }
 
-                    Game.Settings.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
+                    aa.cwc.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
 
                     // Cropping percentages shrink each side. Example: 16:9 with 25% horizontal and
                     // 0% vertical cropping gives 12 / 9 = 1.33, which is snapped to 4:3. A
@@ -121,22 +121,22 @@ namespace GameCapture.GameCaptureUI
 
             // Keeps the requested ratio, not the snapped one, so repeated cropping changes always
             // start from the device ratio.
-            this.aspectRatio = aspectRatio;
+            avz = aspectRatio;
         }
 
         public void UpdateCropping()
         {
             // The aspect ratio is worked out again before the preview gets the new cropping
             // values, so the window shape and the crop change together.
-            SetVideoPanelAspectRatio(aspectRatio);
+            SetVideoPanelAspectRatio(avz);
 
-            if (Game.Settings != null)
+            if (aa.cwc != null)
             {
                 double horizontalCroppingPercent = 0;
                 double verticalCroppingPercent = 0;
-                Game.Settings.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
+                aa.cwc.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
 
-                Game.VideoCaptureApi.Preview_SetCropping(horizontalCroppingPercent, verticalCroppingPercent);
+                aa.cwb.Preview_SetCropping(horizontalCroppingPercent, verticalCroppingPercent);
             }
         }
 
@@ -146,9 +146,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         protected override bool RequestSnapshot(bool withOverlays, bool withBrowserOverlays)
         {
-            if (Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
+            if (aa.cwh.HasState(StateCapture.PreviewRunning))
             {
-                Game.VideoCaptureApi.Preview_GetSnapshot(withOverlays, withBrowserOverlays);
+                aa.cwb.Preview_GetSnapshot(withOverlays, withBrowserOverlays);
 
                 return true;
             }
@@ -164,21 +164,21 @@ namespace GameCapture.GameCaptureUI
         public void ShowInstantGameviewOverlay()
         {
             if (VideoWindow == null) return;
-            if (Game.VideoCaptureApi == null) return;
-            if (Game.Settings == null) return;
-            if (Game.UiManager == null) return;
-            if (Game.UiManager.ControlBar == null) return;
+            if (aa.cwb == null) return;
+            if (aa.cwc == null) return;
+            if (aa.cwf == null) return;
+            if (aa.cwf.ControlBar == null) return;
 
-            if (!Game.Settings.Application_EnableInstantGameviewOverlay) return;
-            if (!Game.UiManager.MainForm.CaptureSidebarActive) return;
-            if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled)) return;
-            if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning)) return;
-            if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) return;
-            if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode)) return;
+            if (!aa.cwc.Application_EnableInstantGameviewOverlay) return;
+            if (!aa.cwf.MainForm.CaptureSidebarActive) return;
+            if (aa.cwh.HasState(StateCapture.PreviewDisabled)) return;
+            if (!aa.cwh.HasState(StateCapture.PreviewRunning)) return;
+            if (!aa.cwh.HasState(StateCapture.VideoPresent)) return;
+            if (aa.cwh.HasState(StateCapture.OverlayEditMode)) return;
 
-            if (!Game.UiManager.ControlBar.IsLive) return;
+            if (!aa.cwf.ControlBar.IsLive) return;
 
-            int delayMs = Game.VideoCaptureApi.Device_GetDelayMs(Game.Settings.CurrentDeviceIndex, false);
+            int delayMs = aa.cwb.Device_GetDelayMs(aa.cwc.CurrentDeviceIndex, false);
             if (delayMs > 0) return;
 
             VideoWindow.ShowInstantGameviewOverlay();
@@ -204,9 +204,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             
-            if (Game.UiManager != null && Game.UiManager.VideoWindowCapture != null && Game.UiManager.VideoWindowCapture.StatisticsOverlay != null)
+            if (aa.cwf != null && aa.cwf.VideoWindowCapture != null && aa.cwf.VideoWindowCapture.StatisticsOverlay != null)
             {
-                Game.UiManager.VideoWindowCapture.StatisticsOverlay.Visible = enable;
+                aa.cwf.VideoWindowCapture.StatisticsOverlay.Visible = enable;
             }
         }
 
@@ -215,122 +215,122 @@ namespace GameCapture.GameCaptureUI
             // Every tick after the first polls once a second; this undoes the 1 ms start interval
             // set by EnableStatisticsOverlay.
             timerStatisticsOverlay.Interval = 1000;
-            Game.VideoCaptureApi.Device_GetStatistics();
+            aa.cwb.Device_GetStatistics();
         }
 
         #endregion GameCaptureSidebarBase
 
         #region Dubbing
 
-        public bool CanLiveComment { get { return canLiveComment; } }
+        public bool CanLiveComment { get { return awc; } }
         public float[] DubbingAudioPeakDb_left { get { return dubbingAudioPeakDbLeft; } }
         public float[] DubbingAudioPeakDb_right { get { return dubbingAudioPeakDbRight; } }
-        public string AudioInputName { get { return audioInputName; } }
-        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return audioEndpoints; } }
+        public string AudioInputName { get { return awf; } }
+        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return awi; } }
         /// <summary>
         /// Commentary counts as low latency when the current device's delay is under 60 ms.
         /// </summary>
-        public bool LowLatencyDubbing { get { return (Game.VideoCaptureApi.Device_GetDelayMs(Game.Settings.CurrentDeviceIndex, false)) < 60; } }
+        public bool LowLatencyDubbing { get { return (aa.cwb.Device_GetDelayMs(aa.cwc.CurrentDeviceIndex, false)) < 60; } }
 
         public void InitControls_Dubbing()
         {
-            if (trackBarDubbingGain == null) return;
-            if (buttonDubbingDucking == null) return;
-            if (buttonCaptureVirtualAudio == null) return;
-            if (widgetPanelDubbing == null) return;
+            if (ash == null) return;
+            if (asf == null) return;
+            if (atu == null) return;
+            if (widgetDubbing == null) return;
 
-            Game.VideoCaptureApi.Dubbing_GetDevices();
+            aa.cwb.Dubbing_GetDevices();
 
             // The meter maximum is 100 times the whole-number magnitude of the transformed minimum
             // visible level, plus one. Casting to int cuts off the fraction before the multiply.
-            this.progressBarDubbingLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.progressBarVirtualAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            panelDubbing.Size = new Size(panelDubbing.Width, 158);
+            this.asi.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.aty.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            auc.Size = new Size(auc.Width, 158);
 
-            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (soundCaptureLinker.SoundCaptureIsRunning) ? soundCaptureLinker.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
+            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (awk.SoundCaptureIsRunning) ? awk.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
 
             UpdateSoundCapturePanel(soundCaptureMode);
             UpdateAudioOutput(soundCaptureMode);
 
             // no value change while init
-            initializingDubbingControls = true;
+            awa = true;
 
-            if (Game.Settings != null)
+            if (aa.cwc != null)
             {
                 AppSettings_AudioDubbing audioDubbingSettings = new AppSettings_AudioDubbing();
 
                 // Commentary gain is limited to -20..+20 dB, with 0 dB as the reset value.
-                trackBarDubbingGain.Minimum = -20;
-                trackBarDubbingGain.Maximum = 20;
-                trackBarDubbingGain.DefaultValue = 0;
+                ash.Minimum = -20;
+                ash.Maximum = 20;
+                ash.DefaultValue = 0;
 
                 UpdateDubbingGain();
                 UpdateControls_Dubbing();
             }
 
             // value change ready
-            initializingDubbingControls = false;
+            awa = false;
 
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing inited");
+            aa.cwb.TraceLine(TraceLevel.Info, "Dubbing inited");
 
-            Game.ToolTips.SetToolTip(buttonDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(labelDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(buttonCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(labelCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(buttonVirtualAudioSettings, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
-            Game.ToolTips.SetToolTip(buttonLiveCommentarySettings, Loc.GetString("#Tooltip_Dubbing_Settings"));
+            aa.cwj.SetToolTip(asf, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            aa.cwj.SetToolTip(ass, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            aa.cwj.SetToolTip(atu, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            aa.cwj.SetToolTip(att, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            aa.cwj.SetToolTip(asr, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
+            aa.cwj.SetToolTip(asl, Loc.GetString("#Tooltip_Dubbing_Settings"));
 
-            // soundCaptureLinker must be subscribed before Start, so setting changes raised while it starts are
+            // awk must be subscribed before Start, so setting changes raised while it starts are
             // not missed.
-            soundCaptureInput = soundCaptureLinker.SelectedAudioInput;
+            awh = awk.SelectedAudioInput;
 
-            soundCaptureLinker.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
-            soundCaptureLinker.Start();
+            awk.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
+            awk.Start();
         }
 
         private void ReleaseControls_Dubbing()
         {
-            if (trackBarDubbingGain == null) return;
-            if (buttonDubbingDucking == null) return;
+            if (ash == null) return;
+            if (asf == null) return;
 
             // Unsubscribing with a new delegate instance works because delegate equality compares
             // target and method.
-            soundCaptureLinker.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
-            soundCaptureLinker.Stop();
+            awk.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
+            awk.Stop();
         }
 
         private void InitApi_Dubbing()
         {
-            Game.VideoCaptureApi.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
-            Game.VideoCaptureApi.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
-            Game.VideoCaptureApi.DubbingLevel += new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
+            aa.cwb.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
+            aa.cwb.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            aa.cwb.DubbingLevel += new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
-            Game.VideoCaptureApi.DubbingDeviceAdded += new VoidDelegate(Api_DubbingDeviceAdded);
-            Game.VideoCaptureApi.DubbingDeviceRemoved += new VoidDelegate(Api_DubbingDeviceRemoved);
-            Game.VideoCaptureApi.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
+            aa.cwb.DubbingDeviceAdded += new VoidDelegate(Api_DubbingDeviceAdded);
+            aa.cwb.DubbingDeviceRemoved += new VoidDelegate(Api_DubbingDeviceRemoved);
+            aa.cwb.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
         }
 
         private void ReleaseApi_Dubbing()
         {
-            Game.VideoCaptureApi.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
-            Game.VideoCaptureApi.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
-            Game.VideoCaptureApi.DubbingLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
+            aa.cwb.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
+            aa.cwb.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            aa.cwb.DubbingLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
-            Game.VideoCaptureApi.DubbingDeviceAdded -= new VoidDelegate(Api_DubbingDeviceAdded);
-            Game.VideoCaptureApi.DubbingDeviceRemoved -= new VoidDelegate(Api_DubbingDeviceRemoved);
-            Game.VideoCaptureApi.DubbingGetDevices -= new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
+            aa.cwb.DubbingDeviceAdded -= new VoidDelegate(Api_DubbingDeviceAdded);
+            aa.cwb.DubbingDeviceRemoved -= new VoidDelegate(Api_DubbingDeviceRemoved);
+            aa.cwb.DubbingGetDevices -= new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
         }
 
         private void comboBoxDubbingAudioInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (initializingDubbingControls) return;
-            // updatingDubbingDevices is set while the device list is rebuilt, so filling the combo box does not
+            if (awa) return;
+            // awb is set while the device list is rebuilt, so filling the combo box does not
             // switch the input.
-            if (updatingDubbingDevices) return;
-            if (comboBoxDubbingAudioInput.SelectedItem == null) return;
+            if (awb) return;
+            if (asd.SelectedItem == null) return;
 
-            ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
+            ComboBoxDubbingItem dubbingItem = asd.SelectedItem as ComboBoxDubbingItem;
             if (dubbingItem == null) return;
 
             SetDubbingAudioInput(dubbingItem.ToString(), dubbingItem.device.Id, false);
@@ -338,12 +338,12 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarDubbing_ValueChanged(object sender, EventArgs e)
         {
-            if (initializingDubbingControls) return;
+            if (awa) return;
 
-            if (Game.Settings != null)
+            if (aa.cwc != null)
             {
-                if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
-                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
+                if (!string.IsNullOrEmpty(aa.cwc.AudioDubbing_SelectedDeviceId))
+                    aa.cwc.SetAudioDubbing_InputGainDb(aa.cwc.AudioDubbing_SelectedDeviceId, (int)ash.Value);
             }
 
             UpdateControls_Dubbing();
@@ -352,12 +352,12 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarSoundCaptureGain_ValueChanged(object sender, EventArgs e)
         {
-            if (initializingDubbingControls) return;
+            if (awa) return;
 
-            if (Game.Settings != null)
+            if (aa.cwc != null)
             {
-                if (!string.IsNullOrEmpty(virtualAudioEndpointId))
-                    Game.Settings.SetAudioDubbing_InputGainDb(virtualAudioEndpointId, (int)trackBarVAGain.Value);
+                if (!string.IsNullOrEmpty(awg))
+                    aa.cwc.SetAudioDubbing_InputGainDb(awg, (int)atw.Value);
             }
 
             UpdateControls_Dubbing();
@@ -366,19 +366,19 @@ namespace GameCapture.GameCaptureUI
 
         public void buttonDubbingDucking_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (initializingDubbingControls) return;
+            if (awa) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (buttonDubbingDucking == null) return;
-            if (!(buttonDubbingDucking.Enabled == true)) return;
-            if (Game.Settings == null) return;
+            if (asf == null) return;
+            if (!(asf.Enabled == true)) return;
+            if (aa.cwc == null) return;
 
             // Ducking is only toggled here. A running commentary track is restarted so the mixer
             // picks up the new ducking setting.
-            Game.Settings.AudioDubbing_EnableDucking = !(Game.Settings.AudioDubbing_EnableDucking);
+            aa.cwc.AudioDubbing_EnableDucking = !(aa.cwc.AudioDubbing_EnableDucking);
             UpdateControls_Dubbing();
 
-            if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
+            if (aa.cwh.HasState(StateCapture.Dubbing))
                 StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY, false, "");
         }
 
@@ -389,17 +389,17 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonCaptureVirtualAudio_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (initializingDubbingControls) return;
+            if (awa) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (buttonCaptureVirtualAudio == null) return;
-            if (!(buttonCaptureVirtualAudio.Enabled == true)) return;
-            if (Game.Settings == null) return;
+            if (atu == null) return;
+            if (!(atu.Enabled == true)) return;
+            if (aa.cwc == null) return;
 
             string reason = "#Mixer_SoundEnabled_Off_Toggled";
 
             // Toggles system sound capture by the stored setting, not by the button state.
-            if (Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            if (aa.cwc.AudioDubbing_CaptureVirtualAudioDriver)
                 StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE, true, reason);
             else
                 StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE, true, reason);
@@ -426,9 +426,9 @@ namespace GameCapture.GameCaptureUI
             }
 
             // log
-            if (Game.UserStatistics != null)
+            if (aa.cwa != null)
             {
-                Game.UserStatistics.LogPageSoundCaptureControlPanel();
+                aa.cwa.LogPageSoundCaptureControlPanel();
             }
         }
 
@@ -440,10 +440,10 @@ namespace GameCapture.GameCaptureUI
         private void buttonLiveCommentarySettings_MouseClick(object sender, WF.MouseEventArgs e)
         {
             if (e.Button != WF.MouseButtons.Left) return;
-            if (buttonLiveCommentarySettings == null) return;
-            if (buttonLiveCommentarySettings.Parent == null) return;
-            // Only one settings popover at a time; popoverLiveCommentarySettings is cleared again when it closes.
-            if (popoverLiveCommentarySettings != null) return;
+            if (asl == null) return;
+            if (asl.Parent == null) return;
+            // Only one settings popover at a time; awj is cleared again when it closes.
+            if (awj != null) return;
 
             // Holding Ctrl alone while clicking opens the popover with local control; any other
             // modifier combination does not.
@@ -454,25 +454,25 @@ namespace GameCapture.GameCaptureUI
 
             // The sidebar auto-hide and fullscreen are turned off while the popover is open and
             // turned back on in the close handler.
-            Game.UiManager.AutoHideSidebar = false;
-            popoverLiveCommentarySettings = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
+            aa.cwf.AutoHideSidebar = false;
+            awj = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
             MainForm.AllowFullscreen = false;
 
-            popoverLiveCommentarySettings.Show(buttonLiveCommentarySettings, null);
+            awj.Show(asl, null);
         }
 
         private void popoverLiveCommentarySettings_PopoverClosed(object sender, EventArgs e)
         {
             // The close handler acts only when the sender is exactly the commentary settings
-            // popover; for any other sender popoverLiveCommentarySettings and fullscreen stay as they are.
+            // popover; for any other sender awj and fullscreen stay as they are.
             if (sender.GetType() != typeof(GameCapture.Controls.WPF.PopoverLiveCommentarySettings)) return;
             {
                 GameCapture.Controls.WPF.PopoverLiveCommentarySettings settings = (GameCapture.Controls.WPF.PopoverLiveCommentarySettings)sender;
-                popoverLiveCommentarySettings = null;
+                awj = null;
                 MainForm.AllowFullscreen = true;
             }
 
-            Game.UiManager.AutoHideSidebar = true;
+            aa.cwf.AutoHideSidebar = true;
         }
 
         private void widgetPanelDubbing_OnCollapsed(object sender, EventArgs e)
@@ -489,14 +489,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (e.Button != WF.MouseButtons.Left) return;
 
-            Game.OpenHelpUrl(HelpLinkType.LiveCommentary, Loc.GetLanguageCode());
+            aa.OpenHelpUrl(HelpLinkType.LiveCommentary, Loc.GetLanguageCode());
         }
 
         private void buttonVirtualAudioInfo_MouseClick(object sender, WF.MouseEventArgs e)
         {
             if (e.Button != WF.MouseButtons.Left) return;
 
-            Game.OpenHelpUrl(HelpLinkType.VirtualAudio, Loc.GetLanguageCode());
+            aa.OpenHelpUrl(HelpLinkType.VirtualAudio, Loc.GetLanguageCode());
         }
 
         #region API
@@ -510,26 +510,26 @@ namespace GameCapture.GameCaptureUI
                 switch (dubbingResponse)
                 {
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.OK:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing started");
+                        aa.cwb.TraceLine(TraceLevel.Info, "Dubbing started");
 
-                        if (Game.CaptureStateManager != null)
+                        if (aa.cwh != null)
                         {
-                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, true, false);
+                            aa.cwh.SetState(StateCapture.Dubbing, true, false);
                         }
 
                         break;
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_NO_DEVICE:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
                         break;
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_OPEN:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
                         break;
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_WRITE:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
                         break;
 
                     default:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
                         break;
                 }
             }));
@@ -547,23 +547,23 @@ namespace GameCapture.GameCaptureUI
                         dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
                         dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
 
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing stopped");
+                        aa.cwb.TraceLine(TraceLevel.Info, "Dubbing stopped");
 
-                        if (Game.CaptureStateManager != null)
+                        if (aa.cwh != null)
                         {
-                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, false, false);
+                            aa.cwh.SetState(StateCapture.Dubbing, false, false);
                         }
 
                         break;
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_NO_DEVICE:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
                         break;
                     case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_STALLED:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
                         break;
 
                     default:
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
                         break;
                 }
             }));
@@ -576,9 +576,9 @@ namespace GameCapture.GameCaptureUI
                 dubbingAudioPeakDbLeft = new[] { (float)audioLevel.peakLeft };
                 dubbingAudioPeakDbRight = new[] { (float)audioLevel.peakRight };
 
-                if (Game.UiManager.ControlBar != null)
+                if (aa.cwf.ControlBar != null)
                 {
-                    Game.UiManager.ControlBar.SetDubbingAudioPeakDb(dubbingAudioPeakDbLeft, dubbingAudioPeakDbRight);
+                    aa.cwf.ControlBar.SetDubbingAudioPeakDb(dubbingAudioPeakDbLeft, dubbingAudioPeakDbRight);
                 }
 
                 UpdateControls_Dubbing();
@@ -587,56 +587,56 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_DubbingDeviceAdded()
         {
-            Game.VideoCaptureApi.Dubbing_GetDevices();
+            aa.cwb.Dubbing_GetDevices();
         }
 
         private void Api_DubbingDeviceRemoved()
         {
-            Game.VideoCaptureApi.Dubbing_GetDevices();
+            aa.cwb.Dubbing_GetDevices();
         }
 
         private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
         {
             // The list is copied before sorting so the caller's list is left as it is. Sorting is
             // by input name, and CompareTo throws if an InputName is null.
-            audioEndpoints = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
-            audioEndpoints.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
+            awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
+            awi.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
             {
                 return device1.InputName.CompareTo(device2.InputName);
             });
 
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                if (comboBoxDubbingAudioInput == null) return;
+                if (asd == null) return;
 
                 // no selection handling while updating
-                updatingDubbingDevices = true;
+                awb = true;
 
-                comboBoxDubbingAudioInput.SuspendLayout();
-                comboBoxDubbingAudioInput.Items.Clear();
+                asd.SuspendLayout();
+                asd.Items.Clear();
 
                 // discover settingsSelectedDeviceIndex
                 int settingsSelectedDeviceIndex = 0;
 
-                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.audioEndpoints)
+                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.awi)
                 {
                     // The virtual audio device is kept out of the microphone list; its id is
-                    // stored in virtualAudioEndpointId for the sound capture gain instead. If several devices match,
+                    // stored in awg for the sound capture gain instead. If several devices match,
                     // the last one wins.
                     if (device.DeviceName.ToLower().IndexOf(GameCaptureGlobals.EVAD_NAME.ToLower()) >= 0)
                     {
                         // Exclude the virtual audio device
-                        virtualAudioEndpointId = device.Id;
+                        awg = device.Id;
                         continue;
                     }
                     
-                    int i = comboBoxDubbingAudioInput.Items.Add(new ComboBoxDubbingItem(device));
+                    int i = asd.Items.Add(new ComboBoxDubbingItem(device));
 
-                    if (Game.Settings != null)
+                    if (aa.cwc != null)
                     {
-                        if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
+                        if (!string.IsNullOrEmpty(aa.cwc.AudioDubbing_SelectedDeviceId))
                         {
-                            if (device.Id == Game.Settings.AudioDubbing_SelectedDeviceId)
+                            if (device.Id == aa.cwc.AudioDubbing_SelectedDeviceId)
                             {
                                 settingsSelectedDeviceIndex = i;
                             }
@@ -647,51 +647,51 @@ namespace GameCapture.GameCaptureUI
                 // When the saved device is missing, index 0 is chosen. The new id is saved and
                 // commentary is switched off, so it never goes on by itself with a different
                 // microphone.
-                if (comboBoxDubbingAudioInput.Items.Count > 0)
+                if (asd.Items.Count > 0)
                 {
-                    ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
-                    comboBoxDubbingAudioInput.SelectedIndex = settingsSelectedDeviceIndex;
+                    ComboBoxDubbingItem dubbingItem = asd.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
+                    asd.SelectedIndex = settingsSelectedDeviceIndex;
 
-                    if (Game.Settings != null)
+                    if (aa.cwc != null)
                     {
-                        if (Game.Settings.AudioDubbing_SelectedDeviceId != dubbingItem.device.Id)
+                        if (aa.cwc.AudioDubbing_SelectedDeviceId != dubbingItem.device.Id)
                         {
-                            Game.Settings.AudioDubbing_SelectedDeviceId = dubbingItem.device.Id;
-                            Game.Settings.AudioDubbing_Enable = false;
+                            aa.cwc.AudioDubbing_SelectedDeviceId = dubbingItem.device.Id;
+                            aa.cwc.AudioDubbing_Enable = false;
                         }
 
-                        audioInputName = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
-                        trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
+                        awf = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
+                        ash.Value = aa.cwc.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
                     }
                 }
                 else
                 {
                     // With no input, a placeholder text item is shown and a running commentary
                     // track is stopped, since its device is gone.
-                    comboBoxDubbingAudioInput.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
-                    comboBoxDubbingAudioInput.SelectedIndex = 0;
+                    asd.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
+                    asd.SelectedIndex = 0;
 
-                    audioInputName = "";
+                    awf = "";
 
-                    if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
+                    if (aa.cwh.HasState(StateCapture.Dubbing))
                     {
                         const string reason = "#Mixer_DubbingEnabled_Off_DeviceDisconnected";
                         StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY, true, reason);
 
-                        Game.CaptureStateManager.SetState(StateCapture.Dubbing, false, false);
+                        aa.cwh.SetState(StateCapture.Dubbing, false, false);
                     }
                 }
 
-                comboBoxDubbingAudioInput.ResumeLayout();
+                asd.ResumeLayout();
                 UpdateControls_Dubbing();
 
-                if (Game.UiManager != null && Game.UiManager.ControlBar != null)
+                if (aa.cwf != null && aa.cwf.ControlBar != null)
                 {
-                    Game.UiManager.ControlBar.UpdateControls_Commentary();
+                    aa.cwf.ControlBar.UpdateControls_Commentary();
                 }
 
                 // value change ready
-                updatingDubbingDevices = false;
+                awb = false;
             }));
         }
 

@@ -42,15 +42,15 @@ namespace GameCapture.GameCaptureUI
     {
         void gcLinkerSettingsChanged(object sender, EventArgs e)
         {
-            string newInput = soundCaptureLinker.SelectedAudioInput;
-            soundCaptureInput = newInput;
-            bool linkedMode = (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
+            string newInput = awk.SelectedAudioInput;
+            awh = newInput;
+            bool linkedMode = (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
             if (linkedMode)
             {
                 // Stopping and then starting the virtual audio track applies the new sound capture
                 // input to a capture already running. Nothing is restarted when virtual audio is
                 // not active.
-                if (!soundCaptureLinker.SelectedMode.Equals(soundCaptureInput) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
+                if (!awk.SelectedMode.Equals(awh) && GameCap.StateManager.HasState(StateCapture.VirtualAudio))
                 {
                     string eventType = String.Format(Resources.Strings.UsageStatistics_SoundCaptureEventType_Audio, "Mode Change");
                     StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
 
             // Downstream updates treat a sound capture that is not running as Disabled, whatever
             // mode is selected.
-            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
+            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
             // Marshalled with BeginInvoke because the linker can raise this event off the UI
             // thread, and the control update touches Windows Forms controls.
             BeginInvoke((MethodInvoker)delegate {
@@ -96,19 +96,19 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void UpdateAudioOutput(GameCaptureSoundCaptureLinker.SoundCaptureMode newMode)
         {
-            if ((Game.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
+            if ((GameCap.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
             {
-                if (!newMode.Equals(soundCaptureInput))
+                if (!newMode.Equals(awh))
                 {
-                    Game.Settings.Application_AudioOutputIdAutomatic = soundCaptureLinker.DefaultAudioOutput;
-                    Game.VideoCaptureApi.Audio_SetAudioOutput(Game.Settings.Application_AudioOutputId);
+                    GameCap.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
+                    GameCap.CaptureApi.Audio_SetAudioOutput(GameCap.Settings.Application_AudioOutputId);
                 }
             }
             else
             {
-                Game.Settings.Application_AudioOutputIdAutomatic = "";
+                GameCap.Settings.Application_AudioOutputIdAutomatic = "";
             }
         }
 
@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
             // input below is skipped.
             UpdateMixingTrack(trackId, true);
             
-            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
 			{
                 var settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS();
 				// The settings are built for virtual audio first so that delays, buffers and
@@ -132,30 +132,30 @@ namespace GameCapture.GameCaptureUI
 				if (InitializeMixerSettingsForTrack(trackId, ref settings))
 				{
 					settings.TrackId = VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT;
-					settings.EndpointId = soundCaptureLinker.SelectedAudioInput;
+					settings.EndpointId = awk.SelectedAudioInput;
 					// Fixed gain of 1 dB for the linked input; the virtual audio gain slider is
 					// not applied to it.
 					settings.InputGainDb = 1;
 
-					Game.VideoCaptureApi.Dubbing_Config(ref settings, true);
+					GameCap.CaptureApi.Dubbing_Config(ref settings, true);
 				}
 			}
 
-            if (logAsUsageStatisticsEvent && Game.UserStatistics != null && !String.IsNullOrEmpty(soundCaptureEventType))
+            if (logAsUsageStatisticsEvent && GameCap.Statistics != null && !String.IsNullOrEmpty(soundCaptureEventType))
             {
                 switch (trackId)
                 {
                     case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
                         {
-                            bool capturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
-                            bool streaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
-                            Game.UserStatistics.LogSoundCaptureStarted(capturing, streaming, soundCaptureEventType);
+                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
+                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
+                            GameCap.Statistics.LogSoundCaptureStarted(capturing, streaming, soundCaptureEventType);
                             break;
                         }
                     case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                        if (Game.Settings != null)
+                        if (GameCap.Settings != null)
                         {
-                            Game.UserStatistics.LogLiveCommentaryStart(Game.Settings.AudioDubbing_EnableDucking, Game.Settings.AudioDubbing_ApplyMonoMix, Game.Settings.AudioDubbing_DuckingThresholdDb, Game.Settings.AudioDubbing_AttenuationDb);
+                            GameCap.Statistics.LogLiveCommentaryStart(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
                         }
                         break;
                 }
@@ -168,31 +168,31 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, bool logAsUsageStatisticsEvent, string soundCaptureEventType)
         {
-            if (Game.Settings == null) return;
+            if (GameCap.Settings == null) return;
 
-            Game.VideoCaptureApi.Dubbing_Stop(trackId);
+            GameCap.CaptureApi.Dubbing_Stop(trackId);
 
-            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
             {
-                Game.VideoCaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
+                GameCap.CaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
             }
 
             // Unlike the start path, the stop event is logged even when the event type is empty.
-            if (logAsUsageStatisticsEvent && Game.UserStatistics != null)
+            if (logAsUsageStatisticsEvent && GameCap.Statistics != null)
             {
                 switch (trackId)
                 {
                     case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
                         {
-                            bool capturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
-                            bool streaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
-                            Game.UserStatistics.LogSoundCaptureStopped(capturing, streaming, soundCaptureEventType);
+                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
+                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
+                            GameCap.Statistics.LogSoundCaptureStopped(capturing, streaming, soundCaptureEventType);
                             break;
                         }
                     case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                        if (Game.Settings != null)
+                        if (GameCap.Settings != null)
                         {
-                            Game.UserStatistics.LogLiveCommentaryStop(Game.Settings.AudioDubbing_EnableDucking, Game.Settings.AudioDubbing_ApplyMonoMix, Game.Settings.AudioDubbing_DuckingThresholdDb, Game.Settings.AudioDubbing_AttenuationDb);
+                            GameCap.Statistics.LogLiveCommentaryStop(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
                         }
                         break;
                 }
@@ -209,7 +209,7 @@ namespace GameCapture.GameCaptureUI
 
             if (InitializeMixerSettingsForTrack(trackId, ref settings))
             {
-                Game.VideoCaptureApi.Dubbing_Config(ref settings, restart);
+                GameCap.CaptureApi.Dubbing_Config(ref settings, restart);
                 return true;
             }
             return false;
@@ -222,10 +222,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool InitializeMixerSettingsForTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, ref VIDEO_CAPTURE_AUDIOTRACK_SETTINGS settings)
         {
-            if (Game.Settings == null) return false;
+            if (GameCap.Settings == null) return false;
             // This guard applies to all tracks, so virtual audio cannot be configured without a
             // commentary device selected.
-            if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return false;
+            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return false;
 
             // Default settings
             settings.EndpointId = "";
@@ -233,26 +233,26 @@ namespace GameCapture.GameCaptureUI
             switch (trackId)
             {
                 case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                    if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
+                    if (!string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId))
                     {
-                        settings.EndpointId = Game.Settings.AudioDubbing_SelectedDeviceId;
-                        settings.AttenuationDb = Game.Settings.AudioDubbing_AttenuationDb;
-                        settings.EnableDucking = Game.Settings.AudioDubbing_EnableDucking;
-                        settings.ApplyMonoMix = Game.Settings.AudioDubbing_ApplyMonoMix;
-                        settings.DuckingFadeInMsec = Game.Settings.AudioDubbing_DuckingFadeInMsec;
-                        settings.DuckingFadeOutMsec = Game.Settings.AudioDubbing_DuckingFadeOutMsec;
-                        settings.DuckingThresholdDb = Game.Settings.AudioDubbing_DuckingThresholdDb;
+                        settings.EndpointId = GameCap.Settings.AudioDubbing_SelectedDeviceId;
+                        settings.AttenuationDb = GameCap.Settings.AudioDubbing_AttenuationDb;
+                        settings.EnableDucking = GameCap.Settings.AudioDubbing_EnableDucking;
+                        settings.ApplyMonoMix = GameCap.Settings.AudioDubbing_ApplyMonoMix;
+                        settings.DuckingFadeInMsec = GameCap.Settings.AudioDubbing_DuckingFadeInMsec;
+                        settings.DuckingFadeOutMsec = GameCap.Settings.AudioDubbing_DuckingFadeOutMsec;
+                        settings.DuckingThresholdDb = GameCap.Settings.AudioDubbing_DuckingThresholdDb;
                         // The gain comes from the live slider value, not the stored per-device
                         // gain, so an unsaved slider change takes effect.
-                        settings.InputGainDb = (int)trackBarDubbingGain.Value;
+                        settings.InputGainDb = (int)ash.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
-                    if (!string.IsNullOrEmpty(virtualAudioEndpointId))
+                    if (!string.IsNullOrEmpty(awg))
                     {
-                        settings.EndpointId = virtualAudioEndpointId;
+                        settings.EndpointId = awg;
                         settings.EnableDucking = false; // no ducking for Virtual Audio
-                        settings.InputGainDb = (int)trackBarVAGain.Value;
+                        settings.InputGainDb = (int)atw.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY_AUDIO:
@@ -269,10 +269,10 @@ namespace GameCapture.GameCaptureUI
             settings.TrackId = trackId;
             // Shared timing and resampler values are applied to every track after the endpoint
             // check succeeds.
-            settings.AudioDelayOffsetMsec = Game.Settings.AudioDubbing_AudioDelayOffsetMsec;
-            settings.AudioClientBuffersizeMs = Game.Settings.AudioDubbing_AudioClientBuffersizeMs;
-            settings.SrcMaxClump = Game.Settings.AudioDubbing_SrcMaxClump;
-            settings.SrcMemoryTarget = Game.Settings.AudioDubbing_SrcMemoryTarget;
+            settings.AudioDelayOffsetMsec = GameCap.Settings.AudioDubbing_AudioDelayOffsetMsec;
+            settings.AudioClientBuffersizeMs = GameCap.Settings.AudioDubbing_AudioClientBuffersizeMs;
+            settings.SrcMaxClump = GameCap.Settings.AudioDubbing_SrcMaxClump;
+            settings.SrcMemoryTarget = GameCap.Settings.AudioDubbing_SrcMemoryTarget;
             // Low latency mode overrides the delay offset and the ducking fade-out to zero, after
             // the per-track values are set.
             if (LowLatencyDubbing)
@@ -293,104 +293,104 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateControls_Dubbing()
         {
-            if (Game.Settings == null) return;
-            if (trackBarDubbingGain == null) return;
-            if (buttonDubbingDucking == null) return;
-            if (buttonCaptureVirtualAudio == null) return;
-            if (trackBarVAGain == null) return;
+            if (GameCap.Settings == null) return;
+            if (ash == null) return;
+            if (asf == null) return;
+            if (atu == null) return;
+            if (atw == null) return;
 
             // Capture: Input
-            bool deviceIsInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            bool dubbingOptionIsAvailable = widgetPanelDubbing.IsAvailable;
-            bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
-            bool enableDucking = false; try { enableDucking = Game.Settings.AudioDubbing_EnableDucking; } catch { }
-            bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = Game.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
-            bool dubbingInputListIsAvailable = comboBoxDubbingAudioInput.Items.Count > 0;
+            bool deviceIsInitialized = GameCap.StateManager.HasState(StateCapture.DeviceInitialized);
+            bool dubbingOptionIsAvailable = widgetDubbing.IsAvailable;
+            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
+            bool enableDucking = false; try { enableDucking = GameCap.Settings.AudioDubbing_EnableDucking; } catch { }
+            bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
+            bool dubbingInputListIsAvailable = asd.Items.Count > 0;
             if (dubbingInputListIsAvailable)
-                dubbingInputListIsAvailable = comboBoxDubbingAudioInput.SelectedItem is ComboBoxDubbingItem;
+                dubbingInputListIsAvailable = asd.SelectedItem is ComboBoxDubbingItem;
 
-            canLiveComment = deviceIsInitialized && dubbingInputListIsAvailable;
+            awc = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Blending is turned off while the enabled states change and turned back on at the
             // end, so the intermediate states are not blended.
-            buttonDubbingDucking.EnableBlend = false;
-            buttonVirtualAudioSettings.EnableBlend = false;
-            buttonLiveCommentarySettings.EnableBlend = false;
-            buttonCaptureVirtualAudio.EnableBlend = false;
+            asf.EnableBlend = false;
+            asr.EnableBlend = false;
+            asl.EnableBlend = false;
+            atu.EnableBlend = false;
 
-            comboBoxDubbingAudioInput.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            buttonDubbingDucking.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            asd.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            asf.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Capture: Virtual Audio
-            bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
-            bool virtualAudioDeviceAvailable = virtualAudioEndpointId.Length > 0;
-            bool addVirtualAudioOptionIsAvailable = widgetPanelVirtualAudio.IsAvailable;
+            bool virtualAudioInternalPassthrough = GameCap.StateManager.HasState(StateCapture.VirtualAudio);
+            bool virtualAudioDeviceAvailable = awg.Length > 0;
+            bool addVirtualAudioOptionIsAvailable = widgetVirtualAudio.IsAvailable;
 
-            buttonCaptureVirtualAudio.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            progressBarVirtualAudioLevel.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
-            trackBarVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            labelDBVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            buttonLiveCommentaryMonitoring.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            pictureBoxSoundCaptureGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            atu.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            aty.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
+            atw.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            ava.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            avi.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            atv.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
 
             // Reset meters when no device attached or when no Live Commentary is started
             if (!deviceIsInitialized || !dubbingIsRunning)
             {
-                progressBarVirtualAudioLeft.Value = progressBarVirtualAudioLeft.Minimum;
-                progressBarVirtualAudioRight.Value = progressBarVirtualAudioRight.Minimum;
-                progressBarVirtualAudioLevel.Value = progressBarVirtualAudioLevel.Minimum;
+                ats.Value = ats.Minimum;
+                auh.Value = auh.Minimum;
+                aty.Value = aty.Minimum;
             }
 
             // Dubbing track
-            bool inputHasAudio = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioInput) && !soundCaptureLinker.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
-            if (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
-            bool audioOutputExists = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioEndpointName) && !soundCaptureLinker.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
-            bool isGameMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
-            bool isHeadsetMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
+            bool inputHasAudio = !string.IsNullOrEmpty(awk.SelectedAudioInput) && !awk.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
+            if (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
+            bool audioOutputExists = !string.IsNullOrEmpty(awk.SelectedAudioEndpointName) && !awk.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
+            bool isGameMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
+            bool isHeadsetMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
             // Warning priority: a missing input or output outside Game mode, then the commentary
             // device being the same as the sound capture input, then it being the same as the
             // current default input. Otherwise the icon is hidden.
             if (!isGameMode && (!inputHasAudio || !audioOutputExists))
             {
-                pictureBoxWarning.Show();
+                avk.Show();
                 string warningText = "";
                 if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
                 else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
                 else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
-                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, soundCaptureLinker.SelectedMode));
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
             }
-            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(soundCaptureLinker.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            else if ((isGameMode || isHeadsetMode) && GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && GameCap.StateManager.HasState(StateCapture.Dubbing) && GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver)
             {
-                pictureBoxWarning.Show();
+                avk.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
-                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
             }
-            else if (Game.Settings.AudioDubbing_SelectedDeviceId.Equals(Game.Settings.CurrentAudioInputId) && Game.CaptureStateManager.HasState(StateCapture.Dubbing))
+            else if (GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(GameCap.Settings.CurrentAudioInputId) && GameCap.StateManager.HasState(StateCapture.Dubbing))
             {
-                pictureBoxWarning.Show();
+                avk.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsAlreadyDefault");
-                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
+                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
             }
             else
             {
-                pictureBoxWarning.Hide();
+                avk.Hide();
             }
 
-            trackBarDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            labelDBDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            pictureBoxDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            buttonSoundCaptureMonitoring.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            progressBarDubbingLevel.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
-            buttonVirtualAudioSettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
-            buttonLiveCommentarySettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            ash.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avb.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avc.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            avj.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            asi.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
+            asr.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
+            asl.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // uncheck the toggle if it is disabled
-            if (!buttonVirtualAudioSettings.Enabled)
-                buttonVirtualAudioSettings.Checked = false;
+            if (!asr.Enabled)
+                asr.Checked = false;
 
             if (!deviceIsInitialized || !dubbingInputListIsAvailable || !dubbingIsRunning)
             {
@@ -401,46 +401,46 @@ namespace GameCapture.GameCaptureUI
                     dubbingAudioPeakDbLeft[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                     dubbingAudioPeakDbRight[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                 }
-                progressBarDubbingMeter.Value = progressBarDubbingMeter.Minimum;
-                progressBarDubbingLevel.Value = progressBarDubbingLevel.Minimum;
+                ase.Value = ase.Minimum;
+                asi.Value = asi.Minimum;
             }
 
-            buttonDubbingDucking.EnableBlend = true;
-            buttonVirtualAudioSettings.EnableBlend = true;
-            buttonLiveCommentarySettings.EnableBlend = true;
-            buttonCaptureVirtualAudio.EnableBlend = true;
+            asf.EnableBlend = true;
+            asr.EnableBlend = true;
+            asl.EnableBlend = true;
+            atu.EnableBlend = true;
             
-            Game.ToolTips.SetToolTip(trackBarDubbingGain, ((long)(trackBarDubbingGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            GameCap.ToolTip.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             // The checkbox look is driven by the stored setting, not by the control's own state.
             if (enableDucking)
             {
-                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_checked;
-                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                asf.ImageRegular = Properties.Resources.checkbox_checked;
+                asf.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                asf.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_active;
-                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_disabled;
-                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_mousedown;
+                asf.ImageRegular = Properties.Resources.checkbox_active;
+                asf.ImageDisabled = Properties.Resources.checkbox_disabled;
+                asf.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
 
 
             // Set all tooltips            
-            Game.ToolTips.SetToolTip(trackBarVAGain, ((long)(trackBarVAGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            GameCap.ToolTip.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             if (isVirtualAudioSelected && virtualAudioDeviceAvailable)
             {
-                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_checked;
-                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                atu.ImageRegular = Properties.Resources.checkbox_checked;
+                atu.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                atu.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_active;
-                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_disabled;
-                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_mousedown;
+                atu.ImageRegular = Properties.Resources.checkbox_active;
+                atu.ImageDisabled = Properties.Resources.checkbox_disabled;
+                atu.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
             
             // Keeps the virtual audio slider in step with the stored gain of the current virtual
@@ -451,31 +451,31 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateDubbingGain()
         {
-            if (trackBarDubbingGain == null) return;
-            if (Game.Settings == null) return;
-            if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return;
+            if (ash == null) return;
+            if (GameCap.Settings == null) return;
+            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return;
 
-            int gain = Game.Settings.GetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId);
+            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId);
             // A stored gain outside the slider range is ignored and the slider keeps its value, so
             // assigning Value cannot throw.
-            if (gain >= trackBarDubbingGain.Minimum && gain <= trackBarDubbingGain.Maximum)
+            if (gain >= ash.Minimum && gain <= ash.Maximum)
             {
-                trackBarDubbingGain.Value = gain;
+                ash.Value = gain;
             }
         }
 
         public void UpdateVirtualAudioGain()
         {
-            if (trackBarVAGain == null) return;
-            if (Game.Settings == null) return;
-            if (string.IsNullOrEmpty(virtualAudioEndpointId)) return;
+            if (atw == null) return;
+            if (GameCap.Settings == null) return;
+            if (string.IsNullOrEmpty(awg)) return;
 
-            int gain = Game.Settings.GetAudioDubbing_InputGainDb(virtualAudioEndpointId);
+            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(awg);
             // Assigning the slider only on a real change avoids raising its change handlers again
             // with the same value.
-            if ((int)trackBarVAGain.Value != gain && gain >= trackBarVAGain.Minimum && gain <= trackBarVAGain.Maximum)
+            if ((int)atw.Value != gain && gain >= atw.Minimum && gain <= atw.Maximum)
             {
-                trackBarVAGain.Value = gain;
+                atw.Value = gain;
             }
         }
 
@@ -486,37 +486,37 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void SetDubbingAudioInput(string name, string uniqueIdentifier, bool updateUI)
         {
-            if (Game.Settings == null) return;
+            if (GameCap.Settings == null) return;
             if (updateUI)
             {
                 // The flag stays set while the combo box selection is changed in code, and is
                 // cleared straight after the loop.
-                this.updatingDubbingDevices = true;
+                this.awb = true;
 
-                if (comboBoxDubbingAudioInput != null)
+                if (asd != null)
                 {
-                    foreach (ComboBoxDubbingItem itemInList in comboBoxDubbingAudioInput.Items)
+                    foreach (ComboBoxDubbingItem itemInList in asd.Items)
                     {
                         if (itemInList.device.Id == uniqueIdentifier)
                         {
-                            comboBoxDubbingAudioInput.SelectedItem = itemInList;
+                            asd.SelectedItem = itemInList;
                             break;
                         }
                     }
                 }
-                this.updatingDubbingDevices = false;
+                this.awb = false;
             }
 
             // Order matters: this saves under the old device id, so it must run before the id is
             // replaced.
-            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
-            Game.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
-            audioInputName = name;
-            trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
+            GameCap.Settings.SetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+            GameCap.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
+            awf = name;
+            ash.Value = GameCap.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
 
             UpdateControls_Dubbing();
 
-            bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
             if (dubbingIsRunning)
             {
                 // Restarts the commentary track with the new endpoint and logs no statistics
@@ -588,13 +588,13 @@ namespace GameCapture.GameCaptureUI
                 GameCapture_StreamingProvider provider = GameCapture_StreamingProvider.Invalid;
                 // The provider comes from the selected account item; the list holds the accounts
                 // of all providers, so its index is no provider.
-                Action action = delegate { ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem; if (item != null) provider = item.provider; };
+                Action action = delegate { ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem; if (item != null) provider = item.provider; };
                 // Invalid is returned while the combo box is null or its handle is not created yet.
                 // Otherwise the index is read on the UI thread, using Invoke when called from
                 // another thread.
-                if (comboBoxStreamingAccount != null && comboBoxStreamingAccount.Created)
+                if (twitchAccountComboBox != null && twitchAccountComboBox.Created)
                 {
-                    if (comboBoxStreamingAccount.InvokeRequired)
+                    if (twitchAccountComboBox.InvokeRequired)
                         Invoke(action);
                     else
                         action.Invoke();
@@ -605,7 +605,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Custom RTMP returns a localized name; the other providers return fixed service names.
-        /// Any other value, Invalid included, yields an empty string.
+        /// Any other value, None included, yields an empty string.
         /// </summary>
         public static string GetProviderName(GameCapture_StreamingProvider provider)
         {
@@ -639,7 +639,7 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Returns null for Invalid or any provider not listed, so callers of SelectedStreamingManager
+        /// Returns null for None or any provider not listed, so callers of SelectedStreamingManager
         /// must handle null.
         /// </summary>
         private StreamingManager GetStreamingManager(GameCapture_StreamingProvider streamingProvider)
@@ -649,11 +649,11 @@ namespace GameCapture.GameCaptureUI
                 case GameCapture_StreamingProvider.TwitchTV:
                     return twitchManager;                   
                 case GameCapture_StreamingProvider.YouTube:
-                    return youTubeStreamingManager;
+                    return YouTubeManagerVar;
                 case GameCapture_StreamingProvider.Ustream:
                     return ustreamManager;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    return dailymotionManager;
+                    return m_DailymotionManager;
                 case GameCapture_StreamingProvider.Facebook:
                     return facebookStreamingManager;
                 case GameCapture_StreamingProvider.RestreamIo:
@@ -672,7 +672,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                bool postHookServiceIsActive = Game.Settings.Application_EnableStreamCommand;
+                bool postHookServiceIsActive = GameCap.Settings.Application_EnableStreamCommand;
                 if (postHookServiceIsActive)
                 {
                     return true;

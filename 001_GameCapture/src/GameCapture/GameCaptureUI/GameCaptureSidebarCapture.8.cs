@@ -29,8 +29,8 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == Game.Settings) return;
-            if (null == twitchStreamComboBox) return;
+            if (null == m_settings || null == m_settings.cache) return;
+            if (null == m_popoverComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
 
@@ -41,9 +41,9 @@ namespace GameCapture.GameCaptureUI
 
             // Custom servers are only kept per provider for RestreamIo; every other provider reads
             // and writes the Twitch custom server list.
-            List<StreamingServer> streamingServers = Game.Settings.TwitchCustomServers;
+            List<StreamingServer> streamingServers = m_settings.cache.TwitchCustomServers;
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                streamingServers = Game.Settings.RestreamIoCustomServers;
+                streamingServers = m_settings.cache.RestreamIoCustomServers;
 
             // A server with an empty url_template makes no change to the settings and only resyncs
             // the combobox with the stored selection.
@@ -62,9 +62,9 @@ namespace GameCapture.GameCaptureUI
                     f.TopMost = true;
                     // The main form is told a modal dialog is up, with the dialog's handle, and
                     // the state is cleared again after ShowDialog returns on either result.
-                    Game.UiManager.MainForm.PreserveDialogState(true, f.Handle);
+                    m_primarySidebarForm.MainForm.PreserveDialogState(true, f.Handle);
                     DialogResult result = f.ShowDialog(ref server);
-                    Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    m_primarySidebarForm.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                     if (System.Windows.Forms.DialogResult.OK == result)
                     {
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
                             streamingServers.Insert(0, server);
                         }
 
-                        Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, server.url_template);
+                        m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, server.url_template);
 
                         // The return skips the combobox resync and UpdateControls_Streaming at the
                         // end of this handler, because UpdateStreamingServers has already rebuilt
@@ -124,8 +124,8 @@ namespace GameCapture.GameCaptureUI
                                 // If the deleted server was the stored selection, the stored URL
                                 // is cleared so the provider goes back to automatic server choice
                                 // and does not point at a server that no longer exists.
-                                if (Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider) == selectedStreamingServer.url_template)
-                                    Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, ""); // Choose Best Server
+                                if (m_settings.cache.GetStreamingSelectedServerUrl(SelectedStreamingProvider) == selectedStreamingServer.url_template)
+                                    m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, ""); // Choose Best Server
 
                                 // The loop breaks right after Remove, so the foreach never moves
                                 // on after the list has changed and never throws for a modified
@@ -140,7 +140,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     else
                     {
-                        Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, selectedStreamingServer.url_template);
+                        m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, selectedStreamingServer.url_template);
                         UpdateStreamingServers(false);
                     }
                 }
@@ -154,27 +154,27 @@ namespace GameCapture.GameCaptureUI
             {
                 // The combobox is also reached from the drop-down close handler under this lock,
                 // so the resync runs under it too.
-                lock (syncLock)
+                lock (ServerLock)
                 {
                     // Update the UI with the new selection
-                    if (null != twitchStreamComboBox)
+                    if (null != m_popoverComboBox)
                     {
-                        String strSelectedServerUrlTemplate = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
+                        String strSelectedServerUrlTemplate = m_settings.cache.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
 
                         // An empty stored URL means automatic server choice, and that is item 0 of
                         // the combobox.
                         if (!String.IsNullOrEmpty(strSelectedServerUrlTemplate))
                         {
-                            foreach (StreamingServer server in twitchStreamComboBox.ComboBoxItems)
+                            foreach (StreamingServer server in m_popoverComboBox.ComboBoxItems)
                             {
                                 if (server.url_template == strSelectedServerUrlTemplate)
                                 {
-                                    twitchStreamComboBox.ComboBoxSelectedItem = server;
+                                    m_popoverComboBox.ComboBoxSelectedItem = server;
                                     break;
                                 }
                             }
                         }
-                        else twitchStreamComboBox.ComboBoxSelectedIndex = 0;   // Choose Best Server
+                        else m_popoverComboBox.ComboBoxSelectedIndex = 0;   // Choose Best Server
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace GameCapture.GameCaptureUI
         {
 			// A local copy is taken so the null check and the later use read the same reference
 			// even if the field is set again meanwhile.
-			IImageComboBox serverComboBox = twitchStreamComboBox;
+			IImageComboBox serverComboBox = m_popoverComboBox;
             if (null == serverComboBox) return;
 
             object[] obj_array = serverComboBox.ComboBoxItems;
@@ -221,11 +221,11 @@ namespace GameCapture.GameCaptureUI
 
         private void ServerComboBox_OnDropDownClose(object sender, EventArgs e)
         {
-            lock (syncLock)
+            lock (ServerLock)
             {
-                if (null != twitchStreamComboBox)
+                if (null != m_popoverComboBox)
                 {
-                    object[] obj_array = twitchStreamComboBox.ComboBoxItems;
+                    object[] obj_array = m_popoverComboBox.ComboBoxItems;
 
                     if (null != obj_array)
                     {
@@ -267,12 +267,12 @@ namespace GameCapture.GameCaptureUI
             // Set dynamic bitrate according to trackbar
             SetStreamingBitrate(StreamingBitrateFromTrackBar((long)trackBarStreamingBitrate.Value), false);
 
-            if (null == timerStreamingSetBitrate) return;
+            if (null == S_timerStreamingSetBitrate) return;
 
             // Stop and then Start restarts the interval, so the encoder is updated only once the
             // slider has been still for a full timer period.
-            timerStreamingSetBitrate.Stop();
-            timerStreamingSetBitrate.Start();
+            S_timerStreamingSetBitrate.Stop();
+            S_timerStreamingSetBitrate.Start();
         }
         #endregion ServerSelectionEvents
 
@@ -326,7 +326,7 @@ namespace GameCapture.GameCaptureUI
             // the profile enum values rising with resolution. For example, a maximum of
             // Profile_720 gives 360, 480 and 720.
             List<VideoCapture_VidEncProfile> maxresolutions = new List<VideoCapture_VidEncProfile>();
-            VideoCapture_VidEncProfile maxResAllowed = Game.Settings.GetStreamingMaxProfile(SelectedStreamingProvider);
+            VideoCapture_VidEncProfile maxResAllowed = m_settings.cache.GetStreamingMaxProfile(SelectedStreamingProvider);
 
             // 360+
             if (VideoCapture_VidEncProfile.Profile_360 <= maxResAllowed)
@@ -363,12 +363,12 @@ namespace GameCapture.GameCaptureUI
             bool bAllowFullFrameRate = bShowProtocolsControlText;
 
             // Do not enable archive while streaming, because it might crash
-            bool bEnableArchiveOnline = !Game.UiManager.MainForm.HasState(StateCapture.Streaming) && !Game.UiManager.MainForm.HasState(StateCapture.StreamingPending);
-            bool bEnableArchiveOffline = !Game.UiManager.MainForm.HasState(StateCapture.Streaming) && !Game.UiManager.MainForm.HasState(StateCapture.StreamingPending);
+            bool bEnableArchiveOnline = !Game.CaptureStateManager.HasState(StateCapture.Streaming) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
+            bool bEnableArchiveOffline = !Game.CaptureStateManager.HasState(StateCapture.Streaming) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
 
             // Disable these options while streaming
             if ((bStreamProviderIsYouTube || bStreamProviderIsDailymotion || bStreamProviderIsFacebook) &&
-                (Game.UiManager.MainForm.HasState(StateCapture.Streaming) || Game.UiManager.MainForm.HasState(StateCapture.StreamingTransitioning)))
+                (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)))
             {
                 bEnableResolutionControl = false;
                 bEnableProtocolsControl = false;
@@ -381,12 +381,12 @@ namespace GameCapture.GameCaptureUI
             if (bStreamProviderIsYouTube)
             {
                 UpdateYouTubeCategories();
-                youtubecategories = youTubeCategories;
+                youtubecategories = m_YouTubeVideoCategories;
             }
             else if (bStreamProviderIsDailymotion)
             {
                 UpdateDailymotionCategories();
-                youtubecategories = dailymotionCategories;
+                youtubecategories = m_DailymotionVideoCategories;
             }
             else
             {
@@ -400,51 +400,51 @@ namespace GameCapture.GameCaptureUI
                 bShowProtocolsControlDescription, bShowProtocolsControlText, bShowPrivacyControlText, bEnableResolutionControl, bEnableProtocolsControl,
                 bShowArchiveOnline, bShowArchiveOffline, bShowDelayStreamOnline, bShowServerSelection, bAllowFullFrameRate, bEnableArchiveOnline, bEnableArchiveOffline, youtubecategories,
                 protocols, maxresolutions, privacylist,
-                new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), twitchStreamComboBox);
+                new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), m_popoverComboBox);
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                popoverSettings.SelectedCategoryId = Game.Settings.YouTubeStreamingCategoryId;
-                popoverSettings.SelectedPrivacy = Game.Settings.StreamingPrivacy;
-                popoverSettings.SelectedDelayMs = Game.Settings.StreamingDelayStreamMs;
+                popoverSettings.SelectedCategoryId = m_settings.cache.YouTubeStreamingCategoryId;
+                popoverSettings.SelectedPrivacy = m_settings.cache.StreamingPrivacy;
+                popoverSettings.SelectedDelayMs = m_settings.cache.StreamingDelayStreamMs;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                popoverSettings.SelectedCategoryId = Game.Settings.DailymotionCategoryId;
-                popoverSettings.SelectedPrivacy = Game.Settings.StreamingPrivacy;
+                popoverSettings.SelectedCategoryId = m_settings.cache.DailymotionCategoryId;
+                popoverSettings.SelectedPrivacy = m_settings.cache.StreamingPrivacy;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
             {
-                popoverSettings.SelectedPrivacy = Game.Settings.FacebookStreamingPrivacy;
-                popoverSettings.ArchiveLiveStreamOnline = Game.Settings.FacebookStreamingArchive;
+                popoverSettings.SelectedPrivacy = m_settings.cache.FacebookStreamingPrivacy;
+                popoverSettings.ArchiveLiveStreamOnline = m_settings.cache.FacebookStreamingArchive;
             }
 
-            popoverSettings.AllowFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider);
-            popoverSettings.SelectedMaximumResolution = Game.Settings.GetStreamingMaxResolution(SelectedStreamingProvider);
-            popoverSettings.SelectedProtocol = Game.Settings.GetStreamingProtocol(SelectedStreamingProvider);
-            popoverSettings.ArchiveLiveStream = Game.Settings.StreamingRecording;
+            popoverSettings.AllowFullFrameRate = m_settings.cache.GetStreamingAllowFullFrameRate(SelectedStreamingProvider);
+            popoverSettings.SelectedMaximumResolution = m_settings.cache.GetStreamingMaxResolution(SelectedStreamingProvider);
+            popoverSettings.SelectedProtocol = m_settings.cache.GetStreamingProtocol(SelectedStreamingProvider);
+            popoverSettings.ArchiveLiveStream = m_settings.cache.StreamingRecording;
 
             // The sidebar must not auto-hide while the popover is open. The close handler turns
             // auto-hide back on.
-            Game.UiManager.AutoHideSidebar = false;
+            m_primarySidebarForm.AutoHideSidebar = false;
 
             // Set popover button backgrounds
-            twitchStreamComboBox.ImageLeftActive = GameCapture.Properties.Resources.popupmenu_big_left_active;
-            twitchStreamComboBox.ImageLeftDisabled = GameCapture.Properties.Resources.popupmenu_big_left_disabled;
-            twitchStreamComboBox.ImageLeftMousedown = GameCapture.Properties.Resources.popupmenu_big_left_mousedown;
-            twitchStreamComboBox.ImageMiddleActive = GameCapture.Properties.Resources.popupmenu_big_middle_active;
-            twitchStreamComboBox.ImageMiddleDisabled = GameCapture.Properties.Resources.popupmenu_big_middle_disabled;
-            twitchStreamComboBox.ImageMiddleMousedown = GameCapture.Properties.Resources.popupmenu_big_middle_mousedown;
-            twitchStreamComboBox.ImageRightActive = GameCapture.Properties.Resources.popupmenu_big_right_active;
-            twitchStreamComboBox.ImageRightDisabled = GameCapture.Properties.Resources.popupmenu_big_right_disabled;
-            twitchStreamComboBox.ImageRightMousedown = GameCapture.Properties.Resources.popupmenu_big_right_mousedown;
-            twitchStreamComboBox.ImageArrowActive = GameCapture.Properties.Resources.popupmenu_big_arrow_active;
-            twitchStreamComboBox.ImageArrowDisabled = GameCapture.Properties.Resources.popupmenu_big_arrow_disabled;
-            twitchStreamComboBox.ImageArrowMousedown = GameCapture.Properties.Resources.popupmenu_big_arrow_mousedown;
-            twitchStreamComboBox.ImageSelectionLeft = GameCapture.Properties.Resources.selection_big_left;
-            twitchStreamComboBox.ImageSelectionMiddle = GameCapture.Properties.Resources.selection_big_center;
-            twitchStreamComboBox.ImageSelectionRight = GameCapture.Properties.Resources.selection_big_right;
-            twitchStreamComboBox.ArrowOffset = 4;
+            m_popoverComboBox.ImageLeftActive = GameCapture.Properties.Resources.popupmenu_big_left_active;
+            m_popoverComboBox.ImageLeftDisabled = GameCapture.Properties.Resources.popupmenu_big_left_disabled;
+            m_popoverComboBox.ImageLeftMousedown = GameCapture.Properties.Resources.popupmenu_big_left_mousedown;
+            m_popoverComboBox.ImageMiddleActive = GameCapture.Properties.Resources.popupmenu_big_middle_active;
+            m_popoverComboBox.ImageMiddleDisabled = GameCapture.Properties.Resources.popupmenu_big_middle_disabled;
+            m_popoverComboBox.ImageMiddleMousedown = GameCapture.Properties.Resources.popupmenu_big_middle_mousedown;
+            m_popoverComboBox.ImageRightActive = GameCapture.Properties.Resources.popupmenu_big_right_active;
+            m_popoverComboBox.ImageRightDisabled = GameCapture.Properties.Resources.popupmenu_big_right_disabled;
+            m_popoverComboBox.ImageRightMousedown = GameCapture.Properties.Resources.popupmenu_big_right_mousedown;
+            m_popoverComboBox.ImageArrowActive = GameCapture.Properties.Resources.popupmenu_big_arrow_active;
+            m_popoverComboBox.ImageArrowDisabled = GameCapture.Properties.Resources.popupmenu_big_arrow_disabled;
+            m_popoverComboBox.ImageArrowMousedown = GameCapture.Properties.Resources.popupmenu_big_arrow_mousedown;
+            m_popoverComboBox.ImageSelectionLeft = GameCapture.Properties.Resources.selection_big_left;
+            m_popoverComboBox.ImageSelectionMiddle = GameCapture.Properties.Resources.selection_big_center;
+            m_popoverComboBox.ImageSelectionRight = GameCapture.Properties.Resources.selection_big_right;
+            m_popoverComboBox.ArrowOffset = 4;
 
             // The close callback is passed here. It reads the results and resets
             // m_popoverStreamingSettings.
@@ -453,7 +453,7 @@ namespace GameCapture.GameCaptureUI
 
             // Popover depends on window being focused
             // Disable fullscreen on show and reenable when popup is closed
-            Game.UiManager.AllowFullscreen = false;
+            m_primarySidebarForm.AllowFullscreen = false;
 
             // Fullscreen stays off from here until popoverStreamingSettings_PopoverClosed turns it
             // back on.
@@ -469,7 +469,7 @@ namespace GameCapture.GameCaptureUI
 
             WP.PopoverStreamingSettings popoverSettings = (WP.PopoverStreamingSettings)sender;
 
-            VideoCapture_VidEncProfile maxResAllowed = Game.Settings.GetStreamingMaxResolution(SelectedStreamingProvider);
+            VideoCapture_VidEncProfile maxResAllowed = m_settings.cache.GetStreamingMaxResolution(SelectedStreamingProvider);
             bool bLimitResolution = false;
 
             if (null != popoverSettings)
@@ -477,7 +477,7 @@ namespace GameCapture.GameCaptureUI
                 // bLimitResolution is worked out from the value before saving, then never read.
                 bLimitResolution = (popoverSettings.SelectedMaximumResolution > maxResAllowed);
 
-                Game.Settings.StreamingRecording = popoverSettings.ArchiveLiveStream;
+                m_settings.cache.StreamingRecording = popoverSettings.ArchiveLiveStream;
 
                 // Save maximum resolution setting
                 SetMaxStreamingProfile(popoverSettings.SelectedMaximumResolution);
@@ -486,39 +486,39 @@ namespace GameCapture.GameCaptureUI
                 switch (SelectedStreamingProvider)
                 {
                     case GameCapture_StreamingProvider.TwitchTV:
-                        Game.Settings.TwitchStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.TwitchAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.TwitchStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.TwitchAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.YouTube:
-                        Game.Settings.StreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        Game.Settings.StreamingDelayStreamMs = popoverSettings.SelectedDelayMs;
-                        Game.Settings.YouTubeStreamingCategoryId = popoverSettings.SelectedCategoryId;
-                        Game.Settings.YouTubeStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.YouTubeStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.StreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        m_settings.cache.StreamingDelayStreamMs = popoverSettings.SelectedDelayMs;
+                        m_settings.cache.YouTubeStreamingCategoryId = popoverSettings.SelectedCategoryId;
+                        m_settings.cache.YouTubeStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.YouTubeStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Ustream:
-                        Game.Settings.UstreamStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.UstreamAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.UstreamStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.UstreamAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Dailymotion:
-                        Game.Settings.StreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        Game.Settings.DailymotionCategoryId = popoverSettings.SelectedCategoryId;
-                        Game.Settings.DailymotionStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.DailymotionAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.StreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        m_settings.cache.DailymotionCategoryId = popoverSettings.SelectedCategoryId;
+                        m_settings.cache.DailymotionStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.DailymotionAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Facebook:
-                        Game.Settings.FacebookStreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        Game.Settings.FacebookStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.FacebookStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
-                        Game.Settings.FacebookStreamingArchive = popoverSettings.ArchiveLiveStreamOnline;
+                        m_settings.cache.FacebookStreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        m_settings.cache.FacebookStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.FacebookStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.FacebookStreamingArchive = popoverSettings.ArchiveLiveStreamOnline;
                         break;
                     case GameCapture_StreamingProvider.RestreamIo:
-                        Game.Settings.RestreamIoStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.RestreamIoAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.RestreamIoStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.RestreamIoAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.CustomRtmp:
-                        Game.Settings.CustomRtmpStreamingProtocol = popoverSettings.SelectedProtocol;
-                        Game.Settings.CustomRtmpAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        m_settings.cache.CustomRtmpStreamingProtocol = popoverSettings.SelectedProtocol;
+                        m_settings.cache.CustomRtmpAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                 }
             }
@@ -541,25 +541,25 @@ namespace GameCapture.GameCaptureUI
                     // The live channel is only updated while a broadcast is running or changing
                     // state. At other times the saved settings are used when the next stream
                     // starts.
-                    if (Game.UiManager.MainForm.HasState(StateCapture.Streaming) || Game.UiManager.MainForm.HasState(StateCapture.StreamingTransitioning))
+                    if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
                     {
-                        ComboBoxStreamingItem comboboxitem = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+                        ComboBoxStreamingItem comboboxitem = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
                         if (null != comboboxitem && null != comboboxitem.accessToken)
                         {
                             StreamingTags st = new StreamingTags();
                             if (popoverSettings.CategoryChanged)
                             {
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
-                                    st.CategoryId = Game.Settings.YouTubeStreamingCategoryId;
+                                    st.CategoryId = m_settings.cache.YouTubeStreamingCategoryId;
                                 else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
-                                    st.CategoryId = Game.Settings.DailymotionCategoryId;
+                                    st.CategoryId = m_settings.cache.DailymotionCategoryId;
                             }
                             if (popoverSettings.PrivacyChanged)
                             {
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-                                    st.Privacy = Game.Settings.FacebookStreamingPrivacy;
+                                    st.Privacy = m_settings.cache.FacebookStreamingPrivacy;
                                 else
-                                    st.Privacy = Game.Settings.StreamingPrivacy;
+                                    st.Privacy = m_settings.cache.StreamingPrivacy;
                             }
 
                             // Only the fields whose Changed flag is set are filled in, so the
@@ -574,8 +574,8 @@ namespace GameCapture.GameCaptureUI
             // The field is cleared last, and only after that can a new click open a fresh popover.
             m_popoverStreamingSettings = null;
 
-            Game.UiManager.AllowFullscreen = true;
-            Game.UiManager.AutoHideSidebar = true;
+            m_primarySidebarForm.AllowFullscreen = true;
+            m_primarySidebarForm.AutoHideSidebar = true;
         }
 
         private void SetStreamingBitrate(Int64 bitrateKbps, bool updateTrackbarValue = true)
@@ -584,19 +584,19 @@ namespace GameCapture.GameCaptureUI
             m_bTrackbarStreamingBitrateCallingValueChanged = true;
 
             // Update the in memory settings
-            Game.Settings.SetStreamingBitrateKbps(SelectedStreamingProvider, (int)bitrateKbps);
+            m_settings.cache.SetStreamingBitrateKbps(SelectedStreamingProvider, (int)bitrateKbps);
 
             // Update the bitrate setting's trackbar
             if (updateTrackbarValue)
                 trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
-            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
+            m_toolTip.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
 
             // Update old bitrate overlay
-            if (null != Game.UiManager && null != Game.UiManager.ControlBar)
+            if (null != m_primarySidebarForm && null != m_primarySidebarForm.ControlBar)
             {
-                Game.UiManager.ControlBar.UpdateStreamingFormat(bitrateKbps);
+                m_primarySidebarForm.ControlBar.UpdateStreamingFormat(bitrateKbps);
             }
 
             m_bTrackbarStreamingBitrateCallingValueChanged = false;
@@ -612,28 +612,28 @@ namespace GameCapture.GameCaptureUI
             // The device is asked only during preview or when software transcoding is needed.
             // Otherwise the profile stays at the enum default, which the provider maximum can only
             // lower.
-            if (Game.UiManager.MainForm.HasState(StateCapture.PreviewRunning) || NeedsSoftwareTranscodingForStreaming)
-                profile = Game.VideoCaptureApi.Streaming_GetProfile(NeedsSoftwareTranscodingForStreaming, bitrateKbps, out allowFullFrameRate);
+            if (Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) || NeedsSoftwareTranscodingForStreaming)
+                profile = m_VideoCapture.Streaming_GetProfile(NeedsSoftwareTranscodingForStreaming, bitrateKbps, out allowFullFrameRate);
 
             // Lookup maximum profile from the streaming provider's settings
-            VideoCapture_VidEncProfile maxProfile = Game.Settings.TwitchVideoEncoderProfile;
+            VideoCapture_VidEncProfile maxProfile = m_settings.cache.TwitchVideoEncoderProfile;
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
-                maxProfile = Game.Settings.YouTubeStreamingVideoEncoderProfile;
+                maxProfile = m_settings.cache.YouTubeStreamingVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
-                maxProfile = Game.Settings.CustomRtmpVideoEncoderProfile;
+                maxProfile = m_settings.cache.CustomRtmpVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
-                maxProfile = Game.Settings.UstreamVideoEncoderProfile;
+                maxProfile = m_settings.cache.UstreamVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
-                maxProfile = Game.Settings.DailymotionVideoEncoderProfile;
+                maxProfile = m_settings.cache.DailymotionVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-                maxProfile = Game.Settings.FacebookStreamingVideoEncoderProfile;
+                maxProfile = m_settings.cache.FacebookStreamingVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                maxProfile = Game.Settings.RestreamIoVideoEncoderProfile;
+                maxProfile = m_settings.cache.RestreamIoVideoEncoderProfile;
 
             // Check if the hardware encoder limits the quality in passthrough
             bool hasHWEnc = false;
-            if (Game.Settings.CurrentDeviceIndex >= 0)
-                hasHWEnc = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
+            if (m_settings.cache.CurrentDeviceIndex >= 0)
+                hasHWEnc = m_VideoCapture.Device_HasHardwareEncoder(m_settings.cache.CurrentDeviceIndex);
 
             // In passthrough the device's hardware encoder does the encoding, so the profile
             // cannot go above what the device supports. For example, a provider maximum of 1080
@@ -641,7 +641,7 @@ namespace GameCapture.GameCaptureUI
             if (!NeedsSoftwareTranscodingForStreaming // In passthrough and using hardware encoding
                 && hasHWEnc)
             {
-                maxProfile = (VideoCapture_VidEncProfile)Math.Min((int)maxProfile, (int)Game.Settings.Device_VideoEncoderProfile);
+                maxProfile = (VideoCapture_VidEncProfile)Math.Min((int)maxProfile, (int)m_settings.cache.Device_VideoEncoderProfile);
             }
 
             // allowFullFrameRate is set to true only when the profile is lowered to the maximum.
@@ -665,31 +665,31 @@ namespace GameCapture.GameCaptureUI
             // Save maximum settings for each profile
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
             {
-                Game.Settings.TwitchVideoEncoderProfile = streamingProfile;
+                m_settings.cache.TwitchVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                Game.Settings.YouTubeStreamingVideoEncoderProfile = streamingProfile;
+                m_settings.cache.YouTubeStreamingVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
             {
-                Game.Settings.CustomRtmpVideoEncoderProfile = streamingProfile;
+                m_settings.cache.CustomRtmpVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
             {
-                Game.Settings.UstreamVideoEncoderProfile = streamingProfile;
+                m_settings.cache.UstreamVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                Game.Settings.DailymotionVideoEncoderProfile = streamingProfile;
+                m_settings.cache.DailymotionVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
             {
-                Game.Settings.FacebookStreamingVideoEncoderProfile = streamingProfile;
+                m_settings.cache.FacebookStreamingVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
             {
-                Game.Settings.RestreamIoVideoEncoderProfile = streamingProfile;
+                m_settings.cache.RestreamIoVideoEncoderProfile = streamingProfile;
             }
         }
         #endregion StreamingSettings
@@ -702,10 +702,10 @@ namespace GameCapture.GameCaptureUI
 		private void timerStreamingSetBitrate_Tick(object sender, EventArgs e)
 		{
 			// As we move the trackbar, which sets the desired bitrate, only update the encoder settings while streaming every time the timer elapses, rate limiting updates
-			if (Game.UiManager.MainForm.HasState(StateCapture.Streaming) || Game.UiManager.MainForm.HasState(StateCapture.StreamingTransitioning))
+			if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
 				SetEncoderSettings(true);
 
-			timerStreamingSetBitrate.Enabled = false;
+			S_timerStreamingSetBitrate.Enabled = false;
 		}
 
         private void timerStreamingServerTooltip_Tick(object sender, EventArgs e)
@@ -741,15 +741,15 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            Control c = twitchStreamComboBox as Control;
+            Control c = m_popoverComboBox as Control;
             if (null != c)
             {
                 // Update the tooltip with the best text available
-                string strCurrent = Game.ToolTips.GetToolTip(c);
+                string strCurrent = m_toolTip.GetToolTip(c);
                 // SetToolTip is called only when the text has changed, so the tooltip is not reset
                 // on every tick.
                 if (strCurrent != text)
-                    Game.ToolTips.SetToolTip(c, text);
+                    m_toolTip.SetToolTip(c, text);
             }
         }
 	}

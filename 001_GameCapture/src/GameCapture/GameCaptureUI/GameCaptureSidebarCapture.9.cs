@@ -37,7 +37,7 @@ namespace GameCapture.GameCaptureUI
         #region streaming events
         void widgetPanelStreaming_MouseMove(object sender, MouseEventArgs e)
         {
-            var panel = twitchStreamComboBox;
+            var panel = m_popoverComboBox;
             if (panel == null) return;
             if (panel.IsControlEnabled)
             {
@@ -50,8 +50,8 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            var tooltip = Game.ToolTips.GetToolTip(control);
-                            Game.ToolTips.Show(tooltip, widgetPanelStreaming, e.Location);
+                            var tooltip = s_FormMain.m_SidebarToolTip.GetToolTip(control);
+                            s_FormMain.m_SidebarToolTip.Show(tooltip, widgetPanelStreaming, e.Location);
                             twitchStreamComboBoxInside = true;
                         }
                     }
@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            Game.ToolTips.Hide(control);
+                            s_FormMain.m_SidebarToolTip.Hide(control);
                             twitchStreamComboBoxInside = false;
                         }
                     }
@@ -114,11 +114,11 @@ namespace GameCapture.GameCaptureUI
             long bestResponseTime = long.MaxValue;
 
             object[] comboBoxItems = null;
-            // The item array is read under syncLock and then scanned outside it, so the scan
+            // The item array is read under ServerLock and then scanned outside it, so the scan
             // works on whatever array reference was current at the time of the read.
-            lock (syncLock)
+            lock (ServerLock)
             {
-                if (twitchStreamComboBox.ComboBoxItems != null) comboBoxItems = twitchStreamComboBox.ComboBoxItems;
+                if (m_popoverComboBox.ComboBoxItems != null) comboBoxItems = m_popoverComboBox.ComboBoxItems;
             }
             if (comboBoxItems == null) return false;
 
@@ -153,13 +153,26 @@ namespace GameCapture.GameCaptureUI
         {
             // A null list disables loading, and a non-empty list is never refreshed here, so
             // categories are fetched once per session.
-            if (youTubeCategories == null) return;
-            if (youTubeCategories.Count > 0) return;
+            if (m_YouTubeVideoCategories == null) return;
+            if (m_YouTubeVideoCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.YouTube) return;
-            if (youTubeStreamingManager == null) return;
+            if (YouTubeManagerVar == null) return;
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            youTubeCategories = youTubeStreamingManager.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
+            m_YouTubeVideoCategories = YouTubeManagerVar.GetVideoCategories(accessToken, RegionInfo.CurrentRegion.TwoLetterISORegionName, Loc.GetLanguageCode());
+        }
+
+        /// <summary>
+        /// The decrypted access token of the selected streaming account, or null without one.
+        /// </summary>
+        private string CurrentYouTubeAccessToken
+        {
+            get
+            {
+                ComboBoxStreamingItem item = GetStreamingAccount();
+                if (item == null) return null;
+                return item.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+            }
         }
 
         /// <summary>
@@ -167,18 +180,18 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateDailymotionCategories()
         {
-            if (dailymotionCategories == null) return;
-            if (dailymotionCategories.Count > 0) return;
+            if (m_DailymotionVideoCategories == null) return;
+            if (m_DailymotionVideoCategories.Count > 0) return;
             if (SelectedStreamingProvider != GameCapture_StreamingProvider.Dailymotion) return;
-            if (dailymotionManager == null) return;
+            if (m_DailymotionManager == null) return;
             // This reads the YouTube access token property even for Dailymotion.
             var accessToken = this.CurrentYouTubeAccessToken;
             if (String.IsNullOrEmpty(accessToken)) return;
-            var categories = dailymotionManager.GetVideoCategories(accessToken);
-            dailymotionCategories.Clear();
+            var categories = m_DailymotionManager.GetVideoCategories(accessToken);
+            m_DailymotionVideoCategories.Clear();
             // Dailymotion categories are kept as YouTubeVideoCategory objects, so both providers
             // share one category list type.
-            foreach (var id in categories.Keys) dailymotionCategories.Add(new YouTubeVideoCategory(id, categories[id]));
+            foreach (var id in categories.Keys) m_DailymotionVideoCategories.Add(new YouTubeVideoCategory(id, categories[id]));
         }
 
         /// <summary>
@@ -188,7 +201,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public ComboBoxStreamingItem GetStreamingAccount()
         {
-            var accountSelected = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+            var accountSelected = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
             if (accountSelected == null) return null;
             // Both the placeholder item and tokens without a name count as no account.
             if (accountSelected.accessToken == null || String.IsNullOrEmpty(accountSelected.accessToken.name)) return null;
@@ -201,7 +214,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public string GetStreamingServer()
         {
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GetStreamingServer()");
+            s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "GetStreamingServer()");
 
             var server = "";
             // Only TwitchTV and RestreamIo resolve a server here. Every other provider gets an
@@ -218,7 +231,7 @@ namespace GameCapture.GameCaptureUI
                         var bestName = "";
                         GetFastestServer(out bestName, out server, false);
                         if (String.IsNullOrEmpty(server)) return "";
-                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
+                        s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
                     }
                     else
                     {
@@ -238,30 +251,30 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateControls_Streaming()
         {
-            if (comboBoxStreamingAccount == null) return;
-            if (twitchStreamComboBox == null) return;
+            if (twitchAccountComboBox == null) return;
+            if (m_popoverComboBox == null) return;
             if (streamingTokenTextBox == null) return;
             if (textBoxStreamingBitrate == null) return;
 
             if (textBoxStreamingStatus == null) return;
-            if (buttonStreamingSendStatus == null) return;
+            if (buttonStreamingStatus == null) return;
 
             if (trackBarStreamingBitrate == null) return;
 
-            if (buttonStreamingSendGame == null) return;
-            if (buttonStreamingSendDescription == null) return;
+            if (buttonStreamingGame == null) return;
+            if (buttonStreamingDescription == null) return;
             if (buttonStreamingCategory == null) return;
 
             #region Update controls
 
-            bool bInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            bool bInitialized = PipelineManager.HasState(StateCapture.DeviceInitialized);
             bool bHasAccount = this.HasStreamingAccounts();
             bool bHasServer = this.HasStreamingServers();
             // StreamingTransitioning also counts as streaming, so controls stay locked while a
             // stream is starting or stopping.
-            bool bStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingTransitioning = Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingPending = Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
+            bool bStreaming = PipelineManager.HasState(StateCapture.Streaming) || PipelineManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingTransitioning = PipelineManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingPending = PipelineManager.HasState(StateCapture.StreamingPending);
             bool bTwitch = this.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV;
             bool bYouTube = this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube;
             bool bUstream = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream;
@@ -276,10 +289,10 @@ namespace GameCapture.GameCaptureUI
             // on at the end, so the controls update together rather than step by step.
             streamingTokenTextBox.EnableBlend = false;
             textBoxStreamingBitrate.EnableBlend = false;
-            buttonStreamingSendStatus.EnableBlend = false;
-            buttonStreamingSendGame.EnableBlend = false;
+            buttonStreamingStatus.EnableBlend = false;
+            buttonStreamingGame.EnableBlend = false;
 
-            buttonStreamingSendDescription.EnableBlend = false;
+            buttonStreamingDescription.EnableBlend = false;
             buttonStreamingCategory.EnableBlend = false;
             streamingChannel.EnableBlend = false;
 
@@ -287,10 +300,10 @@ namespace GameCapture.GameCaptureUI
             streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
             // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
             // title first, and every provider needs a video signal.
-            if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            if (s_FormMain != null && s_FormMain.ControlBar != null && s_FormMain.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
             {
                 if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
-                else if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
+                else if (!PipelineManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
             }
             streamAccountEnabled = bHasAccount && !bStreaming && !bStreamingPending;
             streamServerEnabled = bHasAccount && bHasServer && !bStreaming && !bStreamingPending && (bTwitch || bRestreamIo || bOpenRelay);
@@ -300,24 +313,24 @@ namespace GameCapture.GameCaptureUI
             streamParametersLightButtonEnabled = bHasAccount && !bStreamingPending && !bStreaming;
             
             // and set
-            comboBoxStreamingAccount.Enabled = streamAccountEnabled;
+            twitchAccountComboBox.Enabled = streamAccountEnabled;
             // The enabled flag is set twice under the same lock; the second assignment is guarded
             // by the combobox null check.
-            lock (syncLock)
+            lock (ServerLock)
             {
-                if (syncLock != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+                if (ServerLock != null) m_popoverComboBox.IsControlEnabled = streamServerEnabled;
             }
-            lock (syncLock)
+            lock (ServerLock)
             {
-                if (twitchStreamComboBox != null) twitchStreamComboBox.IsControlEnabled = streamServerEnabled;
+                if (m_popoverComboBox != null) m_popoverComboBox.IsControlEnabled = streamServerEnabled;
             }
             
             streamingTokenTextBox.Enabled = !bStreaming && !bStreamingPending;
             textBoxStreamingBitrate.Enabled = bHasAccount && !bStreaming && !bStreamingPending;
             textBoxStreamingStatus.Enabled = bHasAccount && !bStreamingPending && !bCustomRtmp;
-            buttonStreamingSendStatus.Enabled = bHasAccount && !bStreamingPending;
-            buttonStreamingSendGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
-            buttonStreamingSendDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
+            buttonStreamingStatus.Enabled = bHasAccount && !bStreamingPending;
+            buttonStreamingGame.Enabled = bHasAccount && !bStreamingPending && (bTwitch || bOpenRelay);
+            buttonStreamingDescription.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bDailymotion || bFacebook || bOpenRelay);
             buttonStreamingCategory.Enabled = bHasAccount && !bStreamingPending && (bYouTube || bUstream || bDailymotion);
 
             trackBarStreamingBitrate.Enabled = this.streamParametersLightButtonEnabled;
@@ -326,85 +339,85 @@ namespace GameCapture.GameCaptureUI
 
             // visible
             if (bYouTube) {
-                buttonStreamingSendStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
-                buttonStreamingSendGame.Visible = false;
-                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingStatus.Visible = bStreaming && textBoxStreamingStatus.TextBoxText.Length > 0;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = true;
             } else if (bTwitch) {
-                buttonStreamingSendStatus.Visible = true;
-                buttonStreamingSendGame.Visible = bHasAccount;
-                buttonStreamingSendDescription.Visible = false;
+                buttonStreamingStatus.Visible = true;
+                buttonStreamingGame.Visible = bHasAccount;
+                buttonStreamingDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bDailymotion) {
-                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingSendGame.Visible = false;
-                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = bHasAccount && bStreaming;
                 buttonBrowseYouTube.Visible = false;
             } else if (bFacebook) {
-                buttonStreamingSendStatus.Visible = bHasAccount && bStreaming;
-                buttonStreamingSendGame.Visible = false;
-                buttonStreamingSendDescription.Visible = bHasAccount && bStreaming;
+                buttonStreamingStatus.Visible = bHasAccount && bStreaming;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = bHasAccount && bStreaming;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bRestreamIo) {
-                buttonStreamingSendStatus.Visible = false;
-                buttonStreamingSendGame.Visible = false;
-                buttonStreamingSendDescription.Visible = false;
+                buttonStreamingStatus.Visible = false;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else if (bOpenRelay) {
-                buttonStreamingSendStatus.Visible = true;
-                buttonStreamingSendGame.Visible = true;
-                buttonStreamingSendDescription.Visible = true;
+                buttonStreamingStatus.Visible = true;
+                buttonStreamingGame.Visible = true;
+                buttonStreamingDescription.Visible = true;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             } else {
-                buttonStreamingSendStatus.Visible = false;
-                buttonStreamingSendGame.Visible = false;
-                buttonStreamingSendDescription.Visible = false;
+                buttonStreamingStatus.Visible = false;
+                buttonStreamingGame.Visible = false;
+                buttonStreamingDescription.Visible = false;
                 buttonStreamingCategory.Visible = false;
                 buttonBrowseYouTube.Visible = false;
             }
 
             // offset text boxes
-            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingSendStatus.Visible ? 25 : 6); // padding_right & margin_right
-            textBoxTagsGame.TextOffsetAfter = (uint)(buttonStreamingSendGame.Visible ? 25 : 6); // padding_right & margin_right
-            textBoxTagsDescription.TextOffsetAfter = (uint)(buttonStreamingSendDescription.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxStreamingStatus.TextOffsetAfter = (uint)(buttonStreamingStatus.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsGame.TextOffsetAfter = (uint)(buttonStreamingGame.Visible ? 25 : 6); // padding_right & margin_right
+            textBoxTagsDescription.TextOffsetAfter = (uint)(buttonStreamingDescription.Visible ? 25 : 6); // padding_right & margin_right
 
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
             if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
-            Game.ToolTips.SetToolTip(buttonStreamingSettings, tooltipText);
+            s_FormMain.m_SidebarToolTip.SetToolTip(buttonStreamingSettings, tooltipText);
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
-            buttonStreamingSendStatus.EnableBlend = true;
-            buttonStreamingSendGame.EnableBlend = true;
+            buttonStreamingStatus.EnableBlend = true;
+            buttonStreamingGame.EnableBlend = true;
 
-            buttonStreamingSendDescription.EnableBlend = true;
+            buttonStreamingDescription.EnableBlend = true;
             buttonStreamingCategory.EnableBlend = true;
             streamingChannel.EnableBlend = true;
 
             #endregion
 
-            // Settings are not available in the designer, so the bitrate code is skipped in the
+            // Settings are reached through s_FormMain, so the bitrate code is skipped in the
             // designer.
             if (!this.DesignMode)
             {
 
                 #region update bitrate slider and textbox
 
-                var accountBitrateKbps = Game.Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
-                var accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
+                var accountBitrateKbps = s_FormMain.m_Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
+                var accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
 
                 // support 60 fps
-                if (Game.Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
+                if (s_FormMain.m_Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
                 {
-                    if (Game.Settings.StreamingAllow1080p60WithStreamCommand || !Game.Settings.Application_EnableStreamCommand)
-                        accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
+                    if (s_FormMain.m_Settings.StreamingAllow1080p60WithStreamCommand || !s_FormMain.m_Settings.Application_EnableStreamCommand)
+                        accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
                 }
 
                 // never show more bit rate than maximum allowed
@@ -417,7 +430,7 @@ namespace GameCapture.GameCaptureUI
                 #endregion
             }
 
-            if (Game.UiManager != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
+            if (s_FormMain != null && s_FormMain.ControlBar != null) s_FormMain.ControlBar.UpdateControls_Streaming();
         }
 
         #region streaming combobox
@@ -426,17 +439,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateStreamingAccounts(bool updateControls)
         {
-            if (comboBoxStreamingAccount == null) return;
-            if (Game.Settings == null) return;
-            comboBoxStreamingAccount.SuspendLayout();
-            comboBoxStreamingAccount.Items.Clear();
+            if (twitchAccountComboBox == null) return;
+            if (s_FormMain.m_Settings == null) return;
+            twitchAccountComboBox.SuspendLayout();
+            twitchAccountComboBox.Items.Clear();
 
             var providers = new[] { GameCapture_StreamingProvider.TwitchTV, GameCapture_StreamingProvider.YouTube, GameCapture_StreamingProvider.Ustream, GameCapture_StreamingProvider.Dailymotion, GameCapture_StreamingProvider.Facebook, GameCapture_StreamingProvider.RestreamIo, GameCapture_StreamingProvider.CustomRtmp };
             foreach (var provider in providers)
             {
                 if (provider == GameCapture_StreamingProvider.Facebook)
                 {
-                    if (!Game.Settings.FacebookLiveStreamingEnabled) continue;
+                    if (!s_FormMain.m_Settings.FacebookLiveStreamingEnabled) continue;
                 }
                 var accessTokens = this.GetStreamingAccessTokens(provider);
                 if (accessTokens != null)
@@ -447,41 +460,41 @@ namespace GameCapture.GameCaptureUI
                     if (provider == GameCapture_StreamingProvider.RestreamIo) hasAccounts = accessTokens.Count == 1;
                     foreach (AccessToken accessToken in accessTokens)
                     {
-                        comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
+                        twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(accessToken, provider, hasAccounts));
                     }
                 }
             }
 
-            if (comboBoxStreamingAccount.Items.Count > 0)
+            if (twitchAccountComboBox.Items.Count > 0)
             {
                 int selectedIndex = 0;
                 // Reselects the saved account by display name and provider. If none matches, the
                 // first item stays selected.
-                if (Game.Settings.StreamingSelectedScreenName.Length > 0 && Game.Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
+                if (s_FormMain.m_Settings.StreamingSelectedScreenName.Length > 0 && s_FormMain.m_Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
                 {
-                    for (int i = 0; i < comboBoxStreamingAccount.Items.Count; i++)
+                    for (int i = 0; i < twitchAccountComboBox.Items.Count; i++)
                     {
-                        var item = comboBoxStreamingAccount.Items[i] as ComboBoxStreamingItem;
+                        var item = twitchAccountComboBox.Items[i] as ComboBoxStreamingItem;
                         if (item == null) continue;
                         if (item.accessToken == null) continue;
-                        if (item.accessToken.displayName == Game.Settings.StreamingSelectedScreenName && item.provider == Game.Settings.StreamingSelectedProvider)
+                        if (item.accessToken.displayName == s_FormMain.m_Settings.StreamingSelectedScreenName && item.provider == s_FormMain.m_Settings.StreamingSelectedProvider)
                         {
                             selectedIndex = i;
                             break;
                         }
                     }
                 }
-                comboBoxStreamingAccount.SelectedIndex = selectedIndex;
+                twitchAccountComboBox.SelectedIndex = selectedIndex;
             } 
             else
             {
                 // With no accounts, a placeholder with provider Invalid and an empty token name is
                 // added, so GetStreamingAccount returns null for it.
                 var emptyAccessToken = new AccessToken("", "", "", Loc.GetString("STRING_SELECT_ACCOUNT"));
-                comboBoxStreamingAccount.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
-                comboBoxStreamingAccount.SelectedIndex = 0;
+                twitchAccountComboBox.Items.Add(new ComboBoxStreamingItem(emptyAccessToken, GameCapture_StreamingProvider.Invalid, false));
+                twitchAccountComboBox.SelectedIndex = 0;
             }
-            comboBoxStreamingAccount.ResumeLayout();
+            twitchAccountComboBox.ResumeLayout();
             if (updateControls) UpdateControls_Streaming();
         }
 
@@ -495,7 +508,7 @@ namespace GameCapture.GameCaptureUI
             // both pass this check.
             if (m_UpdateStreamingServers) return;
 
-            if (twitchStreamComboBox == null) return;
+            if (m_popoverComboBox == null) return;
             if (!this.Created) return;
             bool canUseTwitchStreamingServersXml = false;
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV) canUseTwitchStreamingServersXml = true;
@@ -512,7 +525,7 @@ namespace GameCapture.GameCaptureUI
                     // Download from server
                     m_UpdateStreamingServers = true;
 
-                    bool allowUnknowServers = Game.Settings.StreamingAllowUnknownTwitchServers;
+                    bool allowUnknowServers = s_FormMain.m_Settings.StreamingAllowUnknownTwitchServers;
                     // Only TwitchTV honours the unknown-servers setting; every other provider
                     // always accepts servers that are not on the known list.
                     if (SelectedStreamingProvider != GameCapture_StreamingProvider.TwitchTV) allowUnknowServers = true;
@@ -527,10 +540,10 @@ namespace GameCapture.GameCaptureUI
                     }
                     catch (Exception exception)
                     {
-                        Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
+                        s_VideoCaptureApiEx.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, s_FormMain.m_Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -544,7 +557,7 @@ namespace GameCapture.GameCaptureUI
                             var parts = serverHost.Split(new[] {"/"}, StringSplitOptions.RemoveEmptyEntries);
                             if (parts.Length < 2 )
                             {
-                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
+                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
                                 continue;
                             }
                             // name, rtmp://url/key
@@ -552,7 +565,7 @@ namespace GameCapture.GameCaptureUI
                             var url_template = serverHost.Substring(name.Length).TrimStart(new[] {'/'});
                             if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(url_template))
                             {
-                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
+                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
                                 continue;
                             }
                             var server = new StreamingServer { name = name, url_template = url_template };
@@ -593,14 +606,14 @@ namespace GameCapture.GameCaptureUI
                         {
                             #region Populate server items in dropdown
                             {
-                                if (twitchStreamComboBox == null) return;
-                                if (comboBoxStreamingAccount.SelectedItem == null) return;
-                                var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+                                if (m_popoverComboBox == null) return;
+                                if (twitchAccountComboBox.SelectedItem == null) return;
+                                var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
                                 if (account == null) return;
                                 // The old items are cleared before the new array is assigned, so
                                 // per-item icons and fonts from the previous provider are not
                                 // carried over.
-                                twitchStreamComboBox.ComboBoxItems = null;
+                                m_popoverComboBox.ComboBoxItems = null;
                                 var items = new List<StreamingServer>();
                                 items.Add(new StreamingServer { name = Loc.GetString("STRING_SELECT_SERVER"), url_template = "" });
                                 items.Add(new StreamingServer { name = Loc.GetString("STRING_BEST_SERVER"), url_template = "best" });
@@ -628,20 +641,20 @@ namespace GameCapture.GameCaptureUI
                                 }
 
                                 // add the selected server
-                                var streamingServerIndex = Game.Settings.TwitchStreamingServersXml_index;
-                                var streamingServers = Game.Settings.TwitchStreamingServersXml;
+                                var streamingServerIndex = s_FormMain.m_Settings.TwitchStreamingServersXml_index;
+                                var streamingServers = s_FormMain.m_Settings.TwitchStreamingServersXml;
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
                                 {
-                                    streamingServerIndex = Game.Settings.RestreamIoStreamingServers_index;
-                                    streamingServers = Game.Settings.RestreamIoStreamingServers;
+                                    streamingServerIndex = s_FormMain.m_Settings.RestreamIoStreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.RestreamIoStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.OpenRelay)
                                 {
-                                    streamingServerIndex = Game.Settings.OpenRelayStreamingServers_index;
-                                    streamingServers = Game.Settings.OpenRelayStreamingServers;
+                                    streamingServerIndex = s_FormMain.m_Settings.OpenRelayStreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.OpenRelayStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
                                 {
-                                    streamingServerIndex = Game.Settings.CustomRtmp_StreamingServers_index;
-                                    streamingServers = Game.Settings.CustomRtmp_StreamingServers;
+                                    streamingServerIndex = s_FormMain.m_Settings.CustomRtmp_StreamingServers_index;
+                                    streamingServers = s_FormMain.m_Settings.CustomRtmp_StreamingServers;
                                 }
 
                                 // add the existing index but don't allow overwriting best server, auto server
@@ -656,13 +669,13 @@ namespace GameCapture.GameCaptureUI
                                         }
                                     }
                                 }
-                                twitchStreamComboBox.ComboBoxItems = items.ToArray();
+                                m_popoverComboBox.ComboBoxItems = items.ToArray();
                                 // streamingServerIndex indexes the list built above: 0 is the
                                 // "select server" entry, 1 "best" and, for TwitchTV and
                                 // RestreamIo, 2 "auto". A stored index beyond the end of items
                                 // throws here, and the empty catch below discards it, so the
                                 // combobox is left without items.
-                                twitchStreamComboBox.ComboBoxSelectedItem = items[streamingServerIndex];
+                                m_popoverComboBox.ComboBoxSelectedItem = items[streamingServerIndex];
                             }
                             #endregion
 
@@ -688,7 +701,7 @@ namespace GameCapture.GameCaptureUI
             // ping status change cannot end the process.
             try
             {
-                if (twitchStreamComboBox == null) return;
+                if (m_popoverComboBox == null) return;
                 // Skipped when no form of this application is active.
                 if (Form.ActiveForm == null) return;
                 var server = sender as StreamingServer;
@@ -698,13 +711,13 @@ namespace GameCapture.GameCaptureUI
 
                 if (icon == null) return;
 
-                lock (syncLock)
+                lock (ServerLock)
                 {
-                    twitchStreamComboBox.SetIcon(server, icon);
+                    m_popoverComboBox.SetIcon(server, icon);
                 }
-                lock (syncLock)
+                lock (ServerLock)
                 {
-                    if (twitchStreamComboBox != null) twitchStreamComboBox.SetIcon(server, icon);
+                    if (m_popoverComboBox != null) m_popoverComboBox.SetIcon(server, icon);
                 }
 
                 // Capture form might not be focused
@@ -759,19 +772,19 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateFastestStreamingServer()
         {
-            if (twitchStreamComboBox == null) return;
+            if (m_popoverComboBox == null) return;
             StreamingServer fastest = null;
 
             // find item with lowest ping
-            var selectedItem = twitchStreamComboBox.ComboBoxSelectedItem as StreamingServer;
+            var selectedItem = m_popoverComboBox.ComboBoxSelectedItem as StreamingServer;
             if (selectedItem != null && !string.IsNullOrEmpty(selectedItem.url_template))
             {
                 if ("best" == selectedItem.url_template)
                 {
                     long fastestPing = long.MaxValue;
-                    lock (syncLock)
+                    lock (ServerLock)
                     {
-                        foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
+                        foreach (StreamingServer comboBoxItem in m_popoverComboBox.ComboBoxItems)
                         {
                             if (comboBoxItem != null && !string.IsNullOrEmpty(comboBoxItem.url_template) && "auto" != comboBoxItem.url_template && "best" != comboBoxItem.url_template)
                             {
@@ -790,23 +803,23 @@ namespace GameCapture.GameCaptureUI
             }
 
             // only the match should be underlined
-            lock (syncLock)
+            lock (ServerLock)
             {
-                twitchStreamComboBox.ResetItemFonts();
+                m_popoverComboBox.ResetItemFonts();
                 if (fastest != null)
                 {
-                    Font newCurrentItemFont = new Font(twitchStreamComboBox.ComboBoxFont, System.Drawing.FontStyle.Underline);
-                    twitchStreamComboBox.SetItemFont(fastest, newCurrentItemFont);
+                    Font newCurrentItemFont = new Font(m_popoverComboBox.ComboBoxFont, System.Drawing.FontStyle.Underline);
+                    m_popoverComboBox.SetItemFont(fastest, newCurrentItemFont);
                     // Icons are restored first so the previous fastest server loses its blue LED
                     // before the new one gets it.
-                    foreach (StreamingServer comboBoxItem in twitchStreamComboBox.ComboBoxItems)
+                    foreach (StreamingServer comboBoxItem in m_popoverComboBox.ComboBoxItems)
                     {
                         if (comboBoxItem != null && !string.IsNullOrEmpty(comboBoxItem.url_template) && "auto" != comboBoxItem.url_template && "best" != comboBoxItem.url_template)
                         {
-                            twitchStreamComboBox.SetIcon(comboBoxItem, GetServerIcon(comboBoxItem.Status));
+                            m_popoverComboBox.SetIcon(comboBoxItem, GetServerIcon(comboBoxItem.Status));
                         }
                     }
-                    twitchStreamComboBox.SetIcon(fastest, Properties.Resources.led_blue_on);
+                    m_popoverComboBox.SetIcon(fastest, Properties.Resources.led_blue_on);
                 }
             }
         }
@@ -831,10 +844,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="tags">The values to send to the channel.</param>
         private void UpdateStreamingChannel(bool validateAccess, StreamingTags tags)
         {
-            if (comboBoxStreamingAccount == null) return;
-            if (comboBoxStreamingAccount.SelectedItem == null) return;
+            if (twitchAccountComboBox == null) return;
+            if (twitchAccountComboBox.SelectedItem == null) return;
             if (!HasStreamingAccounts()) return;
-            var account = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+            var account = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
             if (account == null) return;
             if (account.accessToken == null) return;
             // The token is decrypted once here and then passed to the delegate, either directly or
@@ -848,7 +861,7 @@ namespace GameCapture.GameCaptureUI
             {
                 try
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
+                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
                     var validServer = this.ValidServer();
                     // Null tags, status and title are replaced with empty values before they are
                     // sent to the manager.
@@ -856,11 +869,11 @@ namespace GameCapture.GameCaptureUI
                     if (tags.Status == null) tags.Status = "";
                     if (tags.Title == null) tags.Title = "";
 
-                    streamingManager.UpdateStreamingChannel(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.PRODUCT_NAME_LONG, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY, GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, accessToken1, tags, validServer);
+                    streamingManager.UpdateStreamingChannel(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_ApplicationName, s_FormMain.m_EncryptionPassword, s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, accessToken1, tags, validServer);
                 }
                 catch (Exception exception)
                 {
-                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
+                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
                 }
             };
 
@@ -886,16 +899,16 @@ namespace GameCapture.GameCaptureUI
                 };
 
             // Facebook has its own privacy setting; every other provider uses the shared one.
-            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = Game.Settings.FacebookStreamingPrivacy;
-            else tags.Privacy = Game.Settings.StreamingPrivacy;
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = s_FormMain.m_Settings.FacebookStreamingPrivacy;
+            else tags.Privacy = s_FormMain.m_Settings.StreamingPrivacy;
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                tags.CategoryId = Game.Settings.YouTubeStreamingCategoryId;
+                tags.CategoryId = s_FormMain.m_Settings.YouTubeStreamingCategoryId;
             } else
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                tags.CategoryId = Game.Settings.DailymotionCategoryId;
+                tags.CategoryId = s_FormMain.m_Settings.DailymotionCategoryId;
             }
             else
             {
@@ -912,17 +925,17 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateStreamingAutoCompleteStrings()
         {
-            if (Game.Settings == null) return;
-            if (Game.Settings.TwitchAutoCompleteStatusText == null) return;
+            if (s_FormMain.m_Settings == null) return;
+            if (s_FormMain.m_Settings.TwitchAutoCompleteStatusText == null) return;
             if (textBoxStreamingStatus == null) return;
             if (!String.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText))
             {
                 // Adds a non-empty status to the history only if it is not already there, then
                 // rebuilds the whole autocomplete source.
-                if (!Game.Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) Game.Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
+                if (!s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
             }
             var collection = new AutoCompleteStringCollection();
-            foreach (var s in Game.Settings.TwitchAutoCompleteStatusText) collection.Add(s);
+            foreach (var s in s_FormMain.m_Settings.TwitchAutoCompleteStatusText) collection.Add(s);
             textBoxStreamingStatus.AutoCompleteCustomSource = collection;
         }
         #endregion

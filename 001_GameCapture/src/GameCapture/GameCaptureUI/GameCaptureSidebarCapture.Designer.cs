@@ -10,32 +10,32 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.scrollablePanelWidgets = new Obvoto.BaseClasses.UI.ScrollablePanel();
-			this.widgetPanelVideo = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.widgetPanelDevice = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.flowLayoutPanelDeviceSelection = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
-			this.comboBoxDeviceSelection = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.ars = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.ari = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.widgetDevice = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.auj = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
+			this.atq = new Obvoto.BaseClasses.UI.ImageComboBox();
 			this.buttonDeviceSettings = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeviceInfo = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeviceHelp = new Obvoto.BaseClasses.UI.ImageButton();
-			this.pictureBoxDeviceLogo = new System.Windows.Forms.PictureBox();
-			this.pictureBoxNoDevice = new System.Windows.Forms.PictureBox();
-			this.labelNoDevice = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.labelDeviceName = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.panelDeviceStatus = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.labelDeviceStatus = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.labelHdcp = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.panelDeviceInfo = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.panelInputFormat = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.labelResolution = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.ark = new System.Windows.Forms.PictureBox();
+			this.auo = new System.Windows.Forms.PictureBox();
+			this.auy = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.arl = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.atp = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.aun = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.arq = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.arn = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.aro = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.auk = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedButtonDeviceFormatInfo = new Obvoto.BaseClasses.UI.AdvancedButton();
-			this.labelNoSignal = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.labelHdcpNotification = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.pictureBoxWarning = new System.Windows.Forms.PictureBox();
-			this.labelFrameDrops = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.aum = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.aul = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.avk = new System.Windows.Forms.PictureBox();
+			this.avn = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedButtonLowFps = new Obvoto.BaseClasses.UI.AdvancedButton();
 			this.cursorCollapseControl4 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
-			this.widgetPanelLevels = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.widgetLevels = new Obvoto.BaseClasses.UI.WidgetPanel();
 			this.Expander3 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
 			this.labelTitlePanelLayout1 = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.panelContainerToPopulate = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
@@ -43,8 +43,8 @@ namespace GameCapture.GameCaptureUI
 			this.progressBarAudioLevelMicB = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.progressBarAudioLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.trackBarAudioGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.labelDBAudioGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.pictureBoxGameAudioGain = new System.Windows.Forms.PictureBox();
+			this.auz = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.ask = new System.Windows.Forms.PictureBox();
 			this.streamPanel1 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
 			this.rigidLabel5 = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.cursorPlayButton1 = new Obvoto.BaseClasses.UI.ImageButton();
@@ -54,31 +54,31 @@ namespace GameCapture.GameCaptureUI
 			this.imageButton25 = new Obvoto.BaseClasses.UI.ImageButton();
 			this.imageButton9 = new Obvoto.BaseClasses.UI.ImageButton();
 			this.rigidLabel6 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.widgetPanelDubbing = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.panelDubbing = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.comboBoxDubbingAudioInput = new Obvoto.BaseClasses.UI.ImageComboBox();
-			this.buttonLiveCommentarySettings = new Obvoto.BaseClasses.UI.ImageButton();
-			this.buttonLiveCommentaryMonitoring = new Obvoto.BaseClasses.UI.ImageButton();
+			this.widgetDubbing = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.auc = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.asd = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.asl = new Obvoto.BaseClasses.UI.ImageButton();
+			this.avi = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDubbingInfo = new Obvoto.BaseClasses.UI.ImageButton();
-			this.progressBarDubbingMeter = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.progressBarDubbingLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.buttonDubbingDucking = new Obvoto.BaseClasses.UI.ImageButton();
-			this.labelDubbingDucking = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.trackBarDubbingGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.labelDBDubbingGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.pictureBoxDubbingGain = new System.Windows.Forms.PictureBox();
-			this.widgetPanelVirtualAudio = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.buttonCaptureVirtualAudio = new Obvoto.BaseClasses.UI.ImageButton();
-			this.labelCaptureVirtualAudio = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.buttonVirtualAudioSettings = new Obvoto.BaseClasses.UI.ImageButton();
-			this.buttonSoundCaptureMonitoring = new Obvoto.BaseClasses.UI.ImageButton();
+			this.ase = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.asi = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.asf = new Obvoto.BaseClasses.UI.ImageButton();
+			this.ass = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.ash = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
+			this.avb = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.avc = new System.Windows.Forms.PictureBox();
+			this.widgetVirtualAudio = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.atu = new Obvoto.BaseClasses.UI.ImageButton();
+			this.att = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.asr = new Obvoto.BaseClasses.UI.ImageButton();
+			this.avj = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonVirtualAudioInfo = new Obvoto.BaseClasses.UI.ImageButton();
-			this.progressBarVirtualAudioLeft = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.progressBarVirtualAudioRight = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.progressBarVirtualAudioLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.trackBarVAGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.labelDBVAGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.pictureBoxSoundCaptureGain = new System.Windows.Forms.PictureBox();
+			this.ats = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.auh = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.aty = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.atw = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
+			this.ava = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.atv = new System.Windows.Forms.PictureBox();
 			this.labelSoundCaptureSource = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.warningSoundCapture = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.pictureBoxSoundCaptureHint = new System.Windows.Forms.PictureBox();
@@ -92,7 +92,7 @@ namespace GameCapture.GameCaptureUI
 			this.progressBarAudioCapturePcMix = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.widgetPanelStreaming = new Obvoto.BaseClasses.UI.WidgetPanel();
 			this.panelStreaming = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.comboBoxStreamingAccount = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.twitchAccountComboBox = new Obvoto.BaseClasses.UI.ImageComboBox();
 			this.pictureBoxStreamingAddAccount = new System.Windows.Forms.PictureBox();
 			this.pictureBoxStreamingRemoveAccount = new System.Windows.Forms.PictureBox();
 			this.pictureBoxStreamingDashboard = new System.Windows.Forms.PictureBox();
@@ -102,7 +102,7 @@ namespace GameCapture.GameCaptureUI
 			this.pictureBoxStreamingSetup = new System.Windows.Forms.PictureBox();
 			this.textBoxStreamingStatus = new Obvoto.BaseClasses.UI.AdvancedTextBox();
 			this.pictureBoxStreamingLogo = new System.Windows.Forms.PictureBox();
-			this.buttonStreamingSendStatus = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonStreamingStatus = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonStreamingCategory = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonBrowseYouTube = new Obvoto.BaseClasses.UI.ImageButton();
 			this.streamingChannel = new Obvoto.BaseClasses.UI.ImageButton();
@@ -114,7 +114,7 @@ namespace GameCapture.GameCaptureUI
 			this.labelStreamingLiveStatus = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.pictureBoxOnAirIcon = new System.Windows.Forms.PictureBox();
 			this.pictureBoxStreamingOnAir = new System.Windows.Forms.PictureBox();
-			this.widgetPanelTags = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.widgetTags = new Obvoto.BaseClasses.UI.WidgetPanel();
 			this.tableLayoutPanelTags = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
 			this.labelTagsTitle = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.textBoxTagsTitle = new Obvoto.BaseClasses.UI.AdvancedTextBox();
@@ -125,30 +125,30 @@ namespace GameCapture.GameCaptureUI
 			this.labelTagsTags = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.textBoxTagsTags = new Obvoto.BaseClasses.UI.AdvancedTokenField();
 			this.buttonStreamingSendTags = new Obvoto.BaseClasses.UI.ImageButton();
-			this.buttonStreamingSendGame = new Obvoto.BaseClasses.UI.ImageButton();
-			this.buttonStreamingSendDescription = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonStreamingGame = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonStreamingDescription = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonMore = new Obvoto.BaseClasses.UI.ImageButton();
-			this.scrollablePanelWidgets.SuspendLayout();
-			this.widgetPanelDevice.SuspendLayout();
-			this.flowLayoutPanelDeviceSelection.SuspendLayout();
-			this.panelDeviceStatus.SuspendLayout();
-			this.panelDeviceInfo.SuspendLayout();
-			this.panelInputFormat.SuspendLayout();
-			this.widgetPanelLevels.SuspendLayout();
+			this.ars.SuspendLayout();
+			this.widgetDevice.SuspendLayout();
+			this.auj.SuspendLayout();
+			this.atp.SuspendLayout();
+			this.arn.SuspendLayout();
+			this.aro.SuspendLayout();
+			this.widgetLevels.SuspendLayout();
 			this.panelContainerToPopulate.SuspendLayout();
 			this.trackBarAudioGain.SuspendLayout();
 			this.streamPanel1.SuspendLayout();
-			this.widgetPanelDubbing.SuspendLayout();
-			this.panelDubbing.SuspendLayout();
-			this.trackBarDubbingGain.SuspendLayout();
-			this.widgetPanelVirtualAudio.SuspendLayout();
-			this.trackBarVAGain.SuspendLayout();
+			this.widgetDubbing.SuspendLayout();
+			this.auc.SuspendLayout();
+			this.ash.SuspendLayout();
+			this.widgetVirtualAudio.SuspendLayout();
+			this.atw.SuspendLayout();
 			this.widgetPanelStreaming.SuspendLayout();
 			this.panelStreaming.SuspendLayout();
 			this.panelStreamingServer.SuspendLayout();
 			this.textBoxStreamingStatus.SuspendLayout();
 			this.panelStreamingCapture.SuspendLayout();
-			this.widgetPanelTags.SuspendLayout();
+			this.widgetTags.SuspendLayout();
 			this.tableLayoutPanelTags.SuspendLayout();
 			this.textBoxTagsGame.SuspendLayout();
 			this.textBoxTagsDescription.SuspendLayout();
@@ -157,59 +157,59 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollablePanelWidgets
 			// 
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelVideo);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelDevice);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelLevels);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelDubbing);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelVirtualAudio);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelStreaming);
-			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelTags);
-			this.scrollablePanelWidgets.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.scrollablePanelWidgets.Location = new System.Drawing.Point(0, 0);
-			this.scrollablePanelWidgets.Name = "scrollablePanelWidgets";
-			this.scrollablePanelWidgets.Size = new System.Drawing.Size(300, 900);
-			this.scrollablePanelWidgets.TabIndex = 0;
+			this.ars.Controls.Add(this.ari);
+			this.ars.Controls.Add(this.widgetDevice);
+			this.ars.Controls.Add(this.widgetLevels);
+			this.ars.Controls.Add(this.widgetDubbing);
+			this.ars.Controls.Add(this.widgetVirtualAudio);
+			this.ars.Controls.Add(this.widgetPanelStreaming);
+			this.ars.Controls.Add(this.widgetTags);
+			this.ars.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.ars.Location = new System.Drawing.Point(0, 0);
+			this.ars.Name = "ars";
+			this.ars.Size = new System.Drawing.Size(300, 900);
+			this.ars.TabIndex = 0;
 			// 
 			// widgetPanelVideo
 			// 
-			this.widgetPanelVideo.Location = new System.Drawing.Point(0, 0);
-			this.widgetPanelVideo.Name = "widgetPanelVideo";
-			this.widgetPanelVideo.Size = new System.Drawing.Size(300, 40);
-			this.widgetPanelVideo.TabIndex = 0;
+			this.ari.Location = new System.Drawing.Point(0, 0);
+			this.ari.Name = "ari";
+			this.ari.Size = new System.Drawing.Size(300, 40);
+			this.ari.TabIndex = 0;
 			// 
 			// widgetPanelDevice
 			// 
-			this.widgetPanelDevice.Controls.Add(this.flowLayoutPanelDeviceSelection);
-			this.widgetPanelDevice.Controls.Add(this.pictureBoxDeviceLogo);
-			this.widgetPanelDevice.Controls.Add(this.pictureBoxNoDevice);
-			this.widgetPanelDevice.Controls.Add(this.labelNoDevice);
-			this.widgetPanelDevice.Controls.Add(this.labelDeviceName);
-			this.widgetPanelDevice.Controls.Add(this.panelDeviceStatus);
-			this.widgetPanelDevice.Controls.Add(this.panelDeviceInfo);
-			this.widgetPanelDevice.Controls.Add(this.cursorCollapseControl4);
-			this.widgetPanelDevice.Location = new System.Drawing.Point(0, 40);
-			this.widgetPanelDevice.Name = "widgetPanelDevice";
-			this.widgetPanelDevice.Size = new System.Drawing.Size(300, 150);
-			this.widgetPanelDevice.TabIndex = 1;
+			this.widgetDevice.Controls.Add(this.auj);
+			this.widgetDevice.Controls.Add(this.ark);
+			this.widgetDevice.Controls.Add(this.auo);
+			this.widgetDevice.Controls.Add(this.auy);
+			this.widgetDevice.Controls.Add(this.arl);
+			this.widgetDevice.Controls.Add(this.atp);
+			this.widgetDevice.Controls.Add(this.arn);
+			this.widgetDevice.Controls.Add(this.cursorCollapseControl4);
+			this.widgetDevice.Location = new System.Drawing.Point(0, 40);
+			this.widgetDevice.Name = "widgetDevice";
+			this.widgetDevice.Size = new System.Drawing.Size(300, 150);
+			this.widgetDevice.TabIndex = 1;
 			// 
 			// flowLayoutPanelDeviceSelection
 			// 
-			this.flowLayoutPanelDeviceSelection.Controls.Add(this.comboBoxDeviceSelection);
-			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceSettings);
-			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceInfo);
-			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceHelp);
-			this.flowLayoutPanelDeviceSelection.Location = new System.Drawing.Point(0, 24);
-			this.flowLayoutPanelDeviceSelection.Name = "flowLayoutPanelDeviceSelection";
-			this.flowLayoutPanelDeviceSelection.Size = new System.Drawing.Size(300, 30);
-			this.flowLayoutPanelDeviceSelection.TabIndex = 0;
+			this.auj.Controls.Add(this.atq);
+			this.auj.Controls.Add(this.buttonDeviceSettings);
+			this.auj.Controls.Add(this.buttonDeviceInfo);
+			this.auj.Controls.Add(this.buttonDeviceHelp);
+			this.auj.Location = new System.Drawing.Point(0, 24);
+			this.auj.Name = "auj";
+			this.auj.Size = new System.Drawing.Size(300, 30);
+			this.auj.TabIndex = 0;
 			// 
 			// comboBoxDeviceSelection
 			// 
-			this.comboBoxDeviceSelection.Location = new System.Drawing.Point(0, 0);
-			this.comboBoxDeviceSelection.Name = "comboBoxDeviceSelection";
-			this.comboBoxDeviceSelection.Size = new System.Drawing.Size(220, 26);
-			this.comboBoxDeviceSelection.TabIndex = 0;
-			this.comboBoxDeviceSelection.SelectedIndexChanged += new System.EventHandler(this.comboBoxDeviceSelection_SelectedIndexChanged);
+			this.atq.Location = new System.Drawing.Point(0, 0);
+			this.atq.Name = "atq";
+			this.atq.Size = new System.Drawing.Size(220, 26);
+			this.atq.TabIndex = 0;
+			this.atq.SelectedIndexChanged += new System.EventHandler(this.comboBoxDeviceSelection_SelectedIndexChanged);
 			// 
 			// buttonDeviceSettings
 			// 
@@ -237,86 +237,86 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// pictureBoxDeviceLogo
 			// 
-			this.pictureBoxDeviceLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-			this.pictureBoxDeviceLogo.Location = new System.Drawing.Point(6, 56);
-			this.pictureBoxDeviceLogo.Name = "pictureBoxDeviceLogo";
-			this.pictureBoxDeviceLogo.Size = new System.Drawing.Size(96, 54);
-			this.pictureBoxDeviceLogo.TabIndex = 1;
+			this.ark.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
+			this.ark.Location = new System.Drawing.Point(6, 56);
+			this.ark.Name = "ark";
+			this.ark.Size = new System.Drawing.Size(96, 54);
+			this.ark.TabIndex = 1;
 			// 
 			// pictureBoxNoDevice
 			// 
-			this.pictureBoxNoDevice.Location = new System.Drawing.Point(6, 56);
-			this.pictureBoxNoDevice.Name = "pictureBoxNoDevice";
-			this.pictureBoxNoDevice.Size = new System.Drawing.Size(96, 54);
-			this.pictureBoxNoDevice.TabIndex = 2;
-			this.pictureBoxNoDevice.Visible = false;
+			this.auo.Location = new System.Drawing.Point(6, 56);
+			this.auo.Name = "auo";
+			this.auo.Size = new System.Drawing.Size(96, 54);
+			this.auo.TabIndex = 2;
+			this.auo.Visible = false;
 			// 
 			// labelNoDevice
 			// 
-			this.labelNoDevice.Location = new System.Drawing.Point(108, 56);
-			this.labelNoDevice.Name = "labelNoDevice";
-			this.labelNoDevice.Size = new System.Drawing.Size(186, 20);
-			this.labelNoDevice.TabIndex = 3;
-			this.labelNoDevice.Visible = false;
+			this.auy.Location = new System.Drawing.Point(108, 56);
+			this.auy.Name = "auy";
+			this.auy.Size = new System.Drawing.Size(186, 20);
+			this.auy.TabIndex = 3;
+			this.auy.Visible = false;
 			// 
 			// labelDeviceName
 			// 
-			this.labelDeviceName.Location = new System.Drawing.Point(108, 56);
-			this.labelDeviceName.Name = "labelDeviceName";
-			this.labelDeviceName.Size = new System.Drawing.Size(186, 20);
-			this.labelDeviceName.TabIndex = 4;
+			this.arl.Location = new System.Drawing.Point(108, 56);
+			this.arl.Name = "arl";
+			this.arl.Size = new System.Drawing.Size(186, 20);
+			this.arl.TabIndex = 4;
 			// 
 			// panelDeviceStatus
 			// 
-			this.panelDeviceStatus.Controls.Add(this.labelDeviceStatus);
-			this.panelDeviceStatus.Controls.Add(this.labelHdcp);
-			this.panelDeviceStatus.Location = new System.Drawing.Point(108, 76);
-			this.panelDeviceStatus.Name = "panelDeviceStatus";
-			this.panelDeviceStatus.Size = new System.Drawing.Size(186, 34);
-			this.panelDeviceStatus.TabIndex = 5;
+			this.atp.Controls.Add(this.aun);
+			this.atp.Controls.Add(this.arq);
+			this.atp.Location = new System.Drawing.Point(108, 76);
+			this.atp.Name = "atp";
+			this.atp.Size = new System.Drawing.Size(186, 34);
+			this.atp.TabIndex = 5;
 			// 
 			// labelDeviceStatus
 			// 
-			this.labelDeviceStatus.Location = new System.Drawing.Point(0, 0);
-			this.labelDeviceStatus.Name = "labelDeviceStatus";
-			this.labelDeviceStatus.Size = new System.Drawing.Size(186, 17);
-			this.labelDeviceStatus.TabIndex = 0;
+			this.aun.Location = new System.Drawing.Point(0, 0);
+			this.aun.Name = "aun";
+			this.aun.Size = new System.Drawing.Size(186, 17);
+			this.aun.TabIndex = 0;
 			// 
 			// labelHdcp
 			// 
-			this.labelHdcp.Location = new System.Drawing.Point(0, 17);
-			this.labelHdcp.Name = "labelHdcp";
-			this.labelHdcp.Size = new System.Drawing.Size(186, 17);
-			this.labelHdcp.TabIndex = 1;
+			this.arq.Location = new System.Drawing.Point(0, 17);
+			this.arq.Name = "arq";
+			this.arq.Size = new System.Drawing.Size(186, 17);
+			this.arq.TabIndex = 1;
 			// 
 			// panelDeviceInfo
 			// 
-			this.panelDeviceInfo.Controls.Add(this.panelInputFormat);
-			this.panelDeviceInfo.Controls.Add(this.labelNoSignal);
-			this.panelDeviceInfo.Controls.Add(this.labelHdcpNotification);
-			this.panelDeviceInfo.Controls.Add(this.pictureBoxWarning);
-			this.panelDeviceInfo.Controls.Add(this.labelFrameDrops);
-			this.panelDeviceInfo.Controls.Add(this.advancedButtonLowFps);
-			this.panelDeviceInfo.Location = new System.Drawing.Point(6, 112);
-			this.panelDeviceInfo.Name = "panelDeviceInfo";
-			this.panelDeviceInfo.Size = new System.Drawing.Size(288, 36);
-			this.panelDeviceInfo.TabIndex = 6;
+			this.arn.Controls.Add(this.aro);
+			this.arn.Controls.Add(this.aum);
+			this.arn.Controls.Add(this.aul);
+			this.arn.Controls.Add(this.avk);
+			this.arn.Controls.Add(this.avn);
+			this.arn.Controls.Add(this.advancedButtonLowFps);
+			this.arn.Location = new System.Drawing.Point(6, 112);
+			this.arn.Name = "arn";
+			this.arn.Size = new System.Drawing.Size(288, 36);
+			this.arn.TabIndex = 6;
 			// 
 			// panelInputFormat
 			// 
-			this.panelInputFormat.Controls.Add(this.labelResolution);
-			this.panelInputFormat.Controls.Add(this.advancedButtonDeviceFormatInfo);
-			this.panelInputFormat.Location = new System.Drawing.Point(0, 0);
-			this.panelInputFormat.Name = "panelInputFormat";
-			this.panelInputFormat.Size = new System.Drawing.Size(288, 18);
-			this.panelInputFormat.TabIndex = 0;
+			this.aro.Controls.Add(this.auk);
+			this.aro.Controls.Add(this.advancedButtonDeviceFormatInfo);
+			this.aro.Location = new System.Drawing.Point(0, 0);
+			this.aro.Name = "aro";
+			this.aro.Size = new System.Drawing.Size(288, 18);
+			this.aro.TabIndex = 0;
 			// 
 			// labelResolution
 			// 
-			this.labelResolution.Location = new System.Drawing.Point(0, 0);
-			this.labelResolution.Name = "labelResolution";
-			this.labelResolution.Size = new System.Drawing.Size(200, 18);
-			this.labelResolution.TabIndex = 0;
+			this.auk.Location = new System.Drawing.Point(0, 0);
+			this.auk.Name = "auk";
+			this.auk.Size = new System.Drawing.Size(200, 18);
+			this.auk.TabIndex = 0;
 			// 
 			// advancedButtonDeviceFormatInfo
 			// 
@@ -328,35 +328,35 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// labelNoSignal
 			// 
-			this.labelNoSignal.Location = new System.Drawing.Point(0, 18);
-			this.labelNoSignal.Name = "labelNoSignal";
-			this.labelNoSignal.Size = new System.Drawing.Size(288, 18);
-			this.labelNoSignal.TabIndex = 1;
-			this.labelNoSignal.Visible = false;
+			this.aum.Location = new System.Drawing.Point(0, 18);
+			this.aum.Name = "aum";
+			this.aum.Size = new System.Drawing.Size(288, 18);
+			this.aum.TabIndex = 1;
+			this.aum.Visible = false;
 			// 
 			// labelHdcpNotification
 			// 
-			this.labelHdcpNotification.Location = new System.Drawing.Point(0, 18);
-			this.labelHdcpNotification.Name = "labelHdcpNotification";
-			this.labelHdcpNotification.Size = new System.Drawing.Size(288, 18);
-			this.labelHdcpNotification.TabIndex = 2;
-			this.labelHdcpNotification.Visible = false;
+			this.aul.Location = new System.Drawing.Point(0, 18);
+			this.aul.Name = "aul";
+			this.aul.Size = new System.Drawing.Size(288, 18);
+			this.aul.TabIndex = 2;
+			this.aul.Visible = false;
 			// 
 			// pictureBoxWarning
 			// 
-			this.pictureBoxWarning.Location = new System.Drawing.Point(0, 18);
-			this.pictureBoxWarning.Name = "pictureBoxWarning";
-			this.pictureBoxWarning.Size = new System.Drawing.Size(16, 16);
-			this.pictureBoxWarning.TabIndex = 3;
-			this.pictureBoxWarning.Visible = false;
+			this.avk.Location = new System.Drawing.Point(0, 18);
+			this.avk.Name = "avk";
+			this.avk.Size = new System.Drawing.Size(16, 16);
+			this.avk.TabIndex = 3;
+			this.avk.Visible = false;
 			// 
 			// labelFrameDrops
 			// 
-			this.labelFrameDrops.Location = new System.Drawing.Point(18, 18);
-			this.labelFrameDrops.Name = "labelFrameDrops";
-			this.labelFrameDrops.Size = new System.Drawing.Size(240, 18);
-			this.labelFrameDrops.TabIndex = 4;
-			this.labelFrameDrops.Visible = false;
+			this.avn.Location = new System.Drawing.Point(18, 18);
+			this.avn.Name = "avn";
+			this.avn.Size = new System.Drawing.Size(240, 18);
+			this.avn.TabIndex = 4;
+			this.avn.Visible = false;
 			// 
 			// advancedButtonLowFps
 			// 
@@ -376,16 +376,16 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// widgetPanelLevels
 			// 
-			this.widgetPanelLevels.Controls.Add(this.Expander3);
-			this.widgetPanelLevels.Controls.Add(this.labelTitlePanelLayout1);
-			this.widgetPanelLevels.Controls.Add(this.panelContainerToPopulate);
-			this.widgetPanelLevels.Controls.Add(this.trackBarAudioGain);
-			this.widgetPanelLevels.Controls.Add(this.streamPanel1);
-			this.widgetPanelLevels.Location = new System.Drawing.Point(0, 190);
-			this.widgetPanelLevels.Name = "widgetPanelLevels";
-			this.widgetPanelLevels.Size = new System.Drawing.Size(300, 160);
-			this.widgetPanelLevels.TabIndex = 2;
-			this.widgetPanelLevels.OnCollapsed += new System.EventHandler(this.widgetPanelLevels_OnCollapsed);
+			this.widgetLevels.Controls.Add(this.Expander3);
+			this.widgetLevels.Controls.Add(this.labelTitlePanelLayout1);
+			this.widgetLevels.Controls.Add(this.panelContainerToPopulate);
+			this.widgetLevels.Controls.Add(this.trackBarAudioGain);
+			this.widgetLevels.Controls.Add(this.streamPanel1);
+			this.widgetLevels.Location = new System.Drawing.Point(0, 190);
+			this.widgetLevels.Name = "widgetLevels";
+			this.widgetLevels.Size = new System.Drawing.Size(300, 160);
+			this.widgetLevels.TabIndex = 2;
+			this.widgetLevels.OnCollapsed += new System.EventHandler(this.widgetPanelLevels_OnCollapsed);
 			// 
 			// Expander3
 			// 
@@ -434,8 +434,8 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// trackBarAudioGain
 			// 
-			this.trackBarAudioGain.Controls.Add(this.labelDBAudioGain);
-			this.trackBarAudioGain.Controls.Add(this.pictureBoxGameAudioGain);
+			this.trackBarAudioGain.Controls.Add(this.auz);
+			this.trackBarAudioGain.Controls.Add(this.ask);
 			this.trackBarAudioGain.Location = new System.Drawing.Point(214, 36);
 			this.trackBarAudioGain.Name = "trackBarAudioGain";
 			this.trackBarAudioGain.Size = new System.Drawing.Size(80, 80);
@@ -446,19 +446,19 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// labelDBAudioGain
 			// 
-			this.labelDBAudioGain.Location = new System.Drawing.Point(20, 30);
-			this.labelDBAudioGain.Name = "labelDBAudioGain";
-			this.labelDBAudioGain.Size = new System.Drawing.Size(40, 20);
-			this.labelDBAudioGain.TabIndex = 0;
-			this.labelDBAudioGain.Click += new System.EventHandler(this.labelDBAudioGain_Click);
+			this.auz.Location = new System.Drawing.Point(20, 30);
+			this.auz.Name = "auz";
+			this.auz.Size = new System.Drawing.Size(40, 20);
+			this.auz.TabIndex = 0;
+			this.auz.Click += new System.EventHandler(this.labelDBAudioGain_Click);
 			// 
 			// pictureBoxGameAudioGain
 			// 
-			this.pictureBoxGameAudioGain.Location = new System.Drawing.Point(28, 28);
-			this.pictureBoxGameAudioGain.Name = "pictureBoxGameAudioGain";
-			this.pictureBoxGameAudioGain.Size = new System.Drawing.Size(24, 24);
-			this.pictureBoxGameAudioGain.TabIndex = 1;
-			this.pictureBoxGameAudioGain.Click += new System.EventHandler(this.pictureBoxGameAudioGain_Click);
+			this.ask.Location = new System.Drawing.Point(28, 28);
+			this.ask.Name = "ask";
+			this.ask.Size = new System.Drawing.Size(24, 24);
+			this.ask.TabIndex = 1;
+			this.ask.Click += new System.EventHandler(this.pictureBoxGameAudioGain_Click);
 			// 
 			// streamPanel1
 			// 
@@ -533,52 +533,52 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// widgetPanelDubbing
 			// 
-			this.widgetPanelDubbing.Controls.Add(this.panelDubbing);
-			this.widgetPanelDubbing.Location = new System.Drawing.Point(0, 350);
-			this.widgetPanelDubbing.Name = "widgetPanelDubbing";
-			this.widgetPanelDubbing.Size = new System.Drawing.Size(300, 170);
-			this.widgetPanelDubbing.TabIndex = 3;
-			this.widgetPanelDubbing.OnCollapsed += new System.EventHandler(this.widgetPanelDubbing_OnCollapsed);
+			this.widgetDubbing.Controls.Add(this.auc);
+			this.widgetDubbing.Location = new System.Drawing.Point(0, 350);
+			this.widgetDubbing.Name = "widgetDubbing";
+			this.widgetDubbing.Size = new System.Drawing.Size(300, 170);
+			this.widgetDubbing.TabIndex = 3;
+			this.widgetDubbing.OnCollapsed += new System.EventHandler(this.widgetPanelDubbing_OnCollapsed);
 			// 
 			// panelDubbing
 			// 
-			this.panelDubbing.Controls.Add(this.comboBoxDubbingAudioInput);
-			this.panelDubbing.Controls.Add(this.buttonLiveCommentarySettings);
-			this.panelDubbing.Controls.Add(this.buttonLiveCommentaryMonitoring);
-			this.panelDubbing.Controls.Add(this.buttonDubbingInfo);
-			this.panelDubbing.Controls.Add(this.progressBarDubbingMeter);
-			this.panelDubbing.Controls.Add(this.progressBarDubbingLevel);
-			this.panelDubbing.Controls.Add(this.buttonDubbingDucking);
-			this.panelDubbing.Controls.Add(this.labelDubbingDucking);
-			this.panelDubbing.Controls.Add(this.trackBarDubbingGain);
-			this.panelDubbing.Location = new System.Drawing.Point(0, 24);
-			this.panelDubbing.Name = "panelDubbing";
-			this.panelDubbing.Size = new System.Drawing.Size(300, 146);
-			this.panelDubbing.TabIndex = 0;
+			this.auc.Controls.Add(this.asd);
+			this.auc.Controls.Add(this.asl);
+			this.auc.Controls.Add(this.avi);
+			this.auc.Controls.Add(this.buttonDubbingInfo);
+			this.auc.Controls.Add(this.ase);
+			this.auc.Controls.Add(this.asi);
+			this.auc.Controls.Add(this.asf);
+			this.auc.Controls.Add(this.ass);
+			this.auc.Controls.Add(this.ash);
+			this.auc.Location = new System.Drawing.Point(0, 24);
+			this.auc.Name = "auc";
+			this.auc.Size = new System.Drawing.Size(300, 146);
+			this.auc.TabIndex = 0;
 			// 
 			// comboBoxDubbingAudioInput
 			// 
-			this.comboBoxDubbingAudioInput.Location = new System.Drawing.Point(6, 0);
-			this.comboBoxDubbingAudioInput.Name = "comboBoxDubbingAudioInput";
-			this.comboBoxDubbingAudioInput.Size = new System.Drawing.Size(210, 26);
-			this.comboBoxDubbingAudioInput.TabIndex = 0;
-			this.comboBoxDubbingAudioInput.SelectedIndexChanged += new System.EventHandler(this.comboBoxDubbingAudioInput_SelectedIndexChanged);
+			this.asd.Location = new System.Drawing.Point(6, 0);
+			this.asd.Name = "asd";
+			this.asd.Size = new System.Drawing.Size(210, 26);
+			this.asd.TabIndex = 0;
+			this.asd.SelectedIndexChanged += new System.EventHandler(this.comboBoxDubbingAudioInput_SelectedIndexChanged);
 			// 
 			// buttonLiveCommentarySettings
 			// 
-			this.buttonLiveCommentarySettings.Location = new System.Drawing.Point(220, 0);
-			this.buttonLiveCommentarySettings.Name = "buttonLiveCommentarySettings";
-			this.buttonLiveCommentarySettings.Size = new System.Drawing.Size(24, 24);
-			this.buttonLiveCommentarySettings.TabIndex = 1;
-			this.buttonLiveCommentarySettings.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentarySettings_MouseClick);
+			this.asl.Location = new System.Drawing.Point(220, 0);
+			this.asl.Name = "asl";
+			this.asl.Size = new System.Drawing.Size(24, 24);
+			this.asl.TabIndex = 1;
+			this.asl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentarySettings_MouseClick);
 			// 
 			// buttonLiveCommentaryMonitoring
 			// 
-			this.buttonLiveCommentaryMonitoring.Location = new System.Drawing.Point(246, 0);
-			this.buttonLiveCommentaryMonitoring.Name = "buttonLiveCommentaryMonitoring";
-			this.buttonLiveCommentaryMonitoring.Size = new System.Drawing.Size(24, 24);
-			this.buttonLiveCommentaryMonitoring.TabIndex = 2;
-			this.buttonLiveCommentaryMonitoring.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentaryMonitoring_MouseClick);
+			this.avi.Location = new System.Drawing.Point(246, 0);
+			this.avi.Name = "avi";
+			this.avi.Size = new System.Drawing.Size(24, 24);
+			this.avi.TabIndex = 2;
+			this.avi.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentaryMonitoring_MouseClick);
 			// 
 			// buttonDubbingInfo
 			// 
@@ -590,120 +590,120 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// progressBarDubbingMeter
 			// 
-			this.progressBarDubbingMeter.Location = new System.Drawing.Point(6, 34);
-			this.progressBarDubbingMeter.Name = "progressBarDubbingMeter";
-			this.progressBarDubbingMeter.Size = new System.Drawing.Size(200, 8);
-			this.progressBarDubbingMeter.TabIndex = 4;
+			this.ase.Location = new System.Drawing.Point(6, 34);
+			this.ase.Name = "ase";
+			this.ase.Size = new System.Drawing.Size(200, 8);
+			this.ase.TabIndex = 4;
 			// 
 			// progressBarDubbingLevel
 			// 
-			this.progressBarDubbingLevel.Location = new System.Drawing.Point(6, 44);
-			this.progressBarDubbingLevel.Name = "progressBarDubbingLevel";
-			this.progressBarDubbingLevel.Size = new System.Drawing.Size(200, 8);
-			this.progressBarDubbingLevel.TabIndex = 5;
+			this.asi.Location = new System.Drawing.Point(6, 44);
+			this.asi.Name = "asi";
+			this.asi.Size = new System.Drawing.Size(200, 8);
+			this.asi.TabIndex = 5;
 			// 
 			// buttonDubbingDucking
 			// 
-			this.buttonDubbingDucking.Location = new System.Drawing.Point(6, 64);
-			this.buttonDubbingDucking.Name = "buttonDubbingDucking";
-			this.buttonDubbingDucking.Size = new System.Drawing.Size(20, 20);
-			this.buttonDubbingDucking.TabIndex = 6;
-			this.buttonDubbingDucking.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingDucking_MouseClick);
+			this.asf.Location = new System.Drawing.Point(6, 64);
+			this.asf.Name = "asf";
+			this.asf.Size = new System.Drawing.Size(20, 20);
+			this.asf.TabIndex = 6;
+			this.asf.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingDucking_MouseClick);
 			// 
 			// labelDubbingDucking
 			// 
-			this.labelDubbingDucking.Location = new System.Drawing.Point(30, 64);
-			this.labelDubbingDucking.Name = "labelDubbingDucking";
-			this.labelDubbingDucking.Size = new System.Drawing.Size(170, 20);
-			this.labelDubbingDucking.TabIndex = 7;
-			this.labelDubbingDucking.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelDubbingDucking_MouseClick);
+			this.ass.Location = new System.Drawing.Point(30, 64);
+			this.ass.Name = "ass";
+			this.ass.Size = new System.Drawing.Size(170, 20);
+			this.ass.TabIndex = 7;
+			this.ass.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelDubbingDucking_MouseClick);
 			// 
 			// trackBarDubbingGain
 			// 
-			this.trackBarDubbingGain.Controls.Add(this.labelDBDubbingGain);
-			this.trackBarDubbingGain.Controls.Add(this.pictureBoxDubbingGain);
-			this.trackBarDubbingGain.Location = new System.Drawing.Point(214, 30);
-			this.trackBarDubbingGain.Name = "trackBarDubbingGain";
-			this.trackBarDubbingGain.Size = new System.Drawing.Size(80, 80);
-			this.trackBarDubbingGain.TabIndex = 8;
-			this.trackBarDubbingGain.DisplayModeChanged += new System.EventHandler(this.trackBarDubbingGain_DisplayModeChanged);
-			this.trackBarDubbingGain.ValueChanged += new System.EventHandler(this.trackBarDubbing_ValueChanged);
+			this.ash.Controls.Add(this.avb);
+			this.ash.Controls.Add(this.avc);
+			this.ash.Location = new System.Drawing.Point(214, 30);
+			this.ash.Name = "ash";
+			this.ash.Size = new System.Drawing.Size(80, 80);
+			this.ash.TabIndex = 8;
+			this.ash.DisplayModeChanged += new System.EventHandler(this.trackBarDubbingGain_DisplayModeChanged);
+			this.ash.ValueChanged += new System.EventHandler(this.trackBarDubbing_ValueChanged);
 			// 
 			// labelDBDubbingGain
 			// 
-			this.labelDBDubbingGain.Location = new System.Drawing.Point(20, 30);
-			this.labelDBDubbingGain.Name = "labelDBDubbingGain";
-			this.labelDBDubbingGain.Size = new System.Drawing.Size(40, 20);
-			this.labelDBDubbingGain.TabIndex = 0;
-			this.labelDBDubbingGain.Click += new System.EventHandler(this.labelDBDubbingGain_Click);
+			this.avb.Location = new System.Drawing.Point(20, 30);
+			this.avb.Name = "avb";
+			this.avb.Size = new System.Drawing.Size(40, 20);
+			this.avb.TabIndex = 0;
+			this.avb.Click += new System.EventHandler(this.labelDBDubbingGain_Click);
 			// 
 			// pictureBoxDubbingGain
 			// 
-			this.pictureBoxDubbingGain.Location = new System.Drawing.Point(28, 28);
-			this.pictureBoxDubbingGain.Name = "pictureBoxDubbingGain";
-			this.pictureBoxDubbingGain.Size = new System.Drawing.Size(24, 24);
-			this.pictureBoxDubbingGain.TabIndex = 1;
-			this.pictureBoxDubbingGain.Click += new System.EventHandler(this.pictureBoxDubbingGain_Click);
+			this.avc.Location = new System.Drawing.Point(28, 28);
+			this.avc.Name = "avc";
+			this.avc.Size = new System.Drawing.Size(24, 24);
+			this.avc.TabIndex = 1;
+			this.avc.Click += new System.EventHandler(this.pictureBoxDubbingGain_Click);
 			// 
 			// widgetPanelVirtualAudio
 			// 
-			this.widgetPanelVirtualAudio.Controls.Add(this.buttonCaptureVirtualAudio);
-			this.widgetPanelVirtualAudio.Controls.Add(this.labelCaptureVirtualAudio);
-			this.widgetPanelVirtualAudio.Controls.Add(this.buttonVirtualAudioSettings);
-			this.widgetPanelVirtualAudio.Controls.Add(this.buttonSoundCaptureMonitoring);
-			this.widgetPanelVirtualAudio.Controls.Add(this.buttonVirtualAudioInfo);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarVirtualAudioLeft);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarVirtualAudioRight);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarVirtualAudioLevel);
-			this.widgetPanelVirtualAudio.Controls.Add(this.trackBarVAGain);
-			this.widgetPanelVirtualAudio.Controls.Add(this.labelSoundCaptureSource);
-			this.widgetPanelVirtualAudio.Controls.Add(this.warningSoundCapture);
-			this.widgetPanelVirtualAudio.Controls.Add(this.pictureBoxSoundCaptureHint);
-			this.widgetPanelVirtualAudio.Controls.Add(this.soundCaptureHookIndicator);
-			this.widgetPanelVirtualAudio.Controls.Add(this.soundCaptureNativeIndicator);
-			this.widgetPanelVirtualAudio.Controls.Add(this.buttonAudioCaptureGameAudioRatio);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarAudioCaptureMicLeft);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarAudioCaptureMicMix);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarAudioCapturePcLeft);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarAudioCapturePcRight);
-			this.widgetPanelVirtualAudio.Controls.Add(this.progressBarAudioCapturePcMix);
-			this.widgetPanelVirtualAudio.Location = new System.Drawing.Point(0, 520);
-			this.widgetPanelVirtualAudio.Name = "widgetPanelVirtualAudio";
-			this.widgetPanelVirtualAudio.Size = new System.Drawing.Size(300, 140);
-			this.widgetPanelVirtualAudio.TabIndex = 4;
-			this.widgetPanelVirtualAudio.OnCollapsed += new System.EventHandler(this.widgetPanelVirtualAudio_OnCollapsed);
+			this.widgetVirtualAudio.Controls.Add(this.atu);
+			this.widgetVirtualAudio.Controls.Add(this.att);
+			this.widgetVirtualAudio.Controls.Add(this.asr);
+			this.widgetVirtualAudio.Controls.Add(this.avj);
+			this.widgetVirtualAudio.Controls.Add(this.buttonVirtualAudioInfo);
+			this.widgetVirtualAudio.Controls.Add(this.ats);
+			this.widgetVirtualAudio.Controls.Add(this.auh);
+			this.widgetVirtualAudio.Controls.Add(this.aty);
+			this.widgetVirtualAudio.Controls.Add(this.atw);
+			this.widgetVirtualAudio.Controls.Add(this.labelSoundCaptureSource);
+			this.widgetVirtualAudio.Controls.Add(this.warningSoundCapture);
+			this.widgetVirtualAudio.Controls.Add(this.pictureBoxSoundCaptureHint);
+			this.widgetVirtualAudio.Controls.Add(this.soundCaptureHookIndicator);
+			this.widgetVirtualAudio.Controls.Add(this.soundCaptureNativeIndicator);
+			this.widgetVirtualAudio.Controls.Add(this.buttonAudioCaptureGameAudioRatio);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarAudioCaptureMicLeft);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarAudioCaptureMicMix);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarAudioCapturePcLeft);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarAudioCapturePcRight);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarAudioCapturePcMix);
+			this.widgetVirtualAudio.Location = new System.Drawing.Point(0, 520);
+			this.widgetVirtualAudio.Name = "widgetVirtualAudio";
+			this.widgetVirtualAudio.Size = new System.Drawing.Size(300, 140);
+			this.widgetVirtualAudio.TabIndex = 4;
+			this.widgetVirtualAudio.OnCollapsed += new System.EventHandler(this.widgetPanelVirtualAudio_OnCollapsed);
 			// 
 			// buttonCaptureVirtualAudio
 			// 
-			this.buttonCaptureVirtualAudio.Location = new System.Drawing.Point(6, 30);
-			this.buttonCaptureVirtualAudio.Name = "buttonCaptureVirtualAudio";
-			this.buttonCaptureVirtualAudio.Size = new System.Drawing.Size(20, 20);
-			this.buttonCaptureVirtualAudio.TabIndex = 0;
-			this.buttonCaptureVirtualAudio.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCaptureVirtualAudio_MouseClick);
+			this.atu.Location = new System.Drawing.Point(6, 30);
+			this.atu.Name = "atu";
+			this.atu.Size = new System.Drawing.Size(20, 20);
+			this.atu.TabIndex = 0;
+			this.atu.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCaptureVirtualAudio_MouseClick);
 			// 
 			// labelCaptureVirtualAudio
 			// 
-			this.labelCaptureVirtualAudio.Location = new System.Drawing.Point(30, 30);
-			this.labelCaptureVirtualAudio.Name = "labelCaptureVirtualAudio";
-			this.labelCaptureVirtualAudio.Size = new System.Drawing.Size(150, 20);
-			this.labelCaptureVirtualAudio.TabIndex = 1;
-			this.labelCaptureVirtualAudio.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelCaptureVirtualAudio_MouseClick);
+			this.att.Location = new System.Drawing.Point(30, 30);
+			this.att.Name = "att";
+			this.att.Size = new System.Drawing.Size(150, 20);
+			this.att.TabIndex = 1;
+			this.att.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelCaptureVirtualAudio_MouseClick);
 			// 
 			// buttonVirtualAudioSettings
 			// 
-			this.buttonVirtualAudioSettings.Location = new System.Drawing.Point(186, 28);
-			this.buttonVirtualAudioSettings.Name = "buttonVirtualAudioSettings";
-			this.buttonVirtualAudioSettings.Size = new System.Drawing.Size(24, 24);
-			this.buttonVirtualAudioSettings.TabIndex = 2;
-			this.buttonVirtualAudioSettings.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonVirtualAudioSettings_MouseClick);
+			this.asr.Location = new System.Drawing.Point(186, 28);
+			this.asr.Name = "asr";
+			this.asr.Size = new System.Drawing.Size(24, 24);
+			this.asr.TabIndex = 2;
+			this.asr.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonVirtualAudioSettings_MouseClick);
 			// 
 			// buttonSoundCaptureMonitoring
 			// 
-			this.buttonSoundCaptureMonitoring.Location = new System.Drawing.Point(212, 28);
-			this.buttonSoundCaptureMonitoring.Name = "buttonSoundCaptureMonitoring";
-			this.buttonSoundCaptureMonitoring.Size = new System.Drawing.Size(24, 24);
-			this.buttonSoundCaptureMonitoring.TabIndex = 3;
-			this.buttonSoundCaptureMonitoring.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSoundCaptureMonitoring_MouseClick);
+			this.avj.Location = new System.Drawing.Point(212, 28);
+			this.avj.Name = "avj";
+			this.avj.Size = new System.Drawing.Size(24, 24);
+			this.avj.TabIndex = 3;
+			this.avj.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSoundCaptureMonitoring_MouseClick);
 			// 
 			// buttonVirtualAudioInfo
 			// 
@@ -715,51 +715,51 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// progressBarVirtualAudioLeft
 			// 
-			this.progressBarVirtualAudioLeft.Location = new System.Drawing.Point(6, 60);
-			this.progressBarVirtualAudioLeft.Name = "progressBarVirtualAudioLeft";
-			this.progressBarVirtualAudioLeft.Size = new System.Drawing.Size(200, 8);
-			this.progressBarVirtualAudioLeft.TabIndex = 5;
+			this.ats.Location = new System.Drawing.Point(6, 60);
+			this.ats.Name = "ats";
+			this.ats.Size = new System.Drawing.Size(200, 8);
+			this.ats.TabIndex = 5;
 			// 
 			// progressBarVirtualAudioRight
 			// 
-			this.progressBarVirtualAudioRight.Location = new System.Drawing.Point(6, 70);
-			this.progressBarVirtualAudioRight.Name = "progressBarVirtualAudioRight";
-			this.progressBarVirtualAudioRight.Size = new System.Drawing.Size(200, 8);
-			this.progressBarVirtualAudioRight.TabIndex = 6;
+			this.auh.Location = new System.Drawing.Point(6, 70);
+			this.auh.Name = "auh";
+			this.auh.Size = new System.Drawing.Size(200, 8);
+			this.auh.TabIndex = 6;
 			// 
 			// progressBarVirtualAudioLevel
 			// 
-			this.progressBarVirtualAudioLevel.Location = new System.Drawing.Point(6, 80);
-			this.progressBarVirtualAudioLevel.Name = "progressBarVirtualAudioLevel";
-			this.progressBarVirtualAudioLevel.Size = new System.Drawing.Size(200, 8);
-			this.progressBarVirtualAudioLevel.TabIndex = 7;
+			this.aty.Location = new System.Drawing.Point(6, 80);
+			this.aty.Name = "aty";
+			this.aty.Size = new System.Drawing.Size(200, 8);
+			this.aty.TabIndex = 7;
 			// 
 			// trackBarVAGain
 			// 
-			this.trackBarVAGain.Controls.Add(this.labelDBVAGain);
-			this.trackBarVAGain.Controls.Add(this.pictureBoxSoundCaptureGain);
-			this.trackBarVAGain.Location = new System.Drawing.Point(214, 56);
-			this.trackBarVAGain.Name = "trackBarVAGain";
-			this.trackBarVAGain.Size = new System.Drawing.Size(80, 80);
-			this.trackBarVAGain.TabIndex = 8;
-			this.trackBarVAGain.DisplayModeChanged += new System.EventHandler(this.trackBarVAGain_DisplayModeChanged);
-			this.trackBarVAGain.ValueChanged += new System.EventHandler(this.trackBarSoundCaptureGain_ValueChanged);
+			this.atw.Controls.Add(this.ava);
+			this.atw.Controls.Add(this.atv);
+			this.atw.Location = new System.Drawing.Point(214, 56);
+			this.atw.Name = "atw";
+			this.atw.Size = new System.Drawing.Size(80, 80);
+			this.atw.TabIndex = 8;
+			this.atw.DisplayModeChanged += new System.EventHandler(this.trackBarVAGain_DisplayModeChanged);
+			this.atw.ValueChanged += new System.EventHandler(this.trackBarSoundCaptureGain_ValueChanged);
 			// 
 			// labelDBVAGain
 			// 
-			this.labelDBVAGain.Location = new System.Drawing.Point(20, 30);
-			this.labelDBVAGain.Name = "labelDBVAGain";
-			this.labelDBVAGain.Size = new System.Drawing.Size(40, 20);
-			this.labelDBVAGain.TabIndex = 0;
-			this.labelDBVAGain.Click += new System.EventHandler(this.labelDBVAGain_Click);
+			this.ava.Location = new System.Drawing.Point(20, 30);
+			this.ava.Name = "ava";
+			this.ava.Size = new System.Drawing.Size(40, 20);
+			this.ava.TabIndex = 0;
+			this.ava.Click += new System.EventHandler(this.labelDBVAGain_Click);
 			// 
 			// pictureBoxSoundCaptureGain
 			// 
-			this.pictureBoxSoundCaptureGain.Location = new System.Drawing.Point(28, 28);
-			this.pictureBoxSoundCaptureGain.Name = "pictureBoxSoundCaptureGain";
-			this.pictureBoxSoundCaptureGain.Size = new System.Drawing.Size(24, 24);
-			this.pictureBoxSoundCaptureGain.TabIndex = 1;
-			this.pictureBoxSoundCaptureGain.Click += new System.EventHandler(this.pictureBoxSoundCaptureGain_Click);
+			this.atv.Location = new System.Drawing.Point(28, 28);
+			this.atv.Name = "atv";
+			this.atv.Size = new System.Drawing.Size(24, 24);
+			this.atv.TabIndex = 1;
+			this.atv.Click += new System.EventHandler(this.pictureBoxSoundCaptureGain_Click);
 			// 
 			// labelSoundCaptureSource
 			// 
@@ -854,7 +854,7 @@ namespace GameCapture.GameCaptureUI
 			this.widgetPanelStreaming.Controls.Add(this.panelStreaming);
 			this.widgetPanelStreaming.Controls.Add(this.panelStreamingServer);
 			this.widgetPanelStreaming.Controls.Add(this.textBoxStreamingStatus);
-			this.widgetPanelStreaming.Controls.Add(this.buttonStreamingSendStatus);
+			this.widgetPanelStreaming.Controls.Add(this.buttonStreamingStatus);
 			this.widgetPanelStreaming.Controls.Add(this.buttonStreamingCategory);
 			this.widgetPanelStreaming.Controls.Add(this.buttonBrowseYouTube);
 			this.widgetPanelStreaming.Controls.Add(this.streamingChannel);
@@ -867,7 +867,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelStreaming
 			// 
-			this.panelStreaming.Controls.Add(this.comboBoxStreamingAccount);
+			this.panelStreaming.Controls.Add(this.twitchAccountComboBox);
 			this.panelStreaming.Controls.Add(this.pictureBoxStreamingAddAccount);
 			this.panelStreaming.Controls.Add(this.pictureBoxStreamingRemoveAccount);
 			this.panelStreaming.Controls.Add(this.pictureBoxStreamingDashboard);
@@ -878,11 +878,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// comboBoxStreamingAccount
 			// 
-			this.comboBoxStreamingAccount.Location = new System.Drawing.Point(6, 4);
-			this.comboBoxStreamingAccount.Name = "comboBoxStreamingAccount";
-			this.comboBoxStreamingAccount.Size = new System.Drawing.Size(200, 26);
-			this.comboBoxStreamingAccount.TabIndex = 0;
-			this.comboBoxStreamingAccount.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingAccount_SelectedIndexChanged);
+			this.twitchAccountComboBox.Location = new System.Drawing.Point(6, 4);
+			this.twitchAccountComboBox.Name = "twitchAccountComboBox";
+			this.twitchAccountComboBox.Size = new System.Drawing.Size(200, 26);
+			this.twitchAccountComboBox.TabIndex = 0;
+			this.twitchAccountComboBox.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingAccount_SelectedIndexChanged);
 			// 
 			// pictureBoxStreamingAddAccount
 			// 
@@ -959,11 +959,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// buttonStreamingSendStatus
 			// 
-			this.buttonStreamingSendStatus.Location = new System.Drawing.Point(270, 124);
-			this.buttonStreamingSendStatus.Name = "buttonStreamingSendStatus";
-			this.buttonStreamingSendStatus.Size = new System.Drawing.Size(24, 24);
-			this.buttonStreamingSendStatus.TabIndex = 3;
-			this.buttonStreamingSendStatus.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendStatus_MouseClick);
+			this.buttonStreamingStatus.Location = new System.Drawing.Point(270, 124);
+			this.buttonStreamingStatus.Name = "buttonStreamingStatus";
+			this.buttonStreamingStatus.Size = new System.Drawing.Size(24, 24);
+			this.buttonStreamingStatus.TabIndex = 3;
+			this.buttonStreamingStatus.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendStatus_MouseClick);
 			// 
 			// buttonStreamingCategory
 			// 
@@ -1057,12 +1057,12 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// widgetPanelTags
 			// 
-			this.widgetPanelTags.Controls.Add(this.tableLayoutPanelTags);
-			this.widgetPanelTags.Controls.Add(this.buttonMore);
-			this.widgetPanelTags.Location = new System.Drawing.Point(0, 860);
-			this.widgetPanelTags.Name = "widgetPanelTags";
-			this.widgetPanelTags.Size = new System.Drawing.Size(300, 294);
-			this.widgetPanelTags.TabIndex = 6;
+			this.widgetTags.Controls.Add(this.tableLayoutPanelTags);
+			this.widgetTags.Controls.Add(this.buttonMore);
+			this.widgetTags.Location = new System.Drawing.Point(0, 860);
+			this.widgetTags.Name = "widgetTags";
+			this.widgetTags.Size = new System.Drawing.Size(300, 294);
+			this.widgetTags.TabIndex = 6;
 			// 
 			// tableLayoutPanelTags
 			// 
@@ -1118,7 +1118,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// textBoxTagsGame
 			// 
-			this.textBoxTagsGame.Controls.Add(this.buttonStreamingSendGame);
+			this.textBoxTagsGame.Controls.Add(this.buttonStreamingGame);
 			this.textBoxTagsGame.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.textBoxTagsGame.Location = new System.Drawing.Point(0, 90);
 			this.textBoxTagsGame.Name = "textBoxTagsGame";
@@ -1136,7 +1136,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// textBoxTagsDescription
 			// 
-			this.textBoxTagsDescription.Controls.Add(this.buttonStreamingSendDescription);
+			this.textBoxTagsDescription.Controls.Add(this.buttonStreamingDescription);
 			this.textBoxTagsDescription.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.textBoxTagsDescription.Location = new System.Drawing.Point(0, 150);
 			this.textBoxTagsDescription.Name = "textBoxTagsDescription";
@@ -1172,19 +1172,19 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// buttonStreamingSendGame
 			// 
-			this.buttonStreamingSendGame.Location = new System.Drawing.Point(270, 1);
-			this.buttonStreamingSendGame.Name = "buttonStreamingSendGame";
-			this.buttonStreamingSendGame.Size = new System.Drawing.Size(24, 24);
-			this.buttonStreamingSendGame.TabIndex = 0;
-			this.buttonStreamingSendGame.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendGame_MouseClick);
+			this.buttonStreamingGame.Location = new System.Drawing.Point(270, 1);
+			this.buttonStreamingGame.Name = "buttonStreamingGame";
+			this.buttonStreamingGame.Size = new System.Drawing.Size(24, 24);
+			this.buttonStreamingGame.TabIndex = 0;
+			this.buttonStreamingGame.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendGame_MouseClick);
 			// 
 			// buttonStreamingSendDescription
 			// 
-			this.buttonStreamingSendDescription.Location = new System.Drawing.Point(270, 1);
-			this.buttonStreamingSendDescription.Name = "buttonStreamingSendDescription";
-			this.buttonStreamingSendDescription.Size = new System.Drawing.Size(24, 24);
-			this.buttonStreamingSendDescription.TabIndex = 0;
-			this.buttonStreamingSendDescription.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendDescription_MouseClick);
+			this.buttonStreamingDescription.Location = new System.Drawing.Point(270, 1);
+			this.buttonStreamingDescription.Name = "buttonStreamingDescription";
+			this.buttonStreamingDescription.Size = new System.Drawing.Size(24, 24);
+			this.buttonStreamingDescription.TabIndex = 0;
+			this.buttonStreamingDescription.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingSendDescription_MouseClick);
 			// 
 			// buttonMore
 			// 
@@ -1198,7 +1198,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.scrollablePanelWidgets);
+			this.Controls.Add(this.ars);
 			this.Name = "GameCaptureSidebarCapture";
 			this.Size = new System.Drawing.Size(300, 900);
 			this.Load += new System.EventHandler(this.GameCaptureSidebarCapture_Load);
@@ -1206,79 +1206,79 @@ namespace GameCapture.GameCaptureUI
 			this.textBoxTagsDescription.ResumeLayout(false);
 			this.textBoxTagsGame.ResumeLayout(false);
 			this.tableLayoutPanelTags.ResumeLayout(false);
-			this.widgetPanelTags.ResumeLayout(false);
+			this.widgetTags.ResumeLayout(false);
 			this.panelStreamingCapture.ResumeLayout(false);
 			this.textBoxStreamingStatus.ResumeLayout(false);
 			this.panelStreamingServer.ResumeLayout(false);
 			this.panelStreaming.ResumeLayout(false);
 			this.widgetPanelStreaming.ResumeLayout(false);
-			this.trackBarVAGain.ResumeLayout(false);
-			this.widgetPanelVirtualAudio.ResumeLayout(false);
-			this.trackBarDubbingGain.ResumeLayout(false);
-			this.panelDubbing.ResumeLayout(false);
-			this.widgetPanelDubbing.ResumeLayout(false);
+			this.atw.ResumeLayout(false);
+			this.widgetVirtualAudio.ResumeLayout(false);
+			this.ash.ResumeLayout(false);
+			this.auc.ResumeLayout(false);
+			this.widgetDubbing.ResumeLayout(false);
 			this.streamPanel1.ResumeLayout(false);
 			this.trackBarAudioGain.ResumeLayout(false);
 			this.panelContainerToPopulate.ResumeLayout(false);
-			this.widgetPanelLevels.ResumeLayout(false);
-			this.panelInputFormat.ResumeLayout(false);
-			this.panelDeviceInfo.ResumeLayout(false);
-			this.panelDeviceStatus.ResumeLayout(false);
-			this.flowLayoutPanelDeviceSelection.ResumeLayout(false);
-			this.widgetPanelDevice.ResumeLayout(false);
-			this.scrollablePanelWidgets.ResumeLayout(false);
+			this.widgetLevels.ResumeLayout(false);
+			this.aro.ResumeLayout(false);
+			this.arn.ResumeLayout(false);
+			this.atp.ResumeLayout(false);
+			this.auj.ResumeLayout(false);
+			this.widgetDevice.ResumeLayout(false);
+			this.ars.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 
 		#endregion
 
-		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelVideo;
-		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelDevice;
-		private Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel flowLayoutPanelDeviceSelection;
-		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxDeviceSelection;
+		private Obvoto.BaseClasses.UI.WidgetPanel ari;
+		private Obvoto.BaseClasses.UI.WidgetPanel widgetDevice;
+		private Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel auj;
+		private Obvoto.BaseClasses.UI.ImageComboBox atq;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceSettings;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceInfo;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceHelp;
-		private System.Windows.Forms.PictureBox pictureBoxDeviceLogo;
-		private System.Windows.Forms.PictureBox pictureBoxNoDevice;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelNoDevice;
-		private Obvoto.BaseClasses.UI.AdvancedPanel panelDeviceStatus;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelHdcp;
-		private Obvoto.BaseClasses.UI.AdvancedPanel panelDeviceInfo;
-		private Obvoto.BaseClasses.UI.AdvancedPanel panelInputFormat;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelResolution;
+		private System.Windows.Forms.PictureBox ark;
+		private System.Windows.Forms.PictureBox auo;
+		private Obvoto.BaseClasses.UI.AdvancedLabel auy;
+		private Obvoto.BaseClasses.UI.AdvancedPanel atp;
+		private Obvoto.BaseClasses.UI.AdvancedLabel arq;
+		private Obvoto.BaseClasses.UI.AdvancedPanel arn;
+		private Obvoto.BaseClasses.UI.AdvancedPanel aro;
+		private Obvoto.BaseClasses.UI.AdvancedLabel auk;
 		private Obvoto.BaseClasses.UI.AdvancedButton advancedButtonDeviceFormatInfo;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelNoSignal;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelHdcpNotification;
-		private System.Windows.Forms.PictureBox pictureBoxWarning;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelFrameDrops;
+		private Obvoto.BaseClasses.UI.AdvancedLabel aum;
+		private Obvoto.BaseClasses.UI.AdvancedLabel aul;
+		private System.Windows.Forms.PictureBox avk;
+		private Obvoto.BaseClasses.UI.AdvancedLabel avn;
 		private Obvoto.BaseClasses.UI.AdvancedButton advancedButtonLowFps;
-		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelLevels;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBAudioGain;
-		private System.Windows.Forms.PictureBox pictureBoxGameAudioGain;
-		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelDubbing;
-		private Obvoto.BaseClasses.UI.AdvancedPanel panelDubbing;
-		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxDubbingAudioInput;
-		private Obvoto.BaseClasses.UI.ImageButton buttonLiveCommentarySettings;
-		private Obvoto.BaseClasses.UI.ImageButton buttonLiveCommentaryMonitoring;
+		private Obvoto.BaseClasses.UI.WidgetPanel widgetLevels;
+		private Obvoto.BaseClasses.UI.AdvancedLabel auz;
+		private System.Windows.Forms.PictureBox ask;
+		private Obvoto.BaseClasses.UI.WidgetPanel widgetDubbing;
+		private Obvoto.BaseClasses.UI.AdvancedPanel auc;
+		private Obvoto.BaseClasses.UI.ImageComboBox asd;
+		private Obvoto.BaseClasses.UI.ImageButton asl;
+		private Obvoto.BaseClasses.UI.ImageButton avi;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDubbingInfo;
-		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarDubbingMeter;
-		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarDubbingLevel;
-		private Obvoto.BaseClasses.UI.ImageButton buttonDubbingDucking;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelDubbingDucking;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBDubbingGain;
-		private System.Windows.Forms.PictureBox pictureBoxDubbingGain;
-		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelVirtualAudio;
-		private Obvoto.BaseClasses.UI.ImageButton buttonCaptureVirtualAudio;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelCaptureVirtualAudio;
-		private Obvoto.BaseClasses.UI.ImageButton buttonVirtualAudioSettings;
-		private Obvoto.BaseClasses.UI.ImageButton buttonSoundCaptureMonitoring;
+		private Obvoto.BaseClasses.UI.ImageProgressBar ase;
+		private Obvoto.BaseClasses.UI.ImageProgressBar asi;
+		private Obvoto.BaseClasses.UI.ImageButton asf;
+		private Obvoto.BaseClasses.UI.AdvancedLabel ass;
+		private Obvoto.BaseClasses.UI.AdvancedLabel avb;
+		private System.Windows.Forms.PictureBox avc;
+		private Obvoto.BaseClasses.UI.WidgetPanel widgetVirtualAudio;
+		private Obvoto.BaseClasses.UI.ImageButton atu;
+		private Obvoto.BaseClasses.UI.AdvancedLabel att;
+		private Obvoto.BaseClasses.UI.ImageButton asr;
+		private Obvoto.BaseClasses.UI.ImageButton avj;
 		private Obvoto.BaseClasses.UI.ImageButton buttonVirtualAudioInfo;
-		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioLeft;
-		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioRight;
-		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioLevel;
-		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBVAGain;
-		private System.Windows.Forms.PictureBox pictureBoxSoundCaptureGain;
+		private Obvoto.BaseClasses.UI.ImageProgressBar ats;
+		private Obvoto.BaseClasses.UI.ImageProgressBar auh;
+		private Obvoto.BaseClasses.UI.ImageProgressBar aty;
+		private Obvoto.BaseClasses.UI.AdvancedLabel ava;
+		private System.Windows.Forms.PictureBox atv;
 		private Obvoto.BaseClasses.UI.AdvancedLabel labelSoundCaptureSource;
 		private Obvoto.BaseClasses.UI.AdvancedLabel warningSoundCapture;
 		private System.Windows.Forms.PictureBox pictureBoxSoundCaptureHint;
@@ -1292,7 +1292,7 @@ namespace GameCapture.GameCaptureUI
 		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarAudioCapturePcMix;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetPanelStreaming;
 		private Obvoto.BaseClasses.UI.AdvancedPanel panelStreaming;
-		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxStreamingAccount;
+		private Obvoto.BaseClasses.UI.ImageComboBox twitchAccountComboBox;
 		private System.Windows.Forms.PictureBox pictureBoxStreamingAddAccount;
 		private System.Windows.Forms.PictureBox pictureBoxStreamingRemoveAccount;
 		private System.Windows.Forms.PictureBox pictureBoxStreamingDashboard;
@@ -1302,7 +1302,7 @@ namespace GameCapture.GameCaptureUI
 		private System.Windows.Forms.PictureBox pictureBoxStreamingSetup;
 		private Obvoto.BaseClasses.UI.AdvancedTextBox textBoxStreamingStatus;
 		private System.Windows.Forms.PictureBox pictureBoxStreamingLogo;
-		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingSendStatus;
+		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingStatus;
 		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingCategory;
 		private Obvoto.BaseClasses.UI.ImageButton buttonBrowseYouTube;
 		private Obvoto.BaseClasses.UI.ImageButton streamingChannel;
@@ -1315,8 +1315,8 @@ namespace GameCapture.GameCaptureUI
 		private System.Windows.Forms.PictureBox pictureBoxOnAirIcon;
 		private System.Windows.Forms.PictureBox pictureBoxStreamingOnAir;
 		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingSendTags;
-		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingSendGame;
-		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingSendDescription;
+		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingGame;
+		private Obvoto.BaseClasses.UI.ImageButton buttonStreamingDescription;
 		private Obvoto.BaseClasses.UI.ImageButton buttonMore;
 	}
 }

@@ -32,7 +32,7 @@ namespace GameCapture.GameCaptureUI
         #region Controls
 
         private AdvancedTableLayoutPanel tableLayoutPanelTags;
-        private WidgetPanel widgetPanelTags;
+        private WidgetPanel widgetTags;
         private AdvancedLabel labelTagsGame;
         private AdvancedTextBox textBoxTagsGame;
         private AdvancedLabel labelTagsTitle;
@@ -49,14 +49,14 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel labelDeviceName;
+        private AdvancedLabel arl;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
         private AdvancedTableLayoutPanel tableLayoutPanel1;
         private AdvancedLabel advancedLabel2;
         private CollapsiblePanel collapsiblePanel2;
-        private ScrollablePanel scrollablePanelWidgets;
+        private ScrollablePanel ars;
         private ImageButton imageButton4;
         private ImageButton imageButton5;
         private CollapsiblePanel streamPanel1;
@@ -71,7 +71,7 @@ namespace GameCapture.GameCaptureUI
         private ImageProgressBar imageProgressBar1;
         private ImageButton imageButton8;
         private AdvancedLabel advancedLabel5;
-        private CircularImageTrackBar trackBarDubbingGain;
+        private CircularImageTrackBar ash;
         private ImageProgressBar imageProgressBar2;
         private CircularImageTrackBar trackBarAudioGain;
         private ImageButton cursorPlayButton1;
@@ -103,7 +103,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedFlowLayoutPanel flowLayoutPanel2;
         private AdvancedLabel advancedLabel10;
         private ImageButton imageButton16;
-        private CircularImageTrackBar trackBarVAGain;
+        private CircularImageTrackBar atw;
         private ImageButton imageButton17;
         private AdvancedPanel advancedPanel8;
         private ImageComboBox imageComboBox5;
@@ -139,7 +139,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel labelDeviceStatus;
+        private AdvancedLabel aun;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -204,7 +204,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The YouTube streaming service component manager.</value>
         public YouTubeStreamingManager YouTubeStreamingManager
         {
-            get { return this.youTubeStreamingManager; }
+            get { return this.YouTubeManagerVar; }
         }
 
         private bool videoInputActive = false;
@@ -254,12 +254,12 @@ namespace GameCapture.GameCaptureUI
 
             if (this.progressBarAudioLevel == null)
                 return;
-            Game.ToolTips.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
+            GameCaptureContext.ToolTip.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
 
             // Loads the stored gain of the current video input through the same slider mapping
             // that trackBarAudioGain_ValueChanged uses when saving.
-            if (Game.Settings != null)
-                this.trackBarAudioGain.Value = AudioGainFromSetting(Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput));
+            if (GameCaptureContext.Settings != null)
+                this.trackBarAudioGain.Value = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
 
             // calculate highest audio level meter value
 
@@ -269,11 +269,11 @@ namespace GameCapture.GameCaptureUI
             this.progressBarAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
 
             if (this.trackBarAudioGain != null)
-                trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.trackBarVAGain != null)
-                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
-            if (this.trackBarDubbingGain != null)
-                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
+                trackBarAudioGain.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_GameAudioGainMode;
+            if (this.atw != null)
+                atw.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_VAGainMode;
+            if (this.ash != null)
+                ash.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -288,8 +288,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitApi_Audio()
         {
-            Game.VideoCaptureApi.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            Game.VideoCaptureApi.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            GameCaptureContext.Api.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            GameCaptureContext.Api.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -300,8 +300,8 @@ namespace GameCapture.GameCaptureUI
             // Removing a new delegate instance works because delegates compare equal by target and
             // method. This must run before the sidebar is discarded, or the API keeps it alive and
             // keeps calling into it.
-            Game.VideoCaptureApi.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            Game.VideoCaptureApi.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            GameCaptureContext.Api.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            GameCaptureContext.Api.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -321,19 +321,19 @@ namespace GameCapture.GameCaptureUI
             // position 0.
             if (this.trackBarAudioGain.Value <= 0.0)
             {
-                Game.VideoCaptureApi.Audio_SetDigitalGain(-90.0);
-                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                GameCaptureContext.Api.Audio_SetDigitalGain(-90.0);
+                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             }
             else
             {
-                Game.VideoCaptureApi.Audio_SetDigitalGain(value);
+                GameCaptureContext.Api.Audio_SetDigitalGain(value);
                 // The tooltip is built from RoundedValue while the driver gets the unrounded
                 // Value. The displayed dB can therefore differ slightly from the gain that was
                 // applied.
-                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
+                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
             }
-            if (Game.Settings != null)
-                Game.Settings.Device_SetDigitalAudioGain(Game.Settings.CurrentVideoInput, value);
+            if (GameCaptureContext.Settings != null)
+                GameCaptureContext.Settings.Device_SetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput, value);
         }
 
         private void widgetPanelLevels_OnCollapsed(object sender, System.EventArgs e)
@@ -398,32 +398,32 @@ namespace GameCapture.GameCaptureUI
             // Gain editing and the related controls require an initialized device. This is
             // re-evaluated on every refresh, so state changes take effect on the next level or
             // input event.
-            this.trackBarAudioGain.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            this.rigidLabel5.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            this.cursorPlayButton1.Enabled = Game.CaptureStateManager.HasState( StateCapture.DeviceInitialized );
+            this.trackBarAudioGain.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
+            this.rigidLabel5.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
+            this.cursorPlayButton1.Enabled = GameCaptureContext.State.HasState( StateCapture.DeviceInitialized );
 
 
-            double value = Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput);
+            double value = GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput);
 
-            if (Game.Settings != null)
+            if (GameCaptureContext.Settings != null)
             {
                 this.trackBarAudioGain.Value = AudioGainFromSetting(value);
                 // DefaultValue comes from the input's default gain through the same mapping, so
                 // that resetting the slider restores that default gain.
-                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(Game.Settings.Device_GetDefaultDigitalAudioGain(Game.Settings.CurrentVideoInput));
+                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDefaultDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
             }
 
             if (this.trackBarAudioGain.Value <= 0.0)
-                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             else
-                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
+                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
 
             // The meters are zeroed and the stored peaks pulled down to the visible minimum unless
             // a device is present and initialized, video is present and the preview is running.
             // They are also zeroed while timeshift is active but not playing. Without this, the
             // last peak would stay frozen on screen.
-            if (!(Game.CaptureStateManager.HasState(StateCapture.DevicePresent) && Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent) &&
-                Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) || (Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying)))
+            if (!(GameCaptureContext.State.HasState(StateCapture.DevicePresent) && GameCaptureContext.State.HasState(StateCapture.DeviceInitialized) && GameCaptureContext.State.HasState(StateCapture.VideoPresent) &&
+                GameCaptureContext.State.HasState(StateCapture.PreviewRunning) && GameCaptureContext.State.HasState(StateCapture.VideoPresent)) || (GameCaptureContext.State.HasState(StateCapture.Timeshifting) && !GameCaptureContext.State.HasState(StateCapture.TimeshiftPlaying)))
             {
                 this.progressBarAudioLevelMicA.Value = 0;
                 this.progressBarAudioLevelMicB.Value = 0;
@@ -565,7 +565,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The capture sidebar panel.</value>
 		public ScrollablePanel ScrollPanel
         {
-            get { return this.scrollablePanelWidgets; }
+            get { return this.ars; }
         }
 
         bool canEditTags = false;
@@ -655,16 +655,16 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Contains all controls.
         /// </summary>
-        private IContainer components = null;
-        private VideoCapture_VideoSignalState videoSignalState = VideoCapture_VideoSignalState.Lost;
-        private VideoCapture_Format videoFormat = new VideoCapture_Format();
+        private IContainer aqs = null;
+        private VideoCapture_VideoSignalState avo = VideoCapture_VideoSignalState.Lost;
+        private VideoCapture_Format avp = new VideoCapture_Format();
         private VideoCapture_Format lastVideoFormat = new VideoCapture_Format();
 
         /// <summary>
         /// The popover window for the Hotkey overview.
         /// </summary>
         private PopoverWindow hotkeyPopover = null;
-        private List<VideoCapture_DroppedFramesInfo> droppedFrames = new List<VideoCapture_DroppedFramesInfo>();
+        private List<VideoCapture_DroppedFramesInfo> _droppedFramesInfo = new List<VideoCapture_DroppedFramesInfo>();
         private int lastDroppedFrameIndex = -1;
 
         /// <summary>
@@ -702,7 +702,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The current aspect ratio.
         /// </summary>
-        private VideoCapture_AspectRatio aspectRatio = VideoCapture_AspectRatio.Format_16_9;
+        private VideoCapture_AspectRatio avz = VideoCapture_AspectRatio.Format_16_9;
 
         /// <summary>
         /// Indicates whether we should listen to layout change events in the initialization phase.
@@ -735,7 +735,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private string diskSpaceWarningPath = "";
         private string diskSpaceInfo = "";
-        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> audioEndpoints = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
+        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
 
         /// <summary>
         /// Displays hotkeys when no layout is configured
@@ -745,7 +745,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Sync sound source widget to capture driver device.
         /// </summary>
-        private GameCaptureSoundCaptureLinker soundCaptureLinker = new GameCaptureSoundCaptureLinker();
+        private GameCaptureSoundCaptureLinker awk = new GameCaptureSoundCaptureLinker();
         private static int sharedCounter;
 
         /// <summary>
@@ -786,7 +786,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The network session with the Dailymotion service.
         /// </summary>
-        private DailymotionManager dailymotionManager = null;
+        private DailymotionManager m_DailymotionManager = null;
 
         /// <summary>
         /// The network session with the Facebook service.
@@ -798,7 +798,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private RestreamIoManager restreamIoManager = null;
 
-        private StringDelegate stringCallback = null;
+        private StringDelegate aww = null;
 
         /// <summary>
         /// Indicates whether to keep the YouTube Streaming streaming session.
@@ -806,7 +806,7 @@ namespace GameCapture.GameCaptureUI
         private bool keepYouTubeStreamingSession = false;
 
         private bool youTubeStreamingFlag = false;
-        private List<YouTubeVideoCategory> youTubeCategories = new List<YouTubeVideoCategory>();
+        private List<YouTubeVideoCategory> m_YouTubeVideoCategories = new List<YouTubeVideoCategory>();
         private List<YouTubeVideoCategory> youTubeStreamingCategories = new List<YouTubeVideoCategory>();
 
         private bool optionFlag1 = false;
@@ -823,42 +823,47 @@ namespace GameCapture.GameCaptureUI
         private PopoverWindow popoverWindow3 = null;
         private Image previewImage = null;
 
-        private IImageComboBox twitchStreamComboBox = new wpfImageComboBox();
-        private object syncLock = new Object();
+        private IImageComboBox m_popoverComboBox = new wpfImageComboBox();
+        private object ServerLock = new Object();
 
-        private YouTubeStreamingManager youTubeStreamingManager = null;
+        private YouTubeStreamingManager YouTubeManagerVar = null;
 
         private bool ignoreTagChanges = false;
-        private bool tagFieldsEnabled = true;
-        private bool deviceInitialized = false;
-        private bool releaseDeviceBeforeSelect = false;
-        private bool deviceSwitchPending = false;
+        private PopoverWindow popoverTags = null;
+        private int previousSpeed = -1;
+        private string streamingAccessToken = null;
+        private string m_FacebookDestinationId = "";
+        private int m_FacebookMaximumDurationSeconds = 0;
+        private IImageComboBox toolStripSelectAudioFormat = new wpfImageComboBox();
+        private bool aqo = true;
+        private bool capture_device = false;
+        private bool avx = false;
+        private bool avy = false;
         private bool suppressUpdateDeviceSelection = false;
         private bool _p2p4kMode = false;
         private bool _windows10PowerModeChanging = false;
-        private VideoCapture_Format outputFormat = new VideoCapture_Format();
-        private int droppedFrameCount = 0;
+        private VideoCapture_Format avq = new VideoCapture_Format();
+        private int avt = 0;
         private int _averageFrameRate = -1;
-        private PopoverDeviceInfoData _popoverDeviceInfo_Data = new PopoverDeviceInfoData();
+        private PopoverDeviceInfoData avv = new PopoverDeviceInfoData();
         private PopoverWindow _popoverDeviceInfo = null;
         private PopoverWindow _popoverLowFpsWarning = null;
-        private PopoverWindow popoverTags = null;
-        private PopoverWindow popoverLiveCommentarySettings = null;
+        private PopoverWindow awj = null;
         private PopoverWindow m_popoverStreamingSettings = null;
         private PopoverWindow S_popoverStreamingAccount = null;
         private System.Windows.Forms.Timer timerStatisticsOverlay = null;
-        private System.Windows.Forms.Timer timerStreamingSetBitrate = null;
-        private System.Windows.Forms.Timer timerStreamingServerTooltip = null;
+        private System.Windows.Forms.Timer S_timerStreamingSetBitrate = null;
+        private System.Windows.Forms.Timer S_timerStreamingServerTooltip = null;
         private object selectAudioFormatMethodLockObject = new object();
 
-        private bool initializingDubbingControls = false;
-        private bool updatingDubbingDevices = false;
-        private bool canLiveComment = false;
+        private bool awa = false;
+        private bool awb = false;
+        private bool awc = false;
         private float[] dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
         private float[] dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
-        private string audioInputName = "";
-        private string virtualAudioEndpointId = "";
-        private string soundCaptureInput = "";
+        private string awf = "";
+        private string awg = "";
+        private string awh = "";
 
         private static int ConnectionCheckTimeout;
         private static bool s_bCachingStreamingServers;
@@ -879,7 +884,7 @@ namespace GameCapture.GameCaptureUI
         private bool m_UpdateStreamingServers = false;
         private bool updatingStreamingServers = false;
         private StringDelegate m_UpdateStreamingChannelDelegate = null;
-        private List<YouTubeVideoCategory> dailymotionCategories = new List<YouTubeVideoCategory>();
+        private List<YouTubeVideoCategory> m_DailymotionVideoCategories = new List<YouTubeVideoCategory>();
         private List<StreamingServer> twitchStreamingServers = new List<StreamingServer>();
         private List<StreamingServer> twitchStreamingServers_beta = new List<StreamingServer>();
         private List<StreamingServer> twitchStreamingServers_alpha = new List<StreamingServer>();
@@ -918,26 +923,26 @@ namespace GameCapture.GameCaptureUI
             // When no capture API exists, the constructor leaves before InitializeComponent. In
             // that case every control field stays null, which is why the audio methods check their
             // controls for null.
-            if (Game.VideoCaptureApi == null)
+            if (GameCaptureContext.Api == null)
             {
                 return;
             }
 
-            Game.VideoCaptureApi.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            GameCaptureContext.Api.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
 
-            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
+            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
             // Initialize designer code.
             this.InitializeComponent();
             // update the Control colors any time we initialize the sidebar:
             GameCaptureFormMain.UpdateControlColors(this);   // because we create these things after we draw the UI
 
-            if (Game.Appearance != null)
+            if (GameCaptureContext.Skin != null)
             {
-                this.BackColor = Game.Appearance.Application_BackColor;
-                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.BackColor = GameCaptureContext.Skin.Application_BackColor;
+                this.arl.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.aun.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
-            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
+            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
             // Localize controls.
             Loc.LocalizeControls(this);
@@ -968,38 +973,38 @@ namespace GameCapture.GameCaptureUI
             if (deltaVUmeterHeight > 0)
             {
                 this.streamPanel1.Size = new Size(this.streamPanel1.Width, this.streamPanel1.Height - deltaVUmeterHeight);
-                if (this.trackBarDubbingGain != null)
+                if (this.ash != null)
                 {
-                    int top = this.trackBarDubbingGain.Top;
+                    int top = this.ash.Top;
                     // The dubbing slider moves up by half the delta, rounded. For example, a delta
                     // of 5 moves it up by 3 pixels.
-                    this.trackBarDubbingGain.Location = new Point(this.trackBarDubbingGain.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
+                    this.ash.Location = new Point(this.ash.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
                     if (this.imageButton24 != null)
-                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarDubbingGain.Top));
+                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.ash.Top));
                     if (this.rigidLabel6 != null)
-                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarDubbingGain.Top));
+                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.ash.Top));
                     if (this.audioControlButtonMute != null)
-                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarDubbingGain.Top));
+                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.ash.Top));
                 }
                 if (this.imageButton9 != null)
                     this.imageButton9.Location = new Point(this.imageButton9.Left, this.imageButton9.Top - deltaVUmeterHeight);
             }
 
             float labelTextFontForAudioLevel = 20.0f;
-            if (Game.CustomFontFamily != null)
+            if (GameCaptureContext.CustomFontFamily != null)
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.atw.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarAudioGain.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.ash.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.atw.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes
-            Game.CaptureStateManager.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
+            GameCaptureContext.State.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
 
-            Game.VideoCaptureApi.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            GameCaptureContext.Api.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
         }
 
         #endregion

@@ -39,8 +39,8 @@ namespace GameCapture.GameCaptureUI
 				// The API is read on the UI thread; when called from a worker the getter blocks in
 				// Invoke until the UI thread runs the delegate, so it can deadlock if the UI
 				// thread is waiting on that worker.
-				MethodInvoker invoker = new MethodInvoker( () => { _current = Game.VideoCaptureApi.Constructor; } );
-				if ( comboBoxStreamingAccount.InvokeRequired )
+				MethodInvoker invoker = new MethodInvoker( () => { _current = GameCaptureForm.GameCaptureApi.Constructor; } );
+				if ( twitchAccountComboBox.InvokeRequired )
 					this.Invoke( invoker );
 				else
 					invoker.Invoke();
@@ -76,7 +76,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void InitControls_Streaming()
 		{
-			Game.VideoCaptureApi.TraceIn( Name, this.Name );
+			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
 
 			// 
 			// Streaming : Default account details
@@ -88,10 +88,10 @@ namespace GameCapture.GameCaptureUI
 
 			clientId = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_ID, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
 			clientSecret = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_SECRET, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
-			youTubeStreamingManager = new YouTubeStreamingManager( clientId, clientSecret );
-			youTubeStreamingManager.CredentialBasePath = GetAppDataFolder();
-			youTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
-			youTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+			YouTubeManagerVar = new YouTubeStreamingManager( clientId, clientSecret );
+			YouTubeManagerVar.CredentialBasePath = GetAppDataFolder();
+			YouTubeManagerVar.AuthCodeRegEx = GameCaptureForm.Settings.YouTubeAuthCodeRegEx;
+			YouTubeManagerVar.UseMonitorStream = GameCaptureForm.Settings.YouTubeUseMonitorStream;
 
 			customRtmpManager = new CustomRtmpManager();
 
@@ -100,7 +100,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 
 			string settingsPath, settingsFileName;
-			Game.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
+			GameCaptureForm.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
 
 			string rtmpLogoPath = Path.Combine( Path.GetDirectoryName( settingsPath ), GameCaptureGlobals.STREAMING_LOGO_RTMP_FILENAME );
 
@@ -120,11 +120,11 @@ namespace GameCapture.GameCaptureUI
 
 			clientKey = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_KEY, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
 			string clientSecret3 = Encryption.DecryptString( GameCaptureGlobals.DAILYMOTION_CLIENT_SECRET, GameCaptureGlobals.DAILYMOTION_ENCRYPTION_KEY );
-			dailymotionManager = new DailymotionManager( clientKey, clientSecret3 );
+			m_DailymotionManager = new DailymotionManager( clientKey, clientSecret3 );
 
 			// Set on the static FacebookManager before the Facebook streaming manager is built, so
 			// the override is already in place when that instance is created.
-			FacebookManager.PublishActionsOverride = Game.Settings.FacebookVideoUploadEnabledOverrideForApi;
+			FacebookManager.PublishActionsOverride = GameCaptureForm.Settings.FacebookVideoUploadEnabledOverrideForApi;
 
 			string appId = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_ID, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
 			string appSecret = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_SECRET, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
@@ -141,37 +141,37 @@ namespace GameCapture.GameCaptureUI
 			// Streaming : Streaming Bitrate Timer
 			// 
 
-			timerStreamingSetBitrate = new Timer();
-			timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
+			S_timerStreamingSetBitrate = new Timer();
+			S_timerStreamingSetBitrate.Tick += new EventHandler( timerStreamingSetBitrate_Tick );
 			// Created disabled; the bitrate timer only runs once something enables it, and each
 			// tick is one second apart.
-			timerStreamingSetBitrate.Enabled = false;
-			timerStreamingSetBitrate.Interval = 1000;
+			S_timerStreamingSetBitrate.Enabled = false;
+			S_timerStreamingSetBitrate.Interval = 1000;
 
-			timerStreamingServerTooltip = new Timer();
-			timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
+			S_timerStreamingServerTooltip = new Timer();
+			S_timerStreamingServerTooltip.Tick += new EventHandler( timerStreamingServerTooltip_Tick );
 			// Unlike the bitrate timer this one starts at once and ticks every three seconds for
 			// the whole life of the panel.
-			timerStreamingServerTooltip.Enabled = true;
-			timerStreamingServerTooltip.Interval = 3000;
+			S_timerStreamingServerTooltip.Enabled = true;
+			S_timerStreamingServerTooltip.Interval = 3000;
 
 			// 
 			// Streaming : Status
 			// 
 
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
-			// In the designer Game.Settings is not available, so the saved status text
+			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
+			// In the designer GameCaptureForm.Settings is not available, so the saved status text
 			// is loaded only at run time.
 			if ( DesignMode == false )
 			{
-				textBoxStreamingStatus.TextBoxText = Game.Settings.TwitchStatusText;
+				textBoxStreamingStatus.TextBoxText = GameCaptureForm.Settings.TwitchStatusText;
 			}
 
 			// 
 			// Let's anchor any controls that we couldn't from the designer
 			// 
 
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
+			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
 
 			if ( pictureBoxStreamingLogo != null && textBoxStreamingStatus != null )
 			{
@@ -209,27 +209,27 @@ namespace GameCapture.GameCaptureUI
 				pictureBoxStreamingSetup.BringToFront();
 			}
 
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
+			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
 
 			// 
 			// Let's arrage tooltips
 			// 
 
-			Game.ToolTips.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
 			// The provider name is baked into these tooltips now;
 			// comboBoxStreamingAccount_SelectedIndexChanged sets them again whenever the account
 			// changes.
-			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
-			Game.ToolTips.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
-			Game.ToolTips.SetToolTip( buttonStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
-			Game.ToolTips.SetToolTip( buttonStreamingSendStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( buttonStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( buttonStreamingStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
 
-			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
+			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
 
 			// 
 			// Update Streaming Accounts
@@ -246,38 +246,38 @@ namespace GameCapture.GameCaptureUI
 			UpdateControls_Streaming();
 			UpdateStreamingAutoCompleteStrings();
 
-			Game.VideoCaptureApi.TraceOut( Name, this.Name );
+			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseControls_Streaming()
 		{
-			Game.VideoCaptureApi.TraceIn( Name, this.Name );
+			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
 
-			if ( timerStreamingSetBitrate != null )
+			if ( S_timerStreamingSetBitrate != null )
 			{
-				timerStreamingSetBitrate.Enabled = false;
+				S_timerStreamingSetBitrate.Enabled = false;
 				// Unhooked before Dispose so no Tick can reach a handler of a panel that is
 				// closing.
-				timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
-				timerStreamingSetBitrate.Dispose();
-				timerStreamingSetBitrate = null;
+				S_timerStreamingSetBitrate.Tick -= new EventHandler( timerStreamingSetBitrate_Tick );
+				S_timerStreamingSetBitrate.Dispose();
+				S_timerStreamingSetBitrate = null;
 			}
 
-			if ( timerStreamingServerTooltip != null )
+			if ( S_timerStreamingServerTooltip != null )
 			{
-				timerStreamingServerTooltip.Enabled = false;
-				timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
-				timerStreamingServerTooltip.Dispose();
-				timerStreamingServerTooltip = null;
+				S_timerStreamingServerTooltip.Enabled = false;
+				S_timerStreamingServerTooltip.Tick -= new EventHandler( timerStreamingServerTooltip_Tick );
+				S_timerStreamingServerTooltip.Dispose();
+				S_timerStreamingServerTooltip = null;
 			}
 
 			// The status text is saved back only on release; edits made while the panel is open
 			// live only in the text box until then.
-			Game.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
+			GameCaptureForm.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingAutoCompleteStrings();
 
-			Game.VideoCaptureApi.TraceOut( Name, this.Name );
+			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseApi_Streaming()
@@ -289,9 +289,9 @@ namespace GameCapture.GameCaptureUI
 		private void buttonStreamingDashboard_MouseClick(object sender, MouseEventArgs e)
 		{
 			if ( e.Button != MouseButtons.Left ) return;
-			if ( comboBoxStreamingAccount == null ) return;
+			if ( twitchAccountComboBox == null ) return;
 
-			ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+			ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
 			if ( item == null ) return;
 			if ( item.accessToken == null ) return;
 
@@ -311,7 +311,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					else
 					{
-						Game.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
+						GameCaptureForm.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
 					}
 				}
 			}
@@ -342,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 			enableYouTube = true;
 			enableRtmp = true;
 
-			if ( Game.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
+			if ( GameCaptureForm.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
 
 			enableRestreamIo = true;
 			enableTwitch = true;
@@ -351,9 +351,9 @@ namespace GameCapture.GameCaptureUI
 			// Auto-hide and fullscreen are switched off while the popover is open and both turned
 			// back on in the closed handler, so every path that clears S_popoverStreamingAccount
 			// must restore them.
-			Game.UiManager.AutoHideSidebar = false;
+			GameCaptureForm.ThisForm.AutoHideSidebar = false;
 			S_popoverStreamingAccount = new PopoverWindow( popover, new EventHandler( popoverStreamingAccount_PopoverClosed ) );
-			Game.UiManager.AllowFullscreen = false;
+			GameCaptureForm.ThisForm.AllowFullscreen = false;
 			S_popoverStreamingAccount.Show( pictureBoxStreamingAddAccount, null );
 		}
 
@@ -369,8 +369,8 @@ namespace GameCapture.GameCaptureUI
 			if ( popover != null ) provider = popover.StreamingProvider;
 
 			S_popoverStreamingAccount = null;
-			Game.UiManager.AllowFullscreen = true;
-			Game.UiManager.AutoHideSidebar = true;
+			GameCaptureForm.ThisForm.AllowFullscreen = true;
+			GameCaptureForm.ThisForm.AutoHideSidebar = true;
 
 			// Invalid means the user closed the popover without choosing a provider, so no login
 			// is started.
@@ -392,7 +392,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void AddStreamingAccount( GameCapture_StreamingProvider provider, StreamingManager manager, string logoutUrl )
 		{
-			if ( Game.Settings == null ) return; //No settings no streaming accounts
+			if ( GameCaptureForm.Settings == null ) return; //No settings no streaming accounts
 
 			if ( manager == null ) return;
 
@@ -417,7 +417,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// Override for Testing 
 			// 
-			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !Game.Settings.TwitchUseOauthLogin;
+			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !GameCaptureForm.Settings.TwitchUseOauthLogin;
 
 			// 
 			// Universal Control modifier
@@ -454,7 +454,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					Loc.Wait();
 
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
+					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
 
 					//Are there any Youtube Accounts already.
 					int foundAccounts = 0;
@@ -471,11 +471,11 @@ namespace GameCapture.GameCaptureUI
 					// Cancel ends the login with no change to the stored tokens.
 					if ( t.Result == DialogResult.Cancel ) //user has selected cancel => finish login
 					{
-						Game.VideoCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
+						GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
 						return;
 					}
 
-					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
+					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
 
 					// The stored accounts are written back, not replaced by an empty list.
 					SetStreamingAccessTokens( provider, streams );
@@ -504,7 +504,7 @@ namespace GameCapture.GameCaptureUI
 							{
 								// The API is read again when cancel runs, because it may be gone
 								// by the time the login window closes.
-								var API = Game.VideoCaptureApi;
+								var API = GameCaptureForm.GameCaptureApi;
 								if (API != null)
 									API.SidebarIdle = false;
 							};
@@ -526,10 +526,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				// The dialog state is preserved as soon as the login window reports its handle,
 				// and released after ShowLoginForm returns, whatever the result.
-				Game.UiManager.MainForm.PreserveDialogState( true, hwndForm );
+				GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, hwndForm );
 			} );
 
-			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -543,9 +543,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Reading Handle creates the window handle before ShowDialog, so it can be passed on
 			// while the dialog is still hidden.
-			Game.UiManager.MainForm.PreserveDialogState( true, loginForm.Handle );
+			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, loginForm.Handle );
 			DialogResult result = loginForm.ShowDialog();
-			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -557,11 +557,11 @@ namespace GameCapture.GameCaptureUI
 			for ( ; ; )
 			{
 				if ( e.Button != MouseButtons.Left ) return;
-				if ( Game.Settings == null ) return;
-				if ( comboBoxStreamingAccount == null ) return;
-				if ( comboBoxStreamingAccount.SelectedItem == null ) return;
+				if ( GameCaptureForm.Settings == null ) return;
+				if ( twitchAccountComboBox == null ) return;
+				if ( twitchAccountComboBox.SelectedItem == null ) return;
 
-				ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+				ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
 				if ( item == null ) return;
 				if ( item.accessToken == null ) return;
 				if ( GameCapture_StreamingProvider.Invalid == item.provider ) return;
@@ -572,7 +572,7 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Remove the host from the list
 				// 
-				DialogResult result = Game.UiManager.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
+				DialogResult result = GameCaptureForm.ThisForm.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
 				if ( DialogResult.OK != result ) return;
 
                 // 
@@ -626,10 +626,10 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Also reset the streaming
 				// 
-				Game.Settings.StreamingSelectedScreenName = "";
+				GameCaptureForm.Settings.StreamingSelectedScreenName = "";
 				// Clearing the saved selection before the refresh keeps it from reselecting the
 				// account just removed.
-				Game.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
+				GameCaptureForm.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
 				UpdateStreamingAccounts( true );
 				break;
 			}
@@ -649,9 +649,9 @@ namespace GameCapture.GameCaptureUI
 		private void pictureBoxStreamingOnAir_MouseClick(object sender, MouseEventArgs e)
 		{
 			if ( e.Button != MouseButtons.Left ) return;
-			if ( comboBoxStreamingAccount == null ) return;
+			if ( twitchAccountComboBox == null ) return;
 
-			ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+			ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
 			if ( item == null ) return;
 			if ( item.accessToken == null ) return;
 
@@ -666,9 +666,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void comboBoxStreamingAccount_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if ( Game.Settings == null ) return;
-			if ( comboBoxStreamingAccount == null ) return;
-			if ( comboBoxStreamingAccount.SelectedItem == null ) return;
+			if ( GameCaptureForm.Settings == null ) return;
+			if ( twitchAccountComboBox == null ) return;
+			if ( twitchAccountComboBox.SelectedItem == null ) return;
 
 			UpdateControls_Streaming();
 			UpdateStreamingServers( true );
@@ -683,25 +683,25 @@ namespace GameCapture.GameCaptureUI
 			bw.RunWorkerAsync();
 
 
-			ComboBoxStreamingItem item = comboBoxStreamingAccount.SelectedItem as ComboBoxStreamingItem;
+			ComboBoxStreamingItem item = twitchAccountComboBox.SelectedItem as ComboBoxStreamingItem;
 			if ( item == null ) return;
 			if ( item.accessToken == null ) return;
 			// An account with no name is shown but not saved as the selection, and its tooltips
 			// keep their old provider name.
 			if ( string.IsNullOrEmpty( item.accessToken.name ) ) return;
 
-			Game.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
-			Game.Settings.StreamingSelectedProvider = item.provider;
+			GameCaptureForm.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
+			GameCaptureForm.Settings.StreamingSelectedProvider = item.provider;
 
 			// Restream.io accounts have no status field, so the tags box and live status label are
 			// hidden for them.
 			textBoxStreamingStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 			labelStreamingLiveStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 
-			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
-			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
 		}
 
 		#endregion

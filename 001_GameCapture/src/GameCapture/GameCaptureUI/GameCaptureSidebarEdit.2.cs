@@ -24,7 +24,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateMenuPropertyIds(StringCollection menuPropertyIds)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(21334));
+			Instance.Core.API.TraceIn(this.Name, gi.csi(21334));
 			Dictionary<string, string> displayNames = new Dictionary<string, string>();
 			displayNames.Add(gi.csi(46768), Loc.GetString(gi.csi(21324)));
 			displayNames.Add(gi.csi(46763), Loc.GetString(gi.csi(21392)));
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
 			displayNames.Add(gi.csi(23659), Loc.GetString(gi.csi(23711)));
 			displayNames.Add(gi.csi(23737), Loc.GetString(gi.csi(23723)));
 			int selectedIndex = -1;
-			((ComboBox)this.comboBoxGroupBy).Items.Clear();
+			((ComboBox)this.byp).Items.Clear();
 			for (int index = 0; index < menuPropertyIds.Count; index++)
 			{
 				string propertyId = menuPropertyIds[index];
@@ -47,25 +47,25 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Icon)null);
-				((ComboBox)this.comboBoxGroupBy).Items.Add((object)comboItem);
-				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
+				((ComboBox)this.byp).Items.Add((object)comboItem);
+				if (propertyId == Instance.Core.Data.Edit_SelectedMenuPropertyId)
 				{
 					selectedIndex = index;
 				}
 			}
 
 			// Falls back to the first entry so a non-empty list always has a selection.
-			if (-1 == selectedIndex && ((ComboBox)this.comboBoxGroupBy).Items.Count > 0)
+			if (-1 == selectedIndex && ((ComboBox)this.byp).Items.Count > 0)
 			{
 				selectedIndex = 0;
 			}
 
-			if (0 <= selectedIndex && selectedIndex < ((ComboBox)this.comboBoxGroupBy).Items.Count)
+			if (0 <= selectedIndex && selectedIndex < ((ComboBox)this.byp).Items.Count)
 			{
-				((ListControl)this.comboBoxGroupBy).SelectedIndex = selectedIndex;
+				((ListControl)this.byp).SelectedIndex = selectedIndex;
 			}
 
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(21334));
+			Instance.Core.API.TraceOut(this.Name, gi.csi(21334));
 		}
 
 		/// <summary>
@@ -74,26 +74,26 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateLibraryGroups(StringCollection groups)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23797));
-			((TreeView)this.treeViewGroups).BeginUpdate();
-			((TreeView)this.treeViewGroups).Nodes.Clear();
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23797));
+			((TreeView)this.byk).BeginUpdate();
+			((TreeView)this.byk).Nodes.Clear();
 			string selectedGroup = "";
-			if (Game.Settings.CurrentClip.HasValue)
+			if (Instance.Core.Data.CurrentClip.HasValue)
 			{
-				string category = this.SelectedGroupByPropertyId;
+				string category = this.cxt;
 				if ("" != category)
 				{
-					VideoCapture_PropertyItem propertyItem = Game.Settings.CurrentClip.Value.propertyItem;
-					string value = Game.VideoCaptureApi.Library_GetPropertyItemValue(ref propertyItem, category);
+					VideoCapture_PropertyItem propertyItem = Instance.Core.Data.CurrentClip.Value.propertyItem;
+					string value = Instance.Core.API.Library_GetPropertyItemValue(ref propertyItem, category);
 					// These two categories hold comma-separated lists, so a clip can belong to
 					// several groups. The stored group is kept if the value contains it or if it
 					// is the root label. Otherwise the first listed group is used, e.g. "a,b"
 					// selects "a".
 					if (category == gi.csi(55004) || category == gi.csi(23641))
 					{
-						if (value.Contains(Game.Settings.Edit_SelectedLibraryGroup) || Game.Settings.Edit_SelectedLibraryGroup == Loc.GetString(gi.csi(23777)))
+						if (value.Contains(Instance.Core.Data.Edit_SelectedLibraryGroup) || Instance.Core.Data.Edit_SelectedLibraryGroup == Loc.GetString(gi.csi(23777)))
 						{
-							selectedGroup = Game.Settings.Edit_SelectedLibraryGroup;
+							selectedGroup = Instance.Core.Data.Edit_SelectedLibraryGroup;
 						}
 						else
 						{
@@ -112,19 +112,19 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				selectedGroup = Game.Settings.Edit_SelectedLibraryGroup;
+				selectedGroup = Instance.Core.Data.Edit_SelectedLibraryGroup;
 			}
 
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23814));
+			Instance.Core.API.TraceLine(TraceLevel.Info, gi.csi(23814));
 			TreeNode rootNode = new TreeNode(Loc.GetString(gi.csi(23777)));
-			((TreeView)this.treeViewGroups).Nodes.Add(rootNode);
+			((TreeView)this.byk).Nodes.Add(rootNode);
 			TreeNode selectedNode = null;
 			if (groups != null)
 			{
 				// Group keys may be swapped for display text. The selection match compares against
 				// that display text, while the raw key goes into Tag.
-				Dictionary<string, string> replacements = Game.Settings.GetCreationDateReplacementString();
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), groups.Count, gi.csi(23868)));
+				Dictionary<string, string> replacements = Instance.Core.Data.GetCreationDateReplacementString();
+				Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), groups.Count, gi.csi(23868)));
 				foreach (string group in groups)
 				{
 					string displayName = group;
@@ -147,15 +147,15 @@ namespace GameCapture.GameCaptureUI
 			// With no match the root is selected, so the tree never ends up without a selection.
 			if (rootNode.Nodes.Count > 0 && selectedNode != null)
 			{
-				((TreeView)this.treeViewGroups).SelectedNode = selectedNode;
+				((TreeView)this.byk).SelectedNode = selectedNode;
 			}
 			else
 			{
-				((TreeView)this.treeViewGroups).SelectedNode = rootNode;
+				((TreeView)this.byk).SelectedNode = rootNode;
 			}
 
-			((TreeView)this.treeViewGroups).EndUpdate();
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23797));
+			((TreeView)this.byk).EndUpdate();
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23797));
 		}
 
 		/// <summary>
@@ -165,16 +165,16 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateLibraryItemList(List<VideoCapture_PropertyItemManaged> itemList)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23845));
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23845));
 			bool changed = false;
 			if (itemList != null)
 			{
-				if (this.scrollableClips.Items.Count == itemList.Count)
+				if (this.bym.Items.Count == itemList.Count)
 				{
 					int index = 0;
-					while (index < this.scrollableClips.Items.Count)
+					while (index < this.bym.Items.Count)
 					{
-						PropertyItemBox box = (PropertyItemBox)(object)this.scrollableClips.Items[index];
+						PropertyItemBox box = (PropertyItemBox)(object)this.bym.Items[index];
 						VideoCapture_PropertyItemManaged? boxItem = box.Item;
 						// Boxes without an item are skipped in the comparison, so they never by
 						// themselves trigger a rebuild.
@@ -195,16 +195,16 @@ namespace GameCapture.GameCaptureUI
 
 			if (!changed)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23891));
-				Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23845));
+				Instance.Core.API.TraceLine(TraceLevel.Info, gi.csi(23891));
+				Instance.Core.API.TraceOut(this.Name, gi.csi(23845));
 				return;
 			}
 
-			((Control)this.scrollableClips).SuspendLayout();
-			this.scrollableClips.SetRedraw(false);
+			((Control)this.bym).SuspendLayout();
+			this.bym.SetRedraw(false);
 			// Old boxes are disposed before the list is cleared, so their controls do not outlive
 			// the list.
-			foreach (ISelectableUserControl control in this.scrollableClips.Items)
+			foreach (ISelectableUserControl control in this.bym.Items)
 			{
 				PropertyItemBox box = (object)control as PropertyItemBox;
 				if (box != null)
@@ -213,8 +213,8 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			this.scrollableClips.Items.Clear();
-			int maxVisibleClips = Game.Settings.Edit_MaxVisibleClips;
+			this.bym.Items.Clear();
+			int maxVisibleClips = Instance.Core.Data.Edit_MaxVisibleClips;
 			// When over the limit, the newest clips by creation time are kept, but in their
 			// original order. For example, with a limit of 2 and creation times [1,3,2], the kept
 			// items are [3,2], in that list order.
@@ -241,65 +241,65 @@ namespace GameCapture.GameCaptureUI
 			int selectedIndex = -1;
 			if (itemList != null)
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), itemList.Count, gi.csi(23868)));
+				Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), itemList.Count, gi.csi(23868)));
 				for (int index = 0; index < itemList.Count; index++)
 				{
 					VideoCapture_PropertyItemManaged item = itemList[index];
 					PropertyItemBox box = new PropertyItemBox(item);
 					// Alternates row colours by position in the list.
-					box.UnselectedBackColor = this.scrollableClips.Items.Count % 2 == 0 ? this.scrollableClips.PrimaryBackColor : this.scrollableClips.SecondaryBackColor;
+					box.UnselectedBackColor = this.bym.Items.Count % 2 == 0 ? this.bym.PrimaryBackColor : this.bym.SecondaryBackColor;
 					box.shareProviderClicked = new ShareProviderClicked(this.OnShareProviderClicked);
-					this.scrollableClips.Items.Add((ISelectableUserControl)box);
-					if (item.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
+					this.bym.Items.Add((ISelectableUserControl)box);
+					if (item.propertyItem.baseFilename == Instance.Core.Data.Edit_SelectedLibraryClip)
 					{
 						selectedIndex = index;
 					}
 
 					// Replaces the current clip with the fresh library copy that has the same
 					// handle, so later edits start from current data.
-					if (Game.Settings.CurrentClip.HasValue && item.propertyItem.handle == Game.Settings.CurrentClip.Value.propertyItem.handle)
+					if (Instance.Core.Data.CurrentClip.HasValue && item.propertyItem.handle == Instance.Core.Data.CurrentClip.Value.propertyItem.handle)
 					{
-						Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(item);
+						Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(item);
 					}
 				}
 			}
 
-			((Control)this.scrollableClips).ResumeLayout();
-			this.scrollableClips.SetRedraw(true);
+			((Control)this.bym).ResumeLayout();
+			this.bym.SetRedraw(true);
 			// Clips are only auto-selected on the Edit page or when exported files open
 			// automatically. Otherwise the player is closed.
-			if (this.scrollableClips.Items.Count > 0 && (Game.Settings.Edit_ExportOpenFileAutomatically || Game.Settings.Application_CurrentPage == GameCapturePage.Edit))
+			if (this.bym.Items.Count > 0 && (Instance.Core.Data.Edit_ExportOpenFileAutomatically || Instance.Core.Data.Application_CurrentPage == GameCapturePage.Edit))
 			{
-				if (selectedIndex >= 0 && selectedIndex < this.scrollableClips.Items.Count)
+				if (selectedIndex >= 0 && selectedIndex < this.bym.Items.Count)
 				{
-					this.scrollableClips.SelectedIndex = selectedIndex;
+					this.bym.SelectedIndex = selectedIndex;
 				}
-				else if (this.selectFirstItemAfterDelete || !(Game.Settings.Edit_SelectedLibraryClip.Length > 0))
+				else if (this.bxb || !(Instance.Core.Data.Edit_SelectedLibraryClip.Length > 0))
 				{
-					this.scrollableClips.SelectedIndex = 0;
+					this.bym.SelectedIndex = 0;
 				}
 			}
 			else
 			{
-				Game.VideoCaptureApi.Player_CloseFile();
+				Instance.Core.API.Player_CloseFile();
 				MainForm.Editor.ForcePlayerClose();
 			}
 
 			// The flag applies to one rebuild only.
-			this.selectFirstItemAfterDelete = false;
-			Game.EditStateManager.SetState(StateEdit.LibraryHasClips, Game.VideoCaptureApi.Library_GetTotalItemCount() > 0, false);
-			Game.EditStateManager.SetState(StateEdit.ClipSelected, this.SelectedPropertyItem.HasValue, false);
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23845));
+			this.bxb = false;
+			base.StateController.SetState(StateEdit.LibraryHasClips, Instance.Core.API.Library_GetTotalItemCount() > 0, false);
+			base.StateController.SetState(StateEdit.ClipSelected, this.SelectedPropertyItem.HasValue, false);
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23845));
 		}
 
 		private void ScrollPanelClips_SizeChanged(object sender, EventArgs e)
 		{
-			if (this.scrollableClips == null)
+			if (this.bym == null)
 			{
 				return;
 			}
 
-			foreach (PropertyItemBox box in this.scrollableClips.Items)
+			foreach (PropertyItemBox box in this.bym.Items)
 			{
 				if (box != null && ((Control)box).Created)
 				{
@@ -315,7 +315,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdatePropertyItemUI(VideoCapture_PropertyItemManaged propertyItemManaged)
 		{
-			foreach (PropertyItemBox box in this.scrollableClips.Items)
+			foreach (PropertyItemBox box in this.bym.Items)
 			{
 				VideoCapture_PropertyItemManaged? boxItem = box.Item;
 				if (!boxItem.HasValue)
@@ -333,18 +333,18 @@ namespace GameCapture.GameCaptureUI
 				break;
 			}
 
-			if (!Game.Settings.CurrentClip.HasValue)
+			if (!Instance.Core.Data.CurrentClip.HasValue)
 			{
 				return;
 			}
 
-			VideoCapture_PropertyItemManaged? currentClip = new VideoCapture_PropertyItemManaged?(Game.Settings.CurrentClip.Value);
+			VideoCapture_PropertyItemManaged? currentClip = new VideoCapture_PropertyItemManaged?(Instance.Core.Data.CurrentClip.Value);
 			if (propertyItemManaged.propertyItem.handle != currentClip.Value.propertyItem.handle)
 			{
 				return;
 			}
 
-			Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(propertyItemManaged);
+			Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(propertyItemManaged);
 		}
 
 		/// <summary>
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
 			long modification = Common.DateTimeToUnixEpoch(now.ToUniversalTime());
 			modification = modification * 1000L;
 			propertyItemManaged.propertyItem.utcDateModification = modification;
-			Game.VideoCaptureApi.Library_SetPropertyItem(ref propertyItemManaged);
+			Instance.Core.API.Library_SetPropertyItem(ref propertyItemManaged);
 			if (propertyItemManaged.shareItemList == null)
 			{
 				return;
@@ -366,7 +366,7 @@ namespace GameCapture.GameCaptureUI
 			foreach (VideoCapture_ShareItem shareItem in propertyItemManaged.shareItemList)
 			{
 				VideoCapture_ShareItem item = shareItem;
-				Game.VideoCaptureApi.Library_UpdateShareItemForPropertyItem(propertyItemManaged.propertyItem.handle, ref item);
+				Instance.Core.API.Library_UpdateShareItemForPropertyItem(propertyItemManaged.propertyItem.handle, ref item);
 			}
 		}
 
@@ -376,13 +376,13 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void UpdateDuration(ulong durationMs)
 		{
-			VideoCapture_PropertyItemManaged? currentClip = Game.Settings.CurrentClip;
+			VideoCapture_PropertyItemManaged? currentClip = Instance.Core.Data.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
 			}
 
-			currentClip = Game.Settings.CurrentClip;
+			currentClip = Instance.Core.Data.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
 
 			VideoCapture_PropertyItemManaged clip = currentClip.Value;
 			clip.propertyItem.currentDurationMs = (long)durationMs;
-			Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(clip);
+			Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(clip);
 			PropertyItemBox box = this.GetPropertyItemBox(clip.propertyItem.handle);
 			box.Item = new VideoCapture_PropertyItemManaged?(clip);
 			box.UpdateDuration();
@@ -399,13 +399,13 @@ namespace GameCapture.GameCaptureUI
 
 		public void UpdateThumbnail()
 		{
-			VideoCapture_PropertyItemManaged? currentClip = Game.Settings.CurrentClip;
+			VideoCapture_PropertyItemManaged? currentClip = Instance.Core.Data.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
 			}
 
-			currentClip = Game.Settings.CurrentClip;
+			currentClip = Instance.Core.Data.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
@@ -422,14 +422,14 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void OnPlayer_Open(VideoCapture_PlayerOpenResponseManaged response)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23886));
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23886));
 			if (response.data.success)
 			{
-				Game.EditStateManager.SetState(StateEdit.ClipOpened, true, false);
+				base.StateController.SetState(StateEdit.ClipOpened, true, false);
 			}
 			else
 			{
-				Game.EditStateManager.SetState(StateEdit.ClipOpened, false, false);
+				base.StateController.SetState(StateEdit.ClipOpened, false, false);
 			}
 
 			if (MainForm != null && VideoWindow != null)
@@ -437,9 +437,9 @@ namespace GameCapture.GameCaptureUI
 				MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
 			}
 
-			if (Game.UiManager.VideoWindowCapture != null)
+			if (Instance.Core.Renderer.VideoWindowCapture != null)
 			{
-				Game.UiManager.VideoWindowCapture.ForceRedraw(true, true, 500);
+				Instance.Core.Renderer.VideoWindowCapture.ForceRedraw(true, true, 500);
 			}
 
 			if (VideoWindow != null)
@@ -447,28 +447,28 @@ namespace GameCapture.GameCaptureUI
 				VideoWindow.ForceRedraw(true, true, 500);
 			}
 
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23886));
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23886));
 		}
 
 		private void OnPlayer_Close(bool success)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23932));
-			Game.EditStateManager.SetState(StateEdit.ClipOpened, false, false);
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23932));
+			base.StateController.SetState(StateEdit.ClipOpened, false, false);
 			if (MainForm != null && VideoWindow != null)
 			{
 				MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
 			}
 
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23932));
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23932));
 		}
 
 		private void OnPlayerSpeedChanged(int speed)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23917));
-			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23960), speed));
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23917));
+			Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23960), speed));
 			// Any nonzero speed counts as playing, including negative values.
-			Game.EditStateManager.SetState(StateEdit.ClipPlaying, speed != 0, false);
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23917));
+			base.StateController.SetState(StateEdit.ClipPlaying, speed != 0, false);
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23917));
 		}
 
 		/// <summary>
@@ -478,18 +478,18 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void OnPlayerClipExport(VideoCapture_PropertyItemManaged item)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23975));
-			string snapshotPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(item));
+			Instance.Core.API.TraceIn(this.Name, gi.csi(23975));
+			string snapshotPath = Instance.Core.Data.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(item));
 			snapshotPath = Path.Combine(snapshotPath, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);
 			snapshotPath = Path.ChangeExtension(snapshotPath, GameCaptureGlobals.EXTENSION_PNG);
 			// Reset before saving so an earlier signal cannot end the wait early.
-			this.imageStoredEvent.Reset();
-			Game.UiManager.MainForm.SaveSnapshotToFile("", snapshotPath, 100, true, true, true, true);
-			this.imageStoredEvent.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
-			Game.Settings.Edit_SelectedLibraryClip = item.propertyItem.baseFilename;
-			Game.Settings.CurrentClip = default(VideoCapture_PropertyItemManaged?);
-			Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23975));
+			this.bxf.Reset();
+			Instance.Core.Renderer.MainForm.SaveSnapshotToFile("", snapshotPath, 100, true, true, true, true);
+			this.bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
+			Instance.Core.Data.Edit_SelectedLibraryClip = item.propertyItem.baseFilename;
+			Instance.Core.Data.CurrentClip = default(VideoCapture_PropertyItemManaged?);
+			Instance.Core.API.Library_GetGroupByMenuPropertyIDs();
+			Instance.Core.API.TraceOut(this.Name, gi.csi(23975));
 		}
 
 		/// <summary>
@@ -498,16 +498,16 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void UpdateShareView()
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(24016));
-			foreach (ShareItemBox box in this.shareItems)
+			Instance.Core.API.TraceIn(this.Name, gi.csi(24016));
+			foreach (ShareItemBox box in this.bxp)
 			{
 				box.ItemClick -= new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
 			}
 
-			this.shareItems.RemoveAll((ShareItemBox item) => true);
+			this.bxp.RemoveAll((ShareItemBox item) => true);
 			this.AddShareAction(ref this.itemYoutube);
 			// The Facebook entry also requires the API override flag.
-			if ((Game.Settings.FacebookVideoUploadEnabled || FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
+			if ((Instance.Core.Data.FacebookVideoUploadEnabled || FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Instance.Core.Data.FacebookVideoUploadEnabledOverrideForApi)
 			{
 				this.AddShareAction(ref this.itemFacebook);
 			}
@@ -519,23 +519,23 @@ namespace GameCapture.GameCaptureUI
 			this.AddShareAction(ref this.itemIPhone);
 			this.AddShareAction(ref this.itemMMaker);
 			this.AddShareAction(ref this.itemFileExport);
-			((Control)this.scrollableSharings).SuspendLayout();
-			this.scrollableSharings.SetRedraw(false);
-			this.scrollableSharings.Items.Clear();
-			foreach (ShareItemBox box in this.shareItems)
+			((Control)this.byq).SuspendLayout();
+			this.byq.SetRedraw(false);
+			this.byq.Items.Clear();
+			foreach (ShareItemBox box in this.bxp)
 			{
 				box.ItemClick += new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
-				this.scrollableSharings.Items.Add((ISelectableUserControl)box);
+				this.byq.Items.Add((ISelectableUserControl)box);
 			}
 
-			((Control)this.scrollableSharings).ResumeLayout();
-			this.scrollableSharings.SetRedraw(true);
-			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(24016));
+			((Control)this.byq).ResumeLayout();
+			this.byq.SetRedraw(true);
+			Instance.Core.API.TraceOut(this.Name, gi.csi(24016));
 		}
 
 		private void AddShareAction(ref ShareItemBox shareItemBox)
 		{
-			if (this.shareItems == null)
+			if (this.bxp == null)
 			{
 				return;
 			}
@@ -545,12 +545,12 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (!Game.Settings.GetEnableShareAction(shareItemBox.ShareProvider))
+			if (!Instance.Core.Data.GetEnableShareAction(shareItemBox.ShareProvider))
 			{
 				return;
 			}
 
-			this.shareItems.Add(shareItemBox);
+			this.bxp.Add(shareItemBox);
 		}
 
 		/// <summary>
@@ -562,12 +562,12 @@ namespace GameCapture.GameCaptureUI
 			bool sharesEnabled = true;
 			bool exportEnabled = true;
 			bool titleEnabled = true;
-			if (!Game.EditStateManager.HasState(StateEdit.LibraryContentLoaded))
+			if (!base.StateController.HasState(StateEdit.LibraryContentLoaded))
 			{
 				titleEnabled = false;
 			}
 
-			if (!Game.EditStateManager.HasState(StateEdit.ClipSelected))
+			if (!base.StateController.HasState(StateEdit.ClipSelected))
 			{
 				sharesEnabled = false;
 				exportEnabled = false;
@@ -575,15 +575,15 @@ namespace GameCapture.GameCaptureUI
 
 			if (VideoWindow != null)
 			{
-				if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
+				if (base.StateController.HasState(StateEdit.ClipOpened))
 				{
 					VideoWindow.Mode = VideoWindowMode.VideoPreview;
 				}
-				else if (Game.EditStateManager.HasState(StateEdit.ClipSelected))
+				else if (base.StateController.HasState(StateEdit.ClipSelected))
 				{
 					VideoWindow.Mode = VideoWindowMode.Waiting;
 				}
-				else if (Game.EditStateManager.HasState(StateEdit.LibraryHasClips))
+				else if (base.StateController.HasState(StateEdit.LibraryHasClips))
 				{
 					VideoWindow.Mode = VideoWindowMode.NoClipSelected;
 				}
@@ -595,7 +595,7 @@ namespace GameCapture.GameCaptureUI
 
 			this.buttonDeleteClip.Enabled = exportEnabled;
 			this.clipSearchTextBox.Enabled = titleEnabled;
-			foreach (ShareItemBox box in this.scrollableSharings.Items)
+			foreach (ShareItemBox box in this.byq.Items)
 			{
 				box.Enabled = sharesEnabled;
 			}
@@ -619,16 +619,16 @@ namespace GameCapture.GameCaptureUI
 		private void Api_PlayerClosed(bool success)
 		{
 			// Signalled immediately on the calling thread, before the UI work runs.
-			this.playerClosedEvent.Set();
+			this.bxe.Set();
 			base.BeginInvoke(new BoolDelegate(this.OnPlayer_Close), success);
 			// Queued after the close handler, so ClipSelected is cleared only when nothing is
 			// selected once the close has been handled.
 			base.BeginInvoke((Delegate)new MethodInvoker(() =>
 			{
-				ISelectableUserControl selectedItem = this.scrollableClips.SelectedItem;
+				ISelectableUserControl selectedItem = this.bym.SelectedItem;
 				if (selectedItem == null)
 				{
-					Game.EditStateManager.SetState(StateEdit.ClipSelected, false, false);
+					base.StateController.SetState(StateEdit.ClipSelected, false, false);
 				}
 			}));
 		}
@@ -643,7 +643,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void FilePlayer_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			this.imageStoredEvent.Set();
+			this.bxf.Set();
 		}
 
 		private void Api_PlayerGetSnapshot(Bitmap bitmap)
@@ -667,8 +667,8 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			Game.VideoCaptureApi.Player_CloseFile();
-			Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
+			Instance.Core.API.Player_CloseFile();
+			Instance.Core.API.Library_GetGroupByMenuPropertyIDs();
 		}
 
 		private void Api_LibraryGetGroupByMenuPropertyIds(StringCollection strings)

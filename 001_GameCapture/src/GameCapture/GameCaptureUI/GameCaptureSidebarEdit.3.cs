@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (System.SystemException ex)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
+                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -52,12 +52,12 @@ namespace GameCapture.GameCaptureUI
         private string GetNextLibraryItemSelectionAfterDelete()
         {
             int deleteIndex = -1;
-            for (int i = 0; i < scrollableClips.Items.Count; i++)
+            for (int i = 0; i < bym.Items.Count; i++)
             {
-                PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
+                PropertyItemBox item = (PropertyItemBox)bym.Items[i];
                 if (item == null || item.Item == null)
                     continue;
-                if (Game.Settings.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
+                if (aa.cwc.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
                 {
                     deleteIndex = i;
                     break;
@@ -67,10 +67,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Prefers the row after the deleted one and falls back to the row before it when
                 // the deleted row is last. A single-row list yields -1 and no selection.
-                int nextIndex = deleteIndex < scrollableClips.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
+                int nextIndex = deleteIndex < bym.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
                 if (nextIndex >= 0)
                 {
-                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[nextIndex];
+                    PropertyItemBox item = (PropertyItemBox)bym.Items[nextIndex];
                     if (item == null || item.Item == null)
                         return null;
                     return item.Item.Value.propertyItem.baseFilename;
@@ -85,14 +85,14 @@ namespace GameCapture.GameCaptureUI
             bool deletingCurrentSelection = false;
             foreach (VideoCapture_PropertyItemManaged? itemToDelete in listToDelete.Where(item => item.HasValue))
             {
-                for (int i = 0; i < scrollableClips.Items.Count; i++)
+                for (int i = 0; i < bym.Items.Count; i++)
                 {
-                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
+                    PropertyItemBox item = (PropertyItemBox)bym.Items[i];
                     if (item == null || item.Item == null)
                         continue;
                     // This check does not depend on i; it sets the flag whenever an item to delete
                     // is the selected clip, even one with no matching row.
-                    if (Game.Settings.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
+                    if (aa.cwc.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
                         deletingCurrentSelection = true;
 
                     if (itemToDelete.Value.propertyItem.baseFilename == item.Item.Value.propertyItem.baseFilename)
@@ -105,7 +105,7 @@ namespace GameCapture.GameCaptureUI
             // If the current selection is not among the deleted items it stays selected unchanged,
             // even if it is empty.
             if (!deletingCurrentSelection)
-                return Game.Settings.Edit_SelectedLibraryClip;
+                return aa.cwc.Edit_SelectedLibraryClip;
             if (listToDeleteItemIndex.Count < 1)
                 return null;
             listToDeleteItemIndex.Sort();
@@ -126,7 +126,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
             {
                 int lastItemIndex = listToDeleteItemIndex.Count - 1;
-                if (listToDeleteItemIndex[lastItemIndex] + 1 < scrollableClips.Items.Count)
+                if (listToDeleteItemIndex[lastItemIndex] + 1 < bym.Items.Count)
                     startIndex = listToDeleteItemIndex[lastItemIndex] + 1;
             }
             // The block reaches the last row, so fall back to the row just above the first deleted
@@ -141,7 +141,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
                 return null;
 
-            PropertyItemBox foundItem = (PropertyItemBox)scrollableClips.Items[startIndex];
+            PropertyItemBox foundItem = (PropertyItemBox)bym.Items[startIndex];
             if (foundItem == null || foundItem.Item == null)
                 return null;
             return foundItem.Item.Value.propertyItem.baseFilename;
@@ -154,11 +154,11 @@ namespace GameCapture.GameCaptureUI
             // selection when multi-select is allowed) goes to the bulk path.
             if (!((ModifierKeys & Keys.Control) != Keys.Control)) // ctrl + click - delete all recordings
             {
-                Game.VideoCaptureApi.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                aa.cwb.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 DeleteAllRecordings();
                 return;
             }
-            else if (scrollableClips.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
+            else if (bym.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
                 DeleteClips();
             else
                 DeleteClip();
@@ -174,8 +174,8 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
@@ -196,17 +196,17 @@ namespace GameCapture.GameCaptureUI
             // event is waited on so the file is released before the library removes it. The wait
             // is bounded by the close timeout, so removal proceeds even if the close never
             // signals.
-            if (Game.Settings.CurrentClip != null)
+            if (aa.cwc.CurrentClip != null)
             {
-                if (Game.Settings.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
+                if (aa.cwc.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
                 {
-                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
+                    if (aa.cwi.HasState(StateEdit.ClipOpened))
                     {
-                        playerClosedEvent.Reset();
-                        Game.VideoCaptureApi.Player_CloseFile();
-                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        bxe.Reset();
+                        aa.cwb.Player_CloseFile();
+                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    Game.Settings.CurrentClip = null;
+                    aa.cwc.CurrentClip = null;
                 }
             }
 
@@ -216,28 +216,28 @@ namespace GameCapture.GameCaptureUI
             // The selection is cleared before removal so nothing keeps pointing at the deleted
             // file; it is then replaced by the neighbour or, when there is none, the flag below is
             // raised.
-            if (SelectedPropertyItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
-                Game.Settings.Edit_SelectedLibraryClip = "";
+            if (SelectedPropertyItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
+                aa.cwc.Edit_SelectedLibraryClip = "";
 
-            Game.VideoCaptureApi.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
+            aa.cwb.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
 
             if (nextLibraryItemSelection != null)
-                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                selectFirstItemAfterDelete = true;
+                bxb = true;
 
             // With an empty filter the method returns here, so the search reset, group reload,
             // trace-out and delete logging are skipped.
-            string filter = SelectedGroupByPropertyId;
+            string filter = cxt;
             if ("" == filter)
                 return;
 
             ResetSearchText();
-            Game.VideoCaptureApi.Library_GetGroups(filter);
-            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            aa.cwb.Library_GetGroups(filter);
+            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (Game.UserStatistics != null)
-                Game.UserStatistics.LogRecordingDeleted(1);
+            if (aa.cwa != null)
+                aa.cwa.LogRecordingDeleted(1);
         }
 
         private void DeleteClips(List<VideoCapture_PropertyItemManaged?> deleteThese = null)
@@ -254,8 +254,8 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
@@ -271,18 +271,18 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (Game.Settings.CurrentClip != null)
+            if (aa.cwc.CurrentClip != null)
             {
                 // delete multiple path
-                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => Game.Settings.CurrentClip.HasValue && item.HasValue && Game.Settings.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
+                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => aa.cwc.CurrentClip.HasValue && item.HasValue && aa.cwc.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
                 {
-                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
+                    if (aa.cwi.HasState(StateEdit.ClipOpened))
                     {
-                        playerClosedEvent.Reset();
-                        Game.VideoCaptureApi.Player_CloseFile();
-                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        bxe.Reset();
+                        aa.cwb.Player_CloseFile();
+                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    Game.Settings.CurrentClip = null;
+                    aa.cwc.CurrentClip = null;
                 }
             }
 
@@ -291,40 +291,40 @@ namespace GameCapture.GameCaptureUI
             string nextLibraryItemSelection = GetNextLibraryItemSelectionAfterDeleteMultiple(selectedPropertyItems);
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                if (selectedItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
-                    Game.Settings.Edit_SelectedLibraryClip = "";
+                if (selectedItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
+                    aa.cwc.Edit_SelectedLibraryClip = "";
             }
 
             // Items are removed one by one by handle only after uploads are cancelled and the
             // player is closed.
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                Game.VideoCaptureApi.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
+                aa.cwb.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
             }
             if (!String.IsNullOrEmpty(nextLibraryItemSelection))
-                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                selectFirstItemAfterDelete = true;
+                bxb = true;
 
-            string filter = SelectedGroupByPropertyId;
+            string filter = cxt;
             if ("" == filter)
                 return;
             ResetSearchText();
-            Game.VideoCaptureApi.Library_GetGroups(filter);
-            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            aa.cwb.Library_GetGroups(filter);
+            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (Game.UserStatistics != null)
-                Game.UserStatistics.LogRecordingDeleted(selectedPropertyItems.Count);
+            if (aa.cwa != null)
+                aa.cwa.LogRecordingDeleted(selectedPropertyItems.Count);
         }
 
         private void imageButtonUploads_Click(object sender, MouseEventArgs e)
         {
             if (e.Button != MouseButtons.Left) return;
-            if (buttonSend == null) return;
-            if (buttonSend.Parent == null) return;
+            if (imageButtonCancelExports == null) return;
+            if (imageButtonCancelExports.Parent == null) return;
             // Only one uploads popover can be open at a time; the field is cleared again when it
             // closes.
-            if (_popoverWindow != null) return;
+            if (bxa != null) return;
 
             PopoverUploads popover = new PopoverUploads();
             List<MultipleProgressManager> mpList = new List<MultipleProgressManager>();
@@ -359,9 +359,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            _popoverWindow = new PopoverWindow(popover, popoverUploads_PopoverClosed);
+            bxa = new PopoverWindow(popover, popoverUploads_PopoverClosed);
             MainForm.AllowFullscreen = false;
-            _popoverWindow.Show(buttonSend, null);
+            bxa.Show(imageButtonCancelExports, null);
         }
 
         /// <summary>
@@ -391,13 +391,13 @@ namespace GameCapture.GameCaptureUI
                 {
                     uploadManagers.Remove(uploadManager);
                 }
-                _popoverWindow = null;
+                bxa = null;
 
                 // Blending is switched off around the change of Enabled, and the uploads button is
                 // disabled when no uploads remain.
-                buttonSend.EnableBlend = false;
-                buttonSend.Enabled = uploadManagers.Count > 0;
-                buttonSend.EnableBlend = true;
+                imageButtonCancelExports.EnableBlend = false;
+                imageButtonCancelExports.Enabled = uploadManagers.Count > 0;
+                imageButtonCancelExports.EnableBlend = true;
                 break;
             };
 
@@ -406,66 +406,66 @@ namespace GameCapture.GameCaptureUI
 
         void comboBoxMenuPropertyId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (comboBoxGroupBy == null) return;
-            if (comboBoxGroupBy.SelectedItem == null) return;
+            if (byp == null) return;
+            if (byp.SelectedItem == null) return;
 
-            string filter = SelectedGroupByPropertyId;
+            string filter = cxt;
             if ("" == filter)
                 return;
 
-            if (Game.Settings != null)
-                Game.Settings.Edit_SelectedMenuPropertyId = filter;
+            if (aa.cwc != null)
+                aa.cwc.Edit_SelectedMenuPropertyId = filter;
             ResetSearchText();
 
-            Game.VideoCaptureApi.Library_GetGroups(filter);
+            aa.cwb.Library_GetGroups(filter);
         }
 
         void treeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (treeViewGroups.SelectedNode != null)
+            if (byk.SelectedNode != null)
             {
-                Game.Settings.Edit_SelectedLibraryGroup = treeViewGroups.SelectedNode.Text;
+                aa.cwc.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
                 ResetSearchText();
                 UpdatePropertyItemList();
             }
             // Marks library content as loaded even when no group node is selected.
-            Game.EditStateManager.SetState(StateEdit.LibraryContentLoaded, true, false);
+            aa.cwi.SetState(StateEdit.LibraryContentLoaded, true, false);
         }
 
         void listBoxClips_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            ISelectableUserControl item = scrollableClips.SelectedItem;
+            ISelectableUserControl item = bym.SelectedItem;
             if (item == null)
             {
-                Game.VideoCaptureApi.Player_CloseFile();
+                aa.cwb.Player_CloseFile();
                 return;
             }
 
             PropertyItemBox box = item as PropertyItemBox;
             if (box == null || box.Item == null)
             {
-                Game.VideoCaptureApi.Player_CloseFile();
+                aa.cwb.Player_CloseFile();
                 return;
             }
 
             // player is already opened with this recording
-            if (Game.Settings.CurrentClip.HasValue)
+            if (aa.cwc.CurrentClip.HasValue)
             {
-                if (box.Item.Value.propertyItem.baseFilename == Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
+                if (box.Item.Value.propertyItem.baseFilename == aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
                     return;
             }
             
             // setting current clip - should open the player
-            Game.Settings.CurrentClip = box.Item;
+            aa.cwc.CurrentClip = box.Item;
 
             // The opened state is cleared before the new file is opened so it can be raised again
             // for the new clip.
-            if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
+            if (aa.cwi.HasState(StateEdit.ClipOpened))
             {
-                Game.EditStateManager.SetState(StateEdit.ClipOpened, false);
+                aa.cwi.SetState(StateEdit.ClipOpened, false);
             }
 
-            Game.EditStateManager.SetState(StateEdit.ClipSelected, scrollableClips.SelectedItem != null);
+            aa.cwi.SetState(StateEdit.ClipSelected, bym.SelectedItem != null);
 
             if (VideoWindow != null && VideoWindow.VideoPanel != null)
             {
@@ -476,15 +476,15 @@ namespace GameCapture.GameCaptureUI
                 double hVal = box.Item.Value.propertyItem.horizontalCroppingPercent;
                 double vVal = box.Item.Value.propertyItem.verticalCroppingPercent;
 
-                string audioSelectedId = Game.Settings.Application_AudioOutputId;
+                string audioSelectedId = aa.cwc.Application_AudioOutputId;
 
-                Game.VideoCaptureApi.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
+                aa.cwb.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
             }
         }
 
         void listBoxClips_ItemDoubleClicked(ISelectableUserControl sender)
         {
-            ISelectableUserControl item = scrollableClips.SelectedItem;
+            ISelectableUserControl item = bym.SelectedItem;
             if (item == null) return;
             PropertyItemBox box = (PropertyItemBox)item;
 
@@ -492,17 +492,17 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             //prevent reset of current clip
-            if (box.Item.Value.propertyItem.baseFilename != Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
+            if (box.Item.Value.propertyItem.baseFilename != aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
             {
                 return;
             }
-            if (Game.UiManager.Editor != null)
+            if (aa.cwf.Editor != null)
             {
-                Game.UiManager.Editor.HandleKey(Keys.Home);
+                aa.cwf.Editor.HandleKey(Keys.Home);
             }
             // Restarts playback from the beginning: Home moves to the start, then speed and volume
             // are set.
-            Game.VideoCaptureApi.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
+            aa.cwb.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
         }
 
         void shareItemBox_ItemClick(ShareItemBox shareItemBox)

@@ -26,7 +26,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void ExportClip(ShareItemBox shareItemBox, bool isPartOfMultiExport = false)
         {
-            if (Game.UserStatistics != null)
+            if (videoCaptureOutput != null)
             {
                 // list for logging
                 // "Destination" . destination
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
                 // "ClipId"         . aClip.Handle
 
                 Obvoto.VideoCapture.VideoCapture_ShareProvider destination = shareItemBox.ShareProvider;
-                Obvoto.VideoCapture.VideoCapture_PropertyItemManaged aClip = Game.Settings.CurrentClip.Value;
+                Obvoto.VideoCapture.VideoCapture_PropertyItemManaged aClip = videoCaptureEditApi.CurrentClip.Value;
                 // A clip whose modification time still equals its creation time has never been
                 // saved after editing, so it is logged as "Unsaved".
                 string subdestination = (aClip.propertyItem.utcDateModification.Equals(aClip.propertyItem.utcDateCreation)) ? "Unsaved" : "Saved";
@@ -44,14 +44,14 @@ namespace GameCapture.GameCaptureUI
                 double duration = aClip.propertyItem.currentDurationMs / 1000.0;
                 long clipId = aClip.propertyItem.handle;
 
-                Game.UserStatistics.LogExportStart(destination.ToString(), subdestination, duration, clipId);
+                videoCaptureOutput.LogExportStart(destination.ToString(), subdestination, duration, clipId);
             }
 
 
-            bool enableHq = Game.Settings.Edit_Enable1080pExport;
-            bool performanceThrottlingOn = Game.Settings.Edit_UsePerformanceThrottlingForManualExports;
+            bool enableHq = videoCaptureEditApi.Edit_Enable1080pExport;
+            bool performanceThrottlingOn = videoCaptureEditApi.Edit_UsePerformanceThrottlingForManualExports;
             // This is only true when both throttling settings are on.
-            bool performanceThrottlingOnWithExceptions = Game.Settings.Edit_UsePerformanceThrottlingForManualExports && Game.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding;
+            bool performanceThrottlingOnWithExceptions = videoCaptureEditApi.Edit_UsePerformanceThrottlingForManualExports && videoCaptureEditApi.Edit_UsePerformanceThrottlingIfNotTranscoding;
             switch (shareItemBox.ShareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
@@ -83,10 +83,10 @@ namespace GameCapture.GameCaptureUI
                 case VideoCapture_ShareProvider.FileExport:
                     // FileExport and FileExportProgressive pass the same arguments; the provider
                     // value alone tells them apart downstream.
-                    ExecuteAction_FileExport(Game.Settings.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
+                    ExecuteAction_FileExport(videoCaptureEditApi.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    ExecuteAction_FileExport(Game.Settings.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
+                    ExecuteAction_FileExport(videoCaptureEditApi.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
                     break;
             }
         }
@@ -111,7 +111,7 @@ namespace GameCapture.GameCaptureUI
                     // ExportClip always works on CurrentClip, so each selected clip is made
                     // current before its export starts. After the loop the last exported clip
                     // stays current.
-                    Game.Settings.CurrentClip = new Nullable<VideoCapture_PropertyItemManaged>(exportItem.Value);
+                    videoCaptureEditApi.CurrentClip = new Nullable<VideoCapture_PropertyItemManaged>(exportItem.Value);
                     ExportClip(shareItemBox, true);
                 }
             }
@@ -132,7 +132,7 @@ namespace GameCapture.GameCaptureUI
             // follows the same rules as the button.
             if (e.KeyCode == Keys.Delete && (buttonDeleteClip != null && buttonDeleteClip.Enabled))
             {
-                if (Game.Settings.CurrentClip.HasValue)
+                if (videoCaptureEditApi.CurrentClip.HasValue)
                 {
                     // Synthesizes a left click because the click handler expects mouse arguments.
                     buttonDeleteClip_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
@@ -143,8 +143,8 @@ namespace GameCapture.GameCaptureUI
         public void ListBoxClips_SelectLastItem()
         {
             // Does nothing on an empty list, where index Count - 1 would be -1.
-            if (scrollableClips != null && scrollableClips.Items.Count > 0)
-                scrollableClips.SelectedIndex = scrollableClips.Items.Count - 1;
+            if (bym != null && bym.Items.Count > 0)
+                bym.SelectedIndex = bym.Items.Count - 1;
         }
 
         #endregion
@@ -272,7 +272,7 @@ namespace GameCapture.GameCaptureUI
 
             UploadStatus status = manager.UploadStatus;
 
-            if (status == UploadStatus.Finished && Game.UserStatistics != null)
+            if (status == UploadStatus.Finished && videoCaptureOutput != null)
             {
                 // log the stop of export
                 long clipId = manager.ClipId;
@@ -289,7 +289,7 @@ namespace GameCapture.GameCaptureUI
                 if (res)
                     duration = (long)(durationMs / 1000.0);    // 1500ms get converted to 1
 
-                Game.UserStatistics.LogExportStop(destinationPath, duration, clipId);
+                videoCaptureOutput.LogExportStop(destinationPath, duration, clipId);
                 
             }
         }
@@ -305,7 +305,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
+                videoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
@@ -332,29 +332,29 @@ namespace GameCapture.GameCaptureUI
 
             // Out-of-range values are dropped instead of clamped, so an assignment cannot throw.
             // The label and visibility also stay unchanged for that event.
-            if (progress < progressBarUploadAll.Minimum || progress > progressBarUploadAll.Maximum)
+            if (progress < imageProgressBarExports.Minimum || progress > imageProgressBarExports.Maximum)
                 return;
 
             // Update the progress bar
-            progressBarUploadAll.Value = progress;                
-            labelUploadCurrentSpeed.Text = locString;
+            imageProgressBarExports.Value = progress;                
+            labelProgressBarExports.Text = locString;
 
             // Blending is switched off around the Enabled change and switched back on afterwards;
             // the same pattern is used in every handler that touches this button.
-            buttonSend.EnableBlend = false;
-            buttonSend.Enabled = (uploadManagers.Count > 0);
-            buttonSend.EnableBlend = true;
+            imageButtonCancelExports.EnableBlend = false;
+            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
+            imageButtonCancelExports.EnableBlend = true;
 
             // The bar and label hide once no uploads are active.
-            progressBarUploadAll.Visible = (count > 0);
-            labelUploadCurrentSpeed.Visible = (count > 0);
+            imageProgressBarExports.Visible = (count > 0);
+            labelProgressBarExports.Visible = (count > 0);
 
             if (TaskbarManager.IsPlatformSupported)
             { 
                 try {
                     // Progress is scaled against the bar's own maximum, so the taskbar and the
                     // sidebar show the same fraction.
-                    TaskbarManager.Instance.SetProgressValue(progress, progressBarUploadAll.Maximum);
+                    TaskbarManager.Instance.SetProgressValue(progress, imageProgressBarExports.Maximum);
                 } catch { /* ignored, Taskbar unavailable */ }
             }
         }
@@ -367,7 +367,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
+                videoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
@@ -379,24 +379,24 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
+                videoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
         private void OnFinishedOverallUI(Object sender, EventArgs e)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedOverallUI");
+            videoCaptureApi.TraceIn(this.Name, "OnFinishedOverallUI");
             // The label is reset to the single-upload text while hidden, so it does not show a
             // stale count when it next appears.
-            labelUploadCurrentSpeed.Text = "   " + Loc.GetString("SINGLE UPLOAD RUNNING");
+            labelProgressBarExports.Text = "   " + Loc.GetString("SINGLE UPLOAD RUNNING");
 
-            progressBarUploadAll.Value = 0;
-            buttonSend.EnableBlend = false;
-            buttonSend.Enabled = (uploadManagers.Count > 0);
-            buttonSend.EnableBlend = true;
+            imageProgressBarExports.Value = 0;
+            imageButtonCancelExports.EnableBlend = false;
+            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
+            imageButtonCancelExports.EnableBlend = true;
 
-            progressBarUploadAll.Visible = false;
-            labelUploadCurrentSpeed.Visible = false;
+            imageProgressBarExports.Visible = false;
+            labelProgressBarExports.Visible = false;
 
             if (TaskbarManager.IsPlatformSupported)
             {
@@ -408,23 +408,23 @@ namespace GameCapture.GameCaptureUI
                 catch  { /* ignored, Taskbar unavailable */ }
             }
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedOverallUI");
+            videoCaptureApi.TraceOut(this.Name, "OnFinishedOverallUI");
         }
 
         private void OnFinishedSingleUploadUI(Object sender, EventArgs e)
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedSingleUploadUI");
+            videoCaptureApi.TraceIn(this.Name, "OnFinishedSingleUploadUI");
             UploadManager manager = (UploadManager)sender;
 
-            buttonSend.EnableBlend = false;
-            buttonSend.Enabled = (uploadManagers.Count > 0);
-            buttonSend.EnableBlend = true;
+            imageButtonCancelExports.EnableBlend = false;
+            imageButtonCancelExports.Enabled = (uploadManagers.Count > 0);
+            imageButtonCancelExports.EnableBlend = true;
 
             // Sub-process managers only refresh the cancel button. They do not log, record share
             // results or show errors, so these happen once for the parent upload.
             if (manager.IsSubProcess)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
+                videoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
                 return;
             }
 
@@ -533,7 +533,7 @@ namespace GameCapture.GameCaptureUI
                     }
             }
 
-            Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
+            videoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
         }
 
         #region Support Functions
@@ -543,38 +543,38 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdatePropertyItemList()
         {
-            Game.VideoCaptureApi.TraceIn(this.Name, "UpdatePropertyItemList");
+            videoCaptureApi.TraceIn(this.Name, "UpdatePropertyItemList");
 
             // The list is only refreshed once a tree node, a sort option and a non-empty sort name
             // are all available; until then the list is left as it is.
-            if (treeViewGroups.SelectedNode == null)
+            if (byk.SelectedNode == null)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            if (this.comboBoxGroupBy.SelectedItem == null)
+            if (this.byp.SelectedItem == null)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            var sortName = this.SelectedGroupByPropertyId;
+            var sortName = this.cxt;
             if ( "" == sortName)
             {
-                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
             string nodeId = "";
             // A node without a Tag is queried with an empty node id.
-            if (null != treeViewGroups.SelectedNode.Tag)
-                nodeId = (string)treeViewGroups.SelectedNode.Tag;
+            if (null != byk.SelectedNode.Tag)
+                nodeId = (string)byk.SelectedNode.Tag;
 
             var filter = this.clipSearchTextBox.TextBoxText;
 
             // The search text is passed through as it is; an empty string is also passed on.
-            Game.VideoCaptureApi.Library_GetSelectedFilteredItems(sortName, nodeId, filter);
-            Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+            videoCaptureApi.Library_GetSelectedFilteredItems(sortName, nodeId, filter);
+            videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
         }
         #endregion
     }

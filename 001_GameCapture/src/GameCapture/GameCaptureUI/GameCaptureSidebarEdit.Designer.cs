@@ -13,23 +13,23 @@ namespace GameCapture.GameCaptureUI
 			this.advancedSplitContainer = new Obvoto.BaseClasses.UI.AdvancedSplitContainer();
 			this.advancedSplitContainerGroups = new Obvoto.BaseClasses.UI.AdvancedSplitContainer();
 			this.panelGroups = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.treeViewGroups = new Obvoto.BaseClasses.UI.AdvancedTreeView();
-			this.comboBoxGroupBy = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.byk = new Obvoto.BaseClasses.UI.AdvancedTreeView();
+			this.byp = new Obvoto.BaseClasses.UI.ImageComboBox();
 			this.panelProperties = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.scrollableClips = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.bym = new Obvoto.BaseClasses.UI.ScrollablePanel();
 			this.clipSearchTextBox = new Obvoto.BaseClasses.UI.AdvancedTextBox();
 			this.clipSearchButton = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonSearch = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeleteClip = new Obvoto.BaseClasses.UI.ImageButton();
 			this.panelPlayerControllSpace = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.scrollableSharings = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.byq = new Obvoto.BaseClasses.UI.ScrollablePanel();
 			this.labelShare = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.labelUploadTitle = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.labelUploadCount = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.progressBarUploadAll = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.imageProgressBarExports = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.labelUploadPercent = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.labelUploadCurrentSpeed = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.buttonSend = new Obvoto.BaseClasses.UI.ImageButton();
+			this.labelProgressBarExports = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.imageButtonCancelExports = new Obvoto.BaseClasses.UI.ImageButton();
 			((System.ComponentModel.ISupportInitialize)(this.advancedSplitContainer)).BeginInit();
 			this.advancedSplitContainer.Panel1.SuspendLayout();
 			this.advancedSplitContainer.Panel2.SuspendLayout();
@@ -72,8 +72,8 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelGroups
 			// 
-			this.panelGroups.Controls.Add(this.treeViewGroups);
-			this.panelGroups.Controls.Add(this.comboBoxGroupBy);
+			this.panelGroups.Controls.Add(this.byk);
+			this.panelGroups.Controls.Add(this.byp);
 			this.panelGroups.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelGroups.Location = new System.Drawing.Point(0, 0);
 			this.panelGroups.Name = "panelGroups";
@@ -82,26 +82,26 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// treeViewGroups
 			// 
-			this.treeViewGroups.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.treeViewGroups.ItemHeight = 20;
-			this.treeViewGroups.Location = new System.Drawing.Point(0, 30);
-			this.treeViewGroups.Name = "treeViewGroups";
-			this.treeViewGroups.Size = new System.Drawing.Size(300, 130);
-			this.treeViewGroups.TabIndex = 1;
-			this.treeViewGroups.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewGroups_AfterSelect);
+			this.byk.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.byk.ItemHeight = 20;
+			this.byk.Location = new System.Drawing.Point(0, 30);
+			this.byk.Name = "byk";
+			this.byk.Size = new System.Drawing.Size(300, 130);
+			this.byk.TabIndex = 1;
+			this.byk.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewGroups_AfterSelect);
 			// 
 			// comboBoxGroupBy
 			// 
-			this.comboBoxGroupBy.Dock = System.Windows.Forms.DockStyle.Top;
-			this.comboBoxGroupBy.Location = new System.Drawing.Point(0, 0);
-			this.comboBoxGroupBy.Name = "comboBoxGroupBy";
-			this.comboBoxGroupBy.Size = new System.Drawing.Size(300, 30);
-			this.comboBoxGroupBy.TabIndex = 0;
-			this.comboBoxGroupBy.SelectedIndexChanged += new System.EventHandler(this.comboBoxMenuPropertyId_SelectedIndexChanged);
+			this.byp.Dock = System.Windows.Forms.DockStyle.Top;
+			this.byp.Location = new System.Drawing.Point(0, 0);
+			this.byp.Name = "byp";
+			this.byp.Size = new System.Drawing.Size(300, 30);
+			this.byp.TabIndex = 0;
+			this.byp.SelectedIndexChanged += new System.EventHandler(this.comboBoxMenuPropertyId_SelectedIndexChanged);
 			// 
 			// panelProperties
 			// 
-			this.panelProperties.Controls.Add(this.scrollableClips);
+			this.panelProperties.Controls.Add(this.bym);
 			this.panelProperties.Controls.Add(this.clipSearchTextBox);
 			this.panelProperties.Controls.Add(this.buttonDeleteClip);
 			this.panelProperties.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -112,15 +112,15 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollableClips
 			// 
-			this.scrollableClips.AllowMultiSelect = true;
-			this.scrollableClips.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.scrollableClips.Location = new System.Drawing.Point(0, 30);
-			this.scrollableClips.Name = "scrollableClips";
-			this.scrollableClips.Size = new System.Drawing.Size(300, 196);
-			this.scrollableClips.TabIndex = 2;
-			this.scrollableClips.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.listBoxClips_ItemSelectionChanged);
-			this.scrollableClips.ItemDoubleClicked += new Obvoto.BaseClasses.UI.ControlClicked(this.listBoxClips_ItemDoubleClicked);
-			this.scrollableClips.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.listBoxClips_PreviewKeyDown);
+			this.bym.AllowMultiSelect = true;
+			this.bym.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.bym.Location = new System.Drawing.Point(0, 30);
+			this.bym.Name = "bym";
+			this.bym.Size = new System.Drawing.Size(300, 196);
+			this.bym.TabIndex = 2;
+			this.bym.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.listBoxClips_ItemSelectionChanged);
+			this.bym.ItemDoubleClicked += new Obvoto.BaseClasses.UI.ControlClicked(this.listBoxClips_ItemDoubleClicked);
+			this.bym.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.listBoxClips_PreviewKeyDown);
 			// 
 			// clipSearchTextBox
 			// 
@@ -159,14 +159,14 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelPlayerControllSpace
 			// 
-			this.panelPlayerControllSpace.Controls.Add(this.scrollableSharings);
+			this.panelPlayerControllSpace.Controls.Add(this.byq);
 			this.panelPlayerControllSpace.Controls.Add(this.labelShare);
 			this.panelPlayerControllSpace.Controls.Add(this.labelUploadTitle);
 			this.panelPlayerControllSpace.Controls.Add(this.labelUploadCount);
-			this.panelPlayerControllSpace.Controls.Add(this.progressBarUploadAll);
+			this.panelPlayerControllSpace.Controls.Add(this.imageProgressBarExports);
 			this.panelPlayerControllSpace.Controls.Add(this.labelUploadPercent);
-			this.panelPlayerControllSpace.Controls.Add(this.labelUploadCurrentSpeed);
-			this.panelPlayerControllSpace.Controls.Add(this.buttonSend);
+			this.panelPlayerControllSpace.Controls.Add(this.labelProgressBarExports);
+			this.panelPlayerControllSpace.Controls.Add(this.imageButtonCancelExports);
 			this.panelPlayerControllSpace.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelPlayerControllSpace.Location = new System.Drawing.Point(0, 0);
 			this.panelPlayerControllSpace.Name = "panelPlayerControllSpace";
@@ -175,11 +175,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollableSharings
 			// 
-			this.scrollableSharings.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.scrollableSharings.Location = new System.Drawing.Point(0, 30);
-			this.scrollableSharings.Name = "scrollableSharings";
-			this.scrollableSharings.Size = new System.Drawing.Size(300, 186);
-			this.scrollableSharings.TabIndex = 1;
+			this.byq.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.byq.Location = new System.Drawing.Point(0, 30);
+			this.byq.Name = "byq";
+			this.byq.Size = new System.Drawing.Size(300, 186);
+			this.byq.TabIndex = 1;
 			// 
 			// labelShare
 			// 
@@ -207,11 +207,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// progressBarUploadAll
 			// 
-			this.progressBarUploadAll.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.progressBarUploadAll.Location = new System.Drawing.Point(0, 246);
-			this.progressBarUploadAll.Name = "progressBarUploadAll";
-			this.progressBarUploadAll.Size = new System.Drawing.Size(300, 10);
-			this.progressBarUploadAll.TabIndex = 4;
+			this.imageProgressBarExports.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.imageProgressBarExports.Location = new System.Drawing.Point(0, 246);
+			this.imageProgressBarExports.Name = "imageProgressBarExports";
+			this.imageProgressBarExports.Size = new System.Drawing.Size(300, 10);
+			this.imageProgressBarExports.TabIndex = 4;
 			// 
 			// labelUploadPercent
 			// 
@@ -223,19 +223,19 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// labelUploadCurrentSpeed
 			// 
-			this.labelUploadCurrentSpeed.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.labelUploadCurrentSpeed.Location = new System.Drawing.Point(0, 266);
-			this.labelUploadCurrentSpeed.Name = "labelUploadCurrentSpeed";
-			this.labelUploadCurrentSpeed.Size = new System.Drawing.Size(270, 10);
-			this.labelUploadCurrentSpeed.TabIndex = 6;
+			this.labelProgressBarExports.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.labelProgressBarExports.Location = new System.Drawing.Point(0, 266);
+			this.labelProgressBarExports.Name = "labelProgressBarExports";
+			this.labelProgressBarExports.Size = new System.Drawing.Size(270, 10);
+			this.labelProgressBarExports.TabIndex = 6;
 			// 
 			// buttonSend
 			// 
-			this.buttonSend.Location = new System.Drawing.Point(274, 250);
-			this.buttonSend.Name = "buttonSend";
-			this.buttonSend.Size = new System.Drawing.Size(20, 20);
-			this.buttonSend.TabIndex = 7;
-			this.buttonSend.MouseClick += new System.Windows.Forms.MouseEventHandler(this.imageButtonUploads_Click);
+			this.imageButtonCancelExports.Location = new System.Drawing.Point(274, 250);
+			this.imageButtonCancelExports.Name = "imageButtonCancelExports";
+			this.imageButtonCancelExports.Size = new System.Drawing.Size(20, 20);
+			this.imageButtonCancelExports.TabIndex = 7;
+			this.imageButtonCancelExports.MouseClick += new System.Windows.Forms.MouseEventHandler(this.imageButtonUploads_Click);
 			// 
 			// GameCaptureSidebarEdit
 			// 
@@ -261,5 +261,7 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		#endregion
+
+		private Obvoto.BaseClasses.UI.ImageButton buttonDeleteClip;
 	}
 }

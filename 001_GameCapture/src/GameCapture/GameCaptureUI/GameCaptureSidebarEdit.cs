@@ -43,13 +43,13 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private ManualResetEvent updateBrowserOverlayEvent;
         
-        private PopoverWindow _popoverWindow = null;
+        private PopoverWindow bxa = null;
 		private bool initialized = false;
 		private bool paramsInitialized = false;
 		private bool canceled = true;
-		private bool selectFirstItemAfterDelete = false;
-		private ManualResetEvent playerClosedEvent = new ManualResetEvent(false);
-		private ManualResetEvent imageStoredEvent = new ManualResetEvent(false);
+		private bool bxb = false;
+		private ManualResetEvent bxe = new ManualResetEvent(false);
+		private ManualResetEvent bxf = new ManualResetEvent(false);
 
 		private GameCapture.Controls.ShareItemBox itemYoutube = null;
 		private GameCapture.Controls.ShareItemBox itemFacebook = null;
@@ -64,7 +64,7 @@ namespace GameCapture.GameCaptureUI
 		private List<UploadManager> uploadManagers = null;
 
 		private MultipleProgressManager progressManagerYoutube = null;
-		private MultipleProgressManager progressManagerFacebook = null;
+		private MultipleProgressManager bxs = null;
 		private MultipleProgressManager progressManagerTwitter = null;
 		private MultipleProgressManager progressManagerMail = null;
 		private MultipleProgressManager progressManagerAppleTV = null;
@@ -81,27 +81,26 @@ namespace GameCapture.GameCaptureUI
 		/// <summary>
 		/// The share items.
 		/// </summary>
-		private List<ShareItemBox> shareItems;
+		private List<ShareItemBox> bxp;
 
-		private System.ComponentModel.IContainer components = null;
+		private System.ComponentModel.IContainer byf = null;
 		private AdvancedSplitContainer advancedSplitContainer;
 		private AdvancedSplitContainer advancedSplitContainerGroups;
 		private WidgetPanel panelGroups;
 		private WidgetPanel panelPlayerControllSpace;
-		private AdvancedTreeView treeViewGroups;
+		private AdvancedTreeView byk;
 		private WidgetPanel panelProperties;
-		private ScrollablePanel scrollableClips;
+		private ScrollablePanel bym;
 		private ImageButton clipSearchButton;
 		private AdvancedTextBox clipSearchTextBox;
-		private ImageComboBox comboBoxGroupBy;
-		private ScrollablePanel scrollableSharings;
+		private ImageComboBox byp;
+		private ScrollablePanel byq;
 		private ImageButton buttonSearch;
 		private AdvancedLabel labelShare;
 		private AdvancedLabel labelUploadPercent;
-		private ImageProgressBar progressBarUploadAll;
-		private ImageButton buttonSend;
-		private ImageButton buttonDeleteClip;
-		private AdvancedLabel labelUploadCurrentSpeed;
+		private ImageProgressBar imageProgressBarExports;
+		private ImageButton imageButtonCancelExports;
+		private AdvancedLabel labelProgressBarExports;
 		private AdvancedLabel labelUploadCount;
 		private AdvancedLabel labelUploadTitle;
 		#endregion
@@ -111,12 +110,12 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.scrollableClips == null)
+                if (this.bym == null)
                 {
                     return null;
                 }
 
-                var selectedItem = this.scrollableClips.SelectedItem;
+                var selectedItem = this.bym.SelectedItem;
 
                 if (selectedItem == null)
                 {
@@ -136,14 +135,14 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.scrollableClips == null)
+                if (this.bym == null)
                 {
                     return null;
                 }
 
                 List<ISelectableUserControl> selectedItems = null;
 
-                selectedItems = this.scrollableClips.SelectedItems;
+                selectedItems = this.bym.SelectedItems;
 
                 if (selectedItems == null || selectedItems.Count == 0)
                 {
@@ -168,12 +167,12 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.scrollableClips == null)
+                if (this.bym == null)
                 {
                     return null;
                 }
 
-                List<ISelectableUserControl> selectedItems = this.scrollableClips.Items.ToList();
+                List<ISelectableUserControl> selectedItems = this.bym.Items.ToList();
 
                 if (selectedItems == null || selectedItems.Count == 0)
                 {
@@ -199,7 +198,7 @@ namespace GameCapture.GameCaptureUI
         #region Public Functions
         public PropertyItemBox GetPropertyItemBox(long handle)
         {
-            foreach(PropertyItemBox pib in scrollableClips.Items)
+            foreach(PropertyItemBox pib in bym.Items)
             {
                 // The first box whose item handle matches is returned. Boxes without a value are
                 // skipped, and null is returned when none match.
@@ -211,13 +210,13 @@ namespace GameCapture.GameCaptureUI
         }
         #endregion
 
-        private string SelectedGroupByPropertyId
+        private string cxt
         {
             get
             {
                 // This yields an empty string when nothing is selected or the entry has no data.
                 // Any other ItemData must be a string, or the cast throws.
-                AdvancedComboBoxItem selectedComboItem = (AdvancedComboBoxItem)this.comboBoxGroupBy.SelectedItem;
+                AdvancedComboBoxItem selectedComboItem = (AdvancedComboBoxItem)this.byp.SelectedItem;
 
                 if (selectedComboItem == null || selectedComboItem.ItemData == null)
                 {
@@ -240,10 +239,10 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			Game.VideoCaptureApi.TraceIn("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
+			AssemblyInfo.Api.TraceIn("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
 
             this.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
-            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "RightToLeft set");
+            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "RightToLeft set");
             //
             // Required for Windows Form Designer support
             //
@@ -256,28 +255,28 @@ namespace GameCapture.GameCaptureUI
             //
             // Apply theming
             //
-            if (Game.Appearance != null)
+            if (AssemblyInfo.Design != null)
             {
-                this.BackColor = Game.Appearance.Application_BackColor;
+                this.BackColor = AssemblyInfo.Design.Application_BackColor;
 
-                this.panelGroups.BackColor = Game.Appearance.Application_BackColor;
-                this.panelPlayerControllSpace.BackColor = Game.Appearance.Application_BackColor;
-                this.panelProperties.BackColor = Game.Appearance.Application_BackColor;
+                this.panelGroups.BackColor = AssemblyInfo.Design.Application_BackColor;
+                this.panelPlayerControllSpace.BackColor = AssemblyInfo.Design.Application_BackColor;
+                this.panelProperties.BackColor = AssemblyInfo.Design.Application_BackColor;
 
-                this.scrollableClips.PrimaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Primary;
-                this.scrollableClips.SecondaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Secondary;
-                this.scrollableSharings.PrimaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
-                this.scrollableSharings.SecondaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
+                this.bym.PrimaryBackColor = AssemblyInfo.Design.SidebarEdit_ClipList_BackColor_Primary;
+                this.bym.SecondaryBackColor = AssemblyInfo.Design.SidebarEdit_ClipList_BackColor_Secondary;
+                this.byq.PrimaryBackColor = AssemblyInfo.Design.SidebarEdit_SharingList_BackColor;
+                this.byq.SecondaryBackColor = AssemblyInfo.Design.SidebarEdit_SharingList_BackColor;
                 
-                this.advancedSplitContainerGroups.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
-                this.advancedSplitContainer.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
+                this.advancedSplitContainerGroups.BackColor = AssemblyInfo.Design.SidebarEdit_Splitter_BackColor;
+                this.advancedSplitContainer.BackColor = AssemblyInfo.Design.SidebarEdit_Splitter_BackColor;
                 
             }
-            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Colors set");
+            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Colors set");
             // Localization runs after theming and before the size calculations, so translated
             // texts are in place when heights are read.
             Loc.LocalizeControls(this);
-            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Localization done");
+            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Localization done");
 
             
 			ShareItemBox commonSubControl = new ShareItemBox(null);
@@ -286,25 +285,25 @@ namespace GameCapture.GameCaptureUI
 			// The groups pane must fit its fixed chrome plus three tree rows. Take a panel height
 			// of 200, a tree height of 150 and an item height of 20: that gives 200 − 150 + 60 =
 			// 110 pixels.
-			this.advancedSplitContainerGroups.Panel1MinSize = this.panelGroups.Height - this.treeViewGroups.Height + (3 * this.treeViewGroups.ItemHeight);
+			this.advancedSplitContainerGroups.Panel1MinSize = this.panelGroups.Height - this.byk.Height + (3 * this.byk.ItemHeight);
 			// The clips pane must fit its chrome plus one PropertyItemBox. A throwaway box is
 			// created only to read its designed height.
-			this.advancedSplitContainerGroups.Panel2MinSize = this.panelProperties.Height - this.scrollableClips.Height + commonSubControlPropertyBox.Height;
+			this.advancedSplitContainerGroups.Panel2MinSize = this.panelProperties.Height - this.bym.Height + commonSubControlPropertyBox.Height;
 
 			// The outer first pane holds the whole inner split container. Its minimum is therefore
 			// both inner minimums plus the inner splitter width, for example 110 + 90 + 4 = 204.
 			this.advancedSplitContainer.Panel1MinSize = this.advancedSplitContainerGroups.Panel1MinSize + this.advancedSplitContainerGroups.Panel2MinSize + this.advancedSplitContainerGroups.SplitterWidth;
 			// The sharing pane must fit its chrome plus one ShareItemBox. The null-manager
 			// instance above exists only to read that height.
-			this.advancedSplitContainer.Panel2MinSize = this.panelPlayerControllSpace.Height - this.scrollableSharings.Height + commonSubControl.Height;
+			this.advancedSplitContainer.Panel2MinSize = this.panelPlayerControllSpace.Height - this.byq.Height + commonSubControl.Height;
 
             this.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
             //
             // State machine update handling
             //
-            Game.EditStateManager.StateChanged += new StateChangedDelegate(StateEdit_StateChanged);
+            AssemblyInfo.StateMachine.StateChanged += new StateChangedDelegate(StateEdit_StateChanged);
 
-			Game.VideoCaptureApi.TraceOut("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
+			AssemblyInfo.Api.TraceOut("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
 		}
 
        
@@ -321,7 +320,7 @@ namespace GameCapture.GameCaptureUI
 		/// </param>
 		private void GameCaptureSidebarEdit_Load(object sender, EventArgs e)
 		{
-			Game.VideoCaptureApi.TraceIn(this.Name, "GameCaptureSidebarEdit_Load");
+			AssemblyInfo.Api.TraceIn(this.Name, "GameCaptureSidebarEdit_Load");
 
 			if (this.clipSearchButton != null && this.clipSearchTextBox != null)
 			{
@@ -349,30 +348,30 @@ namespace GameCapture.GameCaptureUI
             //
             // Library Events
             //
-			Game.VideoCaptureApi.LibrarySetDirectoryPath += new BoolDelegate(Api_LibrarySetDirectoryPath);
-			Game.VideoCaptureApi.LibraryGetGroupByMenuPropertyIds += new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
-			Game.VideoCaptureApi.LibraryGetGroups += new StringCollectionDelegate(Api_LibraryGetGroups);
-			Game.VideoCaptureApi.LibraryGetPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
-			Game.VideoCaptureApi.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
-			Game.VideoCaptureApi.PlayerGetSnapshot += new BitmapDelegate(Api_PlayerGetSnapshot);
+			AssemblyInfo.Api.LibrarySetDirectoryPath += new BoolDelegate(Api_LibrarySetDirectoryPath);
+			AssemblyInfo.Api.LibraryGetGroupByMenuPropertyIds += new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
+			AssemblyInfo.Api.LibraryGetGroups += new StringCollectionDelegate(Api_LibraryGetGroups);
+			AssemblyInfo.Api.LibraryGetPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
+			AssemblyInfo.Api.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
+			AssemblyInfo.Api.PlayerGetSnapshot += new BitmapDelegate(Api_PlayerGetSnapshot);
 
-			Game.VideoCaptureApi.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-			Game.VideoCaptureApi.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
-			Game.VideoCaptureApi.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
-			Game.VideoCaptureApi.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
-			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
+			AssemblyInfo.Api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+			AssemblyInfo.Api.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
+			AssemblyInfo.Api.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
+			AssemblyInfo.Api.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
+			AssemblyInfo.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
 
-			Game.VideoCaptureApi.MultiplexerStoppedAbortAll += new VoidDelegate(Api_MultiplexerStoppedAbortAll);
+			AssemblyInfo.Api.MultiplexerStoppedAbortAll += new VoidDelegate(Api_MultiplexerStoppedAbortAll);
 
             this.clipSearchTextBox.AdvancedTextChanged += new AdvancedTextBox.TextChangedDelegate(advancedTextBoxTextChanged);
 
             // Resizing the scroll area raises ScrollPanelClips_SizeChanged. It is wired only when
             // both panels exist.
-            if (this.scrollableClips != null && this.scrollableClips.ScrollPanel != null) this.scrollableClips.ScrollPanel.SizeChanged += new EventHandler(ScrollPanelClips_SizeChanged);
+            if (this.bym != null && this.bym.ScrollPanel != null) this.bym.ScrollPanel.SizeChanged += new EventHandler(ScrollPanelClips_SizeChanged);
 
             // This asks the Api for the group-by ids. The handler subscribed above receives the
             // answer, so the subscription must come first.
-            Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
+            AssemblyInfo.Api.Library_GetGroupByMenuPropertyIDs();
 
             //
             // Sharing
@@ -381,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			// Each saved upload becomes a fresh UploadManager that is not running. Its status is
 			// cast straight from the stored integer, so stored values must stay in step with the
 			// UploadStatus enum.
-			foreach (AppSettings_Upload dump in Game.Settings.Uploads)
+			foreach (AppSettings_Upload dump in AssemblyInfo.Settings.Uploads)
 			{
 				UploadManager um = new UploadManager(dump.providerId);
 				UploadSettings us = new UploadSettings();
@@ -424,7 +423,7 @@ namespace GameCapture.GameCaptureUI
 			this.progressManagerOverall.UploadFinishedHandlerOverall = new UploadEventHandler(this.OnFinishedOverall);
 
 			this.progressManagerYoutube = new MultipleProgressManager();
-			this.progressManagerFacebook = new MultipleProgressManager();
+			this.bxs = new MultipleProgressManager();
 			this.progressManagerTwitter = new MultipleProgressManager();
 			this.progressManagerMail = new MultipleProgressManager();
 			this.progressManagerAppleTV = new MultipleProgressManager();
@@ -437,10 +436,10 @@ namespace GameCapture.GameCaptureUI
 			this.progressManagerTransmit4 = new MultipleProgressManager();
 			this.progressManagerFileExport = new MultipleProgressManager();
 
-			this.shareItems = new List<ShareItemBox>();
+			this.bxp = new List<ShareItemBox>();
 
 			this.itemYoutube = new GameCapture.Controls.ShareItemBox(this.progressManagerYoutube);
-			this.itemFacebook = new GameCapture.Controls.ShareItemBox(this.progressManagerFacebook);
+			this.itemFacebook = new GameCapture.Controls.ShareItemBox(this.bxs);
 			this.itemTwitter = new GameCapture.Controls.ShareItemBox(this.progressManagerTwitter);
 			this.itemMail = new GameCapture.Controls.ShareItemBox(this.progressManagerMail);
 			this.itemAppleTV = new GameCapture.Controls.ShareItemBox(this.progressManagerAppleTV);
@@ -489,33 +488,33 @@ namespace GameCapture.GameCaptureUI
 
 			this.UpdateShareView();
 
-			this.labelUploadCurrentSpeed.Text = "Speed: " + Loc.GetString("PublishSpeed");
+			this.labelProgressBarExports.Text = "Speed: " + Loc.GetString("PublishSpeed");
 
-			this.progressBarUploadAll.Value = 0;
-			this.buttonSend.EnableBlend = false;
+			this.imageProgressBarExports.Value = 0;
+			this.imageButtonCancelExports.EnableBlend = false;
 			// Blending is switched off while Enabled changes and on again afterwards. The button
 			// thus takes its enabled look at once instead of fading. It is enabled only when
 			// restored uploads exist.
-			this.buttonSend.Enabled = this.uploadManagers.Count > 0;
-			this.buttonSend.EnableBlend = true;
-			this.progressBarUploadAll.Visible = false;
-			this.labelUploadCurrentSpeed.Visible = false;
+			this.imageButtonCancelExports.Enabled = this.uploadManagers.Count > 0;
+			this.imageButtonCancelExports.EnableBlend = true;
+			this.imageProgressBarExports.Visible = false;
+			this.labelProgressBarExports.Visible = false;
 
-            Game.ToolTips.SetToolTip(this.buttonSearch, Loc.GetString("BodyTooltip_SearchClips"));
-            Game.ToolTips.SetToolTip(this.buttonSend, Loc.GetString("BodyCancelAll"));
-            Game.ToolTips.SetToolTip(this.clipSearchTextBox, Loc.GetString("BodyTooltip_EditSearchClips"));
+            AssemblyInfo.ToolTip.SetToolTip(this.buttonSearch, Loc.GetString("BodyTooltip_SearchClips"));
+            AssemblyInfo.ToolTip.SetToolTip(this.imageButtonCancelExports, Loc.GetString("BodyCancelAll"));
+            AssemblyInfo.ToolTip.SetToolTip(this.clipSearchTextBox, Loc.GetString("BodyTooltip_EditSearchClips"));
 
 			
             // The state is marked SidebarInitialized before ResumeLayout. Listeners react while
             // layout is still suspended.
-            Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, false);
+            AssemblyInfo.StateMachine.SetState(StateEdit.SidebarInitialized, true, false);
 			this.ResumeLayout();
             //
             // Create reset events
             //
             this.switchToLibraryEvent = new ManualResetEvent(false);
             this.updateBrowserOverlayEvent = new ManualResetEvent(false);
-            Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureSidebarEdit_Load");
+            AssemblyInfo.Api.TraceOut(this.Name, "GameCaptureSidebarEdit_Load");
 		}
 		#endregion
 
@@ -585,21 +584,21 @@ namespace GameCapture.GameCaptureUI
 		{
 			// The popover is a separate window. It is hidden explicitly so it does not outlive the
 			// sidebar on screen.
-			if (this._popoverWindow != null)
+			if (this.bxa != null)
 			{
-				this._popoverWindow.Hide();
+				this.bxa.Hide();
 			}
 
 			// Sound is muted before the player file is closed, so no audio plays during shutdown.
-			Game.VideoCaptureApi.Player_MuteSound(true);
-			Game.VideoCaptureApi.Player_CloseFile();
+			AssemblyInfo.Api.Player_MuteSound(true);
+			AssemblyInfo.Api.Player_CloseFile();
 
-			Game.Settings.Edit_SplitterDistanceClips = this.advancedSplitContainer.SplitterDistance;
-			Game.Settings.Edit_SplitterDistanceGroups = this.advancedSplitContainerGroups.SplitterDistance;
+			AssemblyInfo.Settings.Edit_SplitterDistanceClips = this.advancedSplitContainer.SplitterDistance;
+			AssemblyInfo.Settings.Edit_SplitterDistanceGroups = this.advancedSplitContainerGroups.SplitterDistance;
 			// The saved upload list is rebuilt from scratch. Every manager, finished or not, is
 			// written back, so after clearing, the settings hold exactly the managers of this
 			// session.
-			Game.Settings.ClearUploads();
+			AssemblyInfo.Settings.ClearUploads();
 
 			if (this.uploadManagers != null)
 			{
@@ -611,18 +610,18 @@ namespace GameCapture.GameCaptureUI
 					{
 						m.CancelUpload("");
 					}
-					Game.Settings.AddUpload(m);
+					AssemblyInfo.Settings.AddUpload(m);
 				}
 			}
 			
 
-			Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "SAVE CLOSE 1");
+			AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "SAVE CLOSE 1");
 			// This must be reset before Mux_AbortAll is called. Otherwise a completion reported
 			// during that call would be overwritten and the loop would always run the full 2
 			// seconds.
 			this.canceled = false;
-			Game.VideoCaptureApi.Mux_AbortAll();
-			Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Waiting for multiplexer abort");
+			AssemblyInfo.Api.Mux_AbortAll();
+			AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Waiting for multiplexer abort");
 			// Mux_AbortAll is waited on for at most 100 × 20 ms = 2 seconds. The loop stops early
 			// once canceled is true again. canceled is cleared just above so that a value left
 			// from before the abort cannot end the wait. The UI thread blocks for the whole wait.
@@ -631,7 +630,7 @@ namespace GameCapture.GameCaptureUI
 				Thread.Sleep(20);
 				if (this.canceled)
 				{
-					Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Edit closed nicely after " + i + "/20 seconds.");
+					AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Edit closed nicely after " + i + "/20 seconds.");
 					break;
 				}
 			}
@@ -640,22 +639,22 @@ namespace GameCapture.GameCaptureUI
 			// delegate equality compares the target and method. The list must mirror the
 			// subscriptions made in the Load handler, or the closed form stays referenced by the
 			// Api.
-			Game.VideoCaptureApi.LibrarySetDirectoryPath -= new BoolDelegate(Api_LibrarySetDirectoryPath);
-			Game.VideoCaptureApi.LibraryGetGroupByMenuPropertyIds -= new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
-			Game.VideoCaptureApi.LibraryGetGroups -= new StringCollectionDelegate(Api_LibraryGetGroups);
-			Game.VideoCaptureApi.LibraryGetPropertyItem -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
-			Game.VideoCaptureApi.LibraryGetFilteredItems -= new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
-			Game.VideoCaptureApi.PlayerGetSnapshot -= new BitmapDelegate(Api_PlayerGetSnapshot);
-			Game.VideoCaptureApi.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-			Game.VideoCaptureApi.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
-			Game.VideoCaptureApi.PlayerClipExported -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
-			Game.VideoCaptureApi.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
-			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
-			Game.VideoCaptureApi.MultiplexerStoppedAbortAll -= new VoidDelegate(Api_MultiplexerStoppedAbortAll);
+			AssemblyInfo.Api.LibrarySetDirectoryPath -= new BoolDelegate(Api_LibrarySetDirectoryPath);
+			AssemblyInfo.Api.LibraryGetGroupByMenuPropertyIds -= new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
+			AssemblyInfo.Api.LibraryGetGroups -= new StringCollectionDelegate(Api_LibraryGetGroups);
+			AssemblyInfo.Api.LibraryGetPropertyItem -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
+			AssemblyInfo.Api.LibraryGetFilteredItems -= new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
+			AssemblyInfo.Api.PlayerGetSnapshot -= new BitmapDelegate(Api_PlayerGetSnapshot);
+			AssemblyInfo.Api.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+			AssemblyInfo.Api.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
+			AssemblyInfo.Api.PlayerClipExported -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
+			AssemblyInfo.Api.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
+			AssemblyInfo.Api.FilePlayer.OnApi_PlayerStoreImageToFile -= new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
+			AssemblyInfo.Api.MultiplexerStoppedAbortAll -= new VoidDelegate(Api_MultiplexerStoppedAbortAll);
 
 			// The state handler is added in the constructor, not in Load, but it is removed here
 			// as well.
-			Game.EditStateManager.StateChanged -= new StateChangedDelegate(StateEdit_StateChanged);
+			AssemblyInfo.StateMachine.StateChanged -= new StateChangedDelegate(StateEdit_StateChanged);
 
             // The events are disposed only after all handlers are detached. This keeps a late
             // callback less likely to touch them.
@@ -675,8 +674,8 @@ namespace GameCapture.GameCaptureUI
 			// not yet laid out.
 			if (!this.paramsInitialized && this.Parent != null && this.Created && this.Active)
 			{
-				this.advancedSplitContainer.SplitterDistance = Game.Settings.Edit_SplitterDistanceClips;
-				this.advancedSplitContainerGroups.SplitterDistance = Game.Settings.Edit_SplitterDistanceGroups;
+				this.advancedSplitContainer.SplitterDistance = AssemblyInfo.Settings.Edit_SplitterDistanceClips;
+				this.advancedSplitContainerGroups.SplitterDistance = AssemblyInfo.Settings.Edit_SplitterDistanceGroups;
 				this.paramsInitialized = true;
 			}
 
@@ -687,9 +686,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Leaving the form pauses a playing clip by setting the speed to zero. Activation
 			// returns early above, so nothing resumes automatically.
-			if (Game.EditStateManager.HasState(StateEdit.ClipPlaying))
+			if (AssemblyInfo.StateMachine.HasState(StateEdit.ClipPlaying))
 			{
-				Game.VideoCaptureApi.Player_SetSpeed(0, 0);
+				AssemblyInfo.Api.Player_SetSpeed(0, 0);
 			}
 		}
         #endregion
@@ -719,9 +718,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         protected override bool RequestSnapshot(bool withOverlays, bool withBrowserOverlays)
 		{
-			if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
+			if (AssemblyInfo.StateMachine.HasState(StateEdit.ClipOpened))
 			{
-				Game.VideoCaptureApi.Player_GetSnapshot(withOverlays);
+				AssemblyInfo.Api.Player_GetSnapshot(withOverlays);
                 return true;
 			}
 			return false;

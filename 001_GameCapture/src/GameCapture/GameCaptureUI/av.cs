@@ -1,0 +1,16 @@
+using System;
+
+namespace GameCapture.GameCaptureUI
+{
+	/// <summary>
+	/// Recording statistics of the running recording or stream copy, as the control bar shows
+	/// them and hands them to the usage statistics: duration in ms, size in KB, start time.
+	/// </summary>
+	public class av
+	{
+		public ulong ael = 0;
+		public long aem = 0;
+		public DateTime aen = DateTime.MinValue;
+		public DateTime streamingStarted = DateTime.MinValue;
+	}
+}
