@@ -252,7 +252,7 @@ namespace GameCapture.GameCaptureUI
                 Overlays_LoadScene(-1, true);//empty canvas
                 ApplicationManager.Instance.Application_EnableStreamCommand = false;
                 ApplicationManager.Instance.target.MainForm.CollapseControlBar(true);
-                ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
                 StopWebcam(false);
             }
             else
@@ -270,7 +270,7 @@ namespace GameCapture.GameCaptureUI
                     //force the refresh of output capture format (which in turn loads the scene)
                     ApplicationManager.Instance.VideoCaptureApiEx.Capture_GetOutputFormat();
                     ApplicationManager.Instance.target.MainForm.CollapseControlBar(ApplicationManager.Instance.Application_ControlBarCollpased);
-                    ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.BottomBarOverlayAudio : BottomBar.BottomBarOverlaySources, true);
+                    ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
                 }                
             }
         }

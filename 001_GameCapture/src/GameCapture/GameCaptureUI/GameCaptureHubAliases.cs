@@ -153,7 +153,7 @@ namespace GameCapture.GameCaptureUI
 		public System.Windows.Forms.ToolTip ToolTip => Game.ToolTips;
 		public SettingsContainer OverlayImages => Game.Settings;
 		public bool Application_EnableTimeshift => Game.Settings.Application_EnableTimeshift;
-		public bool Application_EnableStreamCommand => Game.Settings.Application_EnableStreamCommand;
+		public bool Application_EnableStreamCommand { get { return Game.Settings.Application_EnableStreamCommand; } set { Game.Settings.Application_EnableStreamCommand = value; } }
 		public bool Application_ControlBarCollpased { get { return Game.Settings.Application_ControlBarCollpased; } set { Game.Settings.Application_ControlBarCollpased = value; } }
 		public string GetOverlaysFolder() { return Game.GetOverlaysFolder(); }
 	}
