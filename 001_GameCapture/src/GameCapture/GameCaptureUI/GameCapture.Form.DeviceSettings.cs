@@ -131,7 +131,7 @@ namespace GameCapture.GameCaptureUI
 			if (!response.success || !Created)
 				return;
 
-			m_CurrentVideoFormat = response.format;
+			m_format = response.format;
 			UpdateDeviceInfo();
 			UpdateFormatControls();
 		}
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
 			// are cleared before the controls refresh so stale values are not shown.
 			if (videoSignalState != VideoCapture_VideoSignalState.Present)
 			{
-				m_CurrentVideoFormat = null;
+				m_format = null;
 				m_CurrentVideoOutputFormat = null;
 				UpdateFormatControls();
 			}
@@ -205,15 +205,15 @@ namespace GameCapture.GameCaptureUI
 
 				// Limits the inputs the device reports to those the current input configuration
 				// allows.
-				if (SelectedDeviceInput != null)
-					audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
+				if (NewSelectedDeviceInput != null)
+					audioInputMask &= (int)NewSelectedDeviceInput.AudioInputFlags;
 				UpdateAudioInputs(audioInputMask, VideoCapture_AudioInput.Invalid, null);
 			}));
 		}
 
 		private void buttonInputDeviceInfo_Click(object sender, EventArgs e)
 		{
-			if (SelectedDeviceInput == null || SelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
+			if (NewSelectedDeviceInput == null || NewSelectedDeviceInput.Device != GameCapture_DeviceInput.PC)
 				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelp, Loc.GetLanguageCode());
 			else
 				Game.OpenHelpUrl(HelpLinkType.InputDeviceHelpPc, Loc.GetLanguageCode());
@@ -237,7 +237,7 @@ namespace GameCapture.GameCaptureUI
 			if (Game.VideoCaptureApi == null)
 				return;
 			
-			// currentlyInitializing stays set while the controls are changed below, and is cleared
+			// m_LoadingSettings stays set while the controls are changed below, and is cleared
 			// before SetEncoderSettings and CheckForChanges run.
 			currentlyInitializing = true;
 
@@ -277,10 +277,10 @@ namespace GameCapture.GameCaptureUI
 			if (success)
 				success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out audioInputMask);
 			// If either query fails, the masks are passed on unfiltered as the API left them.
-			if (success && SelectedDeviceInput != null)
+			if (success && NewSelectedDeviceInput != null)
 			{
-				videoInputMask &= (int)SelectedDeviceInput.VideoInputFlags;
-				audioInputMask &= (int)SelectedDeviceInput.AudioInputFlags;
+				videoInputMask &= (int)NewSelectedDeviceInput.VideoInputFlags;
+				audioInputMask &= (int)NewSelectedDeviceInput.AudioInputFlags;
 			}
 
 			UpdateVideoInputs(videoInputMask);
@@ -292,7 +292,7 @@ namespace GameCapture.GameCaptureUI
 			trackBarBitrate.Value = Math.Min((int)(defaultSettings.videoBitrateFactor * 100.0), trackBarBitrate.Maximum);
 			currentlyInitializing = false;
 
-			SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+			SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
 
 			Game.VideoCaptureApi.Preview_EnableFullFrameRate(checkBoxPreviewAllowFullFrameRate.Checked);
 
@@ -307,7 +307,7 @@ namespace GameCapture.GameCaptureUI
 			trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
 			trackBarHue.Value = ValueFromSetting(hue, trackBarHue);
 
-			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
+			var leftChannelGain = Game.Settings.Device_GetDefaultAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
 			// Uses the default gain for the current analog input and channel, truncated to an int.
 			trackBarVolume.Value = (int)leftChannelGain;
 
@@ -376,7 +376,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void buttonOk_Click(object sender, EventArgs e)
 		{
-			Game.Settings.LastSelectedProfile = selectedProfile;
+			Game.Settings.LastSelectedProfile = m_currentPictureSettingsProfile;
 			DialogResult = System.Windows.Forms.DialogResult.OK;
 			// Asks for the dubbing list again before closing, while the handlers are still
 			// attached.

@@ -179,7 +179,7 @@ namespace GameCapture.GameCaptureUI
 			trackBarBitrate.Value = Math.Min((int)(Game.Settings.Device_VideoBitrateFactor * 100), trackBarBitrate.Maximum);
 
 			// Keep the starting slider value for later comparison.
-			lastBitrateValue = trackBarBitrate.Value;
+			m_lastValueBitrateFactor = trackBarBitrate.Value;
 
 			// The sound linker is created and started each time the controls are initialised.
 			m_gameCaptureSoundCaptureLinker = new GameCaptureSoundCaptureLinker();
@@ -233,8 +233,8 @@ namespace GameCapture.GameCaptureUI
 
 			// Color range applies only to HDMI and Component. For any other input, the radio
 			// buttons are disabled and forced to Limited below.
-			radioButtonColorRangeFullRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
-			radioButtonColorRangeLimitedRange.Enabled = (SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeFullRange.Enabled = (NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component);
+			radioButtonColorRangeLimitedRange.Enabled = (NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component);
 
 			if (radioButtonColorRangeFullRange.Enabled)
 			{
@@ -260,13 +260,13 @@ namespace GameCapture.GameCaptureUI
 
 			// The device takes the HDMI and Component ranges together. The input not being edited
 			// is sent with its stored value, so it is left unchanged.
-			if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+			if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component)
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, SelectedColorRange, VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(Game.Settings.Device_HdmiInputColorRange, VideoCapture_ColorRange.Limited, GetCurrentColorRange(), VideoCapture_ColorRange.Limited);
 			}
 			else
 			{
-				Game.VideoCaptureApi.Device_SetColorRangeSettings(SelectedColorRange, VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
+				Game.VideoCaptureApi.Device_SetColorRangeSettings(GetCurrentColorRange(), VideoCapture_ColorRange.Limited, Game.Settings.Device_ComponentInputColorRange, VideoCapture_ColorRange.Limited);
 			}
 		}
 
@@ -281,7 +281,7 @@ namespace GameCapture.GameCaptureUI
 			StringBuilder sb = new StringBuilder(256);
 			bool gotDeviceName = Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
 			// Embedded HDMI audio is only offered while the video input is HDMI.
-			if (SelectedVideoInput != VideoCapture_VideoInput.HDMI)
+			if (GetCurrentVideoInput() != VideoCapture_VideoInput.HDMI)
 				availableAudioInputs &= ~(int)VideoCapture_AudioInput.Embedded_HDMI;
 
 			// The device name, with the short company name removed, becomes a suffix on the
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateCroppingControls()
 		{
 			// Cropping depends on the selected console, so nothing changes until one is selected.
-			if (SelectedDeviceInput == null)
+			if (GetCurrentDeviceInput() == null)
 				return;
 
 			if (comboBoxCropping == null)
@@ -398,19 +398,19 @@ namespace GameCapture.GameCaptureUI
 
 			comboBoxCropping.Items.Clear();
 
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9300), GameCapture_Cropping.iDeviceLess));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9600), GameCapture_Cropping.iDeviceMore));
 			}
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9430), GameCapture_Cropping.Overscan));
 			}
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
 			{
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9100), GameCapture_Cropping.None));
 				comboBoxCropping.Items.Add(new ComboboxItemCropping(Loc.GetString(9605), GameCapture_Cropping.PS4VR));
@@ -422,8 +422,8 @@ namespace GameCapture.GameCaptureUI
 			if (suppressEvents == false)
 				currentlyInitializing = true;
 
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad || SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone || SelectedDeviceInput.Device == GameCapture_DeviceInput.Other
-				|| SelectedDeviceInput.Device == GameCapture_DeviceInput.Playstation_4)
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone || GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other
+				|| GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Playstation_4)
 			{
 				labelCropping.Visible = true;
 				comboBoxCropping.Visible = true;
@@ -456,13 +456,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateInputDeviceControls()
 		{
-			if (SelectedDeviceInput == null)
+			if (GetCurrentDeviceInput() == null)
 				return;
 
 			// Only the PS4 can show "coming soon", and only when the global flag is set. It then
 			// replaces the audio check link with the device connection link.
 			bool isComingSoon = false;
-			switch (SelectedDeviceInput.Device)
+			switch (GetCurrentDeviceInput().Device)
 			{
 				case GameCapture_DeviceInput.Playstation_4:
 					{
@@ -490,37 +490,37 @@ namespace GameCapture.GameCaptureUI
 				return;
 
 			// Save other settings controls
-			if (SelectedDeviceInput != null)
-				Game.Settings.Device_Input = SelectedDeviceInput.Device;
+			if (GetCurrentDeviceInput() != null)
+				Game.Settings.Device_Input = GetCurrentDeviceInput().Device;
 			// An Invalid selection (the placeholder) leaves the stored value unchanged. The same
 			// applies to the checks that follow.
-			if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
-				Game.Settings.Device_VideoInput = SelectedVideoInput;
-			if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
-				Game.Settings.Device_AudioInput = SelectedAudioInput;
+			if (GetCurrentVideoInput() != VideoCapture_VideoInput.Invalid)
+				Game.Settings.Device_VideoInput = GetCurrentVideoInput();
+			if (GetCurrentAudioInput() != VideoCapture_AudioInput.Invalid)
+				Game.Settings.Device_AudioInput = GetCurrentAudioInput();
 			// An endpoint id is stored only for sound card audio. For embedded audio the previous
 			// id is kept.
-			if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-				Game.Settings.Device_AudioInputId = SelectedSoundCardIdentifier;
+			if (GetCurrentAudioInput() == VideoCapture_AudioInput.SoundCard)
+				Game.Settings.Device_AudioInputId = GetCurrentAudioInputId();
 			// The color range is stored for the input it was edited on: Component or HDMI.
-			if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
+			if (GetCurrentColorRange() != VideoCapture_ColorRange.Invalid)
 			{
-				if (SelectedVideoInput == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = SelectedColorRange;
-				else Game.Settings.Device_HdmiInputColorRange = SelectedColorRange;
+				if (GetCurrentVideoInput() == VideoCapture_VideoInput.Component) Game.Settings.Device_ComponentInputColorRange = GetCurrentColorRange();
+				else Game.Settings.Device_HdmiInputColorRange = GetCurrentColorRange();
 			}
 
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-				Game.Settings.Device_VideoEncoderProfile = SelectedVidEncProfile;
-			if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
-				Game.Settings.Device_VideoAspectRatio = SelectedAspectRatio;
+			if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+				Game.Settings.Device_VideoEncoderProfile = GetCurrentEncodingProfile();
+			if (VideoCapture_AspectRatio.Invalid != GetCurrentAspectRatio())
+				Game.Settings.Device_VideoAspectRatio = GetCurrentAspectRatio();
 
-			Game.Settings.Device_VideoBitrateFactor = BitrateFactor;
+			Game.Settings.Device_VideoBitrateFactor = GetCurrentVideoBitrateFactor();
 
 			// Preserve-native-format is not saved at the 360 profile.
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360)
+			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360)
 				Game.Settings.Device_PreserveNativeFormat = currentPreserveNativeFormat;
 			// Full frame rate is saved for every profile except 360 and 480, including Invalid.
-			if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_360 && SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_480)
+			if (GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_360 && GetCurrentEncodingProfile() != VideoCapture_VidEncProfile.Profile_480)
 			{
 				Game.Settings.Device_EnableFullFrameRate = currentEnableFullFrameRate;
 			}
@@ -535,13 +535,13 @@ namespace GameCapture.GameCaptureUI
 			// Save cropping depending on device
 			if (selectedCroppingItem != null)
 			{
-				if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
+				if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
 					Game.Settings.Device_VideoCropping_iPad = selectedCroppingItem.cropping;
 
-				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
 					Game.Settings.Device_VideoCropping_iPhone = selectedCroppingItem.cropping;
 
-				else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+				else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
 					Game.Settings.Device_VideoCropping_Other = selectedCroppingItem.cropping;
 			}
 		}
@@ -573,13 +573,13 @@ namespace GameCapture.GameCaptureUI
 			SetEncoderSettings(Game.Settings.Device_VideoEncoderProfile, Game.Settings.Device_PreserveNativeFormat, Game.Settings.Device_EnableFullFrameRate, Game.Settings.Device_VideoAspectRatio, Game.Settings.Device_VideoBitrateFactor);
 
 			//Restore cropping
-			if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
+			if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPad)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPad;
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.iPhone)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_iPhone;
 
-			else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+			else if (GetCurrentDeviceInput().Device == GameCapture_DeviceInput.Other)
 				Game.Settings.CurrentCropping = Game.Settings.Device_VideoCropping_Other;
 
 			// Listeners are told only after all stored settings have been sent back to the device.

@@ -4,9 +4,7 @@ using System.Windows.Forms;
 
 using Microsoft.Win32;
 
-using Obvoto;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.VideoProcessing;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
 
@@ -32,41 +30,41 @@ namespace GameCapture.GameCaptureUI
 
             bool changed = false;
 
-            if (null != SelectedDeviceInput)
-                if (Game.Settings.Device_Input != SelectedDeviceInput.Device)
+            if (null != NewSelectedDeviceInput)
+                if (Game.Settings.Device_Input != NewSelectedDeviceInput.Device)
                     changed = true;
 
-            if (SelectedVideoInput != VideoCapture_VideoInput.Invalid)
-                if (Game.Settings.Device_VideoInput != SelectedVideoInput)
+            if (NewSelectedVideoInput != VideoCapture_VideoInput.Invalid)
+                if (Game.Settings.Device_VideoInput != NewSelectedVideoInput)
                     changed = true;
 
-            if (SelectedAudioInput != VideoCapture_AudioInput.Invalid)
-                if (Game.Settings.Device_AudioInput != SelectedAudioInput)
+            if (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid)
+                if (Game.Settings.Device_AudioInput != NewSelectedAudioInput)
                     changed = true;
 
             // For a sound card, the card identifier is compared as well, since switching cards
             // keeps the same audio input value.
-            if (SelectedAudioInput == VideoCapture_AudioInput.SoundCard)
-                if (Game.Settings.Device_AudioInputId != SelectedSoundCardIdentifier)
+            if (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard)
+                if (Game.Settings.Device_AudioInputId != NewSelectedSoundCardIdentifier)
                     changed = true;
 
-            if (SelectedColorRange != VideoCapture_ColorRange.Invalid)
+            if (NewSelectedColorRange != VideoCapture_ColorRange.Invalid)
             {
                 VideoCapture_ColorRange current = Game.Settings.Device_HdmiInputColorRange;
                 // The stored range to compare against depends on the selected input: Component has
                 // its own range, and every other input is compared with the HDMI range.
-                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
                     current = Game.Settings.Device_ComponentInputColorRange;
-                if (current != SelectedColorRange)
+                if (current != NewSelectedColorRange)
                     changed = true;
             }
 
-            if (SelectedVidEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
-                if (Game.Settings.Device_VideoEncoderProfile != SelectedVidEncProfile)
+            if (NewSelectedVideoEncProfile != VideoCapture_VidEncProfile.Profile_Invalid)
+                if (Game.Settings.Device_VideoEncoderProfile != NewSelectedVideoEncProfile)
                     changed = true;
 
-            if (VideoCapture_AspectRatio.Invalid != SelectedAspectRatio)
-                if (Game.Settings.Device_VideoAspectRatio != SelectedAspectRatio)
+            if (VideoCapture_AspectRatio.Invalid != NewSelectedVideoAspectRatio)
+                if (Game.Settings.Device_VideoAspectRatio != NewSelectedVideoAspectRatio)
                     changed = true;
 
             if (currentPreserveNativeFormat != Game.Settings.Device_PreserveNativeFormat)
@@ -75,7 +73,7 @@ namespace GameCapture.GameCaptureUI
             if (currentEnableFullFrameRate != Game.Settings.Device_EnableFullFrameRate)
                 changed = true;
 
-            if (Game.Settings.Device_VideoBitrateFactor != BitrateFactor)
+            if (Game.Settings.Device_VideoBitrateFactor != NewSelectedVideoBitrateFactor)
                 changed = true;
 
             if (checkBoxPreviewAllowFullFrameRate.Checked != Game.Settings.Device_PreviewEnableFullFrameRate)
@@ -83,17 +81,17 @@ namespace GameCapture.GameCaptureUI
 
             // Cropping is stored per device input type, so the selection is compared only with the
             // value for the selected type; other input types never report a cropping change.
-            if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
+            if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPad)
             {
                 if (Game.Settings.Device_VideoCropping_iPad != NewSelectedCropping)
                     changed = true;
             }
-            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
+            else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.iPhone)
             {
                 if (Game.Settings.Device_VideoCropping_iPhone != NewSelectedCropping)
                     changed = true;
             }
-            else if (SelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
+            else if (NewSelectedDeviceInput.Device == GameCapture_DeviceInput.Other)
             {
                 if (Game.Settings.Device_VideoCropping_Other != NewSelectedCropping)
                     changed = true;
@@ -123,7 +121,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxDeviceInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (null != SelectedDeviceInput)
+            if (null != NewSelectedDeviceInput)
             {
                 // During initialization, filling the controls must not write back to the wrapper
                 // or restart the preview, so only the change check below runs.
@@ -131,7 +129,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Set the new device input in the game capture plugin
                     if (null != Game.Settings)
-                        Game.Settings.CurrentDeviceInput = SelectedDeviceInput.Device;
+                        Game.Settings.CurrentDeviceInput = NewSelectedDeviceInput.Device;
 
                     // Cropping and input controls depend on the new device input type and are
                     // refreshed before the available inputs are queried.
@@ -151,8 +149,8 @@ namespace GameCapture.GameCaptureUI
                         // entry's own mask keeps only the inputs valid for this source type. For
                         // example, a device mask of 0b0111 and an entry mask of 0b0101 leave
                         // 0b0101.
-                        inputs &= (int)SelectedDeviceInput.VideoInputFlags;
-                        audioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
+                        inputs &= (int)NewSelectedDeviceInput.VideoInputFlags;
+                        audioInputs &= (int)NewSelectedDeviceInput.AudioInputFlags;
                         UpdateVideoInputs(inputs);
                         UpdateAudioInputs(audioInputs, VideoCapture_AudioInput.Invalid, null);
                         // Called by hand so the wrapper's video and audio inputs, preview and
@@ -180,12 +178,12 @@ namespace GameCapture.GameCaptureUI
                 // Computed before the wrapper is updated further down, so it still compares
                 // against the previous video input; it decides whether picture settings, color
                 // range buttons and audio input lists are rebuilt for a new source.
-                bool updateVidEncProfiles = SelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != SelectedVideoInput;
+                bool updateVidEncProfiles = NewSelectedVideoInput != VideoCapture_VideoInput.Invalid && Game.Settings.CurrentVideoInput != NewSelectedVideoInput;
 
                 // If device based video input setting is different than the local video input setting, then we're changing either the device video input or audio input
                 if (updateVidEncProfiles || (
-                    (SelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != SelectedAudioInput) ||
-                    (SelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != SelectedSoundCardIdentifier)))
+                    (NewSelectedAudioInput != VideoCapture_AudioInput.Invalid && Game.Settings.CurrentAudioInput != NewSelectedAudioInput) ||
+                    (NewSelectedAudioInput == VideoCapture_AudioInput.SoundCard && Game.Settings.CurrentAudioInputId != NewSelectedSoundCardIdentifier)))
                 {
                     AdvancedComboBoxItem currentAudioInput = comboBoxAudioInput.SelectedItem as AdvancedComboBoxItem;
                     // A disabled entry cannot stay selected, so the selection falls back to
@@ -213,9 +211,9 @@ namespace GameCapture.GameCaptureUI
                     if (null != Game.Settings)
                     {
                         // Update the wrapper settings to match our values
-                        Game.Settings.CurrentVideoInput = SelectedVideoInput;
-                        Game.Settings.CurrentAudioInput = SelectedAudioInput;
-                        Game.Settings.CurrentAudioInputId = SelectedSoundCardIdentifier;
+                        Game.Settings.CurrentVideoInput = NewSelectedVideoInput;
+                        Game.Settings.CurrentAudioInput = NewSelectedAudioInput;
+                        Game.Settings.CurrentAudioInputId = NewSelectedSoundCardIdentifier;
                     }
 
                     // Restart timeshifting to start the preview
@@ -228,15 +226,15 @@ namespace GameCapture.GameCaptureUI
                     if (updateVidEncProfiles)
                     {
                         // Update our color range radio buttons based on initial state
-                        radioButtonColorRangeFullRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
-                        radioButtonColorRangeLimitedRange.Enabled = SelectedVideoInput == VideoCapture_VideoInput.HDMI || SelectedVideoInput == VideoCapture_VideoInput.Component;
+                        radioButtonColorRangeFullRange.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
+                        radioButtonColorRangeLimitedRange.Enabled = NewSelectedVideoInput == VideoCapture_VideoInput.HDMI || NewSelectedVideoInput == VideoCapture_VideoInput.Component;
                         if (radioButtonColorRangeFullRange.Enabled)
                         {
                             // HDMI and Component each keep their own stored color range, so the
                             // buttons are loaded from the one that belongs to the newly selected
                             // input.
                             VideoCapture_ColorRange colorRange = Game.Settings.Device_HdmiInputColorRange;
-                            if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+                            if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
                                 colorRange = Game.Settings.Device_ComponentInputColorRange;
 
                             radioButtonColorRangeLimitedRange.Checked = (colorRange == VideoCapture_ColorRange.Limited);
@@ -256,7 +254,7 @@ namespace GameCapture.GameCaptureUI
                         bool success = Game.VideoCaptureApi.Device_GetAvailableAudioInputs(Game.Settings.CurrentDeviceIndex, out sourceAudioInputs);
                         if (success)
                         {
-                            sourceAudioInputs &= (int)SelectedDeviceInput.AudioInputFlags;
+                            sourceAudioInputs &= (int)NewSelectedDeviceInput.AudioInputFlags;
                             UpdateAudioInputs(sourceAudioInputs, VideoCapture_AudioInput.Invalid, null);
                         }
                     }
@@ -276,9 +274,9 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.Video_SetHue(ValueToSetting(trackBarHue));
 
                         bool showCompositeVideoInfoForm = false;
-                        if (SelectedVideoInput == VideoCapture_VideoInput.Composite)
+                        if (NewSelectedVideoInput == VideoCapture_VideoInput.Composite)
                             showCompositeVideoInfoForm = true;
-                        if (SelectedVideoInput == VideoCapture_VideoInput.SVideo)
+                        if (NewSelectedVideoInput == VideoCapture_VideoInput.SVideo)
                             showCompositeVideoInfoForm = true;
 
                         // The informational dialog opens only for Composite and S-Video and only
@@ -287,7 +285,7 @@ namespace GameCapture.GameCaptureUI
                         if (showCompositeVideoInfoForm && !Game.Settings.Application_DoNotShowCompositVideoInfo)
                         {
                             bool neverShowAgain = false;
-                            bool isSVideo = SelectedVideoInput == VideoCapture_VideoInput.SVideo;
+                            bool isSVideo = NewSelectedVideoInput == VideoCapture_VideoInput.SVideo;
                             GameCaptureFormVideoInputInfo form = new GameCaptureFormVideoInputInfo();
                             DialogResult result = form.ShowDialog(isSVideo, ref neverShowAgain);
                             if (result == DialogResult.OK)
@@ -309,18 +307,18 @@ namespace GameCapture.GameCaptureUI
                 // The device takes both the HDMI and Component ranges in one call, so the range
                 // that is not being edited is passed from the wrapper unchanged and only the
                 // active input's range takes the new selection.
-                if (SelectedVideoInput == VideoCapture_VideoInput.Component)
+                if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
                 {
                     Game.VideoCaptureApi.Device_SetColorRangeSettings(
                         Game.Settings.Device_HdmiInputColorRange,
                         VideoCapture_ColorRange.Limited,
-                        SelectedColorRange,
+                        NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited);
                 }
                 else
                 {
                     Game.VideoCaptureApi.Device_SetColorRangeSettings(
-                        SelectedColorRange,
+                        NewSelectedColorRange,
                         VideoCapture_ColorRange.Limited,
                         Game.Settings.Device_ComponentInputColorRange,
                         VideoCapture_ColorRange.Limited);
@@ -332,7 +330,7 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxResolution_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (VideoCapture_VidEncProfile.Profile_Invalid != SelectedVidEncProfile)
+            if (VideoCapture_VidEncProfile.Profile_Invalid != NewSelectedVideoEncProfile)
             {
                 if (!currentlyInitializing)
                 {
@@ -342,18 +340,18 @@ namespace GameCapture.GameCaptureUI
                         timerPerformanceCheck.Enabled = false;
 
                     // If we're enabling higher quality and we have not already checked performance sufficiency for encoding, then check
-                    if (SelectedVidEncProfile > Game.Settings.Device_VideoEncoderProfile)
+                    if (NewSelectedVideoEncProfile > Game.Settings.Device_VideoEncoderProfile)
                     {
                         CheckPerformanceSufficient_SoftwareEncoding();
                         CheckPerformanceSufficient_Quality();
                     }
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
 
                     // At 360 the bitrate headroom is too small for full frame rate, and the native
                     // format option is locked as well.
-                    if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                    if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360)
                     {
                         // Since we have very limited bitrate headroom here we disable full frame rate as it would always be disabled anyways
                         currentlyInitializing = true;
@@ -361,7 +359,7 @@ namespace GameCapture.GameCaptureUI
                         checkBoxEnableFullFrameRate.Checked = false;
                         checkBoxEnableInterlacedVideo.Enabled = false;
                     }
-                    else if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_240 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                    else if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_240 || NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_480)
                     {
                         // On SD resolutions we disable allow full framerate because we have limited bitrate headroom here available
                         currentlyInitializing = true;
@@ -390,13 +388,13 @@ namespace GameCapture.GameCaptureUI
         {
             if (!currentlyInitializing)
             {
-                if (SelectedAspectRatio != VideoCapture_AspectRatio.Invalid)
+                if (NewSelectedVideoAspectRatio != VideoCapture_AspectRatio.Invalid)
                 {
                     if (null != Game.Settings)
-                        Game.Settings.CurrentAspectRatio = SelectedAspectRatio;
+                        Game.Settings.CurrentAspectRatio = NewSelectedVideoAspectRatio;
 
                     // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                    SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                    SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
                 }
             }
 
@@ -412,7 +410,7 @@ namespace GameCapture.GameCaptureUI
                 currentPreserveNativeFormat = !checkBoxEnableInterlacedVideo.Checked;
                 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
 
             CheckForChanges();
@@ -429,7 +427,7 @@ namespace GameCapture.GameCaptureUI
                     CheckPerformanceSufficient_SoftwareEncoding();
 
                 // Non-recording preview here to immediately apply changes, but doesn't stop encode thread
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
 
             CheckForChanges();
@@ -468,7 +466,7 @@ namespace GameCapture.GameCaptureUI
                     timerBitrate.Stop();
 
                 // If we're increasing bitrate, check if it's still suffcient. All other adjustments are not checked again.
-                if (lastBitrateValue < 0 || this.trackBarBitrate.Value > lastBitrateValue)
+                if (m_lastValueBitrateFactor < 0 || this.trackBarBitrate.Value > m_lastValueBitrateFactor)
                 {
                     CheckPerformanceSufficient_Quality();
                 }
@@ -487,7 +485,7 @@ namespace GameCapture.GameCaptureUI
                 // One-shot: the timer disables itself so the encoder restart from a single bitrate
                 // change happens once.
                 timerBitrate.Enabled = false;
-                SetEncoderSettings(SelectedVidEncProfile, SelectedPreserveNativeFormat, SelectedEnableFullFrameRate, SelectedAspectRatio, BitrateFactor);
+                SetEncoderSettings(NewSelectedVideoEncProfile, NewSelectedPreserveNativeFormat, NewSelectedEnableFullFrameRate, NewSelectedVideoAspectRatio, NewSelectedVideoBitrateFactor);
             }
         }
 
@@ -514,7 +512,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Picture values are stored per video input, so the track bars reflect the input
             // currently selected in the dialog.
-            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             trackBarBrightness.Value = ValueFromSetting(brightness, trackBarBrightness);
             trackBarContrast.Value = ValueFromSetting(contrast, trackBarContrast);
@@ -527,7 +525,7 @@ namespace GameCapture.GameCaptureUI
             if (null == Game.Settings)
                 return;
 
-            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput);
+            double analogAudioGain = Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput);
             // The gain is truncated to an int to fit the track bar.
             trackBarVolume.Value = (int)analogAudioGain;
         }
@@ -573,7 +571,7 @@ namespace GameCapture.GameCaptureUI
             int hue = ValueToSetting(trackBarHue);
             // Saved under the video input selected in the dialog, which may differ from the
             // device's stored input.
-            Game.Settings.Device_SetPictureSettings(SelectedVideoInput, brightness, contrast, saturation, hue);
+            Game.Settings.Device_SetPictureSettings(NewSelectedVideoInput, brightness, contrast, saturation, hue);
         }
 
         private void RevertSettings_Video()
@@ -612,7 +610,7 @@ namespace GameCapture.GameCaptureUI
             int hue = 0;
             // Compared against the values saved for the selected input, so switching inputs alone
             // does not mark picture settings changed.
-            Game.Settings.Device_GetPictureSettings(SelectedVideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(NewSelectedVideoInput, out brightness, out contrast, out saturation, out hue);
 
             if (brightness != ValueToSetting(trackBarBrightness))
                 changed = true;
@@ -684,7 +682,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Volume can be adjusted for any non-HDMI input, and for HDMI only when the embedded
             // analog audio input is used.
-            trackBarVolume.Enabled = (SelectedVideoInput != VideoCapture_VideoInput.HDMI || SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
+            trackBarVolume.Enabled = (NewSelectedVideoInput != VideoCapture_VideoInput.HDMI || NewSelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
             checkBoxStereo.Checked = Game.Settings.Device_AudioModeStereo;
 
             UpdateAudioSettings();
@@ -694,7 +692,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == Game.Settings) return;
 
-            Game.Settings.Device_SetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput, trackBarVolume.Value);
+            Game.Settings.Device_SetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput, trackBarVolume.Value);
             Game.Settings.Device_AudioModeStereo = checkBoxStereo.Checked ? true : false;
         }
 
@@ -723,7 +721,7 @@ namespace GameCapture.GameCaptureUI
             bool changed = false;
 
             // Stored gain is a double and is compared directly with the integer track bar value.
-            if (Game.Settings.Device_GetAnalogAudioGain(SelectedVideoInput, SelectedAudioInput) != trackBarVolume.Value)
+            if (Game.Settings.Device_GetAnalogAudioGain(NewSelectedVideoInput, NewSelectedAudioInput) != trackBarVolume.Value)
                 changed = true;
             if (Game.Settings.Device_AudioModeStereo != checkBoxStereo.Checked)
                 changed = true;

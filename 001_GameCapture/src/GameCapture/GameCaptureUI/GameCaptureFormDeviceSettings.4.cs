@@ -302,9 +302,9 @@ namespace GameCapture.GameCaptureUI
                         // The thread is created before the write starts but started after it, so
                         // the bar starts moving only once the write has begun. The parameter is
                         // the device's reported write time cast to int.
-                        this.workerThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
+                        this.m_firmwareProgressThread = new System.Threading.Thread(new System.Threading.ParameterizedThreadStart(FirmwareUpdateProgress));
                         Game.VideoCaptureApi.Device_WriteFirmware();
-                        this.workerThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
+                        this.m_firmwareProgressThread.Start((int)(Game.VideoCaptureApi.Device_GetFirmwareWriteTime(
                             Game.Settings.CurrentDeviceIndex) * 1.0));
                     }
                     else
@@ -411,7 +411,7 @@ namespace GameCapture.GameCaptureUI
                     // The loop stops once the thread field is cleared or its thread is no longer
                     // Running. Because this check runs on the progress thread, ThreadState reads
                     // Running while it works, so clearing the field is what ends it early.
-                    if (workerThread == null || workerThread.ThreadState != System.Threading.ThreadState.Running)
+                    if (m_firmwareProgressThread == null || m_firmwareProgressThread.ThreadState != System.Threading.ThreadState.Running)
                     {
                         return;
                     }
@@ -456,7 +456,7 @@ namespace GameCapture.GameCaptureUI
 
             if (updateVideoInput)
                 Game.VideoCaptureApi.Video_SetInput(
-                    this.SelectedVideoInput, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
+                    this.NewSelectedVideoInput, this.NewSelectedAudioInput, this.NewSelectedSoundCardIdentifier);
             if (updateEncoderSettings)
                 Game.VideoCaptureApi.Capture_SetEncoderSettings(ref inEncoderSettings);
 
@@ -560,15 +560,15 @@ namespace GameCapture.GameCaptureUI
                 out availableAudioInputs))
             {
                 // mask the available inputs
-                if (this.SelectedDeviceInput != null)
-                    availableAudioInputs &= (int)this.SelectedDeviceInput.AudioInputFlags;
+                if (this.NewSelectedDeviceInput != null)
+                    availableAudioInputs &= (int)this.NewSelectedDeviceInput.AudioInputFlags;
                 this.UpdateAudioInputs(
-                    availableAudioInputs, this.SelectedAudioInput, this.SelectedSoundCardIdentifier);
+                    availableAudioInputs, this.NewSelectedAudioInput, this.NewSelectedSoundCardIdentifier);
             }
 
             // the analog gain applies to analog inputs and to embedded analog audio
             this.trackBarVolume.Enabled =
-            (this.SelectedVideoInput != VideoCapture_VideoInput.HDMI || this.SelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
+            (this.NewSelectedVideoInput != VideoCapture_VideoInput.HDMI || this.NewSelectedAudioInput == VideoCapture_AudioInput.Embedded_Analog);
         }
 
         ///<summary>
@@ -586,7 +586,7 @@ namespace GameCapture.GameCaptureUI
             }
             // The 240, 360 and 480 profiles have no full frame rate, and 360 keeps the native
             // format.
-            VideoCapture_VidEncProfile profile = this.SelectedVidEncProfile;
+            VideoCapture_VidEncProfile profile = this.NewSelectedVideoEncProfile;
             bool smallProfile = (profile == VideoCapture_VidEncProfile.Profile_240 ||
                 profile == VideoCapture_VidEncProfile.Profile_360 ||
                 profile == VideoCapture_VidEncProfile.Profile_480);
@@ -658,14 +658,14 @@ namespace GameCapture.GameCaptureUI
                 toolTips.SetToolTip(this.pictureBoxEgLogo, "");
 
             // Then add test generator details
-            if (this.m_CurrentVideoFormat.HasValue && 
+            if (this.m_format.HasValue && 
                 this.m_CurrentVideoOutputFormat.HasValue && this.m_CurrentVideoOutputFormat.HasValue)
             {
                 string resolution = "";
                 string scale = "";
                 string bitrate = "";
                 Game.UiManager.SidebarCapture.GetDeviceInfoText(
-                    this.m_CurrentVideoFormat.Value, this.m_CurrentVideoOutputFormat.Value, out resolution, out scale, out bitrate);
+                    this.m_format.Value, this.m_CurrentVideoOutputFormat.Value, out resolution, out scale, out bitrate);
                 deviceName = string.Format(Loc.GetString("#SETTINGS_ADVANCED_SERIAL_NUMBER_FORMAT_3"), 
                     resolution, scale, bitrate);
             }

@@ -49,7 +49,7 @@ namespace GameCapture.GameCaptureUI
         private ToolTip toolTips = new ToolTip();
 
         private VideoCapture_VideoSignalState m_VideoSignalState = VideoCapture_VideoSignalState.Present;
-        private VideoCapture_Format? m_CurrentVideoFormat = null;
+        private VideoCapture_Format? m_format = null;
         private VideoCapture_Format? m_CurrentVideoOutputFormat = null;
         private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> m_DubbingDeviceList = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
         private System.Windows.Forms.Timer timerBitrate = null;
@@ -65,17 +65,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private IntPtr m_HWNDNextClipboardWindow;
 
-        private System.Threading.Thread workerThread = null;
+        private System.Threading.Thread m_firmwareProgressThread = null;
         private bool workerRunning = false;
-        private PictureSettingsProfiles pictureSettingsProfiles = null;
-        private PictureSettingsProfile selectedProfile = null;
+        private PictureSettingsProfiles m_pictureSettingsProfiles = null;
+        private PictureSettingsProfile m_currentPictureSettingsProfile = null;
         private string profileName = null;
-        private string profileLink = "";
+        private string m_psProfileImportFromString = "";
         /// <summary>
         /// Replaced in OnCreateControl by a localized string; this first value only covers use
         /// before the control is created.
         /// </summary>
-        private string noneText = StringHelper.GetString(7267);
+        private string m_noLoadableProfile = StringResources.LookupString(7267);
         public VoidDelegate DeviceInputChanged = null;
         private bool loadingProfile = false;
         /// <summary>
@@ -84,6 +84,105 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private int selectedProfileIndex = -1;
 
+
+        private AdvancedTableLayoutPanel tableLayoutPanelInput;
+        private AdvancedLabel labelInput;
+        private ComboBox comboBoxInput;
+        private AdvancedTableLayoutPanel tableLayoutPanelPicture;
+        private AdvancedLabel labelSaturation;
+        private AdvancedLabel labelPictureHint;
+        private AdvancedTableLayoutPanel tableLayoutPanelEncoding;
+        private AdvancedTrackBar trackBarEncoding;
+        private AdvancedLabel labelProfile;
+        private AdvancedLabel labelProfileDescription;
+        private AdvancedLabel labelEncoding;
+        private ComboBox comboBoxProfile;
+        private AdvancedTableLayoutPanel tableLayoutPanelButtons;
+        private Button buttonDefaults;
+        private AdvancedLabel labelSignalState;
+        private AdvancedLabel labelVideoFormat;
+        private AdvancedLabel labelAudioState;
+        private PictureBox pictureBoxSignalState;
+        private PictureBox pictureBoxVideoFormat;
+        private PictureBox pictureBoxAudioState;
+        private PictureBox pictureBoxEncoding;
+        private AdvancedLabel labelAspectRatio;
+        private AdvancedLabel labelBitrate;
+        private CheckBox checkBoxAspectRatio16by9;
+        private Button buttonAdvanced;
+        private Button buttonPerformance;
+        private CheckBox checkBoxEncoderOption;
+        private ComboBox comboBoxVideoFormat;
+        private AdvancedLabel labelVideoFormatTitle;
+        private AdvancedLabel labelBitrateFactor;
+        private AdvancedTrackBar trackBarBitrateFactor;
+        private PictureBox pictureBoxBitrate;
+        private AdvancedLabel labelBitrateValue;
+        private Button buttonBitrateDefault;
+        private AdvancedTableLayoutPanel tableLayoutPanelAdvanced;
+        private AdvancedLabel labelFanControl;
+        private AdvancedLabel labelCaptureLevel;
+        private AdvancedLabel labelFanControlTitle;
+        private AdvancedTrackBar trackBarCaptureLevel;
+        private AdvancedTrackBar trackBarFanControl;
+        private AdvancedLabel labelCaptureLevelTitle;
+
+        private TableLayoutPanel tableLayoutPanelMain;
+        private AdvancedPanel panelColorRange;
+        private RadioButton radioButtonColorRangeFull;
+        private RadioButton radioButtonColorRangeLimited;
+        private AdvancedTableLayoutPanel tableLayoutPanelColorRange;
+        private TabControl tabControlSettings;
+        private TabPage tabPageVideo;
+        private TabPage tabPageAudio;
+        private TabPage tabPagePicture;
+        private TabPage tabPageDevice;
+        private AdvancedTableLayoutPanel tableLayoutPanelProfiles;
+        private ComboBox comboBoxPictureProfiles;
+        private Button buttonProfileSave;
+        private Button buttonProfileShare;
+        private Button buttonProfileDelete;
+        private Button buttonProfileImport;
+        private AdvancedFlowLayoutPanel flowLayoutPanelProfileButtons;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmware;
+        private AdvancedLabel labelFirmwareVersion;
+        private AdvancedLabel labelFirmwareTitle;
+        private AdvancedLabel labelFirmwareStatus;
+        private AdvancedTableLayoutPanel tableLayoutPanelFirmwareUpdate;
+        private AdvancedLabel labelUpdateStep1;
+        private AdvancedLabel labelUpdateStep2;
+        private AdvancedLabel labelUpdateStep3;
+        private Button buttonFirmwareUpdate;
+        private ProgressBar progressBarFirmwareUpdate;
+        private AdvancedLabel labelReleaseNotesTitle;
+        private AdvancedLabel labelReleaseNotes;
+        private PictureBox pictureBoxFirmware;
+        private Panel panelDeviceOptions;
+        private CheckBox checkBoxShowAdvanced;
+        private AdvancedLabel labelDeviceOptionsInfo;
+        private Button buttonDeviceOptions;
+        private Label labelSeparator;
+        private AdvancedTableLayoutPanel tableLayoutPanelCaptureLevel;
+        private AdvancedTableLayoutPanel tableLayoutPanelFanControl;
+        private AdvancedLabel labelAudio;
+        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanelAudio;
+        private System.Windows.Forms.PictureBox pictureBoxAudio;
+        private LinkLabel linkLabelAudioHelp;
+        private CheckBox checkBoxAudioOption;
+
+        private AdvancedLabel labelAudioDevice;
+        private ComboBox comboBoxAudioDevice;
+        private AdvancedLabel labelEncoderDisabled;
+        private CheckBox checkBoxHardwareEncoderOption;
+        private PictureBox pictureBoxAudioInput;
+
+        private AdvancedLabel labelHdrMode;
+        private AdvancedComboBox comboBoxHdrMode;
+
+        private AdvancedLabel labelAdaptiveMode;
+        private AdvancedComboBox comboBoxAdaptiveMode;
+
+        private CheckBox checkBoxLed;
         /// <summary>
         /// The encoder values the check boxes stand for; they are kept while a profile disables
         /// the check boxes, so they come back when a larger profile is chosen again.
@@ -93,7 +192,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// -1 until the bitrate slider has a value to compare with.
         /// </summary>
-        private int lastBitrateValue = -1;
+        private int m_lastValueBitrateFactor = -1;
         /// <summary>
         /// False only while a firmware update runs.
         /// </summary>
@@ -117,7 +216,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Null when nothing is selected.
         /// </summary>
-        private ComboboxItemDeviceInput SelectedDeviceInput
+        private ComboboxItemDeviceInput NewSelectedDeviceInput
         {
             get
             {
@@ -134,7 +233,7 @@ namespace GameCapture.GameCaptureUI
         /// Returns VideoCapture_VideoInput.Invalid when there is no selection, so callers compare
         /// with Invalid instead of checking for null.
         /// </summary>
-        private VideoCapture_VideoInput SelectedVideoInput
+        private VideoCapture_VideoInput NewSelectedVideoInput
         {
             get
             {
@@ -151,7 +250,7 @@ namespace GameCapture.GameCaptureUI
         /// The `as` casts give null for a foreign item type, and the ItemData check then skips it,
         /// so an odd item yields Invalid instead of throwing.
         /// </summary>
-        private VideoCapture_AudioInput SelectedAudioInput
+        private VideoCapture_AudioInput NewSelectedAudioInput
         {
             get
             {
@@ -170,7 +269,7 @@ namespace GameCapture.GameCaptureUI
         /// Reads the same selected entry as SelectedAudioInput; returns an empty string when there
         /// is no selection or the entry has no data.
         /// </summary>
-        private string SelectedSoundCardIdentifier
+        private string NewSelectedSoundCardIdentifier
         {
             get
             {
@@ -188,7 +287,7 @@ namespace GameCapture.GameCaptureUI
         /// Limited is the default. Full is returned only when settings are loaded and the Full
         /// radio button is checked.
         /// </summary>
-        VideoCapture_ColorRange SelectedColorRange
+        VideoCapture_ColorRange NewSelectedColorRange
         {
             get
             {
@@ -205,10 +304,10 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The getter assumes every entry in comboBoxResolution is a ComboboxItemVidEncProfile and
+        /// The getter assumes every entry in comboBoxProfile is a ComboboxItemVidEncProfile and
         /// returns Profile_Invalid when nothing is selected.
         /// </summary>
-        private VideoCapture_VidEncProfile SelectedVidEncProfile
+        private VideoCapture_VidEncProfile NewSelectedVideoEncProfile
         {
             get
             {
@@ -249,7 +348,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360)
+                if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360)
                 {
                     return false;
                 }
@@ -265,7 +364,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_360 || SelectedVidEncProfile == VideoCapture_VidEncProfile.Profile_480)
+                if (NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_360 || NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_480)
                 {
                     return false;
                 }
@@ -278,7 +377,7 @@ namespace GameCapture.GameCaptureUI
         /// Invalid is returned only before the checkbox exists; after that the checkbox picks 16:9
         /// or 4:3.
         /// </summary>
-        private VideoCapture_AspectRatio SelectedAspectRatio
+        private VideoCapture_AspectRatio NewSelectedVideoAspectRatio
         {
             get
             {
@@ -304,11 +403,20 @@ namespace GameCapture.GameCaptureUI
         /// The track bar stores the factor times 100, so a value of 150 gives 1.5. Before the track
         /// bar exists the factor is 1.0.
         /// </summary>
-        private bool SelectedPreserveNativeFormat { get { return !checkBoxEnableInterlacedVideo.Checked; } }
+        private ComboboxItemDeviceInput GetCurrentDeviceInput() { return NewSelectedDeviceInput; }
+        private VideoCapture_VideoInput GetCurrentVideoInput() { return NewSelectedVideoInput; }
+        private VideoCapture_AudioInput GetCurrentAudioInput() { return NewSelectedAudioInput; }
+        private string GetCurrentAudioInputId() { return NewSelectedSoundCardIdentifier; }
+        private VideoCapture_ColorRange GetCurrentColorRange() { return NewSelectedColorRange; }
+        private VideoCapture_VidEncProfile GetCurrentEncodingProfile() { return NewSelectedVideoEncProfile; }
+        private VideoCapture_AspectRatio GetCurrentAspectRatio() { return NewSelectedVideoAspectRatio; }
+        private double GetCurrentVideoBitrateFactor() { return NewSelectedVideoBitrateFactor; }
 
-        private bool SelectedEnableFullFrameRate { get { return checkBoxEnableFullFrameRate.Checked; } }
+        private bool NewSelectedPreserveNativeFormat { get { return !checkBoxEnableInterlacedVideo.Checked; } }
 
-        private double BitrateFactor
+        private bool NewSelectedEnableFullFrameRate { get { return checkBoxEnableFullFrameRate.Checked; } }
+
+        private double NewSelectedVideoBitrateFactor
         {
             get
             {
@@ -359,7 +467,7 @@ namespace GameCapture.GameCaptureUI
                 radioButtonColorRangeLimitedRange.Dock = DockStyle.Right;
             }
 
-            comboBoxProfileName.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
+            m_comboBoxProfileName.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
 
             // The tab restored in OnCreateControl is logged by other code. Only tab 0 is logged
             // here, since it is the one shown when the form opens.
@@ -400,20 +508,20 @@ namespace GameCapture.GameCaptureUI
 
             Loc.LocalizeControls(this);
 
-            this.Text = String.Format(Loc.GetString(StringHelper.GetString(7324)), stringBuilder);
-            this.buttonOk.Text = Loc.GetString(StringHelper.GetString(35919));
+            this.Text = String.Format(Loc.GetString(StringResources.LookupString(7324)), stringBuilder);
+            this.buttonOk.Text = Loc.GetString(StringResources.LookupString(35919));
 
 
-            this.buttonResetDefaults.Text = Loc.GetString(StringHelper.GetString(36516));
-            this.buttonImportFromClipboard.Text = Loc.GetString(StringHelper.GetString(47877));
-            this.buttonExportPictureSettings.Text = Loc.GetString(StringHelper.GetString(7354));
-            this.tabPageCompatibility.Text = Loc.GetString(StringHelper.GetString(7336));
-            this.tabPageVideoAdjustments.Text = Loc.GetString(StringHelper.GetString(7421));
-            this.tabPageColorControl.Text = Loc.GetString(StringHelper.GetString(7428));
-            this.tabPageAdvanced.Text = Loc.GetString(StringHelper.GetString(7471));
+            this.buttonResetDefaults.Text = Loc.GetString(StringResources.LookupString(36516));
+            this.buttonImportFromClipboard.Text = Loc.GetString(StringResources.LookupString(47877));
+            this.buttonExportPictureSettings.Text = Loc.GetString(StringResources.LookupString(7354));
+            this.tabPageCompatibility.Text = Loc.GetString(StringResources.LookupString(7336));
+            this.tabPageVideoAdjustments.Text = Loc.GetString(StringResources.LookupString(7421));
+            this.tabPageColorControl.Text = Loc.GetString(StringResources.LookupString(7428));
+            this.tabPageAdvanced.Text = Loc.GetString(StringResources.LookupString(7471));
 
-            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringHelper.GetString(7638));
-            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringHelper.GetString(7649));
+            this.labelUpdateFirmwareCurrentStatus.Text = Loc.GetString(StringResources.LookupString(7638));
+            this.labelUpdateFirmwareStatus.Text = Loc.GetString(StringResources.LookupString(7649));
 
             int deviceSettings = 0;
             Game.VideoCaptureApi.Device_GetAvailableDeviceSettings(Game.Settings.CurrentDeviceIndex, out deviceSettings);
@@ -458,7 +566,7 @@ namespace GameCapture.GameCaptureUI
             toolTips.UseFading = Game.ToolTips.UseFading;
             toolTips.Popup += new PopupEventHandler(toolTips_Popup);
 
-            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringHelper.GetString(7941)));
+            toolTips.SetToolTip(this.checkBoxStretchSD, Loc.GetString(StringResources.LookupString(7941)));
 
             this.trackBarBitrate.Minimum = GameCaptureGlobals.SETTINGS_BITRATEFACTOR_MIN;
             this.trackBarBrightness.Minimum = GameCaptureGlobals.SETTINGS_BRIGHTNESS_CONTRAST_SATURATION_MIN;
@@ -512,11 +620,11 @@ namespace GameCapture.GameCaptureUI
 
             tableLayoutAudioVideo.Enabled = EnableEncoderSettings;
 
-            noneText = Loc.GetString(StringHelper.GetString(8021));
+            m_noLoadableProfile = Loc.GetString(StringResources.LookupString(8021));
 
-            pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
-            this.comboBoxProfileName.Items.Clear();
-            this.comboBoxProfileName.Items.AddRange(pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
+            m_pictureSettingsProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
+            this.m_comboBoxProfileName.Items.Clear();
+            this.m_comboBoxProfileName.Items.AddRange(m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray());
 
             // A profile link that reached the main form before this dialog opened is imported now.
             // Links that arrive later come through OnUrlReceived.
@@ -536,11 +644,11 @@ namespace GameCapture.GameCaptureUI
 
             // With no saved profiles, a placeholder entry is added and selected so the combo box
             // is never empty.
-            if (comboBoxProfileName.Items.Count == 0)
+            if (m_comboBoxProfileName.Items.Count == 0)
             {
-                var item = Loc.GetString(StringHelper.GetString(8060));
-                this.comboBoxProfileName.Items.Add(item);
-                this.comboBoxProfileName.SelectedItem = item;
+                var item = Loc.GetString(StringResources.LookupString(8060));
+                this.m_comboBoxProfileName.Items.Add(item);
+                this.m_comboBoxProfileName.SelectedItem = item;
             }
 
             // Joins the clipboard viewer chain; the returned handle is the next viewer, which this
@@ -551,7 +659,7 @@ namespace GameCapture.GameCaptureUI
             // loadingProfile marks that the last selected profile is being applied while the
             // dialog starts, not chosen by the user.
             loadingProfile = true;
-            selectedProfile = Game.Settings.LastSelectedProfile;
+            m_currentPictureSettingsProfile = Game.Settings.LastSelectedProfile;
             PSProfileSettingsChanged();
             loadingProfile = false;
             Activated += FormActivated;

@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// This method saves a screenshot directly to disk
 			// It does not utilize the queuing system
-			if (mSelectedSidebar != null)
+			if (bmx != null)
 			{
 				// These start empty so FormatScreenshotFileName always gets non-null strings, even
 				// when no clip is selected.
@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
 				String title = "";
 
 				// Parse clip properties if the edit view is active (and the option to enforce this behavior was chosen)
-				if (useCurrentSidebar && mSelectedSidebar == editSidebar1)
+				if (useCurrentSidebar && bmx == editSidebar1)
 				{
 					if (Game.Settings.CurrentClip.HasValue)
 					{
@@ -59,7 +59,7 @@ namespace GameCapture.GameCaptureUI
 					gameSubfolder = Game.Settings.GetTimeshiftFolder(false);
 				}
 		
-				List<String> queuedSnapshots = mSelectedSidebar.GetSnapshotNamesInQueue();
+				List<String> queuedSnapshots = bmx.GetSnapshotNamesInQueue();
 
 				// Generate file name and path
 				String saveName = Game.Settings.FormatScreenshotFileName(game, title, DateTime.Now);
@@ -91,24 +91,24 @@ namespace GameCapture.GameCaptureUI
 
 		public void ShowOverlayPanel(Boolean show, List<OverlayWindow> overlayWindows)
 		{
-			// When captureWindow is null there is nothing to align the panel to, so the call falls through
+			// When bpi is null there is nothing to align the panel to, so the call falls through
 			// to the hide branch.
 			if (show && captureWindow != null)
 			{
-				mOverlayPanel.UpdateOverlays(overlayWindows);
+				boh.UpdateOverlays(overlayWindows);
 
 				// Show the overlay panel
-				mOverlayPanel.Show();
-				// Aligns only after Show, so the panel follows captureWindow's bounds and aspect ratio once
+				boh.Show();
+				// Aligns only after Show, so the panel follows bpi's bounds and aspect ratio once
 				// it is visible.
-				mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+				boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
 			}
 			else
 			{
 				// Remove the state from the overlays being deleted, and hide the panel
-				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
-				mOverlayPanel.Clear();
-				mOverlayPanel.Hide();
+				boh.RemoveNonDefaultStateFromOverlays();
+				boh.Clear();
+				boh.Hide();
 			}
 		}
 
@@ -117,9 +117,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Null-checked because this can be called before the panel exists. ShowOverlayPanel
 			// has no such check.
-			if (mOverlayPanel != null)
+			if (boh != null)
 			{
-				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
+				boh.RemoveNonDefaultStateFromOverlays();
 			}
 		}
 
@@ -132,17 +132,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Disposes the old strip before building a new one, so calling this again does not
 			// leak the previous menu.
-			if (mFullscreenSidebarContextMenu != null)
+			if (bnf != null)
 			{
-				mFullscreenSidebarContextMenu.Dispose();
-				mFullscreenSidebarContextMenu = null;
+				bnf.Dispose();
+				bnf = null;
 			}
-			mFullscreenSidebarContextMenu = new ContextMenuStrip();
+			bnf = new ContextMenuStrip();
 			// Any exception from creating the font is ignored, and the strip keeps its default
 			// font.
 			try
 			{
-				mFullscreenSidebarContextMenu.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
+				bnf.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
 			}
 			catch
 			{
@@ -151,20 +151,20 @@ namespace GameCapture.GameCaptureUI
 			// Build context menu
 
 			// Help
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
 			// Hotkeys
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
 
 			// Visit product website
-			mFullscreenSidebarContextMenu.Items.Add("-");
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
+			bnf.Items.Add("-");
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
 
 			// Check for Update
-			mFullscreenSidebarContextMenu.Items.Add("-");
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
+			bnf.Items.Add("-");
+			AddContextMenuItem(ref bnf, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
 
 			// About GameCapture
-			AddContextMenuItem(ref mFullscreenSidebarContextMenu, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
+			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
 
 			
 			// Initialize fullscreen menus
@@ -176,7 +176,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Sidebar
 			FullScreenMenus[1] = new MenuItem(Loc.GetString("GC_ContextMenu_ShowSidebar"), new EventHandler(ContextMenu_HideShow_Sidebar));
-			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while mIsFullscreenForm
+			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while bnx
 			// is set.
 			FullScreenMenus[1].Visible = false;
 			
@@ -220,16 +220,16 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Popup(Object sender, EventArgs e)
 		{
-			// While a menu is open the cursor is forced visible, and mbActiveCaptureBeingBuilt stays true until Collapse
+			// While a menu is open the cursor is forced visible, and boo stays true until Collapse
 			// clears it.
 			ShowCursor = true;
-			mbActiveCaptureBeingBuilt = true;
+			boo = true;
 		}
 
 
 		private void ContextMenu_Collapse(Object sender, EventArgs e)
 		{
-			mbActiveCaptureBeingBuilt = false;
+			boo = false;
 		}
 
 
@@ -276,9 +276,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_About_Click(Object sender, EventArgs e)
 		{
-			// Stops mTimerMouseMove while the modal About dialog is open and starts it again only after the
+			// Stops bnz while the modal About dialog is open and starts it again only after the
 			// dialog is disposed.
-			this.mTimerMouseMove.Stop();
+			this.bnz.Stop();
 			GameCaptureFormAbout frmAbout = new GameCaptureFormAbout();
 			Boolean hungGameDialog = true;
 			IntPtr dialogHwnd = frmAbout.Handle;
@@ -289,7 +289,7 @@ namespace GameCapture.GameCaptureUI
 			frmAbout.Dispose();
 			frmAbout = null;
 			PreserveDialogState(false, IntPtr.Zero);
-			this.mTimerMouseMove.Start();
+			this.bnz.Start();
 		}
 
 
@@ -301,13 +301,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_HideShow_Sidebar(Object sender, EventArgs e)
 		{
-			if (mIsFullscreenForm)
+			if (bnx)
 			{
 				// Toggle the auto hide setting, and show the sidebar if it is already showing as an overlay or auto hide is on
 				Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
-				// Shows the sidebar if it is already showing as an overlay (mReceivedNotification), or if auto-hide
+				// Shows the sidebar if it is already showing as an overlay (bna), or if auto-hide
 				// has just been turned on.
-				if (mReceivedNotification || Game.Settings.Application_AutoHideSidebar)
+				if (bna || Game.Settings.Application_AutoHideSidebar)
 				{
 					ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 				}
@@ -324,7 +324,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateFullscreenSidebarContextItems()
 		{
-			if (mIsFullscreenForm)
+			if (bnx)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
 				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
@@ -342,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// The sidebar item's text depends only on the auto-hide setting, while its visibility
-			// depends on mIsFullscreenForm.
+			// depends on bnx.
 			if (Game.Settings.Application_AutoHideSidebar == true)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
@@ -367,7 +367,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Calling again with the same state is a no-op. This stops the same handlers from
 			// being added twice or the hook from being removed twice.
-			if (enable == mbHooked)
+			if (enable == bnh)
 			{
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
 				return;
@@ -376,35 +376,35 @@ namespace GameCapture.GameCaptureUI
 			if (enable)
 			{
 				// Init the mouse MessageHook
-				mMessageHook.Init(this);
-				mMessageHook.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
-				mMessageHook.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
-				mMessageHook.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
+				bng.Init(this);
+				bng.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
+				bng.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
+				bng.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
 
 				// Install the keyboard hook
-				mKeyboardHookProcedure = KeyboardHookProc;
+				bnj = KeyboardHookProc;
 				// Passing IntPtr.Zero with thread 0 installs a WH_KEYBOARD_LL hook for the whole
 				// desktop, so this handler sees keys even when the form is not focused.
-				mHookHandle = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, mKeyboardHookProcedure, IntPtr.Zero, 0);
+				bni = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, bnj, IntPtr.Zero, 0);
 			}
 			else
 			{
 				// Release the mouse MessageHook
-				mMessageHook.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
-				mMessageHook.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
-				mMessageHook.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
-				mMessageHook.Release();
+				bng.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
+				bng.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
+				bng.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
+				bng.Release();
 
 				// Release the keyboard hook
-				Win32.UnhookWindowsHookEx(mHookHandle);
+				Win32.UnhookWindowsHookEx(bni);
 				// The handle and the delegate are cleared only after unhooking, so the native side
 				// never calls a collected delegate.
-				mHookHandle = IntPtr.Zero;
-				mKeyboardHookProcedure = null;
+				bni = IntPtr.Zero;
+				bnj = null;
 			}
 			// The state is recorded only after install or release, and it is the flag checked at
 			// the top of this method.
-			mbHooked = enable;
+			bnh = enable;
 
 			Game.VideoCaptureApi.TraceOut(this.Name, "(done)");
 		}
@@ -612,7 +612,7 @@ namespace GameCapture.GameCaptureUI
 			mSceneImport.Initialize();
 			this.BeginInvoke((MethodInvoker)delegate
 			{
-				controlBar1.UpdateControls_Overlays();
+				bottomBarControlBar.UpdateControls_Overlays();
 			});
 
 
@@ -628,8 +628,8 @@ namespace GameCapture.GameCaptureUI
 				if (Game.Settings.YouTubeAuthCodeRegEx != regex)
 				{
 					Game.Settings.YouTubeAuthCodeRegEx = regex;
-					if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
-						captureSidebar1.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+					if (bpk != null && bpk.YouTubeStreamingManager != null)
+						bpk.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
 				}
 			}
 
@@ -643,25 +643,25 @@ namespace GameCapture.GameCaptureUI
 				// counts as true.
 				if ("false" == useMonitorStream.ToLower())
 					Game.Settings.YouTubeUseMonitorStream = false;
-				if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
-					captureSidebar1.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+				if (bpk != null && bpk.YouTubeStreamingManager != null)
+					bpk.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 			}
 
 			// Retrieve revoke token CDN URL for YouTube
 			String revokeTokenCdnUrl;
 			foundURL = au.GetConfigData("YouTube", "RevokeTokenUrl", out revokeTokenCdnUrl);
 			if (foundURL)
-				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
+				bpk.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
 			else
-				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = "";
+				bpk.YouTubeStreamingManager.RevokeTokenUrl = "";
 
 			// Retrieve live control room CDN URL
 			String liveControlRoomUrl;
 			foundURL = au.GetConfigData("YouTube", "LiveControlRoomUrl", out liveControlRoomUrl);
 			if (foundURL)
-				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
+				bpk.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
 			else
-				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = "";
+				bpk.YouTubeStreamingManager.LiveControlRoomUrl = "";
 
 			// Retrieve Twitter PIN regex
 			String twitterPinRegex;
@@ -703,16 +703,16 @@ namespace GameCapture.GameCaptureUI
 			String ingestServersUrl;
 			foundURL = au.GetConfigData("Twitch", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				captureSidebar1.TwitchManager.IngestServersUrl = ingestServersUrl;
+				bpk.TwitchManager.IngestServersUrl = ingestServersUrl;
 			else
-				captureSidebar1.TwitchManager.IngestServersUrl = "";
+				bpk.TwitchManager.IngestServersUrl = "";
 
 			// Retrieve restream.io manager ingest servers URL
 			foundURL = au.GetConfigData("Restream", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				captureSidebar1.RestreamIoManager.IngestServersUrl = ingestServersUrl;
+				bpk.RestreamIoManager.IngestServersUrl = ingestServersUrl;
 			else
-				captureSidebar1.RestreamIoManager.IngestServersUrl = "";
+				bpk.RestreamIoManager.IngestServersUrl = "";
 
 			
 			// Retrieve Facebook SDK version

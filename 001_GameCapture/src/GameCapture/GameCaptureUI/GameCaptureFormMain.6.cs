@@ -203,8 +203,8 @@ namespace GameCapture.GameCaptureUI
 			if (oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand ||
 				oldSetting_Use1080p60WithStreamCommand != Game.Settings.StreamingAllow1080p60WithStreamCommand)
 			{
-				if (captureSidebar1 != null)
-					captureSidebar1.UpdateControls_Streaming();
+				if (bpk != null)
+					bpk.UpdateControls_Streaming();
 			}
 
 			if (oldSetting_UserStatistics_Activated != Game.Settings.UserStatistics_Activated)
@@ -219,9 +219,9 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// Edit mode stops only when the stream command has just been switched off.
-			if (controlBar1 != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
+			if (bottomBarControlBar != null && oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand && Game.Settings.Application_EnableStreamCommand == false)
 			{
-				controlBar1.StopEditMode();
+				bottomBarControlBar.StopEditMode();
 			}
 		}
 
@@ -254,12 +254,12 @@ namespace GameCapture.GameCaptureUI
 				else
 				{
 					// Both overlays start just below this form's title bar. In borderless mode
-					// (mIsFullscreenForm), each is moved up by 1 px and made 1 px taller to cover the seam.
+					// (bnx), each is moved up by 1 px and made 1 px taller to cover the seam.
 					int iTop = Top + TitleBarHeight;
 					// The on-air overlay is a fixed 500 px wide and at most 250 px high.
 					int iHeight = Math.Min(250, Height - Game.UiManager.MainForm.TitleBarHeight);
 
-					if (mIsFullscreenForm)
+					if (bnx)
 					{
 						iTop -= 1;
 						iHeight += 1;
@@ -282,7 +282,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				return;
 			}
-			else if (captureSidebar1 == null || captureSidebar1.VideoWindow == null)
+			else if (bpk == null || bpk.VideoWindow == null)
 			{
 				return;
 			}
@@ -290,10 +290,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				int marginLeft = Left;
 				int marginTop = Top + TitleBarHeight;
-				int width = captureSidebar1.VideoWindow.Width;
-				int height = captureSidebar1.VideoWindow.Height;
+				int width = bpk.VideoWindow.Width;
+				int height = bpk.VideoWindow.Height;
 
-				if (mIsFullscreenForm)
+				if (bnx)
 				{
 					marginTop--;
 					height++;
@@ -431,9 +431,9 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (components != null))
+			if (disposing && (boy != null))
 			{
-				components.Dispose();
+				boy.Dispose();
 			}
 
 			base.Dispose(disposing);

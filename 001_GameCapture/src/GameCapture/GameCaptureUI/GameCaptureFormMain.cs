@@ -13,15 +13,10 @@ using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Win32Types;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.StateManagement;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.Enums;
 using Microsoft.WindowsAPICodePack.Dialogs;
 using System.Drawing.Drawing2D;
-using GameCapture.Cloud;
 using GameCapture.Controls;
-using Obvoto.BaseClasses.Hooking;
-using GameCapture.GameCaptureUI.OculusStreaming;
 using System.ComponentModel.Design;
 
 namespace GameCapture.GameCaptureUI
@@ -47,10 +42,10 @@ namespace GameCapture.GameCaptureUI
         AdvancedPanel panelEditorAndRecordWrapper;
         AdvancedVideoWindow captureWindow;
         AdvancedVideoWindow resultWindow;
-        GameCaptureSidebarCapture captureSidebar1;
+        GameCaptureSidebarCapture bpk;
         GameCaptureSidebarEdit editSidebar1;
         GameCaptureEditor gameCaptureEditor1;
-        GameCaptureControlBar controlBar1;
+        GameCaptureControlBar bottomBarControlBar;
         AdvancedTableLayoutPanel tableLayoutPanelModeButtons;
         PictureBox pictureBoxAppIcon;
         AdvancedPanel panelSidebarScrolling;
@@ -70,11 +65,11 @@ namespace GameCapture.GameCaptureUI
 
         public OverlaySceneImport SceneImport { get { return mSceneImport; } }
 
-        public GameCaptureSidebarCapture SidebarCapture { get { return captureSidebar1; } }
+        public GameCaptureSidebarCapture SidebarCapture { get { return bpk; } }
 
         public GameCaptureSidebarEdit SidebarEdit { get { return editSidebar1; } }
 
-        public GameCaptureControlBar ControlBar { get { return controlBar1; } }
+        public GameCaptureControlBar ControlBar { get { return bottomBarControlBar; } }
 
         public GameCaptureEditor Editor { get { return gameCaptureEditor1; } }
 
@@ -82,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 
         public ImageButton ButtonEdit { get { return buttonEdit; } }
 
-        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return mOverlayPanel; } }
+        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return boh; } }
 
         //support for custom titlebar & borders
         public int TitleBarHeight { get { return (tableLayoutPanelTitleBar == null) ? 0 : tableLayoutPanelTitleBar.Height; } }
@@ -126,7 +121,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // The row is resized only while the edit sidebar is shown; the value is still
                     // stored so it applies on switching to the edit page.
-                    if (mSelectedSidebar == editSidebar1)
+                    if (bmx == editSidebar1)
                         tableLayoutPanelOuterWrapper.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
 
                     Log.Instance.TraceLine(TraceLevel.Info, string.Format("Updated Editor Height: {0}", nNewEditorHeight));
@@ -136,11 +131,11 @@ namespace GameCapture.GameCaptureUI
                     if (mbEditorEnabled)
                         mEditorHeight = nNewEditorHeight;
 
-                    if (mSelectedSidebar != null && mSelectedSidebar.VideoWindow != null)
+                    if (bmx != null && bmx.VideoWindow != null)
                     {
                         // The preview area changes size with the editor row, so the thumbnail clip
                         // of the visible video panel is recalculated.
-                        UpdateThumbnailClip(mSelectedSidebar.VideoWindow.VisiblePanel);
+                        UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
                     }
                 }
             }
@@ -173,11 +168,11 @@ namespace GameCapture.GameCaptureUI
 
                 // The mouse timer drives sidebar auto-hide only in fullscreen, so in windowed mode
                 // just the flag is kept.
-                if (!mIsFullscreenForm)
+                if (!bnx)
                     return;
 
-                if (mTimerMouseMove != null)
-                    mTimerMouseMove.Enabled = mbAutoHideSidebar;
+                if (bnz != null)
+                    bnz.Enabled = mbAutoHideSidebar;
             }
         }
 
@@ -189,14 +184,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool CaptureSidebarActive
         {
-            get { return (mSelectedSidebar == captureSidebar1); }
+            get { return (bmx == bpk); }
             set
             {
                 //capture page active?
                 if (value)
-                    mSelectedSidebar = captureSidebar1;
+                    bmx = bpk;
                 else
-                    mSelectedSidebar = editSidebar1;
+                    bmx = editSidebar1;
             }
         }
 
@@ -232,87 +227,87 @@ namespace GameCapture.GameCaptureUI
 
         #region Helper Variables
 
-        float mEditorHeaderHeight = 0.0F;
-        GameCaptureSidebarBase mSelectedSidebar = null;
+        float bmw = 0.0F;
+        GameCaptureSidebarBase bmx = null;
 
         //resize hook thread
         object mResizeHookObject = new object();
-        Thread mResizeHookThread = null;
-        bool mReceivedNotification = true;
+        Thread threadSidebarAnimation = null;
+        bool bna = true;
 
-        float mSidebarWidthForAnimation = 0.0F;
+        float sizeSidebarMaxAllowed = 0.0F;
         
         int mEditorHeight = 0;
         bool mbEditorEnabled = true;
         int mEditorDisabledHeight = 0; 
 
-        ContextMenuStrip mFullscreenSidebarContextMenu = null;
+        ContextMenuStrip bnf = null;
 
         //internal messagehook for all window messages
-        MessageHook mMessageHook = new MessageHook();
-        bool mbHooked = false;
-        IntPtr mHookHandle = IntPtr.Zero;
+        MessageHook bng = new MessageHook();
+        bool bnh = false;
+        IntPtr bni = IntPtr.Zero;
         /// <summary>
         /// Holding the delegate in a field keeps it alive while native code holds the callback
         /// pointer.
         /// </summary>
-        private Win32.HookProc mKeyboardHookProcedure; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
+        private Win32.HookProc bnj; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
 
-        bool mbCustomCaption = false;
+        bool bnk = false;
 
-        bool mbAutoFullscreenSidebar = false;
-        bool mbAutoFullscreenEditor = false;
+        bool bnl = false;
+        bool bnm = false;
 
-        bool mbInSizeMove = false;
-        bool mbPreviousAutoFullscreenSidebar = false;
+        bool bnn = false;
+        bool bno = false;
 
         //fix for NotifyWinEvents
-        bool mbPreviousLeftButtonDown = false;
-        bool mbAbortWindowSizing = false;
+        bool bnp = false;
+        bool bnq = false;
 
-        bool mbIgnoreMouseOver = false;
+        bool bnr = false;
 
         public bool focusOnDialog = false;
 
-        bool mbTrackingMouseEventsForFullscreen = false;
-        bool mbTrackingMouseEventsForEditor = false;
+        bool bns = false;
+        bool bnt = false;
 
         bool mbAllowFullscreen = true;
 
-        Point mLastWindowedMousePos = new Point();
+        Point bnv = new Point();
 
         //mouse dragging of the sidebar in fullscreen
-        SizingType mSidebarSizing = SizingType.None;
+        SizingType bnw = SizingType.None;
 
-        bool mIsFullscreenForm = false;
+        bool bnx = false;
 
         Rectangle mSmallFormRectWhileNonFSAnim = new Rectangle();
 
-        System.Windows.Forms.Timer mTimerMouseMove = new System.Windows.Forms.Timer();
-        System.Threading.Timer mTimerDelayedInitialization = null;
+        System.Windows.Forms.Timer bnz = new System.Windows.Forms.Timer();
+        System.Threading.Timer boa = null;
 
         System.Windows.Forms.Timer mTimerRebootCheck = new System.Windows.Forms.Timer();
         bool mbAutoHideSidebar = true;
 
-        ManualResetEvent mStopAutoHide = new ManualResetEvent(false);
+        ManualResetEvent bod = new ManualResetEvent(false);
 
         FullscreenAnimationForm mFullScreenAnimationForm = new FullscreenAnimationForm();
         bool mbFullScreenAnimForm = false;
 
         PreviewShadow mPreviewShadow = null;
-        private GameCapture.Controls.WPF.OverlayPanel mOverlayPanel = null;
-        IntPtr mOverlayPanelOwner = IntPtr.Zero;
+        private GameCapture.Controls.WPF.OverlayPanel boh = null;
+        IntPtr boi = IntPtr.Zero;
 
         public bool blockOverlaySwitching = false;
 
-        Keys mCurrentRecoveryKey = Keys.None;
-        DateTime mCurrentRecoveryKeyDate = DateTime.MinValue;
+        Keys boj = Keys.None;
+        DateTime bok = DateTime.MinValue;
 
-        bool mbAllowInput = false;
-        bool mbUpdatedLayout = false;
+        bool bol = false;
+        bool bom = false;
         bool mIsAppInitialized = false;
 
-        bool mbActiveCaptureBeingBuilt = false;
+        bool boo = false;
 
         SELVEVEX_URL_Handler mSELVEVEX_URL_Listener = null;
 
@@ -327,11 +322,11 @@ namespace GameCapture.GameCaptureUI
 
         int mCurrentWindowsVersion = -1;
 
-        bool allowCancelInitialization = true;
+        bool box = true;
 
         public string IgnoreThisProfile = "";
 
-        private IContainer components = null;
+        private IContainer boy = null;
 
         #endregion
 
@@ -376,11 +371,11 @@ namespace GameCapture.GameCaptureUI
                 //editor panel does use the base form color
                 panelEditorAndRecordWrapper.BackColor = Game.Appearance.Application_BackColor;
 
-                captureSidebar1.BackColor = Game.Appearance.Application_BackColor;
+                bpk.BackColor = Game.Appearance.Application_BackColor;
                 editSidebar1.BackColor = Game.Appearance.Application_BackColor;
                 captureWindow.BackColor = Game.Appearance.Application_BackColor;
                 resultWindow.BackColor = Game.Appearance.Application_BackColor;
-                controlBar1.BackColor = Game.Appearance.Application_BackColor;
+                bottomBarControlBar.BackColor = Game.Appearance.Application_BackColor;
                 gameCaptureEditor1.BackColor = Game.Appearance.Application_BackColor;
 
                 labelAppTitle.ForeColor = Game.Appearance.Label_TextColor_Active;
@@ -416,9 +411,9 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup timers...");
 
             //fullscreen animation controller timer
-            mTimerMouseMove.Enabled = false;
-            mTimerMouseMove.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
-            mTimerMouseMove.Tick += new EventHandler(timerMouseMove_Tick);
+            bnz.Enabled = false;
+            bnz.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
+            bnz.Tick += new EventHandler(timerMouseMove_Tick);
 
             mTimerRebootCheck.Enabled = false;
             mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
@@ -434,7 +429,7 @@ namespace GameCapture.GameCaptureUI
 
             if (Loc.IsRightToLeftText)
             {
-                mFullscreenSidebarContextMenu.RightToLeft = RightToLeft.Yes;
+                bnf.RightToLeft = RightToLeft.Yes;
             }
 
             #endregion
@@ -442,17 +437,17 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
-            if (captureSidebar1 != null)
+            if (bpk != null)
             {
                 // set callback for recording indicator
-                captureSidebar1.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
+                bpk.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
 
                 // set callback for instant gameview indicator
-                captureSidebar1.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
-                captureSidebar1.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
+                bpk.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
+                bpk.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
 
-                if (captureSidebar1.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
-                    captureSidebar1.VideoWindow.ShowOverlayIndicators(true);
+                if (bpk.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
+                    bpk.VideoWindow.ShowOverlayIndicators(true);
             }
 
             Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
@@ -493,7 +488,7 @@ namespace GameCapture.GameCaptureUI
                 CreateParams cp = base.CreateParams;
 
                 // 0x00020000 is a class style and a window style at once with different meanings;
-                // the custom border form needs both the drop shadow and the minimize allowCancelInitialization.
+                // the custom border form needs both the drop shadow and the minimize box.
                 cp.ClassStyle |= 0x00020000; // CS_DROPSHADOW
                 cp.Style |= 0x00020000; // WS_MINIMIZEBOX
 
@@ -541,8 +536,8 @@ namespace GameCapture.GameCaptureUI
             buttonBetaLogo.Visible = false;
 
             //setup sidebars to allow them access to the main form
-            if (captureSidebar1 != null)
-                captureSidebar1.MainForm = this;
+            if (bpk != null)
+                bpk.MainForm = this;
 
             if (editSidebar1 != null)
                 editSidebar1.MainForm = this;
@@ -564,7 +559,7 @@ namespace GameCapture.GameCaptureUI
                 // exactly.
                 if (this.Bounds == screen.Bounds)
                 {
-                    mIsFullscreenForm = true;
+                    bnx = true;
                     buttonMaximize.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
                     buttonMaximize.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
 
@@ -573,7 +568,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // reset autohide to enabled
-            if(!mIsFullscreenForm)
+            if(!bnx)
                 Game.Settings.Application_AutoHideSidebar = true;
 
             Loc.LocalizeControls(this);
@@ -586,14 +581,14 @@ namespace GameCapture.GameCaptureUI
             {
                 int MainColumn = tableLayoutPanelOuterWrapper.GetColumn(panelSidebar);
                 if (MainColumn >= 0 && MainColumn < tableLayoutPanelOuterWrapper.ColumnStyles.Count)
-                    mSidebarWidthForAnimation = tableLayoutPanelOuterWrapper.ColumnStyles[MainColumn].Width;
+                    sizeSidebarMaxAllowed = tableLayoutPanelOuterWrapper.ColumnStyles[MainColumn].Width;
             }
 
             // store the titlebar gradientheight
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
-                mEditorHeaderHeight = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
+                bmw = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
 
-            ShowTitleBar(!mIsFullscreenForm, true);
+            ShowTitleBar(!bnx, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
             mEditorHeight = Game.Settings.Edit_EditorHeight;
@@ -612,7 +607,7 @@ namespace GameCapture.GameCaptureUI
 
 
             //setup streamcommand UI
-            controlBar1.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
+            bottomBarControlBar.EnableStreamCommandUI(Game.Settings.Application_EnableStreamCommand, true);
 
             //setup current page
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "CurrentPage: " + Game.Settings.Application_CurrentPage);
@@ -639,11 +634,11 @@ namespace GameCapture.GameCaptureUI
             }
 
             //hide sidebars if in fullscreen...will be done properly once fullscreenhook kicks off!
-            if (mIsFullscreenForm)
+            if (bnx)
             {
                 // mReceivedNotification starts true, so this applies on load unless the resize
                 // hook has cleared it.
-                if(mReceivedNotification)
+                if(bna)
                     ShowSidebarAndEditor(Game.Settings.Application_AutoHideSidebar);
             }
             
@@ -659,19 +654,19 @@ namespace GameCapture.GameCaptureUI
             mFullScreenAnimationForm.AnimationCompleted += new EventHandler(fullScreenAnimationForm_AnimationCompleted);
 
             //enable fullscreen animation timer to take over mouse over between sidebar / preview
-            if (mIsFullscreenForm)
-                mTimerMouseMove.Enabled = true;
+            if (bnx)
+                bnz.Enabled = true;
 
             // Runs once after 3000 ms on a thread pool thread, not the UI thread; Timeout.Infinite
             // stops it from repeating.
-            mTimerDelayedInitialization = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
+            boa = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Initialized form");
 
             mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
             mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
 
-            mOverlayPanel = new GameCapture.Controls.WPF.OverlayPanel();
+            boh = new GameCapture.Controls.WPF.OverlayPanel();
 
             Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureFormMain_Load");
         }
@@ -679,12 +674,12 @@ namespace GameCapture.GameCaptureUI
         private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
         {
 
-            if (mOverlayPanel != null)
+            if (boh != null)
             {
                 // reposition overlay panel
                 if(captureWindow != null)
                 {
-                    mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                    boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
                 }
             }
         }
@@ -704,16 +699,16 @@ namespace GameCapture.GameCaptureUI
         private void GameCaptureFormMain_SizeChanged(object sender, EventArgs e)
         {
             // catch edge case when snapping window with (win) key
-            if (WindowState == FormWindowState.Maximized && !mIsFullscreenForm)
+            if (WindowState == FormWindowState.Maximized && !bnx)
             {
                 WindowState = FormWindowState.Normal;
                 ToggleMaximize();
                 return;
             }
 
-            if (mOverlayPanel != null && captureWindow != null)
+            if (boh != null && captureWindow != null)
             {
-                mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
             }
 
             this.ForceRepaintForRedstone();
@@ -783,7 +778,7 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0011 == m.Msg) // WM_QUERYENDSESSION
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_KILLFOCUS");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_QUERYENDSESSION");
 
                 // Only writes the configuration when something changed since the last save.
                 if (Game.Settings.settingsChanged)
@@ -794,12 +789,12 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0016 == m.Msg) // WM_ENDSESSION
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_SETFOCUS");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "WM_ENDSESSION");
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {
-                if (mOverlayPanel != null)
-                    mOverlayPanel.AdjustZOrder(mOverlayPanelOwner);
+                if (boh != null)
+                    boh.AdjustZOrder(boi);
             }
 
             switch (m.Msg)

@@ -2,18 +2,10 @@ using System;
 using System.Windows.Forms;
 using System.Text;
 using System.Timers;
-using Obvoto.Framework;
-using Obvoto.Applications.Layout;
-using Obvoto.Applications.ViewController;
-using Obvoto.Application.ObvotoVideoPlayer;
 using Obvoto.BaseClasses.UI;
-using AutoUpdateLauncher;
 using Obvoto.BaseClasses.AutoUpdate;
-using Obvoto.BaseClasses.Converters;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
-using UserFeedback;
-using FFmpegImport;
 using Obvoto.VideoCapture;
 using static Obvoto.VideoCapture.Api;
 
@@ -78,9 +70,9 @@ namespace GameCapture.GameCaptureUI
             }
             // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
             // choice.
-            if (comboBoxStreamingEncoder.Enabled)
+            if (btq.Enabled)
             {
-                ComboBoxCodecItem codec = comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
+                ComboBoxCodecItem codec = btq.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
@@ -106,9 +98,9 @@ namespace GameCapture.GameCaptureUI
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (comboBoxAudioSource.Enabled)
+            if (bts.Enabled)
             {
-                var codec = comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
+                var codec = bts.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
@@ -153,7 +145,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Set while code changes controls itself; a change made that way is ignored here, so
             // the warnings below appear only for user clicks.
-            if (m_isLoading) return;
+            if (brj) return;
 
             bool isValid = true;
             string nonIFS_LSP = null;
@@ -164,13 +156,13 @@ namespace GameCapture.GameCaptureUI
 
             if (!isValid)
             {
-                AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_recording_notification_text"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue_anyway"), MessageBoxIcon.Exclamation);
+                AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_insufficient_performance_recording_notification_text"), Loc.GetString("str_continue_anyway"), MessageBoxIcon.Exclamation);
                 // The flag is raised around the programmatic uncheck so the CheckedChanged event
                 // it fires returns at once instead of re-running these checks and showing the
                 // dialog again.
-                m_isLoading = true;
+                brj = true;
                 checkboxEnableStreamCommand.Checked = false;
-                m_isLoading = false;
+                brj = false;
                 return;
             }
 
@@ -178,12 +170,12 @@ namespace GameCapture.GameCaptureUI
             // answer keeps streaming enabled.
             if (checkboxEnableStreamCommand.Checked && !Game.IsPerformanceSufficient_StreamCommand())
             {
-                var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
+                var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
                 {
-                    m_isLoading = true;
+                    brj = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    m_isLoading = false;
+                    brj = false;
                     return;
                 }
             }
@@ -212,9 +204,9 @@ namespace GameCapture.GameCaptureUI
                 // switched off; any other answer leaves it checked.
                 if (dResult == DialogResult.Yes)
                 {
-                    m_isLoading = true;
+                    brj = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    m_isLoading = false;
+                    brj = false;
                 }
             }
             // Reached on every path that keeps or clears the box without an early return, so the
@@ -263,7 +255,7 @@ namespace GameCapture.GameCaptureUI
                 return true;
             if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            foreach (ListViewItem item in listViewShareActions.Items)
+            foreach (ListViewItem item in bte.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
@@ -297,7 +289,7 @@ namespace GameCapture.GameCaptureUI
                 Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
-                foreach (ListViewItem item in listViewShareActions.Items)
+                foreach (ListViewItem item in bte.Items)
                 {
                     if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
@@ -349,14 +341,14 @@ namespace GameCapture.GameCaptureUI
 
         void checkBoxOverlaysIncludeInVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
 
         void checkBoxWebcamExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
@@ -368,7 +360,7 @@ namespace GameCapture.GameCaptureUI
 
         private void listViewShareActions_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            if (m_isLoading)
+            if (brj)
                 return;
             CheckForChanges();
         }
@@ -476,20 +468,20 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
-            m_hotkeyStartStop = Game.Settings.Hotkey_ToggleRecording;
+            brn = Game.Settings.Hotkey_ToggleRecording;
             textBoxHotkeyRecord.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
-            m_hotkeySnapshot = Game.Settings.Hotkey_TakeScreenshot;
+            bro = Game.Settings.Hotkey_TakeScreenshot;
             textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("str_no_hotkey");
 
             labelHotkeyQuickCapture.Text = Loc.GetString("str_devices_quick_capture_duration");
             textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
-            m_hotkeyQuickCapture = Game.Settings.Hotkey_QuickCapture;
+            brp = Game.Settings.Hotkey_QuickCapture;
             textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
-            m_hotkeyStream = Game.Settings.Hotkey_ToggleLiveCommentary;
+            brq = Game.Settings.Hotkey_ToggleLiveCommentary;
             textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
@@ -497,20 +489,20 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return false;
 
-            if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
+            if (Game.Settings.Hotkey_ToggleRecording != brn)
                 return true;
-            if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
+            if (Game.Settings.Hotkey_TakeScreenshot != bro)
                 return true;
-            if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
+            if (Game.Settings.Hotkey_QuickCapture != brp)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
-            // left out of the comparison; otherwise the index selects the matching entry of QuickCaptureSeconds.
+            // left out of the comparison; otherwise the index selects the matching entry of bru.
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                     return true;
             }
-            return (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream);
+            return (Game.Settings.Hotkey_ToggleLiveCommentary != brq);
         }
         bool StoreSettings_Hotkeys()
         {
@@ -519,18 +511,18 @@ namespace GameCapture.GameCaptureUI
 
             bool settingsChanged = false;
             {
-                if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyStartStop)
-                    Game.Settings.Hotkey_ToggleRecording = m_hotkeyStartStop;
-                if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeySnapshot)
-                    Game.Settings.Hotkey_TakeScreenshot = m_hotkeySnapshot;
-                if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
-                    Game.Settings.Hotkey_QuickCapture = m_hotkeyQuickCapture;
+                if (Game.Settings.Hotkey_ToggleRecording != brn)
+                    Game.Settings.Hotkey_ToggleRecording = brn;
+                if (Game.Settings.Hotkey_TakeScreenshot != bro)
+                    Game.Settings.Hotkey_TakeScreenshot = bro;
+                if (Game.Settings.Hotkey_QuickCapture != brp)
+                    Game.Settings.Hotkey_QuickCapture = brp;
                 if (comboBoxQuickCaptureDuration.SelectedIndex > -1)
                     if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                         Game.Settings.Capture_QuickCaptureSeconds = (ulong)QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex];
 
-                if (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyStream)
-                    Game.Settings.Hotkey_ToggleLiveCommentary = m_hotkeyStream;
+                if (Game.Settings.Hotkey_ToggleLiveCommentary != brq)
+                    Game.Settings.Hotkey_ToggleLiveCommentary = brq;
             }
             return settingsChanged;
         }
@@ -540,10 +532,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void ShowOriginalHotkeys()
         {
-            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(m_hotkeyStartStop, false);
-            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(m_hotkeySnapshot, false);
-            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(m_hotkeyQuickCapture, false);
-            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(m_hotkeyStream, false);
+            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(brn, false);
+            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(bro, false);
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(brp, false);
+            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(brq, false);
         }
 
         void textBoxHotkeyQuickCapture_KeyDown(object sender, KeyEventArgs e)
@@ -572,7 +564,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            m_hotkeyQuickCapture = k;
+            brp = k;
             CheckForChanges();
         }
         #endregion

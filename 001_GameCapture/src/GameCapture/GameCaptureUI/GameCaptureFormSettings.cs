@@ -6,22 +6,141 @@ namespace GameCapture.GameCaptureUI
 	using System.Drawing;
 	using System.Linq;
 	using System.Windows.Forms;
-	using Obvoto.BaseClasses.Helper;
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Obvoto.VideoCapture;
 
 	public partial class GameCaptureFormSettings : Form
 	{
-		private Keys m_hotkeyStartStop;
-		private Keys m_hotkeySnapshot;
-		private Keys m_hotkeyQuickCapture;
-		private Keys m_hotkeyStream;
+		private Keys brn;
+		private Keys bro;
+		private Keys brp;
+		private Keys brq;
 
 		/// <summary>
 		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
 		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
 		/// </summary>
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelHotkeys;
+		private CheckBox checkBoxCheckForUpdates;
+		private Button buttonHotkeysReset;
+		private Button buttonHotkeysDefault;
+		private CheckBox checkBoxSimpleModeAddMicrophone;
+		private TableLayoutPanel tableLayoutPanelMain;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAdvanced;
+		private TabControl tabControlSettings;
+		private TabPage tabPageGeneral;
+		private TabPage tabPageCapture;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelCapture;
+		private TabPage tabPageHotkeys;
+		private TabPage tabPageAbout;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAbout;
+		private Button buttonOk;
+		private CheckBox checkBoxUseGpuAdapterForEncoding;
+		private AdvancedLabel labelCombined;
+		private AdvancedLabel labelSeparate;
+		private Panel panelBitmapCombined;
+		private Panel panelBitmapSeparate;
+		private Panel panelAdvancedBeta;
+		private AdvancedLabel labelAdvancedBeta;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelAudioTracks;
+		private PictureBox pictureBoxLogo;
+		private PictureBox pictureBoxProduct;
+		private LinkLabel linkLabelRemoteControl;
+		private AdvancedTableLayoutPanel tableLayoutPanelGeneral;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth;
+		private Panel panelBitmapNone;
+		private AdvancedLabel labelAdvancedCapture;
+		private Panel panelAdvancedCapture;
+		private AdvancedLabel labelNone;
+		private ListView listColorCorrectPresets;
+		private CheckBox checkBoxESeparateCombinedEnable;
+		private CheckBox checkBoxESeparateSeparateEnable;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicCombined;
+		private CheckBox checkBoxESeparateCombinedDesktopAndMicSeparate;
+		private CheckBox checkBoxColorCorrection;
+		private Label labelCombinedInfo;
+		private Label labelSeparateInfo;
+		private LinkLabel linkPerformSupport;
+		private Panel panelPerformSupport;
+		private AdvancedLabel labelVersion;
+		private Label labelSelectedVideoEncoder;
+		private ComboBox comboBoxSelectedVideoEncoder;
+		private Label labelSelectedVideoDecoder;
+		private ComboBox comboBoxSelectedVideoDecoder;
+		private Panel panelDevice;
+		private AdvancedLabel labelAdvancedDevice;
+		private CheckBox checkBoxRestartCaptureWhenSignalIsLost;
+		private CheckBox checkBoxPassthroughVideo;
+		private CheckBox checkBoxPassthroughAudio;
+		private Panel panelStreamingEncoder;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelStreamingEncoder;
+		private AdvancedLabel labelStreamingEncoderQualityLabel;
+		private AdvancedLabel labelStreamingEncoderQualityLabelRight;
+		private AdvancedTrackBar trackBarStreamingEncoderQuality;
+		private AdvancedTableLayoutPanel advancedTableLayoutPanelDirectories;
+		private Button buttonSelectLibraryDirectory;
+		private Panel panelDirectories;
+		private AdvancedLabel labelStreamingEncoderQuality;
+		private Label labelCaptureCanNotAdjustSettingWarning;
+		private TextBox textBoxLibraryDirectory;
+		private Label labelLibraryDirectory;
+		private TextBox textBoxExportDirectory;
+		private TextBox textBoxSnapshotDirectory;
+		private Button buttonSelectExportDirectory;
+		private Button buttonSelectSnapshotDirectory;
+		private Label labelExportDirectory;
+		private Label labelSnapshotDirectory;
+		private Button buttonAdvancedReset;
+		private TableLayoutPanel tableLayoutPanelCapture;
+		private TabPage tabPageSharing;
+		private TableLayoutPanel tableLayoutPanelSharing;
+		private AdvancedLabel labelSharing;
+		private Label labelSharingName;
+		private TextBoxEx textBoxSharingName;
+		private Panel panelSharing;
+		private Label labelSharingDescription;
+		private TextBoxEx textBoxSharingDescription;
+		private Label labelSharingTags;
+		private TextBoxEx textBoxSharingTags;
+		private LinkLabel linkVideoExport_Help;
+		private CheckBox checkBoxUserStatisticsActivate;
+		private Panel panelUserStatistics;
+		private AdvancedLabel labelUserStatistics;
+		private CheckBox checkBoxDontExportDesktopAndMicAudioTracksSeperately;
+		private CheckBox checkBoxAlwaysExportDesktopAndMicTrackSeperately;
+		private CheckBox checkBoxEnableStreamCommand;
+		private CheckBox checkBoxEnableTimeshift;
+		private TextBoxEx textBoxStreamCommand;
+		private Label labelStreamCommand;
+		private AdvancedFlowLayoutPanel flowLayoutPanelMaxSimultaneousExports;
+		private Label labelMaxSimultaneousExports;
+		private NumericUpDown upDownMaxSimultaneousExports;
+		private AdvancedLabel labelEncoderParameters;
+		private Label labelEncodingInfo;
+		private TextBoxEx textBoxEncoderParameters;
+		private ComboBox comboBoxQuickCaptureSeconds;
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE CombinedTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE SeparateTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE NoneTrackExportMode
+		{
+			get { return GetSelectedExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth, value); }
+		}
+
 		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeLiveCommentaryF
 		{
 			get { return GetSelectedExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile); }
@@ -40,7 +159,7 @@ namespace GameCapture.GameCaptureUI
 			set { SetCheckBoxStateByExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile, value); }
 		}
 
-		private bool m_isLoading = false;
+		private bool brj = false;
 		private ToolTip m_toolTips = new ToolTip();
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoEncoders = null;
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoDecoders = null;
@@ -52,9 +171,9 @@ namespace GameCapture.GameCaptureUI
 		/// The folder dialog's select button, the folder check asked for and whether the folder
 		/// shown is writable; the select button is enabled only for a writable folder.
 		/// </summary>
-		private IntPtr m_folderSelectButton = IntPtr.Zero;
-		private bool m_folderCreationCheck = false;
-		private bool m_folderWritable = true;
+		private IntPtr brr = IntPtr.Zero;
+		private bool brs = false;
+		private bool brt = true;
 		private IContainer components = null;
 
 		public GameCaptureFormSettings(bool showAdvancedSettings)
@@ -127,14 +246,14 @@ namespace GameCapture.GameCaptureUI
 			// While m_isLoading is true the change handlers return early, so filling the controls
 			// from stored settings is not mistaken for user edits; CheckForChanges runs once
 			// afterwards.
-			m_isLoading = true;
+			brj = true;
 			InitControls_General();
 			InitControls_Capture();
 			InitControls_Sharing();
 			InitControls_Advanced();
 			InitControls_Hotkeys();
 			EnableSeparateAudioTracks(Game.Settings.Edit_SeparateAudioTracks);
-			m_isLoading = false;
+			brj = false;
 
 			// The saved tab index is applied only when it is in range, because the tab set can
 			// differ between runs; an out-of-range index keeps the default first tab.
@@ -251,7 +370,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void control_DefaultHandler(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
@@ -261,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			// Both handlers return early during loading and then reuse the default handler, so the
 			// quality text is refreshed only for user edits; InitControls_Capture updates it
 			// itself.
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -270,7 +389,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void trackBarStreamingEncoderQuality_ValueChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -292,7 +411,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Before the control is created there is no handle for BeginInvoke; the stored list is
 			// picked up later by InitControls_Capture instead.
-			if (!this.comboBoxStreamingEncoder.Created)
+			if (!this.btq.Created)
 				return;
 
 			// The list callback can arrive on a non-UI thread, so the combo box is filled through
@@ -320,7 +439,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			this.m_availableVideoDecoders = decoderList;
 
-			if (!this.comboBoxAudioSource.Created)
+			if (!this.bts.Created)
 				return;
 
 			// Same as the encoder callback: store first, then marshal the combo box update to the
@@ -362,7 +481,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void checkBox_CheckedChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
@@ -445,8 +564,8 @@ namespace GameCapture.GameCaptureUI
 
 			// A list with one entry or none offers no real choice, so the combo box stays disabled
 			// even when editing is allowed.
-			bool isEncoderListModifyable = (this.comboBoxStreamingEncoder.Items.Count > 1);
-			bool isDecoderListModifyable = (this.comboBoxAudioSource.Items.Count > 1);
+			bool isEncoderListModifyable = (this.btq.Items.Count > 1);
+			bool isDecoderListModifyable = (this.bts.Items.Count > 1);
 
 			this.buttonChangeLibraryLocation.Enabled = enableEdit;
 			this.buttonChangeVideoExportLocation.Enabled = enableEdit;
@@ -459,8 +578,8 @@ namespace GameCapture.GameCaptureUI
 			this.checkBoxEnableTimeshift.Enabled = enableEdit;
 			this.checkboxEnableStreamCommand.Enabled = enableEdit;
 
-			this.comboBoxStreamingEncoder.Enabled = enableEdit && isEncoderListModifyable;
-			this.comboBoxAudioSource.Enabled = enableEdit && isDecoderListModifyable;
+			this.btq.Enabled = enableEdit && isEncoderListModifyable;
+			this.bts.Enabled = enableEdit && isDecoderListModifyable;
 
 			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
 		}
@@ -478,10 +597,10 @@ namespace GameCapture.GameCaptureUI
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
 			// single-entry list never reports a difference.
-			if (this.comboBoxStreamingEncoder.Enabled)
+			if (this.btq.Enabled)
 			{
 				// Note that item can be null, if we have no devices at all!
-				ComboBoxCodecItem item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.btq.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
@@ -492,9 +611,9 @@ namespace GameCapture.GameCaptureUI
 			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
 			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
-			if (this.comboBoxAudioSource.Enabled)
+			if (this.bts.Enabled)
 			{
-				ComboBoxCodecItem item = this.comboBoxAudioSource.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.bts.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
