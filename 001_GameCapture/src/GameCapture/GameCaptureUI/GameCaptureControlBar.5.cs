@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
 			UpdatePreviewDecoding();
 		}
 
-        public void SetMute(bool mute, bool onlyImages)
+        public void SetMute(bool mute, bool onlyImages = false)
         {
             if (this.DesignMode == true)
                 return;
@@ -181,7 +181,7 @@ namespace GameCapture.GameCaptureUI
                 aa.cwc.Preview_MuteSound = mute;
         }
 
-        public void DisablePreview(bool disable, bool onlyImages)
+        public void DisablePreview(bool disable, bool onlyImages = false)
 		{
             if (this.DesignMode == true)
                 return;

@@ -13,11 +13,11 @@ namespace GameCapture.GameCaptureUI
 		private static VideoCaptureApiEx myApi => Game.VideoCaptureApi;
 		private static VideoCaptureApiEx kAPI => Game.VideoCaptureApi;
 		private static VideoCaptureApiEx kTracer => Game.VideoCaptureApi;
-		private static VideoCaptureApiEx VideoCaptureApiEx => Game.VideoCaptureApi;
+		private VideoCaptureApiEx VideoCaptureApiEx => Game.VideoCaptureApi;
 		private static SettingsContainer aVideoCaptureDevice => Game.Settings;
 		private static SettingsContainer kState => Game.Settings;
 		private static SettingsContainer m_TargetVideoSettings => Game.Settings;
-		private static SettingsContainer GameCaptureSettingsManager => Game.Settings;
+		private SettingsContainer GameCaptureSettingsManager => Game.Settings;
 		private static StateManager State => Game.CaptureStateManager;
 		private static StateManager myStateManager => Game.CaptureStateManager;
 		private static StateManager kSession => Game.CaptureStateManager;

@@ -35,6 +35,16 @@ namespace GameCapture.GameCaptureUI
 			this.avn = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedButtonLowFps = new Obvoto.BaseClasses.UI.AdvancedButton();
 			this.cursorCollapseControl4 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
+			this.panelScreenCaptureSource = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.ComboBoxCapturableTypes = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.comboBoxCapturableWindows = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.ButtonAddScreenCaptureSource = new Obvoto.BaseClasses.UI.ImageButton();
+			this.ButtonRemoveScreenCaptureSource = new Obvoto.BaseClasses.UI.ImageButton();
+			this.ButtonToggleScreenCaptureUseSection = new Obvoto.BaseClasses.UI.ImageButton();
+			this.TextBoxRectangleLeft = new Obvoto.BaseClasses.UI.AdvancedTextBox();
+			this.TextBoxRectangleTop = new Obvoto.BaseClasses.UI.AdvancedTextBox();
+			this.TextBoxRectangleRight = new Obvoto.BaseClasses.UI.AdvancedTextBox();
+			this.TextBoxRectangleBottom = new Obvoto.BaseClasses.UI.AdvancedTextBox();
 			this.widgetLevels = new Obvoto.BaseClasses.UI.WidgetPanel();
 			this.Expander3 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
 			this.labelTitlePanelLayout1 = new Obvoto.BaseClasses.UI.AdvancedLabel();
@@ -134,6 +144,7 @@ namespace GameCapture.GameCaptureUI
 			this.atp.SuspendLayout();
 			this.arn.SuspendLayout();
 			this.aro.SuspendLayout();
+			this.panelScreenCaptureSource.SuspendLayout();
 			this.widgetLevels.SuspendLayout();
 			this.panelContainerToPopulate.SuspendLayout();
 			this.trackBarAudioGain.SuspendLayout();
@@ -187,6 +198,7 @@ namespace GameCapture.GameCaptureUI
 			this.widgetDevice.Controls.Add(this.atp);
 			this.widgetDevice.Controls.Add(this.arn);
 			this.widgetDevice.Controls.Add(this.cursorCollapseControl4);
+			this.widgetDevice.Controls.Add(this.panelScreenCaptureSource);
 			this.widgetDevice.Location = new System.Drawing.Point(0, 40);
 			this.widgetDevice.Name = "widgetDevice";
 			this.widgetDevice.Size = new System.Drawing.Size(300, 150);
@@ -373,6 +385,95 @@ namespace GameCapture.GameCaptureUI
 			this.cursorCollapseControl4.Name = "cursorCollapseControl4";
 			this.cursorCollapseControl4.Size = new System.Drawing.Size(300, 24);
 			this.cursorCollapseControl4.TabIndex = 7;
+			// 
+			// panelScreenCaptureSource
+			// 
+			this.panelScreenCaptureSource.Controls.Add(this.ComboBoxCapturableTypes);
+			this.panelScreenCaptureSource.Controls.Add(this.comboBoxCapturableWindows);
+			this.panelScreenCaptureSource.Controls.Add(this.ButtonAddScreenCaptureSource);
+			this.panelScreenCaptureSource.Controls.Add(this.ButtonRemoveScreenCaptureSource);
+			this.panelScreenCaptureSource.Controls.Add(this.ButtonToggleScreenCaptureUseSection);
+			this.panelScreenCaptureSource.Controls.Add(this.TextBoxRectangleLeft);
+			this.panelScreenCaptureSource.Controls.Add(this.TextBoxRectangleTop);
+			this.panelScreenCaptureSource.Controls.Add(this.TextBoxRectangleRight);
+			this.panelScreenCaptureSource.Controls.Add(this.TextBoxRectangleBottom);
+			this.panelScreenCaptureSource.Location = new System.Drawing.Point(0, 112);
+			this.panelScreenCaptureSource.Name = "panelScreenCaptureSource";
+			this.panelScreenCaptureSource.Size = new System.Drawing.Size(300, 60);
+			this.panelScreenCaptureSource.TabIndex = 8;
+			this.panelScreenCaptureSource.Visible = false;
+			// 
+			// ComboBoxCapturableTypes
+			// 
+			this.ComboBoxCapturableTypes.Location = new System.Drawing.Point(6, 0);
+			this.ComboBoxCapturableTypes.Name = "ComboBoxCapturableTypes";
+			this.ComboBoxCapturableTypes.Size = new System.Drawing.Size(140, 26);
+			this.ComboBoxCapturableTypes.TabIndex = 0;
+			this.ComboBoxCapturableTypes.SelectedIndexChanged += new System.EventHandler(this.ComboBoxCapturableTypes_SelectedIndexChanged);
+			// 
+			// comboBoxCapturableWindows
+			// 
+			this.comboBoxCapturableWindows.Location = new System.Drawing.Point(150, 0);
+			this.comboBoxCapturableWindows.Name = "comboBoxCapturableWindows";
+			this.comboBoxCapturableWindows.Size = new System.Drawing.Size(144, 26);
+			this.comboBoxCapturableWindows.TabIndex = 1;
+			this.comboBoxCapturableWindows.SelectedIndexChanged += new System.EventHandler(this.comboBoxCapturableWindows_SelectedIndexChanged);
+			// 
+			// ButtonAddScreenCaptureSource
+			// 
+			this.ButtonAddScreenCaptureSource.Location = new System.Drawing.Point(6, 30);
+			this.ButtonAddScreenCaptureSource.Name = "ButtonAddScreenCaptureSource";
+			this.ButtonAddScreenCaptureSource.Size = new System.Drawing.Size(24, 24);
+			this.ButtonAddScreenCaptureSource.TabIndex = 2;
+			this.ButtonAddScreenCaptureSource.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ButtonAddScreenCaptureSource_MouseClick);
+			// 
+			// ButtonRemoveScreenCaptureSource
+			// 
+			this.ButtonRemoveScreenCaptureSource.Location = new System.Drawing.Point(32, 30);
+			this.ButtonRemoveScreenCaptureSource.Name = "ButtonRemoveScreenCaptureSource";
+			this.ButtonRemoveScreenCaptureSource.Size = new System.Drawing.Size(24, 24);
+			this.ButtonRemoveScreenCaptureSource.TabIndex = 3;
+			this.ButtonRemoveScreenCaptureSource.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ButtonRemoveScreenCaptureSource_MouseClick);
+			// 
+			// ButtonToggleScreenCaptureUseSection
+			// 
+			this.ButtonToggleScreenCaptureUseSection.Location = new System.Drawing.Point(58, 30);
+			this.ButtonToggleScreenCaptureUseSection.Name = "ButtonToggleScreenCaptureUseSection";
+			this.ButtonToggleScreenCaptureUseSection.Size = new System.Drawing.Size(24, 24);
+			this.ButtonToggleScreenCaptureUseSection.TabIndex = 4;
+			this.ButtonToggleScreenCaptureUseSection.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ButtonToggleScreenCaptureUseSection_MouseClick);
+			// 
+			// TextBoxRectangleLeft
+			// 
+			this.TextBoxRectangleLeft.Location = new System.Drawing.Point(86, 30);
+			this.TextBoxRectangleLeft.Name = "TextBoxRectangleLeft";
+			this.TextBoxRectangleLeft.Size = new System.Drawing.Size(50, 24);
+			this.TextBoxRectangleLeft.TabIndex = 5;
+			this.TextBoxRectangleLeft.AdvancedTextChanged += new Obvoto.BaseClasses.UI.AdvancedTextBox.TextChangedDelegate(this.TextBoxRectangleLeft_AdvancedTextChanged);
+			// 
+			// TextBoxRectangleTop
+			// 
+			this.TextBoxRectangleTop.Location = new System.Drawing.Point(138, 30);
+			this.TextBoxRectangleTop.Name = "TextBoxRectangleTop";
+			this.TextBoxRectangleTop.Size = new System.Drawing.Size(50, 24);
+			this.TextBoxRectangleTop.TabIndex = 6;
+			this.TextBoxRectangleTop.AdvancedTextChanged += new Obvoto.BaseClasses.UI.AdvancedTextBox.TextChangedDelegate(this.TextBoxRectangleTop_AdvancedTextChanged);
+			// 
+			// TextBoxRectangleRight
+			// 
+			this.TextBoxRectangleRight.Location = new System.Drawing.Point(190, 30);
+			this.TextBoxRectangleRight.Name = "TextBoxRectangleRight";
+			this.TextBoxRectangleRight.Size = new System.Drawing.Size(50, 24);
+			this.TextBoxRectangleRight.TabIndex = 7;
+			this.TextBoxRectangleRight.AdvancedTextChanged += new Obvoto.BaseClasses.UI.AdvancedTextBox.TextChangedDelegate(this.TextBoxRectangleRight_AdvancedTextChanged);
+			// 
+			// TextBoxRectangleBottom
+			// 
+			this.TextBoxRectangleBottom.Location = new System.Drawing.Point(242, 30);
+			this.TextBoxRectangleBottom.Name = "TextBoxRectangleBottom";
+			this.TextBoxRectangleBottom.Size = new System.Drawing.Size(50, 24);
+			this.TextBoxRectangleBottom.TabIndex = 8;
+			this.TextBoxRectangleBottom.AdvancedTextChanged += new Obvoto.BaseClasses.UI.AdvancedTextBox.TextChangedDelegate(this.TextBoxRectangleBottom_AdvancedTextChanged);
 			// 
 			// widgetPanelLevels
 			// 
@@ -1221,6 +1322,7 @@ namespace GameCapture.GameCaptureUI
 			this.trackBarAudioGain.ResumeLayout(false);
 			this.panelContainerToPopulate.ResumeLayout(false);
 			this.widgetLevels.ResumeLayout(false);
+			this.panelScreenCaptureSource.ResumeLayout(false);
 			this.aro.ResumeLayout(false);
 			this.arn.ResumeLayout(false);
 			this.atp.ResumeLayout(false);
@@ -1253,6 +1355,16 @@ namespace GameCapture.GameCaptureUI
 		private System.Windows.Forms.PictureBox avk;
 		private Obvoto.BaseClasses.UI.AdvancedLabel avn;
 		private Obvoto.BaseClasses.UI.AdvancedButton advancedButtonLowFps;
+		private Obvoto.BaseClasses.UI.AdvancedPanel panelScreenCaptureSource;
+		private Obvoto.BaseClasses.UI.ImageComboBox ComboBoxCapturableTypes;
+		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxCapturableWindows;
+		private Obvoto.BaseClasses.UI.ImageButton ButtonAddScreenCaptureSource;
+		private Obvoto.BaseClasses.UI.ImageButton ButtonRemoveScreenCaptureSource;
+		private Obvoto.BaseClasses.UI.ImageButton ButtonToggleScreenCaptureUseSection;
+		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleLeft;
+		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleTop;
+		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleRight;
+		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleBottom;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetLevels;
 		private Obvoto.BaseClasses.UI.AdvancedLabel auz;
 		private System.Windows.Forms.PictureBox ask;
