@@ -152,7 +152,7 @@ namespace GameCapture.GameCaptureUI
                         // ShowDialog.
                         GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref access_token_local, ref stream_token);
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         // A token is only built when the dialog returns OK. Cancelling adds
                         // nothing.
                         if (dr == DialogResult.OK)
@@ -172,7 +172,7 @@ namespace GameCapture.GameCaptureUI
 
                         GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref url);
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         if (dr == DialogResult.OK)
                         {
                             // For a custom RTMP entry the URL goes in the first AccessToken
@@ -210,7 +210,7 @@ namespace GameCapture.GameCaptureUI
                             if (dr != DialogResult.OK)
                                 return;
                         }
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false);
+                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         if (dr == DialogResult.OK)
                         {
                             AccessToken token = new AccessToken(displayname, "/", private_channel_name, private_channel_name, StreamingManager.STREAMING_ENCRYPTION_KEY);
