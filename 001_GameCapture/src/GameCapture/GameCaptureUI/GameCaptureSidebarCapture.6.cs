@@ -304,6 +304,8 @@ namespace GameCapture.GameCaptureUI
         {
             aa.cwb.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
             aa.cwb.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            aa.cwb.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
+            aa.cwb.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
             aa.cwb.DubbingLevel += new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
             aa.cwb.DubbingDeviceAdded += new VoidDelegate(Api_DubbingDeviceAdded);
@@ -315,6 +317,8 @@ namespace GameCapture.GameCaptureUI
         {
             aa.cwb.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
             aa.cwb.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            aa.cwb.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
+            aa.cwb.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
             aa.cwb.DubbingLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
             aa.cwb.DubbingDeviceAdded -= new VoidDelegate(Api_DubbingDeviceAdded);
@@ -507,29 +511,19 @@ namespace GameCapture.GameCaptureUI
             // with BeginInvoke before any control or state is touched.
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                switch (dubbingResponse)
+                switch (dubbingResponse.Success)
                 {
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.OK:
+                    case true:
                         aa.cwb.TraceLine(TraceLevel.Info, "Dubbing started");
 
-                        if (aa.cwh != null)
+                        if (aa.cwh != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
                         {
                             aa.cwh.SetState(StateCapture.Dubbing, true, false);
                         }
 
                         break;
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_NO_DEVICE:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
-                        break;
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_OPEN:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
-                        break;
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_WRITE:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
-                        break;
-
                     default:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
                         break;
                 }
             }));
@@ -539,9 +533,9 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                switch (dubbingResponse)
+                switch (dubbingResponse.Success)
                 {
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.OK:
+                    case true:
                         // After a clean stop the peaks are reset to -infinity dB so the meters
                         // fall silent instead of holding the last level.
                         dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
@@ -549,21 +543,14 @@ namespace GameCapture.GameCaptureUI
 
                         aa.cwb.TraceLine(TraceLevel.Info, "Dubbing stopped");
 
-                        if (aa.cwh != null)
+                        if (aa.cwh != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
                         {
                             aa.cwh.SetState(StateCapture.Dubbing, false, false);
                         }
 
                         break;
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_NO_DEVICE:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
-                        break;
-                    case VIDEO_CAPTURE_DUBBING_RESPONSE.ERR_DUBBING_STALLED:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse);
-                        break;
-
                     default:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Unrecognized Dubbing response: " + dubbingResponse);
+                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
                         break;
                 }
             }));
