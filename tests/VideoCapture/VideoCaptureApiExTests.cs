@@ -87,6 +87,8 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Single(items);
 			Assert.Equal(added.propertyItem.handle, items[0].propertyItem.handle);
 			Assert.Equal(opened.data.durationMs, items[0].propertyItem.currentDurationMs);
+			Assert.True(api.Library_Release() && api.Library_Initialize(Path.Combine(folder, "library")));
+			Assert.Equal(1, api.Library_GetTotalItemCount());
 
 			string export = Path.Combine(folder, "export.mp4");
 			VIDEO_CAPTURE_REMULTIPLEXER_CONFIG mux = new VIDEO_CAPTURE_REMULTIPLEXER_CONFIG
@@ -96,12 +98,26 @@ namespace GameCapture.Tests.VideoCapture
 				inputFilename = items[0].propertyItem.baseFilename,
 				outputFilename = export,
 				overwrite = true,
-				exportTracks = new VIDEO_CAPTURE_TRACK_EXPORT_ITEM[8],
+				exportTracks = new VIDEO_CAPTURE_TRACK_EXPORT_ITEM[Api.MAX_EXPORT_TRACKS],
 			};
 			IntPtr done = Wait<IntPtr>(h => api.MultiplexerStoppedSuccess += new Obvoto.BaseClasses.IntPtrDelegate(h), () => api.Mux_RemultiplexFile(ref mux));
 			Assert.True(File.Exists(export));
 			VideoCapture_PlayerOpenResponseManaged exported = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(export, "", IntPtr.Zero, 0, 0));
 			Assert.Equal(opened.data.durationMs, exported.data.durationMs);
+		}
+
+		[Fact]
+		public void FlashbackRecording_StartsAtTheTimeshiftPosition()
+		{
+			InitDevice();
+			VideoCapture_TimeshiftSettings timeshift = new VideoCapture_TimeshiftSettings { wszTimeshiftFolder = Path.Combine(folder, "timeshift") };
+			Assert.True(Wait<bool>(h => api.TimeshiftStart += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Timeshift_Start(ref timeshift)));
+			Thread.Sleep(1500);
+			Assert.True(Wait<bool>(h => api.TimeshiftSetDelayMsec += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Timeshift_SetDelayMsec(1000)));
+
+			string recording = Record(200);
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(recording, "", IntPtr.Zero, 0, 0));
+			Assert.True(opened.data.durationMs >= 1000, "recorded " + opened.data.durationMs + " ms");
 		}
 
 		[Fact]
