@@ -473,7 +473,7 @@ namespace GameCapture.GameCaptureUI
                 // Run on a new thread so the delay in ReloadBrowser does not block the caller.
                 var t = new Thread(() =>
                 {
-                    ApplicationManager.Instance.VideoCaptureApiEx.ReloadBrowser(delayMs, idR);
+                    ReloadBrowserOverlays(delayMs, idR);
                 });
                 t.Start();
             }

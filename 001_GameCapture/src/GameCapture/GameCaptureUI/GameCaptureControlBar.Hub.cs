@@ -74,5 +74,16 @@ namespace GameCapture.GameCaptureUI
 		{
 			Game.CaptureStateManager.SetState(flag, add, force);
 		}
+
+		/// <summary>
+		/// The service a web page overlay shows, for the usage statistics: the host of its address
+		/// without "www.", or the address itself when it is no URL.
+		/// </summary>
+		public static string GetServiceNameOfWebAddress(this VideoCaptureApiEx api, string address)
+		{
+			System.Uri uri;
+			if (!System.Uri.TryCreate(address, System.UriKind.Absolute, out uri) || string.IsNullOrEmpty(uri.Host)) return address;
+			return uri.Host.StartsWith("www.") ? uri.Host.Substring(4) : uri.Host;
+		}
 	}
 }
