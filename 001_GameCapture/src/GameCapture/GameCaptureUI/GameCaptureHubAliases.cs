@@ -18,10 +18,28 @@ namespace GameCapture
 		public static SettingsContainer ProfileUserSettings => Game.Settings;
 		public static ApplicationInsightsEgcw VideoCaptureService => Game.UserStatistics;
 		public static GameCaptureUI.GameCaptureControlBar ControlBar => Game.UiManager.ControlBar;
-		public static GameCaptureUI.GameCaptureFormMain MainForm => Game.UiManager.MainForm;
+		public static MainFormAccess MainForm { get; } = new MainFormAccess();
 		public static GameCaptureUI.GameCaptureFormMain MainApplicationWindow => Game.UiManager.MainForm;
 		public static string GetOverlaysFolder() { return Game.GetOverlaysFolder(); }
 		public static void OpenHelpUrl(HelpLinkType type, string languageCode) { Game.OpenHelpUrl(type, languageCode); }
+	}
+
+	/// <summary>
+	/// The main window as the control bar's capture part asks it: theme, preview panel, sidebar
+	/// panel, and the edit page's last clip.
+	/// </summary>
+	internal class MainFormAccess
+	{
+		public System.IntPtr Handle => Game.UiManager.MainForm.Handle;
+		public GameCapture.Appearance Theme => Game.Appearance;
+		public Obvoto.BaseClasses.UI.VideoPanel VideoPanelCapture => Game.UiManager.VideoPanelCapture;
+		public System.Windows.Forms.Control SidebarPanel => Game.UiManager.SidebarCapture?.Parent;
+		public void Close() { Game.UiManager.MainForm.Close(); }
+		public void Edit_SelectLastClipAsync()
+		{
+			GameCaptureUI.GameCaptureSidebarEdit sidebarEdit = Game.UiManager.SidebarEdit;
+			sidebarEdit.BeginInvoke(new System.Windows.Forms.MethodInvoker(sidebarEdit.ListBoxClips_SelectLastItem));
+		}
 	}
 
 	internal class RibbonAccess
