@@ -337,7 +337,7 @@ namespace GameCapture.GameCaptureUI
         {            
             BeginInvoke((MethodInvoker)delegate() 
             {
-                GameCaptureFormMain.Current.UpdateTooltips();
+                UpdateTooltips();
                 // Selection is refreshed toward the newly added device's index.
                 UpdateDeviceSelection(deviceInfo.generic.deviceIndex); 
             }
