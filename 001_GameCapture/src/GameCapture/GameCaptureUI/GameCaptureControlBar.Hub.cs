@@ -28,7 +28,7 @@ namespace GameCapture.GameCaptureUI
 		private static System.Windows.Forms.ToolTip toolTipCaptureStatus => Game.ToolTips;
 
 		private static int TIMER_INTERVAL_MS => adf;
-		private static ApplicationInsightsEgcw UserStatisticsController => Game.UserStatistics;
+		private ApplicationInsightsEgcw UserStatisticsController => Game.UserStatistics;
 
 		private void TraceLine(System.Diagnostics.TraceLevel level, string text)
 		{
