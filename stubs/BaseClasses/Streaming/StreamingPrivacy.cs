@@ -6,6 +6,13 @@ namespace Obvoto.BaseClasses.Streaming
 	{
 		Public,
 		Unlisted,
-		Private
+		Private,
+		Limited,
+		Friends,
+		Subscribers,
+		Fans,
+		Me,
+		Group,
+		EveryOne
 	}
 }

@@ -23,11 +23,18 @@ namespace Obvoto.BaseClasses.Upload
 		public int ProviderId { get; set; }
 		public System.Guid UploadGuid { get; set; }
 		public System.Guid ParentGuid { get; set; }
-		public int UploadStatus { get; set; }
+		public UploadStatus UploadStatus { get; set; }
 		public string StatusMessage { get; set; } = "";
 		public UploadSettings UploadSettings { get; set; } = new UploadSettings();
 		public bool IsSubProcess { get; set; }
 		public bool IsSelectedUpload { get; set; }
 		public bool ShowProgress { get; set; }
+		// Set when the user clears the finished upload from the list.
+		public bool StatusCleared { get; private set; }
+
+		public void SetStatusCleared()
+		{
+			StatusCleared = true;
+		}
 	}
 }
