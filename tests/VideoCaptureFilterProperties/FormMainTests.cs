@@ -298,7 +298,7 @@ namespace Tests.VideoCaptureFilterProperties
 		}
 
 		/// <summary>
-		/// Runs an action that opens a modal window, and closes that window once it is up: the texts it showed.
+		/// Runs an action that opens a modal window, and closes that window once it is up: the texts it showed, in order.
 		/// </summary>
 		private string[] TextsOfModal(Action open)
 		{
@@ -310,7 +310,7 @@ namespace Tests.VideoCaptureFilterProperties
 				if (modal == null)
 					return;
 				close.Stop();
-				texts = modal.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text).ToArray();
+				texts = modal.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).Select(c => c.Text).Where(t => t != "").ToArray();
 				modal.Close();
 			};
 			close.Start();
