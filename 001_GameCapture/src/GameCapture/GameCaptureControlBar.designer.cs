@@ -13,7 +13,6 @@ using Obvoto.VideoCapture;
 
 using GameCapture.UsageStatistics;
 
-using GameCaptureApp = GameCapture.GameCaptureApplication;
 
 namespace GameCapture
 {
@@ -29,7 +28,7 @@ namespace GameCapture
 				ApplicationInsightsEgcw.BaseParameters baseParams = eventParams;
 				GetCustomEventParams(ref baseParams, true);
 
-				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
+				StreamingManager manager = Game.UiManager.SidebarCapture.SelectedStreamingManager;
 				if (manager is Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager)
 					eventParams.streamingService = "YOUTUBE_LIVE_STREAMING";
 				else if (manager is Obvoto.BaseClasses.Streaming.Twitch.TwitchManager)
@@ -45,7 +44,7 @@ namespace GameCapture
 				else if (manager is Obvoto.BaseClasses.Streaming.RestreamIo.RestreamIoManager)
 					eventParams.streamingService = "RESTREAM_IO";
 				
-				eventParams.streamCopy = GameCaptureApp.instance.Settings.StreamingRecording;
+				eventParams.streamCopy = Game.Settings.StreamingRecording;
 				eventParams.maxConcurrentViewers = adm;
 
 				if (ado > 0)
@@ -71,7 +70,7 @@ namespace GameCapture
 			{
 				if (statusCode == System.Net.HttpStatusCode.OK)
 				{
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming");
 					BeginInvoke
 					(
 						(MethodInvoker)delegate()
@@ -83,14 +82,14 @@ namespace GameCapture
 					(
 						(MethodInvoker)delegate()
 						{
-							GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Start streaming");
+							Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Start streaming");
 
-							GameCapture_StreamingProvider provider = GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider;
+							GameCapture_StreamingProvider provider = Game.UiManager.SidebarCapture.SelectedStreamingProvider;
 							bool updateChannel = provider != GameCapture_StreamingProvider.TwitchTV && provider != GameCapture_StreamingProvider.Dailymotion;
 							if (updateChannel)
-								GameCaptureApp.instance.SidebarCapture.UpdateStreamingChannel(false);
+								Game.UiManager.SidebarCapture.UpdateStreamingChannel(false);
 
-							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
 						}
 					);
 
@@ -102,7 +101,7 @@ namespace GameCapture
 					(
 						(MethodInvoker) delegate ()
 						{
-							streamingItem = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
+							streamingItem = Game.UiManager.SidebarCapture.GetStreamingAccount();
 						}
 					);
 					
@@ -111,12 +110,12 @@ namespace GameCapture
 						return;
 					}
 					
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Updating Streaming Encoder Settings");
-					GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(true);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Updating Streaming Encoder Settings");
+					Game.UiManager.SidebarCapture.SetEncoderSettings(true);
 
 					if (!string.IsNullOrEmpty(updatedToken) && streamingItem.provider == GameCapture_StreamingProvider.YouTube)
 					{
-						List<AccessToken> tokens = GameCaptureApp.instance.SidebarCapture.GetStreamingAccessTokens(streamingItem.provider);
+						List<AccessToken> tokens = Game.UiManager.SidebarCapture.GetStreamingAccessTokens(streamingItem.provider);
 						
 						for (int index = 0; index < tokens.Count; index++)
 						{
@@ -130,7 +129,7 @@ namespace GameCapture
 							}
 						}
 						
-						GameCaptureApp.instance.SidebarCapture.SetStreamingAccessTokens(streamingItem.provider, tokens);
+						Game.UiManager.SidebarCapture.SetStreamingAccessTokens(streamingItem.provider, tokens);
 					}
 					
 					string version = "";
@@ -146,11 +145,11 @@ namespace GameCapture
 
 					}
 					
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Calling Streaming_Start");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Calling Streaming_Start");
 					
 					VideoCapture_StreamingSettings settings = new VideoCapture_StreamingSettings();
 					
-					settings.protocol = GameCaptureApp.instance.Settings.GetStreamingProtocol(streamingItem.provider);
+					settings.protocol = Game.Settings.GetStreamingProtocol(streamingItem.provider);
 					settings.companyName = GameCaptureGlobals.COMPANY_NAME_SHORT;
 					settings.applicationName = GameCaptureGlobals.PRODUCT_NAME_LONG + " Streaming";
 					settings.applicationVersion = version;
@@ -158,76 +157,76 @@ namespace GameCapture
 					settings.serverBackupUrl = serverBackupUrl;
 					settings.username = streamingItem.accessToken.name;
 					settings.streamKey = streamKey;
-					settings.timeshiftFolder = GameCaptureApp.instance.Settings.GetStreamingFolder(true);
-					settings.StreamingRecording = GameCaptureApp.instance.Settings.StreamingRecording;
+					settings.timeshiftFolder = Game.Settings.GetStreamingFolder(true);
+					settings.StreamingRecording = Game.Settings.StreamingRecording;
 					if (settings.StreamingRecording)
-						settings.recordingFolder = System.IO.Path.GetDirectoryName(GameCaptureApp.instance.Settings.GetStreamRecordingFilePath(true));
+						settings.recordingFolder = System.IO.Path.GetDirectoryName(Game.Settings.GetStreamRecordingFilePath(true));
 					settings.streamingDelayMs = 0;
-					settings.useSoftwareTranscoding = GameCaptureApp.instance.SidebarCapture.NeedsSoftwareTranscodingForStreaming;
-					settings.videoEncoderMode = GameCaptureApp.instance.Settings.StreamingVideoEncoderMode;
-					settings.videoEncoderGpuIndex = GameCaptureApp.instance.Settings.StreamingVideoEncoderGpuIndex;
-					settings.customOverallBitrateKbps = GameCaptureApp.instance.Settings.StreamingBitrateKbps;
-					settings.maxResolution = GameCaptureApp.instance.Settings.GetStreamingMaxResolution(streamingItem.provider);
-					GameCaptureApp.instance.Settings.GetCroppingValues(out settings.horizontalCroppingPercent, out settings.verticalCroppingPercent);
-					settings.allowFullFrameRate = GameCaptureApp.instance.Settings.GetStreamingAllowFullFrameRate(GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider);
-					if (!GameCaptureApp.instance.Settings.StreamingAllow1080p60WithStreamCommand)
+					settings.useSoftwareTranscoding = Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming;
+					settings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
+					settings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
+					settings.customOverallBitrateKbps = Game.Settings.StreamingBitrateKbps;
+					settings.maxResolution = Game.Settings.GetStreamingMaxResolution(streamingItem.provider);
+					Game.Settings.GetCroppingValues(out settings.horizontalCroppingPercent, out settings.verticalCroppingPercent);
+					settings.allowFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+					if (!Game.Settings.StreamingAllow1080p60WithStreamCommand)
 					{
-						if (settings.allowFullFrameRate && GameCaptureApp.instance.Settings.Application_EnableStreamCommand)
+						if (settings.allowFullFrameRate && Game.Settings.Application_EnableStreamCommand)
 						{
 							if (settings.maxResolution == VideoCapture_VidEncProfile.Profile_1080 && !(settings.customOverallBitrateKbps < 7000))
 								settings.allowFullFrameRate = false;
 						}
 					}
-					settings.transferDataOnGpu = GameCaptureApp.instance.Settings.StreamingTransferDataOnGpu;
+					settings.transferDataOnGpu = Game.Settings.StreamingTransferDataOnGpu;
 					settings.forceSquarePixels = false;
-					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-						settings.forceSquarePixels = GameCaptureApp.instance.Settings.FacebookStreamingForceSquarePixels;
-					if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
+					if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+						settings.forceSquarePixels = Game.Settings.FacebookStreamingForceSquarePixels;
+					if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
 					{
-						settings.useConstantBitrate = GameCaptureApp.instance.Settings.TwitchUseConstantBitrate;
+						settings.useConstantBitrate = Game.Settings.TwitchUseConstantBitrate;
 					}
-					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
 					{
-						settings.useConstantBitrate = GameCaptureApp.instance.Settings.YouTubeStreamingUseConstantBitrate;
+						settings.useConstantBitrate = Game.Settings.YouTubeStreamingUseConstantBitrate;
 					}
-					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
+					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
 					{
-						settings.useConstantBitrate = GameCaptureApp.instance.Settings.UstreamUseConstantBitrate;
+						settings.useConstantBitrate = Game.Settings.UstreamUseConstantBitrate;
 					}
-					else if (GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+					else if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
 					{
-						settings.useConstantBitrate = GameCaptureApp.instance.Settings.CustomRtmpUseConstantBitrate;
+						settings.useConstantBitrate = Game.Settings.CustomRtmpUseConstantBitrate;
 					}
 					else
 						settings.useConstantBitrate = true;
-					settings.videoEncoderQuality = GameCaptureApp.instance.Settings.StreamingVideoEncoderQuality;
+					settings.videoEncoderQuality = Game.Settings.StreamingVideoEncoderQuality;
 					if (settings.videoEncoderQuality < 0)	settings.videoEncoderQuality = 0;
 					if (settings.videoEncoderQuality > 15) settings.videoEncoderQuality = 15;
-					settings.videoEncoderParameters = GameCaptureApp.instance.Settings.StreamingVideoEncoderParameters;
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
-					GameCaptureApp.instance.VideoCapture.Streaming_Start(ref settings);
+					settings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
+					Game.VideoCaptureApi.Streaming_Start(ref settings);
 					
 					aax.streamingStarted = DateTime.Now;
 				}
 				else if (statusCode == System.Net.HttpStatusCode.NotFound)
 				{
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowStreamingServiceNotFoundError(statusCode, errorMessage); });
 				}
-				else if (statusCode == System.Net.HttpStatusCode.Gone && GameCapture_StreamingProvider.Ustream == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+				else if (statusCode == System.Net.HttpStatusCode.Gone && GameCapture_StreamingProvider.Ustream == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 				{
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowUstreamChannelGoneError(statusCode, errorMessage); });
 				}
-				else if (statusCode == System.Net.HttpStatusCode.Forbidden && (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider || GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider))
+				else if (statusCode == System.Net.HttpStatusCode.Forbidden && (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider || GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider))
 				{
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke
@@ -235,31 +234,31 @@ namespace GameCapture
 							(MethodInvoker)delegate ()
 							{
 								string accountName = "";
-								ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
+								ComboBoxStreamingItem account = Game.UiManager.SidebarCapture.GetStreamingAccount();
 								if (account != null)
 									accountName = account.accessToken.displayName;
 
 								bool isPartner = false;
-								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 								{
-									Obvoto.BaseClasses.AutoUpdate.AutoUpdate autoUpdate = new Obvoto.BaseClasses.AutoUpdate.AutoUpdate(GameCaptureApp.instance.Settings.Application_Language);
+									Obvoto.BaseClasses.AutoUpdate.AutoUpdate autoUpdate = new Obvoto.BaseClasses.AutoUpdate.AutoUpdate(Game.Settings.Application_Language);
 									autoUpdate.thirdPartySettingsUrl = GameCaptureGlobals.THIRD_PARTY_SETTINGS_URL;
 									string configValue;
 									if (autoUpdate.GetConfigData("CheckIfYTPartner", "Enabled", out configValue) && configValue == "true")
 										isPartner = true;
 								}
-								else if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								else if (GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 								{
 									isPartner = true;
 								}
 
 								bool inGoodStanding = true;
 
-								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
+								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
 								{
-									if (GameCaptureApp.instance != null && GameCaptureApp.instance.SidebarCapture != null && GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager != null)
+									if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && Game.UiManager.SidebarCapture.SelectedStreamingManager != null)
 									{
-										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
+										Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = Game.UiManager.SidebarCapture.SelectedStreamingManager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 										if (youTubeManager != null)
 										{
 											string token = account.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
@@ -268,14 +267,14 @@ namespace GameCapture
 									}
 								}
 
-								if (GameCapture_StreamingProvider.YouTube == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider && !inGoodStanding)
+								if (GameCapture_StreamingProvider.YouTube == Game.UiManager.SidebarCapture.SelectedStreamingProvider && !inGoodStanding)
 								{
-									string strikeMessage = String.Format(Loc.GetString("YOUTUBE_CHANNEL_STRIKE"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									string strikeMessage = String.Format(Loc.GetString("YOUTUBE_CHANNEL_STRIKE"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
 									string strikeInfo = Loc.GetString("THIRD_PARTY_PROVIDERS_URL");
-									DialogResult strikeResult = GameCaptureApp.instance.ShowMessageBox(true, strikeMessage, "", strikeInfo, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+									DialogResult strikeResult = Game.UiManager.ShowMessageBox(true, strikeMessage, "", strikeInfo, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
 									if (DialogResult.OK == strikeResult)
 									{
-										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeAccountFeatures, Loc.GetLanguageCode());
+										Game.OpenHelpUrl(HelpLinkType.YouTubeAccountFeatures, Loc.GetLanguageCode());
 									}
 									return;
 								}
@@ -284,53 +283,53 @@ namespace GameCapture
 								string info = "";
 								if (!isPartner)
 								{
-									message = String.Format(Loc.GetString("ACCOUNT_NOT_ALLOWED_FOR_STREAMING"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									message = String.Format(Loc.GetString("ACCOUNT_NOT_ALLOWED_FOR_STREAMING"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
 									info = Loc.GetString("GO_TO_SIDEBAR_AND_SWITCH_ACCOUNT");
 								}
 								else
 								{
-									message = String.Format(Loc.GetString("STREAMING_NEEDS_ACTIVATION"), accountName, GameCaptureApp.instance.SidebarCapture.SelectedStreamingProviderName);
+									message = String.Format(Loc.GetString("STREAMING_NEEDS_ACTIVATION"), accountName, Game.UiManager.SidebarCapture.SelectedStreamingProviderName);
 									info = Loc.GetString("STREAMING_NEEDS_ACTIVATION_INFO");
 								}
-								DialogResult result = GameCaptureApp.instance.ShowMessageBox(true, message, "", info, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
+								DialogResult result = Game.UiManager.ShowMessageBox(true, message, "", info, Loc.GetString("OPEN_BROWSER"), MessageBoxIcon.Hand);
 								if (DialogResult.OK == result)
 								{
-									if (GameCapture_StreamingProvider.Dailymotion == GameCaptureApp.instance.SidebarCapture.SelectedStreamingProvider)
-										GameCaptureApp.OpenHelpUrl(HelpLinkType.ActivateDailymotionStreaming, Loc.GetLanguageCode());
+									if (GameCapture_StreamingProvider.Dailymotion == Game.UiManager.SidebarCapture.SelectedStreamingProvider)
+										Game.OpenHelpUrl(HelpLinkType.ActivateDailymotionStreaming, Loc.GetLanguageCode());
 									else
-										GameCaptureApp.OpenHelpUrl(HelpLinkType.YouTubeActivateYouTubeStreaming, Loc.GetLanguageCode());
+										Game.OpenHelpUrl(HelpLinkType.YouTubeActivateYouTubeStreaming, Loc.GetLanguageCode());
 								}
 							}
 						);
 				}
 				else
 				{
-					GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Streaming start Error: " + (int)statusCode + " On backend");
 					
 					BeginInvoke((MethodInvoker)ResetStreamingState);
 					
 					BeginInvoke((MethodInvoker)delegate() { ShowStreamingStartError(statusCode, errorMessage); });
 				}
 
-				bool showMasterCopy = GameCaptureApp.instance.SidebarCapture.State.HasState(StateCapture.Capturing) && GameCaptureApp.instance.Settings.Application_EnableStreamCommand && GameCaptureApp.instance.VideoCapture.Device_HasHardwareEncoder(GameCaptureApp.instance.Settings.CurrentDeviceIndex);
+				bool showMasterCopy = Game.CaptureStateManager.HasState(StateCapture.Capturing) && Game.Settings.Application_EnableStreamCommand && Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
 				if (showMasterCopy)
-					GameCaptureApp.instance.VideoWindowCapture.ShowMasterCopyOverlay();
+					Game.UiManager.VideoWindowCapture.ShowMasterCopyOverlay();
 			}
 			
 			public void StopStreaming(bool abortedAfterError = false)
 			{
-				GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "Stop Streaming");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Stop Streaming");
 
-				ComboBoxStreamingItem account = GameCaptureApp.instance.SidebarCapture.GetStreamingAccount();
+				ComboBoxStreamingItem account = Game.UiManager.SidebarCapture.GetStreamingAccount();
 				if (account == null)
 					return;
 				
-				GameCaptureApp.instance.SidebarCapture.State.SetState(StateCapture.StreamingPending, true, false);
+				Game.CaptureStateManager.SetState(StateCapture.StreamingPending, true, false);
 				
 				SetStreamingState(false, true, false);
 				ResetStreamingFrameRates();
 				
-				StreamingManager manager = GameCaptureApp.instance.SidebarCapture.SelectedStreamingManager;
+				StreamingManager manager = Game.UiManager.SidebarCapture.SelectedStreamingManager;
 				if (manager == null)
 					return;
 				
@@ -349,16 +348,16 @@ namespace GameCapture
 				{
 					BeginInvoke((MethodInvoker)delegate()
 					{
-						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
-						GameCaptureApp.instance.SidebarCapture.SetEncoderSettings(false);
+						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 					}
 					);
 
-					GameCaptureApp.instance.VideoCapture.Streaming_Stop();
+					Game.VideoCaptureApi.Streaming_Stop();
 				}
 				);
 				
-				if (null == GameCaptureApp.instance.Ribbon.AppMenu)
+				if (null == Game.UserStatistics)
 				{
 					return;
 				}
@@ -367,7 +366,7 @@ namespace GameCapture
 				GetStreamingEventParams(ref eventParams);
 				
 				if (!abortedAfterError)
-					GameCaptureApp.instance.Ribbon.AppMenu.LogStreamingStop(ref eventParams);
+					Game.UserStatistics.LogStreamingStop(ref eventParams);
 			}
 			
 			private void SetStreamingState(bool running, bool pending, bool transitioning)
@@ -381,7 +380,7 @@ namespace GameCapture
 					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					
-					GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, "");
+					Game.ToolTips.SetToolTip(zf, "");
 					
 					zf.LoadingIconEnabled = true;
 				}
@@ -395,7 +394,7 @@ namespace GameCapture
 							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
 							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
 							
-							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
+							Game.ToolTips.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
 							
 							showProgress = true;
 						}
@@ -405,11 +404,11 @@ namespace GameCapture
 							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
 							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
 							
-							GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
 							
-							GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
+							Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
 						}
-						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = !transitioning;
+						Game.UiManager.SidebarCapture.ShowOnAirIcon = !transitioning;
 						
 						if (!transitioning)
 							showStatusPanel = zi.Visible;
@@ -420,10 +419,10 @@ namespace GameCapture
 						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
 						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
 						
-						GameCaptureApp.instance.SidebarCapture.tipSharedInstance.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
 						
-						GameCaptureApp.instance.SidebarCapture.ShowOnAirIcon = false;
-						GameCaptureApp.instance.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
+						Game.UiManager.SidebarCapture.ShowOnAirIcon = false;
+						Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
 					}
 					zf.LoadingIconEnabled = false;
 				}
@@ -522,7 +521,7 @@ namespace GameCapture
 				
 				bool isFullFrameRate = false;
 				
-				VideoCapture_VidEncProfile profile = GameCaptureApp.instance.SidebarCapture.GetStreamingProfile(GameCaptureApp.instance.Settings.StreamingBitrateKbps, out isFullFrameRate);
+				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile(Game.Settings.StreamingBitrateKbps, out isFullFrameRate);
 				
 				string streamingFrameRate = GetStreamingFrameRate(profile, isFullFrameRate);
 
@@ -570,8 +569,8 @@ namespace GameCapture
 					
 					if (!aan.Visible)
 					{
-						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
-						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
 
 						aao.EnableBlend = false;
 						aao.Checked = false;
@@ -587,7 +586,7 @@ namespace GameCapture
 				{
 					if (aan.Visible)
 					{
-						GameCaptureApp.instance.VideoCapture.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
 						adk.Enabled = false;
 						aan.Visible = false;

@@ -108,7 +108,7 @@ namespace GameCapture.GameCaptureUI
 			StreamingWarning result = StreamingWarning.None;
 			// Warnings are given only while streaming or transitioning and never while streaming
 			// is still pending.
-			if ((app.VideoCaptureAppState.HasState(StateCapture.Streaming) || app.VideoCaptureAppState.HasState(StateCapture.StreamingTransitioning)) && !app.VideoCaptureAppState.HasState(StateCapture.StreamingPending))
+			if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
 			{
 				double num = 100.0;
 				double num2 = 100.0;
@@ -170,20 +170,20 @@ namespace GameCapture.GameCaptureUI
 
 		private void ResetStreamingState()
 		{
-			app.VideoCaptureAppState.SetState(StateCapture.StreamingCritical, false, false);
+			Game.CaptureStateManager.SetState(StateCapture.StreamingCritical, false, false);
 			SetStreamingState(false, false, false);
 		}
 
 		public StreamingSettings GetStreamingSettings(VideoCapture_StreamingProtocol protocol)
 		{
-			if (app.Settings == null)
+			if (Game.Settings == null)
 			{
 				return null;
 			}
 			StreamingSettings streamingSettings = new StreamingSettings();
-			int num = app.Settings.GetStreamingBitrateKbps(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+			int num = Game.Settings.GetStreamingBitrateKbps(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 			bool fullFrameRate = false;
-			VideoCapture_VidEncProfile streamingProfile = app.SideBar.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
+			VideoCapture_VidEncProfile streamingProfile = Game.UiManager.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
 			switch (protocol)
 			{
 			case VideoCapture_StreamingProtocol.HTTP:
@@ -223,23 +223,23 @@ namespace GameCapture.GameCaptureUI
 				streamingSettings.Format = StreamingFormat.Profile4;
 				break;
 			}
-			streamingSettings.DelayStreamMs = app.Settings.StreamingDelayStreamMs;
+			streamingSettings.DelayStreamMs = Game.Settings.StreamingDelayStreamMs;
 			streamingSettings.frameRate = GetStreamingFrameRateDouble(streamingProfile, fullFrameRate);
 			streamingSettings.archiveOnline = false;
 			// Online archiving applies only to the Facebook provider and is off otherwise.
-			if (app.SideBar.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+			if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
 			{
-				streamingSettings.archiveOnline = app.Settings.FacebookStreamingArchive;
+				streamingSettings.archiveOnline = Game.Settings.FacebookStreamingArchive;
 			}
 			return streamingSettings;
 		}
 
 		public void UpdateStreamingFormat(long bitrateKbps)
 		{
-			if (app.SideBar != null && app.SideBar.SidebarCapture != null && this.aaa != null)
+			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.aaa != null)
 			{
 				bool fullFrameRate = false;
-				VideoCapture_VidEncProfile profile = app.SideBar.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
+				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
 				string profileString = GetProfileString(profile, fullFrameRate);
 				string arg = "";
 				// A bitrate of zero or less leaves the label empty, because the text is built only
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
 					arg = string.Format(gi.csi(51010), (double)bitrateKbps / 1000.0);
 				}
 				string text = "";
-				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && app.SideBar.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
+				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && Game.UiManager.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
 				{
 					text = string.Format(gi.csi(51056), arg, profileString);
 				}
@@ -286,7 +286,7 @@ namespace GameCapture.GameCaptureUI
 				text = gi.csi(51090);
 				break;
 			}
-			if (!string.IsNullOrEmpty(text) && app.SideBar != null && app.SideBar.SidebarCapture != null)
+			if (!string.IsNullOrEmpty(text) && Game.UiManager != null && Game.UiManager.SidebarCapture != null)
 			{
 				string streamingFrameRate = GetStreamingFrameRate(profile, allowFullFrameRate);
 				if (!string.IsNullOrEmpty(streamingFrameRate))
@@ -299,16 +299,16 @@ namespace GameCapture.GameCaptureUI
 
 		private double GetStreamingFrameRateDouble(VideoCapture_VidEncProfile profile, bool allowFullFrameRate)
 		{
-			double num = app.SideBar.SidebarCapture.OutputFormatFrameRate;
-			if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null)
+			double num = Game.UiManager.SidebarCapture.OutputFormatFrameRate;
+			if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null)
 			{
 				// The hardware encoder's output rate is replaced by the input rate when the device
 				// has no hardware encoder, or when it gives raw output that must be transcoded in
 				// software for streaming.
-				if (!app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex) || (app.GameCaptureApi.Device_HasRawAudioVideoOutput(app.Settings.CurrentDeviceIndex) && app.SideBar.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
+				if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex) || (Game.VideoCaptureApi.Device_HasRawAudioVideoOutput(Game.Settings.CurrentDeviceIndex) && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
 				{
-					num = app.SideBar.SidebarCapture.InputFormatFrameRate;
-					if (app.SideBar.SidebarCapture.IsInputFormatInterlaced)
+					num = Game.UiManager.SidebarCapture.InputFormatFrameRate;
+					if (Game.UiManager.SidebarCapture.IsInputFormatInterlaced)
 					{
 						num /= 2.0;
 					}
@@ -317,19 +317,19 @@ namespace GameCapture.GameCaptureUI
 			bool flag = false;
 			if (allowFullFrameRate)
 			{
-				if (app.Settings.StreamingAllow1080p60WithStreamCommand)
+				if (Game.Settings.StreamingAllow1080p60WithStreamCommand)
 				{
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || profile == VideoCapture_VidEncProfile.Profile_1080)
 					{
-						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 				else
 				{
-					bool flag2 = app.Settings.Application_EnableStreamCommand;
+					bool flag2 = Game.Settings.Application_EnableStreamCommand;
 					// A device without a hardware encoder is treated as if the stream command were
 					// on, which bars full frame rate at 1080p.
-					if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null && !app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex))
+					if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null && !Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 					{
 						flag2 = true;
 					}
@@ -338,7 +338,7 @@ namespace GameCapture.GameCaptureUI
 					// hardware encoder.
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || (profile == VideoCapture_VidEncProfile.Profile_1080 && !flag2))
 					{
-						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 			}

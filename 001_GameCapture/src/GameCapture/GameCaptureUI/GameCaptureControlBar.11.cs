@@ -55,7 +55,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Reloads the current scene only outside overlay edit mode, so unsaved edits in
                 // the editor are not overwritten.
-                if (aa.cwh.HasState(StateCapture.OverlayEditMode) == false)
+                if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode) == false)
                     Overlays_LoadScene(aby, true, false);
             }
 
@@ -138,10 +138,10 @@ namespace GameCapture.GameCaptureUI
             if (presenter.WebcamStartedDelegate != null)
                 presenter.WebcamStartedDelegate(response.uniqueId);
 
-            if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+            if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                 EnableOverlayEditing(true);
 
-            aa.cwc.Webcam_SelectedDeviceId = response.uniqueId;
+            Game.Settings.Webcam_SelectedDeviceId = response.uniqueId;
         }
 
         void ImportScene_Completed(bool ret, string directory)
@@ -178,7 +178,7 @@ namespace GameCapture.GameCaptureUI
                     for (int i = 0; i < abw.Count; i++)
                         abw[i].IsDirty = true;
 
-                    aa.cwf.MainForm.ShowOverlayPanel(true, this.abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.abw);
 
                     CreateOverlayThumbnail(sceneNameNumber);
                 });
@@ -200,11 +200,11 @@ namespace GameCapture.GameCaptureUI
             VIDEO_CAPTURE_WEBCAM_SETTINGS vcws = default(VIDEO_CAPTURE_WEBCAM_SETTINGS);
             vcws.webcamId = webcamPresenter.Id;
             vcws.overlaySettings.uniqueId = webcamPresenter.Id;
-            vcws.overlaySettings.previewWindow = aa.cwf.MainForm.Handle;
+            vcws.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
             vcws.overlaySettings.customPresenter = webcamPresenter.CustomPresenterInterface;
-            vcws.overlaySettings.delayOffsetMs = aa.cwc.Webcam_DelayOffsetMs;
+            vcws.overlaySettings.delayOffsetMs = Game.Settings.Webcam_DelayOffsetMs;
             vcws.overlaySettings.overlayId = overlayId;
-            aa.cwb.Webcam_Start(ref vcws);
+            Game.VideoCaptureApi.Webcam_Start(ref vcws);
 
             // Assigned after Webcam_Start. WebcamFormatChanged invokes it once the format response
             // arrives, and live preview is then enabled if the current set holds a webcam.
@@ -216,7 +216,7 @@ namespace GameCapture.GameCaptureUI
                 lock (acf)
                 {
                     if (ace != null && ace.ContainsWebcam())
-                        aa.cwb.Webcam_EnableLivePreview(abq);
+                        Game.VideoCaptureApi.Webcam_EnableLivePreview(abq);
                 }
             };
         }
@@ -264,7 +264,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception exc)
                 {
-                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, exc.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, exc.Message);
                     wOverlayCreated = false;
                 }
             }
@@ -294,7 +294,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     if (ace != null)
                     {
-                        aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
+                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
                         ace.GetOverlayByID(ace.GetOverlayIDForWebcam(webcamId), overlay);
                     }
                 }
@@ -323,10 +323,10 @@ namespace GameCapture.GameCaptureUI
                     if (!found)
                     {
                         presenter = abv[0];
-                        aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
+                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
                         if (ONEWEBCAMONLY)
                         {
-                            aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + abv[0].Name);
+                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + abv[0].Name);
                             source.mWebcamId = abv[0].Id;
                         }
                     }
@@ -407,7 +407,7 @@ namespace GameCapture.GameCaptureUI
                 // the -1 sentinel.
                 if (!atStart)
                 {
-                    if (aa.cwc.Application_EnableTimeshift)
+                    if (Game.Settings.Application_EnableTimeshift)
                         time = abn;
                     else
                         time = (long)aaw.ael;
@@ -420,17 +420,17 @@ namespace GameCapture.GameCaptureUI
 
                 // An empty scene is logged as 0 overlays, since no scene was loaded into the set.
                 uint count = emptyScene ? 0u : set.GetCount();
-                aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, abn, abo));
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, abn, abo));
 
                 set.Dispose();
                 set = null;
 
                 acc = false;
-                aa.cwb.UpdateOverlayTimeline(ach);
+                Game.VideoCaptureApi.UpdateOverlayTimeline(ach);
             }
             catch (Exception exc)
             {
-                aa.DumpException(exc, false, true);
+                Game.DumpException(exc, false, true);
             }
         }
 
@@ -441,7 +441,7 @@ namespace GameCapture.GameCaptureUI
             Thread.Sleep(delayMs);
 
             foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
-                aa.cwb.BrowserOverlay_Refresh(browser.handle);
+                Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
         }
 
         static void RefreshBrowserOverlays(int delayMs, IEnumerable<BrowserOverlaySourceInfo> browsers, string sourceId)
@@ -454,7 +454,7 @@ namespace GameCapture.GameCaptureUI
                 // Refreshes only browsers whose sourceID matches. Unlike the other two methods,
                 // this one does not filter out zero handles.
                 if (sourceId == browser.sourceID)
-                    aa.cwb.BrowserOverlay_Refresh(browser.handle);
+                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
             }
         }
 
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
             foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
             {
                 if (sourceId == browser.sourceID)
-                    aa.cwb.BrowserOverlay_Reload(browser.handle);
+                    Game.VideoCaptureApi.BrowserOverlay_Reload(browser.handle);
             }
         }
 

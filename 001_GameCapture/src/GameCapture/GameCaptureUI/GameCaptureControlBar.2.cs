@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using GameCapture;
 using GameCapture.Controls;
 using GameCapture.UsageStatistics;
+using Obvoto.BaseClasses.Localization;
 using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
 namespace GameCapture.GameCaptureUI
 {
@@ -206,34 +207,34 @@ namespace GameCapture.GameCaptureUI
                         eventParams.framerateFps = abu.frameRate;
                         // The recording bitrate is the device bitrate factor scaled by 14. For
                         // example, a factor of 0.5 gives 7.0 Mbps.
-                        eventParams.bitrateMbps = m_TargetVideoSettings.Device_VideoBitrateFactor * 14.0;                        
+                        eventParams.bitrateMbps = Game.Settings.Device_VideoBitrateFactor * 14.0;                        
                     }
                     else
                     {
                         // live resolution helpers
-                        int liveBitrateKbps = m_TargetVideoSettings.StreamingBitrateKbps;
+                        int liveBitrateKbps = Game.Settings.StreamingBitrateKbps;
                         bool allowExternalLowLatency = false;
                         // GetStreamingProfile chooses the encoder profile for the streaming
                         // bitrate and reports through the out flag whether external low latency is
                         // allowed.
-                        Obvoto.VideoCapture.VideoCapture_VidEncProfile profile = m_TargetCapture.SidebarCapture.GetStreamingProfile(liveBitrateKbps, out allowExternalLowLatency);
+                        Obvoto.VideoCapture.VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile(liveBitrateKbps, out allowExternalLowLatency);
                         string liveResolution = "";
                         switch (profile)
                         {
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_240:
-                                liveResolution = GameCaptureRM.GetMessage("itemValue240");
+                                liveResolution = Loc.GetString("itemValue240");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_360:
-                                liveResolution = GameCaptureRM.GetMessage("itemValue360");
+                                liveResolution = Loc.GetString("itemValue360");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_480:
-                                liveResolution = GameCaptureRM.GetMessage("itemValue480");
+                                liveResolution = Loc.GetString("itemValue480");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_720:
-                                liveResolution = GameCaptureRM.GetMessage("itemValue720");
+                                liveResolution = Loc.GetString("itemValue720");
                                 break;
                             case Obvoto.VideoCapture.VideoCapture_VidEncProfile.Profile_1080:
-                                liveResolution = GameCaptureRM.GetMessage("itemValue1080");
+                                liveResolution = Loc.GetString("itemValue1080");
                                 break;
                             // Profiles without a matching resource fall back to the shared "other"
                             // value.
@@ -260,12 +261,12 @@ namespace GameCapture.GameCaptureUI
 
                     // Commentary and sound capture are read from the sidebar capture's states at
                     // the moment the event is built.
-                    eventParams.withLiveCommentary = m_SidebarCapture.HasState(StateCapture.Dubbing);
+                    eventParams.withLiveCommentary = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
                     eventParams.withWebcam = WebcamActive;
                     eventParams.numberOverlays = OverlayHelper.GetNumOverlays(true);
 
-                    eventParams.withSoundCapture = m_SidebarCapture.HasState(StateCapture.VirtualAudio);
+                    eventParams.withSoundCapture = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             
         }
 

@@ -12,7 +12,6 @@ using GameCapture.Controls;
 using GameCapture.Properties;
 using System.ComponentModel;
 
-using GameCaptureApp = GameCapture.GameCaptureApplication;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -28,8 +27,8 @@ namespace GameCapture.GameCaptureUI
 
         public ulong RecordingDurationMs => aaw.ael;
 
-        public bool Preview_Mute => Config.current.Preview_MuteSound;
-        public bool Preview_Disabled => Config.current.Preview_DisablePreview;
+        public bool Preview_Mute => Game.Settings.Preview_MuteSound;
+        public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
 
         // Indicates whether Live should be displayed
         public bool IsLive => abc;
@@ -74,7 +73,7 @@ namespace GameCapture.GameCaptureUI
             // Blending is switched off while Enabled changes and back on afterwards, so the button
             // redraws its new state at once rather than fading.
             yw.EnableBlend = false;
-            yw.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            yw.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
             abf = yw.Enabled;
             yw.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
@@ -85,7 +84,7 @@ namespace GameCapture.GameCaptureUI
                 SetMute(Preview_Mute, true);
             
             aal.EnableBlend = false;
-            aal.Enabled = State.HasState(StateCapture.DeviceInitialized);
+            aal.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
             abh = aal.Enabled;
             aal.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
@@ -95,7 +94,7 @@ namespace GameCapture.GameCaptureUI
             else
                 DisablePreview(Preview_Disabled, true);
 
-            GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Info, "[${CLASS}.${METHOD}]");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "[${CLASS}.${METHOD}]");
             UpdateFreeDiskSpace();
 
             ///////////////////////////////////////////////////////////////////////////////
@@ -103,25 +102,25 @@ namespace GameCapture.GameCaptureUI
             bool canTimeshift = true;
             bool showPositionAsEnabled = false;
             bool showTimeAsActive = true;
-            var deviceType = GameCaptureApp.VideoCaptureAPI.Device_GetType(Config.current.CurrentDeviceIndex);
+            var deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
             // Timeshift controls need an initialized device of a supported type. Either condition
             // alone disables them.
             if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
                 canTimeshift = false;
-            if (!State.HasState(StateCapture.DeviceInitialized))
+            if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
                 canTimeshift = false;
 
             // While recording, the timer display is not reset to the empty time.
-            if (State.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
             {
                 showTimeAsActive = false;
                 showCaptureAsChecked = true;
             }
 
-            if (State.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 showTimeAsActive = false;
 
-            if (State.HasState(StateCapture.Timeshifting))
+            if (Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
                 showTimeAsActive = false;
                 showPositionAsEnabled = true;
@@ -144,19 +143,19 @@ namespace GameCapture.GameCaptureUI
                             {
                                 var icon = Icon.FromHandle(hIcon);
                                 if (icon != null)
-                                    TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, icon, "");
+                                    TaskbarManager.Instance.SetOverlayIcon(Game.UiManager.MainForm.Handle, icon, "");
                             }
                         }
                     }
                     else
                     {
                         if (TaskbarManager.IsPlatformSupported)
-                            TaskbarManager.Instance.SetOverlayIcon(GameCaptureApp.MainForm.Handle, (Icon)null, "");
+                            TaskbarManager.Instance.SetOverlayIcon(Game.UiManager.MainForm.Handle, (Icon)null, "");
                     }
                 }
                 catch (Exception ex)
                 {
-                    GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
                 }
                 aaz = showCaptureAsChecked;
             }
@@ -164,7 +163,7 @@ namespace GameCapture.GameCaptureUI
             abd = canTimeshift;
             // When disk space runs low, capture is blocked only while the view is at the live
             // position. A delayed (timeshifted) view keeps the capture button usable.
-            if (abd && State.HasState(StateCapture.SufficientDiskSpace) == false)
+            if (abd && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
             {
                 // This refreshes abc before it is read, so the check uses the current position.
                 UpdateIsLiveProperty();
@@ -198,31 +197,31 @@ namespace GameCapture.GameCaptureUI
             
             // The timer text is reset only when idle and disk space is sufficient, so the
             // low-space message stays visible.
-            if (showTimeAsActive && State.HasState(StateCapture.SufficientDiskSpace))
+            if (showTimeAsActive && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
 
-            yz.Checked = State.HasState(StateCapture.TimeshiftFastRewind);
-            zb.Checked = State.HasState(StateCapture.TimeshiftFastForward);
-            if (State.HasState(StateCapture.TimeshiftPlaying) || State.HasState(StateCapture.NoTimeshiftPlaying))
+            yz.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
+            zb.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
+            if (Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying) || Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
             {
                 zc.ImageRegular = Resources.btn_ctrls_pause_active;
                 zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
                 zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
-                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
+                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
             }
             else // stopped or not initial
             {
                 zc.ImageRegular = Resources.btn_ctrls_play_active;
                 zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
                 zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
-                tooltip.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
+                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
             }
 
-            if (State.HasState(StateCapture.SufficientDiskSpace))
+            if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
             {
                 zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
-                if (GameCaptureApp.MainForm.Theme != null)
-                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Active;
+                if (Game.Appearance != null)
+                    zw.ForeColor = Game.Appearance.Display_TextColor_Active;
                 else
                     zw.ForeColor = Color.FromArgb(142, 142, 147);
                 var low = Loc.GetString("uiCaptureButtonLow");
@@ -233,8 +232,8 @@ namespace GameCapture.GameCaptureUI
             else
             {
                 zw.FontLine1 = zw.FontLine2;
-                if (GameCaptureApp.MainForm.Theme != null)
-                    zw.ForeColor = GameCaptureApp.MainForm.Theme.Display_TextColor_Error;
+                if (Game.Appearance != null)
+                    zw.ForeColor = Game.Appearance.Display_TextColor_Error;
                 else
                     zw.ForeColor = Color.FromArgb(234, 36, 17);
                 zw.Line1 = Loc.GetString("uiCaptureButtonLow");
@@ -242,7 +241,7 @@ namespace GameCapture.GameCaptureUI
 
             // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
             // shows the live edge.
-            if (!State.HasState(StateCapture.Timeshifting))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
                 yx.Maximum = 1;
                 yx.Value = yx.Maximum;
@@ -253,14 +252,14 @@ namespace GameCapture.GameCaptureUI
 
             if (abj != null)
             {
-                var enableStatusTimer = State.HasState(StateCapture.Timeshifting);
+                var enableStatusTimer = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
                 // The status timer runs only during timeshift. Enabled is assigned only on change,
                 // so the timer is not restarted on every refresh.
                 if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
             }
 
             // update volume slider
-            if (!(GameCaptureApp.MainForm.SidebarPanel is VolumePanel volumePanel)) return;
+            if (!(Game.UiManager.SidebarCapture?.Parent is VolumePanel volumePanel)) return;
             volumePanel.UpdateState();
         }
 
@@ -287,29 +286,29 @@ namespace GameCapture.GameCaptureUI
 
         private void InitApi_Capture()
         {
-            GameCaptureApp.VideoCaptureAPI.TimeshiftStart       += Api_TimeshiftStart;
+            Game.VideoCaptureApi.TimeshiftStart       += Api_TimeshiftStart;
 
-            GameCaptureApp.VideoCaptureAPI.CaptureStarted       += Api_CaptureStarted;
-            GameCaptureApp.VideoCaptureAPI.CaptureStopped       += Api_CaptureStopped;
+            Game.VideoCaptureApi.CaptureStarted       += Api_CaptureStarted;
+            Game.VideoCaptureApi.CaptureStopped       += Api_CaptureStopped;
 
-            GameCaptureApp.VideoCaptureAPI.CaptureState         += Api_CaptureState;
-            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath  += Api_LibrarySetDirectoryPath;
-            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem   += Api_LibraryAddPropertyItem;
+            Game.VideoCaptureApi.CaptureState         += Api_CaptureState;
+            Game.VideoCaptureApi.LibrarySetDirectoryPath  += Api_LibrarySetDirectoryPath;
+            Game.VideoCaptureApi.LibraryAddPropertyItem   += Api_LibraryAddPropertyItem;
         }
 
         private void ReleaseApi_Capture()
         {
-            GameCaptureApp.VideoCaptureAPI.TimeshiftStart -= Api_TimeshiftStart;
+            Game.VideoCaptureApi.TimeshiftStart -= Api_TimeshiftStart;
             // This handler is added in Api_TimeshiftStart, not in InitApi_Capture. Removing it
             // here covers the case where timeshift started.
-            GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState -= Api_PlayerGetPlaybackState;
+            Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerGetPlaybackState -= Api_PlayerGetPlaybackState;
 
-            GameCaptureApp.VideoCaptureAPI.CaptureStarted -= Api_CaptureStarted;
-            GameCaptureApp.VideoCaptureAPI.CaptureStopped -= Api_CaptureStopped;
+            Game.VideoCaptureApi.CaptureStarted -= Api_CaptureStarted;
+            Game.VideoCaptureApi.CaptureStopped -= Api_CaptureStopped;
 
-            GameCaptureApp.VideoCaptureAPI.CaptureState -= Api_CaptureState;
-            GameCaptureApp.VideoCaptureAPI.LibrarySetDirectoryPath -= Api_LibrarySetDirectoryPath;
-            GameCaptureApp.VideoCaptureAPI.LibraryAddPropertyItem -= Api_LibraryAddPropertyItem;
+            Game.VideoCaptureApi.CaptureState -= Api_CaptureState;
+            Game.VideoCaptureApi.LibrarySetDirectoryPath -= Api_LibrarySetDirectoryPath;
+            Game.VideoCaptureApi.LibraryAddPropertyItem -= Api_LibraryAddPropertyItem;
         }
 
         private void Api_TimeshiftStart(bool success)
@@ -319,14 +318,14 @@ namespace GameCapture.GameCaptureUI
             if (!success) return;
             BeginInvoke((MethodInvoker)delegate
             {
-                GameCaptureApp.VideoCaptureAPI.TraceIn(Name, "[${CLASS}.${METHOD}]");
+                Game.VideoCaptureApi.TraceIn(Name, "[${CLASS}.${METHOD}]");
 
                 SetMute(Preview_Mute);
 
-                State.SetState(StateCapture.Timeshifting, true);
-                State.SetState(StateCapture.TimeshiftPlaying, true);
-                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnSpeedChanged += Api_PlayerSpeedChanged;
-                GameCaptureApp.VideoCaptureAPI.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += Api_PlayerGetPlaybackState;
+                Game.CaptureStateManager.SetState(StateCapture.Timeshifting, true);
+                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
+                Game.VideoCaptureApi.TimeshiftPlayer.OnSpeedChanged += Api_PlayerSpeedChanged;
+                Game.VideoCaptureApi.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += Api_PlayerGetPlaybackState;
 
                 SetLivePosition();
 
@@ -339,7 +338,7 @@ namespace GameCapture.GameCaptureUI
                 var isDefaultTimeline = aby < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, false);
 
-                GameCaptureApp.VideoCaptureAPI.TraceOut(Name, "[${CLASS}.${METHOD}]");
+                Game.VideoCaptureApi.TraceOut(Name, "[${CLASS}.${METHOD}]");
             });
         }
 
@@ -388,7 +387,7 @@ namespace GameCapture.GameCaptureUI
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-                    State.SetState(StateCapture.Capturing, true);
+                    Game.CaptureStateManager.SetState(StateCapture.Capturing, true);
                     abl = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
@@ -396,7 +395,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -410,7 +409,7 @@ namespace GameCapture.GameCaptureUI
             {
                 if (success)
                 {
-                    State.SetState(StateCapture.Capturing, false);
+                    Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
                     abl = 0;
                     SetLivePosition();
                     AddLibraryItem(false, abi);
@@ -424,22 +423,22 @@ namespace GameCapture.GameCaptureUI
             var worker = new BackgroundWorker();
             worker.DoWork += (sender, e) =>
             {
-                GameCaptureApp.VideoCaptureAPI.TraceInit();
-                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+                Game.VideoCaptureApi.TraceInit();
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
 
                 // abc is read here from the worker thread, after the UI-thread update queued above
                 // may or may not have run.
                 if (abc)
                     SetLivePosition();
 
-                GameCaptureApp.VideoCaptureAPI.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
                 ach.Dispose();
                 ach = new COverlayTimeline();
                 var isDefaultTimeline = aby < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, true);
                 SelectScene(aby, isDefaultTimeline, false);
 
-                GameCaptureApp.VideoCaptureAPI.TraceTerminate();
+                Game.VideoCaptureApi.TraceTerminate();
             };
             worker.RunWorkerAsync();
         }
@@ -457,14 +456,14 @@ namespace GameCapture.GameCaptureUI
             if (!value) return;
             BeginInvoke((MethodInvoker)delegate
             {
-                var running = State.HasState(StateCapture.Timeshifting);
+                var running = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
                 if (!running)
                     return;
 
                 // A new library directory needs the timeshift restarted on the capture panel. This
                 // is done only if timeshift is running.
                 Timeshift_Stop();
-                Timeshift_Start(GameCaptureApp.MainForm.VideoPanelCapture.Handle);
+                Timeshift_Start(Game.UiManager.VideoPanelCapture.Handle);
             });
         }
 
@@ -476,50 +475,50 @@ namespace GameCapture.GameCaptureUI
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-                    GameCaptureApp.MainForm.Close();
+                    Game.UiManager.MainForm.Close();
                 });
                 return;
             }
 
-            var propertyIDString = GameCaptureApp.VideoCaptureAPI.Library_GetPropertyItemValue(ref propertyItem.propertyItem, Config.current.Edit_SelectedMenuPropertyId);
+            var propertyIDString = Game.VideoCaptureApi.Library_GetPropertyItemValue(ref propertyItem.propertyItem, Game.Settings.Edit_SelectedMenuPropertyId);
 
-            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.DateCreated)
+            if (Game.Settings.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.DateCreated)
             {
-                var dateList = Config.current.GetCreationDateReplacementString();
+                var dateList = Game.Settings.GetCreationDateReplacementString();
                 // For the creation-date grouping, the raw value is mapped to its display string.
                 // Unknown values become empty and so clear the group below.
                 propertyIDString = dateList.ContainsKey(propertyIDString) ? dateList[propertyIDString] : "";
             }
 
-            if (Config.current.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.Tags)
+            if (Game.Settings.Edit_SelectedMenuPropertyId == PropertyIDsMenu.StringID.Tags)
             {
                 // For tags the value is a comma-separated list. The selected group is kept if it
                 // matches any one tag; an empty tag value leaves it as is.
                 if (propertyIDString.Length > 0)
                 {
                     var propertyValue = propertyIDString.Split(',');
-                    var found = propertyValue.Any(tag => tag == Config.current.Edit_SelectedLibraryGroup);
+                    var found = propertyValue.Any(tag => tag == Game.Settings.Edit_SelectedLibraryGroup);
                     if (!found)
-                        Config.current.Edit_SelectedLibraryGroup = "";
+                        Game.Settings.Edit_SelectedLibraryGroup = "";
                 }
             }
-            else if (Config.current.Edit_SelectedLibraryGroup != propertyIDString)
+            else if (Game.Settings.Edit_SelectedLibraryGroup != propertyIDString)
             {
-                Config.current.Edit_SelectedLibraryGroup = "";
+                Game.Settings.Edit_SelectedLibraryGroup = "";
             }
 
-            Config.current.Edit_SelectedLibraryClip = propertyItem.propertyItem.baseFilename;
+            Game.Settings.Edit_SelectedLibraryClip = propertyItem.propertyItem.baseFilename;
             // The new clip becomes the selection by base filename, and the current clip is cleared
             // so it is reloaded.
-            Config.current.CurrentClip = null;
+            Game.Settings.CurrentClip = null;
 
-            GameCaptureApp.VideoCaptureAPI.Library_GetGroupByMenuPropertyIDs();
+            Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
 
-            if (!Config.current.Edit_ExportAfterRecording) return;
+            if (!Game.Settings.Edit_ExportAfterRecording) return;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                GameCaptureApp.MainForm.Edit_SelectLastClipAsync();
+                Edit_SelectLastClipAsync();
             });
         }
 
@@ -544,11 +543,11 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!State.HasState(StateCapture.Timeshifting))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
                 return;
 
-            State.SetState(StateCapture.TimeshiftFastForward, false);
-            State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftPlaying, true);
+            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastForward, false);
+            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftPlaying, true);
 
             // Rewind is the forward fast speed made negative. Rewind and fast forward exclude each
             // other, and both count as playing.
@@ -560,29 +559,29 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!State.HasState(StateCapture.Timeshifting))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
                 // the game is not running
                 // toggle state of not timeshifting play button
-                if (!State.HasState(StateCapture.NoTimeshiftPlaying))
+                if (!Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
                 {
                     // Without timeshift, play and pause only toggle a flag and the stored speed.
                     // No player call is made.
                     abl = 10;
-                    State.SetState(StateCapture.NoTimeshiftPlaying, true);
+                    Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, true);
                 }
                 else {
                     abl = 0;
-                    State.SetState(StateCapture.NoTimeshiftPlaying, false);
+                    Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false);
                 }
             }
-            else if (!State.HasState(StateCapture.TimeshiftPlaying)
-                     && !State.HasState(StateCapture.TimeshiftFastForward)
-                     && !State.HasState(StateCapture.TimeshiftFastRewind))
+            else if (!Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying)
+                     && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward)
+                     && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind))
             {
                 // We're not moving
-                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward, false);
-                State.SetState(StateCapture.TimeshiftPlaying, true);
+                Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward, false);
+                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
                 Player_SetSpeed(10);
             }
             else
@@ -591,7 +590,7 @@ namespace GameCapture.GameCaptureUI
                 aar = true;
                 Player_SetSpeed(0);
                 yx.Value -= 1;
-                State.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
+                Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
                 aar = false;
             }
 
@@ -603,11 +602,11 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (!State.HasState(StateCapture.Timeshifting))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
                 return;
 
-            State.SetState(StateCapture.TimeshiftFastRewind, false);
-            State.SetState(StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, true);
+            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind, false);
+            Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, true);
 
             Player_SetSpeed(10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR);
         }
@@ -620,15 +619,15 @@ namespace GameCapture.GameCaptureUI
             if (abc)
                 return;
 
-            if (Config.current.Application_EnableTimeshift)
+            if (Game.Settings.Application_EnableTimeshift)
             {
                 SetLivePosition();
-                State.SetState(StateCapture.TimeshiftPlaying, true);
+                Game.CaptureStateManager.SetState(StateCapture.TimeshiftPlaying, true);
             }
             else
             {
                 // The play/pause handler toggles, so it is called only when not already playing.
-                if (!State.HasState(StateCapture.NoTimeshiftPlaying)) // Check if already playing to avoid toggle
+                if (!Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying)) // Check if already playing to avoid toggle
                     buttonPlayPause_Click(this, e);
             }
             
@@ -662,15 +661,15 @@ namespace GameCapture.GameCaptureUI
             // previous speed is restored; sound is unmuted only when the preview is on.
             aar = true;
 
-            GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(true);
-            GameCaptureApp.VideoCaptureAPI.Player_SetSpeed(-1);
+            Game.VideoCaptureApi.Preview_MuteSound(true);
+            Game.VideoCaptureApi.Player_SetSpeed(-1);
         }
 
         private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
         {
             Player_SetSpeed(abl);
-            if (!Config.current.Preview_DisablePreview)
-                GameCaptureApp.VideoCaptureAPI.Preview_MuteSound(Config.current.Preview_MuteSound);
+            if (!Game.Settings.Preview_DisablePreview)
+                Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);
 
             aar = false;
         }
@@ -687,15 +686,15 @@ namespace GameCapture.GameCaptureUI
                 // The trackbar's right end is the live edge, so the delay sent to the API is the
                 // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
                 // delay is 15000 ms.
-                GameCaptureApp.VideoCaptureAPI.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
+                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
             }
 
-            var needsUpdate = State.HasState(StateCapture.Timeshifting) && State.HasState(StateCapture.SufficientDiskSpace) == false;
+            var needsUpdate = Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false;
             if (!needsUpdate) return;
 
             // Setting Timeshifting again with the third argument re-raises the state while disk
             // space is low, so the control bar is refreshed after a seek.
-            State.SetState(StateCapture.Timeshifting, true, true);
+            Game.CaptureStateManager.SetState(StateCapture.Timeshifting, true, true);
         }
     }
 }

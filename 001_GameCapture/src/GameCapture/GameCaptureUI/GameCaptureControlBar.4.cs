@@ -30,9 +30,9 @@ namespace GameCapture.GameCaptureUI
         private void UpdateIsLiveProperty()
         {
             bool bIsLive = (this.yx.Maximum == this.yx.Value);
-            bool bTimeshift = DesignMode ? false : aa.cwc.Application_EnableTimeshift;
+            bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             if (!bTimeshift)
-                bIsLive = aa.cwh.HasState(StateCapture.NoTimeshiftPlaying);
+                bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
             abc = bIsLive;
         }
 #endregion Properties
@@ -45,17 +45,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void imageTrackBarTimeshift_UpdateText()
         {
-            bool bTimeshift = DesignMode ? false : aa.cwc.Application_EnableTimeshift;
+            bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             UpdateIsLiveProperty();
             // While capturing, the text shows the current position of the capture.
             // While timeshifting away from the end, the text shows the time left to the live position.
-            this.za.Enabled = aa.cwc.Application_EnableTimeshift;
+            this.za.Enabled = Game.Settings.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
             if(!bTimeshift) this.za.Checked = abc; else this.za.Checked = ( abc && ( yx.Maximum > 1 ) );
 
-            if ( ( ! abc || abl == 0 ) && aa.cwh.HasState( StateCapture.Timeshifting ) ) {
-                if ( aa.cwh.HasState( StateCapture.Capturing ) ) {
+            if ( ( ! abc || abl == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
+                if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
                     TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
@@ -82,7 +82,7 @@ namespace GameCapture.GameCaptureUI
             EventArgs e)
         {
             // Polls playback state on each tick.
-            aa.cwb.Player_GetPlaybackState(-1, false);
+            Game.VideoCaptureApi.Player_GetPlaybackState(-1, false);
         }
 
         private void freeDiskSpaceTimer_Tick(
@@ -134,7 +134,7 @@ namespace GameCapture.GameCaptureUI
                 // so it cannot collide with a user binding.
                 case Keys.R | Keys.Control:
                     // only when no recording hotkey is configured
-                    if (aa.cwc.Hotkey_ToggleRecording == Keys.None)
+                    if (Game.Settings.Hotkey_ToggleRecording == Keys.None)
                     {
                         if (this.ze.Enabled)
                         {
@@ -202,7 +202,7 @@ namespace GameCapture.GameCaptureUI
         public void Jump(long stepMs)
         {
             if (yx == null) return;
-            if ( ! aa.cwh.HasState( StateCapture.Timeshifting ) )
+            if ( ! Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) )
                 return;
             long nTimeshiftPosition = (long)yx.Value + stepMs;
             // to allow fast forwarding back to live position
@@ -246,8 +246,8 @@ namespace GameCapture.GameCaptureUI
         {
             if ((aas != previewDecoding) || force)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
-                aa.cwb.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
+                Game.VideoCaptureApi.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
                 aas = previewDecoding;
             }
         }
@@ -260,14 +260,14 @@ namespace GameCapture.GameCaptureUI
         {
             MethodInvoker _resize_self = delegate
             {
-                aa.cwf.VideoWindowCapture.Refresh();
+                Game.UiManager.VideoWindowCapture.Refresh();
                 Thread.Sleep(sleepResize);
             };
 
-            if (aa.cwf.VideoWindowCapture == null)
+            if (Game.UiManager.VideoWindowCapture == null)
                 return;
-            if (aa.cwf.VideoWindowCapture.InvokeRequired)
-                aa.cwf.VideoWindowCapture.BeginInvoke(_resize_self);
+            if (Game.UiManager.VideoWindowCapture.InvokeRequired)
+                Game.UiManager.VideoWindowCapture.BeginInvoke(_resize_self);
             else
                 _resize_self();
         }
@@ -280,13 +280,13 @@ namespace GameCapture.GameCaptureUI
         private void UpdatePreviewWindow1() {
             BackgroundWorker w = new BackgroundWorker();
             w.DoWork += (object workerSender, DoWorkEventArgs workerArgs) => {
-                aa.cwb.TraceInit();
+                Game.VideoCaptureApi.TraceInit();
                 for (int i = 0; i < 3; i++)
                 {
                     Thread.Sleep(300);
                     UpdatePreviewWindow0(500, 500);
                 }
-                aa.cwb.TraceTerminate();
+                Game.VideoCaptureApi.TraceTerminate();
             };
 
             for (int j = 1; j-- > 0; )
@@ -312,9 +312,9 @@ namespace GameCapture.GameCaptureUI
                 while (DateTime.Now < until) {
                     Thread.Sleep(50);
                     if (ctr < aau) {
-                        aa.cwb.TraceInit();
-                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
-                        aa.cwb.TraceTerminate();
+                        Game.VideoCaptureApi.TraceInit();
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
+                        Game.VideoCaptureApi.TraceTerminate();
                         return;
                     }
                 }
@@ -332,8 +332,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdatePreviewDecoding()
         {
-            bool bSidebarActive = aa.cwf.SidebarCapture != null ? aa.cwf.SidebarCapture.Active : false;
-            bool bDisablePreview = aa.cwc.Preview_DisablePreview;
+            bool bSidebarActive = Game.UiManager.SidebarCapture != null ? Game.UiManager.SidebarCapture.Active : false;
+            bool bDisablePreview = Game.Settings.Preview_DisablePreview;
 
             PreviewDecoding previewDecoding =
                 !bSidebarActive || bDisablePreview ? PreviewDecoding.Off
@@ -344,14 +344,14 @@ namespace GameCapture.GameCaptureUI
             if ( aas == previewDecoding )
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
             EnablePreviewDecoding(previewDecoding, false);
 
             // Disabling preview always mutes. Re-enabling restores the user's mute setting.
-            if (aa.cwc.Preview_DisablePreview)
-                aa.cwb.Preview_MuteSound(true);        // force the mute when disabling preview
+            if (Game.Settings.Preview_DisablePreview)
+                Game.VideoCaptureApi.Preview_MuteSound(true);        // force the mute when disabling preview
             else
-                aa.cwb.Preview_MuteSound(aa.cwc.Preview_MuteSound);        // restore mute
+                Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);        // restore mute
 
             // The delayed refresh is used only before Windows 8.
             if (!SystemInfo.IsWindows8OrHigher())
@@ -372,17 +372,17 @@ namespace GameCapture.GameCaptureUI
             }
             if (!SystemInfo.IsWindows8OrHigher())
             {
-                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
                 long nDeltaMsec = abo - abn;
-                aa.cwb.Timeshift_SetDelayMsec(nDeltaMsec + 200);
+                Game.VideoCaptureApi.Timeshift_SetDelayMsec(nDeltaMsec + 200);
             }
             // Posted with BeginInvoke so the refresh runs on the control's thread after the
             // current work finishes.
             this.BeginInvoke(new MethodInvoker(delegate()
             {
-                if (aa.cwf.VideoWindowCapture == null)
+                if (Game.UiManager.VideoWindowCapture == null)
                     return;
-                aa.cwf.VideoWindowCapture.Refresh();
+                Game.UiManager.VideoWindowCapture.Refresh();
             }));
         }
 
@@ -398,7 +398,7 @@ namespace GameCapture.GameCaptureUI
             GetCustomEventParams(ref baseEventParams, masterCopy);
             eventParams.flashbackSec = aav;
 
-            eventParams.masterCopy = abi && aa.cwc.Application_EnableStreamCommand;
+            eventParams.masterCopy = abi && Game.Settings.Application_EnableStreamCommand;
         }
 
         /// <summary>
@@ -407,9 +407,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void SetFlashbackTime()
         {
-            int flashbackSecInt = aa.cwc.Application_EnableTimeshift ?
+            int flashbackSecInt = Game.Settings.Application_EnableTimeshift ?
                 Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
-            if ( aa.cwc.Application_EnableTimeshift ) {
+            if ( Game.Settings.Application_EnableTimeshift ) {
                 ulong nTimeshift = this.yx.Maximum - this.yx.Value;
                 aaw.ael = nTimeshift;
             }
@@ -426,30 +426,30 @@ namespace GameCapture.GameCaptureUI
         void ToggleRecording(
             bool deactivateAfterStart=false)
         {
-            aa.cwb.TraceIn(this.Name, LocalizationInvariant.csi(55291));
-            if ( !aa.cwh.HasState( StateCapture.Capturing ) )
+            Game.VideoCaptureApi.TraceIn(this.Name, LocalizationInvariant.csi(55291));
+            if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing ) )
             {
                 flag3 = deactivateAfterStart;
-                if (aa.cwf.SidebarCapture != null)
+                if (Game.UiManager.SidebarCapture != null)
                 {
-                    if (aa.cwf.SidebarCapture.TextBoxTagsGame != null && aa.cwf.SidebarCapture.TextBoxTagsTitle != null)
+                    if (Game.UiManager.SidebarCapture.TextBoxTagsGame != null && Game.UiManager.SidebarCapture.TextBoxTagsTitle != null)
                     {
                         // Recording does not start while the game or title tag is empty. Focus
                         // goes to the first empty box.
-                        if (aa.cwf.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0 || aa.cwf.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
+                        if (Game.UiManager.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0 || Game.UiManager.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
                         {
                             string message = String.Format(Loc.GetString(LocalizationInvariant.csi(55275)), Loc.GetString(LocalizationInvariant.csi(53302)), Loc.GetString(LocalizationInvariant.csi(53337)));
-                            aa.cwf.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(53345)), message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning);
-                            if (aa.cwf.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0)
-                                ((Control)aa.cwf.SidebarCapture.TextBoxTagsGame).Focus();
-                            else if (aa.cwf.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
-                                ((Control)aa.cwf.SidebarCapture.TextBoxTagsTitle).Focus();
+                            Game.UiManager.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(53345)), message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning);
+                            if (Game.UiManager.SidebarCapture.TextBoxTagsGame.TextBoxText.Length <= 0)
+                                ((Control)Game.UiManager.SidebarCapture.TextBoxTagsGame).Focus();
+                            else if (Game.UiManager.SidebarCapture.TextBoxTagsTitle.TextBoxText.Length <= 0)
+                                ((Control)Game.UiManager.SidebarCapture.TextBoxTagsTitle).Focus();
                             return;
                         }
                     }
                 }
 
-                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
                 if (this.ze != null)
                 {
@@ -457,35 +457,35 @@ namespace GameCapture.GameCaptureUI
                     this.ze.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
                     this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
                     this.ze.LoadingIconEnabled = true;
-                    aa.cwj.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
+                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
 
-                    if (aa.cwf.VideoWindowCapture != null)
+                    if (Game.UiManager.VideoWindowCapture != null)
                     {
-                        aa.cwf.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = true;
+                        Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = true;
                     }
                 }
 
-                string fileName = aa.cwc.GetRecordingFilePath(true);
+                string fileName = Game.Settings.GetRecordingFilePath(true);
                 if (fileName != null)
-                    aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53490) + fileName);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53490) + fileName);
 
                 // A failed snapshot is logged and does not stop recording from starting.
                 try
                 {
-                    string path = aa.cwc.GetRecordingFilePath(false);
+                    string path = Game.Settings.GetRecordingFilePath(false);
                     if (!string.IsNullOrEmpty(path))
                     {
-                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53475) + path);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53475) + path);
                         path = System.IO.Path.GetDirectoryName(path);
-                        aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53524) + path);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53524) + path);
                         path = System.IO.Path.Combine(path, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);
                         path = System.IO.Path.ChangeExtension(path, GameCaptureGlobals.EXTENSION_PNG);
-                        aa.cwf.SidebarCapture.SaveSnapshot(true, path, 100, true, false);
+                        Game.UiManager.SidebarCapture.SaveSnapshot(true, path, 100, true, false);
                     }
                 }
                 catch (Exception ex)
                 {
-                    aa.DumpException(ex, false, true);
+                    Game.DumpException(ex, false, true);
                 }
 
                 // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
@@ -497,18 +497,18 @@ namespace GameCapture.GameCaptureUI
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
-                if (!aa.cwc.Application_EnableTimeshift && aa.cwc.Application_ForceFileSegmentation) {
-                    VideoCapture_TimeshiftSettings nSettings = aa.cwc.GetTimeshiftSettings();
-                    aa.cwb.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
+                if (!Game.Settings.Application_EnableTimeshift && Game.Settings.Application_ForceFileSegmentation) {
+                    VideoCapture_TimeshiftSettings nSettings = Game.Settings.GetTimeshiftSettings();
+                    Game.VideoCaptureApi.Capture_StartCapturing_SetTimeshiftSettings(fileName, true, ref nSettings);
                 } else
-                    aa.cwb.Capture_StartCapturing(fileName, true);
+                    Game.VideoCaptureApi.Capture_StartCapturing(fileName, true);
 
                 // Runs after capture starts, so the flashback reflects the slider at that moment.
                 SetFlashbackTime();
             }
             else
             {
-                aa.cwb.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
 
                 if (this.ze != null)
                 {
@@ -516,11 +516,11 @@ namespace GameCapture.GameCaptureUI
                     this.ze.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
                     this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
                     this.ze.LoadingIconEnabled = false;
-                    aa.cwj.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
+                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
 
-                    if (aa.cwf.VideoWindowCapture != null)
+                    if (Game.UiManager.VideoWindowCapture != null)
                     {
-                        aa.cwf.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = false;
+                        Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.Recording = false;
                     }
                 }
                 try
@@ -529,7 +529,7 @@ namespace GameCapture.GameCaptureUI
                     // before capture stops. A failure here is logged and the stop still happens.
                     this.ach.UpdateTimestamps(-this.abm);
                     this.ach.RemoveEventsNotNeeded();
-                    String pathOverlayEvents = aa.cwc.GetRecordingFilePath(false);
+                    String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
 
                     if (!String.IsNullOrEmpty(pathOverlayEvents))
                     {
@@ -540,11 +540,11 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    aa.DumpException(ex, false, true);
+                    Game.DumpException(ex, false, true);
                 }
-                aa.cwb.Capture_StopCapturing();
+                Game.VideoCaptureApi.Capture_StopCapturing();
             }
-            aa.cwb.TraceOut(this.Name, LocalizationInvariant.csi(55291));
+            Game.VideoCaptureApi.TraceOut(this.Name, LocalizationInvariant.csi(55291));
         }
 
         /// <summary>
@@ -553,8 +553,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void CaptureLastNSeconds(ulong nSeconds)
         {
-            if ( ! aa.cwh.HasState( StateCapture.Capturing ) ) {
-                if ( aa.cwc.Application_EnableTimeshift ) {
+            if ( ! Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
+                if ( Game.Settings.Application_EnableTimeshift ) {
                     this.yx.Value =(ulong) Math.Max(0, (int) this.yx.Maximum - (int) nSeconds * 1000);
                     ToggleRecording(true);
                 }
@@ -594,20 +594,20 @@ namespace GameCapture.GameCaptureUI
             VideoCapture_RecordingState inRecordingState,
             bool streamRecording)
         {
-            if ( !aa.cwh.HasState( StateCapture.Capturing )
-              && !aa.cwh.HasState( StateCapture.Timeshifting )
-              && !aa.cwh.HasState( StateCapture.StreamingRecording ) )
+            if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing )
+              && !Game.CaptureStateManager.HasState( StateCapture.Timeshifting )
+              && !Game.CaptureStateManager.HasState( StateCapture.StreamingRecording ) )
                 return;
             // abb stops the warning and toggle from repeating on every update once the disk is
             // low.
             if (abb)
                 return;
-            if (aa.cwh.HasState(StateCapture.Capturing) && !streamRecording)
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
                 aaw.ael = inRecordingState.ael;
                 aaw.aem = (long)inRecordingState.aem;
             }
-            else if (aa.cwh.HasState(StateCapture.StreamingRecording) && streamRecording)
+            else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
                 aax.ael = inRecordingState.ael;
                 aax.aem = (long)inRecordingState.aem;
@@ -619,13 +619,13 @@ namespace GameCapture.GameCaptureUI
                 TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.ael / 1000);
                 string strFile = String.Format(LocalizationInvariant.csi(55003), nTimeElapsed.Hours, nTimeElapsed.Minutes, nTimeElapsed.Seconds);
                 string strSize = FormatSize(inRecordingState.aem);
-                if (aa.cwh.HasState(StateCapture.SufficientDiskSpace))
+                if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
                     this.zw.Line1 = strFile;
                 }
             }
             UpdateFreeDiskSpace();
-            if (aa.cwh.HasState(StateCapture.Capturing) || aa.cwh.HasState(StateCapture.StreamingRecording))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) || Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
             {
                 ulong nDiskSpaceKb = 0;
                 string strDiskName = "";
@@ -633,7 +633,7 @@ namespace GameCapture.GameCaptureUI
                 // recording stops.
                 try
                 {
-                    System.IO.DriveInfo driveInfo = new System.IO.DriveInfo(aa.cwc.Capture_LibraryDirectory);
+                    System.IO.DriveInfo driveInfo = new System.IO.DriveInfo(Game.Settings.Capture_LibraryDirectory);
                     nDiskSpaceKb = (ulong)(driveInfo.AvailableFreeSpace / 1024);
                     strDiskName = GetDiskName(ref driveInfo);
                 }
@@ -642,29 +642,29 @@ namespace GameCapture.GameCaptureUI
 
                 // Free space at or below the minimum stops file recording, or clears the
                 // stream-recording state.
-                if (nDiskSpaceKb <= aa.cwc.Capture_MinFreeHardDiskSpaceKB)
+                if (nDiskSpaceKb <= Game.Settings.Capture_MinFreeHardDiskSpaceKB)
                 {
                     abb = true;
 
-                    if (aa.cwh.HasState(StateCapture.Capturing))
+                    if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                     {
                         this.ToggleRecording(false);
                     }
-                    else if (aa.cwh.HasState(StateCapture.StreamingRecording))
+                    else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
                     {
-                        aa.cwh.SetState(StateCapture.StreamingRecording, false, false);
+                        Game.CaptureStateManager.SetState(StateCapture.StreamingRecording, false, false);
                     }
                     // The threshold in KB is divided by 1024 for the message.
-                    ulong nGBytes = (ulong)(aa.cwc.Capture_MinFreeHardDiskSpaceKB / 1024);
+                    ulong nGBytes = (ulong)(Game.Settings.Capture_MinFreeHardDiskSpaceKB / 1024);
                     string message = String.Format(Loc.GetString(LocalizationInvariant.csi(53563)),
                         nGBytes, strDiskName);
-                    aa.cwf.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(54931)),
+                    Game.UiManager.ShowMessageBox(true, Loc.GetString(LocalizationInvariant.csi(54931)),
                         message, Loc.GetString(LocalizationInvariant.csi(35919)), MessageBoxIcon.Warning,
                         true, LocalizationInvariant.csi(54931));
                 }
             }
 
-            if (!aa.cwc.Application_EnableTimeshift)
+            if (!Game.Settings.Application_EnableTimeshift)
             {
                 if (acc)
                 {
@@ -681,17 +681,17 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateFreeDiskSpace()
         {
-            if (aa.cwc == null)
+            if (Game.Settings == null)
                 return;
 
             System.IO.DriveInfo driveInfo = null;
             try
             {
-                driveInfo = new System.IO.DriveInfo(aa.cwc.Capture_LibraryDirectory);
+                driveInfo = new System.IO.DriveInfo(Game.Settings.Capture_LibraryDirectory);
             }
             catch (Exception e)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, e.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
             }
 
             if (driveInfo == null)
@@ -718,13 +718,13 @@ namespace GameCapture.GameCaptureUI
             // Track whether there is still enough free disk space
             bool bSufficient = true;
             // Strictly below the minimum here, while RecordingStateUpdate stops at or below it.
-            if (nDiskSpaceKb < aa.cwc.Capture_MinFreeHardDiskSpaceKB)
+            if (nDiskSpaceKb < Game.Settings.Capture_MinFreeHardDiskSpaceKB)
             {
                 bSufficient = false;
             }
-            if (bSufficient != aa.cwh.HasState(StateCapture.SufficientDiskSpace))
+            if (bSufficient != Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
             {
-                aa.cwh.SetState(StateCapture.SufficientDiskSpace, bSufficient, false);
+                Game.CaptureStateManager.SetState(StateCapture.SufficientDiskSpace, bSufficient, false);
             }
         }
     }

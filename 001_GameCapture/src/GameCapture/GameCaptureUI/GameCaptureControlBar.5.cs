@@ -21,22 +21,22 @@ namespace GameCapture.GameCaptureUI
 	{
         public void Timeshift_Start(IntPtr window)
         {
-            if (!aa.cwc.Application_EnableTimeshift)
+            if (!Game.Settings.Application_EnableTimeshift)
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53654));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53654));
 
             // Timeshift needs a video signal. Calling start a second time while already
             // timeshifting is a no-op.
-            if (!aa.cwh.HasState(StateCapture.VideoPresent))
+            if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent))
                 return;
 
-            if (aa.cwh.HasState(StateCapture.Timeshifting))
+            if (Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
                 return;
             }
 
-            string timeshiftFolder = aa.cwc.GetTimeshiftFolder(false);
+            string timeshiftFolder = Game.Settings.GetTimeshiftFolder(false);
 
             try
             {
@@ -45,7 +45,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Warning, String.Format(gi.csi(53672), timeshiftFolder, ex.Message));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format(gi.csi(53672), timeshiftFolder, ex.Message));
             }
 
             if (Directory.Exists(timeshiftFolder))
@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    aa.cwb.TraceLine(TraceLevel.Error, String.Format(gi.csi(53755), timeshiftFolder, deadFolderPath, ex.Message));
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, String.Format(gi.csi(53755), timeshiftFolder, deadFolderPath, ex.Message));
                 }
 
                 try
@@ -74,39 +74,39 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    aa.cwb.TraceLine(TraceLevel.Error, String.Format(gi.csi(53762), deadFolderPath, ex.Message));
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, String.Format(gi.csi(53762), deadFolderPath, ex.Message));
                 }
             }
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53853));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53853));
 
             // The settings are fetched fresh and the preview window handle is set before the call,
             // because it is passed by reference to the native layer.
-            VideoCapture_TimeshiftSettings settings = aa.cwc.GetTimeshiftSettings();
+            VideoCapture_TimeshiftSettings settings = Game.Settings.GetTimeshiftSettings();
             settings.hVideoWindow = window;
 
-            aa.cwb.Timeshift_Start(ref settings);
+            Game.VideoCaptureApi.Timeshift_Start(ref settings);
         }
 
         private void Timeshift_Stop()
         {
-            if (!aa.cwc.Application_EnableTimeshift)
+            if (!Game.Settings.Application_EnableTimeshift)
                 return;
 
-            if (!aa.cwh.HasState(StateCapture.Timeshifting))
+            if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
                 return;
 
             // The state flag is cleared before the native stop, so re-entrant calls return early
             // at the check above.
-            aa.cwh.SetState(StateCapture.Timeshifting, false, false);
+            Game.CaptureStateManager.SetState(StateCapture.Timeshifting, false, false);
 
-            aa.cwb.Timeshift_Stop();
+            Game.VideoCaptureApi.Timeshift_Stop();
         }
 		
 		private void SetLivePosition()
 		{
             // While playback runs in timeshift mode, the position is not forced back to live.
-            if (abc && aa.cwh.HasState(StateCapture.TimeshiftPlaying))
+            if (abc && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
                 return;
             
             try
@@ -132,13 +132,13 @@ namespace GameCapture.GameCaptureUI
 			}
 			catch(Exception Exc)
 			{
-				aa.cwb.TraceLine(TraceLevel.Error, Exc.Message);
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, Exc.Message);
 			}
 		}
 
 		public void Player_SetSpeed(int speed)
 		{
-			aa.cwb.Player_SetSpeed(-1, speed);
+			Game.VideoCaptureApi.Player_SetSpeed(-1, speed);
 			abl = speed;
 			UpdatePreviewDecoding();
 		}
@@ -148,7 +148,7 @@ namespace GameCapture.GameCaptureUI
             if (this.DesignMode == true)
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, String.Format(gi.csi(53886), Name, mute, onlyImages));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format(gi.csi(53886), Name, mute, onlyImages));
 
             if (mute)
             {
@@ -156,7 +156,7 @@ namespace GameCapture.GameCaptureUI
                 yw.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
                 yw.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
 
-                aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(53908)));
+                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(53908)));
             }
             else
             {
@@ -164,7 +164,7 @@ namespace GameCapture.GameCaptureUI
                 yw.ImagePushed = Resources.btn_speaker_small_mousedown;
                 yw.ImageDisabled = Resources.btn_speaker_small_disabled;
 
-                aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
+                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
             }
 
             // With onlyImages set, just the button images and tooltip change, and neither the
@@ -172,13 +172,13 @@ namespace GameCapture.GameCaptureUI
             if (onlyImages)
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(53951) + mute.ToString());
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(53951) + mute.ToString());
 
-            aa.cwb.Preview_MuteSound(mute);
+            Game.VideoCaptureApi.Preview_MuteSound(mute);
 
             // This persists the mute choice so it survives the next call that reads the setting.
-            if (aa.cwc != null)
-                aa.cwc.Preview_MuteSound = mute;
+            if (Game.Settings != null)
+                Game.Settings.Preview_MuteSound = mute;
         }
 
         public void DisablePreview(bool disable, bool onlyImages = false)
@@ -186,7 +186,7 @@ namespace GameCapture.GameCaptureUI
             if (this.DesignMode == true)
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, String.Format(gi.csi(53933), Name, disable, onlyImages));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format(gi.csi(53933), Name, disable, onlyImages));
 
             if (disable)
             {
@@ -194,7 +194,7 @@ namespace GameCapture.GameCaptureUI
                 aal.ImagePushed = Resources.btn_preview_disabled_mousedown;
                 aal.ImageDisabled = Resources.btn_preview_disabled_disabled;
 
-                aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(53952)));
+                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(53952)));
             }
             else
             {
@@ -202,21 +202,21 @@ namespace GameCapture.GameCaptureUI
                 aal.ImagePushed = Resources.btn_preview_enabled_mousedown;
                 aal.ImageDisabled = Resources.btn_preview_enabled_disabled;
 
-                aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
             }
 
             if (onlyImages)
                 return;
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(54032) + disable.ToString());
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(54032) + disable.ToString());
 
-            if (aa.cwc != null)
-                aa.cwc.Preview_DisablePreview = disable;
+            if (Game.Settings != null)
+                Game.Settings.Preview_DisablePreview = disable;
 
             // The state is updated before decoding is re-evaluated, which reads it.
-            aa.cwh.SetState(StateCapture.PreviewDisabled, disable, false);
+            Game.CaptureStateManager.SetState(StateCapture.PreviewDisabled, disable, false);
 
-            aa.cwf.ControlBar.UpdatePreviewDecoding();
+            Game.UiManager.ControlBar.UpdatePreviewDecoding();
         }
 
         private void Library_DeleteInvalidRecordingFolders()
@@ -224,7 +224,7 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // LIBRARY PATH
-                string libraryPath = aa.cwc.GetLibraryFolder();
+                string libraryPath = Game.Settings.GetLibraryFolder();
 
                 // Very short library paths, under 6 characters (a drive root such as "C:\" for
                 // example), are rejected so that recursive deletes never run against a root.
@@ -246,7 +246,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -255,13 +255,13 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // LIBRARY PATH
-                string libraryPath = aa.cwc.GetLibraryFolder();
+                string libraryPath = Game.Settings.GetLibraryFolder();
 
                 if ((libraryPath == null) || (libraryPath.Length < 6))
                     return false;
 
                 // DO NOT DELETE NON-LIBRARY FOLDERS
-                if (!dirInfo.FullName.Contains(aa.cwc.GetLibraryFolder()))
+                if (!dirInfo.FullName.Contains(Game.Settings.GetLibraryFolder()))
                     return false;
 
                 // GET EXTENSION OF FILES
@@ -301,7 +301,7 @@ namespace GameCapture.GameCaptureUI
 
                     if (!isValid)
                     {
-                        aa.cwb.TraceLine(TraceLevel.Error, gi.csi(54063) + missingItems + gi.csi(54081) + dirInfo.Name);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, gi.csi(54063) + missingItems + gi.csi(54081) + dirInfo.Name);
 
                         Directory.Delete(dirInfo.FullName, true);
 
@@ -311,7 +311,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             return false;
@@ -319,15 +319,15 @@ namespace GameCapture.GameCaptureUI
 
         private void AddLibraryItem(bool isStreamCopy, bool isMasterCopy)
 		{
-            aa.cwb.TraceIn(Name, gi.csi(54130));
+            Game.VideoCaptureApi.TraceIn(Name, gi.csi(54130));
 
             // SOURCE
             string recordingFilePath;
 
             if (isStreamCopy)
-                recordingFilePath = aa.cwc.GetStreamRecordingFilePath(false);
+                recordingFilePath = Game.Settings.GetStreamRecordingFilePath(false);
             else
-                recordingFilePath = aa.cwc.GetRecordingFilePath(false);
+                recordingFilePath = Game.Settings.GetRecordingFilePath(false);
 
             // GET SOURCE FOLDER
             DirectoryInfo recordingFolder = null;
@@ -338,7 +338,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             if (recordingFolder == null)
@@ -366,7 +366,7 @@ namespace GameCapture.GameCaptureUI
             string captureDevice = "";
             VideoCapture_Format videoFormat = new VideoCapture_Format();
 
-            aa.cwf.SidebarCapture.GetTags(out title, out gameTitle, out level, out configuration, out captureDevice, out videoFormat);
+            Game.UiManager.SidebarCapture.GetTags(out title, out gameTitle, out level, out configuration, out captureDevice, out videoFormat);
 
             // ADD SUFFIX
             if (isMasterCopy)
@@ -376,7 +376,7 @@ namespace GameCapture.GameCaptureUI
                 title += gi.csi(54160);
 
             // FOLDER NAME
-            string baseFileName = aa.cwc.FormatBaseFileName(title, gameTitle, recordingDate);
+            string baseFileName = Game.Settings.FormatBaseFileName(title, gameTitle, recordingDate);
 
             Common.RemoveInvalidChars_Path(ref baseFileName);
 
@@ -408,7 +408,7 @@ namespace GameCapture.GameCaptureUI
                 if (targetPath.Length >= maxPathLength)
                     targetPath = targetPath.Substring(0, maxPathLength - 1 - 1);
 
-                aa.cwb.TraceLine(TraceLevel.Info, string.Format(gi.csi(54145), recordingFolder.FullName, targetPath));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Format(gi.csi(54145), recordingFolder.FullName, targetPath));
 
                 DirectoryInfo targetFolder = new DirectoryInfo(targetPath);
 
@@ -418,7 +418,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
 
             // ITEM PROPERTY ITEM
@@ -428,12 +428,12 @@ namespace GameCapture.GameCaptureUI
             // The base filename is relative: the recording folder's name plus the capture item
             // file name.
             propertyItem.baseFilename = Path.Combine(recordingFolder.Name, GameCaptureGlobals.CAPTURE_ITEM_FILENAME);
-            propertyItem.gameTitle = aa.cwc.Tags_Game;
-            propertyItem.itemTitle = aa.cwc.Tags_Title;
-            propertyItem.gameLevel = aa.cwc.Tags_Level;
-            propertyItem.configuration = aa.cwc.Tags_Configuration;
-            propertyItem.description = aa.cwc.Tags_Description;
-            propertyItem.tags = aa.cwc.Tags_Tags;
+            propertyItem.gameTitle = Game.Settings.Tags_Game;
+            propertyItem.itemTitle = Game.Settings.Tags_Title;
+            propertyItem.gameLevel = Game.Settings.Tags_Level;
+            propertyItem.configuration = Game.Settings.Tags_Configuration;
+            propertyItem.description = Game.Settings.Tags_Description;
+            propertyItem.tags = Game.Settings.Tags_Tags;
 
             // TIMESTAMPS ARE STORED IN UTC
             DateTime utcDate = recordingDate.ToUniversalTime();
@@ -459,7 +459,7 @@ namespace GameCapture.GameCaptureUI
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));
 
-            switch (aa.cwc.CurrentDeviceInput)
+            switch (Game.Settings.CurrentDeviceInput)
             {
                 case GameCapture_DeviceInput.iPad:
                     propertyItem.gamingDevice = gi.csi(54182);
@@ -518,18 +518,18 @@ namespace GameCapture.GameCaptureUI
             propertyItem.masterCopy = "";
 
             if (isMasterCopy)
-                propertyItem.masterCopy = aa.cwf.SidebarCapture.SelectedStreamingProviderName;
+                propertyItem.masterCopy = Game.UiManager.SidebarCapture.SelectedStreamingProviderName;
 
             if (isStreamCopy)
-                propertyItem.streamCopy = aa.cwf.SidebarCapture.SelectedStreamingProviderName;
+                propertyItem.streamCopy = Game.UiManager.SidebarCapture.SelectedStreamingProviderName;
 
-            if (aa.cwc.Edit_SeparateAudioTracks)
+            if (Game.Settings.Edit_SeparateAudioTracks)
                 propertyItem.separateAudioTracks = 1;
             else
                 propertyItem.separateAudioTracks = 0;
 
             // GET CROPPING VALUES
-            aa.cwc.GetCroppingValues(out propertyItem.horizontalCroppingPercent, out propertyItem.verticalCroppingPercent);
+            Game.Settings.GetCroppingValues(out propertyItem.horizontalCroppingPercent, out propertyItem.verticalCroppingPercent);
 
             // PUBLISH ITEMS:
 
@@ -542,12 +542,12 @@ namespace GameCapture.GameCaptureUI
             IntPtr shareItemPointer = IntPtr.Zero;
 
             // ONLY SEND SHARE ITEM IF CAPTURE IS STREAMING OR STREAMING RECORDING:
-            if (aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingRecording))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingRecording))
             {
-                if (aa.cwf.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
+                if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
                 {
                     // CAST TO YouTubeStreamingManager WHICH HOLDS STREAMING ID
-                    YouTubeStreamingManager youTubeManager = (aa.cwf.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager);
+                    YouTubeStreamingManager youTubeManager = (Game.UiManager.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager);
 
                     if (youTubeManager != null)
                     {
@@ -562,7 +562,7 @@ namespace GameCapture.GameCaptureUI
                             shareItem.contentUrl = "";
                         shareItem.videoId = this.adq;
 
-                        shareItem.privacyLevel = (int)aa.cwf.SidebarEdit.MapPrivacyLevel(aa.cwc.StreamingPrivacy != StreamingPrivacy.Private);
+                        shareItem.privacyLevel = (int)Game.UiManager.SidebarEdit.MapPrivacyLevel(Game.Settings.StreamingPrivacy != StreamingPrivacy.Private);
 
                         shareItem.utcUploadDate = Common.DateTimeToUnixEpoch(DateTime.Now.ToUniversalTime()) * 1000;
 
@@ -596,7 +596,7 @@ namespace GameCapture.GameCaptureUI
 
             // If this call throws, the two HGlobal blocks above are never freed, because the frees
             // below do not sit in a finally block.
-            aa.cwb.Library_AddPropertyItem(ref propertyItem);
+            Game.VideoCaptureApi.Library_AddPropertyItem(ref propertyItem);
 
             // DISPOSE SINGLE SHARE ITEM ON NATIVE LEVEL
             if (shareItemPointer != IntPtr.Zero)
@@ -613,28 +613,28 @@ namespace GameCapture.GameCaptureUI
             adp = "";
             adq = "";
 
-            aa.cwb.TraceOut(Name, gi.csi(54130));
+            Game.VideoCaptureApi.TraceOut(Name, gi.csi(54130));
         }
 
         private void InitControls_Commentary()
         {
-            aa.cwb.TraceIn(Name, gi.csi(56362));
+            Game.VideoCaptureApi.TraceIn(Name, gi.csi(56362));
 
             // This flag suppresses the dubbing button click handler while the controls are being
             // initialised.
             this.abp = true;
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(56386));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56386));
 
-            aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+            Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
 
-            aa.cwb.TraceLine(TraceLevel.Info, gi.csi(56454));
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56454));
 
             UpdateControls_Commentary();
 
             this.abp = false;
 
-            aa.cwb.TraceOut(Name, gi.csi(56362));
+            Game.VideoCaptureApi.TraceOut(Name, gi.csi(56362));
         }
 
 		public void UpdateControls_Commentary()
@@ -642,21 +642,21 @@ namespace GameCapture.GameCaptureUI
             if (zv == null)
                 return;
 
-            if (aa.cwf == null)
+            if (Game.UiManager == null)
                 return;
 
-            if (aa.cwf.SidebarCapture == null)
+            if (Game.UiManager.SidebarCapture == null)
                 return;
 
             // Blending is switched off while the enabled state changes and switched back on
             // afterwards.
             zv.EnableBlend = false;
-            zv.Enabled = aa.cwf.SidebarCapture.CanLiveComment;
+            zv.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
             // The companion control always mirrors the button's enabled state.
             this.advancedLabel6.Enabled = zv.Enabled;
             zv.EnableBlend = true;
 
-            bool isDubbing = aa.cwh.HasState(StateCapture.Dubbing);
+            bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
             if (isDubbing)
             {
@@ -664,7 +664,7 @@ namespace GameCapture.GameCaptureUI
                 this.zv.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
                 this.zv.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
 
-                aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56507)));
+                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56507)));
             }
             else
             {
@@ -672,15 +672,15 @@ namespace GameCapture.GameCaptureUI
                 this.zv.ImageDisabled = Resources.btn_livecommentary_disabled;
                 this.zv.ImagePushed = Resources.btn_livecommentary_mousedown;
 
-                aa.cwj.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
             }
         }
 
 		private void ReleaseControls_Commentary()
 		{
-            aa.cwb.TraceIn(Name, gi.csi(56523));
+            Game.VideoCaptureApi.TraceIn(Name, gi.csi(56523));
 
-            aa.cwb.TraceOut(Name, gi.csi(56523));
+            Game.VideoCaptureApi.TraceOut(Name, gi.csi(56523));
 		}
 
         private void InitApi_Commentary()
@@ -721,10 +721,10 @@ namespace GameCapture.GameCaptureUI
             if (this.abp == true)
                 return;
 
-            if (aa.cwf == null)
+            if (Game.UiManager == null)
                 return;
 
-            if (aa.cwf.SidebarCapture == null)
+            if (Game.UiManager.SidebarCapture == null)
                 return;
 
             if (e.Button != MouseButtons.Left)
@@ -735,40 +735,40 @@ namespace GameCapture.GameCaptureUI
 
         public void ToggleDubbing(bool logAsUsageStatisticsEvent)
         {
-            if (aa.cwh == null)
+            if (Game.CaptureStateManager == null)
                 return;
 
-            if (aa.cwf == null)
+            if (Game.UiManager == null)
                 return;
 
-            if (aa.cwf.SidebarCapture == null)
+            if (Game.UiManager.SidebarCapture == null)
                 return;
 
-            if (aa.cwf.ControlBar == null)
+            if (Game.UiManager.ControlBar == null)
                 return;
 
-            if (aa.cwc == null)
+            if (Game.Settings == null)
                 return;
 
-            bool isDubbing = aa.cwh.HasState(StateCapture.Dubbing);
+            bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             string sParameter = gi.csi(56556);
 
             if (!isDubbing)
-                aa.cwf.SidebarCapture.StartMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
+                Game.UiManager.SidebarCapture.StartMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
             else
-                aa.cwf.SidebarCapture.StopMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
+                Game.UiManager.SidebarCapture.StopMixingTrack(Obvoto.VideoCapture.Api.VIDEO_CAPTURE_MIXER_TRACK.LiveCommentary, logAsUsageStatisticsEvent, sParameter);
 
             // The state flips regardless of whether starting or stopping the mixing track
             // succeeded.
             isDubbing = !isDubbing;
 
-            aa.cwh.SetState(StateCapture.Dubbing, isDubbing, false);
+            Game.CaptureStateManager.SetState(StateCapture.Dubbing, isDubbing, false);
 
-            aa.cwf.SidebarCapture.UpdateControls_Dubbing();
+            Game.UiManager.SidebarCapture.UpdateControls_Dubbing();
             UpdateControls_Commentary();
 
             // IN CASE AUDIO TRACKS DO CHANGE PUTTING LIVECOMMENTARY INTO MASTER OUT AUDIO
-            this.SetMute(aa.cwf.ControlBar.Preview_Mute, false);
+            this.SetMute(Game.UiManager.ControlBar.Preview_Mute, false);
         }
 
 		public static List<string> ImageFileExtensions

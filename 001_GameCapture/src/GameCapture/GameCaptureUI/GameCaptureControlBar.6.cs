@@ -26,17 +26,17 @@ namespace GameCapture.GameCaptureUI
 			if (zn == null)
 				return;
 
-			myApi.PreviewStarted += Api_PreviewStarted;
-			myApi.PreviewStopped += Api_PreviewStopped;
-			myApi.PreviewAspectRatioChanged += Api_PreviewAspectRatioChanged;
-			myApi.WebcamNewPreviewFrame += Api_WebcamNewPreviewFrame;
-			myApi.BrowserOverlayNewPreviewFrame += Api_BrowserOverlayNewPreviewFrame;
+			Game.VideoCaptureApi.PreviewStarted += Api_PreviewStarted;
+			Game.VideoCaptureApi.PreviewStopped += Api_PreviewStopped;
+			Game.VideoCaptureApi.PreviewAspectRatioChanged += Api_PreviewAspectRatioChanged;
+			Game.VideoCaptureApi.WebcamNewPreviewFrame += Api_WebcamNewPreviewFrame;
+			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame += Api_BrowserOverlayNewPreviewFrame;
 
 			SceneControl csConfig = new SceneControl(this);
 			// The scroll step is half the width of one scene control; the control made here only
 			// serves as a size probe.
 			zn.ScrollSize = csConfig.Width / 2;
-			myApi.Preview_ShowOverlays(false);
+			Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
 			for (int i = 0; i < GameCaptureGlobals.OVERLAYS_MAX_SCENES; i++)
 			{
@@ -54,7 +54,7 @@ namespace GameCapture.GameCaptureUI
 			if (!GameCaptureFormMain.UseSavedMediaPreviewImages)
 				CreateAllOverlayThumbnails();
 
-            lastCropping = aVideoCaptureDevice.CurrentCropping;
+            lastCropping = Game.Settings.CurrentCropping;
         }
 
         public void UpdateControls_Overlays()
@@ -65,11 +65,11 @@ namespace GameCapture.GameCaptureUI
 			if (zp == null)
 				return;
 
-            bool editModeActive = myStateManager.HasState(StateCapture.OverlayEditMode);
+            bool editModeActive = Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
 
             if (editModeActive)
             {
-                toolTipCaptureStatus.SetToolTip(zq, Loc.GetString("TP_OverlayMode"));
+                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_OverlayMode"));
                 aak.Text = Loc.GetString("TP_OverlayMode");
                 buttonTitleBarCollapse.Enabled = false;
             }
@@ -79,7 +79,7 @@ namespace GameCapture.GameCaptureUI
                 // before the tooltips are set.
                 if (abq)
                     ActivateEditMode(false, true, false);
-                toolTipCaptureStatus.SetToolTip(zq, Loc.GetString("TP_EditMode"));
+                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_EditMode"));
                 aak.Text = Loc.GetString("TP_EditMode");
                 buttonTitleBarCollapse.Enabled = true;
             }
@@ -90,7 +90,7 @@ namespace GameCapture.GameCaptureUI
             zq.EnableBlend = false;
             zn.SelectedIndex = aby;
 
-            bool previewRunning = myStateManager.HasState(StateCapture.PreviewRunning);
+            bool previewRunning = Game.CaptureStateManager.HasState(StateCapture.PreviewRunning);
             zn.Enabled = previewRunning;
             zq.Enabled = previewRunning;
             aak.Enabled = previewRunning;
@@ -103,7 +103,7 @@ namespace GameCapture.GameCaptureUI
 
             // With no device initialized the webcam is stopped and aca cleared, so the next
             // output-format event reloads the scene.
-            if (!myStateManager.HasState(StateCapture.DeviceInitialized))
+            if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
             {
                 StopWebcam(false);
                 aca = false;
@@ -118,7 +118,7 @@ namespace GameCapture.GameCaptureUI
                 if (newScenes > 0)
                 {
                     aaq.Text = newScenes.ToString();
-                    toolTipCaptureStatus.SetToolTip(aaq, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
+                    Game.ToolTips.SetToolTip(aaq, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
                 }
                 aaq.Visible = newScenes > 0;
             }
@@ -132,12 +132,12 @@ namespace GameCapture.GameCaptureUI
 
 			// Live previews are switched off before the webcam is stopped, and the presenters are
 			// disposed only after the frame events are unsubscribed.
-			myApi.Webcam_Stop();
-			myApi.PreviewStarted -= Api_PreviewStarted;
-            myApi.PreviewStopped -= Api_PreviewStopped;
-			myApi.PreviewAspectRatioChanged -= Api_PreviewAspectRatioChanged;
-			myApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
-			myApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
+			Game.VideoCaptureApi.Webcam_Stop();
+			Game.VideoCaptureApi.PreviewStarted -= Api_PreviewStarted;
+            Game.VideoCaptureApi.PreviewStopped -= Api_PreviewStopped;
+			Game.VideoCaptureApi.PreviewAspectRatioChanged -= Api_PreviewAspectRatioChanged;
+			Game.VideoCaptureApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
+			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
 
             foreach (OverlayPresenter presenter in abv)
                 presenter.Dispose();
@@ -150,21 +150,21 @@ namespace GameCapture.GameCaptureUI
 
         void InitApi_Overlays()
         {
-            myApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
-			myApi.VideoGetInputFormat += Api_VideoGetInputFormat;
-			myApi.WebcamGetDevices += Api_WebcamGetDevices;
-			myApi.WebcamStarted += Api_WebcamStarted;
-			myApi.WebcamStopped += Api_WebcamStopped;
-			myApi.WebcamDeviceAdded += Api_WebcamDeviceAdded;
-			myApi.WebcamDeviceRemoved += Api_WebcamDeviceRemoved;
-			myApi.WebcamFormatChanged += Api_WebcamFormatChanged;
-			myApi.BrowserOverlayStarted += Api_BrowserOverlayStarted;
-			myApi.PreviewOverlayThumbnailCreated += Api_PreviewOverlayThumbnailCreated;
-			myApi.PreviewAllOverlayThumbnailsCreated += Api_PreviewAllOverlayThumbnailsCreated;
+            Game.VideoCaptureApi.CaptureGetOutputFormat += Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.VideoGetInputFormat += Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.WebcamGetDevices += Api_WebcamGetDevices;
+			Game.VideoCaptureApi.WebcamStarted += Api_WebcamStarted;
+			Game.VideoCaptureApi.WebcamStopped += Api_WebcamStopped;
+			Game.VideoCaptureApi.WebcamDeviceAdded += Api_WebcamDeviceAdded;
+			Game.VideoCaptureApi.WebcamDeviceRemoved += Api_WebcamDeviceRemoved;
+			Game.VideoCaptureApi.WebcamFormatChanged += Api_WebcamFormatChanged;
+			Game.VideoCaptureApi.BrowserOverlayStarted += Api_BrowserOverlayStarted;
+			Game.VideoCaptureApi.PreviewOverlayThumbnailCreated += Api_PreviewOverlayThumbnailCreated;
+			Game.VideoCaptureApi.PreviewAllOverlayThumbnailsCreated += Api_PreviewAllOverlayThumbnailsCreated;
 		
 			// The device query follows the subscriptions so that the WebcamGetDevices reply has a
 			// handler.
-			myApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
+			Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
         }
 
         void Api_VideoGetInputFormat(VideoCapture_VideoFormatResponse response)
@@ -173,10 +173,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only a change in cropping since the last successful format reply triggers a
                 // scene reload.
-                if (lastCropping != aVideoCaptureDevice.CurrentCropping)
+                if (lastCropping != Game.Settings.CurrentCropping)
                 {
                     // Cropping has changed. Reload scene now!
-                    lastCropping = aVideoCaptureDevice.CurrentCropping;
+                    lastCropping = Game.Settings.CurrentCropping;
                     ReloadScene();
                 }
             }
@@ -184,19 +184,19 @@ namespace GameCapture.GameCaptureUI
 		
 		void ReleaseApi_Overlays()
         {
-			myApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
-			myApi.WebcamGetDevices -= Api_WebcamGetDevices;
-			myApi.WebcamStarted -= Api_WebcamStarted;
-			myApi.WebcamStopped -= Api_WebcamStopped;
-			myApi.WebcamDeviceAdded -= Api_WebcamDeviceAdded;
-			myApi.WebcamDeviceRemoved -= Api_WebcamDeviceRemoved;
-			myApi.WebcamFormatChanged -= Api_WebcamFormatChanged;
+			Game.VideoCaptureApi.CaptureGetOutputFormat -= Api_CaptureGetOutputFormat;
+			Game.VideoCaptureApi.WebcamGetDevices -= Api_WebcamGetDevices;
+			Game.VideoCaptureApi.WebcamStarted -= Api_WebcamStarted;
+			Game.VideoCaptureApi.WebcamStopped -= Api_WebcamStopped;
+			Game.VideoCaptureApi.WebcamDeviceAdded -= Api_WebcamDeviceAdded;
+			Game.VideoCaptureApi.WebcamDeviceRemoved -= Api_WebcamDeviceRemoved;
+			Game.VideoCaptureApi.WebcamFormatChanged -= Api_WebcamFormatChanged;
 			// VideoGetInputFormat is subscribed in InitApi_Overlays, so it must be unsubscribed
 			// here as well to keep the pair balanced.
-			myApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
-			myApi.BrowserOverlayStarted -= Api_BrowserOverlayStarted;
-			myApi.PreviewOverlayThumbnailCreated -= Api_PreviewOverlayThumbnailCreated;
-			myApi.PreviewAllOverlayThumbnailsCreated -= Api_PreviewAllOverlayThumbnailsCreated;
+			Game.VideoCaptureApi.VideoGetInputFormat -= Api_VideoGetInputFormat;
+			Game.VideoCaptureApi.BrowserOverlayStarted -= Api_BrowserOverlayStarted;
+			Game.VideoCaptureApi.PreviewOverlayThumbnailCreated -= Api_PreviewOverlayThumbnailCreated;
+			Game.VideoCaptureApi.PreviewAllOverlayThumbnailsCreated -= Api_PreviewAllOverlayThumbnailsCreated;
         }
         #endregion
 
@@ -212,7 +212,7 @@ namespace GameCapture.GameCaptureUI
 
         private void ToggleEditModeButtonPressed()
         {
-            bool activateEditMode = !myStateManager.HasState(StateCapture.OverlayEditMode);
+            bool activateEditMode = !Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
 
             ActivateEditMode(activateEditMode, false, true);
 
@@ -233,21 +233,21 @@ namespace GameCapture.GameCaptureUI
             if (zp == null)
                 return;
 
-            if (aVideoCaptureDevice == null)
+            if (Game.Settings == null)
                 return;
 
-            if (myApi == null)
+            if (Game.VideoCaptureApi == null)
                 return;
 
-            if (!myStateManager.HasState(StateCapture.OverlayEditMode))
+            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                 ToggleEditModeButtonPressed();
 
             ushort vid = 0;
             ushort pid = 0;
             // 256 characters is the buffer size handed to Device_GetId through str.Capacity.
             var str = new StringBuilder(256);
-            if (aVideoCaptureDevice.CurrentDeviceIndex >= 0)
-                myApi.Device_GetId(aVideoCaptureDevice.CurrentDeviceIndex, out vid, out pid, str, str.Capacity);
+            if (Game.Settings.CurrentDeviceIndex >= 0)
+                Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, str, str.Capacity);
 
             PopoverWindow popoverWindow = null;
 
@@ -327,10 +327,10 @@ namespace GameCapture.GameCaptureUI
                 // Scene controls carry 1-based Ids (set as i+1 at creation), while the selected
                 // scene index is 0-based, so subtract one here.
                 int selectedId = item.Id - 1;
-                myApi.TraceLine(TraceLevel.Info, "Scene " + selectedId + ((selected) ? " selected" : " deselected"));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Scene " + selectedId + ((selected) ? " selected" : " deselected"));
                 bool changed = false;
 
-                if (myStateManager.HasState(StateCapture.OverlayEditMode))
+                if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                 {
                     // In edit mode a deselect event is answered by reselecting the current scene;
                     // the panel then raises a second event for the newly chosen item, which is
@@ -413,7 +413,7 @@ namespace GameCapture.GameCaptureUI
 
             // Usage logging runs only for selections, never for deselections, so each scene choice
             // is counted once.
-            if (selected && myApi != null)
+            if (selected && Game.VideoCaptureApi != null)
             {
 				int nAllSourceCount = 0;
 				int numWebcams = 0;
@@ -464,7 +464,7 @@ namespace GameCapture.GameCaptureUI
 						numBrowsers++;
                         if (overlay.mUseChromaKey) numChromakeyBrowsers++;
                         var UriSource = overlay.GetOverlaySourceForUI().GetResourcePath();
-                        Services.Add(myApi.GetServiceNameOfWebAddress(UriSource));
+                        Services.Add(GetServiceNameOfWebAddress(UriSource));
 					}
 					else
 						numCustomSources++;
@@ -505,7 +505,7 @@ namespace GameCapture.GameCaptureUI
 
             BeginInvoke((MethodInvoker)delegate
             {
-                myApi.Preview_ShowOverlays(true);
+                Game.VideoCaptureApi.Preview_ShowOverlays(true);
                 // The statistics overlay is enabled only in debug-statistics mode, and only after
                 // the preview overlays are shown.
                 if (!Game.Settings.Debug_ShowStatistics)
@@ -524,7 +524,7 @@ namespace GameCapture.GameCaptureUI
         {
 			BeginInvoke((MethodInvoker)delegate
 			{
-				myApi.Preview_ShowOverlays(false);
+				Game.VideoCaptureApi.Preview_ShowOverlays(false);
 				mainForm.SidebarCapture.EnableStatisticsOverlay(false);
 				aas = PreviewDecoding.Uninitialized;
 			});
@@ -593,12 +593,12 @@ namespace GameCapture.GameCaptureUI
             Overlay_GetEffectSettings(presenter, out tmpCrop, out tmpAutoAspect, out tmpOverlayEffects);
             // Crop, aspect and effect settings are read for each frame, so preview changes apply
             // to the next frame.
-            return myApi.Webcam_GetPreviewFrame(out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
+            return Game.VideoCaptureApi.Webcam_GetPreviewFrame(out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
         }
 
         private void WebcamReleasePreviewFrame(IntPtr overlay)
         {
-            myApi.Webcam_ReleasePreviewFrame();
+            Game.VideoCaptureApi.Webcam_ReleasePreviewFrame();
         }
 
         void Api_BrowserOverlayNewPreviewFrame(IntPtr overlay, bool success)
@@ -644,13 +644,13 @@ namespace GameCapture.GameCaptureUI
             bool tmpAutoAspect;
             VideoCapture_OverlayEffects tmpOverlayEffects;
             Overlay_GetEffectSettings(presenter, out tmpCrop, out tmpAutoAspect, out tmpOverlayEffects);
-            return myApi.BrowserOverlay_GetPreviewFrame(overlay, out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
+            return Game.VideoCaptureApi.BrowserOverlay_GetPreviewFrame(overlay, out surface, ref tmpCrop, tmpAutoAspect, ref tmpOverlayEffects);
 
         }
 
         private void BrowserOverlayReleasePreviewFrame(IntPtr overlay)
         {
-            myApi.BrowserOverlay_ReleasePreviewFrame(overlay);
+            Game.VideoCaptureApi.BrowserOverlay_ReleasePreviewFrame(overlay);
         }
 
         void Api_CaptureGetOutputFormat(Obvoto.VideoCapture.VideoCapture_VideoFormatResponse response)
@@ -677,7 +677,7 @@ namespace GameCapture.GameCaptureUI
                     if (!aca)
                     {
                         aca = true;
-                        myApi.Preview_ShowOverlays(true);
+                        Game.VideoCaptureApi.Preview_ShowOverlays(true);
                         Overlays_LoadScene(Game.Settings.OverlayImages_SelectedScene, true, false);
                     }
                     else if (OverlayHelper.GetNumOverlays(false) < OverlayHelper.MAX_INTERNAL_OVERLAYS_COUNT)

@@ -55,7 +55,7 @@ namespace GameCapture.GameCaptureUI
 				if (ace != null)
 				{
 					uniqueOverlayId = ace.GetOverlayIDForWebcam(uniqueId);
-					kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
 					ace.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (!presenter.IsStarted)
 					{
-						kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
 						try
 						{
 							// Start is posted to the control's UI thread, so it runs after this
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 						}
 						catch (Exception e)
 						{
-							kTracer.TraceLine(TraceLevel.Error, e.Message);
+							Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 						}
 					}
 					else if (webcamStartedDelegate != null)
@@ -121,11 +121,11 @@ namespace GameCapture.GameCaptureUI
 					// changes.
 					ow.IsDirty = true;
 					abw.Add(ow);
-					kFormMain.MainForm.OverlayPanel.AddOverlay(ow);
+					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
 				{
-					kTracer.TraceLine(TraceLevel.Error, e.Message);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 		}
@@ -147,7 +147,7 @@ namespace GameCapture.GameCaptureUI
 					Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS browserOverlaySettings = new Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS();
 					browserOverlaySettings.height = height;
 					browserOverlaySettings.width = width;
-					kAPI.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
+					Game.VideoCaptureApi.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
 				}
 			}
 		}
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 			setting.width = width;
 			setting.height = height;
 			setting.overlaySettings.delayOffsetMs = 0;
-			setting.overlaySettings.previewWindow = kFormMain.MainForm.Handle;
+			setting.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
 			// A fresh GUID per call means every browser source gets its own id, even for the same
 			// URL.
 			setting.overlaySettings.uniqueId = Guid.NewGuid().ToString();
@@ -292,7 +292,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopWebcam(bool destroyWindow)
 		{
-			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = kAPI;
+			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = Game.VideoCaptureApi;
 
 			vcAPI.Webcam_Stop();
 
@@ -305,7 +305,7 @@ namespace GameCapture.GameCaptureUI
 
 				if (!destroyWindow) break;
 
-				var videoWindow = kFormMain.VideoWindowCapture;
+				var videoWindow = Game.UiManager.VideoWindowCapture;
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
@@ -336,9 +336,9 @@ namespace GameCapture.GameCaptureUI
 
 				if (!preserveState)
 				{
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(false);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(false);
 					}
 
 					// Preserve current overlays while editing.
@@ -348,7 +348,7 @@ namespace GameCapture.GameCaptureUI
 					if (!m_allowOverlayPositioning)
 						SetLivePosition();
 
-					kAPI.Preview_ShowOverlays(false);
+					Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
 					// If this is the first time edit mode is activated, aby will be -1.  Set this to 0.
 					if (aby < 0)
@@ -357,9 +357,9 @@ namespace GameCapture.GameCaptureUI
 						zn.SelectedIndex = aby;
 					}
 					// Activate edit mode
-					kSession.SetState(StateCapture.OverlayEditMode, true, false);
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
 
-					kFormMain.AllowFullscreen = false;
+					Game.UiManager.AllowFullscreen = false;
 
 					// The scene is loaded before the backup is taken. The .bak copy restored on
 					// cancel is the scene file as it was when editing began.
@@ -375,7 +375,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
-							kAPI.Preview_ShowOverlays(true);
+							Game.VideoCaptureApi.Preview_ShowOverlays(true);
 						});
 					}
 					else
@@ -388,8 +388,8 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				kFormMain.MainForm.ShowOverlayPanel(true, abw);
+				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+				Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
 
 				if (aci != null)
 				{
@@ -433,7 +433,7 @@ namespace GameCapture.GameCaptureUI
 
 				foreach (OverlayPresenter presenter in abv)
 					presenter.LivePreviewEnabled = false;
-				kFormMain.MainForm.ShowOverlayPanel(false, null);
+				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
 
 				if (!preserveState)
 				{
@@ -475,21 +475,21 @@ namespace GameCapture.GameCaptureUI
 						// scene.
 						RestoreBackupAndLoadSceneForSceneIndex(true);
 						SetSceneFromTempEditOverlaySet(null);
-						kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+						Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
 					}
 
-					kAPI.Preview_ShowOverlays(true);
+					Game.VideoCaptureApi.Preview_ShowOverlays(true);
 
 					if (!Obvoto.VideoCapture.COverlayManager.ContainsWebcamOverlay())
 						StopWebcam(false);
 
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(true);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(true);
 					}
 
-					kSession.SetState(StateCapture.OverlayEditMode, false, false);
-					kFormMain.AllowFullscreen = true;
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
+					Game.UiManager.AllowFullscreen = true;
 				}
 				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 				{
@@ -509,10 +509,10 @@ namespace GameCapture.GameCaptureUI
 		{
 			foreach (BrowserOverlaySourceInfo sourceInfo in abx.Where(element => element.handle != IntPtr.Zero))
 			{
-				kAPI.BrowserOverlay_Refresh(sourceInfo.handle, enable);
+				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
 			if (null != ace && ace.ContainsWebcam())
-				kAPI.Webcam_EnableLivePreview(enable);
+				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
@@ -598,7 +598,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			catch (Exception ex)
 			{
-				DumpException(ex, false, true);
+				Game.DumpException(ex, false, true);
 			}
 
 			if (thumb == null)

@@ -56,7 +56,7 @@ namespace GameCapture.GameCaptureUI
         void Overlays_LoadScene(int idx, bool scrollToSelection)
         {
             // Loading is skipped while overlay switching is blocked.
-            if (!Globals.AppForm.MainForm.blockOverlaySwitching)
+            if (!Game.UiManager.MainForm.blockOverlaySwitching)
             {
                 Overlays_LoadScene(idx, true, scrollToSelection);
             }
@@ -65,17 +65,17 @@ namespace GameCapture.GameCaptureUI
         void Overlays_LoadScene(int idx, bool applyImediately, bool scrollToSelection)
         {
             // Returns without changing anything while the stream command is disabled.
-            if (!Globals.Settings.Application_EnableStreamCommand)
+            if (!Game.Settings.Application_EnableStreamCommand)
                 return;
 
-            Globals.videoCaptureAPI.TraceIn(this.Name, "Overlays_LoadScene");
+            Game.VideoCaptureApi.TraceIn(this.Name, "Overlays_LoadScene");
 
             // first remove all current overlays
             foreach (OverlayWindow o in abw) o.ResetParentControlBar(null);
             abw.Clear();
             foreach (BrowserOverlaySourceInfo i in abx.Where(s => (s.handle != IntPtr.Zero)))
             {
-                Globals.videoCaptureAPI.BrowserOverlay_Stop(i.handle);
+                Game.VideoCaptureApi.BrowserOverlay_Stop(i.handle);
             }
             abx.Clear();
             EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
@@ -99,9 +99,9 @@ namespace GameCapture.GameCaptureUI
                 // Preview overlays are hidden while the scene holds a webcam. They are shown again
                 // from the scene-created callback unless edit mode is active.
                 if (ace.ContainsWebcam())
-                    Globals.videoCaptureAPI.Preview_ShowOverlays(false);
+                    Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-                Globals.videoCaptureAPI.Webcam_TrackEnable(ace.ContainsWebcam());
+                Game.VideoCaptureApi.Webcam_TrackEnable(ace.ContainsWebcam());
                 doSetSceneFromTempEditOverlaySet = false;
 
                 ace.Dump("Overlays ("+idx+")");
@@ -120,23 +120,23 @@ namespace GameCapture.GameCaptureUI
                 // Set the Scene from the loaded overlay set
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
-                        Globals.videoCaptureAPI.Preview_ShowOverlays(true);
+                    if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
+                        Game.VideoCaptureApi.Preview_ShowOverlays(true);
                 });
 
             }
             else
             {
-                Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Info, "No overlays defined for Scene " + idx + ", recreating basic Scene");
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "No overlays defined for Scene " + idx + ", recreating basic Scene");
                 // A failed load falls back to the basic game-video scene.
                 Overlays_ResetScene();
             }
-            Globals.videoCaptureAPI.TraceOut(this.Name, "Overlays_LoadScene");
+            Game.VideoCaptureApi.TraceOut(this.Name, "Overlays_LoadScene");
         }
 
         void ResetCurrentScene(bool allowUndo = false)
         {
-            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetCurrentScene");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ResetCurrentScene");
 
             if (zn != null)
             {
@@ -153,14 +153,14 @@ namespace GameCapture.GameCaptureUI
                 }
                 this.ResetOverlayScene(zn.SelectedIndex);
             }
-            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetCurrentScene");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ResetCurrentScene");
         }
 
         public void ResetOverlayScene(int index)
         {
-            Globals.videoCaptureAPI.TraceIn(this.Name, "ResetOverlayScene:" + index.ToString());
+            Game.VideoCaptureApi.TraceIn(this.Name, "ResetOverlayScene:" + index.ToString());
             // Resetting is only done in overlay edit mode; otherwise nothing changes.
-            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                 return;
 
             COverlaySet overlaySet = new COverlaySet();
@@ -175,11 +175,11 @@ namespace GameCapture.GameCaptureUI
                 
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
                 });
             }
 
-            Globals.videoCaptureAPI.TraceOut(this.Name, "ResetOverlayScene");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ResetOverlayScene");
         }
 
         void ResetCurrentSceneToDefault(bool allowUndo = false)
@@ -199,14 +199,14 @@ namespace GameCapture.GameCaptureUI
         public void ResetSceneToDefault(int index)
         {
             // Only reset while in "Edit Overlays" mode.
-            if (!Globals.AppState.HasState(StateCapture.OverlayEditMode))
+            if (!Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
                 return;
 
             // Valid indexes are 0 to OVERLAYS_MAX_SCENES - 1; anything else is ignored.
             if (index >= 0 && index < GameCaptureGlobals.OVERLAYS_MAX_SCENES)
             {
                 // Copy the default overlays over the current overlay scene setting
-                Globals.CopyDefaultOverlayScene(index);
+                Game.CopyDefaultOverlayScene(index);
 
                 if (index == aby)
                 {
@@ -231,7 +231,7 @@ namespace GameCapture.GameCaptureUI
                     abw.Clear();
                     Overlays_LoadScene(index, true, false);
 
-                    Globals.AppForm.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
                 }
                 else
                 {
@@ -387,7 +387,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, ex.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.Message);
                 }
 
                 // Windows are added only when construction succeeded; errors above are only
@@ -404,9 +404,9 @@ namespace GameCapture.GameCaptureUI
                     if (isEdited)
                     {
                         overlayWindow.IsDirty = true;
-                        if ((Globals.AppForm != null) && (Globals.AppForm.MainForm != null)
-                            && (Globals.AppForm.MainForm.OverlayPanel != null))
-                            Globals.AppForm.MainForm.OverlayPanel.AddOverlay(overlayWindow);
+                        if ((Game.UiManager != null) && (Game.UiManager.MainForm != null)
+                            && (Game.UiManager.MainForm.OverlayPanel != null))
+                            Game.UiManager.MainForm.OverlayPanel.AddOverlay(overlayWindow);
 
                         UpdateOverlayWindows();
                         Overlays_SaveScene(aby, true);
@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 // start the overlay browser
-                Globals.videoCaptureAPI.BrowserOverlay_Start(ref settings);
+                Game.VideoCaptureApi.BrowserOverlay_Start(ref settings);
                 break;
             }
             source.Dispose(); source = null;
@@ -537,7 +537,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 catch (Exception ex)
                 {
-                    Globals.videoCaptureAPI.TraceLine(System.Diagnostics.TraceLevel.Error, "No overlays defined for Scene " + ex.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "No overlays defined for Scene " + ex.Message);
                 }
 
                 if (overlayWindow != null)
@@ -634,9 +634,9 @@ namespace GameCapture.GameCaptureUI
 
             EGCSize overlaySourceSize = new EGCSize();
 
-            if (Globals.Settings != null)
+            if (Game.Settings != null)
             {
-                overlaySourceSize.height = (int)Globals.Settings.Webcam_Height;
+                overlaySourceSize.height = (int)Game.Settings.Webcam_Height;
                 // Width follows from the configured height and the aspect ratio. For example,
                 // Webcam_Height 480 gives 853.33 at 16:9 and 640 at 4:3. With no Settings the
                 // source size keeps its default values.

@@ -43,16 +43,16 @@ namespace GameCapture.GameCaptureUI
         {
             if (zn == null) return;            
             if (acb) return;
-            if (ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null)
+            if (Game.UiManager != null && Game.Settings != null)
             {
-                ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "SelectScene");
+                Game.VideoCaptureApi.TraceIn(this.Name, "SelectScene");
                 // Re-entrancy guard: setting the selected index below raises selection events that
                 // can call back into SelectScene, and this flag makes those nested calls return at
                 // once until the flag is cleared near the end.
                 acb = true;
                 aby = idx;
                 SetLivePosition();
-                ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = idx;
+                Game.Settings.OverlayImages_SelectedScene = idx;
                 // ScrollToSelection is forced on only for the single assignment of SelectedIndex
                 // and then restored, so a caller asking for a scroll does not change the panel's
                 // own setting.
@@ -69,9 +69,9 @@ namespace GameCapture.GameCaptureUI
                 acl = -1;
                 //trace timeline
                 StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
-                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
                 acb = false;
-                ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "SelectScene");
+                Game.VideoCaptureApi.TraceOut(this.Name, "SelectScene");
             }
         }
 
@@ -99,9 +99,9 @@ namespace GameCapture.GameCaptureUI
                 // not issue a second Player_GetPlaybackState for the same selection.
                 acc = true;
                 //get timestamp from capture implementation
-                if (ApplicationManager.Instance.Application_EnableTimeshift)
+                if (Game.Settings.Application_EnableTimeshift)
                 {
-                    ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                    Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
                     //we finalize the operation when we get the message log confirming that we have an updated timestamp
                 }
                 // The delegate is only stored here, not run; whoever calls storeTimeLineDelegate
@@ -110,23 +110,23 @@ namespace GameCapture.GameCaptureUI
                 {
                     lock (m_this.acf)
                     {
-                        if (zn == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
+                        if (zn == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
                         // This check can never log usefully: if Instance is null, the LogEvent
                         // argument dereferences it first and throws.
-                        if (ApplicationManager.Instance == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
-                        if (ApplicationManager.Instance.OverlayImages == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "ApplicationManager.Instance.OverlayImages null");
-                        if (ace == null) LogEvent(ApplicationManager.Instance.VideoCaptureApiEx, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
+                        if (Game.UiManager == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
+                        if (Game.Settings == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "ApplicationManager.Instance.OverlayImages null");
+                        if (ace == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
                         // The request is skipped whenever any of the four objects is null, even
                         // though the checks above only log and do not return.
-                        bool contextOK = zn != null && ApplicationManager.Instance != null && ApplicationManager.Instance.OverlayImages != null && ace != null;
+                        bool contextOK = zn != null && Game.UiManager != null && Game.Settings != null && ace != null;
                         bool reallyIgnore = acc;
                         if (!contextOK) reallyIgnore = true;
                         if (!reallyIgnore)
                         {
                             acc = true;
-                            if (ApplicationManager.Instance.Application_EnableTimeshift)
+                            if (Game.Settings.Application_EnableTimeshift)
                             {
-                                ApplicationManager.Instance.VideoCaptureApiEx.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
+                                Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
                             }
                         }
                     }
@@ -139,11 +139,11 @@ namespace GameCapture.GameCaptureUI
         {
             try
             {
-                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateOverlayThumbnail(idx);
+                Game.VideoCaptureApi.Preview_CreateOverlayThumbnail(idx);
             }
             catch (Exception e)
             {
-                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
             }
         }
 
@@ -151,11 +151,11 @@ namespace GameCapture.GameCaptureUI
         {
             try
             {
-                ApplicationManager.Instance.VideoCaptureApiEx.Preview_CreateAllOverlayThumbnails(GameCaptureGlobals.OVERLAYS_MAX_SCENES);                
+                Game.VideoCaptureApi.Preview_CreateAllOverlayThumbnails(GameCaptureGlobals.OVERLAYS_MAX_SCENES);                
             }
             catch (Exception e)
             {
-                ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Error, e.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
             }
         }
 
@@ -169,7 +169,7 @@ namespace GameCapture.GameCaptureUI
                 // disposed, so no step runs on a disposed window.
                 overlayWindow.ResetParentControlBar(null);
                 //remove this overlay from overlaypanel
-                GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
+                GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
                 if(p != null) p.RemoveOverlay(overlayWindow);
                 COverlayManager.RemoveOverlay(overlayWindow.OverlayId);
                 overlayWindow.Visibility = System.Windows.Visibility.Collapsed;
@@ -190,7 +190,7 @@ namespace GameCapture.GameCaptureUI
                 //remove window for overlay from current presenter list
                 uint overlayID = ace.GetOverlayIDForWebcam(webcam.Id);
                 {
-                    GameCapture.Controls.WPF.OverlayPanel p = ApplicationManager.Instance.target.MainForm.OverlayPanel;
+                    GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
                     if (p != null)
                     {
                         // Live preview is turned off before the window is removed so the presenter
@@ -210,10 +210,10 @@ namespace GameCapture.GameCaptureUI
             DialogResult result = System.Windows.Forms.DialogResult.None;
             if (IsSceneEdited())
             {
-                ApplicationManager.Instance.target.MainForm.Activate();
+                Game.UiManager.MainForm.Activate();
                 String firstThreeButtonLabels = Loc.GetString("s_002003");
                 String sceneName = Loc.GetString("s_002003");
-                result = ApplicationManager.Instance.target.MainForm.ShowYesNoCancel("", firstThreeButtonLabels,
+                result = Game.UiManager.MainForm.ShowYesNoCancel("", firstThreeButtonLabels,
                     sceneName, Loc.GetString("s_000G0M"), Loc.GetString("s_006D13"), Loc.GetString("s_000GQ2"), MessageBoxIcon.Question, true, "s_002003");
             }
             return result;
@@ -248,29 +248,29 @@ namespace GameCapture.GameCaptureUI
             {
                 // Remembers the selected scene before the canvas is emptied, so turning the stream
                 // command back on restores it; -1 in abt means nothing is stored.
-                abt = ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene;
+                abt = Game.Settings.OverlayImages_SelectedScene;
                 Overlays_LoadScene(-1, true);//empty canvas
-                ApplicationManager.Instance.Application_EnableStreamCommand = false;
-                ApplicationManager.Instance.target.MainForm.CollapseControlBar(true);
-                ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
+                Game.Settings.Application_EnableStreamCommand = false;
+                Game.UiManager.MainForm.CollapseControlBar(true);
+                Game.UiManager.MainForm.ShowEditor(Game.UiManager.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
                 StopWebcam(false);
             }
             else
             {
                 if (!initial)
                 {//by default scene and collapse flags are set in config file. Adjust them to the expected new state only in user driven changes of capture.
-                    ApplicationManager.Instance.Application_EnableStreamCommand = true;
+                    Game.Settings.Application_EnableStreamCommand = true;
                     if(abt != -1)
                     {
-                        ApplicationManager.Instance.OverlayImages.OverlayImages_SelectedScene = abt;
+                        Game.Settings.OverlayImages_SelectedScene = abt;
                         aby = abt;
                         abt = -1;
                     }
                     aca = false;
                     //force the refresh of output capture format (which in turn loads the scene)
-                    ApplicationManager.Instance.VideoCaptureApiEx.Capture_GetOutputFormat();
-                    ApplicationManager.Instance.target.MainForm.CollapseControlBar(ApplicationManager.Instance.Application_ControlBarCollpased);
-                    ApplicationManager.Instance.target.MainForm.ShowEditor(ApplicationManager.Instance.target.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
+                    Game.VideoCaptureApi.Capture_GetOutputFormat();
+                    Game.UiManager.MainForm.CollapseControlBar(Game.Settings.Application_ControlBarCollpased);
+                    Game.UiManager.MainForm.ShowEditor(Game.UiManager.MainForm.CaptureSidebarActive ? BottomBar.ControlBar : BottomBar.Editor, true);
                 }                
             }
         }
@@ -431,7 +431,7 @@ namespace GameCapture.GameCaptureUI
                     DateTime d = new DateTime(1, 1, 1).Add(m_this.TimeSpanSinceLastCapture());
                     if (d.Second < numberSeconds / 1000) { numberSeconds = 500;}
                     Thread.Sleep(numberSeconds);                    
-                   ApplicationManager.Instance.target.MainForm.BringAppToFrontShort();   
+                   Game.UiManager.MainForm.BringAppToFrontShort();   
                 });//attempting to focus the app with multiple throttled Show commands and a refresh at the end
                 //fails with the exception of fixed height captures.
                 t.Start();
@@ -539,12 +539,12 @@ namespace GameCapture.GameCaptureUI
 
         public static string GetOverlayTemplatesFolder()
         {
-            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_FOLDER);
+            return Path.Combine(Game.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_FOLDER);
         }
 
         public static string GetOverlayCustomTemplatesFolder()
         {
-            return Path.Combine(ApplicationManager.Instance.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
+            return Path.Combine(Game.GetOverlaysFolder(), GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
         }
 
         public void SaveScene(bool doNotLoadSceneAfterSave = false)
@@ -673,11 +673,11 @@ namespace GameCapture.GameCaptureUI
         {
             // Replaces the whole panel context menu, so any earlier items are dropped and only the
             // paste item remains.
-            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu = new WPF.ContextMenu() { };
+            Game.UiManager.MainForm.OverlayPanel.ContextMenu = new WPF.ContextMenu() { };
             System.Windows.Controls.MenuItem undo = new System.Windows.Controls.MenuItem() { };
             undo.Header = Loc.GetString("s_009P51");
             undo.Click += new System.Windows.RoutedEventHandler(OverlayPanelMenuItem_Click);
-            ApplicationManager.Instance.target.MainForm.OverlayPanel.ContextMenu.Items.Add(undo);
+            Game.UiManager.MainForm.OverlayPanel.ContextMenu.Items.Add(undo);
         }
         public void AddPasteSceneMenuItemToList(WF.ToolStripMenuItem item)
         {
@@ -728,7 +728,7 @@ namespace GameCapture.GameCaptureUI
 
         private void InitControls_Streaming()
         {
-            ApplicationManager.Instance.VideoCaptureApiEx.TraceIn(this.Name, "InitControls_Streaming");
+            Game.VideoCaptureApi.TraceIn(this.Name, "InitControls_Streaming");
 
             adg = new System.Windows.Forms.Timer();
             adg.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
@@ -747,15 +747,15 @@ namespace GameCapture.GameCaptureUI
 
             aam.AutoEllipsis = false;
 
-            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
 
-            ApplicationManager.Instance.ToolTip.SetToolTip(zf, Loc.GetString("s_009P53"));
-            ApplicationManager.Instance.ToolTip.SetToolTip(zj, Loc.GetString("s_009P54"));
-            ApplicationManager.Instance.ToolTip.SetToolTip(aam, Loc.GetString("s_009P55"));
+            Game.ToolTips.SetToolTip(zf, Loc.GetString("s_009P53"));
+            Game.ToolTips.SetToolTip(zj, Loc.GetString("s_009P54"));
+            Game.ToolTips.SetToolTip(aam, Loc.GetString("s_009P55"));
             
-            ApplicationManager.Instance.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Init UI buttons states");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Init UI buttons states");
             UpdateControls_Streaming();
-            ApplicationManager.Instance.VideoCaptureApiEx.TraceOut(this.Name, "InitControls_Streaming");
+            Game.VideoCaptureApi.TraceOut(this.Name, "InitControls_Streaming");
         }
     }
 }

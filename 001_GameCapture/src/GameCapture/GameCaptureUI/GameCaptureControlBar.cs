@@ -157,7 +157,7 @@ namespace GameCapture.GameCaptureUI
 			get
 			{
 				int num = base.Height;
-				if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
+				if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
 				{
 					num = 0;
 					if (this.tableLayoutPanel9 != null && this.yu != null)
@@ -295,43 +295,43 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Without the global context the control stays empty, with no yt and no event
 			// hooks. This is what happens in the designer.
-			if (aa.cwb == null) { return; }
-			aa.cwb.TraceIn(gi.csi(44450), gi.csi(44450));
-			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44504));
+			if (Game.VideoCaptureApi == null) { return; }
+			Game.VideoCaptureApi.TraceIn(gi.csi(44450), gi.csi(44450));
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44504));
 			this.InitializeComponent();
 			// This subscription is removed in MainForm_FormClosing; a bar that is never attached
 			// to a closing main form keeps the handler.
-			aa.cwh.StateChanged += StateCapture_StateChanged;
+			Game.CaptureStateManager.StateChanged += StateCapture_StateChanged;
 			GameCaptureFormMain.UpdateControlColors(this);
-			if (aa.cwd != null)
+			if (Game.Appearance != null)
 			{
-				this.BackColor = aa.cwd.Application_BackColor;
-				this.advancedTableLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.zl.BackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.zn.PrimaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.zn.SecondaryBackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.aah.BackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.aag.BackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.tableLayoutPanel6.BackColor = aa.cwd.StreamCommand_BackColor_Top;
-				this.yu.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.yv.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.yx.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.yx.ForeColor = aa.cwd.Label_TextColor_Active;
-				this.yx.ForeColorDisabled = aa.cwd.Label_TextColor_Disabled;
-				this.zk.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zw.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zr.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.tableLayoutPanelLogoBox.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.pictureBoxStreamingLogo.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.aan.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zi.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zg.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.advancedFlowLayoutPanel1.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zs.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zy.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
-				this.zx.BackColor = aa.cwd.StreamCommand_BackColor_Bottom;
+				this.BackColor = Game.Appearance.Application_BackColor;
+				this.advancedTableLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.zl.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.zn.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.zn.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.aah.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.aag.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.tableLayoutPanel6.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.yu.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.yv.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.yx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.yx.ForeColor = Game.Appearance.Label_TextColor_Active;
+				this.yx.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
+				this.zk.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zw.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zr.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelLogoBox.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.pictureBoxStreamingLogo.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.aan.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zi.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zg.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.advancedFlowLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zs.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zy.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.zx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 			}
-			aa.cwb.TraceLine(TraceLevel.Info, gi.csi(44535));
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44535));
 			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
 			this.aak.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
 
@@ -341,10 +341,10 @@ namespace GameCapture.GameCaptureUI
 
 			//Force the scrollpanel into LTR
 			this.zn.RightToLeft = RightToLeft.No;
-			this.zw.FontLine1 = new Font(aa.cwk, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
-			aa.cwb.BrowserOverlay_SetSizeBoundaries(aa.cwc.BrowserOverlays_MaxSizeX, aa.cwc.BrowserOverlays_MaxSizeY, aa.cwc.BrowserOverlays_MinSizeX, aa.cwc.BrowserOverlays_MinSizeY);
-			aa.cwb.Webcam_SetMaxHeight(aa.cwc.Webcam_MaxVideoHeight);
-			aa.cwb.TraceOut(gi.csi(44450), gi.csi(44450));
+			this.zw.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
+			Game.VideoCaptureApi.BrowserOverlay_SetSizeBoundaries(Game.Settings.BrowserOverlays_MaxSizeX, Game.Settings.BrowserOverlays_MaxSizeY, Game.Settings.BrowserOverlays_MinSizeX, Game.Settings.BrowserOverlays_MinSizeY);
+			Game.VideoCaptureApi.Webcam_SetMaxHeight(Game.Settings.Webcam_MaxVideoHeight);
+			Game.VideoCaptureApi.TraceOut(gi.csi(44450), gi.csi(44450));
 		}
 
 		protected override void OnCreateControl()
@@ -363,27 +363,27 @@ namespace GameCapture.GameCaptureUI
 			this.InitApi_Capture();
 			this.InitApi_Streaming();
 			this.InitApi_Commentary();
-			aa.cwj.SetToolTip(this.zq, Loc.GetString(gi.csi(44513)));
-			aa.cwj.SetToolTip(this.zp, Loc.GetString(gi.csi(44581)));
-			if (aa.cwc.Application_ControlBarCollpased)
-				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+			Game.ToolTips.SetToolTip(this.zq, Loc.GetString(gi.csi(44513)));
+			Game.ToolTips.SetToolTip(this.zp, Loc.GetString(gi.csi(44581)));
+			if (Game.Settings.Application_ControlBarCollpased)
+				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			else
-				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
-			aa.cwj.SetToolTip(this.yz, Loc.GetString(gi.csi(44746)));
-			aa.cwj.SetToolTip(this.zc, Loc.GetString(gi.csi(44825)));
-			aa.cwj.SetToolTip(this.zb, Loc.GetString(gi.csi(44838)));
-			aa.cwj.SetToolTip(this.za, Loc.GetString(gi.csi(44916)));
-			aa.cwj.SetToolTip(this.ze, Loc.GetString(gi.csi(44957)));
-			aa.cwj.SetToolTip(this.zd, Loc.GetString(gi.csi(44972)));
-			aa.cwj.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
-			aa.cwj.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+			Game.ToolTips.SetToolTip(this.yz, Loc.GetString(gi.csi(44746)));
+			Game.ToolTips.SetToolTip(this.zc, Loc.GetString(gi.csi(44825)));
+			Game.ToolTips.SetToolTip(this.zb, Loc.GetString(gi.csi(44838)));
+			Game.ToolTips.SetToolTip(this.za, Loc.GetString(gi.csi(44916)));
+			Game.ToolTips.SetToolTip(this.ze, Loc.GetString(gi.csi(44957)));
+			Game.ToolTips.SetToolTip(this.zd, Loc.GetString(gi.csi(44972)));
+			Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
+			Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
 			// Uses the Collapsed setter so the row and button visibility match the saved setting
 			// before the sizing updates run.
-			this.Collapsed = aa.cwc.Application_ControlBarCollpased;
+			this.Collapsed = Game.Settings.Application_ControlBarCollpased;
 			// Blending is switched off so the checked state changes without the transition effect,
 			// then switched back on.
 			this.buttonTitleBarCollapse.EnableBlend = false;
-			this.buttonTitleBarCollapse.Checked = aa.cwc.Application_ControlBarCollpased;
+			this.buttonTitleBarCollapse.Checked = Game.Settings.Application_ControlBarCollpased;
 			this.buttonTitleBarCollapse.EnableBlend = true;
 			this.InitControls_Overlays();
 			this.InitControls_Capture();
@@ -427,8 +427,8 @@ namespace GameCapture.GameCaptureUI
 			this.ReleaseApi_Streaming();
 			this.ReleaseApi_Commentary();
 			// Unhooks through the global main form, not the mainForm field set by MainForm.
-			if (aa.cwf.MainForm != null) { aa.cwf.MainForm.FormClosing -= this.MainForm_FormClosing; }
-			aa.cwh.StateChanged -= StateCapture_StateChanged;
+			if (Game.UiManager.MainForm != null) { Game.UiManager.MainForm.FormClosing -= this.MainForm_FormClosing; }
+			Game.CaptureStateManager.StateChanged -= StateCapture_StateChanged;
 			this.Library_DeleteInvalidRecordingFolders();
 		}
 
@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopTimeshiftBeforeClosing()
 		{
-			aa.cwb.TimeshiftPlayer.OnSpeedChanged -= this.Api_PlayerSpeedChanged;
+			Game.VideoCaptureApi.TimeshiftPlayer.OnSpeedChanged -= this.Api_PlayerSpeedChanged;
 			this.Timeshift_Stop();
 		}
 
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
 			if (bitmap == null) { return; }
 			if (this.advancedPanel2 == null) { return; }
 			Rectangle rect = this.ClientRectangle;
-			if (aa.cwc.Application_ControlBarCollpased || !aa.cwc.Application_EnableStreamCommand)
+			if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
 			{
 				// CollapsedHeight is -1 when either panel is missing, and a Bitmap cannot be built
 				// with that height.
@@ -494,22 +494,22 @@ namespace GameCapture.GameCaptureUI
 			// Only a left click toggles the bar. The setting is saved and the main form is
 			// collapsed first; the button and tooltip are updated only when their state differs.
 			if (e.Button != MouseButtons.Left) { return; }
-			if (aa.cwf == null) { return; }
-			if (aa.cwf.MainForm == null) { return; }
+			if (Game.UiManager == null) { return; }
+			if (Game.UiManager.MainForm == null) { return; }
 			bool collapse = !this.buttonTitleBarCollapse.Checked;
-			aa.cwc.Application_ControlBarCollpased = collapse;
-			aa.cwf.MainForm.CollapseControlBar(collapse);
+			Game.Settings.Application_ControlBarCollpased = collapse;
+			Game.UiManager.MainForm.CollapseControlBar(collapse);
 			if (collapse == this.buttonTitleBarCollapse.Checked) { return; }
 			this.buttonTitleBarCollapse.EnableBlend = false;
 			this.buttonTitleBarCollapse.Checked = collapse;
 			this.buttonTitleBarCollapse.EnableBlend = true;
 			if (collapse)
 			{
-				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
+				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			}
 			else
 			{
-				aa.cwj.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
+				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
 			}
 		}
 
@@ -544,10 +544,10 @@ namespace GameCapture.GameCaptureUI
 		public bool TryCloseForm()
 		{
 			bool shouldClose = true;
-			if (aa.cwh.HasState(StateCapture.Capturing))
+			if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
 			{
 				shouldClose = true;
-				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43066)), string.Format(Loc.GetString(gi.csi(43081)), GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43166)), MessageBoxIcon.Question);
+				DialogResult dialogResult = Game.UiManager.ShowMessageBox(true, Loc.GetString(gi.csi(43066)), string.Format(Loc.GetString(gi.csi(43081)), GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43166)), MessageBoxIcon.Question);
 				if (dialogResult == DialogResult.Cancel)
 				{
 					shouldClose = false;
@@ -561,9 +561,9 @@ namespace GameCapture.GameCaptureUI
 					shouldClose = false;
 				}
 			}
-			else if ((aa.cwh.HasState(StateCapture.Streaming) || aa.cwh.HasState(StateCapture.StreamingTransitioning)) && !aa.cwh.HasState(StateCapture.StreamingPending))
+			else if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
 			{
-				DialogResult dialogResult = aa.cwf.ShowMessageBox(true, Loc.GetString(gi.csi(43222)), string.Format(Loc.GetString(gi.csi(43237)), aa.cwf.SidebarCapture.SelectedStreamingProviderName, GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43274)), MessageBoxIcon.Question);
+				DialogResult dialogResult = Game.UiManager.ShowMessageBox(true, Loc.GetString(gi.csi(43222)), string.Format(Loc.GetString(gi.csi(43237)), Game.UiManager.SidebarCapture.SelectedStreamingProviderName, GameCaptureGlobals.PRODUCT_NAME_LONG), Loc.GetString(gi.csi(36665)), Loc.GetString(gi.csi(43274)), MessageBoxIcon.Question);
 				if (dialogResult == DialogResult.Cancel)
 				{
 					shouldClose = false;
@@ -575,7 +575,7 @@ namespace GameCapture.GameCaptureUI
 					shouldClose = false;
 				}
 			}
-			else if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+			else if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
 			{
 				DialogResult alertResult = this.SceneUnsavedChangesAlert();
 				if (alertResult == DialogResult.Cancel)
@@ -610,7 +610,7 @@ namespace GameCapture.GameCaptureUI
 		public bool TryLeavePage()
 		{
 			bool leave = true;
-			if (aa.cwh.HasState(StateCapture.OverlayEditMode))
+			if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
 			{
 				DialogResult alertResult = this.SceneUnsavedChangesAlert();
 				if (alertResult == DialogResult.Cancel)

@@ -14,7 +14,6 @@ using Microsoft.WindowsAPICodePack.Dialogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GameCapture.Controls;
-using GameCaptureApp = GameCapture.GameCaptureApplication;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -108,7 +107,7 @@ namespace GameCapture.GameCaptureUI
                             {
                                 // Asks the engine for each device's format; the answer comes back
                                 // through Api_WebcamFormatChanged.
-                                GameCaptureApp.VideoCaptureApi.Webcam_GetFormat(presenter.Id);
+                                Game.VideoCaptureApi.Webcam_GetFormat(presenter.Id);
                             }
                         }));
                     break;
@@ -159,7 +158,7 @@ namespace GameCapture.GameCaptureUI
                 this.BeginInvoke(new MethodInvoker(
                     delegate
                     {
-                        if (GameCaptureApp.MainApplicationWindow != null && GameCaptureApp.MainApplicationWindow.HasState(StateCapture.OverlayEditMode))
+                        if (Game.UiManager.MainForm != null && Game.UiManager.MainForm.HasState(StateCapture.OverlayEditMode))
                         {
                             EnableOverlayEditing(true);
                         }
@@ -173,14 +172,14 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_WebcamDeviceAdded()
         {
-            GameCaptureApp.VideoCaptureApi.Webcam_GetDevices(GameCaptureApp.ProfileUserSettings.Webcam_EnableSoftwareDevices);
+            Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
         }
 
         private void Api_WebcamDeviceRemoved(bool currentWebcam)
         {
             // The device list is fetched again before the scene reload, so the presenter list
             // reflects the removal.
-            GameCaptureApp.VideoCaptureApi.Webcam_GetDevices(GameCaptureApp.ProfileUserSettings.Webcam_EnableSoftwareDevices);
+            Game.VideoCaptureApi.Webcam_GetDevices(Game.Settings.Webcam_EnableSoftwareDevices);
 
             if (currentWebcam)
             {
@@ -207,7 +206,7 @@ namespace GameCapture.GameCaptureUI
                         COverlay _overlay = new COverlay();
                         uint id = os.GetOverlayIDForWebcam(presenter.Id);
 
-                        GameCaptureApp.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam_GetFormat - Setting overlay webcam size");
+                        Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Webcam_GetFormat - Setting overlay webcam size");
 
                         // Only sets that return an overlay for this webcam's ID are updated.
                         if (os.GetOverlayByID(id, _overlay))
@@ -237,7 +236,7 @@ namespace GameCapture.GameCaptureUI
                     browserSourceInfo.handle = response.overlay;
 
                     // Refreshes the started browser with abq right after its handle is stored.
-                    GameCaptureApp.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, abq);
+                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, abq);
 
                     // Only windows bound to a browser source are checked.
                     foreach (var overlayWindow in abw.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
@@ -259,7 +258,7 @@ namespace GameCapture.GameCaptureUI
             // A started browser that no overlay window owns is stopped at once.
             if (!match)
             {
-                GameCaptureApp.VideoCaptureApi.BrowserOverlay_Stop(response.overlay);
+                Game.VideoCaptureApi.BrowserOverlay_Stop(response.overlay);
             }
         }
 
@@ -284,7 +283,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // A zero handle means the browser never reported as started, so there is
                     // nothing to stop in the engine.
-                    if (source.handle != IntPtr.Zero) GameCaptureApp.VideoCaptureApi.BrowserOverlay_Stop(source.handle);
+                    if (source.handle != IntPtr.Zero) Game.VideoCaptureApi.BrowserOverlay_Stop(source.handle);
                     source.customPresenter = null;
                     // Removing during foreach is only allowed because the break right after it
                     // ends the enumeration.
@@ -304,13 +303,13 @@ namespace GameCapture.GameCaptureUI
                 bool resizeSource = false;
                 double width = 0, height = 0;
 
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
                 // Overlay switching stays blocked while the modal dialog is open and is released
                 // right after it closes.
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
-                DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, ref initialAddress, ref resizeSource, ref width, ref height);
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
+                DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, ref initialAddress, ref resizeSource, ref width, ref height);
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result != DialogResult.OK)
                 {
@@ -334,11 +333,11 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedBrowserOverlayToScene(int index)
         {
-            GameCaptureApp.ControlBar.MainForm.Focus();
+            Game.UiManager.ControlBar.MainForm.Focus();
             // An index past the end of the saved list does nothing.
-            if (GameCaptureApp.ProfileUserSettings.BrowserOverlays_AutoCompleteUrls.Length > index)
+            if (Game.Settings.BrowserOverlays_AutoCompleteUrls.Length > index)
             {
-                var browserOverlayParameters = new BrowserOverlayParameters(GameCaptureApp.ProfileUserSettings.BrowserOverlays_AutoCompleteUrls[index]);
+                var browserOverlayParameters = new BrowserOverlayParameters(Game.Settings.BrowserOverlays_AutoCompleteUrls[index]);
                 NewBrowserOverlay(browserOverlayParameters);
             }
         }
@@ -354,9 +353,9 @@ namespace GameCapture.GameCaptureUI
 
                 openFileDialog = new CommonOpenFileDialog();
 
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, GameCaptureApp.ControlBar.MainForm.Handle);
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, Game.UiManager.ControlBar.MainForm.Handle);
 
-                filePath = GameCaptureApp.ProfileUserSettings.OverlayImages_LastDirectory;
+                filePath = Game.Settings.OverlayImages_LastDirectory;
                 // Make sure directory still exists
                 if (!Directory.Exists(filePath))
                     filePath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
@@ -369,8 +368,8 @@ namespace GameCapture.GameCaptureUI
                 // The later assignment wins, so several files can be picked.
                 openFileDialog.Multiselect = true;
 
-                dialogResult = openFileDialog.ShowDialog(GameCaptureApp.ControlBar.MainForm.Handle);
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                dialogResult = openFileDialog.ShowDialog(Game.UiManager.ControlBar.MainForm.Handle);
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (dialogResult == CommonFileDialogResult.Ok)
                 {
@@ -379,18 +378,18 @@ namespace GameCapture.GameCaptureUI
                     {
                         try
                         {
-                            GameCaptureApp.ProfileUserSettings.OverlayImages_LastDirectory = Path.GetDirectoryName(f);
+                            Game.Settings.OverlayImages_LastDirectory = Path.GetDirectoryName(f);
                             NewImageOverlay(f, null);
 
                             // Moves the path to the front of the history, removing any earlier
                             // copy so each path appears at most once, most recent first.
                             List<string> overlayImagesAutoCompletePaths = new List<string>();
-                            if (GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths != null)
-                                overlayImagesAutoCompletePaths.AddRange(GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths);
+                            if (Game.Settings.OverlayImages_AutoCompletePaths != null)
+                                overlayImagesAutoCompletePaths.AddRange(Game.Settings.OverlayImages_AutoCompletePaths);
                             if (overlayImagesAutoCompletePaths.Contains(f))
                                 overlayImagesAutoCompletePaths.Remove(f);
                             overlayImagesAutoCompletePaths.Insert(0, f);
-                            GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths = overlayImagesAutoCompletePaths.ToArray();
+                            Game.Settings.OverlayImages_AutoCompletePaths = overlayImagesAutoCompletePaths.ToArray();
                         }
                         catch (Exception)
                         {
@@ -403,13 +402,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedImageToScene(int index)
         {
-            GameCaptureApp.ControlBar.MainForm.Focus();
+            Game.UiManager.ControlBar.MainForm.Focus();
             // An index past the end of the saved list does nothing.
-            if (GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths.Length > index)
+            if (Game.Settings.OverlayImages_AutoCompletePaths.Length > index)
             {
                 try
                 {
-                    string _fp = GameCaptureApp.ProfileUserSettings.OverlayImages_AutoCompletePaths[index];
+                    string _fp = Game.Settings.OverlayImages_AutoCompletePaths[index];
                     NewImageOverlay(_fp, null);
                 }
                 catch (Exception)
@@ -422,17 +421,17 @@ namespace GameCapture.GameCaptureUI
         {
             GameCaptureFormAddVideoOverlay form = new GameCaptureFormAddVideoOverlay();
 
-            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
 
-            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
+            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
             {
                 string url = "";
                 bool loop = true;
 
-                DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, out url, out loop);
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
+                DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, out url, out loop);
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
 
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result == DialogResult.OK)
                 {
@@ -449,8 +448,8 @@ namespace GameCapture.GameCaptureUI
         {
             GameCaptureFormAddCustomOverlay form = new GameCaptureFormAddCustomOverlay();
 
-            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
-            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
+            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
             {
                 string initialURL = "";
                 string lastCustomData = "";
@@ -464,7 +463,7 @@ namespace GameCapture.GameCaptureUI
                 form.setCustomOverlayName(cgt.GetTemplateName());
 
                 // Search for custom data
-                lastCustomData = GameCaptureApp.GetOverlaysFolder();
+                lastCustomData = Game.GetOverlaysFolder();
                 lastCustomData = Path.Combine(lastCustomData, GameCaptureGlobals.OVERLAY_TEMPLATES_WEB_FOLDER);
                 lastCustomData = Path.Combine(lastCustomData, GameCaptureGlobals.OVERLAY_TEMPLATES_CUSTOM_FOLDER);
                 // The template's .html name is mapped to its .json data file. Example:
@@ -492,14 +491,14 @@ namespace GameCapture.GameCaptureUI
                 // Without a custom data file no dialog is shown and the result stays OK, so the
                 // template is added with its default data.
                 if (File.Exists(lastCustomData))
-                    result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, lastCustomData, width, height, out initialURL);
+                    result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, lastCustomData, width, height, out initialURL);
 
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                 if (result == DialogResult.OK)
                 {
-                    GameCaptureApp.ControlBar.MainForm.Focus();
+                    Game.UiManager.ControlBar.MainForm.Focus();
 
                     if (cgt != null) // Mount the custom data
                     {
@@ -519,13 +518,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedVideoOverlayToScene(int index)
         {
-            GameCaptureApp.ControlBar.MainForm.Focus();
+            Game.UiManager.ControlBar.MainForm.Focus();
             // An index past the end of the history does nothing.
-            if (GameCaptureApp.ProfileUserSettings.VideoOverlays_HistoryVideoOverlays.Length > index)
+            if (Game.Settings.VideoOverlays_HistoryVideoOverlays.Length > index)
             {
                 AddVideoOverlayToScene(
-                    GameCaptureApp.ProfileUserSettings.VideoOverlays_HistoryVideoOverlays[index],
-                    GameCaptureApp.ProfileUserSettings.VideoOverlays_LoopVideo);
+                    Game.Settings.VideoOverlays_HistoryVideoOverlays[index],
+                    Game.Settings.VideoOverlays_LoopVideo);
             }
         }
 
@@ -533,16 +532,16 @@ namespace GameCapture.GameCaptureUI
         {
             var videoOverlayParameters = new BrowserVideoOverlayParameters(url, loop);
             NewBrowserOverlay(videoOverlayParameters);
-            if (GameCaptureApp.VideoCaptureService != null)
-                GameCaptureApp.VideoCaptureService.LogVideoOverlayCreated(loop);
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogVideoOverlayCreated(loop);
         }
 
         private void AddCustomOverlayToScene(string htmlFilename, string customDataJson)
         {
             var customOverlayParameters = new BrowserCustomOverlayParameters(htmlFilename, customDataJson);
             NewBrowserOverlay(customOverlayParameters);
-            if (GameCaptureApp.VideoCaptureService != null)
-                GameCaptureApp.VideoCaptureService.LogCustomOverlayCreated();
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogCustomOverlayCreated();
         }
 
         private void AddTextOverlayToScene()
@@ -551,9 +550,9 @@ namespace GameCapture.GameCaptureUI
             string initialText = "";
             while (true)
             {
-                GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+                Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
 
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
                 {
                     string initialContent = "";
                     bool dynamic = false;
@@ -561,9 +560,9 @@ namespace GameCapture.GameCaptureUI
                     int width = 0;
                     bool autoShrinkToFit = true;
 
-                    DialogResult result = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, out initialText, out initialContent, out dynamic, out height, out width, out autoShrinkToFit);
-                    GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
-                    GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    DialogResult result = form.ShowDialog(Game.UiManager.ControlBar.MainForm, out initialText, out initialContent, out dynamic, out height, out width, out autoShrinkToFit);
+                    Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
+                    Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                     if (result != DialogResult.OK)
                     {
@@ -584,8 +583,8 @@ namespace GameCapture.GameCaptureUI
                         BrowserStaticTextOverlayParameters sourceInfo = new BrowserStaticTextOverlayParameters(initialText, autoShrinkToFit);
                         NewBrowserOverlay(sourceInfo, new EGCSize(width, height), resizeSource);
                     }
-                    if (GameCaptureApp.VideoCaptureService != null)
-                        GameCaptureApp.VideoCaptureService.LogTextOverlayCreated(dynamic);
+                    if (Game.UserStatistics != null)
+                        Game.UserStatistics.LogTextOverlayCreated(dynamic);
                     break;
                 }
             }
@@ -593,13 +592,13 @@ namespace GameCapture.GameCaptureUI
 
         private void AddSavedTextOverlayToScene(int index)
         {
-            GameCaptureApp.ControlBar.MainForm.Focus();
+            Game.UiManager.ControlBar.MainForm.Focus();
             // An index past the end of the history does nothing.
-            if (GameCaptureApp.ProfileUserSettings.TextOverlays_HistoryTextOverlays.Length > index)
+            if (Game.Settings.TextOverlays_HistoryTextOverlays.Length > index)
             {
                 // History entries are '|'-separated: a kind label, then the text, and for dynamic
                 // entries a third field with the content.
-                string[] items = GameCaptureApp.ProfileUserSettings.TextOverlays_HistoryTextOverlays[index].Split('|');
+                string[] items = Game.Settings.TextOverlays_HistoryTextOverlays[index].Split('|');
 
                 // Anything other than the static label is read as dynamic, which requires three
                 // fields; fewer throws IndexOutOfRangeException.
@@ -619,18 +618,18 @@ namespace GameCapture.GameCaptureUI
         private void ImportOverlayScene()
         {
             // Cannot go through with this if the main window is not available.
-            if (GameCaptureApp.ControlBar == null || GameCaptureApp.ControlBar.MainForm == null || GameCaptureApp.ControlBar.MainForm.SceneImport == null) return;
+            if (Game.UiManager.ControlBar == null || Game.UiManager.ControlBar.MainForm == null || Game.UiManager.ControlBar.MainForm.SceneImport == null) return;
 
-            GameCaptureApp.ControlBar.MainForm.SceneImport.NotifyDialogOpened();
+            Game.UiManager.ControlBar.MainForm.SceneImport.NotifyDialogOpened();
 
             var form = new GameCaptureFormImportOverlayScene();
-            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
-            GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = true;
+            Game.UiManager.ControlBar.MainForm.PreserveDialogState(true, form.Handle);
+            Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = true;
 
             {
                 OverlayScene overlayScene = null;
                 var initialStatIsForWebcam = false;
-                var formResult = form.ShowDialog(GameCaptureApp.ControlBar.MainForm, ref overlayScene, ref initialStatIsForWebcam);
+                var formResult = form.ShowDialog(Game.UiManager.ControlBar.MainForm, ref overlayScene, ref initialStatIsForWebcam);
 
                 // A cancelled dialog or a missing scene imports nothing.
                 if (formResult == DialogResult.OK && overlayScene != null)
@@ -646,12 +645,12 @@ namespace GameCapture.GameCaptureUI
                         // The download goes to the temp folder under the file's name without
                         // extension. Example: "scene.zip" goes to "<temp>\scene".
                         tempScene = Path.Combine(tempScene, Path.GetFileNameWithoutExtension(file));
-                        GameCaptureApp.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, (bool ret) => ImportScene_Completed(ret, tempScene));
+                        Game.UiManager.ControlBar.MainForm.SceneImport.GetSceneAsync(overlayScene, initialStatIsForWebcam, tempScene, (bool ret) => ImportScene_Completed(ret, tempScene));
                     }
                 }
-                GameCaptureApp.ControlBar.MainForm.blockOverlaySwitching = false;
+                Game.UiManager.ControlBar.MainForm.blockOverlaySwitching = false;
             }
-            GameCaptureApp.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
+            Game.UiManager.ControlBar.MainForm.PreserveDialogState(false, IntPtr.Zero);
         }
 
         /// <summary>

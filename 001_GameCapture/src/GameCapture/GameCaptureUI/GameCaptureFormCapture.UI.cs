@@ -41,20 +41,20 @@ namespace GameCapture.GameCaptureUI
                         if (this.MainForm.SidebarCapture != null)
                         {
                             // Update button state
-                            bool hasDevice = this.VideoCaptureApiEx.HasState(StateCapture.DeviceInitialized);
+                            bool hasDevice = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
                             bool hasAccount = this.MainForm.SidebarCapture.HasStreamingAccounts();
                             bool hasStreamingServers = this.MainForm.SidebarCapture.HasStreamingServers();
 
-                            bool isCurrentlyStreaming = this.VideoCaptureApiEx.HasState(StateCapture.Streaming) ||
-                                                        this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning);
+                            bool isCurrentlyStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming) ||
+                                                        Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
 
-                            bool isCurrentlyTransitioning = this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning);
+                            bool isCurrentlyTransitioning = Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
 
-                            bool isCurrentlyLoading = this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending);
+                            bool isCurrentlyLoading = Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
 
                             bool isYouTubeSelected = (this.MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube);
                             bool isServerSelected = this.MainForm.SidebarCapture.IsStreamingServerSelected();
-                            bool hasVideo = this.VideoCaptureApiEx.HasState(StateCapture.VideoPresent);
+                            bool hasVideo = Game.CaptureStateManager.HasState(StateCapture.VideoPresent);
 
                             // Blending is switched off while Enabled changes and on again
                             // afterwards, so the state change itself is not blended.
@@ -148,7 +148,7 @@ namespace GameCapture.GameCaptureUI
                                 return;
 
                             // Update streaming format
-                            int bitrateTier = this.GameCaptureSettingsManager.GetStreamingBitrateKbps(this.MainForm.SidebarCapture.SelectedStreamingProvider);
+                            int bitrateTier = Game.Settings.GetStreamingBitrateKbps(this.MainForm.SidebarCapture.SelectedStreamingProvider);
 
                             UpdateStreamingFormat(bitrateTier);
                         }
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Streaming()
         {
-            VideoCaptureApiEx api = this.VideoCaptureApiEx;
+            VideoCaptureApiEx api = Game.VideoCaptureApi;
             {
                 api.TraceIn(this.Name, "Release streaming");
 
@@ -190,29 +190,29 @@ namespace GameCapture.GameCaptureUI
                     this.adk = null;
                 }
             }
-            this.VideoCaptureApiEx.TraceOut(this.Name, "Release streaming");
+            Game.VideoCaptureApi.TraceOut(this.Name, "Release streaming");
         }
 
         private void InitApi_Streaming()
         {
-            this.VideoCaptureApiEx.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
-            this.VideoCaptureApiEx.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
-            this.VideoCaptureApiEx.StreamingError += new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
-            this.VideoCaptureApiEx.StreamingFirstDataSent += new VoidDelegate(Api_StreamingFirstDataSent);
+            Game.VideoCaptureApi.StreamingStarted += new HttpStatusDelegate(Api_StreamingStarted);
+            Game.VideoCaptureApi.StreamingStopped += new BoolDelegate(Api_StreamingStopped);
+            Game.VideoCaptureApi.StreamingError += new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
+            Game.VideoCaptureApi.StreamingFirstDataSent += new VoidDelegate(Api_StreamingFirstDataSent);
 
-            this.VideoCaptureApiEx.StreamingFrameRate_DataSent += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
-            this.VideoCaptureApiEx.StreamingFrameRate_DataEncoded += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
+            Game.VideoCaptureApi.StreamingFrameRate_DataSent += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
+            Game.VideoCaptureApi.StreamingFrameRate_DataEncoded += new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
         }
 
         private void ReleaseApi_Streaming()
         {
-            this.VideoCaptureApiEx.StreamingStarted -= new HttpStatusDelegate(Api_StreamingStarted);
-            this.VideoCaptureApiEx.StreamingStopped -= new BoolDelegate(Api_StreamingStopped);
-            this.VideoCaptureApiEx.StreamingError -= new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
-            this.VideoCaptureApiEx.StreamingFirstDataSent -= new VoidDelegate(Api_StreamingFirstDataSent);
+            Game.VideoCaptureApi.StreamingStarted -= new HttpStatusDelegate(Api_StreamingStarted);
+            Game.VideoCaptureApi.StreamingStopped -= new BoolDelegate(Api_StreamingStopped);
+            Game.VideoCaptureApi.StreamingError -= new VideoCaptureApiEx.StreamingError_Delegate(Api_StreamingError);
+            Game.VideoCaptureApi.StreamingFirstDataSent -= new VoidDelegate(Api_StreamingFirstDataSent);
 
-            this.VideoCaptureApiEx.StreamingFrameRate_DataSent -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
-            this.VideoCaptureApiEx.StreamingFrameRate_DataEncoded -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
+            Game.VideoCaptureApi.StreamingFrameRate_DataSent -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataSent);
+            Game.VideoCaptureApi.StreamingFrameRate_DataEncoded -= new VideoCaptureApiEx.StreamingFrameRate_Delegate(Api_StreamingFrameRate_DataEncoded);
         }
 
         public bool HandleKey_Streaming(Keys keyData)
@@ -227,7 +227,7 @@ namespace GameCapture.GameCaptureUI
 
                     if (this.zf.Enabled)
                     {
-                        if (!this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending))
+                        if (!Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
                         {
                             buttonStreamingToggle_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         }
@@ -271,7 +271,7 @@ namespace GameCapture.GameCaptureUI
         void timerStreamingStatistics_Tick(object sender, EventArgs e)
         {
             // Update interval in case it has changed
-            this.adg.Interval = TIMER_INTERVAL_MS;
+            this.adg.Interval = adf;
 
             ComboBoxStreamingItem selectedAccount = this.MainForm.SidebarCapture.GetStreamingAccount();
 
@@ -298,8 +298,8 @@ namespace GameCapture.GameCaptureUI
             int expectedTransitionDurationMs = YouTubeStreamingManager.LIVE_TRANSITION_DURATION_MS;
             // A measured duration saved from an earlier live transition overrides the built-in
             // default. Zero or less keeps the default.
-            if (this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs > 0)
-                expectedTransitionDurationMs = this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs;
+            if (Game.Settings.YouTubeStreamingTransitionDurationMs > 0)
+                expectedTransitionDurationMs = Game.Settings.YouTubeStreamingTransitionDurationMs;
 
             int totalMs = expectedTransitionDurationMs;
             int intervalMs = 500;
@@ -333,7 +333,7 @@ namespace GameCapture.GameCaptureUI
 
                         bool hwVendorSpecific = false;
 
-                        VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)this.GameCaptureSettingsManager.StreamingBitrateKbps, out hwVendorSpecific);
+                        VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)Game.Settings.StreamingBitrateKbps, out hwVendorSpecific);
                         string frameRateString = this.GetStreamingFrameRate(profile, hwVendorSpecific);
                         PopoverWarning popover = new PopoverWarning(HelpLinkType.StreamingWarnings);
                         switch (streamingWarning)
@@ -351,17 +351,17 @@ namespace GameCapture.GameCaptureUI
                             case StreamingWarning.StreamingLowBandwidth:
                                 popover.Title = Loc.GetString("LOC_STRP_STRW_BW_LOW_TITLE");
                                 if (MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_TWITCH_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_TWITCH_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
                                 else
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_OTHER_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_LOW_OTHER_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
                                 break;
 
                             case StreamingWarning.StreamingCriticalBandwidth:
                                 popover.Title = Loc.GetString("LOC_STRP_STRW_BW_CRIT_TITLE");
                                 if (MainForm.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_TWITCH_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_TWITCH_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
                                 else
-                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_MSG"), (double)this.GameCaptureSettingsManager.StreamingBitrateKbps / 1000);
+                                    popover.Text = string.Format(Loc.GetString("LOC_STRP_STRW_BW_CRIT_MSG"), (double)Game.Settings.StreamingBitrateKbps / 1000);
                                 break;
                         }
 
@@ -402,16 +402,16 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Success is reported only when a best tracking frame rate has been measured.
                     // A value of 0 means no matching resolution was found.
-                    if (this.VideoCaptureApiEx.LastBestTrackingFrameRate > 0)
+                    if (Game.VideoCaptureApi.LastBestTrackingFrameRate > 0)
                     {
-                        this.VideoCaptureApiEx.ProcessStreamingSucceeded();
+                        Game.VideoCaptureApi.ProcessStreamingSucceeded();
                     }
 
-                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, false, false);
+                    Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
                     // YouTube streams first enter the transitioning state.
                     // Api_StreamingFirstDataSent moves them to Streaming once the broadcast goes
                     // live. Other providers skip this step.
-                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, this.GameCaptureSettingsManager.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube, false);
+                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, Game.Settings.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube, false);
 
                     SetStreamingState(true, false, false);
                 }
@@ -429,10 +429,10 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new MethodInvoker(delegate
                 {
-                    this.VideoCaptureApiEx.SetState(StateCapture.Streaming, false, false);
-                    this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, false, false);
+                    Game.CaptureStateManager.SetState(StateCapture.Streaming, false, false);
+                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
 
-                    this.UserStatisticsController.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
+                    Game.UserStatistics.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
                 }));
         }
 
@@ -440,7 +440,7 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new MethodInvoker(delegate
             {
-                TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Api_StreamingError(): " + error);
 
                 ShowPopupMessage_StreamingStartProblem(error.ToString());
                 // Simulating a left click toggles the stream, which stops it, because the stream
@@ -467,12 +467,12 @@ namespace GameCapture.GameCaptureUI
                         YouTubeStreamingManager ytsm = this.MainForm.SidebarCapture.SelectedStreamingManager as YouTubeStreamingManager;
                         if (ytsm != null)
                             if (ytsm.LastTransitionDurationMs > 0)
-                                this.GameCaptureSettingsManager.YouTubeStreamingTransitionDurationMs = ytsm.LastTransitionDurationMs;
+                                Game.Settings.YouTubeStreamingTransitionDurationMs = ytsm.LastTransitionDurationMs;
 
                         this.BeginInvoke(new MethodInvoker(delegate
                         {
-                            this.VideoCaptureApiEx.SetState(StateCapture.StreamingTransitioning, false, false);
-                            this.VideoCaptureApiEx.SetState(StateCapture.Streaming, true, false);
+                            Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
+                            Game.CaptureStateManager.SetState(StateCapture.Streaming, true, false);
 
                             SetStreamingState(true, false, false);
                         }));
@@ -496,17 +496,17 @@ namespace GameCapture.GameCaptureUI
                 // The encoded frame rate is passed as an integer scaled by 1,000,000, for example
                 // 29.97 fps becomes 29970000. The returned Fps is divided by 1000 to get frames
                 // per second.
-                var bestResolutionResult = this.VideoCaptureApiEx.GetBestStreamingResolution((uint)(frameRate.Encoded * 1000000));
+                var bestResolutionResult = Game.VideoCaptureApi.GetBestStreamingResolution((uint)(frameRate.Encoded * 1000000));
                 if (bestResolutionResult != null)
                 {
                     StreamingResolution bestRes = bestResolutionResult();
                     if (bestRes != null)
                     {
-                        this.VideoCaptureApiEx.LastBestTrackingFrameRate = (float)bestRes.Fps / 1000;
+                        Game.VideoCaptureApi.LastBestTrackingFrameRate = (float)bestRes.Fps / 1000;
                     }
                     else
                     {
-                        this.VideoCaptureApiEx.LastBestTrackingFrameRate = 0;
+                        Game.VideoCaptureApi.LastBestTrackingFrameRate = 0;
                     }
                 }
             }));
@@ -519,11 +519,11 @@ namespace GameCapture.GameCaptureUI
         public void ToggleStreaming(bool streamToDefaultEvent = false)
         {
             // A start already in progress blocks a toggle in either direction.
-            if (this.VideoCaptureApiEx.HasState(StateCapture.StreamingPending))
+            if (Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
                 return;
 
-            if (this.VideoCaptureApiEx.HasState(StateCapture.Streaming) ||
-                this.VideoCaptureApiEx.HasState(StateCapture.StreamingTransitioning))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming) ||
+                Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
             {
                 // A stream that is still transitioning counts as running, so toggling it stops it
                 // rather than starting a second one.
@@ -537,10 +537,10 @@ namespace GameCapture.GameCaptureUI
 
         public void StartStreaming(bool streamToDefaultEvent = false, string facebookDestinationId = "")
         {
-            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): ENTER");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): ENTER");
 
             // Ask before streaming while a recording is running
-            if (this.VideoCaptureApiEx.HasState(StateCapture.Capturing) && !this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
             {
                 DialogResult dialogResult = this.MainForm.ShowMessageBox(true, "", Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_BODY"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_OK"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_CANCEL"), System.Windows.Forms.MessageBoxIcon.Question, true, "LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE");
                 if (DialogResult.OK != dialogResult)
@@ -552,7 +552,7 @@ namespace GameCapture.GameCaptureUI
             // Check if performance of software encoder if sufficient
             else if (this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
             {
-                long streamingBitrateTier = this.GameCaptureSettingsManager.StreamingBitrateKbps;
+                long streamingBitrateTier = Game.Settings.StreamingBitrateKbps;
 
                 bool hwVendorSpecific = false;
                 VideoCapture_VidEncProfile profile = this.MainForm.SidebarCapture.GetStreamingProfile((int)streamingBitrateTier, out hwVendorSpecific);
@@ -562,9 +562,9 @@ namespace GameCapture.GameCaptureUI
                 // The performance check runs when no hardware encoder is available, or when the
                 // user chose the software or Optimus mode. The HW_MULTI mode is always checked
                 // too, even with hardware present.
-                if (!(this.VideoCaptureApiEx.Streaming_IsHardwareEncoderAvailable() && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_SW != this.GameCaptureSettingsManager.StreamingVideoEncoderMode && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS != this.GameCaptureSettingsManager.StreamingVideoEncoderMode) || VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_MULTI == this.GameCaptureSettingsManager.StreamingVideoEncoderMode)
+                if (!(Game.VideoCaptureApi.Streaming_IsHardwareEncoderAvailable() && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_SW != Game.Settings.StreamingVideoEncoderMode && VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_OPTIMUS != Game.Settings.StreamingVideoEncoderMode) || VIDEO_CAPTURE_VID_ENC_MODE.VIDEO_CAPTURE_VID_EMC_HW_MULTI == Game.Settings.StreamingVideoEncoderMode)
                 {
-                    sufficient = this.IsPerformanceSufficient_SoftwareTranscoding(profile);
+                    sufficient = Game.IsPerformanceSufficient_SoftwareTranscoding(profile);
                 }
 
                 if (!sufficient)
@@ -578,7 +578,7 @@ namespace GameCapture.GameCaptureUI
                         // profile lower than the current one.
                         foreach (VideoCapture_VidEncProfile p in new VideoCapture_VidEncProfile[] { VideoCapture_VidEncProfile.Profile_1080, VideoCapture_VidEncProfile.Profile_720, VideoCapture_VidEncProfile.Profile_480, VideoCapture_VidEncProfile.Profile_360 })
                         {
-                            if (this.IsPerformanceSufficient_SoftwareTranscoding(p))
+                            if (Game.IsPerformanceSufficient_SoftwareTranscoding(p))
                             {
                                 maxSufficientProfile = p;
                                 break;
@@ -617,31 +617,31 @@ namespace GameCapture.GameCaptureUI
 
             if (streamingAccountSelected == null)
             {
-                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming account!");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming account!");
                 return;
             }
 
             // StreamingPending is set before the asynchronous key request. While it is set,
             // ToggleStreaming and the shortcut ignore further presses, so a second start cannot
             // begin. The Api_StreamingStarted and key-failure paths clear it.
-            this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, true, false);
+            Game.CaptureStateManager.SetState(StateCapture.StreamingPending, true, false);
             SetStreamingState(true, true, false);
 
             StreamingManager selectedStreamingManager = this.MainForm.SidebarCapture.SelectedStreamingManager;
             if (selectedStreamingManager == null)
             {
-                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming manager assigned!");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming manager assigned!");
                 return;
             }
             GameCapture_StreamingProvider streamingProvider = this.MainForm.SidebarCapture.SelectedStreamingProvider;
             if (streamingProvider == GameCapture_StreamingProvider.Invalid)
             {
-                this.VideoCaptureApiEx.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
                 return;
             }
-            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = GameCaptureSettingsManager.GetStreamingProtocol(streamingProvider);
+            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
 
-            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
 
             // This callback may run after the control is torn down. Both branches check
             // Disposing/IsDisposed before touching the UI or settings, so an aborted start stays
@@ -661,7 +661,7 @@ namespace GameCapture.GameCaptureUI
                         this.ShowPopupMessage_StreamingStartProblem(status);
 
                         SetStreamingState(false, false, false);
-                        this.VideoCaptureApiEx.SetState(StateCapture.StreamingPending, false, false);
+                        Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
                     }
                     else
                     {
@@ -711,7 +711,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 });
 
-            this.VideoCaptureApiEx.TraceLine(TraceLevel.Info, "StartStreaming(): Stream key callback created");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Stream key callback created");
 
             // The stored token is decrypted only here, just before validation. The callback above
             // runs once validation produces a stream key, or an empty key on failure.

@@ -97,14 +97,14 @@ namespace GameCapture.GameCaptureUI {
 		/// closing goes ahead, so a cancelled close keeps the panel listening.
 		/// </summary>
 		void mainForm_FormClosing(object sender, FormClosingEventArgs e) {
-			GameCaptureVideoCapture.instance.TraceIn(Name, "mainForm_FormClosing");
+			Game.VideoCaptureApi.TraceIn(Name, "mainForm_FormClosing");
 			if (!e.Cancel) {
 				if (Created) OnFormClosing(e);
 			}
 			if (!e.Cancel) {
 				if (mainForm!=null) mainForm.FormClosing-=mainForm_FormClosing;
 			}
-			GameCaptureVideoCapture.instance.TraceOut(Name, "mainForm_FormClosing");
+			Game.VideoCaptureApi.TraceOut(Name, "mainForm_FormClosing");
 		}
 
 		void Parent_SizeChanged(object sender, System.EventArgs e) {
@@ -207,7 +207,7 @@ namespace GameCapture.GameCaptureUI {
 				// is not disposed.
 				bool deleteSucceeded = Common.SafeDeleteFile(data.snapshotFilename);
 				if (!deleteSucceeded) {
-					GameCaptureVideoCapture.instance.TraceLine(TraceLevel.Error, "");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "");
 					return;
 				}
 
@@ -215,7 +215,7 @@ namespace GameCapture.GameCaptureUI {
 				try {
 					destBitmap.Save(data.snapshotFilename, ImageFormat.Png);
 				} catch (Exception e) {
-					GameCaptureVideoCapture.instance.TraceLine(TraceLevel.Error, e.Message);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 

@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 
         private void ValidateAccessToken(string accessToken, string displayName)
         {
-            ApiEx.TraceIn(this.Name, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ValidateAccessToken");
 
             bool isCustomRtmpStreamingServer = false;
             if (GetStreamingAccount().provider == GameCapture_StreamingProvider.CustomRtmp && accessToken != null)
@@ -61,7 +61,7 @@ namespace GameCapture.GameCaptureUI
                 if (aww != null)
                     aww(null);
 
-                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
@@ -70,17 +70,17 @@ namespace GameCapture.GameCaptureUI
             // no answer at all.
             if (StreamingManager == null)
             {
-                ApiEx.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "ERROR: missing StreamingManager");
 
-                ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
             }
 
             GameCapture_StreamingProvider StreamingProvider = this.SelectedStreamingProvider;
             bool StreamingUseUstreamGroupUsageWorkaround = (StreamingProvider == GameCapture_StreamingProvider.Ustream);
-            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Globals.TwitchUseOauthLogin);
+            bool StreamingUpdateMetadata = (StreamingProvider == GameCapture_StreamingProvider.TwitchTV && !Game.Settings.TwitchUseOauthLogin);
 
-            ApiEx.TraceLine(TraceLevel.Info, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ValidateAccessToken");
 
             // The refresh handler is set before validation starts, so a token refreshed during
             // validation is also reported.
@@ -100,7 +100,7 @@ namespace GameCapture.GameCaptureUI
                 }));
             });
 
-            ApiEx.TraceOut(this.Name, "ValidateAccessToken");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
         }
         /// <summary>
         /// Stores a token that the streaming manager refreshed during validation for the selected
@@ -242,19 +242,19 @@ namespace GameCapture.GameCaptureUI
                 case GameCapture_StreamingProvider.TwitchTV:
                     // Returns the global list itself, not a copy, so changes by the caller affect
                     // the stored tokens.
-                    return Globals.TwitchAccessTokens;
+                    return Game.Settings.TwitchAccessTokens;
                 case GameCapture_StreamingProvider.YouTube:
-                    return Globals.YouTubeStreamingAccessTokens;
+                    return Game.Settings.YouTubeStreamingAccessTokens;
                 case GameCapture_StreamingProvider.Ustream:
-                    return Globals.UstreamAccessTokens;
+                    return Game.Settings.UstreamAccessTokens;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    return Globals.DailymotionAccessTokens;
+                    return Game.Settings.DailymotionAccessTokens;
                 case GameCapture_StreamingProvider.Facebook:
-                    return Globals.FacebookStreamingAccessTokens;
+                    return Game.Settings.FacebookStreamingAccessTokens;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    return Globals.RestreamIoAccessTokens;
+                    return Game.Settings.RestreamIoAccessTokens;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    return Globals.CustomRtmpAccessTokens;
+                    return Game.Settings.CustomRtmpAccessTokens;
                 case GameCapture_StreamingProvider.Invalid:
                     return null;
             }
@@ -270,25 +270,25 @@ namespace GameCapture.GameCaptureUI
             switch (provider)
             {
                 case GameCapture_StreamingProvider.TwitchTV:
-                    Globals.TwitchAccessTokens = accessTokens;
+                    Game.Settings.TwitchAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.YouTube:
-                    Globals.YouTubeStreamingAccessTokens = accessTokens;
+                    Game.Settings.YouTubeStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Ustream:
-                    Globals.UstreamAccessTokens = accessTokens;
+                    Game.Settings.UstreamAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Dailymotion:
-                    Globals.DailymotionAccessTokens = accessTokens;
+                    Game.Settings.DailymotionAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.Facebook:
-                    Globals.FacebookStreamingAccessTokens = accessTokens;
+                    Game.Settings.FacebookStreamingAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.RestreamIo:
-                    Globals.RestreamIoAccessTokens = accessTokens;
+                    Game.Settings.RestreamIoAccessTokens = accessTokens;
                     break;
                 case GameCapture_StreamingProvider.CustomRtmp:
-                    Globals.CustomRtmpAccessTokens = accessTokens;
+                    Game.Settings.CustomRtmpAccessTokens = accessTokens;
                     break;
             }
         }

@@ -27,19 +27,19 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitializeDeviceNotification(VideoCapture_DeviceResponse deviceCurrentlyActive)
         {
-            GC.Api.TraceIn(Name);
+            Game.VideoCaptureApi.TraceIn(Name);
 
-            if (GC.Settings == null)
+            if (Game.Settings == null)
                 return;
 
-            if (deviceCurrentlyActive.deviceIndex == GC.Settings.CurrentDeviceIndex
-                || deviceCurrentlyActive.deviceIndex == GC.Settings.LastSelectedDeviceIndex)
+            if (deviceCurrentlyActive.deviceIndex == Game.Settings.CurrentDeviceIndex
+                || deviceCurrentlyActive.deviceIndex == Game.Settings.LastSelectedDeviceIndex)
             {
-                GC.Api.TraceLine(TraceLevel.Info, "Init -> ");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Init -> ");
 
-                GC.DeviceNotification.SetState(StateCapture.DeviceInitialized, false, false);
-                GC.DeviceNotification.SetState(StateCapture.Timeshifting, false, false);
-                GC.DeviceNotification.SetState(StateCapture.NoTimeshiftPlaying, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.DeviceInitialized, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.Timeshifting, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false, false);
 
                 // BeginInvoke queues the bitrate update on the thread that owns the track bar,
                 // because this notification may arrive on another thread.
@@ -49,47 +49,47 @@ namespace GameCapture.GameCaptureUI
                 }));
             }
 
-            if (GC.Settings != null)
+            if (Game.Settings != null)
             {
-                if (deviceCurrentlyActive.deviceIndex == GC.Settings.CurrentDeviceIndex)
+                if (deviceCurrentlyActive.deviceIndex == Game.Settings.CurrentDeviceIndex)
                 {
                     capture_device = false;
 
                     // -1 marks that no device is current. Later code that reads CurrentDeviceIndex
                     // has to accept this value.
-                    GC.Settings.CurrentDeviceIndex = -1;
+                    Game.Settings.CurrentDeviceIndex = -1;
                 }
             }
 
             // This check is skipped in the designer, where the capture API is not meant to be
             // queried. A count of zero or less clears the device present state.
-            if (!DesignMode && GC.Api.Device_GetCount() <= 0)
-                GC.DeviceNotification.SetState(StateCapture.DevicePresent, false, false);
+            if (!DesignMode && Game.VideoCaptureApi.Device_GetCount() <= 0)
+                Game.CaptureStateManager.SetState(StateCapture.DevicePresent, false, false);
 
             if (!suppressUpdateDeviceSelection) UpdateDeviceSelection();
 
             // reset the device
-            GC.Settings.LastSelectedDeviceIndex = -1;
+            Game.Settings.LastSelectedDeviceIndex = -1;
 
-            GC.Api.TraceOut(Name);
+            Game.VideoCaptureApi.TraceOut(Name);
         }
 
         private void UpdateStatisticsAndDroppedFrames(List<VideoCapture_StatisticsValue> statistics)
         {
-            if (GC.UserInterface != null && GC.UserInterface.VideoWindowCapture != null
-                && GC.UserInterface.VideoWindowCapture.StatisticsOverlay != null)
-                GC.UserInterface.VideoWindowCapture.StatisticsOverlay.UpdateStatistics(statistics);
+            if (Game.UiManager != null && Game.UiManager.VideoWindowCapture != null
+                && Game.UiManager.VideoWindowCapture.StatisticsOverlay != null)
+                Game.UiManager.VideoWindowCapture.StatisticsOverlay.UpdateStatistics(statistics);
         }
         private void UpdateStatisticsAndDroppedFramesDroppedFrames(VideoCapture_DroppedFramesInfo vfsf)
         {
-            if (GC.UserInterface != null && GC.UserInterface.VideoWindowCapture != null
-                && GC.UserInterface.VideoWindowCapture.StatisticsOverlay != null)
-                GC.UserInterface.VideoWindowCapture.StatisticsOverlay.UpdateStatistics(vfsf);
+            if (Game.UiManager != null && Game.UiManager.VideoWindowCapture != null
+                && Game.UiManager.VideoWindowCapture.StatisticsOverlay != null)
+                Game.UiManager.VideoWindowCapture.StatisticsOverlay.UpdateStatistics(vfsf);
         }
 
         private void Device_SignalChanged(VideoCapture_VideoSignalState signalGone)
         {
-            GC.Api.TraceIn(Name);
+            Game.VideoCaptureApi.TraceIn(Name);
 
             // Only a real change of signal state is handled, so repeated reports of the same state
             // do nothing.
@@ -97,25 +97,25 @@ namespace GameCapture.GameCaptureUI
             {
                 avo = signalGone;
                 
-                GC.Api.TraceLine(TraceLevel.Info, "signalGone:" + signalGone.ToString());
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "signalGone:" + signalGone.ToString());
 
-                GC.DeviceNotification.SetState(StateCapture.VideoSignalGone, signalGone == VideoCapture_VideoSignalState.Missing ? true : false, false);
+                Game.CaptureStateManager.SetState(StateCapture.VideoSignalGone, signalGone == VideoCapture_VideoSignalState.Missing ? true : false, false);
 
                 if (signalGone == VideoCapture_VideoSignalState.Present)
                 {
-                    GC.Api.TraceLine(TraceLevel.Info, "Signal Present");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Signal Present");
                     // Once the signal is back, the input and output formats are requested again,
                     // because they may differ from the ones before the signal loss.
-                    GC.Api.Video_GetInputFormat();
-                    GC.Api.Capture_GetOutputFormat();
+                    Game.VideoCaptureApi.Video_GetInputFormat();
+                    Game.VideoCaptureApi.Capture_GetOutputFormat();
                 }
                 
                 // If the preview survived the signal change but timeshift is not running,
                 // timeshift is started again on the video panel.
-                if (GC.DeviceNotification.HasState(StateCapture.PreviewRunning) && !GC.DeviceNotification.HasState(StateCapture.Timeshifting))
+                if (Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) && !Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
                 {
                     if (MainForm != null && VideoWindow != null && VideoWindow.VideoPanel != null)
-                        GC.UserInterface.ControlBar.Timeshift_Start(VideoWindow.VideoPanel.Handle);
+                        Game.UiManager.ControlBar.Timeshift_Start(VideoWindow.VideoPanel.Handle);
                 }
 
                 UpdateDeviceInfo();
@@ -126,21 +126,21 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            GC.Api.TraceOut(Name);
+            Game.VideoCaptureApi.TraceOut(Name);
         }
 
         private void Device_PreviewStarted(VideoCapture_PreviewStartedResponse r)
         {
-            GC.Api.TraceIn(Name);
+            Game.VideoCaptureApi.TraceIn(Name);
 
             if (r.success)
             {
-                GC.Api.TraceLine(TraceLevel.Info, "preview start, signalPresent");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "preview start, signalPresent");
 
                 // The aspect ratio is set before the thumbnail clip is updated, so the clip uses
                 // the new panel geometry.
                 SetVideoPanelAspectRatio(r.aspectRatio);
-                GC.DeviceNotification.SetState(StateCapture.PreviewRunning, true, false);
+                Game.CaptureStateManager.SetState(StateCapture.PreviewRunning, true, false);
 
                 if (MainForm != null && VideoWindow != null)
                 {
@@ -148,23 +148,23 @@ namespace GameCapture.GameCaptureUI
                     MainForm.SuppressFlickering();
                 }
 				
-				GC.Api.Video_GetInputFormat();
+				Game.VideoCaptureApi.Video_GetInputFormat();
 
                 // Timeshift is only started when it is not already running, which avoids a second
                 // start for the same panel.
                 if (MainForm != null && VideoWindow != null && VideoWindow.VideoPanel != null)
-                    if (!GC.DeviceNotification.HasState(StateCapture.Timeshifting))
-                        GC.UserInterface.ControlBar.Timeshift_Start(VideoWindow.VideoPanel.Handle);
+                    if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
+                        Game.UiManager.ControlBar.Timeshift_Start(VideoWindow.VideoPanel.Handle);
 
                 ShowInstantGameviewOverlay();
 
                 // The buffer holds 256 characters, and longer device names are cut to that
                 // capacity by the call.
                 StringBuilder devname = new StringBuilder(256);
-                GC.Api.Device_GetName(GC.Settings.CurrentDeviceIndex, devname, devname.Capacity);
+                Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, devname, devname.Capacity);
                 if (devname.ToString().Contains(Api_GameCaptureHD60Modern.Name))
                 {
-                    GC.Api.TraceLine(TraceLevel.Info, GameCaptureStrings.DEVICE_GC60); //reset picture settings for Game Capture HD60, as some depend on a running preview
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureStrings.DEVICE_GC60); //reset picture settings for Game Capture HD60, as some depend on a running preview
                     // The reapply runs on a worker task, so its 1000 value, passed along with the
                     // reapply, does not block the UI thread that delivered this notification.
                     Task t = new Task(() =>
@@ -176,23 +176,23 @@ namespace GameCapture.GameCaptureUI
             }
             else
             {
-                GC.Api.TraceLine(TraceLevel.Error, GameCaptureStrings.DEVICE_SELECT_INIT_PREVIEW);
-                GC.Api.TraceOut(Name);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, GameCaptureStrings.DEVICE_SELECT_INIT_PREVIEW);
+                Game.VideoCaptureApi.TraceOut(Name);
                 return;
             }
 
-            GC.Api.TraceOut(Name);
+            Game.VideoCaptureApi.TraceOut(Name);
         }
 
         private void Device_PreviewStopped(bool success)
         {
-            GC.Api.TraceIn(Name);
+            Game.VideoCaptureApi.TraceIn(Name);
 
             if (success)
             {
-                GC.Api.TraceLine(TraceLevel.Info, "preview stop");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "preview stop");
 
-                GC.DeviceNotification.SetState(StateCapture.PreviewRunning, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.PreviewRunning, false, false);
 
                 if (MainForm != null && VideoWindow != null)
                 {
@@ -201,17 +201,17 @@ namespace GameCapture.GameCaptureUI
             }
             else
             {
-                GC.Api.TraceLine(TraceLevel.Error, GameCaptureStrings.DEVICE_DESELECT_PREVIEW);
-                GC.Api.TraceOut(Name);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, GameCaptureStrings.DEVICE_DESELECT_PREVIEW);
+                Game.VideoCaptureApi.TraceOut(Name);
                 return;
             }
 
-            GC.Api.TraceOut(Name);
+            Game.VideoCaptureApi.TraceOut(Name);
         }
 
         private void UpdateVideoPanelAspectRatio(Size aspectRatio)
         {
-            if (GC.UserInterface.MainForm == null)
+            if (Game.UiManager.MainForm == null)
                 return;
 
             if (VideoWindow == null)
@@ -224,7 +224,7 @@ namespace GameCapture.GameCaptureUI
             else
                 SetVideoPanelAspectRatio(VideoCapture_AspectRatio.Format_16_9);
 
-            GC.UserInterface.MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
+            Game.UiManager.MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
         }
 
         /// <summary>
@@ -258,45 +258,45 @@ namespace GameCapture.GameCaptureUI
 
         private void Device_Init(Action afterFinshedCallback, int deviceIndexToInit)
         {
-            GC.Api.TraceLine(TraceLevel.Info, GameCaptureStrings.DEVICE_SELECT + deviceIndexToInit);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureStrings.DEVICE_SELECT + deviceIndexToInit);
 
             GameCaptureSoundCaptureLinker soundcaptureLinker = new GameCaptureSoundCaptureLinker();
             VideoCapture_DeviceInitSettings init = new VideoCapture_DeviceInitSettings();
             init.deviceIdx = deviceIndexToInit;
-            init.videoInput = GC.Settings.Device_VideoInput;
-            init.audioInputSettings.audioInput = GC.Settings.Device_AudioInput;
-            init.audioInputSettings.DeviceId = GC.Settings.Device_AudioInputId;
-            init.audioInputSettings.audioClientBufferSizeMs = GC.Settings.AudioDubbing_AudioClientBuffersizeMs;
-            init.audioInputSettings.srcMaxClump = GC.Settings.AudioDubbing_SrcMaxClump;
-            init.audioInputSettings.srcMemoryTarget = GC.Settings.AudioDubbing_SrcMemoryTarget;
+            init.videoInput = Game.Settings.Device_VideoInput;
+            init.audioInputSettings.audioInput = Game.Settings.Device_AudioInput;
+            init.audioInputSettings.DeviceId = Game.Settings.Device_AudioInputId;
+            init.audioInputSettings.audioClientBufferSizeMs = Game.Settings.AudioDubbing_AudioClientBuffersizeMs;
+            init.audioInputSettings.srcMaxClump = Game.Settings.AudioDubbing_SrcMaxClump;
+            init.audioInputSettings.srcMemoryTarget = Game.Settings.AudioDubbing_SrcMemoryTarget;
 
             // When sound capture is not running, the automatic output id is cleared so a stale id
             // is not saved with the settings.
             if (!soundcaptureLinker.SoundCaptureIsRunning)
-                GC.Settings.Application_AudioOutputIdAutomatic = "";  // don't save invalid id
+                Game.Settings.Application_AudioOutputIdAutomatic = "";  // don't save invalid id
 
-            init.audioDeviceIdOutput = GC.Settings.Application_AudioOutputId;
+            init.audioDeviceIdOutput = Game.Settings.Application_AudioOutputId;
             init.correctAudioTimestamps = false;
-            init.overwriteEDID = GC.Settings.Device_AlwaysOverwriteEDID;
-            init.enableSeparateAudioTracks = GC.Settings.Edit_SeparateAudioTracks;
+            init.overwriteEDID = Game.Settings.Device_AlwaysOverwriteEDID;
+            init.enableSeparateAudioTracks = Game.Settings.Edit_SeparateAudioTracks;
 
             init.tvFormat = VideoCapture_TvFormat.Auto;
             // With timeshift enabled the Default graph is used. Otherwise the Render graph is
             // used.
-            if (GC.Settings.Application_EnableTimeshift)
+            if (Game.Settings.Application_EnableTimeshift)
                 init.graphType = VideoCapture_GraphType.Default;
             else
                 init.graphType = VideoCapture_GraphType.Render;
-            init.resetPreviewOnce = GC.Settings.Device_ResetPreviewOnce;
-            init.usbPipeMode = GC.Settings.Device_UsbPipeMode;
-            init.previewEnableFullFrameRate = GC.Settings.Device_PreviewEnableFullFrameRate;
-            init.audioFrameBufferSize = GC.Settings.Device_AudioFrameBuffersize;
-            init.enableInterlacedVideo = GC.Settings.Device_EnableInterlacedVideo;
-            init.previewAllowDXVA = GC.Settings.Application_EnableStreamCommand;
+            init.resetPreviewOnce = Game.Settings.Device_ResetPreviewOnce;
+            init.usbPipeMode = Game.Settings.Device_UsbPipeMode;
+            init.previewEnableFullFrameRate = Game.Settings.Device_PreviewEnableFullFrameRate;
+            init.audioFrameBufferSize = Game.Settings.Device_AudioFrameBuffersize;
+            init.enableInterlacedVideo = Game.Settings.Device_EnableInterlacedVideo;
+            init.previewAllowDXVA = Game.Settings.Application_EnableStreamCommand;
             init.encoderSettings = GetEncoderSettings(false);
 
             // init is passed by ref, so the call may change its fields.
-            GC.Api.Device_Init(ref init);
+            Game.VideoCaptureApi.Device_Init(ref init);
 
             // The flag is set as soon as the call returns. Success is reported later through the
             // device notifications.
@@ -307,21 +307,21 @@ namespace GameCapture.GameCaptureUI
 
 		private void Device_AudioDubbingStarted(VIDEO_CAPTURE_DUBBING_RESPONSE response)
         {
-            if (GC.Settings != null)
+            if (Game.Settings != null)
             {
                 if (response.Success)
                 {
                     switch (response.TrackId)
                     {
                         case VIDEO_CAPTURE_MIXER_TRACK.PhysicalAudioTrack:
-                            GC.Settings.AudioDubbing_Enable = true;
+                            Game.Settings.AudioDubbing_Enable = true;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.VirtualAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.VirtualAudio, true, false);
-                            GC.Settings.AudioDubbing_CaptureVirtualAudioDriver = true;
+                            Game.CaptureStateManager.SetState(StateCapture.VirtualAudio, true, false);
+                            Game.Settings.AudioDubbing_CaptureVirtualAudioDriver = true;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.ExternalAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.ExternalAudio, true, false);
+                            Game.CaptureStateManager.SetState(StateCapture.ExternalAudio, true, false);
                             break;
                     }
 
@@ -335,22 +335,22 @@ namespace GameCapture.GameCaptureUI
                             // A warning is shown only when the dubbing source is the same device
                             // as the capture audio input. Every failure then turns dubbing off and
                             // unmutes the preview.
-                            if (GC.Settings.AudioDubbing_SelectedDeviceId == GC.Settings.CurrentAudioInputId)
+                            if (Game.Settings.AudioDubbing_SelectedDeviceId == Game.Settings.CurrentAudioInputId)
                             {
                                 string msg = string.Format(Loc.GetString(GameCaptureStrings.AUDIO_INPUTS_SAME));
-                                GC.UserInterface.ShowMessageBox(true, msg, Loc.GetString(GameCaptureStrings.COULD_NOT_INIT_DUBBING),
+                                Game.UiManager.ShowMessageBox(true, msg, Loc.GetString(GameCaptureStrings.COULD_NOT_INIT_DUBBING),
                                     Loc.GetString(GameCaptureStrings.OK), MessageBoxIcon.Warning);
                             }
 
-                            GC.DeviceNotification.SetState(StateCapture.Dubbing, false, false);
-                            GC.UserInterface.ControlBar.SetMute(GC.UserInterface.ControlBar.Preview_Mute, false);
-                            GC.Settings.AudioDubbing_Enable = false;
+                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, false, false);
+                            Game.UiManager.ControlBar.SetMute(Game.UiManager.ControlBar.Preview_Mute, false);
+                            Game.Settings.AudioDubbing_Enable = false;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.VirtualAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.VirtualAudio, false, false);
+                            Game.CaptureStateManager.SetState(StateCapture.VirtualAudio, false, false);
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.ExternalAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.ExternalAudio, false, false);
+                            Game.CaptureStateManager.SetState(StateCapture.ExternalAudio, false, false);
                             break;
                     }
                 }
@@ -359,21 +359,21 @@ namespace GameCapture.GameCaptureUI
 
 		private void Device_AudioDubbingStopped(VIDEO_CAPTURE_DUBBING_RESPONSE response)
         {
-            if (GC.Settings != null)
+            if (Game.Settings != null)
             {
                 if (response.Success)
                 {
                     switch (response.TrackId)
                     {
                         case VIDEO_CAPTURE_MIXER_TRACK.PhysicalAudioTrack:
-                            GC.Settings.AudioDubbing_Enable = false;
+                            Game.Settings.AudioDubbing_Enable = false;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.VirtualAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.VirtualAudio, false, false);
-                            GC.Settings.AudioDubbing_CaptureVirtualAudioDriver = false;
+                            Game.CaptureStateManager.SetState(StateCapture.VirtualAudio, false, false);
+                            Game.Settings.AudioDubbing_CaptureVirtualAudioDriver = false;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.ExternalAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.ExternalAudio, false, false);
+                            Game.CaptureStateManager.SetState(StateCapture.ExternalAudio, false, false);
                             break;
                     }
 
@@ -386,17 +386,17 @@ namespace GameCapture.GameCaptureUI
                         case VIDEO_CAPTURE_MIXER_TRACK.PhysicalAudioTrack:
                             // A failed stop leaves the track running, so the earlier states are
                             // restored to match it.
-                            GC.DeviceNotification.SetState(StateCapture.Dubbing, true, false);
-                            GC.UserInterface.ControlBar.SetMute(GC.UserInterface.ControlBar.Preview_Mute, false);
+                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, true, false);
+                            Game.UiManager.ControlBar.SetMute(Game.UiManager.ControlBar.Preview_Mute, false);
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.VirtualAudioTrack:
                             // The virtual audio state returns to active, while the settings flag
                             // is still cleared.
-                            GC.DeviceNotification.SetState(StateCapture.VirtualAudio, true, false);
-                            GC.Settings.AudioDubbing_CaptureVirtualAudioDriver = false;
+                            Game.CaptureStateManager.SetState(StateCapture.VirtualAudio, true, false);
+                            Game.Settings.AudioDubbing_CaptureVirtualAudioDriver = false;
                             break;
                         case VIDEO_CAPTURE_MIXER_TRACK.ExternalAudioTrack:
-                            GC.DeviceNotification.SetState(StateCapture.ExternalAudio, true, false);
+                            Game.CaptureStateManager.SetState(StateCapture.ExternalAudio, true, false);
                             break;
                     }
                 }
@@ -405,9 +405,9 @@ namespace GameCapture.GameCaptureUI
 
         private void Device_AudioDubbingLevel(VIDEO_CAPTURE_AUDIO_LEVEL response)
         {
-            bool dubbingActive = GC.DeviceNotification.HasState(StateCapture.Dubbing);
-            bool vaActive = GC.DeviceNotification.HasState(StateCapture.VirtualAudio);
-            bool extActive = GC.DeviceNotification.HasState(StateCapture.ExternalAudio);
+            bool dubbingActive = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+            bool vaActive = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
+            bool extActive = Game.CaptureStateManager.HasState(StateCapture.ExternalAudio);
 
             // No meter is updated unless at least one extra audio track is running, so the bars
             // keep their last value while everything is off.
@@ -495,13 +495,13 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (GC.Settings == null || !GC.Settings.AudioDubbing_EnableDucking)
+            if (Game.Settings == null || !Game.Settings.AudioDubbing_EnableDucking)
                 return;
 
             // Ducking is driven only by slot 2, the microphone slot in the meter tables above.
             // Either channel's RMS above the threshold counts as in use, so a loud left channel
             // alone is enough.
-            bool inUse = response.dubbingAudioRmsDb_left[2] > GC.Settings.AudioDubbing_DuckingThresholdDb || response.dubbingAudioRmsDb_right[2] > GC.Settings.AudioDubbing_DuckingThresholdDb;
+            bool inUse = response.dubbingAudioRmsDb_left[2] > Game.Settings.AudioDubbing_DuckingThresholdDb || response.dubbingAudioRmsDb_right[2] > Game.Settings.AudioDubbing_DuckingThresholdDb;
 
             // Only a change of state restarts the blend. Repeated level callbacks with the same
             // result leave a running fade alone.

@@ -55,7 +55,7 @@ namespace GameCapture.GameCaptureUI
                             // "401/Unauthorized".
                             string code = (int)statusCode + "/" + statusCode.ToString();
                             string sss = String.Format(Loc.GetString("Login Error - Code: {0}"), code);
-                            GameCaptureRoot.cfmMain.ShowMessageBox(false, sss, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
+                            Game.UiManager.ShowMessageBox(false, sss, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
                         });
                         return;
                     }
@@ -96,8 +96,8 @@ namespace GameCapture.GameCaptureUI
                         // check comes out. The token list is only saved when the account is new.
                         streamingManager.HasChannel(accessToken.DecryptKey(accessToken.encryptedkey), delegate(bool hasChannel)
                         {
-                            GameCaptureRoot.cfmSettings.StreamingSelectedScreenName = accessToken.displayName;
-                            GameCaptureRoot.cfmSettings.StreamingSelectedProvider = provider;
+                            Game.Settings.StreamingSelectedScreenName = accessToken.displayName;
+                            Game.Settings.StreamingSelectedProvider = provider;
                             if (!hasLogin)
                             {
                                 streamingAccessTokens.Add(accessToken);
@@ -115,16 +115,16 @@ namespace GameCapture.GameCaptureUI
                                 {
                                     string header = Loc.GetString("You don't have a YouTube Streaming Channel yet.");
                                     string content = String.Format(Loc.GetString("In this case Obvoto Game Capture HD can't stream to YouTube using account:  {0}."), accessToken.displayName);
-                                    DialogResult dr = GameCaptureRoot.cfmMain.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
+                                    DialogResult dr = Game.UiManager.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
                                     // No opens the create-channel help and Yes opens the
                                     // streaming-channel help. Cancel does nothing, and the account
                                     // stays stored either way.
                                     if (dr == DialogResult.No)
                                     {
-                                        GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
+                                        Game.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
                                     }
                                     else if (dr == DialogResult.Yes) { 
-                                        GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
+                                        Game.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
                                     }
                                 });
                             }
@@ -135,11 +135,11 @@ namespace GameCapture.GameCaptureUI
                     {
                         var client_key = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
                         var client_secret = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
-                        FormUstreamStreaming ft = new FormUstreamStreaming(GameCaptureRoot.AuthHostName, GameCaptureGlobals.PRODUCT_NAME_LONG, client_key, client_secret);
+                        FormUstreamStreaming ft = new FormUstreamStreaming(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, client_key, client_secret);
                         ft.SetRightToLeft(this.RightToLeft);
                         ft.OnMoreInfoClicked += () =>
                         {
-                            GameCaptureRoot.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode());
+                            Game.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode());
                         };
 
                         string private_channel_name = "";
@@ -150,9 +150,9 @@ namespace GameCapture.GameCaptureUI
                         // PreserveDialogState is switched on before the modal dialog opens and
                         // switched off after it closes. The two calls must stay paired around
                         // ShowDialog.
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
+                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref access_token_local, ref stream_token);
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                        Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         // A token is only built when the dialog returns OK. Cancelling adds
                         // nothing.
                         if (dr == DialogResult.OK)
@@ -170,9 +170,9 @@ namespace GameCapture.GameCaptureUI
                         string displayname = "";
                         string url = "";
 
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
+                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref url);
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                        Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         if (dr == DialogResult.OK)
                         {
                             // For a custom RTMP entry the URL goes in the first AccessToken
@@ -187,18 +187,18 @@ namespace GameCapture.GameCaptureUI
                         var clientID = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
                         var clientSecret = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
 
-                        FormTwitchAlternateLogin ft = new FormTwitchAlternateLogin(GameCaptureRoot.AuthHostName, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID, clientSecret, GameCaptureRoot.cfmSettings.TwitchTFARegEx, false);
+                        FormTwitchAlternateLogin ft = new FormTwitchAlternateLogin(Game.UiManager.MainForm, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID, clientSecret, Game.Settings.TwitchTFARegEx, false);
 
                         ft.SetRightToLeft(this.RightToLeft);
                         ft.OnMoreInfoClicked += () =>
                         {
-                            GameCaptureRoot.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode());
+                            Game.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode());
                         };
 
                         string private_channel_name = "";
                         string displayname = "";
 
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(true, ft.Handle);
+                        Game.UiManager.MainForm.PreserveDialogState(true, ft.Handle);
                         bool useChromium = false;
                         DialogResult dr = ft.ShowDialog(ref private_channel_name, ref displayname, ref useChromium);
                         // If the user picks the Chromium login, its result replaces the dialog's
@@ -210,7 +210,7 @@ namespace GameCapture.GameCaptureUI
                             if (dr != DialogResult.OK)
                                 return;
                         }
-                        GameCaptureRoot.cfmMain.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                        Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         if (dr == DialogResult.OK)
                         {
                             AccessToken token = new AccessToken(displayname, "/", private_channel_name, private_channel_name, StreamingManager.STREAMING_ENCRYPTION_KEY);
@@ -269,8 +269,8 @@ namespace GameCapture.GameCaptureUI
                     var streamingAccessTokens = GetStreamingAccessTokens(provider);
                     streamingManager.HasChannel(accessToken.DecryptKey(accessToken.encryptedkey), delegate(bool hasChannel)
                     {
-                        GameCaptureRoot.cfmSettings.StreamingSelectedScreenName = accessToken.displayName;
-                        GameCaptureRoot.cfmSettings.StreamingSelectedProvider = provider;
+                        Game.Settings.StreamingSelectedScreenName = accessToken.displayName;
+                        Game.Settings.StreamingSelectedProvider = provider;
                         if (!hasLogin)
                         {
                             streamingAccessTokens.Add(accessToken);
@@ -286,13 +286,13 @@ namespace GameCapture.GameCaptureUI
                             {
                                 string header = Loc.GetString("You don't have a YouTube Streaming Channel yet.");
                                 string content = String.Format(Loc.GetString("In this case Obvoto Game Capture HD can't stream to YouTube using account:  {0}."), accessToken.displayName);
-                                DialogResult dr = GameCaptureRoot.cfmMain.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
+                                DialogResult dr = Game.UiManager.MainForm.ShowYesNoCancel("", header, content, Loc.GetString("Create a YouTube Streaming Channel"), Loc.GetString("Don't Stream to YouTube or Try Another Account"), Loc.GetString("Cancel"), MessageBoxIcon.Warning, false, "");
                                 if (dr == DialogResult.No)
                                 {
-                                    GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
+                                    Game.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Loc.GetLanguageCode());
                                 }
                                 else if (dr == DialogResult.Yes) { 
-                                    GameCaptureRoot.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
+                                    Game.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Loc.GetLanguageCode());
                                 }
                             });
                         }
@@ -314,7 +314,7 @@ namespace GameCapture.GameCaptureUI
         {
             // The stream is stopped before the warning is shown, so it is already down while the
             // dialog waits for an answer.
-            GameCaptureRoot.cfmMain.ControlBar.StopStreaming(false);
+            Game.UiManager.ControlBar.StopStreaming(false);
 
             // Worked example: 7000 s gives 116 min, so 1 h and 56 min. Because 56 is over 55 it
             // rounds up to 2 h. Likewise 3500 s gives 58 min, which becomes 1 h and 0 min.
@@ -337,13 +337,13 @@ namespace GameCapture.GameCaptureUI
             else
                 duration = string.Format(Loc.GetString(""), minutes);
 
-            DialogResult dr = GameCaptureRoot.cfmMain.ShowMessageBox(true, "", Loc.GetString(""), duration, Loc.GetString(""), Loc.GetString(""), MessageBoxIcon.Warning, true, "");
+            DialogResult dr = Game.UiManager.ShowMessageBox(true, "", Loc.GetString(""), duration, Loc.GetString(""), Loc.GetString(""), MessageBoxIcon.Warning, true, "");
             // Only OK restarts the stream; any other answer leaves it stopped.
             if (dr != DialogResult.OK)
                 return;
 
             // The restart reuses the URL the stopped stream was using.
-            GameCaptureRoot.cfmMain.ControlBar.StartStreaming(true, streamingUrl);
+            Game.UiManager.ControlBar.StartStreaming(true, streamingUrl);
         }
 
         void LoadStreamingServers(bool fastCheck, bool showServers)
@@ -360,7 +360,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     string settingsFile;
                     string settingsFolder;
-                    GameCaptureRoot.cfmSettings.GetSettingsPath(out settingsFile, out settingsFolder);
+                    Game.Settings.GetSettingsPath(out settingsFile, out settingsFolder);
 
                     string backupFolder = Path.GetDirectoryName(settingsFile);
                     backupFolder = Path.Combine(backupFolder, GameCaptureGlobals.SETTINGS_BACKUPFOLDER_NAME);
@@ -423,9 +423,9 @@ namespace GameCapture.GameCaptureUI
 
                         // Custom servers default to the Twitch list. Only Restream.io switches to
                         // its own list.
-                        List<StreamingServer> customServers = GameCaptureRoot.cfmSettings.TwitchCustomServers;
+                        List<StreamingServer> customServers = Game.Settings.TwitchCustomServers;
                         if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                            customServers = GameCaptureRoot.cfmSettings.RestreamIoCustomServers;
+                            customServers = Game.Settings.RestreamIoCustomServers;
 
                         if (customServers.Count > 0)
                         {
@@ -464,7 +464,7 @@ namespace GameCapture.GameCaptureUI
                             // When no saved URL matches, or none is saved, index 0 is selected,
                             // which is the automatic entry.
                             int selectedIndex = 0;
-                            string selectedServerUrl = GameCaptureRoot.cfmSettings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
+                            string selectedServerUrl = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
                             if (!string.IsNullOrEmpty(selectedServerUrl))
                             {
                                 for (int i = 0; i < m_popoverComboBox.ComboBoxItems.Length; i++)

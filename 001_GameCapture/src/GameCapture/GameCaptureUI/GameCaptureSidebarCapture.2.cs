@@ -33,12 +33,12 @@ namespace GameCapture.GameCaptureUI
             // Layout is suspended across all widget changes during load and resumed at the end, so
             // the panel is laid out once.
             this.SuspendLayout();
-            Api.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Api.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Api.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
-            Api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
-            Api.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
-            Api.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
+            Game.VideoCaptureApi.CaptureOutputFormatChanged += new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Game.VideoCaptureApi.LibrarySetDirectoryPath += new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings += new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Game.VideoCaptureApi.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(this.Api_LibraryAddPropertyItem);
+            Game.VideoCaptureApi.LibraryRemovePropertyItem += new BoolDelegate(this.Api_LibraryRemovePropertyItem);
+            Game.VideoCaptureApi.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
             InitApi_Device();
             InitApi_Dubbing();
             ars.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
@@ -50,14 +50,14 @@ namespace GameCapture.GameCaptureUI
                 // Settings while the fields are being filled from Settings. It must be cleared
                 // again before the user edits, or edits would no longer be saved.
                 ignoreTagChanges = true;
-                textBoxTagsGame.TextBoxText = Settings.Tags_Game;
-                textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
-                textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
-                textBoxTagsTags.TokenText = Settings.Tags_Tags;
+                textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
+                textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
+                textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
+                textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
                 ignoreTagChanges = false;
                 // One bit mask holds both monitoring flags: the mic flag and the sound-capture
                 // flag are each tested from it.
-                uint AudioTrackMonitoring_TrackMask = Settings.AudioTrackMonitoring_TrackMask;
+                uint AudioTrackMonitoring_TrackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
                 monitoringVoiceOverActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_MIC(AudioTrackMonitoring_TrackMask);
                 monitoringSoundCaptureActive = SwigVideoCaptureApi.EGCW_TRACK_HAS_SC(AudioTrackMonitoring_TrackMask);
                 UpdateMonitoringButtons();
@@ -69,15 +69,15 @@ namespace GameCapture.GameCaptureUI
             this.toolTip.SetToolTip(this.buttonStreamingDescription, String.Format(Loc.GetString("LOCID_SIDEBAR_TEXTBOXTAG_SENDTOSERVICE"), SelectedStreamingProviderName));
             if (!base.DesignMode)
             {
-                this.widgetDevice.IsCollapsed = Settings.Application_WidgetDeviceCollapsed;
-                this.widgetLevels.IsCollapsed = Settings.Application_WidgetLevelsCollapsed;
-                this.widgetDubbing.IsCollapsed = Settings.Application_WidgetDubbingCollapsed;
-                this.widgetPanelStreaming.IsCollapsed = Settings.Application_WidgetStreamingCollapsed;
-                this.widgetVirtualAudio.IsCollapsed = Settings.Application_WidgetVirtualAudioCollapsed;
+                this.widgetDevice.IsCollapsed = Game.Settings.Application_WidgetDeviceCollapsed;
+                this.widgetLevels.IsCollapsed = Game.Settings.Application_WidgetLevelsCollapsed;
+                this.widgetDubbing.IsCollapsed = Game.Settings.Application_WidgetDubbingCollapsed;
+                this.widgetPanelStreaming.IsCollapsed = Game.Settings.Application_WidgetStreamingCollapsed;
+                this.widgetVirtualAudio.IsCollapsed = Game.Settings.Application_WidgetVirtualAudioCollapsed;
             }
             UpdateAutoCompletionStrings();
             // The SidebarInitialized state is set before UpdateControls runs.
-            State.SetState(StateCapture.SidebarInitialized, true, false);
+            Game.CaptureStateManager.SetState(StateCapture.SidebarInitialized, true, false);
             UpdateControls();
             this.ResumeLayout();
         }
@@ -99,11 +99,11 @@ namespace GameCapture.GameCaptureUI
         {
             // Collapsed states are saved before the widgets are released, while they can still be
             // read. Load applies them again.
-            Settings.Application_WidgetDeviceCollapsed = this.widgetDevice.IsCollapsed;
-            Settings.Application_WidgetLevelsCollapsed = this.widgetLevels.IsCollapsed;
-            Settings.Application_WidgetDubbingCollapsed = this.widgetDubbing.IsCollapsed;
-            Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
-            Settings.Application_WidgetVirtualAudioCollapsed = this.widgetVirtualAudio.IsCollapsed;
+            Game.Settings.Application_WidgetDeviceCollapsed = this.widgetDevice.IsCollapsed;
+            Game.Settings.Application_WidgetLevelsCollapsed = this.widgetLevels.IsCollapsed;
+            Game.Settings.Application_WidgetDubbingCollapsed = this.widgetDubbing.IsCollapsed;
+            Game.Settings.Application_WidgetStreamingCollapsed = this.widgetPanelStreaming.IsCollapsed;
+            Game.Settings.Application_WidgetVirtualAudioCollapsed = this.widgetVirtualAudio.IsCollapsed;
 
             //Release controls
             ReleaseControls_Device();
@@ -121,10 +121,10 @@ namespace GameCapture.GameCaptureUI
             //Release device if capture is in progress
             if (capture_device)
             {
-                Api.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture is in progress and should be stopped");
                 ReleaseDevice();
 
-                Api.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Device released. Waiting for capture to stop.");
                 Stopwatch watch = new Stopwatch();
                 watch.Start();
 
@@ -142,16 +142,16 @@ namespace GameCapture.GameCaptureUI
                     // the time each sleep overshoots.
                     if (!capture_device)
                     {
-                        Api.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Capture stopped after " + watch.ElapsedMilliseconds + " ms!");
                         break;
                     }
                 }
             }
 
             //Unregister events
-            Api.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
-            Api.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
-            Api.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
+            Game.VideoCaptureApi.CaptureOutputFormatChanged -= new MethodInvoker(this.Api_CaptureOutputFormatChanged);
+            Game.VideoCaptureApi.LibrarySetDirectoryPath -= new BoolDelegate(this.Api_LibrarySetDirectoryPath);
+            Game.VideoCaptureApi.LibraryGetAutoCompletionStrings -= new VideoCaptureApiEx.AutoCompletionResponse_Delegate(this.Api_LibraryGetAutoCompletionStrings);
 
             //Release api constrols
             ReleaseApi_Device();
@@ -161,23 +161,23 @@ namespace GameCapture.GameCaptureUI
 
             // The state handler is removed last, after the device wait, so state changes raised
             // while capture stops are still received.
-            State.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
+            Game.CaptureStateManager.StateChanged -= new StateChangedDelegate(this.StateCapture_StateChanged);
             base.OnFormClosing(e);
         }
 
         private void ReleaseDevice()
         {
-            if (Api == null) return;
+            if (Game.VideoCaptureApi == null) return;
             // Every active mixer track is stopped with the same reason text before the device is
             // released.
             string reason = "Dubbing Down";
-            if (State.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
-            if (State.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
-            if (State.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.Dubbing)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_DUBBING, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.VirtualAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_VIRTUAL_AUDIO, true, reason);
+            if (Game.CaptureStateManager.HasState(StateCapture.ExternalAudio)) StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_TRACK_EXTERNAL_AUDIO, true, reason);
             // Timeshift is stopped before Device_Release, so it is not still running when the
             // device goes away.
             MainForm.ControlBar.StopTimeshiftBeforeClosing();
-            Api.Device_Release();
+            Game.VideoCaptureApi.Device_Release();
         }
 
         protected override void OnActiveChanged(bool active)
@@ -234,7 +234,7 @@ namespace GameCapture.GameCaptureUI
         //API Callback Handler
         private void Api_CaptureOutputFormatChanged()
         {
-            Api.Capture_GetOutputFormat();
+            Game.VideoCaptureApi.Capture_GetOutputFormat();
             // The API may raise this callback off the UI thread. The bitrate control is therefore
             // updated through BeginInvoke on the control's own thread.
             this.trackBarStreamingBitrate.BeginInvoke((MethodInvoker)delegate
@@ -365,8 +365,8 @@ namespace GameCapture.GameCaptureUI
             tag.TagTitle = this.textBoxTagsTitle.TextBoxText;
             tag.TagDescription = this.textBoxTagsDescription.TextBoxText;
             tag.TagTags = this.textBoxTagsTags.TokenText;
-            tag.TagLevel = Settings.Tags_Level;
-            tag.TagConfiguration = Settings.Tags_Configuration;
+            tag.TagLevel = Game.Settings.Tags_Level;
+            tag.TagConfiguration = Game.Settings.Tags_Configuration;
             tag.ShowSetThumbnailButton = false;
             // Auto-hide and fullscreen stay off while the popover is open, so the sidebar cannot
             // hide under it. Both are restored in popoverTags_PopoverClosed.
@@ -387,20 +387,20 @@ namespace GameCapture.GameCaptureUI
                 // still tracks an open popover.
                 if (this.popoverTags != null)
                 {
-                    Settings.Tags_Title = control.TagTitle;
-                    Settings.Tags_Game = control.TagGame;
-                    Settings.Tags_Description = control.TagDescription;
-                    Settings.Tags_Tags = control.TagTags;
-                    Settings.Tags_Level = control.TagLevel;
-                    Settings.Tags_Configuration = control.TagConfiguration;
+                    Game.Settings.Tags_Title = control.TagTitle;
+                    Game.Settings.Tags_Game = control.TagGame;
+                    Game.Settings.Tags_Description = control.TagDescription;
+                    Game.Settings.Tags_Tags = control.TagTags;
+                    Game.Settings.Tags_Level = control.TagLevel;
+                    Game.Settings.Tags_Configuration = control.TagConfiguration;
                     // The same guard applies when the popover results are copied back. Settings
                     // already hold the new values at this point, so echo writes from the text
                     // boxes must be suppressed.
                     this.ignoreTagChanges = true;
-                    this.textBoxTagsTitle.TextBoxText = Settings.Tags_Title;
-                    this.textBoxTagsGame.TextBoxText = Settings.Tags_Game;
-                    this.textBoxTagsDescription.TextBoxText = Settings.Tags_Description;
-                    this.textBoxTagsTags.TokenText = Settings.Tags_Tags;
+                    this.textBoxTagsTitle.TextBoxText = Game.Settings.Tags_Title;
+                    this.textBoxTagsGame.TextBoxText = Game.Settings.Tags_Game;
+                    this.textBoxTagsDescription.TextBoxText = Game.Settings.Tags_Description;
+                    this.textBoxTagsTags.TokenText = Game.Settings.Tags_Tags;
                     this.ignoreTagChanges = false;
                 }
                 this.popoverTags = null;
@@ -477,25 +477,25 @@ namespace GameCapture.GameCaptureUI
         private void textBoxTagsTitle_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
+            Game.Settings.Tags_Title = this.textBoxTagsTitle.TextBoxText;
         }
 
         private void textBoxTagsGame_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
+            Game.Settings.Tags_Game = this.textBoxTagsGame.TextBoxText;
         }
 
         private void textBoxTagsDescription_AdvancedTextChanged(AdvancedTextBox advancedTextBox)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
+            Game.Settings.Tags_Description = this.textBoxTagsDescription.TextBoxText;
         }
 
         private void textBoxTagsTags_TokenTextChanged(object sender, EventArgs e)
         {
             if (this.ignoreTagChanges) return;
-            Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
+            Game.Settings.Tags_Tags = this.textBoxTagsTags.TokenText;
         }
 
         private void trackBarDubbingGain_DisplayModeChanged(object sender, EventArgs e)
@@ -504,7 +504,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The chosen display mode is saved to Settings before the gain controls are
                 // refreshed.
-                Settings.GainControls_DubbingGainMode = this.ash.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_DubbingGainMode = this.ash.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -513,7 +513,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (this.trackBarAudioGain != null)
             {
-                Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_GameAudioGainMode = this.trackBarAudioGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -522,7 +522,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (this.atw != null)
             {
-                Settings.GainControls_VAGainMode = this.atw.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_VAGainMode = this.atw.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -603,13 +603,13 @@ namespace GameCapture.GameCaptureUI
 
             // Every TraceIn is matched by a TraceOut, including on the early return when Settings
             // is null.
-            Api.TraceIn(this.Name, "UpdateControls");
-            if (Settings == null)
+            Game.VideoCaptureApi.TraceIn(this.Name, "UpdateControls");
+            if (Game.Settings == null)
             {
-                Api.TraceOut(this.Name, "UpdateControls");
+                Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
                 return;
             }
-            Api.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GameCaptureSidebarCapture");
 
             UpdateScrollablePanel();
             InitControls_Device();
@@ -651,7 +651,7 @@ namespace GameCapture.GameCaptureUI
             }
             UpdateGainControls();
 
-            Api.TraceOut(this.Name, "UpdateControls");
+            Game.VideoCaptureApi.TraceOut(this.Name, "UpdateControls");
         }
 
     }

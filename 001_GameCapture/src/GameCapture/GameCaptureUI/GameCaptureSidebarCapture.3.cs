@@ -86,10 +86,10 @@ namespace GameCapture.GameCaptureUI
 			// are set.
 			ignoreTagChanges = true;
 
-			textBoxTagsGame				.TextBoxText	= Globals.Product.Tags_Game;
-			textBoxTagsTitle				.TextBoxText	= Globals.Product.Tags_Title;
-			textBoxTagsDescription				.TextBoxText	= Globals.Product.Tags_Description;
-			textBoxTagsTags				.TokenText		= Globals.Product.Tags_Tags;
+			textBoxTagsGame				.TextBoxText	= Game.Settings.Tags_Game;
+			textBoxTagsTitle				.TextBoxText	= Game.Settings.Tags_Title;
+			textBoxTagsDescription				.TextBoxText	= Game.Settings.Tags_Description;
+			textBoxTagsTags				.TokenText		= Game.Settings.Tags_Tags;
 
 			ignoreTagChanges = false;
 		}
@@ -101,7 +101,7 @@ namespace GameCapture.GameCaptureUI
 		private void StateCapture_StateChanged(int state)
 		{
 			// Get the sidebar into a clear state.
-			Globals.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
+			Game.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
 
 			// Start from live preview; each following check may override it, so later checks take
 			// precedence over earlier ones.
@@ -111,22 +111,22 @@ namespace GameCapture.GameCaptureUI
 
 			// Preview disabled is only kept if the device checks below do not replace it with
 			// NoDevice or Waiting.
-			if (Globals.CaptureState.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
-			if (!Globals.CaptureState.HasState(StateCapture.DevicePresent))
+			if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
+			if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
 				// Without a device the tag fields and the button below are disabled, because aqo
 				// is cleared here.
 				mode = VideoWindowMode.NoDevice;
 				aqo = false;
 			}
-			if (Globals.CaptureState.HasState(StateCapture.DevicePresent))
+			if (Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
 				// A present device that is not yet initialized, or whose preview is not running,
 				// shows the waiting screen instead of the preview.
-				if (!Globals.CaptureState.HasState(StateCapture.DeviceInitialized) || !Globals.CaptureState.HasState(StateCapture.PreviewRunning ))	mode = VideoWindowMode.Waiting;
+				if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) || !Game.CaptureStateManager.HasState(StateCapture.PreviewRunning ))	mode = VideoWindowMode.Waiting;
 			}
 
-			if (!Globals.CaptureState.HasState(StateCapture.VideoPresent))
+			if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent))
 			{
 				// A signal problem only replaces a live or disabled preview; NoDevice and Waiting
 				// stay as they are. Signal states not listed leave the mode unchanged.
@@ -170,12 +170,12 @@ namespace GameCapture.GameCaptureUI
 
 			// When the capture sidebar is not the active one, the edit state is sent again so the
 			// shown page refreshes (the capture state would re-enter this handler).
-			if(!Globals.Window.MainForm.CaptureSidebarActive)
+			if(!Game.UiManager.MainForm.CaptureSidebarActive)
 			{
 				Game.EditStateManager.RetransmitStateChangedEvent();
 			}
 
-			Globals.VideoCaptureApi.TraceOut(Name, "state: ");
+			Game.VideoCaptureApi.TraceOut(Name, "state: ");
 		}
 
 		public void GetTags(out string game, out string title, out string description, out string tags, out string deviceName, out VideoCapture_Format outputFormat)
@@ -195,10 +195,10 @@ namespace GameCapture.GameCaptureUI
 			// The designer has no live capture API, so nothing is requested in design mode.
 			if (DesignMode) return;
 
-			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Games", "");
-			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Products", "");
-			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Tags", "");
-			Globals.VideoCaptureApi.Library_GetAutoCompletionStrings("AUTOCOMPLETION_KEY_PLACEHOLDER", "");
+			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Games", "");
+			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Products", "");
+			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("/Obvoto_Gaming/Recorded_Tags", "");
+			Game.VideoCaptureApi.Library_GetAutoCompletionStrings("AUTOCOMPLETION_KEY_PLACEHOLDER", "");
 		}
 
 		public void SetContentProtection(bool enabled)
@@ -231,7 +231,7 @@ namespace GameCapture.GameCaptureUI
 					avi.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
 					avi.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
 					avi.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Globals.ToolTip.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
+					Game.ToolTips.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
 				}
 				else
 				{
@@ -239,7 +239,7 @@ namespace GameCapture.GameCaptureUI
 					avi.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
 					avi.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
 					avi.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Globals.ToolTip.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
+					Game.ToolTips.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
 				}
 			}
 
@@ -252,7 +252,7 @@ namespace GameCapture.GameCaptureUI
 					avj.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
 					avj.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
 					avj.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Globals.ToolTip.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
+					Game.ToolTips.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
 				}
 				else
 				{
@@ -261,7 +261,7 @@ namespace GameCapture.GameCaptureUI
 					avj.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
 					avj.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
 					avj.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Globals.ToolTip.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
+					Game.ToolTips.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
 				}
 			}
 		}
@@ -275,31 +275,31 @@ namespace GameCapture.GameCaptureUI
 		{
 			// The sound-capture and microphone tracks are added to or removed from the stored
 			// mask, while any other track bits are kept unchanged.
-			uint trackMask = Globals.Product.AudioTrackMonitoring_TrackMask;
+			uint trackMask = Game.Settings.AudioTrackMonitoring_TrackMask;
 
 			if (MonitoringSoundCaptureActive)
 			{
-				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+				trackMask = Game.Settings.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
 			}
 			else
 			{
-				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
+				trackMask = Game.Settings.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_SC, trackMask);
 			}
 
 			if (MonitoringVoiceOverActive)
 			{
-				trackMask = Globals.Product.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+				trackMask = Game.Settings.AudioTrackMonitoring_AddTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
 			}
 			else
 			{
-				trackMask = Globals.Product.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
+				trackMask = Game.Settings.AudioTrackMonitoring_RemoveTrackToTrackMask(SwigVideoCaptureApi.EGCW_AUDIO_TRACK_MIC, trackMask);
 			};
 
 			// The mask is stored first and then sent to the preview, so the saved setting and the
 			// audio that is heard stay in step.
-			Globals.Product.AudioTrackMonitoring_TrackMask = trackMask;
+			Game.Settings.AudioTrackMonitoring_TrackMask = trackMask;
 
-			preview.Preview_SelectAudioTracks(trackMask);
+			Game.VideoCaptureApi.Preview_SelectAudioTracks(trackMask);
 		}
 
 		protected override void Dispose(bool disposing)

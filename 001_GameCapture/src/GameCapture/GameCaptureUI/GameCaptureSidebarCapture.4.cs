@@ -139,9 +139,9 @@ namespace GameCapture.GameCaptureUI
             timerStatisticsOverlay.Enabled = false;
             timerStatisticsOverlay.Interval = 1000;
 
-            toolTip.SetToolTip(buttonDeviceSettings, Loc.GetString("Device Picture Settings"));
+            Game.ToolTips.SetToolTip(buttonDeviceSettings, Loc.GetString("Device Picture Settings"));
 
-            toolTip.SetToolTip(advancedButtonLowFps, Loc.GetString("Dropped Frames Warning"));
+            Game.ToolTips.SetToolTip(advancedButtonLowFps, Loc.GetString("Dropped Frames Warning"));
         }
 
         private void ReleaseControls_Device()
@@ -168,56 +168,56 @@ namespace GameCapture.GameCaptureUI
 
         private void InitApi_Device()
         {
-            Api.DeviceAdded += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
-            Api.DeviceRemoved += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
+            Game.VideoCaptureApi.DeviceAdded += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
+            Game.VideoCaptureApi.DeviceRemoved += new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
 
-            Api.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            Api.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Game.VideoCaptureApi.DeviceInitialized += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Game.VideoCaptureApi.DeviceReleased += new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
 
-            Api.DeviceGetStatistics += new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
-            Api.DeviceDroppedFramesInfo += new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
+            Game.VideoCaptureApi.DeviceGetStatistics += new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
+            Game.VideoCaptureApi.DeviceDroppedFramesInfo += new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
-            Api.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
-            Api.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
-            Api.VideoInputFormatChanged += new MethodInvoker(Api_VideoInputFormatChanged);
+            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Game.VideoCaptureApi.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
+            Game.VideoCaptureApi.VideoInputFormatChanged += new MethodInvoker(Api_VideoInputFormatChanged);
 
-            Api.CaptureGetOutputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
+            Game.VideoCaptureApi.CaptureGetOutputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
 
-            Api.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
-            Api.PreviewStopped += new BoolDelegate(Api_PreviewStopped);
+            Game.VideoCaptureApi.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
+            Game.VideoCaptureApi.PreviewStopped += new BoolDelegate(Api_PreviewStopped);
 
-            Api.TimeshiftStart += new BoolDelegate(Api_TimeshiftStart);
+            Game.VideoCaptureApi.TimeshiftStart += new BoolDelegate(Api_TimeshiftStart);
             
-            Api.PreviewGetSnapshot += new BitmapDelegate(Api_PreviewGetSnapshot);
-            Api.PreviewAspectRatioChanged += new SizeDelegate(Api_PreviewAspectRatioChanged);
+            Game.VideoCaptureApi.PreviewGetSnapshot += new BitmapDelegate(Api_PreviewGetSnapshot);
+            Game.VideoCaptureApi.PreviewAspectRatioChanged += new SizeDelegate(Api_PreviewAspectRatioChanged);
         }
 
         private void ReleaseApi_Device()
         {
             // Removing a newly built delegate works because delegates compare equal by target and
             // method; every event added in InitApi_Device needs its removal here.
-            Api.DeviceAdded -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
-            Api.DeviceRemoved -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
+            Game.VideoCaptureApi.DeviceAdded -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceAdded);
+            Game.VideoCaptureApi.DeviceRemoved -= new VideoCaptureApiEx.DeviceInfoData_Delegate(Api_DeviceRemoved);
             
-            Api.DeviceInitialized -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
-            Api.DeviceReleased -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
+            Game.VideoCaptureApi.DeviceInitialized -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceInitialized);
+            Game.VideoCaptureApi.DeviceReleased -= new VideoCaptureApiEx.DeviceResponse_Delegate(Api_DeviceReleased);
 
-            Api.DeviceGetStatistics -= new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
-            Api.DeviceDroppedFramesInfo -= new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
+            Game.VideoCaptureApi.DeviceGetStatistics -= new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
+            Game.VideoCaptureApi.DeviceDroppedFramesInfo -= new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
-            Api.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
-            Api.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
-            Api.VideoInputFormatChanged -= new MethodInvoker(Api_VideoInputFormatChanged);
+            Game.VideoCaptureApi.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
+            Game.VideoCaptureApi.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
+            Game.VideoCaptureApi.VideoInputFormatChanged -= new MethodInvoker(Api_VideoInputFormatChanged);
 
-            Api.CaptureGetOutputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
+            Game.VideoCaptureApi.CaptureGetOutputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_CaptureGetOutputFormat);
 
-            Api.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
-            Api.PreviewStopped -= new BoolDelegate(Api_PreviewStopped);
+            Game.VideoCaptureApi.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
+            Game.VideoCaptureApi.PreviewStopped -= new BoolDelegate(Api_PreviewStopped);
 
-            Api.TimeshiftStart -= new BoolDelegate(Api_TimeshiftStart);
+            Game.VideoCaptureApi.TimeshiftStart -= new BoolDelegate(Api_TimeshiftStart);
             
-            Api.PreviewGetSnapshot -= new BitmapDelegate(Api_PreviewGetSnapshot);
-            Api.PreviewAspectRatioChanged -= new SizeDelegate(Api_PreviewAspectRatioChanged);
+            Game.VideoCaptureApi.PreviewGetSnapshot -= new BitmapDelegate(Api_PreviewGetSnapshot);
+            Game.VideoCaptureApi.PreviewAspectRatioChanged -= new SizeDelegate(Api_PreviewAspectRatioChanged);
         }
 
         #endregion
@@ -313,7 +313,7 @@ namespace GameCapture.GameCaptureUI
             StringBuilder deviceName = new StringBuilder(256);
             // The buffer capacity is passed as the size limit for the device name, so names longer
             // than 256 characters are not expected to fit.
-            Api.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
+            Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, deviceName, deviceName.Capacity);
             popoverLowFpsWarning.Text  = String.Format(Loc.GetString("Your {0} is encountering lost video frames."), deviceName.ToString());
             MainForm.AutoHideSidebar = false;
             _popoverLowFpsWarning = new PopoverWindow(popoverLowFpsWarning, popoverDroppedFramesWarning_PopoverClosed);
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
                 bool success = response.success;
                 if (success)
                 {
-                    Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                     // Cleared here and on release, so a later suspend releases the device only if
                     // the flag was set again in between.
                     _windows10PowerModeChanging = false;
@@ -369,7 +369,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 else
                 {
-                    Api.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
                 }
             }
             );
@@ -382,7 +382,7 @@ namespace GameCapture.GameCaptureUI
             bool success = response.success;
             if (success)
             {
-                Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                 _windows10PowerModeChanging = false;
                 capture_device = false;
 
@@ -391,7 +391,7 @@ namespace GameCapture.GameCaptureUI
             }
             else
             {
-                Api.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, "GameCaptureSidebarCapture Device: Selected Device::Failed:: " + response.deviceIndex);
             }
         }
 
@@ -407,7 +407,7 @@ namespace GameCapture.GameCaptureUI
         {
             BeginInvoke((MethodInvoker)delegate() 
             {
-                Api.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("GameCaptureSidebarCapture Api_DeviceDroppedFramesInfo intervalMs: {0}, numFramesReceived: {1}, percentFramesDropped: {2}", info.intervalMs, info.numFramesReceived, info.percentFramesDropped));
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("GameCaptureSidebarCapture Api_DeviceDroppedFramesInfo intervalMs: {0}, numFramesReceived: {1}, percentFramesDropped: {2}", info.intervalMs, info.numFramesReceived, info.percentFramesDropped));
             }
             );
 
@@ -517,7 +517,7 @@ namespace GameCapture.GameCaptureUI
         {            
             // Only requests the new format; the result arrives later through
             // Api_VideoGetInputFormat.
-            Api.Video_GetInputFormat();
+            Game.VideoCaptureApi.Video_GetInputFormat();
 
             // Invoked through the trackbar so the bitrate is reapplied on its UI thread with the
             // current slider value.
@@ -554,17 +554,17 @@ namespace GameCapture.GameCaptureUI
             int saturation = 0;
             int hue = 0;
             
-            Settings.Device_GetPictureSettings(Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
+            Game.Settings.Device_GetPictureSettings(Game.Settings.Device_VideoInput, out brightness, out contrast, out saturation, out hue);
 
-            Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture.ReapplyPictureSettings  forceDivergentContrast:" + inForceDivergentContrast);
+            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture.ReapplyPictureSettings  forceDivergentContrast:" + inForceDivergentContrast);
             
-            Api.Video_SetBrightness(brightness);
+            Game.VideoCaptureApi.Video_SetBrightness(brightness);
             // With the flag set, contrast is written 1 percent higher so the value differs from
             // the stored one, e.g. 100 becomes 101; the int cast truncates, so values below 100
             // come out unchanged, e.g. 99.
-            Api.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
-            Api.Video_SetSaturation(saturation);
-            Api.Video_SetHue(hue);
+            Game.VideoCaptureApi.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
+            Game.VideoCaptureApi.Video_SetSaturation(saturation);
+            Game.VideoCaptureApi.Video_SetHue(hue);
             
             if(inForceDivergentContrast == false)
             {
@@ -642,8 +642,8 @@ namespace GameCapture.GameCaptureUI
                 // The device is released on suspend only while _windows10PowerModeChanging is set.
                 if (_windows10PowerModeChanging)
                 {
-                    Api.Device_Release();
-                    Api.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: App Suspend, Device Release!");
+                    Game.VideoCaptureApi.Device_Release();
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: App Suspend, Device Release!");
                 }
             }
         }
@@ -654,7 +654,7 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateControls_Device()
         {
-            VideoCapture_DeviceType deviceType = Api.Device_GetType(Game.Settings.CurrentDeviceIndex);
+            VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
             bool toolbarEnable = true;
             // The toolbar button is disabled until the device is initialized and for unsupported

@@ -26,12 +26,12 @@ namespace GameCapture.GameCaptureUI
 
 			// This runs during form construction too, before global state or the child controls
 			// exist.
-			if (GameCaptureMain.globalState == null) return;
+			if (Game.Settings == null) return;
 			if (atq == null) return;
 			if (arl == null) return;
 			if (auj == null) return;
 
-			int deviceCount = GameCaptureMain.videoCaptureDevice.Device_GetCount();
+			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
 			bool hasMultipleDevices = false;
 			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
 
@@ -55,11 +55,11 @@ namespace GameCapture.GameCaptureUI
 				for (int i = 0; i < deviceCount; ++i)
 				{
 					StringBuilder sbName = new StringBuilder(256);
-					GameCaptureMain.videoCaptureDevice.Device_GetName(i, sbName, sbName.Capacity);
+					Game.VideoCaptureApi.Device_GetName(i, sbName, sbName.Capacity);
 
 					ushort vid = 0, pid = 0;
 					StringBuilder sb = new StringBuilder(256);
-					GameCaptureMain.videoCaptureDevice.Device_GetId(i, out vid, out pid, sb, sb.Capacity);
+					Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, sb, sb.Capacity);
 					if (devices.ContainsKey(sbName.ToString()))
 					{
 						KeyValuePair<int, string> kvp = new KeyValuePair<int, string>(i, sb.ToString());
@@ -102,8 +102,8 @@ namespace GameCapture.GameCaptureUI
 				{
 					ushort vid = 0, pid = 0;
 					StringBuilder sbId = new StringBuilder(256);
-					if (GameCaptureMain.videoCaptureDevice.Device_GetId(i, out vid, out pid, sbId, sbId.Capacity))
-						if (sbId.ToString() == GameCaptureMain.globalState.Application_SelectedDeviceId)
+					if (Game.VideoCaptureApi.Device_GetId(i, out vid, out pid, sbId, sbId.Capacity))
+						if (sbId.ToString() == Game.Settings.Application_SelectedDeviceId)
 							foundDeviceIndex = i;
 				}
 
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
 			if (foundDeviceIndex >= 0)
 			{
 				StringBuilder sbName = new StringBuilder(256);
-				GameCaptureMain.videoCaptureDevice.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
+				Game.VideoCaptureApi.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
 				if (sbName.ToString() != arl.Text)
 					arl.Text = sbName.ToString();
 
@@ -149,7 +149,7 @@ namespace GameCapture.GameCaptureUI
 
 				UpdateDeviceLogo(foundDeviceIndex);
 				UpdateDeviceInfo();
-				GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, true, false);
+				Game.CaptureStateManager.SetState(StateCapture.DevicePresent, true, false);
 				SelectDevice(foundDeviceIndex);
 				return;
 			}
@@ -171,14 +171,14 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// This is reached only when no device is attached. The present branch returns early.
-			GameCaptureMain.guiState.SetState(StateCapture.DevicePresent, false, false);
+			Game.CaptureStateManager.SetState(StateCapture.DevicePresent, false, false);
 		}
 
 		private void UpdateDeviceLogo(int deviceIdx)
 		{
 			if (ark == null) return;
 
-			VideoCapture_DeviceType devType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
+			VideoCapture_DeviceType devType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
 
 			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
 			{
@@ -219,60 +219,60 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private bool SelectDevice(int deviceIdx)
 		{
-			GameCaptureMain.videoCaptureDevice.TraceIn(this.Name, "SelectDevice");
+			Game.VideoCaptureApi.TraceIn(this.Name, "SelectDevice");
 
-			if (GameCaptureMain.globalState == null)
+			if (Game.Settings == null)
 			{
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"No Global form yet");
-				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, @"No Global form yet");
+				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			// Re-selecting the current device returns success without reinitializing it or
 			// touching audio and encoder settings.
-			if (deviceIdx == GameCaptureMain.globalState.CurrentDeviceIndex)
+			if (deviceIdx == Game.Settings.CurrentDeviceIndex)
 			{
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device is already selected");
-				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Device is already selected");
+				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
 				return true;
 			}
 
-			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(deviceIdx);
+			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
 
-			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"SelectDevice : deviceIdx = " + deviceIdx);
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"SelectDevice : deviceIdx = " + deviceIdx);
 
 			ushort vid = 0, pid = 0;
 			StringBuilder sb = new StringBuilder(256);
-			bool fResult = GameCaptureMain.videoCaptureDevice.Device_GetId(deviceIdx, out vid, out pid, sb, sb.Capacity);
+			bool fResult = Game.VideoCaptureApi.Device_GetId(deviceIdx, out vid, out pid, sb, sb.Capacity);
 			if (!fResult)
 			{
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
-				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, @"Can't Device_GetId : deviceIdx = " + deviceIdx);
+				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			int deviceLatch = 0;
 			int deviceLatchPhase = 0;
 
-			GameCaptureMain.videoCaptureDevice.Device_GetDefaultLatchPhaseSettings(deviceIdx, out deviceLatchPhase, out deviceLatch);
+			Game.VideoCaptureApi.Device_GetDefaultLatchPhaseSettings(deviceIdx, out deviceLatchPhase, out deviceLatch);
 
-			GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Device : sb = { pid: " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
 
-			fResult = GameCaptureMain.globalState.SelectDevice(deviceIdx, deviceType, vid, pid,
+			fResult = Game.Settings.SelectDevice(deviceIdx, deviceType, vid, pid,
 														sb.ToString(),
 														deviceLatch, deviceLatchPhase);
 			if (!fResult)
 			{
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Error,
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error,
 					@"State::SelectDevice failed : pid = " + pid + @" , vid: 0x" + vid + @", Serial: " + sb);
-				GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+				Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
 				return false;
 			}
 
 			// LastSelectedDeviceIndex must be written before CurrentDeviceIndex, or both would end
 			// up holding the new index.
-			GameCaptureMain.globalState.LastSelectedDeviceIndex = GameCaptureMain.globalState.CurrentDeviceIndex;
-			GameCaptureMain.globalState.CurrentDeviceIndex = deviceIdx;
+			Game.Settings.LastSelectedDeviceIndex = Game.Settings.CurrentDeviceIndex;
+			Game.Settings.CurrentDeviceIndex = deviceIdx;
 
 			if (VideoWindow != null)
 			{
@@ -309,16 +309,16 @@ namespace GameCapture.GameCaptureUI
 				WaveAudioDevice.ActiveDevice_Changed(true);
 
 				VideoCaptureEncoderProfiles.MediaEncodersEnabled = VideoCapture_MediaEncoders.AllCapture;
-				VideoCapture_Format format = GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
+				VideoCapture_Format format = Game.VideoCaptureApi.Video_GetInputFormat();
 
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
 				SetEncoderSettings(false);
 
-				VideoCapture_Result result = GameCaptureMain.videoCaptureDevice.Device_SetAudioOutput(
-														GameCaptureMain.globalState.Device_AudioOutput,
-														GameCaptureMain.globalState.Device_AudioOutputFormat);
+				VideoCapture_Result result = Game.VideoCaptureApi.Device_SetAudioOutput(
+														Game.Settings.Device_AudioOutput,
+														Game.Settings.Device_AudioOutputFormat);
 
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
 
 				WaveAudioDevice.ActiveDevice_Changed(false);
 
@@ -334,7 +334,7 @@ namespace GameCapture.GameCaptureUI
 
 				UpdateDeviceInfo();
 
-				GameCaptureMain.guiState.SetState(StateCapture.DeviceInitialized, true, false);
+				Game.CaptureStateManager.SetState(StateCapture.DeviceInitialized, true, false);
 
 				// Check device version
 				CheckDeviceVersion(deviceIdx);
@@ -353,9 +353,9 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				// Release device before selecting device
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @"Release current device before selecting the new one");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @"Release current device before selecting the new one");
 				ReleaseDevice();
-				GameCaptureMain.videoCaptureDevice.TraceLine(TraceLevel.Info, @" Release done");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, @" Release done");
 
 				int timeoutReleaseDeviceMs = GameCaptureGlobals.TIMEOUT_RELEASE_DEVICE_MS;
 				var sw = new Stopwatch();
@@ -372,7 +372,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (sw.ElapsedMilliseconds < timeoutReleaseDeviceMs)
 					{
-						if (!GameCaptureMain.videoCaptureDevice.Device_IsLocked(deviceIdx))
+						if (!Game.VideoCaptureApi.Device_IsLocked(deviceIdx))
 						{
 							Device_Init(actionSelect, deviceIdx);
 
@@ -393,7 +393,7 @@ namespace GameCapture.GameCaptureUI
 				Device_Init(actionSelect, deviceIdx);
 			}
 
-			GameCaptureMain.videoCaptureDevice.TraceOut(this.Name, "SelectDevice");
+			Game.VideoCaptureApi.TraceOut(this.Name, "SelectDevice");
 
 			return true;
 		}
@@ -408,16 +408,16 @@ namespace GameCapture.GameCaptureUI
 
 			if (!buttonDeviceSettings.Enabled)
 				return;
-			if (GameCaptureMain.globalForm.MainForm == null) return;
+			if (Game.UiManager.MainForm == null) return;
 
-			GameCaptureMain.globalForm.AutoHideSidebar = false;
+			Game.UiManager.AutoHideSidebar = false;
 			GameCaptureFormDeviceSettings gameCaptureFormGeneralSettings = new GameCaptureFormDeviceSettings();
 			gameCaptureFormGeneralSettings.EnableEncoderSettings = true;
 
-			if (GameCaptureMain.guiState.HasState(StateCapture.Capturing)
-				|| GameCaptureMain.guiState.HasState(StateCapture.Streaming)
-				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingPending)
-				|| GameCaptureMain.guiState.HasState(StateCapture.StreamingTransitioning)
+			if (Game.CaptureStateManager.HasState(StateCapture.Capturing)
+				|| Game.CaptureStateManager.HasState(StateCapture.Streaming)
+				|| Game.CaptureStateManager.HasState(StateCapture.StreamingPending)
+				|| Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)
 				)
 			{
 				// Encoder settings cannot be edited while recording, streaming, or a stream start
@@ -425,7 +425,7 @@ namespace GameCapture.GameCaptureUI
 				gameCaptureFormGeneralSettings.EnableEncoderSettings = false;
 			}
 
-			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
+			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 			// Advanced settings are offered only for the three device types listed.
 			gameCaptureFormGeneralSettings.ShowAdvancedSettings = deviceType == VideoCapture_DeviceType.GameCaptureHd || deviceType == VideoCapture_DeviceType.GameCaptureHdM03 || deviceType == VideoCapture_DeviceType.GameCaptureHd60;
 
@@ -437,18 +437,18 @@ namespace GameCapture.GameCaptureUI
 			// The URL handler is detached while the modal settings dialog is open and re-attached
 			// after it closes. The dialog is disposed in between, so the handler is added back
 			// exactly once.
-			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived -= new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= new SELVEVEX_URL_Handler.PassLink(Game.UiManager.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
 
 			DialogResult dr = gameCaptureFormGeneralSettings.ShowDialog();
 			MainForm.PreserveDialogState(false, IntPtr.Zero);
 
 			gameCaptureFormGeneralSettings.Dispose();
-			GameCaptureMain.globalForm.MainForm.URL_Listener.OnUrlReceived += new SELVEVEX_URL_Handler.PassLink(GameCaptureMain.globalForm.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
+			Game.UiManager.MainForm.URL_Listener.OnUrlReceived += new SELVEVEX_URL_Handler.PassLink(Game.UiManager.MainForm.SELVEVEX_URL_Listener_OnUrlReceived);
 
 			gameCaptureFormGeneralSettings = null;
 
 
-			GameCaptureMain.globalForm.AutoHideSidebar = true;
+			Game.UiManager.AutoHideSidebar = true;
 		}
 
 		/// <summary>
@@ -459,61 +459,61 @@ namespace GameCapture.GameCaptureUI
 		private VideoCapture_EncoderSettings GetEncoderSettings(bool fForStreaming)
 		{
 			VideoCapture_EncoderSettings settings = default(VideoCapture_EncoderSettings);
-			settings.videoEncoderType = GameCaptureMain.globalState.Device_VideoEncoderType;
-			settings.videoEncoderMode = GameCaptureMain.globalState.StreamingVideoEncoderMode;
-			settings.videoEncoderGpuIndex = GameCaptureMain.globalState.StreamingVideoEncoderGpuIndex;
+			settings.videoEncoderType = Game.Settings.Device_VideoEncoderType;
+			settings.videoEncoderMode = Game.Settings.StreamingVideoEncoderMode;
+			settings.videoEncoderGpuIndex = Game.Settings.StreamingVideoEncoderGpuIndex;
 			settings.audioEncoderType = VideoCapture_AudEncType.Auto;
-			settings.audioEncoderProvider = GameCaptureMain.globalState.StreamingAudioEncoderProvider;
-			settings.videoEncoderProfile = GameCaptureMain.globalState.Device_VideoEncoderProfile;
-			settings.aspectRatio = GameCaptureMain.globalState.Device_VideoAspectRatio;
-			settings.preserveNativeFormat = GameCaptureMain.globalState.Device_PreserveNativeFormat;
-			settings.videoBitrateFactor = GameCaptureMain.globalState.Device_VideoBitrateFactor;
-			settings.lowLatencyMode = GameCaptureMain.globalState.Device_LowLatencyMode;
-			settings.maxCPBDelayMs = GameCaptureMain.globalState.Device_MaxCPBDelayMs;
-			settings.quality = GameCaptureMain.globalState.StreamingVideoEncoderQuality;
-			settings.videoEncoderParameters = GameCaptureMain.globalState.StreamingVideoEncoderParameters;
+			settings.audioEncoderProvider = Game.Settings.StreamingAudioEncoderProvider;
+			settings.videoEncoderProfile = Game.Settings.Device_VideoEncoderProfile;
+			settings.aspectRatio = Game.Settings.Device_VideoAspectRatio;
+			settings.preserveNativeFormat = Game.Settings.Device_PreserveNativeFormat;
+			settings.videoBitrateFactor = Game.Settings.Device_VideoBitrateFactor;
+			settings.lowLatencyMode = Game.Settings.Device_LowLatencyMode;
+			settings.maxCPBDelayMs = Game.Settings.Device_MaxCPBDelayMs;
+			settings.quality = Game.Settings.StreamingVideoEncoderQuality;
+			settings.videoEncoderParameters = Game.Settings.StreamingVideoEncoderParameters;
 
 			if (fForStreaming)
 			{
 				// Twitch values are the default. Providers not matched below keep the Twitch
 				// profile and CBR setting.
-				VideoCapture_VidEncProfile profile = GameCaptureMain.globalState.TwitchVideoEncoderProfile;
-				bool useCbr = GameCaptureMain.globalState.TwitchUseConstantBitrate;
-				bool allowFullFPS = GameCaptureMain.globalState.GetStreamingAllowFullFrameRate(this.SelectedStreamingProvider);
+				VideoCapture_VidEncProfile profile = Game.Settings.TwitchVideoEncoderProfile;
+				bool useCbr = Game.Settings.TwitchUseConstantBitrate;
+				bool allowFullFPS = Game.Settings.GetStreamingAllowFullFrameRate(this.SelectedStreamingProvider);
 
 				if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
 				{
-					profile = GameCaptureMain.globalState.YouTubeStreamingVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.YouTubeStreamingUseConstantBitrate;
+					profile = Game.Settings.YouTubeStreamingVideoEncoderProfile;
+					useCbr = Game.Settings.YouTubeStreamingUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
 				{
-					profile = GameCaptureMain.globalState.CustomRtmpVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.CustomRtmpUseConstantBitrate;
+					profile = Game.Settings.CustomRtmpVideoEncoderProfile;
+					useCbr = Game.Settings.CustomRtmpUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
 				{
-					profile = GameCaptureMain.globalState.UstreamVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.UstreamUseConstantBitrate;
+					profile = Game.Settings.UstreamVideoEncoderProfile;
+					useCbr = Game.Settings.UstreamUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
 				{
-					profile = GameCaptureMain.globalState.DailymotionVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.DailymotionUseConstantBitrate;
+					profile = Game.Settings.DailymotionVideoEncoderProfile;
+					useCbr = Game.Settings.DailymotionUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
 				{
-					profile = GameCaptureMain.globalState.FacebookStreamingVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.FacebookStreamingUseConstantBitrate;
+					profile = Game.Settings.FacebookStreamingVideoEncoderProfile;
+					useCbr = Game.Settings.FacebookStreamingUseConstantBitrate;
 				}
 				else if (this.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
 				{
-					profile = GameCaptureMain.globalState.RestreamIoVideoEncoderProfile;
-					useCbr = GameCaptureMain.globalState.RestreamIoUseConstantBitrate;
+					profile = Game.Settings.RestreamIoVideoEncoderProfile;
+					useCbr = Game.Settings.RestreamIoUseConstantBitrate;
 				}
 
 				// Clamp to original
-				settings.videoEncoderProfile = (VideoCapture_VidEncProfile)Math.Min((int)profile, (int)GameCaptureMain.globalState.Device_VideoEncoderProfile);
+				settings.videoEncoderProfile = (VideoCapture_VidEncProfile)Math.Min((int)profile, (int)Game.Settings.Device_VideoEncoderProfile);
 
 				// For streaming, the overall bitrate comes from the sidebar's StreamingBitrateKbps
 				// instead of the device bitrate factor.
@@ -528,7 +528,7 @@ namespace GameCapture.GameCaptureUI
 				settings.useCustomOverallBitrate = false;
 				settings.customOverallBitrateKbps = 0;
 				settings.useConstantBitrate = true;
-				settings.enableFullFrameRate = GameCaptureMain.globalState.Device_EnableFullFrameRate;
+				settings.enableFullFrameRate = Game.Settings.Device_EnableFullFrameRate;
 			}
 
 			return settings;
@@ -539,7 +539,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void SetEncoderSettings(bool forStreaming)
 		{
-			if (GameCaptureMain.globalState == null) return;
+			if (Game.Settings == null) return;
 
 			bool usingStreamingProfile = forStreaming;
 
@@ -552,7 +552,7 @@ namespace GameCapture.GameCaptureUI
 
 			VideoCapture_EncoderSettings settings = GetEncoderSettings(usingStreamingProfile);
 
-			GameCaptureMain.videoCaptureDevice.Capture_SetEncoderSettings(ref settings);
+			Game.VideoCaptureApi.Capture_SetEncoderSettings(ref settings);
 		}
 
 		private void DeviceInputChanged()
@@ -562,7 +562,7 @@ namespace GameCapture.GameCaptureUI
 				VideoWindow.UpdateStrings();
 			}
 
-			GameCaptureMain.videoCaptureDevice.Video_GetInputFormat();
+			Game.VideoCaptureApi.Video_GetInputFormat();
 
 			UpdateCropping();
 		}
@@ -592,8 +592,8 @@ namespace GameCapture.GameCaptureUI
 
 			string hdcpText = "";
 
-			GameCaptureMain.mainToolTip.SetToolTip(ark, "");
-			VideoCapture_DeviceType deviceType = GameCaptureMain.videoCaptureDevice.Device_GetType(GameCaptureMain.globalState.CurrentDeviceIndex);
+			Game.ToolTips.SetToolTip(ark, "");
+			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
 			// An unsupported device is reported before any state checks, regardless of the
 			// presence or preview state.
@@ -606,17 +606,17 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Only the first unmet condition in this chain is shown: presence, then
 				// initialization, then preview, then signal state.
-				if (!GameCaptureMain.guiState.HasState(StateCapture.DevicePresent))
+				if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 				{
 					avv.Reset();
 					showNoDevice = true;
 				}
-				else if (!GameCaptureMain.guiState.HasState(StateCapture.DeviceInitialized))
+				else if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
 				{
 					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
 					avv.Reset();
 				}
-				else if (!GameCaptureMain.guiState.HasState(StateCapture.PreviewRunning))
+				else if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
 				{
 					resolutionText = Loc.GetString("STARTING_PREVIEW");
 					avv.Reset();
@@ -656,7 +656,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						// HDCP notices are suppressed for iPad and iPhone inputs even when the
 						// stream is protected.
-						if (GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPad && GameCaptureMain.globalState.CurrentDeviceInput != GameCapture_DeviceInput.iPhone)
+						if (Game.Settings.CurrentDeviceInput != GameCapture_DeviceInput.iPad && Game.Settings.CurrentDeviceInput != GameCapture_DeviceInput.iPhone)
 						{
 							hdcpText = Loc.GetString("HDCP_ENABLED_MSG");
 							showHdcpNotification = true;
@@ -679,7 +679,7 @@ namespace GameCapture.GameCaptureUI
 			if (showDeviceTooltip)
 			{
 				StringBuilder sb = new StringBuilder(256);
-				GameCaptureMain.videoCaptureDevice.Device_GetName(GameCaptureMain.globalState.CurrentDeviceIndex, sb, sb.Capacity);
+				Game.VideoCaptureApi.Device_GetName(Game.Settings.CurrentDeviceIndex, sb, sb.Capacity);
 				string tooltip = sb.ToString();
 
 				ushort vid = 0, pid = 0;
@@ -687,14 +687,14 @@ namespace GameCapture.GameCaptureUI
 				StringBuilder firmwareVersion = new StringBuilder(256);
 				StringBuilder deviceDriverVersion = new StringBuilder(256);
 				StringBuilder deviceFpgaVersion = new StringBuilder(256);
-				GameCaptureMain.videoCaptureDevice.Device_GetId(GameCaptureMain.globalState.CurrentDeviceIndex, out vid, out pid, serialNumber, serialNumber.Capacity);
-				GameCaptureMain.videoCaptureDevice.Device_GetFirmwareVersion(GameCaptureMain.globalState.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
-				GameCaptureMain.videoCaptureDevice.Device_GetDriverVersion(GameCaptureMain.globalState.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
+				Game.VideoCaptureApi.Device_GetId(Game.Settings.CurrentDeviceIndex, out vid, out pid, serialNumber, serialNumber.Capacity);
+				Game.VideoCaptureApi.Device_GetFirmwareVersion(Game.Settings.CurrentDeviceIndex, firmwareVersion, firmwareVersion.Capacity);
+				Game.VideoCaptureApi.Device_GetDriverVersion(Game.Settings.CurrentDeviceIndex, deviceDriverVersion, deviceDriverVersion.Capacity, deviceFpgaVersion, deviceFpgaVersion.Capacity);
 				// The detailed tooltip with versions is used only when a nonzero vendor id was
 				// read. Otherwise it is the plain device name.
 				if (vid > 0)
 					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
-				GameCaptureMain.mainToolTip.SetToolTip(ark, tooltip);
+				Game.ToolTips.SetToolTip(ark, tooltip);
 			}
 
 

@@ -72,9 +72,9 @@ namespace GameCapture.GameCaptureUI
         {
             if (VideoWindow == null) return;
 
-            if (aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Game || aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || aa.cwc.CurrentDeviceInput == GameCapture_DeviceInput.Other)
+            if (Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Game || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Other)
             {
-                if (aa.cwc.CurrentCropping != GameCapture_Cropping.None)
+                if (Game.Settings.CurrentCropping != GameCapture_Cropping.None)
                 {
                     double horizontalCroppingPercent = 0;
                     double verticalCroppingPercent = 0;
@@ -90,7 +90,7 @@ namespace GameCapture.GameCaptureUI
                         unCroppedHeight = 3;
                     }
 
-                    aa.cwc.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
+                    Game.Settings.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
 
                     // Cropping percentages shrink each side. Example: 16:9 with 25% horizontal and
                     // 0% vertical cropping gives 12 / 9 = 1.33, which is snapped to 4:3. A
@@ -130,13 +130,13 @@ namespace GameCapture.GameCaptureUI
             // values, so the window shape and the crop change together.
             SetVideoPanelAspectRatio(avz);
 
-            if (aa.cwc != null)
+            if (Game.Settings != null)
             {
                 double horizontalCroppingPercent = 0;
                 double verticalCroppingPercent = 0;
-                aa.cwc.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
+                Game.Settings.GetCroppingValues(out horizontalCroppingPercent, out verticalCroppingPercent);
 
-                aa.cwb.Preview_SetCropping(horizontalCroppingPercent, verticalCroppingPercent);
+                Game.VideoCaptureApi.Preview_SetCropping(horizontalCroppingPercent, verticalCroppingPercent);
             }
         }
 
@@ -146,9 +146,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         protected override bool RequestSnapshot(bool withOverlays, bool withBrowserOverlays)
         {
-            if (aa.cwh.HasState(StateCapture.PreviewRunning))
+            if (Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
             {
-                aa.cwb.Preview_GetSnapshot(withOverlays, withBrowserOverlays);
+                Game.VideoCaptureApi.Preview_GetSnapshot(withOverlays, withBrowserOverlays);
 
                 return true;
             }
@@ -164,21 +164,21 @@ namespace GameCapture.GameCaptureUI
         public void ShowInstantGameviewOverlay()
         {
             if (VideoWindow == null) return;
-            if (aa.cwb == null) return;
-            if (aa.cwc == null) return;
-            if (aa.cwf == null) return;
-            if (aa.cwf.ControlBar == null) return;
+            if (Game.VideoCaptureApi == null) return;
+            if (Game.Settings == null) return;
+            if (Game.UiManager == null) return;
+            if (Game.UiManager.ControlBar == null) return;
 
-            if (!aa.cwc.Application_EnableInstantGameviewOverlay) return;
-            if (!aa.cwf.MainForm.CaptureSidebarActive) return;
-            if (aa.cwh.HasState(StateCapture.PreviewDisabled)) return;
-            if (!aa.cwh.HasState(StateCapture.PreviewRunning)) return;
-            if (!aa.cwh.HasState(StateCapture.VideoPresent)) return;
-            if (aa.cwh.HasState(StateCapture.OverlayEditMode)) return;
+            if (!Game.Settings.Application_EnableInstantGameviewOverlay) return;
+            if (!Game.UiManager.MainForm.CaptureSidebarActive) return;
+            if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled)) return;
+            if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning)) return;
+            if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) return;
+            if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode)) return;
 
-            if (!aa.cwf.ControlBar.IsLive) return;
+            if (!Game.UiManager.ControlBar.IsLive) return;
 
-            int delayMs = aa.cwb.Device_GetDelayMs(aa.cwc.CurrentDeviceIndex, false);
+            int delayMs = Game.VideoCaptureApi.Device_GetDelayMs(Game.Settings.CurrentDeviceIndex, false);
             if (delayMs > 0) return;
 
             VideoWindow.ShowInstantGameviewOverlay();
@@ -204,9 +204,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             
-            if (aa.cwf != null && aa.cwf.VideoWindowCapture != null && aa.cwf.VideoWindowCapture.StatisticsOverlay != null)
+            if (Game.UiManager != null && Game.UiManager.VideoWindowCapture != null && Game.UiManager.VideoWindowCapture.StatisticsOverlay != null)
             {
-                aa.cwf.VideoWindowCapture.StatisticsOverlay.Visible = enable;
+                Game.UiManager.VideoWindowCapture.StatisticsOverlay.Visible = enable;
             }
         }
 
@@ -215,7 +215,7 @@ namespace GameCapture.GameCaptureUI
             // Every tick after the first polls once a second; this undoes the 1 ms start interval
             // set by EnableStatisticsOverlay.
             timerStatisticsOverlay.Interval = 1000;
-            aa.cwb.Device_GetStatistics();
+            Game.VideoCaptureApi.Device_GetStatistics();
         }
 
         #endregion GameCaptureSidebarBase
@@ -230,7 +230,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Commentary counts as low latency when the current device's delay is under 60 ms.
         /// </summary>
-        public bool LowLatencyDubbing { get { return (aa.cwb.Device_GetDelayMs(aa.cwc.CurrentDeviceIndex, false)) < 60; } }
+        public bool LowLatencyDubbing { get { return (Game.VideoCaptureApi.Device_GetDelayMs(Game.Settings.CurrentDeviceIndex, false)) < 60; } }
 
         public void InitControls_Dubbing()
         {
@@ -239,7 +239,7 @@ namespace GameCapture.GameCaptureUI
             if (atu == null) return;
             if (widgetDubbing == null) return;
 
-            aa.cwb.Dubbing_GetDevices();
+            Game.VideoCaptureApi.Dubbing_GetDevices();
 
             // The meter maximum is 100 times the whole-number magnitude of the transformed minimum
             // visible level, plus one. Casting to int cuts off the fraction before the multiply.
@@ -255,7 +255,7 @@ namespace GameCapture.GameCaptureUI
             // no value change while init
             awa = true;
 
-            if (aa.cwc != null)
+            if (Game.Settings != null)
             {
                 AppSettings_AudioDubbing audioDubbingSettings = new AppSettings_AudioDubbing();
 
@@ -272,14 +272,14 @@ namespace GameCapture.GameCaptureUI
             awa = false;
 
 
-            aa.cwb.TraceLine(TraceLevel.Info, "Dubbing inited");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing inited");
 
-            aa.cwj.SetToolTip(asf, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            aa.cwj.SetToolTip(ass, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            aa.cwj.SetToolTip(atu, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            aa.cwj.SetToolTip(att, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            aa.cwj.SetToolTip(asr, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
-            aa.cwj.SetToolTip(asl, Loc.GetString("#Tooltip_Dubbing_Settings"));
+            Game.ToolTips.SetToolTip(asf, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(ass, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(atu, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(att, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(asr, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
+            Game.ToolTips.SetToolTip(asl, Loc.GetString("#Tooltip_Dubbing_Settings"));
 
             // awk must be subscribed before Start, so setting changes raised while it starts are
             // not missed.
@@ -302,28 +302,28 @@ namespace GameCapture.GameCaptureUI
 
         private void InitApi_Dubbing()
         {
-            aa.cwb.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
-            aa.cwb.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
-            aa.cwb.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
-            aa.cwb.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
-            aa.cwb.DubbingLevel += new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
+            Game.VideoCaptureApi.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
+            Game.VideoCaptureApi.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            Game.VideoCaptureApi.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
+            Game.VideoCaptureApi.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
+            Game.VideoCaptureApi.DubbingLevel += new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
-            aa.cwb.DubbingDeviceAdded += new VoidDelegate(Api_DubbingDeviceAdded);
-            aa.cwb.DubbingDeviceRemoved += new VoidDelegate(Api_DubbingDeviceRemoved);
-            aa.cwb.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
+            Game.VideoCaptureApi.DubbingDeviceAdded += new VoidDelegate(Api_DubbingDeviceAdded);
+            Game.VideoCaptureApi.DubbingDeviceRemoved += new VoidDelegate(Api_DubbingDeviceRemoved);
+            Game.VideoCaptureApi.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
         }
 
         private void ReleaseApi_Dubbing()
         {
-            aa.cwb.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
-            aa.cwb.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
-            aa.cwb.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
-            aa.cwb.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
-            aa.cwb.DubbingLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
+            Game.VideoCaptureApi.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStarted);
+            Game.VideoCaptureApi.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Api_DubbingStopped);
+            Game.VideoCaptureApi.DubbingStarted -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStarted);
+            Game.VideoCaptureApi.DubbingStopped -= new VideoCaptureApiEx.DubbingResponse_Delegate(Device_AudioDubbingStopped);
+            Game.VideoCaptureApi.DubbingLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(Api_DubbingLevel);
 
-            aa.cwb.DubbingDeviceAdded -= new VoidDelegate(Api_DubbingDeviceAdded);
-            aa.cwb.DubbingDeviceRemoved -= new VoidDelegate(Api_DubbingDeviceRemoved);
-            aa.cwb.DubbingGetDevices -= new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
+            Game.VideoCaptureApi.DubbingDeviceAdded -= new VoidDelegate(Api_DubbingDeviceAdded);
+            Game.VideoCaptureApi.DubbingDeviceRemoved -= new VoidDelegate(Api_DubbingDeviceRemoved);
+            Game.VideoCaptureApi.DubbingGetDevices -= new VideoCaptureApiEx.DubbingGetDevices_Delegate(Api_DubbingGetDevices);
         }
 
         private void comboBoxDubbingAudioInput_SelectedIndexChanged(object sender, EventArgs e)
@@ -344,10 +344,10 @@ namespace GameCapture.GameCaptureUI
         {
             if (awa) return;
 
-            if (aa.cwc != null)
+            if (Game.Settings != null)
             {
-                if (!string.IsNullOrEmpty(aa.cwc.AudioDubbing_SelectedDeviceId))
-                    aa.cwc.SetAudioDubbing_InputGainDb(aa.cwc.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+                if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
+                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
             }
 
             UpdateControls_Dubbing();
@@ -358,10 +358,10 @@ namespace GameCapture.GameCaptureUI
         {
             if (awa) return;
 
-            if (aa.cwc != null)
+            if (Game.Settings != null)
             {
                 if (!string.IsNullOrEmpty(awg))
-                    aa.cwc.SetAudioDubbing_InputGainDb(awg, (int)atw.Value);
+                    Game.Settings.SetAudioDubbing_InputGainDb(awg, (int)atw.Value);
             }
 
             UpdateControls_Dubbing();
@@ -375,14 +375,14 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != WF.MouseButtons.Left) return;
             if (asf == null) return;
             if (!(asf.Enabled == true)) return;
-            if (aa.cwc == null) return;
+            if (Game.Settings == null) return;
 
             // Ducking is only toggled here. A running commentary track is restarted so the mixer
             // picks up the new ducking setting.
-            aa.cwc.AudioDubbing_EnableDucking = !(aa.cwc.AudioDubbing_EnableDucking);
+            Game.Settings.AudioDubbing_EnableDucking = !(Game.Settings.AudioDubbing_EnableDucking);
             UpdateControls_Dubbing();
 
-            if (aa.cwh.HasState(StateCapture.Dubbing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
                 StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY, false, "");
         }
 
@@ -398,12 +398,12 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != WF.MouseButtons.Left) return;
             if (atu == null) return;
             if (!(atu.Enabled == true)) return;
-            if (aa.cwc == null) return;
+            if (Game.Settings == null) return;
 
             string reason = "#Mixer_SoundEnabled_Off_Toggled";
 
             // Toggles system sound capture by the stored setting, not by the button state.
-            if (aa.cwc.AudioDubbing_CaptureVirtualAudioDriver)
+            if (Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
                 StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE, true, reason);
             else
                 StartMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE, true, reason);
@@ -430,9 +430,9 @@ namespace GameCapture.GameCaptureUI
             }
 
             // log
-            if (aa.cwa != null)
+            if (Game.UserStatistics != null)
             {
-                aa.cwa.LogPageSoundCaptureControlPanel();
+                Game.UserStatistics.LogPageSoundCaptureControlPanel();
             }
         }
 
@@ -458,7 +458,7 @@ namespace GameCapture.GameCaptureUI
 
             // The sidebar auto-hide and fullscreen are turned off while the popover is open and
             // turned back on in the close handler.
-            aa.cwf.AutoHideSidebar = false;
+            Game.UiManager.AutoHideSidebar = false;
             awj = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
             MainForm.AllowFullscreen = false;
 
@@ -476,7 +476,7 @@ namespace GameCapture.GameCaptureUI
                 MainForm.AllowFullscreen = true;
             }
 
-            aa.cwf.AutoHideSidebar = true;
+            Game.UiManager.AutoHideSidebar = true;
         }
 
         private void widgetPanelDubbing_OnCollapsed(object sender, EventArgs e)
@@ -493,14 +493,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (e.Button != WF.MouseButtons.Left) return;
 
-            aa.OpenHelpUrl(HelpLinkType.LiveCommentary, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.LiveCommentary, Loc.GetLanguageCode());
         }
 
         private void buttonVirtualAudioInfo_MouseClick(object sender, WF.MouseEventArgs e)
         {
             if (e.Button != WF.MouseButtons.Left) return;
 
-            aa.OpenHelpUrl(HelpLinkType.VirtualAudio, Loc.GetLanguageCode());
+            Game.OpenHelpUrl(HelpLinkType.VirtualAudio, Loc.GetLanguageCode());
         }
 
         #region API
@@ -514,16 +514,16 @@ namespace GameCapture.GameCaptureUI
                 switch (dubbingResponse.Success)
                 {
                     case true:
-                        aa.cwb.TraceLine(TraceLevel.Info, "Dubbing started");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing started");
 
-                        if (aa.cwh != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
+                        if (Game.CaptureStateManager != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
                         {
-                            aa.cwh.SetState(StateCapture.Dubbing, true, false);
+                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, true, false);
                         }
 
                         break;
                     default:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
                         break;
                 }
             }));
@@ -541,16 +541,16 @@ namespace GameCapture.GameCaptureUI
                         dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
                         dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
 
-                        aa.cwb.TraceLine(TraceLevel.Info, "Dubbing stopped");
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing stopped");
 
-                        if (aa.cwh != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
+                        if (Game.CaptureStateManager != null && dubbingResponse.TrackId == VIDEO_CAPTURE_MIXER_TRACK.DUBBING)
                         {
-                            aa.cwh.SetState(StateCapture.Dubbing, false, false);
+                            Game.CaptureStateManager.SetState(StateCapture.Dubbing, false, false);
                         }
 
                         break;
                     default:
-                        aa.cwb.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "Dubbing error: " + dubbingResponse.TrackId);
                         break;
                 }
             }));
@@ -563,9 +563,9 @@ namespace GameCapture.GameCaptureUI
                 dubbingAudioPeakDbLeft = new[] { (float)audioLevel.peakLeft };
                 dubbingAudioPeakDbRight = new[] { (float)audioLevel.peakRight };
 
-                if (aa.cwf.ControlBar != null)
+                if (Game.UiManager.ControlBar != null)
                 {
-                    aa.cwf.ControlBar.SetDubbingAudioPeakDb(dubbingAudioPeakDbLeft, dubbingAudioPeakDbRight);
+                    Game.UiManager.ControlBar.SetDubbingAudioPeakDb(dubbingAudioPeakDbLeft, dubbingAudioPeakDbRight);
                 }
 
                 UpdateControls_Dubbing();
@@ -574,12 +574,12 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_DubbingDeviceAdded()
         {
-            aa.cwb.Dubbing_GetDevices();
+            Game.VideoCaptureApi.Dubbing_GetDevices();
         }
 
         private void Api_DubbingDeviceRemoved()
         {
-            aa.cwb.Dubbing_GetDevices();
+            Game.VideoCaptureApi.Dubbing_GetDevices();
         }
 
         private void Api_DubbingGetDevices(List<VIDEO_CAPTURE_AUDIO_ENDPOINT> deviceList)
@@ -619,11 +619,11 @@ namespace GameCapture.GameCaptureUI
                     
                     int i = asd.Items.Add(new ComboBoxDubbingItem(device));
 
-                    if (aa.cwc != null)
+                    if (Game.Settings != null)
                     {
-                        if (!string.IsNullOrEmpty(aa.cwc.AudioDubbing_SelectedDeviceId))
+                        if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
                         {
-                            if (device.Id == aa.cwc.AudioDubbing_SelectedDeviceId)
+                            if (device.Id == Game.Settings.AudioDubbing_SelectedDeviceId)
                             {
                                 settingsSelectedDeviceIndex = i;
                             }
@@ -639,16 +639,16 @@ namespace GameCapture.GameCaptureUI
                     ComboBoxDubbingItem dubbingItem = asd.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
                     asd.SelectedIndex = settingsSelectedDeviceIndex;
 
-                    if (aa.cwc != null)
+                    if (Game.Settings != null)
                     {
-                        if (aa.cwc.AudioDubbing_SelectedDeviceId != dubbingItem.device.Id)
+                        if (Game.Settings.AudioDubbing_SelectedDeviceId != dubbingItem.device.Id)
                         {
-                            aa.cwc.AudioDubbing_SelectedDeviceId = dubbingItem.device.Id;
-                            aa.cwc.AudioDubbing_Enable = false;
+                            Game.Settings.AudioDubbing_SelectedDeviceId = dubbingItem.device.Id;
+                            Game.Settings.AudioDubbing_Enable = false;
                         }
 
                         awf = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
-                        ash.Value = aa.cwc.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
+                        ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
                     }
                 }
                 else
@@ -660,21 +660,21 @@ namespace GameCapture.GameCaptureUI
 
                     awf = "";
 
-                    if (aa.cwh.HasState(StateCapture.Dubbing))
+                    if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
                     {
                         const string reason = "#Mixer_DubbingEnabled_Off_DeviceDisconnected";
                         StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY, true, reason);
 
-                        aa.cwh.SetState(StateCapture.Dubbing, false, false);
+                        Game.CaptureStateManager.SetState(StateCapture.Dubbing, false, false);
                     }
                 }
 
                 asd.ResumeLayout();
                 UpdateControls_Dubbing();
 
-                if (aa.cwf != null && aa.cwf.ControlBar != null)
+                if (Game.UiManager != null && Game.UiManager.ControlBar != null)
                 {
-                    aa.cwf.ControlBar.UpdateControls_Commentary();
+                    Game.UiManager.ControlBar.UpdateControls_Commentary();
                 }
 
                 // value change ready

@@ -50,7 +50,7 @@ namespace GameCapture.GameCaptureUI
                 // Stopping and then starting the virtual audio track applies the new sound capture
                 // input to a capture already running. Nothing is restarted when virtual audio is
                 // not active.
-                if (!awk.SelectedMode.Equals(awh) && GameCap.StateManager.HasState(StateCapture.VirtualAudio))
+                if (!awk.SelectedMode.Equals(awh) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
                 {
                     string eventType = String.Format(Resources.Strings.UsageStatistics_SoundCaptureEventType_Audio, "Mode Change");
                     StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
@@ -96,19 +96,19 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void UpdateAudioOutput(GameCaptureSoundCaptureLinker.SoundCaptureMode newMode)
         {
-            if ((GameCap.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
+            if ((Game.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
             {
                 if (!newMode.Equals(awh))
                 {
-                    GameCap.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
-                    GameCap.CaptureApi.Audio_SetAudioOutput(GameCap.Settings.Application_AudioOutputId);
+                    Game.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
+                    Game.VideoCaptureApi.Audio_SetAudioOutput(Game.Settings.Application_AudioOutputId);
                 }
             }
             else
             {
-                GameCap.Settings.Application_AudioOutputIdAutomatic = "";
+                Game.Settings.Application_AudioOutputIdAutomatic = "";
             }
         }
 
@@ -137,25 +137,25 @@ namespace GameCapture.GameCaptureUI
 					// not applied to it.
 					settings.InputGainDb = 1;
 
-					GameCap.CaptureApi.Dubbing_Config(ref settings, true);
+					Game.VideoCaptureApi.Dubbing_Config(ref settings, true);
 				}
 			}
 
-            if (logAsUsageStatisticsEvent && GameCap.Statistics != null && !String.IsNullOrEmpty(soundCaptureEventType))
+            if (logAsUsageStatisticsEvent && Game.UserStatistics != null && !String.IsNullOrEmpty(soundCaptureEventType))
             {
                 switch (trackId)
                 {
                     case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
                         {
-                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
-                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
-                            GameCap.Statistics.LogSoundCaptureStarted(capturing, streaming, soundCaptureEventType);
+                            bool capturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
+                            bool streaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
+                            Game.UserStatistics.LogSoundCaptureStarted(capturing, streaming, soundCaptureEventType);
                             break;
                         }
                     case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                        if (GameCap.Settings != null)
+                        if (Game.Settings != null)
                         {
-                            GameCap.Statistics.LogLiveCommentaryStart(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
+                            Game.UserStatistics.LogLiveCommentaryStart(Game.Settings.AudioDubbing_EnableDucking, Game.Settings.AudioDubbing_ApplyMonoMix, Game.Settings.AudioDubbing_DuckingThresholdDb, Game.Settings.AudioDubbing_AttenuationDb);
                         }
                         break;
                 }
@@ -168,31 +168,31 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, bool logAsUsageStatisticsEvent, string soundCaptureEventType)
         {
-            if (GameCap.Settings == null) return;
+            if (Game.Settings == null) return;
 
-            GameCap.CaptureApi.Dubbing_Stop(trackId);
+            Game.VideoCaptureApi.Dubbing_Stop(trackId);
 
             if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
             {
-                GameCap.CaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
+                Game.VideoCaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
             }
 
             // Unlike the start path, the stop event is logged even when the event type is empty.
-            if (logAsUsageStatisticsEvent && GameCap.Statistics != null)
+            if (logAsUsageStatisticsEvent && Game.UserStatistics != null)
             {
                 switch (trackId)
                 {
                     case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
                         {
-                            bool capturing = GameCap.StateManager.HasState(StateCapture.Capturing);
-                            bool streaming = GameCap.StateManager.HasState(StateCapture.Streaming);
-                            GameCap.Statistics.LogSoundCaptureStopped(capturing, streaming, soundCaptureEventType);
+                            bool capturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
+                            bool streaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
+                            Game.UserStatistics.LogSoundCaptureStopped(capturing, streaming, soundCaptureEventType);
                             break;
                         }
                     case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                        if (GameCap.Settings != null)
+                        if (Game.Settings != null)
                         {
-                            GameCap.Statistics.LogLiveCommentaryStop(GameCap.Settings.AudioDubbing_EnableDucking, GameCap.Settings.AudioDubbing_ApplyMonoMix, GameCap.Settings.AudioDubbing_DuckingThresholdDb, GameCap.Settings.AudioDubbing_AttenuationDb);
+                            Game.UserStatistics.LogLiveCommentaryStop(Game.Settings.AudioDubbing_EnableDucking, Game.Settings.AudioDubbing_ApplyMonoMix, Game.Settings.AudioDubbing_DuckingThresholdDb, Game.Settings.AudioDubbing_AttenuationDb);
                         }
                         break;
                 }
@@ -209,7 +209,7 @@ namespace GameCapture.GameCaptureUI
 
             if (InitializeMixerSettingsForTrack(trackId, ref settings))
             {
-                GameCap.CaptureApi.Dubbing_Config(ref settings, restart);
+                Game.VideoCaptureApi.Dubbing_Config(ref settings, restart);
                 return true;
             }
             return false;
@@ -222,10 +222,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         bool InitializeMixerSettingsForTrack(VIDEO_CAPTURE_MIXER_TRACK trackId, ref VIDEO_CAPTURE_AUDIOTRACK_SETTINGS settings)
         {
-            if (GameCap.Settings == null) return false;
+            if (Game.Settings == null) return false;
             // This guard applies to all tracks, so virtual audio cannot be configured without a
             // commentary device selected.
-            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return false;
+            if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return false;
 
             // Default settings
             settings.EndpointId = "";
@@ -233,15 +233,15 @@ namespace GameCapture.GameCaptureUI
             switch (trackId)
             {
                 case VIDEO_CAPTURE_MIXER_TRACK.DUBBING:
-                    if (!string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId))
+                    if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
                     {
-                        settings.EndpointId = GameCap.Settings.AudioDubbing_SelectedDeviceId;
-                        settings.AttenuationDb = GameCap.Settings.AudioDubbing_AttenuationDb;
-                        settings.EnableDucking = GameCap.Settings.AudioDubbing_EnableDucking;
-                        settings.ApplyMonoMix = GameCap.Settings.AudioDubbing_ApplyMonoMix;
-                        settings.DuckingFadeInMsec = GameCap.Settings.AudioDubbing_DuckingFadeInMsec;
-                        settings.DuckingFadeOutMsec = GameCap.Settings.AudioDubbing_DuckingFadeOutMsec;
-                        settings.DuckingThresholdDb = GameCap.Settings.AudioDubbing_DuckingThresholdDb;
+                        settings.EndpointId = Game.Settings.AudioDubbing_SelectedDeviceId;
+                        settings.AttenuationDb = Game.Settings.AudioDubbing_AttenuationDb;
+                        settings.EnableDucking = Game.Settings.AudioDubbing_EnableDucking;
+                        settings.ApplyMonoMix = Game.Settings.AudioDubbing_ApplyMonoMix;
+                        settings.DuckingFadeInMsec = Game.Settings.AudioDubbing_DuckingFadeInMsec;
+                        settings.DuckingFadeOutMsec = Game.Settings.AudioDubbing_DuckingFadeOutMsec;
+                        settings.DuckingThresholdDb = Game.Settings.AudioDubbing_DuckingThresholdDb;
                         // The gain comes from the live slider value, not the stored per-device
                         // gain, so an unsaved slider change takes effect.
                         settings.InputGainDb = (int)ash.Value;
@@ -269,10 +269,10 @@ namespace GameCapture.GameCaptureUI
             settings.TrackId = trackId;
             // Shared timing and resampler values are applied to every track after the endpoint
             // check succeeds.
-            settings.AudioDelayOffsetMsec = GameCap.Settings.AudioDubbing_AudioDelayOffsetMsec;
-            settings.AudioClientBuffersizeMs = GameCap.Settings.AudioDubbing_AudioClientBuffersizeMs;
-            settings.SrcMaxClump = GameCap.Settings.AudioDubbing_SrcMaxClump;
-            settings.SrcMemoryTarget = GameCap.Settings.AudioDubbing_SrcMemoryTarget;
+            settings.AudioDelayOffsetMsec = Game.Settings.AudioDubbing_AudioDelayOffsetMsec;
+            settings.AudioClientBuffersizeMs = Game.Settings.AudioDubbing_AudioClientBuffersizeMs;
+            settings.SrcMaxClump = Game.Settings.AudioDubbing_SrcMaxClump;
+            settings.SrcMemoryTarget = Game.Settings.AudioDubbing_SrcMemoryTarget;
             // Low latency mode overrides the delay offset and the ducking fade-out to zero, after
             // the per-track values are set.
             if (LowLatencyDubbing)
@@ -293,18 +293,18 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void UpdateControls_Dubbing()
         {
-            if (GameCap.Settings == null) return;
+            if (Game.Settings == null) return;
             if (ash == null) return;
             if (asf == null) return;
             if (atu == null) return;
             if (atw == null) return;
 
             // Capture: Input
-            bool deviceIsInitialized = GameCap.StateManager.HasState(StateCapture.DeviceInitialized);
+            bool deviceIsInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
             bool dubbingOptionIsAvailable = widgetDubbing.IsAvailable;
-            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
-            bool enableDucking = false; try { enableDucking = GameCap.Settings.AudioDubbing_EnableDucking; } catch { }
-            bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
+            bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
+            bool enableDucking = false; try { enableDucking = Game.Settings.AudioDubbing_EnableDucking; } catch { }
+            bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = Game.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
             bool dubbingInputListIsAvailable = asd.Items.Count > 0;
             if (dubbingInputListIsAvailable)
                 dubbingInputListIsAvailable = asd.SelectedItem is ComboBoxDubbingItem;
@@ -322,7 +322,7 @@ namespace GameCapture.GameCaptureUI
             asf.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Capture: Virtual Audio
-            bool virtualAudioInternalPassthrough = GameCap.StateManager.HasState(StateCapture.VirtualAudio);
+            bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             bool virtualAudioDeviceAvailable = awg.Length > 0;
             bool addVirtualAudioOptionIsAvailable = widgetVirtualAudio.IsAvailable;
 
@@ -357,23 +357,23 @@ namespace GameCapture.GameCaptureUI
                 if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
                 else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
                 else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
-                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
+                Game.ToolTips.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
             }
-            else if ((isGameMode || isHeadsetMode) && GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && GameCap.StateManager.HasState(StateCapture.Dubbing) && GameCap.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
             {
                 avk.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
                 ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
             }
-            else if (GameCap.Settings.AudioDubbing_SelectedDeviceId.Equals(GameCap.Settings.CurrentAudioInputId) && GameCap.StateManager.HasState(StateCapture.Dubbing))
+            else if (Game.Settings.AudioDubbing_SelectedDeviceId.Equals(Game.Settings.CurrentAudioInputId) && Game.CaptureStateManager.HasState(StateCapture.Dubbing))
             {
                 avk.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsAlreadyDefault");
                 ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                GameCap.ToolTip.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
             }
             else
             {
@@ -410,7 +410,7 @@ namespace GameCapture.GameCaptureUI
             asl.EnableBlend = true;
             atu.EnableBlend = true;
             
-            GameCap.ToolTip.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             // The checkbox look is driven by the stored setting, not by the control's own state.
             if (enableDucking)
@@ -428,7 +428,7 @@ namespace GameCapture.GameCaptureUI
 
 
             // Set all tooltips            
-            GameCap.ToolTip.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             if (isVirtualAudioSelected && virtualAudioDeviceAvailable)
             {
@@ -452,10 +452,10 @@ namespace GameCapture.GameCaptureUI
         public void UpdateDubbingGain()
         {
             if (ash == null) return;
-            if (GameCap.Settings == null) return;
-            if (string.IsNullOrEmpty(GameCap.Settings.AudioDubbing_SelectedDeviceId)) return;
+            if (Game.Settings == null) return;
+            if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return;
 
-            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId);
+            int gain = Game.Settings.GetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId);
             // A stored gain outside the slider range is ignored and the slider keeps its value, so
             // assigning Value cannot throw.
             if (gain >= ash.Minimum && gain <= ash.Maximum)
@@ -467,10 +467,10 @@ namespace GameCapture.GameCaptureUI
         public void UpdateVirtualAudioGain()
         {
             if (atw == null) return;
-            if (GameCap.Settings == null) return;
+            if (Game.Settings == null) return;
             if (string.IsNullOrEmpty(awg)) return;
 
-            int gain = GameCap.Settings.GetAudioDubbing_InputGainDb(awg);
+            int gain = Game.Settings.GetAudioDubbing_InputGainDb(awg);
             // Assigning the slider only on a real change avoids raising its change handlers again
             // with the same value.
             if ((int)atw.Value != gain && gain >= atw.Minimum && gain <= atw.Maximum)
@@ -486,7 +486,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void SetDubbingAudioInput(string name, string uniqueIdentifier, bool updateUI)
         {
-            if (GameCap.Settings == null) return;
+            if (Game.Settings == null) return;
             if (updateUI)
             {
                 // The flag stays set while the combo box selection is changed in code, and is
@@ -509,14 +509,14 @@ namespace GameCapture.GameCaptureUI
 
             // Order matters: this saves under the old device id, so it must run before the id is
             // replaced.
-            GameCap.Settings.SetAudioDubbing_InputGainDb(GameCap.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
-            GameCap.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
+            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+            Game.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
             awf = name;
-            ash.Value = GameCap.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
+            ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
 
             UpdateControls_Dubbing();
 
-            bool dubbingIsRunning = GameCap.StateManager.HasState(StateCapture.Dubbing);
+            bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             if (dubbingIsRunning)
             {
                 // Restarts the commentary track with the new endpoint and logs no statistics
@@ -672,7 +672,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                bool postHookServiceIsActive = GameCap.Settings.Application_EnableStreamCommand;
+                bool postHookServiceIsActive = Game.Settings.Application_EnableStreamCommand;
                 if (postHookServiceIsActive)
                 {
                     return true;

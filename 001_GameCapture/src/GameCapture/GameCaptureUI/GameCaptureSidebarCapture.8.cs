@@ -29,7 +29,7 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == m_settings || null == m_settings.cache) return;
+            if (null == m_settings || null == Game.Settings) return;
             if (null == m_popoverComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
@@ -41,9 +41,9 @@ namespace GameCapture.GameCaptureUI
 
             // Custom servers are only kept per provider for RestreamIo; every other provider reads
             // and writes the Twitch custom server list.
-            List<StreamingServer> streamingServers = m_settings.cache.TwitchCustomServers;
+            List<StreamingServer> streamingServers = Game.Settings.TwitchCustomServers;
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                streamingServers = m_settings.cache.RestreamIoCustomServers;
+                streamingServers = Game.Settings.RestreamIoCustomServers;
 
             // A server with an empty url_template makes no change to the settings and only resyncs
             // the combobox with the stored selection.
@@ -62,9 +62,9 @@ namespace GameCapture.GameCaptureUI
                     f.TopMost = true;
                     // The main form is told a modal dialog is up, with the dialog's handle, and
                     // the state is cleared again after ShowDialog returns on either result.
-                    m_primarySidebarForm.MainForm.PreserveDialogState(true, f.Handle);
+                    Game.UiManager.MainForm.PreserveDialogState(true, f.Handle);
                     DialogResult result = f.ShowDialog(ref server);
-                    m_primarySidebarForm.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
 
                     if (System.Windows.Forms.DialogResult.OK == result)
                     {
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
                             streamingServers.Insert(0, server);
                         }
 
-                        m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, server.url_template);
+                        Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, server.url_template);
 
                         // The return skips the combobox resync and UpdateControls_Streaming at the
                         // end of this handler, because UpdateStreamingServers has already rebuilt
@@ -124,8 +124,8 @@ namespace GameCapture.GameCaptureUI
                                 // If the deleted server was the stored selection, the stored URL
                                 // is cleared so the provider goes back to automatic server choice
                                 // and does not point at a server that no longer exists.
-                                if (m_settings.cache.GetStreamingSelectedServerUrl(SelectedStreamingProvider) == selectedStreamingServer.url_template)
-                                    m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, ""); // Choose Best Server
+                                if (Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider) == selectedStreamingServer.url_template)
+                                    Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, ""); // Choose Best Server
 
                                 // The loop breaks right after Remove, so the foreach never moves
                                 // on after the list has changed and never throws for a modified
@@ -140,7 +140,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     else
                     {
-                        m_settings.cache.SetStreamingSelectedServerUrl(SelectedStreamingProvider, selectedStreamingServer.url_template);
+                        Game.Settings.SetStreamingSelectedServerUrl(SelectedStreamingProvider, selectedStreamingServer.url_template);
                         UpdateStreamingServers(false);
                     }
                 }
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
                     // Update the UI with the new selection
                     if (null != m_popoverComboBox)
                     {
-                        String strSelectedServerUrlTemplate = m_settings.cache.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
+                        String strSelectedServerUrlTemplate = Game.Settings.GetStreamingSelectedServerUrl(SelectedStreamingProvider);
 
                         // An empty stored URL means automatic server choice, and that is item 0 of
                         // the combobox.
@@ -326,7 +326,7 @@ namespace GameCapture.GameCaptureUI
             // the profile enum values rising with resolution. For example, a maximum of
             // Profile_720 gives 360, 480 and 720.
             List<VideoCapture_VidEncProfile> maxresolutions = new List<VideoCapture_VidEncProfile>();
-            VideoCapture_VidEncProfile maxResAllowed = m_settings.cache.GetStreamingMaxProfile(SelectedStreamingProvider);
+            VideoCapture_VidEncProfile maxResAllowed = Game.Settings.GetStreamingMaxProfile(SelectedStreamingProvider);
 
             // 360+
             if (VideoCapture_VidEncProfile.Profile_360 <= maxResAllowed)
@@ -404,29 +404,29 @@ namespace GameCapture.GameCaptureUI
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                popoverSettings.SelectedCategoryId = m_settings.cache.YouTubeStreamingCategoryId;
-                popoverSettings.SelectedPrivacy = m_settings.cache.StreamingPrivacy;
-                popoverSettings.SelectedDelayMs = m_settings.cache.StreamingDelayStreamMs;
+                popoverSettings.SelectedCategoryId = Game.Settings.YouTubeStreamingCategoryId;
+                popoverSettings.SelectedPrivacy = Game.Settings.StreamingPrivacy;
+                popoverSettings.SelectedDelayMs = Game.Settings.StreamingDelayStreamMs;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                popoverSettings.SelectedCategoryId = m_settings.cache.DailymotionCategoryId;
-                popoverSettings.SelectedPrivacy = m_settings.cache.StreamingPrivacy;
+                popoverSettings.SelectedCategoryId = Game.Settings.DailymotionCategoryId;
+                popoverSettings.SelectedPrivacy = Game.Settings.StreamingPrivacy;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
             {
-                popoverSettings.SelectedPrivacy = m_settings.cache.FacebookStreamingPrivacy;
-                popoverSettings.ArchiveLiveStreamOnline = m_settings.cache.FacebookStreamingArchive;
+                popoverSettings.SelectedPrivacy = Game.Settings.FacebookStreamingPrivacy;
+                popoverSettings.ArchiveLiveStreamOnline = Game.Settings.FacebookStreamingArchive;
             }
 
-            popoverSettings.AllowFullFrameRate = m_settings.cache.GetStreamingAllowFullFrameRate(SelectedStreamingProvider);
-            popoverSettings.SelectedMaximumResolution = m_settings.cache.GetStreamingMaxResolution(SelectedStreamingProvider);
-            popoverSettings.SelectedProtocol = m_settings.cache.GetStreamingProtocol(SelectedStreamingProvider);
-            popoverSettings.ArchiveLiveStream = m_settings.cache.StreamingRecording;
+            popoverSettings.AllowFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider);
+            popoverSettings.SelectedMaximumResolution = Game.Settings.GetStreamingMaxResolution(SelectedStreamingProvider);
+            popoverSettings.SelectedProtocol = Game.Settings.GetStreamingProtocol(SelectedStreamingProvider);
+            popoverSettings.ArchiveLiveStream = Game.Settings.StreamingRecording;
 
             // The sidebar must not auto-hide while the popover is open. The close handler turns
             // auto-hide back on.
-            m_primarySidebarForm.AutoHideSidebar = false;
+            Game.UiManager.AutoHideSidebar = false;
 
             // Set popover button backgrounds
             m_popoverComboBox.ImageLeftActive = GameCapture.Properties.Resources.popupmenu_big_left_active;
@@ -453,7 +453,7 @@ namespace GameCapture.GameCaptureUI
 
             // Popover depends on window being focused
             // Disable fullscreen on show and reenable when popup is closed
-            m_primarySidebarForm.AllowFullscreen = false;
+            Game.UiManager.AllowFullscreen = false;
 
             // Fullscreen stays off from here until popoverStreamingSettings_PopoverClosed turns it
             // back on.
@@ -469,7 +469,7 @@ namespace GameCapture.GameCaptureUI
 
             WP.PopoverStreamingSettings popoverSettings = (WP.PopoverStreamingSettings)sender;
 
-            VideoCapture_VidEncProfile maxResAllowed = m_settings.cache.GetStreamingMaxResolution(SelectedStreamingProvider);
+            VideoCapture_VidEncProfile maxResAllowed = Game.Settings.GetStreamingMaxResolution(SelectedStreamingProvider);
             bool bLimitResolution = false;
 
             if (null != popoverSettings)
@@ -477,7 +477,7 @@ namespace GameCapture.GameCaptureUI
                 // bLimitResolution is worked out from the value before saving, then never read.
                 bLimitResolution = (popoverSettings.SelectedMaximumResolution > maxResAllowed);
 
-                m_settings.cache.StreamingRecording = popoverSettings.ArchiveLiveStream;
+                Game.Settings.StreamingRecording = popoverSettings.ArchiveLiveStream;
 
                 // Save maximum resolution setting
                 SetMaxStreamingProfile(popoverSettings.SelectedMaximumResolution);
@@ -486,39 +486,39 @@ namespace GameCapture.GameCaptureUI
                 switch (SelectedStreamingProvider)
                 {
                     case GameCapture_StreamingProvider.TwitchTV:
-                        m_settings.cache.TwitchStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.TwitchAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.TwitchStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.TwitchAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.YouTube:
-                        m_settings.cache.StreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        m_settings.cache.StreamingDelayStreamMs = popoverSettings.SelectedDelayMs;
-                        m_settings.cache.YouTubeStreamingCategoryId = popoverSettings.SelectedCategoryId;
-                        m_settings.cache.YouTubeStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.YouTubeStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.StreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        Game.Settings.StreamingDelayStreamMs = popoverSettings.SelectedDelayMs;
+                        Game.Settings.YouTubeStreamingCategoryId = popoverSettings.SelectedCategoryId;
+                        Game.Settings.YouTubeStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.YouTubeStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Ustream:
-                        m_settings.cache.UstreamStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.UstreamAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.UstreamStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.UstreamAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Dailymotion:
-                        m_settings.cache.StreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        m_settings.cache.DailymotionCategoryId = popoverSettings.SelectedCategoryId;
-                        m_settings.cache.DailymotionStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.DailymotionAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.StreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        Game.Settings.DailymotionCategoryId = popoverSettings.SelectedCategoryId;
+                        Game.Settings.DailymotionStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.DailymotionAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.Facebook:
-                        m_settings.cache.FacebookStreamingPrivacy = popoverSettings.SelectedPrivacy;
-                        m_settings.cache.FacebookStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.FacebookStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
-                        m_settings.cache.FacebookStreamingArchive = popoverSettings.ArchiveLiveStreamOnline;
+                        Game.Settings.FacebookStreamingPrivacy = popoverSettings.SelectedPrivacy;
+                        Game.Settings.FacebookStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.FacebookStreamingAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.FacebookStreamingArchive = popoverSettings.ArchiveLiveStreamOnline;
                         break;
                     case GameCapture_StreamingProvider.RestreamIo:
-                        m_settings.cache.RestreamIoStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.RestreamIoAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.RestreamIoStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.RestreamIoAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                     case GameCapture_StreamingProvider.CustomRtmp:
-                        m_settings.cache.CustomRtmpStreamingProtocol = popoverSettings.SelectedProtocol;
-                        m_settings.cache.CustomRtmpAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
+                        Game.Settings.CustomRtmpStreamingProtocol = popoverSettings.SelectedProtocol;
+                        Game.Settings.CustomRtmpAllowFullFrameRate = popoverSettings.AllowFullFrameRate;
                         break;
                 }
             }
@@ -550,16 +550,16 @@ namespace GameCapture.GameCaptureUI
                             if (popoverSettings.CategoryChanged)
                             {
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
-                                    st.CategoryId = m_settings.cache.YouTubeStreamingCategoryId;
+                                    st.CategoryId = Game.Settings.YouTubeStreamingCategoryId;
                                 else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
-                                    st.CategoryId = m_settings.cache.DailymotionCategoryId;
+                                    st.CategoryId = Game.Settings.DailymotionCategoryId;
                             }
                             if (popoverSettings.PrivacyChanged)
                             {
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-                                    st.Privacy = m_settings.cache.FacebookStreamingPrivacy;
+                                    st.Privacy = Game.Settings.FacebookStreamingPrivacy;
                                 else
-                                    st.Privacy = m_settings.cache.StreamingPrivacy;
+                                    st.Privacy = Game.Settings.StreamingPrivacy;
                             }
 
                             // Only the fields whose Changed flag is set are filled in, so the
@@ -574,8 +574,8 @@ namespace GameCapture.GameCaptureUI
             // The field is cleared last, and only after that can a new click open a fresh popover.
             m_popoverStreamingSettings = null;
 
-            m_primarySidebarForm.AllowFullscreen = true;
-            m_primarySidebarForm.AutoHideSidebar = true;
+            Game.UiManager.AllowFullscreen = true;
+            Game.UiManager.AutoHideSidebar = true;
         }
 
         private void SetStreamingBitrate(Int64 bitrateKbps, bool updateTrackbarValue = true)
@@ -584,19 +584,19 @@ namespace GameCapture.GameCaptureUI
             m_bTrackbarStreamingBitrateCallingValueChanged = true;
 
             // Update the in memory settings
-            m_settings.cache.SetStreamingBitrateKbps(SelectedStreamingProvider, (int)bitrateKbps);
+            Game.Settings.SetStreamingBitrateKbps(SelectedStreamingProvider, (int)bitrateKbps);
 
             // Update the bitrate setting's trackbar
             if (updateTrackbarValue)
                 trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
-            m_toolTip.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
+            Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));
 
             // Update old bitrate overlay
-            if (null != m_primarySidebarForm && null != m_primarySidebarForm.ControlBar)
+            if (null != Game.UiManager && null != Game.UiManager.ControlBar)
             {
-                m_primarySidebarForm.ControlBar.UpdateStreamingFormat(bitrateKbps);
+                Game.UiManager.ControlBar.UpdateStreamingFormat(bitrateKbps);
             }
 
             m_bTrackbarStreamingBitrateCallingValueChanged = false;
@@ -613,27 +613,27 @@ namespace GameCapture.GameCaptureUI
             // Otherwise the profile stays at the enum default, which the provider maximum can only
             // lower.
             if (Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) || NeedsSoftwareTranscodingForStreaming)
-                profile = m_VideoCapture.Streaming_GetProfile(NeedsSoftwareTranscodingForStreaming, bitrateKbps, out allowFullFrameRate);
+                profile = Game.VideoCaptureApi.Streaming_GetProfile(NeedsSoftwareTranscodingForStreaming, bitrateKbps, out allowFullFrameRate);
 
             // Lookup maximum profile from the streaming provider's settings
-            VideoCapture_VidEncProfile maxProfile = m_settings.cache.TwitchVideoEncoderProfile;
+            VideoCapture_VidEncProfile maxProfile = Game.Settings.TwitchVideoEncoderProfile;
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
-                maxProfile = m_settings.cache.YouTubeStreamingVideoEncoderProfile;
+                maxProfile = Game.Settings.YouTubeStreamingVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
-                maxProfile = m_settings.cache.CustomRtmpVideoEncoderProfile;
+                maxProfile = Game.Settings.CustomRtmpVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
-                maxProfile = m_settings.cache.UstreamVideoEncoderProfile;
+                maxProfile = Game.Settings.UstreamVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
-                maxProfile = m_settings.cache.DailymotionVideoEncoderProfile;
+                maxProfile = Game.Settings.DailymotionVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
-                maxProfile = m_settings.cache.FacebookStreamingVideoEncoderProfile;
+                maxProfile = Game.Settings.FacebookStreamingVideoEncoderProfile;
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
-                maxProfile = m_settings.cache.RestreamIoVideoEncoderProfile;
+                maxProfile = Game.Settings.RestreamIoVideoEncoderProfile;
 
             // Check if the hardware encoder limits the quality in passthrough
             bool hasHWEnc = false;
-            if (m_settings.cache.CurrentDeviceIndex >= 0)
-                hasHWEnc = m_VideoCapture.Device_HasHardwareEncoder(m_settings.cache.CurrentDeviceIndex);
+            if (Game.Settings.CurrentDeviceIndex >= 0)
+                hasHWEnc = Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex);
 
             // In passthrough the device's hardware encoder does the encoding, so the profile
             // cannot go above what the device supports. For example, a provider maximum of 1080
@@ -641,7 +641,7 @@ namespace GameCapture.GameCaptureUI
             if (!NeedsSoftwareTranscodingForStreaming // In passthrough and using hardware encoding
                 && hasHWEnc)
             {
-                maxProfile = (VideoCapture_VidEncProfile)Math.Min((int)maxProfile, (int)m_settings.cache.Device_VideoEncoderProfile);
+                maxProfile = (VideoCapture_VidEncProfile)Math.Min((int)maxProfile, (int)Game.Settings.Device_VideoEncoderProfile);
             }
 
             // allowFullFrameRate is set to true only when the profile is lowered to the maximum.
@@ -665,31 +665,31 @@ namespace GameCapture.GameCaptureUI
             // Save maximum settings for each profile
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV)
             {
-                m_settings.cache.TwitchVideoEncoderProfile = streamingProfile;
+                Game.Settings.TwitchVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                m_settings.cache.YouTubeStreamingVideoEncoderProfile = streamingProfile;
+                Game.Settings.YouTubeStreamingVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
             {
-                m_settings.cache.CustomRtmpVideoEncoderProfile = streamingProfile;
+                Game.Settings.CustomRtmpVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
             {
-                m_settings.cache.UstreamVideoEncoderProfile = streamingProfile;
+                Game.Settings.UstreamVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                m_settings.cache.DailymotionVideoEncoderProfile = streamingProfile;
+                Game.Settings.DailymotionVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
             {
-                m_settings.cache.FacebookStreamingVideoEncoderProfile = streamingProfile;
+                Game.Settings.FacebookStreamingVideoEncoderProfile = streamingProfile;
             }
             else if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
             {
-                m_settings.cache.RestreamIoVideoEncoderProfile = streamingProfile;
+                Game.Settings.RestreamIoVideoEncoderProfile = streamingProfile;
             }
         }
         #endregion StreamingSettings
@@ -745,11 +745,11 @@ namespace GameCapture.GameCaptureUI
             if (null != c)
             {
                 // Update the tooltip with the best text available
-                string strCurrent = m_toolTip.GetToolTip(c);
+                string strCurrent = Game.ToolTips.GetToolTip(c);
                 // SetToolTip is called only when the text has changed, so the tooltip is not reset
                 // on every tick.
                 if (strCurrent != text)
-                    m_toolTip.SetToolTip(c, text);
+                    Game.ToolTips.SetToolTip(c, text);
             }
         }
 	}

@@ -50,8 +50,8 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            var tooltip = s_FormMain.m_SidebarToolTip.GetToolTip(control);
-                            s_FormMain.m_SidebarToolTip.Show(tooltip, widgetPanelStreaming, e.Location);
+                            var tooltip = Game.ToolTips.GetToolTip(control);
+                            Game.ToolTips.Show(tooltip, widgetPanelStreaming, e.Location);
                             twitchStreamComboBoxInside = true;
                         }
                     }
@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
                         var control = panel as System.Windows.Forms.Control;
                         if (control != null)
                         {
-                            s_FormMain.m_SidebarToolTip.Hide(control);
+                            Game.ToolTips.Hide(control);
                             twitchStreamComboBoxInside = false;
                         }
                     }
@@ -214,7 +214,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns></returns>
         public string GetStreamingServer()
         {
-            s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "GetStreamingServer()");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "GetStreamingServer()");
 
             var server = "";
             // Only TwitchTV and RestreamIo resolve a server here. Every other provider gets an
@@ -231,7 +231,7 @@ namespace GameCapture.GameCaptureUI
                         var bestName = "";
                         GetFastestServer(out bestName, out server, false);
                         if (String.IsNullOrEmpty(server)) return "";
-                        s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Using server with shortest response time: " + server);
                     }
                     else
                     {
@@ -267,14 +267,14 @@ namespace GameCapture.GameCaptureUI
 
             #region Update controls
 
-            bool bInitialized = PipelineManager.HasState(StateCapture.DeviceInitialized);
+            bool bInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
             bool bHasAccount = this.HasStreamingAccounts();
             bool bHasServer = this.HasStreamingServers();
             // StreamingTransitioning also counts as streaming, so controls stay locked while a
             // stream is starting or stopping.
-            bool bStreaming = PipelineManager.HasState(StateCapture.Streaming) || PipelineManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingTransitioning = PipelineManager.HasState(StateCapture.StreamingTransitioning);
-            bool bStreamingPending = PipelineManager.HasState(StateCapture.StreamingPending);
+            bool bStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingTransitioning = Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning);
+            bool bStreamingPending = Game.CaptureStateManager.HasState(StateCapture.StreamingPending);
             bool bTwitch = this.SelectedStreamingProvider == GameCapture_StreamingProvider.TwitchTV;
             bool bYouTube = this.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube;
             bool bUstream = this.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream;
@@ -300,10 +300,10 @@ namespace GameCapture.GameCaptureUI
             streamButtonEnabled = bInitialized && bHasAccount && bHasServer && bServerSelected;
             // The extra checks apply only while idle with stream toggling enabled. YouTube needs a
             // title first, and every provider needs a video signal.
-            if (s_FormMain != null && s_FormMain.ControlBar != null && s_FormMain.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null && Game.UiManager.ControlBar.ToggleStreamingEnabled && !bStreaming && !bStreamingTransitioning && !bStreamingPending)
             {
                 if (bYouTube && !IsStreamingStatusTextSet()) streamButtonEnabled = false;
-                else if (!PipelineManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
+                else if (!Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) streamButtonEnabled = false;
             }
             streamAccountEnabled = bHasAccount && !bStreaming && !bStreamingPending;
             streamServerEnabled = bHasAccount && bHasServer && !bStreaming && !bStreamingPending && (bTwitch || bRestreamIo || bOpenRelay);
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
             string tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS");
             if (bYouTube || bDailymotion || bFacebook || bOpenRelay) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_EXTRA");
             if (bUstream) tooltipText = Loc.GetString("TOOLTIP_STREAMING_PARAMETERS_USTREAM");
-            s_FormMain.m_SidebarToolTip.SetToolTip(buttonStreamingSettings, tooltipText);
+            Game.ToolTips.SetToolTip(buttonStreamingSettings, tooltipText);
 
             streamingTokenTextBox.EnableBlend = true;
             textBoxStreamingBitrate.EnableBlend = true;
@@ -410,14 +410,14 @@ namespace GameCapture.GameCaptureUI
 
                 #region update bitrate slider and textbox
 
-                var accountBitrateKbps = s_FormMain.m_Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
-                var accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
+                var accountBitrateKbps = Game.Settings.GetStreamingBitrateKbps(SelectedStreamingProvider);
+                var accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrateKbps(SelectedStreamingProvider);
 
                 // support 60 fps
-                if (s_FormMain.m_Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
+                if (Game.Settings.GetStreamingAllowFullFrameRate(SelectedStreamingProvider))
                 {
-                    if (s_FormMain.m_Settings.StreamingAllow1080p60WithStreamCommand || !s_FormMain.m_Settings.Application_EnableStreamCommand)
-                        accountMaximumBitrateKbps = s_FormMain.m_Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
+                    if (Game.Settings.StreamingAllow1080p60WithStreamCommand || !Game.Settings.Application_EnableStreamCommand)
+                        accountMaximumBitrateKbps = Game.Settings.GetStreamingMaxBitrate60fpsKbps(SelectedStreamingProvider);
                 }
 
                 // never show more bit rate than maximum allowed
@@ -430,7 +430,7 @@ namespace GameCapture.GameCaptureUI
                 #endregion
             }
 
-            if (s_FormMain != null && s_FormMain.ControlBar != null) s_FormMain.ControlBar.UpdateControls_Streaming();
+            if (Game.UiManager != null && Game.UiManager.ControlBar != null) Game.UiManager.ControlBar.UpdateControls_Streaming();
         }
 
         #region streaming combobox
@@ -440,7 +440,7 @@ namespace GameCapture.GameCaptureUI
         public void UpdateStreamingAccounts(bool updateControls)
         {
             if (twitchAccountComboBox == null) return;
-            if (s_FormMain.m_Settings == null) return;
+            if (Game.Settings == null) return;
             twitchAccountComboBox.SuspendLayout();
             twitchAccountComboBox.Items.Clear();
 
@@ -449,7 +449,7 @@ namespace GameCapture.GameCaptureUI
             {
                 if (provider == GameCapture_StreamingProvider.Facebook)
                 {
-                    if (!s_FormMain.m_Settings.FacebookLiveStreamingEnabled) continue;
+                    if (!Game.Settings.FacebookLiveStreamingEnabled) continue;
                 }
                 var accessTokens = this.GetStreamingAccessTokens(provider);
                 if (accessTokens != null)
@@ -470,14 +470,14 @@ namespace GameCapture.GameCaptureUI
                 int selectedIndex = 0;
                 // Reselects the saved account by display name and provider. If none matches, the
                 // first item stays selected.
-                if (s_FormMain.m_Settings.StreamingSelectedScreenName.Length > 0 && s_FormMain.m_Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
+                if (Game.Settings.StreamingSelectedScreenName.Length > 0 && Game.Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.Invalid)
                 {
                     for (int i = 0; i < twitchAccountComboBox.Items.Count; i++)
                     {
                         var item = twitchAccountComboBox.Items[i] as ComboBoxStreamingItem;
                         if (item == null) continue;
                         if (item.accessToken == null) continue;
-                        if (item.accessToken.displayName == s_FormMain.m_Settings.StreamingSelectedScreenName && item.provider == s_FormMain.m_Settings.StreamingSelectedProvider)
+                        if (item.accessToken.displayName == Game.Settings.StreamingSelectedScreenName && item.provider == Game.Settings.StreamingSelectedProvider)
                         {
                             selectedIndex = i;
                             break;
@@ -525,7 +525,7 @@ namespace GameCapture.GameCaptureUI
                     // Download from server
                     m_UpdateStreamingServers = true;
 
-                    bool allowUnknowServers = s_FormMain.m_Settings.StreamingAllowUnknownTwitchServers;
+                    bool allowUnknowServers = Game.Settings.StreamingAllowUnknownTwitchServers;
                     // Only TwitchTV honours the unknown-servers setting; every other provider
                     // always accepts servers that are not on the known list.
                     if (SelectedStreamingProvider != GameCapture_StreamingProvider.TwitchTV) allowUnknowServers = true;
@@ -540,10 +540,10 @@ namespace GameCapture.GameCaptureUI
                     }
                     catch (Exception exception)
                     {
-                        s_VideoCaptureApiEx.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
+                        Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, canUseTwitchStreamingServersXml, s_FormMain.m_Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    TwitchTVStreamingManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -557,7 +557,7 @@ namespace GameCapture.GameCaptureUI
                             var parts = serverHost.Split(new[] {"/"}, StringSplitOptions.RemoveEmptyEntries);
                             if (parts.Length < 2 )
                             {
-                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
+                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(1): " + serverHost);
                                 continue;
                             }
                             // name, rtmp://url/key
@@ -565,7 +565,7 @@ namespace GameCapture.GameCaptureUI
                             var url_template = serverHost.Substring(name.Length).TrimStart(new[] {'/'});
                             if (String.IsNullOrWhiteSpace(name) || String.IsNullOrWhiteSpace(url_template))
                             {
-                                s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
+                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingServers(2): " + serverHost);
                                 continue;
                             }
                             var server = new StreamingServer { name = name, url_template = url_template };
@@ -641,20 +641,20 @@ namespace GameCapture.GameCaptureUI
                                 }
 
                                 // add the selected server
-                                var streamingServerIndex = s_FormMain.m_Settings.TwitchStreamingServersXml_index;
-                                var streamingServers = s_FormMain.m_Settings.TwitchStreamingServersXml;
+                                var streamingServerIndex = Game.Settings.TwitchStreamingServersXml_index;
+                                var streamingServers = Game.Settings.TwitchStreamingServersXml;
                                 if (SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.RestreamIoStreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.RestreamIoStreamingServers;
+                                    streamingServerIndex = Game.Settings.RestreamIoStreamingServers_index;
+                                    streamingServers = Game.Settings.RestreamIoStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.OpenRelay)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.OpenRelayStreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.OpenRelayStreamingServers;
+                                    streamingServerIndex = Game.Settings.OpenRelayStreamingServers_index;
+                                    streamingServers = Game.Settings.OpenRelayStreamingServers;
                                 } else if (SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
                                 {
-                                    streamingServerIndex = s_FormMain.m_Settings.CustomRtmp_StreamingServers_index;
-                                    streamingServers = s_FormMain.m_Settings.CustomRtmp_StreamingServers;
+                                    streamingServerIndex = Game.Settings.CustomRtmp_StreamingServers_index;
+                                    streamingServers = Game.Settings.CustomRtmp_StreamingServers;
                                 }
 
                                 // add the existing index but don't allow overwriting best server, auto server
@@ -861,7 +861,7 @@ namespace GameCapture.GameCaptureUI
             {
                 try
                 {
-                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "UpdateStreamingChannel");
                     var validServer = this.ValidServer();
                     // Null tags, status and title are replaced with empty values before they are
                     // sent to the manager.
@@ -869,11 +869,11 @@ namespace GameCapture.GameCaptureUI
                     if (tags.Status == null) tags.Status = "";
                     if (tags.Title == null) tags.Title = "";
 
-                    streamingManager.UpdateStreamingChannel(s_FormMain.m_ApplicationUniqueID, s_FormMain.m_ApplicationName, s_FormMain.m_EncryptionPassword, s_FormMain.m_ApplicationUniqueID, s_FormMain.m_TwitchTVAppKey, accessToken1, tags, validServer);
+                    streamingManager.UpdateStreamingChannel(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.PRODUCT_NAME_LONG, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY, GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, accessToken1, tags, validServer);
                 }
                 catch (Exception exception)
                 {
-                    s_VideoCaptureApiEx.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "UpdateStreamingChannel() exception=" + exception.Message);
                 }
             };
 
@@ -899,16 +899,16 @@ namespace GameCapture.GameCaptureUI
                 };
 
             // Facebook has its own privacy setting; every other provider uses the shared one.
-            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = s_FormMain.m_Settings.FacebookStreamingPrivacy;
-            else tags.Privacy = s_FormMain.m_Settings.StreamingPrivacy;
+            if (SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook) tags.Privacy = Game.Settings.FacebookStreamingPrivacy;
+            else tags.Privacy = Game.Settings.StreamingPrivacy;
 
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube)
             {
-                tags.CategoryId = s_FormMain.m_Settings.YouTubeStreamingCategoryId;
+                tags.CategoryId = Game.Settings.YouTubeStreamingCategoryId;
             } else
             if (SelectedStreamingProvider == GameCapture_StreamingProvider.Dailymotion)
             {
-                tags.CategoryId = s_FormMain.m_Settings.DailymotionCategoryId;
+                tags.CategoryId = Game.Settings.DailymotionCategoryId;
             }
             else
             {
@@ -925,17 +925,17 @@ namespace GameCapture.GameCaptureUI
 
         private void UpdateStreamingAutoCompleteStrings()
         {
-            if (s_FormMain.m_Settings == null) return;
-            if (s_FormMain.m_Settings.TwitchAutoCompleteStatusText == null) return;
+            if (Game.Settings == null) return;
+            if (Game.Settings.TwitchAutoCompleteStatusText == null) return;
             if (textBoxStreamingStatus == null) return;
             if (!String.IsNullOrEmpty(textBoxStreamingStatus.TextBoxText))
             {
                 // Adds a non-empty status to the history only if it is not already there, then
                 // rebuilds the whole autocomplete source.
-                if (!s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) s_FormMain.m_Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
+                if (!Game.Settings.TwitchAutoCompleteStatusText.Contains(textBoxStreamingStatus.TextBoxText)) Game.Settings.TwitchAutoCompleteStatusText.Add(textBoxStreamingStatus.TextBoxText);
             }
             var collection = new AutoCompleteStringCollection();
-            foreach (var s in s_FormMain.m_Settings.TwitchAutoCompleteStatusText) collection.Add(s);
+            foreach (var s in Game.Settings.TwitchAutoCompleteStatusText) collection.Add(s);
             textBoxStreamingStatus.AutoCompleteCustomSource = collection;
         }
         #endregion

@@ -254,12 +254,12 @@ namespace GameCapture.GameCaptureUI
 
             if (this.progressBarAudioLevel == null)
                 return;
-            GameCaptureContext.ToolTip.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
+            Game.ToolTips.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
 
             // Loads the stored gain of the current video input through the same slider mapping
             // that trackBarAudioGain_ValueChanged uses when saving.
-            if (GameCaptureContext.Settings != null)
-                this.trackBarAudioGain.Value = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
+            if (Game.Settings != null)
+                this.trackBarAudioGain.Value = AudioGainFromSetting(Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput));
 
             // calculate highest audio level meter value
 
@@ -269,11 +269,11 @@ namespace GameCapture.GameCaptureUI
             this.progressBarAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
 
             if (this.trackBarAudioGain != null)
-                trackBarAudioGain.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_GameAudioGainMode;
+                trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
             if (this.atw != null)
-                atw.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_VAGainMode;
+                atw.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
             if (this.ash != null)
-                ash.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_DubbingGainMode;
+                ash.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -288,8 +288,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitApi_Audio()
         {
-            GameCaptureContext.Api.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            GameCaptureContext.Api.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            Game.VideoCaptureApi.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            Game.VideoCaptureApi.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -300,8 +300,8 @@ namespace GameCapture.GameCaptureUI
             // Removing a new delegate instance works because delegates compare equal by target and
             // method. This must run before the sidebar is discarded, or the API keeps it alive and
             // keeps calling into it.
-            GameCaptureContext.Api.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            GameCaptureContext.Api.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            Game.VideoCaptureApi.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            Game.VideoCaptureApi.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -321,19 +321,19 @@ namespace GameCapture.GameCaptureUI
             // position 0.
             if (this.trackBarAudioGain.Value <= 0.0)
             {
-                GameCaptureContext.Api.Audio_SetDigitalGain(-90.0);
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                Game.VideoCaptureApi.Audio_SetDigitalGain(-90.0);
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             }
             else
             {
-                GameCaptureContext.Api.Audio_SetDigitalGain(value);
+                Game.VideoCaptureApi.Audio_SetDigitalGain(value);
                 // The tooltip is built from RoundedValue while the driver gets the unrounded
                 // Value. The displayed dB can therefore differ slightly from the gain that was
                 // applied.
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
             }
-            if (GameCaptureContext.Settings != null)
-                GameCaptureContext.Settings.Device_SetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput, value);
+            if (Game.Settings != null)
+                Game.Settings.Device_SetDigitalAudioGain(Game.Settings.CurrentVideoInput, value);
         }
 
         private void widgetPanelLevels_OnCollapsed(object sender, System.EventArgs e)
@@ -398,32 +398,32 @@ namespace GameCapture.GameCaptureUI
             // Gain editing and the related controls require an initialized device. This is
             // re-evaluated on every refresh, so state changes take effect on the next level or
             // input event.
-            this.trackBarAudioGain.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
-            this.rigidLabel5.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
-            this.cursorPlayButton1.Enabled = GameCaptureContext.State.HasState( StateCapture.DeviceInitialized );
+            this.trackBarAudioGain.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            this.rigidLabel5.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            this.cursorPlayButton1.Enabled = Game.CaptureStateManager.HasState( StateCapture.DeviceInitialized );
 
 
-            double value = GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput);
+            double value = Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput);
 
-            if (GameCaptureContext.Settings != null)
+            if (Game.Settings != null)
             {
                 this.trackBarAudioGain.Value = AudioGainFromSetting(value);
                 // DefaultValue comes from the input's default gain through the same mapping, so
                 // that resetting the slider restores that default gain.
-                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDefaultDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
+                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(Game.Settings.Device_GetDefaultDigitalAudioGain(Game.Settings.CurrentVideoInput));
             }
 
             if (this.trackBarAudioGain.Value <= 0.0)
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             else
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
 
             // The meters are zeroed and the stored peaks pulled down to the visible minimum unless
             // a device is present and initialized, video is present and the preview is running.
             // They are also zeroed while timeshift is active but not playing. Without this, the
             // last peak would stay frozen on screen.
-            if (!(GameCaptureContext.State.HasState(StateCapture.DevicePresent) && GameCaptureContext.State.HasState(StateCapture.DeviceInitialized) && GameCaptureContext.State.HasState(StateCapture.VideoPresent) &&
-                GameCaptureContext.State.HasState(StateCapture.PreviewRunning) && GameCaptureContext.State.HasState(StateCapture.VideoPresent)) || (GameCaptureContext.State.HasState(StateCapture.Timeshifting) && !GameCaptureContext.State.HasState(StateCapture.TimeshiftPlaying)))
+            if (!(Game.CaptureStateManager.HasState(StateCapture.DevicePresent) && Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent) &&
+                Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) || (Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying)))
             {
                 this.progressBarAudioLevelMicA.Value = 0;
                 this.progressBarAudioLevelMicB.Value = 0;
@@ -923,26 +923,26 @@ namespace GameCapture.GameCaptureUI
             // When no capture API exists, the constructor leaves before InitializeComponent. In
             // that case every control field stays null, which is why the audio methods check their
             // controls for null.
-            if (GameCaptureContext.Api == null)
+            if (Game.VideoCaptureApi == null)
             {
                 return;
             }
 
-            GameCaptureContext.Api.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            Game.VideoCaptureApi.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
 
-            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
+            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
             // Initialize designer code.
             this.InitializeComponent();
             // update the Control colors any time we initialize the sidebar:
             GameCaptureFormMain.UpdateControlColors(this);   // because we create these things after we draw the UI
 
-            if (GameCaptureContext.Skin != null)
+            if (Game.Appearance != null)
             {
-                this.BackColor = GameCaptureContext.Skin.Application_BackColor;
-                this.arl.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.aun.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.BackColor = Game.Appearance.Application_BackColor;
+                this.arl.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.aun.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
-            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
+            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
             // Localize controls.
             Loc.LocalizeControls(this);
@@ -991,20 +991,20 @@ namespace GameCapture.GameCaptureUI
             }
 
             float labelTextFontForAudioLevel = 20.0f;
-            if (GameCaptureContext.CustomFontFamily != null)
+            if (Game.CustomFontFamily != null)
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.atw.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioGain.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.ash.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.atw.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.ash.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes
-            GameCaptureContext.State.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
+            Game.CaptureStateManager.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
 
-            GameCaptureContext.Api.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            Game.VideoCaptureApi.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace GameCapture.GameCaptureUI
 				// The API is read on the UI thread; when called from a worker the getter blocks in
 				// Invoke until the UI thread runs the delegate, so it can deadlock if the UI
 				// thread is waiting on that worker.
-				MethodInvoker invoker = new MethodInvoker( () => { _current = GameCaptureForm.GameCaptureApi.Constructor; } );
+				MethodInvoker invoker = new MethodInvoker( () => { _current = Game.VideoCaptureApi.Constructor; } );
 				if ( twitchAccountComboBox.InvokeRequired )
 					this.Invoke( invoker );
 				else
@@ -76,7 +76,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void InitControls_Streaming()
 		{
-			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
+			Game.VideoCaptureApi.TraceIn( Name, this.Name );
 
 			// 
 			// Streaming : Default account details
@@ -90,8 +90,8 @@ namespace GameCapture.GameCaptureUI
 			clientSecret = Encryption.DecryptString( GameCaptureGlobals.YOUTUBE_STREAMING_CLIENT_SECRET, GameCaptureGlobals.YOUTUBE_STREAMING_ENCRYPTION_KEY );
 			YouTubeManagerVar = new YouTubeStreamingManager( clientId, clientSecret );
 			YouTubeManagerVar.CredentialBasePath = GetAppDataFolder();
-			YouTubeManagerVar.AuthCodeRegEx = GameCaptureForm.Settings.YouTubeAuthCodeRegEx;
-			YouTubeManagerVar.UseMonitorStream = GameCaptureForm.Settings.YouTubeUseMonitorStream;
+			YouTubeManagerVar.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+			YouTubeManagerVar.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 
 			customRtmpManager = new CustomRtmpManager();
 
@@ -100,7 +100,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 
 			string settingsPath, settingsFileName;
-			GameCaptureForm.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
+			Game.Settings.GetSettingsPath( out settingsPath, out settingsFileName );
 
 			string rtmpLogoPath = Path.Combine( Path.GetDirectoryName( settingsPath ), GameCaptureGlobals.STREAMING_LOGO_RTMP_FILENAME );
 
@@ -124,7 +124,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Set on the static FacebookManager before the Facebook streaming manager is built, so
 			// the override is already in place when that instance is created.
-			FacebookManager.PublishActionsOverride = GameCaptureForm.Settings.FacebookVideoUploadEnabledOverrideForApi;
+			FacebookManager.PublishActionsOverride = Game.Settings.FacebookVideoUploadEnabledOverrideForApi;
 
 			string appId = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_ID, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
 			string appSecret = Encryption.DecryptString( GameCaptureGlobals.FACEBOOK_APP_SECRET, GameCaptureGlobals.FACEBOOK_ENCRYPTION_KEY );
@@ -159,19 +159,19 @@ namespace GameCapture.GameCaptureUI
 			// Streaming : Status
 			// 
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "setting streaming.setting.txt_status.show_twitch_tags_box" );
 			// In the designer GameCaptureForm.Settings is not available, so the saved status text
 			// is loaded only at run time.
 			if ( DesignMode == false )
 			{
-				textBoxStreamingStatus.TextBoxText = GameCaptureForm.Settings.TwitchStatusText;
+				textBoxStreamingStatus.TextBoxText = Game.Settings.TwitchStatusText;
 			}
 
 			// 
 			// Let's anchor any controls that we couldn't from the designer
 			// 
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "move controls" );
 
 			if ( pictureBoxStreamingLogo != null && textBoxStreamingStatus != null )
 			{
@@ -209,27 +209,27 @@ namespace GameCapture.GameCaptureUI
 				pictureBoxStreamingSetup.BringToFront();
 			}
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "arrange tooltips" );
 
 			// 
 			// Let's arrage tooltips
 			// 
 
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingAddAccount, Loc.GetString("dialogCustom_sidebarPanel_content_addAccount_button_toolTip") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingRemoveAccount, Loc.GetString("dialogCustom_sidebarPanel_streaming_account_ariaLabel") );
 			// The provider name is baked into these tooltips now;
 			// comboBoxStreamingAccount_SelectedIndexChanged sets them again whenever the account
 			// changes.
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( buttonStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( buttonStreamingStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( trackBarStreamingBitrate, Loc.GetString("dialogCustom_recordContent_qualityBar_ariaLabel") );
+			Game.ToolTips.SetToolTip( checkBoxStreamingRecord, Loc.GetString("dialogCustom_pannel_capture_recorded_stream_with_game_remember") );
+			Game.ToolTips.SetToolTip( buttonStreamingSettings, Loc.GetString("dialogCustom_sidebarPanel_content_advanced_settings_hover") );
+			Game.ToolTips.SetToolTip( buttonStreamingStatus, Loc.GetString("dialogCustom_sidebarPanel_content_teamNameTitle_sendButton_toolTip") );
 
-			GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
+			Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "update controls" );
 
 			// 
 			// Update Streaming Accounts
@@ -246,12 +246,12 @@ namespace GameCapture.GameCaptureUI
 			UpdateControls_Streaming();
 			UpdateStreamingAutoCompleteStrings();
 
-			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
+			Game.VideoCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseControls_Streaming()
 		{
-			GameCaptureForm.GameCaptureApi.TraceIn( Name, this.Name );
+			Game.VideoCaptureApi.TraceIn( Name, this.Name );
 
 			if ( S_timerStreamingSetBitrate != null )
 			{
@@ -273,11 +273,11 @@ namespace GameCapture.GameCaptureUI
 
 			// The status text is saved back only on release; edits made while the panel is open
 			// live only in the text box until then.
-			GameCaptureForm.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
+			Game.Settings.TwitchStatusText = textBoxStreamingStatus.TextBoxText;
 
 			UpdateStreamingAutoCompleteStrings();
 
-			GameCaptureForm.GameCaptureApi.TraceOut( Name, this.Name );
+			Game.VideoCaptureApi.TraceOut( Name, this.Name );
 		}
 
 		private void ReleaseApi_Streaming()
@@ -311,7 +311,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					else
 					{
-						GameCaptureForm.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
+						Game.OpenHelpUrl( HelpLinkType.YouTubeLiveEvents, Loc.GetLanguageCode() );
 					}
 				}
 			}
@@ -342,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 			enableYouTube = true;
 			enableRtmp = true;
 
-			if ( GameCaptureForm.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
+			if ( Game.Settings.FacebookLiveStreamingEnabled ) enableFacebook = true;
 
 			enableRestreamIo = true;
 			enableTwitch = true;
@@ -351,9 +351,9 @@ namespace GameCapture.GameCaptureUI
 			// Auto-hide and fullscreen are switched off while the popover is open and both turned
 			// back on in the closed handler, so every path that clears S_popoverStreamingAccount
 			// must restore them.
-			GameCaptureForm.ThisForm.AutoHideSidebar = false;
+			Game.UiManager.AutoHideSidebar = false;
 			S_popoverStreamingAccount = new PopoverWindow( popover, new EventHandler( popoverStreamingAccount_PopoverClosed ) );
-			GameCaptureForm.ThisForm.AllowFullscreen = false;
+			Game.UiManager.AllowFullscreen = false;
 			S_popoverStreamingAccount.Show( pictureBoxStreamingAddAccount, null );
 		}
 
@@ -369,8 +369,8 @@ namespace GameCapture.GameCaptureUI
 			if ( popover != null ) provider = popover.StreamingProvider;
 
 			S_popoverStreamingAccount = null;
-			GameCaptureForm.ThisForm.AllowFullscreen = true;
-			GameCaptureForm.ThisForm.AutoHideSidebar = true;
+			Game.UiManager.AllowFullscreen = true;
+			Game.UiManager.AutoHideSidebar = true;
 
 			// Invalid means the user closed the popover without choosing a provider, so no login
 			// is started.
@@ -392,7 +392,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void AddStreamingAccount( GameCapture_StreamingProvider provider, StreamingManager manager, string logoutUrl )
 		{
-			if ( GameCaptureForm.Settings == null ) return; //No settings no streaming accounts
+			if ( Game.Settings == null ) return; //No settings no streaming accounts
 
 			if ( manager == null ) return;
 
@@ -417,7 +417,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// Override for Testing 
 			// 
-			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !GameCaptureForm.Settings.TwitchUseOauthLogin;
+			if ( provider == GameCapture_StreamingProvider.TwitchTV ) useOauth = !Game.Settings.TwitchUseOauthLogin;
 
 			// 
 			// Universal Control modifier
@@ -454,7 +454,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					Loc.Wait();
 
-					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "Searching for YouTube Credentials.");
 
 					//Are there any Youtube Accounts already.
 					int foundAccounts = 0;
@@ -471,11 +471,11 @@ namespace GameCapture.GameCaptureUI
 					// Cancel ends the login with no change to the stored tokens.
 					if ( t.Result == DialogResult.Cancel ) //user has selected cancel => finish login
 					{
-						GameCaptureForm.GameCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
+						Game.VideoCaptureApi.TraceLine( TraceLevel.Warning, "User chose cancel => Finishing YouTube Login" );
 						return;
 					}
 
-					GameCaptureForm.GameCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "NEW OPENWINDOW HERE FINISHED");
 
 					// The stored accounts are written back, not replaced by an empty list.
 					SetStreamingAccessTokens( provider, streams );
@@ -504,7 +504,7 @@ namespace GameCapture.GameCaptureUI
 							{
 								// The API is read again when cancel runs, because it may be gone
 								// by the time the login window closes.
-								var API = GameCaptureForm.GameCaptureApi;
+								var API = Game.VideoCaptureApi;
 								if (API != null)
 									API.SidebarIdle = false;
 							};
@@ -526,10 +526,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				// The dialog state is preserved as soon as the login window reports its handle,
 				// and released after ShowLoginForm returns, whatever the result.
-				GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, hwndForm );
+				Game.UiManager.MainForm.PreserveDialogState( true, hwndForm );
 			} );
 
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -543,9 +543,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Reading Handle creates the window handle before ShowDialog, so it can be passed on
 			// while the dialog is still hidden.
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( true, loginForm.Handle );
+			Game.UiManager.MainForm.PreserveDialogState( true, loginForm.Handle );
 			DialogResult result = loginForm.ShowDialog();
-			GameCaptureForm.ThisForm.MainForm.PreserveDialogState( false, IntPtr.Zero );
+			Game.UiManager.MainForm.PreserveDialogState( false, IntPtr.Zero );
 
 			return result;
 		}
@@ -557,7 +557,7 @@ namespace GameCapture.GameCaptureUI
 			for ( ; ; )
 			{
 				if ( e.Button != MouseButtons.Left ) return;
-				if ( GameCaptureForm.Settings == null ) return;
+				if ( Game.Settings == null ) return;
 				if ( twitchAccountComboBox == null ) return;
 				if ( twitchAccountComboBox.SelectedItem == null ) return;
 
@@ -572,7 +572,7 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Remove the host from the list
 				// 
-				DialogResult result = GameCaptureForm.ThisForm.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
+				DialogResult result = Game.UiManager.ShowMessageBox( false, "", Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_title_header" ), string.Format( Loc.GetString( "dialogStandard_sidebarPanel_streaming_remove_body_holder" ), item.ToString() ), Loc.GetString( "dialogCustom_webconsent_removeCoupon_button" ), Loc.GetString( "dialogStandard_generic_cancel" ), MessageBoxIcon.Question, true, "dialogStandard_sidebarPanel_streaming_remove_body_holder" );
 				if ( DialogResult.OK != result ) return;
 
                 // 
@@ -626,10 +626,10 @@ namespace GameCapture.GameCaptureUI
 				// 
 				// Also reset the streaming
 				// 
-				GameCaptureForm.Settings.StreamingSelectedScreenName = "";
+				Game.Settings.StreamingSelectedScreenName = "";
 				// Clearing the saved selection before the refresh keeps it from reselecting the
 				// account just removed.
-				GameCaptureForm.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
+				Game.Settings.StreamingSelectedProvider = GameCapture_StreamingProvider.Invalid;
 				UpdateStreamingAccounts( true );
 				break;
 			}
@@ -666,7 +666,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void comboBoxStreamingAccount_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if ( GameCaptureForm.Settings == null ) return;
+			if ( Game.Settings == null ) return;
 			if ( twitchAccountComboBox == null ) return;
 			if ( twitchAccountComboBox.SelectedItem == null ) return;
 
@@ -690,18 +690,18 @@ namespace GameCapture.GameCaptureUI
 			// keep their old provider name.
 			if ( string.IsNullOrEmpty( item.accessToken.name ) ) return;
 
-			GameCaptureForm.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
-			GameCaptureForm.Settings.StreamingSelectedProvider = item.provider;
+			Game.Settings.StreamingSelectedScreenName = item.accessToken.displayName;
+			Game.Settings.StreamingSelectedProvider = item.provider;
 
 			// Restream.io accounts have no status field, so the tags box and live status label are
 			// hidden for them.
 			textBoxStreamingStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 			labelStreamingLiveStatus.Visible = (item.provider != GameCapture_StreamingProvider.RestreamIo);
 
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
-			GameCaptureForm.ToolTipSidebars.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			Game.ToolTips.SetToolTip( pictureBoxStreamingLogo, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingDashboard, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ) );
+			Game.ToolTips.SetToolTip( pictureBoxStreamingOnAir, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
+			Game.ToolTips.SetToolTip( pictureBoxStreamingSetup, string.Format( Loc.GetString("dialogCustom_sidebarPanel_content_openDashboard_button_toolTip"), SelectedStreamingProviderName ));
 		}
 
 		#endregion

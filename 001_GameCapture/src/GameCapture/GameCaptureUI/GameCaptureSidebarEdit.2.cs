@@ -24,7 +24,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateMenuPropertyIds(StringCollection menuPropertyIds)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(21334));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(21334));
 			Dictionary<string, string> displayNames = new Dictionary<string, string>();
 			displayNames.Add(gi.csi(46768), Loc.GetString(gi.csi(21324)));
 			displayNames.Add(gi.csi(46763), Loc.GetString(gi.csi(21392)));
@@ -48,7 +48,7 @@ namespace GameCapture.GameCaptureUI
 
 				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Icon)null);
 				((ComboBox)this.byp).Items.Add((object)comboItem);
-				if (propertyId == Instance.Core.Data.Edit_SelectedMenuPropertyId)
+				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
 				{
 					selectedIndex = index;
 				}
@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
 				((ListControl)this.byp).SelectedIndex = selectedIndex;
 			}
 
-			Instance.Core.API.TraceOut(this.Name, gi.csi(21334));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(21334));
 		}
 
 		/// <summary>
@@ -74,26 +74,26 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateLibraryGroups(StringCollection groups)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23797));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23797));
 			((TreeView)this.byk).BeginUpdate();
 			((TreeView)this.byk).Nodes.Clear();
 			string selectedGroup = "";
-			if (Instance.Core.Data.CurrentClip.HasValue)
+			if (Game.Settings.CurrentClip.HasValue)
 			{
 				string category = this.cxt;
 				if ("" != category)
 				{
-					VideoCapture_PropertyItem propertyItem = Instance.Core.Data.CurrentClip.Value.propertyItem;
-					string value = Instance.Core.API.Library_GetPropertyItemValue(ref propertyItem, category);
+					VideoCapture_PropertyItem propertyItem = Game.Settings.CurrentClip.Value.propertyItem;
+					string value = Game.VideoCaptureApi.Library_GetPropertyItemValue(ref propertyItem, category);
 					// These two categories hold comma-separated lists, so a clip can belong to
 					// several groups. The stored group is kept if the value contains it or if it
 					// is the root label. Otherwise the first listed group is used, e.g. "a,b"
 					// selects "a".
 					if (category == gi.csi(55004) || category == gi.csi(23641))
 					{
-						if (value.Contains(Instance.Core.Data.Edit_SelectedLibraryGroup) || Instance.Core.Data.Edit_SelectedLibraryGroup == Loc.GetString(gi.csi(23777)))
+						if (value.Contains(Game.Settings.Edit_SelectedLibraryGroup) || Game.Settings.Edit_SelectedLibraryGroup == Loc.GetString(gi.csi(23777)))
 						{
-							selectedGroup = Instance.Core.Data.Edit_SelectedLibraryGroup;
+							selectedGroup = Game.Settings.Edit_SelectedLibraryGroup;
 						}
 						else
 						{
@@ -112,10 +112,10 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				selectedGroup = Instance.Core.Data.Edit_SelectedLibraryGroup;
+				selectedGroup = Game.Settings.Edit_SelectedLibraryGroup;
 			}
 
-			Instance.Core.API.TraceLine(TraceLevel.Info, gi.csi(23814));
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23814));
 			TreeNode rootNode = new TreeNode(Loc.GetString(gi.csi(23777)));
 			((TreeView)this.byk).Nodes.Add(rootNode);
 			TreeNode selectedNode = null;
@@ -123,8 +123,8 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Group keys may be swapped for display text. The selection match compares against
 				// that display text, while the raw key goes into Tag.
-				Dictionary<string, string> replacements = Instance.Core.Data.GetCreationDateReplacementString();
-				Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), groups.Count, gi.csi(23868)));
+				Dictionary<string, string> replacements = Game.Settings.GetCreationDateReplacementString();
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), groups.Count, gi.csi(23868)));
 				foreach (string group in groups)
 				{
 					string displayName = group;
@@ -155,7 +155,7 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			((TreeView)this.byk).EndUpdate();
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23797));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23797));
 		}
 
 		/// <summary>
@@ -165,7 +165,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdateLibraryItemList(List<VideoCapture_PropertyItemManaged> itemList)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23845));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23845));
 			bool changed = false;
 			if (itemList != null)
 			{
@@ -195,8 +195,8 @@ namespace GameCapture.GameCaptureUI
 
 			if (!changed)
 			{
-				Instance.Core.API.TraceLine(TraceLevel.Info, gi.csi(23891));
-				Instance.Core.API.TraceOut(this.Name, gi.csi(23845));
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23891));
+				Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23845));
 				return;
 			}
 
@@ -214,7 +214,7 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			this.bym.Items.Clear();
-			int maxVisibleClips = Instance.Core.Data.Edit_MaxVisibleClips;
+			int maxVisibleClips = Game.Settings.Edit_MaxVisibleClips;
 			// When over the limit, the newest clips by creation time are kept, but in their
 			// original order. For example, with a limit of 2 and creation times [1,3,2], the kept
 			// items are [3,2], in that list order.
@@ -241,7 +241,7 @@ namespace GameCapture.GameCaptureUI
 			int selectedIndex = -1;
 			if (itemList != null)
 			{
-				Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), itemList.Count, gi.csi(23868)));
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23857), itemList.Count, gi.csi(23868)));
 				for (int index = 0; index < itemList.Count; index++)
 				{
 					VideoCapture_PropertyItemManaged item = itemList[index];
@@ -250,16 +250,16 @@ namespace GameCapture.GameCaptureUI
 					box.UnselectedBackColor = this.bym.Items.Count % 2 == 0 ? this.bym.PrimaryBackColor : this.bym.SecondaryBackColor;
 					box.shareProviderClicked = new ShareProviderClicked(this.OnShareProviderClicked);
 					this.bym.Items.Add((ISelectableUserControl)box);
-					if (item.propertyItem.baseFilename == Instance.Core.Data.Edit_SelectedLibraryClip)
+					if (item.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
 					{
 						selectedIndex = index;
 					}
 
 					// Replaces the current clip with the fresh library copy that has the same
 					// handle, so later edits start from current data.
-					if (Instance.Core.Data.CurrentClip.HasValue && item.propertyItem.handle == Instance.Core.Data.CurrentClip.Value.propertyItem.handle)
+					if (Game.Settings.CurrentClip.HasValue && item.propertyItem.handle == Game.Settings.CurrentClip.Value.propertyItem.handle)
 					{
-						Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(item);
+						Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(item);
 					}
 				}
 			}
@@ -268,28 +268,28 @@ namespace GameCapture.GameCaptureUI
 			this.bym.SetRedraw(true);
 			// Clips are only auto-selected on the Edit page or when exported files open
 			// automatically. Otherwise the player is closed.
-			if (this.bym.Items.Count > 0 && (Instance.Core.Data.Edit_ExportOpenFileAutomatically || Instance.Core.Data.Application_CurrentPage == GameCapturePage.Edit))
+			if (this.bym.Items.Count > 0 && (Game.Settings.Edit_ExportOpenFileAutomatically || Game.Settings.Application_CurrentPage == GameCapturePage.Edit))
 			{
 				if (selectedIndex >= 0 && selectedIndex < this.bym.Items.Count)
 				{
 					this.bym.SelectedIndex = selectedIndex;
 				}
-				else if (this.bxb || !(Instance.Core.Data.Edit_SelectedLibraryClip.Length > 0))
+				else if (this.bxb || !(Game.Settings.Edit_SelectedLibraryClip.Length > 0))
 				{
 					this.bym.SelectedIndex = 0;
 				}
 			}
 			else
 			{
-				Instance.Core.API.Player_CloseFile();
+				Game.VideoCaptureApi.Player_CloseFile();
 				MainForm.Editor.ForcePlayerClose();
 			}
 
 			// The flag applies to one rebuild only.
 			this.bxb = false;
-			base.StateController.SetState(StateEdit.LibraryHasClips, Instance.Core.API.Library_GetTotalItemCount() > 0, false);
+			base.StateController.SetState(StateEdit.LibraryHasClips, Game.VideoCaptureApi.Library_GetTotalItemCount() > 0, false);
 			base.StateController.SetState(StateEdit.ClipSelected, this.SelectedPropertyItem.HasValue, false);
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23845));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23845));
 		}
 
 		private void ScrollPanelClips_SizeChanged(object sender, EventArgs e)
@@ -333,18 +333,18 @@ namespace GameCapture.GameCaptureUI
 				break;
 			}
 
-			if (!Instance.Core.Data.CurrentClip.HasValue)
+			if (!Game.Settings.CurrentClip.HasValue)
 			{
 				return;
 			}
 
-			VideoCapture_PropertyItemManaged? currentClip = new VideoCapture_PropertyItemManaged?(Instance.Core.Data.CurrentClip.Value);
+			VideoCapture_PropertyItemManaged? currentClip = new VideoCapture_PropertyItemManaged?(Game.Settings.CurrentClip.Value);
 			if (propertyItemManaged.propertyItem.handle != currentClip.Value.propertyItem.handle)
 			{
 				return;
 			}
 
-			Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(propertyItemManaged);
+			Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(propertyItemManaged);
 		}
 
 		/// <summary>
@@ -357,7 +357,7 @@ namespace GameCapture.GameCaptureUI
 			long modification = Common.DateTimeToUnixEpoch(now.ToUniversalTime());
 			modification = modification * 1000L;
 			propertyItemManaged.propertyItem.utcDateModification = modification;
-			Instance.Core.API.Library_SetPropertyItem(ref propertyItemManaged);
+			Game.VideoCaptureApi.Library_SetPropertyItem(ref propertyItemManaged);
 			if (propertyItemManaged.shareItemList == null)
 			{
 				return;
@@ -366,7 +366,7 @@ namespace GameCapture.GameCaptureUI
 			foreach (VideoCapture_ShareItem shareItem in propertyItemManaged.shareItemList)
 			{
 				VideoCapture_ShareItem item = shareItem;
-				Instance.Core.API.Library_UpdateShareItemForPropertyItem(propertyItemManaged.propertyItem.handle, ref item);
+				Game.VideoCaptureApi.Library_UpdateShareItemForPropertyItem(propertyItemManaged.propertyItem.handle, ref item);
 			}
 		}
 
@@ -376,13 +376,13 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void UpdateDuration(ulong durationMs)
 		{
-			VideoCapture_PropertyItemManaged? currentClip = Instance.Core.Data.CurrentClip;
+			VideoCapture_PropertyItemManaged? currentClip = Game.Settings.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
 			}
 
-			currentClip = Instance.Core.Data.CurrentClip;
+			currentClip = Game.Settings.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
 
 			VideoCapture_PropertyItemManaged clip = currentClip.Value;
 			clip.propertyItem.currentDurationMs = (long)durationMs;
-			Instance.Core.Data.CurrentClip = new VideoCapture_PropertyItemManaged?(clip);
+			Game.Settings.CurrentClip = new VideoCapture_PropertyItemManaged?(clip);
 			PropertyItemBox box = this.GetPropertyItemBox(clip.propertyItem.handle);
 			box.Item = new VideoCapture_PropertyItemManaged?(clip);
 			box.UpdateDuration();
@@ -399,13 +399,13 @@ namespace GameCapture.GameCaptureUI
 
 		public void UpdateThumbnail()
 		{
-			VideoCapture_PropertyItemManaged? currentClip = Instance.Core.Data.CurrentClip;
+			VideoCapture_PropertyItemManaged? currentClip = Game.Settings.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
 			}
 
-			currentClip = Instance.Core.Data.CurrentClip;
+			currentClip = Game.Settings.CurrentClip;
 			if (!currentClip.HasValue)
 			{
 				return;
@@ -422,7 +422,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void OnPlayer_Open(VideoCapture_PlayerOpenResponseManaged response)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23886));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23886));
 			if (response.data.success)
 			{
 				base.StateController.SetState(StateEdit.ClipOpened, true, false);
@@ -437,9 +437,9 @@ namespace GameCapture.GameCaptureUI
 				MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
 			}
 
-			if (Instance.Core.Renderer.VideoWindowCapture != null)
+			if (Game.UiManager.VideoWindowCapture != null)
 			{
-				Instance.Core.Renderer.VideoWindowCapture.ForceRedraw(true, true, 500);
+				Game.UiManager.VideoWindowCapture.ForceRedraw(true, true, 500);
 			}
 
 			if (VideoWindow != null)
@@ -447,28 +447,28 @@ namespace GameCapture.GameCaptureUI
 				VideoWindow.ForceRedraw(true, true, 500);
 			}
 
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23886));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23886));
 		}
 
 		private void OnPlayer_Close(bool success)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23932));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23932));
 			base.StateController.SetState(StateEdit.ClipOpened, false, false);
 			if (MainForm != null && VideoWindow != null)
 			{
 				MainForm.UpdateThumbnailClip(VideoWindow.VisiblePanel);
 			}
 
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23932));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23932));
 		}
 
 		private void OnPlayerSpeedChanged(int speed)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23917));
-			Instance.Core.API.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23960), speed));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23917));
+			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, string.Concat(gi.csi(23960), speed));
 			// Any nonzero speed counts as playing, including negative values.
 			base.StateController.SetState(StateEdit.ClipPlaying, speed != 0, false);
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23917));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23917));
 		}
 
 		/// <summary>
@@ -478,18 +478,18 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void OnPlayerClipExport(VideoCapture_PropertyItemManaged item)
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(23975));
-			string snapshotPath = Instance.Core.Data.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(item));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23975));
+			string snapshotPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(item));
 			snapshotPath = Path.Combine(snapshotPath, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);
 			snapshotPath = Path.ChangeExtension(snapshotPath, GameCaptureGlobals.EXTENSION_PNG);
 			// Reset before saving so an earlier signal cannot end the wait early.
 			this.bxf.Reset();
-			Instance.Core.Renderer.MainForm.SaveSnapshotToFile("", snapshotPath, 100, true, true, true, true);
+			Game.UiManager.MainForm.SaveSnapshotToFile("", snapshotPath, 100, true, true, true, true);
 			this.bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
-			Instance.Core.Data.Edit_SelectedLibraryClip = item.propertyItem.baseFilename;
-			Instance.Core.Data.CurrentClip = default(VideoCapture_PropertyItemManaged?);
-			Instance.Core.API.Library_GetGroupByMenuPropertyIDs();
-			Instance.Core.API.TraceOut(this.Name, gi.csi(23975));
+			Game.Settings.Edit_SelectedLibraryClip = item.propertyItem.baseFilename;
+			Game.Settings.CurrentClip = default(VideoCapture_PropertyItemManaged?);
+			Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23975));
 		}
 
 		/// <summary>
@@ -498,7 +498,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void UpdateShareView()
 		{
-			Instance.Core.API.TraceIn(this.Name, gi.csi(24016));
+			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(24016));
 			foreach (ShareItemBox box in this.bxp)
 			{
 				box.ItemClick -= new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
@@ -507,7 +507,7 @@ namespace GameCapture.GameCaptureUI
 			this.bxp.RemoveAll((ShareItemBox item) => true);
 			this.AddShareAction(ref this.itemYoutube);
 			// The Facebook entry also requires the API override flag.
-			if ((Instance.Core.Data.FacebookVideoUploadEnabled || FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Instance.Core.Data.FacebookVideoUploadEnabledOverrideForApi)
+			if ((Game.Settings.FacebookVideoUploadEnabled || FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
 			{
 				this.AddShareAction(ref this.itemFacebook);
 			}
@@ -530,7 +530,7 @@ namespace GameCapture.GameCaptureUI
 
 			((Control)this.byq).ResumeLayout();
 			this.byq.SetRedraw(true);
-			Instance.Core.API.TraceOut(this.Name, gi.csi(24016));
+			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(24016));
 		}
 
 		private void AddShareAction(ref ShareItemBox shareItemBox)
@@ -545,7 +545,7 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (!Instance.Core.Data.GetEnableShareAction(shareItemBox.ShareProvider))
+			if (!Game.Settings.GetEnableShareAction(shareItemBox.ShareProvider))
 			{
 				return;
 			}
@@ -667,8 +667,8 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			Instance.Core.API.Player_CloseFile();
-			Instance.Core.API.Library_GetGroupByMenuPropertyIDs();
+			Game.VideoCaptureApi.Player_CloseFile();
+			Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
 		}
 
 		private void Api_LibraryGetGroupByMenuPropertyIds(StringCollection strings)

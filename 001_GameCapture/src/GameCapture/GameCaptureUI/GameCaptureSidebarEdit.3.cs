@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (System.SystemException ex)
             {
-                aa.cwb.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
         }
 
@@ -57,7 +57,7 @@ namespace GameCapture.GameCaptureUI
                 PropertyItemBox item = (PropertyItemBox)bym.Items[i];
                 if (item == null || item.Item == null)
                     continue;
-                if (aa.cwc.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
+                if (Game.Settings.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
                 {
                     deleteIndex = i;
                     break;
@@ -92,7 +92,7 @@ namespace GameCapture.GameCaptureUI
                         continue;
                     // This check does not depend on i; it sets the flag whenever an item to delete
                     // is the selected clip, even one with no matching row.
-                    if (aa.cwc.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
+                    if (Game.Settings.Edit_SelectedLibraryClip == itemToDelete.Value.propertyItem.baseFilename)
                         deletingCurrentSelection = true;
 
                     if (itemToDelete.Value.propertyItem.baseFilename == item.Item.Value.propertyItem.baseFilename)
@@ -105,7 +105,7 @@ namespace GameCapture.GameCaptureUI
             // If the current selection is not among the deleted items it stays selected unchanged,
             // even if it is empty.
             if (!deletingCurrentSelection)
-                return aa.cwc.Edit_SelectedLibraryClip;
+                return Game.Settings.Edit_SelectedLibraryClip;
             if (listToDeleteItemIndex.Count < 1)
                 return null;
             listToDeleteItemIndex.Sort();
@@ -154,7 +154,7 @@ namespace GameCapture.GameCaptureUI
             // selection when multi-select is allowed) goes to the bulk path.
             if (!((ModifierKeys & Keys.Control) != Keys.Control)) // ctrl + click - delete all recordings
             {
-                aa.cwb.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceIn(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 DeleteAllRecordings();
                 return;
             }
@@ -174,8 +174,8 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
@@ -196,17 +196,17 @@ namespace GameCapture.GameCaptureUI
             // event is waited on so the file is released before the library removes it. The wait
             // is bounded by the close timeout, so removal proceeds even if the close never
             // signals.
-            if (aa.cwc.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
-                if (aa.cwc.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
+                if (Game.Settings.CurrentClip.Value.propertyItem.handle == SelectedPropertyItem.Value.propertyItem.handle)
                 {
-                    if (aa.cwi.HasState(StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
                         bxe.Reset();
-                        aa.cwb.Player_CloseFile();
+                        Game.VideoCaptureApi.Player_CloseFile();
                         bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    aa.cwc.CurrentClip = null;
+                    Game.Settings.CurrentClip = null;
                 }
             }
 
@@ -216,13 +216,13 @@ namespace GameCapture.GameCaptureUI
             // The selection is cleared before removal so nothing keeps pointing at the deleted
             // file; it is then replaced by the neighbour or, when there is none, the flag below is
             // raised.
-            if (SelectedPropertyItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
-                aa.cwc.Edit_SelectedLibraryClip = "";
+            if (SelectedPropertyItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
+                Game.Settings.Edit_SelectedLibraryClip = "";
 
-            aa.cwb.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
+            Game.VideoCaptureApi.Library_RemovePropertyItem(SelectedPropertyItem.Value.propertyItem.handle);
 
             if (nextLibraryItemSelection != null)
-                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
                 bxb = true;
 
@@ -233,11 +233,11 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             ResetSearchText();
-            aa.cwb.Library_GetGroups(filter);
-            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
+            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (aa.cwa != null)
-                aa.cwa.LogRecordingDeleted(1);
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogRecordingDeleted(1);
         }
 
         private void DeleteClips(List<VideoCapture_PropertyItemManaged?> deleteThese = null)
@@ -254,8 +254,8 @@ namespace GameCapture.GameCaptureUI
             MainForm.AllowFullscreen = true;
             if (result != DialogResult.OK)
             {
-                aa.cwb.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
-                aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, GameCaptureGlobals.TRACE_CANCEL_DELETE_ACTION);
+                Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
                 return;
             }
 
@@ -271,18 +271,18 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (aa.cwc.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
                 // delete multiple path
-                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => aa.cwc.CurrentClip.HasValue && item.HasValue && aa.cwc.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
+                foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => Game.Settings.CurrentClip.HasValue && item.HasValue && Game.Settings.CurrentClip.Value.propertyItem.handle == item.Value.propertyItem.handle))
                 {
-                    if (aa.cwi.HasState(StateEdit.ClipOpened))
+                    if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
                         bxe.Reset();
-                        aa.cwb.Player_CloseFile();
+                        Game.VideoCaptureApi.Player_CloseFile();
                         bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
-                    aa.cwc.CurrentClip = null;
+                    Game.Settings.CurrentClip = null;
                 }
             }
 
@@ -291,18 +291,18 @@ namespace GameCapture.GameCaptureUI
             string nextLibraryItemSelection = GetNextLibraryItemSelectionAfterDeleteMultiple(selectedPropertyItems);
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                if (selectedItem.Value.propertyItem.baseFilename == aa.cwc.Edit_SelectedLibraryClip)
-                    aa.cwc.Edit_SelectedLibraryClip = "";
+                if (selectedItem.Value.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
+                    Game.Settings.Edit_SelectedLibraryClip = "";
             }
 
             // Items are removed one by one by handle only after uploads are cancelled and the
             // player is closed.
             foreach (VideoCapture_PropertyItemManaged? selectedItem in selectedPropertyItems.Where(item => item.HasValue))
             {
-                aa.cwb.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
+                Game.VideoCaptureApi.Library_RemovePropertyItem(selectedItem.Value.propertyItem.handle);
             }
             if (!String.IsNullOrEmpty(nextLibraryItemSelection))
-                aa.cwc.Edit_SelectedLibraryClip = nextLibraryItemSelection;
+                Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
                 bxb = true;
 
@@ -310,11 +310,11 @@ namespace GameCapture.GameCaptureUI
             if ("" == filter)
                 return;
             ResetSearchText();
-            aa.cwb.Library_GetGroups(filter);
-            aa.cwb.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
+            Game.VideoCaptureApi.TraceOut(this.Name, GameCaptureGlobals.TRACE_DELETE_ACTION);
 
-            if (aa.cwa != null)
-                aa.cwa.LogRecordingDeleted(selectedPropertyItems.Count);
+            if (Game.UserStatistics != null)
+                Game.UserStatistics.LogRecordingDeleted(selectedPropertyItems.Count);
         }
 
         private void imageButtonUploads_Click(object sender, MouseEventArgs e)
@@ -413,23 +413,23 @@ namespace GameCapture.GameCaptureUI
             if ("" == filter)
                 return;
 
-            if (aa.cwc != null)
-                aa.cwc.Edit_SelectedMenuPropertyId = filter;
+            if (Game.Settings != null)
+                Game.Settings.Edit_SelectedMenuPropertyId = filter;
             ResetSearchText();
 
-            aa.cwb.Library_GetGroups(filter);
+            Game.VideoCaptureApi.Library_GetGroups(filter);
         }
 
         void treeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
         {
             if (byk.SelectedNode != null)
             {
-                aa.cwc.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
+                Game.Settings.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
                 ResetSearchText();
                 UpdatePropertyItemList();
             }
             // Marks library content as loaded even when no group node is selected.
-            aa.cwi.SetState(StateEdit.LibraryContentLoaded, true, false);
+            Game.EditStateManager.SetState(StateEdit.LibraryContentLoaded, true, false);
         }
 
         void listBoxClips_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
@@ -437,35 +437,35 @@ namespace GameCapture.GameCaptureUI
             ISelectableUserControl item = bym.SelectedItem;
             if (item == null)
             {
-                aa.cwb.Player_CloseFile();
+                Game.VideoCaptureApi.Player_CloseFile();
                 return;
             }
 
             PropertyItemBox box = item as PropertyItemBox;
             if (box == null || box.Item == null)
             {
-                aa.cwb.Player_CloseFile();
+                Game.VideoCaptureApi.Player_CloseFile();
                 return;
             }
 
             // player is already opened with this recording
-            if (aa.cwc.CurrentClip.HasValue)
+            if (Game.Settings.CurrentClip.HasValue)
             {
-                if (box.Item.Value.propertyItem.baseFilename == aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
+                if (box.Item.Value.propertyItem.baseFilename == Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
                     return;
             }
             
             // setting current clip - should open the player
-            aa.cwc.CurrentClip = box.Item;
+            Game.Settings.CurrentClip = box.Item;
 
             // The opened state is cleared before the new file is opened so it can be raised again
             // for the new clip.
-            if (aa.cwi.HasState(StateEdit.ClipOpened))
+            if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
             {
-                aa.cwi.SetState(StateEdit.ClipOpened, false);
+                Game.EditStateManager.SetState(StateEdit.ClipOpened, false);
             }
 
-            aa.cwi.SetState(StateEdit.ClipSelected, bym.SelectedItem != null);
+            Game.EditStateManager.SetState(StateEdit.ClipSelected, bym.SelectedItem != null);
 
             if (VideoWindow != null && VideoWindow.VideoPanel != null)
             {
@@ -476,9 +476,9 @@ namespace GameCapture.GameCaptureUI
                 double hVal = box.Item.Value.propertyItem.horizontalCroppingPercent;
                 double vVal = box.Item.Value.propertyItem.verticalCroppingPercent;
 
-                string audioSelectedId = aa.cwc.Application_AudioOutputId;
+                string audioSelectedId = Game.Settings.Application_AudioOutputId;
 
-                aa.cwb.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
+                Game.VideoCaptureApi.Player_OpenFile(box.RecordingFilename, audioSelectedId, VideoWindow.VideoPanel.Handle, hVal, vVal);
             }
         }
 
@@ -492,17 +492,17 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             //prevent reset of current clip
-            if (box.Item.Value.propertyItem.baseFilename != aa.cwc.CurrentClip.Value.propertyItem.baseFilename)
+            if (box.Item.Value.propertyItem.baseFilename != Game.Settings.CurrentClip.Value.propertyItem.baseFilename)
             {
                 return;
             }
-            if (aa.cwf.Editor != null)
+            if (Game.UiManager.Editor != null)
             {
-                aa.cwf.Editor.HandleKey(Keys.Home);
+                Game.UiManager.Editor.HandleKey(Keys.Home);
             }
             // Restarts playback from the beginning: Home moves to the start, then speed and volume
             // are set.
-            aa.cwb.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
+            Game.VideoCaptureApi.Player_SetSpeed(0, 10); //int speedInPercent, int volumeInPercent
         }
 
         void shareItemBox_ItemClick(ShareItemBox shareItemBox)

@@ -26,7 +26,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void ExportClip(ShareItemBox shareItemBox, bool isPartOfMultiExport = false)
         {
-            if (videoCaptureOutput != null)
+            if (Game.UserStatistics != null)
             {
                 // list for logging
                 // "Destination" . destination
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
                 // "ClipId"         . aClip.Handle
 
                 Obvoto.VideoCapture.VideoCapture_ShareProvider destination = shareItemBox.ShareProvider;
-                Obvoto.VideoCapture.VideoCapture_PropertyItemManaged aClip = videoCaptureEditApi.CurrentClip.Value;
+                Obvoto.VideoCapture.VideoCapture_PropertyItemManaged aClip = Game.Settings.CurrentClip.Value;
                 // A clip whose modification time still equals its creation time has never been
                 // saved after editing, so it is logged as "Unsaved".
                 string subdestination = (aClip.propertyItem.utcDateModification.Equals(aClip.propertyItem.utcDateCreation)) ? "Unsaved" : "Saved";
@@ -44,14 +44,14 @@ namespace GameCapture.GameCaptureUI
                 double duration = aClip.propertyItem.currentDurationMs / 1000.0;
                 long clipId = aClip.propertyItem.handle;
 
-                videoCaptureOutput.LogExportStart(destination.ToString(), subdestination, duration, clipId);
+                Game.UserStatistics.LogExportStart(destination.ToString(), subdestination, duration, clipId);
             }
 
 
-            bool enableHq = videoCaptureEditApi.Edit_Enable1080pExport;
-            bool performanceThrottlingOn = videoCaptureEditApi.Edit_UsePerformanceThrottlingForManualExports;
+            bool enableHq = Game.Settings.Edit_Enable1080pExport;
+            bool performanceThrottlingOn = Game.Settings.Edit_UsePerformanceThrottlingForManualExports;
             // This is only true when both throttling settings are on.
-            bool performanceThrottlingOnWithExceptions = videoCaptureEditApi.Edit_UsePerformanceThrottlingForManualExports && videoCaptureEditApi.Edit_UsePerformanceThrottlingIfNotTranscoding;
+            bool performanceThrottlingOnWithExceptions = Game.Settings.Edit_UsePerformanceThrottlingForManualExports && Game.Settings.Edit_UsePerformanceThrottlingIfNotTranscoding;
             switch (shareItemBox.ShareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
@@ -83,10 +83,10 @@ namespace GameCapture.GameCaptureUI
                 case VideoCapture_ShareProvider.FileExport:
                     // FileExport and FileExportProgressive pass the same arguments; the provider
                     // value alone tells them apart downstream.
-                    ExecuteAction_FileExport(videoCaptureEditApi.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
+                    ExecuteAction_FileExport(Game.Settings.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    ExecuteAction_FileExport(videoCaptureEditApi.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
+                    ExecuteAction_FileExport(Game.Settings.CurrentClip, shareItemBox.ShareProvider, false, true, performanceThrottlingOn, performanceThrottlingOnWithExceptions, false, isPartOfMultiExport);
                     break;
             }
         }
@@ -111,7 +111,7 @@ namespace GameCapture.GameCaptureUI
                     // ExportClip always works on CurrentClip, so each selected clip is made
                     // current before its export starts. After the loop the last exported clip
                     // stays current.
-                    videoCaptureEditApi.CurrentClip = new Nullable<VideoCapture_PropertyItemManaged>(exportItem.Value);
+                    Game.Settings.CurrentClip = new Nullable<VideoCapture_PropertyItemManaged>(exportItem.Value);
                     ExportClip(shareItemBox, true);
                 }
             }
@@ -132,7 +132,7 @@ namespace GameCapture.GameCaptureUI
             // follows the same rules as the button.
             if (e.KeyCode == Keys.Delete && (buttonDeleteClip != null && buttonDeleteClip.Enabled))
             {
-                if (videoCaptureEditApi.CurrentClip.HasValue)
+                if (Game.Settings.CurrentClip.HasValue)
                 {
                     // Synthesizes a left click because the click handler expects mouse arguments.
                     buttonDeleteClip_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
@@ -272,7 +272,7 @@ namespace GameCapture.GameCaptureUI
 
             UploadStatus status = manager.UploadStatus;
 
-            if (status == UploadStatus.Finished && videoCaptureOutput != null)
+            if (status == UploadStatus.Finished && Game.UserStatistics != null)
             {
                 // log the stop of export
                 long clipId = manager.ClipId;
@@ -289,7 +289,7 @@ namespace GameCapture.GameCaptureUI
                 if (res)
                     duration = (long)(durationMs / 1000.0);    // 1500ms get converted to 1
 
-                videoCaptureOutput.LogExportStop(destinationPath, duration, clipId);
+                Game.UserStatistics.LogExportStop(destinationPath, duration, clipId);
                 
             }
         }
@@ -305,7 +305,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                videoCaptureApi.TraceOut(this.Name, systemException.Message);
+                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
@@ -367,7 +367,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                videoCaptureApi.TraceOut(this.Name, systemException.Message);
+                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
@@ -379,13 +379,13 @@ namespace GameCapture.GameCaptureUI
             }
             catch (SystemException systemException)
             {
-                videoCaptureApi.TraceOut(this.Name, systemException.Message);
+                Game.VideoCaptureApi.TraceOut(this.Name, systemException.Message);
             }
         }
 
         private void OnFinishedOverallUI(Object sender, EventArgs e)
         {
-            videoCaptureApi.TraceIn(this.Name, "OnFinishedOverallUI");
+            Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedOverallUI");
             // The label is reset to the single-upload text while hidden, so it does not show a
             // stale count when it next appears.
             labelProgressBarExports.Text = "   " + Loc.GetString("SINGLE UPLOAD RUNNING");
@@ -408,12 +408,12 @@ namespace GameCapture.GameCaptureUI
                 catch  { /* ignored, Taskbar unavailable */ }
             }
 
-            videoCaptureApi.TraceOut(this.Name, "OnFinishedOverallUI");
+            Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedOverallUI");
         }
 
         private void OnFinishedSingleUploadUI(Object sender, EventArgs e)
         {
-            videoCaptureApi.TraceIn(this.Name, "OnFinishedSingleUploadUI");
+            Game.VideoCaptureApi.TraceIn(this.Name, "OnFinishedSingleUploadUI");
             UploadManager manager = (UploadManager)sender;
 
             imageButtonCancelExports.EnableBlend = false;
@@ -424,7 +424,7 @@ namespace GameCapture.GameCaptureUI
             // results or show errors, so these happen once for the parent upload.
             if (manager.IsSubProcess)
             {
-                videoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
+                Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
                 return;
             }
 
@@ -533,7 +533,7 @@ namespace GameCapture.GameCaptureUI
                     }
             }
 
-            videoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
+            Game.VideoCaptureApi.TraceOut(this.Name, "OnFinishedSingleUploadUI");
         }
 
         #region Support Functions
@@ -543,26 +543,26 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdatePropertyItemList()
         {
-            videoCaptureApi.TraceIn(this.Name, "UpdatePropertyItemList");
+            Game.VideoCaptureApi.TraceIn(this.Name, "UpdatePropertyItemList");
 
             // The list is only refreshed once a tree node, a sort option and a non-empty sort name
             // are all available; until then the list is left as it is.
             if (byk.SelectedNode == null)
             {
-                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
             if (this.byp.SelectedItem == null)
             {
-                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
             var sortName = this.cxt;
             if ( "" == sortName)
             {
-                videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+                Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
             string nodeId = "";
@@ -573,8 +573,8 @@ namespace GameCapture.GameCaptureUI
             var filter = this.clipSearchTextBox.TextBoxText;
 
             // The search text is passed through as it is; an empty string is also passed on.
-            videoCaptureApi.Library_GetSelectedFilteredItems(sortName, nodeId, filter);
-            videoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
+            Game.VideoCaptureApi.Library_GetSelectedFilteredItems(sortName, nodeId, filter);
+            Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
         }
         #endregion
     }

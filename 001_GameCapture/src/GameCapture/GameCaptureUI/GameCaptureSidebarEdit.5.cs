@@ -30,19 +30,19 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private bool PrepareRemuxing(VideoCapture_PropertyItemManaged? propertyItemManaged, string outFile, VIDEO_CAPTURE_VID_TRANS_PROFILE profile, double encodingVideoBitrateFactor, List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks, VideoCapture_ShareProvider provider, out UploadManager managerRemux, bool storeCover, bool usePerformanceThrottling = false, bool usePerformanceThrottlingIfNotTranscoding = false, bool isAutomaticExport = false, bool overrideDontWriteExportDescription = false)
 		{
-			aa.cwb.TraceIn(this.Name, "PrepareRemuxing");
+			Game.VideoCaptureApi.TraceIn(this.Name, "PrepareRemuxing");
 			managerRemux = null;
 			if (!propertyItemManaged.HasValue)
 			{
 				return false;
 			}
 			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
-			string text = aa.cwc.Clip_GetFilePath(propertyItemManaged);
-			string text2 = aa.cwc.Clip_GetFilePath_TS(text);
-			if (!aa.cwc.Clip_IsRecording(text2))
+			string text = Game.Settings.Clip_GetFilePath(propertyItemManaged);
+			string text2 = Game.Settings.Clip_GetFilePath_TS(text);
+			if (!Game.Settings.Clip_IsRecording(text2))
 			{
-				aa.cwb.TraceLine(TraceLevel.Error, "File not exists: " + text2);
-				aa.cwb.TraceOut(this.Name, "PrepareRemuxing");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "File not exists: " + text2);
+				Game.VideoCaptureApi.TraceOut(this.Name, "PrepareRemuxing");
 				return false;
 			}
 			RemuxSettings remuxSettings = new RemuxSettings();
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
 			remuxSettings.usePerformanceThrottlingIfNotTranscoding = usePerformanceThrottlingIfNotTranscoding;
 			remuxSettings.isAutomaticExport = isAutomaticExport;
 			// Saves the clip list before the export history and the output folder are read below.
-			aa.cwb.Player_SaveClipList();
+			Game.VideoCaptureApi.Player_SaveClipList();
 			Thread.Sleep(100);
 			string[] files = Directory.GetFiles(Path.GetDirectoryName(outFile));
 			bool flag = Array.Exists(files, delegate (string file)
@@ -83,14 +83,14 @@ namespace GameCapture.GameCaptureUI
 			{
 				if (storeCover)
 				{
-					string filePath = aa.cwc.Clip_GetFilePath_ThumbnailForCover(text);
+					string filePath = Game.Settings.Clip_GetFilePath_ThumbnailForCover(text);
 					// The reset has to happen before the snapshot request, so that the wait below
 					// only returns once this snapshot signals or the timeout runs out.
 					bxf.Reset();
-					aa.cwf.MainForm.SaveSnapshotToFile("", filePath, 720, false, storeCover, true, true);
+					Game.UiManager.MainForm.SaveSnapshotToFile("", filePath, 720, false, storeCover, true, true);
 					bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
 				}
-				aa.cwb.TraceLine(TraceLevel.Info, "Create new UploadManager");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Create new UploadManager");
 				UploadManager uploadManager = managerRemux = new RemuxManager((int)provider);
 				uploadManager.Init();
 				uploadManager.ClipId = propertyItem.handle;
@@ -113,7 +113,7 @@ namespace GameCapture.GameCaptureUI
 					{
 						continue;
 					}
-					aa.cwb.TraceLine(TraceLevel.Info, "Uploadmanager exists with same target, replace old one");
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Uploadmanager exists with same target, replace old one");
 					UploadManager uploadManager = managerRemux = new RemuxManager(remuxMgr, (int)provider);
 					uploadManager.ClipId = propertyItem.handle;
 					uploadManager.SetUploadSettings(remuxSettings);
@@ -125,9 +125,9 @@ namespace GameCapture.GameCaptureUI
 			// returns true anyway, so callers must check managerRemux.
 			if (managerRemux == null)
 			{
-				aa.cwb.TraceLine(TraceLevel.Info, "No uploadManager found");
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "No uploadManager found");
 			}
-			aa.cwb.TraceOut(this.Name, "PrepareRemuxing");
+			Game.VideoCaptureApi.TraceOut(this.Name, "PrepareRemuxing");
 			return true;
 		}
 
@@ -141,23 +141,23 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Returns false before any tracing, so without the services the export counts as
 			// already known.
-			if (aa.cwb == null || aa.cwc == null)
+			if (Game.VideoCaptureApi == null || Game.Settings == null)
 			{
 				return false;
 			}
-			aa.cwb.TraceIn(this.Name, "exportNewFile");
+			Game.VideoCaptureApi.TraceIn(this.Name, "exportNewFile");
 			bool result = false;
 			// Every failure path below returns true, which the caller treats as "export is new"
 			// and answers by starting a fresh export.
 			if (!propertyItemManaged.HasValue)
 			{
-				aa.cwb.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found");
+				Game.VideoCaptureApi.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found");
 				return true;
 			}
 			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
-			string text = aa.cwc.Clip_GetFilePath(propertyItemManaged);
-			string oldValue = aa.cwc.Clip_GetFilePath_Clips(text);
-			string text2 = aa.cwc.Clip_GetFilePath_ClipsCopy(text);
+			string text = Game.Settings.Clip_GetFilePath(propertyItemManaged);
+			string oldValue = Game.Settings.Clip_GetFilePath_Clips(text);
+			string text2 = Game.Settings.Clip_GetFilePath_ClipsCopy(text);
 			ClipExportInfo clipExportInfo = null;
 			ClipExportInfo clipExportInfo2 = null;
 			ExportInfoList exportInfoList = null;
@@ -169,7 +169,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				flag = true;
 			}
-			if (flag && (!aa.cwc.Edit_SeparateAudioTracks || aa.cwc.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			if (flag && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
 			{
 				flag = false;
 			}
@@ -178,14 +178,14 @@ namespace GameCapture.GameCaptureUI
 			{
 				flag2 = true;
 			}
-			if (flag2 && (!aa.cwc.Edit_SeparateAudioTracks || aa.cwc.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			if (flag2 && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
 			{
 				flag2 = false;
 			}
 			// Unlike the audio flags, this depends only on the provider's webcam export mode, not
 			// on any bit of the clip.
 			bool flag3 = false;
-			if (aa.cwc.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || aa.cwc.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix)
+			if (Game.Settings.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix)
 			{
 				flag3 = true;
 			}
@@ -197,13 +197,13 @@ namespace GameCapture.GameCaptureUI
 				}
 				catch (Exception ex)
 				{
-					aa.cwb.TraceOut(this.Name, ex.Message);
+					Game.VideoCaptureApi.TraceOut(this.Name, ex.Message);
 					return true;
 				}
 			}
 			else
 			{
-				aa.cwb.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found2");
+				Game.VideoCaptureApi.TraceOut(this.Name, "exportNewFile_Failed_ExportInfo_Path_Not_Found2");
 				return true;
 			}
 			// If the history file is absent, result stays false and the export is reported as
@@ -236,7 +236,7 @@ namespace GameCapture.GameCaptureUI
 				}
 				catch (Exception ex2)
 				{
-					aa.cwb.TraceOut(this.Name, ex2.Message);
+					Game.VideoCaptureApi.TraceOut(this.Name, ex2.Message);
 					return true;
 				}
 			}
@@ -273,10 +273,10 @@ namespace GameCapture.GameCaptureUI
 				}
 				catch (Exception ex3)
 				{
-					aa.cwb.TraceLine(TraceLevel.Error, ex3.Message);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex3.Message);
 				}
 			}
-			aa.cwb.TraceOut(this.Name, "exportNewFile");
+			Game.VideoCaptureApi.TraceOut(this.Name, "exportNewFile");
 			return result;
 		}
 
@@ -320,8 +320,8 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (!base.DesignMode)
 			{
-				aa.cwb.Library_UpdateShareItemForPropertyItem(clipId, ref shareItem);
-				aa.cwb.Library_GetPropertyItem(clipId);
+				Game.VideoCaptureApi.Library_UpdateShareItemForPropertyItem(clipId, ref shareItem);
+				Game.VideoCaptureApi.Library_GetPropertyItem(clipId);
 			}
 		}
 
@@ -452,14 +452,14 @@ namespace GameCapture.GameCaptureUI
 				// upload code running on another thread.
 				BeginInvoke(new MethodInvoker(delegate
 				{
-					aa.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
+					Game.OpenHelpUrl(HelpLinkType.YouTubeCreateChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
 				}));
 			}
 			else
 			{
 				BeginInvoke(new MethodInvoker(delegate
 				{
-					aa.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
+					Game.OpenHelpUrl(HelpLinkType.YouTubeStreamingChannel, Obvoto.BaseClasses.Localization.Loc.GetLanguageCode());
 				}));
 			}
 		}
@@ -467,19 +467,19 @@ namespace GameCapture.GameCaptureUI
 		public void UpdateYouTubeTokensInSettings(List<AccessToken> tokens)
 		{
 			// Stores the tokens right away; the sidebar refresh is queued on the UI thread.
-			aa.cwc.YouTubeStreamingAccessTokens = tokens;
+			Game.Settings.YouTubeStreamingAccessTokens = tokens;
 			BeginInvoke(new MethodInvoker(delegate
 			{
-				aa.cwf.SidebarCapture.UpdateStreamingAccounts(true);
+				Game.UiManager.SidebarCapture.UpdateStreamingAccounts(true);
 			}));
 		}
 
 		public void UpdateFacebookTokensInSettings(List<AccessToken> tokens)
 		{
-			aa.cwc.FacebookStreamingAccessTokens = tokens;
+			Game.Settings.FacebookStreamingAccessTokens = tokens;
 			BeginInvoke(new MethodInvoker(delegate
 			{
-				aa.cwf.SidebarCapture.UpdateStreamingAccounts(true);
+				Game.UiManager.SidebarCapture.UpdateStreamingAccounts(true);
 			}));
 		}
 
@@ -494,14 +494,14 @@ namespace GameCapture.GameCaptureUI
 		private bool PrepareUpload_YouTube(UploadManager attachedManager, bool isPartOfMultiExport = false)
 		{
 			bool result = false;
-			aa.cwb.TraceIn(this.Name, "PrepareUpload_YouTube");
+			Game.VideoCaptureApi.TraceIn(this.Name, "PrepareUpload_YouTube");
 			bool flag = true;
-			if (!aa.cwc.CurrentClip.HasValue)
+			if (!Game.Settings.CurrentClip.HasValue)
 			{
-				aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube");
+				Game.VideoCaptureApi.TraceOut(this.Name, "PrepareUpload_YouTube");
 				return false;
 			}
-			VideoCapture_PropertyItemManaged value = aa.cwc.CurrentClip.Value;
+			VideoCapture_PropertyItemManaged value = Game.Settings.CurrentClip.Value;
 			if (progressManagerYoutube.IsClipUploading(value.propertyItem.handle))
 			{
 				if (!isPartOfMultiExport)
@@ -510,7 +510,7 @@ namespace GameCapture.GameCaptureUI
 					Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", Obvoto.BaseClasses.Localization.Loc.GetString("UploadIsInProgressText"), Obvoto.BaseClasses.Localization.Loc.GetString("UploadAlreadyInProgress"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_OK"), MessageBoxIcon.Exclamation);
 					mainForm.AllowFullscreen = true;
 				}
-				aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube");
+				Game.VideoCaptureApi.TraceOut(this.Name, "PrepareUpload_YouTube");
 				return false;
 			}
 			// With two or more uploads already running for provider id 1, the watchdog is turned
@@ -519,10 +519,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				flag = false;
 			}
-			string clipFolder = aa.cwc.Clip_GetFilePath(value);
+			string clipFolder = Game.Settings.Clip_GetFilePath(value);
 			List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> uiExportTracks = PrepareExportTracks(VideoCapture_ShareProvider.YouTube, value);
-			string text = aa.cwc.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
-			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3(1, aa.cwf.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
+			string text = Game.Settings.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
+			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3(1, Game.UiManager.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
 			if (IsValidVideoLength(value, VideoCapture_ShareProvider.YouTube))
 			{
 				youtubeManager.ClipId = value.propertyItem.handle;
@@ -530,20 +530,20 @@ namespace GameCapture.GameCaptureUI
 				YouTubeUploadForm youTubeUploadForm = new YouTubeUploadForm(youtubeManager);
 				youTubeUploadForm.YouTubeApplicationName = GameCaptureGlobals.YOUTUBE_CLIENT_ID;
 				youTubeUploadForm.DeveloperKey = Obvoto.BaseClasses.Encryption.DecryptString(GameCaptureGlobals.YOUTUBE_DEVELOPER_KEY, GameCaptureGlobals.YOUTUBE_ENCRYPTION_KEY);
-				youTubeUploadForm.ApplicationLanguage = aa.cwc.Application_Language;
+				youTubeUploadForm.ApplicationLanguage = Game.Settings.Application_Language;
 				youTubeUploadForm.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
 				youTubeUploadForm.OutputFilePath = text;
 				youTubeUploadForm.Title = value.propertyItem.itemTitle;
 				youTubeUploadForm.Description = value.propertyItem.description;
 				youTubeUploadForm.Tags = value.propertyItem.tags;
-				youTubeUploadForm.PrivateFlag = aa.cwc.YouTubePrivateFlag;
+				youTubeUploadForm.PrivateFlag = Game.Settings.YouTubePrivateFlag;
 				youTubeUploadForm.AddToObvotoGamingVisible = GameCaptureGlobals.YOUTUBE_SHOW_OBVOTO_GAMING_PLAYLIST;
-				youTubeUploadForm.AddToObvotoGaming = aa.cwc.YouTubeAddToObvotoGaming;
-				youTubeUploadForm.ChunkSizeBytes = aa.cwc.YouTubeChunkSizeBytes;
-				youTubeUploadForm.SelectedAccount = aa.cwc.YouTubeSelectedAccount;
-				youTubeUploadForm.SelectedCategory = aa.cwc.YouTubeSelectedCategory;
+				youTubeUploadForm.AddToObvotoGaming = Game.Settings.YouTubeAddToObvotoGaming;
+				youTubeUploadForm.ChunkSizeBytes = Game.Settings.YouTubeChunkSizeBytes;
+				youTubeUploadForm.SelectedAccount = Game.Settings.YouTubeSelectedAccount;
+				youTubeUploadForm.SelectedCategory = Game.Settings.YouTubeSelectedCategory;
 				youTubeUploadForm.FallbackSelectedCategory = GameCaptureGlobals.YOUTUBE_DEFAULT_CATEGORY_ID;
-				youTubeUploadForm.YouTubeAccessTokens = aa.cwc.YouTubeStreamingAccessTokens;
+				youTubeUploadForm.YouTubeAccessTokens = Game.Settings.YouTubeStreamingAccessTokens;
 				mainForm.AllowFullscreen = false;
 				DialogResult dialogResult = youTubeUploadForm.ShowDialog();
 				mainForm.AllowFullscreen = true;
@@ -561,7 +561,7 @@ namespace GameCapture.GameCaptureUI
 					if (youTubeUploadSettings != null && youTubeUploadSettings.accessToken != null)
 					{
 						string text2 = youTubeUploadSettings.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
-						aa.cwf.SidebarCapture.YouTubeStreamingManager.AreLongUploadsAllowed(text2, delegate (bool status)
+						Game.UiManager.SidebarCapture.YouTubeStreamingManager.AreLongUploadsAllowed(text2, delegate (bool status)
 						{
 							base.BeginInvoke((Action)delegate
 							{
@@ -570,13 +570,13 @@ namespace GameCapture.GameCaptureUI
 								// the too-long warning.
 								if (status)
 								{
-									aa.cwc.YouTubeLongUploadsAllowed[text2] = true;
+									Game.Settings.YouTubeLongUploadsAllowed[text2] = true;
 								}
-								else if (!aa.cwc.YouTubeLongUploadsAllowed.ContainsKey(text2))
+								else if (!Game.Settings.YouTubeLongUploadsAllowed.ContainsKey(text2))
 								{
-									aa.cwc.YouTubeLongUploadsAllowed[text2] = false;
+									Game.Settings.YouTubeLongUploadsAllowed[text2] = false;
 								}
-								else if (aa.cwc.YouTubeLongUploadsAllowed[text2])
+								else if (Game.Settings.YouTubeLongUploadsAllowed[text2])
 								{
 									return;
 								}
@@ -591,7 +591,7 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 			}
-			aa.cwb.TraceOut(this.Name, "PrepareUpload_YouTube success");
+			Game.VideoCaptureApi.TraceOut(this.Name, "PrepareUpload_YouTube success");
 			return result;
 		}
 	}

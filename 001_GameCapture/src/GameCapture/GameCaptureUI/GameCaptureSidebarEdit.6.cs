@@ -28,11 +28,11 @@ namespace GameCapture.GameCaptureUI
     {
         private bool PrepareUpload_Facebook(UploadManager attachedManager, bool isPartOfMultiExport = false)
         {
-            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5990));
+            Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5990));
             bool flag = false;
-            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
                 if (this.bxs.IsClipUploading(managed.propertyItem.handle))
                 {
                     // During a multi-export the warning is suppressed, so one busy clip does not
@@ -45,13 +45,13 @@ namespace GameCapture.GameCaptureUI
                         AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
                         base.mainForm.AllowFullscreen = true;
                     }
-                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5990));
+                    Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5990));
                     return false;
                 }
-                string clipFullPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
-                string clipPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_TS(clipFullPath);
+                string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                string clipPath = Game.Settings.Clip_GetFilePath_TS(clipFullPath);
                 List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list = this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed));
-                string outputPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipFullPath, list, true);
+                string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, list, true);
                 string url = null;
                 if (managed.shareItemList != null)
                 {
@@ -66,7 +66,7 @@ namespace GameCapture.GameCaptureUI
                         }
                     }
                 }
-                FacebookManager uploadManager = new FacebookManager((int) VideoCapture_ShareProvider.Facebook, base.mainForm.SidebarCapture.FacebookStreamingManager, new UpdateTokensInSettingsDelegate(this.UpdateFacebookTokensInSettings), this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabledOverrideForApi);
+                FacebookManager uploadManager = new FacebookManager((int) VideoCapture_ShareProvider.Facebook, base.mainForm.SidebarCapture.FacebookStreamingManager, new UpdateTokensInSettingsDelegate(this.UpdateFacebookTokensInSettings), Game.Settings.FacebookVideoUploadEnabledOverrideForApi);
                 uploadManager.ClipId = managed.propertyItem.handle;
                 FacebookUploadForm form = new FacebookUploadForm(uploadManager);
                 bool uploadMediaFlag = false;
@@ -91,7 +91,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 list2.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
                 form.ProviderInfos = list2;
-                if (uploadMediaFlag || this.m_videoControlsController.m_appSettings.FacebookUploadMediaFlag)
+                if (uploadMediaFlag || Game.Settings.FacebookUploadMediaFlag)
                 {
                     form.SelectedProviderId = 2;
                 }
@@ -103,9 +103,9 @@ namespace GameCapture.GameCaptureUI
                 form.Title = managed.propertyItem.itemTitle;
                 form.Description = managed.propertyItem.description;
                 form.ForceMediaUpload = uploadMediaFlag;
-                form.FacebookAccessTokens = this.m_videoControlsController.m_appSettings.FacebookStreamingAccessTokens;
-                form.SelectedAccount = this.m_videoControlsController.m_appSettings.FacebookSelectedAccount;
-                uploadManager.FacebookPrivacyLevel = this.m_videoControlsController.m_appSettings.FacebookSelectedPrivacyLevel;
+                form.FacebookAccessTokens = Game.Settings.FacebookStreamingAccessTokens;
+                form.SelectedAccount = Game.Settings.FacebookSelectedAccount;
+                uploadManager.FacebookPrivacyLevel = Game.Settings.FacebookSelectedPrivacyLevel;
                 base.mainForm.AllowFullscreen = false;
                 DialogResult result = form.ShowDialog();
                 base.mainForm.AllowFullscreen = true;
@@ -127,9 +127,9 @@ namespace GameCapture.GameCaptureUI
                     uploadSettings.outFilePathes.Add(outputPath);
                     uploadSettings.clipDir = clipFullPath;
                     uploadManager.SetUploadSettings(uploadSettings);
-                    this.m_videoControlsController.m_appSettings.FacebookSelectedPrivacyLevel = uploadManager.FacebookPrivacyLevel;
-                    this.m_videoControlsController.m_appSettings.FacebookUploadMediaFlag = uploadSettings.isMedia;
-                    this.m_videoControlsController.m_appSettings.FacebookSelectedAccount = form.SelectedAccount;
+                    Game.Settings.FacebookSelectedPrivacyLevel = uploadManager.FacebookPrivacyLevel;
+                    Game.Settings.FacebookUploadMediaFlag = uploadSettings.isMedia;
+                    Game.Settings.FacebookSelectedAccount = form.SelectedAccount;
                     // A chained caller's manager runs after this one. Otherwise a shell manager is
                     // attached so a thumbnail is produced after the upload.
                     if (attachedManager != null)
@@ -186,17 +186,17 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
             }
-            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5990));
+            Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5990));
             return flag;
         }
 
         private bool PrepareUpload_Twitter(bool isPartOfMultiExport = false)
         {
-            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x59BD));
+            Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x59BD));
             bool flag = false;
-            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
                 if (this.progressManagerTwitter.IsClipUploading(managed.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
@@ -205,7 +205,7 @@ namespace GameCapture.GameCaptureUI
                         AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
                         base.mainForm.AllowFullscreen = true;
                     }
-                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x59BD));
+                    Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x59BD));
                     return false;
                 }
                 AccessToken token = new AccessToken(GameCaptureGlobals.TWITTER_ENCRYPTED_CONSUMER_KEY, GameCaptureGlobals.TWITTER_ENCRYPTED_CONSUMER_SECRET);
@@ -213,7 +213,7 @@ namespace GameCapture.GameCaptureUI
                 string decryptedConsumerSecret = token.DecryptSecrect(GameCaptureGlobals.TWITTER_ENCRYPTION_KEY);
                 // A preferred chunk size of zero or less falls back to 0x100000 bytes (1 MiB) per
                 // upload chunk.
-                TwitterManager uploadManager = new TwitterManager((int) VideoCapture_ShareProvider.Twitter, decryptedConsumerKey, decryptedConsumerSecret, (this.m_videoControlsController.m_appSettings.TwitterPreferredUploadChunkSizeInByte > 0) ? this.m_videoControlsController.m_appSettings.TwitterPreferredUploadChunkSizeInByte : 0x100000);
+                TwitterManager uploadManager = new TwitterManager((int) VideoCapture_ShareProvider.Twitter, decryptedConsumerKey, decryptedConsumerSecret, (Game.Settings.TwitterPreferredUploadChunkSizeInByte > 0) ? Game.Settings.TwitterPreferredUploadChunkSizeInByte : 0x100000);
                 uploadManager.ClipId = managed.propertyItem.handle;
                 uploadManager.ShowProgress = true;
                 TwitterUploadForm form = new TwitterUploadForm(uploadManager);
@@ -244,23 +244,23 @@ namespace GameCapture.GameCaptureUI
                 {
                     form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
                     form.Message = managed.propertyItem.description;
-                    form.AccessTokens = this.m_videoControlsController.m_appSettings.TwitterAccessTokens;
-                    form.SelectedScreenName = this.m_videoControlsController.m_appSettings.TwitterSelectedScreenName;
+                    form.AccessTokens = Game.Settings.TwitterAccessTokens;
+                    form.SelectedScreenName = Game.Settings.TwitterSelectedScreenName;
                     form.ProviderInfos = list;
-                    form.SelectedProviderId = this.m_videoControlsController.m_appSettings.TwitterSelectedProviderId;
-                    form.PinSearchPattern = this.m_videoControlsController.m_appSettings.TwitterPinRegex;
+                    form.SelectedProviderId = Game.Settings.TwitterSelectedProviderId;
+                    form.PinSearchPattern = Game.Settings.TwitterPinRegex;
                     base.mainForm.AllowFullscreen = false;
                     DialogResult result = form.ShowDialog();
                     base.mainForm.AllowFullscreen = true;
                     // Tokens are saved back even when the dialog is cancelled, so an account
                     // signed in during the dialog is kept.
-                    this.m_videoControlsController.m_appSettings.TwitterAccessTokens = form.AccessTokens;
+                    Game.Settings.TwitterAccessTokens = form.AccessTokens;
                     if (DialogResult.OK == result)
                     {
-                        string clipPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                        string clipPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
                         VideoCapture_ShareProvider provider = VideoCapture_ShareProvider.Twitter;
                         List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(provider, new VideoCapture_PropertyItemManaged?(managed));
-                        string outputPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipPath, list3, true);
+                        string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipPath, list3, true);
                         ShellManager mgr = new ShellManager((int) VideoCapture_ShareProvider.Twitter);
                         mgr.ClipId = managed.propertyItem.handle;
                         uploadManager.AttachManager(mgr);
@@ -296,7 +296,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
             }
-            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x59BD));
+            Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x59BD));
             return flag;
         }
 
@@ -352,11 +352,11 @@ namespace GameCapture.GameCaptureUI
 
         private bool PrepareUpload_EMail(bool isPartOfMultiExport = false)
         {
-            this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5A0D));
+            Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5A0D));
             bool flag = false;
-            if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+            if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
                 if (this.progressManagerMail.IsClipUploading(managed.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
@@ -365,7 +365,7 @@ namespace GameCapture.GameCaptureUI
                         AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
                         base.mainForm.AllowFullscreen = true;
                     }
-                    this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A0D));
+                    Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A0D));
                     return false;
                 }
                 EMailManager uploadManager = new EMailManager(4);
@@ -375,7 +375,7 @@ namespace GameCapture.GameCaptureUI
                 list.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
                 // The Facebook media entry is offered only when both the setting and the API
                 // override allow video upload.
-                if (this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabled && this.m_videoControlsController.m_appSettings.FacebookVideoUploadEnabledOverrideForApi)
+                if (Game.Settings.FacebookVideoUploadEnabled && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
                 {
                     list.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
                 }
@@ -396,7 +396,7 @@ namespace GameCapture.GameCaptureUI
                 }
                 form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
                 form.ProviderInfos = list;
-                form.SelectedProviderId = this.m_videoControlsController.m_appSettings.EMailSelectedProviderId;
+                form.SelectedProviderId = Game.Settings.EMailSelectedProviderId;
                 form.Subject = managed.propertyItem.itemTitle;
                 form.Body = managed.propertyItem.description;
                 base.mainForm.AllowFullscreen = false;
@@ -407,16 +407,16 @@ namespace GameCapture.GameCaptureUI
                     UploadSettings settings = new UploadSettings();
                     settings.title = form.Subject;
                     settings.description = form.Body;
-                    string clipFullPath = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                    string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
                     // The form's provider id is cast directly to the share-provider enum, so ids 1
                     // and 2 must keep matching YouTube and Facebook.
                     VideoCapture_ShareProvider selectedProviderId = (VideoCapture_ShareProvider) form.SelectedProviderId;
                     List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(selectedProviderId, new VideoCapture_PropertyItemManaged?(managed));
-                    string item = this.m_videoControlsController.m_appSettings.Clip_GetFilePath_MP4(clipFullPath, list3, true);
+                    string item = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, list3, true);
                     settings.outFilePathes.Add(item);
                     settings.clipDir = clipFullPath;
                     uploadManager.SetUploadSettings(settings);
-                    this.m_videoControlsController.m_appSettings.EMailSelectedProviderId = form.SelectedProviderId;
+                    Game.Settings.EMailSelectedProviderId = form.SelectedProviderId;
                     // If the chosen provider already has a stored URL, the e-mail just carries
                     // that link and is sent straight away.
                     if (form.ProviderUrl != null)
@@ -443,7 +443,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
             }
-            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A0D));
+            Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A0D));
             return flag;
         }
 
@@ -456,12 +456,12 @@ namespace GameCapture.GameCaptureUI
         {
             if (progressManager != null)
             {
-                if (this.m_videoControlsController.m_appSettings != null)
+                if (Game.Settings != null)
                 {
-                    if (this.m_videoControlsController.m_appSettings.CurrentClip != null)
+                    if (Game.Settings.CurrentClip != null)
                     {
-                        this.m_videoControlsController.m_api.TraceIn(this.Name, gi.csi(0x5A39));
-                        VideoCapture_PropertyItemManaged managed = this.m_videoControlsController.m_appSettings.CurrentClip.Value;
+                        Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5A39));
+                        VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
                         if (progressManager.IsClipUploading(managed.propertyItem.handle))
                         {
                             if (!isPartOfMultiExport)
@@ -470,7 +470,7 @@ namespace GameCapture.GameCaptureUI
                                 AdvancedMessageBox.Show("", Loc.GetString(gi.csi(0x5927)), Loc.GetString(gi.csi(0x5954)), Loc.GetString(gi.csi(0x8C4F)), MessageBoxIcon.Exclamation);
                                 base.mainForm.AllowFullscreen = true;
                             }
-                            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                            Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                         }
                         else
                         {
@@ -480,19 +480,19 @@ namespace GameCapture.GameCaptureUI
                             if (!flag)
                             {
                                 iTunesHelper.NavigateToiTunesDownload();
-                                this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                                Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                                 return;
                             }
                             str = "";
                             flag = iTunesHelper.FindImportFolder(out str);
                             if (!flag)
                             {
-                                this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                                Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                                 return;
                             }
                             ITunesManager uploadManager = new ITunesManager((int) shareProvider);
                             uploadManager.ClipId = managed.propertyItem.handle;
-                            string tmpClipFile = this.m_videoControlsController.m_appSettings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                            string tmpClipFile = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
                             string str4 = tmpClipFile + GameCaptureGlobals.EXTENSION_MP4;
                             string fileName = managed.propertyItem.itemTitle;
                             // Characters that are not valid in a file name are stripped from the
@@ -523,14 +523,14 @@ namespace GameCapture.GameCaptureUI
                             }
                             catch (Exception exception)
                             {
-                                this.m_videoControlsController.m_api.TraceLine(TraceLevel.Error, exception.Message);
+                                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, exception.Message);
                             }
                             bool isPartOfExport = true;
                             // Tracks are prepared with the IPhone provider whatever shareProvider
                             // was passed in, while the manager id and the transcoder profile come
                             // from the caller.
                             this.StartUpload(managed, path, uploadManager, progressManager, true, true, transcoderProfile, 1.0, this.PrepareExportTracks(VideoCapture_ShareProvider.IPhone, new VideoCapture_PropertyItemManaged?(managed)), false, false, false, isPartOfExport);
-                            this.m_videoControlsController.m_api.TraceOut(this.Name, gi.csi(0x5A39));
+                            Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                         }
                     }
                 }

@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
             bool isPartOfMultiExport = false   )
         {
             // Trace.
-            g.TraceIn(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
 
             // Variables.
             string applicationPath = "";
@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
             bool IsWLMInstalled = GetWindowsMovieMakerPath(ref applicationPath);
 
             // Trace.
-            g.TraceLine(
+            Game.VideoCaptureApi.TraceLine(
                 IsWLMInstalled ? TraceLevel.Info : TraceLevel.Error,
                 "CaptureProviderNotExists");
 
@@ -44,7 +44,7 @@ namespace GameCapture.GameCaptureUI
             if (!IsWLMInstalled)
             {                
                 // Warn that Windows Live is not installed.
-                g.TraceLine(
+                Game.VideoCaptureApi.TraceLine(
                     TraceLevel.Warning,
                     "WarningWindowsMovieMakerNotFound");
 
@@ -78,14 +78,14 @@ namespace GameCapture.GameCaptureUI
                     catch (Exception ex)
                     {
                         // Trace.
-                        g.TraceLine(
+                        Game.VideoCaptureApi.TraceLine(
                             TraceLevel.Error,
                             ex.Message);
                     }
                 }
 
                 // Trace.
-                g.TraceOut(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
 
                 // We're done.
                 return;
@@ -102,7 +102,7 @@ namespace GameCapture.GameCaptureUI
             }
                    
             // Trace.
-            g.TraceOut(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_WindowsLiveMovieMaker");
 
         }
 
@@ -120,28 +120,28 @@ namespace GameCapture.GameCaptureUI
             )
         {
             // Trace.
-            g.TraceIn(this.Name, "ExecuteAction_OpenFileInApplication");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ExecuteAction_OpenFileInApplication");
 
             // Check if the upload application exists on our system.
             if (!File.Exists(applicationPath))
             {
                 // Trace.
-                g.TraceLine(
+                Game.VideoCaptureApi.TraceLine(
                     TraceLevel.Error,
                     applicationPath + " not found.");
 
                 // Trace.
-                g.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
 
                 // We're done.
                 return;
             }
 
             // Check if we have a valid current clip item.
-            if (!GameCaptureApp.VideoCaptureApi.CurrentClip.HasValue)
+            if (!Game.Settings.CurrentClip.HasValue)
             {
                 // Trace.
-                g.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
 
                 // We're done.
                 return;
@@ -149,7 +149,7 @@ namespace GameCapture.GameCaptureUI
 
             // We're safe to access it.
             VideoCapture_PropertyItemManaged propertyItemManaged =
-                GameCaptureApp.VideoCaptureApi.CurrentClip.Value;
+                Game.Settings.CurrentClip.Value;
 
             // Is that file currently open?
             if (progressManager.IsClipUploading(
@@ -174,7 +174,7 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 // Trace.
-                GameCaptureApp.Controller.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
 
                 // We're done.
                 return;
@@ -191,9 +191,9 @@ namespace GameCapture.GameCaptureUI
             // conditions must hold: the clip has the track, separate audio tracks are enabled, and
             // the provider's mode is INCLUDE or INCLUDE_AS_SINGLE_FILE.
             if (2 == (propertyItemManaged.propertyItem.separateAudioTracks & 2) &&
-                GameCaptureApp.VideoCaptureApi.Edit_SeparateAudioTracks &&
-                (GameCaptureApp.VideoCaptureApi.Edit_GetLiveCommentaryExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
-                    GameCaptureApp.VideoCaptureApi.Edit_GetLiveCommentaryExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE)    )
+                Game.Settings.Edit_SeparateAudioTracks &&
+                (Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
+                    Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE)    )
             {
                 PerformRemultiplexingLiveCommentary = true;
             }
@@ -203,9 +203,9 @@ namespace GameCapture.GameCaptureUI
             // Bit 4 of separateAudioTracks marks a recorded sound capture track. The same three
             // conditions apply as for the live commentary.
             if (4 == (propertyItemManaged.propertyItem.separateAudioTracks & 4) &&
-                GameCaptureApp.VideoCaptureApi.Edit_SeparateAudioTracks &&
-                (GameCaptureApp.VideoCaptureApi.Edit_GetSoundCaptureExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
-                    GameCaptureApp.VideoCaptureApi.Edit_GetSoundCaptureExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE))
+                Game.Settings.Edit_SeparateAudioTracks &&
+                (Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
+                    Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE))
             {
                 PerformRemultiplexingSoundCapture = true;
             }
@@ -216,7 +216,7 @@ namespace GameCapture.GameCaptureUI
             // INCLUDE_AS_SINGLE_FILE triggers a separate webcam file here, and
             // Edit_SeparateAudioTracks is not consulted.
             if (2 == (propertyItemManaged.propertyItem.separateVideoTracks & 2) &&
-                GameCaptureApp.VideoCaptureApi.Edit_GetWebcamExportMode(shareProvider)
+                Game.Settings.Edit_GetWebcamExportMode(shareProvider)
                     == VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE
                         .VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE)
             {
@@ -262,21 +262,21 @@ namespace GameCapture.GameCaptureUI
             ////////////////////////////////////////////////////////////////////
 
             // Get the paths.
-            string directoryPath = GameCaptureApp.VideoCaptureApi.Clip_GetFilePath(propertyItemManaged);
+            string directoryPath = Game.Settings.Clip_GetFilePath(propertyItemManaged);
 
             // Overwrite_Existing_SourceFile is true for all three paths, so files left by an
             // earlier open of the same clip are replaced rather than renamed.
-            string input_PathMp4 = GameCaptureApp.VideoCaptureApi.Clip_GetFilePath_MP4(directoryPath,
+            string input_PathMp4 = Game.Settings.Clip_GetFilePath_MP4(directoryPath,
                     OutTracks: outpathsTracks, 
                     Overwrite_Existing_SourceFile: true);
 
             // Live commentary and sound capture tracks share this one m4a path, so both remux
             // steps below write the same file.
-            string output_PathM4a = GameCaptureApp.VideoCaptureApi.Clip_GetFilePath_M4A(directoryPath, 
+            string output_PathM4a = Game.Settings.Clip_GetFilePath_M4A(directoryPath, 
                     OutTracks: outpathsTracksLiveCommentary, 
                     Overwrite_Existing_SourceFile: true);
 
-            string output_PathM4v = GameCaptureApp.VideoCaptureApi.Clip_GetFilePath_M4V(directoryPath,
+            string output_PathM4v = Game.Settings.Clip_GetFilePath_M4V(directoryPath,
                     OutTracks: outpathsTracksWebcam,
                     Overwrite_Existing_SourceFile: true);
 
@@ -427,7 +427,7 @@ namespace GameCapture.GameCaptureUI
 
             
             // Print out when leaving.
-            g.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_OpenFileInApplication");
 
         }
 
@@ -534,10 +534,10 @@ namespace GameCapture.GameCaptureUI
 
                 // Check for included live commentary track that should be separated.
                 if (2 == (propertyItem.Value.propertyItem.separateAudioTracks & 2) &&
-                    GameCaptureApp.VideoCaptureApi.Edit_SeparateAudioTracks && (
-                        GameCaptureApp.VideoCaptureApi.Edit_GetLiveCommentaryExportMode(shareProvider) ==
+                    Game.Settings.Edit_SeparateAudioTracks && (
+                        Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) ==
                             VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
-                        GameCaptureApp.VideoCaptureApi.Edit_GetLiveCommentaryExportMode(shareProvider) ==
+                        Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) ==
                             VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE))
                 {                    
                     // Each separate track export goes through the same internal path, so it gets
@@ -554,10 +554,10 @@ namespace GameCapture.GameCaptureUI
 
                 // Check for included sound capture track that should be separated.
                 if (4 == (propertyItem.Value.propertyItem.separateAudioTracks & 4) &&
-                        GameCaptureApp.VideoCaptureApi.Edit_SeparateAudioTracks && (
-                            GameCaptureApp.VideoCaptureApi.Edit_GetSoundCaptureExportMode(shareProvider) ==
+                        Game.Settings.Edit_SeparateAudioTracks && (
+                            Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) ==
                                 VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
-                            GameCaptureApp.VideoCaptureApi.Edit_GetSoundCaptureExportMode(shareProvider) ==
+                            Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) ==
                                 VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE))
                 {
                     // The sound capture track gets its own m4a here, unlike the
@@ -574,9 +574,9 @@ namespace GameCapture.GameCaptureUI
 
                 // Check for included webcam track that should be separated.
                 if (2 == (propertyItem.Value.propertyItem.separateVideoTracks & 2) && (
-                        GameCaptureApp.VideoCaptureApi.Edit_GetWebcamExportMode(shareProvider) ==
+                        Game.Settings.Edit_GetWebcamExportMode(shareProvider) ==
                             VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE ||
-                        GameCaptureApp.VideoCaptureApi.Edit_GetWebcamExportMode(shareProvider) ==
+                        Game.Settings.Edit_GetWebcamExportMode(shareProvider) ==
                             VideoCapture.Api.VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_INCLUDE_AS_SINGLE_FILE))
                 {
                     // Here the webcam is exported for both INCLUDE and INCLUDE_AS_SINGLE_FILE, and
@@ -609,13 +609,13 @@ namespace GameCapture.GameCaptureUI
             bool isAutomaticExport )
         {
             // Trace.
-            g.TraceIn(this.Name, "ExecuteAction_FileExport");
+            Game.VideoCaptureApi.TraceIn(this.Name, "ExecuteAction_FileExport");
 
             // Check if we have a valid property item.
             if (!propertyItem.HasValue)
             {
                 // Trace.
-                g.TraceOut(this.Name, "ExecuteAction_FileExport");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_FileExport");
 
                 // We're done.
                 return;
@@ -686,7 +686,7 @@ namespace GameCapture.GameCaptureUI
                 }                
                 
                 // Trace.
-                GameCaptureApp.Controller.TraceOut(this.Name, "ExecuteAction_FileExport");
+                Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_FileExport");
 
                 // We're done.
                 return;
@@ -703,7 +703,7 @@ namespace GameCapture.GameCaptureUI
             if (autoConvert == false)
             {
                 // Force update the last played clip list so that the file system path is going to be exact.
-                GameCaptureApp.Controller.Player_SaveClipList();
+                Game.VideoCaptureApi.Player_SaveClipList();
 
                 // Wait 100msec so that we give the save clip list
                 // code a chance to getting flushed to disk
@@ -727,7 +727,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             // Check if the file exists.
                             if (System.IO.File.Exists(foundItem.contentUrl) ||
-                                GameCaptureApp.VideoCaptureApi.Capture_VideoExportFileName.Contains(
+                                Game.Settings.Capture_VideoExportFileName.Contains(
                                     GameCaptureGlobals.FILE_EXPORT_NUMBER) )
                             {
                                 // Flag that we found an existing file.
@@ -749,7 +749,7 @@ namespace GameCapture.GameCaptureUI
             shellManager.ClipId = propertyItemManaged.propertyItem.handle;
 
             // Create a file name defined by the user. Note: File size must not be > 260/255 byte.
-            string directoryPath = GameCaptureApp.VideoCaptureApi.Clip_GetFilePath(propertyItem);
+            string directoryPath = Game.Settings.Clip_GetFilePath(propertyItem);
             // utcDateCreation is divided by 1000 before the epoch conversion, so it holds
             // milliseconds. For example, 1000000000000 becomes 1000000000 seconds.
             long creationDateTime = propertyItemManaged.propertyItem.utcDateCreation / 1000;
@@ -763,7 +763,7 @@ namespace GameCapture.GameCaptureUI
 
             // The length is taken from the export directory even when it is empty and the library
             // directory is used below, so the budget then comes out as 254.
-            int dirLength = GameCaptureApp.VideoCaptureApi.Capture_VideoExportDirectory.Length;
+            int dirLength = Game.Settings.Capture_VideoExportDirectory.Length;
 
             // Calculate the remaining chars.
             int fileLength = filePathMaxLength - dirLength - pathNameMaxLengthOffset;
@@ -774,7 +774,7 @@ namespace GameCapture.GameCaptureUI
             ////////////////////////////////////////////////////////////////////
 
             // Format the export file name.                                    
-            string exportFileName = GameCaptureApp.VideoCaptureApi.Capture_VideoExportFileName;
+            string exportFileName = Game.Settings.Capture_VideoExportFileName;
             // The formatted name is limited to fileLength; the localized suffix appended below for
             // separate tracks is not counted in that limit.
             exportFileName = SettingsContainer.FormatVideoExportFileName(exportFileName,
@@ -843,16 +843,16 @@ namespace GameCapture.GameCaptureUI
 
             string locationInfo = "";
             // An empty export directory means exports go into the library directory instead.
-            if (GameCaptureApp.VideoCaptureApi.Capture_VideoExportDirectory != "")
+            if (Game.Settings.Capture_VideoExportDirectory != "")
             {
                 locationInfo = Path.Combine(
-                    GameCaptureApp.VideoCaptureApi.Capture_VideoExportDirectory,
+                    Game.Settings.Capture_VideoExportDirectory,
                             exportFileName + exportFileExtension);
             }
             else
             {
                 locationInfo = Path.Combine(
-                    GameCaptureApp.VideoCaptureApi.Capture_LibraryDirectory,
+                    Game.Settings.Capture_LibraryDirectory,
                             exportFileName + exportFileExtension);
             }            
 
@@ -958,7 +958,7 @@ namespace GameCapture.GameCaptureUI
             if (shareProvider == VideoCapture.VideoCapture_ShareProvider.FileExportProgressive)
             {
                 // Store the encode settings for later comparison to detect a copy stream export.
-                double speedFactor = GameCaptureApp.VideoCaptureApi.Device_VideoBitrateFactor;
+                double speedFactor = Game.Settings.Device_VideoBitrateFactor;
 
                 // This routine checks if we need to transcode or just copy the image over.
                 StartUpload(propertyItemManaged,
@@ -994,7 +994,7 @@ namespace GameCapture.GameCaptureUI
             }
                                         
             // Print out when leaving.
-            g.TraceOut(this.Name, "ExecuteAction_FileExport");
+            Game.VideoCaptureApi.TraceOut(this.Name, "ExecuteAction_FileExport");
         }
     }
 }

@@ -29,7 +29,7 @@ namespace GameCapture.GameCaptureUI
                         item5.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_ORIGINAL;
                         // The webcam is added to the mixed video for MIX and COPY. Any other
                         // webcam mode leaves only the original video.
-                        if (AppGlobals.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_MIX || AppGlobals.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
+                        if (Game.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_MIX || Game.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
                             item5.videoTracks |= VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_WEBCAM;
                         }
@@ -39,13 +39,13 @@ namespace GameCapture.GameCaptureUI
                         // export mode is nonzero. COPY mode always mixes it in. The default case
                         // reads propertyItem.Value, so propertyItem must have a value here or the
                         // nullable throws InvalidOperationException.
-                        if (!((propertyItem.Value.propertyItem.separateAudioTracks & 2) != 0 && AppGlobals.Settings.Edit_SeparateAudioTracks && AppGlobals.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) != 0) || AppGlobals.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
+                        if (!((propertyItem.Value.propertyItem.separateAudioTracks & 2) != 0 && Game.Settings.Edit_SeparateAudioTracks && Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) != 0) || Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
                             item5.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_LIVECOMMENTARY;
                         }
                         // Same rule as live commentary, using bit 4 and the sound capture export
                         // mode.
-                        if (!((propertyItem.Value.propertyItem.separateAudioTracks & 4) != 0 && AppGlobals.Settings.Edit_SeparateAudioTracks && AppGlobals.Settings.Edit_GetSoundCaptureExportMode(shareProvider) != 0) || AppGlobals.Settings.Edit_GetSoundCaptureExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
+                        if (!((propertyItem.Value.propertyItem.separateAudioTracks & 4) != 0 && Game.Settings.Edit_SeparateAudioTracks && Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) != 0) || Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
                             item5.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_SOUNDCAPTURE;
                         }
@@ -166,7 +166,7 @@ namespace GameCapture.GameCaptureUI
             }
             catch (Exception ex)
             {
-                Logger.TraceLine(TraceLevel.Error, ex.Message);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
             if (text == null)
             {

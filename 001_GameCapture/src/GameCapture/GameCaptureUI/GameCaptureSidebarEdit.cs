@@ -239,10 +239,10 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			AssemblyInfo.Api.TraceIn("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
+			Game.VideoCaptureApi.TraceIn("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
 
             this.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
-            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "RightToLeft set");
+            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "RightToLeft set");
             //
             // Required for Windows Form Designer support
             //
@@ -255,28 +255,28 @@ namespace GameCapture.GameCaptureUI
             //
             // Apply theming
             //
-            if (AssemblyInfo.Design != null)
+            if (Game.Appearance != null)
             {
-                this.BackColor = AssemblyInfo.Design.Application_BackColor;
+                this.BackColor = Game.Appearance.Application_BackColor;
 
-                this.panelGroups.BackColor = AssemblyInfo.Design.Application_BackColor;
-                this.panelPlayerControllSpace.BackColor = AssemblyInfo.Design.Application_BackColor;
-                this.panelProperties.BackColor = AssemblyInfo.Design.Application_BackColor;
+                this.panelGroups.BackColor = Game.Appearance.Application_BackColor;
+                this.panelPlayerControllSpace.BackColor = Game.Appearance.Application_BackColor;
+                this.panelProperties.BackColor = Game.Appearance.Application_BackColor;
 
-                this.bym.PrimaryBackColor = AssemblyInfo.Design.SidebarEdit_ClipList_BackColor_Primary;
-                this.bym.SecondaryBackColor = AssemblyInfo.Design.SidebarEdit_ClipList_BackColor_Secondary;
-                this.byq.PrimaryBackColor = AssemblyInfo.Design.SidebarEdit_SharingList_BackColor;
-                this.byq.SecondaryBackColor = AssemblyInfo.Design.SidebarEdit_SharingList_BackColor;
+                this.bym.PrimaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Primary;
+                this.bym.SecondaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Secondary;
+                this.byq.PrimaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
+                this.byq.SecondaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
                 
-                this.advancedSplitContainerGroups.BackColor = AssemblyInfo.Design.SidebarEdit_Splitter_BackColor;
-                this.advancedSplitContainer.BackColor = AssemblyInfo.Design.SidebarEdit_Splitter_BackColor;
+                this.advancedSplitContainerGroups.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
+                this.advancedSplitContainer.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
                 
             }
-            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Colors set");
+            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Colors set");
             // Localization runs after theming and before the size calculations, so translated
             // texts are in place when heights are read.
             Loc.LocalizeControls(this);
-            AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Localization done");
+            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Localization done");
 
             
 			ShareItemBox commonSubControl = new ShareItemBox(null);
@@ -301,9 +301,9 @@ namespace GameCapture.GameCaptureUI
             //
             // State machine update handling
             //
-            AssemblyInfo.StateMachine.StateChanged += new StateChangedDelegate(StateEdit_StateChanged);
+            Game.EditStateManager.StateChanged += new StateChangedDelegate(StateEdit_StateChanged);
 
-			AssemblyInfo.Api.TraceOut("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
+			Game.VideoCaptureApi.TraceOut("GameCaptureSidebarEdit", "GameCaptureSidebarEdit");
 		}
 
        
@@ -320,7 +320,7 @@ namespace GameCapture.GameCaptureUI
 		/// </param>
 		private void GameCaptureSidebarEdit_Load(object sender, EventArgs e)
 		{
-			AssemblyInfo.Api.TraceIn(this.Name, "GameCaptureSidebarEdit_Load");
+			Game.VideoCaptureApi.TraceIn(this.Name, "GameCaptureSidebarEdit_Load");
 
 			if (this.clipSearchButton != null && this.clipSearchTextBox != null)
 			{
@@ -348,20 +348,20 @@ namespace GameCapture.GameCaptureUI
             //
             // Library Events
             //
-			AssemblyInfo.Api.LibrarySetDirectoryPath += new BoolDelegate(Api_LibrarySetDirectoryPath);
-			AssemblyInfo.Api.LibraryGetGroupByMenuPropertyIds += new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
-			AssemblyInfo.Api.LibraryGetGroups += new StringCollectionDelegate(Api_LibraryGetGroups);
-			AssemblyInfo.Api.LibraryGetPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
-			AssemblyInfo.Api.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
-			AssemblyInfo.Api.PlayerGetSnapshot += new BitmapDelegate(Api_PlayerGetSnapshot);
+			Game.VideoCaptureApi.LibrarySetDirectoryPath += new BoolDelegate(Api_LibrarySetDirectoryPath);
+			Game.VideoCaptureApi.LibraryGetGroupByMenuPropertyIds += new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
+			Game.VideoCaptureApi.LibraryGetGroups += new StringCollectionDelegate(Api_LibraryGetGroups);
+			Game.VideoCaptureApi.LibraryGetPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
+			Game.VideoCaptureApi.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
+			Game.VideoCaptureApi.PlayerGetSnapshot += new BitmapDelegate(Api_PlayerGetSnapshot);
 
-			AssemblyInfo.Api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-			AssemblyInfo.Api.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
-			AssemblyInfo.Api.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
-			AssemblyInfo.Api.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
-			AssemblyInfo.Api.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
+			Game.VideoCaptureApi.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+			Game.VideoCaptureApi.PlayerClosed += new BoolDelegate(Api_PlayerClosed);
+			Game.VideoCaptureApi.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
+			Game.VideoCaptureApi.FilePlayer.OnSpeedChanged += new IntDelegate(Api_PlayerSpeedChanged);
+			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile += new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
 
-			AssemblyInfo.Api.MultiplexerStoppedAbortAll += new VoidDelegate(Api_MultiplexerStoppedAbortAll);
+			Game.VideoCaptureApi.MultiplexerStoppedAbortAll += new VoidDelegate(Api_MultiplexerStoppedAbortAll);
 
             this.clipSearchTextBox.AdvancedTextChanged += new AdvancedTextBox.TextChangedDelegate(advancedTextBoxTextChanged);
 
@@ -371,7 +371,7 @@ namespace GameCapture.GameCaptureUI
 
             // This asks the Api for the group-by ids. The handler subscribed above receives the
             // answer, so the subscription must come first.
-            AssemblyInfo.Api.Library_GetGroupByMenuPropertyIDs();
+            Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
 
             //
             // Sharing
@@ -380,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			// Each saved upload becomes a fresh UploadManager that is not running. Its status is
 			// cast straight from the stored integer, so stored values must stay in step with the
 			// UploadStatus enum.
-			foreach (AppSettings_Upload dump in AssemblyInfo.Settings.Uploads)
+			foreach (AppSettings_Upload dump in Game.Settings.Uploads)
 			{
 				UploadManager um = new UploadManager(dump.providerId);
 				UploadSettings us = new UploadSettings();
@@ -500,21 +500,21 @@ namespace GameCapture.GameCaptureUI
 			this.imageProgressBarExports.Visible = false;
 			this.labelProgressBarExports.Visible = false;
 
-            AssemblyInfo.ToolTip.SetToolTip(this.buttonSearch, Loc.GetString("BodyTooltip_SearchClips"));
-            AssemblyInfo.ToolTip.SetToolTip(this.imageButtonCancelExports, Loc.GetString("BodyCancelAll"));
-            AssemblyInfo.ToolTip.SetToolTip(this.clipSearchTextBox, Loc.GetString("BodyTooltip_EditSearchClips"));
+            Game.ToolTips.SetToolTip(this.buttonSearch, Loc.GetString("BodyTooltip_SearchClips"));
+            Game.ToolTips.SetToolTip(this.imageButtonCancelExports, Loc.GetString("BodyCancelAll"));
+            Game.ToolTips.SetToolTip(this.clipSearchTextBox, Loc.GetString("BodyTooltip_EditSearchClips"));
 
 			
             // The state is marked SidebarInitialized before ResumeLayout. Listeners react while
             // layout is still suspended.
-            AssemblyInfo.StateMachine.SetState(StateEdit.SidebarInitialized, true, false);
+            Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, false);
 			this.ResumeLayout();
             //
             // Create reset events
             //
             this.switchToLibraryEvent = new ManualResetEvent(false);
             this.updateBrowserOverlayEvent = new ManualResetEvent(false);
-            AssemblyInfo.Api.TraceOut(this.Name, "GameCaptureSidebarEdit_Load");
+            Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureSidebarEdit_Load");
 		}
 		#endregion
 
@@ -590,15 +590,15 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// Sound is muted before the player file is closed, so no audio plays during shutdown.
-			AssemblyInfo.Api.Player_MuteSound(true);
-			AssemblyInfo.Api.Player_CloseFile();
+			Game.VideoCaptureApi.Player_MuteSound(true);
+			Game.VideoCaptureApi.Player_CloseFile();
 
-			AssemblyInfo.Settings.Edit_SplitterDistanceClips = this.advancedSplitContainer.SplitterDistance;
-			AssemblyInfo.Settings.Edit_SplitterDistanceGroups = this.advancedSplitContainerGroups.SplitterDistance;
+			Game.Settings.Edit_SplitterDistanceClips = this.advancedSplitContainer.SplitterDistance;
+			Game.Settings.Edit_SplitterDistanceGroups = this.advancedSplitContainerGroups.SplitterDistance;
 			// The saved upload list is rebuilt from scratch. Every manager, finished or not, is
 			// written back, so after clearing, the settings hold exactly the managers of this
 			// session.
-			AssemblyInfo.Settings.ClearUploads();
+			Game.Settings.ClearUploads();
 
 			if (this.uploadManagers != null)
 			{
@@ -610,18 +610,18 @@ namespace GameCapture.GameCaptureUI
 					{
 						m.CancelUpload("");
 					}
-					AssemblyInfo.Settings.AddUpload(m);
+					Game.Settings.AddUpload(m);
 				}
 			}
 			
 
-			AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "SAVE CLOSE 1");
+			Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "SAVE CLOSE 1");
 			// This must be reset before Mux_AbortAll is called. Otherwise a completion reported
 			// during that call would be overwritten and the loop would always run the full 2
 			// seconds.
 			this.canceled = false;
-			AssemblyInfo.Api.Mux_AbortAll();
-			AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Waiting for multiplexer abort");
+			Game.VideoCaptureApi.Mux_AbortAll();
+			Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Waiting for multiplexer abort");
 			// Mux_AbortAll is waited on for at most 100 × 20 ms = 2 seconds. The loop stops early
 			// once canceled is true again. canceled is cleared just above so that a value left
 			// from before the abort cannot end the wait. The UI thread blocks for the whole wait.
@@ -630,7 +630,7 @@ namespace GameCapture.GameCaptureUI
 				Thread.Sleep(20);
 				if (this.canceled)
 				{
-					AssemblyInfo.Api.TraceLine(System.Diagnostics.TraceLevel.Info, "Edit closed nicely after " + i + "/20 seconds.");
+					Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "Edit closed nicely after " + i + "/20 seconds.");
 					break;
 				}
 			}
@@ -639,22 +639,22 @@ namespace GameCapture.GameCaptureUI
 			// delegate equality compares the target and method. The list must mirror the
 			// subscriptions made in the Load handler, or the closed form stays referenced by the
 			// Api.
-			AssemblyInfo.Api.LibrarySetDirectoryPath -= new BoolDelegate(Api_LibrarySetDirectoryPath);
-			AssemblyInfo.Api.LibraryGetGroupByMenuPropertyIds -= new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
-			AssemblyInfo.Api.LibraryGetGroups -= new StringCollectionDelegate(Api_LibraryGetGroups);
-			AssemblyInfo.Api.LibraryGetPropertyItem -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
-			AssemblyInfo.Api.LibraryGetFilteredItems -= new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
-			AssemblyInfo.Api.PlayerGetSnapshot -= new BitmapDelegate(Api_PlayerGetSnapshot);
-			AssemblyInfo.Api.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
-			AssemblyInfo.Api.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
-			AssemblyInfo.Api.PlayerClipExported -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
-			AssemblyInfo.Api.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
-			AssemblyInfo.Api.FilePlayer.OnApi_PlayerStoreImageToFile -= new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
-			AssemblyInfo.Api.MultiplexerStoppedAbortAll -= new VoidDelegate(Api_MultiplexerStoppedAbortAll);
+			Game.VideoCaptureApi.LibrarySetDirectoryPath -= new BoolDelegate(Api_LibrarySetDirectoryPath);
+			Game.VideoCaptureApi.LibraryGetGroupByMenuPropertyIds -= new StringCollectionDelegate(Api_LibraryGetGroupByMenuPropertyIds);
+			Game.VideoCaptureApi.LibraryGetGroups -= new StringCollectionDelegate(Api_LibraryGetGroups);
+			Game.VideoCaptureApi.LibraryGetPropertyItem -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_LibraryGetItem);
+			Game.VideoCaptureApi.LibraryGetFilteredItems -= new VideoCaptureApiEx.PropertyItemList_Delegate(Api_LibraryGetFilteredItems);
+			Game.VideoCaptureApi.PlayerGetSnapshot -= new BitmapDelegate(Api_PlayerGetSnapshot);
+			Game.VideoCaptureApi.PlayerOpened -= new VideoCaptureApiEx.PlayerOpenResponse_Delegate(Api_PlayerOpened);
+			Game.VideoCaptureApi.PlayerClosed -= new BoolDelegate(Api_PlayerClosed);
+			Game.VideoCaptureApi.PlayerClipExported -= new VideoCaptureApiEx.PropertyItem_Delegate(Api_PlayerClipExported);
+			Game.VideoCaptureApi.FilePlayer.OnSpeedChanged -= new IntDelegate(Api_PlayerSpeedChanged);
+			Game.VideoCaptureApi.FilePlayer.OnApi_PlayerStoreImageToFile -= new BoolDelegate(FilePlayer_OnApi_PlayerStoreImageToFile);
+			Game.VideoCaptureApi.MultiplexerStoppedAbortAll -= new VoidDelegate(Api_MultiplexerStoppedAbortAll);
 
 			// The state handler is added in the constructor, not in Load, but it is removed here
 			// as well.
-			AssemblyInfo.StateMachine.StateChanged -= new StateChangedDelegate(StateEdit_StateChanged);
+			Game.EditStateManager.StateChanged -= new StateChangedDelegate(StateEdit_StateChanged);
 
             // The events are disposed only after all handlers are detached. This keeps a late
             // callback less likely to touch them.
@@ -674,8 +674,8 @@ namespace GameCapture.GameCaptureUI
 			// not yet laid out.
 			if (!this.paramsInitialized && this.Parent != null && this.Created && this.Active)
 			{
-				this.advancedSplitContainer.SplitterDistance = AssemblyInfo.Settings.Edit_SplitterDistanceClips;
-				this.advancedSplitContainerGroups.SplitterDistance = AssemblyInfo.Settings.Edit_SplitterDistanceGroups;
+				this.advancedSplitContainer.SplitterDistance = Game.Settings.Edit_SplitterDistanceClips;
+				this.advancedSplitContainerGroups.SplitterDistance = Game.Settings.Edit_SplitterDistanceGroups;
 				this.paramsInitialized = true;
 			}
 
@@ -686,9 +686,9 @@ namespace GameCapture.GameCaptureUI
 
 			// Leaving the form pauses a playing clip by setting the speed to zero. Activation
 			// returns early above, so nothing resumes automatically.
-			if (AssemblyInfo.StateMachine.HasState(StateEdit.ClipPlaying))
+			if (Game.EditStateManager.HasState(StateEdit.ClipPlaying))
 			{
-				AssemblyInfo.Api.Player_SetSpeed(0, 0);
+				Game.VideoCaptureApi.Player_SetSpeed(0, 0);
 			}
 		}
         #endregion
@@ -718,9 +718,9 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         protected override bool RequestSnapshot(bool withOverlays, bool withBrowserOverlays)
 		{
-			if (AssemblyInfo.StateMachine.HasState(StateEdit.ClipOpened))
+			if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
 			{
-				AssemblyInfo.Api.Player_GetSnapshot(withOverlays);
+				Game.VideoCaptureApi.Player_GetSnapshot(withOverlays);
                 return true;
 			}
 			return false;
