@@ -1,5 +1,5 @@
-// Another name of the obfuscator's hidden string lookup (StringTable.Get): it answers what
-// StringResources.LookupString answers, a placeholder built from the id.
+// Another name of the obfuscator's hidden string table (used by 001's settings defaults): it points
+// at the one lookup, StringResources.LookupString, which gives a placeholder built from the id.
 
 internal static class StringTable
 {

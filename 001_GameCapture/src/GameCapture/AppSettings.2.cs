@@ -152,7 +152,7 @@ public class AppSettings_Capture : AppSettingsBase
 				// Fallback when the MyVideos folder is missing: the desktop path has its last
 				// folder name replaced by a localized name. Replace swaps every occurrence of that
 				// name in the full path, not only the last segment.
-				directory_Default	= di.FullName.Replace(di.Name, StringResources.LookupString(48330));
+				directory_Default	= di.FullName.Replace(di.Name, StringTable.Get(48330));
 			}
 
 			libraryDirectory = directory_Default;
@@ -163,7 +163,7 @@ public class AppSettings_Capture : AppSettingsBase
 		// path.
 		if(string.IsNullOrEmpty(directory_Default))
 		{
-			directory_Default = StringResources.LookupString(48371);
+			directory_Default = StringTable.Get(48371);
 			libraryDirectory  = directory_Default;
 		}
 
@@ -171,8 +171,8 @@ public class AppSettings_Capture : AppSettingsBase
 		// settled above, including the empty fallback.
 		videoExportDirectory	= libraryDirectory;
 		snapshotDirectory		= System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
-		snapshotFileName		= Loc.GetString(StringResources.LookupString(46995));
-		videoExportFileName		= StringResources.LookupString(48357);
+		snapshotFileName		= Loc.GetString(StringTable.Get(46995));
+		videoExportFileName		= StringTable.Get(48357);
 	}
 
 	public void Validate()
@@ -234,11 +234,11 @@ public class AppSettings_Capture : AppSettingsBase
 
         if (string.IsNullOrEmpty(snapshotFileName))
         {
-            snapshotFileName = Loc.GetString(StringResources.LookupString(46995));
+            snapshotFileName = Loc.GetString(StringTable.Get(46995));
         }
 
 		if(string.IsNullOrEmpty(videoExportFileName))
-			videoExportFileName = StringResources.LookupString(48357);
+			videoExportFileName = StringTable.Get(48357);
 
         // quickCaptureSeconds is unsigned, so only zero needs handling; a stored 0 becomes 1
         // second.
@@ -453,10 +453,10 @@ public class AppSettings_Tags : AppSettingsBase
 
 	public AppSettings_Tags()
 	{
-		Game		= Loc.GetString(StringResources.LookupString(46812));
-		Title		= Loc.GetString(StringResources.LookupString(46846));
-		Description	= Loc.GetString(StringResources.LookupString(46875));
-		Tags		= Loc.GetString(StringResources.LookupString(46882));
+		Game		= Loc.GetString(StringTable.Get(46812));
+		Title		= Loc.GetString(StringTable.Get(46846));
+		Description	= Loc.GetString(StringTable.Get(46875));
+		Tags		= Loc.GetString(StringTable.Get(46882));
 	}
 
 	public void Validate()
@@ -464,9 +464,9 @@ public class AppSettings_Tags : AppSettingsBase
 		// Only Game and Title get their defaults back when empty; Description, Tags, Level and
 		// Configuration may stay empty. A null field would throw at Length.
 		if(Game.Length <= 0)
-			Game = Loc.GetString(StringResources.LookupString(46812));
+			Game = Loc.GetString(StringTable.Get(46812));
 		if(Title.Length <= 0)
-			Title = Loc.GetString(StringResources.LookupString(46846));
+			Title = Loc.GetString(StringTable.Get(46846));
 	}
 
 }
