@@ -13,6 +13,8 @@ namespace GameCapture.Tests
     public class SettingsContainerTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "gc-settings-" + Guid.NewGuid().ToString("N"));
+        private readonly string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string home = Environment.GetEnvironmentVariable("HOME");
         private readonly string settingsFile;
 
         public SettingsContainerTests()
@@ -25,6 +27,8 @@ namespace GameCapture.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            Environment.SetEnvironmentVariable("HOME", home);
             try { Directory.Delete(root, true); } catch { }
         }
 

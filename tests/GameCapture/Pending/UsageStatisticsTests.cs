@@ -12,6 +12,8 @@ namespace GameCapture.Tests
     public class UsageStatisticsTests : IDisposable
     {
         private readonly string root = Path.Combine(Path.GetTempPath(), "gc-stats-" + Guid.NewGuid().ToString("N"));
+        private readonly string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly string home = Environment.GetEnvironmentVariable("HOME");
 
         public UsageStatisticsTests()
         {
@@ -22,6 +24,8 @@ namespace GameCapture.Tests
 
         public void Dispose()
         {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+            Environment.SetEnvironmentVariable("HOME", home);
             try { Directory.Delete(root, true); } catch { }
         }
 
