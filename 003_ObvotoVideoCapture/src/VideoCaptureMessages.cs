@@ -78,8 +78,8 @@ namespace Obvoto.VideoCapture
 
     public struct VideoCapture_RecordingState
     {
-        public long recordingDurationMs;
-        public ulong recordingSizeKB;
+        public ulong ael; // recording duration in ms
+        public ulong aem; // recording size in KB
     }
 
     public struct VideoCapture_VideoFormatResponse
@@ -141,6 +141,9 @@ namespace Obvoto.VideoCapture
     {
         public double expectedFrameRate;
         public double actualFrameRate;
+        // the measured rate as the control bar reads it from the sent and the encoded data
+        public double Adjusted { get { return actualFrameRate; } }
+        public double Encoded { get { return actualFrameRate; } }
     }
 
     public struct VIDEO_CAPTURE_AUDIO_LEVEL

@@ -105,7 +105,7 @@ namespace Obvoto.VideoCapture
 			writer = writer ?? recorder;
 			if (writer == null)
 				return;
-			var state = new VideoCapture_RecordingState { recordingDurationMs = (long)(writer.Frames * 1000 / inputFormat.frameRate), recordingSizeKB = (ulong)(writer.BytesWritten / 1024) };
+			var state = new VideoCapture_RecordingState { ael = (ulong)(writer.Frames * 1000 / inputFormat.frameRate), aem = (ulong)(writer.BytesWritten / 1024) };
 			Post(streaming && streamingSettings.StreamingRecording ? VideoCapture_Message.StreamingCaptureState : VideoCapture_Message.CaptureState, state);
 		}
 

@@ -77,6 +77,15 @@ namespace Obvoto.VideoCapture.UsageStatistics
             _Client = null;
         }
 
+        /// <summary>
+        /// The user switched usage statistics off: what was logged is sent and nothing more goes out
+        /// until Activate.
+        /// </summary>
+        public void Deactivate()
+        {
+            Release();
+        }
+
         public void StartSession()
         {
             sessionStartpoint = DateTime.Now;

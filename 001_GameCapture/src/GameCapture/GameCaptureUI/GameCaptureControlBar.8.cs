@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
                         COverlaySourceWindows source1 = overlay1.GetOverlaySourceForUI();
                         if (source1 != null && source1.mWebcamId == webcamId)
                         {
-                            EGCRect vrect;
+                            Rectangle vrect = new Rectangle();
                             // Center and size are normalized, so scaling by 100 and rounding gives
                             // hundredths of the canvas as integers. For example, center x 0.25
                             // becomes 25 and width 0.2 becomes 20.

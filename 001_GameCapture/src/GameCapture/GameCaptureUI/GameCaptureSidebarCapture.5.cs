@@ -314,11 +314,9 @@ namespace GameCapture.GameCaptureUI
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
 				SetEncoderSettings(false);
 
-				VideoCapture_Result result = Game.VideoCaptureApi.Device_SetAudioOutput(
-														Game.Settings.Device_AudioOutput,
-														Game.Settings.Device_AudioOutputFormat);
+				Game.VideoCaptureApi.Audio_SetAudioOutput(Game.Settings.Application_AudioOutputId);
 
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : Device_SetAudioOutput returned with result = " + result.ToString());
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : Audio_SetAudioOutput set to " + Game.Settings.Application_AudioOutputId);
 
 				WaveAudioDevice.ActiveDevice_Changed(false);
 

@@ -320,6 +320,12 @@ namespace Obvoto.VideoCapture
             NativeVideoCaptureApi.Player_SetSpeed(playerId, speed);
         }
 
+        // the current player (id -1), as the control bar sets it
+        public void Player_SetSpeed(int speed)
+        {
+            Player_SetSpeed(-1, speed);
+        }
+
         public void Player_SetPosition(UInt64 positionMs)
         {
             NativeVideoCaptureApi.Player_SetPosition(positionMs);
@@ -764,6 +770,17 @@ namespace Obvoto.VideoCapture
         public void TraceOut(string className, string methodName)
         {
             NativeVideoCaptureApi.TraceOut(className, methodName);
+        }
+
+        // a whole class (no method name), as the capture sidebar traces its device notifications
+        public void TraceIn(string className)
+        {
+            TraceIn(className, "");
+        }
+
+        public void TraceOut(string className)
+        {
+            TraceOut(className, "");
         }
 
         public void TraceLine(TraceLevel level, string text)

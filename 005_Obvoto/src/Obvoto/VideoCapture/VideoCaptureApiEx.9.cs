@@ -29,6 +29,13 @@ namespace Obvoto.VideoCapture
         }
 
         /// <summary>
+        /// Kept here by the program: the frame rate (fps) of the best streaming resolution found for
+        /// the encoded frame rate (0: none found), and whether the capture sidebar is idle.
+        /// </summary>
+        public float LastBestTrackingFrameRate { get; set; }
+        public bool SidebarIdle { get; set; }
+
+        /// <summary>
         /// Use this class to play encoded video files.
         /// </summary>
         public Player FilePlayer = new Player();
@@ -673,6 +680,12 @@ namespace Obvoto.VideoCapture
             // Use the same alwaysOverwrite value that was passed to
             // Device_GetFirmwareUpdateDuration, so that the reported duration matches this write.
             NativeVideoCaptureApi.Device_WriteFirmware(alwaysOverwrite);
+        }
+
+        // the write whose duration Device_GetFirmwareWriteTime reports (alwaysOverwrite = true)
+        public void Device_WriteFirmware()
+        {
+            Device_WriteFirmware(true);
         }
 
         /// <summary>

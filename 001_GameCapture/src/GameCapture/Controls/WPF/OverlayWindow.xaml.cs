@@ -223,6 +223,8 @@ namespace GameCapture.Controls.WPF
         protected WpfPoint resizeOrigin;
         protected WpfPoint croppingOrigin;
         protected EGCRect tempCroppingRect;
+        // the webcam's place on the game video, in hundredths of the canvas (set by the control bar)
+        public SystemDrawingRectangle GameVideoRect { get; set; }
 
         protected static string openCroppingModeTooltip = "STRING_102605";
         protected static string closeCroppingModeTooltip = "STRING_102649";
