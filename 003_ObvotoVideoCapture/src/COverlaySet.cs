@@ -79,6 +79,119 @@ public class COverlaySet : IDisposable {
       return VideoCapturePINVOKE.COverlaySet_mFriendlyName_get(swigCPtr);
     }
   }
+
+  public bool ContainsOverlay(uint inId) {
+    using (COverlay overlay = new COverlay())
+      return GetOverlayByID(inId, overlay);
+  }
+
+  public bool ContainsWebcamOverlay(uint inId) {
+    using (COverlay overlay = new COverlay())
+      return GetOverlayByID(inId, overlay) && overlay.IsWebcam();
+  }
+
+  public bool ContainsWebcam() {
+    foreach (COverlay overlay in GetCopyOfOverlaysForUI())
+      using (overlay)
+        if (overlay.IsWebcam())
+          return true;
+    return false;
+  }
+
+  public bool ContainsWebcam(string inWebcamId) {
+    return GetOverlayIDForWebcam(inWebcamId) != SwigVideoCaptureApi.EGC_OVL_ID_INVALID;
+  }
+
+  /// <summary>The webcam id of the overlay's source; empty when the overlay isn't in the set.</summary>
+  public string GetWebcamIDForOverlayID(uint inId) {
+    using (COverlay overlay = new COverlay())
+      return GetOverlayByID(inId, overlay) ? overlay.GetOverlaySourceForUI().mWebcamId : "";
+  }
+
+  /// <summary>The overlay of the same id in the set takes over the settings of inOverlay.</summary>
+  public void UpdateOverlaySettings(COverlay inOverlay) {
+    using (COverlay overlay = new COverlay()) {
+      if (GetOverlayByID(inOverlay.GetId(), overlay)) {
+        overlay.UpdateOverlaySettings(inOverlay);
+        Add(overlay);
+      }
+    }
+  }
+
+  /// <summary>Copies of the overlays in z-order, to be read without holding the set.</summary>
+  public COverlayVector GetCopyOfOverlaysForUI() {
+    COverlayVector copy = new COverlayVector();
+    for (uint i = 0; i < GetCount(); i++) {
+      COverlay overlay = new COverlay();
+      if (GetOverlayAt(i, overlay))
+        copy.Add(overlay);
+    }
+    return copy;
+  }
+
+  public void Remove(uint inId) {
+    VideoCapturePINVOKE.COverlaySet_Remove(swigCPtr, inId);
+  }
+
+  public void MoveOverlayOneTowardsFront(uint inId) {
+    VideoCapturePINVOKE.COverlaySet_MoveOverlay(swigCPtr, inId, 1);
+  }
+
+  public void MoveOverlayOneTowardsBack(uint inId) {
+    VideoCapturePINVOKE.COverlaySet_MoveOverlay(swigCPtr, inId, -1);
+  }
+
+  /// <summary>The canvas (in pixels) the set's scene was loaded for.</summary>
+  public EGCSize GetCanvasSize() {
+    return new EGCSize(VideoCapturePINVOKE.COverlaySet_canvasWidth_get(swigCPtr), VideoCapturePINVOKE.COverlaySet_canvasHeight_get(swigCPtr));
+  }
+
+  public double GetCanvasAspectRatio() {
+    double height = VideoCapturePINVOKE.COverlaySet_canvasHeight_get(swigCPtr);
+    return height == 0 ? 0 : VideoCapturePINVOKE.COverlaySet_canvasWidth_get(swigCPtr) / height;
+  }
+
+  /// <summary>The canvas keeps its height and takes the width of the new aspect ratio.</summary>
+  public void SetCanvasAspectRatio(double inAspectRatio) {
+    VideoCapturePINVOKE.COverlaySet_canvasWidth_set(swigCPtr, VideoCapturePINVOKE.COverlaySet_canvasHeight_get(swigCPtr) * inAspectRatio);
+  }
+
+  /// <summary>The aspect ratio of the game video overlay; 0 without one.</summary>
+  public double GetGameAspectRatio() {
+    foreach (COverlay overlay in GetCopyOfOverlaysForUI())
+      using (overlay)
+        if (overlay.IsGame())
+          return overlay.mAspectRatio;
+    return 0;
+  }
+
+  public void SetGameAspectRatio(double inAspectRatio) {
+    foreach (COverlay overlay in GetCopyOfOverlaysForUI())
+      using (overlay)
+        if (overlay.IsGame()) {
+          overlay.mAspectRatio = inAspectRatio;
+          Add(overlay);
+        }
+  }
+
+  /// <summary>Writes the set's overlays to the trace, under the given title.</summary>
+  public void Dump(string inTitle) {
+    Obvoto.BaseClasses.Log.Instance.TraceLine(System.Diagnostics.TraceLevel.Verbose, inTitle + ": " + mFriendlyName);
+    foreach (COverlay overlay in GetCopyOfOverlaysForUI())
+      using (overlay)
+        Obvoto.BaseClasses.Log.Instance.TraceLine(System.Diagnostics.TraceLevel.Verbose, "  " + overlay.toString());
+  }
+}
+
+/// <summary>
+/// Overlays copied out of a set (COverlaySet.GetCopyOfOverlaysForUI), in z-order.
+/// </summary>
+public class COverlayVector : System.Collections.Generic.List<COverlay>, IDisposable {
+  public void Dispose() {
+    foreach (COverlay overlay in this)
+      overlay.Dispose();
+    Clear();
+  }
 }
 
 }

@@ -416,6 +416,39 @@ namespace Obvoto.VideoCapture
 				}
 		}
 
+		public static void COverlaySet_Remove(HandleRef self, uint id)
+		{
+			Bag set = SwigStore.Of(self);
+			lock (set)
+				Overlays(set).Remove(OverlayWithId(set, id));
+		}
+
+		/// <summary>The overlay changes place with its neighbour in front (step 1) or behind (step -1), never behind the game or canvas; z-orders follow the places.</summary>
+		public static void COverlaySet_MoveOverlay(HandleRef self, uint id, int step)
+		{
+			Bag set = SwigStore.Of(self);
+			List<object> overlays = Overlays(set);
+			lock (set)
+			{
+				int index = overlays.IndexOf(OverlayWithId(set, id));
+				int other = index + step;
+				if (index < 0 || other < 0 || other >= overlays.Count || Field<int>((Dictionary<string, object>)overlays[other], "mZOrder") < SwigVideoCaptureApi.ZORDER_OTHER)
+					return;
+				object moved = overlays[index];
+				overlays[index] = overlays[other];
+				overlays[other] = moved;
+				int z = SwigVideoCaptureApi.ZORDER_OTHER;
+				foreach (Dictionary<string, object> overlay in overlays)
+					if (Field<int>(overlay, "mZOrder") >= SwigVideoCaptureApi.ZORDER_OTHER)
+						overlay["mZOrder"] = z++;
+			}
+		}
+
+		// the canvas the set's scene was loaded for (COverlayManager_LoadScene)
+		public static double COverlaySet_canvasWidth_get(HandleRef self) => SwigStore.Get<double>(self, "canvasWidth");
+		public static double COverlaySet_canvasHeight_get(HandleRef self) => SwigStore.Get<double>(self, "canvasHeight");
+		public static void COverlaySet_canvasWidth_set(HandleRef self, double value) => SwigStore.Set(self, "canvasWidth", value);
+
 		static bool IsBrowserOverlay(object overlay)
 		{
 			int type = Field<int>(Part(overlay, "source"), "mVideoType");
