@@ -603,8 +603,7 @@ namespace SoldaTo
 
         /// <summary>
         /// Selection is exclusive within the slot: the matching id gets the flag and every other
-        /// entry loses it. Every non-matching entry is also set to disabled, including one that is
-        /// selected for the other slot. A null id is ignored.
+        /// entry loses it. The selected entry is also enabled. A null id is ignored.
         /// </summary>
         public void OutputDevice_SetSelected(string id, bool primary)
         {
@@ -633,7 +632,8 @@ namespace SoldaTo
                     outputDevice.selectedAsSecondary = selected;
 
                 // selecting a device also enables it
-                outputDevice.enabled = selected;                
+                if (selected)
+                    outputDevice.enabled = true;
             }
 
             if (deviceAdded)
@@ -1175,7 +1175,7 @@ namespace SoldaTo
                 language = defaultLanguage;
 
             string[] allLanguages = new string[] {
-                "Arabic", "Chinese", "Danish", "Dutch", "English", "German", "French", "Italian", "Spanish", "Japanese", "Portuguese (Portugal)", "Portuguese (Brazil)", "Russian", "Swedish"
+                "Arabic", "Chinese (Simplified)", "Chinese (Traditional)", "Danish", "Dutch", "English", "German", "French", "Italian", "Spanish", "Japanese", "Portuguese (Portugal)", "Portuguese (Brazil)", "Russian", "Swedish"
             };
 
             bool supportedLanguage = false;

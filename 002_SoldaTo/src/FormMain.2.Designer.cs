@@ -27,7 +27,7 @@ namespace SoldaTo {
             this.checkBoxSystemDefaultCommunicationDevice = new Obvoto.BaseClasses.UI.ImageButton ();
             this.labelSystemDefaultCommunicationDevice = new Obvoto.BaseClasses.UI.AdvancedLabel ();
             this.tableLayoutPanelBottomBar = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel ();
-            this.buttonResetDefault = new BaseClasses.UI.AdvancedButton ();
+            this.buttonResetDefault = new Obvoto.BaseClasses.UI.AdvancedButton ();
             this.tableLayoutPanelTitleBar = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel ();
             this.pictureBoxAppIcon = new System.Windows.Forms.PictureBox ();
             this.buttonClose = new Obvoto.BaseClasses.UI.ImageButton ();
@@ -47,7 +47,7 @@ namespace SoldaTo {
             this.labelAdditionalHelp = new System.Windows.Forms.LinkLabel ();
             this.labelModeDescriptionText = new Obvoto.BaseClasses.UI.AdvancedLabel ();
             this.labelMode = new Obvoto.BaseClasses.UI.AdvancedLabel ();
-            this.buttonMoreInfo = new BaseClasses.UI.AdvancedButton ();
+            this.buttonMoreInfo = new Obvoto.BaseClasses.UI.AdvancedButton ();
             this.scrollablePanelModes = new Obvoto.BaseClasses.UI.ScrollablePanel ();
             this.tableLayoutPanelMain.SuspendLayout ();
             this.widgetLevel.SuspendLayout ();

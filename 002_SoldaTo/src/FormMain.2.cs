@@ -267,6 +267,8 @@ namespace SoldaTo
         private void InitControls(GameCaptureSoundCaptureLinker.SoundCaptureMode mode, bool persistent = true)
         {
             SoldaToApi.TraceIn("FormMain", "InitControls");
+            // the timers of an earlier call are released before new ones are made
+            ReleaseControls();
             bool update = BeginUpdate();
             List<SoundCaptureModeDescription> modeDescriptions = GetModeDescriptions();
             scrollablePanelModes.Items.Clear();
@@ -295,6 +297,7 @@ namespace SoldaTo
             timerAudioGain.Enabled = false;
             timerAudioGain.Interval = 1000;
             timerAudioGain.Tick += timerAudioGain_Tick;
+            timerAudioGain.Enabled = Visible;
             SelectAudioGain();
             // The meter range is 100 steps per unit of the visible level floor, plus one. For
             // example, a transformed floor of -60 gives 100 * 61 = 6100.
@@ -308,6 +311,7 @@ namespace SoldaTo
             // only once per second.
             timerPeakValues.Interval = 50;
             timerPeakValues.Tick += timerPeakValues_Tick;
+            timerPeakValues.Enabled = Visible;
             EndUpdate(update);
             SoldaToApi.TraceOut("FormMain", "InitControls");
         }
@@ -635,14 +639,14 @@ namespace SoldaTo
                 {
                     continue;
                 }
-                SelectMode(branch.ModeDescription, persistent);
                 // A non-persistent selection applies the mode's layout but leaves the panel
-                // entry's Selected state alone.
-                if (!persistent)
+                // entry's Selected state alone. A persistent one selects the entry first, so that
+                // the selection sees it as the current mode.
+                if (persistent)
                 {
-                    break;
+                    branch.Selected = true;
                 }
-                branch.Selected = true;
+                SelectMode(branch.ModeDescription, persistent);
                 break;
             }
         }

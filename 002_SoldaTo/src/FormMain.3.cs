@@ -154,7 +154,7 @@ namespace SoldaTo
             }
 
             int elementSize = new UserControl_AudioOutput().Size.Height;
-            int numberOfScrollablePanelElements = (int)(Math.Max(Math.Min(1f, audioEndpoints.Count), numberOfAudioElementsMaxHight) * elementSize);
+            int numberOfScrollablePanelElements = (int)(Math.Min(Math.Max(1f, audioEndpoints.Count), numberOfAudioElementsMaxHight) * elementSize);
             scrollablePanel.Height = numberOfScrollablePanelElements;
 
             EndUpdate(update);
@@ -795,18 +795,21 @@ namespace SoldaTo
 
         /// <summary>
         /// Completes with the sorted capture devices, or with null when the enumeration call
-        /// reports failure. The callback is stored in the single audioAddDevicesDelegate slot, so a
-        /// later input or output request replaces it.
+        /// reports failure. Each request adds its own callback to audioAddDevicesDelegate and removes
+        /// it with the answer for its list.
         /// </summary>
         private static Task<List<SoldaToApi.EVAD_AUDIO_ENDPOINT>> GetAudioEndpointsInput()
         {
             var tcs = new TaskCompletionSource<List<SoldaToApi.EVAD_AUDIO_ENDPOINT>>();
 
-            Program.Api.audioAddDevicesDelegate = (List<SoldaToApi.EVAD_AUDIO_ENDPOINT> deviceList, bool capture) =>
+            SoldaToApi.AudioAddDevicesDelegate handler = null;
+            handler = (List<SoldaToApi.EVAD_AUDIO_ENDPOINT> deviceList, bool capture) =>
             {
+                // the answer for the other list belongs to another request
+                if (!capture) { return; }
+                Program.Api.audioAddDevicesDelegate -= handler;
                 try
                 {
-                    if (!capture) { tcs.SetResult(null); }
                     if (deviceList == null) { tcs.SetResult(null); }
 
                     // Devices are ordered by InputName so the lists show them alphabetically.
@@ -816,6 +819,7 @@ namespace SoldaTo
                 }
                 catch { }
             };
+            Program.Api.audioAddDevicesDelegate += handler;
 
             if (!SoldaToApi.GetAudioInputDevices(false)) { tcs.SetResult(null); }
 
@@ -823,18 +827,20 @@ namespace SoldaTo
         }
 
         /// <summary>
-        /// This works like GetAudioEndpointsInput, but it accepts only the non-capture list. It
-        /// shares the same delegate slot.
+        /// This works like GetAudioEndpointsInput, but it accepts only the non-capture list.
         /// </summary>
         private static Task<List<SoldaToApi.EVAD_AUDIO_ENDPOINT>> GetAudioEndpointsOutput()
         {
             var tcs = new TaskCompletionSource<List<SoldaToApi.EVAD_AUDIO_ENDPOINT>>();
 
-            Program.Api.audioAddDevicesDelegate = (List<SoldaToApi.EVAD_AUDIO_ENDPOINT> deviceList, bool capture) =>
+            SoldaToApi.AudioAddDevicesDelegate handler = null;
+            handler = (List<SoldaToApi.EVAD_AUDIO_ENDPOINT> deviceList, bool capture) =>
             {
+                // the answer for the other list belongs to another request
+                if (capture) { return; }
+                Program.Api.audioAddDevicesDelegate -= handler;
                 try
                 {
-                    if (capture) { tcs.SetResult(null); }
                     if (deviceList == null) { tcs.SetResult(null); }
 
                     deviceList.Sort((device1, device2) => device1.InputName.CompareTo(device2.InputName));
@@ -843,6 +849,7 @@ namespace SoldaTo
                 }
                 catch { }
             };
+            Program.Api.audioAddDevicesDelegate += handler;
 
             if (!SoldaToApi.GetAudioOutputDevices(false)) { tcs.SetResult(null); }
 

@@ -852,6 +852,12 @@ namespace SoldaTo
                     // Devices may have changed while the system slept, so endpoints are enumerated
                     // again on resume.
                     await UpdateAudioEndpoints();
+                    // the routing that suspend shut down is set up again from the new lists
+                    BeginInvoke(new MethodInvoker(() =>
+                    {
+                        UpdateAudioInputs();
+                        UpdateAudioOutputs();
+                    }));
                     break;
                 case PowerModes.Suspend:
                     SoldaToApi.TraceLine(TraceLevel.Info, "Suspend -> Shutdown all devices to allow system to suspend");

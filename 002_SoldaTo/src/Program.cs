@@ -279,6 +279,19 @@ namespace SoldaTo
 				return 0;
 			}
 
+			// The API is created before the crash-report worker, which reads call stacks through it.
+			//
+			// init ELGATO VIRTUAL AUDIO DRIVER
+			//
+			if (standardLaunch && (LicenseManager.UsageMode == LicenseUsageMode.Runtime))
+			{
+				evadApi = new SoldaToApi();
+				// The delegate is kept in a static field so it stays referenced for as long as the
+				// process runs while the API holds the callback.
+				evadDelegate = new SoldaToApi.EVADDelegate(evadApi.EVADCBHandler);
+				SoldaToApi.SetEVADDelegate(evadDelegate);
+			}
+
 			if (!silentInit && !silentRelease)
 			{
 				// Crash reporting runs on a background worker so reading the event log, matching
@@ -384,18 +397,6 @@ namespace SoldaTo
 			// description to the trace file once the info thread ends.
 			HandleSystemInfoCompleteAsync();
 
-			//
-			// init ELGATO VIRTUAL AUDIO DRIVER
-			//
-			if (standardLaunch && (LicenseManager.UsageMode == LicenseUsageMode.Runtime))
-			{
-				evadApi = new SoldaToApi();
-				// The delegate is kept in a static field so it stays referenced for as long as the
-				// process runs while the API holds the callback.
-				evadDelegate = new SoldaToApi.EVADDelegate(evadApi.EVADCBHandler);
-				SoldaToApi.SetEVADDelegate(evadDelegate);
-			}
-
 			// The controller is created in every mode that reaches here; a received Maximize only
 			// acts once trayApp exists.
 			exControl = new EVAD_External_Controller();
@@ -427,6 +428,9 @@ namespace SoldaTo
 							String token = String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, p.Id);
 							EventWaitHandle wh = new EventWaitHandle(false, EventResetMode.ManualReset, token);
 							wh.Set();
+							// named events are not shared between processes everywhere; the tray app
+							// also looks for this file
+							File.WriteAllText(TrayApp.CloseRequestFile(p.Id), "");
 						}
 					}
 				}

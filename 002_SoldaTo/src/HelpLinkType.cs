@@ -1,0 +1,17 @@
+namespace SoldaTo
+{
+	/// <summary>
+	/// Kinds of help and information links of the sound capture app
+	/// </summary>
+	public enum HelpLinkType
+	{
+		NotSet,
+		VersionExpired,
+		MoreInfoOff,
+		AdditionalHelpSkype,
+		MoreInfoTeamChat,
+		MoreInfoMusic,
+		MoreInfoPcGameAudio,
+		MoreInfoAdvanced,
+	}
+}

@@ -1,0 +1,38 @@
+// Stand-in for Obvoto.BaseClasses.Localization.LocalizationManager (the maker's framework library):
+// keeps the registered language tables and the current language.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Resources;
+
+namespace Obvoto.BaseClasses.Localization
+{
+	public class LocalizationManager
+	{
+		internal readonly Dictionary<string, ResourceManager> Languages = new Dictionary<string, ResourceManager>();
+		internal string Language;
+
+		public LocalizationManager(bool rightToLeft)
+		{
+		}
+
+		/// <summary>
+		/// The registered language of the user's UI culture, else English.
+		/// </summary>
+		internal string DetectLanguage()
+		{
+			CultureInfo culture = CultureInfo.CurrentUICulture;
+			foreach (string code in new string[] { culture.Name.ToLower(), culture.TwoLetterISOLanguageName })
+			{
+				foreach (string name in Languages.Keys)
+				{
+					if (Loc.CodeOf(name) == code)
+					{
+						return name;
+					}
+				}
+			}
+			return "English";
+		}
+	}
+}
