@@ -428,12 +428,13 @@ namespace SoldaTo
 							String token = String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, p.Id);
 							EventWaitHandle wh = new EventWaitHandle(false, EventResetMode.ManualReset, token);
 							wh.Set();
-							// named events are not shared between processes everywhere; the tray app
-							// also looks for this file
-							File.WriteAllText(TrayApp.CloseRequestFile(p.Id), "");
 						}
 					}
 				}
+
+				// Where named events and the process list do not reach other processes, the tray
+				// apps look for this file instead.
+				File.WriteAllText(TrayApp.CloseRequestFile, "");
 			}
 
 			// start installation

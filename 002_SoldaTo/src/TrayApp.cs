@@ -34,12 +34,13 @@ namespace SoldaTo
         }
 
         /// <summary>
-        /// The file that asks the process with the given id to close. Named events are not shared
-        /// between processes everywhere, so the request is also made with this file.
+        /// The file that asks every tray app started before it was written to close. Named events
+        /// and the process list do not reach other processes everywhere, so the request is also made
+        /// with this file.
         /// </summary>
-        public static string CloseRequestFile(int processId)
+        public static string CloseRequestFile
         {
-            return Path.Combine(Path.GetTempPath(), String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, processId));
+            get { return Path.Combine(Path.GetTempPath(), String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, "All")); }
         }
 
         public TrayApp()
@@ -63,7 +64,6 @@ namespace SoldaTo
 
             int processId = Process.GetCurrentProcess().Id;
             closeRequestEvent = new EventWaitHandle(false, EventResetMode.ManualReset, String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, processId));
-            File.Delete(CloseRequestFile(processId));
             timerCloseRequest = new System.Windows.Forms.Timer();
             timerCloseRequest.Interval = 500;
             timerCloseRequest.Tick += timerCloseRequest_Tick;
@@ -148,11 +148,9 @@ namespace SoldaTo
 
         private void timerCloseRequest_Tick(object sender, EventArgs e)
         {
-            string requestFile = CloseRequestFile(Process.GetCurrentProcess().Id);
-            if (closeRequestEvent.WaitOne(0) || File.Exists(requestFile))
+            if (closeRequestEvent.WaitOne(0) || File.GetLastWriteTimeUtc(CloseRequestFile) > Process.GetCurrentProcess().StartTime.ToUniversalTime())
             {
                 SoldaToApi.TraceLine(TraceLevel.Info, "Close requested");
-                File.Delete(requestFile);
                 Close();
             }
         }
