@@ -13,7 +13,6 @@ namespace SoldaTo
 		public static string PRODUCT_NAME_SHORT = "Sound Capture";
 		public static string PRODUCT_NAME_LONG = "Obvoto Sound Capture";
 		public static string PRODUCT_CLIENT_NAME = "Obvoto Sound Capture Client";
-		public static string PRODUCT_HELP_PREFIX = "sound_capture";
 
 		/// <summary>
 		/// The name of the virtual audio endpoints, the same as Game Capture's PRODUCT_SOUND_CAPTURE_SHORT.
@@ -110,29 +109,18 @@ namespace SoldaTo
 		}
 
 		/// <summary>
-		/// Builds the help address from PRODUCT_HELP_PREFIX, the link type, the language and the
-		/// current region.
-		/// </summary>
-		public static string GetHelpUrl(HelpLinkType type, string languageCode)
-		{
-			if (type == HelpLinkType.NotSet)
-			{
-				return "";
-			}
-
-			return "http://help.vendor.example/" + PRODUCT_HELP_PREFIX + "/" + type.ToString().ToLower() + "?lang=" + languageCode + "&region=" + RegionInfo.CurrentRegion.TwoLetterISORegionName.ToLower();
-		}
-
-		/// <summary>
-		/// Opens the help address with the shell and returns it; a launch failure is only traced.
+		/// Opens the help page of the link type, in the given language and for the current region,
+		/// with the shell and returns its address; NotSet opens nothing. A launch failure is only
+		/// traced.
 		/// </summary>
 		public static string OpenHelpUrl(HelpLinkType type, string languageCode)
 		{
-			string url = GetHelpUrl(type, languageCode);
-			SoldaToApi.TraceLine(TraceLevel.Info, "Open help url " + url);
-
-			if (url.Length > 0)
+			string url = "";
+			if (type != HelpLinkType.NotSet)
 			{
+				url = "http://help.vendor.example/sound_capture/" + type.ToString().ToLower() + "?lang=" + languageCode + "&region=" + RegionInfo.CurrentRegion.TwoLetterISORegionName.ToLower();
+				SoldaToApi.TraceLine(TraceLevel.Info, "Open help url " + url);
+
 				try
 				{
 					Process.Start(url);

@@ -26,34 +26,9 @@ namespace Obvoto.BaseClasses
 		public event TraceLineDelegate OnTraceLine;
 		public event TraceRawDelegate OnTraceRaw;
 
-		public void TraceInit()
-		{
-			OnTraceInit?.Invoke();
-		}
-
-		public void TraceTerminate()
-		{
-			OnTraceTerminate?.Invoke();
-		}
-
-		public void TraceIn(string className, string method)
-		{
-			OnTraceIn?.Invoke(className, method);
-		}
-
-		public void TraceOut(string className, string method)
-		{
-			OnTraceOut?.Invoke(className, method);
-		}
-
 		public void TraceLine(TraceLevel level, string text)
 		{
 			OnTraceLine?.Invoke(level, text);
-		}
-
-		public void TraceRaw(TraceLevel level, string text)
-		{
-			OnTraceRaw?.Invoke(level, text);
 		}
 	}
 }

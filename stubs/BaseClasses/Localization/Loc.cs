@@ -15,9 +15,6 @@ namespace Obvoto.BaseClasses.Localization
 		static readonly Dictionary<string, string> s_common = new Dictionary<string, string>()
 		{
 			{ "Common_OK", "OK" },
-			{ "Common_Cancel", "Cancel" },
-			{ "Common_Yes", "Yes" },
-			{ "Common_No", "No" },
 			{ "Common_Error", "Error" },
 			{ "Common_MoreInfo", "More Info" },
 		};
