@@ -29,7 +29,8 @@ namespace Tests.SoldaTo
 			uiThread = new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(typeof(FormMain).Assembly.Location, new[] { SoldaToGlobals.COMMAND_LINE_ARG_ALLOW_MULTIPLE_INSTANCES }));
 			uiThread.SetApartmentState(ApartmentState.STA);
 			uiThread.Start();
-			WaitFor(() => Tray != null && Tray.FormMain != null && Tray.FormMain.IsHandleCreated && Ui(() => Field<ScrollablePanel>("scrollablePanelModes").Enabled && Field<ScrollablePanel>("scrollablePanelModes").Items.Count > 0), 30);
+			// ready once the device lists are enumerated and the controls are filled
+			WaitFor(() => Tray != null && Tray.FormMain != null && Tray.FormMain.IsHandleCreated && Ui(() => Field<System.Collections.Generic.List<SoldaToApi.EVAD_AUDIO_ENDPOINT>>("audioOutputs").Count > 0 && Field<ScrollablePanel>("scrollablePanelModes").Enabled && !Field<bool>("updatingUI")), 30);
 			Environment.CurrentDirectory = directory;
 		}
 
