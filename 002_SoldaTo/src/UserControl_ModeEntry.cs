@@ -84,6 +84,7 @@ namespace SoldaTo
             this.Margin = new System.Windows.Forms.Padding(0);
             this.Name = "UserControl_ModeEntry";
             this.Size = new System.Drawing.Size(90, 86);
+            this.MouseClick += new System.Windows.Forms.MouseEventHandler(this.ControlClicked);
             ((System.ComponentModel.ISupportInitialize)(this.pictureBoxIcon)).EndInit();
             this.ResumeLayout(false);
         }

@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 namespace Obvoto.BaseClasses
 {
-	public static class Common
+	public static partial class Common
 	{
 		/// <summary>
 		/// True when one argument is the switch, written bare or with a leading '-' or '/'
@@ -84,6 +84,84 @@ namespace Obvoto.BaseClasses
 		{
 		}
 
+		/// <summary>
+		/// The rest of the first argument that starts with the prefix (case-insensitive), or "".
+		/// </summary>
+		public static string CommandLineGetArgumentWithPrefix(string[] args, string prefix)
+		{
+			string arg = args == null ? null : args.FirstOrDefault(x => x != null && x.StartsWith(prefix, StringComparison.OrdinalIgnoreCase));
+			return arg == null ? "" : arg;
+		}
+
+		/// <summary>
+		/// COM servers are registered with regsvr32, which exists on Windows only; false elsewhere.
+		/// </summary>
+		public static bool RegisterComDll(string path, bool unregister)
+		{
+			if (Environment.OSVersion.Platform != PlatformID.Win32NT || !File.Exists(path))
+			{
+				return false;
+			}
+			return CommandLineRun("regsvr32", "/s " + (unregister ? "/u " : "") + "\"" + path + "\"") == 0;
+		}
+
+		public static void SafeCreateDirectory(string path)
+		{
+			try
+			{
+				Directory.CreateDirectory(path);
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		public static void SafeCopyFile(string source, string destination, bool overwrite)
+		{
+			try
+			{
+				File.Copy(source, destination, overwrite);
+			}
+			catch (Exception)
+			{
+			}
+		}
+
+		public static void RemoveInvalidChars_Path(ref string path)
+		{
+			foreach (char c in Path.GetInvalidPathChars())
+			{
+				path = path.Replace(c.ToString(), "");
+			}
+		}
+
+		public static void RemoveInvalidChars_Filename(ref string fileName)
+		{
+			foreach (char c in Path.GetInvalidFileNameChars())
+			{
+				fileName = fileName.Replace(c.ToString(), "");
+			}
+		}
+
+		/// <summary>
+		/// A streaming or sharing account's token, kept encrypted.
+		/// </summary>
+		public class AccessToken
+		{
+			public string encryptedkey;
+			public string encryptedSecret;
+			public string name;
+			public string displayName;
+
+			public AccessToken(string encryptedKey, string encryptedSecret, string name, string displayName)
+			{
+				this.encryptedkey = encryptedKey;
+				this.encryptedSecret = encryptedSecret;
+				this.name = name;
+				this.displayName = displayName;
+			}
+		}
+
 		public static void SafeDeleteDirectory(string path)
 		{
 			try
@@ -110,6 +188,11 @@ namespace Obvoto.BaseClasses
 			catch (Exception)
 			{
 			}
+		}
+
+		public static void WriteExceptionToEventLog(Exception ex)
+		{
+			Console.Error.WriteLine(ex);
 		}
 
 		public static void WriteExceptionToEventLog(string source, Exception ex)

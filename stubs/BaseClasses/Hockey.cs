@@ -5,9 +5,10 @@ using System.Collections.Generic;
 
 namespace Obvoto.BaseClasses
 {
+	public delegate List<HockeyStackFrame> CallStackCallback(string moduleFileName, string faultOffset);
+
 	public static class Hockey
 	{
-		public delegate List<HockeyStackFrame> CallStackCallback(string moduleFileName, string faultOffset);
 
 		public static void Enable(string appId, string packageName, string clientName)
 		{

@@ -1,35 +1,24 @@
-// Stand-in for Obvoto.BaseClasses.Win32 (the maker's framework library): the user32 calls are made on
-// Windows only; elsewhere they do nothing.
-using System;
+// Stand-in for Obvoto.BaseClasses.Win32 (the maker's framework library, not served): the Win32 structs and calls the project uses.
 using System.Runtime.InteropServices;
 
 namespace Obvoto.BaseClasses
 {
-	public static class Win32
+	public static partial class Win32
 	{
-		public const int CS_DROPSHADOW = 0x20000;
-		public const int WM_NCLBUTTONDOWN = 0xA1;
-		public const int HTCAPTION = 0x2;
-
-		static bool IsWindows
+		[StructLayout(LayoutKind.Sequential)]
+		public struct RECT
 		{
-			get { return Environment.OSVersion.Platform == PlatformID.Win32NT; }
+			public int left;
+			public int top;
+			public int right;
+			public int bottom;
 		}
 
-		[DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
-		static extern bool NativeReleaseCapture();
-
-		[DllImport("user32.dll", EntryPoint = "SendMessage")]
-		static extern IntPtr NativeSendMessage(IntPtr hWnd, uint msg, IntPtr wParam, IntPtr lParam);
-
-		public static bool ReleaseCapture()
+		[StructLayout(LayoutKind.Sequential)]
+		public struct SIZE
 		{
-			return IsWindows && NativeReleaseCapture();
-		}
-
-		public static IntPtr SendMessage(IntPtr hWnd, uint msg, int wParam, int lParam)
-		{
-			return IsWindows ? NativeSendMessage(hWnd, msg, (IntPtr)wParam, (IntPtr)lParam) : IntPtr.Zero;
+			public int cx;
+			public int cy;
 		}
 	}
 }

@@ -56,7 +56,7 @@ namespace Tests.SoldaTo
 			Ui(() =>
 			{
 				UserControl_ModeEntry entry = Field<ScrollablePanel>("scrollablePanelModes").Items.Cast<UserControl_ModeEntry>().First(x => x.ModeDescription.Mode == mode);
-				entry.ControlClicked(entry, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+				typeof(SelectableUserControl).GetMethod("ControlClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(entry, new object[] { entry, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
 			});
 		}
 

@@ -133,7 +133,7 @@ namespace GameCapture {
             get { return settings.OverlayImages.selectedScene; }
             // Changing the scene also refreshes the main form, when one exists, so the UI follows
             // the selection at once.
-            set { if (value != settings.OverlayImages.selectedScene) { settings.OverlayImages.selectedScene = value; settingsChanged = true; if (Program.mainForm != null) Program.mainForm.UpdateState(); } }
+            set { if (value != settings.OverlayImages.selectedScene) { settings.OverlayImages.selectedScene = value; settingsChanged = true; if (Game.UiManager != null) Game.UiManager.MainForm.UpdateState(); } }
         }
         public string[] OverlayImages_AutoCompletePaths
         {
@@ -310,6 +310,25 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
+        // the other partial files name these fields by short names
+        private AppSettings ss { get { return settings; } set { settings = value; } }
+        private AppSettings_Device st { get { return device; } set { device = value; } }
+        private VideoCapture_PropertyItemManaged? su { get { return devicePropertyItem; } set { devicePropertyItem = value; } }
+        private VideoCapture_AspectRatio sv { get { return deviceResolution; } set { deviceResolution = value; } }
+        private VideoCapture_VideoInput sw { get { return deviceVideoInput; } set { deviceVideoInput = value; } }
+        private VideoCapture_AudioInput sx { get { return deviceAudioInput; } set { deviceAudioInput = value; } }
+        private String sy { get { return deviceAudioInputId; } set { deviceAudioInputId = value; } }
+        private GameCapture_DeviceInput sz { get { return deviceDeviceInput; } set { deviceDeviceInput = value; } }
+        private GameCapture_Cropping ta { get { return deviceCropping; } set { deviceCropping = value; } }
+        private String sp { get { return settingsParentPath; } }
+        private int tb = 0; // current device index
+        private int tc = 0; // last selected device index
+        private Boolean td = false; // check for beta versions
+        private UInt64 te = 0; // capture trim duration (ms)
+        private String sq = ""; // recording file path
+        private String sr = ""; // stream recording file path
+        // Registry key of the application's own values (decoder crash flags, webcam cache flags)
+        private static String sn = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
         private int deviceProposedSubsamplingMode = -1;
 		public Boolean settingsChanged = false;
 
@@ -317,6 +336,7 @@ namespace GameCapture {
         private UInt64 totalInterlacedFramesStartTime = 0;
 
         private Dictionary<string, AutoCompleteStringCollection> autoCompleteCollections = new Dictionary<string, AutoCompleteStringCollection>();
+        private Dictionary<string, AutoCompleteStringCollection> tf { get { return autoCompleteCollections; } }
 
         private PictureSettingsProfile lastSelectedProfile = null;
         #region Constructors/Deconstructors
@@ -326,10 +346,10 @@ namespace GameCapture {
         /// </summary>
         public SettingsContainer()
         {
-            autoCompleteCollections.Add("fields", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("recStatsTitle", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("Title", new AutoCompleteStringCollection());
-            autoCompleteCollections.Add("statusTextMask", new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION, new AutoCompleteStringCollection());
+            autoCompleteCollections.Add(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL, new AutoCompleteStringCollection());
         }
         #endregion
 
@@ -499,7 +519,7 @@ namespace GameCapture {
                 {
                     for (int quality=15; quality>0; quality--)
                     {
-                        if (Program.IsPerformanceSufficient_MaxEncoderQuality(quality))
+                        if (Game.IsPerformanceSufficient_MaxEncoderQuality(quality))
                         {
                             result.Streaming.videoEncoderMaxQuality = quality;
                             break;

@@ -304,9 +304,9 @@ namespace GameCapture {
                 // support only 1080p30 / 720p30 as constant or variable framerate
                 // all all HD-Devices with HW-encoders support
                 // use 1080p60 default for variable or constant framerate
-                if (false == App.captureManager.Device_HasHardwareEncoder(deviceIdx))
+                if (false == Game.VideoCaptureApi.Device_HasHardwareEncoder(deviceIdx))
                 {
-                    deviceSettings.previewEnableFullFrameRate = App.IsPerformanceSufficient_60fpsPreview();
+                    deviceSettings.previewEnableFullFrameRate = Game.IsPerformanceSufficient_60fpsPreview();
                 }
 
                 deviceSettings.previewEnableFullFrameRateSet = true;
@@ -318,7 +318,7 @@ namespace GameCapture {
             {
                 // Devices with a hardware encoder keep their stored profile and are only marked as
                 // initialized.
-                if (App.captureManager.Device_HasHardwareEncoder(deviceIdx))
+                if (Game.VideoCaptureApi.Device_HasHardwareEncoder(deviceIdx))
                 {
                     // decide on free perf 
                     // In 950UC and 850UC we have only HW-encoding profiles togehther with HW-encoders only
@@ -343,7 +343,7 @@ namespace GameCapture {
                         i++;
                         // The last entry is taken even if the check fails, so a profile is always
                         // set.
-                        if (App.IsPerformanceSufficient_SoftwareEncoding(value.one, value.two) || i >= check.Length)
+                        if (Game.IsPerformanceSufficient_SoftwareEncoding(value.one, value.two) || i >= check.Length)
                         {
                             deviceSettings.videoEncoderProfile = value.one;
                             // Only 60 fps counts as full frame rate; 30 fps does not.
@@ -386,7 +386,7 @@ namespace GameCapture {
             {
                 if (!Directory.Exists(folder))
                 {
-                    Tracer.TraceLine(TraceLevel.Info, "Directory does not exist: " + folder);
+                    Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Directory does not exist: " + folder);
 
                     try
                     {
@@ -394,11 +394,11 @@ namespace GameCapture {
                     }
                     catch (System.Exception ex)
                     {
-                        App.DumpException(ex, false, true);
+                        Game.DumpException(ex, false, true);
                     }
  
                     if (!Directory.Exists(folder)) {
-                        Tracer.TraceLine(TraceLevel.Info, "unable to create folder " + folder);
+                        Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "unable to create folder " + folder);
                         // An empty string means the folder is not usable. Callers must check for
                         // it instead of combining paths with it.
                         folder = "";
@@ -415,7 +415,7 @@ namespace GameCapture {
             Obvoto.VideoCapture.VideoCapture_TimeshiftSettings timeshiftSettings = new Obvoto.VideoCapture.VideoCapture_TimeshiftSettings();
 
             timeshiftSettings.wszTimeshiftFolder = GetTimeshiftFolder(true);
-            timeshiftSettings.wszAudioDeviceIdOutput = App.audioOutputManager.Application_AudioOutputId;
+            timeshiftSettings.wszAudioDeviceIdOutput = Application_AudioOutputId;
             timeshiftSettings.nTimeshiftOffsetFromLiveMsec = ss.Preview.timeshiftOffsetFromLiveMsec;
             timeshiftSettings.nTimeshiftDetectionRangeAddOffsetMsec = ss.Preview.timeshiftDetectionRangeAddOffsetMsec;
             GetCroppingValues(out timeshiftSettings.dbHorizontalCroppingPercent, out timeshiftSettings.dbVerticalCroppingPercent);
@@ -493,38 +493,38 @@ namespace GameCapture {
 
         public string GetRecordingFilePath(bool createNew)
         {
-            Tracer.TraceIn(GCLOG.TRC_DEBUG_HDR, GCLOG.TRC_DEBUG_FTR);
-            Tracer.TraceLine(TraceLevel.Info, "library directory: " + LibraryDirectory);
+            Game.VideoCaptureApi.TraceIn("SettingsContainer", "GetRecordingFilePath");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "library directory: " + LibraryDirectory);
 
             if (createNew)
             {
-                Tracer.TraceLine(TraceLevel.Info, "generate recording file path");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "generate recording file path");
 
                 // The recording path is created again only when asked for. Otherwise the last path
                 // that was generated is returned, which may be empty.
                 sq = GetNewRecordingFilePath();
             }
 
-            Tracer.TraceLine(TraceLevel.Info," using recording file path: " + sq);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info," using recording file path: " + sq);
 
-            Tracer.TraceOut(GCLOG.TRC_DEBUG_HDR, GCLOG.TRC_DEBUG_FTR);
+            Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetRecordingFilePath");
 
             return sq;
         }
 
         public string GetStreamRecordingFilePath(bool createNew)
         {
-            Tracer.TraceIn(GCLOG.TRC_DEBUG_HDR, "GetStreamRecordingFilePath");
-            Tracer.TraceLine(TraceLevel.Info, "library directory: " + LibraryDirectory);
+            Game.VideoCaptureApi.TraceIn("SettingsContainer", "GetStreamRecordingFilePath");
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "library directory: " + LibraryDirectory);
 
             if (createNew)
             {
                 sr = GetNewRecordingFilePath();
             }
 
-            Tracer.TraceLine(TraceLevel.Info, " using recording file path: " + sr);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " using recording file path: " + sr);
 
-            Tracer.TraceOut(GCLOG.TRC_DEBUG_HDR, "GetStreamRecordingFilePath");
+            Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetStreamRecordingFilePath");
             
             return sr;
         }
@@ -537,7 +537,7 @@ namespace GameCapture {
             string recordingFilePath = "";
             recordingFilePath = Path.Combine(LibraryDirectory, id.ToString());
             if (!Directory.Exists(recordingFilePath)) {
-                Tracer.TraceLine(TraceLevel.Info, "Directory does not exist: " + recordingFilePath);
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Directory does not exist: " + recordingFilePath);
 
                 try
                 {
@@ -545,7 +545,7 @@ namespace GameCapture {
                 }
                 catch (System.Exception ex)
                 {
-                    App.DumpException(ex, true, true);
+                    Game.DumpException(ex, true, true);
                 }
             }
 
@@ -559,7 +559,7 @@ namespace GameCapture {
                 return recordingFilePath;
             }
 
-            Tracer.TraceOut(GCLOG.TRC_DEBUG_HDR, GCLOG.TRC_DEBUG_FTR);
+            Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetNewRecordingFilePath");
             // An empty string means the folder could not be created.
             return "";
         }

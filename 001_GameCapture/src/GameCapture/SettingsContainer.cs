@@ -322,7 +322,7 @@ namespace GameCapture
                 if (value == ss.Application.enableStreamCommand) return;
                 ss.Application.enableStreamCommand = value;
                 settingsChanged = true;
-                if (MainWindow.instance != null) MainWindow.instance.UpdateState();
+                if (Game.UiManager != null) Game.UiManager.MainForm.UpdateState();
             }
         }
         public bool Application_EnableInstantGameviewOverlay

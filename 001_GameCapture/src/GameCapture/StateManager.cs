@@ -16,8 +16,8 @@ namespace GameCapture
         // Which group of state bits this instance encapsulates.
         private StateManagerType managerType = StateManagerType.Capture;
 
-        // Keep track of all application state as a 32 bit number.
-        private Int32 state = 0;
+        // Keep track of all application state as a 64 bit number.
+        private Int64 state = 0;
 
         // User defined function to be fired whenever any state bits change.
         private StateChangedDelegate stateChanged = null;
@@ -45,11 +45,11 @@ namespace GameCapture
         /// <param name="flag">Flag to OR with our state</param>
         /// <param name="add">true to set the flag, false to clear it</param>
         /// <param name="force">publish even if the state did not change</param>
-        private void SetState(Int32 flag, bool add, bool force)
+        private void SetState(Int64 flag, bool add, bool force)
         {
             // Clearing works by setting the flag and then masking it out. A multi-bit flag is set
             // or cleared as a whole.
-            Int32 newState = state | flag;
+            Int64 newState = state | flag;
             if (!add)
                 newState &= ~flag;
 
@@ -158,18 +158,18 @@ namespace GameCapture
         /// <param name="flag">Flag to OR with our state</param>
         public void SetState(StateCapture flag, bool add, bool force)
         {
-            SetState((Int32)flag, add, force);
+            SetState((Int64)flag, add, force);
         }
         public void SetState(StateEdit flag, bool add, bool force)
         {
-            SetState((Int32)flag, add, force);
+            SetState((Int64)flag, add, force);
         }
 
         /// <summary>
         /// Function to check whether or not a certain bit flag is set
         /// </summary>
         /// <param name="flag">Bit flag that we need to test for</param>
-        private bool HasState(Int32 flag)
+        private bool HasState(Int64 flag)
         {
             // All bits of the flag must be set. A zero flag always reports true.
             if ((state & flag) == flag)
@@ -184,11 +184,11 @@ namespace GameCapture
         /// <param name="flag">Bit flag that we need to test for</param>
         public bool HasState(StateCapture flag)
         {
-            return HasState((int)flag);
+            return HasState((Int64)flag);
         }
         public bool HasState(StateEdit flag)
         {
-            return HasState((int)flag);
+            return HasState((Int64)flag);
         }
 
         /// <summary>

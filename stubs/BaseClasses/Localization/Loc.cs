@@ -1,5 +1,5 @@
 // Stand-in for Obvoto.BaseClasses.Localization.Loc (the maker's framework library): looks texts up in
-// the registered language tables, falling back to English, then to the library's own common texts,
+// the registered language tables (resource tables or dictionaries), falling back to English, then to the library's own common texts,
 // then to the key.
 using System;
 using System.Collections.Generic;
@@ -10,11 +10,39 @@ namespace Obvoto.BaseClasses.Localization
 {
 	public static class Loc
 	{
+		public const string LANGUAGE_STR_ENGLISH = "English";
+		public const string LANGUAGE_STR_GERMAN = "German";
+		public const string LANGUAGE_STR_FRENCH = "French";
+		public const string LANGUAGE_STR_CHINESE_SIMPLIFIED = "Chinese (Simplified)";
+		public const string LANGUAGE_STR_CHINESE_TRADITIONAL = "Chinese (Traditional)";
+		public const string LANGUAGE_STR_JAPANESE = "Japanese";
+		public const string LANGUAGE_STR_SPANISH = "Spanish";
+		public const string LANGUAGE_STR_TURKISH = "Turkish";
+		public const string LANGUAGE_STR_KOREAN = "Korean";
+		public const string LANGUAGE_STR_DANISH = "Danish";
+		public const string LANGUAGE_STR_DUTCH = "Dutch";
+		public const string LANGUAGE_STR_SWEDISH = "Swedish";
+		public const string LANGUAGE_STR_ARABIC = "Arabic";
+		public const string LANGUAGE_STR_POLISH = "Polish";
+		public const string LANGUAGE_STR_PORTUGUESE = "Portuguese (Portugal)";
+		public const string LANGUAGE_STR_PORTUGUESE_BRAZIL = "Portuguese (Brazil)";
+		public const string LANGUAGE_STR_ITALIAN = "Italian";
+		// Unicode bidi marks: right-to-left mark, left-to-right embedding, pop directional
+		// formatting, left-to-right mark.
+		public const string RLM = "\u200F";
+		public const string LRE = "\u202A";
+		public const string PDF = "\u202C";
+		public const string LRM = "\u200E";
+		public const string LANGUAGE_STR_RUSSIAN = "Russian";
+
 		static LocalizationManager s_manager = new LocalizationManager(false);
 
 		static readonly Dictionary<string, string> s_common = new Dictionary<string, string>()
 		{
 			{ "Common_OK", "OK" },
+			{ "Common_Cancel", "Cancel" },
+			{ "Common_Yes", "Yes" },
+			{ "Common_No", "No" },
 			{ "Common_Error", "Error" },
 			{ "Common_MoreInfo", "More Info" },
 		};
@@ -40,7 +68,30 @@ namespace Obvoto.BaseClasses.Localization
 
 		public static void AddLanguage(string name, ResourceManager table)
 		{
-			s_manager.Languages[name] = table;
+			s_manager.Languages[name] = key => table.GetString(key);
+		}
+
+		public static void AddLanguage(string name, IDictionary<string, string> translations)
+		{
+			s_manager.Languages[name] = key => { string text; return translations.TryGetValue(key, out text) ? text : null; };
+		}
+
+		public static void AddLanguage(LocalizationLanguageInfo language, ResourceManager table)
+		{
+			AddLanguage(language.Name, table);
+		}
+
+		public static bool IsRightToLeftText
+		{
+			get { return s_manager.IsRightToLeftText || GetLanguage() == LANGUAGE_STR_ARABIC; }
+		}
+
+		/// <summary>
+		/// Numeric ids are hidden strings: a placeholder built from the id.
+		/// </summary>
+		public static string GetString(int id)
+		{
+			return "#" + id;
 		}
 
 		/// <summary>
@@ -72,14 +123,14 @@ namespace Obvoto.BaseClasses.Localization
 
 		static string Lookup(string language, string key)
 		{
-			ResourceManager table;
+			Func<string, string> table;
 			if (!s_manager.Languages.TryGetValue(language, out table))
 			{
 				return null;
 			}
 			try
 			{
-				string text = table.GetString(key);
+				string text = table(key);
 				return String.IsNullOrEmpty(text) ? null : text;
 			}
 			catch (MissingManifestResourceException)
@@ -88,9 +139,30 @@ namespace Obvoto.BaseClasses.Localization
 			}
 		}
 
+		/// <summary>
+		/// Where the languages are registered under hidden names, English is not found by its name: the
+		/// first table that holds the key is taken.
+		/// </summary>
+		static string LookupAnyLanguage(string key)
+		{
+			if (s_manager.Languages.ContainsKey("English"))
+			{
+				return null;
+			}
+			foreach (string language in s_manager.Languages.Keys)
+			{
+				string text = Lookup(language, key);
+				if (text != null)
+				{
+					return text;
+				}
+			}
+			return null;
+		}
+
 		public static string GetString(string key)
 		{
-			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key);
+			string text = Lookup(GetLanguage(), key) ?? Lookup("English", key) ?? LookupAnyLanguage(key);
 			if (text == null && !s_common.TryGetValue(key, out text))
 			{
 				text = key;
@@ -99,8 +171,23 @@ namespace Obvoto.BaseClasses.Localization
 		}
 
 		/// <summary>
+		/// The text of the key with the arguments put into its placeholders.
+		/// </summary>
+		public static string GetString(string key, params object[] args)
+		{
+			return string.Format(GetString(key), args);
+		}
+
+		/// <summary>
+		/// Unicode LEFT-TO-RIGHT OVERRIDE: text after it runs left to right in right-to-left
+		/// layouts.
+		/// </summary>
+		public static readonly string LRO = "\u202D";
+
+		/// <summary>
 		/// Gives every control whose text is a "_..." placeholder the text of the key
-		/// "[top control's name]_[control's name]", where the tables hold one.
+		/// "[top control's name]_[control's name]", and every other control whose name is a key
+		/// the text of that key, where the tables hold one.
 		/// </summary>
 		public static void LocalizeControls(Control control)
 		{
@@ -111,9 +198,9 @@ namespace Obvoto.BaseClasses.Localization
 		{
 			foreach (Control child in control.Controls)
 			{
-				if (child.Text != null && child.Text.StartsWith("_"))
+				string key = child.Text != null && child.Text.StartsWith("_") ? prefix + "_" + child.Name : child.Name;
+				if (!String.IsNullOrEmpty(key))
 				{
-					string key = prefix + "_" + child.Name;
 					string text = GetString(key);
 					if (text != key)
 					{

@@ -1,6 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedMessageBox (the maker's framework library): a modal
 // message box with a title line, a text and one or two buttons; the first button answers OK, the
 // second Cancel.
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -18,7 +20,56 @@ namespace Obvoto.BaseClasses.UI
 			return Show(caption, title, text, button1, button2, icon, false);
 		}
 
+		// answers remembered for the boxes whose "do not show again" box was ticked, by id
+		static readonly Dictionary<string, DialogResult> s_doNotShowAgain = new Dictionary<string, DialogResult>();
+
+		public static DialogResult Show(string caption, string title, string text, string button, MessageBoxIcon icon, bool showDoNotShowAgain, string id)
+		{
+			return Show(caption, title, text, button, null, null, icon, showDoNotShowAgain, id, false);
+		}
+
+		public static DialogResult Show(string caption, string title, string text, string button1, string button2, MessageBoxIcon icon, bool showDoNotShowAgain, string id, bool topMost)
+		{
+			return Show(caption, title, text, button1, button2, null, icon, showDoNotShowAgain, id, topMost);
+		}
+
+		/// <summary>
+		/// Three buttons: the first answers Yes, the second No, the third Cancel (an empty text
+		/// leaves the button out).
+		/// </summary>
+		public static DialogResult ShowYesNoCancel(string caption, string title, string text, string buttonYes, string buttonNo, string buttonCancel, MessageBoxIcon icon, bool showDoNotShowAgain, string id, bool topMost)
+		{
+			DialogResult result = Show(caption, title, text, buttonYes, buttonNo, String.IsNullOrEmpty(buttonCancel) ? null : buttonCancel, icon, showDoNotShowAgain, id, topMost);
+			return result == DialogResult.OK ? DialogResult.Yes : result == DialogResult.Cancel ? DialogResult.No : result == DialogResult.Abort ? DialogResult.Cancel : result;
+		}
+
+		public static void ResetDoNotShowAgainSettings()
+		{
+			s_doNotShowAgain.Clear();
+		}
+
+		static DialogResult Show(string caption, string title, string text, string button1, string button2, string button3, MessageBoxIcon icon, bool showDoNotShowAgain, string id, bool topMost)
+		{
+			DialogResult remembered;
+			if (showDoNotShowAgain && id != null && s_doNotShowAgain.TryGetValue(id, out remembered))
+			{
+				return remembered;
+			}
+			CheckBox doNotShowAgain = showDoNotShowAgain ? new CheckBox() { Text = "Do not show again", AutoSize = true } : null;
+			DialogResult result = Show(caption, title, text, button1, button2, icon, topMost, button3, doNotShowAgain);
+			if (doNotShowAgain != null && doNotShowAgain.Checked && id != null)
+			{
+				s_doNotShowAgain[id] = result;
+			}
+			return result;
+		}
+
 		public static DialogResult Show(string caption, string title, string text, string button1, string button2, MessageBoxIcon icon, bool topMost)
+		{
+			return Show(caption, title, text, button1, button2, icon, topMost, null, null);
+		}
+
+		static DialogResult Show(string caption, string title, string text, string button1, string button2, MessageBoxIcon icon, bool topMost, string button3, CheckBox doNotShowAgain)
 		{
 			using (Form form = new Form())
 			{
@@ -43,6 +94,14 @@ namespace Obvoto.BaseClasses.UI
 					Button second = new Button() { Text = button2, DialogResult = DialogResult.Cancel, AutoSize = true };
 					buttons.Controls.Add(second);
 					form.CancelButton = second;
+				}
+				if (button3 != null)
+				{
+					buttons.Controls.Add(new Button() { Text = button3, DialogResult = DialogResult.Abort, AutoSize = true });
+				}
+				if (doNotShowAgain != null)
+				{
+					layout.Controls.Add(doNotShowAgain);
 				}
 				layout.Controls.Add(buttons);
 				form.Controls.Add(layout);

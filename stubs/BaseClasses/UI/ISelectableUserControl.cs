@@ -1,28 +1,21 @@
-// Stand-in for Obvoto.BaseClasses.UI.ISelectableUserControl (the maker's framework library): an item
-// that a ScrollablePanel lists and selects.
+// Stand-in for Obvoto.BaseClasses.UI.ISelectableUserControl (the maker's framework library, not served):
+// an item that a ScrollablePanel lists, with its selection state and click events.
 using System.Drawing;
-using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public delegate void ControlSelectionChanged(ISelectableUserControl sender, bool selected);
-	public delegate void ControlClicked(object sender, MouseEventArgs e);
-
 	public interface ISelectableUserControl
 	{
 		event ControlSelectionChanged SelectionChanged;
 		event ControlClicked Clicked;
 		event ControlClicked DoubleClicked;
 
-		bool Selected { get; set; }
-
-		void ControlClicked(object sender, MouseEventArgs e);
-		void ControlDoubleClicked(object sender, MouseEventArgs e);
-
+		int Right { get; }
 		int Left { get; }
 		int Top { get; }
-		int Right { get; }
 		int Bottom { get; }
 		Rectangle Bounds { set; }
+		bool Visible { get; set; }
+		bool Selected { get; set; }
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.UI.ImageButton (the maker's framework library): a picture box that
-// shows its regular, checked, pushed or disabled image. It does not toggle itself; the owner sets
-// Checked.
+// shows its regular, checked, pushed or disabled image, with its button text in the colour of its
+// state. It does not toggle itself; the owner sets Checked.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,6 +19,18 @@ namespace Obvoto.BaseClasses.UI
 		public Font ButtonFont { get; set; }
 		public bool EnableBlend { get; set; }
 		public int ShadowDistance { get; set; }
+		public bool EnableShadow { get; set; }
+		public bool IsRadioButton { get; set; }
+		public string ButtonText { get { return Text; } set { Text = value; Invalidate(); } }
+		public Color TextColorRegular { get; set; } = Color.White;
+		public Color TextColorPushed { get; set; } = Color.White;
+		public Color TextColorHighlight { get; set; } = Color.White;
+		public Color TextColorDisabled { get; set; } = Color.Gray;
+		public Color TextColorChecked { get; set; } = Color.White;
+		public Padding TextMargin { get; set; }
+		public Padding TextMarginChecked { get; set; }
+		public Padding IconMargin { get; set; }
+		public System.Drawing.Text.TextRenderingHint TextRenderingHint { get; set; }
 
 		void UpdateImage()
 		{
@@ -51,7 +63,11 @@ namespace Obvoto.BaseClasses.UI
 			base.OnPaint(e);
 			if (!string.IsNullOrEmpty(Text))
 			{
-				TextRenderer.DrawText(e.Graphics, Text, ButtonFont ?? Font, ClientRectangle, ForeColor);
+				Color color = !Enabled ? TextColorDisabled : pushed ? TextColorPushed : isChecked ? TextColorChecked : TextColorRegular;
+				Padding margin = isChecked ? TextMarginChecked : TextMargin;
+				Rectangle bounds = new Rectangle(margin.Left, margin.Top, Width - margin.Horizontal, Height - margin.Vertical);
+				e.Graphics.TextRenderingHint = TextRenderingHint;
+				TextRenderer.DrawText(e.Graphics, Text, ButtonFont ?? Font, bounds, color, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			}
 		}
 	}

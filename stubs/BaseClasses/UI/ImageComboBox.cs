@@ -1,5 +1,5 @@
-// Stand-in for Obvoto.BaseClasses.UI.ImageComboBox (the maker's framework library): a drop-down list
-// that draws its items itself in its own colours.
+// Stand-in for Obvoto.BaseClasses.UI.ImageComboBox (the maker's framework library, not served):
+// a drop-down list that draws its items itself in the given colours.
 using System.Drawing;
 using System.Drawing.Text;
 using System.Windows.Forms;
@@ -10,29 +10,26 @@ namespace Obvoto.BaseClasses.UI
 	{
 		public ImageComboBox()
 		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
 			DropDownStyle = ComboBoxStyle.DropDownList;
-			DrawMode = DrawMode.OwnerDrawFixed;
 		}
 
 		public int ArrowOffset { get; set; }
-		public Color BorderColor { get; set; }
-		public Font ComboBoxFont { get { return Font; } set { Font = value; } }
 		public int ComboBoxHeight { get; set; }
-		public Point ComboBoxLocation { get; set; }
-		public object ComboBoxSelectedItem { get { return SelectedItem; } set { SelectedItem = value; } }
-		public TextRenderingHint ComboBoxTextRenderingHint { get; set; }
-		public int ComboBoxWidth { get { return Width; } set { Width = value; } }
-		public bool ControlIsRightToLeft { get; set; }
-		public bool ManualTextRendering { get; set; }
-		public Color PrimaryBackColor { get; set; } = Color.FromArgb(36, 36, 36);
-		public Color SecondaryBackColor { get; set; } = Color.FromArgb(36, 36, 36);
-		public Color SelectedTextColor { get; set; } = Color.White;
-		public Color TextColor { get; set; } = Color.White;
+		public int ComboBoxWidth { get; set; }
 		public int TextOffsetLeft { get; set; }
 		public int TextOffsetRight { get; set; }
 		public int TextOffsetTop { get; set; }
+		public Color BorderColor { get; set; }
+		public Color PrimaryBackColor { get; set; } = SystemColors.Window;
+		public Color SecondaryBackColor { get; set; } = SystemColors.Window;
+		public Color SelectedTextColor { get; set; } = SystemColors.HighlightText;
+		public Color TextColor { get; set; } = SystemColors.WindowText;
+		public Point ComboBoxLocation { get; set; }
+		public TextRenderingHint ComboBoxTextRenderingHint { get; set; }
 		public TextRenderingHint TextRenderingHint { get; set; }
-
+		public bool ControlIsRightToLeft { get; set; }
+		public bool ManualTextRendering { get; set; }
 		public Image ImageArrowActive { get; set; }
 		public Image ImageArrowDisabled { get; set; }
 		public Image ImageArrowMousedown { get; set; }
@@ -49,18 +46,27 @@ namespace Obvoto.BaseClasses.UI
 		public Image ImageSelectionMiddle { get; set; }
 		public Image ImageSelectionRight { get; set; }
 
+		public Font ComboBoxFont
+		{
+			get { return Font; }
+			set { if (value != null) Font = value; }
+		}
+
+		public object ComboBoxSelectedItem
+		{
+			get { return SelectedItem; }
+			set { SelectedItem = value; }
+		}
+
 		protected override void OnDrawItem(DrawItemEventArgs e)
 		{
 			bool selected = (e.State & DrawItemState.Selected) != 0;
-			using (SolidBrush back = new SolidBrush(selected ? BorderColor : (e.Index % 2 == 0 ? PrimaryBackColor : SecondaryBackColor)))
-			{
+			using (Brush back = new SolidBrush(e.Index % 2 == 0 ? PrimaryBackColor : SecondaryBackColor))
 				e.Graphics.FillRectangle(back, e.Bounds);
-			}
+			if (selected)
+				ImagePainter.DrawThreePiece(e.Graphics, e.Bounds, ImageSelectionLeft, ImageSelectionMiddle, ImageSelectionRight, Orientation.Horizontal);
 			if (e.Index >= 0)
-			{
-				Rectangle bounds = new Rectangle(e.Bounds.X + TextOffsetLeft, e.Bounds.Y, e.Bounds.Width - TextOffsetLeft - TextOffsetRight, e.Bounds.Height);
-				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, bounds, Enabled ? (selected ? SelectedTextColor : TextColor) : Color.DimGray, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-			}
+				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, new Rectangle(e.Bounds.Left + TextOffsetLeft, e.Bounds.Top, e.Bounds.Width - TextOffsetLeft, e.Bounds.Height), Enabled ? (selected ? SelectedTextColor : TextColor) : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			base.OnDrawItem(e);
 		}
 	}

@@ -1,22 +1,15 @@
 using Obvoto.BaseClasses.Localization;
 using GameCapture.Controls;
-using GameCapture.Dialogs;
 using GameCapture.Properties;
-using GameCapture.UsageStatistics.ApplicationInsightsEgcw;
+using static GameCapture.UsageStatistics.ApplicationInsightsEgcw;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.DataModel;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using GameCapture.Controls.WPF;
 using Obvoto.BaseClasses;
-using GameCapture.Converters;
 using Obvoto.BaseClasses.Streaming;
-using GameCapture.GameCaptureUI.Messages;
-using GameCapture.GameCaptureUI.OverlayPresets;
-using GameCapture.GameCaptureUI.OverlayPresets.OverlaysInformation.VideoCaptureApi;
-using GameCapture.GameCaptureUI.OverlayPresets.OverlayParameters;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -90,16 +83,16 @@ namespace GameCapture.GameCaptureUI
 
 		static GameCaptureControlBar()
 		{
-			aco = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
-			acp = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
-			acq = new List<string>(new string[] { gi.csi(51133) });
-			acr = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
-			acw = gi.csi(56873);
-			acx = gi.csi(51117);
-			acy = gi.csi(51155);
-			acz = gi.csi(51137);
-			ada = 0u;
-			adf = 5000;
+			staticList1 = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
+			staticList2 = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
+			staticList3 = new List<string>(new string[] { gi.csi(51133) });
+			staticList4 = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
+			staticText1 = gi.csi(56873);
+			staticText2 = gi.csi(51117);
+			staticText3 = gi.csi(51155);
+			staticText4 = gi.csi(51137);
+			staticUInt = 0u;
+			staticInt = 5000;
 		}
 
 		int IDrawableControl.Width
@@ -115,20 +108,20 @@ namespace GameCapture.GameCaptureUI
 			StreamingWarning result = StreamingWarning.None;
 			// Warnings are given only while streaming or transitioning and never while streaming
 			// is still pending.
-			if ((app.VideoCaptureAppState.HasState(StateCapture.Streaming) || app.VideoCaptureAppState.HasState(StateCapture.StreamingTransitioning)) && !app.VideoCaptureAppState.HasState(StateCapture.StreamingPending))
+			if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
 			{
 				double num = 100.0;
 				double num2 = 100.0;
 				// Each percentage stays at 100 unless a positive expected rate exists and the
 				// actual rate falls below it, so the -1 defaults from a fresh StreamingFrameRates
 				// never raise a warning.
-				if (adi.encoderFrameRate.expectedFrameRate > 0.0 && adi.encoderFrameRate.actualFrameRate < adi.encoderFrameRate.expectedFrameRate)
+				if (streamingFrameRates.encoderFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.encoderFrameRate.actualFrameRate < streamingFrameRates.encoderFrameRate.expectedFrameRate)
 				{
-					num = adi.encoderFrameRate.actualFrameRate * 100.0 / adi.encoderFrameRate.expectedFrameRate;
+					num = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
 				}
-				if (adi.streamingFrameRate.expectedFrameRate > 0.0 && adi.streamingFrameRate.actualFrameRate < adi.streamingFrameRate.expectedFrameRate)
+				if (streamingFrameRates.streamingFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.streamingFrameRate.actualFrameRate < streamingFrameRates.streamingFrameRate.expectedFrameRate)
 				{
-					num2 = adi.streamingFrameRate.actualFrameRate * 100.0 / adi.streamingFrameRate.expectedFrameRate;
+					num2 = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
 				}
 				// Encoder problems are checked before bandwidth problems, and critical before bad,
 				// so only the most severe encoder warning is reported when both are low.
@@ -154,43 +147,43 @@ namespace GameCapture.GameCaptureUI
 
 		private void timerPulsingLed_Tick(object sender, EventArgs e)
 		{
-			aao.BlendSpeedMs = 200;
-			aao.BlendNumSteps = 20;
+			imageButton13.BlendSpeedMs = 200;
+			imageButton13.BlendNumSteps = 20;
 			// The light toggles on each tick and stays on for 800 ms and off for 400 ms, which
 			// gives a 1.2 s pulse.
-			aao.Checked = !aao.Checked;
-			if (aao.Checked)
+			imageButton13.Checked = !imageButton13.Checked;
+			if (imageButton13.Checked)
 			{
-				adk.Interval = 800;
+				timer4.Interval = 800;
 			}
 			else
 			{
-				adk.Interval = 400;
+				timer4.Interval = 400;
 			}
 		}
 
 		private void ResetStreamingFrameRates()
 		{
-			this.adi = new StreamingFrameRates();
-			this.aan.Visible = false;
+			this.streamingFrameRates = new StreamingFrameRates();
+			this.advancedFlowLayoutPanel2.Visible = false;
 		}
 
 		private void ResetStreamingState()
 		{
-			app.VideoCaptureAppState.SetState(StateCapture.StreamingCritical, false, false);
+			Game.CaptureStateManager.SetState(StateCapture.StreamingCritical, false, false);
 			SetStreamingState(false, false, false);
 		}
 
 		public StreamingSettings GetStreamingSettings(VideoCapture_StreamingProtocol protocol)
 		{
-			if (app.Settings == null)
+			if (Game.Settings == null)
 			{
 				return null;
 			}
 			StreamingSettings streamingSettings = new StreamingSettings();
-			int num = app.Settings.GetStreamingBitrateKbps(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+			int num = Game.Settings.GetStreamingBitrateKbps(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 			bool fullFrameRate = false;
-			VideoCapture_VidEncProfile streamingProfile = app.SideBar.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
+			VideoCapture_VidEncProfile streamingProfile = Game.UiManager.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
 			switch (protocol)
 			{
 			case VideoCapture_StreamingProtocol.HTTP:
@@ -230,23 +223,23 @@ namespace GameCapture.GameCaptureUI
 				streamingSettings.Format = StreamingFormat.Profile4;
 				break;
 			}
-			streamingSettings.DelayStreamMs = app.Settings.StreamingDelayStreamMs;
+			streamingSettings.DelayStreamMs = Game.Settings.StreamingDelayStreamMs;
 			streamingSettings.frameRate = GetStreamingFrameRateDouble(streamingProfile, fullFrameRate);
 			streamingSettings.archiveOnline = false;
 			// Online archiving applies only to the Facebook provider and is off otherwise.
-			if (app.SideBar.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
+			if (Game.UiManager.SidebarCapture.SelectedStreamingProvider == GameCapture_StreamingProvider.Facebook)
 			{
-				streamingSettings.archiveOnline = app.Settings.FacebookStreamingArchive;
+				streamingSettings.archiveOnline = Game.Settings.FacebookStreamingArchive;
 			}
 			return streamingSettings;
 		}
 
 		public void UpdateStreamingFormat(long bitrateKbps)
 		{
-			if (app.SideBar != null && app.SideBar.SidebarCapture != null && this.aaa != null)
+			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.advancedLabel2 != null)
 			{
 				bool fullFrameRate = false;
-				VideoCapture_VidEncProfile profile = app.SideBar.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
+				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
 				string profileString = GetProfileString(profile, fullFrameRate);
 				string arg = "";
 				// A bitrate of zero or less leaves the label empty, because the text is built only
@@ -257,15 +250,15 @@ namespace GameCapture.GameCaptureUI
 					arg = string.Format(gi.csi(51010), (double)bitrateKbps / 1000.0);
 				}
 				string text = "";
-				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && app.SideBar.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
+				if (!string.IsNullOrEmpty(profileString) && !string.IsNullOrEmpty(arg) && Game.UiManager.SidebarCapture.SelectedStreamingProvider != GameCapture_StreamingProvider.Invalid)
 				{
 					text = string.Format(gi.csi(51056), arg, profileString);
 				}
 				// Sizing is recomputed only when the label text actually changes, since the label
 				// width affects the display and scenes layout.
-				if (!(text == aaa.Text))
+				if (!(text == advancedLabel2.Text))
 				{
-					aaa.Text = text;
+					advancedLabel2.Text = text;
 					UpdateDisplaySizing();
 					UpdateScenesSizing();
 				}
@@ -293,7 +286,7 @@ namespace GameCapture.GameCaptureUI
 				text = gi.csi(51090);
 				break;
 			}
-			if (!string.IsNullOrEmpty(text) && app.SideBar != null && app.SideBar.SidebarCapture != null)
+			if (!string.IsNullOrEmpty(text) && Game.UiManager != null && Game.UiManager.SidebarCapture != null)
 			{
 				string streamingFrameRate = GetStreamingFrameRate(profile, allowFullFrameRate);
 				if (!string.IsNullOrEmpty(streamingFrameRate))
@@ -306,16 +299,16 @@ namespace GameCapture.GameCaptureUI
 
 		private double GetStreamingFrameRateDouble(VideoCapture_VidEncProfile profile, bool allowFullFrameRate)
 		{
-			double num = app.SideBar.SidebarCapture.OutputFormatFrameRate;
-			if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null)
+			double num = Game.UiManager.SidebarCapture.OutputFormatFrameRate;
+			if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null)
 			{
 				// The hardware encoder's output rate is replaced by the input rate when the device
 				// has no hardware encoder, or when it gives raw output that must be transcoded in
 				// software for streaming.
-				if (!app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex) || (app.GameCaptureApi.Device_HasRawAudioVideoOutput(app.Settings.CurrentDeviceIndex) && app.SideBar.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
+				if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex) || (Game.VideoCaptureApi.Device_HasRawAudioVideoOutput(Game.Settings.CurrentDeviceIndex) && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
 				{
-					num = app.SideBar.SidebarCapture.InputFormatFrameRate;
-					if (app.SideBar.SidebarCapture.IsInputFormatInterlaced)
+					num = Game.UiManager.SidebarCapture.InputFormatFrameRate;
+					if (Game.UiManager.SidebarCapture.IsInputFormatInterlaced)
 					{
 						num /= 2.0;
 					}
@@ -324,19 +317,19 @@ namespace GameCapture.GameCaptureUI
 			bool flag = false;
 			if (allowFullFrameRate)
 			{
-				if (app.Settings.StreamingAllow1080p60WithStreamCommand)
+				if (Game.Settings.StreamingAllow1080p60WithStreamCommand)
 				{
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || profile == VideoCapture_VidEncProfile.Profile_1080)
 					{
-						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 				else
 				{
-					bool flag2 = app.Settings.Application_EnableStreamCommand;
+					bool flag2 = Game.Settings.Application_EnableStreamCommand;
 					// A device without a hardware encoder is treated as if the stream command were
 					// on, which bars full frame rate at 1080p.
-					if (app.Settings.CurrentDeviceIndex >= 0 && app.GameCaptureApi != null && !app.GameCaptureApi.Device_HasHardwareEncoder(app.Settings.CurrentDeviceIndex))
+					if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null && !Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 					{
 						flag2 = true;
 					}
@@ -345,7 +338,7 @@ namespace GameCapture.GameCaptureUI
 					// hardware encoder.
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || (profile == VideoCapture_VidEncProfile.Profile_1080 && !flag2))
 					{
-						flag = app.Settings.GetStreamingAllowFullFrameRate(app.SideBar.SidebarCapture.SelectedStreamingProvider);
+						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 			}

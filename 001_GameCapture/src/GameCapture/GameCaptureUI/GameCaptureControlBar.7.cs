@@ -24,19 +24,11 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Tracing;
 using Obvoto.BaseClasses.Queues;
 using Microsoft.ApplicationInsights.DataContracts;
-using Obvoto.VideoCapture.Session;
 using Microsoft.ApplicationInsights;
-using Obvoto.VideoCapture.Queues;
-using GameCapture.Common.Telemetry;
-using GameCapture.Common.Configs;
-using GameCapture.Common.Utils;
-using UserStatistics.Tracking;
 using System.Windows.Automation;
 using Microsoft.Win32;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using VideoCapture.Controls;
-using VideoCapture.AudioLevel;
 using GameCapture.Properties;
 
 namespace GameCapture.GameCaptureUI
@@ -50,32 +42,32 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void ActivateWebcam(string uniqueId, Obvoto.BaseClasses.StringDelegate webcamStartedDelegate)
 		{
-			if (m_overlaySet == null) return;
+			if (overlaySet == null) return;
 
 			Obvoto.VideoCapture.COverlay cOverlay = new Obvoto.VideoCapture.COverlay();
 			uint uniqueOverlayId = 0;
 
-			// m_overlaySet is read under m_lock because it can be cleared or replaced elsewhere.
+			// overlaySet is read under syncRoot1 because it can be cleared or replaced elsewhere.
 			// The null check is repeated inside the lock for that reason.
-			lock (m_lock)
+			lock (syncRoot1)
 			{
 				// Check if an overlay with this device uuid already exists
-				if (m_overlaySet != null)
+				if (overlaySet != null)
 				{
-					uniqueOverlayId = m_overlaySet.GetOverlayIDForWebcam(uniqueId);
-					kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam");
-					m_overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
+					uniqueOverlayId = overlaySet.GetOverlayIDForWebcam(uniqueId);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
+					overlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
 
 			// Start webcam with selected format
-			foreach (OverlayPresenter presenter in m_presenterList)
+			foreach (OverlayPresenter presenter in overlayPresenters)
 			{
 				if (presenter.Id == uniqueId)
 				{
 					if (!presenter.IsStarted)
 					{
-						kTracer.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam: " + uniqueId);
 						try
 						{
 							// Start is posted to the control's UI thread, so it runs after this
@@ -85,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 						}
 						catch (Exception e)
 						{
-							kTracer.TraceLine(TraceLevel.Error, e.Message);
+							Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 						}
 					}
 					else if (webcamStartedDelegate != null)
@@ -128,12 +120,12 @@ namespace GameCapture.GameCaptureUI
 					// A new overlay marks the window dirty, so IsSceneEdited reports unsaved
 					// changes.
 					ow.IsDirty = true;
-					m_overlayWindowList.Add(ow);
-					kFormMain.MainForm.OverlayPanel.AddOverlay(ow);
+					overlayWindows.Add(ow);
+					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
 				{
-					kTracer.TraceLine(TraceLevel.Error, e.Message);
+					Game.VideoCaptureApi.TraceLine(TraceLevel.Error, e.Message);
 				}
 			}
 		}
@@ -147,7 +139,7 @@ namespace GameCapture.GameCaptureUI
 			if (oWindow == null || string.IsNullOrEmpty(oWindow.overlaySourceInfoID))
 				return;
 
-			foreach (var browserOverlay in m_browserOverlaySourceInfoList)
+			foreach (var browserOverlay in browserOverlaySourceInfos)
 			{
 				if ((browserOverlay.sourceID == oWindow.overlaySourceInfoID) && (browserOverlay.handle != IntPtr.Zero))
 				{
@@ -155,7 +147,7 @@ namespace GameCapture.GameCaptureUI
 					Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS browserOverlaySettings = new Obvoto.VideoCapture.VIDEO_CAPTURE_BROWSER_OVERLAY_SETTINGS();
 					browserOverlaySettings.height = height;
 					browserOverlaySettings.width = width;
-					kAPI.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
+					Game.VideoCaptureApi.BrowserOverlay_ChangeSettings(browserOverlay.handle, ref browserOverlaySettings);
 				}
 			}
 		}
@@ -187,7 +179,7 @@ namespace GameCapture.GameCaptureUI
 			// Store data for presentation in EditMode
 			BrowserOverlaySourceInfo info = new BrowserOverlaySourceInfo(browserOverlaySettings.overlaySettings.uniqueId, presenter);
 			// The source info is stored so edit mode can refresh it and show its preview later.
-			m_browserOverlaySourceInfoList.Add(info);
+			browserOverlaySourceInfos.Add(info);
 
 			// Disable effects for BrowserOverlay
 			ShaderParameters noEffect = new ShaderParameters();
@@ -208,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 			setting.width = width;
 			setting.height = height;
 			setting.overlaySettings.delayOffsetMs = 0;
-			setting.overlaySettings.previewWindow = kFormMain.MainForm.Handle;
+			setting.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
 			// A fresh GUID per call means every browser source gets its own id, even for the same
 			// URL.
 			setting.overlaySettings.uniqueId = Guid.NewGuid().ToString();
@@ -285,10 +277,10 @@ namespace GameCapture.GameCaptureUI
 
 			// When there is no overlay set, the overlay is still returned but is not registered
 			// anywhere.
-			if (null != m_overlaySet)
-				lock (m_lock)
+			if (null != overlaySet)
+				lock (syncRoot1)
 				{
-					m_overlaySet.Add(overlay);
+					overlaySet.Add(overlay);
 				}
 
 			return overlay;
@@ -300,24 +292,24 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopWebcam(bool destroyWindow)
 		{
-			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = kAPI;
+			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = Game.VideoCaptureApi;
 
 			vcAPI.Webcam_Stop();
 
 			while (true)
 			{
-				foreach (OverlayPresenter presenter in m_presenterList)
+				foreach (OverlayPresenter presenter in overlayPresenters)
 				{
 					presenter.IsStarted = false;
 				}
 
 				if (!destroyWindow) break;
 
-				var videoWindow = kFormMain.VideoWindowCapture;
+				var videoWindow = Game.UiManager.VideoWindowCapture;
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
-				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(m_webcamOverlayID);
+				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(uintValue3);
 				break;
 			}
 		}
@@ -337,16 +329,16 @@ namespace GameCapture.GameCaptureUI
 			if (activate)
 			{
 				// Keyboard hooks of the scenes panel are turned off while editing.
-				m_overlayScenesPanel.ActivateKeyboardHooks(false);
-				m_editMode = true;
+				scrollablePanel1.ActivateKeyboardHooks(false);
+				flag15 = true;
 				EnableBrowserPreview(true);
 				EnablePreviewInApi(true);
 
 				if (!preserveState)
 				{
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(false);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(false);
 					}
 
 					// Preserve current overlays while editing.
@@ -356,39 +348,39 @@ namespace GameCapture.GameCaptureUI
 					if (!m_allowOverlayPositioning)
 						SetLivePosition();
 
-					kAPI.Preview_ShowOverlays(false);
+					Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-					// If this is the first time edit mode is activated, m_selectedScene will be -1.  Set this to 0.
-					if (m_selectedScene < 0)
+					// If this is the first time edit mode is activated, sceneIndex will be -1.  Set this to 0.
+					if (sceneIndex < 0)
 					{
-						m_selectedScene = 0;
-						m_overlayScenesPanel.SelectedIndex = m_selectedScene;
+						sceneIndex = 0;
+						scrollablePanel1.SelectedIndex = sceneIndex;
 					}
 					// Activate edit mode
-					kSession.SetState(StateCapture.OverlayEditMode, true, false);
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
 
-					kFormMain.AllowFullscreen = false;
+					Game.UiManager.AllowFullscreen = false;
 
 					// The scene is loaded before the backup is taken. The .bak copy restored on
 					// cancel is the scene file as it was when editing began.
 					LoadSceneForSceneIndex(true);
 
 					// Backup current scene
-					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene);
+					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex);
 					Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, sceneFilename + ".bak", true);
 
 					// When the window list is empty, the overlays are rebuilt from the temporary
 					// edit set. Overlays are shown again only after that finishes.
-					if (m_overlayWindowList != null && m_overlayWindowList.Count < 1)
+					if (overlayWindows != null && overlayWindows.Count < 1)
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
-							kAPI.Preview_ShowOverlays(true);
+							Game.VideoCaptureApi.Preview_ShowOverlays(true);
 						});
 					}
 					else
 					{
-						foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+						foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 						{
 							if (ow.overlayPresenter != null)
 								ow.overlayPresenter.LivePreviewEnabled = true;
@@ -396,81 +388,81 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				kFormMain.MainForm.ShowOverlayPanel(true, m_overlayWindowList);
+				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+				Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
 
-				if (m_overlayWindow != null)
+				if (overlayWindow != null)
 				{
-					m_originalOverlayLocation = m_overlayWindow.OverlayLocationWithCropping;
-					m_originalOverlaySize = m_overlayWindow.OverlaySize;
-					m_originalOverlayAspectRatio = m_overlayWindow.OverlayAspectRatio;
+					egcPoint = overlayWindow.OverlayLocationWithCropping;
+					egcSize = overlayWindow.OverlaySize;
+					double1 = overlayWindow.OverlayAspectRatio;
 				}
 
-				foreach (ToolStripMenuItem item in m_overlayMenusPreset1)
-					item.Enabled = m_scopeOverlayMenusAccessible;
+				foreach (ToolStripMenuItem item in menuItems1)
+					item.Enabled = flag23;
 
-				foreach (ToolStripMenuItem item in m_overlayMenusPreset2)
+				foreach (ToolStripMenuItem item in menuItems2)
 					item.Enabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 					ow.miPaste.IsEnabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.SceneControl scene in m_overlayScenesPanel.Items)
-					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == m_selectedScene);
+				foreach (GameCapture.Controls.SceneControl scene in scrollablePanel1.Items)
+					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == sceneIndex);
 			}
 			else
 			{
 				// Scene indexes of 0 or more mean a scene is selected.
-				if (m_selectedScene >= 0 && saveScene)
+				if (sceneIndex >= 0 && saveScene)
 				{
 					// Save any overlay changes before deactivating edit mode.
-					Overlays_SaveScene(m_selectedScene, false);
+					Overlays_SaveScene(sceneIndex, false);
 				}
 
-				m_editMode = false;
+				flag15 = false;
 				EnableBrowserPreview(false);
 				EnablePreviewInApi(false);
 
-				if (m_editNonOverlaySet != null)
+				if (originalScene != null)
 				{
-					// Discarding m_editNonOverlaySet here also clears the unsaved-state signal
+					// Discarding originalScene here also clears the unsaved-state signal
 					// that IsSceneEdited reads.
-					m_editNonOverlaySet.Dispose();
-					m_editNonOverlaySet = null;
+					originalScene.Dispose();
+					originalScene = null;
 				}
 
-				foreach (OverlayPresenter presenter in m_presenterList)
+				foreach (OverlayPresenter presenter in overlayPresenters)
 					presenter.LivePreviewEnabled = false;
-				kFormMain.MainForm.ShowOverlayPanel(false, null);
+				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
 
 				if (!preserveState)
 				{
 					if (saveScene)
 					{
 						UpdateOverlayWindows();
-						if (m_overlayWindow != null)
+						if (overlayWindow != null)
 						{
-							m_originalOverlayLocation = m_overlayWindow.OverlayLocationWithCropping;
-							m_originalOverlaySize = m_overlayWindow.OverlaySize;
-							m_originalOverlayAspectRatio = m_overlayWindow.OverlayAspectRatio;
+							egcPoint = overlayWindow.OverlayLocationWithCropping;
+							egcSize = overlayWindow.OverlaySize;
+							double1 = overlayWindow.OverlayAspectRatio;
 						}
 
-						if (m_selectedScene >= 0)
+						if (sceneIndex >= 0)
 						{
 							// The scene is saved a second time, after the overlay windows have
 							// been updated.
-							Overlays_SaveScene(m_selectedScene, false);
+							Overlays_SaveScene(sceneIndex, false);
 						}
 					}
 					else
 					{
-						m_overlaySet = null;
-						if (m_overlayWindowList != null)
+						overlaySet = null;
+						if (overlayWindows != null)
 						{
 							// The windows are copied into a separate list first, because
-							// RemoveOverlayWindow changes m_overlayWindowList during the loop.
+							// RemoveOverlayWindow changes overlayWindows during the loop.
 							List<GameCapture.Controls.WPF.OverlayWindow> owl = new List<GameCapture.Controls.WPF.OverlayWindow>();
-							foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+							foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 							{
 								ow.ResetParentControlBar(null);
 								owl.Add(ow);
@@ -483,23 +475,23 @@ namespace GameCapture.GameCaptureUI
 						// scene.
 						RestoreBackupAndLoadSceneForSceneIndex(true);
 						SetSceneFromTempEditOverlaySet(null);
-						kFormMain.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
+						Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
 					}
 
-					kAPI.Preview_ShowOverlays(true);
+					Game.VideoCaptureApi.Preview_ShowOverlays(true);
 
 					if (!Obvoto.VideoCapture.COverlayManager.ContainsWebcamOverlay())
 						StopWebcam(false);
 
-					if (kSession.HasState(StateCapture.Streaming) && kState.Preview_BypassPreviewWhileStreaming && kFormMain.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
+					if (Game.CaptureStateManager.HasState(StateCapture.Streaming) && Game.Settings.Preview_BypassPreviewWhileStreaming && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
 					{
-						kAPI.Streaming_PreviewLiveStream(true);
+						Game.VideoCaptureApi.Streaming_PreviewLiveStream(true);
 					}
 
-					kSession.SetState(StateCapture.OverlayEditMode, false, false);
-					kFormMain.AllowFullscreen = true;
+					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
+					Game.UiManager.AllowFullscreen = true;
 				}
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in m_overlayWindowList)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 				{
 					ow.IsDirty = false;
 				}
@@ -515,17 +507,17 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnablePreviewInApi(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in m_browserOverlaySourceInfoList.Where(element => element.handle != IntPtr.Zero))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
 			{
-				kAPI.BrowserOverlay_Refresh(sourceInfo.handle, enable);
+				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
-			if (null != m_overlaySet && m_overlaySet.ContainsWebcam())
-				kAPI.Webcam_EnableLivePreview(enable);
+			if (null != overlaySet && overlaySet.ContainsWebcam())
+				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in m_browserOverlaySourceInfoList.Where(element => element.oPresenter != null))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.oPresenter != null))
 			{
 				sourceInfo.oPresenter.LivePreviewEnabled = enable;
 			}
@@ -540,35 +532,35 @@ namespace GameCapture.GameCaptureUI
 		private void RestoreCurrentScene()
 		{
 			// When no scene is selected, nothing is restored.
-			if (m_selectedScene < 0)
+			if (sceneIndex < 0)
 				return;
 
 			// Overwrite the scene file with the backup file.
-			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene) + ".bak";
-			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(m_selectedScene), true);
+			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex) + ".bak";
+			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(sceneIndex), true);
 		}
 
 		private void LoadSceneForSceneIndex(bool applyNow)
 		{
 			// A set is created here when none exists yet, since the set may have been cleared to
 			// null when edit mode was cancelled.
-			if (m_overlaySet == null)
-				m_overlaySet = new Obvoto.VideoCapture.COverlaySet();
+			if (overlaySet == null)
+				overlaySet = new Obvoto.VideoCapture.COverlaySet();
 
-			Obvoto.VideoCapture.COverlayManager.LoadScene(m_selectedScene, new EGCSize(m_vidFormat.videoWidth, m_vidFormat.videoHeight), m_overlaySet, applyNow);
+			Obvoto.VideoCapture.COverlayManager.LoadScene(sceneIndex, new EGCSize(videoFormat.videoWidth, videoFormat.videoHeight), overlaySet, applyNow);
 
 			// If no overlays will be loaded, create base overlays
-			if (m_overlaySet.GetCount() < 2)
-				Overlays_CreateBasicOverlays(new System.Drawing.Size(m_vidFormat.videoWidth, m_vidFormat.videoHeight));
+			if (overlaySet.GetCount() < 2)
+				Overlays_CreateBasicOverlays(new System.Drawing.Size(videoFormat.videoWidth, videoFormat.videoHeight));
 		}
 
 		private bool IsSceneEdited()
 		{
-			if (null != m_overlayWindowList)
-				foreach (GameCapture.Controls.WPF.OverlayWindow window in m_overlayWindowList)
+			if (null != overlayWindows)
+				foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
 					if (window.IsDirty) return true;
 
-			if (null != m_editNonOverlaySet)
+			if (null != originalScene)
 				return true;
 
 			return false;
@@ -606,13 +598,13 @@ namespace GameCapture.GameCaptureUI
 			}
 			catch (Exception ex)
 			{
-				DumpException(ex, false, true);
+				Game.DumpException(ex, false, true);
 			}
 
 			if (thumb == null)
 				return;
 
-			SceneControl sceneControl = (SceneControl)m_overlayScenesPanel.Items[index];
+			SceneControl sceneControl = (SceneControl)scrollablePanel1.Items[index];
 			// The thumbnail is assigned on the UI thread.
 			BeginInvoke((MethodInvoker)delegate { sceneControl.Thumbnail = thumb; });
 		}
@@ -627,43 +619,43 @@ namespace GameCapture.GameCaptureUI
 			{
 				case Keys.D1:
 				case Keys.NumPad1:
-					Overlays_LoadScene((m_selectedScene == 0) ? -1 : 0, true);
+					Overlays_LoadScene((sceneIndex == 0) ? -1 : 0, true);
 					break;
 				case Keys.D2:
 				case Keys.NumPad2:
-					Overlays_LoadScene((1 == m_selectedScene) ? -1 : 1, true);
+					Overlays_LoadScene((1 == sceneIndex) ? -1 : 1, true);
 					break;
 				case Keys.D3:
 				case Keys.NumPad3:
-					Overlays_LoadScene((2 == m_selectedScene) ? -1 : 2, true);
+					Overlays_LoadScene((2 == sceneIndex) ? -1 : 2, true);
 					break;
 				case Keys.D4:
 				case Keys.NumPad4:
-					Overlays_LoadScene((3 == m_selectedScene) ? -1 : 3, true);
+					Overlays_LoadScene((3 == sceneIndex) ? -1 : 3, true);
 					break;
 				case Keys.D5:
 				case Keys.NumPad5:
-					Overlays_LoadScene((4 == m_selectedScene) ? -1 : 4, true);
+					Overlays_LoadScene((4 == sceneIndex) ? -1 : 4, true);
 					break;
 				case Keys.D6:
 				case Keys.NumPad6:
-					Overlays_LoadScene((5 == m_selectedScene) ? -1 : 5, true);
+					Overlays_LoadScene((5 == sceneIndex) ? -1 : 5, true);
 					break;
 				case Keys.D7:
 				case Keys.NumPad7:
-					Overlays_LoadScene((6 == m_selectedScene) ? -1 : 6, true);
+					Overlays_LoadScene((6 == sceneIndex) ? -1 : 6, true);
 					break;
 				case Keys.D8:
 				case Keys.NumPad8:
-					Overlays_LoadScene((7 == m_selectedScene) ? -1 : 7, true);
+					Overlays_LoadScene((7 == sceneIndex) ? -1 : 7, true);
 					break;
 				case Keys.D9:
 				case Keys.NumPad9:
-					Overlays_LoadScene((8 == m_selectedScene) ? -1 : 8, true);
+					Overlays_LoadScene((8 == sceneIndex) ? -1 : 8, true);
 					break;
 				case Keys.D0:
 				case Keys.NumPad0:
-					Overlays_LoadScene((9 == m_selectedScene) ? -1 : 9, true);
+					Overlays_LoadScene((9 == sceneIndex) ? -1 : 9, true);
 					break;
 				case Keys.Decimal:
 					Overlays_LoadScene(-1, true, false);
@@ -690,10 +682,10 @@ namespace GameCapture.GameCaptureUI
 						}
 						else if (result == DialogResult.No || result == DialogResult.None)
 						{
-							if ((null != m_editNonOverlaySet) && (m_selectedScene >= 0))
+							if ((null != originalScene) && (sceneIndex >= 0))
 							{
-								Overlays_SaveScene(m_selectedScene, m_editNonOverlaySet, false);
-								m_editNonOverlaySet = null;
+								Overlays_SaveScene(sceneIndex, originalScene, false);
+								originalScene = null;
 							}
 							ActivateEditMode(false, false, false);
 						}

@@ -26,42 +26,42 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void SetShowAudioSettings( bool show )
 		{
-			if( m_tabControl == null )
+			if( tabControlMain == null )
 				return;
-			if( m_tabPageAudioSettings == null )
+			if( tabPageVideoAdjustments == null )
 				return;
 			if( show )
 				return;
-			m_tabControl.TabPages.Remove(m_tabPageAudioSettings);
+			tabControlMain.TabPages.Remove(tabPageVideoAdjustments);
 		}
 
 		void CheckPerformanceSufficient_SoftwareEncoding()
         {
-			if (!GlobalStuff.enDev.Device_HasHardwareEncoder(GlobalStuff.enDeviceManager.CurrentDeviceIndex))
+			if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 			{
 				//check if it is sufficient
-				double allowedFramerate = m_fullFrameRate ? 60.0 : 30.0;
-                bool performanceSufficient_SoftwareEncoding = GlobalStuff.IsPerformanceSufficient_SoftwareEncoding(m_lastProfile, allowedFramerate);
+				double allowedFramerate = currentEnableFullFrameRate ? 60.0 : 30.0;
+                bool performanceSufficient_SoftwareEncoding = Game.IsPerformanceSufficient_SoftwareEncoding(NewSelectedVideoEncProfile, allowedFramerate);
 				if (!performanceSufficient_SoftwareEncoding)
 				{
 					string messageBoxText = Loc.GetString("ASK_FOR_QUALITYSOFTWARE_NOT_SUFFICIENT_MESSAGEBOX_TEXT3");
 
 					string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
 
-					DialogResult haveReadingRights = AdvancedMessageBox.Show("", messageBoxText, boxTitle,  Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
+					DialogResult haveReadingRights = AdvancedMessageBox.Show("", boxTitle, messageBoxText,  Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
 					if (haveReadingRights == DialogResult.Cancel)
 					{
 						// The defaults are loaded into a fresh object through the device manager.
 						// This replaces profile, full frame rate and bitrate together.
 						AppSettings_Device defaultAppSettings = new AppSettings_Device();
-						GlobalStuff.enDeviceManager.UpdateDefaultDeviceSettings(GlobalStuff.enDeviceManager.CurrentDeviceIndex, ref defaultAppSettings );
+						Game.Settings.UpdateDefaultDeviceSettings(Game.Settings.CurrentDeviceIndex, ref defaultAppSettings );
 
-						this.m_lastProfile = defaultAppSettings.videoEncoderProfile;
-						this.m_buttonToggleValue = defaultAppSettings.enableFullFrameRate;
-						this.checkBoxEnableFullFramerate.Checked = m_buttonToggleValue;
+						this.NewSelectedVideoEncProfile = defaultAppSettings.videoEncoderProfile;
+						this.currentEnableFullFrameRate = defaultAppSettings.enableFullFrameRate;
+						this.checkBoxEnableFullFrameRate.Checked = currentEnableFullFrameRate;
 						// The factor is scaled by 100 to fit the trackbar, so 1.25 becomes 125,
 						// capped at the trackbar Maximum.
-						this.m_trackBarVideoBitrateFactor.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.m_trackBarVideoBitrateFactor.Maximum );
+						this.trackBarBitrate.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.trackBarBitrate.Maximum );
 					}
 				}
 			}
@@ -69,46 +69,46 @@ namespace GameCapture.GameCaptureUI
 
         void CheckPerformanceSufficient_Quality()
 		{
-			if( m_timerAskForLowerQuality != null && m_timerAskForLowerQuality.Enabled )
+			if( timerPerformanceCheck != null && timerPerformanceCheck.Enabled )
 			{
 				// While the timer runs, a new call only restarts it. Rapid trackbar moves
 				// therefore postpone the question instead of showing it once per step.
-				m_timerAskForLowerQuality.Stop();
-				m_timerAskForLowerQuality.Start();
+				timerPerformanceCheck.Stop();
+				timerPerformanceCheck.Start();
 				return;
 			}
-			if( m_trackBarVideoBitrateFactor != null )
+			if( trackBarBitrate != null )
 			{
-				if( m_videoSourceProps.HasValue && m_videoSourceProps.HasValue )
+				if( m_format.HasValue && m_format.HasValue )
 				{
-					VideoCapture_Format format = m_videoSourceProps.Value;
+					VideoCapture_Format format = m_format.Value;
 					// The bitrate check applies only to sources of 1080 lines or more that use the
 					// 1080 profile.
-					if( format.videoHeight >= 1080 && this.m_lastProfile == VideoCapture_VidEncProfile.Profile_1080 )
+					if( format.videoHeight >= 1080 && this.NewSelectedVideoEncProfile == VideoCapture_VidEncProfile.Profile_1080 )
 					{				
-						bool performanceSufficient_VideoBitrateFactor = GlobalStuff.IsPerformanceSufficient_VideoBitrateFactor( m_trackBarVideoBitrateFactor.Value/100.0 );
+						bool performanceSufficient_VideoBitrateFactor = Game.IsPerformanceSufficient_VideoBitrateFactor( trackBarBitrate.Value/100.0 );
 						if( !performanceSufficient_VideoBitrateFactor )
 						{
 							// Keep the value the user chose. It is reset to -1 below when the user
 							// accepts the default.
-							m_lastValueBitrateFactor = m_trackBarVideoBitrateFactor.Value;
+							m_lastValueBitrateFactor = trackBarBitrate.Value;
 
 							string messageBoxText = Loc.GetString("ASK_FOR_QUALITYBITRATE_NOT_SUFFICIENT_MESSAGEBOX_TEXT2");
 							string boxTitle = Loc.GetString("PERFORMANCE_IS_TOO_SLOW");
-						    DialogResult haveReadingRights = AdvancedMessageBox.Show("", messageBoxText, boxTitle, Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
+						    DialogResult haveReadingRights = AdvancedMessageBox.Show("", boxTitle, messageBoxText, Loc.GetString("YES_XWAUW"), Loc.GetString("REDUCE_QUALITY_XWAUW"), MessageBoxIcon.Exclamation, true, "PERFORMANCE_IS_TOO_SLOW", false);
 							if( haveReadingRights == DialogResult.Cancel )
 							{
 								AppSettings_Device defaultAppSettings = new AppSettings_Device();
 								// The trackbar works in percent of the factor, so a default factor
 								// of 1.5 becomes 150. It is clamped to Maximum because
 								// TrackBar.Value throws outside Minimum..Maximum.
-								m_trackBarVideoBitrateFactor.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.m_trackBarVideoBitrateFactor.Maximum );
+								trackBarBitrate.Value = Math.Min((int)(defaultAppSettings.videoBitrateFactor*100.0), this.trackBarBitrate.Maximum );
 								m_lastValueBitrateFactor = -1;
 							}
-							if( m_timerAskForLowerQuality != null )
+							if( timerPerformanceCheck != null )
 							{
-								m_timerAskForLowerQuality.Stop(); 
-								m_timerAskForLowerQuality.Start();
+								timerPerformanceCheck.Stop(); 
+								timerPerformanceCheck.Start();
 							}
 						
 						}
@@ -121,35 +121,35 @@ namespace GameCapture.GameCaptureUI
 	    {
 			bool captureAudioInput = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioInput_Capture);
 			bool enableAudioDubbing = (m_gameCaptureSoundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.AudioDubbingMode);
-			if (GlobalStuff.enDeviceManager == null)
+			if (Game.Settings == null)
 				return;
 			// The dubbing warning is shown only when the captured input is also the dubbing device
 			// and the virtual audio driver is captured.
-			if ((captureAudioInput || enableAudioDubbing) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && GlobalStuff.enDeviceManager.AudioDubbing_CaptureVirtualAudioDriver)
+			if ((captureAudioInput || enableAudioDubbing) && Game.Settings.CurrentAudioInputId.Equals(m_gameCaptureSoundCaptureLinker.SelectedAudioInput) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
 			{
-				this.m_warningAudioIsBeingOutputted.Show();
+				this.pictureBoxAudioWarning.Show();
 				String toolTipDub = Loc.GetString("WARING_ABOUT_USING_DUBBING_SIMILAR_THAN_CAPTURE_INPUT");
-				ComboBoxDubbingItem selectedItemDub = m_comboBoxAudioDubbing.SelectedItem as ComboBoxDubbingItem;
+				ComboBoxDubbingItem selectedItemDub = new ComboBoxDubbingItem(m_DubbingDeviceList.Find(item => item.Id == Game.Settings.AudioDubbing_SelectedDeviceId));
 				if (selectedItemDub != null && !string.IsNullOrEmpty(selectedItemDub.device.DeviceName))
 				{
 					String nameDub = selectedItemDub.device.DeviceName;
-					GlobalStuff.gcToolTip.SetToolTip(this.m_warningAudioIsBeingOutputted, String.Format(toolTipDub, nameDub));
+					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTipDub, nameDub));
 				}
 			}
-			else if (GlobalStuff.enDeviceManager.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(GlobalStuff.enDeviceManager.CurrentAudioInputId) && GlobalStuff.enDeviceManager.CurrentAudioInputId.Equals(GlobalStuff.enDeviceManager.AudioDubbing_SelectedDeviceId))
+			else if (Game.Settings.CurrentAudioInput == VideoCapture_AudioInput.SoundCard && !string.IsNullOrEmpty(Game.Settings.CurrentAudioInputId) && Game.Settings.CurrentAudioInputId.Equals(Game.Settings.AudioDubbing_SelectedDeviceId))
 			{
-				this.m_warningAudioIsBeingOutputted.Show();
-				String toolTip = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
-				ComboBoxDubbingItem selectedItem = m_comboBoxAudioDubbing.SelectedItem as ComboBoxDubbingItem;
+				this.pictureBoxAudioWarning.Show();
+				String toolTips = Loc.GetString("WARING_ABOUT_USING_CAPTURESIGNALS_MATCH_DUBBING");
+				ComboBoxDubbingItem selectedItem = new ComboBoxDubbingItem(m_DubbingDeviceList.Find(item => item.Id == Game.Settings.AudioDubbing_SelectedDeviceId));
 				if (selectedItem != null && !string.IsNullOrEmpty(selectedItem.device.DeviceName))
 				{
 					String name = selectedItem.device.DeviceName;
-					GlobalStuff.gcToolTip.SetToolTip(this.m_warningAudioIsBeingOutputted, String.Format(toolTip, name));
+					Game.ToolTips.SetToolTip(this.pictureBoxAudioWarning, String.Format(toolTips, name));
 				}
 			}
 			else
 			{
-				this.m_warningAudioIsBeingOutputted.Hide();
+				this.pictureBoxAudioWarning.Hide();
 			}
 	    }
 
@@ -158,7 +158,7 @@ namespace GameCapture.GameCaptureUI
 			// Reset on every call so that clipboard content from an earlier check is never offered
 			// later.
 			this.m_psProfileImportFromString = "";
-			this.m_buttonImportFromClipboard.Enabled = false;
+			this.buttonImportFromClipboard.Enabled = false;
 			if (Clipboard.ContainsText())
 			{
 				string clipboardText = Clipboard.GetText();
@@ -168,16 +168,16 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (tmpProfile.HasSettings())
 					{
-						this.m_buttonImportFromClipboard.Enabled = true;
+						this.buttonImportFromClipboard.Enabled = true;
 
 						// Skip text this application wrote itself (the export sets
 						// IgnoreThisProfile) or has already offered once.
-						if (GlobalStuff.theApplication.MainForm.IgnoreThisProfile != clipboardText)
+						if (Game.UiManager.MainForm.IgnoreThisProfile != clipboardText)
 						{
 							if( !string.IsNullOrEmpty(tmpProfile.profilename) )
-							    if (GlobalStuff.enDeviceManager.PSProfiles != null)
+							    if (Game.Settings.PSProfiles != null)
 							    {
-								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(GlobalStuff.enDeviceManager.PSProfiles);
+								    PictureSettingsProfiles psProfiles = new PictureSettingsProfiles(Game.Settings.PSProfiles);
 								    // Only offer a named profile whose settings are not already
 								    // stored. Unnamed profiles still enable the button but are
 								    // never offered automatically.
@@ -196,14 +196,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			if( !string.IsNullOrEmpty(this.m_psProfileImportFromString) )
 			{
-				if( !this.m_psProfileImportFromString.Equals(GlobalStuff.theApplication.MainForm.IgnoreThisProfile) )
+				if( !this.m_psProfileImportFromString.Equals(Game.UiManager.MainForm.IgnoreThisProfile) )
 				{
 					string profile = this.m_psProfileImportFromString;
 					// Clear the pending text and record it as ignored before importing. Otherwise
 					// the next Activated event, which the import's own message boxes can raise,
 					// would offer the same clipboard text again.
 					this.m_psProfileImportFromString = "";
-					GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
+					Game.UiManager.MainForm.IgnoreThisProfile = profile;
 					ImportPictureSettingsProfileFromLink( profile );
 				}
 			}
@@ -215,73 +215,73 @@ namespace GameCapture.GameCaptureUI
 				{
 					// While this flag is set, PSProfileSettingsChanged ignores the trackbar events
 					// raised below. If a setter throws, the flag stays set.
-					this.m_isApplyingProfile = true;
+					this.loadingProfile = true;
 
 					// Only keys present in the profile are applied, so a partial profile leaves
 					// the other controls unchanged.
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.brightnessString))
 					{
-						int brightness = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
-						this.m_trackBarBrightness.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_BRIGHTNESS];
+						int brightness = psp.settings[PictureSettingsProfile.brightnessString];
+						this.trackBarBrightness.Value = psp.settings[PictureSettingsProfile.brightnessString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.contrastString))
 					{
-						int contrast = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
-						this.m_trackBarContrast.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_CONTRAST];
+						int contrast = psp.settings[PictureSettingsProfile.contrastString];
+						this.trackBarContrast.Value = psp.settings[PictureSettingsProfile.contrastString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_SATURATION))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.saturationString))
 					{
-						int saturation = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
-						this.m_trackBarSaturation.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_SATURATION];
+						int saturation = psp.settings[PictureSettingsProfile.saturationString];
+						this.trackBarSaturation.Value = psp.settings[PictureSettingsProfile.saturationString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_GAMMA))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hueString))
 					{
-						int gamma = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
-						this.m_trackBarGamma.Value = psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_GAMMA];
+						int gamma = psp.settings[PictureSettingsProfile.hueString];
+						this.trackBarHue.Value = psp.settings[PictureSettingsProfile.hueString];
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.hdmiColorRangeLimitedString))
 					{
-						// A non-zero value selects High. Zero selects Better.
-						if( Convert.ToBoolean(psp.settings[HelperNoPlugIn.ISETTING_GLOBAL_VIDEOQUALITY]) )
-						    this.m_radioButtonHigh.Checked = true;
+						// A non-zero value selects the limited colour range. Zero selects the full range.
+						if( Convert.ToBoolean(psp.settings[PictureSettingsProfile.hdmiColorRangeLimitedString]) )
+						    this.radioButtonColorRangeLimitedRange.Checked = true;
                         else
-                            this.m_radioButtonBetter.Checked = true;
+                            this.radioButtonColorRangeFullRange.Checked = true;
 					}
 
-					if (psp.settings.ContainsKey(HelperNoPlugIn.ISETTING_VIDEO_QUALITY))
+					if (psp.settings.ContainsKey(PictureSettingsProfile.captureQualityString))
 					{
-						int videoQuality = psp.settings[HelperNoPlugIn.ISETTING_VIDEO_QUALITY];
+						int videoQuality = psp.settings[PictureSettingsProfile.captureQualityString];
 
 						//limit to profile boundary
-						videoQuality = Math.Min(videoQuality, this.m_trackBarVideoBitrateFactor.Maximum);
-						videoQuality = Math.Max(videoQuality, this.m_trackBarVideoBitrateFactor.Minimum);
+						videoQuality = Math.Min(videoQuality, this.trackBarBitrate.Maximum);
+						videoQuality = Math.Max(videoQuality, this.trackBarBitrate.Minimum);
 
-						this.m_trackBarVideoBitrateFactor.Value = videoQuality;
+						this.trackBarBitrate.Value = videoQuality;
 					}
 
 					// The Apply button is enabled only when ignoreFullFramerate is false.
-					if( !this.ignoreFullFramerate )
-						this.m_buttonApply.Enabled = true;
-					this.m_isApplyingProfile = false;
+					if( !this.currentlyInitializing )
+						this.buttonOk.Enabled = true;
+					this.loadingProfile = false;
 				}
 
 		}
 
 		public PictureSettingsProfile ConvertSettingsToPictureSettingProfile(string profileName)
 		{
-			int brightness = this.m_trackBarBrightness.Value;
-			int contrast = this.m_trackBarContrast.Value;
-			int saturation = this.m_trackBarSaturation.Value;
-			int gamma = this.m_trackBarGamma.Value;
+			int brightness = this.trackBarBrightness.Value;
+			int contrast = this.trackBarContrast.Value;
+			int saturation = this.trackBarSaturation.Value;
+			int gamma = this.trackBarHue.Value;
 
-			// The radio state is stored as 1 for High and 0 otherwise, matching the import at the
-			// quality key.
-			int videoQuality = Convert.ToInt32( this.m_radioButtonHigh.Checked );
-			int videoBitrateFactor = this.m_trackBarVideoBitrateFactor.Value;
+			// The colour range is stored as 1 for limited and 0 for full, matching the import at the
+			// colour-range key.
+			int videoQuality = Convert.ToInt32( this.radioButtonColorRangeLimitedRange.Checked );
+			int videoBitrateFactor = this.trackBarBitrate.Value;
 
 			PictureSettingsProfile psp = new PictureSettingsProfile(profileName.Trim(), 
 				brightness, 
@@ -303,7 +303,7 @@ namespace GameCapture.GameCaptureUI
 			DialogResult answer = GameCaptureFormAddPSProfile.ShowAdd(this.m_pictureSettingsProfiles.GetPictureSettingsProfileNames(), out userProfileName);
 			if (answer == DialogResult.OK)
 			{
-				GlobalStuff.enDev.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " OK klick for PS profile " + userProfileName );
 				// Delete first so that storing under an existing name replaces that profile
 				// instead of failing as a duplicate.
 				this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(userProfileName); //in case a profile with this name existed
@@ -312,7 +312,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					// Persist the whole list, then rebuild the combo box from the sorted names so
 					// it matches the store.
-					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
 					m_comboBoxProfileName.Items.Clear();
 					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
 					m_comboBoxProfileName.Text = sameNamePSProfile.profilename;
@@ -324,13 +324,13 @@ namespace GameCapture.GameCaptureUI
 
 		public string ExportPictureSettings()
 		{
-			int brightness = this.m_trackBarBrightness.Value;
-			int contrast = this.m_trackBarContrast.Value;
-			int saturation = this.m_trackBarSaturation.Value;
-			int gamma = this.m_trackBarGamma.Value;
+			int brightness = this.trackBarBrightness.Value;
+			int contrast = this.trackBarContrast.Value;
+			int saturation = this.trackBarSaturation.Value;
+			int gamma = this.trackBarHue.Value;
 
-			int videoQuality = Convert.ToInt32( this.m_radioButtonHigh.Checked );
-			int videoBitrateFactor = this.m_trackBarVideoBitrateFactor.Value;
+			int videoQuality = Convert.ToInt32( this.radioButtonColorRangeLimitedRange.Checked );
+			int videoBitrateFactor = this.trackBarBitrate.Value;
 
 			string profileName = "";
 			PictureSettingsProfile actualPSProfile;
@@ -378,7 +378,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				if (this.m_pictureSettingsProfiles.DeletePictureSettingsProfile(profileName))
 				{
-					GlobalStuff.enDeviceManager.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
+					Game.Settings.PSProfiles = this.m_pictureSettingsProfiles.ToStrings(false);
 
 					m_comboBoxProfileName.Items.Clear();
 					m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
@@ -438,9 +438,9 @@ namespace GameCapture.GameCaptureUI
 						if (m_pictureSettingsProfiles.AddPictureSettingsProfile(currentPSProfile))
 						{
 							SetSettingsFromPictureSettingsProfile(currentPSProfile);
-							GlobalStuff.enDeviceManager.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
+							Game.Settings.PSProfiles = m_pictureSettingsProfiles.ToStrings(false);
 
-							m_buttonApply.Enabled = true;
+							buttonOk.Enabled = true;
 
 							m_comboBoxProfileName.Items.Clear();
 							m_comboBoxProfileName.Items.AddRange( this.m_pictureSettingsProfiles.GetPictureSettingsProfileNamesAsSortedList().ToArray() );
@@ -470,7 +470,7 @@ namespace GameCapture.GameCaptureUI
 			// The import is queued with BeginInvoke, so it runs after the current handler returns.
 			// The button and combo box check on the next line therefore runs before the import has
 			// happened.
-			m_tabControl.BeginInvoke(new MethodInvoker(() =>
+			tabControlMain.BeginInvoke(new MethodInvoker(() =>
 			{
 				ImportPictureSettingsProfile(profile, true);
 			}));
@@ -486,18 +486,18 @@ namespace GameCapture.GameCaptureUI
 				// Delete is enabled only for a real stored profile, never for the placeholder.
 				if( m_comboBoxProfileName.SelectedIndex >= 0 && m_comboBoxProfileName.SelectedItem.ToString() != m_noLoadableProfile )
 				{
- 				     m_buttonDeletePictureSettings.Enabled = true;
+ 				     buttonDeletePictureSettings.Enabled = true;
  				     m_comboBoxProfileName.Enabled = true;
 				}
 				else
 				{
-				     m_buttonDeletePictureSettings.Enabled = false;
+				     buttonDeletePictureSettings.Enabled = false;
 				     m_comboBoxProfileName.Enabled = true;
 				}
 			}
 			else
 			{
-				m_buttonDeletePictureSettings.Enabled = false;
+				buttonDeletePictureSettings.Enabled = false;
 				m_comboBoxProfileName.Enabled = false;
 			}
 		}
@@ -535,7 +535,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void PSProfileSettingsChanged()
 		{
-			if (this.m_currentPictureSettingsProfile != null && !this.m_isApplyingProfile)
+			if (this.m_currentPictureSettingsProfile != null && !this.loadingProfile)
 			{
 				// The name is irrelevant here. Only the contained settings are compared with the
 				// last loaded profile.
@@ -570,7 +570,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void cbUserProfileNames_SelectedIndexChanged(object sender, EventArgs e)
 		{
-            m_labelEncoderInformation.Text = "";
+            labelProfileInfo.Text = "";
 			CheckForSelectedItem();
 
 			if (!this.m_pictureSettingsProfiles.IsEmpty() && 
@@ -589,9 +589,9 @@ namespace GameCapture.GameCaptureUI
 				string pspReadableString = pspCopy.ToString(true);
                 // Break long text after 70 characters so it fits the information label.
                 if (pspReadableString.Length > 70) pspReadableString = pspReadableString.Insert(70, "\r\n");
-				m_labelEncoderInformation.Text = pspReadableString;
+				labelProfileInfo.Text = pspReadableString;
 
-                GlobalStuff.enDev.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Set settings from PS profile: " + psp.ToString());
 			}
 			CheckSettingsProfileDeleteButtonComboBox();
 		}
@@ -623,8 +623,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Mark the exported text as ignored so the clipboard watcher does not offer it
 				// back as an import.
-				this.m_psProfileLetOtherProcessIgnoreThis = profile;
-				GlobalStuff.theApplication.MainForm.IgnoreThisProfile = profile;
+				Game.UiManager.MainForm.IgnoreThisProfile = profile;
 				Clipboard.SetText(profile);
 			}
 		}
@@ -646,8 +645,8 @@ namespace GameCapture.GameCaptureUI
 
 		private void tabControlMain_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (GlobalStuff.logPages != null)
-				GlobalStuff.logPages.LogPageFormDeviceSettings(m_tabControl.SelectedTab.Name );
+			if (Game.UserStatistics != null)
+				Game.UserStatistics.LogPageFormDeviceSettings(tabControlMain.SelectedTab.Name );
 		}
 
 		protected override void Dispose(bool disposing)

@@ -13,7 +13,6 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.VideoCapture;
 using Microsoft.ApplicationInsights;
-using UserStatistics;
 
 using GameCapture.Properties;
 using Microsoft.ApplicationInsights.DataContracts;
@@ -47,7 +46,7 @@ namespace GameCapture.GameCaptureUI
                     var e = (ES_VIDEO_CODEC_DESCRIPTION)i;
                     // Unless the stored setting asks for every encoder, these three modes are
                     // never listed.
-                    if (false == GameCaptureUI.aa.cwc.StreamingShowAllVideoEncoders)
+                    if (false == Game.Settings.StreamingShowAllVideoEncoders)
                     {
                         if (e.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.DM1080pAMD)
                             continue;
@@ -67,10 +66,10 @@ namespace GameCapture.GameCaptureUI
             if (0 < this.btq.Items.Count)
             {
                 // Prefer the stored encoder on the stored GPU, then the stored encoder on any GPU.
-                bool found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode, GameCaptureUI.aa.cwc.StreamingVideoEncoderGpuIndex);
+                bool found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode, Game.Settings.StreamingVideoEncoderGpuIndex);
                 // Falls back to the same mode on any GPU when the stored GPU no longer offers it.
                 if (!found)
-                    found = this.SelectEncoder(GameCaptureUI.aa.cwc.StreamingVideoEncoderMode);
+                    found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode);
 
                 if (!found && 0 < this.btq.Items.Count)
                     this.btq.SelectedIndex = 0;
@@ -79,9 +78,9 @@ namespace GameCapture.GameCaptureUI
             // The combo is locked when there is nothing to choose from (one item or none) and
             // while capturing or streaming.
             bool enabled = (1 < this.btq.Items.Count);
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
             this.btq.Enabled = enabled;
         }
@@ -116,11 +115,11 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateEncoderQualityText()
         {
-            if (null == this.bvp)
+            if (null == this.labelStreamingCodecDescription)
                 return;
             if (null == this.btq)
                 return;
-            if (null == this.buc)
+            if (null == this.trackBarStreamingEncoderQuality)
                 return;
 
             string text = "";
@@ -133,7 +132,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     if (item.desc.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.Main_x264)
                     {
-                        text = GameCaptureUI.aa.cwb.Streaming_Getx264EncoderPreset(this.buc.Value);
+                        text = Game.VideoCaptureApi.Streaming_Getx264EncoderPreset(this.trackBarStreamingEncoderQuality.Value);
                         // Only capitalises strings of two or more characters. For example
                         // "veryfast" becomes "Veryfast"; a one-character preset is shown as it is.
                         if (null != text && 1 < text.Length)
@@ -145,8 +144,8 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            if (text != this.bvp.Text)
-                this.bvp.Text = text;
+            if (text != this.labelStreamingCodecDescription.Text)
+                this.labelStreamingCodecDescription.Text = text;
         }
 
         /// <summary>
@@ -172,7 +171,7 @@ namespace GameCapture.GameCaptureUI
                 foreach (ComboBoxCodecItem i in this.bts.Items)
                 {
                     // Decoders are matched by mode only, with no GPU check.
-                    if (i.desc.mode.decoderMode == GameCaptureUI.aa.cwc.StreamingVideoDecoderMode)
+                    if (i.desc.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
                     {
                         this.bts.SelectedItem = i;
                         found = true;
@@ -186,9 +185,9 @@ namespace GameCapture.GameCaptureUI
 
             // Locked under the same rules as the encoder combo.
             bool enabled = (1 < this.bts.Items.Count);
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Capturing))
+            if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
-            if (GameCaptureUI.aa.cwh.HasState(StateCapture.Streaming))
+            if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
             this.bts.Enabled = enabled;
         }
@@ -220,7 +219,7 @@ namespace GameCapture.GameCaptureUI
             this.AddListViewItem(GameCaptureGlobals.YoutubeLocKey, GameCapture.Properties.Resources.btn_share_youtube, VideoCapture_ShareProvider.YouTube);
             // Facebook is listed only when the API override allows it and either the stored flag
             // or the publish-actions constant is set.
-            if ((GameCaptureUI.aa.cwc.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && GameCaptureUI.aa.cwc.FacebookVideoUploadEnabledOverrideForApi)
+            if ((Game.Settings.FacebookVideoUploadEnabled || Obvoto.BaseClasses.Facebook.FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
                 this.AddListViewItem("ui_preferences_advanced_facebook_edit", GameCapture.Properties.Resources.btn_share_facebook, VideoCapture_ShareProvider.Facebook);
             this.AddListViewItem("ui_preferences_advanced_twitter_edit", GameCapture.Properties.Resources.btn_share_twitter, VideoCapture_ShareProvider.Twitter);
             this.AddListViewItem(Loc.GetString("ui_settings_mail_name"), GameCapture.Properties.Resources.btn_share_mail, VideoCapture_ShareProvider.EMail);
@@ -279,7 +278,7 @@ namespace GameCapture.GameCaptureUI
             item.Font = new System.Drawing.Font("Open Sans", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
             item.BackColor = this.bte.BackColor;
             item.ForeColor = Color.FromArgb(234, 234, 239);
-            item.Checked = GameCaptureUI.aa.cwc.GetEnableShareAction(provider);
+            item.Checked = Game.Settings.GetEnableShareAction(provider);
             this.bte.Items.Add(item);
         }
 
@@ -335,7 +334,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void buttonResetDefaults_Click(object sender, EventArgs e)
         {
-            if (null == GameCaptureUI.aa.cwc)
+            if (null == Game.Settings)
                 return;
 
             // brj stays true while controls are reset, and is set back before CheckForChanges runs
@@ -354,55 +353,55 @@ namespace GameCapture.GameCaptureUI
             AppSettings_UserStatistics settingsUserStatistics = new AppSettings_UserStatistics();
 
             // Preferences.
-            this.bsl.Checked = settingsRemoteControlSettings.enable;
-            this.brx.Checked = settingsApplication.checkForUpdates;
-            this.bui.Text = settingsCapture.directory_Default;
-            this.buk.Text = settingsCapture.directory_Default;
-            this.bul.Text = settingsCapture.snapshotDirectory;
-            this.bvj.Checked = settingsApplication.enableTimeshift;
+            this.checkBoxEnableRemoteControl.Checked = settingsRemoteControlSettings.enable;
+            this.checkBoxCheckForUpdates.Checked = settingsApplication.checkForUpdates;
+            this.textBoxLibraryLocation.Text = settingsCapture.directory_Default;
+            this.textBoxClipLocation.Text = settingsCapture.directory_Default;
+            this.textBoxScreenshotLocation.Text = settingsCapture.snapshotDirectory;
+            this.checkBoxEnableTimeshift.Checked = settingsApplication.enableTimeshift;
 
             //Phone support.
-            this.bvi.Checked = settingsApplication.enableStreamCommand;
+            this.checkboxEnableStreamCommand.Checked = settingsApplication.enableStreamCommand;
 
             // Pairing/share settings.
             foreach (ListViewItem item in this.bte.Items)
                 item.Checked = true;
-            this.btg.Checked = settingsEdit.Enable1080pExport;
-            this.btf.Checked = settingsEdit.ExportAfterRecording;
+            this.checkBoxEnable1080p.Checked = settingsEdit.Enable1080pExport;
+            this.checkBoxAutoExport.Checked = settingsEdit.ExportAfterRecording;
 
-            this.SetCheckBoxStateByExportMode(ref this.bth, ref this.bti, settingsEdit.LiveCommentaryExportMode_FileExport);
-            this.SetCheckBoxStateByExportMode(ref this.bvh, ref this.bvg, settingsEdit.SoundCaptureExportMode_FileExport);
-            this.SetCheckBoxStateByExportMode(ref this.bsz, ref this.bsy, settingsEdit.WebcamExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxLiveCommentaryIncludeInVideo, ref this.checkBoxLiveCommentaryExportToSeparateFile, settingsEdit.LiveCommentaryExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxSoundCaptureIncludeInVideo, ref this.checkBoxSoundCaptureExportToSeparateFile, settingsEdit.SoundCaptureExportMode_FileExport);
+            this.SetCheckBoxStateByExportMode(ref this.checkBoxOverlaysIncludeInVideo, ref this.checkBoxWebcamExportToSeparateFile, settingsEdit.WebcamExportMode_FileExport);
 
             // Streaming settings.
             this.bts.SelectedIndex = 0;
             this.btq.SelectedIndex = 0;
 
-            this.btv.Checked = settingsEdit.EnableGopCacheForExport;
-            this.btw.Checked = settingsEdit.Export_VideoFrameCompensation;
-            this.btx.Checked = settingsEdit.Export_AudioFrameCompensation;
-            this.buc.Value = settingsStreaming.videoEncoderQuality;
-            this.bvr.Text = settingsStreaming.videoEncoderParameters;
+            this.checkBoxEnableGopCache.Checked = settingsEdit.EnableGopCacheForExport;
+            this.checkBoxVideoFrameCompensation.Checked = settingsEdit.Export_VideoFrameCompensation;
+            this.checkBoxAudioFrameCompensation.Checked = settingsEdit.Export_AudioFrameCompensation;
+            this.trackBarStreamingEncoderQuality.Value = settingsStreaming.videoEncoderQuality;
+            this.textBoxNvidiaEncoderArguments.Text = settingsStreaming.videoEncoderParameters;
 
             this.UpdateEncoderQualityText();
 
             // The encoder and quality controls are enabled here even while capturing or streaming.
             this.btq.Enabled = true;
-            this.buc.Enabled = true;
+            this.trackBarStreamingEncoderQuality.Enabled = true;
 
             // LED animations.
-            this.btj.Checked = settingsLEDAnimations.playApplicationAnimations;
+            this.checkBoxLEDAnimations.Checked = settingsLEDAnimations.playApplicationAnimations;
 
             // Hotkeys.
-            this.buw.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
+            this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
             // The stored key values are reset along with the text, so the defaults count as the
             // new hotkeys.
             this.brn = (Keys)settingsHotkeys.toggleRecording;
-            this.buz.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
+            this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
             this.bro = (Keys)settingsHotkeys.takeScreenshot;
-            this.bvk.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
+            this.textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
             this.brp = (Keys)settingsHotkeys.quickCapture;
-            this.bvb.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
+            this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
             this.brq = (Keys)settingsHotkeys.toggleLiveCommentary;
 
             this.brj = false;
@@ -639,13 +638,13 @@ namespace GameCapture.GameCaptureUI
         {
             // Focus goes to brz when it is enabled, otherwise to bry, so a hotkey box loses focus
             // and its Leave handler runs.
-            if (this.brz.Enabled)
+            if (this.buttonOk.Enabled)
             {
-                this.brz.Focus();
+                this.buttonOk.Focus();
             }
             else
             {
-                this.bry.Focus();
+                this.buttonCancel.Focus();
             }
         }
 
@@ -670,13 +669,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.buw.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.buw.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.buw.Text = String.Empty;
+                this.textBoxHotkeyRecord.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyRecord.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 
@@ -715,13 +714,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.buz.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.buz.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.buz.Text = String.Empty;
+                this.textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyScreenshot.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 
@@ -760,13 +759,13 @@ namespace GameCapture.GameCaptureUI
             Keys pendKeys = keyData & Keys.KeyCode;
 
             // Output hotkeys combination to text box.
-            this.bvb.Text = GetLocalizedHotkeyString(keyData, true);
+            this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(keyData, true);
 
             // Validate hotkeys.
             if (IsAlreadyHotkey(keyData))
             {
-                this.bvb.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
-                this.bvb.Text = String.Empty;
+                this.textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("ui_preferences_preferences_hotkeys_duplicate_hotkey");
+                this.textBoxHotkeyToggleLiveCommentary.Text = String.Empty;
                 return; // User is already using this hotkey for something else!
             }
 

@@ -6,18 +6,21 @@ namespace GameCapture.GameCaptureUI
 	using System.Drawing;
 	using System.Linq;
 	using System.Windows.Forms;
-	using Obvoto.BaseClasses.Helper;
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Obvoto.VideoCapture;
-	using Obvoto.VideoCapture.Api;
 
 	public partial class GameCaptureFormSettings : Form
 	{
-		private Keys m_hotkeyStartStop;
-		private Keys m_hotkeySnapshot;
-		private Keys m_hotkeyQuickCapture;
-		private Keys m_hotkeyStream;
+		private Keys brn;
+		private Keys bro;
+		private Keys brp;
+		private Keys brq;
+
+		/// <summary>
+		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
+		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
+		/// </summary>
 		private AdvancedTableLayoutPanel advancedTableLayoutPanelHotkeys;
 		private CheckBox checkBoxCheckForUpdates;
 		private Button buttonHotkeysReset;
@@ -120,10 +123,6 @@ namespace GameCapture.GameCaptureUI
 		private TextBoxEx textBoxEncoderParameters;
 		private ComboBox comboBoxQuickCaptureSeconds;
 
-		/// <summary>
-		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
-		/// getter and setter must pass the check boxes in the same order, or the modes are swapped.
-		/// </summary>
 		private VIDEO_CAPTURE_TRACK_EXPORT_MODE CombinedTrackExportMode
 		{
 			get { return GetSelectedExportMode(ref checkBoxESeparateCombinedDesktopAndMicCombined, ref checkBoxESeparateCombinedDesktopAndMicSeparate); }
@@ -142,7 +141,25 @@ namespace GameCapture.GameCaptureUI
 			set { SetCheckBoxStateByExportMode(ref checkBoxAlwaysExportDesktopAndMicTrackSeperately_disableBoth, ref checkBoxDontExportDesktopAndMicAudioTracksSeperately_disableBoth, value); }
 		}
 
-		private bool m_isLoading = false;
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeLiveCommentaryF
+		{
+			get { return GetSelectedExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxLiveCommentaryIncludeInVideo, ref checkBoxLiveCommentaryExportToSeparateFile, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeSoundCaptureF
+		{
+			get { return GetSelectedExportMode(ref checkBoxSoundCaptureIncludeInVideo, ref checkBoxSoundCaptureExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxSoundCaptureIncludeInVideo, ref checkBoxSoundCaptureExportToSeparateFile, value); }
+		}
+
+		private VIDEO_CAPTURE_TRACK_EXPORT_MODE exportModeWebcamF
+		{
+			get { return GetSelectedExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile); }
+			set { SetCheckBoxStateByExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile, value); }
+		}
+
+		private bool brj = false;
 		private ToolTip m_toolTips = new ToolTip();
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoEncoders = null;
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoDecoders = null;
@@ -150,6 +167,13 @@ namespace GameCapture.GameCaptureUI
 		private bool m_hotkeyEditActive = false;
 		private bool m_hotkeysEnabled = true;
 		private int[] QuickCaptureSeconds = new int[] { 15, 30, 45, 60, 90, 120, 300, 600, 1200, 1800 };
+		/// <summary>
+		/// The folder dialog's select button, the folder check asked for and whether the folder
+		/// shown is writable; the select button is enabled only for a writable folder.
+		/// </summary>
+		private IntPtr brr = IntPtr.Zero;
+		private bool brs = false;
+		private bool brt = true;
 		private IContainer components = null;
 
 		public GameCaptureFormSettings(bool showAdvancedSettings)
@@ -164,88 +188,39 @@ namespace GameCapture.GameCaptureUI
 
 			InitializeComponent();
 
-			if (App.mainWindow != null)
+			if (Game.UserStatistics != null)
 			{
-				this.FormClosing += new FormClosingEventHandler(App.mainWindow.Form_FormClosing);
+				this.FormClosing += new FormClosingEventHandler(Game.UserStatistics.Form_FormClosing);
 			}
 
-
-			listColorCorrectPresets.RightToLeftLayout = Loc.IsRightToLeftText;
-
-			bool isBeta = false;
-			if (App.video != null && App.mc != null)
-			{
-				if (App.mc.CurrentDeviceIndex >= 0)
-				{
-					VideoCapture_DeviceType type = App.video.Device_GetType(App.mc.CurrentDeviceIndex);
-					if (type == VideoCapture_DeviceType.GameCaptureHd60) isBeta = true;
-				}
-			}
-			// The beta section is shown only in advanced mode and only when the current device is
-			// a GameCaptureHd60; with no device selected (index below zero) it stays hidden.
-			bool showBeta = showAdvancedSettings & isBeta;
 
 			if (!showAdvancedSettings)
 			{
-				this.labelAdvancedDevice.Visible = false;
-				this.panelDevice.Visible = false;
-				this.checkBoxRestartCaptureWhenSignalIsLost.Visible = false;
-				this.checkBoxPassthroughVideo.Visible = false;
-				this.checkBoxPassthroughAudio.Visible = false;
-
-				this.labelEncodingInfo.Visible = false;
-				this.textBoxEncoderParameters.Visible = false;
+				this.textBoxNvidiaEncoderArguments.Visible = false;
 			}
 
-			if (!showBeta)
+			// This reads the dereference of Game.Settings without a null check, while other paths here
+			// guard Game.Settings; it also reads SelectedTab, which requires at least one tab page.
+			if (Game.UserStatistics != null && Game.Settings.Application_SelectedSettingsTab == 0) Game.UserStatistics.LogPageFormSystemSettings(this.tabControlMain.SelectedTab.Name);
+
+			if (comboBoxQuickCaptureDuration != null)
 			{
-				this.labelAdvancedBeta.Visible = false;
-				this.panelAdvancedBeta.Visible = false;
-				this.checkBoxColorCorrection.Visible = false;
-			}
-
-			checkBoxSimpleModeAddMicrophone.Visible = false;
-			if (this.tableLayoutPanelGeneral != null) this.tableLayoutPanelGeneral.Visible = false;
-
-			if (tabControlSettings != null)
-			{
-				if (this.tabPageGeneral != null)
-				{
-					// Remove tabs first, so we can be sure we always have the same order
-					tabControlSettings.TabPages.Remove(this.tabPageGeneral);
-					tabControlSettings.TabPages.Remove(this.tabPageSharing);
-					if (tabControlSettings.TabPages.Contains(this.tabPageAbout)) tabControlSettings.TabPages.Remove(this.tabPageAbout);
-
-					// Add tabs now in sequence we want them to appear
-					tabControlSettings.TabPages.Add(this.tabPageGeneral);
-					tabControlSettings.TabPages.Add(this.tabPageSharing);
-					tabControlSettings.TabPages.Add(this.tabPageAbout);
-				}
-			}
-
-			// This reads the dereference of App.mc without a null check, while other paths here
-			// guard App.mc; it also reads SelectedTab, which requires at least one tab page.
-			if (App.mainWindow != null && App.mc.Application_SelectedSettingsTab == 0) App.mainWindow.LogPageFormSystemSettings(this.tabControlSettings.SelectedTab.Name);
-			if (this.tableLayoutPanelCapture != null) this.tableLayoutPanelCapture.Height = 210;
-
-			if (comboBoxQuickCaptureSeconds != null)
-			{
-				comboBoxQuickCaptureSeconds.Items.Clear();
+				comboBoxQuickCaptureDuration.Items.Clear();
 
 				// Items are added in the same order as QuickCaptureSeconds, so a combo box index
 				// maps directly to an array index, for example index 6 is 300 seconds.
 				foreach (int seconds in QuickCaptureSeconds)
 				{
-					comboBoxQuickCaptureSeconds.Items.Add(SecondsToText(seconds));
+					comboBoxQuickCaptureDuration.Items.Add(SecondsToText(seconds));
 				}
 
 				// Only an exact match with a preset length selects an entry. A stored value not in
 				// QuickCaptureSeconds, for example 20, leaves the combo box with no selection.
 				for (int i = 0; i < QuickCaptureSeconds.Length; i++)
 				{
-					if (QuickCaptureSeconds[i] == App.mc.Capture_QuickCaptureSeconds)
+					if (QuickCaptureSeconds[i] == Game.Settings.Capture_QuickCaptureSeconds)
 					{
-						comboBoxQuickCaptureSeconds.SelectedIndex = i;
+						comboBoxQuickCaptureDuration.SelectedIndex = i;
 						break;
 					}
 				}
@@ -258,87 +233,60 @@ namespace GameCapture.GameCaptureUI
 
 			#region Localize controls
 
-			this.Icon = App.mainIcon;
+			this.Icon = Game.AppIcon;
 
 			Loc.LocalizeControls(this);
 
 			this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG + " " + Loc.GetString("uiSystemSettings");
 
-			this.tabPageGeneral.Text = Loc.GetString("uiGeneral");
-			this.tabPageCapture.Text = Loc.GetString("uiCapture");
-			this.tabPageAbout.Text = Loc.GetString("uiAbout");
-			this.tabPageSharing.Text = Loc.GetString("uiSharing");
-
-			this.labelAdvancedDevice.Text = Loc.GetString("uiSystemSettingsAdvancedDevice");
-			this.checkBoxRestartCaptureWhenSignalIsLost.Text = Loc.GetString("uiSystemSettingsAdvancedRestartCapture");
-			this.checkBoxPassthroughVideo.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughVideo");
-			this.checkBoxPassthroughAudio.Text = Loc.GetString("uiSystemSettingsAdvancedPassthroughAudio");
-			this.labelAdvancedBeta.Text = Loc.GetString("uiAbout");
-
-			this.checkBoxUseGpuAdapterForEncoding.Text = string.Format(Loc.GetString("uiUseSelectedGpu"), GameCaptureGlobals.PRODUCT_NAME_LONG);
-			this.labelUserStatistics.Text = Loc.GetString("uiDataCollection");
+			this.advancedLabelUserStatsHeadline.Text = Loc.GetString("uiDataCollection");
 			this.checkBoxUserStatisticsActivate.Text = string.Format(Loc.GetString("uiSystemSettingsDataCollectionText"), GameCaptureGlobals.PRODUCT_NAME_LONG);
-			this.linkVideoExport_Help.Text = Loc.GetString("uiWhenExporting");
-			InitLinkLabel(ref this.linkVideoExport_Help, Loc.GetString("uiLearnMore"));
-
-			this.labelAdvancedCapture.Text = Loc.GetString("uiCaptureFolders");
-			this.buttonSelectSnapshotDirectory.Text = Loc.GetString("uiSelect");
-			this.buttonSelectExportDirectory.Text = Loc.GetString("uiSelect");
-			this.buttonAdvancedReset.Text = Loc.GetString("uiCaptureFoldersReset");
-
-			string labelLinkPerformSupportInfo = Loc.GetString("uiSupportInfo");
-			this.linkPerformSupport.Text += " " + labelLinkPerformSupportInfo;
-			InitLinkLabel(ref this.linkPerformSupport, labelLinkPerformSupportInfo);
-
-			this.buttonHotkeysDefault.Text = Loc.GetString("uiResetAll");
-			this.buttonHotkeysReset.Text = Loc.GetString("uiHotkeysReset");
-
 			#endregion
 
 			// While m_isLoading is true the change handlers return early, so filling the controls
 			// from stored settings is not mistaken for user edits; CheckForChanges runs once
 			// afterwards.
-			m_isLoading = true;
+			brj = true;
 			InitControls_General();
 			InitControls_Capture();
 			InitControls_Sharing();
 			InitControls_Advanced();
 			InitControls_Hotkeys();
-			EnableSeparateAudioTracks(App.mc.Edit_SeparateAudioTracks);
-			m_isLoading = false;
+			EnableSeparateAudioTracks(Game.Settings.Edit_SeparateAudioTracks);
+			brj = false;
 
 			// The saved tab index is applied only when it is in range, because the tab set can
 			// differ between runs; an out-of-range index keeps the default first tab.
-			if (App.mc.Application_SelectedSettingsTab >= 0 && App.mc.Application_SelectedSettingsTab < tabControlSettings.TabPages.Count)
+			if (Game.Settings.Application_SelectedSettingsTab >= 0 && Game.Settings.Application_SelectedSettingsTab < tabControlMain.TabPages.Count)
 			{
-				this.tabControlSettings.SelectedIndex = App.mc.Application_SelectedSettingsTab;
+				this.tabControlMain.SelectedIndex = Game.Settings.Application_SelectedSettingsTab;
 			}
 
 			CheckForChanges();
 
 			// update tooltip behaviour according to settings from main window
-			m_toolTips.Active = App.mc_tmp.Active;
-			m_toolTips.AutomaticDelay = App.mc_tmp.AutomaticDelay;
-			m_toolTips.AutoPopDelay = App.mc_tmp.AutoPopDelay;
-			m_toolTips.InitialDelay = App.mc_tmp.InitialDelay;
-			m_toolTips.ReshowDelay = App.mc_tmp.ReshowDelay;
-			m_toolTips.UseAnimation = App.mc_tmp.UseAnimation;
-			m_toolTips.UseFading = App.mc_tmp.UseFading;
+			m_toolTips.Active = Game.ToolTips.Active;
+			m_toolTips.AutomaticDelay = Game.ToolTips.AutomaticDelay;
+			m_toolTips.AutoPopDelay = Game.ToolTips.AutoPopDelay;
+			m_toolTips.InitialDelay = Game.ToolTips.InitialDelay;
+			m_toolTips.ReshowDelay = Game.ToolTips.ReshowDelay;
+			m_toolTips.UseAnimation = Game.ToolTips.UseAnimation;
+			m_toolTips.UseFading = Game.ToolTips.UseFading;
 
 			m_toolTips.Popup += toolTips_Popup;
 		}
 
 		public void toolTips_Popup(object sender, PopupEventArgs e)
 		{
-			App.UpdateTooltipSize(m_toolTips, sender, e);
+			Game.UpdateTooltipSize(m_toolTips, sender, e);
 		}
 
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
 			// The selected tab is saved when the handle is destroyed, so the dialog reopens on the
 			// same tab whether it was closed with OK or Cancel.
-			if (this.tabControlSettings != null)
-				App.mc.Application_SelectedSettingsTab = this.tabControlSettings.SelectedIndex;
+			if (this.tabControlMain != null)
+				Game.Settings.Application_SelectedSettingsTab = this.tabControlMain.SelectedIndex;
 
 			base.OnHandleDestroyed(e);
 		}
@@ -358,12 +306,12 @@ namespace GameCapture.GameCaptureUI
 
 		private void GameCaptureFormSettings_Load(object sender, EventArgs e)
 		{
-			App.video.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
-			App.video.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableEncoders += Api_StreamingGetAvailableEncoders;
+			Game.VideoCaptureApi.StreamingAvailableEncodersChanged += Api_StreamingAvailableEncodersChanged;
 			UpdateAvailableEncoders();
 
-			App.video.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
-			App.video.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableDecoders += Api_StreamingGetAvailableDecoders;
+			Game.VideoCaptureApi.StreamingAvailableDecodersChanged += Api_StreamingAvailableDecodersChanged;
 			UpdateAvailableDecoders();
 		}
 
@@ -372,10 +320,10 @@ namespace GameCapture.GameCaptureUI
 			// Unsubscribing before anything else keeps encoder or decoder list callbacks from
 			// reaching this form after it closes, where BeginInvoke would target a disposed
 			// handle.
-			App.video.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
-			App.video.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
-			App.video.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
-			App.video.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableEncoders -= Api_StreamingGetAvailableEncoders;
+			Game.VideoCaptureApi.StreamingAvailableEncodersChanged -= Api_StreamingAvailableEncodersChanged;
+			Game.VideoCaptureApi.StreamingGetAvailableDecoders -= Api_StreamingGetAvailableDecoders;
+			Game.VideoCaptureApi.StreamingAvailableDecodersChanged -= Api_StreamingAvailableDecodersChanged;
 
 			// Settings are written only when the dialog closes with OK; Cancel and the window
 			// close box leave the stored settings untouched, while the event unsubscription above
@@ -404,7 +352,7 @@ namespace GameCapture.GameCaptureUI
 				if (videoEncoderChanged)
 				{
 					// This might open a message box to warn the user, that his settings were changed automated
-					App.mainForm.SidebarCapture.SetEncoderSettings(false);
+					Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 				}
 
 				// StoreSettings_General always returns false, so the update check and data
@@ -414,7 +362,7 @@ namespace GameCapture.GameCaptureUI
 					// Dropping the device handle only when a device is selected, so the next use
 					// goes through full initialisation and picks up every stored change; with no
 					// device (index below zero) there is nothing to release.
-					if (App.mc.CurrentDeviceIndex >= 0) App.video.Device_Release(); // Force application to do (re)init
+					if (Game.Settings.CurrentDeviceIndex >= 0) Game.VideoCaptureApi.Device_Release(); // Force application to do (re)init
 				}
 			}
 		}
@@ -422,7 +370,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void control_DefaultHandler(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
@@ -432,7 +380,7 @@ namespace GameCapture.GameCaptureUI
 			// Both handlers return early during loading and then reuse the default handler, so the
 			// quality text is refreshed only for user edits; InitControls_Capture updates it
 			// itself.
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -441,7 +389,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void trackBarStreamingEncoderQuality_ValueChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -463,7 +411,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Before the control is created there is no handle for BeginInvoke; the stored list is
 			// picked up later by InitControls_Capture instead.
-			if (!this.comboBoxSelectedVideoEncoder.Created)
+			if (!this.btq.Created)
 				return;
 
 			// The list callback can arrive on a non-UI thread, so the combo box is filled through
@@ -484,14 +432,14 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableEncoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableEncoders will be called with the new encoder list
-			App.video.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.Streaming_GetAvailableEncoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void Api_StreamingGetAvailableDecoders(List<ES_VIDEO_CODEC_DESCRIPTION> decoderList)
 		{
 			this.m_availableVideoDecoders = decoderList;
 
-			if (!this.comboBoxSelectedVideoDecoder.Created)
+			if (!this.bts.Created)
 				return;
 
 			// Same as the encoder callback: store first, then marshal the combo box update to the
@@ -510,40 +458,40 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateAvailableDecoders()
 		{
 			// When the list is ready, Api_StreamingGetAvailableDecoders will be called with the new decoder list
-			App.video.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
+			Game.VideoCaptureApi.Streaming_GetAvailableDecoders(ES_VIDEO_CODEC_TYPE.H264);
 		}
 
 		private void InitControls_General()
 		{
-			if (App.mc == null) return;
+			if (Game.Settings == null) return;
 
-			this.checkBoxCheckForUpdates.Checked = App.mc.Application_CheckForUpdates;
-			this.checkBoxUserStatisticsActivate.Checked = App.mc.UserStatistics_Activated;
+			this.checkBoxCheckForUpdates.Checked = Game.Settings.Application_CheckForUpdates;
+			this.checkBoxUserStatisticsActivate.Checked = Game.Settings.UserStatistics_Activated;
 		}
 
 		private bool SettingsChanged_General()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
-			if (App.mc.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
-			if (App.mc.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
+			if (Game.Settings.Application_CheckForUpdates != this.checkBoxCheckForUpdates.Checked) return true;
+			if (Game.Settings.UserStatistics_Activated != this.checkBoxUserStatisticsActivate.Checked) return true;
 
 			return false;
 		}
 
 		private void checkBox_CheckedChanged(object sender, EventArgs e)
 		{
-			if (m_isLoading) return;
+			if (brj) return;
 
 			CheckForChanges();
 		}
 
 		private bool StoreSettings_General()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
-			App.mc.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
-			App.mc.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
+			Game.Settings.Application_CheckForUpdates = this.checkBoxCheckForUpdates.Checked;
+			Game.Settings.UserStatistics_Activated = this.checkBoxUserStatisticsActivate.Checked;
 
 			return false;
 		}
@@ -560,7 +508,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkUserStatisticsPrivacyPolicy_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			App.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.PrivacyPolicy, Loc.GetLanguageCode());
 		}
 
 		private void checkBoxLEDAnimations_CheckedChanged(object sender, EventArgs e)
@@ -578,105 +526,97 @@ namespace GameCapture.GameCaptureUI
 
 		private void linkLabelRemoteControl_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			App.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
+			Game.OpenHelpUrl(HelpLinkType.RemoteControl, Loc.GetLanguageCode());
 		}
 		#endregion
 		#region ### CAPTURE TAB ###################################################################################################
 
 		private void InitControls_Capture()
 		{
-			if (App.mc == null) return;
+			if (Game.Settings == null) return;
 
 			// Library
-			this.textBoxLibraryDirectory.Text = App.mc.Capture_LibraryDirectory;
+			this.textBoxLibraryLocation.Text = Game.Settings.Capture_LibraryDirectory;
 
 			// Export
-			this.textBoxExportDirectory.Text = App.mc.Capture_VideoExportDirectory;
+			this.textBoxClipLocation.Text = Game.Settings.Capture_VideoExportDirectory;
 
 			// Snapshot
-			this.textBoxSnapshotDirectory.Text = App.mc.Capture_SnapshotDirectory;
+			this.textBoxScreenshotLocation.Text = Game.Settings.Capture_SnapshotDirectory;
 
-			this.checkBoxEnableTimeshift.Checked = App.mc.Application_EnableTimeshift;
-			this.checkBoxEnableStreamCommand.Checked = App.mc.Application_EnableStreamCommand;
+			this.checkBoxEnableTimeshift.Checked = Game.Settings.Application_EnableTimeshift;
+			this.checkboxEnableStreamCommand.Checked = Game.Settings.Application_EnableStreamCommand;
 
 			InitComboBox_Encoder(m_availableVideoEncoders);
 			InitComboBox_Decoder(m_availableVideoDecoders);
 			// Maximum is set before Value because a track bar rejects a value above its current
 			// maximum.
-			this.trackBarStreamingEncoderQuality.Maximum = App.mc.StreamingVideoEncoderMaxQuality;
-			this.trackBarStreamingEncoderQuality.Value = App.mc.StreamingVideoEncoderQuality;
-			this.textBoxEncoderParameters.Text = App.mc.StreamingVideoEncoderParameters;
+			this.trackBarStreamingEncoderQuality.Maximum = Game.Settings.StreamingVideoEncoderMaxQuality;
+			this.trackBarStreamingEncoderQuality.Value = Game.Settings.StreamingVideoEncoderQuality;
+			this.textBoxNvidiaEncoderArguments.Text = Game.Settings.StreamingVideoEncoderParameters;
 
 			UpdateEncoderQualityText();
 
-			bool isCapturing = App.state.HasState(StateCapture.Capturing);
-			bool isStreaming = App.state.HasState(StateCapture.Streaming);
-
-			// The warning shows only when capturing without streaming, but editing is locked in
-			// both states.
-			this.labelCaptureCanNotAdjustSettingWarning.Visible = isCapturing && !isStreaming;
+			bool isCapturing = Game.CaptureStateManager.HasState(StateCapture.Capturing);
+			bool isStreaming = Game.CaptureStateManager.HasState(StateCapture.Streaming);
 
 			bool enableEdit = !(isCapturing || isStreaming);
 
 			// A list with one entry or none offers no real choice, so the combo box stays disabled
 			// even when editing is allowed.
-			bool isEncoderListModifyable = (this.comboBoxSelectedVideoEncoder.Items.Count > 1);
-			bool isDecoderListModifyable = (this.comboBoxSelectedVideoDecoder.Items.Count > 1);
+			bool isEncoderListModifyable = (this.btq.Items.Count > 1);
+			bool isDecoderListModifyable = (this.bts.Items.Count > 1);
 
-			this.buttonSelectLibraryDirectory.Enabled = enableEdit;
-			this.buttonSelectExportDirectory.Enabled = enableEdit;
-			this.buttonSelectSnapshotDirectory.Enabled = enableEdit;
+			this.buttonChangeLibraryLocation.Enabled = enableEdit;
+			this.buttonChangeVideoExportLocation.Enabled = enableEdit;
+			this.buttonChangeSnapshotLocation.Enabled = enableEdit;
 
-			this.textBoxLibraryDirectory.Enabled = enableEdit;
-			this.textBoxExportDirectory.Enabled = enableEdit;
-			this.textBoxSnapshotDirectory.Enabled = enableEdit;
+			this.textBoxLibraryLocation.Enabled = enableEdit;
+			this.textBoxClipLocation.Enabled = enableEdit;
+			this.textBoxScreenshotLocation.Enabled = enableEdit;
 
 			this.checkBoxEnableTimeshift.Enabled = enableEdit;
-			this.checkBoxEnableStreamCommand.Enabled = enableEdit;
+			this.checkboxEnableStreamCommand.Enabled = enableEdit;
 
-			this.comboBoxSelectedVideoEncoder.Enabled = enableEdit && isEncoderListModifyable;
-			this.comboBoxSelectedVideoDecoder.Enabled = enableEdit && isDecoderListModifyable;
+			this.btq.Enabled = enableEdit && isEncoderListModifyable;
+			this.bts.Enabled = enableEdit && isDecoderListModifyable;
 
 			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
-			this.labelStreamingEncoderQualityLabel.Enabled = enableEdit;
-			this.labelStreamingEncoderQualityLabelRight.Enabled = enableEdit;
-
-			this.labelEncoderParameters.Enabled = enableEdit;
 		}
 
 		private bool SettingsChanged_Capture()
 		{
-			if (App.mc == null) return false;
+			if (Game.Settings == null) return false;
 
-			if (App.mc.Capture_LibraryDirectory != this.textBoxLibraryDirectory.Text) return true;
-			if (App.mc.Capture_VideoExportDirectory != this.textBoxExportDirectory.Text) return true;
-			if (App.mc.Capture_SnapshotDirectory != this.textBoxSnapshotDirectory.Text) return true;
+			if (Game.Settings.Capture_LibraryDirectory != this.textBoxLibraryLocation.Text) return true;
+			if (Game.Settings.Capture_VideoExportDirectory != this.textBoxClipLocation.Text) return true;
+			if (Game.Settings.Capture_SnapshotDirectory != this.textBoxScreenshotLocation.Text) return true;
 
-			if (App.mc.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
-			if (App.mc.Application_EnableStreamCommand != this.checkBoxEnableStreamCommand.Checked) return true;
+			if (Game.Settings.Application_EnableTimeshift != this.checkBoxEnableTimeshift.Checked) return true;
+			if (Game.Settings.Application_EnableStreamCommand != this.checkboxEnableStreamCommand.Checked) return true;
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
 			// single-entry list never reports a difference.
-			if (this.comboBoxSelectedVideoEncoder.Enabled)
+			if (this.btq.Enabled)
 			{
 				// Note that item can be null, if we have no devices at all!
-				ComboBoxCodecItem item = this.comboBoxSelectedVideoEncoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.btq.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (App.mc.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
-					if (App.mc.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
+					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
+					if (Game.Settings.StreamingVideoEncoderGpuIndex != item.desc.gpuIndex) return true;
 				}
 			}
 
-			if (App.mc.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
-			if (App.mc.StreamingVideoEncoderParameters != this.textBoxEncoderParameters.Text) return true;
+			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
+			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
-			if (this.comboBoxSelectedVideoDecoder.Enabled)
+			if (this.bts.Enabled)
 			{
-				ComboBoxCodecItem item = this.comboBoxSelectedVideoDecoder.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.bts.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
-					if (App.mc.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
+					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
 				}
 			}
 

@@ -18,13 +18,9 @@ using Obvoto.BaseClasses.Streaming.Ustream;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.UI;
 using Obvoto.VideoCapture;
-using Obvoto.VideoCapture.GameCapture;
-using Obvoto.VideoCapture.IO;
-using Obvoto.VideoCapture.UI.Controls.WPF;
-using Obvoto.VideoCapture.UI.Controls.WPF.Split;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
-using GameCapture.Sidebar;
+using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -38,13 +34,13 @@ namespace GameCapture.GameCaptureUI
         private AdvancedTableLayoutPanel tableLayoutPanelTags;
         private WidgetPanel widgetPanelTags;
         private AdvancedLabel labelTagsGame;
-        private AdvancedTextBox textBox15;
+        private AdvancedTextBox textBoxTagsGame;
         private AdvancedLabel labelTagsTitle;
-        private AdvancedTextBox tagField4;
-        private AdvancedLabel labelTagField10;
-        private AdvancedTextBox tagField10;
-        private AdvancedLabel labelTagAutocomplete4;
-        private AdvancedTokenField tagAutocomplete4;
+        private AdvancedTextBox textBoxTagsTitle;
+        private AdvancedLabel labelTagsDescription;
+        private AdvancedTextBox textBoxTagsDescription;
+        private AdvancedLabel labelTagsTags;
+        private AdvancedTokenField textBoxTagsTags;
         private CollapsiblePanel Expander3;
         private ImageProgressBar progressBarAudioLevelMicB;
         private ImageProgressBar progressBarAudioLevelMicA;
@@ -53,14 +49,14 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel rigidLabel8;
+        private AdvancedLabel labelDeviceName;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
         private AdvancedTableLayoutPanel tableLayoutPanel1;
         private AdvancedLabel advancedLabel2;
         private CollapsiblePanel collapsiblePanel2;
-        private ScrollablePanel panel6;
+        private ScrollablePanel scrollablePanelWidgets;
         private ImageButton imageButton4;
         private ImageButton imageButton5;
         private CollapsiblePanel streamPanel1;
@@ -75,7 +71,7 @@ namespace GameCapture.GameCaptureUI
         private ImageProgressBar imageProgressBar1;
         private ImageButton imageButton8;
         private AdvancedLabel advancedLabel5;
-        private CircularImageTrackBar trackBarAudioDubbing;
+        private CircularImageTrackBar trackBarDubbingGain;
         private ImageProgressBar imageProgressBar2;
         private CircularImageTrackBar trackBarAudioGain;
         private ImageButton cursorPlayButton1;
@@ -107,7 +103,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedFlowLayoutPanel flowLayoutPanel2;
         private AdvancedLabel advancedLabel10;
         private ImageButton imageButton16;
-        private CircularImageTrackBar trackBarAudioGainSecondary;
+        private CircularImageTrackBar trackBarVAGain;
         private ImageButton imageButton17;
         private AdvancedPanel advancedPanel8;
         private ImageComboBox imageComboBox5;
@@ -116,7 +112,6 @@ namespace GameCapture.GameCaptureUI
         private AdvancedLabel advancedLabel11;
         private ImageButton imageButton18;
         private ImageButton imageButton19;
-        private CircularImageTrackBar trackBarAudioGainDubbing;
         private AdvancedLabel advancedLabel12;
         private ImageProgressBar imageProgressBar4;
         private AdvancedLabel advancedLabel13;
@@ -144,7 +139,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel rigidLabel1;
+        private AdvancedLabel labelDeviceStatus;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -259,12 +254,12 @@ namespace GameCapture.GameCaptureUI
 
             if (this.progressBarAudioLevel == null)
                 return;
-            GameCaptureContext.ToolTip.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
+            Game.ToolTips.SetToolTip(this.buttonVolume, Loc.GetString("txt_tooltip_volume_setting"));
 
             // Loads the stored gain of the current video input through the same slider mapping
             // that trackBarAudioGain_ValueChanged uses when saving.
-            if (GameCaptureContext.Settings != null)
-                this.trackBarAudioGain.Value = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
+            if (Game.Settings != null)
+                this.trackBarAudioGain.Value = AudioGainFromSetting(Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput));
 
             // calculate highest audio level meter value
 
@@ -274,11 +269,11 @@ namespace GameCapture.GameCaptureUI
             this.progressBarAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
 
             if (this.trackBarAudioGain != null)
-                trackBarAudioGain.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_GameAudioGainMode;
-            if (this.trackBarAudioGainDubbing != null)
-                trackBarAudioGainDubbing.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_VAGainMode;
-            if (this.trackBarAudioDubbing != null)
-                trackBarAudioDubbing.DisplayModeCenterDisplay = GameCaptureContext.Settings.GainControls_DubbingGainMode;
+                trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
+            if (this.trackBarVAGain != null)
+                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarDubbingGain != null)
+                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -293,8 +288,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitApi_Audio()
         {
-            GameCaptureContext.Api.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            GameCaptureContext.Api.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            Game.VideoCaptureApi.AudioLevel += new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            Game.VideoCaptureApi.VideoInputSet += new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -305,8 +300,8 @@ namespace GameCapture.GameCaptureUI
             // Removing a new delegate instance works because delegates compare equal by target and
             // method. This must run before the sidebar is discarded, or the API keeps it alive and
             // keeps calling into it.
-            GameCaptureContext.Api.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
-            GameCaptureContext.Api.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
+            Game.VideoCaptureApi.AudioLevel -= new VideoCaptureApiEx.AudioLevel_Delegate(this.Api_AudioLevel);
+            Game.VideoCaptureApi.VideoInputSet -= new VideoCaptureApiEx.VideoInputResponse_Delegate(this.Api_VideoInputSet);
         }
 
         /// <summary>
@@ -326,19 +321,19 @@ namespace GameCapture.GameCaptureUI
             // position 0.
             if (this.trackBarAudioGain.Value <= 0.0)
             {
-                GameCaptureContext.Api.Audio_SetDigitalGain(-90.0);
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                Game.VideoCaptureApi.Audio_SetDigitalGain(-90.0);
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             }
             else
             {
-                GameCaptureContext.Api.Audio_SetDigitalGain(value);
+                Game.VideoCaptureApi.Audio_SetDigitalGain(value);
                 // The tooltip is built from RoundedValue while the driver gets the unrounded
                 // Value. The displayed dB can therefore differ slightly from the gain that was
                 // applied.
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.RoundedValue) + " dB");
             }
-            if (GameCaptureContext.Settings != null)
-                GameCaptureContext.Settings.Device_SetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput, value);
+            if (Game.Settings != null)
+                Game.Settings.Device_SetDigitalAudioGain(Game.Settings.CurrentVideoInput, value);
         }
 
         private void widgetPanelLevels_OnCollapsed(object sender, System.EventArgs e)
@@ -403,32 +398,32 @@ namespace GameCapture.GameCaptureUI
             // Gain editing and the related controls require an initialized device. This is
             // re-evaluated on every refresh, so state changes take effect on the next level or
             // input event.
-            this.trackBarAudioGain.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
-            this.rigidLabel5.Enabled = GameCaptureContext.State.HasState(StateCapture.DeviceInitialized);
-            this.cursorPlayButton1.Enabled = GameCaptureContext.State.HasState( StateCapture.DeviceInitialized );
+            this.trackBarAudioGain.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            this.rigidLabel5.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            this.cursorPlayButton1.Enabled = Game.CaptureStateManager.HasState( StateCapture.DeviceInitialized );
 
 
-            double value = GameCaptureContext.Settings.Device_GetDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput);
+            double value = Game.Settings.Device_GetDigitalAudioGain(Game.Settings.CurrentVideoInput);
 
-            if (GameCaptureContext.Settings != null)
+            if (Game.Settings != null)
             {
                 this.trackBarAudioGain.Value = AudioGainFromSetting(value);
                 // DefaultValue comes from the input's default gain through the same mapping, so
                 // that resetting the slider restores that default gain.
-                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(GameCaptureContext.Settings.Device_GetDefaultDigitalAudioGain(GameCaptureContext.Settings.CurrentVideoInput));
+                this.trackBarAudioGain.DefaultValue = AudioGainFromSetting(Game.Settings.Device_GetDefaultDigitalAudioGain(Game.Settings.CurrentVideoInput));
             }
 
             if (this.trackBarAudioGain.Value <= 0.0)
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, Loc.GetString("txt_no_audio_gain"));
             else
-                GameCaptureContext.ToolTip.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
+                Game.ToolTips.SetToolTip(this.trackBarAudioGain, this.AudioGainToSetting(this.trackBarAudioGain.Value) + " dB");
 
             // The meters are zeroed and the stored peaks pulled down to the visible minimum unless
             // a device is present and initialized, video is present and the preview is running.
             // They are also zeroed while timeshift is active but not playing. Without this, the
             // last peak would stay frozen on screen.
-            if (!(GameCaptureContext.State.HasState(StateCapture.DevicePresent) && GameCaptureContext.State.HasState(StateCapture.DeviceInitialized) && GameCaptureContext.State.HasState(StateCapture.VideoPresent) &&
-                GameCaptureContext.State.HasState(StateCapture.PreviewRunning) && GameCaptureContext.State.HasState(StateCapture.VideoPresent)) || (GameCaptureContext.State.HasState(StateCapture.Timeshifting) && !GameCaptureContext.State.HasState(StateCapture.TimeshiftPlaying)))
+            if (!(Game.CaptureStateManager.HasState(StateCapture.DevicePresent) && Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent) &&
+                Game.CaptureStateManager.HasState(StateCapture.PreviewRunning) && Game.CaptureStateManager.HasState(StateCapture.VideoPresent)) || (Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && !Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying)))
             {
                 this.progressBarAudioLevelMicA.Value = 0;
                 this.progressBarAudioLevelMicB.Value = 0;
@@ -546,18 +541,18 @@ namespace GameCapture.GameCaptureUI
                 IntPtr focus = Win32.GetFocus();
 
                 // don't allow fullscreen mode when using the tag textbox, because the next hotkey won't trigger
-                if (this.tagField4 != null && this.tagField4.InternalTextBox != null && focus == this.tagField4.InternalTextBox.Handle)
+                if (this.textBoxTagsTitle != null && this.textBoxTagsTitle.InternalTextBox != null && focus == this.textBoxTagsTitle.InternalTextBox.Handle)
                     return false;
 
-                if (this.textBox15 != null && this.textBox15.InternalTextBox != null && focus == this.textBox15.InternalTextBox.Handle)
+                if (this.textBoxTagsGame != null && this.textBoxTagsGame.InternalTextBox != null && focus == this.textBoxTagsGame.InternalTextBox.Handle)
                     return false;
 
-                if (this.tagField10 != null && this.tagField10.InternalTextBox != null && focus == this.tagField10.InternalTextBox.Handle)
+                if (this.textBoxTagsDescription != null && this.textBoxTagsDescription.InternalTextBox != null && focus == this.textBoxTagsDescription.InternalTextBox.Handle)
                     return false;
 
                 // The token field has no single inner text box, so the handle of its currently
                 // active child is compared instead.
-                if (this.tagAutocomplete4 != null && this.tagAutocomplete4.ActiveControl != null && focus == this.tagAutocomplete4.ActiveControl.Handle)
+                if (this.textBoxTagsTags != null && this.textBoxTagsTags.ActiveControl != null && focus == this.textBoxTagsTags.ActiveControl.Handle)
                     return false;
 
                 return true;
@@ -570,7 +565,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The capture sidebar panel.</value>
 		public ScrollablePanel ScrollPanel
         {
-            get { return this.panel6; }
+            get { return this.scrollablePanelWidgets; }
         }
 
         bool canEditTags = false;
@@ -589,7 +584,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The tag text box (Game).</value>
         public AdvancedTextBox TextBoxTagsGame
         {
-            get { return this.textBox15; }
+            get { return this.textBoxTagsGame; }
         }
 
 		/// <summary>
@@ -598,7 +593,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The tag input (Title).</value>
         public AdvancedTextBox TextBoxTagsTitle
         {
-            get { return this.tagField4; }
+            get { return this.textBoxTagsTitle; }
         }
 
         int freeMegabytesAtWarning = -1;
@@ -678,6 +673,14 @@ namespace GameCapture.GameCaptureUI
         private PopoverWindow colorPopover = null;
 
         private GameCaptureSidebarCapture.AudioLevelData audioLevelData = new GameCaptureSidebarCapture.AudioLevelData();
+
+        /// <summary>
+        /// The last audio level reported by the capture driver.
+        /// </summary>
+        public class AudioLevelData
+        {
+            public VIDEO_CAPTURE_AUDIO_LEVEL AudioLevel;
+        }
 
         /// <summary>
         /// The timer to check for live stream status
@@ -820,10 +823,88 @@ namespace GameCapture.GameCaptureUI
         private PopoverWindow popoverWindow3 = null;
         private Image previewImage = null;
 
-        private IImageComboBox cameraComboBox = new wpfImageComboBox();
+        private IImageComboBox twitchStreamComboBox = new wpfImageComboBox();
         private object syncLock = new Object();
 
         private YouTubeStreamingManager youTubeStreamingManager = null;
+
+        private bool ignoreTagChanges = false;
+        private bool tagFieldsEnabled = true;
+        private bool deviceInitialized = false;
+        private bool releaseDeviceBeforeSelect = false;
+        private bool deviceSwitchPending = false;
+        private bool suppressUpdateDeviceSelection = false;
+        private bool _p2p4kMode = false;
+        private bool _windows10PowerModeChanging = false;
+        private VideoCapture_Format outputFormat = new VideoCapture_Format();
+        private int droppedFrameCount = 0;
+        private int _averageFrameRate = -1;
+        private PopoverDeviceInfoData _popoverDeviceInfo_Data = new PopoverDeviceInfoData();
+        private PopoverWindow _popoverDeviceInfo = null;
+        private PopoverWindow _popoverLowFpsWarning = null;
+        private PopoverWindow popoverTags = null;
+        private PopoverWindow popoverLiveCommentarySettings = null;
+        private PopoverWindow m_popoverStreamingSettings = null;
+        private PopoverWindow S_popoverStreamingAccount = null;
+        private System.Windows.Forms.Timer timerStatisticsOverlay = null;
+        private System.Windows.Forms.Timer timerStreamingSetBitrate = null;
+        private System.Windows.Forms.Timer timerStreamingServerTooltip = null;
+        private object selectAudioFormatMethodLockObject = new object();
+
+        private bool initializingDubbingControls = false;
+        private bool updatingDubbingDevices = false;
+        private bool canLiveComment = false;
+        private float[] dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
+        private float[] dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
+        private string audioInputName = "";
+        private string virtualAudioEndpointId = "";
+        private string soundCaptureInput = "";
+
+        private static int ConnectionCheckTimeout;
+        private static bool s_bCachingStreamingServers;
+        private static bool s_bIsClosingApp = false;
+        private static Image sImageLogoStreamingRtmp = null;
+        private bool canStream = false;
+        private bool canSelectStreamingAccount = false;
+        private bool canSelectStreamingServer = false;
+        private bool canSetStreamingBitrate = false;
+        private bool canOpenStreamingSettings = false;
+        private bool streamAccountEnabled = false;
+        private bool streamServerEnabled = false;
+        private bool streamButtonEnabled = false;
+        private bool streamingChannelEnabled = false;
+        private bool streamParametersLightButtonEnabled = false;
+        private bool twitchStreamComboBoxInside = false;
+        private bool m_bTrackbarStreamingBitrateCallingValueChanged = false;
+        private bool m_UpdateStreamingServers = false;
+        private bool updatingStreamingServers = false;
+        private StringDelegate m_UpdateStreamingChannelDelegate = null;
+        private List<YouTubeVideoCategory> dailymotionCategories = new List<YouTubeVideoCategory>();
+        private List<StreamingServer> twitchStreamingServers = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_beta = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_alpha = new List<StreamingServer>();
+        private List<StreamingServer> twitchStreamingServers_test = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_twitch = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_restream = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_open_relay = new List<StreamingServer>();
+        private List<StreamingServer> m_StreamingServers_custom = new List<StreamingServer>();
+
+        /// <summary>
+        /// The input, output and audio texts shown in the device info popover.
+        /// </summary>
+        private class PopoverDeviceInfoData
+        {
+            public string Input = "";
+            public string Output = "";
+            public string Audio = "";
+
+            public void Reset()
+            {
+                Input = "";
+                Output = "";
+                Audio = "";
+            }
+        }
 
         #endregion
 
@@ -837,26 +918,26 @@ namespace GameCapture.GameCaptureUI
             // When no capture API exists, the constructor leaves before InitializeComponent. In
             // that case every control field stays null, which is why the audio methods check their
             // controls for null.
-            if (GameCaptureContext.Api == null)
+            if (Game.VideoCaptureApi == null)
             {
                 return;
             }
 
-            GameCaptureContext.Api.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            Game.VideoCaptureApi.TraceIn( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
 
-            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
+            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: About to call InitializeComponent()" );
             // Initialize designer code.
             this.InitializeComponent();
             // update the Control colors any time we initialize the sidebar:
             GameCaptureFormMain.UpdateControlColors(this);   // because we create these things after we draw the UI
 
-            if (GameCaptureContext.Skin != null)
+            if (Game.Appearance != null)
             {
-                this.BackColor = GameCaptureContext.Skin.Application_BackColor;
-                this.rigidLabel8.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.rigidLabel1.ForeColor = GameCaptureContext.Skin.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.BackColor = Game.Appearance.Application_BackColor;
+                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
-            GameCaptureContext.Api.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
+            Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
             // Localize controls.
             Loc.LocalizeControls(this);
@@ -887,38 +968,38 @@ namespace GameCapture.GameCaptureUI
             if (deltaVUmeterHeight > 0)
             {
                 this.streamPanel1.Size = new Size(this.streamPanel1.Width, this.streamPanel1.Height - deltaVUmeterHeight);
-                if (this.trackBarAudioDubbing != null)
+                if (this.trackBarDubbingGain != null)
                 {
-                    int top = this.trackBarAudioDubbing.Top;
+                    int top = this.trackBarDubbingGain.Top;
                     // The dubbing slider moves up by half the delta, rounded. For example, a delta
                     // of 5 moves it up by 3 pixels.
-                    this.trackBarAudioDubbing.Location = new Point(this.trackBarAudioDubbing.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
+                    this.trackBarDubbingGain.Location = new Point(this.trackBarDubbingGain.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
                     if (this.imageButton24 != null)
-                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.rigidLabel6 != null)
-                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.audioControlButtonMute != null)
-                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarAudioDubbing.Top));
+                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarDubbingGain.Top));
                 }
                 if (this.imageButton9 != null)
                     this.imageButton9.Location = new Point(this.imageButton9.Left, this.imageButton9.Top - deltaVUmeterHeight);
             }
 
             float labelTextFontForAudioLevel = 20.0f;
-            if (GameCaptureContext.CustomFontFamily != null)
+            if (Game.CustomFontFamily != null)
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.trackBarAudioGainSecondary.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioGain.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioDubbing.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.trackBarAudioGainDubbing.CenterDisplayFont = new Font(GameCaptureContext.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes
-            GameCaptureContext.State.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
+            Game.CaptureStateManager.StateChanged += new StateChangedDelegate(this.StateCapture_StateChanged);
 
-            GameCaptureContext.Api.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
+            Game.VideoCaptureApi.TraceOut( "GameCaptureSidebarCapture::.ctor", "GameCaptureSidebarCapture::.ctor" );
         }
 
         #endregion

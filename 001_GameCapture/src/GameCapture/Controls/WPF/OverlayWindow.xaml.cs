@@ -10,6 +10,7 @@ using System.Reflection;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.COM;
 using Obvoto.VideoCapture;
 using GameCapture.GameCaptureUI;
 using GameCapture.Properties;
@@ -384,12 +385,12 @@ namespace GameCapture.Controls.WPF
             }
             catch (System.Windows.Markup.XamlParseException ex) {
                 if (ex.InnerException != null) {
-                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
                 }
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             catch (Exception ex) {
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             try {
                 buttonCropping.Visibility = Visibility.Visible;
@@ -408,7 +409,7 @@ namespace GameCapture.Controls.WPF
 
                 LoadLocalization();
 
-                miPaste.IsEnabled = aa.cwf.ControlBar.IsCopiedOverlayAvailable();
+                miPaste.IsEnabled = Game.UiManager.ControlBar.IsCopiedOverlayAvailable();
 
                 IsInCroppingMode = false;
 
@@ -420,7 +421,7 @@ namespace GameCapture.Controls.WPF
 
                 if (o != null) {
                     Obvoto.VideoCapture.VideoOverlayType mType = GetOverlay(overlayId).GetOverlaySourceVideoType();
-                    if( mType == VideoOverlayType.AdvancedTextOverlay || mType == VideoOverlayType.TextOverlay) {
+                    if( mType == VideoOverlayType.VideoOverlayType_BrowserTextStatic || mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                         buttonSettings.Visibility = Visibility.Visible;
                         buttonChromaKey.Visibility = Visibility.Collapsed;
                     }
@@ -457,12 +458,12 @@ namespace GameCapture.Controls.WPF
             }
             catch (System.Windows.Markup.XamlParseException ex) {
                 if(ex.InnerException != null) {
-                    aa.cwb.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
+                    Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Error, ex.InnerException.Message);
                 }
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             catch (Exception ex) {
-                aa.DumpException(ex, true, true);
+                Game.DumpException(ex, true, true);
             }
             OverlayId          = overlayId;
             parentControlBar = managingControlBar;
@@ -500,7 +501,7 @@ namespace GameCapture.Controls.WPF
 
             LoadLocalization();
 
-            miPaste.IsEnabled = aa.cwf.ControlBar.IsCopiedOverlayAvailable();
+            miPaste.IsEnabled = Game.UiManager.ControlBar.IsCopiedOverlayAvailable();
 
             IsInCroppingMode = false;
 
@@ -526,7 +527,7 @@ namespace GameCapture.Controls.WPF
             }
             overlay = GetOverlay(OverlayId);
 
-            if (dragAndDropLocation != null) {
+            if (dragAndDropLocation != null && overlay != null) {
                 overlay.mCenter = dragAndDropLocation;
                 dragAndDropLocation = null;
             }
@@ -1038,22 +1039,22 @@ namespace GameCapture.Controls.WPF
         }
 
         private void OpenSettings() {
-            if (aa.cwb != null) {
+            if (Game.VideoCaptureApi != null) {
 
                 Obvoto.VideoCapture.VideoOverlayType mType = overlay.GetOverlaySourceVideoType();
-                if (mType == VideoOverlayType.AdvancedTextOverlay || mType == VideoOverlayType.TextOverlay) {
+                if (mType == VideoOverlayType.VideoOverlayType_BrowserTextStatic || mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                     COverlayCustomWebpageData mData = overlay.GetCustomSource();
 
                     GameCaptureFormAddTextOverlay gcfafo = new GameCaptureFormAddTextOverlay();
 
-                    aa.cwf.MainForm.PreserveDialogState(true, gcfafo.Handle);
-                    aa.cwf.MainForm.blockOverlaySwitching = true;
+                    Game.UiManager.MainForm.PreserveDialogState(true, gcfafo.Handle);
+                    Game.UiManager.MainForm.blockOverlaySwitching = true;
 
                     String format = mData.GetTextFormat();
                     String path = "";
 
                     bool useFileInput = false;
-                    if (mType == VideoOverlayType.TextOverlay) {
+                    if (mType == VideoOverlayType.VideoOverlayType_BrowserTextDynamic) {
                         path = mData.GetPath();
                         useFileInput = true;
                     }
@@ -1063,8 +1064,8 @@ namespace GameCapture.Controls.WPF
 
                     System.Windows.Forms.DialogResult diaRes = gcfafo.ShowEditDialog(null, format, path, useFileInput, out result_format, out result_path, this);
 
-                    aa.cwf.MainForm.PreserveDialogState(false, IntPtr.Zero);
-                    aa.cwf.MainForm.blockOverlaySwitching = false;
+                    Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
+                    Game.UiManager.MainForm.blockOverlaySwitching = false;
 
                     if ( diaRes == System.Windows.Forms.DialogResult.OK) {
 
@@ -1075,7 +1076,7 @@ namespace GameCapture.Controls.WPF
                     }
                 }
                 else {
-                    aa.cwb.Webcam_OpenSettingsDialog();
+                    Game.VideoCaptureApi.Webcam_OpenSettingsDialog();
                 }
             }
             SelectMe(!IsMultiSelectKeyDown);
@@ -1802,8 +1803,8 @@ namespace GameCapture.Controls.WPF
 
                     Obvoto.VideoCapture.VideoOverlayType mType = overlay.GetOverlaySourceVideoType();
 
-                    if (VideoOverlayType.TextOverlay == mType ||
-                        VideoOverlayType.Webpage == mType) {
+                    if (VideoOverlayType.VideoOverlayType_BrowserTextDynamic == mType ||
+                        VideoOverlayType.VideoOverlayType_Browser == mType) {
                         warningTimer = new System.Threading.Timer(new TimerCallback(WarningTimer), null, 0, 1000);
                     }
                 }
@@ -1868,7 +1869,7 @@ namespace GameCapture.Controls.WPF
             COverlay currentOverlay = GetOverlay(OverlayId);
             if (currentOverlay != null) {
                 VideoOverlayType mType = currentOverlay.GetOverlaySourceVideoType();
-                if (VideoOverlayType.TextOverlay == mType || VideoOverlayType.Webpage == mType) {
+                if (VideoOverlayType.VideoOverlayType_BrowserTextDynamic == mType || VideoOverlayType.VideoOverlayType_Browser == mType) {
                     COverlayCustomWebpageData data = currentOverlay.GetCustomSource();
                     if (data != null) {
                         string path = data.GetPath();

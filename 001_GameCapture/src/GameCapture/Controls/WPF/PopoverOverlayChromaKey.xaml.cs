@@ -5,10 +5,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.StreamingServices;
-using Obvoto.BaseClasses.Misc;
 using GameCapture.Properties;
-using GameCapture.UI.WPF;
 
 
 //  Implementation of an overlay for chroma keying options.
@@ -69,8 +66,8 @@ namespace GameCapture.Controls.WPF
             InitializeComponent();
             // With no overlay window instance, no unload handler is attached and only OnClosing
             // runs on unload.
-            if ( (PopoverOverlayWindow.Instance) != null)
-                Unloaded += new RoutedEventHandler(PopoverOverlayWindow.Instance.PopUp_Unload);
+            if ( (Game.UserStatistics) != null)
+                Unloaded += new RoutedEventHandler(Game.UserStatistics.PopUp_Unload);
 
             buttonChromaKeyLabel.Content = Loc.GetString(103293);
             labelChromaKey.Content = Loc.GetString(103296);
@@ -196,7 +193,7 @@ namespace GameCapture.Controls.WPF
         {
             // signal changed value
             if(UpdateTolerance != null)
-                UpdateTolerance((sliderTolerance.Value/sliderTolerance.Maximum-sliderTolerance.Minimum));
+                UpdateTolerance((sliderTolerance.Value-sliderTolerance.Minimum)/(sliderTolerance.Maximum-sliderTolerance.Minimum));
         }
 
         /// <summary>

@@ -11,7 +11,6 @@ namespace GameCapture.Controls.WPF
     using System.Windows.Media.Imaging;
     using System.IO;
     using System.Windows.Media;
-    using Obvoto.BaseClasses.SystemServices;
     using Obvoto.BaseClasses.Signature;
     using System.Diagnostics;
     using System.Collections.Generic;
@@ -113,7 +112,7 @@ namespace GameCapture.Controls.WPF
             {
                 // Reached only when the progress manager itself is null; a null selected manager
                 // silently leaves the fields as they were.
-                g.TraceLine(TraceLevel.Warning, "Warning: UploadManager null when attempting to update ClipUploadList item.");
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, "Warning: UploadManager null when attempting to update ClipUploadList item.");
             }
         }
 
