@@ -1,5 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.UI.ImageProgressBar (the maker's framework library, not served):
-// a level bar drawn from track and indicator images, with a peak mark that holds for PeakFadeoutMs.
+// a level bar drawn from track and indicator images, with a peak mark that holds for PeakFadeoutMs; plain
+// colours under the images show the level where the images are blank.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -50,11 +51,20 @@ namespace Obvoto.BaseClasses.UI
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			if (AlwaysDrawTrack && ImageTrackMiddle != null)
+			{
+				e.Graphics.FillRectangle(Brushes.DimGray, 0, 0, Width, Height);
 				e.Graphics.DrawImage(ImageTrackMiddle, 0, 0, Width, Height);
+			}
 			if (ImageIndicatorMiddle != null && value > Minimum)
+			{
+				e.Graphics.FillRectangle(Brushes.LimeGreen, 0, 0, ToPixels(value), Height);
 				e.Graphics.DrawImage(ImageIndicatorMiddle, 0, 0, ToPixels(value), Height);
+			}
 			if (ImagePeak != null && PeakSize > 0 && peak > Minimum)
+			{
+				e.Graphics.FillRectangle(Brushes.White, Math.Max(0, ToPixels(peak) - PeakSize), 0, PeakSize, Height);
 				e.Graphics.DrawImage(ImagePeak, Math.Max(0, ToPixels(peak) - PeakSize), 0, PeakSize, Height);
+			}
 		}
 	}
 }
