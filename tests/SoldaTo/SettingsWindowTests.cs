@@ -137,6 +137,18 @@ namespace Tests.SoldaTo
 		}
 
 		[Fact]
+		public void ClosingHidesTheWindowAndTheTrayOpensItAgain()
+		{
+			app.Ui(() => app.Form.Close());
+			Assert.False(app.Ui(() => app.Form.Visible));
+			Assert.False(app.Form.IsDisposed);
+
+			app.Tray.OpenSettingsExternal();
+
+			WaitFor(() => app.Ui(() => app.Form.Visible));
+		}
+
+		[Fact]
 		public void StoredLanguageMustBeARegisteredOne()
 		{
 			AppSettings_Application traditional = new AppSettings_Application() { language = "Chinese (Traditional)" };
