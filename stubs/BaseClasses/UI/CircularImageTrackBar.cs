@@ -1,7 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.UI.CircularImageTrackBar (the maker's framework library, not served):
 // a knob drawn from its images between StartDegrees and EndDegrees; the mouse wheel or a vertical drag turns it
-// by SmallChange, a double click restores DefaultValue, and its centre shows the translated value or nothing (icon);
-// the toggle switches between the icon and the mode shown before it.
+// by SmallChange, a double click restores DefaultValue, and its centre shows the translated value or nothing (icon).
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -18,17 +17,16 @@ namespace Obvoto.BaseClasses.UI
 			CenterDisplay_Image = AudioIcon,
 			CenterMode_Icon = AudioIcon,
 			CenterMode_Label = AbsoluteValue,
-			Integer = Text,
-			TextValue = AbsoluteValue,
+			Integer = AbsoluteValue,
+			TextValue = Text,
 			Image = AudioIcon,
-			PeakLeft,
+			PeakLeft = AbsoluteValue + 1,
 		}
 
 		public delegate double AbsoluteValueTranslationDelegate(double value);
 
 		private double value;
 		private CenterDisplayMode displayMode;
-		private CenterDisplayMode textMode = CenterDisplayMode.Text;
 		private int dragY;
 
 		public CircularImageTrackBar()
@@ -85,8 +83,6 @@ namespace Obvoto.BaseClasses.UI
 				if (value == displayMode)
 					return;
 				displayMode = value;
-				if (value != CenterDisplayMode.AudioIcon)
-					textMode = value;
 				Invalidate();
 				DisplayModeChanged?.Invoke(this, EventArgs.Empty);
 			}
@@ -94,7 +90,7 @@ namespace Obvoto.BaseClasses.UI
 
 		public void ToggleCenterDisplayMode()
 		{
-			DisplayModeCenterDisplay = DisplayModeCenterDisplay == CenterDisplayMode.AudioIcon ? textMode : CenterDisplayMode.AudioIcon;
+			DisplayModeCenterDisplay = DisplayModeCenterDisplay == CenterDisplayMode.AudioIcon ? CenterDisplayMode.Text : CenterDisplayMode.AudioIcon;
 		}
 
 		protected override void OnMouseWheel(MouseEventArgs e)
