@@ -38,6 +38,33 @@ namespace Obvoto.BaseClasses.UI
 			Image = image ?? imageRegular;
 		}
 
+		// Three-part buttons: left and right caps beside the (stretched) middle image, and an icon
+		// before the text.
+		public Image ImageRegularLeft { get; set; }
+		public Image ImageRegularRight { get; set; }
+		public Image ImagePushedLeft { get; set; }
+		public Image ImagePushedRight { get; set; }
+		public Image IconRegular { get; set; }
+		public Image IconPushed { get; set; }
+
+		void DrawParts(Graphics g)
+		{
+			Image left = (pushed ? ImagePushedLeft : null) ?? ImageRegularLeft;
+			Image right = (pushed ? ImagePushedRight : null) ?? ImageRegularRight;
+			Image icon = (pushed ? IconPushed : null) ?? IconRegular;
+			if (left == null && right == null && icon == null)
+				return;
+
+			int x = 0;
+			int end = Width;
+			if (left != null) { g.DrawImage(left, 0, 0, left.Width, Height); x = left.Width; }
+			if (right != null) { end = Width - right.Width; g.DrawImage(right, end, 0, right.Width, Height); }
+			if (Image != null && (left != null || right != null) && end > x)
+				g.DrawImage(Image, x, 0, end - x, Height);
+			if (icon != null)
+				g.DrawImage(icon, x + IconMargin.Left, (Height - icon.Height) / 2, icon.Width, icon.Height);
+		}
+
 		protected override void OnEnabledChanged(System.EventArgs e)
 		{
 			base.OnEnabledChanged(e);
@@ -61,6 +88,7 @@ namespace Obvoto.BaseClasses.UI
 		protected override void OnPaint(PaintEventArgs e)
 		{
 			base.OnPaint(e);
+			DrawParts(e.Graphics);
 			if (!string.IsNullOrEmpty(Text))
 			{
 				Color color = !Enabled ? TextColorDisabled : pushed ? TextColorPushed : isChecked ? TextColorChecked : TextColorRegular;
