@@ -17,6 +17,10 @@ namespace Obvoto.BaseClasses.UI
 			CenterDisplay_Image = AudioIcon,
 			CenterMode_Icon = AudioIcon,
 			CenterMode_Label = AbsoluteValue,
+			Integer = AbsoluteValue,
+			TextValue = Text,
+			Image = AudioIcon,
+			PeakLeft = AbsoluteValue + 1,
 		}
 
 		public delegate double AbsoluteValueTranslationDelegate(double value);
@@ -45,6 +49,7 @@ namespace Obvoto.BaseClasses.UI
 		public Color CenterDisplayTextColor { get; set; } = Color.Gray;
 		public Color CenterDisplayTextColor_Disabled { get; set; } = Color.DimGray;
 		public bool ShowCenterDisplay { get; set; }
+		public bool ShowMinusForMinimum { get; set; }
 		public int StartDegrees { get; set; }
 		public int EndDegrees { get; set; } = 360;
 		public int GlowStepDegress { get; set; }
@@ -132,7 +137,8 @@ namespace Obvoto.BaseClasses.UI
 				return;
 			double shown = AbsoluteValueTranslation != null ? AbsoluteValueTranslation(value) : value;
 			Rectangle r = new Rectangle(CenterDisplayOffsetX, CenterDisplayOffsetY, Width, Height);
-			TextRenderer.DrawText(e.Graphics, Math.Round(shown, PrecisionDigits).ToString(), CenterDisplayFont ?? Font, r, Enabled ? CenterDisplayTextColor : CenterDisplayTextColor_Disabled, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+			string text = ShowMinusForMinimum && value == Minimum ? "-" : Math.Round(shown, PrecisionDigits).ToString();
+			TextRenderer.DrawText(e.Graphics, text, CenterDisplayFont ?? Font, r, Enabled ? CenterDisplayTextColor : CenterDisplayTextColor_Disabled, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 		}
 	}
 }
