@@ -7,6 +7,7 @@ namespace Obvoto.BaseClasses
 {
 	public static partial class Win32
 	{
+		public const int CS_DROPSHADOW = 0x20000;
 		public const int WM_NCLBUTTONDOWN = 0xA1;
 		public const int HTCAPTION = 0x2;
 
