@@ -70,17 +70,6 @@ namespace Obvoto.VideoCapture.UsageStatistics
             GetContextInitializer().Initialize(_Client.Context);
         }
 
-        /// <summary>
-        /// Stops tracking (the user turned usage statistics off): nothing more is sent until the
-        /// next Activate.
-        /// </summary>
-        public void Deactivate()
-        {
-            if (_Client != null)
-                _Client.Flush();
-            _Client = null;
-        }
-
         public void Release()
         {
             if (_Client != null)
