@@ -31,9 +31,10 @@ namespace Obvoto.BaseClasses.COM
 	}
 
 	/// <summary>
-	/// Chroma-key effect parameters handed to the presenter's shader.
+	/// Chroma-key effect parameters handed to the presenter's shader (a value: callers fill a copy
+	/// field by field and hand it on).
 	/// </summary>
-	public class ShaderParameters
+	public struct ShaderParameters
 	{
 		public bool UseChromaKey;
 		public ShaderVector ChromaKey;
@@ -48,7 +49,7 @@ namespace Obvoto.BaseClasses.COM
 	{
 		public IMFVideoPresenter Interface { get { return null; } }
 		public bool UseEffects { get; set; }
-		public ShaderParameters CKParameters { get; set; } = new ShaderParameters();
+		public ShaderParameters CKParameters { get; set; }
 		public MFVideoNormalizedRect CroppingRect { get; set; }
 
 		/// <summary>
