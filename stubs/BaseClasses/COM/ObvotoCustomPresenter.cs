@@ -45,6 +45,16 @@ namespace Obvoto.BaseClasses.COM
 		public bool NoTransparency;
 	}
 
+	/// <summary>
+	/// Takes the engine's newest frame surface of an overlay (false: none).
+	/// </summary>
+	public delegate bool GetSurfaceDelegate(IntPtr overlay, out IntPtr surface);
+
+	/// <summary>
+	/// Hands a taken surface back to the engine.
+	/// </summary>
+	public delegate void ReleaseSurfaceDelegate(IntPtr overlay);
+
 	public class ObvotoCustomPresenter : IDisposable
 	{
 		public IMFVideoPresenter Interface { get { return null; } }
@@ -58,6 +68,16 @@ namespace Obvoto.BaseClasses.COM
 		public bool InitializePresenter()
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// A new frame is ready: it is taken and, with no renderer to draw it, handed straight back.
+		/// </summary>
+		public void OnApiNewSurfaceArrived(IntPtr overlay, GetSurfaceDelegate getSurface, ReleaseSurfaceDelegate releaseSurface)
+		{
+			IntPtr surface;
+			if (getSurface(overlay, out surface))
+				releaseSurface(overlay);
 		}
 
 		public void AttachD3DImage(System.Windows.Interop.D3DImage image)

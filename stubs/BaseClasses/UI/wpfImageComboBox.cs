@@ -1,10 +1,12 @@
 // Stand-in for the maker's BaseClasses.UI.wpfImageComboBox (assembly BaseClasses, named by
 // PopoverStreamingSettings.xaml): a WPF ComboBox with the skin properties its callers set. Colours
-// and the font are applied to the box; the skin images are kept.
+// and the font are applied to the box; the skin images, item icons and item fonts are kept.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
+using Obvoto.BaseClasses.UI;
 
 namespace BaseClasses.UI
 {
@@ -14,6 +16,8 @@ namespace BaseClasses.UI
         private System.Drawing.Color borderColor;
         private System.Drawing.Color textColor;
         private System.Drawing.Font comboBoxFont;
+        private readonly Dictionary<object, System.Drawing.Image> itemIcons = new Dictionary<object, System.Drawing.Image>();
+        private readonly Dictionary<object, System.Drawing.Font> itemFonts = new Dictionary<object, System.Drawing.Font>();
 
         public event EventHandler OnDropDownOpen;
         public event EventHandler OnDropDownClose;
@@ -84,6 +88,19 @@ namespace BaseClasses.UI
         public object[] ComboBoxItems
         {
             get { return Items.Cast<object>().ToArray(); }
+            set
+            {
+                ClearItems();
+                if (value != null)
+                    foreach (object item in value)
+                        Items.Add(item);
+            }
+        }
+
+        public bool IsControlEnabled
+        {
+            get { return IsEnabled; }
+            set { IsEnabled = value; }
         }
 
         public object ComboBoxSelectedItem
@@ -106,6 +123,23 @@ namespace BaseClasses.UI
         public void ClearItems()
         {
             Items.Clear();
+            itemIcons.Clear();
+            itemFonts.Clear();
+        }
+
+        public void SetIcon(object item, System.Drawing.Image icon)
+        {
+            itemIcons[item] = icon;
+        }
+
+        public void SetItemFont(object item, System.Drawing.Font font)
+        {
+            itemFonts[item] = font;
+        }
+
+        public void ResetItemFonts()
+        {
+            itemFonts.Clear();
         }
 
         protected override void OnDropDownOpened(EventArgs e)

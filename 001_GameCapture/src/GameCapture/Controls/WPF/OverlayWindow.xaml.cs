@@ -89,6 +89,7 @@ namespace GameCapture.Controls.WPF
         protected bool hasUserDefinedAspectratio = false;
 
         public bool needsSceneReloadingIfBrowserStarts = false;
+        public bool needsSceneReloadingIfWebcamStarts = false;
 
         public static event ZOrderChangedDelegate ZOrderChanged;
         public static event RemovedDelegate OverlayRemoved;
@@ -2560,6 +2561,46 @@ namespace GameCapture.Controls.WPF
                     overlayPresenter.UseEffects = UseChromaKey;
                 }
             }
+        }
+
+        #endregion
+
+        #region Lookups of the control bar
+
+        /// <summary>
+        /// The source the overlay shows: for a webcam overlay the webcam's id (its presenter's id),
+        /// else the browser source's id.
+        /// </summary>
+        public string Id {
+            get {
+                if (!IsWebcam) {
+                    return overlaySourceInfoID;
+                }
+                COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
+                if (source == null) {
+                    return null;
+                }
+                string id = source.mWebcamId;
+                source.Dispose();
+                return id;
+            }
+        }
+
+        public bool IsWebcam {
+            get { return overlay != null && overlay.IsWebcam(); }
+        }
+
+        /// <summary>
+        /// The browser was refreshed: the window shows its presenter's picture again. The control
+        /// bar calls this from a worker thread.
+        /// </summary>
+        public void RecaptureHWNChromeBrowser()
+        {
+            Dispatcher.BeginInvoke(new Action(() => {
+                if (overlayPresenter != null) {
+                    D3DImage = overlayPresenter.D3DImage;
+                }
+            }));
         }
 
         #endregion
