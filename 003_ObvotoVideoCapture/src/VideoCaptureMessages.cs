@@ -226,7 +226,7 @@ namespace Obvoto.VideoCapture
         public string url;
         public uint width;
         public uint height;
-        public int fps;
+        public uint fps;
         [MarshalAs(UnmanagedType.Bool)]
         public bool deleteCookies;
         public CEF_BROWSER_BUFFER_CALLBACK bufferCallback;
@@ -290,6 +290,16 @@ namespace Obvoto.VideoCapture
         public ulong originalStartTimeMs;
         public ulong originalStopTimeMs;
         public long UserData;
+
+        /// <summary>
+        /// A new clip of the timeline; with newId it gets an id of its own, by which the player
+        /// finds it (export to the library).
+        /// </summary>
+        public VideoCapture_Clip(bool newId) : this()
+        {
+            if (newId)
+                clipId = Guid.NewGuid().GetHashCode() & int.MaxValue;
+        }
     }
 
     public struct VideoCapture_ClipList
@@ -359,14 +369,15 @@ namespace Obvoto.VideoCapture
         public long utcDateModification;
         public long originalSizeByte;
         public ulong currentDurationMs;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool separateAudioTracks;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool separateVideoTracks;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool streamCopy;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool masterCopy;
+        // Bit flags of the tracks recorded apart (audio: 1 game, 2 live commentary, 4 sound
+        // capture; video: 2 webcam).
+        public int separateAudioTracks;
+        public int separateVideoTracks;
+        // The streaming service a stream copy or master copy was recorded for ("" when none).
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+        public string streamCopy;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+        public string masterCopy;
         public double horizontalCroppingPercent;
         public double verticalCroppingPercent;
         public IntPtr shareItems;

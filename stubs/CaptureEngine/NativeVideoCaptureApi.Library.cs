@@ -103,7 +103,6 @@ namespace Obvoto.VideoCapture
 				utcDateModification = now,
 				originalSizeByte = new FileInfo(recording).Length,
 				currentDurationMs = reader.DurationMs,
-				masterCopy = true,
 			};
 			return AddToLibrary(item, new List<VideoCapture_ShareItem>());
 		}

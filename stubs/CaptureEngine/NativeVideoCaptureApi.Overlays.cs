@@ -402,7 +402,9 @@ namespace Obvoto.VideoCapture
 
 		public static bool Browser_EventMouseUp(int browserId, int mouseButton, int x, int y) => BrowserExists(browserId);
 
-		public static int Browser_EventMouseMove(int browserId, int x, int y) => BrowserExists(browserId) ? 1 : 0;
+		// The answer is the cursor the page asks for; a page shown as its address has no links or
+		// text fields, so it is the pointer (0).
+		public static int Browser_EventMouseMove(int browserId, int x, int y) => 0;
 
 		public static bool Browser_EventMouseScrollUp(int browserId, int x, int y) => BrowserExists(browserId);
 
