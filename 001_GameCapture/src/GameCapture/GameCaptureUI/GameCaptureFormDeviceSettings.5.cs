@@ -14,7 +14,6 @@ namespace GameCapture.GameCaptureUI
 
 	using GameCapture;
 	using System.Management;
-	using Microsoft.WindowsAPICodePack.Shell;
 	using Microsoft.WindowsAPICodePack.Dialogs;
 
 	public partial class GameCaptureFormDeviceSettings : Form

@@ -5,7 +5,6 @@ using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.UserStatistics;
 using System.IO.Compression;
 using Microsoft.WindowsAPICodePack.Dialogs;
 

@@ -10,7 +10,6 @@ using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.UserStatistics;
 using Obvoto.VideoCapture;
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;

@@ -19,7 +19,6 @@ using Microsoft.ApplicationInsights.DataContracts;
 
 using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.WindowsAPICodePack.Taskbar;
-using Microsoft.WindowsAPICodePack.Shell;
 
 namespace GameCapture.GameCaptureUI
 {

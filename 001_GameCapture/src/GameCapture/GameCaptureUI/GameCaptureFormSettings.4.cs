@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses;
 using Obvoto.VideoCapture;
+using static Obvoto.VideoCapture.Api;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -9,6 +9,7 @@ namespace GameCapture.GameCaptureUI
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Obvoto.VideoCapture;
+	using static Obvoto.VideoCapture.Api;
 
 	public partial class GameCaptureFormSettings : Form
 	{
