@@ -105,10 +105,14 @@ internal sealed class SelectablePanel : AdvancedTableLayoutPanel, ISelectableUse
     }
 
     /// <summary>
-    /// Write-only through the interface; it sets the base control's bounds.
+    /// The base control's bounds.
     /// </summary>
     Rectangle ISelectableUserControl.Bounds
     {
+        get
+        {
+            return base.Bounds;
+        }
         set
         {
             base.Bounds = value;

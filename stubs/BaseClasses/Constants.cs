@@ -2,7 +2,7 @@
 // command lines are built from.
 namespace Obvoto.BaseClasses
 {
-	public static class Constants
+	public static partial class Constants
 	{
 		public const string vbTrue = "True";
 		public const string vbSpace = " ";

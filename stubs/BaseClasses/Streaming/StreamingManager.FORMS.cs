@@ -1,6 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.Streaming.StreamingManager (the maker's framework library, not
 // served): what the web-login dialog asks of a streaming platform. The platforms' sign-in is not
-// reachable here: there is no authorisation page, and every navigation ends the login as failed.
+// reachable here: every navigation ends the login as failed.
 using System;
 using System.Drawing;
 
@@ -19,11 +19,6 @@ namespace Obvoto.BaseClasses.Streaming
 
 		/// <summary>Whether cookies are kept from being stored during the login.</summary>
 		public bool SuppressCookiePersist { get; set; }
-
-		public virtual string AuthorisationUrl
-		{
-			get { return ""; }
-		}
 
 		/// <summary>
 		/// Decides from a page the login browser reached whether the sign-in succeeded; the

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public static class AdvancedMessageBox
+	public static partial class AdvancedMessageBox
 	{
 		public static DialogResult Show(string caption, string title, string text, string button, MessageBoxIcon icon)
 		{
@@ -105,6 +105,7 @@ namespace Obvoto.BaseClasses.UI
 				}
 				layout.Controls.Add(buttons);
 				form.Controls.Add(layout);
+				ReportShown(form);
 				return form.ShowDialog();
 			}
 		}

@@ -37,6 +37,19 @@ namespace Obvoto.BaseClasses.UI
 
 		public bool EnableBlend { get; set; }
 
+		/// <summary>Background of the text field and of the panel around it.</summary>
+		public Color TextBoxBackColor
+		{
+			get { return textBox.BackColor; }
+			set { textBox.BackColor = value; BackColor = value; }
+		}
+
+		protected override void OnForeColorChanged(EventArgs e)
+		{
+			base.OnForeColorChanged(e);
+			textBox.ForeColor = ForeColor;
+		}
+
 		/// <summary>Room in pixels kept free right of the text (for the buttons inside).</summary>
 		public uint TextOffsetAfter
 		{

@@ -1,6 +1,7 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedTokenField (the maker's framework library, not served):
 // a text box holding a comma-separated list of tags; TokenText is the cleaned list.
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -20,6 +21,23 @@ namespace Obvoto.BaseClasses.UI
 			Controls.Add(textBox);
 			ActiveControl = textBox;
 		}
+
+		/// <summary>Background of the tags.</summary>
+		public Color TokenBackColor
+		{
+			get { return textBox.BackColor; }
+			set { textBox.BackColor = value; BackColor = value; }
+		}
+
+		/// <summary>Colour of the tags' text.</summary>
+		public Color TokenForeColor
+		{
+			get { return textBox.ForeColor; }
+			set { textBox.ForeColor = value; }
+		}
+
+		/// <summary>Colour of a selected tag's text; the plain text field draws its selection itself.</summary>
+		public Color TokenSelectedForeColor { get; set; }
 
 		/// <summary>The tokens, trimmed, without empty ones, joined by ", ".</summary>
 		public string TokenText

@@ -14,7 +14,7 @@ namespace Obvoto.BaseClasses.UI
 		int Left { get; }
 		int Top { get; }
 		int Bottom { get; }
-		Rectangle Bounds { set; }
+		Rectangle Bounds { get; set; }
 		bool Visible { get; set; }
 		bool Selected { get; set; }
 	}

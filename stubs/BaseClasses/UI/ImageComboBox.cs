@@ -25,6 +25,7 @@ namespace Obvoto.BaseClasses.UI
 		public Color SecondaryBackColor { get; set; } = SystemColors.Window;
 		public Color SelectedTextColor { get; set; } = SystemColors.HighlightText;
 		public Color TextColor { get; set; } = SystemColors.WindowText;
+		public Color DisabledTextColor { get; set; } = SystemColors.GrayText;
 		public Point ComboBoxLocation { get; set; }
 		public TextRenderingHint ComboBoxTextRenderingHint { get; set; }
 		public TextRenderingHint TextRenderingHint { get; set; }
@@ -66,7 +67,7 @@ namespace Obvoto.BaseClasses.UI
 			if (selected)
 				ImagePainter.DrawThreePiece(e.Graphics, e.Bounds, ImageSelectionLeft, ImageSelectionMiddle, ImageSelectionRight, Orientation.Horizontal);
 			if (e.Index >= 0)
-				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, new Rectangle(e.Bounds.Left + TextOffsetLeft, e.Bounds.Top, e.Bounds.Width - TextOffsetLeft, e.Bounds.Height), Enabled ? (selected ? SelectedTextColor : TextColor) : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, new Rectangle(e.Bounds.Left + TextOffsetLeft, e.Bounds.Top, e.Bounds.Width - TextOffsetLeft, e.Bounds.Height), Enabled ? (selected ? SelectedTextColor : TextColor) : DisabledTextColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			base.OnDrawItem(e);
 		}
 	}

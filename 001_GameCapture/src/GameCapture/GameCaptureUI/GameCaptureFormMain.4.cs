@@ -607,7 +607,7 @@ public partial class GameCaptureFormMain : Form
 
 		mFullScreenAnimationForm.UpdateControls( bmx.VideoWindow , sidebarSize , bmx ,
 											  isEditor ? (IDrawableControl) gameCaptureEditor1 : (IDrawableControl) bottomBarControlBar ,
-											  new BoolDelegate( ShowSidebarAndEditor ) , boh );
+											  new BoolDelegate( ShowSidebarAndEditor ) , tableLayoutPanelTitleBar );
 
 		// request animation
 		try

@@ -15,6 +15,7 @@ using Obvoto.BaseClasses.AutoUpdate;
 using Obvoto.BaseClasses.Facebook;
 using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
+using ImageButton = Obvoto.BaseClasses.UI.ImageButton;
 using Obvoto.VideoCapture;
 
 namespace GameCapture.GameCaptureUI

@@ -324,7 +324,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The check runs only when the chosen duration differs from the stored setting.
                 // quickCaptureDurations must line up one-to-one with the combo box items.
-                if(QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex] != Game.Settings.Capture_QuickCaptureSeconds)
+                if(QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex] != (int)Game.Settings.Capture_QuickCaptureSeconds)
                 {
                     CheckForChanges();
                 }

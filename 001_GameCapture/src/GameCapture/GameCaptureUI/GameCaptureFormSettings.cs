@@ -219,7 +219,7 @@ namespace GameCapture.GameCaptureUI
 				// QuickCaptureSeconds, for example 20, leaves the combo box with no selection.
 				for (int i = 0; i < QuickCaptureSeconds.Length; i++)
 				{
-					if (QuickCaptureSeconds[i] == Game.Settings.Capture_QuickCaptureSeconds)
+					if (QuickCaptureSeconds[i] == (int)Game.Settings.Capture_QuickCaptureSeconds)
 					{
 						comboBoxQuickCaptureDuration.SelectedIndex = i;
 						break;
