@@ -468,6 +468,26 @@ namespace GameCapture
             // Reference comparison: in-place edits to the list are not flagged as a change.
             set { if (ss.RestreamIo.customServers == value) return; ss.RestreamIo.customServers = value; settingsChanged = true; }
         }
+
+        private readonly DeviceFirmwareInfo currentDeviceInfo = new DeviceFirmwareInfo();
+
+        /// <summary>
+        /// The firmware update on offer for the selected device, shown by the device dialog.
+        /// </summary>
+        public DeviceFirmwareInfo CurrentDeviceInfo
+        {
+            get { return currentDeviceInfo; }
+        }
+    }
+
+    /// <summary>
+    /// Version and change log of the firmware the capture engine would write to the device. The
+    /// engine reports neither, so both stay empty unless set.
+    /// </summary>
+    public class DeviceFirmwareInfo
+    {
+        public string UpdateFirmwareVersion = "";
+        public string NewFirmwareChangeLog = "";
     }
 
 }

@@ -10,7 +10,7 @@ namespace Obvoto.BaseClasses.Localization
 	{
 		internal readonly Dictionary<string, Func<string, string>> Languages = new Dictionary<string, Func<string, string>>();
 		internal string Language;
-		internal bool IsRightToLeftText;
+		public bool IsRightToLeftText { get; internal set; }
 
 		public LocalizationManager(bool rightToLeft)
 		{

@@ -225,6 +225,54 @@ namespace GameCapture.GameCaptureUI
             }
         }
 
+        /// <summary>
+        /// The main window of the running program, null while there is none.
+        /// </summary>
+        public static GameCaptureFormMain Current { get { return (Game.UiManager != null) ? Game.UiManager.MainForm : null; } }
+
+        /// <summary>
+        /// The live preview of the capture page.
+        /// </summary>
+        public AdvancedVideoWindow CapturePreviewControl { get { return captureWindow; } }
+
+        /// <summary>
+        /// When set, the overlay thumbnails come from saved preview images instead of being
+        /// rendered again; nothing sets it, so they are rendered.
+        /// </summary>
+        public static bool UseSavedMediaPreviewImages = false;
+
+        public bool HasState(StateCapture flag)
+        {
+            return Game.CaptureStateManager.HasState(flag);
+        }
+
+        /// <summary>
+        /// Sends the current capture state to every listener again, so the controls follow a
+        /// setting that changed without a state change.
+        /// </summary>
+        public void UpdateState()
+        {
+            Game.CaptureStateManager.RetransmitStateChangedEvent();
+        }
+
+        /// <summary>
+        /// Brings the window to the front once, from any thread: restored if minimized, shortly
+        /// topmost, then activated.
+        /// </summary>
+        public void BringAppToFrontShort()
+        {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new MethodInvoker(BringAppToFrontShort));
+                return;
+            }
+            if (WindowState == FormWindowState.Minimized)
+                WindowState = FormWindowState.Normal;
+            TopMost = true;
+            TopMost = false;
+            Activate();
+        }
+
         #region Helper Variables
 
         float bmw = 0.0F;
