@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class ImageButton : PictureBox
+	public partial class ImageButton : PictureBox
 	{
 		Image imageRegular, imageChecked, imagePushed, imageDisabled;
 		bool isChecked, pushed;
@@ -89,6 +89,7 @@ namespace Obvoto.BaseClasses.UI
 		{
 			base.OnPaint(e);
 			DrawParts(e.Graphics);
+			DrawLoadingIcon(e.Graphics);
 			if (!string.IsNullOrEmpty(Text))
 			{
 				Color color = !Enabled ? TextColorDisabled : pushed ? TextColorPushed : isChecked ? TextColorChecked : TextColorRegular;

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class ImageTrackBar : Control
+	public partial class ImageTrackBar : Control
 	{
 		private const int TextWidth = 45;
 		private ulong value;
@@ -87,6 +87,7 @@ namespace Obvoto.BaseClasses.UI
 		{
 			Rectangle t = Track;
 			ImagePainter.DrawThreePiece(e.Graphics, t, ImageActiveLeftOrTop, ImageActiveMiddle, ImageActiveRightOrBottom, Orientation.Horizontal);
+			DrawProgress(e.Graphics, t);
 			if (ImageKnob != null)
 			{
 				int x = t.Left + (Maximum == Minimum ? 0 : (int)((value - Minimum) * (ulong)t.Width / (Maximum - Minimum)));
