@@ -164,6 +164,14 @@ namespace GameCapture
         {
             SetState((Int64)flag, add, force);
         }
+        public void SetState(StateCapture flag, bool add)
+        {
+            SetState((Int64)flag, add, false);
+        }
+        public void SetState(StateEdit flag, bool add)
+        {
+            SetState((Int64)flag, add, false);
+        }
 
         /// <summary>
         /// Function to check whether or not a certain bit flag is set

@@ -3,7 +3,7 @@
 // reachable here.
 namespace Obvoto.BaseClasses.Upload
 {
-	public class UploadSettings
+	public partial class UploadSettings
 	{
 		public string title = "";
 		public string description = "";
@@ -17,7 +17,7 @@ namespace Obvoto.BaseClasses.Upload
 		}
 	}
 
-	public class UploadManager
+	public partial class UploadManager
 	{
 		public long ClipId { get; set; }
 		public int ProviderId { get; set; }

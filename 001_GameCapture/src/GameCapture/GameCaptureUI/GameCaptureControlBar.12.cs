@@ -1,4 +1,5 @@
 using Obvoto.BaseClasses;
+using Obvoto.BaseClasses.COM;
 using Obvoto.VideoCapture;
 using GameCapture.Controls;
 using System;

@@ -21,8 +21,6 @@ using System.Drawing.Drawing2D;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.Tracing;
-using Obvoto.BaseClasses.Queues;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.ApplicationInsights;
 using System.Windows.Automation;

@@ -399,7 +399,7 @@ namespace GameCapture.GameCaptureUI
 		// State Capture StateChanged event
 		//
 		//-------------------------------------------------------------------------------------
-		private void StateCapture_StateChanged(int state)
+		private void StateCapture_StateChanged(long state)
 		{
 			this.UpdateControls_Capture();
 			this.UpdateControls_Overlays();

@@ -557,7 +557,7 @@ namespace GameCapture.GameCaptureUI
 		/// Derives control enablement and the video window mode from the state flags. The mode
 		/// precedence is opened, then selected, then has clips, then empty.
 		/// </summary>
-		private void StateEdit_StateChanged(int flag)
+		private void StateEdit_StateChanged(long flag)
 		{
 			bool sharesEnabled = true;
 			bool exportEnabled = true;

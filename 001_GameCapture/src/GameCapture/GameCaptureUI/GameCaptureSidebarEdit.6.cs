@@ -1,11 +1,9 @@
 namespace GameCapture.GameCaptureUI
 {
     using Obvoto.BaseClasses;
-    using Obvoto.BaseClasses.Encoding.Encode;
     using Obvoto.BaseClasses.EMail;
     using Obvoto.BaseClasses.Facebook;
     using Obvoto.BaseClasses.iTunes;
-    using Obvoto.BaseClasses.ITunes;
     using Obvoto.BaseClasses.Localization;
     using Obvoto.BaseClasses.Shell;
     using Obvoto.BaseClasses.Streaming;
@@ -15,7 +13,6 @@ namespace GameCapture.GameCaptureUI
     using Obvoto.VideoCapture;
     using static Obvoto.VideoCapture.Api;
     using GameCapture;
-    using GameCapture.UI;
     using System;
     using System.Collections.Generic;
     using System.Diagnostics;

@@ -5,14 +5,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using Obvoto.BaseClasses.Upload;
-using Obvoto.BaseClasses.YouTube;
-using Obvoto.BaseClasses.Settings;
-using Obvoto.BaseClasses.Etsy;
-using Obvoto.BaseClasses.Bitly;
-using Obvoto.BaseClasses.Twitter;
-using Obvoto.BaseClasses.Twitch;
-using Obvoto.BaseClasses.Shell;
-using Obvoto.BaseClasses.Bang;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -3,9 +3,7 @@ namespace GameCapture.GameCaptureUI
 	using Obvoto.BaseClasses;
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.Upload;
-	using Obvoto.BaseClasses.Upload.Upload_MSTreamer;
 	using Obvoto.BaseClasses.UI;
-	using Obvoto.BaseClasses.VideoCapture;
 	using Obvoto.VideoCapture;
 	using GameCapture.Controls;
 	using GameCapture.Controls.WPF;
