@@ -7,8 +7,6 @@ namespace Obvoto.BaseClasses.Facebook
 {
 	public partial class FacebookManager : UploadManager
 	{
-		public const bool FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS = false;
-
 		public FacebookManager(int providerId, object streamingManager, UpdateTokensInSettingsDelegate updateTokens, bool videoUploadEnabled)
 			: base(providerId)
 		{
