@@ -185,7 +185,9 @@ namespace Obvoto.VideoCapture
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
         public string uniqueId;
         public IntPtr previewWindow;
-        public IntPtr customPresenter;
+        // The application's video presenter (COM) the engine renders the overlay into.
+        [MarshalAs(UnmanagedType.Interface)]
+        public Obvoto.BaseClasses.COM.IMFVideoPresenter customPresenter;
         public int delayOffsetMs;
         public uint overlayId;
     }
@@ -358,15 +360,13 @@ namespace Obvoto.VideoCapture
         public long utcDateCreation;
         public long utcDateModification;
         public long originalSizeByte;
-        public ulong currentDurationMs;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool separateAudioTracks;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool separateVideoTracks;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool streamCopy;
-        [MarshalAs(UnmanagedType.Bool)]
-        public bool masterCopy;
+        public long currentDurationMs;
+        public int separateAudioTracks;
+        public int separateVideoTracks;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+        public string streamCopy;
+        [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
+        public string masterCopy;
         public double horizontalCroppingPercent;
         public double verticalCroppingPercent;
         public IntPtr shareItems;

@@ -146,7 +146,7 @@ namespace Obvoto.BaseClasses
 		/// <summary>
 		/// A streaming or sharing account's token, kept encrypted.
 		/// </summary>
-		public class AccessToken
+		public partial class AccessToken
 		{
 			public string encryptedkey;
 			public string encryptedSecret;

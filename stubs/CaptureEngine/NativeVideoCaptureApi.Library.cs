@@ -102,8 +102,8 @@ namespace Obvoto.VideoCapture
 				utcDateCreation = now,
 				utcDateModification = now,
 				originalSizeByte = new FileInfo(recording).Length,
-				currentDurationMs = reader.DurationMs,
-				masterCopy = true,
+				currentDurationMs = (long)reader.DurationMs,
+				masterCopy = "",
 			};
 			return AddToLibrary(item, new List<VideoCapture_ShareItem>());
 		}
@@ -137,7 +137,7 @@ namespace Obvoto.VideoCapture
 			{
 				try
 				{
-					propertyItem.currentDurationMs = new AviReader(propertyItem.baseFilename).DurationMs;
+					propertyItem.currentDurationMs = (long)new AviReader(propertyItem.baseFilename).DurationMs;
 				}
 				catch (InvalidDataException)
 				{

@@ -7,4 +7,10 @@ internal static class StringResources
     {
         return "#" + id;
     }
+
+    // Another name of the same lookup (used by the edit sidebar).
+    internal static string Get(int id)
+    {
+        return LookupString(id);
+    }
 }

@@ -86,7 +86,7 @@ namespace GameCapture.Tests.VideoCapture
 			List<VideoCapture_PropertyItemManaged> items = Wait<List<VideoCapture_PropertyItemManaged>>(h => api.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(h), () => api.Library_GetSelectedFilteredItems("/Obvoto_Gaming/Recorded_Games", "Racing", ""));
 			Assert.Single(items);
 			Assert.Equal(added.propertyItem.handle, items[0].propertyItem.handle);
-			Assert.Equal(opened.data.durationMs, items[0].propertyItem.currentDurationMs);
+			Assert.Equal((long)opened.data.durationMs, items[0].propertyItem.currentDurationMs);
 			Assert.True(api.Library_Release() && api.Library_Initialize(Path.Combine(folder, "library")));
 			Assert.Equal(1, api.Library_GetTotalItemCount());
 

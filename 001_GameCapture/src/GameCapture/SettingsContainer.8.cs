@@ -885,6 +885,12 @@ namespace GameCapture {
             return filename;
         }
         #endregion
+
+        /// <summary>
+        /// Per YouTube account (its decrypted token): whether long uploads are
+        /// allowed, as the service last answered; kept for the session.
+        /// </summary>
+        public Dictionary<string, bool> YouTubeLongUploadsAllowed { get; } = new Dictionary<string, bool>();
     }
 
     

@@ -44,7 +44,7 @@ namespace Obvoto.BaseClasses.COM
 		public bool NoTransparency;
 	}
 
-	public class ObvotoCustomPresenter : IDisposable
+	public partial class ObvotoCustomPresenter : IDisposable
 	{
 		public IMFVideoPresenter Interface { get { return null; } }
 		public bool UseEffects { get; set; }

@@ -7,6 +7,13 @@ namespace Obvoto.BaseClasses.Facebook
 		Everyone,
 		FriendsOfFriends,
 		Friends,
-		Self
+		Self,
+		// The names the edit sidebar maps to the library's privacy levels; "only me" is a level of
+		// its own.
+		SELF = Self,
+		ONLY_ME,
+		ALL_FRIENDS = Friends,
+		FRIENDS_OF_FRIENDS = FriendsOfFriends,
+		EVERYONE = Everyone
 	}
 }

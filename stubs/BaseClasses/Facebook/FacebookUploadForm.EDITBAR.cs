@@ -22,6 +22,7 @@ namespace Obvoto.BaseClasses.Facebook
 		public string SelectedAccount { get; set; }
 		public Common.AccessToken AccessToken { get; set; }
 		public FacebookPrivacy PrivacyLevel { get; set; }
+		public bool ReUpload { get; set; }
 
 		public DialogResult ShowDialog()
 		{

@@ -9,7 +9,7 @@ using Obvoto.BaseClasses.Upload;
 
 namespace Obvoto.BaseClasses.Remux
 {
-	public partial class RemuxManager : UploadManager
+	public partial class RemuxManager : UploadManagerVideoProcessing
 	{
 		private readonly List<RemuxManager> clones = new List<RemuxManager>();
 
@@ -30,7 +30,7 @@ namespace Obvoto.BaseClasses.Remux
 				clones.Add(clone);
 		}
 
-		protected override UploadStatus Process()
+		protected override UploadStatus ProcessVideo()
 		{
 			string source = SourceFile(UploadSettings.clipDir);
 			if (source == null)

@@ -3,7 +3,7 @@
 // cannot be chosen in an AdvancedComboBox.
 namespace Obvoto.BaseClasses.UI
 {
-	public class AdvancedComboBoxItem
+	public partial class AdvancedComboBoxItem
 	{
 		public AdvancedComboBoxItem(string text, object itemData)
 		{

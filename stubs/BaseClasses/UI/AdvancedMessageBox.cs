@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public static class AdvancedMessageBox
+	public static partial class AdvancedMessageBox
 	{
 		public static DialogResult Show(string caption, string title, string text, string button, MessageBoxIcon icon)
 		{

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class ImageTrackBar : Control
+	public partial class ImageTrackBar : Control
 	{
 		private const int TextWidth = 45;
 		private ulong value;

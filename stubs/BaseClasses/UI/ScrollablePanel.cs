@@ -11,7 +11,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-    public class ScrollablePanel : Panel
+    public partial class ScrollablePanel : Panel
     {
         /// <summary>
         /// The items; adding or removing one hands its control to the content panel and hooks its

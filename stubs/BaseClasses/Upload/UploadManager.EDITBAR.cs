@@ -1,7 +1,7 @@
 // Stand-in for Obvoto.BaseClasses.Upload.UploadManager (the maker's framework library, not served),
 // the running part: an upload or export job runs on a worker thread, reports its progress (0..100)
 // and its end, and, when it finishes, hands its output files to the manager attached after it
-// (a remux followed by an upload or a shell action). What a job does is its subclass's work; a
+// (a remux followed by an upload or a shell action). Its end is reported with its status and message. What a job does is its subclass's work; a
 // plain manager only stands for a saved upload and has nothing to run.
 using System;
 using System.Collections.Generic;
@@ -148,7 +148,7 @@ namespace Obvoto.BaseClasses.Upload
 
 		private void OnFinished()
 		{
-			Finished?.Invoke(this, EventArgs.Empty);
+			Finished?.Invoke(this, new EventArgs<UploadStatus, string>(UploadStatus, StatusMessage));
 		}
 	}
 }

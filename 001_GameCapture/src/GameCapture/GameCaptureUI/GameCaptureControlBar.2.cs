@@ -264,7 +264,7 @@ namespace GameCapture.GameCaptureUI
                     eventParams.withLiveCommentary = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
                     eventParams.withWebcam = WebcamActive;
-                    eventParams.numberOverlays = OverlayHelper.GetNumOverlays(true);
+                    eventParams.numberOverlays = (int)OverlayHelper.GetNumOverlays(true);
 
                     eventParams.withSoundCapture = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             

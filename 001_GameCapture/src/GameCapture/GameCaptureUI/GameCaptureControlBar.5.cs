@@ -555,7 +555,7 @@ namespace GameCapture.GameCaptureUI
                         VideoCapture_ShareItem shareItem = new VideoCapture_ShareItem();
 
                         // FILL SHARE ITEM DATA:
-                        shareItem.provider = (int)VideoCapture_CloudProvider.YouTube;
+                        shareItem.provider = (int)VideoCapture_ShareProvider.YouTube;
                         if (youTubeManager.WasDefaultLiveBroadcast == false)
                             shareItem.contentUrl = this.adp;
                         else

@@ -272,20 +272,7 @@ namespace GameCapture.GameCaptureUI
                     if (popoverWindow != null)
                         popoverWindow.Close();
 
-                    //find an overlay window of the right type, then add it to the scene
-					OverlayWindow window = abw.Find(element => element.Id == temp.Id);
-					// This dereferences the result of Find without a check, so it relies on every
-					// presenter Id having a matching overlay window.
-					if (window.IsWebcam)
-					{
-						addOrMoveOverlayWindowToScene(window.Id, new System.Drawing.Point(305, 305));
-						// webcam overlays need their positions set a little differently
-						UpdateOverlayWindows(window.Id, true);
-					}
-					else
-						addOrMoveOverlayWindowToScene(window.Id, new System.Drawing.Point(window.Width + 5, window.Height + 5));
-
-                    toolStripButtonOverlays_Click(this, new EventArgs());
+                    SelectNewWebcam(temp);
                 };
 
                 OverlaySourcesListElement overlayListElement = new OverlaySourcesListElement(temp.Name, addedAlready, action, "");
@@ -608,7 +595,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Browser frames are routed to their presenter by overlay handle; an unknown
                 // handle drops the frame.
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.handle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -631,7 +618,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.OverlayHandle == overlay; });
+                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.handle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }

@@ -21,6 +21,7 @@ using System.Drawing.Drawing2D;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
+using Obvoto.BaseClasses.COM;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.ApplicationInsights;
 using System.Windows.Automation;
@@ -71,7 +72,7 @@ namespace GameCapture.GameCaptureUI
 							// Start is posted to the control's UI thread, so it runs after this
 							// method returns. The catch only covers posting the call, not
 							// exceptions thrown by Start itself.
-							BeginInvoke((MethodInvoker)delegate { presenter.Start(); });
+							BeginInvoke((MethodInvoker)delegate { StartWebcamPresenter(presenter, uniqueOverlayId, webcamStartedDelegate); });
 						}
 						catch (Exception e)
 						{

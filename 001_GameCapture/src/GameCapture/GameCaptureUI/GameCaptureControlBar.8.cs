@@ -432,7 +432,7 @@ namespace GameCapture.GameCaptureUI
                 foreach (OverlayWindow overlayWindow in abw)
                 {
                     COverlay overlay1 = new COverlay();
-                    overlayWindow.GetCurrentOverlay(overlay1);
+                    overlay1 = overlayWindow.GetCurrentOverlay();
                     if (overlay1 != null)
                     {
                         COverlaySourceWindows source1 = overlay1.GetOverlaySourceForUI();

@@ -178,7 +178,7 @@ namespace GameCapture.GameCaptureUI
 						VideoCapture_PropertyItemManaged? boxItem = box.Item;
 						// Boxes without an item are skipped in the comparison, so they never by
 						// themselves trigger a rebuild.
-						if (boxItem.HasValue && itemList[index].propertyItem != boxItem.Value.propertyItem)
+						if (boxItem.HasValue && !itemList[index].propertyItem.Equals(boxItem.Value.propertyItem))
 						{
 							changed = true;
 							break;

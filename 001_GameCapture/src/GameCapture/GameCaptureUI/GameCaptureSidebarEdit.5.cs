@@ -132,6 +132,14 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		/// <summary>
+		/// The form the separate-track export calls: the tracks' file as it is (no cover).
+		/// </summary>
+		private bool PrepareRemuxing(VideoCapture_PropertyItemManaged? propertyItemManaged, string m4aFilePath, VIDEO_CAPTURE_VID_TRANS_PROFILE profile, double speedFactor, List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> tracksToExport, VideoCapture_ShareProvider shareProvider, out UploadManager manager)
+		{
+			return PrepareRemuxing(propertyItemManaged, m4aFilePath, profile, speedFactor, tracksToExport, shareProvider, out manager, false);
+		}
+
+		/// <summary>
 		/// Adds the export info of the new export to the clip's export info list
 		/// </summary>
 		/// <param name="propertyItemManaged">The propertyItem to update</param>

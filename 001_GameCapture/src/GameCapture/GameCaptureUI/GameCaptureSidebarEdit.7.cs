@@ -267,18 +267,18 @@ namespace GameCapture.GameCaptureUI
             // Overwrite_Existing_SourceFile is true for all three paths, so files left by an
             // earlier open of the same clip are replaced rather than renamed.
             string input_PathMp4 = Game.Settings.Clip_GetFilePath_MP4(directoryPath,
-                    OutTracks: outpathsTracks, 
-                    Overwrite_Existing_SourceFile: true);
+                    tracks: outpathsTracks, 
+                    shortenName: true);
 
             // Live commentary and sound capture tracks share this one m4a path, so both remux
             // steps below write the same file.
             string output_PathM4a = Game.Settings.Clip_GetFilePath_M4A(directoryPath, 
-                    OutTracks: outpathsTracksLiveCommentary, 
-                    Overwrite_Existing_SourceFile: true);
+                    tracks: outpathsTracksLiveCommentary, 
+                    shortenName: true);
 
             string output_PathM4v = Game.Settings.Clip_GetFilePath_M4V(directoryPath,
-                    OutTracks: outpathsTracksWebcam,
-                    Overwrite_Existing_SourceFile: true);
+                    tracks: outpathsTracksWebcam,
+                    shortenName: true);
 
             
             

@@ -19,11 +19,11 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The playlist arrives as a whole list, so one interface-thread call replaces all items.
         /// </summary>
-        delegate void OnNewPlaylistReceivedDelegate(List<VideoCapture_PropertyItemManaged> itemList);
+        delegate void UpdateLibraryItemListDelegate(List<VideoCapture_PropertyItemManaged> itemList);
         delegate void OnMediaNotFoundDelegate(VideoCapture_PropertyItemManaged item);
         /// <summary>
         /// Carries the player's reply to an open request back to the interface thread.
         /// </summary>
-        delegate void OnPlayerOpenResponseReceivedDelegate(VideoCapture_PlayerOpenResponseManaged response);
+        delegate void OpenDelegate(VideoCapture_PlayerOpenResponseManaged response);
     }
 }
