@@ -105,6 +105,7 @@ namespace Obvoto.BaseClasses.UI
 				}
 				layout.Controls.Add(buttons);
 				form.Controls.Add(layout);
+				ReportShown(form);
 				return form.ShowDialog();
 			}
 		}

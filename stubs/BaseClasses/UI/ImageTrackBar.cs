@@ -87,6 +87,7 @@ namespace Obvoto.BaseClasses.UI
 		{
 			Rectangle t = Track;
 			ImagePainter.DrawThreePiece(e.Graphics, t, ImageActiveLeftOrTop, ImageActiveMiddle, ImageActiveRightOrBottom, Orientation.Horizontal);
+			DrawProgress(e.Graphics, t);
 			if (ImageKnob != null)
 			{
 				int x = t.Left + (Maximum == Minimum ? 0 : (int)((value - Minimum) * (ulong)t.Width / (Maximum - Minimum)));
