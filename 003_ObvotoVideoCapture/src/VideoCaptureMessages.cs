@@ -361,8 +361,11 @@ namespace Obvoto.VideoCapture
         public long utcDateModification;
         public long originalSizeByte;
         public long currentDurationMs;
+        // Bit flags of the tracks recorded apart (audio: 1 game, 2 live commentary, 4 sound
+        // capture; video: 2 webcam).
         public int separateAudioTracks;
         public int separateVideoTracks;
+        // The streaming service a stream copy or master copy was recorded for ("" when none).
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
         public string streamCopy;
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]

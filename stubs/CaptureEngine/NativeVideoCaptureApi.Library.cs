@@ -103,7 +103,6 @@ namespace Obvoto.VideoCapture
 				utcDateModification = now,
 				originalSizeByte = new FileInfo(recording).Length,
 				currentDurationMs = (long)reader.DurationMs,
-				masterCopy = "",
 			};
 			return AddToLibrary(item, new List<VideoCapture_ShareItem>());
 		}
