@@ -23,14 +23,6 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		/// <summary>
-		/// Writes a line to the capture API's trace.
-		/// </summary>
-		private void TraceLine(System.Diagnostics.TraceLevel level, string text)
-		{
-			Game.VideoCaptureApi.TraceLine(level, text);
-		}
-
-		/// <summary>
 		/// Logs an event of the overlay code to the given API's trace, at the level's trace level.
 		/// </summary>
 		private static void LogEvent(Obvoto.VideoCapture.VideoCaptureApiEx api, Obvoto.BaseClasses.LogLevelType level, int code, string text)
@@ -38,16 +30,6 @@ namespace GameCapture.GameCaptureUI
 			System.Diagnostics.TraceLevel traceLevel = level == Obvoto.BaseClasses.LogLevelType.log_Error ? System.Diagnostics.TraceLevel.Error : level == Obvoto.BaseClasses.LogLevelType.log_Warning ? System.Diagnostics.TraceLevel.Warning : System.Diagnostics.TraceLevel.Info;
 			if (api != null)
 				api.TraceLine(traceLevel, code == 0 ? text : code + ": " + text);
-		}
-
-		// The live commentary's last peak levels (dB per channel), handed on by the capture sidebar.
-		private float[] dubbingAudioPeakDbLeft;
-		private float[] dubbingAudioPeakDbRight;
-
-		public void SetDubbingAudioPeakDb(float[] left, float[] right)
-		{
-			dubbingAudioPeakDbLeft = left;
-			dubbingAudioPeakDbRight = right;
 		}
 	}
 }
