@@ -228,7 +228,7 @@ namespace Obvoto.VideoCapture
         public string url;
         public uint width;
         public uint height;
-        public int fps;
+        public uint fps;
         [MarshalAs(UnmanagedType.Bool)]
         public bool deleteCookies;
         public CEF_BROWSER_BUFFER_CALLBACK bufferCallback;
@@ -292,6 +292,16 @@ namespace Obvoto.VideoCapture
         public ulong originalStartTimeMs;
         public ulong originalStopTimeMs;
         public long UserData;
+
+        /// <summary>
+        /// A new clip of the timeline; with newId it gets an id of its own, by which the player
+        /// finds it (export to the library).
+        /// </summary>
+        public VideoCapture_Clip(bool newId) : this()
+        {
+            if (newId)
+                clipId = Guid.NewGuid().GetHashCode() & int.MaxValue;
+        }
     }
 
     public struct VideoCapture_ClipList

@@ -31,9 +31,10 @@ namespace Obvoto.BaseClasses.COM
 	}
 
 	/// <summary>
-	/// Chroma-key effect parameters handed to the presenter's shader.
+	/// Chroma-key effect parameters handed to the presenter's shader (a value: callers fill a copy
+	/// field by field and hand it on).
 	/// </summary>
-	public class ShaderParameters
+	public struct ShaderParameters
 	{
 		public bool UseChromaKey;
 		public ShaderVector ChromaKey;
@@ -44,11 +45,21 @@ namespace Obvoto.BaseClasses.COM
 		public bool NoTransparency;
 	}
 
-	public partial class ObvotoCustomPresenter : IDisposable
+	/// <summary>
+	/// Takes the engine's newest frame surface of an overlay (false: none).
+	/// </summary>
+	public delegate bool GetSurfaceDelegate(IntPtr overlay, out IntPtr surface);
+
+	/// <summary>
+	/// Hands a taken surface back to the engine.
+	/// </summary>
+	public delegate void ReleaseSurfaceDelegate(IntPtr overlay);
+
+	public class ObvotoCustomPresenter : IDisposable
 	{
 		public IMFVideoPresenter Interface { get { return null; } }
 		public bool UseEffects { get; set; }
-		public ShaderParameters CKParameters { get; set; } = new ShaderParameters();
+		public ShaderParameters CKParameters { get; set; }
 		public MFVideoNormalizedRect CroppingRect { get; set; }
 
 		/// <summary>
@@ -57,6 +68,16 @@ namespace Obvoto.BaseClasses.COM
 		public bool InitializePresenter()
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// A new frame is ready: it is taken and, with no renderer to draw it, handed straight back.
+		/// </summary>
+		public void OnApiNewSurfaceArrived(IntPtr overlay, GetSurfaceDelegate getSurface, ReleaseSurfaceDelegate releaseSurface)
+		{
+			IntPtr surface;
+			if (getSurface(overlay, out surface))
+				releaseSurface(overlay);
 		}
 
 		public void AttachD3DImage(System.Windows.Interop.D3DImage image)

@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 					displayNames.TryGetValue(propertyId, out displayName);
 				}
 
-				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Icon)null);
+				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Image)null);
 				((ComboBox)this.byp).Items.Add((object)comboItem);
 				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
 				{
