@@ -18,8 +18,10 @@ using Application = System.Windows.Application;
 using System.Windows.Media.Effects;
 using System.Windows;
 using GameCapture.Controls.WPF;
+using Microsoft.WindowsAPICodePack.Taskbar;
 using Obvoto.BaseClasses;
 using System.Management;
+using Microsoft.WindowsAPICodePack.Dialogs;
 using Microsoft.ApplicationInsights;
 
 namespace GameCapture.GameCaptureUI

@@ -5,6 +5,9 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Windows.Controls;
 using Obvoto.BaseClasses.Upload;
+using Obvoto.BaseClasses.YouTube;
+using Obvoto.BaseClasses.Twitter;
+using Obvoto.BaseClasses.Shell;
 
 namespace GameCapture.GameCaptureUI
 {
