@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Obvoto.BaseClasses
 {
-    public static partial class Common
+    public partial class Common
     {
         public static T Clamp<T>(T value, T min, T max) where T : IComparable<T>
         {

@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 namespace Obvoto.BaseClasses
 {
-	public static partial class Common
+	public partial class Common
 	{
 		/// <summary>
 		/// True when one argument is the switch, written bare or with a leading '-' or '/'
@@ -146,7 +146,7 @@ namespace Obvoto.BaseClasses
 		/// <summary>
 		/// A streaming or sharing account's token, kept encrypted.
 		/// </summary>
-		public class AccessToken
+		public partial class AccessToken
 		{
 			public string encryptedkey;
 			public string encryptedSecret;

@@ -2,7 +2,7 @@
 // applications pass are placeholders, so there is nothing to decrypt: the text comes back as it is.
 namespace Obvoto.BaseClasses
 {
-	public static class Encryption
+	public static partial class Encryption
 	{
 		public static string DecryptString(string text, string key)
 		{

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.Localization
 {
-	public static class Loc
+	public static partial class Loc
 	{
 		public const string LANGUAGE_STR_ENGLISH = "English";
 		public const string LANGUAGE_STR_GERMAN = "German";

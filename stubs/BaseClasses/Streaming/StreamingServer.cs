@@ -2,10 +2,10 @@
 // served): an ingest server of a streaming service, as stored in the settings.
 namespace Obvoto.BaseClasses.Streaming
 {
-	public class StreamingServer
+	public partial class StreamingServer
 	{
 		public string name = "";
-		public string url = "";
+		public string url_template = "";
 
 		public override string ToString()
 		{

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class AdvancedTrackBar : TrackBar
+	public partial class AdvancedTrackBar : TrackBar
 	{
 	}
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class CircularImageTrackBar : Control
+	public partial class CircularImageTrackBar : Control
 	{
 		public enum CenterDisplayMode
 		{

@@ -2,9 +2,9 @@
 // its callers use on a combo box whatever its UI toolkit.
 namespace BaseClasses.UI
 {
-    public interface IImageComboBox
+    public partial interface IImageComboBox
     {
-        object[] ComboBoxItems { get; }
+        object[] ComboBoxItems { get; set; }
 
         object ComboBoxSelectedItem { get; set; }
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class ImageButton : PictureBox
+	public partial class ImageButton : PictureBox
 	{
 		Image imageRegular, imageChecked, imagePushed, imageDisabled;
 		bool isChecked, pushed;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
 {
-	public class ImageComboBox : ComboBox
+	public partial class ImageComboBox : ComboBox
 	{
 		public ImageComboBox()
 		{

@@ -8,7 +8,7 @@ using System.Windows.Media;
 
 namespace BaseClasses.UI
 {
-    public class wpfImageComboBox : ComboBox, IImageComboBox
+    public partial class wpfImageComboBox : ComboBox, IImageComboBox
     {
         private System.Drawing.Color primaryBackColor;
         private System.Drawing.Color borderColor;
@@ -84,6 +84,11 @@ namespace BaseClasses.UI
         public object[] ComboBoxItems
         {
             get { return Items.Cast<object>().ToArray(); }
+            set
+            {
+                Items.Clear();
+                if (value != null) foreach (object item in value) Items.Add(item);
+            }
         }
 
         public object ComboBoxSelectedItem

@@ -9,8 +9,6 @@ using System.IO;
 using System.Net;
 
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Auth;
-using Obvoto.BaseClasses.Protocols;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.Localization;
@@ -23,8 +21,6 @@ using GameCapture.Controls.WPF;
 
 using Microsoft.ApplicationInsights;
 
-using WinFormsFactory = Obvoto.BaseClasses.UI.WinFormsFactory;
-using StudioFactory = Obvoto.BaseClasses.UI.StudioFactory;
 
 namespace GameCapture.GameCaptureUI
 {

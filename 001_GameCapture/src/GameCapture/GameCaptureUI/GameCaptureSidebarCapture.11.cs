@@ -13,8 +13,6 @@ using System.Drawing;
 using System.Text;
 using static Obvoto.VideoCapture.Api;
 using static Obvoto.BaseClasses.Win32;
-using Obvoto.BaseClasses.XmlController;
-using Obvoto.BaseClasses.Hotkeys;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -1,13 +1,8 @@
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.IO;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.Multiplatform;
 using Obvoto.BaseClasses.Streaming;
-using Obvoto.BaseClasses.Streaming.Format;
 using Obvoto.BaseClasses.Streaming.Twitch;
-using Obvoto.BaseClasses.Streaming.YouTube;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.Utility;
 using Obvoto.VideoCapture;
 using static Obvoto.VideoCapture.Api;
 using GameCapture.Controls;

@@ -3,7 +3,6 @@ using System.Runtime;
 namespace GameCapture.GameCaptureUI
 {
 	using Obvoto.BaseClasses.ContentProtector;
-	using Obvoto.BaseClasses.DeviceCapture;
 	using Obvoto.BaseClasses.Localization;
 	using Obvoto.BaseClasses.UI;
 	using Controls;

@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Util;
 
 using GameCapture.Properties;
 using Obvoto.BaseClasses.Localization;

@@ -1,6 +1,5 @@
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.Helpers;
 using Obvoto.VideoCapture;
 using System;
 using System.Collections.Generic;
@@ -16,17 +15,10 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.Diagnostics;
 using Obvoto.BaseClasses.Streaming;
-using Obvoto.BaseClasses.Streaming.TwitchTVStreaming;
-using Obvoto.BaseClasses.Streaming.UstreamStreaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
-using Obvoto.BaseClasses.Streaming.DailymotionStreaming;
-using Obvoto.BaseClasses.Streaming.FacebookStreaming;
 using System.Windows.Media.Animation;
-using Obvoto.BaseClasses.UI.WpfConverters;
 using System.Security.Cryptography;
-using Obvoto.BaseClasses.Streaming.OpenRelayStreaming;
 using System.Diagnostics.Eventing.Reader;
 using System.Text;
 

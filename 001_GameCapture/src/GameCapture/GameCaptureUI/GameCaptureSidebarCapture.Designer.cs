@@ -119,7 +119,7 @@ namespace GameCapture.GameCaptureUI
 			this.panelStreamingCapture = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.labelStreamingBitrate = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.textBoxStreamingBitrate = new Obvoto.BaseClasses.UI.AdvancedTextBox();
-			this.trackBarStreamingBitrate = new Obvoto.BaseClasses.UI.ImageTrackBar();
+			this.trackBarStreamingBitrate = new Obvoto.BaseClasses.UI.AdvancedTrackBar();
 			this.checkBoxStreamingRecord = new Obvoto.BaseClasses.UI.ImageButton();
 			this.labelStreamingLiveStatus = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.pictureBoxOnAirIcon = new System.Windows.Forms.PictureBox();
@@ -540,7 +540,7 @@ namespace GameCapture.GameCaptureUI
 			this.trackBarAudioGain.Location = new System.Drawing.Point(214, 36);
 			this.trackBarAudioGain.Name = "trackBarAudioGain";
 			this.trackBarAudioGain.Size = new System.Drawing.Size(80, 80);
-			this.trackBarAudioGain.AbsoluteValueTranslation = this.trackBarAudioGain_absoluteValueTranslation;
+			this.trackBarAudioGain.AbsoluteValueTranslation += this.trackBarAudioGain_absoluteValueTranslation;
 			this.trackBarAudioGain.TabIndex = 3;
 			this.trackBarAudioGain.DisplayModeChanged += new System.EventHandler(this.trackBarAudioGain_DisplayModeChanged);
 			this.trackBarAudioGain.ValueChanged += new System.EventHandler(this.trackBarAudioGain_ValueChanged);
@@ -1421,7 +1421,7 @@ namespace GameCapture.GameCaptureUI
 		private Obvoto.BaseClasses.UI.AdvancedPanel panelStreamingCapture;
 		private Obvoto.BaseClasses.UI.AdvancedLabel labelStreamingBitrate;
 		private Obvoto.BaseClasses.UI.AdvancedTextBox textBoxStreamingBitrate;
-		private Obvoto.BaseClasses.UI.ImageTrackBar trackBarStreamingBitrate;
+		private Obvoto.BaseClasses.UI.AdvancedTrackBar trackBarStreamingBitrate;
 		private Obvoto.BaseClasses.UI.ImageButton checkBoxStreamingRecord;
 		private Obvoto.BaseClasses.UI.AdvancedLabel labelStreamingLiveStatus;
 		private System.Windows.Forms.PictureBox pictureBoxOnAirIcon;
