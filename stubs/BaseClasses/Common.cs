@@ -176,7 +176,7 @@ namespace Obvoto.BaseClasses
 			}
 		}
 
-		public static void SafeDeleteFile(string path)
+		public static bool SafeDeleteFile(string path)
 		{
 			try
 			{
@@ -184,9 +184,11 @@ namespace Obvoto.BaseClasses
 				{
 					File.Delete(path);
 				}
+				return true;
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 		}
 

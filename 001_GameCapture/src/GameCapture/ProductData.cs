@@ -56,6 +56,8 @@ namespace GameCapture
         Facebook = 4,
         [XmlEnum("Restream.io")]
         RestreamIo = 5,
+        [XmlEnum("OpenRelay")]
+        OpenRelay = 6,
         [XmlEnum("CustomRtmp")]
         CustomRtmp = 100,
     }

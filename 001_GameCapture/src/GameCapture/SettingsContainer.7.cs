@@ -682,5 +682,25 @@ namespace GameCapture {
             return (SaveSettings(settings, settingsPath));
         }
         #endregion
+
+        #region Streaming servers and destination (kept for the session)
+        // The server lists as last downloaded ("name/url" lines) and the index of the selected
+        // entry, per provider; nothing is downloaded here, so they start empty.
+        public string TwitchStreamingServersXml { get; set; } = "";
+        public int TwitchStreamingServersXml_index { get; set; } = -1;
+        public string RestreamIoStreamingServers { get; set; } = "";
+        public int RestreamIoStreamingServers_index { get; set; } = -1;
+        public string OpenRelayStreamingServers { get; set; } = "";
+        public int OpenRelayStreamingServers_index { get; set; } = -1;
+        public string CustomRtmp_StreamingServers { get; set; } = "";
+        public int CustomRtmp_StreamingServers_index { get; set; } = -1;
+        public bool StreamingAllowUnknownTwitchServers { get; set; }
+
+        // Where the last Facebook stream went, for the usage statistics of its end.
+        public string PreviousFacebookDestination { get; set; } = "";
+        public int PreviousFacebookDestinationType { get; set; }
+        public bool PreviousFacebookObvotoGroup { get; set; }
+        public Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType PreviousFacebookSource { get; set; }
+        #endregion
     }
 }

@@ -122,6 +122,6 @@ namespace Obvoto.BaseClasses.Streaming
 
 	public partial class StreamingStatistics
 	{
-		public int Viewers;
+		public int numViews;
 	}
 }

@@ -26,6 +26,22 @@ namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
     {
+        private void TraceLine(TraceLevel level, string text)
+        {
+            Game.VideoCaptureApi.TraceLine(level, text);
+        }
+
+        // The live commentary's last peak levels (dB per channel), as the capture sidebar hands
+        // them on.
+        private float[] dubbingAudioPeakDbLeft = new float[0];
+        private float[] dubbingAudioPeakDbRight = new float[0];
+
+        public void SetDubbingAudioPeakDb(float[] left, float[] right)
+        {
+            dubbingAudioPeakDbLeft = left;
+            dubbingAudioPeakDbRight = right;
+        }
+
         public void UpdateControls_Streaming()
         {
             if (this.zf != null)
@@ -283,7 +299,7 @@ namespace GameCapture.GameCaptureUI
                     (StreamingStatistics stats) =>
                     {
                         if (stats != null)
-                            this.BeginInvoke(new MethodInvoker(() => UpdateStatistics(stats)));
+                            this.BeginInvoke(new MethodInvoker(() => UpdateStreamingViewers(stats)));
                     });
             }
         }
@@ -407,7 +423,7 @@ namespace GameCapture.GameCaptureUI
                     // YouTube streams first enter the transitioning state.
                     // Api_StreamingFirstDataSent moves them to Streaming once the broadcast goes
                     // live. Other providers skip this step.
-                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, Game.Settings.SelectedStreamingProvider == GameCapture_StreamingProvider.YouTube, false);
+                    Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, Game.Settings.StreamingSelectedProvider == GameCapture_StreamingProvider.YouTube, false);
 
                     SetStreamingState(true, false, false);
                 }
@@ -538,7 +554,7 @@ namespace GameCapture.GameCaptureUI
             // Ask before streaming while a recording is running
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !this.MainForm.SidebarCapture.NeedsSoftwareTranscodingForStreaming)
             {
-                DialogResult dialogResult = this.MainForm.ShowMessageBox(true, "", Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_BODY"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_OK"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_CANCEL"), System.Windows.Forms.MessageBoxIcon.Question, true, "LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE");
+                DialogResult dialogResult = this.MainForm.ShowMessageBox(true, "", Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_BODY"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE"), Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_OK"), "", Loc.GetString("LOC_CAP_MSG_STREAMING_AND_RECORDING_CANCEL"), System.Windows.Forms.MessageBoxIcon.Question, true, "LOC_CAP_MSG_STREAMING_AND_RECORDING_TITLE");
                 if (DialogResult.OK != dialogResult)
                 {
                     return;
@@ -635,7 +651,7 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
                 return;
             }
-            Obvoto.BaseClasses.Protocols.StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
+            VideoCapture_StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "StartStreaming(): Requesting stream key ...");
 

@@ -456,10 +456,10 @@ namespace GameCapture.GameCaptureUI
                         // The stored peak is clamped to the visible meter range, so values far
                         // below or above it are pinned to the limits.
                         if(dubbingAudioPeakDbLeft[i]<GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB)
-                            dubbingAudioPeakDbLeft[i]=GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                            dubbingAudioPeakDbLeft[i]=(float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
 
                         if(dubbingAudioPeakDbLeft[i]>GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB)
-                            dubbingAudioPeakDbLeft[i]=GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB;
+                            dubbingAudioPeakDbLeft[i]=(float)GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB;
 
                         UpdateAudioLevelControl(ref audioLeft[i], response.dubbingAudioPeakDb_left[i]);
 
@@ -473,10 +473,10 @@ namespace GameCapture.GameCaptureUI
                     {
                         dubbingAudioPeakDbRight[i] = response.dubbingAudioPeakDb_right[i];
                         if(dubbingAudioPeakDbRight[i]<GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB)
-                            dubbingAudioPeakDbRight[i]=GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
+                            dubbingAudioPeakDbRight[i]=(float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
 
                         if(dubbingAudioPeakDbRight[i]>GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB)
-                            dubbingAudioPeakDbRight[i]=GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB;
+                            dubbingAudioPeakDbRight[i]=(float)GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB;
 
                         UpdateAudioLevelControl(ref audioRight[i], response.dubbingAudioPeakDb_right[i]);
 

@@ -97,7 +97,7 @@ namespace GameCapture.GameCaptureUI
 		// State up date.
 		//
 
-		private void StateCapture_StateChanged(int state)
+		private void StateCapture_StateChanged(long state)
 		{
 			// Get the sidebar into a clear state.
 			Game.VideoCaptureApi.TraceIn(Name, string.Format("state: {0}", state));
@@ -186,7 +186,7 @@ namespace GameCapture.GameCaptureUI
 			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
 			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
 			deviceName													  = "";			if (arl           != null) deviceName		= arl          .Text;
-			outputFormat                                                  = null;		if (avq           != null) outputFormat	= avq;
+			outputFormat                                                  = avq;
 		}
 
 		private void UpdateAutoCompletionStrings()

@@ -347,7 +347,7 @@ namespace GameCapture.GameCaptureUI
         private void Api_DeviceRemoved(VideoCapture_DeviceInfoData deviceInfo)
         {
             // Selection is refreshed toward the current video input device, not the removed one.
-            BeginInvoke((MethodInvoker)delegate() { UpdateDeviceSelection(Game.Settings.Device_VideoInput); });
+            BeginInvoke((MethodInvoker)delegate() { UpdateDeviceSelection(); });
         }
 
         private void Api_DeviceInitialized(VideoCapture_DeviceResponse response)
@@ -618,7 +618,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate()
             {
                 // The change is recorded only while the preview is maximized.
-                if(GameCaptureFormMain.Current.CapturePreviewControl.IsMaximized)
+                if(Game.UiManager.MainForm.WindowState == FormWindowState.Maximized)
                 {
                     _previewAspectRatioChanged = true;
                 }

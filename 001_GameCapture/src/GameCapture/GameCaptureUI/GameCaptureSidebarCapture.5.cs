@@ -308,7 +308,7 @@ namespace GameCapture.GameCaptureUI
 				WaveAudioDevice.ActiveDevice_Changed(true);
 
 				VideoCaptureEncoderProfiles.MediaEncodersEnabled = VideoCapture_MediaEncoders.AllCapture;
-				VideoCapture_Format format = Game.VideoCaptureApi.Video_GetInputFormat();
+				Game.VideoCaptureApi.Video_GetInputFormat();
 
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
 				SetEncoderSettings(false);

@@ -72,7 +72,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (VideoWindow == null) return;
 
-            if (Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Game || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Desktop || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Other)
+            if (Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.PC || Game.Settings.CurrentDeviceInput == GameCapture_DeviceInput.Other)
             {
                 if (Game.Settings.CurrentCropping != GameCapture_Cropping.None)
                 {

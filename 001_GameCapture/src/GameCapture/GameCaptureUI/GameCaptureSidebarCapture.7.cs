@@ -19,6 +19,7 @@ using Newtonsoft.Json;
 using System.Threading;
 using System.Text.RegularExpressions;
 using GameCapture;
+using Resources = Obvoto.BaseClasses.Resources;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -14,6 +14,7 @@ using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using WP = GameCapture.Controls.WPF;
+using BaseClasses.UI;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -26,7 +27,7 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == m_settings || null == Game.Settings) return;
+            if (null == Game.Settings) return;
             if (null == m_popoverComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
@@ -585,7 +586,7 @@ namespace GameCapture.GameCaptureUI
 
             // Update the bitrate setting's trackbar
             if (updateTrackbarValue)
-                trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
+                trackBarStreamingBitrate.Value = (int)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
             Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));

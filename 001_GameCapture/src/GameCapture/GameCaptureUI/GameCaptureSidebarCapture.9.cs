@@ -417,7 +417,7 @@ namespace GameCapture.GameCaptureUI
 
                 // The slider maximum is set before the value so the value is not limited by the
                 // previous maximum.
-                trackBarStreamingBitrate.Maximum = StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
+                trackBarStreamingBitrate.Maximum = (int)StreamingBitrateToTrackBar(accountMaximumBitrateKbps);
                 SetStreamingBitrate(accountBitrateKbps, true);
                 #endregion
             }
@@ -535,7 +535,7 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.TraceLine( TraceLevel.Error, "StreamingServerApi.SetStreamingServers() exception:" + exception.ToString() );
                     }
 
-                    TwitchTVStreamingManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
+                    Obvoto.BaseClasses.Streaming.Twitch.TwitchManager.GetStreamingServers(GameCaptureGlobals.TWITCH_CLIENT_ID, GameCaptureGlobals.TWITCH_CLIENT_SECRET, canUseTwitchStreamingServersXml, Game.Settings.TwitchStreamingServersXml, allowUnknowServers, true, ref twitchStreamingServers, ref twitchStreamingServers_beta, ref twitchStreamingServers_alpha, ref twitchStreamingServers_test);
                     var serverHosts = this.LoadStreamingServerHosts(true);
                     m_StreamingServers_restream = new List<StreamingServer>();
                     m_StreamingServers_custom = new List<StreamingServer>();
@@ -857,7 +857,7 @@ namespace GameCapture.GameCaptureUI
                     var validServer = this.ValidServer();
                     // Null tags, status and title are replaced with empty values before they are
                     // sent to the manager.
-                    if (tags.Tags == null) tags.Tags = new List<string>();
+                    if (tags.Tags == null) tags.Tags = "";
                     if (tags.Status == null) tags.Status = "";
                     if (tags.Title == null) tags.Title = "";
 
