@@ -394,9 +394,9 @@ namespace GameCapture.GameCaptureUI
                 youtubecategories.Add(new YouTubeVideoCategory("", Obvoto.BaseClasses.Localization.Loc.GetString("ID_COMBOBOX_NONE")));
             }
 
-            var popoverSettings = new WP.PopoverStreamingSettings(bStreamingBitrateVisible, bShowProtocolsControl, bShowResolutionControl, bShowResolutionControlDescription, bShowResolutionControlText,
-                bShowProtocolsControlDescription, bShowProtocolsControlText, bShowPrivacyControlText, bEnableResolutionControl, bEnableProtocolsControl,
-                bShowArchiveOnline, bShowArchiveOffline, bShowDelayStreamOnline, bShowServerSelection, bAllowFullFrameRate, bEnableArchiveOnline, bEnableArchiveOffline, youtubecategories,
+            var popoverSettings = new WP.PopoverStreamingSettings(bShowResolutionControl, bAllowFullFrameRate, true, true, bShowDelayStreamOnline,
+                bShowProtocolsControl, false, bShowArchiveOnline, bEnableResolutionControl, bAllowFullFrameRate,
+                true, true, bShowDelayStreamOnline, bEnableProtocolsControl, false, bEnableArchiveOffline, bEnableArchiveOnline, youtubecategories,
                 protocols, maxresolutions, privacylist,
                 new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), m_popoverComboBox);
 

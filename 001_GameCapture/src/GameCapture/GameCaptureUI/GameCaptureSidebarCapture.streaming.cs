@@ -347,7 +347,7 @@ namespace GameCapture.GameCaptureUI
 			enableRestreamIo = true;
 			enableTwitch = true;
 
-			PopoverStreamingAccount popover = new PopoverStreamingAccount( enableTwitch, enableYouTube, enableRtmp, enableFacebook, enableRestreamIo, enableUstream );
+			PopoverStreamingAccount popover = new PopoverStreamingAccount( enableRtmp, enableUstream, false, enableFacebook, enableRestreamIo, false );
 			// Auto-hide and fullscreen are switched off while the popover is open and both turned
 			// back on in the closed handler, so every path that clears S_popoverStreamingAccount
 			// must restore them.
