@@ -30,6 +30,25 @@ namespace Obvoto.BaseClasses.Streaming
 		}
 
 		public virtual string AuthorisationUrl { get { return ""; } }
+		public string IngestServersUrl { get; set; } = "";
+
+		// The sign-in browser window: its size, and whether the session and cookies are kept.
+		public System.Drawing.Size LoginFormSize { get; set; } = new System.Drawing.Size(800, 600);
+		public bool EndBrowserSession { get; set; } = true;
+		public bool SuppressCookiePersist { get; set; } = true;
+
+		/// <summary>
+		/// Follows the sign-in browser. Sign-in is refused here: every page ends it as cancelled.
+		/// </summary>
+		public void HandleWebbrowserNavigated(Uri url, object browser, string logoutUrl, VoidDelegate succeeded, VoidDelegate failed)
+		{
+			failed?.Invoke();
+		}
+
+		public void StopStreaming(string accessToken, bool archive, HttpStatusDelegate done)
+		{
+			Answer(() => done?.Invoke(HttpStatusCode.ServiceUnavailable));
+		}
 		public virtual bool CanOpenChannelUrl { get { return false; } }
 
 		// What the live stream is published to (Facebook); other platforms keep the defaults.

@@ -47,6 +47,12 @@ namespace Obvoto.BaseClasses.UI
 			if (resizing) SuspendLayout(); else ResumeLayout();
 		}
 
+		public System.Drawing.Color TextBoxBackColor
+		{
+			get { return InternalTextBox.BackColor; }
+			set { InternalTextBox.BackColor = value; BackColor = value; }
+		}
+
 		public string TextBoxText
 		{
 			get { return InternalTextBox.Text; }

@@ -11,6 +11,15 @@ namespace Obvoto.BaseClasses.UI
 			AdvancedTextChanged += (s) => TokenTextChanged?.Invoke(this, System.EventArgs.Empty);
 		}
 
+		// The colours of the tokens (a selected token keeps its background).
+		public System.Drawing.Color TokenBackColor { get; set; }
+		public System.Drawing.Color TokenForeColor
+		{
+			get { return InternalTextBox.ForeColor; }
+			set { InternalTextBox.ForeColor = value; }
+		}
+		public System.Drawing.Color TokenSelectedForeColor { get; set; }
+
 		public string TokenText
 		{
 			get { return TextBoxText; }

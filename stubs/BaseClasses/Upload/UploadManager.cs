@@ -17,7 +17,7 @@ namespace Obvoto.BaseClasses.Upload
 		}
 	}
 
-	public class UploadManager
+	public partial class UploadManager
 	{
 		public long ClipId { get; set; }
 		public int ProviderId { get; set; }

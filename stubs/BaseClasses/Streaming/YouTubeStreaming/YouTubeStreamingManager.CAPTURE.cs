@@ -20,6 +20,16 @@ namespace Obvoto.BaseClasses.Streaming.YouTubeStreaming
 		public bool UseMonitorStream { get; set; }
 		public string LiveStreamId { get; private set; } = "";
 		public int LastTransitionDurationMs { get; private set; }
+		public string LiveStreamUrl { get; private set; } = "";
+		public bool WasDefaultLiveBroadcast { get; private set; }
+		public string RevokeTokenUrl { get; set; } = "";
+		public string LiveControlRoomUrl { get; set; } = "";
+
+		// Whether the channel may stream live; the service is not reachable, so it is not known to.
+		public bool IsChannelInGoodStanding(string accessToken)
+		{
+			return false;
+		}
 
 		public List<YouTubeVideoCategory> GetVideoCategories(string accessToken, string regionCode, string languageCode)
 		{
