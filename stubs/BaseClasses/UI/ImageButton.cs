@@ -89,6 +89,7 @@ namespace Obvoto.BaseClasses.UI
 		{
 			base.OnPaint(e);
 			DrawParts(e.Graphics);
+			DrawLoadingIcon(e.Graphics);
 			if (!string.IsNullOrEmpty(Text))
 			{
 				Color color = !Enabled ? TextColorDisabled : pushed ? TextColorPushed : isChecked ? TextColorChecked : TextColorRegular;

@@ -14,7 +14,6 @@ using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using WP = GameCapture.Controls.WPF;
-using BaseClasses.UI;
 
 namespace GameCapture.GameCaptureUI
 {
