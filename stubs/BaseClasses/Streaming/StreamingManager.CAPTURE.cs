@@ -31,7 +31,6 @@ namespace Obvoto.BaseClasses.Streaming
 
 		public virtual string AuthorisationUrl { get { return ""; } }
 		public virtual bool CanOpenChannelUrl { get { return false; } }
-		public string IngestServersUrl { get; set; } = "";
 
 		// What the live stream is published to (Facebook); other platforms keep the defaults.
 		public Facebook.FacebookPublishingType PublishingType { get; set; }
