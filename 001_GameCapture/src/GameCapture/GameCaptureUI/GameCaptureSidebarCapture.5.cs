@@ -8,7 +8,6 @@ using System.Drawing.Drawing2D;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses.UI;
 using Obvoto.BaseClasses;
-using Obvoto.BaseClasses.Util;
 
 using GameCapture.Properties;
 using Obvoto.BaseClasses.Localization;
@@ -309,7 +308,7 @@ namespace GameCapture.GameCaptureUI
 				WaveAudioDevice.ActiveDevice_Changed(true);
 
 				VideoCaptureEncoderProfiles.MediaEncodersEnabled = VideoCapture_MediaEncoders.AllCapture;
-				VideoCapture_Format format = Game.VideoCaptureApi.Video_GetInputFormat();
+				Game.VideoCaptureApi.Video_GetInputFormat();
 
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "actionSelect : setting encoder properties after device has initialized.");
 				SetEncoderSettings(false);
