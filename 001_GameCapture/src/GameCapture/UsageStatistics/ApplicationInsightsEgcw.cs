@@ -401,6 +401,15 @@ namespace GameCapture.UsageStatistics
 			}
 		}
 
+		/// <summary>
+		/// The social network a stream went out through ("FB": the maker's Facebook page); every
+		/// later event of the session carries it.
+		/// </summary>
+		public void SetSocNetSource(string source)
+		{
+			ChangeContextProperty("SocNetSource", source);
+		}
+
 		public void LogStreamingStop(ref StreamingParameters eventParams)
 		{
 			DateTime now = DateTime.Now;

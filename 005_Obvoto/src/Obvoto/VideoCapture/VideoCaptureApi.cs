@@ -485,5 +485,13 @@ namespace Obvoto.VideoCapture
         [MarshalAs( UnmanagedType.ByValArray, SizeConst = 8, ArraySubType = UnmanagedType.Struct )]
         public VIDEO_CAPTURE_TRACK_EXPORT_ITEM[] exportTracks;
     };
+
+    /// <summary>
+    /// A streaming resolution the encoder keeps up with; Fps in thousandths of a frame per second.
+    /// </summary>
+    public class StreamingResolution
+    {
+        public uint Fps;
+    };
     #endregion Structs
 }

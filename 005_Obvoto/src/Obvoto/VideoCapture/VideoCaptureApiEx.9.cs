@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 
 namespace Obvoto.VideoCapture
 {
@@ -30,10 +31,36 @@ namespace Obvoto.VideoCapture
 
         /// <summary>
         /// Kept here by the program: the frame rate (fps) of the best streaming resolution found for
-        /// the encoded frame rate (0: none found), and whether the capture sidebar is idle.
+        /// the encoded frame rate (0: none found), whether the capture sidebar is idle, and the
+        /// name the streaming part reads as the constructor.
         /// </summary>
         public float LastBestTrackingFrameRate { get; set; }
         public bool SidebarIdle { get; set; }
+
+        public string Constructor { get; set; }
+
+        /// <summary>
+        /// For an encoded frame rate in millionths of fps: a lookup of the highest standard
+        /// streaming frame rate the encoder keeps up with (null from the lookup: none).
+        /// </summary>
+        public Func<StreamingResolution> GetBestStreamingResolution(uint encodedFrameRate)
+        {
+            return () =>
+            {
+                foreach (uint fps in new uint[] { 60000, 59940, 50000, 30000, 29970, 25000 })
+                    if (fps <= encodedFrameRate / 1000)
+                        return new StreamingResolution { Fps = fps };
+                return null;
+            };
+        }
+
+        /// <summary>
+        /// A stream started at a frame rate the encoder keeps up with: noted in the log.
+        /// </summary>
+        public void ProcessStreamingSucceeded()
+        {
+            TraceLine(TraceLevel.Info, "Streaming started at " + LastBestTrackingFrameRate + " fps");
+        }
 
         /// <summary>
         /// Use this class to play encoded video files.
