@@ -26,7 +26,7 @@ namespace GameCapture.Tests.VideoCapture
 			public void Dispose() { }
 		}
 
-		class Initializer : ApplicationInsightsContextInitializer
+		class Initializer : Obvoto.VideoCapture.UsageStatistics.ApplicationInsightsContextInitializer
 		{
 			public Initializer(ref ApplicationInsightsConfig appConfig, ref UserStatisticsConfiguration serverConfig, ref SystemDescription systemDesc) : base(ref appConfig, ref serverConfig, ref systemDesc) { }
 			protected override void InitializeSoftwareSettings(ref TelemetryContext context) { }
