@@ -185,7 +185,9 @@ namespace Obvoto.VideoCapture
         [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 256)]
         public string uniqueId;
         public IntPtr previewWindow;
-        public IntPtr customPresenter;
+        // The application's video presenter (COM) the engine renders the overlay into.
+        [MarshalAs(UnmanagedType.Interface)]
+        public Obvoto.BaseClasses.COM.IMFVideoPresenter customPresenter;
         public int delayOffsetMs;
         public uint overlayId;
     }
@@ -368,7 +370,7 @@ namespace Obvoto.VideoCapture
         public long utcDateCreation;
         public long utcDateModification;
         public long originalSizeByte;
-        public ulong currentDurationMs;
+        public long currentDurationMs;
         // Bit flags of the tracks recorded apart (audio: 1 game, 2 live commentary, 4 sound
         // capture; video: 2 webcam).
         public int separateAudioTracks;

@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 namespace Obvoto.BaseClasses
 {
-	public static partial class Common
+	public partial class Common
 	{
 		/// <summary>
 		/// True when one argument is the switch, written bare or with a leading '-' or '/'
@@ -146,7 +146,7 @@ namespace Obvoto.BaseClasses
 		/// <summary>
 		/// A streaming or sharing account's token, kept encrypted.
 		/// </summary>
-		public class AccessToken
+		public partial class AccessToken
 		{
 			public string encryptedkey;
 			public string encryptedSecret;
@@ -176,7 +176,7 @@ namespace Obvoto.BaseClasses
 			}
 		}
 
-		public static void SafeDeleteFile(string path)
+		public static bool SafeDeleteFile(string path)
 		{
 			try
 			{
@@ -184,9 +184,11 @@ namespace Obvoto.BaseClasses
 				{
 					File.Delete(path);
 				}
+				return true;
 			}
 			catch (Exception)
 			{
+				return false;
 			}
 		}
 

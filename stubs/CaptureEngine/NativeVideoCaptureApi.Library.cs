@@ -102,7 +102,7 @@ namespace Obvoto.VideoCapture
 				utcDateCreation = now,
 				utcDateModification = now,
 				originalSizeByte = new FileInfo(recording).Length,
-				currentDurationMs = reader.DurationMs,
+				currentDurationMs = (long)reader.DurationMs,
 			};
 			return AddToLibrary(item, new List<VideoCapture_ShareItem>());
 		}
@@ -136,7 +136,7 @@ namespace Obvoto.VideoCapture
 			{
 				try
 				{
-					propertyItem.currentDurationMs = new AviReader(propertyItem.baseFilename).DurationMs;
+					propertyItem.currentDurationMs = (long)new AviReader(propertyItem.baseFilename).DurationMs;
 				}
 				catch (InvalidDataException)
 				{

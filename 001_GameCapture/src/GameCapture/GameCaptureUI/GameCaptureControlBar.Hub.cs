@@ -21,5 +21,15 @@ namespace GameCapture.GameCaptureUI
 			if (!System.Uri.TryCreate(address, System.UriKind.Absolute, out uri) || string.IsNullOrEmpty(uri.Host)) return address;
 			return uri.Host.StartsWith("www.") ? uri.Host.Substring(4) : uri.Host;
 		}
+
+		/// <summary>
+		/// Logs an event of the overlay code to the given API's trace, at the level's trace level.
+		/// </summary>
+		private static void LogEvent(Obvoto.VideoCapture.VideoCaptureApiEx api, Obvoto.BaseClasses.LogLevelType level, int code, string text)
+		{
+			System.Diagnostics.TraceLevel traceLevel = level == Obvoto.BaseClasses.LogLevelType.log_Error ? System.Diagnostics.TraceLevel.Error : level == Obvoto.BaseClasses.LogLevelType.log_Warning ? System.Diagnostics.TraceLevel.Warning : System.Diagnostics.TraceLevel.Info;
+			if (api != null)
+				api.TraceLine(traceLevel, code == 0 ? text : code + ": " + text);
+		}
 	}
 }

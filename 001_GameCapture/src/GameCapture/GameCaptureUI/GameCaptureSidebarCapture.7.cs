@@ -5,11 +5,7 @@ using System.Drawing.Imaging;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
-using Obvoto.BaseClasses.ExceptionHandling;
 using static Obvoto.VideoCapture.Api;
-using Microsoft.WindowsAPICodePack.Dialogs;
-using Obvoto.BaseClasses.Service;
-using Obvoto.BaseClasses.Timer;
 using Obvoto.BaseClasses.Streaming.CustomRtmp;
 using Obvoto.BaseClasses.Streaming.Twitch;
 using Obvoto.BaseClasses.Streaming.Ustream;
@@ -17,24 +13,13 @@ using Obvoto.BaseClasses.Streaming.Dailymotion;
 using Obvoto.BaseClasses.Streaming.Facebook;
 using Obvoto.BaseClasses.Streaming.RestreamIo;
 using Obvoto.BaseClasses.Localization;
-using Obvoto.BaseClasses.Http;
-using Obvoto.BaseClasses.Connectivity;
-using Obvoto.BaseClasses.Streaming.Twitch.ServiceClient;
-using Obvoto.BaseClasses.UserExperience;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
-using Obvoto.BaseClasses.Streaming.YouTubeStreaming.ServiceClient;
 using Newtonsoft.Json;
-using Obvoto.BaseClasses.Streaming.YouTubeStreaming.Oauth;
-using Obvoto.BaseClasses.Authentication;
-using Obvoto.BaseClasses.Streaming.YouTubeStreaming.Dialogs;
-using Obvoto.BaseClasses.NotificationServices;
-using Obvoto.BaseClasses.Streaming.RestreamIo.Dialogs;
 using System.Threading;
 using System.Text.RegularExpressions;
-using Obvoto.BaseClasses.UsageStatistics;
-using Obvoto.BaseClasses.UsageStatistics.AdaptiveSampling;
 using GameCapture;
+using Resources = Obvoto.BaseClasses.Resources;
 
 namespace GameCapture.GameCaptureUI
 {

@@ -9,11 +9,8 @@ using System.Xml.Serialization;
 using System.Windows.Automation;
 using Obvoto.VideoCapture;
 using Obvoto.BaseClasses;
-using SystemInfoConstants;
-using Sane = Obvoto.SystemUtils.Sane;
 using Obvoto.BaseClasses.Streaming;
 using Obvoto.BaseClasses.Streaming.YouTubeStreaming;
-using WFToolTip = Obvoto.BaseClasses.UI.ToolTip;
 using Obvoto.BaseClasses.UI;
 using GameCapture.Controls;
 using WP = GameCapture.Controls.WPF;
@@ -29,7 +26,7 @@ namespace GameCapture.GameCaptureUI
             // While the server list is being rebuilt, selection changes come from the rebuild
             // itself and not from the user, so they are ignored here.
             if (s_bCachingStreamingServers) return;
-            if (null == m_settings || null == Game.Settings) return;
+            if (null == Game.Settings) return;
             if (null == m_popoverComboBox) return;
 
             StreamingServer selectedStreamingServer = GetSelectedServerFromPersistentStreamingServerStorage();
@@ -396,9 +393,9 @@ namespace GameCapture.GameCaptureUI
                 youtubecategories.Add(new YouTubeVideoCategory("", Obvoto.BaseClasses.Localization.Loc.GetString("ID_COMBOBOX_NONE")));
             }
 
-            var popoverSettings = new WP.PopoverStreamingSettings(bStreamingBitrateVisible, bShowProtocolsControl, bShowResolutionControl, bShowResolutionControlDescription, bShowResolutionControlText,
-                bShowProtocolsControlDescription, bShowProtocolsControlText, bShowPrivacyControlText, bEnableResolutionControl, bEnableProtocolsControl,
-                bShowArchiveOnline, bShowArchiveOffline, bShowDelayStreamOnline, bShowServerSelection, bAllowFullFrameRate, bEnableArchiveOnline, bEnableArchiveOffline, youtubecategories,
+            var popoverSettings = new WP.PopoverStreamingSettings(bShowResolutionControl, bAllowFullFrameRate, true, true, bShowDelayStreamOnline,
+                bShowProtocolsControl, false, bShowArchiveOnline, bEnableResolutionControl, bAllowFullFrameRate,
+                true, true, bShowDelayStreamOnline, bEnableProtocolsControl, false, bEnableArchiveOffline, bEnableArchiveOnline, youtubecategories,
                 protocols, maxresolutions, privacylist,
                 new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownOpen), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_OnDropDownClose), new WP.PopoverStreamingSettings.ServerComboBoxDropDownDelegate(ServerComboBox_SelectedIndexChanged), m_popoverComboBox);
 
@@ -588,7 +585,7 @@ namespace GameCapture.GameCaptureUI
 
             // Update the bitrate setting's trackbar
             if (updateTrackbarValue)
-                trackBarStreamingBitrate.Value = (double)StreamingBitrateToTrackBar(bitrateKbps);
+                trackBarStreamingBitrate.Value = (int)StreamingBitrateToTrackBar(bitrateKbps);
 
             // Update the tooltip with the bitrate
             Game.ToolTips.SetToolTip(trackBarStreamingBitrate, String.Format(Obvoto.BaseClasses.Localization.Loc.GetString("ID_TOOLTIP_STREAMING_BITRATE"), (bitrateKbps / 1000.0)));

@@ -46,7 +46,7 @@ namespace GameCapture.GameCaptureUI
 					displayNames.TryGetValue(propertyId, out displayName);
 				}
 
-				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Icon)null);
+				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Image)null);
 				((ComboBox)this.byp).Items.Add((object)comboItem);
 				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
 				{
@@ -178,7 +178,7 @@ namespace GameCapture.GameCaptureUI
 						VideoCapture_PropertyItemManaged? boxItem = box.Item;
 						// Boxes without an item are skipped in the comparison, so they never by
 						// themselves trigger a rebuild.
-						if (boxItem.HasValue && itemList[index].propertyItem != boxItem.Value.propertyItem)
+						if (boxItem.HasValue && !itemList[index].propertyItem.Equals(boxItem.Value.propertyItem))
 						{
 							changed = true;
 							break;
@@ -557,7 +557,7 @@ namespace GameCapture.GameCaptureUI
 		/// Derives control enablement and the video window mode from the state flags. The mode
 		/// precedence is opened, then selected, then has clips, then empty.
 		/// </summary>
-		private void StateEdit_StateChanged(int flag)
+		private void StateEdit_StateChanged(long flag)
 		{
 			bool sharesEnabled = true;
 			bool exportEnabled = true;

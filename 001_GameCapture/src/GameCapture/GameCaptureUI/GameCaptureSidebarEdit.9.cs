@@ -6,13 +6,8 @@ using System.Windows.Threading;
 using System.Windows.Controls;
 using Obvoto.BaseClasses.Upload;
 using Obvoto.BaseClasses.YouTube;
-using Obvoto.BaseClasses.Settings;
-using Obvoto.BaseClasses.Etsy;
-using Obvoto.BaseClasses.Bitly;
 using Obvoto.BaseClasses.Twitter;
-using Obvoto.BaseClasses.Twitch;
 using Obvoto.BaseClasses.Shell;
-using Obvoto.BaseClasses.Bang;
 
 namespace GameCapture.GameCaptureUI
 {
@@ -27,11 +22,11 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The playlist arrives as a whole list, so one interface-thread call replaces all items.
         /// </summary>
-        delegate void OnNewPlaylistReceivedDelegate(List<VideoCapture_PropertyItemManaged> itemList);
+        delegate void UpdateLibraryItemListDelegate(List<VideoCapture_PropertyItemManaged> itemList);
         delegate void OnMediaNotFoundDelegate(VideoCapture_PropertyItemManaged item);
         /// <summary>
         /// Carries the player's reply to an open request back to the interface thread.
         /// </summary>
-        delegate void OnPlayerOpenResponseReceivedDelegate(VideoCapture_PlayerOpenResponseManaged response);
+        delegate void OpenDelegate(VideoCapture_PlayerOpenResponseManaged response);
     }
 }
