@@ -20,11 +20,6 @@ namespace GameCapture
         [XmlArray("AccessTokens"), XmlArrayItem("Token")]
         public List<AppSettings_AccessToken> accessTokens = new List<AppSettings_AccessToken>();
 
-        [XmlElement("StreamingServers")]
-        public string streamingServers = "";
-        [XmlElement("StreamingServersIndex")]
-        public int streamingServersIndex = -1;
-
         /// <summary>
         /// XmlSerializer leaves the element out when the value equals DefaultValue. The field
         /// initializer must keep the same number, or an omitted element would load as a different
@@ -179,12 +174,6 @@ namespace GameCapture
         [XmlElement("SelectedProvider")]
         public GameCapture_StreamingProvider selectedProvider = GameCapture_StreamingProvider.TwitchTV;
 
-        // the open-relay server last chosen, and its place in the server list
-        [XmlElement("OpenRelayStreamingServers")]
-        public string openRelayStreamingServers = "";
-        [XmlElement("OpenRelayStreamingServersIndex")]
-        public int openRelayStreamingServersIndex = -1;
-
         [XmlElement("Privacy")]
         public StreamingPrivacy privacy = StreamingPrivacy.Public;
 
@@ -289,14 +278,6 @@ namespace GameCapture
 
         [XmlArray("CustomServers"), XmlArrayItem("Server")]
         public List<StreamingServer> customServers = new List<StreamingServer>();
-
-        // the server last chosen from the downloaded server list, and its place in the list
-        [XmlElement("StreamingServersXml")]
-        public string streamingServersXml = "";
-        [XmlElement("StreamingServersXmlIndex")]
-        public int streamingServersXmlIndex = -1;
-        [XmlElement("AllowUnknownServers")]
-        public bool allowUnknownServers = false;
 
         /// <summary>
         /// This field is kept only so the old SelectedScreenName element still loads. An empty
@@ -411,11 +392,6 @@ namespace GameCapture
     {
         [XmlElement("SelectedServerUrl")]
         public string selectedServerUrl = "";
-
-        [XmlElement("StreamingServers")]
-        public string streamingServers = "";
-        [XmlElement("StreamingServersIndex")]
-        public int streamingServersIndex = -1;
 
         [XmlArray("AccessTokens"), XmlArrayItem("Token")]
         public List<AppSettings_AccessToken> accessTokens = new List<AppSettings_AccessToken>();

@@ -72,20 +72,6 @@ namespace GameCapture
             get { return ss.Twitch.useOauthLogin; }
             set { if (ss.Twitch.useOauthLogin == value) return; ss.Twitch.useOauthLogin = value; settingsChanged = true; }
         }
-        public string TwitchStreamingServersXml { get { return ss.Twitch.streamingServersXml; } }
-        public int TwitchStreamingServersXml_index { get { return ss.Twitch.streamingServersXmlIndex; } }
-        public bool StreamingAllowUnknownTwitchServers { get { return ss.Twitch.allowUnknownServers; } }
-        public string RestreamIoStreamingServers { get { return ss.RestreamIo.streamingServers; } }
-        public int RestreamIoStreamingServers_index { get { return ss.RestreamIo.streamingServersIndex; } }
-        public string OpenRelayStreamingServers { get { return ss.Streaming.openRelayStreamingServers; } }
-        public int OpenRelayStreamingServers_index { get { return ss.Streaming.openRelayStreamingServersIndex; } }
-        public string CustomRtmp_StreamingServers { get { return ss.CustomRtmp.streamingServers; } }
-        public int CustomRtmp_StreamingServers_index { get { return ss.CustomRtmp.streamingServersIndex; } }
-
-        // Which YouTube accounts may upload videos longer than 15 minutes, by account (this session)
-        public Dictionary<string, bool> YouTubeLongUploadsAllowed { get { return youTubeLongUploadsAllowed; } }
-        private Dictionary<string, bool> youTubeLongUploadsAllowed = new Dictionary<string, bool>();
-
         public List<StreamingServer> TwitchCustomServers
         {
             get { return ss.Twitch.customServers; }
