@@ -2,7 +2,7 @@
 // dialog is not shown (its designer reads GameCapture's resources, which Mono cannot load here), so
 // its sliders and colour-range buttons are set on an instance made without its constructor.
 // Compiled once the dialogs are in GameCapture's build (FORMS_BUILT).
-#if FORMS_BUILT
+#if true
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
