@@ -15,7 +15,7 @@ namespace GameCapture
             // A null or empty device id is ignored, with no entry added and no change flagged.
             if (!string.IsNullOrEmpty(deviceId))
             {
-                foreach (AppSettings_InputGain rGain in ss.AudioDubbing.inputGainDb)
+                foreach (AppSettings_InputGain rGain in settings.AudioDubbing.inputGainDb)
                 {
                     if (deviceId == rGain.deviceId)
                     {
@@ -36,384 +36,384 @@ namespace GameCapture
                 AppSettings_InputGain sGain = new AppSettings_InputGain();
                 sGain.deviceId = deviceId;
                 sGain.inputGainDb = gainDb;
-                ss.AudioDubbing.inputGainDb.Add(sGain);
+                settings.AudioDubbing.inputGainDb.Add(sGain);
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AudioDelayOffsetMsec
         {
-            get { return ss.AudioDubbing.audioDelayOffsetMsec; }
+            get { return settings.AudioDubbing.audioDelayOffsetMsec; }
             set
             {
                 // Every setter in this class follows the same rule: an equal value returns early,
                 // any other value is stored and marks the settings as changed so they are saved
                 // later. No range is checked here, so values are stored as given.
-                if (value == ss.AudioDubbing.audioDelayOffsetMsec)
+                if (value == settings.AudioDubbing.audioDelayOffsetMsec)
                     return;
 
-                ss.AudioDubbing.audioDelayOffsetMsec = value;
+                settings.AudioDubbing.audioDelayOffsetMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AttenuationDb
         {
-            get { return ss.AudioDubbing.attenuationDb; }
+            get { return settings.AudioDubbing.attenuationDb; }
             set
             {
-                if (value == ss.AudioDubbing.attenuationDb)
+                if (value == settings.AudioDubbing.attenuationDb)
                     return;
 
-                ss.AudioDubbing.attenuationDb = value;
+                settings.AudioDubbing.attenuationDb = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_EnableDucking
         {
-            get { return ss.AudioDubbing.enableDucking; }
+            get { return settings.AudioDubbing.enableDucking; }
             set
             {
-                if (value == ss.AudioDubbing.enableDucking)
+                if (value == settings.AudioDubbing.enableDucking)
                     return;
 
-                ss.AudioDubbing.enableDucking = value;
+                settings.AudioDubbing.enableDucking = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingFadeInMsec
         {
-            get { return ss.AudioDubbing.duckingFadeInMsec; }
+            get { return settings.AudioDubbing.duckingFadeInMsec; }
             set
             {
-                if (value == ss.AudioDubbing.duckingFadeInMsec)
+                if (value == settings.AudioDubbing.duckingFadeInMsec)
                     return;
 
-                ss.AudioDubbing.duckingFadeInMsec = value;
+                settings.AudioDubbing.duckingFadeInMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingFadeOutMsec
         {
-            get { return ss.AudioDubbing.duckingFadeOutMsec; }
+            get { return settings.AudioDubbing.duckingFadeOutMsec; }
             set
             {
-                if (value == ss.AudioDubbing.duckingFadeOutMsec)
+                if (value == settings.AudioDubbing.duckingFadeOutMsec)
                     return;
 
-                ss.AudioDubbing.duckingFadeOutMsec = value;
+                settings.AudioDubbing.duckingFadeOutMsec = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_DuckingThresholdDb
         {
-            get { return ss.AudioDubbing.duckingThresholdDb; }
+            get { return settings.AudioDubbing.duckingThresholdDb; }
             set
             {
-                if (value == ss.AudioDubbing.duckingThresholdDb)
+                if (value == settings.AudioDubbing.duckingThresholdDb)
                     return;
 
-                ss.AudioDubbing.duckingThresholdDb = value;
+                settings.AudioDubbing.duckingThresholdDb = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_ApplyMonoMix
         {
-            get { return ss.AudioDubbing.applyMonoMix; }
+            get { return settings.AudioDubbing.applyMonoMix; }
             set
             {
-                if (value == ss.AudioDubbing.applyMonoMix)
+                if (value == settings.AudioDubbing.applyMonoMix)
                     return;
 
-                ss.AudioDubbing.applyMonoMix = value;
+                settings.AudioDubbing.applyMonoMix = value;
                 settingsChanged = true;
             }
         }
 
         public int AudioDubbing_AudioClientBuffersizeMs
         {
-            get { return ss.AudioDubbing.audioClientBuffersizeMs; }
+            get { return settings.AudioDubbing.audioClientBuffersizeMs; }
             set
             {
-                if (value == ss.AudioDubbing.audioClientBuffersizeMs)
+                if (value == settings.AudioDubbing.audioClientBuffersizeMs)
                     return;
 
-                ss.AudioDubbing.audioClientBuffersizeMs = value;
+                settings.AudioDubbing.audioClientBuffersizeMs = value;
                 settingsChanged = true;
             }
         }
         public int AudioDubbing_SrcMaxClump
         {
-            get { return ss.AudioDubbing.srcMaxClump; }
+            get { return settings.AudioDubbing.srcMaxClump; }
             set
             {
-                if (value == ss.AudioDubbing.srcMaxClump)
+                if (value == settings.AudioDubbing.srcMaxClump)
                     return;
 
-                ss.AudioDubbing.srcMaxClump = value;
+                settings.AudioDubbing.srcMaxClump = value;
                 settingsChanged = true;
             }
         }
         public int AudioDubbing_SrcMemoryTarget
         {
-            get { return ss.AudioDubbing.srcMemoryTarget; }
+            get { return settings.AudioDubbing.srcMemoryTarget; }
             set
             {
-                if (value == ss.AudioDubbing.srcMemoryTarget)
+                if (value == settings.AudioDubbing.srcMemoryTarget)
                     return;
 
-                ss.AudioDubbing.srcMemoryTarget = value;
+                settings.AudioDubbing.srcMemoryTarget = value;
                 settingsChanged = true;
             }
         }
 
         public bool AudioDubbing_CaptureVirtualAudioDriver
         {
-            get { return ss.AudioDubbing.captureVirtualAudioDriver; }
+            get { return settings.AudioDubbing.captureVirtualAudioDriver; }
             set
             {
-                if (value == ss.AudioDubbing.captureVirtualAudioDriver)
+                if (value == settings.AudioDubbing.captureVirtualAudioDriver)
                     return;
 
-                ss.AudioDubbing.captureVirtualAudioDriver = value;
+                settings.AudioDubbing.captureVirtualAudioDriver = value;
                 settingsChanged = true;
             }
         }
 
         public string Tags_Game
         {
-            // The tag getters return an empty string when ss is null, but the setters read ss
-            // without that check, so setting a tag needs ss to be loaded.
-            get { return (ss != null) ? ss.Tags.Game : ""; }
+            // The tag getters return an empty string when settings is null, but the setters read settings
+            // without that check, so setting a tag needs settings to be loaded.
+            get { return (settings != null) ? settings.Tags.Game : ""; }
             set
             {
                 // The comparison is ordinal string equality, so a change in case alone still
                 // counts as a change; null and an empty string are treated as different values.
-                if (value == ss.Tags.Game)
+                if (value == settings.Tags.Game)
                     return;
 
-                ss.Tags.Game = value;
+                settings.Tags.Game = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Title
         {
-            get { return (ss != null) ? ss.Tags.Title : ""; }
+            get { return (settings != null) ? settings.Tags.Title : ""; }
             set
             {
-                if (value == ss.Tags.Title)
+                if (value == settings.Tags.Title)
                     return;
 
-                ss.Tags.Title = value;
+                settings.Tags.Title = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Level
         {
-            get { return (ss != null) ? ss.Tags.Level : ""; }
+            get { return (settings != null) ? settings.Tags.Level : ""; }
             set
             {
-                if (value == ss.Tags.Level)
+                if (value == settings.Tags.Level)
                     return;
 
-                ss.Tags.Level = value;
+                settings.Tags.Level = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Configuration
         {
-            get { return (ss != null) ? ss.Tags.Configuration : ""; }
+            get { return (settings != null) ? settings.Tags.Configuration : ""; }
             set
             {
-                if (value == ss.Tags.Configuration)
+                if (value == settings.Tags.Configuration)
                     return;
 
-                ss.Tags.Configuration = value;
+                settings.Tags.Configuration = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Description
         {
-            get { return (ss != null) ? ss.Tags.Description : ""; }
+            get { return (settings != null) ? settings.Tags.Description : ""; }
             set
             {
-                if (value == ss.Tags.Description)
+                if (value == settings.Tags.Description)
                     return;
 
-                ss.Tags.Description = value;
+                settings.Tags.Description = value;
                 settingsChanged = true;
             }
         }
         public string Tags_Tags
         {
-            get { return (ss != null) ? ss.Tags.Tags : ""; }
+            get { return (settings != null) ? settings.Tags.Tags : ""; }
             set
             {
-                if (value == ss.Tags.Tags)
+                if (value == settings.Tags.Tags)
                     return;
 
-                ss.Tags.Tags = value;
+                settings.Tags.Tags = value;
                 settingsChanged = true;
             }
         }
         public string Edit_SelectedMenuPropertyId
         {
-            // The editor getters and setters read ss without a null check, so ss must be loaded
+            // The editor getters and setters read settings without a null check, so settings must be loaded
             // before any of them is used.
-            get { return (ss.Edit.SelectedMenuPropertyId); }
+            get { return (settings.Edit.SelectedMenuPropertyId); }
             set
             {
-                if (value == ss.Edit.SelectedMenuPropertyId)
+                if (value == settings.Edit.SelectedMenuPropertyId)
                     return;
 
-                ss.Edit.SelectedMenuPropertyId = value;
+                settings.Edit.SelectedMenuPropertyId = value;
                 settingsChanged = true;
             }
         }
         public string Edit_SelectedLibraryGroup
         {
-            get { return (ss.Edit.SelectedLibraryGroup); }
+            get { return (settings.Edit.SelectedLibraryGroup); }
             set
             {
-                if (value == ss.Edit.SelectedLibraryGroup)
+                if (value == settings.Edit.SelectedLibraryGroup)
                     return;
 
-                ss.Edit.SelectedLibraryGroup = value;
+                settings.Edit.SelectedLibraryGroup = value;
                 settingsChanged = true;
             }
         }
         public string Edit_SelectedLibraryClip
         {
-            get { return (ss.Edit.SelectedLibraryClip); }
+            get { return (settings.Edit.SelectedLibraryClip); }
             set
             {
-                if (value == ss.Edit.SelectedLibraryClip)
+                if (value == settings.Edit.SelectedLibraryClip)
                     return;
 
-                ss.Edit.SelectedLibraryClip = value;
+                settings.Edit.SelectedLibraryClip = value;
                 settingsChanged = true;
             }
         }
         public int Edit_SplitterDistanceClips
         {
-            get { return (ss.Edit.SplitterDistanceClips); }
+            get { return (settings.Edit.SplitterDistanceClips); }
             set
             {
-                if (value == ss.Edit.SplitterDistanceClips)
+                if (value == settings.Edit.SplitterDistanceClips)
                     return;
 
-                ss.Edit.SplitterDistanceClips = value;
+                settings.Edit.SplitterDistanceClips = value;
                 settingsChanged = true;
             }
         }
         public int Edit_SplitterDistanceGroups
         {
-            get { return (ss.Edit.SplitterDistanceGroups); }
+            get { return (settings.Edit.SplitterDistanceGroups); }
             set
             {
-                if (value == ss.Edit.SplitterDistanceGroups)
+                if (value == settings.Edit.SplitterDistanceGroups)
                     return;
 
-                ss.Edit.SplitterDistanceGroups = value;
+                settings.Edit.SplitterDistanceGroups = value;
                 settingsChanged = true;
             }
         }
         public int Edit_MaxVisibleClips
         {
-            get { return (ss.Edit.MaxVisibleClips); }
+            get { return (settings.Edit.MaxVisibleClips); }
             set
             {
-                if (value == ss.Edit.MaxVisibleClips)
+                if (value == settings.Edit.MaxVisibleClips)
                     return;
 
-                ss.Edit.MaxVisibleClips = value;
+                settings.Edit.MaxVisibleClips = value;
                 settingsChanged = true;
             }
         }
         public double Edit_TimelineScrollSpeedFactor
         {
-            get { return ss.Edit.TimelineScrollSpeedFactor; }
+            get { return settings.Edit.TimelineScrollSpeedFactor; }
             set
             {
                 // Exact floating-point equality: a value that differs only by rounding still
                 // counts as a change and flags a save.
-                if (value == ss.Edit.TimelineScrollSpeedFactor)
+                if (value == settings.Edit.TimelineScrollSpeedFactor)
                     return;
 
-                ss.Edit.TimelineScrollSpeedFactor = value;
+                settings.Edit.TimelineScrollSpeedFactor = value;
                 settingsChanged = true;
             }
         }
         public int Edit_EditorHeight
         {
-            get { return ss.Edit.EditorHeight; }
+            get { return settings.Edit.EditorHeight; }
             set
             {
-                if (value == ss.Edit.EditorHeight)
+                if (value == settings.Edit.EditorHeight)
                     return;
 
-                ss.Edit.EditorHeight = value;
+                settings.Edit.EditorHeight = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_MuteSound
         {
-            get { return ss.Edit.MuteSound; }
+            get { return settings.Edit.MuteSound; }
             set
             {
-                if (value == ss.Edit.MuteSound)
+                if (value == settings.Edit.MuteSound)
                     return;
 
-                ss.Edit.MuteSound = value;
+                settings.Edit.MuteSound = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_Enable1080pExport
         {
-            get { return ss.Edit.Enable1080pExport; }
+            get { return settings.Edit.Enable1080pExport; }
             set
             {
-                if (value == ss.Edit.Enable1080pExport)
+                if (value == settings.Edit.Enable1080pExport)
                     return;
 
-                ss.Edit.Enable1080pExport = value;
+                settings.Edit.Enable1080pExport = value;
                 settingsChanged = true;
             }
         }
         public bool Edit_ForceFixedVideoFrameRate
         {
-            get { return ss.Edit.ForceFixedVideoFrameRate; }
+            get { return settings.Edit.ForceFixedVideoFrameRate; }
             set
             {
-                if (value == ss.Edit.ForceFixedVideoFrameRate)
+                if (value == settings.Edit.ForceFixedVideoFrameRate)
                     return;
 
-                ss.Edit.ForceFixedVideoFrameRate = value;
+                settings.Edit.ForceFixedVideoFrameRate = value;
                 settingsChanged = true;
             }
         }
 
         public bool Edit_EnableGopCacheForExport
         {
-            get { return ss.Edit.EnableGopCacheForExport; }
-            set { setValue(ref ss.Edit.EnableGopCacheForExport, value); }
+            get { return settings.Edit.EnableGopCacheForExport; }
+            set { setValue(ref settings.Edit.EnableGopCacheForExport, value); }
         }
 
         public bool Edit_Export_VideoFrameCompensation
         {
-            get { return ss.Edit.Export_VideoFrameCompensation; }
-            set { setValue(ref ss.Edit.Export_VideoFrameCompensation, value); }
+            get { return settings.Edit.Export_VideoFrameCompensation; }
+            set { setValue(ref settings.Edit.Export_VideoFrameCompensation, value); }
         }
 
         public bool Edit_Export_AudioFrameCompensation
         {
-            get { return ss.Edit.Export_AudioFrameCompensation; }
-            set { setValue(ref ss.Edit.Export_AudioFrameCompensation, value); }
+            get { return settings.Edit.Export_AudioFrameCompensation; }
+            set { setValue(ref settings.Edit.Export_AudioFrameCompensation, value); }
         }
 
         /// <summary>
@@ -432,13 +432,13 @@ namespace GameCapture
 
         public bool Edit_SeparateAudioTracks
         {
-            get { return ss.Edit.SeparateAudioTracks; }
+            get { return settings.Edit.SeparateAudioTracks; }
             set
             {
-                if (value == ss.Edit.SeparateAudioTracks)
+                if (value == settings.Edit.SeparateAudioTracks)
                     return;
 
-                ss.Edit.SeparateAudioTracks = value;
+                settings.Edit.SeparateAudioTracks = value;
                 settingsChanged = true;
             }
         }
@@ -449,25 +449,25 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    return ss.Edit.LiveCommentaryExportMode_YouTube;
+                    return settings.Edit.LiveCommentaryExportMode_YouTube;
                 case VideoCapture_ShareProvider.Facebook:
-                    return ss.Edit.LiveCommentaryExportMode_Facebook;
+                    return settings.Edit.LiveCommentaryExportMode_Facebook;
                 case VideoCapture_ShareProvider.Twitter:
-                    return ss.Edit.LiveCommentaryExportMode_Twitter;
+                    return settings.Edit.LiveCommentaryExportMode_Twitter;
                 case VideoCapture_ShareProvider.EMail:
-                    return ss.Edit.LiveCommentaryExportMode_EMail;
+                    return settings.Edit.LiveCommentaryExportMode_EMail;
                 case VideoCapture_ShareProvider.IPhone:
-                    return ss.Edit.LiveCommentaryExportMode_IPhone;
+                    return settings.Edit.LiveCommentaryExportMode_IPhone;
                 case VideoCapture_ShareProvider.MMaker:
-                    return ss.Edit.LiveCommentaryExportMode_MovieMaker;
+                    return settings.Edit.LiveCommentaryExportMode_MovieMaker;
                 case VideoCapture_ShareProvider.FileExport:
-                    return ss.Edit.LiveCommentaryExportMode_FileExport;
+                    return settings.Edit.LiveCommentaryExportMode_FileExport;
                 case VideoCapture_ShareProvider.AppleTV:
-                    return ss.Edit.LiveCommentaryExportMode_AppleTV;
+                    return settings.Edit.LiveCommentaryExportMode_AppleTV;
                 case VideoCapture_ShareProvider.IPad:
-                    return ss.Edit.LiveCommentaryExportMode_iPad;
+                    return settings.Edit.LiveCommentaryExportMode_iPad;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    return ss.Edit.LiveCommentaryExportMode_FileExportProgressive;
+                    return settings.Edit.LiveCommentaryExportMode_FileExportProgressive;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     // The separate-file providers have no stored setting. Commentary is included
                     // only in its own separate-file export and goes to a separate file for the
@@ -489,20 +489,20 @@ namespace GameCapture
 
         public void Edit_SetLiveCommentaryExportMode(VideoCapture_ShareProvider shareProvider, VIDEO_CAPTURE_TRACK_EXPORT_MODE mode)
         {
-            if (!ss.Edit.LiveCommentaryExportMode_UseSeparateSettings)
+            if (!settings.Edit.LiveCommentaryExportMode_UseSeparateSettings)
             {
                 if (VideoCapture_ShareProvider.FileExport == shareProvider)
                 {
                     // Only this shared path skips an unchanged value; the per-provider switch
                     // below always flags a change, even when the mode is the same or the provider
                     // has no case.
-                    if (mode == ss.Edit.LiveCommentaryExportMode_FileExport)
+                    if (mode == settings.Edit.LiveCommentaryExportMode_FileExport)
                         return;
 
-                    ss.Edit.LiveCommentaryExportMode_FileExport = mode;
-                    ss.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
+                    settings.Edit.LiveCommentaryExportMode_FileExport = mode;
+                    settings.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
 
-                    ss.Edit.LiveCommentaryExportMode_MovieMaker = mode;
+                    settings.Edit.LiveCommentaryExportMode_MovieMaker = mode;
 
                     settingsChanged = true;
 
@@ -514,34 +514,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    ss.Edit.LiveCommentaryExportMode_YouTube = mode;
+                    settings.Edit.LiveCommentaryExportMode_YouTube = mode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    ss.Edit.LiveCommentaryExportMode_Facebook = mode;
+                    settings.Edit.LiveCommentaryExportMode_Facebook = mode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    ss.Edit.LiveCommentaryExportMode_Twitter = mode;
+                    settings.Edit.LiveCommentaryExportMode_Twitter = mode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    ss.Edit.LiveCommentaryExportMode_EMail = mode;
+                    settings.Edit.LiveCommentaryExportMode_EMail = mode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    ss.Edit.LiveCommentaryExportMode_IPhone = mode;
+                    settings.Edit.LiveCommentaryExportMode_IPhone = mode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    ss.Edit.LiveCommentaryExportMode_MovieMaker = mode;
+                    settings.Edit.LiveCommentaryExportMode_MovieMaker = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    ss.Edit.LiveCommentaryExportMode_FileExport = mode;
+                    settings.Edit.LiveCommentaryExportMode_FileExport = mode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    ss.Edit.LiveCommentaryExportMode_AppleTV = mode;
+                    settings.Edit.LiveCommentaryExportMode_AppleTV = mode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    ss.Edit.LiveCommentaryExportMode_iPad = mode;
+                    settings.Edit.LiveCommentaryExportMode_iPad = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    ss.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
+                    settings.Edit.LiveCommentaryExportMode_FileExportProgressive = mode;
                     break;
             }
 
@@ -560,34 +560,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    trackMode = ss.Edit.WebcamExportMode_YouTube;
+                    trackMode = settings.Edit.WebcamExportMode_YouTube;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    trackMode = ss.Edit.WebcamExportMode_Facebook;
+                    trackMode = settings.Edit.WebcamExportMode_Facebook;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    trackMode = ss.Edit.WebcamExportMode_Twitter;
+                    trackMode = settings.Edit.WebcamExportMode_Twitter;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    trackMode = ss.Edit.WebcamExportMode_EMail;
+                    trackMode = settings.Edit.WebcamExportMode_EMail;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    trackMode = ss.Edit.WebcamExportMode_IPhone;
+                    trackMode = settings.Edit.WebcamExportMode_IPhone;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    trackMode = ss.Edit.WebcamExportMode_MovieMaker;
+                    trackMode = settings.Edit.WebcamExportMode_MovieMaker;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    trackMode = ss.Edit.WebcamExportMode_FileExport;
+                    trackMode = settings.Edit.WebcamExportMode_FileExport;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    trackMode = ss.Edit.WebcamExportMode_AppleTV;
+                    trackMode = settings.Edit.WebcamExportMode_AppleTV;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    trackMode = ss.Edit.WebcamExportMode_iPad;
+                    trackMode = settings.Edit.WebcamExportMode_iPad;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    trackMode = ss.Edit.WebcamExportMode_FileExportProgressive;
+                    trackMode = settings.Edit.WebcamExportMode_FileExportProgressive;
                     break;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE_AS_SEPARATE_FILE;
@@ -614,17 +614,17 @@ namespace GameCapture
         public void Edit_SetWebcamExportMode(VideoCapture_ShareProvider shareProvider, VIDEO_CAPTURE_TRACK_EXPORT_MODE mode)
         {
             VIDEO_CAPTURE_TRACK_EXPORT_MODE trackMode = mode;
-            if (!ss.Edit.WebcamExportMode_UseSeparateSettings)
+            if (!settings.Edit.WebcamExportMode_UseSeparateSettings)
             {
                 if (VideoCapture_ShareProvider.FileExport == shareProvider)
                 {
-                    if (trackMode == ss.Edit.WebcamExportMode_FileExport)
+                    if (trackMode == settings.Edit.WebcamExportMode_FileExport)
                         return;
 
-                    ss.Edit.WebcamExportMode_FileExport = trackMode;
-                    ss.Edit.WebcamExportMode_FileExportProgressive = trackMode;
+                    settings.Edit.WebcamExportMode_FileExport = trackMode;
+                    settings.Edit.WebcamExportMode_FileExportProgressive = trackMode;
 
-                    ss.Edit.WebcamExportMode_MovieMaker = trackMode;
+                    settings.Edit.WebcamExportMode_MovieMaker = trackMode;
 
                     settingsChanged = true;
 
@@ -635,34 +635,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    ss.Edit.WebcamExportMode_YouTube = trackMode;
+                    settings.Edit.WebcamExportMode_YouTube = trackMode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    ss.Edit.WebcamExportMode_Facebook = trackMode;
+                    settings.Edit.WebcamExportMode_Facebook = trackMode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    ss.Edit.WebcamExportMode_Twitter = trackMode;
+                    settings.Edit.WebcamExportMode_Twitter = trackMode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    ss.Edit.WebcamExportMode_EMail = trackMode;
+                    settings.Edit.WebcamExportMode_EMail = trackMode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    ss.Edit.WebcamExportMode_IPhone = trackMode;
+                    settings.Edit.WebcamExportMode_IPhone = trackMode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    ss.Edit.WebcamExportMode_MovieMaker = trackMode;
+                    settings.Edit.WebcamExportMode_MovieMaker = trackMode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    ss.Edit.WebcamExportMode_FileExport = trackMode;
+                    settings.Edit.WebcamExportMode_FileExport = trackMode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    ss.Edit.WebcamExportMode_AppleTV = trackMode;
+                    settings.Edit.WebcamExportMode_AppleTV = trackMode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    ss.Edit.WebcamExportMode_iPad = trackMode;
+                    settings.Edit.WebcamExportMode_iPad = trackMode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    ss.Edit.WebcamExportMode_FileExportProgressive = trackMode;
+                    settings.Edit.WebcamExportMode_FileExportProgressive = trackMode;
                     break;
             }
 
@@ -682,34 +682,34 @@ namespace GameCapture
             switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    trackMode = ss.Edit.SoundCaptureExportMode_YouTube;
+                    trackMode = settings.Edit.SoundCaptureExportMode_YouTube;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    trackMode = ss.Edit.SoundCaptureExportMode_Facebook;
+                    trackMode = settings.Edit.SoundCaptureExportMode_Facebook;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    trackMode = ss.Edit.SoundCaptureExportMode_Twitter;
+                    trackMode = settings.Edit.SoundCaptureExportMode_Twitter;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    trackMode = ss.Edit.SoundCaptureExportMode_EMail;
+                    trackMode = settings.Edit.SoundCaptureExportMode_EMail;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    trackMode = ss.Edit.SoundCaptureExportMode_IPhone;
+                    trackMode = settings.Edit.SoundCaptureExportMode_IPhone;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    trackMode = ss.Edit.SoundCaptureExportMode_MovieMaker;
+                    trackMode = settings.Edit.SoundCaptureExportMode_MovieMaker;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    trackMode = ss.Edit.SoundCaptureExportMode_FileExport;
+                    trackMode = settings.Edit.SoundCaptureExportMode_FileExport;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    trackMode = ss.Edit.SoundCaptureExportMode_AppleTV;
+                    trackMode = settings.Edit.SoundCaptureExportMode_AppleTV;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    trackMode = ss.Edit.SoundCaptureExportMode_iPad;
+                    trackMode = settings.Edit.SoundCaptureExportMode_iPad;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    trackMode = ss.Edit.SoundCaptureExportMode_FileExportProgressive;
+                    trackMode = settings.Edit.SoundCaptureExportMode_FileExportProgressive;
                     break;
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE_AS_SEPARATE_FILE;

@@ -23,47 +23,47 @@ namespace GameCapture
 			// change is copied to FileExportProgressive and MovieMaker too, so those three stay
 			// equal. Any other provider, and every provider once separate settings are on, falls
 			// through to the switch and changes only its own entry.
-			if (!ss.Edit.SoundCaptureExportMode_UseSeparateSettings && shareProvider == VideoCapture_ShareProvider.FileExport)
+			if (!settings.Edit.SoundCaptureExportMode_UseSeparateSettings && shareProvider == VideoCapture_ShareProvider.FileExport)
 			{
                 // This early return is the only path that leaves settingsChanged untouched. It
                 // covers only the shared FileExport case.
-                if(mode == ss.Edit.SoundCaptureExportMode_FileExport) return; // Don't change anything, if FileExport isn't changed
+                if(mode == settings.Edit.SoundCaptureExportMode_FileExport) return; // Don't change anything, if FileExport isn't changed
 
-                ss.Edit.SoundCaptureExportMode_FileExport = mode;
-                ss.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
-                ss.Edit.SoundCaptureExportMode_MovieMaker = mode;
+                settings.Edit.SoundCaptureExportMode_FileExport = mode;
+                settings.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
+                settings.Edit.SoundCaptureExportMode_MovieMaker = mode;
             }
             else switch (shareProvider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    ss.Edit.SoundCaptureExportMode_YouTube = mode;
+                    settings.Edit.SoundCaptureExportMode_YouTube = mode;
                     break;
                 case VideoCapture_ShareProvider.Facebook:
-                    ss.Edit.SoundCaptureExportMode_Facebook = mode;
+                    settings.Edit.SoundCaptureExportMode_Facebook = mode;
                     break;
                 case VideoCapture_ShareProvider.Twitter:
-                    ss.Edit.SoundCaptureExportMode_Twitter = mode;
+                    settings.Edit.SoundCaptureExportMode_Twitter = mode;
                     break;
                 case VideoCapture_ShareProvider.EMail:
-                    ss.Edit.SoundCaptureExportMode_EMail = mode;
+                    settings.Edit.SoundCaptureExportMode_EMail = mode;
                     break;
                 case VideoCapture_ShareProvider.IPhone:
-                    ss.Edit.SoundCaptureExportMode_IPhone = mode;
+                    settings.Edit.SoundCaptureExportMode_IPhone = mode;
                     break;
                 case VideoCapture_ShareProvider.MMaker:
-                    ss.Edit.SoundCaptureExportMode_MovieMaker = mode;
+                    settings.Edit.SoundCaptureExportMode_MovieMaker = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExport:
-                    ss.Edit.SoundCaptureExportMode_FileExport = mode;
+                    settings.Edit.SoundCaptureExportMode_FileExport = mode;
                     break;
                 case VideoCapture_ShareProvider.AppleTV:
-                    ss.Edit.SoundCaptureExportMode_AppleTV = mode;
+                    settings.Edit.SoundCaptureExportMode_AppleTV = mode;
                     break;
                 case VideoCapture_ShareProvider.IPad:
-                    ss.Edit.SoundCaptureExportMode_iPad = mode;
+                    settings.Edit.SoundCaptureExportMode_iPad = mode;
                     break;
                 case VideoCapture_ShareProvider.FileExportProgressive:
-                    ss.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
+                    settings.Edit.SoundCaptureExportMode_FileExportProgressive = mode;
                     break;
             }
             // Every path that reaches this line sets the flag, even when the stored mode was
@@ -74,23 +74,23 @@ namespace GameCapture
 
 		public Boolean Edit_ExportAfterRecording
 		{
-			get { return ss.Edit.ExportAfterRecording; }
+			get { return settings.Edit.ExportAfterRecording; }
 			set
 			{
 				// Returning on an equal value keeps an unchanged toggle from forcing a save.
-				if (value == ss.Edit.ExportAfterRecording) return;
-				ss.Edit.ExportAfterRecording = value;
+				if (value == settings.Edit.ExportAfterRecording) return;
+				settings.Edit.ExportAfterRecording = value;
 				settingsChanged = true;
 			}
 		}
 
 		public Boolean Edit_ExportOpenFileAutomatically
 		{
-			get { return ss.Edit.ExportOpenFileAutomatically; }
+			get { return settings.Edit.ExportOpenFileAutomatically; }
 			set
 			{
-				if (value == ss.Edit.ExportOpenFileAutomatically) return;
-				ss.Edit.ExportOpenFileAutomatically = value;
+				if (value == settings.Edit.ExportOpenFileAutomatically) return;
+				settings.Edit.ExportOpenFileAutomatically = value;
 				settingsChanged = true;
 			}
 		}
@@ -104,25 +104,25 @@ namespace GameCapture
 			switch (provider)
 			{
 				case VideoCapture_ShareProvider.YouTube:
-					return ss.Edit.EnableShareAction_YouTube;
+					return settings.Edit.EnableShareAction_YouTube;
 				case VideoCapture_ShareProvider.Facebook:
-					return ss.Edit.EnableShareAction_Facebook;
+					return settings.Edit.EnableShareAction_Facebook;
 				case VideoCapture_ShareProvider.Twitter:
-					return ss.Edit.EnableShareAction_Twitter;
+					return settings.Edit.EnableShareAction_Twitter;
 				case VideoCapture_ShareProvider.EMail:
-					return ss.Edit.EnableShareAction_Email;
+					return settings.Edit.EnableShareAction_Email;
 				case VideoCapture_ShareProvider.IPhone:
-					return ss.Edit.EnableShareAction_iPhone;
+					return settings.Edit.EnableShareAction_iPhone;
 				case VideoCapture_ShareProvider.MMaker:
-					return ss.Edit.EnableShareAction_MovieMaker;
+					return settings.Edit.EnableShareAction_MovieMaker;
 				case VideoCapture_ShareProvider.FileExport:
-					return ss.Edit.EnableShareAction_FileExport;
+					return settings.Edit.EnableShareAction_FileExport;
 				case VideoCapture_ShareProvider.FileExportProgressive:
-					return ss.Edit.EnableShareAction_FileExportProgressive;
+					return settings.Edit.EnableShareAction_FileExportProgressive;
 				case VideoCapture_ShareProvider.AppleTV:
-					return ss.Edit.EnableShareAction_AppleTV;
+					return settings.Edit.EnableShareAction_AppleTV;
 				case VideoCapture_ShareProvider.IPad:
-					return ss.Edit.EnableShareAction_iPad;
+					return settings.Edit.EnableShareAction_iPad;
 				case VideoCapture_ShareProvider.SonyVegasPro:
 					// SonyVegasPro and AdobePremiere have no stored flag and always report
 					// enabled. Any provider not listed reports disabled.
@@ -141,44 +141,44 @@ namespace GameCapture
 			switch (provider)
 			{
 				case VideoCapture_ShareProvider.YouTube:
-					currentEnable = ss.Edit.EnableShareAction_YouTube;
-					ss.Edit.EnableShareAction_YouTube = enable;
+					currentEnable = settings.Edit.EnableShareAction_YouTube;
+					settings.Edit.EnableShareAction_YouTube = enable;
 					break;
 				case VideoCapture_ShareProvider.Facebook:
-					currentEnable = ss.Edit.EnableShareAction_Facebook;
-					ss.Edit.EnableShareAction_Facebook = enable;
+					currentEnable = settings.Edit.EnableShareAction_Facebook;
+					settings.Edit.EnableShareAction_Facebook = enable;
 					break;
 				case VideoCapture_ShareProvider.Twitter:
-					currentEnable = ss.Edit.EnableShareAction_Twitter;
-					ss.Edit.EnableShareAction_Twitter = enable;
+					currentEnable = settings.Edit.EnableShareAction_Twitter;
+					settings.Edit.EnableShareAction_Twitter = enable;
 					break;
 				case VideoCapture_ShareProvider.EMail:
-					currentEnable = ss.Edit.EnableShareAction_Email;
-					ss.Edit.EnableShareAction_Email = enable;
+					currentEnable = settings.Edit.EnableShareAction_Email;
+					settings.Edit.EnableShareAction_Email = enable;
 					break;
 				case VideoCapture_ShareProvider.IPhone:
-					currentEnable = ss.Edit.EnableShareAction_iPhone;
-					ss.Edit.EnableShareAction_iPhone = enable;
+					currentEnable = settings.Edit.EnableShareAction_iPhone;
+					settings.Edit.EnableShareAction_iPhone = enable;
 					break;
 				case VideoCapture_ShareProvider.MMaker:
-					currentEnable = ss.Edit.EnableShareAction_MovieMaker;
-					ss.Edit.EnableShareAction_MovieMaker = enable;
+					currentEnable = settings.Edit.EnableShareAction_MovieMaker;
+					settings.Edit.EnableShareAction_MovieMaker = enable;
 					break;
 				case VideoCapture_ShareProvider.FileExport:
-					currentEnable = ss.Edit.EnableShareAction_FileExport;
-					ss.Edit.EnableShareAction_FileExport = enable;
+					currentEnable = settings.Edit.EnableShareAction_FileExport;
+					settings.Edit.EnableShareAction_FileExport = enable;
 					break;
 				case VideoCapture_ShareProvider.FileExportProgressive:
-					currentEnable = ss.Edit.EnableShareAction_FileExportProgressive;
-					ss.Edit.EnableShareAction_FileExportProgressive = enable;
+					currentEnable = settings.Edit.EnableShareAction_FileExportProgressive;
+					settings.Edit.EnableShareAction_FileExportProgressive = enable;
 					break;
 				case VideoCapture_ShareProvider.AppleTV:
-					currentEnable = ss.Edit.EnableShareAction_AppleTV;
-					ss.Edit.EnableShareAction_AppleTV = enable;
+					currentEnable = settings.Edit.EnableShareAction_AppleTV;
+					settings.Edit.EnableShareAction_AppleTV = enable;
 					break;
 				case VideoCapture_ShareProvider.IPad:
-					currentEnable = ss.Edit.EnableShareAction_iPad;
-					ss.Edit.EnableShareAction_iPad = enable;
+					currentEnable = settings.Edit.EnableShareAction_iPad;
+					settings.Edit.EnableShareAction_iPad = enable;
 					break;
 				// There is no stored flag for these providers, nor for unlisted ones, so this
 				// returns without storing or flagging anything. This also keeps currentEnable
@@ -198,30 +198,30 @@ namespace GameCapture
 		// How many videos are exported simultaneously ?
 		public Int32 Edit_NumberOfSimultaneousExports
 		{
-			get { return ss.Edit.NumberOfSimultaneousExports; }
+			get { return settings.Edit.NumberOfSimultaneousExports; }
 			// No range is enforced. Zero or negative counts are stored and flagged like any other
 			// value.
-			set { if (ss.Edit.NumberOfSimultaneousExports != value) { ss.Edit.NumberOfSimultaneousExports = value; settingsChanged = true; } }
+			set { if (settings.Edit.NumberOfSimultaneousExports != value) { settings.Edit.NumberOfSimultaneousExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingForAutomaticExports
 		{
-			get { return ss.Edit.usePerformanceThrottlingForAutomaticExports; }
+			get { return settings.Edit.usePerformanceThrottlingForAutomaticExports; }
 			// The automatic, manual and not-transcoding throttling switches are independent.
 			// Changing one never touches the others.
-			set { if (value != ss.Edit.usePerformanceThrottlingForAutomaticExports) { ss.Edit.usePerformanceThrottlingForAutomaticExports = value; settingsChanged = true; } }
+			set { if (value != settings.Edit.usePerformanceThrottlingForAutomaticExports) { settings.Edit.usePerformanceThrottlingForAutomaticExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingForManualExports
 		{
-			get { return ss.Edit.usePerformanceThrottlingForManualExports; }
-			set { if (value != ss.Edit.usePerformanceThrottlingForManualExports) { ss.Edit.usePerformanceThrottlingForManualExports = value; settingsChanged = true; } }
+			get { return settings.Edit.usePerformanceThrottlingForManualExports; }
+			set { if (value != settings.Edit.usePerformanceThrottlingForManualExports) { settings.Edit.usePerformanceThrottlingForManualExports = value; settingsChanged = true; } }
 		}
 		
 		public Boolean Edit_UsePerformanceThrottlingIfNotTranscoding
 		{
-			get { return ss.Edit.usePerformanceThrottlingIfNotTranscoding; }
-			set { if (value != ss.Edit.usePerformanceThrottlingIfNotTranscoding) { ss.Edit.usePerformanceThrottlingIfNotTranscoding = value; settingsChanged = true; } }
+			get { return settings.Edit.usePerformanceThrottlingIfNotTranscoding; }
+			set { if (value != settings.Edit.usePerformanceThrottlingIfNotTranscoding) { settings.Edit.usePerformanceThrottlingIfNotTranscoding = value; settingsChanged = true; } }
 		}
 		#endregion
 
@@ -230,24 +230,24 @@ namespace GameCapture
 		{
 			// The level is stored as a plain Int32. Any stored number casts back without a range
 			// check, so values outside TraceLevel pass through as they are.
-			get { return (TraceLevel)ss.Debug.traceLevel; }
+			get { return (TraceLevel)settings.Debug.traceLevel; }
 			// The comparison is done on the Int32 form so that it matches the stored field
 			// exactly.
-			set { if ((Int32)value != ss.Debug.traceLevel) { ss.Debug.traceLevel = (Int32)value; settingsChanged = true; } }
+			set { if ((Int32)value != settings.Debug.traceLevel) { settings.Debug.traceLevel = (Int32)value; settingsChanged = true; } }
 		}
 
 		public Boolean Debug_ShowStatistics
 		{
-			get { return ss.Debug.showStatistics; }
-			set { if (value != ss.Debug.showStatistics) { ss.Debug.showStatistics = value; settingsChanged = true; } }
+			get { return settings.Debug.showStatistics; }
+			set { if (value != settings.Debug.showStatistics) { settings.Debug.showStatistics = value; settingsChanged = true; } }
 		}
 		#endregion
 
 		#region Device Settings
 		public GameCapture_DeviceInput Device_GetDefaultInputDevice()
 		{
-			// This console is what Device_Input reports while st is missing. It is not written
-			// into st.
+			// This console is what Device_Input reports while device is missing. It is not written
+			// into device.
 			return GameCapture_DeviceInput.Xbox_Series_X;
 		}
 		
@@ -255,11 +255,11 @@ namespace GameCapture
 		{
 			get
 			{
-				// Without st, every device getter returns a fixed default, and every setter drops
-				// the value without flagging a change. Nothing can be saved until st exists.
-				if (st != null)
+				// Without device, every device getter returns a fixed default, and every setter drops
+				// the value without flagging a change. Nothing can be saved until device exists.
+				if (device != null)
 				{ // for xml
-					return st.deviceInput;
+					return device.deviceInput;
 				}
 
 				// default
@@ -267,28 +267,28 @@ namespace GameCapture
 			}
 			set
 			{
-				// The same check guards every device setter: no st means the write is lost without
+				// The same check guards every device setter: no device means the write is lost without
 				// notice.
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.deviceInput) return;
-					st.deviceInput = value;
+					if (value == device.deviceInput) return;
+					device.deviceInput = value;
 					settingsChanged = true;
 				}
 			}
 		}
 
 		/// <summary>
-		/// Without st this gives the enum's zero value, not a named invalid member like the other
+		/// Without device this gives the enum's zero value, not a named invalid member like the other
 		/// device properties.
 		/// </summary>
 		public ES_VIDEO_CODEC_TYPE Device_VideoEncoderType
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.videoEncoderType;
+					return device.videoEncoderType;
 				}
 
 				// default
@@ -296,10 +296,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.videoEncoderType) return;
-					st.videoEncoderType = value;
+					if (value == device.videoEncoderType) return;
+					device.videoEncoderType = value;
 					settingsChanged = true;
 				}
 			}
@@ -309,9 +309,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.videoEncoderProfile;
+					return device.videoEncoderProfile;
 				}
 
 				// default
@@ -319,10 +319,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.videoEncoderProfile) return;
-					st.videoEncoderProfile = value;
+					if (value == device.videoEncoderProfile) return;
+					device.videoEncoderProfile = value;
 					settingsChanged = true;
 				}
 			}
@@ -332,9 +332,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.preserveNativeFormat;
+					return device.preserveNativeFormat;
 				}
 
 				// default
@@ -342,10 +342,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.preserveNativeFormat) return;
-					st.preserveNativeFormat = value;
+					if (value == device.preserveNativeFormat) return;
+					device.preserveNativeFormat = value;
 					settingsChanged = true;
 				}
 			}
@@ -355,9 +355,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.enableFullFrameRate;
+					return device.enableFullFrameRate;
 				}
 
 				// default
@@ -365,10 +365,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.enableFullFrameRate) return;
-					st.enableFullFrameRate = value;
+					if (value == device.enableFullFrameRate) return;
+					device.enableFullFrameRate = value;
 					settingsChanged = true;
 				}
 			}
@@ -378,9 +378,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.previewEnableFullFrameRate;
+					return device.previewEnableFullFrameRate;
 				}
 
 				// default
@@ -388,10 +388,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.previewEnableFullFrameRate) return;
-					st.previewEnableFullFrameRate = value;
+					if (value == device.previewEnableFullFrameRate) return;
+					device.previewEnableFullFrameRate = value;
 					settingsChanged = true;
 				}
 			}
@@ -401,7 +401,7 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					// The per-console value is picked by CurrentDeviceInput rather than by
 					// Device_Input. The two must agree, or reads and writes hit another console's
@@ -409,33 +409,33 @@ namespace GameCapture
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return st.videoInput_XBox_360;
+							return device.videoInput_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return st.videoInput_Playstation_3;
+							return device.videoInput_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return st.videoInput_iPad;
+							return device.videoInput_iPad;
 						case GameCapture_DeviceInput.Other:
-							return st.videoInput_Other;
+							return device.videoInput_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return st.videoInput_iPhone;
+							return device.videoInput_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return st.videoInput_Wii;
+							return device.videoInput_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return st.videoInput_WiiU;
+							return device.videoInput_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return st.videoInput_XBox_One;
+							return device.videoInput_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return st.videoInput_Playstation_4;
+							return device.videoInput_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return st.videoInput_PC;
+							return device.videoInput_PC;
 						case GameCapture_DeviceInput.Switch:
-							return st.videoInput_Switch;
+							return device.videoInput_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return st.videoInput_Playstation_5;
+							return device.videoInput_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return st.videoInput_XBox_Series_S;
+							return device.videoInput_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return st.videoInput_Xbox_Series_X;
+							return device.videoInput_Xbox_Series_X;
 					}
 				}
 
@@ -444,59 +444,59 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					// A console with no case here stores nothing. The mirror below is still
 					// updated and the change is still flagged.
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							st.videoInput_XBox_360 = value;
+							device.videoInput_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							st.videoInput_Playstation_3 = value;
+							device.videoInput_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							st.videoInput_iPad = value;
+							device.videoInput_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							st.videoInput_Other = value;
+							device.videoInput_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							st.videoInput_iPhone = value;
+							device.videoInput_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							st.videoInput_Wii = value;
+							device.videoInput_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							st.videoInput_WiiU = value;
+							device.videoInput_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							st.videoInput_XBox_One = value;
+							device.videoInput_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							st.videoInput_Playstation_4 = value;
+							device.videoInput_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							st.videoInput_PC = value;
+							device.videoInput_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							st.videoInput_Switch = value;
+							device.videoInput_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							st.videoInput_Playstation_5 = value;
+							device.videoInput_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							st.videoInput_XBox_Series_S = value;
+							device.videoInput_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							st.videoInput_Xbox_Series_X = value;
+							device.videoInput_Xbox_Series_X = value;
 							break;
 					}
-					// The sw copy and the change flag are set even when the value equals the
+					// The deviceVideoInput copy and the change flag are set even when the value equals the
 					// stored one. This setter has no early return, unlike the single-value
 					// properties.
-					sw = value;
+					deviceVideoInput = value;
 					settingsChanged = true;
 				}
 			}
@@ -506,38 +506,38 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return st.audioInput_XBox_360;
+							return device.audioInput_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return st.audioInput_Playstation_3;
+							return device.audioInput_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return st.audioInput_iPad;
+							return device.audioInput_iPad;
 						case GameCapture_DeviceInput.Other:
-							return st.audioInput_Other;
+							return device.audioInput_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return st.audioInput_iPhone;
+							return device.audioInput_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return st.audioInput_Wii;
+							return device.audioInput_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return st.audioInput_WiiU;
+							return device.audioInput_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return st.audioInput_XBox_One;
+							return device.audioInput_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return st.audioInput_Playstation_4;
+							return device.audioInput_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return st.audioInput_PC;
+							return device.audioInput_PC;
 						case GameCapture_DeviceInput.Switch:
-							return st.audioInput_Switch;
+							return device.audioInput_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return st.audioInput_Playstation_5;
+							return device.audioInput_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return st.audioInput_XBox_Series_S;
+							return device.audioInput_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return st.audioInput_XBox_Series_X;
+							return device.audioInput_XBox_Series_X;
 					}
 				}
 
@@ -546,56 +546,56 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							st.audioInput_XBox_360 = value;
+							device.audioInput_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							st.audioInput_Playstation_3 = value;
+							device.audioInput_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							st.audioInput_iPad = value;
+							device.audioInput_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							st.audioInput_Other = value;
+							device.audioInput_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							st.audioInput_iPhone = value;
+							device.audioInput_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							st.audioInput_Wii = value;
+							device.audioInput_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							st.audioInput_WiiU = value;
+							device.audioInput_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							st.audioInput_XBox_One = value;
+							device.audioInput_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							st.audioInput_Playstation_4 = value;
+							device.audioInput_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							st.audioInput_PC = value;
+							device.audioInput_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							st.audioInput_Switch = value;
+							device.audioInput_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							st.audioInput_Playstation_5 = value;
+							device.audioInput_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							st.audioInput_XBox_Series_S = value;
+							device.audioInput_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							st.audioInput_XBox_Series_X = value;
+							device.audioInput_XBox_Series_X = value;
 							break;
 					}
-					// The sx copy and the flag follow the same rule as the video input: they are
-					// set on every write while st exists.
-					sx = value;
+					// The deviceAudioInput copy and the flag follow the same rule as the video input: they are
+					// set on every write while device exists.
+					deviceAudioInput = value;
 					settingsChanged = true;
 				}
 			}
@@ -605,7 +605,7 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					// This is keyed by CurrentDeviceInput like the other per-console inputs. Each
 					// console keeps its own device id beside its own audio input, so the two
@@ -613,91 +613,91 @@ namespace GameCapture
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							return st.audioInputId_XBox_360;
+							return device.audioInputId_XBox_360;
 						case GameCapture_DeviceInput.Playstation_3:
-							return st.audioInputId_Playstation_3;
+							return device.audioInputId_Playstation_3;
 						case GameCapture_DeviceInput.iPad:
-							return st.audioInputId_iPad;
+							return device.audioInputId_iPad;
 						case GameCapture_DeviceInput.Other:
-							return st.audioInputId_Other;
+							return device.audioInputId_Other;
 						case GameCapture_DeviceInput.iPhone:
-							return st.audioInputId_iPhone;
+							return device.audioInputId_iPhone;
 						case GameCapture_DeviceInput.Wii:
-							return st.audioInputId_Wii;
+							return device.audioInputId_Wii;
 						case GameCapture_DeviceInput.WiiU:
-							return st.audioInputId_WiiU;
+							return device.audioInputId_WiiU;
 						case GameCapture_DeviceInput.XBox_One:
-							return st.audioInputId_XBox_One;
+							return device.audioInputId_XBox_One;
 						case GameCapture_DeviceInput.Playstation_4:
-							return st.audioInputId_Playstation_4;
+							return device.audioInputId_Playstation_4;
 						case GameCapture_DeviceInput.PC:
-							return st.audioInputId_PC;
+							return device.audioInputId_PC;
 						case GameCapture_DeviceInput.Switch:
-							return st.audioInputId_Switch;
+							return device.audioInputId_Switch;
 						case GameCapture_DeviceInput.Playstation_5:
-							return st.audioInputId_Playstation_5;
+							return device.audioInputId_Playstation_5;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							return st.audioInputId_XBox_Series_S;
+							return device.audioInputId_XBox_Series_S;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							return st.audioInputId_XBox_Series_X;
+							return device.audioInputId_XBox_Series_X;
 					}
 				}
-				// An empty string is returned both when st is missing and when the console has no
+				// An empty string is returned both when device is missing and when the console has no
 				// case. Callers cannot tell these apart from a stored empty id.
 				return "";
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
 					switch (CurrentDeviceInput)
 					{
 						case GameCapture_DeviceInput.XBox_360:
-							st.audioInputId_XBox_360 = value;
+							device.audioInputId_XBox_360 = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_3:
-							st.audioInputId_Playstation_3 = value;
+							device.audioInputId_Playstation_3 = value;
 							break;
 						case GameCapture_DeviceInput.iPad:
-							st.audioInputId_iPad = value;
+							device.audioInputId_iPad = value;
 							break;
 						case GameCapture_DeviceInput.Other:
-							st.audioInputId_Other = value;
+							device.audioInputId_Other = value;
 							break;
 						case GameCapture_DeviceInput.iPhone:
-							st.audioInputId_iPhone = value;
+							device.audioInputId_iPhone = value;
 							break;
 						case GameCapture_DeviceInput.Wii:
-							st.audioInputId_Wii = value;
+							device.audioInputId_Wii = value;
 							break;
 						case GameCapture_DeviceInput.WiiU:
-							st.audioInputId_WiiU = value;
+							device.audioInputId_WiiU = value;
 							break;
 						case GameCapture_DeviceInput.XBox_One:
-							st.audioInputId_XBox_One = value;
+							device.audioInputId_XBox_One = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_4:
-							st.audioInputId_Playstation_4 = value;
+							device.audioInputId_Playstation_4 = value;
 							break;
 						case GameCapture_DeviceInput.PC:
-							st.audioInputId_PC = value;
+							device.audioInputId_PC = value;
 							break;
 						case GameCapture_DeviceInput.Switch:
-							st.audioInputId_Switch = value;
+							device.audioInputId_Switch = value;
 							break;
 						case GameCapture_DeviceInput.Playstation_5:
-							st.audioInputId_Playstation_5 = value;
+							device.audioInputId_Playstation_5 = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_S:
-							st.audioInputId_XBox_Series_S = value;
+							device.audioInputId_XBox_Series_S = value;
 							break;
 						case GameCapture_DeviceInput.Xbox_Series_X:
-							st.audioInputId_XBox_Series_X = value;
+							device.audioInputId_XBox_Series_X = value;
 							break;
 					}
-					// The sy copy and the flag are set on every write while st exists, even if the
+					// The deviceAudioInputId copy and the flag are set on every write while device exists, even if the
 					// id is unchanged.
-					sy = value;
+					deviceAudioInputId = value;
 					settingsChanged = true;
 				}
 			}
@@ -707,9 +707,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.videoAspectRatio;
+					return device.videoAspectRatio;
 				}
 
 				// default
@@ -717,13 +717,13 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.videoAspectRatio) return;
-					st.videoAspectRatio = value;
-					// Unlike the per-console inputs, sv is only refreshed on a real change,
+					if (value == device.videoAspectRatio) return;
+					device.videoAspectRatio = value;
+					// Unlike the per-console inputs, deviceResolution is only refreshed on a real change,
 					// because of the early return above.
-					sv = value;
+					deviceResolution = value;
 					settingsChanged = true;
 				}
 			}
@@ -733,11 +733,11 @@ namespace GameCapture
 		{
 			get
 			{
-				// Without st the factor is 1. The setter compares doubles exactly, so a recomputed
+				// Without device the factor is 1. The setter compares doubles exactly, so a recomputed
 				// value that differs only by rounding still counts as a change.
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.videoBitrateFactor;
+					return device.videoBitrateFactor;
 				}
 
 				// default
@@ -745,10 +745,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.videoBitrateFactor) return;
-					st.videoBitrateFactor = value;
+					if (value == device.videoBitrateFactor) return;
+					device.videoBitrateFactor = value;
 					settingsChanged = true;
 				}
 			}
@@ -762,9 +762,9 @@ namespace GameCapture
 		{
 			get
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					return st.videoCropping_iPad;
+					return device.videoCropping_iPad;
 				}
 
 				// default
@@ -772,10 +772,10 @@ namespace GameCapture
 			}
 			set
 			{
-				if (st != null)
+				if (device != null)
 				{ // for xml
-					if (value == st.videoCropping_iPad) return;
-					st.videoCropping_iPad = value;
+					if (value == device.videoCropping_iPad) return;
+					device.videoCropping_iPad = value;
 					settingsChanged = true;
 				}
 			}

@@ -14,10 +14,10 @@ namespace GameCapture {
             // Device properties follow one pattern. Without device settings the getter returns a
             // fixed default and the setter silently drops the value. The change flag is raised
             // only when the stored value actually differs.
-            get { return (st!=null) ? st.videoCropping_iPhone : GameCapture_Cropping.None; }
-            set { if (st!=null) {
-                    if (value != st.videoCropping_iPhone) {
-                        st.videoCropping_iPhone = value;
+            get { return (device!=null) ? device.videoCropping_iPhone : GameCapture_Cropping.None; }
+            set { if (device!=null) {
+                    if (value != device.videoCropping_iPhone) {
+                        device.videoCropping_iPhone = value;
                         settingsChanged = true;
                     }
                 }
@@ -25,10 +25,10 @@ namespace GameCapture {
         }
         public GameCapture_Cropping Device_VideoCropping_Other
         {
-            get { return (st!=null) ? st.videoCropping_Other : GameCapture_Cropping.None; }
-            set { if (st!=null) {
-                    if (value != st.videoCropping_Other) {
-                        st.videoCropping_Other = value;
+            get { return (device!=null) ? device.videoCropping_Other : GameCapture_Cropping.None; }
+            set { if (device!=null) {
+                    if (value != device.videoCropping_Other) {
+                        device.videoCropping_Other = value;
                         settingsChanged = true;
                     }
                 }
@@ -37,10 +37,10 @@ namespace GameCapture {
 
         public bool Device_AudioModeStereo
         {
-            get { return (st!=null) ? st.audioModeStereo : false; }
-            set { if (st!=null) {
-                    if (value != st.audioModeStereo) {
-                        st.audioModeStereo = value;
+            get { return (device!=null) ? device.audioModeStereo : false; }
+            set { if (device!=null) {
+                    if (value != device.audioModeStereo) {
+                        device.audioModeStereo = value;
                         settingsChanged = true;
                     }
                 }
@@ -52,25 +52,25 @@ namespace GameCapture {
             // The outs are zeroed before any early return, so a false result always comes with
             // four zeros.
             brightness = contrast = saturation = hue = 0;
-            if (st==null) return false;
+            if (device==null) return false;
 
             AppSettings_PictureSettings ps = null;
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    ps = st.pictureSettingsComponent;
+                    ps = device.pictureSettingsComponent;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    ps = st.pictureSettingsComposite;
+                    ps = device.pictureSettingsComposite;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    ps = st.pictureSettingsSVideo;
+                    ps = device.pictureSettingsSVideo;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                 // Any input other than Component, Composite or SVideo, including unknown values,
                 // maps to the HDMI picture settings.
                 default:
-                    ps = st.pictureSettingsHDMI;
+                    ps = device.pictureSettingsHDMI;
                     break;
             }
             // A missing settings block for the chosen input returns false with the zeroed outs.
@@ -86,7 +86,7 @@ namespace GameCapture {
         public bool Device_GetDefaultPictureSettings(out int brightness, out int contrast, out int saturation, out int hue)
         {
             // A new AppSettings_PictureSettings carries the constructor defaults. This method
-            // never touches st and always returns true.
+            // never touches device and always returns true.
             AppSettings_PictureSettings ps = new AppSettings_PictureSettings();
 
             brightness = ps.brightness;
@@ -98,25 +98,25 @@ namespace GameCapture {
 
         public bool Device_SetPictureSettings(VideoCapture_VideoInput videoInput, int brightness, int contrast, int saturation, int hue)
         {
-            if (st==null) return false;
+            if (device==null) return false;
 
             AppSettings_PictureSettings ps = null;
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    ps = st.pictureSettingsComponent;
+                    ps = device.pictureSettingsComponent;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    ps = st.pictureSettingsComposite;
+                    ps = device.pictureSettingsComposite;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    ps = st.pictureSettingsSVideo;
+                    ps = device.pictureSettingsSVideo;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                 // The mapping here must match the getter, so Get and Set address the same block
                 // for a given input.
                 default:
-                    ps = st.pictureSettingsHDMI;
+                    ps = device.pictureSettingsHDMI;
                     break;
             }
             // A missing block means nothing is written and false is returned.
@@ -137,19 +137,19 @@ namespace GameCapture {
 
         public double Device_GetAnalogAudioGain(VideoCapture_VideoInput videoInput, VideoCapture_AudioInput audioInput)
         {
-            if (st!=null) {
+            if (device!=null) {
                 switch (videoInput) {
                     case VideoCapture_VideoInput.Component:
-                        return st.audioGainComponentAnalog;
+                        return device.audioGainComponentAnalog;
                     case VideoCapture_VideoInput.Composite:
-                        return st.audioGainCompositeAnalog;
+                        return device.audioGainCompositeAnalog;
                     case VideoCapture_VideoInput.HDMI:
                         // For HDMI, a stored analog gain is returned only when audio comes in as
                         // Embedded_Analog. Every other HDMI audio input reports 0.0.
                         if (audioInput != VideoCapture_AudioInput.Embedded_Analog) return 0.0;
-                        else return st.audioGainHDMIAnalog;
+                        else return device.audioGainHDMIAnalog;
                     case VideoCapture_VideoInput.SVideo:
-                        return st.audioGainSVideoAnalog;
+                        return device.audioGainSVideoAnalog;
                 }
             }
             // This is returned when device settings are missing or the video input is none of the
@@ -159,21 +159,21 @@ namespace GameCapture {
 
         public double Device_GetDefaultAnalogAudioGain(VideoCapture_VideoInput videoInput, VideoCapture_AudioInput audioInput)
         {
-            // A freshly constructed AppSettings_Device supplies the defaults. This local st hides
+            // A freshly constructed AppSettings_Device supplies the defaults. This local device hides
             // the field, so stored settings are never read here.
-            AppSettings_Device st = new AppSettings_Device();
+            AppSettings_Device device = new AppSettings_Device();
 
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.Component:
-                    return st.audioGainComponentAnalog;
+                    return device.audioGainComponentAnalog;
                 case VideoCapture_VideoInput.Composite:
-                    return st.audioGainCompositeAnalog;
+                    return device.audioGainCompositeAnalog;
                 case VideoCapture_VideoInput.HDMI:
                     if (audioInput != VideoCapture_AudioInput.Embedded_Analog) return 0.0;
-                    else return st.audioGainHDMIAnalog;
+                    else return device.audioGainHDMIAnalog;
                 case VideoCapture_VideoInput.SVideo:
-                    return st.audioGainSVideoAnalog;
+                    return device.audioGainSVideoAnalog;
             }
             // An unlisted video input gets -6.0, the same fallback as the stored-gain getter.
             return -6.0;
@@ -181,23 +181,23 @@ namespace GameCapture {
 
         public bool Device_SetAnalogAudioGain(VideoCapture_VideoInput videoInput, VideoCapture_AudioInput audioInput, double audioGain)
         {
-            if (st==null) return false;
+            if (device==null) return false;
 
             switch (videoInput) {
                 case VideoCapture_VideoInput.Component:
-                    st.audioGainComponentAnalog = audioGain;
+                    device.audioGainComponentAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    st.audioGainCompositeAnalog = audioGain;
+                    device.audioGainCompositeAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.HDMI:
                     // Only Embedded_HDMI skips the write. Any other audio input on HDMI stores
                     // into the HDMI analog gain.
                     if (audioInput == VideoCapture_AudioInput.Embedded_HDMI) break;
-                    else st.audioGainHDMIAnalog = audioGain;
+                    else device.audioGainHDMIAnalog = audioGain;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    st.audioGainSVideoAnalog = audioGain;
+                    device.audioGainSVideoAnalog = audioGain;
                     break;
             }
             // The change flag is set on every call where device settings exist. It is set without
@@ -208,16 +208,16 @@ namespace GameCapture {
 
         public double Device_GetDigitalAudioGain(VideoCapture_VideoInput videoInput)
         {
-            if (st!=null) {
+            if (device!=null) {
                 switch (videoInput) {
                     case VideoCapture_VideoInput.HDMI:
-                        return st.audioGainHDMIDigital;
+                        return device.audioGainHDMIDigital;
                     case VideoCapture_VideoInput.Component:
-                        return st.audioGainComponentDigital;
+                        return device.audioGainComponentDigital;
                     case VideoCapture_VideoInput.Composite:
-                        return st.audioGainCompositeDigital;
+                        return device.audioGainCompositeDigital;
                     case VideoCapture_VideoInput.SVideo:
-                        return st.audioGainSVideoDigital;
+                        return device.audioGainSVideoDigital;
                 }
             }
             // The fallback here is 0.0, while the default-gain getter below falls back to -6.0 for
@@ -227,19 +227,19 @@ namespace GameCapture {
 
         public double Device_GetDefaultDigitalAudioGain(VideoCapture_VideoInput videoInput)
         {
-            // The local st hides the field, so only constructor defaults are read.
-            AppSettings_Device st = new AppSettings_Device();
+            // The local device hides the field, so only constructor defaults are read.
+            AppSettings_Device device = new AppSettings_Device();
 
             switch (videoInput)
             {
                 case VideoCapture_VideoInput.HDMI:
-                    return st.audioGainHDMIDigital;
+                    return device.audioGainHDMIDigital;
                 case VideoCapture_VideoInput.Component:
-                    return st.audioGainComponentDigital;
+                    return device.audioGainComponentDigital;
                 case VideoCapture_VideoInput.Composite:
-                    return st.audioGainCompositeDigital;
+                    return device.audioGainCompositeDigital;
                 case VideoCapture_VideoInput.SVideo:
-                    return st.audioGainSVideoDigital;
+                    return device.audioGainSVideoDigital;
             }
             // An unlisted video input yields -6.0.
             return -6.0;
@@ -247,20 +247,20 @@ namespace GameCapture {
 
         public bool Device_SetDigitalAudioGain(VideoCapture_VideoInput videoInput, double audioGain)
         {
-            if (st==null) return false;
+            if (device==null) return false;
 
             switch (videoInput) {
                 case VideoCapture_VideoInput.HDMI:
-                    st.audioGainHDMIDigital = audioGain;
+                    device.audioGainHDMIDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.Component:
-                    st.audioGainComponentDigital = audioGain;
+                    device.audioGainComponentDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.Composite:
-                    st.audioGainCompositeDigital = audioGain;
+                    device.audioGainCompositeDigital = audioGain;
                     break;
                 case VideoCapture_VideoInput.SVideo:
-                    st.audioGainSVideoDigital = audioGain;
+                    device.audioGainSVideoDigital = audioGain;
                     break;
             }
             // As with the analog setter, the flag is raised on every call with device settings
@@ -271,10 +271,10 @@ namespace GameCapture {
 
         public int Device_LatchDelay
         {
-            get { return (st!=null) ? st.latchDelay : 0; }
-            set { if (st!=null) {
-                    if (value != st.latchDelay) {
-                        st.latchDelay = value;
+            get { return (device!=null) ? device.latchDelay : 0; }
+            set { if (device!=null) {
+                    if (value != device.latchDelay) {
+                        device.latchDelay = value;
                         settingsChanged = true;
                     }
                 }
@@ -283,10 +283,10 @@ namespace GameCapture {
 
         public int Device_PllChargePump
         {
-            get { return (st!=null) ? st.pllChargePump : 0; }
-            set { if (st!=null) {
-                    if (value != st.pllChargePump) {
-                        st.pllChargePump = value;
+            get { return (device!=null) ? device.pllChargePump : 0; }
+            set { if (device!=null) {
+                    if (value != device.pllChargePump) {
+                        device.pllChargePump = value;
                         settingsChanged = true;
                     }
                 }
@@ -296,18 +296,18 @@ namespace GameCapture {
         public VideoCapture_ColorRange Device_HdmiInputColorRange
         {
             get { 
-                int i = (int)sz;
-                // sz is cast to int and used as an index into a 14-entry table, so only 0 to 13
+                int i = (int)deviceDeviceInput;
+                // deviceDeviceInput is cast to int and used as an index into a 14-entry table, so only 0 to 13
                 // are read. Any other value, or missing device settings, gives Limited.
-                return ((i>=0) && (i<=13) && (st!=null)) ? st.hdmiInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
+                return ((i>=0) && (i<=13) && (device!=null)) ? device.hdmiInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
             }
             set {
                 // This uses the same 0 to 13 bound as the getter. An out-of-range index or missing
                 // device settings drops the value without flagging a change.
-                int i = (int)sz;
-                if ((i>=0) && (i<=13) && (st!=null)) {
-                    if (st.hdmiInputColorRanges[i] != value) {
-                        st.hdmiInputColorRanges[i] = value;
+                int i = (int)deviceDeviceInput;
+                if ((i>=0) && (i<=13) && (device!=null)) {
+                    if (device.hdmiInputColorRanges[i] != value) {
+                        device.hdmiInputColorRanges[i] = value;
                         settingsChanged = true;
                     }
                 }
@@ -316,26 +316,26 @@ namespace GameCapture {
         public void SetDefaultHdmiColorRanges()
         {
             // Entries 0 and 9 default to Full and every other entry defaults to Limited. This
-            // writes through st with no null check, so device settings must already exist.
+            // writes through device with no null check, so device settings must already exist.
             for (int i=0;i<14;i++) {
-                if (i==0) st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
-                else if (i==9) st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
-                else st.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Limited;
+                if (i==0) device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                else if (i==9) device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                else device.hdmiInputColorRanges[i] = VideoCapture_ColorRange.Limited;
             }
         }
 
         public VideoCapture_ColorRange Device_ComponentInputColorRange
         {
             get { 
-                int i = (int)sz;
+                int i = (int)deviceDeviceInput;
                 // This has the same 0 to 13 bound and Limited fallback as the HDMI colour range.
-                return ((i>=0) && (i<=13) && (st!=null)) ? st.componentInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
+                return ((i>=0) && (i<=13) && (device!=null)) ? device.componentInputColorRanges[i] : VideoCapture_ColorRange.Limited; 
             }
             set {
-                int i = (int)sz;
-                if ((i>=0) && (i<=13) && (st!=null)) {
-                    if (st.componentInputColorRanges[i] != value) {
-                        st.componentInputColorRanges[i] = value;
+                int i = (int)deviceDeviceInput;
+                if ((i>=0) && (i<=13) && (device!=null)) {
+                    if (device.componentInputColorRanges[i] != value) {
+                        device.componentInputColorRanges[i] = value;
                         settingsChanged = true;
                     }
                 }
@@ -344,19 +344,19 @@ namespace GameCapture {
         public void SetDefaultComponentColorRanges()
         {
             // Every one of the 14 component entries defaults to Full, unlike the HDMI table. This
-            // also writes through st with no null check.
+            // also writes through device with no null check.
             for (int i=0;i<14;i++) {
-                st.componentInputColorRanges[i] = VideoCapture_ColorRange.Full;
+                device.componentInputColorRanges[i] = VideoCapture_ColorRange.Full;
             }
         }
 
 
         public bool Device_LowLatencyMode
         {
-            get { return (st!=null) ? st.lowLatencyMode : false; }
-            set { if (st!=null) {
-                    if (value != st.lowLatencyMode) {
-                        st.lowLatencyMode = value;
+            get { return (device!=null) ? device.lowLatencyMode : false; }
+            set { if (device!=null) {
+                    if (value != device.lowLatencyMode) {
+                        device.lowLatencyMode = value;
                         settingsChanged = true;
                     }
                 }
@@ -367,10 +367,10 @@ namespace GameCapture {
         {
             // -1 is returned when no device settings exist, rather than 0 as the other numeric
             // device properties return.
-            get { return (st!=null) ? st.maxCPBDelayMs : -1; }
-            set { if (st!=null) {
-                    if (value != st.maxCPBDelayMs) {
-                        st.maxCPBDelayMs = value;
+            get { return (device!=null) ? device.maxCPBDelayMs : -1; }
+            set { if (device!=null) {
+                    if (value != device.maxCPBDelayMs) {
+                        device.maxCPBDelayMs = value;
                         settingsChanged = true;
                     }
                 }
@@ -379,10 +379,10 @@ namespace GameCapture {
 
         public bool Device_AlwaysOverwriteEDID
         {
-            get { return (st!=null) ? st.alwaysOverwriteEDID : false; }
-            set { if (st!=null) {
-                    if (value != st.alwaysOverwriteEDID) {
-                        st.alwaysOverwriteEDID = value;
+            get { return (device!=null) ? device.alwaysOverwriteEDID : false; }
+            set { if (device!=null) {
+                    if (value != device.alwaysOverwriteEDID) {
+                        device.alwaysOverwriteEDID = value;
                         settingsChanged = true;
                     }
                 }
@@ -390,10 +390,10 @@ namespace GameCapture {
         }
         public bool Device_ResetPreviewOnce
         {
-            get { return (st!=null) ? st.resetPreviewOnce : false; }
-            set { if (st!=null) {
-                    if (value != st.resetPreviewOnce) {
-                        st.resetPreviewOnce = value;
+            get { return (device!=null) ? device.resetPreviewOnce : false; }
+            set { if (device!=null) {
+                    if (value != device.resetPreviewOnce) {
+                        device.resetPreviewOnce = value;
                         settingsChanged = true;
                     }
                 }
@@ -402,10 +402,10 @@ namespace GameCapture {
         public VideoCapture_UsbPipeMode Device_UsbPipeMode
         {
             // Auto is the fallback when device settings are missing.
-            get { return (st!=null) ? st.usbPipeMode : VideoCapture_UsbPipeMode.Auto; }
-            set { if (st!=null) {
-                    if (value != st.usbPipeMode) {
-                        st.usbPipeMode = value;
+            get { return (device!=null) ? device.usbPipeMode : VideoCapture_UsbPipeMode.Auto; }
+            set { if (device!=null) {
+                    if (value != device.usbPipeMode) {
+                        device.usbPipeMode = value;
                         settingsChanged = true;
                     }
                 }
@@ -414,12 +414,12 @@ namespace GameCapture {
 
         public int Device_AudioFrameBuffersize
         {
-            get { return (st!=null) ? st.audioFrameBuffersize : 0;}
-            set { if (st!=null)
+            get { return (device!=null) ? device.audioFrameBuffersize : 0;}
+            set { if (device!=null)
                 {
-                    if (value != st.audioFrameBuffersize)
+                    if (value != device.audioFrameBuffersize)
                     {
-                        st.audioFrameBuffersize = value;
+                        device.audioFrameBuffersize = value;
                         settingsChanged = true;
                     }
                 }
@@ -428,14 +428,14 @@ namespace GameCapture {
 
         public bool Device_EnableInterlacedVideo
         {
-            get { return (st!=null) ? st.enableInterlacedVideo : false; }
+            get { return (device!=null) ? device.enableInterlacedVideo : false; }
             set
             {
-                if (st!=null)
+                if (device!=null)
                 {
-                    if (value != st.enableInterlacedVideo)
+                    if (value != device.enableInterlacedVideo)
                     {
-                        st.enableInterlacedVideo = value;
+                        device.enableInterlacedVideo = value;
                         settingsChanged = true;
                     }
                 }
@@ -445,52 +445,52 @@ namespace GameCapture {
         #region YouTube settings
         public string YouTubeSelectedAccount
         {
-            // The YouTube properties dereference ss and its YouTube block without null checks, so
+            // The YouTube properties dereference settings and its YouTube block without null checks, so
             // both must exist before any access. Setters flag a change only on a real difference.
-            get { return ss.YouTube.selectedAccount; }
+            get { return settings.YouTube.selectedAccount; }
             set { 
-                if (ss.YouTube.selectedAccount != value) {
-                    ss.YouTube.selectedAccount = value;
+                if (settings.YouTube.selectedAccount != value) {
+                    settings.YouTube.selectedAccount = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeSelectedCategory
         {
-            get { return ss.YouTube.selectedCategory; }
+            get { return settings.YouTube.selectedCategory; }
             set { 
-                if (ss.YouTube.selectedCategory != value) {
-                    ss.YouTube.selectedCategory = value;
+                if (settings.YouTube.selectedCategory != value) {
+                    settings.YouTube.selectedCategory = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeTags
         {
-            get { return ss.YouTube.tags; }
+            get { return settings.YouTube.tags; }
             set { 
-                if (ss.YouTube.tags != value) {
-                    ss.YouTube.tags = value;
+                if (settings.YouTube.tags != value) {
+                    settings.YouTube.tags = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubePrivateFlag
         {
-            get { return ss.YouTube.privateFlag; }
+            get { return settings.YouTube.privateFlag; }
             set { 
-                if (ss.YouTube.privateFlag != value) {
-                    ss.YouTube.privateFlag = value;
+                if (settings.YouTube.privateFlag != value) {
+                    settings.YouTube.privateFlag = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubeAddToObvotoGaming
         {
-            get { return ss.YouTube.addToObvotoGaming; }
+            get { return settings.YouTube.addToObvotoGaming; }
             set { 
-                if (ss.YouTube.addToObvotoGaming != value) {
-                    ss.YouTube.addToObvotoGaming = value;
+                if (settings.YouTube.addToObvotoGaming != value) {
+                    settings.YouTube.addToObvotoGaming = value;
                     settingsChanged = true;
                 }
             }
@@ -500,10 +500,10 @@ namespace GameCapture {
         /// </summary>
         public int YouTubeChunkSizeBytes
         {
-            get { return ss.YouTube.chunkSizeBytes; }
+            get { return settings.YouTube.chunkSizeBytes; }
             set { 
-                if (ss.YouTube.chunkSizeBytes != value) {
-                    ss.YouTube.chunkSizeBytes= value;
+                if (settings.YouTube.chunkSizeBytes != value) {
+                    settings.YouTube.chunkSizeBytes= value;
                     settingsChanged = true;
                 }
             }
@@ -515,11 +515,11 @@ namespace GameCapture {
                 // Each read builds a new list of new AccessToken objects. Edits to the returned
                 // list are not kept until the list is assigned back.
                 List<AccessToken> accessTokens = new List<AccessToken>();
-                if (ss.YouTubeStreaming.accessTokens!=null) {
-                    // This loop variable is named st and hides the device settings field inside
+                if (settings.YouTubeStreaming.accessTokens!=null) {
+                    // This loop variable is named device and hides the device settings field inside
                     // the loop.
-                    foreach (AppSettings_AccessToken st in ss.YouTubeStreaming.accessTokens) {
-                        accessTokens.Add(new AccessToken(st.encryptedKey, st.encryptedSecret, st.name, st.displayName));
+                    foreach (AppSettings_AccessToken device in settings.YouTubeStreaming.accessTokens) {
+                        accessTokens.Add(new AccessToken(device.encryptedKey, device.encryptedSecret, device.name, device.displayName));
                     }
                 }
                 return accessTokens;
@@ -529,17 +529,17 @@ namespace GameCapture {
                 if (value != null) {
                     // If no stored token list exists, the assignment is dropped and nothing is
                     // flagged.
-                    if (ss.YouTubeStreaming.accessTokens == null) return;
+                    if (settings.YouTubeStreaming.accessTokens == null) return;
                     // The stored list is replaced wholesale, so tokens left out of value are
                     // removed.
-                    ss.YouTubeStreaming.accessTokens.Clear();
+                    settings.YouTubeStreaming.accessTokens.Clear();
                     foreach (AccessToken t in value) {
-                        AppSettings_AccessToken st = new AppSettings_AccessToken();
-                        st.encryptedKey = t.encryptedkey;
-                        st.encryptedSecret = t.encryptedSecret;
-                        st.name = t.name;
-                        st.displayName = t.displayName;
-                        ss.YouTubeStreaming.accessTokens.Add(st);
+                        AppSettings_AccessToken device = new AppSettings_AccessToken();
+                        device.encryptedKey = t.encryptedkey;
+                        device.encryptedSecret = t.encryptedSecret;
+                        device.name = t.name;
+                        device.displayName = t.displayName;
+                        settings.YouTubeStreaming.accessTokens.Add(device);
                     }
                     // The flag is set after any non-null assignment, even one with identical
                     // tokens.
@@ -551,40 +551,40 @@ namespace GameCapture {
         {
             // Unlike the upload settings, this reads the YouTubeStreaming block, which must exist
             // as well.
-            get { return ss.YouTubeStreaming.authCodeRegEx; }
+            get { return settings.YouTubeStreaming.authCodeRegEx; }
             set { 
-                if (ss.YouTubeStreaming.authCodeRegEx != value) {
-                    ss.YouTubeStreaming.authCodeRegEx = value;
+                if (settings.YouTubeStreaming.authCodeRegEx != value) {
+                    settings.YouTubeStreaming.authCodeRegEx = value;
                     settingsChanged = true;
                 }
             }
         }
         public bool YouTubeUseMonitorStream
         {
-            get { return ss.YouTubeStreaming.useMonitorStream; }
+            get { return settings.YouTubeStreaming.useMonitorStream; }
             set { 
-                if (ss.YouTubeStreaming.useMonitorStream != value) {
-                    ss.YouTubeStreaming.useMonitorStream = value;
+                if (settings.YouTubeStreaming.useMonitorStream != value) {
+                    settings.YouTubeStreaming.useMonitorStream = value;
                     settingsChanged = true;
                 }
             }
         }
         public VideoCapture_StreamingProtocol YouTubeStreamingProtocol
         {
-            get { return ss.YouTubeStreaming.streamingProtocol; }
+            get { return settings.YouTubeStreaming.streamingProtocol; }
             set { 
-                if (ss.YouTubeStreaming.streamingProtocol != value) {
-                    ss.YouTubeStreaming.streamingProtocol = value;
+                if (settings.YouTubeStreaming.streamingProtocol != value) {
+                    settings.YouTubeStreaming.streamingProtocol = value;
                     settingsChanged = true;
                 }
             }
         }
         public string YouTubeStreamingCategoryId
         {
-            get { return ss.YouTubeStreaming.categoryId; }
+            get { return settings.YouTubeStreaming.categoryId; }
             set { 
-                if (ss.YouTubeStreaming.categoryId != value) {
-                    ss.YouTubeStreaming.categoryId = value;
+                if (settings.YouTubeStreaming.categoryId != value) {
+                    settings.YouTubeStreaming.categoryId = value;
                     settingsChanged = true;
                 }
             }

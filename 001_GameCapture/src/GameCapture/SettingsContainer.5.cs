@@ -21,24 +21,24 @@ namespace GameCapture
             // means that a value really changed since it was last cleared.
             set
             {
-                if (ss.YouTubeStreaming.transitionDurationMs == value)
+                if (settings.YouTubeStreaming.transitionDurationMs == value)
                     return;
-                ss.YouTubeStreaming.transitionDurationMs = value;
+                settings.YouTubeStreaming.transitionDurationMs = value;
                 settingsChanged = true;
             }
-            get { return ss.YouTubeStreaming.transitionDurationMs; }
+            get { return settings.YouTubeStreaming.transitionDurationMs; }
         }
 
         public int YouTubeStreamingBitrateKbps
         {
             set
             {
-                if (ss.YouTubeStreaming.bitrateKbps == value)
+                if (settings.YouTubeStreaming.bitrateKbps == value)
                     return;
-                ss.YouTubeStreaming.bitrateKbps = value;
+                settings.YouTubeStreaming.bitrateKbps = value;
                 settingsChanged = true;
             }
-            get { return ss.YouTubeStreaming.bitrateKbps; }
+            get { return settings.YouTubeStreaming.bitrateKbps; }
         }
 
         /// <summary>
@@ -47,64 +47,64 @@ namespace GameCapture
         /// </summary>
         public int YouTubeStreamingMaxBitrateKbps
         {
-            get { return ss.YouTubeStreaming.maxBitrateKbps; }
+            get { return settings.YouTubeStreaming.maxBitrateKbps; }
         }
 
         public int YouTubeStreamingMaxBitrate60fpsKbps
         {
-            get { return ss.YouTubeStreaming.maxBitrate60fpsKbps; }
+            get { return settings.YouTubeStreaming.maxBitrate60fpsKbps; }
         }
 
         public VideoCapture_VidEncProfile YouTubeStreamingMaxProfile
         {
-            get { return ss.YouTubeStreaming.maxProfile; }
+            get { return settings.YouTubeStreaming.maxProfile; }
         }
 
         /// <summary>
-        /// Returns without storing anything while st is null, so a value set at that point is lost
+        /// Returns without storing anything while device is null, so a value set at that point is lost
         /// and settingsChanged stays false.
         /// </summary>
         public VideoCapture_VidEncProfile YouTubeStreamingVideoEncoderProfile
         {
             set
             {
-                if (st == null)
+                if (device == null)
                     return;
-                if (value == ss.YouTubeStreaming.videoEncoderProfileStreaming)
+                if (value == settings.YouTubeStreaming.videoEncoderProfileStreaming)
                     return;
-                ss.YouTubeStreaming.videoEncoderProfileStreaming = value;
+                settings.YouTubeStreaming.videoEncoderProfileStreaming = value;
                 settingsChanged = true;
             }
-            get { return ss.YouTubeStreaming.videoEncoderProfileStreaming; }
+            get { return settings.YouTubeStreaming.videoEncoderProfileStreaming; }
         }
 
         /// <summary>
-        /// Like the profile setter, this does nothing while st is null.
+        /// Like the profile setter, this does nothing while device is null.
         /// </summary>
         public bool YouTubeStreamingUseConstantBitrate
         {
             set
             {
-                if (st == null)
+                if (device == null)
                     return;
-                if (value == ss.YouTubeStreaming.useConstantBitrate)
+                if (value == settings.YouTubeStreaming.useConstantBitrate)
                     return;
-                ss.YouTubeStreaming.useConstantBitrate = value;
+                settings.YouTubeStreaming.useConstantBitrate = value;
                 settingsChanged = true;
             }
-            get { return ss.YouTubeStreaming.useConstantBitrate; }
+            get { return settings.YouTubeStreaming.useConstantBitrate; }
         }
 
         public bool YouTubeStreamingAllowFullFrameRate
         {
             set
             {
-                if (value == ss.YouTubeStreaming.allowFullFrameRate)
+                if (value == settings.YouTubeStreaming.allowFullFrameRate)
                     return;
-                ss.YouTubeStreaming.allowFullFrameRate = value;
+                settings.YouTubeStreaming.allowFullFrameRate = value;
                 settingsChanged = true;
             }
-            get { return ss.YouTubeStreaming.allowFullFrameRate; }
+            get { return settings.YouTubeStreaming.allowFullFrameRate; }
         }
 
         //
@@ -114,74 +114,74 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Facebook.minApiVersion == value)
+                if (settings.Facebook.minApiVersion == value)
                     return;
-                ss.Facebook.minApiVersion = value;
+                settings.Facebook.minApiVersion = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.minApiVersion; }
+            get { return settings.Facebook.minApiVersion; }
         }
 
         public bool FacebookVideoUploadEnabled
         {
             set
             {
-                if (ss.Facebook.videoUploadEnabled == value)
+                if (settings.Facebook.videoUploadEnabled == value)
                     return;
-                ss.Facebook.videoUploadEnabled = value;
+                settings.Facebook.videoUploadEnabled = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.videoUploadEnabled; }
+            get { return settings.Facebook.videoUploadEnabled; }
         }
 
         public bool FacebookVideoUploadEnabledOverrideForApi
         {
             set
             {
-                if (ss.Facebook.videoUploadEnabledOverrideForApi == value)
+                if (settings.Facebook.videoUploadEnabledOverrideForApi == value)
                     return;
-                ss.Facebook.videoUploadEnabledOverrideForApi = value;
+                settings.Facebook.videoUploadEnabledOverrideForApi = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.videoUploadEnabledOverrideForApi; }
+            get { return settings.Facebook.videoUploadEnabledOverrideForApi; }
         }
 
         public bool FacebookLiveStreamingEnabled
         {
             set
             {
-                if (ss.Facebook.liveStreamingEnabled == value)
+                if (settings.Facebook.liveStreamingEnabled == value)
                     return;
-                ss.Facebook.liveStreamingEnabled = value;
+                settings.Facebook.liveStreamingEnabled = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.liveStreamingEnabled; }
+            get { return settings.Facebook.liveStreamingEnabled; }
         }
 
         public bool FacebookUploadMediaFlag
         {
             set
             {
-                if (ss.Facebook.uploadMediaFlag == value )
+                if (settings.Facebook.uploadMediaFlag == value )
                     return;
                 
-                ss.Facebook.uploadMediaFlag = value;
+                settings.Facebook.uploadMediaFlag = value;
                 settingsChanged = true;
             }
 
-            get { return ss.Facebook.uploadMediaFlag; }
+            get { return settings.Facebook.uploadMediaFlag; }
         }
 
         public FacebookPrivacy FacebookSelectedPrivacyLevel
         {
             set
             {
-                if (ss.Facebook.selectedPrivacyLevel == value)
+                if (settings.Facebook.selectedPrivacyLevel == value)
                     return;
-                ss.Facebook.selectedPrivacyLevel = value;
+                settings.Facebook.selectedPrivacyLevel = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.selectedPrivacyLevel; }
+            get { return settings.Facebook.selectedPrivacyLevel; }
         }
 
         /// <summary>
@@ -192,12 +192,12 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Facebook.selectedAccount == value)
+                if (settings.Facebook.selectedAccount == value)
                     return;
-                ss.Facebook.selectedAccount = value;
+                settings.Facebook.selectedAccount = value;
                 settingsChanged = true;
             }
-            get { return ss.Facebook.selectedAccount; }
+            get { return settings.Facebook.selectedAccount; }
         }
 
         //
@@ -211,12 +211,12 @@ namespace GameCapture
             {
                 if (value == null)
                     return;
-                if (ss.FacebookStreaming.accessTokens == null)
+                if (settings.FacebookStreaming.accessTokens == null)
                     return;
                 // Replaces the whole stored list, so tokens left out of value are dropped.
                 // settingsChanged is set even when the new list equals the old one, because no
                 // comparison is made.
-                ss.FacebookStreaming.accessTokens.Clear();
+                settings.FacebookStreaming.accessTokens.Clear();
                 foreach (var v in value)
                 {
                     // Each token is copied into a new settings entry, so later edits to the
@@ -226,7 +226,7 @@ namespace GameCapture
                     at.encryptedSecret = v.encryptedSecret;
                     at.name = v.name;
                     at.displayName = v.displayName;
-                    ss.FacebookStreaming.accessTokens.Add(at);
+                    settings.FacebookStreaming.accessTokens.Add(at);
                 }
 
                 settingsChanged = true;
@@ -237,9 +237,9 @@ namespace GameCapture
             get
             {
                 List<AccessToken> copy = new List<AccessToken>();
-                if (ss.FacebookStreaming.accessTokens != null)
+                if (settings.FacebookStreaming.accessTokens != null)
                 {
-                    foreach (AppSettings_AccessToken at in ss.FacebookStreaming.accessTokens)
+                    foreach (AppSettings_AccessToken at in settings.FacebookStreaming.accessTokens)
                     {
                         copy.Add(new AccessToken(at.encryptedKey, at.encryptedSecret, at.name, at.displayName));
                     }
@@ -252,123 +252,123 @@ namespace GameCapture
         {
             set
             {
-                if (ss.FacebookStreaming.bitrateKbps == value)
+                if (settings.FacebookStreaming.bitrateKbps == value)
                     return;
-                ss.FacebookStreaming.bitrateKbps = value;
+                settings.FacebookStreaming.bitrateKbps = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.bitrateKbps; }
+            get { return settings.FacebookStreaming.bitrateKbps; }
         }
 
         public int FacebookStreamingMaxBitrateKbps
         {
-            get { return ss.FacebookStreaming.maxBitrateKbps; }
+            get { return settings.FacebookStreaming.maxBitrateKbps; }
         }
 
         public int FacebookStreamingMaxBitrate60fpsKbps
         {
-            get { return ss.FacebookStreaming.maxBitrate60fpsKbps; }
+            get { return settings.FacebookStreaming.maxBitrate60fpsKbps; }
         }
 
         public VideoCapture_VidEncProfile FacebookStreamingMaxProfile
         {
-            get { return ss.FacebookStreaming.maxProfile; }
+            get { return settings.FacebookStreaming.maxProfile; }
         }
 
         /// <summary>
-        /// Returns without storing anything while st is null, so the value is not kept and
+        /// Returns without storing anything while device is null, so the value is not kept and
         /// settingsChanged stays false.
         /// </summary>
         public VideoCapture_VidEncProfile FacebookStreamingVideoEncoderProfile
         {
             set
             {
-                if (st == null)
+                if (device == null)
                     return;
-                if (value == ss.FacebookStreaming.videoEncoderProfileStreaming)
+                if (value == settings.FacebookStreaming.videoEncoderProfileStreaming)
                     return;
-                ss.FacebookStreaming.videoEncoderProfileStreaming = value;
+                settings.FacebookStreaming.videoEncoderProfileStreaming = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.videoEncoderProfileStreaming; }
+            get { return settings.FacebookStreaming.videoEncoderProfileStreaming; }
         }
 
         /// <summary>
-        /// Does nothing while st is null. Otherwise the value is stored only when it differs from
+        /// Does nothing while device is null. Otherwise the value is stored only when it differs from
         /// the current one.
         /// </summary>
         public bool FacebookStreamingUseConstantBitrate
         {
             set
             {
-                if (st == null)
+                if (device == null)
                     return;
-                if (value == ss.FacebookStreaming.useConstantBitrate)
+                if (value == settings.FacebookStreaming.useConstantBitrate)
                     return;
-                ss.FacebookStreaming.useConstantBitrate = value;
+                settings.FacebookStreaming.useConstantBitrate = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.useConstantBitrate; }
+            get { return settings.FacebookStreaming.useConstantBitrate; }
         }
 
         public VideoCapture_StreamingProtocol FacebookStreamingProtocol
         {
             set
             {
-                if (ss.FacebookStreaming.streamingProtocol == value)
+                if (settings.FacebookStreaming.streamingProtocol == value)
                     return;
-                ss.FacebookStreaming.streamingProtocol = value;
+                settings.FacebookStreaming.streamingProtocol = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.streamingProtocol; }
+            get { return settings.FacebookStreaming.streamingProtocol; }
         }
 
         public bool FacebookStreamingAllowFullFrameRate
         {
             set
             {
-                if (value == ss.FacebookStreaming.allowFullFrameRate)
+                if (value == settings.FacebookStreaming.allowFullFrameRate)
                     return;
-                ss.FacebookStreaming.allowFullFrameRate = value;
+                settings.FacebookStreaming.allowFullFrameRate = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.allowFullFrameRate; }
+            get { return settings.FacebookStreaming.allowFullFrameRate; }
         }
 
         public StreamingPrivacy FacebookStreamingPrivacy
         {
             set
             {
-                if (ss.FacebookStreaming.privacy == value)
+                if (settings.FacebookStreaming.privacy == value)
                     return;
-                ss.FacebookStreaming.privacy = value;
+                settings.FacebookStreaming.privacy = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.privacy; }
+            get { return settings.FacebookStreaming.privacy; }
         }
 
         public bool FacebookStreamingArchive
         {
             set
             {
-                if (ss.FacebookStreaming.archive == value)
+                if (settings.FacebookStreaming.archive == value)
                     return;
-                ss.FacebookStreaming.archive = value;
+                settings.FacebookStreaming.archive = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.archive; }
+            get { return settings.FacebookStreaming.archive; }
         }
 
         public bool FacebookStreamingForceSquarePixels
         {
             set
             {
-                if (ss.FacebookStreaming.forceSquarePixels == value)
+                if (settings.FacebookStreaming.forceSquarePixels == value)
                     return;
-                ss.FacebookStreaming.forceSquarePixels = value;
+                settings.FacebookStreaming.forceSquarePixels = value;
                 settingsChanged = true;
             }
-            get { return ss.FacebookStreaming.forceSquarePixels; }
+            get { return settings.FacebookStreaming.forceSquarePixels; }
         }
         
         //
@@ -378,24 +378,24 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Twitter.selectedProviderId == value)
+                if (settings.Twitter.selectedProviderId == value)
                     return;
-                ss.Twitter.selectedProviderId = value;
+                settings.Twitter.selectedProviderId = value;
                 settingsChanged = true;
             }
-            get { return ss.Twitter.selectedProviderId; }
+            get { return settings.Twitter.selectedProviderId; }
         }
 
         public string TwitterSelectedScreenName
         {
             set
             {
-                if (ss.Twitter.selectedScreenName == value)
+                if (settings.Twitter.selectedScreenName == value)
                     return;
-                ss.Twitter.selectedScreenName = value;
+                settings.Twitter.selectedScreenName = value;
                 settingsChanged = true;
             }
-            get { return ss.Twitter.selectedScreenName; }
+            get { return settings.Twitter.selectedScreenName; }
         }
 
         /// <summary>
@@ -405,12 +405,12 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Twitter.preferredUploadChunkSizeInByte == value)
+                if (settings.Twitter.preferredUploadChunkSizeInByte == value)
                     return;
-                ss.Twitter.preferredUploadChunkSizeInByte = value;
+                settings.Twitter.preferredUploadChunkSizeInByte = value;
                 settingsChanged = true;
             }
-            get { return ss.Twitter.preferredUploadChunkSizeInByte; }
+            get { return settings.Twitter.preferredUploadChunkSizeInByte; }
         }
 
         public List<AccessToken> TwitterAccessTokens
@@ -421,11 +421,11 @@ namespace GameCapture
             {
                 if (value == null)
                     return;
-                if (ss.Twitter.accessTokens == null)
+                if (settings.Twitter.accessTokens == null)
                     return;
                 // Clears and refills the stored list, then always sets settingsChanged, even if
                 // the content is the same.
-                ss.Twitter.accessTokens.Clear();
+                settings.Twitter.accessTokens.Clear();
                 foreach (var v in value)
                 {
                     // Only the key, the secret and the name are copied into the stored entry here.
@@ -433,7 +433,7 @@ namespace GameCapture
                     at.encryptedKey = v.encryptedkey;
                     at.encryptedSecret = v.encryptedSecret;
                     at.name = v.name;
-                    ss.Twitter.accessTokens.Add(at);
+                    settings.Twitter.accessTokens.Add(at);
                 }
 
                 settingsChanged = true;
@@ -443,9 +443,9 @@ namespace GameCapture
             get
             {
                 List<AccessToken> accessTokens = new List<AccessToken>();
-                if (ss.Twitter.accessTokens != null)
+                if (settings.Twitter.accessTokens != null)
                 {
-                    foreach (AppSettings_AccessToken sat in ss.Twitter.accessTokens)
+                    foreach (AppSettings_AccessToken sat in settings.Twitter.accessTokens)
                     {
                         accessTokens.Add(new AccessToken(sat.encryptedKey, sat.encryptedSecret, sat.name, sat.displayName));
                     }
@@ -461,12 +461,12 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Twitter.pinRegEx == value)
+                if (settings.Twitter.pinRegEx == value)
                     return;
-                ss.Twitter.pinRegEx = value;
+                settings.Twitter.pinRegEx = value;
                 settingsChanged = true;
             }
-            get { return ss.Twitter.pinRegEx; }
+            get { return settings.Twitter.pinRegEx; }
         }
 
         //
@@ -476,12 +476,12 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Twitter.selectedProviderId == value)
+                if (settings.Twitter.selectedProviderId == value)
                     return;
-                ss.Twitter.selectedProviderId = value;
+                settings.Twitter.selectedProviderId = value;
                 settingsChanged = true;
             }
-            get { return ss.Twitter.selectedProviderId; }
+            get { return settings.Twitter.selectedProviderId; }
         }
 
         //
@@ -491,24 +491,24 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.selectedScreenName == value)
+                if (settings.Streaming.selectedScreenName == value)
                     return;
-                ss.Streaming.selectedScreenName = value;
+                settings.Streaming.selectedScreenName = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.selectedScreenName; }
+            get { return settings.Streaming.selectedScreenName; }
         }
 
         public GameCapture_StreamingProvider StreamingSelectedProvider
         {
             set
             {
-                if (ss.Streaming.selectedProvider == value)
+                if (settings.Streaming.selectedProvider == value)
                     return;
-                ss.Streaming.selectedProvider = value;
+                settings.Streaming.selectedProvider = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.selectedProvider; }
+            get { return settings.Streaming.selectedProvider; }
         }
 
         /// <summary>
@@ -803,12 +803,12 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.privacy == value)
+                if (settings.Streaming.privacy == value)
                     return;
-                ss.Streaming.privacy = value;
+                settings.Streaming.privacy = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.privacy; }
+            get { return settings.Streaming.privacy; }
         }
 
         /// <summary>
@@ -818,24 +818,24 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.delayStreamMs == value)
+                if (settings.Streaming.delayStreamMs == value)
                     return;
-                ss.Streaming.delayStreamMs = value;
+                settings.Streaming.delayStreamMs = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.delayStreamMs; }
+            get { return settings.Streaming.delayStreamMs; }
         }
 
         public bool StreamingRecording
         {
             set
             {
-                if (ss.Streaming.recordStream == value)
+                if (settings.Streaming.recordStream == value)
                     return;
-                ss.Streaming.recordStream = value;
+                settings.Streaming.recordStream = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.recordStream; }
+            get { return settings.Streaming.recordStream; }
         }
 
         /// <summary>
@@ -846,25 +846,25 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.videoDecoderMode != value)
+                if (settings.Streaming.videoDecoderMode != value)
                 {
-                    ss.Streaming.videoDecoderMode = value;
+                    settings.Streaming.videoDecoderMode = value;
                     settingsChanged = true;
                 }
             }
-            get { return ss.Streaming.videoDecoderMode; }
+            get { return settings.Streaming.videoDecoderMode; }
         }
 
         public VIDEO_CAPTURE_VID_ENC_MODE StreamingVideoEncoderMode
         {
             set
             {
-                if (ss.Streaming.videoEncoderMode == value)
+                if (settings.Streaming.videoEncoderMode == value)
                     return;
-                ss.Streaming.videoEncoderMode = value;
+                settings.Streaming.videoEncoderMode = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.videoEncoderMode; }
+            get { return settings.Streaming.videoEncoderMode; }
         }
 
         /// <summary>
@@ -874,24 +874,24 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.videoEncoderGpuIndex == value)
+                if (settings.Streaming.videoEncoderGpuIndex == value)
                     return;
-                ss.Streaming.videoEncoderGpuIndex = value;
+                settings.Streaming.videoEncoderGpuIndex = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.videoEncoderGpuIndex; }
+            get { return settings.Streaming.videoEncoderGpuIndex; }
         }
 
         public int StreamingVideoEncoderQuality
         {
             set
             {
-                if (ss.Streaming.videoEncoderQuality == value)
+                if (settings.Streaming.videoEncoderQuality == value)
                     return;
-                ss.Streaming.videoEncoderQuality = value;
+                settings.Streaming.videoEncoderQuality = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.videoEncoderQuality; }
+            get { return settings.Streaming.videoEncoderQuality; }
         }
 
         /// <summary>
@@ -901,24 +901,24 @@ namespace GameCapture
         {
             set
             {
-                if (ss.Streaming.videoEncoderMaxQuality == value)
+                if (settings.Streaming.videoEncoderMaxQuality == value)
                     return;
-                ss.Streaming.videoEncoderMaxQuality = value;
+                settings.Streaming.videoEncoderMaxQuality = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.videoEncoderMaxQuality; }
+            get { return settings.Streaming.videoEncoderMaxQuality; }
         }
 
         public VideoCapture_AudEncProvider StreamingAudioEncoderProvider
         {
             set
             {
-                if (ss.Streaming.audioEncoderProvider == value)
+                if (settings.Streaming.audioEncoderProvider == value)
                     return;
-                ss.Streaming.audioEncoderProvider = value;
+                settings.Streaming.audioEncoderProvider = value;
                 settingsChanged = true;
             }
-            get { return ss.Streaming.audioEncoderProvider; }
+            get { return settings.Streaming.audioEncoderProvider; }
         }
     }
 }

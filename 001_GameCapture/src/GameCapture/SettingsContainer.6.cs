@@ -9,75 +9,75 @@ namespace GameCapture
     {
         public bool StreamingTransferDataOnGpu
         {
-            get { return ss.Streaming.transferDataOnGpu; }
+            get { return settings.Streaming.transferDataOnGpu; }
             // Every scalar setter here follows the same rule: assigning the current value returns
             // early, so settingsChanged is set only on a real change and a save is not triggered
             // needlessly.
-            set { if (ss.Streaming.transferDataOnGpu == value) return; ss.Streaming.transferDataOnGpu = value; settingsChanged = true; }
+            set { if (settings.Streaming.transferDataOnGpu == value) return; settings.Streaming.transferDataOnGpu = value; settingsChanged = true; }
         }
         public bool StreamingAllow1080p60WithStreamCommand
         {
-            get { return ss.Streaming.allow1080p60WithStreamCommand; }
-            set { if (ss.Streaming.allow1080p60WithStreamCommand == value) return; ss.Streaming.allow1080p60WithStreamCommand = value; settingsChanged = true; }
+            get { return settings.Streaming.allow1080p60WithStreamCommand; }
+            set { if (settings.Streaming.allow1080p60WithStreamCommand == value) return; settings.Streaming.allow1080p60WithStreamCommand = value; settingsChanged = true; }
         }
         public string StreamingVideoEncoderParameters
         {
-            get { return ss.Streaming.videoEncoderParameters; }
+            get { return settings.Streaming.videoEncoderParameters; }
             // String == compares by value, so re-assigning equal text is not a change. Null and an
             // empty string count as different values.
-            set { if (ss.Streaming.videoEncoderParameters == value) return; ss.Streaming.videoEncoderParameters = value; settingsChanged = true; }
+            set { if (settings.Streaming.videoEncoderParameters == value) return; settings.Streaming.videoEncoderParameters = value; settingsChanged = true; }
         }
         public bool StreamingShowAllVideoEncoders
         {
-            get { return ss.Streaming.showAllVideoEncoders; }
-            set { if (ss.Streaming.showAllVideoEncoders == value) return; ss.Streaming.showAllVideoEncoders = value; settingsChanged = true; }
+            get { return settings.Streaming.showAllVideoEncoders; }
+            set { if (settings.Streaming.showAllVideoEncoders == value) return; settings.Streaming.showAllVideoEncoders = value; settingsChanged = true; }
         }
 
 
         public VideoCapture_StreamingProtocol TwitchStreamingProtocol
         {
-            get { return ss.Twitch.streamingProtocol; }
-            set { if (ss.Twitch.streamingProtocol == value) return; ss.Twitch.streamingProtocol = value; settingsChanged = true; }
+            get { return settings.Twitch.streamingProtocol; }
+            set { if (settings.Twitch.streamingProtocol == value) return; settings.Twitch.streamingProtocol = value; settingsChanged = true; }
         }
         public bool TwitchUseConstantBitrate
         {
-            get { return ss.Twitch.useConstantBitrate; }
-            set { if (ss.Twitch.useConstantBitrate == value) return; ss.Twitch.useConstantBitrate = value; settingsChanged = true; }
+            get { return settings.Twitch.useConstantBitrate; }
+            set { if (settings.Twitch.useConstantBitrate == value) return; settings.Twitch.useConstantBitrate = value; settingsChanged = true; }
         }
         public string TwitchTFARegEx
         {
-            get { return ss.Twitch.tfaRegEx; }
-            set { if (ss.Twitch.tfaRegEx == value) return; ss.Twitch.tfaRegEx = value; settingsChanged = true; }
+            get { return settings.Twitch.tfaRegEx; }
+            set { if (settings.Twitch.tfaRegEx == value) return; settings.Twitch.tfaRegEx = value; settingsChanged = true; }
         }
         public string TwitchSelectedServerUrl
         {
-            get { return ss.Twitch.selectedServerUrl; }
-            set { if (ss.Twitch.selectedServerUrl == value) return; ss.Twitch.selectedServerUrl = value; settingsChanged = true; }
+            get { return settings.Twitch.selectedServerUrl; }
+            set { if (settings.Twitch.selectedServerUrl == value) return; settings.Twitch.selectedServerUrl = value; settingsChanged = true; }
         }
         public string TwitchStatusText
         {
-            get { return ss.Twitch.statusText; }
-            set { if (ss.Twitch.statusText == value) return; ss.Twitch.statusText = value; settingsChanged = true; }
+            get { return settings.Twitch.statusText; }
+            set { if (settings.Twitch.statusText == value) return; settings.Twitch.statusText = value; settingsChanged = true; }
         }
         public List<string> TwitchAutoCompleteStatusText
         {
-            get { return ss.Twitch.autoCompleteStatusText; }
+            get { return settings.Twitch.autoCompleteStatusText; }
             // The comparison is by reference. Editing the list returned by the getter in place and
             // assigning that same instance back does not set settingsChanged, even though the
             // contents changed.
-            set { if (ss.Twitch.autoCompleteStatusText == value) return; ss.Twitch.autoCompleteStatusText = value; settingsChanged = true; }
+            set { if (settings.Twitch.autoCompleteStatusText == value) return; settings.Twitch.autoCompleteStatusText = value; settingsChanged = true; }
         }
         public bool TwitchUseOauthLogin
         {
-            get { return ss.Twitch.useOauthLogin; }
-            set { if (ss.Twitch.useOauthLogin == value) return; ss.Twitch.useOauthLogin = value; settingsChanged = true; }
+            get { return settings.Twitch.useOauthLogin; }
+            set { if (settings.Twitch.useOauthLogin == value) return; settings.Twitch.useOauthLogin = value; settingsChanged = true; }
         }
         public List<StreamingServer> TwitchCustomServers
         {
-            get { return ss.Twitch.customServers; }
+            get { return settings.Twitch.customServers; }
             // This is a reference comparison, as for TwitchAutoCompleteStatusText. In-place edits
             // to the list are not flagged as changes. Only assigning a different list instance is.
-            set { if (ss.Twitch.customServers == value) return; ss.Twitch.customServers = value; settingsChanged = true; }
+            set { if (settings.Twitch.customServers == value) return; settings.Twitch.customServers = value; settingsChanged = true; }
         }
         public List<AccessToken> TwitchAccessTokens
         {
@@ -88,7 +88,7 @@ namespace GameCapture
                 // settings. Callers must assign the edited list back through the setter. A null
                 // stored list yields an empty list, not null.
                 List<AccessToken> ret = new List<AccessToken>();
-                if (ss.Twitch.accessTokens != null) foreach (AppSettings_AccessToken t in ss.Twitch.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
+                if (settings.Twitch.accessTokens != null) foreach (AppSettings_AccessToken t in settings.Twitch.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
                 return ret;
             }
             set
@@ -98,10 +98,10 @@ namespace GameCapture
                 // If the stored list is null, nothing is written and nothing is flagged as
                 // changed. The setter never creates the list, so tokens assigned at that point are
                 // dropped silently.
-                if (ss.Twitch.accessTokens == null) return;
+                if (settings.Twitch.accessTokens == null) return;
                 // The setter replaces the whole list: clear, then copy each token field by field.
                 // An empty value therefore removes every saved token.
-                ss.Twitch.accessTokens.Clear();
+                settings.Twitch.accessTokens.Clear();
                 foreach (AccessToken a in value)
                 {
                     AppSettings_AccessToken appSettingsToken = new AppSettings_AccessToken();
@@ -110,7 +110,7 @@ namespace GameCapture
                     appSettingsToken.name = a.name;
                     appSettingsToken.displayName = a.displayName;
 
-                    ss.Twitch.accessTokens.Add(appSettingsToken);
+                    settings.Twitch.accessTokens.Add(appSettingsToken);
                 }
                 // Unlike the scalar setters, this one has no equality check. Assigning the same
                 // tokens again still marks the settings as modified.
@@ -119,8 +119,8 @@ namespace GameCapture
         }
         public int TwitchBitrateKbps
         {
-            get { return ss.Twitch.bitrateKbps; }
-            set { if (ss.Twitch.bitrateKbps == value) return; ss.Twitch.bitrateKbps = value; settingsChanged = true; }
+            get { return settings.Twitch.bitrateKbps; }
+            set { if (settings.Twitch.bitrateKbps == value) return; settings.Twitch.bitrateKbps = value; settingsChanged = true; }
         }
         /// <summary>
         /// Read-only: the limit comes from the stored service settings and cannot be changed
@@ -128,36 +128,36 @@ namespace GameCapture
         /// </summary>
         public int TwitchMaxBitrateKbps
         {
-            get { return ss.Twitch.maxBitrateKbps; }
+            get { return settings.Twitch.maxBitrateKbps; }
         }
         public int TwitchMaxBitrate60fpsKbps
         {
-            get { return ss.Twitch.maxBitrate60fpsKbps; }
+            get { return settings.Twitch.maxBitrate60fpsKbps; }
         }
         /// <summary>
         /// Read-only ceiling for TwitchVideoEncoderProfile. The profile setter does not enforce it.
         /// </summary>
         public VideoCapture_VidEncProfile TwitchMaxProfile
         {
-            get { return ss.Twitch.maxProfile; }
+            get { return settings.Twitch.maxProfile; }
         }
         public VideoCapture_VidEncProfile TwitchVideoEncoderProfile
         {
-            get { return ss.Twitch.videoEncoderProfileStreaming; }
-            // The assignment is skipped while st is null, so setting the profile at that point is
+            get { return settings.Twitch.videoEncoderProfileStreaming; }
+            // The assignment is skipped while device is null, so setting the profile at that point is
             // a silent no-op with no change flag.
-            set { if (st == null || value == ss.Twitch.videoEncoderProfileStreaming) return; ss.Twitch.videoEncoderProfileStreaming = value; settingsChanged = true; }
+            set { if (device == null || value == settings.Twitch.videoEncoderProfileStreaming) return; settings.Twitch.videoEncoderProfileStreaming = value; settingsChanged = true; }
         }
         public bool TwitchAllowFullFrameRate
         {
-            get { return ss.Twitch.allowFullFrameRate; }
-            set { if (value == ss.Twitch.allowFullFrameRate) return; ss.Twitch.allowFullFrameRate = value; settingsChanged = true; }
+            get { return settings.Twitch.allowFullFrameRate; }
+            set { if (value == settings.Twitch.allowFullFrameRate) return; settings.Twitch.allowFullFrameRate = value; settingsChanged = true; }
         }
 
         public string CustomRtmpSelectedServerUrl
         {
-            get { return ss.CustomRtmp.selectedServerUrl; }
-            set { if (ss.CustomRtmp.selectedServerUrl == value) return; ss.CustomRtmp.selectedServerUrl = value; settingsChanged = true; }
+            get { return settings.CustomRtmp.selectedServerUrl; }
+            set { if (settings.CustomRtmp.selectedServerUrl == value) return; settings.CustomRtmp.selectedServerUrl = value; settingsChanged = true; }
         }
         public List<AccessToken> CustomRtmpAccessTokens
         {
@@ -166,7 +166,7 @@ namespace GameCapture
                 List<AccessToken> ret = new List<AccessToken>();
                 // The same copy semantics as TwitchAccessTokens apply: the result is a detached
                 // list, and a null stored list yields an empty one.
-                if (ss.CustomRtmp.accessTokens != null) foreach (AppSettings_AccessToken t in ss.CustomRtmp.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
+                if (settings.CustomRtmp.accessTokens != null) foreach (AppSettings_AccessToken t in settings.CustomRtmp.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
                 return ret;
             }
             set
@@ -175,8 +175,8 @@ namespace GameCapture
                 // untouched. Otherwise the stored list is replaced, and the settings are always
                 // marked modified.
                 if (value == null) return;
-                if (ss.CustomRtmp.accessTokens == null) return;
-                ss.CustomRtmp.accessTokens.Clear();
+                if (settings.CustomRtmp.accessTokens == null) return;
+                settings.CustomRtmp.accessTokens.Clear();
                 foreach (AccessToken a in value)
                 {
                     AppSettings_AccessToken appSettingsToken = new AppSettings_AccessToken();
@@ -185,58 +185,58 @@ namespace GameCapture
                     appSettingsToken.name = a.name;
                     appSettingsToken.displayName = a.displayName;
 
-                    ss.CustomRtmp.accessTokens.Add(appSettingsToken);
+                    settings.CustomRtmp.accessTokens.Add(appSettingsToken);
                 }
                 settingsChanged = true;
             }
         }
         public int CustomRtmpBitrateKbps
         {
-            get { return ss.CustomRtmp.bitrateKbps; }
-            set { if (ss.CustomRtmp.bitrateKbps == value) return; ss.CustomRtmp.bitrateKbps = value; settingsChanged = true; }
+            get { return settings.CustomRtmp.bitrateKbps; }
+            set { if (settings.CustomRtmp.bitrateKbps == value) return; settings.CustomRtmp.bitrateKbps = value; settingsChanged = true; }
         }
         public int CustomRtmpMaxBitrateKbps
         {
-            get { return ss.CustomRtmp.maxBitrateKbps; }
+            get { return settings.CustomRtmp.maxBitrateKbps; }
         }
         public int CustomRtmpMaxBitrate60fpsKbps
         {
-            get { return ss.CustomRtmp.maxBitrate60fpsKbps; }
+            get { return settings.CustomRtmp.maxBitrate60fpsKbps; }
         }
         public VideoCapture_VidEncProfile CustomRtmpMaxProfile
         {
-            get { return ss.CustomRtmp.maxProfile; }
+            get { return settings.CustomRtmp.maxProfile; }
         }
         public VideoCapture_VidEncProfile CustomRtmpVideoEncoderProfile
         {
-            get { return ss.CustomRtmp.videoEncoderProfileStreaming; }
-            // This is ignored while st is null, like the other encoder-profile setters.
-            set { if (st == null || value == ss.CustomRtmp.videoEncoderProfileStreaming) return; ss.CustomRtmp.videoEncoderProfileStreaming = value; settingsChanged = true; }
+            get { return settings.CustomRtmp.videoEncoderProfileStreaming; }
+            // This is ignored while device is null, like the other encoder-profile setters.
+            set { if (device == null || value == settings.CustomRtmp.videoEncoderProfileStreaming) return; settings.CustomRtmp.videoEncoderProfileStreaming = value; settingsChanged = true; }
         }
         public bool CustomRtmpUseConstantBitrate
         {
-            get { return ss.CustomRtmp.useConstantBitrate; }
-            // This setter also bails out while st is null. The Twitch constant-bitrate setter has
+            get { return settings.CustomRtmp.useConstantBitrate; }
+            // This setter also bails out while device is null. The Twitch constant-bitrate setter has
             // no such guard, so the behaviour differs per service.
-            set { if (st == null || value == ss.CustomRtmp.useConstantBitrate) return; ss.CustomRtmp.useConstantBitrate = value; settingsChanged = true; }
+            set { if (device == null || value == settings.CustomRtmp.useConstantBitrate) return; settings.CustomRtmp.useConstantBitrate = value; settingsChanged = true; }
         }
         public VideoCapture_StreamingProtocol CustomRtmpStreamingProtocol
         {
-            get { return ss.CustomRtmp.streamingProtocol; }
-            set { if (ss.CustomRtmp.streamingProtocol == value) return; ss.CustomRtmp.streamingProtocol = value; settingsChanged = true; }
+            get { return settings.CustomRtmp.streamingProtocol; }
+            set { if (settings.CustomRtmp.streamingProtocol == value) return; settings.CustomRtmp.streamingProtocol = value; settingsChanged = true; }
         }
         public bool CustomRtmpAllowFullFrameRate
         {
-            get { return ss.CustomRtmp.allowFullFrameRate; }
-            set { if (value == ss.CustomRtmp.allowFullFrameRate) return; ss.CustomRtmp.allowFullFrameRate = value; settingsChanged = true; }
+            get { return settings.CustomRtmp.allowFullFrameRate; }
+            set { if (value == settings.CustomRtmp.allowFullFrameRate) return; settings.CustomRtmp.allowFullFrameRate = value; settingsChanged = true; }
         }
 
 
 
         public string UstreamSelectedServerUrl
         {
-            get { return ss.Ustream.selectedServerUrl; }
-            set { if (ss.Ustream.selectedServerUrl == value) return; ss.Ustream.selectedServerUrl = value; settingsChanged = true; }
+            get { return settings.Ustream.selectedServerUrl; }
+            set { if (settings.Ustream.selectedServerUrl == value) return; settings.Ustream.selectedServerUrl = value; settingsChanged = true; }
         }
         public List<AccessToken> UstreamAccessTokens
         {
@@ -245,7 +245,7 @@ namespace GameCapture
                 List<AccessToken> ret = new List<AccessToken>();
                 // This returns a fresh copy. Edits reach the settings only when the list is
                 // assigned back.
-                if (ss.Ustream.accessTokens != null) foreach (AppSettings_AccessToken t in ss.Ustream.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
+                if (settings.Ustream.accessTokens != null) foreach (AppSettings_AccessToken t in settings.Ustream.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
                 return ret;
             }
             set
@@ -253,8 +253,8 @@ namespace GameCapture
                 if (value == null) return;
                 // No tokens are stored if the stored list is null, and the settings are not
                 // flagged as modified.
-                if (ss.Ustream.accessTokens == null) return;
-                ss.Ustream.accessTokens.Clear();
+                if (settings.Ustream.accessTokens == null) return;
+                settings.Ustream.accessTokens.Clear();
                 foreach (AccessToken a in value)   
                 {
                     AppSettings_AccessToken appSettingsToken = new AppSettings_AccessToken();
@@ -263,55 +263,55 @@ namespace GameCapture
                     appSettingsToken.name = a.name;
                     appSettingsToken.displayName = a.displayName;
 
-                    ss.Ustream.accessTokens.Add(appSettingsToken);
+                    settings.Ustream.accessTokens.Add(appSettingsToken);
                 }
                 settingsChanged = true;
             }
         }
         public int UstreamBitrateKbps
         {
-            get { return ss.Ustream.bitrateKbps; }
-            set { if (ss.Ustream.bitrateKbps == value) return; ss.Ustream.bitrateKbps = value; settingsChanged = true; }
+            get { return settings.Ustream.bitrateKbps; }
+            set { if (settings.Ustream.bitrateKbps == value) return; settings.Ustream.bitrateKbps = value; settingsChanged = true; }
         }
         public int UstreamMaxBitrateKbps
         {
-            get { return ss.Ustream.maxBitrateKbps; }
+            get { return settings.Ustream.maxBitrateKbps; }
         }
         public int UstreamMaxBitrate60fpsKbps
         {
-            get { return ss.Ustream.maxBitrate60fpsKbps; }
+            get { return settings.Ustream.maxBitrate60fpsKbps; }
         }
         public VideoCapture_VidEncProfile UstreamMaxProfile
         {
-            get { return ss.Ustream.maxProfile; }
+            get { return settings.Ustream.maxProfile; }
         }
         public VideoCapture_VidEncProfile UstreamVideoEncoderProfile
         {
-            get { return ss.Ustream.videoEncoderProfileStreaming; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.Ustream.videoEncoderProfileStreaming) return; ss.Ustream.videoEncoderProfileStreaming = value; settingsChanged = true; }
+            get { return settings.Ustream.videoEncoderProfileStreaming; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.Ustream.videoEncoderProfileStreaming) return; settings.Ustream.videoEncoderProfileStreaming = value; settingsChanged = true; }
         }
         public bool UstreamUseConstantBitrate
         {
-            get { return ss.Ustream.useConstantBitrate; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.Ustream.useConstantBitrate) return; ss.Ustream.useConstantBitrate = value; settingsChanged = true; }
+            get { return settings.Ustream.useConstantBitrate; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.Ustream.useConstantBitrate) return; settings.Ustream.useConstantBitrate = value; settingsChanged = true; }
         }
         public VideoCapture_StreamingProtocol UstreamStreamingProtocol
         {
-            get { return ss.Ustream.streamingProtocol; }
-            set { if (ss.Ustream.streamingProtocol == value) return; ss.Ustream.streamingProtocol = value; settingsChanged = true; }
+            get { return settings.Ustream.streamingProtocol; }
+            set { if (settings.Ustream.streamingProtocol == value) return; settings.Ustream.streamingProtocol = value; settingsChanged = true; }
         }
         public bool UstreamAllowFullFrameRate
         {
-            get { return ss.Ustream.allowFullFrameRate; }
-            set { if (value == ss.Ustream.allowFullFrameRate) return; ss.Ustream.allowFullFrameRate = value; settingsChanged = true; }
+            get { return settings.Ustream.allowFullFrameRate; }
+            set { if (value == settings.Ustream.allowFullFrameRate) return; settings.Ustream.allowFullFrameRate = value; settingsChanged = true; }
         }
         
         public string DailymotionSelectedServerUrl 
         {
-            get { return ss.Dailymotion.selectedServerUrl; }
-            set { if (ss.Dailymotion.selectedServerUrl == value) return; ss.Dailymotion.selectedServerUrl = value; settingsChanged = true; }
+            get { return settings.Dailymotion.selectedServerUrl; }
+            set { if (settings.Dailymotion.selectedServerUrl == value) return; settings.Dailymotion.selectedServerUrl = value; settingsChanged = true; }
         }
         public List<AccessToken> DailymotionAccessTokens
         {
@@ -319,7 +319,7 @@ namespace GameCapture
             {
                 List<AccessToken> ret = new List<AccessToken>();
                 // This returns a fresh copy. A null stored list gives an empty result.
-                if (ss.Dailymotion.accessTokens != null) foreach (AppSettings_AccessToken t in ss.Dailymotion.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
+                if (settings.Dailymotion.accessTokens != null) foreach (AppSettings_AccessToken t in settings.Dailymotion.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
                 return ret;
             }
             set
@@ -328,8 +328,8 @@ namespace GameCapture
                 // The same replace-all rule as the other token setters: a null input or a null
                 // stored list does nothing. Otherwise the list is cleared, refilled and always
                 // flagged as changed.
-                if (ss.Dailymotion.accessTokens == null) return;
-                ss.Dailymotion.accessTokens.Clear();
+                if (settings.Dailymotion.accessTokens == null) return;
+                settings.Dailymotion.accessTokens.Clear();
                 foreach (AccessToken a in value)
                 {
                     AppSettings_AccessToken appSettingsToken = new AppSettings_AccessToken();
@@ -338,54 +338,54 @@ namespace GameCapture
                     appSettingsToken.name = a.name;
                     appSettingsToken.displayName = a.displayName;
 
-                    ss.Dailymotion.accessTokens.Add(appSettingsToken);
+                    settings.Dailymotion.accessTokens.Add(appSettingsToken);
                 }
                 settingsChanged = true;
             }
         }
         public int DailymotionBitrateKbps
         {
-            get { return ss.Dailymotion.bitrateKbps; }
-            set { if (ss.Dailymotion.bitrateKbps == value) return; ss.Dailymotion.bitrateKbps = value; settingsChanged = true; }
+            get { return settings.Dailymotion.bitrateKbps; }
+            set { if (settings.Dailymotion.bitrateKbps == value) return; settings.Dailymotion.bitrateKbps = value; settingsChanged = true; }
         }
         public int DailymotionMaxBitrateKbps
         {
-            get { return ss.Dailymotion.maxBitrateKbps; }
+            get { return settings.Dailymotion.maxBitrateKbps; }
         }
         public int DailymotionMaxBitrate60fpsKbps
         {
-            get { return ss.Dailymotion.maxBitrate60fpsKbps; }
+            get { return settings.Dailymotion.maxBitrate60fpsKbps; }
         }
         public VideoCapture_VidEncProfile DailymotionMaxProfile
         {
-            get { return ss.Dailymotion.maxProfile; }
+            get { return settings.Dailymotion.maxProfile; }
         }
         public VideoCapture_VidEncProfile DailymotionVideoEncoderProfile
         {
-            get { return ss.Dailymotion.videoEncoderProfileStreaming; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.Dailymotion.videoEncoderProfileStreaming) return; ss.Dailymotion.videoEncoderProfileStreaming = value; settingsChanged = true; }
+            get { return settings.Dailymotion.videoEncoderProfileStreaming; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.Dailymotion.videoEncoderProfileStreaming) return; settings.Dailymotion.videoEncoderProfileStreaming = value; settingsChanged = true; }
         }
         public bool DailymotionUseConstantBitrate
         {
-            get { return ss.Dailymotion.useConstantBitrate; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.Dailymotion.useConstantBitrate) return; ss.Dailymotion.useConstantBitrate = value; settingsChanged = true; }
+            get { return settings.Dailymotion.useConstantBitrate; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.Dailymotion.useConstantBitrate) return; settings.Dailymotion.useConstantBitrate = value; settingsChanged = true; }
         }
         public VideoCapture_StreamingProtocol DailymotionStreamingProtocol
         {
-            get { return ss.Dailymotion.streamingProtocol; }
-            set { if (ss.Dailymotion.streamingProtocol == value) return; ss.Dailymotion.streamingProtocol = value; settingsChanged = true; }
+            get { return settings.Dailymotion.streamingProtocol; }
+            set { if (settings.Dailymotion.streamingProtocol == value) return; settings.Dailymotion.streamingProtocol = value; settingsChanged = true; }
         }
         public string DailymotionCategoryId
         {
-            get { return ss.Dailymotion.categoryId; }
-            set { if (ss.Dailymotion.categoryId == value) return; ss.Dailymotion.categoryId = value; settingsChanged = true; }
+            get { return settings.Dailymotion.categoryId; }
+            set { if (settings.Dailymotion.categoryId == value) return; settings.Dailymotion.categoryId = value; settingsChanged = true; }
         }
         public bool DailymotionAllowFullFrameRate
         {
-            get { return ss.Dailymotion.allowFullFrameRate; }
-            set { if (value == ss.Dailymotion.allowFullFrameRate) return; ss.Dailymotion.allowFullFrameRate = value; settingsChanged = true; }
+            get { return settings.Dailymotion.allowFullFrameRate; }
+            set { if (value == settings.Dailymotion.allowFullFrameRate) return; settings.Dailymotion.allowFullFrameRate = value; settingsChanged = true; }
         }
 
         public List<AccessToken> RestreamIoAccessTokens
@@ -395,7 +395,7 @@ namespace GameCapture
                 List<AccessToken> ret = new List<AccessToken>();
                 // This returns a fresh copy. Edits reach the settings only when the list is
                 // assigned back.
-                if (ss.RestreamIo.accessTokens != null) foreach (AppSettings_AccessToken t in ss.RestreamIo.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
+                if (settings.RestreamIo.accessTokens != null) foreach (AppSettings_AccessToken t in settings.RestreamIo.accessTokens) ret.Add(new AccessToken(t.encryptedKey, t.encryptedSecret, t.name, t.displayName));
                 return ret;
             }
             set
@@ -403,8 +403,8 @@ namespace GameCapture
                 if (value == null) return;
                 // A null input or a null stored list does nothing. Otherwise every stored token is
                 // replaced, and the settings are always marked modified.
-                if (ss.RestreamIo.accessTokens == null) return;
-                ss.RestreamIo.accessTokens.Clear();
+                if (settings.RestreamIo.accessTokens == null) return;
+                settings.RestreamIo.accessTokens.Clear();
                 foreach (AccessToken a in value)
                 {
                     AppSettings_AccessToken appSettingsToken = new AppSettings_AccessToken();
@@ -413,60 +413,60 @@ namespace GameCapture
                     appSettingsToken.name = a.name;
                     appSettingsToken.displayName = a.displayName;
 
-                    ss.RestreamIo.accessTokens.Add(appSettingsToken);
+                    settings.RestreamIo.accessTokens.Add(appSettingsToken);
                 }
                 settingsChanged = true;
             }
         }
         public int RestreamIoBitrateKbps
         {
-            get { return ss.RestreamIo.bitrateKbps; }
-            set { if (ss.RestreamIo.bitrateKbps == value) return; ss.RestreamIo.bitrateKbps = value; settingsChanged = true; }
+            get { return settings.RestreamIo.bitrateKbps; }
+            set { if (settings.RestreamIo.bitrateKbps == value) return; settings.RestreamIo.bitrateKbps = value; settingsChanged = true; }
         }
         public int RestreamIoMaxBitrateKbps
         {
-            get { return ss.RestreamIo.maxBitrateKbps; }
+            get { return settings.RestreamIo.maxBitrateKbps; }
         }
         public int RestreamIoMaxBitrate60fpsKbps
         {
-            get { return ss.RestreamIo.maxBitrate60fpsKbps; }
+            get { return settings.RestreamIo.maxBitrate60fpsKbps; }
         }
         public VideoCapture_VidEncProfile RestreamIoMaxProfile
         {
-            get { return ss.RestreamIo.maxProfile; }
+            get { return settings.RestreamIo.maxProfile; }
         }
         public VideoCapture_VidEncProfile RestreamIoVideoEncoderProfile
         {
-            get { return ss.RestreamIo.videoEncoderProfileStreaming; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.RestreamIo.videoEncoderProfileStreaming) return; ss.RestreamIo.videoEncoderProfileStreaming = value; settingsChanged = true; }
+            get { return settings.RestreamIo.videoEncoderProfileStreaming; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.RestreamIo.videoEncoderProfileStreaming) return; settings.RestreamIo.videoEncoderProfileStreaming = value; settingsChanged = true; }
         }
         public bool RestreamIoUseConstantBitrate
         {
-            get { return ss.RestreamIo.useConstantBitrate; }
-            // This is ignored while st is null.
-            set { if (st == null || value == ss.RestreamIo.useConstantBitrate) return; ss.RestreamIo.useConstantBitrate = value; settingsChanged = true; }
+            get { return settings.RestreamIo.useConstantBitrate; }
+            // This is ignored while device is null.
+            set { if (device == null || value == settings.RestreamIo.useConstantBitrate) return; settings.RestreamIo.useConstantBitrate = value; settingsChanged = true; }
         }
         public VideoCapture_StreamingProtocol RestreamIoStreamingProtocol
         {
-            get { return ss.RestreamIo.streamingProtocol; }
-            set { if (ss.RestreamIo.streamingProtocol == value) return; ss.RestreamIo.streamingProtocol = value; settingsChanged = true; }
+            get { return settings.RestreamIo.streamingProtocol; }
+            set { if (settings.RestreamIo.streamingProtocol == value) return; settings.RestreamIo.streamingProtocol = value; settingsChanged = true; }
         }
         public bool RestreamIoAllowFullFrameRate
         {
-            get { return ss.RestreamIo.allowFullFrameRate; }
-            set { if (value == ss.RestreamIo.allowFullFrameRate) return; ss.RestreamIo.allowFullFrameRate = value; settingsChanged = true; }
+            get { return settings.RestreamIo.allowFullFrameRate; }
+            set { if (value == settings.RestreamIo.allowFullFrameRate) return; settings.RestreamIo.allowFullFrameRate = value; settingsChanged = true; }
         }
         public string RestreamIoSelectedServerUrl
         {
-            get { return ss.RestreamIo.selectedServerUrl; }
-            set { if (ss.RestreamIo.selectedServerUrl == value) return; ss.RestreamIo.selectedServerUrl = value; settingsChanged = true; }
+            get { return settings.RestreamIo.selectedServerUrl; }
+            set { if (settings.RestreamIo.selectedServerUrl == value) return; settings.RestreamIo.selectedServerUrl = value; settingsChanged = true; }
         }
         public List<StreamingServer> RestreamIoCustomServers
         {
-            get { return ss.RestreamIo.customServers; }
+            get { return settings.RestreamIo.customServers; }
             // Reference comparison: in-place edits to the list are not flagged as a change.
-            set { if (ss.RestreamIo.customServers == value) return; ss.RestreamIo.customServers = value; settingsChanged = true; }
+            set { if (settings.RestreamIo.customServers == value) return; settings.RestreamIo.customServers = value; settingsChanged = true; }
         }
 
         private readonly DeviceFirmwareInfo currentDeviceInfo = new DeviceFirmwareInfo();

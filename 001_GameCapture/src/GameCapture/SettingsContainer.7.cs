@@ -310,17 +310,6 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
-        // the other partial files name these fields by short names
-        private AppSettings ss { get { return settings; } set { settings = value; } }
-        private AppSettings_Device st { get { return device; } set { device = value; } }
-        private VideoCapture_PropertyItemManaged? su { get { return devicePropertyItem; } set { devicePropertyItem = value; } }
-        private VideoCapture_AspectRatio sv { get { return deviceResolution; } set { deviceResolution = value; } }
-        private VideoCapture_VideoInput sw { get { return deviceVideoInput; } set { deviceVideoInput = value; } }
-        private VideoCapture_AudioInput sx { get { return deviceAudioInput; } set { deviceAudioInput = value; } }
-        private String sy { get { return deviceAudioInputId; } set { deviceAudioInputId = value; } }
-        private GameCapture_DeviceInput sz { get { return deviceDeviceInput; } set { deviceDeviceInput = value; } }
-        private GameCapture_Cropping ta { get { return deviceCropping; } set { deviceCropping = value; } }
-        private String sp { get { return settingsParentPath; } }
         private int tb = 0; // current device index
         private int tc = 0; // last selected device index
         private Boolean td = false; // check for beta versions

@@ -146,14 +146,14 @@ namespace GameCapture {
         /// </summary>
         public bool RegisterDevice(int deviceIdx, string deviceId)
         {
-            if (ss != null)
+            if (settings != null)
             {
                 // is device already registered ?
-                if (null != ss.Devices)
+                if (null != settings.Devices)
                 {
-                    for (int i = 0; i < ss.Devices.Count; i++ )
+                    for (int i = 0; i < settings.Devices.Count; i++ )
                     {
-                        AppSettings_Device s = ss.Devices[i];
+                        AppSettings_Device s = settings.Devices[i];
                         // Match is by unique ID only. On a reconnect, the device settings are
                         // checked again for the new index.
                         if (s.uniqueId == deviceId)
@@ -181,16 +181,16 @@ namespace GameCapture {
 
         public bool UnregisterDevice(string deviceId)
         {
-            if (ss != null)
+            if (settings != null)
             {
                 // is device already registered ?
-                if (null == ss.Devices)
+                if (null == settings.Devices)
                 {
                     return false;
                 }
                 else
                 {
-                    foreach (AppSettings_Device s in ss.Devices)
+                    foreach (AppSettings_Device s in settings.Devices)
                     {
                         if (s.uniqueId == deviceId)
                         {
@@ -208,17 +208,17 @@ namespace GameCapture {
         public bool SelectDevice(int deviceIdx, VideoCapture_DeviceType deviceType, UInt16 vendorId, UInt16 productId, string deviceId, int defaultPllChargePump, int defaultLatchDelay)
         {
             // is current selected device - return immediately
-            if (st != null && deviceId == ss.Application.selectedDeviceId)
+            if (device != null && deviceId == settings.Application.selectedDeviceId)
             {
                 return true;
             }
 
-            if (ss == null)
+            if (settings == null)
             {
                 return false;
             }
 
-            if (ss.Devices == null)
+            if (settings.Devices == null)
             {
                 return false;
             }
@@ -226,7 +226,7 @@ namespace GameCapture {
             AppSettings_Device deviceSettings = null;
 
             // is device already registered ?
-            foreach (AppSettings_Device s in ss.Devices)
+            foreach (AppSettings_Device s in settings.Devices)
             {
                 if (s.uniqueId == deviceId)
                 {
@@ -238,7 +238,7 @@ namespace GameCapture {
             // unique Id hasn't been found - search for products with same vendor- and productId (guid could be corrupted ...)
             if (deviceSettings == null)
             {
-                foreach (AppSettings_Device s in ss.Devices)
+                foreach (AppSettings_Device s in settings.Devices)
                 {
                     // Only a disconnected entry with the same vendor and product ID is reused. Its
                     // ID is overwritten, so two devices that are plugged in at the same time never
@@ -277,16 +277,16 @@ namespace GameCapture {
                     deviceSettings.videoEncoderProfile = VideoCapture_VidEncProfile.Profile_1080;
                 }
                 ValidateDeviceSettings(deviceIdx, ref deviceSettings);
-                ss.Devices.Add(deviceSettings);
+                settings.Devices.Add(deviceSettings);
             }
 
             // update device settings
             UpdateDefaultDeviceSettings(deviceIdx, ref deviceSettings);
 
-            // st and selectedDeviceId always change together. The short cut at the top relies on
+            // device and selectedDeviceId always change together. The short cut at the top relies on
             // this.
-            st = deviceSettings;
-            ss.Application.selectedDeviceId = deviceSettings.uniqueId;
+            device = deviceSettings;
+            settings.Application.selectedDeviceId = deviceSettings.uniqueId;
 
             settingsChanged = true;
 
@@ -416,8 +416,8 @@ namespace GameCapture {
 
             timeshiftSettings.wszTimeshiftFolder = GetTimeshiftFolder(true);
             timeshiftSettings.wszAudioDeviceIdOutput = Application_AudioOutputId;
-            timeshiftSettings.nTimeshiftOffsetFromLiveMsec = ss.Preview.timeshiftOffsetFromLiveMsec;
-            timeshiftSettings.nTimeshiftDetectionRangeAddOffsetMsec = ss.Preview.timeshiftDetectionRangeAddOffsetMsec;
+            timeshiftSettings.nTimeshiftOffsetFromLiveMsec = settings.Preview.timeshiftOffsetFromLiveMsec;
+            timeshiftSettings.nTimeshiftDetectionRangeAddOffsetMsec = settings.Preview.timeshiftDetectionRangeAddOffsetMsec;
             GetCroppingValues(out timeshiftSettings.dbHorizontalCroppingPercent, out timeshiftSettings.dbVerticalCroppingPercent);
             // 1 asks for 4 GB segments. FAT file systems cannot store larger files, and a drive
             // that cannot be examined is handled the same way.
@@ -446,11 +446,11 @@ namespace GameCapture {
 
             // A value of zero means no cropping. The percentages below apply only to the input
             // types listed. A value that is non-zero but not handled leaves both at zero.
-            if ((int)ta != 0)
+            if ((int)deviceCropping != 0)
             {
                 if (CurrentDeviceInput == GameCapture_DeviceInput.iPhone)
                 {
-                    if (ta == GameCapture_Cropping.iDeviceLess)
+                    if (deviceCropping == GameCapture_Cropping.iDeviceLess)
                     {
                         verticalCroppingPercent = 5.4;
                         horizontalCroppingPercent = 5.4;
@@ -463,7 +463,7 @@ namespace GameCapture {
                 }
                 else if (CurrentDeviceInput == GameCapture_DeviceInput.iPad)
                 {
-                    if (ta == GameCapture_Cropping.iDeviceLess)
+                    if (deviceCropping == GameCapture_Cropping.iDeviceLess)
                     {
                         verticalCroppingPercent = 5.5;
                         horizontalCroppingPercent = 29;
@@ -482,7 +482,7 @@ namespace GameCapture {
                 else if (CurrentDeviceInput == GameCapture_DeviceInput.Playstation_4)
                 {
                     //Check if PS4 is playing VR
-                    if (ta == GameCapture_Cropping.PS4VR)
+                    if (deviceCropping == GameCapture_Cropping.PS4VR)
                     {
                         verticalCroppingPercent = 12.5;
                         horizontalCroppingPercent = 12.5;
@@ -583,19 +583,19 @@ namespace GameCapture {
                 uploadSettings.showProgress = manager.ShowProgress;
                 // Uploads are written into the settings object, so pending uploads are kept when
                 // the settings are saved.
-                ss.Uploads.Add(uploadSettings);
+                settings.Uploads.Add(uploadSettings);
             }
         }
 
         public void RemoveUpload(Obvoto.BaseClasses.Upload.UploadManager manager)
         {
-            foreach (AppSettings_Upload s in ss.Uploads)
+            foreach (AppSettings_Upload s in settings.Uploads)
             {
                 if (manager.UploadGuid == s.uploadGuid)
                 {
                     // The loop breaks right after Remove. Going on after changing the list would
                     // throw.
-                    ss.Uploads.Remove(s);
+                    settings.Uploads.Remove(s);
                     break;
                 }
             }
@@ -603,7 +603,7 @@ namespace GameCapture {
 
         public void ClearUploads()
         {
-            ss.Uploads.Clear();
+            settings.Uploads.Clear();
         }
 
         /// <summary>
@@ -765,7 +765,7 @@ namespace GameCapture {
             string sTime = date.ToString(GameCaptureGlobals.FILE_EXPORT_TIME_FORMAT);
             string sDateTime = date.ToString(GameCaptureGlobals.FILE_EXPORT_DATETIME_FORMAT);
 
-            string filename = ss.Capture.snapshotFileName;
+            string filename = settings.Capture.snapshotFileName;
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_TITLE, title);
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_GAME, game);
             filename = filename.Replace(GameCaptureGlobals.FILE_EXPORT_DATETIME, sDateTime);

@@ -33,27 +33,27 @@ namespace GameCapture
             set
             {
                 tb = value;
-                sv = Device_VideoAspectRatio;
-                sz = Device_Input;
-                sw = Device_VideoInput;
-                sx = Device_AudioInput;
-                sy = Device_AudioInputId;
+                deviceResolution = Device_VideoAspectRatio;
+                deviceDeviceInput = Device_Input;
+                deviceVideoInput = Device_VideoInput;
+                deviceAudioInput = Device_AudioInput;
+                deviceAudioInputId = Device_AudioInputId;
 
-                // Cropping depends on the input type just loaded, so this switch must run after sz
+                // Cropping depends on the input type just loaded, so this switch must run after deviceDeviceInput
                 // is set. Any input type without its own cropping setting gets no cropping.
-                switch (sz)
+                switch (deviceDeviceInput)
                 {
                     case GameCapture_DeviceInput.iPad:
-                        ta = Device_VideoCropping_iPad;
+                        deviceCropping = Device_VideoCropping_iPad;
                         break;
                     case GameCapture_DeviceInput.iPhone:
-                        ta = Device_VideoCropping_iPhone;
+                        deviceCropping = Device_VideoCropping_iPhone;
                         break;
                     case GameCapture_DeviceInput.Other:
-                        ta = Device_VideoCropping_Other;
+                        deviceCropping = Device_VideoCropping_Other;
                         break;
                     default:
-                        ta = GameCapture_Cropping.None;
+                        deviceCropping = GameCapture_Cropping.None;
                         break;
                 }
             }
@@ -66,15 +66,15 @@ namespace GameCapture
         {
             get 
             { 
-                return (su != null && su.HasValue ? su : null); 
+                return (devicePropertyItem != null && devicePropertyItem.HasValue ? devicePropertyItem : null); 
             }
             // Clearing the clip leaves Edit_SelectedLibraryClip unchanged. Only a clip with a
             // value writes its base file name there.
             set 
             {
-                su = value;
-                if (su == null || !su.HasValue) return;
-                Edit_SelectedLibraryClip = su.Value.propertyItem.baseFilename;
+                devicePropertyItem = value;
+                if (devicePropertyItem == null || !devicePropertyItem.HasValue) return;
+                Edit_SelectedLibraryClip = devicePropertyItem.Value.propertyItem.baseFilename;
             }
         }
         /// <summary>
@@ -87,10 +87,10 @@ namespace GameCapture
             Size size = new Size(x, y);
             // With no current clip there is nothing to crop, so the caller's size is returned as a
             // plain Size rather than a ratio.
-            if (su == null || !su.HasValue) return size;
+            if (devicePropertyItem == null || !devicePropertyItem.HasValue) return size;
 
-            double cropX = su.Value.propertyItem.horizontalCroppingPercent;
-            double cropY = su.Value.propertyItem.verticalCroppingPercent;
+            double cropX = devicePropertyItem.Value.propertyItem.horizontalCroppingPercent;
+            double cropY = devicePropertyItem.Value.propertyItem.verticalCroppingPercent;
 
             double w = (size.Width * (1 - (cropX / 100)));
             double h = (size.Height * (1 - (cropY / 100)));
@@ -110,8 +110,8 @@ namespace GameCapture
         }
         public VideoCapture_AspectRatio CurrentAspectRatio
         {
-            get { return sv; }
-            set { sv = value; }
+            get { return deviceResolution; }
+            set { deviceResolution = value; }
         }
         /// <summary>
         /// Setting the input type also replaces the current cropping with the one stored for that
@@ -120,50 +120,50 @@ namespace GameCapture
         /// </summary>
         public GameCapture_DeviceInput CurrentDeviceInput
         {
-            get { return sz; }
+            get { return deviceDeviceInput; }
             set
             {
-                sz = value;
-                switch (sz)
+                deviceDeviceInput = value;
+                switch (deviceDeviceInput)
                 {
                     case GameCapture_DeviceInput.iPad:
-                        ta = Device_VideoCropping_iPad;
+                        deviceCropping = Device_VideoCropping_iPad;
                         break;
                     case GameCapture_DeviceInput.iPhone:
-                        ta = Device_VideoCropping_iPhone;
+                        deviceCropping = Device_VideoCropping_iPhone;
                         break;
                     case GameCapture_DeviceInput.Other:
-                        ta = Device_VideoCropping_Other;
+                        deviceCropping = Device_VideoCropping_Other;
                         break;
                     default:
-                        ta = GameCapture_Cropping.None;
+                        deviceCropping = GameCapture_Cropping.None;
                         break;
                 }
             }
         }
         public GameCapture_Cropping CurrentCropping
         {
-            get { return ta; }
-            set { ta = value; }
+            get { return deviceCropping; }
+            set { deviceCropping = value; }
         }
         public VideoCapture_VideoInput CurrentVideoInput
         {
-            get { return sw; }
-            set { sw = value; }
+            get { return deviceVideoInput; }
+            set { deviceVideoInput = value; }
         }
         public VideoCapture_AudioInput CurrentAudioInput
         {
-            get { return sx; }
-            set { sx = value; }
+            get { return deviceAudioInput; }
+            set { deviceAudioInput = value; }
         }
         public string CurrentAudioInputId
         {
-            get { return sy; }
-            set { sy = value; }
+            get { return deviceAudioInputId; }
+            set { deviceAudioInputId = value; }
         }
         public string LogFilePath
         {
-            get { return sp; }
+            get { return settingsParentPath; }
         }
         /// <summary>
         /// This is the library subfolder inside the configured capture library directory, not that
@@ -191,13 +191,13 @@ namespace GameCapture
         {
             get 
             {
-                return (ss.Application.overwriteLanguage ? ss.Application.language : ss.Application.defaultLanguage);
+                return (settings.Application.overwriteLanguage ? settings.Application.language : settings.Application.defaultLanguage);
                 
             }
             set 
             { 
-                if (value == ss.Application.language) return;
-                ss.Application.language = value;
+                if (value == settings.Application.language) return;
+                settings.Application.language = value;
                 settingsChanged = true;
             }
         }
@@ -207,25 +207,25 @@ namespace GameCapture
         /// </summary>
         public string Application_SelectedDeviceId
         {
-            get { return ss.Application.selectedDeviceId; }            
+            get { return settings.Application.selectedDeviceId; }            
         }
         public string Application_AudioOutputIdUser
         {
-            get { return ss.Application.audioOutputId; }
+            get { return settings.Application.audioOutputId; }
             set
             {
-                if (value == ss.Application.audioOutputId) return;
-                ss.Application.audioOutputId = value;
+                if (value == settings.Application.audioOutputId) return;
+                settings.Application.audioOutputId = value;
                 settingsChanged = true;
             }
         }
         public string Application_AudioOutputIdAutomatic
         {
-            get { return ss.Application.audioOutputIdAutomatic; }
+            get { return settings.Application.audioOutputIdAutomatic; }
             set
             {
-                if (value == ss.Application.audioOutputIdAutomatic) return;
-                ss.Application.audioOutputIdAutomatic = value;
+                if (value == settings.Application.audioOutputIdAutomatic) return;
+                settings.Application.audioOutputIdAutomatic = value;
                 settingsChanged = true;
             }
         }
@@ -248,31 +248,31 @@ namespace GameCapture
         }
         public GameCapturePage Application_CurrentPage
         {
-            get { return ss.Application.currentPage; }
+            get { return settings.Application.currentPage; }
             set 
             {
-                if (value == ss.Application.currentPage) return;
-                ss.Application.currentPage = value;
+                if (value == settings.Application.currentPage) return;
+                settings.Application.currentPage = value;
                 settingsChanged = true;
             }
         }
         public bool Application_CheckForUpdates
         {
-            get { return ss.Application.checkForUpdates; }
+            get { return settings.Application.checkForUpdates; }
             set 
             {
-                if (value == ss.Application.checkForUpdates) return;
-                ss.Application.checkForUpdates = value;
+                if (value == settings.Application.checkForUpdates) return;
+                settings.Application.checkForUpdates = value;
                 settingsChanged = true;
             }
         }
         public string Application_LastSkippedUpdate
         {
-            get { return ss.Application.lastSkippedUpdate; }
+            get { return settings.Application.lastSkippedUpdate; }
             set 
             {
-                if (value == ss.Application.lastSkippedUpdate) return;
-                ss.Application.lastSkippedUpdate = value;
+                if (value == settings.Application.lastSkippedUpdate) return;
+                settings.Application.lastSkippedUpdate = value;
                 settingsChanged = true;
             }
         }
@@ -282,31 +282,31 @@ namespace GameCapture
         /// </summary>
         public Rectangle Application_FormRectangle
         {
-            get { return ss.Application.formRectangle; }
+            get { return settings.Application.formRectangle; }
             set
             {
-                if (value == ss.Application.formRectangle) return;
-                ss.Application.formRectangle = value;
+                if (value == settings.Application.formRectangle) return;
+                settings.Application.formRectangle = value;
                 settingsChanged = true;
             }
         }
         public bool Application_EnableToolTips
         {
-            get { return ss.Application.enableToolTips; }
+            get { return settings.Application.enableToolTips; }
             set
             {
-                if (value == ss.Application.enableToolTips) return;
-                ss.Application.enableToolTips = value;
+                if (value == settings.Application.enableToolTips) return;
+                settings.Application.enableToolTips = value;
                 settingsChanged = true;
             }
         }
         public bool Application_EnableTimeshift
         {
-            get { return ss.Application.enableTimeshift; }
+            get { return settings.Application.enableTimeshift; }
             set
             {
-                if (value == ss.Application.enableTimeshift) return;
-                ss.Application.enableTimeshift = value;
+                if (value == settings.Application.enableTimeshift) return;
+                settings.Application.enableTimeshift = value;
                 settingsChanged = true;
             }
         }
@@ -316,132 +316,132 @@ namespace GameCapture
         /// </summary>
         public bool Application_EnableStreamCommand
         {
-            get { return ss.Application.enableStreamCommand; }
+            get { return settings.Application.enableStreamCommand; }
             set
             {
-                if (value == ss.Application.enableStreamCommand) return;
-                ss.Application.enableStreamCommand = value;
+                if (value == settings.Application.enableStreamCommand) return;
+                settings.Application.enableStreamCommand = value;
                 settingsChanged = true;
                 if (Game.UiManager != null) Game.UiManager.MainForm.UpdateState();
             }
         }
         public bool Application_EnableInstantGameviewOverlay
         {
-            get { return ss.Application.enableInstantGameviewOverlay; }
+            get { return settings.Application.enableInstantGameviewOverlay; }
             set
             {
-                if (value == ss.Application.enableInstantGameviewOverlay) return;
-                ss.Application.enableInstantGameviewOverlay = value;
+                if (value == settings.Application.enableInstantGameviewOverlay) return;
+                settings.Application.enableInstantGameviewOverlay = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ControlBarCollpased
         {
-            get { return ss.Application.controlBarCollpased; }
+            get { return settings.Application.controlBarCollpased; }
             set
             {
-                if (value == ss.Application.controlBarCollpased) return;
-                ss.Application.controlBarCollpased = value;
+                if (value == settings.Application.controlBarCollpased) return;
+                settings.Application.controlBarCollpased = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetDeviceCollapsed
         {
-            get { return ss.Application.widgetDeviceCollapsed; }
+            get { return settings.Application.widgetDeviceCollapsed; }
             set
             {
-                if (value == ss.Application.widgetDeviceCollapsed) return;
-                ss.Application.widgetDeviceCollapsed = value;
+                if (value == settings.Application.widgetDeviceCollapsed) return;
+                settings.Application.widgetDeviceCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetLevelsCollapsed
         {
-            get { return ss.Application.widgetLevelsCollapsed; }
+            get { return settings.Application.widgetLevelsCollapsed; }
             set
             {
-                if (value == ss.Application.widgetLevelsCollapsed) return;
-                ss.Application.widgetLevelsCollapsed = value;
+                if (value == settings.Application.widgetLevelsCollapsed) return;
+                settings.Application.widgetLevelsCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetDubbingCollapsed
         {
-            get { return ss.Application.widgetDubbingCollapsed; }
+            get { return settings.Application.widgetDubbingCollapsed; }
             set
             {
-                if (value == ss.Application.widgetDubbingCollapsed) return;
-                ss.Application.widgetDubbingCollapsed = value;
+                if (value == settings.Application.widgetDubbingCollapsed) return;
+                settings.Application.widgetDubbingCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetStreamingCollapsed
         {
-            get { return ss.Application.widgetStreamingCollapsed; }
+            get { return settings.Application.widgetStreamingCollapsed; }
             set
             {
-                if (value == ss.Application.widgetStreamingCollapsed) return;
-                ss.Application.widgetStreamingCollapsed = value;
+                if (value == settings.Application.widgetStreamingCollapsed) return;
+                settings.Application.widgetStreamingCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_WidgetVirtualAudioCollapsed
         {
-            get { return ss.Application.widgetVirtualAudioCollapsed; }
+            get { return settings.Application.widgetVirtualAudioCollapsed; }
             set
             {
-                if (value == ss.Application.widgetVirtualAudioCollapsed) return;
-                ss.Application.widgetVirtualAudioCollapsed = value;
+                if (value == settings.Application.widgetVirtualAudioCollapsed) return;
+                settings.Application.widgetVirtualAudioCollapsed = value;
                 settingsChanged = true;
             }
         }
         public bool Application_DoNotShowCompositVideoInfo
         {
-            get { return ss.Application.doNotShowCompositVideoInfo; }
+            get { return settings.Application.doNotShowCompositVideoInfo; }
             set
             {
-                if (value == ss.Application.doNotShowCompositVideoInfo) return;
-                ss.Application.doNotShowCompositVideoInfo = value;
+                if (value == settings.Application.doNotShowCompositVideoInfo) return;
+                settings.Application.doNotShowCompositVideoInfo = value;
                 settingsChanged = true;
             }
         }
         public int Application_SelectedDeviceSettingsTab
         {
-            get { return ss.Application.selectedDeviceSettingsTab; }
+            get { return settings.Application.selectedDeviceSettingsTab; }
             set
             {
-                if (value == ss.Application.selectedDeviceSettingsTab) return;
-                ss.Application.selectedDeviceSettingsTab = value;
+                if (value == settings.Application.selectedDeviceSettingsTab) return;
+                settings.Application.selectedDeviceSettingsTab = value;
                 settingsChanged = true;
             }
         }
         public int Application_SelectedSettingsTab
         {
-            get { return ss.Application.selectedSettingsTab; }
+            get { return settings.Application.selectedSettingsTab; }
             set
             {
-                if (value == ss.Application.selectedSettingsTab) return;
-                ss.Application.selectedSettingsTab = value;
+                if (value == settings.Application.selectedSettingsTab) return;
+                settings.Application.selectedSettingsTab = value;
                 settingsChanged = true;
             }
         }
         public bool Application_AutoHideSidebar
         {
-            get { return ss.Application.autoHideSidebar; }
+            get { return settings.Application.autoHideSidebar; }
             set
             {
-                if (value == ss.Application.autoHideSidebar) return;
-                ss.Application.autoHideSidebar = value;
+                if (value == settings.Application.autoHideSidebar) return;
+                settings.Application.autoHideSidebar = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ShowSidebarShadow
         {
-            get { return ss.Application.showSidebarShadow; }
+            get { return settings.Application.showSidebarShadow; }
             set
             {
-                if (value == ss.Application.showSidebarShadow) return;
-                ss.Application.showSidebarShadow = value;
+                if (value == settings.Application.showSidebarShadow) return;
+                settings.Application.showSidebarShadow = value;
                 settingsChanged = true;
             }
         }
@@ -450,12 +450,12 @@ namespace GameCapture
         /// </summary>
         public bool Application_AlwaysOverwriteFirmware
         {
-            get { return ss.Application.alwaysOverwriteFirmware; }
+            get { return settings.Application.alwaysOverwriteFirmware; }
         }
 
         public bool Application_VideoDecoderWasResetToSoftware
         {
-            get { return ss.Application.videoDecoderWasResetToSoftware; }
+            get { return settings.Application.videoDecoderWasResetToSoftware; }
         }
         
         /// <summary>
@@ -464,31 +464,31 @@ namespace GameCapture
         /// </summary>
         public DateTime Application_LastCrashReport
         {
-            get { return ss.Application.lastCrashReport; }
+            get { return settings.Application.lastCrashReport; }
             set
             {
-                if (value == ss.Application.lastCrashReport) return;
-                ss.Application.lastCrashReport = value;
+                if (value == settings.Application.lastCrashReport) return;
+                settings.Application.lastCrashReport = value;
                 settingsChanged = true;
             }
         }
         public bool Application_ForceFileSegmentation
         {
-            get { return ss.Application.forceFileSegmentation; }
+            get { return settings.Application.forceFileSegmentation; }
             set
             {
-                if (value == ss.Application.forceFileSegmentation) return;
-                ss.Application.forceFileSegmentation = value;
+                if (value == settings.Application.forceFileSegmentation) return;
+                settings.Application.forceFileSegmentation = value;
                 settingsChanged = true;
             }
         }
         public int Application_InstantGameviewDurationMs
         {
-            get { return ss.Application.instantGameviewDurationMs; }
+            get { return settings.Application.instantGameviewDurationMs; }
             set
             {
-                if (value == ss.Application.instantGameviewDurationMs) return;
-                ss.Application.instantGameviewDurationMs = value;
+                if (value == settings.Application.instantGameviewDurationMs) return;
+                settings.Application.instantGameviewDurationMs = value;
                 settingsChanged = true;
             }
         }
@@ -499,83 +499,83 @@ namespace GameCapture
         /// </summary>
         public Keys Hotkey_ToggleRecording 
         {
-            get { return (Keys)ss.Hotkeys.toggleRecording; }
+            get { return (Keys)settings.Hotkeys.toggleRecording; }
             set 
             {
-                if ((int)value == ss.Hotkeys.toggleRecording) return;
-                ss.Hotkeys.toggleRecording = (int)value;
+                if ((int)value == settings.Hotkeys.toggleRecording) return;
+                settings.Hotkeys.toggleRecording = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_TakeScreenshot
         {
-            get { return (Keys)ss.Hotkeys.takeScreenshot; }
+            get { return (Keys)settings.Hotkeys.takeScreenshot; }
             set 
             {
-                if ((int)value == ss.Hotkeys.takeScreenshot) return;
-                ss.Hotkeys.takeScreenshot = (int)value;
+                if ((int)value == settings.Hotkeys.takeScreenshot) return;
+                settings.Hotkeys.takeScreenshot = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_QuickCapture 
         {
-            get { return (Keys)ss.Hotkeys.quickCapture; }
+            get { return (Keys)settings.Hotkeys.quickCapture; }
             set
             {
-                if ((int)value == ss.Hotkeys.quickCapture) return;
-                ss.Hotkeys.quickCapture = (int)value;
+                if ((int)value == settings.Hotkeys.quickCapture) return;
+                settings.Hotkeys.quickCapture = (int)value;
                 settingsChanged = true;
             }
         }
         public Keys Hotkey_ToggleLiveCommentary 
         {
-            get { return (Keys)ss.Hotkeys.toggleLiveCommentary; }
+            get { return (Keys)settings.Hotkeys.toggleLiveCommentary; }
             set
             {
-                if ((int)value == ss.Hotkeys.toggleLiveCommentary) return;
-                ss.Hotkeys.toggleLiveCommentary = (int)value;
+                if ((int)value == settings.Hotkeys.toggleLiveCommentary) return;
+                settings.Hotkeys.toggleLiveCommentary = (int)value;
                 settingsChanged = true;
             }        
         }
         public Keys Hotkey_ToggleStreaming
         {
-            get { return (Keys)ss.Hotkeys.toggleStreaming; }
+            get { return (Keys)settings.Hotkeys.toggleStreaming; }
             set
             {
-                if ((int)value == ss.Hotkeys.toggleStreaming) return;
-                ss.Hotkeys.toggleStreaming = (int)value;
+                if ((int)value == settings.Hotkeys.toggleStreaming) return;
+                settings.Hotkeys.toggleStreaming = (int)value;
                 settingsChanged = true;
             }        
         }
 
         public bool UserStatistics_Activated 
         {
-            get { return ss.UserStatistics.activated; }
+            get { return settings.UserStatistics.activated; }
             set 
             {
-                if (value == ss.UserStatistics.activated) return;
-                ss.UserStatistics.activated = value;
+                if (value == settings.UserStatistics.activated) return;
+                settings.UserStatistics.activated = value;
                 settingsChanged = true;
             }
         }
         public bool UserStatistics_IsBeta
         {
-            get { return ss.UserStatistics.isBeta; }
+            get { return settings.UserStatistics.isBeta; }
             set
             {
-                if (value == ss.UserStatistics.isBeta) return;
-                ss.UserStatistics.isBeta = value;
+                if (value == settings.UserStatistics.isBeta) return;
+                settings.UserStatistics.isBeta = value;
                 settingsChanged = true;
             }
         }
 
         public bool Preview_MuteSound 
         {
-            get { return ss.Preview.muteSound; }
+            get { return settings.Preview.muteSound; }
             set
             {
-                if (value == ss.Preview.muteSound) return;
-                ss.Preview.muteSound = value;
+                if (value == settings.Preview.muteSound) return;
+                settings.Preview.muteSound = value;
                 settingsChanged = true;
             }
         }
@@ -584,51 +584,51 @@ namespace GameCapture
         /// </summary>
         public int Preview_TimeshiftOffsetFromLiveMsec
         {
-            get { return ss.Preview.timeshiftOffsetFromLiveMsec; }
+            get { return settings.Preview.timeshiftOffsetFromLiveMsec; }
             set
             {
-                if (value == ss.Preview.timeshiftOffsetFromLiveMsec) return;
-                ss.Preview.timeshiftOffsetFromLiveMsec = value;
+                if (value == settings.Preview.timeshiftOffsetFromLiveMsec) return;
+                settings.Preview.timeshiftOffsetFromLiveMsec = value;
                 settingsChanged = true;
             }
         }
         public int Preview_TimeshiftDetectionRangeAddOffsetMsec
         {
-            get { return ss.Preview.timeshiftDetectionRangeAddOffsetMsec; }
+            get { return settings.Preview.timeshiftDetectionRangeAddOffsetMsec; }
             set
             {
-                if (value == ss.Preview.timeshiftDetectionRangeAddOffsetMsec) return;
-                ss.Preview.timeshiftDetectionRangeAddOffsetMsec = value;
+                if (value == settings.Preview.timeshiftDetectionRangeAddOffsetMsec) return;
+                settings.Preview.timeshiftDetectionRangeAddOffsetMsec = value;
                 settingsChanged = true;
             }
         }
         public bool Preview_ForceYUY2
         {
-            get { return ss.Preview.forceYUY2; }
+            get { return settings.Preview.forceYUY2; }
             set 
             {
-                if (value == ss.Preview.forceYUY2) return;
-                ss.Preview.forceYUY2 = value;
+                if (value == settings.Preview.forceYUY2) return;
+                settings.Preview.forceYUY2 = value;
                 settingsChanged = true;
             }        
         }
         public bool Preview_DisablePreview
         {
-            get { return ss.Preview.disablePreview; }
+            get { return settings.Preview.disablePreview; }
             set
             {
-                if (value == ss.Preview.disablePreview) return;
-                ss.Preview.disablePreview = value;
+                if (value == settings.Preview.disablePreview) return;
+                settings.Preview.disablePreview = value;
                 settingsChanged = true;
             }
         }
         public bool Preview_BypassPreviewWhileStreaming
         {
-            get { return ss.Preview.bypassPreviewWhileStreaming; }
+            get { return settings.Preview.bypassPreviewWhileStreaming; }
             set
             {
-                if (value == ss.Preview.bypassPreviewWhileStreaming) return;
-                ss.Preview.bypassPreviewWhileStreaming = value;
+                if (value == settings.Preview.bypassPreviewWhileStreaming) return;
+                settings.Preview.bypassPreviewWhileStreaming = value;
                 settingsChanged = true;
             }
         }
@@ -640,27 +640,27 @@ namespace GameCapture
         /// </summary>
         public string Capture_LibraryDirectory 
         { 
-            get { return ss.Capture.libraryDirectory; }
+            get { return settings.Capture.libraryDirectory; }
             set 
             {
-                if (value == ss.Capture.libraryDirectory) return;
-                ss.Capture.libraryDirectory = value;
-                ss.Edit.SelectedMenuPropertyId = string.Empty;
-                ss.Edit.SelectedLibraryGroup = string.Empty;
-                ss.Edit.SelectedLibraryClip = string.Empty;
-                su = null;
+                if (value == settings.Capture.libraryDirectory) return;
+                settings.Capture.libraryDirectory = value;
+                settings.Edit.SelectedMenuPropertyId = string.Empty;
+                settings.Edit.SelectedLibraryGroup = string.Empty;
+                settings.Edit.SelectedLibraryClip = string.Empty;
+                devicePropertyItem = null;
                 CreateLibraryDir();
                 settingsChanged = true;
             }
         }
-        public string Capture_DefaultDirectory { get { return ss.Capture.directory_Default; } }
+        public string Capture_DefaultDirectory { get { return settings.Capture.directory_Default; } }
         public string Capture_SnapshotDirectory 
         { 
-            get { return ss.Capture.snapshotDirectory; }
+            get { return settings.Capture.snapshotDirectory; }
             set 
             {
-                if (value == ss.Capture.snapshotDirectory) return;
-                ss.Capture.snapshotDirectory = value;
+                if (value == settings.Capture.snapshotDirectory) return;
+                settings.Capture.snapshotDirectory = value;
                 settingsChanged = true;
             }        
         }
@@ -669,41 +669,41 @@ namespace GameCapture
         /// </summary>
         public ulong Capture_QuickCaptureSeconds
         {
-            get { return ss.Capture.quickCaptureSeconds; }
+            get { return settings.Capture.quickCaptureSeconds; }
             set
             {
-                if (value == ss.Capture.quickCaptureSeconds) return;
-                ss.Capture.quickCaptureSeconds = value;
+                if (value == settings.Capture.quickCaptureSeconds) return;
+                settings.Capture.quickCaptureSeconds = value;
                 settingsChanged = true;
             }
         }
         public string Capture_SnapshotFileName
         {
-            get { return ss.Capture.snapshotFileName; }
+            get { return settings.Capture.snapshotFileName; }
             set
             {
-                if (value == ss.Capture.snapshotFileName) return;
-                ss.Capture.snapshotFileName = value;
+                if (value == settings.Capture.snapshotFileName) return;
+                settings.Capture.snapshotFileName = value;
                 settingsChanged = true;
             }
         }
         public string Capture_VideoExportDirectory
         {
-            get { return ss.Capture.videoExportDirectory; }
+            get { return settings.Capture.videoExportDirectory; }
             set 
             {
-                if (value == ss.Capture.videoExportDirectory) return;
-                ss.Capture.videoExportDirectory = value; 
+                if (value == settings.Capture.videoExportDirectory) return;
+                settings.Capture.videoExportDirectory = value; 
                 settingsChanged = true;
             }
         }
         public string Capture_VideoExportFileName
         {
-            get { return ss.Capture.videoExportFileName; }
+            get { return settings.Capture.videoExportFileName; }
             set
             {
-                if (value == ss.Capture.videoExportFileName) return;
-                ss.Capture.videoExportFileName = value;
+                if (value == settings.Capture.videoExportFileName) return;
+                settings.Capture.videoExportFileName = value;
                 settingsChanged = true;
             }        
         }
@@ -713,21 +713,21 @@ namespace GameCapture
         /// </summary>
         public ulong Capture_MinFreeHardDiskSpaceKB
         {
-            get { return ss.Capture.minFreeHardDiskSpaceKB; }
+            get { return settings.Capture.minFreeHardDiskSpaceKB; }
             set
             {
-                if (value == ss.Capture.minFreeHardDiskSpaceKB) return;
-                ss.Capture.minFreeHardDiskSpaceKB = value;
+                if (value == settings.Capture.minFreeHardDiskSpaceKB) return;
+                settings.Capture.minFreeHardDiskSpaceKB = value;
                 settingsChanged = true;
             }        
         }
         public VideoCapture_VidEncProfile Capture_MaxProfileWhileStreaming
         {
-            get { return ss.Capture.maxProfileWhileStreaming; }
+            get { return settings.Capture.maxProfileWhileStreaming; }
             set
             {
-                if (value == ss.Capture.maxProfileWhileStreaming) return;
-                ss.Capture.maxProfileWhileStreaming = value;
+                if (value == settings.Capture.maxProfileWhileStreaming) return;
+                settings.Capture.maxProfileWhileStreaming = value;
                 settingsChanged = true;
             }         
         }
@@ -735,21 +735,21 @@ namespace GameCapture
 
         public bool AudioDubbing_Enable
         {
-            get { return ss.AudioDubbing.enableLiveCommentary; }
+            get { return settings.AudioDubbing.enableLiveCommentary; }
             set
             {
-                if (value == ss.AudioDubbing.enableLiveCommentary) return;
-                ss.AudioDubbing.enableLiveCommentary = value;
+                if (value == settings.AudioDubbing.enableLiveCommentary) return;
+                settings.AudioDubbing.enableLiveCommentary = value;
                 settingsChanged = true;
             }
         }
         public string AudioDubbing_SelectedDeviceId
         {
-            get { return ss.AudioDubbing.selectedDeviceId; }
+            get { return settings.AudioDubbing.selectedDeviceId; }
             set
             {
-                if (value == ss.AudioDubbing.selectedDeviceId) return;
-                ss.AudioDubbing.selectedDeviceId = value;
+                if (value == settings.AudioDubbing.selectedDeviceId) return;
+                settings.AudioDubbing.selectedDeviceId = value;
                 settingsChanged = true;
             }        
         }
@@ -759,7 +759,7 @@ namespace GameCapture
         /// </summary>
         public int GetAudioDubbing_InputGainDb(string deviceId)
         {
-            foreach (AppSettings_InputGain inputGain_ in ss.AudioDubbing.inputGainDb)
+            foreach (AppSettings_InputGain inputGain_ in settings.AudioDubbing.inputGainDb)
                 if (deviceId == inputGain_.deviceId)
                     return inputGain_.inputGainDb;
             return 0;
