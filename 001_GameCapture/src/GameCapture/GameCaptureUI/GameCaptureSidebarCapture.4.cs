@@ -177,6 +177,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.DeviceGetStatistics += new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
             Game.VideoCaptureApi.DeviceDroppedFramesInfo += new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
+            Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Device_SignalChanged);
             Game.VideoCaptureApi.VideoSignalState += new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
             Game.VideoCaptureApi.VideoGetInputFormat += new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
             Game.VideoCaptureApi.VideoInputFormatChanged += new MethodInvoker(Api_VideoInputFormatChanged);
@@ -185,6 +186,8 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
             Game.VideoCaptureApi.PreviewStopped += new BoolDelegate(Api_PreviewStopped);
+            Game.VideoCaptureApi.PreviewStarted += new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Device_PreviewStarted);
+            Game.VideoCaptureApi.PreviewStopped += new BoolDelegate(Device_PreviewStopped);
 
             Game.VideoCaptureApi.TimeshiftStart += new BoolDelegate(Api_TimeshiftStart);
             
@@ -205,6 +208,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.DeviceGetStatistics -= new VideoCaptureApiEx.GetStatistics_Delegate(Api_DeviceGetStatistics);
             Game.VideoCaptureApi.DeviceDroppedFramesInfo -= new VideoCaptureApiEx.DroppedFramesInfo_Delegate(Api_DeviceDroppedFramesInfo);
 
+            Game.VideoCaptureApi.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Device_SignalChanged);
             Game.VideoCaptureApi.VideoSignalState -= new VideoCaptureApiEx.VideoSignalState_Delegate(Api_VideoSignalState);
             Game.VideoCaptureApi.VideoGetInputFormat -= new VideoCaptureApiEx.VideoFormatResponse_Delegate(Api_VideoGetInputFormat);
             Game.VideoCaptureApi.VideoInputFormatChanged -= new MethodInvoker(Api_VideoInputFormatChanged);
@@ -213,6 +217,8 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Api_PreviewStarted);
             Game.VideoCaptureApi.PreviewStopped -= new BoolDelegate(Api_PreviewStopped);
+            Game.VideoCaptureApi.PreviewStarted -= new VideoCaptureApiEx.VideoPreviewStartedResponse_Delegate(Device_PreviewStarted);
+            Game.VideoCaptureApi.PreviewStopped -= new BoolDelegate(Device_PreviewStopped);
 
             Game.VideoCaptureApi.TimeshiftStart -= new BoolDelegate(Api_TimeshiftStart);
             
