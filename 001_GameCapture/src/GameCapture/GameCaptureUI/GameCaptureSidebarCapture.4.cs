@@ -405,6 +405,7 @@ namespace GameCapture.GameCaptureUI
         {            
             BeginInvoke((MethodInvoker)delegate() 
             {
+                UpdateStatisticsAndDroppedFrames(values);
             }
             );
         }
@@ -414,6 +415,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate() 
             {
                 Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, String.Format("GameCaptureSidebarCapture Api_DeviceDroppedFramesInfo intervalMs: {0}, numFramesReceived: {1}, percentFramesDropped: {2}", info.intervalMs, info.numFramesReceived, info.percentFramesDropped));
+                UpdateStatisticsAndDroppedFramesDroppedFrames(info);
             }
             );
 
