@@ -79,5 +79,18 @@ namespace GameCapture.Tests
             Assert.True(settings.SaveSettings());
             Assert.Contains("<Settings", File.ReadAllText(settingsFile));
         }
+
+        // The main window names a snapshot through this template, then adds the folder, the dot and
+        // extension and "_n" for a taken name (that part of the main window cannot load under Mono).
+        [Fact]
+        public void SnapshotNameFillsTheTemplateAndDropsCharactersAFileNameCannotHold()
+        {
+            SettingsContainer settings = Load();
+            settings.Capture_SnapshotFileName = "{game} {title} {datetime} {date} {time}";
+
+            string name = settings.FormatScreenshotFileName("Halo", "Boss/fight", new DateTime(2026, 12, 13, 18, 5, 9));
+
+            Assert.Equal("Halo Bossfight 2026-12-13_18-05-09 2026-12-13 18-05-09", name);
+        }
     }
 }

@@ -6,5 +6,10 @@ namespace Obvoto.BaseClasses.UI
 {
 	public partial class AdvancedTrackBar : TrackBar
 	{
+		// The dialogs' designers give it a transparent background, which a plain track bar refuses.
+		public AdvancedTrackBar()
+		{
+			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+		}
 	}
 }

@@ -235,6 +235,7 @@ namespace GameCapture.GameCaptureUI
             exportModeLiveCommentaryF = Game.Settings.Edit_GetLiveCommentaryExportMode(VideoCapture_ShareProvider.FileExport);
             exportModeSoundCaptureF = Game.Settings.Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider.FileExport);
             exportModeWebcamF = Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport);
+            upDownMaxSimultaneousExports.Value = Game.Settings.Edit_NumberOfSimultaneousExports;
             InitListView_Sharing();
         }
         /// <summary>
