@@ -1,8 +1,7 @@
 // The device dialog's picture-profile export and import, through the dialog's own methods. The
-// dialog is not shown (its designer reads GameCapture's resources, which Mono cannot load here), so
-// its sliders and colour-range buttons are set on an instance made without its constructor.
-// Compiled once the dialogs are in GameCapture's build (FORMS_BUILT).
-#if true
+// dialog is not shown (showing it reads the main window, which does not load under Mono, and its
+// slider handlers need what showing sets up), so its sliders and colour-range buttons are set on an
+// instance made without its constructor.
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
@@ -77,4 +76,3 @@ namespace GameCapture.Tests.Forms
         }
     }
 }
-#endif
