@@ -709,9 +709,12 @@ namespace Obvoto.VideoCapture
 			Post(VideoCapture_Message.VideoInputSet, new VideoCapture_VideoInputResponse { success = ok, videoInput = ok ? videoInput : initSettings.videoInput });
 		}
 
-		static void SetPicture(VideoCapture_Message message, ref int setting, int value)
+		/// <summary>
+		/// A picture value (0..255) of the device or the webcam, taken while that source is open.
+		/// </summary>
+		static void SetPicture(VideoCapture_Message message, bool sourceOpen, ref int setting, int value)
 		{
-			bool ok = current != null && value >= 0 && value <= 255;
+			bool ok = sourceOpen && value >= 0 && value <= 255;
 			if (ok)
 				setting = value;
 			Post(message, new VideoCapture_VideoSetResponse { success = ok, value = ok ? value : -1 });
@@ -719,22 +722,22 @@ namespace Obvoto.VideoCapture
 
 		public static void Video_SetBrightness(int value)
 		{
-			SetPicture(VideoCapture_Message.VideoBrightnessSet, ref brightness, value);
+			SetPicture(VideoCapture_Message.VideoBrightnessSet, current != null, ref brightness, value);
 		}
 
 		public static void Video_SetContrast(int value)
 		{
-			SetPicture(VideoCapture_Message.VideoContrastSet, ref contrast, value);
+			SetPicture(VideoCapture_Message.VideoContrastSet, current != null, ref contrast, value);
 		}
 
 		public static void Video_SetHue(int value)
 		{
-			SetPicture(VideoCapture_Message.VideoHueSet, ref hue, value);
+			SetPicture(VideoCapture_Message.VideoHueSet, current != null, ref hue, value);
 		}
 
 		public static void Video_SetSaturation(int value)
 		{
-			SetPicture(VideoCapture_Message.VideoSaturationSet, ref saturation, value);
+			SetPicture(VideoCapture_Message.VideoSaturationSet, current != null, ref saturation, value);
 		}
 
 		public static void Audio_SetMode(bool mode)

@@ -106,32 +106,24 @@ namespace Obvoto.VideoCapture
 			PostBool(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_VIDEO_WINDOW_REDRAWN, webcam != null);
 		}
 
-		static void SetWebcamPicture(VideoCapture_Message message, ref int setting, int value)
-		{
-			bool ok = webcam != null && value >= 0 && value <= 255;
-			if (ok)
-				setting = value;
-			Post(message, new VideoCapture_VideoSetResponse { success = ok, value = ok ? value : -1 });
-		}
-
 		public static void Webcam_SetBrightness(int value)
 		{
-			SetWebcamPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_BRIGHTNESS_SET, ref webcamBrightness, value);
+			SetPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_BRIGHTNESS_SET, webcam != null, ref webcamBrightness, value);
 		}
 
 		public static void Webcam_SetContrast(int value)
 		{
-			SetWebcamPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_CONTRAST_SET, ref webcamContrast, value);
+			SetPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_CONTRAST_SET, webcam != null, ref webcamContrast, value);
 		}
 
 		public static void Webcam_SetHue(int value)
 		{
-			SetWebcamPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_HUE_SET, ref webcamHue, value);
+			SetPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_HUE_SET, webcam != null, ref webcamHue, value);
 		}
 
 		public static void Webcam_SetSaturation(int value)
 		{
-			SetWebcamPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_SATURATION_SET, ref webcamSaturation, value);
+			SetPicture(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_SATURATION_SET, webcam != null, ref webcamSaturation, value);
 		}
 
 		public static void Webcam_OpenSettingsDialog()
