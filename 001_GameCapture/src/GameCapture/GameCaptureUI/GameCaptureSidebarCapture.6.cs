@@ -5,6 +5,7 @@ namespace GameCapture.GameCaptureUI
     using System.Diagnostics;
     using System.Drawing;
     using System.IO;
+    using System.Linq;
     using Obvoto.BaseClasses;
     using Obvoto.BaseClasses.UI;
     using Obvoto.BaseClasses.Localization;
@@ -538,8 +539,8 @@ namespace GameCapture.GameCaptureUI
                     case true:
                         // After a clean stop the peaks are reset to -infinity dB so the meters
                         // fall silent instead of holding the last level.
-                        dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
-                        dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
+                        dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
+                        dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
 
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing stopped");
 
@@ -560,8 +561,10 @@ namespace GameCapture.GameCaptureUI
         {
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                dubbingAudioPeakDbLeft = new[] { (float)audioLevel.peakLeft };
-                dubbingAudioPeakDbRight = new[] { (float)audioLevel.peakRight };
+                dubbingAudioPeakDbLeft[0] = audioLevel.peakLeft;
+                dubbingAudioPeakDbRight[0] = audioLevel.peakRight;
+                // the per-track levels go to the commentary and PC-sound meters
+                Device_AudioDubbingLevel(audioLevel);
 
                 if (Game.UiManager.ControlBar != null)
                 {

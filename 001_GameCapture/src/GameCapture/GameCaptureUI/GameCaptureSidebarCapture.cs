@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using Obvoto.BaseClasses;
@@ -843,7 +844,6 @@ namespace GameCapture.GameCaptureUI
         private bool _p2p4kMode = false;
         private bool _windows10PowerModeChanging = false;
         private VideoCapture_Format avq = new VideoCapture_Format();
-        private int avt = 0;
         private int _averageFrameRate = -1;
         private PopoverDeviceInfoData avv = new PopoverDeviceInfoData();
         private PopoverWindow _popoverDeviceInfo = null;
@@ -859,8 +859,9 @@ namespace GameCapture.GameCaptureUI
         private bool awa = false;
         private bool awb = false;
         private bool awc = false;
-        private float[] dubbingAudioPeakDbLeft = new float[] { float.NegativeInfinity };
-        private float[] dubbingAudioPeakDbRight = new float[] { float.NegativeInfinity };
+        // one slot per mixer track of the level message (0 to 6)
+        private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
+        private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
         private string awf = "";
         private string awg = "";
         private string awh = "";
