@@ -98,6 +98,7 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "signalGone:" + signalGone.ToString());
 
                 Game.CaptureStateManager.SetState(StateCapture.VideoSignalGone, signalGone == VideoCapture_VideoSignalState.Missing ? true : false, false);
+                Game.CaptureStateManager.SetState(StateCapture.VideoPresent, signalGone == VideoCapture_VideoSignalState.Present, false);
 
                 if (signalGone == VideoCapture_VideoSignalState.Present)
                 {
