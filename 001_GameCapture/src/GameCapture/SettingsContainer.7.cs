@@ -310,7 +310,7 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
-        private int tb = 0; // current device index
+        private int tb = -1; // current device index (-1: none yet)
         private int tc = 0; // last selected device index
         private Boolean td = false; // check for beta versions
         private UInt64 te = 0; // capture trim duration (ms)

@@ -353,7 +353,7 @@ namespace GameCapture.GameCaptureUI
         private void Api_DeviceRemoved(VideoCapture_DeviceInfoData deviceInfo)
         {
             // Selection is refreshed toward the current video input device, not the removed one.
-            BeginInvoke((MethodInvoker)delegate() { UpdateDeviceSelection(); });
+            BeginInvoke((MethodInvoker)delegate() { InitializeDeviceNotification(new VideoCapture_DeviceResponse { success = true, deviceIndex = deviceInfo.generic.deviceIndex }); });
         }
 
         private void Api_DeviceInitialized(VideoCapture_DeviceResponse response)
