@@ -229,7 +229,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private string FormatSize(ulong sizeKB)
         {
-            System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo(LocalizationInvariant.csi(55020));
+            System.Globalization.CultureInfo culture;
+            // A name that is no culture gives the invariant one.
+            try { culture = new System.Globalization.CultureInfo(LocalizationInvariant.csi(55020)); }
+            catch (System.Globalization.CultureNotFoundException) { culture = System.Globalization.CultureInfo.InvariantCulture; }
             if (sizeKB < 1024)
                 return String.Format(culture, LocalizationInvariant.csi(55018), sizeKB, Loc.LRM);
             else if (sizeKB < 1024 * 1024)
