@@ -272,15 +272,15 @@ namespace GameCapture
 		public static string CAPTURE_CLIPS_FILENAME = "Clips" + FILENAME_TEST;
 		public static string CAPTURE_CLIPS_EXPORTS_FILENAME = "Exports" + FILENAME_TEST;
 
-		public static string EXTENSION_MP4 = "mp4";
-		public static string EXTENSION_M4A = "m4a";
-		public static string EXTENSION_M4V = "m4v";
-		public static string EXTENSION_TS = "ts";
-		public static string EXTENSION_PNG = "png";
-		public static string EXTENSION_DESC = "desc";
-		public static string EXTENSION_META = "meta";
-		public static string EXTENSION_JSON = "json";
-		public static string EXTENSION_BAK = "bak";
+		public static string EXTENSION_MP4 = ".mp4";
+		public static string EXTENSION_M4A = ".m4a";
+		public static string EXTENSION_M4V = ".m4v";
+		public static string EXTENSION_TS = ".ts";
+		public static string EXTENSION_PNG = ".png";
+		public static string EXTENSION_DESC = ".desc";
+		public static string EXTENSION_META = ".meta";
+		public static string EXTENSION_JSON = ".json";
+		public static string EXTENSION_BAK = ".bak";
 		public static string POLYGONS_EXTENSION = "polxml";
 
 		public static string COPIED_OVERLAY_FILENAME = "CopiedOverlay.edsx";

@@ -551,7 +551,7 @@ namespace GameCapture {
 
             if (Directory.Exists(recordingFilePath)) {
                 // file extension is required by the DLL for application other than CamRecorder, specifies the file extension of the 
-                // main movie file produced (without the dot)
+                // main movie file produced
                 recordingFilePath = Path.Combine(recordingFilePath, GameCaptureGlobals.CAPTURE_RECORDING_FILENAME);
                 // The extension is replaced after the combine, so it sets the extension of the
                 // file name itself.

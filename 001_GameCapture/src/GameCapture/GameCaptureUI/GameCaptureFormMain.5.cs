@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
 				// Removes characters that are invalid in a file name, because game and title come
 				// from user tags or clip metadata.
 				Common.RemoveInvalidChars_Filename(ref saveName);
-				String savePath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "." + GameCaptureGlobals.EXTENSION_PNG);
+				String savePath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + GameCaptureGlobals.EXTENSION_PNG);
 				// Tries "name_1" through "name_1000" and takes the first free one. If all 1000 are
 				// taken, savePath stays on the existing file.
 				if (File.Exists(savePath))
@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
 					// If path already exists, add a number to it
 					for (Int32 i = 1; i <= 1000; ++i)
 					{
-						String appendPath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "_" + i + "." + GameCaptureGlobals.EXTENSION_PNG);
+						String appendPath = Path.Combine(Game.Settings.Capture_SnapshotDirectory, saveName + "_" + i + GameCaptureGlobals.EXTENSION_PNG);
 						if (!File.Exists(appendPath))
 						{
 							savePath = appendPath;
