@@ -376,6 +376,13 @@ namespace GameCapture.GameCaptureUI
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
                 yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+                // The slider spans the buffer and its knob follows the played position (not
+                // while it is dragged); aba keeps this from going back as a new delay.
+                aba = true;
+                yx.Maximum = abo > 0 ? (ulong)abo : 1;
+                if (!aar)
+                    yx.Value = abn > 0 ? (ulong)abn : 0;
+                aba = false;
 
                 UpdateControls_Capture();
             });
@@ -391,6 +398,13 @@ namespace GameCapture.GameCaptureUI
                     abl = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
+                    // A flashback (CaptureLastNSeconds) stops once it has started: the recording
+                    // holds the buffer from the slider's position to live.
+                    if (flag3)
+                    {
+                        flag3 = false;
+                        ToggleRecording();
+                    }
                 });
             }
             catch (Exception ex)
