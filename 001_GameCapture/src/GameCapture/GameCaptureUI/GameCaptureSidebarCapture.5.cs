@@ -661,12 +661,12 @@ namespace GameCapture.GameCaptureUI
 						}
 					}
 
-					// avt counts dropped frames. Any value above zero shows the drop notice with
-					// that count.
-					if (avt > 0)
+					// _averageFrameRate is the frame rate measured while frames drop (-1 without
+					// drops). Any value above zero shows the drop notice with that rate.
+					if (_averageFrameRate > 0)
 					{
 						showFrameDrops = true;
-						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), avt);
+						frameDropsText = string.Format(Loc.GetString("FRAME_DROPS_NOTIFICATION"), _averageFrameRate);
 					}
 					showInputFormat = true;
 					showDeviceTooltip = true;
