@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using GameCapture;
+using Obvoto.VideoCapture;
 using Xunit;
 
 namespace GameCapture.Tests
@@ -78,6 +80,30 @@ namespace GameCapture.Tests
             Assert.True(settings.Application_EnableToolTips);
             Assert.True(settings.SaveSettings());
             Assert.Contains("<Settings", File.ReadAllText(settingsFile));
+        }
+
+        // The capture sidebar starts by selecting device 0; it is initialised only if it isn't the
+        // current device already.
+        [Fact]
+        public void NoDeviceIsCurrentBeforeTheFirstSelection()
+        {
+            Assert.Equal(-1, Load().CurrentDeviceIndex);
+        }
+
+        // The control bar records into a new folder and keeps it for the library only if it holds
+        // the recording's TS file; the library finds the file through Clip_GetFilePath_TS.
+        [Fact]
+        public void NewRecordingIsFoundAsTheRecordingOfItsFolder()
+        {
+            typeof(Game).GetField("videoCaptureApi", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new VideoCaptureApiEx());
+            SettingsContainer settings = Load();
+            settings.Capture_LibraryDirectory = root;
+            string recording = settings.GetRecordingFilePath(true);
+            File.WriteAllText(recording, "");
+
+            Assert.Equal(GameCaptureGlobals.EXTENSION_TS, Path.GetExtension(recording));
+            Assert.True(settings.Clip_IsRecording(recording));
+            Assert.Equal(recording, settings.Clip_GetFilePath_TS(Path.GetDirectoryName(recording)));
         }
 
         // The main window names a snapshot through this template, then adds the folder, the dot and
