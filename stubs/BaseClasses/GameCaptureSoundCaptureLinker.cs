@@ -25,16 +25,20 @@ namespace Obvoto.BaseClasses
 			Advanced,
 			SoundArbitrator,
 			none,
-			Disabled,
-			Game,
-			Headset,
-			Custom,
-			Monitor,
 			HookHighLatency,
 			HookLowLatency,
 			NativeMedium,
 			AudioInput_Capture,
 			AudioDubbingMode,
+			// Game Capture's names for the modes the sound capture app publishes, by what each
+			// side does in them: no sound capture, the chat headset (microphone and chat output),
+			// the PC game audio routed to the capture device, the user's own routing, the music
+			// played on and monitored through an output of its own
+			Disabled = Off,
+			Headset = TeamChat,
+			Game = PcGameAudio,
+			Custom = Advanced,
+			Monitor = Music,
 		}
 
 		static readonly object s_fileLock = new object();

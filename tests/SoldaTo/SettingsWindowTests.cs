@@ -51,6 +51,16 @@ namespace Tests.SoldaTo
 		}
 
 		[Fact]
+		public void EachModeReachesGameCaptureAsTheModeItStandsFor()
+		{
+			foreach (Mode[] pair in new[] { new[] { Mode.PcGameAudio, Mode.Game }, new[] { Mode.TeamChat, Mode.Headset }, new[] { Mode.Advanced, Mode.Custom }, new[] { Mode.Music, Mode.Monitor }, new[] { Mode.Off, Mode.Disabled } })
+			{
+				app.ClickMode(pair[0]);
+				Assert.Equal(pair[1], linker.SelectedMode);
+			}
+		}
+
+		[Fact]
 		public void ChosenInputAndOutputsReachTheLinkerAndTheDriver()
 		{
 			app.ClickMode(Mode.TeamChat);

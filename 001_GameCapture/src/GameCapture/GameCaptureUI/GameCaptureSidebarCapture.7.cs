@@ -62,14 +62,18 @@ namespace GameCapture.GameCaptureUI
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-
+                    labelSoundCaptureSource.Visible = true;
+                    Device_InputAudioSoundCaptureModeChanged(newMode);
                 });
             }
             else
             {
                 BeginInvoke((MethodInvoker)delegate
                 {
-
+                    labelSoundCaptureSource.Visible = false;
+                    pictureBoxSoundCaptureHint.Hide();
+                    soundCaptureHookIndicator.Visible = false;
+                    soundCaptureNativeIndicator.Visible = false;
                 });
             }
         }

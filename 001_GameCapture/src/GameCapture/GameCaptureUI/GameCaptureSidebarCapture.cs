@@ -431,6 +431,16 @@ namespace GameCapture.GameCaptureUI
                 this.audioLevelLeftDb = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                 this.audioLevelRightDb = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
             }
+            else
+            {
+                // the stored game-audio peaks go to the left and right meters
+                this.audioLevelLeftDb = this.audioLevelData.AudioLevel.peakLeft;
+                this.audioLevelRightDb = this.audioLevelData.AudioLevel.peakRight;
+                UpdateAudioLevelControl(ref this.progressBarAudioLevelMicA, this.audioLevelLeftDb);
+                UpdateAudioLevelControl(ref this.progressBarAudioLevelMicB, this.audioLevelRightDb);
+            }
+            // the total meter shows the mix of both, as the dubbing mix meters do
+            this.progressBarAudioLevel.Value = (this.progressBarAudioLevelMicA.Value + this.progressBarAudioLevelMicB.Value) / 2;
         }
 
         /// <summary>
