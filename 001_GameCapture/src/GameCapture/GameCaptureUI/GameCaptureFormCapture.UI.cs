@@ -443,6 +443,9 @@ namespace GameCapture.GameCaptureUI
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Streaming, false, false);
                     Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, false, false);
+                    // the stop is done: the button takes a new start again
+                    Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
+                    ResetStreamingState();
 
                     Game.UserStatistics.SetSocNetSource(Game.Settings.PreviousFacebookSource == Obvoto.BaseClasses.Streaming.Facebook.FacebookPublishingType.OBVOTO_PAGE ? "FB" : "");
                 }));
@@ -498,6 +501,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The progress value is offset by one, so an adjusted rate of 0 still shows as 1.
                 this.zg.Value = (int)frameRate.Adjusted + 1;
+                UpdateStreamingFrameRates(false, frameRate);
             }));
         }
 
@@ -521,6 +525,7 @@ namespace GameCapture.GameCaptureUI
                         Game.VideoCaptureApi.LastBestTrackingFrameRate = 0;
                     }
                 }
+                UpdateStreamingFrameRates(true, frameRate);
             }));
         }
 

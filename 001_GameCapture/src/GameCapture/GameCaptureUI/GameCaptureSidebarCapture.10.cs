@@ -91,12 +91,14 @@ namespace GameCapture.GameCaptureUI
                 // onto the control's thread before it touches the UI.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    // A failed validation calls nothing. Only a successful one hands the token to
-                    // the callback.
+                    // A successful validation hands the token to the callback, a failed one
+                    // calls it with none (invalid).
                     if (validated)
                     {
                         aww?.Invoke(accessToken);
                     }
+                    else
+                        aww?.Invoke(null);
                 }));
             });
 

@@ -426,6 +426,12 @@ namespace GameCapture.GameCaptureUI
 			if ( ModifierKeys.HasFlag( Keys.Control ) ) useOauth = !useOauth;
 
 			// 
+			// The login that stores the account it gets (its token handler is set before any dialog opens)
+			// 
+			AddStreamingAccount( manager, provider, ForceEnableCustomLogin, useCustom, useOauth, logoutUrl );
+			return;
+
+			// 
 			// Youtube needs a backgroundWorker that also opens custom boxes
 			// 
 			bool useYouTubeLogin = provider == GameCapture_StreamingProvider.YouTube;
