@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -159,6 +160,38 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Equal(180 - 90, inCanvas.origin.y, 3);
 			Assert.True(COverlayManager.ContainsWebcamOverlay());
 			Assert.False(COverlayManager.LoadScene(1, new EGCSize(1280, 720), new COverlaySet(), false));
+		}
+
+		[Fact]
+		public void SoundCaptureInput_IsATrackOfItsOwnBesideVirtualAudio()
+		{
+			// as the capture sidebar starts and stops virtual audio in Game or Headset mode
+			string endpoint = Wait<List<VIDEO_CAPTURE_AUDIO_ENDPOINT>>(h => api.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(h), () => api.Dubbing_GetDevices())[0].Id;
+			foreach (Api.VIDEO_CAPTURE_MIXER_TRACK track in new[] { Api.VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, Api.VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT })
+			{
+				VIDEO_CAPTURE_AUDIOTRACK_SETTINGS settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS { TrackId = track, EndpointId = endpoint };
+				Assert.True(Wait<VIDEO_CAPTURE_DUBBING_RESPONSE>(h => api.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(h), () => api.Dubbing_Config(ref settings, true)).Success);
+			}
+			Assert.True(Wait<VIDEO_CAPTURE_DUBBING_RESPONSE>(h => api.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(h), () => api.Dubbing_Stop(Api.VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO)).Success);
+			Assert.True(Wait<VIDEO_CAPTURE_DUBBING_RESPONSE>(h => api.DubbingStopped += new VideoCaptureApiEx.DubbingResponse_Delegate(h), () => api.Dubbing_Stop(Api.VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT)).Success);
+		}
+
+		[Fact]
+		public void ProtectionMessages_RaiseTheirEvents()
+		{
+			List<string> raised = new List<string>();
+			api.ProtectionActivatedEvent += (success, monitor) => raised.Add("on " + success + " " + monitor);
+			api.ProtectionDeactivatedEvent += (success, monitor) => raised.Add("off " + success + " " + monitor);
+			api.ProtectionStatusChanged += status => raised.Add("status " + status);
+			MethodInfo engineMessage = typeof(VideoCaptureApiEx).GetMethod("MessageCallback", BindingFlags.Instance | BindingFlags.NonPublic);
+			IntPtr answer = Marshal.AllocHGlobal(8);
+			Marshal.WriteInt32(answer, 1);
+			Marshal.WriteInt32(answer, 4, 7);
+			engineMessage.Invoke(api, new object[] { VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_ACTIVATE_HDCP, answer, 8, IntPtr.Zero });
+			engineMessage.Invoke(api, new object[] { VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_DEACTIVATE_HDCP, answer, 8, IntPtr.Zero });
+			engineMessage.Invoke(api, new object[] { VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_HDCP_STATUS_CHANGED, new IntPtr(2), 4, IntPtr.Zero });
+			Marshal.FreeHGlobal(answer);
+			Assert.Equal(new[] { "on True 7", "off True 7", "status 2" }, raised);
 		}
 	}
 }

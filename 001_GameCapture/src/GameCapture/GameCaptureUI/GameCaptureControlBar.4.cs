@@ -449,6 +449,10 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
 
+                // No recording while protected content is shown.
+                if (this.MainForm != null && !this.MainForm.CapturingAllowed)
+                    return;
+
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
                 if (this.ze != null)

@@ -593,6 +593,10 @@ namespace GameCapture.GameCaptureUI
             if (ControlBar != null)
                 ControlBar.MainForm = this;
 
+            // content protection follows the input format; the capture sidebar shows its state
+            if (bpk != null)
+                mContentProtector = new GCContentProtector(null, null, delegate { bpk.SetContentProtection(true); }, delegate { bpk.SetContentProtection(false); });
+
             // The bounds before applying the saved rectangle are kept as the windowed size for the
             // fullscreen animation.
             mSmallFormRectWhileNonFSAnim = this.Bounds;

@@ -202,10 +202,12 @@ namespace GameCapture.GameCaptureUI
 
 		public void SetContentProtection(bool enabled)
 		{
+			Game.CaptureStateManager.SetState(StateCapture.HDCPProtectionOn, enabled, false);
 		}
 
 		public void ContentProtectionProblem(ContentProtector.ShouldStopMessage problem)
 		{
+			Game.CaptureStateManager.SetState(StateCapture.HDCPFailed, problem == ContentProtector.ShouldStopMessage.ProtectionFailed, false);
 		}
 
 		private double trackBarAudioGain_absoluteValueTranslation(double inValue)

@@ -1720,6 +1720,33 @@ namespace Obvoto.VideoCapture
                   return;
                }
 
+               // The HDCP answers carry the success flag and the monitor handle as two 32-bit
+               // values at data.
+               case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_ACTIVATE_HDCP):
+               case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_DEACTIVATE_HDCP):
+               {
+                  TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
+                  ProtectionActivationChanged_Delegate handler = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_ACTIVATE_HDCP) ? protectionActivatedHandler : protectionActivationHandler2;
+                  if (size > 0 && handler != null)
+                  {
+                     handler(Marshal.ReadInt32(data) != 0, Marshal.ReadInt32(data, 4));
+                  }
+                  return;
+               }
+
+               // The protection status, asked for or changed, is carried directly in the pointer
+               // value.
+               case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_GET_HDCP_STATUS):
+               case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_HDCP_STATUS_CHANGED):
+               {
+                  TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
+                  if (size > 0 && protectionStatusChangedHandler != null)
+                  {
+                     protectionStatusChangedHandler((int)(IntPtr)data);
+                  }
+                  return;
+               }
+
                // Messages not listed here are ignored without any trace.
                default:
                {
