@@ -80,6 +80,20 @@ namespace GameCapture.Tests
             Assert.Contains("<Settings", File.ReadAllText(settingsFile));
         }
 
+        // The device dialog stores its picture profiles as the list's links; they load back at the next start.
+        [Fact]
+        public void StoredPictureProfileLoadsBack()
+        {
+            PictureSettingsProfiles profiles = new PictureSettingsProfiles();
+            Assert.True(profiles.AddPictureSettingsProfile(new PictureSettingsProfile("Night", 10, 20, 30, 40, 0, 150)));
+            SettingsContainer settings = Load();
+            settings.PSProfiles = profiles.ToStrings(false);
+            Assert.True(settings.SaveSettings());
+
+            PictureSettingsProfile loaded = new PictureSettingsProfiles(Load().PSProfiles).GetPictureSettingsProfile("Night");
+            Assert.True(profiles.ContainsEqualProfile(loaded));
+        }
+
         // The main window names a snapshot through this template, then adds the folder, the dot and
         // extension and "_n" for a taken name (that part of the main window cannot load under Mono).
         [Fact]

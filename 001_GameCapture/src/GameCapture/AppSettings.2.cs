@@ -340,11 +340,10 @@ public class AppSettings_PictureSettingsProfiles : AppSettingsBase
                 List<string> profilesValidated = new List<string>();
                 foreach (string profileName in profiles)
                 {
-                    // Only entries that start with one of the two user prefixes are kept, compared
-                    // case-insensitively. Every other entry is dropped from the list, even if it
-                    // would be usable. A null entry in the array would throw at ToLower.
-                    if (profileName.ToLower().StartsWith(GameCaptureGlobals.USER_PICTURE_PROFILE_PREFIX.ToLower()) ||
-                        profileName.ToLower().StartsWith(GameCaptureGlobals.USER_PICTURE_PROFILE_PREFIX_HIDDEN.ToLower()))
+                    // Only entries in the form the profile list is written in (selvevex://profile?...)
+                    // are kept, compared case-insensitively. Every other entry is dropped from the
+                    // list. A null entry in the array would throw at ToLower.
+                    if (profileName.ToLower().StartsWith(PictureSettingsProfile.linkToken + PictureSettingsProfile.settingsToken))
                     {
                         // Building the profile here only checks it; an entry is kept only if
                         // IsUsefull reports true.
