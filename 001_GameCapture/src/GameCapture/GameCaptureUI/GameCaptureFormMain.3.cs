@@ -179,7 +179,10 @@ namespace GameCapture.GameCaptureUI
             // initialized.
             SidebarCapture.BeginInvoke((MethodInvoker)delegate
             {
+                // The device settings dialog that the link opens imports it from latestLink.
+                PreviousProfileShare = Link;
                 SidebarCapture.HandleReceiveLink(Link);
+                PreviousProfileShare = "";
             });
         }
         #endregion
