@@ -65,6 +65,43 @@ namespace GameCapture.GameCaptureUI
 					timelineControl1.Jump(JumpType.Steps, -1);
 					return true;
 
+				// The player keys act on the file player (id 0) as the control bar's act on the
+				// timeshift player: play at 10, pause at 0, fast at 10 * PLAYER_SPEEDFACTOR.
+				case GameCaptureGlobals.HOTKEY_PLAY_PAUSE:
+					Game.VideoCaptureApi.Player_SetSpeed(0, (timelineControl1.CurrentSpeed == 0) ? 10 : 0);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_FAST_FORWARD:
+					Game.VideoCaptureApi.Player_SetSpeed(0, 10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_FAST_REWIND:
+					Game.VideoCaptureApi.Player_SetSpeed(0, 10 * GameCaptureGlobals.PLAYER_SPEEDFACTOR * -1);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_TOGGLE_MUTE:
+					Game.Settings.Edit_MuteSound = !Game.Settings.Edit_MuteSound;
+					Game.VideoCaptureApi.Player_MuteSound(Game.Settings.Edit_MuteSound);
+					return true;
+
+				// A step is one GOP (the single jump); the control bar's medium and large jumps
+				// are ten and sixty times its single one.
+				case GameCaptureGlobals.HOTKEY_JUMP_FORWARD_MEDIUM:
+					timelineControl1.Jump(JumpType.Steps, 10);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_JUMP_BACKWARD_MEDIUM:
+					timelineControl1.Jump(JumpType.Steps, -10);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_JUMP_FORWARD_LARGE:
+					timelineControl1.Jump(JumpType.Steps, 60);
+					return true;
+
+				case GameCaptureGlobals.HOTKEY_JUMP_BACKWARD_LARGE:
+					timelineControl1.Jump(JumpType.Steps, -60);
+					return true;
+
 				case GameCaptureGlobals.HOTKEY_TIMELINE_SELECT_ALL:
 					timelineControl1.SelectAllSegments(true);
 					return true;
