@@ -972,7 +972,8 @@ namespace GameCapture.GameCaptureUI
                             PrepareExportTracks(shareProvider, propertyItemManaged),  // Let the tracks untouched.
                             usePerformanceThrottling,           // Set the throtteling.
                             usePerformanceThrottlingIfNotTranscoding,
-                            isAutomaticExport );
+                            isAutomaticExport,
+                            false );             // Write the export to the clip's export history.
             }
             else
             {
