@@ -40,14 +40,19 @@ namespace GameCapture.Tests
             ApplicationInsightsEgcw statistics = new ApplicationInsightsEgcw(ref description, "GameCapture test", "1.0", 0, false);
             statistics.Activate();
 
+            // The control bar passes 0 seconds for a recording started live, else the seconds behind live.
             ApplicationInsightsEgcw.RecordingParameters recording = new ApplicationInsightsEgcw.RecordingParameters();
             recording.resolution = "1920x1080";
             statistics.LogRecordingStart(ref recording);
             statistics.LogRecordingStop(ref recording, 12);
+            recording.flashbackSec = 30;
+            statistics.LogRecordingStart(ref recording);
+            statistics.LogRecordingStop(ref recording, 3);
 
-            string totals = File.ReadAllText(Path.Combine(root, GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_SHORT, "UserStatistics.txt"));
+            string[] totals = File.ReadAllLines(Path.Combine(root, GameCaptureGlobals.COMPANY_NAME_SHORT, GameCaptureGlobals.PRODUCT_NAME_SHORT, "UserStatistics.txt"));
+            Assert.Contains("recordings=1", totals);
             Assert.Contains("flashbackRecordings=1", totals);
-            Assert.Contains("recordingMb=12", totals);
+            Assert.Contains("recordingMb=15", totals);
             Assert.Contains("lastRecordingResolution=1920x1080", totals);
             statistics.Release();
         }

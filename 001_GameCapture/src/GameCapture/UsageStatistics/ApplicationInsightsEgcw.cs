@@ -363,8 +363,8 @@ namespace GameCapture.UsageStatistics
 				LogEventAdvanced(UserStatisticsEventNames.USER_EVENT_RECORDING_STOPPED, startRecordingProps, startRecordingMetrics);
 			}
 
-			// Any value of 0 or more counts as flashback, including the default 0.
-			bool isFlashback = recordingParams.flashbackSec >= 0;
+			// A recording started behind live counts as flashback; 0 (live, or no timeshift) does not.
+			bool isFlashback = recordingParams.flashbackSec > 0;
 			// Duration and bitrate are truncated to int, for example 59.9 s becomes 59 and 5.8
 			// Mbps becomes 5.
 			_UserStats.OnRecordingStopped(isFlashback, recordingParams.flashbackSec, eventParams.withLiveCommentary,
