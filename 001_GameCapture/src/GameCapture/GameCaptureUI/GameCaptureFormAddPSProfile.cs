@@ -68,6 +68,8 @@ namespace GameCapture.GameCaptureUI
 
             this.Icon = Game.AppIcon;
             Loc.LocalizeControls(this);
+            this.labelName.Text = Loc.GetString("ui_settings_mail_name");
+            this.buttonCancel.Text = Loc.GetString("Cancel_Button_Label");
             this.Text = GameCaptureGlobals.PRODUCT_NAME_LONG;
 
             AutoCompleteStringCollection names = new AutoCompleteStringCollection();
