@@ -1,5 +1,6 @@
-// Stand-in for Obvoto.BaseClasses.SystemInfo (the maker's framework library): the description of
-// this machine from the runtime's own facts; nothing is sent to the vendor's server.
+// Stand-in for Obvoto.BaseClasses.SystemInfo (the maker's framework library, not served): the
+// description of this machine and the facts about the system, from the runtime's own facts; nothing
+// is sent to the vendor's server.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -205,5 +206,20 @@ namespace Obvoto.BaseClasses
 		public static void ReportSystemInfoToElgatoServerAsync(string clientName, TimeSpan interval, object callback)
 		{
 		}
+
+        public static bool IsWindows8OrHigher()
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 2);
+        }
+
+        public static bool IsWindows8_1OrHigher()
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version >= new Version(6, 3);
+        }
+
+        public static int GetNumLogicalProcessors()
+        {
+            return Environment.ProcessorCount;
+        }
 	}
 }

@@ -210,5 +210,13 @@ namespace Obvoto.BaseClasses.Localization
 				LocalizeControls(prefix, child);
 			}
 		}
+
+		/// <summary>
+		/// Waits until the language tables are loaded. They are registered before any lookup here,
+		/// so there is nothing to wait for.
+		/// </summary>
+		public static void Wait()
+		{
+		}
 	}
 }

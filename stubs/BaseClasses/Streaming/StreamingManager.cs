@@ -1,9 +1,11 @@
 // Stand-in for Obvoto.BaseClasses.Streaming.StreamingManager (the maker's framework library, not
-// served): the account, channel and server services of a streaming platform. The platforms'
-// services are not reachable here: sign-in is refused and every request answers "not available"
-// without calling out.
+// served): the account, channel and server services of a streaming platform and its web login. The
+// platforms' services are not reachable here: sign-in is refused (every navigation of the login
+// dialog ends the login as failed), and every request, ending a broadcast included, answers "not
+// available" from a worker, without calling out.
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Net;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -117,6 +119,33 @@ namespace Obvoto.BaseClasses.Streaming
 				if (server != null) servers.Add(server);
 			}
 			return servers;
+		}
+
+		public void StopStreaming(string accessToken, bool waitForCompletion, HttpStatusDelegate answer)
+		{
+			Task.Run(() => answer?.Invoke(HttpStatusCode.ServiceUnavailable));
+		}
+
+		/// <summary>Size of the web-login window (the dialog's designer size).</summary>
+		public virtual Size LoginFormSize
+		{
+			get { return new Size(600, 540); }
+		}
+
+		/// <summary>Whether the browser session's cookies are dropped before the login starts.</summary>
+		public bool EndBrowserSession { get; set; }
+
+		/// <summary>Whether cookies are kept from being stored during the login.</summary>
+		public bool SuppressCookiePersist { get; set; }
+
+		/// <summary>
+		/// Decides from a page the login browser reached whether the sign-in succeeded; the
+		/// stand-in has no sign-in service and refuses it.
+		/// </summary>
+		public virtual void HandleWebbrowserNavigated(Uri url, object state, string logoutUrl, Action succeeded, Action failed)
+		{
+			if (failed != null)
+				failed();
 		}
 	}
 

@@ -1,6 +1,7 @@
-// Stand-in for Obvoto.BaseClasses.UI.AdvancedMessageBox (the maker's framework library): a modal
-// message box with a title line, a text and one or two buttons; the first button answers OK, the
-// second Cancel.
+// Stand-in for Obvoto.BaseClasses.UI.AdvancedMessageBox (the maker's framework library, not
+// served): a modal message box with a title line, a text and one, two or three buttons; the first
+// button answers OK (Yes), the second Cancel (No), the third Cancel. A caller can be told the window
+// handle once the box is really shown (not when a stored "do not show again" answer is given).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -108,6 +109,40 @@ namespace Obvoto.BaseClasses.UI
 				ReportShown(form);
 				return form.ShowDialog();
 			}
+		}
+
+		public static DialogResult Show(string caption, string title, string text, string button1, string button2, MessageBoxIcon icon, bool showDoNotShowAgain, string id)
+		{
+			return Show(caption, title, text, button1, button2, icon, showDoNotShowAgain, id, false);
+		}
+
+		[ThreadStatic]
+		static Action<IntPtr> s_shown;
+
+		public static DialogResult ShowYesNoCancel(string caption, string title, string text, string buttonYes, string buttonNo, string buttonCancel, MessageBoxIcon icon)
+		{
+			return ShowYesNoCancel(caption, title, text, buttonYes, buttonNo, buttonCancel, icon, false, null, false);
+		}
+
+		public static DialogResult ShowYesNoCancel(string caption, string title, string text, string buttonYes, string buttonNo, string buttonCancel, MessageBoxIcon icon, bool showDoNotShowAgain, string id, Action<IntPtr> shown, bool topMost)
+		{
+			s_shown = shown;
+			try
+			{
+				return ShowYesNoCancel(caption, title, text, buttonYes, buttonNo, buttonCancel, icon, showDoNotShowAgain, id, topMost);
+			}
+			finally
+			{
+				s_shown = null;
+			}
+		}
+
+		static void ReportShown(Form form)
+		{
+			Action<IntPtr> shown = s_shown;
+			s_shown = null;
+			if (shown != null)
+				form.Shown += delegate { shown(form.Handle); };
 		}
 	}
 }

@@ -1,5 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedTextBox (the maker's framework library, not served):
-// a text box inside a padded panel that reports every change of its text.
+// a text box inside a padded panel that reports every change of its text, in the colours the main
+// window gives it (UpdateControlColors).
+using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
@@ -51,6 +54,19 @@ namespace Obvoto.BaseClasses.UI
 		{
 			get { return InternalTextBox.Text; }
 			set { InternalTextBox.Text = value; }
+		}
+
+		/// <summary>Background of the text field and of the panel around it.</summary>
+		public Color TextBoxBackColor
+		{
+			get { return InternalTextBox.BackColor; }
+			set { InternalTextBox.BackColor = value; BackColor = value; }
+		}
+
+		protected override void OnForeColorChanged(EventArgs e)
+		{
+			base.OnForeColorChanged(e);
+			InternalTextBox.ForeColor = ForeColor;
 		}
 	}
 }

@@ -1,5 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedTokenField (the maker's framework library, not
-// served): a text box for a comma-separated list of tokens.
+// served): a text box for a comma-separated list of tokens, in the colours the main window gives
+// the tag field (UpdateControlColors).
+using System.Drawing;
+
 namespace Obvoto.BaseClasses.UI
 {
 	public partial class AdvancedTokenField : AdvancedTextBox
@@ -16,5 +19,22 @@ namespace Obvoto.BaseClasses.UI
 			get { return TextBoxText; }
 			set { TextBoxText = value; }
 		}
+
+		/// <summary>Background of the tags.</summary>
+		public Color TokenBackColor
+		{
+			get { return TextBoxBackColor; }
+			set { TextBoxBackColor = value; }
+		}
+
+		/// <summary>Colour of the tags' text.</summary>
+		public Color TokenForeColor
+		{
+			get { return InternalTextBox.ForeColor; }
+			set { InternalTextBox.ForeColor = value; }
+		}
+
+		/// <summary>Colour of a selected tag's text; the plain text field draws its selection itself.</summary>
+		public Color TokenSelectedForeColor { get; set; }
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.UI.AdvancedTrackBar (the maker's framework library, not served):
 // the framework's skinned slider; a plain WinForms track bar does its work.
+using System;
 using System.Windows.Forms;
 
 namespace Obvoto.BaseClasses.UI
@@ -10,6 +11,18 @@ namespace Obvoto.BaseClasses.UI
 		public AdvancedTrackBar()
 		{
 			SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+		}
+
+		public delegate double AbsoluteValueTranslationDelegate(double value);
+
+		// Turns the slider's position into the value it stands for (shown to the user).
+		public AbsoluteValueTranslationDelegate AbsoluteValueTranslation { get; set; }
+
+		// A value outside the range is kept at its end, as the framework's sliders do.
+		public new int Value
+		{
+			get { return base.Value; }
+			set { base.Value = Math.Max(Minimum, Math.Min(Maximum, value)); }
 		}
 	}
 }

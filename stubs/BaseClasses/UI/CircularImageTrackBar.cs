@@ -140,5 +140,11 @@ namespace Obvoto.BaseClasses.UI
 			string text = ShowMinusForMinimum && value == Minimum ? "-" : Math.Round(shown, PrecisionDigits).ToString();
 			TextRenderer.DrawText(e.Graphics, text, CenterDisplayFont ?? Font, r, Enabled ? CenterDisplayTextColor : CenterDisplayTextColor_Disabled, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
 		}
+
+		// The value rounded to a whole step.
+		public double RoundedValue
+		{
+			get { return Math.Round(Value); }
+		}
 	}
 }

@@ -1,6 +1,8 @@
-// Stand-in for Obvoto.BaseClasses.UI.ImageButton (the maker's framework library): a picture box that
-// shows its regular, checked, pushed or disabled image, with its button text in the colour of its
-// state. It does not toggle itself; the owner sets Checked.
+// Stand-in for Obvoto.BaseClasses.UI.ImageButton (the maker's framework library, not served): a
+// picture box that shows its regular, checked, pushed or disabled image, with its button text in the
+// colour of its state, and the loading indicator the control bar shows on its buttons while a stream
+// or an upload starts. It does not toggle itself; the owner sets Checked.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -99,5 +101,44 @@ namespace Obvoto.BaseClasses.UI
 				TextRenderer.DrawText(e.Graphics, Text, ButtonFont ?? Font, bounds, color, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			}
 		}
+
+		private Timer loadingTimer;
+		private int loadingAngle;
+
+		/// <summary>Shows a turning arc over the button while true.</summary>
+		public bool LoadingIconEnabled
+		{
+			get { return loadingTimer != null; }
+			set
+			{
+				if (value == LoadingIconEnabled)
+					return;
+				if (value)
+				{
+					loadingTimer = new Timer() { Interval = 50 };
+					loadingTimer.Tick += delegate { loadingAngle = (loadingAngle + 30) % 360; Invalidate(); };
+					loadingTimer.Start();
+				}
+				else
+				{
+					loadingTimer.Dispose();
+					loadingTimer = null;
+				}
+				Invalidate();
+			}
+		}
+
+		private void DrawLoadingIcon(Graphics graphics)
+		{
+			if (loadingTimer == null)
+				return;
+			int size = Math.Max(4, Math.Min(Width, Height) / 2);
+			using (Pen pen = new Pen(TextColorRegular, 2))
+				graphics.DrawArc(pen, (Width - size) / 2, (Height - size) / 2, size, size, loadingAngle, 270);
+		}
+
+		// The length and the number of steps of the blend between two images.
+		public int BlendSpeedMs { get; set; } = 200;
+		public int BlendNumSteps { get; set; } = 20;
 	}
 }

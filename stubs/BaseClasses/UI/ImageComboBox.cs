@@ -70,5 +70,8 @@ namespace Obvoto.BaseClasses.UI
 				TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), Font, new Rectangle(e.Bounds.Left + TextOffsetLeft, e.Bounds.Top, e.Bounds.Width - TextOffsetLeft, e.Bounds.Height), Enabled ? (selected ? SelectedTextColor : TextColor) : DisabledTextColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 			base.OnDrawItem(e);
 		}
+
+		// The name of an item that only separates groups of items.
+		public const string SEPARATOR = "-";
 	}
 }

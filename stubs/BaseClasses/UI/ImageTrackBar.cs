@@ -1,6 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.UI.ImageTrackBar (the maker's framework library, not served):
 // a horizontal slider drawn from track and knob images; a click or drag moves the value, a double click
-// restores DefaultValue, and its Text is shown at the right.
+// restores DefaultValue, and its Text is shown at the right. Along the track it shows a progress
+// (how far the recording or the player has got), drawn from Minimum to ProgressValue, never past
+// ProgressMaximum (what is available so far).
 using System;
 using System.Drawing;
 using System.Drawing.Text;
@@ -95,6 +97,32 @@ namespace Obvoto.BaseClasses.UI
 			}
 			e.Graphics.TextRenderingHint = TextRenderingHint;
 			TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(Width - TextWidth, 0, TextWidth, Height), Enabled ? ForeColor : ForeColorDisabled, TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
+		}
+
+		private ulong progressValue;
+		private ulong progressMaximum;
+
+		public ulong ProgressValue
+		{
+			get { return progressValue; }
+			set { progressValue = value; Invalidate(); }
+		}
+
+		public ulong ProgressMaximum
+		{
+			get { return progressMaximum; }
+			set { progressMaximum = value; Invalidate(); }
+		}
+
+		private void DrawProgress(Graphics graphics, Rectangle track)
+		{
+			ulong limit = progressMaximum > 0 && progressMaximum < Maximum ? progressMaximum : Maximum;
+			if (Maximum <= Minimum || progressValue <= Minimum)
+				return;
+			ulong shown = progressValue > limit ? limit : progressValue;
+			int width = (int)((shown - Minimum) * (ulong)track.Width / (Maximum - Minimum));
+			using (Brush brush = new SolidBrush(Color.FromArgb(128, ForeColor)))
+				graphics.FillRectangle(brush, track.Left, track.Top, width, track.Height);
 		}
 	}
 }

@@ -352,5 +352,10 @@ namespace Obvoto.BaseClasses.UI
                 for (int y = BackgroundStripeSize; y < Height; y += 2 * BackgroundStripeSize)
                     e.Graphics.FillRectangle(secondary, 0, y, Width, BackgroundStripeSize);
         }
+
+		public void ActivateKeyboardHooks(bool activate)
+		{
+			EnableKeyHandling = activate;
+		}
     }
 }

@@ -1,6 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.Streaming.Twitch.TwitchManager (the maker's framework library,
 // not served): Twitch live streaming. Twitch's services are not reachable here (see
-// StreamingManager): the server lists hold what was last saved with the settings.
+// StreamingManager): the server lists hold what was last saved with the settings; the ingest-server
+// list address the main window sets from the remote configuration is kept, the service is not
+// called.
 using System.Collections.Generic;
 
 namespace Obvoto.BaseClasses.Streaming.Twitch
@@ -29,5 +31,7 @@ namespace Obvoto.BaseClasses.Streaming.Twitch
 				if (server != null) servers.Add(server);
 			}
 		}
+
+		public string IngestServersUrl { get; set; } = "";
 	}
 }

@@ -1,6 +1,9 @@
 // Stand-in for Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager (the maker's
-// framework library, not served): YouTube live streaming. YouTube's services are not reachable
-// here (see StreamingManager): sign-in is refused, no categories, no live stream.
+// framework library, not served): YouTube live streaming. YouTube's services are not reachable here
+// (see StreamingManager): sign-in is refused, no categories, no live stream; no broadcast exists
+// (no address, not the default one), no strike against the channel is known, and long uploads are
+// not confirmed (answered from a worker, without calling out). The service addresses the main
+// window sets from the remote configuration are kept; the service is not called.
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -40,5 +43,29 @@ namespace Obvoto.BaseClasses.Streaming.YouTubeStreaming
 		{
 			return Task.CompletedTask;
 		}
+
+		public string LiveStreamUrl
+		{
+			get { return ""; }
+		}
+
+		public bool WasDefaultLiveBroadcast
+		{
+			get { return false; }
+		}
+
+		public bool IsChannelInGoodStanding(string accessToken)
+		{
+			return true;
+		}
+
+		public void AreLongUploadsAllowed(string accessToken, BoolDelegate answer)
+		{
+			Task.Run(() => answer?.Invoke(false));
+		}
+
+		public string RevokeTokenUrl { get; set; } = "";
+
+		public string LiveControlRoomUrl { get; set; } = "";
 	}
 }
