@@ -178,11 +178,15 @@ namespace Tests.VideoCaptureFilterProperties
 		}
 
 		[Fact]
-		public void AnalogAudioToggleSetsTheAudioInput()
+		public void TogglesSetTheirSettings()
 		{
 			Click("buttonAbout");
+			Click("buttonColorRangeStandard");
+			Click("audioGainLabel");
 
 			Assert.True(Held.useAnalogAudioInput);
+			Assert.True(Held.preserveInputFormat);
+			Assert.True(Held.stretchStandardDefinitionInput);
 		}
 
 		[Fact]
@@ -212,22 +216,6 @@ namespace Tests.VideoCaptureFilterProperties
 
 			Assert.False(filter.Settings.enableFullFrameRate);
 			Assert.Equal("1080p@30", Shown("buttonHelp"));
-		}
-
-		[Fact]
-		public void PreserveSourceFormatToggleSetsTheSetting()
-		{
-			Click("buttonColorRangeStandard");
-
-			Assert.True(Held.preserveInputFormat);
-		}
-
-		[Fact]
-		public void StretchSdToggleSetsTheSetting()
-		{
-			Click("audioGainLabel");
-
-			Assert.True(Held.stretchStandardDefinitionInput);
 		}
 
 		[Fact]
