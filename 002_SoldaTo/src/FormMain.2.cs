@@ -678,6 +678,10 @@ namespace SoldaTo
             // Off disables the virtual device's output. Every other mode re-enables it.
             if (modeDescription.Mode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Off)
             {
+                // The previous defaults are given back before the device is hidden, in the order
+                // OnHandleDestroyed uses, so hiding it moves no default elsewhere.
+                RestoreOutputDefaultDevice();
+                RestoreOutputCommunicationDevice();
                 // disable audio output(s)
                 Program.DisableSoundCaptureDevice(true);
             }

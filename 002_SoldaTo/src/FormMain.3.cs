@@ -663,8 +663,8 @@ namespace SoldaTo
         }
 
         /// <summary>
-        /// Unlike the console restore, this one does not set DefaultDevice or change the role, and
-        /// it does not clear anything in globalSettings.
+        /// Puts the stored communication playback default back, as the console restore does for
+        /// its role. It does not clear anything in globalSettings.
         /// </summary>
         private void RestoreOutputCommunicationDevice()
         {
@@ -680,7 +680,9 @@ namespace SoldaTo
                         SoldaToApi.EVAD_AUDIO_ENDPOINT endpoint = Program.Settings.MapSettingsToEndpointInfo(ref originalCommDevice);
 
                         endpoint.Visible = true;
+                        endpoint.DefaultDevice = true;
                         endpoint.Capture = false;
+                        endpoint.Role = SoldaToApi.EVAD_Role.EVAD_RoleCommunication;
 
                         if (endpoint.Id.Length > 0)
                         {
