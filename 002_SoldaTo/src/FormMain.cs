@@ -836,6 +836,9 @@ namespace SoldaTo
 
             SoldaToApi.TraceLine(TraceLevel.Info, "Reset settings");
             Program.Settings.ResetSettings();
+            // The reset settings have no mode, and no tile shows None, so the controls are
+            // reloaded for Off, the way a click on its tile selects it.
+            Program.Settings.Application_Mode = GameCaptureSoundCaptureLinker.SoundCaptureMode.Off;
 
             SoldaToApi.TraceLine(TraceLevel.Info, "Update UI");
             InitControls(Program.Settings.Application_Mode, true);
