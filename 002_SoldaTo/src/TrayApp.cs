@@ -34,13 +34,18 @@ namespace SoldaTo
         }
 
         /// <summary>
-        /// The file that asks every tray app started before it was written to close. Named events
-        /// and the process list do not reach other processes everywhere, so the request is also made
-        /// with this file.
+        /// The file that asks every tray app of this user started before it was written to close; it
+        /// lies in the settings folder. Named events and the process list do not reach other
+        /// processes everywhere, so the request is also made with this file.
         /// </summary>
         public static string CloseRequestFile
         {
-            get { return Path.Combine(Path.GetTempPath(), String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, "All")); }
+            get
+            {
+                string settingsFile, logFile;
+                Program.Settings.GetSettingsPath(out settingsFile, out logFile);
+                return Path.Combine(Path.GetDirectoryName(settingsFile), String.Format(SoldaToGlobals.CLOSE_PROCESS_TOKEN, "All"));
+            }
         }
 
         public TrayApp()
