@@ -119,6 +119,8 @@ namespace SoldaTo
 			//
 			Boolean allowMultipleInstances = Common.CommandLineIncludes(commandLine, SoldaToGlobals.COMMAND_LINE_ARG_ALLOW_MULTIPLE_INSTANCES);
 			Boolean hideSettingsWindow = Common.CommandLineIncludes(commandLine, SoldaToGlobals.COMMAND_LINE_ARG_HIDE_SETTINGS);
+			// started by Game Capture: the window shows only when its switch is followed by True
+			hideSettingsWindow |= Common.CommandLineIncludes(commandLine, SoldaToGlobals.COMMAND_LINE_ARG_SOUND_CAPTURE_SHOW_CONTROL_PANEL) && !Common.CommandLineIncludes(commandLine, Constants.vbTrue);
 
 			Boolean closeAllInstances = Common.CommandLineIncludes(commandLine, SoldaToGlobals.COMMAND_LINE_ARG_CLOSE_ALL_INSTANCES);
 

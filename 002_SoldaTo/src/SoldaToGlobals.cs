@@ -95,6 +95,11 @@ namespace SoldaTo
 		public static string COMMAND_LINE_ARG_HIDE_SETTINGS = "Obvoto.SoundCapture.HideSettings";
 		public static string COMMAND_LINE_ARG_USE_SOUNDCAPTURE_ACTIVATE = "Obvoto.SoundCapture.Activate";
 		public static string COMMAND_LINE_ARG_USE_SOUNDCAPTURE_DEACTIVATE = "Obvoto.SoundCapture.Deactivate";
+		/// <summary>
+		/// Game Capture's switch (GameCaptureGlobals.COMMAND_LINE_ARG_SOUND_CAPTURE_SHOW_CONTROL_PANEL):
+		/// it starts the tray app with it, followed by True when the settings window is to be shown.
+		/// </summary>
+		public static string COMMAND_LINE_ARG_SOUND_CAPTURE_SHOW_CONTROL_PANEL = "Obvoto.VideoCapture.SoundCaptureShowControlPanel";
 
 		#endregion command line args
 
