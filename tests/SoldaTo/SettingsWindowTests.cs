@@ -30,6 +30,8 @@ namespace Tests.SoldaTo
 		}
 
 		string ConsoleDefault => app.Settings.SystemDefaults_GetDevice(SoldaToApi.EVAD_Role.EVAD_RoleConsole, false).id;
+		string CommunicationDefault => app.Settings.SystemDefaults_GetDevice(SoldaToApi.EVAD_Role.EVAD_RoleCommunication, false).id;
+		static string DriverDefault(SoldaToApi.EVAD_Role role) => SoldaToApi.GetDefaultDevice(false, role);
 
 		[Fact]
 		public void SelectingAModeRoutesItsOutputAndMakesTheVirtualDeviceTheDefault()
@@ -48,6 +50,32 @@ namespace Tests.SoldaTo
 
 			WaitFor(() => SoldaToApi.GetDefaultDevice(false, SoldaToApi.EVAD_Role.EVAD_RoleConsole) == speakers);
 			Assert.True(Silent(speakers));
+		}
+
+		[Fact]
+		public void LeavingTeamChatGivesTheCommunicationDefaultBack()
+		{
+			string headset = CommunicationDefault;
+			app.ClickMode(Mode.TeamChat);
+			WaitFor(() => DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleCommunication) != headset);
+
+			app.ClickMode(Mode.Music);
+
+			WaitFor(() => DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleCommunication) == headset);
+		}
+
+		[Fact]
+		public void OffGivesBothPreviousDefaultsBack()
+		{
+			string speakers = ConsoleDefault;
+			string headset = CommunicationDefault;
+			app.ClickMode(Mode.Advanced);
+			WaitFor(() => DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleConsole) != speakers && DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleCommunication) != headset);
+
+			app.ClickMode(Mode.Off);
+
+			WaitFor(() => DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleConsole) == speakers && DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleCommunication) == headset);
+			Assert.Equal(headset, CommunicationDefault);
 		}
 
 		[Fact]
@@ -97,7 +125,7 @@ namespace Tests.SoldaTo
 		}
 
 		[Fact]
-		public void ResetRestoresDefaultsOnlyWhenConfirmed()
+		public void ResetRestoresDefaultsAndSelectsOffOnlyWhenConfirmed()
 		{
 			string speakers = ConsoleDefault;
 			app.ClickMode(Mode.Music);
@@ -112,10 +140,12 @@ namespace Tests.SoldaTo
 
 			app.AnswerMessageBox(Obvoto.BaseClasses.Localization.Loc.GetString("ResetButton_Yes"));
 			app.Call("buttonResetDefault_MouseClick", null, click);
-			Assert.Equal(Mode.None, app.Settings.Application_Mode);
+			Assert.Equal(Mode.Off, app.Settings.Application_Mode);
+			Assert.Equal(Mode.Off, linker.SelectedMode);
+			Assert.Equal(Mode.Off, app.Ui(() => ((UserControl_ModeEntry)app.Field<ScrollablePanel>("scrollablePanelModes").SelectedItem).ModeDescription.Mode));
 			Assert.Equal(0, app.Settings.Device_GainDb);
 			Assert.Equal(29, app.Ui(() => knob.Value));
-			Assert.Equal(speakers, ConsoleDefault);
+			WaitFor(() => DriverDefault(SoldaToApi.EVAD_Role.EVAD_RoleConsole) == speakers);
 		}
 
 		[Fact]

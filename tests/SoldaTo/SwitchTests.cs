@@ -30,19 +30,23 @@ namespace Tests.SoldaTo
 		string SettingsFolder => Path.Combine(home, ".config", "Obvoto", SoldaToGlobals.PRODUCT_NAME_SHORT);
 		string AutoRun => Path.Combine(home, ".mono", "registry", "CurrentUser", "software", "microsoft", "windows", "currentversion", "run", "values.xml");
 
-		Process Start(string commandLineSwitch)
+		string Log => File.Exists(LogFile) ? File.ReadAllText(LogFile) : "";
+		string LogFile => Path.Combine(SettingsFolder, SoldaToGlobals.LOG_FOLDER, SoldaToGlobals.LOG_FILENAME);
+
+		// userHome: another user's home folder; the temp folder is the same
+		Process Start(string commandLineSwitch, string userHome = null)
 		{
 			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.GetFileName(typeof(FormMain).Assembly.Location)) + "\" " + commandLineSwitch) { UseShellExecute = false };
-			start.EnvironmentVariables["HOME"] = home;
-			start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(home, ".config");
+			start.EnvironmentVariables["HOME"] = userHome ?? home;
+			start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(userHome ?? home, ".config");
 			start.EnvironmentVariables["TMPDIR"] = Path.Combine(home, "tmp");
 			start.EnvironmentVariables["MONO_IOMAP"] = "all";
 			return Process.Start(start);
 		}
 
-		int Run(string commandLineSwitch)
+		int Run(string commandLineSwitch, string userHome = null)
 		{
-			using (Process process = Start(commandLineSwitch))
+			using (Process process = Start(commandLineSwitch, userHome))
 			{
 				Assert.True(process.WaitForExit(60000));
 				return process.ExitCode;
@@ -50,16 +54,30 @@ namespace Tests.SoldaTo
 		}
 
 		[Fact]
-		public void CloseAllInstancesEndsATrayAppStartedHidden()
+		public void CloseAllInstancesEndsTheUsersTrayAppStartedHidden()
 		{
 			using (Process trayApp = Start(SoldaToGlobals.COMMAND_LINE_ARG_HIDE_SETTINGS))
 			{
 				WaitFor(() => Linker.Contains("SoundCaptureIsRunning=True"), 60);
 
+				Assert.Equal(0, Run(SoldaToGlobals.COMMAND_LINE_ARG_CLOSE_ALL_INSTANCES, Path.Combine(home, "other")));
+				Assert.False(trayApp.WaitForExit(3000));
 				Assert.Equal(0, Run(SoldaToGlobals.COMMAND_LINE_ARG_CLOSE_ALL_INSTANCES));
 
 				Assert.True(trayApp.WaitForExit(30000));
 				Assert.Contains("SoundCaptureIsRunning=False", Linker);
+			}
+		}
+
+		[Fact]
+		public void GameCaptureSwitchWithoutTrueStartsHidden()
+		{
+			using (Process trayApp = Start(SoldaToGlobals.COMMAND_LINE_ARG_SOUND_CAPTURE_SHOW_CONTROL_PANEL))
+			{
+				WaitFor(() => Log.Contains("Initialize controls"), 60);
+				trayApp.Kill();
+				trayApp.WaitForExit();
+				Assert.Contains("Hide window during silent initialization", Log);
 			}
 		}
 
