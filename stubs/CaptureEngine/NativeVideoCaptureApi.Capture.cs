@@ -20,8 +20,12 @@ namespace Obvoto.VideoCapture
 		static bool timeshiftRunning;
 		static TimeshiftBuffer timeshift;
 		static long timeshiftDelayMs;
+		// the timeshift's play speed in tenths of real time: behind live, the delay grows while it plays slower and shrinks while faster
+		static int timeshiftSpeed;
 		static VideoCapture_StreamingSettings streamingSettings;
 		static bool streaming;
+		// the stream's own writer, fed beside the recorder
+		static AviWriter streamWriter;
 
 		#region Capture
 
@@ -93,20 +97,19 @@ namespace Obvoto.VideoCapture
 			if (closing == null)
 				return false;
 			if (report)
-				PostRecordingState(closing);
+				PostRecordingState(closing, VideoCapture_Message.CaptureState);
 			closing.Dispose();
 			recordingClock.Stop();
 			TraceLine(TraceLevel.Info, "Capture stopped: " + closing.Frames + " frames in " + recordingFile);
 			return true;
 		}
 
-		static void PostRecordingState(AviWriter writer = null)
+		static void PostRecordingState(AviWriter writer, VideoCapture_Message message)
 		{
-			writer = writer ?? recorder;
 			if (writer == null)
 				return;
 			var state = new VideoCapture_RecordingState { ael = (ulong)(writer.Frames * 1000 / inputFormat.frameRate), aem = (ulong)(writer.BytesWritten / 1024) };
-			Post(streaming && streamingSettings.StreamingRecording ? VideoCapture_Message.StreamingCaptureState : VideoCapture_Message.CaptureState, state);
+			Post(message, state);
 		}
 
 		/// <summary>A screenshot of the current frame as 32-bit pixels into the caller's buffer; buffersize tells the bytes written.</summary>
@@ -148,6 +151,7 @@ namespace Obvoto.VideoCapture
 			}
 			timeshiftRunning = ok;
 			timeshiftDelayMs = settings.nTimeshiftOffsetFromLiveMsec;
+			timeshiftSpeed = ok ? 10 : 0;
 			PostBool(VideoCapture_Message.TimeshiftStart, ok);
 		}
 
@@ -175,19 +179,34 @@ namespace Obvoto.VideoCapture
 
 		/// <summary>
 		/// There is no network here: only a server address on this machine (a file: URL or a local
-		/// folder) takes the stream, written as a recording; any other server answers unavailable.
+		/// folder) takes the stream, written by a writer of its own beside any recording; any other
+		/// server answers unavailable.
 		/// </summary>
 		public static void Streaming_Start(ref VideoCapture_StreamingSettings settings)
 		{
 			streamingSettings = settings;
 			string target = LocalStreamTarget(settings.serverUrl);
-			if (target == null || current == null)
+			AviWriter writer = null;
+			try
+			{
+				if (target != null && current != null && previewRunning)
+					writer = new AviWriter(Path.Combine(target, "stream_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".avi"), inputFormat.videoWidth, inputFormat.videoHeight, inputFormat.frameRate);
+			}
+			catch (Exception e)
+			{
+				TraceLine(TraceLevel.Error, "Streaming_Start: " + e.Message);
+			}
+			if (writer == null)
 			{
 				PostValue(VideoCapture_Message.StreamingStart, (int)HttpStatusCode.ServiceUnavailable);
 				return;
 			}
-			streaming = true;
-			Capture_StartCapturing(Path.Combine(target, "stream_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".avi"), true);
+			lock (sync)
+			{
+				streamWriter?.Dispose();
+				streamWriter = writer;
+				streaming = true;
+			}
 			PostValue(VideoCapture_Message.StreamingStart, (int)HttpStatusCode.OK);
 			PostValue(VideoCapture_Message.StreamingFirstDataSent, 1);
 			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_FRAME_RATE_DATA_ENCODED, new VideoCapture_StreamingFrameRate { expectedFrameRate = inputFormat.frameRate, actualFrameRate = inputFormat.frameRate });
@@ -204,10 +223,14 @@ namespace Obvoto.VideoCapture
 
 		public static void Streaming_Stop()
 		{
-			bool was = streaming;
-			streaming = false;
-			if (was)
-				Capture_Stop(false);
+			bool was;
+			lock (sync)
+			{
+				was = streaming;
+				streaming = false;
+				streamWriter?.Dispose();
+				streamWriter = null;
+			}
 			PostBool(VideoCapture_Message.StreamingStop, was);
 		}
 

@@ -114,9 +114,10 @@ namespace Obvoto.VideoCapture
 			return inputs != 0;
 		}
 
+		/// <summary>The codec values or-ed, as the program reads them (MPEG-2 1, H.264 2).</summary>
 		public static bool Device_GetAvailableVideoEncoderTypes(int index, out int types)
 		{
-			types = DeviceAt(index) == null ? 0 : 1 << (int)ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264;
+			types = DeviceAt(index) == null ? 0 : (int)ES_VIDEO_CODEC_TYPE.ES_VIDEO_CODEC_H264;
 			return types != 0;
 		}
 
@@ -218,6 +219,8 @@ namespace Obvoto.VideoCapture
 		static void StopDevice()
 		{
 			Capture_Stop(false);
+			if (streaming)
+				Streaming_Stop();
 			lock (sync)
 			{
 				frameClock?.Dispose();
@@ -395,12 +398,15 @@ namespace Obvoto.VideoCapture
 				old?.Dispose();
 				framesReceived++;
 				framesInInterval++;
-				if (recorder != null || timeshift != null)
+				if (recorder != null || timeshift != null || streamWriter != null)
 				{
 					byte[] jpeg = AviWriter.Jpeg(frame, recorder?.quality ?? 80);
 					recorder?.AddJpeg(jpeg);
+					streamWriter?.AddJpeg(jpeg);
 					timeshift?.Add(jpeg);
 				}
+				if (timeshift != null)
+					timeshiftDelayMs = Math.Max(0, Math.Min((long)(timeshift.Count * 1000 / inputFormat.frameRate), timeshiftDelayMs + (long)(1000 / inputFormat.frameRate) * (10 - timeshiftSpeed) / 10));
 				PaintPreview(frame);
 			}
 			long now = clock.ElapsedMilliseconds;
@@ -412,7 +418,9 @@ namespace Obvoto.VideoCapture
 			if (now - lastStatusMs >= 500)
 			{
 				lastStatusMs = now;
-				PostRecordingState();
+				PostRecordingState(recorder, VideoCapture_Message.CaptureState);
+				if (streamingSettings.StreamingRecording)
+					PostRecordingState(streamWriter, VideoCapture_Message.StreamingCaptureState);
 			}
 			if (now - lastDroppedMs >= 1000)
 			{
@@ -515,7 +523,7 @@ namespace Obvoto.VideoCapture
 			{
 				if (audioTracks.Count == 0)
 					return;
-				// The simulated microphone's tone (half the amplitude of the signal's), after each track's input gain.
+				// The simulated endpoints' tone (half the amplitude of the signal's), after each track's input gain.
 				foreach (VIDEO_CAPTURE_AUDIOTRACK_SETTINGS track in audioTracks.Values)
 				{
 					int t = (int)track.TrackId;

@@ -1,5 +1,6 @@
 // Part of the capture-engine stand-in: the recordings library, kept as library.json in the library
-// folder (items, their share items), with grouping, filtering and auto-completion over the items.
+// folder (items, their share items), with grouping, filtering and auto-completion over the items;
+// dates are Unix milliseconds (UTC), as the program writes them.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -30,7 +31,7 @@ namespace Obvoto.VideoCapture
 			{ "/Obvoto_Gaming/Recorded_Products", i => new[] { i.gamingDevice } },
 			{ "/Obvoto_Gaming/Recorded_Tags", i => (i.tags ?? "").Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries).Select(t => t.Trim()) },
 			{ "/Obvoto_Gaming/Capture_Device", i => new[] { i.captureDevice } },
-			{ "/Obvoto_Gaming/Date_Created", i => new[] { DateTime.FromFileTimeUtc(Math.Max(0, i.utcDateCreation)).ToString("yyyy-MM") } },
+			{ "/Obvoto_Gaming/Date_Created", i => new[] { DateTimeOffset.FromUnixTimeMilliseconds(Math.Max(0, i.utcDateCreation)).UtcDateTime.ToString("yyyy-MM") } },
 		};
 
 		static string LibraryFile => Path.Combine(libraryDirectory, LibraryFileName);
@@ -91,7 +92,7 @@ namespace Obvoto.VideoCapture
 		static VideoCapture_PropertyItem NewLibraryItem(string recording)
 		{
 			AviReader reader = new AviReader(recording);
-			long now = DateTime.UtcNow.ToFileTimeUtc();
+			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem
 			{
 				baseFilename = recording,
@@ -143,7 +144,7 @@ namespace Obvoto.VideoCapture
 				}
 			}
 			if (propertyItem.utcDateCreation == 0)
-				propertyItem.utcDateCreation = propertyItem.utcDateModification = DateTime.UtcNow.ToFileTimeUtc();
+				propertyItem.utcDateCreation = propertyItem.utcDateModification = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			if (propertyItem.originalSizeByte == 0 && File.Exists(propertyItem.baseFilename))
 				propertyItem.originalSizeByte = new FileInfo(propertyItem.baseFilename).Length;
 			VideoCapture_PropertyItem added = AddToLibrary(propertyItem, ReadShares(propertyItem));
@@ -278,7 +279,6 @@ namespace Obvoto.VideoCapture
 					entry.Item = propertyItem;
 					entry.Item.shareItems = IntPtr.Zero;
 					entry.Item.shareItemsCount = 0;
-					entry.Item.utcDateModification = DateTime.UtcNow.ToFileTimeUtc();
 					SaveLibrary();
 					ok = true;
 				}
@@ -293,8 +293,8 @@ namespace Obvoto.VideoCapture
 
 		public static bool Library_GetPropertyItemValue(ref VideoCapture_PropertyItem propertyItem, string propertyId, StringBuilder value, int capacity)
 		{
-			string first = Values(propertyId, propertyItem).FirstOrDefault();
-			return first != null && CopyTo(first, value, capacity);
+			string values = string.Join(",", Values(propertyId, propertyItem));
+			return values.Length > 0 && CopyTo(values, value, capacity);
 		}
 
 		public static void Library_RemovePropertyItem(long handle)

@@ -1,6 +1,7 @@
 // Part of the capture-engine stand-in: live commentary (dubbing) tracks, the webcam, browser
-// overlays and the off-screen browser. The audio endpoint and the webcam are simulated like the
-// capture device; no HTML renderer is rebuilt: a browser shows its address as its picture.
+// overlays and the off-screen browser. The audio endpoints (a microphone and the sound capture's
+// virtual device) and the webcam are simulated like the capture device; no HTML renderer is
+// rebuilt: a browser shows its address as its picture.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -14,6 +15,9 @@ namespace Obvoto.VideoCapture
 	public static partial class NativeVideoCaptureApi
 	{
 		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedMicrophone = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{simulated-microphone}", DeviceName = "Microphone", InputName = "Microphone", Description = "Simulated microphone (tone)", Type = 0 };
+		// the sound capture's virtual audio device, under the name the program looks for it by (GameCaptureGlobals.EVAD_NAME)
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedVirtualAudio = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{simulated-virtual-audio}", DeviceName = "Overlays", InputName = "Virtual Audio Input", Description = "Simulated virtual audio device (tone)", Type = 0 };
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT[] audioEndpoints = { simulatedMicrophone, simulatedVirtualAudio };
 		static readonly VIDEO_CAPTURE_WEBCAM simulatedWebcam = new VIDEO_CAPTURE_WEBCAM { Id = "simulated-webcam", DeviceName = "Webcam (simulated)" };
 		static readonly Dictionary<Api.VIDEO_CAPTURE_MIXER_TRACK, VIDEO_CAPTURE_AUDIOTRACK_SETTINGS> audioTracks = new Dictionary<Api.VIDEO_CAPTURE_MIXER_TRACK, VIDEO_CAPTURE_AUDIOTRACK_SETTINGS>();
 		static VIDEO_CAPTURE_WEBCAM_SETTINGS? webcam;
@@ -31,17 +35,20 @@ namespace Obvoto.VideoCapture
 
 		public static void Dubbing_GetDevices()
 		{
-			PostArray(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_DUBBING_GET_DEVICES, new[] { simulatedMicrophone }, (count, array) => new VIDEO_CAPTURE_AUDIO_ENDPOINT_ARRAY { NumItems = count, pcItems = array });
+			PostArray(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_DUBBING_GET_DEVICES, audioEndpoints, (count, array) => new VIDEO_CAPTURE_AUDIO_ENDPOINT_ARRAY { NumItems = count, pcItems = array });
 		}
 
 		public static bool Dubbing_GetAudioAdapterNameForAudioEndpoint(string endpointId, StringBuilder name, int capacity)
 		{
-			return endpointId == simulatedMicrophone.Id && CopyTo(simulatedMicrophone.Description, name, capacity);
+			VIDEO_CAPTURE_AUDIO_ENDPOINT endpoint = audioEndpoints.FirstOrDefault(e => e.Id == endpointId);
+			return endpoint.Id != null && CopyTo(endpoint.Description, name, capacity);
 		}
 
+		/// <summary>Starts the track on one of the endpoints, or gives the running track its new settings.</summary>
 		public static void Dubbing_Start(ref VIDEO_CAPTURE_AUDIOTRACK_SETTINGS settings, bool force)
 		{
-			bool ok = settings.EndpointId == simulatedMicrophone.Id && (force || !audioTracks.ContainsKey(settings.TrackId));
+			string endpointId = settings.EndpointId;
+			bool ok = audioEndpoints.Any(e => e.Id == endpointId);
 			if (ok)
 				lock (audioTracks)
 					audioTracks[settings.TrackId] = settings;

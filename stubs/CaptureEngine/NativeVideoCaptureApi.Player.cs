@@ -27,12 +27,30 @@ namespace Obvoto.VideoCapture
 
 		#region Player
 
-		static string ClipListFile(string recording) => recording + ".clips.json";
+		/// <summary>
+		/// A file of a recording folder under the name the program gives it (its SettingsContainer's
+		/// Clip_GetFilePath_*: a GameCaptureGlobals file name and extension, read from the program).
+		/// </summary>
+		static string ProgramFile(string folder, string nameField, string extensionField)
+		{
+			Type globals = Type.GetType("GameCapture.GameCaptureGlobals, GameCapture", false);
+			Func<string, string> value = field => globals?.GetField(field)?.GetValue(null) as string ?? "";
+			return Path.Combine(folder, value(nameField) + value(extensionField));
+		}
 
-		static List<VideoCapture_Clip> LoadClips(string recording)
+		/// <summary>The clip list is kept beside the recording, as the object the export history reads.</summary>
+		static string ClipListFile(string recording) => ProgramFile(Path.GetDirectoryName(recording), "CAPTURE_CLIPS_FILENAME", "EXTENSION_JSON");
+
+		/// <summary>The saved clip list, or one clip over the whole recording.</summary>
+		static List<VideoCapture_Clip> LoadClips(string recording, ulong durationMs)
 		{
 			string file = ClipListFile(recording);
-			return File.Exists(file) ? new JavaScriptSerializer().Deserialize<List<VideoCapture_Clip>>(File.ReadAllText(file)) : new List<VideoCapture_Clip>();
+			return File.Exists(file) ? new JavaScriptSerializer().Deserialize<Dictionary<string, List<VideoCapture_Clip>>>(File.ReadAllText(file))["clips"] : WholeRecording(durationMs);
+		}
+
+		static List<VideoCapture_Clip> WholeRecording(ulong durationMs)
+		{
+			return new List<VideoCapture_Clip> { new VideoCapture_Clip { clipId = 1, startTimeMs = 0, stopTimeMs = durationMs, originalStartTimeMs = 0, originalStopTimeMs = durationMs } };
 		}
 
 		/// <summary>Posts a struct together with the arrays its pointers refer to; the blocks live until the callback returns.</summary>
@@ -89,7 +107,7 @@ namespace Obvoto.VideoCapture
 				playerWindow = window;
 				playerPositionMs = 0;
 				playerSpeed = 0;
-				clips = reader == null ? new List<VideoCapture_Clip>() : LoadClips(filename);
+				clips = reader == null ? new List<VideoCapture_Clip>() : LoadClips(filename, reader.DurationMs);
 			}
 			List<VideoCapture_Clip> opened = clips.ToList();
 			ulong duration = reader?.DurationMs ?? 0;
@@ -123,16 +141,26 @@ namespace Obvoto.VideoCapture
 			PostBool(VideoCapture_Message.PlayerClosed, was);
 		}
 
-		/// <summary>Speed 0 pauses; any other speed plays at that multiple until the end of the file.</summary>
+		/// <summary>
+		/// Speed 0 pauses; any other speed plays at that many tenths of real time (10 is normal play)
+		/// until the end of the file. Player id -1 is the timeshift, which keeps a speed of its own.
+		/// </summary>
 		public static void Player_SetSpeed(int playerId, int speed)
 		{
+			int answer;
 			lock (sync)
 			{
-				playerSpeed = player == null ? 0 : speed;
-				playerClock?.Dispose();
-				playerClock = playerSpeed == 0 ? null : new Timer(_ => AdvancePlayer(), null, 100, 100);
+				if (playerId < 0)
+					answer = timeshiftSpeed = timeshift == null ? 0 : speed;
+				else
+				{
+					playerSpeed = player == null ? 0 : speed;
+					playerClock?.Dispose();
+					playerClock = playerSpeed == 0 ? null : new Timer(_ => AdvancePlayer(), null, 100, 100);
+					answer = playerSpeed;
+				}
 			}
-			Post(VideoCapture_Message.PlayerSpeedChanged, new VIDEO_CAPTURE_PLAYER_INT_RESPONSE { PlayerId = playerId, Value = playerSpeed });
+			Post(VideoCapture_Message.PlayerSpeedChanged, new VIDEO_CAPTURE_PLAYER_INT_RESPONSE { PlayerId = playerId, Value = answer });
 		}
 
 		static void AdvancePlayer()
@@ -142,7 +170,7 @@ namespace Obvoto.VideoCapture
 			{
 				if (player == null || playerSpeed == 0)
 					return;
-				long next = (long)playerPositionMs + 100L * playerSpeed;
+				long next = (long)playerPositionMs + 100L * playerSpeed / 10;
 				playerPositionMs = (ulong)Math.Max(0, Math.Min((long)player.DurationMs, next));
 				if (next >= (long)player.DurationMs || next <= 0)
 				{
@@ -176,7 +204,7 @@ namespace Obvoto.VideoCapture
 				if (playerId < 0)
 				{
 					long buffered = timeshift == null ? 0 : (long)(timeshift.Count * 1000 / inputFormat.frameRate);
-					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = timeshift != null, PlayerId = playerId, IsLive = timeshiftDelayMs == 0, SizeMsec = buffered, PosMsec = Math.Max(0, buffered - timeshiftDelayMs), Speed = 1 };
+					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = timeshift != null, PlayerId = playerId, IsLive = timeshiftDelayMs == 0, SizeMsec = buffered, PosMsec = Math.Max(0, buffered - timeshiftDelayMs), Speed = timeshiftSpeed };
 				}
 				else
 					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = player != null, PlayerId = playerId, IsLive = false, SizeBytes = playerFile == null ? 0 : new FileInfo(playerFile).Length, SizeMsec = (long)(player?.DurationMs ?? 0), PosMsec = (long)playerPositionMs, Speed = playerSpeed };
@@ -208,13 +236,15 @@ namespace Obvoto.VideoCapture
 			Post(VideoCapture_Message.PlayerGetThumbnail, response);
 		}
 
-		/// <summary>Writes the frame at the requested position of the source file, scaled to the image height.</summary>
+		/// <summary>Writes the frame at the requested position of the source file (none: the open file), scaled to the image height.</summary>
 		public static void Player_StoreImageToFile(ref VIDEO_CAPTURE_PLAYER_STORE_IMAGE settings)
 		{
 			bool ok = false;
 			try
 			{
-				AviReader reader = new AviReader(settings.SourceFile);
+				AviReader reader;
+				lock (sync)
+					reader = string.IsNullOrEmpty(settings.SourceFile) ? player : new AviReader(settings.SourceFile);
 				using (Bitmap frame = reader.Frame(reader.FrameAt((ulong)Math.Max(0, settings.RequestedPositionMs))))
 				{
 					int height = settings.ImageHeight > 0 ? settings.ImageHeight : frame.Height;
@@ -261,7 +291,7 @@ namespace Obvoto.VideoCapture
 			bool ok = false;
 			if (playerFile != null)
 			{
-				File.WriteAllText(ClipListFile(playerFile), new JavaScriptSerializer().Serialize(clips));
+				File.WriteAllText(ClipListFile(playerFile), new JavaScriptSerializer().Serialize(new Dictionary<string, List<VideoCapture_Clip>> { { "clips", clips } }));
 				ok = true;
 			}
 			PostBool(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_SAVE_CLIPLIST, ok);
@@ -273,27 +303,28 @@ namespace Obvoto.VideoCapture
 			List<VideoCapture_Clip> reset;
 			lock (sync)
 			{
-				clips = player == null ? new List<VideoCapture_Clip>() : new List<VideoCapture_Clip> { new VideoCapture_Clip { clipId = 1, startTimeMs = 0, stopTimeMs = player.DurationMs, originalStartTimeMs = 0, originalStopTimeMs = player.DurationMs } };
+				clips = player == null ? new List<VideoCapture_Clip>() : WholeRecording(player.DurationMs);
 				reset = clips.ToList();
 			}
 			PostWithArrays(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_RESET_CLIPLIST, alloc => ClipList(alloc, reset));
 		}
 
-		/// <summary>Writes the frames of the clip to the destination and answers with the new library item.</summary>
+		/// <summary>Writes the frames of the clip of the source folder's recording to a recording in the new folder and answers with the new library item.</summary>
 		public static void Player_ExportClipToLibrary(int clipId, string sourcePath, string destPath)
 		{
 			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem();
 			try
 			{
-				AviReader reader = new AviReader(sourcePath);
+				AviReader reader = new AviReader(ProgramFile(sourcePath, "CAPTURE_RECORDING_FILENAME", "EXTENSION_TS"));
+				string recording = ProgramFile(Directory.CreateDirectory(destPath).FullName, "CAPTURE_RECORDING_FILENAME", "EXTENSION_TS");
 				VideoCapture_Clip clip = clips.FirstOrDefault(c => c.clipId == clipId);
 				if (clip.clipId != clipId)
 					clip = new VideoCapture_Clip { clipId = clipId, startTimeMs = 0, stopTimeMs = reader.DurationMs };
 				int first = reader.FrameAt(clip.startTimeMs), last = reader.FrameAt(clip.stopTimeMs);
-				using (AviWriter writer = new AviWriter(destPath, reader.Width, reader.Height, reader.Fps))
+				using (AviWriter writer = new AviWriter(recording, reader.Width, reader.Height, reader.Fps))
 					for (int f = first; f <= last; f++)
 						writer.AddJpeg(reader.Jpeg(f));
-				item = NewLibraryItem(destPath);
+				item = NewLibraryItem(recording);
 			}
 			catch (Exception e)
 			{

@@ -92,5 +92,20 @@ namespace GameCapture.Tests
 
             Assert.Equal("Halo Bossfight 2026-12-13_18-05-09 2026-12-13 18-05-09", name);
         }
+
+        // The capture sidebar selects a device as Main registered it; its settings are checked against
+        // what the device offers and must still save.
+        [Fact]
+        public void SelectedDeviceSettingsSave()
+        {
+            typeof(Game).GetField("videoCaptureApi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Obvoto.VideoCapture.VideoCaptureApiEx());
+            SettingsContainer settings = Load();
+            ushort vendorId, productId;
+            System.Text.StringBuilder deviceId = new System.Text.StringBuilder(256);
+            Game.VideoCaptureApi.Device_GetId(0, out vendorId, out productId, deviceId, deviceId.Capacity);
+
+            Assert.True(settings.SelectDevice(0, Game.VideoCaptureApi.Device_GetType(0), vendorId, productId, deviceId.ToString(), 0, 0));
+            Assert.True(settings.SaveSettings());
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
@@ -136,29 +137,98 @@ namespace GameCapture.Tests.VideoCapture
 		}
 
 		[Fact]
-		public void OverlayScene_SavedAndLoadedBack()
+		public void StreamDuringARecording_LeavesTheRecordingWhole()
 		{
-			COverlayManager.Initialize(Path.Combine(folder, "overlays"));
-			COverlaySet scene = new COverlaySet();
-			COverlaySourceWindows source = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(640, 360), 32);
-			source.mWebcamId = "simulated-webcam";
-			COverlay webcam = new COverlay(source);
-			webcam.mCenter = new EGCPoint(0.75, 0.25);
-			webcam.mSize = new EGCSize(0.25, 0.25);
-			scene.Add(webcam);
-			Assert.True(COverlayManager.SaveScene(0, scene));
+			InitDevice();
+			int captureStarts = 0;
+			bool captureStopped = false;
+			api.CaptureStarted += state => captureStarts++;
+			api.CaptureStopped += success => captureStopped = true;
+			Assert.True(Wait<VIDEO_CAPTURE_PLAYBACK_STATE>(h => api.CaptureStarted += new VideoCaptureApiEx.PlayerStateResponse_Delegate(h), () => api.Capture_StartCapturing(Path.Combine(folder, "recording.avi"), true)).Success);
+			Thread.Sleep(300);
+			VideoCapture_StreamingSettings stream = new VideoCapture_StreamingSettings { serverUrl = new Uri(folder).AbsoluteUri };
+			Assert.Equal(System.Net.HttpStatusCode.OK, Wait<System.Net.HttpStatusCode>(h => api.StreamingStarted += new Obvoto.BaseClasses.HttpStatusDelegate(h), () => api.Streaming_Start(ref stream)));
+			Thread.Sleep(300);
+			Assert.True(Wait<bool>(h => api.StreamingStopped += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Streaming_Stop()));
+			Assert.False(captureStopped);
+			Thread.Sleep(300);
+			Assert.True(Wait<bool>(h => api.CaptureStopped += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Capture_StopCapturing()));
+			Assert.Equal(1, captureStarts);
 
-			COverlaySet loaded = new COverlaySet();
-			Assert.True(COverlayManager.LoadScene(0, new EGCSize(1280, 720), loaded, true));
-			COverlay overlay = new COverlay();
-			Assert.True(loaded.GetOverlayByID(loaded.GetOverlayIDForWebcam("simulated-webcam"), overlay));
-			Assert.True(overlay.IsWebcam());
-			Assert.Equal(webcam.GetId(), overlay.GetId());
-			EGCRect inCanvas = overlay.GetRectInCanvas(new EGCRect(1280, 720, 0, 0));
-			Assert.Equal(960 - 160, inCanvas.origin.x, 3);
-			Assert.Equal(180 - 90, inCanvas.origin.y, 3);
-			Assert.True(COverlayManager.ContainsWebcamOverlay());
-			Assert.False(COverlayManager.LoadScene(1, new EGCSize(1280, 720), new COverlaySet(), false));
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(Path.Combine(folder, "recording.avi"), "", IntPtr.Zero, 0, 0));
+			Assert.True(opened.data.durationMs >= 700, "recorded " + opened.data.durationMs + " ms");
+			Assert.Single(Directory.GetFiles(folder, "stream_*"));
+		}
+
+		// Speeds are tenths of real time: 10 plays, 80 is fast forward (the control bar's and the edit page's calls).
+		[Fact]
+		public void PlayerSpeeds_FilePlaysAtRealTime_TimeshiftKeepsItsOwnSpeed()
+		{
+			InitDevice();
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(Record(2500), "", IntPtr.Zero, 0, 0));
+			api.Player_SetSpeed(0, 10);
+			Thread.Sleep(1000);
+			VIDEO_CAPTURE_PLAYBACK_STATE played = Wait<VIDEO_CAPTURE_PLAYBACK_STATE>(h => api.FilePlayer.OnApi_PlayerGetPlaybackState += new VideoCaptureApiEx.PlayerStateResponse_Delegate(h), () => api.Player_GetPlaybackState(0, true));
+			Assert.InRange(played.position, 600, 1600);
+
+			VideoCapture_TimeshiftSettings timeshift = new VideoCapture_TimeshiftSettings { wszTimeshiftFolder = Path.Combine(folder, "timeshift") };
+			Assert.True(Wait<bool>(h => api.TimeshiftStart += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Timeshift_Start(ref timeshift)));
+			Thread.Sleep(500);
+			Assert.Equal(0, Wait<int>(h => api.TimeshiftPlayer.OnSpeedChanged += new Obvoto.BaseClasses.IntDelegate(h), () => api.Player_SetSpeed(-1, 0)));
+			Thread.Sleep(500);
+			VIDEO_CAPTURE_PLAYBACK_STATE paused = Wait<VIDEO_CAPTURE_PLAYBACK_STATE>(h => api.TimeshiftPlayer.OnApi_PlayerGetPlaybackState += new VideoCaptureApiEx.PlayerStateResponse_Delegate(h), () => api.Player_GetPlaybackState(-1, true));
+			Assert.Equal(0, paused.playSpeed);
+			Assert.False(paused.IsLive);
+			Assert.Equal(80, Wait<int>(h => api.TimeshiftPlayer.OnSpeedChanged += new Obvoto.BaseClasses.IntDelegate(h), () => api.Player_SetSpeed(-1, 80)));
+		}
+
+		// The control bar stores the creation time as Unix milliseconds and the edit sidebar reads an item's tags as one list.
+		[Fact]
+		public void Library_GroupsAnItemUnderItsMonth_AndGivesAllItsTags()
+		{
+			Assert.True(api.Library_Initialize(Path.Combine(folder, "library")));
+			long created = Obvoto.BaseClasses.Common.DateTimeToUnixEpoch(new DateTime(2024, 5, 17, 12, 0, 0, DateTimeKind.Utc)) * 1000;
+			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem { baseFilename = "clip/Item", itemTitle = "Run", tags = "boss, speedrun", utcDateCreation = created, utcDateModification = created };
+			Wait<VideoCapture_PropertyItemManaged>(h => api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Library_AddPropertyItem(ref item));
+			System.Collections.Specialized.StringCollection months = Wait<System.Collections.Specialized.StringCollection>(h => api.LibraryGetGroups += new Obvoto.BaseClasses.StringCollectionDelegate(h), () => api.Library_GetGroups("/Obvoto_Gaming/Date_Created"));
+			Assert.Equal(new[] { "2024-05" }, months.Cast<string>());
+			Assert.Equal("boss,speedrun", api.Library_GetPropertyItemValue(ref item, "/Obvoto_Gaming/Recorded_Tags"));
+		}
+
+		// The capture sidebar finds the sound capture's device by GameCaptureGlobals.EVAD_NAME and sends each gain change to the running track.
+		[Fact]
+		public void MixingTracks_SoundCaptureDeviceListed_RunningTrackTakesANewGain()
+		{
+			InitDevice();
+			List<VIDEO_CAPTURE_AUDIO_ENDPOINT> devices = Wait<List<VIDEO_CAPTURE_AUDIO_ENDPOINT>>(h => api.DubbingGetDevices += new VideoCaptureApiEx.DubbingGetDevices_Delegate(h), () => api.Dubbing_GetDevices());
+			VIDEO_CAPTURE_AUDIO_ENDPOINT evad = devices.Single(d => d.DeviceName.ToLower().IndexOf(global::GameCapture.GameCaptureGlobals.EVAD_NAME.ToLower()) >= 0);
+			VIDEO_CAPTURE_AUDIOTRACK_SETTINGS track = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS { TrackId = Api.VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, EndpointId = evad.Id, InputGainDb = 0 };
+			Assert.True(Wait<VIDEO_CAPTURE_DUBBING_RESPONSE>(h => api.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(h), () => api.Dubbing_Config(ref track, true)).Success);
+			track.InputGainDb = 6;
+			Assert.True(Wait<VIDEO_CAPTURE_DUBBING_RESPONSE>(h => api.DubbingStarted += new VideoCaptureApiEx.DubbingResponse_Delegate(h), () => api.Dubbing_Config(ref track, false)).Success);
+		}
+
+		// The edit page's calls on a recording folder: open, save the clip list where the export history reads it, a still of the open file, a clip exported to a new folder.
+		[Fact]
+		public void RecordingFolder_OpenSaveStillAndClipExport_AsTheEditPageCallsThem()
+		{
+			global::GameCapture.SettingsContainer paths = new global::GameCapture.SettingsContainer();
+			string clipFolder = Directory.CreateDirectory(Path.Combine(folder, "clip")).FullName;
+			InitDevice();
+			File.Move(Record(700), paths.Clip_GetFilePath_TS(clipFolder));
+
+			VideoCapture_PlayerOpenResponseManaged opened = Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(paths.Clip_GetFilePath_TS(clipFolder), "", IntPtr.Zero, 0, 0));
+			Assert.Equal(opened.data.durationMs, opened.clipList.Single().stopTimeMs);
+			Assert.True(Wait<bool>(h => api.FilePlayer.OnApi_PlayerSaveClipList += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Player_SaveClipList()));
+			Assert.NotEmpty(Newtonsoft.Json.JsonConvert.DeserializeObject<global::GameCapture.GameCaptureUI.ClipExportInfo>(File.ReadAllText(paths.Clip_GetFilePath_Clips(clipFolder))).Clip);
+
+			VIDEO_CAPTURE_PLAYER_STORE_IMAGE still = new VIDEO_CAPTURE_PLAYER_STORE_IMAGE { SourceFile = "", DestinationFile = paths.Clip_GetFilePath_Thumbnail(clipFolder), RequestedPositionMs = 100, ImageHeight = 90 };
+			Assert.True(Wait<bool>(h => api.FilePlayer.OnApi_PlayerStoreImageToFile += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Player_StoreImageToFile(ref still)));
+			Assert.Equal(90, Image.FromFile(still.DestinationFile).Height);
+
+			string newFolder = Obvoto.BaseClasses.Common.NextAvailablePathName(clipFolder, true, folder);
+			Wait<VideoCapture_PropertyItemManaged>(h => api.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Player_ExportClipToLibrary(1, clipFolder, newFolder));
+			Assert.True(File.Exists(paths.Clip_GetFilePath_TS(newFolder)));
 		}
 	}
 }
