@@ -132,7 +132,8 @@ namespace Obvoto.VideoCapture
 		public static string EGC_OVL_SCENE_FILE_PNG_get() => "scene.png";
 		public static string EGC_OVL_SCENE_FILE_get() => "scene.json";
 		public static bool EGC_TRACK_MEMORY_LEAKS_get() => false;
-		public static string EGC_US_CONFIG_URL_get() => "";
+		// the usage-statistics configuration: no configuration server here, the file beside the programs
+		public static string EGC_US_CONFIG_URL_get() => new Uri(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "UserStatisticsConfiguration.txt")).AbsoluteUri;
 		public static int EPL_DEBUG_get() => 0;
 		public static string ES_VIDEO_CODEC_USAGE_EXPORT_get() => "ES_VIDEO_CODEC_USAGE_EXPORT";
 		public static string ES_VIDEO_CODEC_USAGE_PLAYBACK_get() => "ES_VIDEO_CODEC_USAGE_PLAYBACK";

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using GameCapture.UsageStatistics;
 using Obvoto.BaseClasses;
@@ -50,6 +51,27 @@ namespace GameCapture.Tests
             Assert.Contains("recordingMb=12", totals);
             Assert.Contains("lastRecordingResolution=1920x1080", totals);
             statistics.Release();
+        }
+
+        // Main activates the statistics and starts the session only while the user has them on; the
+        // user's choice is read again for every event.
+        [Fact]
+        public void SwitchedOnTheSessionStartIsSent_SwitchedOffNothing()
+        {
+            typeof(Game).GetField("videoCaptureApi", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new VideoCaptureApiEx());
+            Assert.True(Game.Settings.Initialize());
+            VideoCapture.MemoryChannel channel = new VideoCapture.MemoryChannel();
+            Microsoft.ApplicationInsights.Extensibility.TelemetryConfiguration.Active.TelemetryChannel = channel;
+            SystemDescription description = new SystemDescription();
+            ApplicationInsightsEgcw statistics = new ApplicationInsightsEgcw(ref description, UserStatisticsClientNames.EGCW_64, "1.0", 0, true);
+            Game.Settings.UserStatistics_Activated = true;
+            statistics.Activate();
+            statistics.StartSession();
+            Game.Settings.UserStatistics_Activated = false;
+            statistics.LogEvent(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED);
+            statistics.Release();
+
+            Assert.Equal(new[] { UserStatisticsEventNames.USER_EVENT_APP_STARTED }, channel.Sent.OfType<Microsoft.ApplicationInsights.DataContracts.EventTelemetry>().Select(e => e.Name));
         }
     }
 }

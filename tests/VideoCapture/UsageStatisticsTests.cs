@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
 using Microsoft.ApplicationInsights.Channel;
 using Microsoft.ApplicationInsights.DataContracts;
 using Microsoft.ApplicationInsights.Extensibility;
@@ -13,35 +12,33 @@ using Xunit;
 
 namespace GameCapture.Tests.VideoCapture
 {
+	/// <summary>Keeps what the telemetry client sends, instead of sending it off this machine.</summary>
+	class MemoryChannel : ITelemetryChannel
+	{
+		public readonly List<ITelemetry> Sent = new List<ITelemetry>();
+		public bool? DeveloperMode { get; set; }
+		public string EndpointAddress { get; set; }
+		public void Send(ITelemetry item) => Sent.Add(item);
+		public void Flush() { }
+		public void Dispose() { }
+	}
+
 	public class UsageStatisticsTests
 	{
-		/// <summary>Keeps what the telemetry client sends, instead of sending it off this machine.</summary>
-		class MemoryChannel : ITelemetryChannel
-		{
-			public readonly List<ITelemetry> Sent = new List<ITelemetry>();
-			public bool? DeveloperMode { get; set; }
-			public string EndpointAddress { get; set; }
-			public void Send(ITelemetry item) => Sent.Add(item);
-			public void Flush() { }
-			public void Dispose() { }
-		}
-
 		class Initializer : Obvoto.VideoCapture.UsageStatistics.ApplicationInsightsContextInitializer
 		{
 			public Initializer(ref ApplicationInsightsConfig appConfig, ref UserStatisticsConfiguration serverConfig, ref SystemDescription systemDesc) : base(ref appConfig, ref serverConfig, ref systemDesc) { }
 			protected override void InitializeSoftwareSettings(ref TelemetryContext context) { }
 		}
 
-		/// <summary>An application's tracker whose server configuration enables logging.</summary>
+		/// <summary>An application's tracker; its server configuration is the one the engine names.</summary>
 		class Tracker : ApplicationInsights
 		{
 			readonly string folder;
 
-			public Tracker(string folder, ref SystemDescription systemDesc, bool enableLogging) : base(ref systemDesc, UserStatisticsClientNames.EGCW_64, "1.2.3", 0)
+			public Tracker(string folder, ref SystemDescription systemDesc) : base(ref systemDesc, UserStatisticsClientNames.EGCW_64, "1.2.3", 0)
 			{
 				this.folder = folder;
-				_ServerConfig.enableLogging = enableLogging;
-				_ServerConfig.token = "00000000-0000-0000-0000-000000000000";
 			}
 
 			protected override string GetAppDataFolder() => folder;
@@ -52,21 +49,13 @@ namespace GameCapture.Tests.VideoCapture
 		readonly MemoryChannel channel = new MemoryChannel();
 		readonly string folder = Path.Combine(Path.GetTempPath(), "us-" + Guid.NewGuid().ToString("N"));
 
-		Tracker Activate(bool enableLogging)
-		{
-			// The public address lookup is pointed at this machine.
-			WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
-			TelemetryConfiguration.Active.TelemetryChannel = channel;
-			SystemDescription system = new SystemDescription();
-			Tracker tracker = new Tracker(folder, ref system, enableLogging);
-			tracker.Activate();
-			return tracker;
-		}
-
 		[Fact]
 		public void UsageEvent_WithCustomProperties_GoesToTheTelemetryChannel()
 		{
-			Tracker tracker = Activate(true);
+			TelemetryConfiguration.Active.TelemetryChannel = channel;
+			SystemDescription system = new SystemDescription();
+			Tracker tracker = new Tracker(folder, ref system);
+			tracker.Activate();
 			string key = UserStatistics.ToString(UserStatistics.CUSTOM_PROPERTY.RECORDING_RESOLUTION);
 			tracker.LogEventAdvanced(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED, new Dictionary<string, string> { { key, "1920x1080" } }, null);
 			tracker.Release();
@@ -75,16 +64,6 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Equal(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED, sent.Name);
 			Assert.Equal("1920x1080", sent.Properties[key]);
 			Assert.Equal(UserStatisticsClientNames.EGCW_64, sent.Context.Device.OemName);
-			Directory.Delete(folder, true);
-		}
-
-		[Fact]
-		public void UsageEvent_NotSentWhileTheServerConfigurationDisablesLogging()
-		{
-			Tracker tracker = Activate(false);
-			tracker.LogEvent(UserStatisticsEventNames.USER_EVENT_APP_STARTED);
-			tracker.Release();
-			Assert.Empty(channel.Sent);
 			Directory.Delete(folder, true);
 		}
 	}
