@@ -315,6 +315,7 @@ namespace Tests.VideoCaptureFilterProperties
 			};
 			close.Start();
 			open();
+			close.Stop();
 			return texts;
 		}
 
@@ -326,13 +327,13 @@ namespace Tests.VideoCaptureFilterProperties
 			Assert.Contains(texts, t => t.StartsWith("V "));
 		}
 
+		// The update server cannot be reached from here, which is no error to show unasked.
 		[Fact]
-		public void UpdateCheckReportsTheUnreachableServerUnderItsTitleAndRearms()
+		public void AutomaticUpdateCheckShowsNoErrorAndRearms()
 		{
 			string[] texts = TextsOfModal(() => typeof(FormMain).GetMethod("timerUpdate_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty }));
 
-			Assert.Equal("Update check failed", texts[0]);
-			Assert.Equal("The update server could not be reached.", texts[1]);
+			Assert.Null(texts);
 			Assert.Equal(21600 * 1000, Get<System.Windows.Forms.Timer>("updateTimer").Interval);
 		}
 	}

@@ -1,5 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.AutoUpdate.AutoUpdate (the maker's framework library, not served):
-// the update server is not reachable from here, so every check answers "no update" with a server error.
+// the update server is not reachable from here, so every check answers "no update"; only a check the
+// user asked for reports the server error.
 using System.Drawing;
 
 namespace Obvoto.BaseClasses.AutoUpdate
@@ -30,9 +31,13 @@ namespace Obvoto.BaseClasses.AutoUpdate
 			System.Windows.Forms.MessageBox.Show(System.IO.File.ReadAllText(configPath), productName);
 		}
 
+		/// <summary>
+		/// An unreachable server is no error to show unasked: an automatic check answers no update
+		/// and no error.
+		/// </summary>
 		public bool CheckForUpdates(string url, string fallbackUrl, string productName, Bitmap icon, string currentVersion, ref string lastSkippedUpdate, bool noCheck, bool includeBeta, bool manualUpdate, bool showUpToDateMessage, bool showErrors, ref bool serverError, object owner)
 		{
-			serverError = !noCheck;
+			serverError = !noCheck && manualUpdate;
 			return false;
 		}
 	}
