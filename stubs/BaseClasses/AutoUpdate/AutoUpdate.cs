@@ -1,6 +1,6 @@
 // Stand-in for Obvoto.BaseClasses.AutoUpdate.AutoUpdate (the maker's framework library, not served):
-// the update server is not reachable from here, so every check answers "no update"; only a check the
-// user asked for reports the server error.
+// the update server is not reachable from here, so every check answers "no update"; no installer runs, so
+// none fails or hangs; a check the user asked for says that the server is not reachable.
 using System.Drawing;
 
 namespace Obvoto.BaseClasses.AutoUpdate
@@ -33,11 +33,14 @@ namespace Obvoto.BaseClasses.AutoUpdate
 
 		/// <summary>
 		/// An unreachable server is no error to show unasked: an automatic check answers no update
-		/// and no error.
+		/// and no error. The flag tells of an update run that failed (installer error, hung
+		/// application); none runs here.
 		/// </summary>
 		public bool CheckForUpdates(string url, string fallbackUrl, string productName, Bitmap icon, string currentVersion, ref string lastSkippedUpdate, bool noCheck, bool includeBeta, bool manualUpdate, bool showUpToDateMessage, bool showErrors, ref bool serverError, object owner)
 		{
-			serverError = !noCheck && manualUpdate;
+			serverError = false;
+			if (manualUpdate && showErrors)
+				System.Windows.Forms.MessageBox.Show("The update server is not reachable.", productName);
 			return false;
 		}
 	}
