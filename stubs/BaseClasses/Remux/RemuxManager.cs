@@ -1,7 +1,8 @@
 // Stand-in for Obvoto.BaseClasses.Remux.RemuxManager (the maker's framework library, not served):
 // the export of a recorded clip into a file. The library rewrites the clip's container through the
 // capture engine's multiplexer; here the recording (the clip's .ts file, or its largest file) is
-// copied to each output path, with progress. A clone made for the same target is finished with it.
+// copied to each output path, with progress, and the first path is the job's address (UploadUrl).
+// A clone made for the same target is finished with it.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -43,6 +44,8 @@ namespace Obvoto.BaseClasses.Remux
 				if (!CopyWithProgress(source, target))
 					return UploadStatus.Canceled;
 			}
+			// The written file is the export's address (the clip's share item keeps it).
+			UploadUrl = UploadSettings.outFilePathes.FirstOrDefault();
 			lock (clones)
 			{
 				foreach (RemuxManager clone in clones)
