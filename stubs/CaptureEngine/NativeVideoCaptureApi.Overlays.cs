@@ -1,5 +1,5 @@
 // Part of the capture-engine stand-in: live commentary (dubbing) tracks, the webcam, browser
-// overlays and the off-screen browser. The audio endpoints (a microphone and the sound capture's
+// overlays and the off-screen browser. The audio endpoints (two microphones and the sound capture's
 // virtual device) and the webcam are simulated like the capture device; no HTML renderer is
 // rebuilt: a browser shows its address as its picture.
 using System;
@@ -14,10 +14,12 @@ namespace Obvoto.VideoCapture
 {
 	public static partial class NativeVideoCaptureApi
 	{
-		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedMicrophone = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{simulated-microphone}", DeviceName = "Microphone", InputName = "Microphone", Description = "Simulated microphone (tone)", Type = 0 };
+		// the machine's audio inputs, under the ids the virtual audio driver's stand-in (stubs/SoldaToApi) gives them, so an input the sound capture app publishes is one of these
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedMicrophone = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{microphone}", DeviceName = "Microphone", InputName = "Microphone", Description = "Simulated microphone (tone)", Type = 0 };
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedHeadsetMicrophone = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{headset-mic}", DeviceName = "Headset Microphone", InputName = "Headset Microphone", Description = "Simulated headset microphone (tone)", Type = 0 };
 		// the sound capture's virtual audio device, under the name the program looks for it by (GameCaptureGlobals.EVAD_NAME)
-		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedVirtualAudio = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{simulated-virtual-audio}", DeviceName = "Overlays", InputName = "Virtual Audio Input", Description = "Simulated virtual audio device (tone)", Type = 0 };
-		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT[] audioEndpoints = { simulatedMicrophone, simulatedVirtualAudio };
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT simulatedVirtualAudio = new VIDEO_CAPTURE_AUDIO_ENDPOINT { Id = "{0.0.1.00000000}.{evad-capture}", DeviceName = "Overlays", InputName = "Virtual Audio Input", Description = "Simulated virtual audio device (tone)", Type = 0 };
+		static readonly VIDEO_CAPTURE_AUDIO_ENDPOINT[] audioEndpoints = { simulatedMicrophone, simulatedHeadsetMicrophone, simulatedVirtualAudio };
 		static readonly VIDEO_CAPTURE_WEBCAM simulatedWebcam = new VIDEO_CAPTURE_WEBCAM { Id = "simulated-webcam", DeviceName = "Webcam (simulated)" };
 		static readonly Dictionary<Api.VIDEO_CAPTURE_MIXER_TRACK, VIDEO_CAPTURE_AUDIOTRACK_SETTINGS> audioTracks = new Dictionary<Api.VIDEO_CAPTURE_MIXER_TRACK, VIDEO_CAPTURE_AUDIOTRACK_SETTINGS>();
 		static VIDEO_CAPTURE_WEBCAM_SETTINGS? webcam;
