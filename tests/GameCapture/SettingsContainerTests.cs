@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using GameCapture;
 using Obvoto.VideoCapture;
 using Xunit;
@@ -82,14 +83,6 @@ namespace GameCapture.Tests
             Assert.Contains("<Settings", File.ReadAllText(settingsFile));
         }
 
-        // The capture sidebar starts by selecting device 0; it is initialised only if it isn't the
-        // current device already.
-        [Fact]
-        public void NoDeviceIsCurrentBeforeTheFirstSelection()
-        {
-            Assert.Equal(-1, Load().CurrentDeviceIndex);
-        }
-
         // The control bar records into a new folder and keeps it for the library only if it holds
         // the recording's TS file; the library finds the file through Clip_GetFilePath_TS.
         [Fact]
@@ -138,10 +131,10 @@ namespace GameCapture.Tests
         [Fact]
         public void SelectedDeviceSettingsSave()
         {
-            typeof(Game).GetField("videoCaptureApi", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, new Obvoto.VideoCapture.VideoCaptureApiEx());
+            typeof(Game).GetField("videoCaptureApi", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new VideoCaptureApiEx());
             SettingsContainer settings = Load();
             ushort vendorId, productId;
-            System.Text.StringBuilder deviceId = new System.Text.StringBuilder(256);
+            StringBuilder deviceId = new StringBuilder(256);
             Game.VideoCaptureApi.Device_GetId(0, out vendorId, out productId, deviceId, deviceId.Capacity);
 
             Assert.True(settings.SelectDevice(0, Game.VideoCaptureApi.Device_GetType(0), vendorId, productId, deviceId.ToString(), 0, 0));

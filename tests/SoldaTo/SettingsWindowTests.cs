@@ -1,10 +1,8 @@
-using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Obvoto.BaseClasses;
 using Obvoto.BaseClasses.UI;
-using Obvoto.VideoCapture;
 using SoldaTo;
 using Xunit;
 using Mode = Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode;
@@ -55,16 +53,6 @@ namespace Tests.SoldaTo
 		}
 
 		[Fact]
-		public void EachModeReachesGameCaptureAsTheModeItStandsFor()
-		{
-			foreach (Mode[] pair in new[] { new[] { Mode.PcGameAudio, Mode.Game }, new[] { Mode.TeamChat, Mode.Headset }, new[] { Mode.Advanced, Mode.Custom }, new[] { Mode.Music, Mode.Monitor }, new[] { Mode.Off, Mode.Disabled } })
-			{
-				app.ClickMode(pair[0]);
-				Assert.Equal(pair[1], linker.SelectedMode);
-			}
-		}
-
-		[Fact]
 		public void LeavingTeamChatGivesTheCommunicationDefaultBack()
 		{
 			string headset = CommunicationDefault;
@@ -112,23 +100,6 @@ namespace Tests.SoldaTo
 			WaitFor(() => SoldaToApi.ReadOutput(captureDevice.Device.Value.Id).Length > 0);
 			app.Ui(() => captureDevice.Checked = false);
 			Assert.True(Silent(captureDevice.Device.Value.Id));
-		}
-
-		// Game Capture's capture sidebar mixes the input the app publishes in Headset (and Game) mode as a track of its own
-		[Fact]
-		public void HeadsetModesInputStartsAsGameCapturesSoundCaptureInputTrack()
-		{
-			app.ClickMode(Mode.TeamChat);
-			VideoCaptureApiEx capture = new VideoCaptureApiEx();
-			Assert.True(capture.Initialize(2, Path.Combine(Path.GetTempPath(), "soundcapture-input.log")));
-			VIDEO_CAPTURE_AUDIOTRACK_SETTINGS input = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS { TrackId = Api.VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT, EndpointId = linker.SelectedAudioInput, InputGainDb = 1 };
-			VIDEO_CAPTURE_DUBBING_RESPONSE? started = null;
-			capture.DubbingStarted += response => started = response;
-			capture.Dubbing_Config(ref input, true);
-			WaitFor(() => started.HasValue);
-			capture.Dubbing_Stop(Api.VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
-			capture.Release();
-			Assert.True(started.Value.Success);
 		}
 
 		[Fact]

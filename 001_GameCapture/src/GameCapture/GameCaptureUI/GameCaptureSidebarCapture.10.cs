@@ -98,7 +98,9 @@ namespace GameCapture.GameCaptureUI
                         aww?.Invoke(accessToken);
                     }
                     else
+                    {
                         aww?.Invoke(null);
+                    }
                 }));
             });
 
