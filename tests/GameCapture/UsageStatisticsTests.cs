@@ -76,6 +76,12 @@ namespace GameCapture.Tests
             statistics.LogEvent(UserStatisticsEventNames.USER_EVENT_RECORDING_STARTED);
             statistics.Release();
 
+            // Switched off, Main makes the statistics without activating them: a stream stop and the close still run.
+            ApplicationInsightsEgcw off = new ApplicationInsightsEgcw(ref description, UserStatisticsClientNames.EGCW_64, "1.0", 0, true);
+            ApplicationInsightsEgcw.StreamingParameters stream = new ApplicationInsightsEgcw.StreamingParameters();
+            off.LogStreamingStop(ref stream);
+            off.StopSession();
+
             Assert.Equal(new[] { UserStatisticsEventNames.USER_EVENT_APP_STARTED }, channel.Sent.OfType<Microsoft.ApplicationInsights.DataContracts.EventTelemetry>().Select(e => e.Name));
         }
     }

@@ -10,6 +10,7 @@ using Microsoft.WindowsAPICodePack.Taskbar;
 using System.Linq;
 using GameCapture.Controls;
 using GameCapture.Properties;
+using GameCapture.UsageStatistics;
 using System.ComponentModel;
 
 
@@ -398,6 +399,14 @@ namespace GameCapture.GameCaptureUI
                     abl = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
+
+                    if (null != Game.UserStatistics)
+                    {
+                        ApplicationInsightsEgcw.RecordingParameters eventParams = new ApplicationInsightsEgcw.RecordingParameters();
+                        GetRecordingEventParams(ref eventParams);
+                        Game.UserStatistics.LogRecordingStart(ref eventParams);
+                    }
+
                     // A flashback (CaptureLastNSeconds) stops once it has started: the recording
                     // holds the buffer from the slider's position to live.
                     if (flag3)
@@ -427,6 +436,14 @@ namespace GameCapture.GameCaptureUI
                     abl = 0;
                     SetLivePosition();
                     AddLibraryItem(false, abi);
+
+                    if (null != Game.UserStatistics)
+                    {
+                        ApplicationInsightsEgcw.RecordingParameters eventParams = new ApplicationInsightsEgcw.RecordingParameters();
+                        GetRecordingEventParams(ref eventParams);
+                        // the recording state keeps the size in KB
+                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(aaw.aem / 1024));
+                    }
                 }
 
                 UpdateControls_Capture();

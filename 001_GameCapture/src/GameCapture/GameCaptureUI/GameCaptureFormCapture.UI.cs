@@ -15,6 +15,7 @@ using Obvoto.BaseClasses.Localization;
 using Obvoto.BaseClasses.UI;
 
 using Obvoto.VideoCapture;
+using GameCapture.UsageStatistics;
 
 using GameCapture.Controls;
 using GameCapture.Controls.WPF;
@@ -424,6 +425,14 @@ namespace GameCapture.GameCaptureUI
                     // Api_StreamingFirstDataSent moves them to Streaming once the broadcast goes
                     // live. Other providers skip this step.
                     Game.CaptureStateManager.SetState(StateCapture.StreamingTransitioning, Game.Settings.StreamingSelectedProvider == GameCapture_StreamingProvider.YouTube, false);
+                    Game.CaptureStateManager.SetState(StateCapture.Streaming, Game.Settings.StreamingSelectedProvider != GameCapture_StreamingProvider.YouTube, false);
+
+                    if (null != Game.UserStatistics)
+                    {
+                        ApplicationInsightsEgcw.StreamingParameters eventParams = new ApplicationInsightsEgcw.StreamingParameters();
+                        GetStreamingEventParams(ref eventParams);
+                        Game.UserStatistics.LogStreamingStart(ref eventParams);
+                    }
 
                     SetStreamingState(true, false, false);
                 }

@@ -150,6 +150,9 @@ namespace GameCapture.UsageStatistics
 		{
 			Game.VideoCaptureApi.TraceIn(GameCaptureGlobals.PRODUCT_NAME_SHORT, "ApplicationInsightsEgcw");
 
+			// The user's totals are kept while tracking is off too; Activate reads them again.
+			_UserStats = new UserStatisticsTotals(GetAppDataFolder());
+
 			if (querySettings)
 			{
 				// get webcam info directly from the device
