@@ -185,7 +185,9 @@ namespace Obvoto.VideoCapture
 		public static void Streaming_Start(ref VideoCapture_StreamingSettings settings)
 		{
 			streamingSettings = settings;
-			string target = LocalStreamTarget(settings.serverUrl);
+			// A custom RTMP server comes without a server address: the program hands the address the
+			// user gave for it as the key.
+			string target = LocalStreamTarget(string.IsNullOrEmpty(settings.serverUrl) ? settings.streamKey : settings.serverUrl);
 			AviWriter writer = null;
 			try
 			{

@@ -1,6 +1,7 @@
 // Part of the capture-engine stand-in: the recordings library, kept as library.json in the library
-// folder (items, their share items), with grouping, filtering and auto-completion over the items;
-// dates are Unix milliseconds (UTC), as the program writes them.
+// folder (items, their share items), each item also written at its base file name in the library
+// folder, with grouping, filtering and auto-completion over the items; dates are Unix milliseconds
+// (UTC), as the program writes them.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -88,16 +89,25 @@ namespace Obvoto.VideoCapture
 			PostBool(VideoCapture_Message.LibrarySetDirectoryPath, ok);
 		}
 
-		/// <summary>A library item for a recording file, with the facts the file itself gives.</summary>
-		static VideoCapture_PropertyItem NewLibraryItem(string recording)
+		/// <summary>
+		/// A library item for a recording file, with the facts the file itself gives; its base file
+		/// name is its folder's name plus the program's item file name, as the program names its
+		/// items. The game, title and tags are the source folder's item's, where there is one.
+		/// </summary>
+		static VideoCapture_PropertyItem NewLibraryItem(string recording, string sourceFolder)
 		{
 			AviReader reader = new AviReader(recording);
 			long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			// (the item file name has no extension)
+			string baseFilename = ProgramFile(Path.GetFileName(Path.GetDirectoryName(recording)), "CAPTURE_ITEM_FILENAME", "");
+			LibraryEntry source = Entries().FirstOrDefault(e => SameFolder(ItemFolder(e.Item), sourceFolder));
 			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem
 			{
-				baseFilename = recording,
-				originalFilename = recording,
-				itemTitle = Path.GetFileNameWithoutExtension(recording),
+				baseFilename = baseFilename,
+				originalFilename = baseFilename,
+				itemTitle = source?.Item.itemTitle ?? Path.GetFileNameWithoutExtension(recording),
+				gameTitle = source?.Item.gameTitle,
+				tags = source?.Item.tags,
 				captureDevice = current?.Name ?? "",
 				originalFrameFormat = reader.Width + "x" + reader.Height + "@" + reader.Fps,
 				utcDateCreation = now,
@@ -106,6 +116,17 @@ namespace Obvoto.VideoCapture
 				currentDurationMs = (long)reader.DurationMs,
 			};
 			return AddToLibrary(item, new List<VideoCapture_ShareItem>());
+		}
+
+		/// <summary>The folder of an item's base file name, which is relative to the library folder.</summary>
+		static string ItemFolder(VideoCapture_PropertyItem item)
+		{
+			return string.IsNullOrEmpty(item.baseFilename) ? null : Path.GetDirectoryName(Path.Combine(libraryDirectory, item.baseFilename));
+		}
+
+		static bool SameFolder(string a, string b)
+		{
+			return !string.IsNullOrEmpty(a) && !string.IsNullOrEmpty(b) && Path.GetFullPath(a).TrimEnd(Path.DirectorySeparatorChar) == Path.GetFullPath(b).TrimEnd(Path.DirectorySeparatorChar);
 		}
 
 		static VideoCapture_PropertyItem AddToLibrary(VideoCapture_PropertyItem item, List<VideoCapture_ShareItem> shares)
@@ -119,8 +140,31 @@ namespace Obvoto.VideoCapture
 				item.shareItemsCount = 0;
 				library.Add(new LibraryEntry { Item = item, Shares = shares });
 				SaveLibrary();
+				WriteItemFile(item);
 			}
 			return item;
+		}
+
+		/// <summary>
+		/// The item is written at its base file name in the library folder, in its recording folder
+		/// (the item file the program looks for there); an absolute base file name is not in the
+		/// library folder, and a folder that is not there holds no recording: they get none.
+		/// </summary>
+		static void WriteItemFile(VideoCapture_PropertyItem item)
+		{
+			if (string.IsNullOrEmpty(item.baseFilename) || Path.IsPathRooted(item.baseFilename))
+				return;
+			string file = Path.Combine(libraryDirectory, item.baseFilename);
+			if (!Directory.Exists(Path.GetDirectoryName(file)))
+				return;
+			try
+			{
+				File.WriteAllText(file, new JavaScriptSerializer().Serialize(item));
+			}
+			catch (Exception e)
+			{
+				TraceLine(TraceLevel.Error, "Library item file: " + e.Message);
+			}
 		}
 
 		static List<VideoCapture_ShareItem> ReadShares(VideoCapture_PropertyItem item)

@@ -1,5 +1,5 @@
-// Part of the capture-engine stand-in: the file player (reads the recordings back, clip lists,
-// thumbnails, still images, clip export) and the export (remux) queue.
+// Part of the capture-engine stand-in: the file player (reads the recordings back, posting its playback
+// state while it plays; clip lists, thumbnails, still images, clip export) and the export (remux) queue.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -163,9 +163,11 @@ namespace Obvoto.VideoCapture
 			Post(VideoCapture_Message.PlayerSpeedChanged, new VIDEO_CAPTURE_PLAYER_INT_RESPONSE { PlayerId = playerId, Value = answer });
 		}
 
+		/// <summary>Each step posts the file player's playback state, which the edit page's timeline follows.</summary>
 		static void AdvancePlayer()
 		{
 			bool end = false;
+			VIDEO_CAPTURE_PLAYBACK_STATE state;
 			lock (sync)
 			{
 				if (player == null || playerSpeed == 0)
@@ -179,7 +181,9 @@ namespace Obvoto.VideoCapture
 					playerClock?.Dispose();
 					playerClock = null;
 				}
+				state = FilePlayerState(FilePlayerId);
 			}
+			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_GET_PLAYBACK_STATE, state);
 			if (end)
 				Post(VideoCapture_Message.PlayerEndOfFile, new VIDEO_CAPTURE_PLAYER_INT_RESPONSE { PlayerId = FilePlayerId, Value = 0 });
 		}
@@ -207,9 +211,15 @@ namespace Obvoto.VideoCapture
 					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = timeshift != null, PlayerId = playerId, IsLive = timeshiftDelayMs == 0, SizeMsec = buffered, PosMsec = Math.Max(0, buffered - timeshiftDelayMs), Speed = timeshiftSpeed };
 				}
 				else
-					state = new VIDEO_CAPTURE_PLAYBACK_STATE { Success = player != null, PlayerId = playerId, IsLive = false, SizeBytes = playerFile == null ? 0 : new FileInfo(playerFile).Length, SizeMsec = (long)(player?.DurationMs ?? 0), PosMsec = (long)playerPositionMs, Speed = playerSpeed };
+					state = FilePlayerState(playerId);
 			}
 			Post(VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_GET_PLAYBACK_STATE, state);
+		}
+
+		static VIDEO_CAPTURE_PLAYBACK_STATE FilePlayerState(int playerId)
+		{
+			lock (sync)
+				return new VIDEO_CAPTURE_PLAYBACK_STATE { Success = player != null, PlayerId = playerId, IsLive = false, SizeBytes = playerFile == null ? 0 : new FileInfo(playerFile).Length, SizeMsec = (long)(player?.DurationMs ?? 0), PosMsec = (long)playerPositionMs, Speed = playerSpeed };
 		}
 
 		static Bitmap PlayerFrame(ulong positionMs)
@@ -324,7 +334,7 @@ namespace Obvoto.VideoCapture
 				using (AviWriter writer = new AviWriter(recording, reader.Width, reader.Height, reader.Fps))
 					for (int f = first; f <= last; f++)
 						writer.AddJpeg(reader.Jpeg(f));
-				item = NewLibraryItem(recording);
+				item = NewLibraryItem(recording, sourcePath);
 			}
 			catch (Exception e)
 			{

@@ -2,7 +2,8 @@
 // served): the account, channel and server services of a streaming platform and its web login. The
 // platforms' services are not reachable here: sign-in is refused (every navigation of the login
 // dialog ends the login as failed), and every request, ending a broadcast included, answers "not
-// available" from a worker, without calling out.
+// available" from a worker, without calling out. A custom RTMP server has no account service: its
+// manager answers its token as valid.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -40,12 +41,12 @@ namespace Obvoto.BaseClasses.Streaming
 		public string DestinationName { get; set; } = "";
 		public int GroupPrivacy { get; set; }
 
-		private static void Answer(Action answer)
+		protected static void Answer(Action answer)
 		{
 			Task.Run(answer);
 		}
 
-		public void ValidateAccessToken(string accessToken, BoolDelegate validated)
+		public virtual void ValidateAccessToken(string accessToken, BoolDelegate validated)
 		{
 			Answer(() => validated?.Invoke(false));
 		}
