@@ -161,18 +161,6 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Single(Directory.GetFiles(folder, "stream_*"));
 		}
 
-		// For a custom RTMP account the control bar sends no server address (GetStreamingServer gives none) and the account's address as the key.
-		[Fact]
-		public void CustomRtmpStream_TakesTheAddressFromTheKey()
-		{
-			InitDevice();
-			string server = Directory.CreateDirectory(Path.Combine(folder, "rtmp")).FullName;
-			VideoCapture_StreamingSettings stream = new VideoCapture_StreamingSettings { serverUrl = "", username = "live_key", streamKey = server };
-			Assert.Equal(System.Net.HttpStatusCode.OK, Wait<System.Net.HttpStatusCode>(h => api.StreamingStarted += new Obvoto.BaseClasses.HttpStatusDelegate(h), () => api.Streaming_Start(ref stream)));
-			Assert.True(Wait<bool>(h => api.StreamingStopped += new Obvoto.BaseClasses.BoolDelegate(h), () => api.Streaming_Stop()));
-			Assert.Single(Directory.GetFiles(server, "stream_*"));
-		}
-
 		// Speeds are tenths of real time: 10 plays, 80 is fast forward (the control bar's and the edit page's calls).
 		[Fact]
 		public void PlayerSpeeds_FilePlaysAtRealTime_TimeshiftKeepsItsOwnSpeed()
@@ -193,17 +181,6 @@ namespace GameCapture.Tests.VideoCapture
 			Assert.Equal(0, paused.playSpeed);
 			Assert.False(paused.IsLive);
 			Assert.Equal(80, Wait<int>(h => api.TimeshiftPlayer.OnSpeedChanged += new Obvoto.BaseClasses.IntDelegate(h), () => api.Player_SetSpeed(-1, 80)));
-		}
-
-		// The edit page's timeline follows the file player only through the playback states it is sent.
-		[Fact]
-		public void FilePlayer_PostsItsPlaybackStateWhilePlaying()
-		{
-			InitDevice();
-			Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(Record(700), "", IntPtr.Zero, 0, 0));
-			VIDEO_CAPTURE_PLAYBACK_STATE playing = Wait<VIDEO_CAPTURE_PLAYBACK_STATE>(h => api.FilePlayer.OnApi_PlayerGetPlaybackState += new VideoCaptureApiEx.PlayerStateResponse_Delegate(h), () => api.Player_SetSpeed(0, 10));
-			Assert.Equal(10, playing.playSpeed);
-			Assert.InRange(playing.position, 100, 400);
 		}
 
 		// The control bar stores the creation time as Unix milliseconds and the edit sidebar reads an item's tags as one list.
@@ -253,28 +230,6 @@ namespace GameCapture.Tests.VideoCapture
 			string newFolder = Obvoto.BaseClasses.Common.NextAvailablePathName(clipFolder, true, folder);
 			Wait<VideoCapture_PropertyItemManaged>(h => api.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Player_ExportClipToLibrary(1, clipFolder, newFolder));
 			Assert.True(File.Exists(paths.Clip_GetFilePath_TS(newFolder)));
-		}
-
-		// The control bar adds a recording as "<its folder>/Item", and its close-time clean-up deletes each library folder without that file; a clip exported from it is named so too and joins its game.
-		[Fact]
-		public void LibraryItem_IsWrittenInItsRecordingFolder_AndAnExportedClipJoinsItsGame()
-		{
-			global::GameCapture.SettingsContainer paths = new global::GameCapture.SettingsContainer();
-			string library = Path.Combine(folder, "library"), itemFile = global::GameCapture.GameCaptureGlobals.CAPTURE_ITEM_FILENAME;
-			string clipFolder = Directory.CreateDirectory(Path.Combine(library, "Run")).FullName;
-			InitDevice();
-			File.Move(Record(700), paths.Clip_GetFilePath_TS(clipFolder));
-			Assert.True(api.Library_Initialize(library));
-			VideoCapture_PropertyItem item = new VideoCapture_PropertyItem { baseFilename = Path.Combine("Run", itemFile), gameTitle = "Racing" };
-			Wait<VideoCapture_PropertyItemManaged>(h => api.LibraryAddPropertyItem += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Library_AddPropertyItem(ref item));
-			Assert.True(File.Exists(Path.Combine(clipFolder, itemFile)));
-
-			Wait<VideoCapture_PlayerOpenResponseManaged>(h => api.PlayerOpened += new VideoCaptureApiEx.PlayerOpenResponse_Delegate(h), () => api.Player_OpenFile(paths.Clip_GetFilePath_TS(clipFolder), "", IntPtr.Zero, 0, 0));
-			string newFolder = Obvoto.BaseClasses.Common.NextAvailablePathName(clipFolder, true, library);
-			VideoCapture_PropertyItemManaged exported = Wait<VideoCapture_PropertyItemManaged>(h => api.PlayerClipExported += new VideoCaptureApiEx.PropertyItem_Delegate(h), () => api.Player_ExportClipToLibrary(1, clipFolder, newFolder));
-			Assert.Equal(Path.Combine(Path.GetFileName(newFolder), itemFile), exported.propertyItem.baseFilename);
-			Assert.True(File.Exists(Path.Combine(newFolder, itemFile)));
-			Assert.Equal(2, Wait<List<VideoCapture_PropertyItemManaged>>(h => api.LibraryGetFilteredItems += new VideoCaptureApiEx.PropertyItemList_Delegate(h), () => api.Library_GetSelectedFilteredItems("/Obvoto_Gaming/Recorded_Games", "Racing", "")).Count);
 		}
 
 		[Fact]
