@@ -99,10 +99,20 @@ namespace GameCapture.Controls
 				{
 					// BeginInvoke hands the image to the UI thread, since the callback of the
 					// async load may run on another thread.
-					BeginInvoke(new MethodInvoker(delegate()
+					if (IsDisposed || !IsHandleCreated)
+						return;
+
+					try
 					{
-						ctlThumb.Image = image;
-					}));
+						BeginInvoke(new MethodInvoker(delegate()
+						{
+							ctlThumb.Image = image;
+						}));
+					}
+					catch (System.InvalidOperationException)
+					{
+						// The control was disposed between the check and the call.
+					}
 				},
 				true);
 			}
