@@ -98,8 +98,8 @@ namespace GameCapture.Controls
 				return;
 
 			Win32.ShowWindow(Handle, 0);
-			// The handle is released here, so the next Show creates a new one.
-			ReleaseHandle();
+			// The window is destroyed here, so the next Show creates a new one.
+			DestroyHandle();
 
 			if (parent != null)
 				parent.VisibleChanged -= new EventHandler(parent_VisibleChanged);
