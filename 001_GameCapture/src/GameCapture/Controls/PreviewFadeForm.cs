@@ -110,6 +110,8 @@ namespace GameCapture.Controls {
 
                 Log.Instance.TraceLine(TraceLevel.Info, "Showing video window bitmap...");
 
+                BackgroundImage = _snapshotBitmap;
+
                 Show();
 
                 Log.Instance.TraceLine(TraceLevel.Info, "About to start fade thread...");
