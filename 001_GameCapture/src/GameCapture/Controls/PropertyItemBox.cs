@@ -415,11 +415,16 @@ namespace GameCapture.Controls
             if (!item.HasValue) return;
             if (!item.HasValue) return;
 
-            if (thumbnailDictionary.ContainsKey(item.Value.propertyItem.baseFilename))
+            Image cachedThumbnail = null;
+            lock (thumbnailDictionary)
+            {
+                thumbnailDictionary.TryGetValue(item.Value.propertyItem.baseFilename, out cachedThumbnail);
+            }
+            if (cachedThumbnail != null)
             {
                 try
                 {
-                    BeginInvoke(new ThumbnailDelegate(SetThumbnail), new object[] { item.Value.propertyItem.baseFilename, thumbnailDictionary[item.Value.propertyItem.baseFilename] });
+                    BeginInvoke(new ThumbnailDelegate(SetThumbnail), new object[] { item.Value.propertyItem.baseFilename, cachedThumbnail });
                 }
                 catch (Exception) { }
             }
@@ -591,7 +596,7 @@ namespace GameCapture.Controls
         /// </summary>
         public void UpdateThumbnail()
         {
-            thumbnailDictionary.Remove(item.Value.propertyItem.baseFilename);
+            lock (thumbnailDictionary) thumbnailDictionary.Remove(item.Value.propertyItem.baseFilename);
             LoadThumbnail();
         }
 
@@ -614,6 +619,7 @@ namespace GameCapture.Controls
                 int width = pictureBox1.Height * fullsize.Width / fullsize.Height;
                 int height = pictureBox1.Height;
                 Image thumbnail = GraphicsHelper.ResizeImage(fullsize, width, height, true);
+                fullsize.Dispose();
 
                 try
                 {
@@ -628,6 +634,7 @@ namespace GameCapture.Controls
             if (thumbnail != null)
             {
                 this.pictureBox1.Image = thumbnail;
+                lock (thumbnailDictionary)
                 if (!thumbnailDictionary.ContainsKey(key))
                 {
                     // Once 500 entries are reached, the first key the enumeration returns is
@@ -729,15 +736,15 @@ namespace GameCapture.Controls
                     };
 
                     System.Drawing.Imaging.ImageAttributes imageAttributes = new System.Drawing.Imaging.ImageAttributes();
-                    Image imagePushed = new Bitmap(imageRegular);
+                    Image imagePushed = new Bitmap(imageRegular.Width, imageRegular.Height);
                     imageAttributes.SetColorMatrix(matrix);
 
                     Rectangle rect = new Rectangle(0, 0, imageRegular.Width, imageRegular.Height);
                     Graphics g = Graphics.FromImage(imagePushed);
                     g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                    // The bitmap is drawn onto itself through the matrix, which darkens the copy
-                    // in place.
-                    g.DrawImage(imagePushed, rect, 0, 0, imagePushed.Width, imagePushed.Height, GraphicsUnit.Pixel, imageAttributes);
+                    // The regular image is drawn through the matrix onto a blank bitmap, which
+                    // gives the darkened copy.
+                    g.DrawImage(imageRegular, rect, 0, 0, imageRegular.Width, imageRegular.Height, GraphicsUnit.Pixel, imageAttributes);
                     imageAttributes.Dispose();
                     g.Dispose();
 
