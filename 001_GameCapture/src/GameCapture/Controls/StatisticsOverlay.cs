@@ -146,9 +146,9 @@ namespace GameCapture.Controls
             {
                 try
                 {
-                    // Total processor time across all processes, as reported by the Process
-                    // category.
-                    m_cpuPerformanceCounter = new PerformanceCounter("Process", "% Processor Time", "_Total", true);
+                    // Total processor busy time across all processors, as reported by the
+                    // Processor category.
+                    m_cpuPerformanceCounter = new PerformanceCounter("Processor", "% Processor Time", "_Total", true);
                 }
                 catch { }
             }
@@ -210,7 +210,7 @@ namespace GameCapture.Controls
         }
         
         /// <summary>
-        /// Builds a composite format such as "{0,-20}: {1:00}fps / {2:000}Mbps" and appends the
+        /// Builds a composite format such as "{0,-20}: {1:0.00}fps / {2:0.000}Mbps" and appends the
         /// line, separated by "\n". The second value is shown only if the first has a unit; with no
         /// unit the line holds only the padded name and colon.
         /// </summary>
@@ -225,7 +225,7 @@ namespace GameCapture.Controls
                 
                 if (numDecimalPlaces1 > 0)
                 {
-                    format += ":";
+                    format += ":0.";
                     
                     // One "0" per decimal place forces fixed digits: 2 turns 3.5 into "3.50". With
                     // 0 places the default formatting is used.
@@ -242,7 +242,7 @@ namespace GameCapture.Controls
                     
                     if (numDecimalPlaces2 > 0)
                     {
-                        format += ":";
+                        format += ":0.";
                         
                         for (int i = 0; i < numDecimalPlaces2; i++) format += "0";
                     }
