@@ -89,8 +89,8 @@ namespace GameCapture.Controls.Timeline
         private Brush brushBackground = null;
         private Color colorTextAR212C = Color.FromArgb(234, 234, 239);
         /// <summary>
-        /// The font is disposed when the handle is destroyed but only created here, so a recreated
-        /// handle leaves it null for DrawString.
+        /// The font is disposed when the handle is destroyed and created again with a recreated
+        /// handle.
         /// </summary>
         private Font fontRuler = new Font(StringTable.Get(43644), 12, FontStyle.Regular, GraphicsUnit.Pixel);
         private int textRightPadding = 6;
@@ -118,6 +118,8 @@ namespace GameCapture.Controls.Timeline
             // created; a later BackColor change is not picked up.
             brushBackground = new SolidBrush(this.BackColor);
             penLine = new Pen(colorRulerLine);
+            if (fontRuler == null)
+                fontRuler = new Font(StringTable.Get(43644), 12, FontStyle.Regular, GraphicsUnit.Pixel);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)
