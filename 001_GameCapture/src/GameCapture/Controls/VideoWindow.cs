@@ -24,14 +24,16 @@ namespace GameCapture.Controls
             }
             set
             {
-                // Each new panel is hooked up, but handlers on a replaced panel stay attached, and
-                // assigning null throws on the subscription.
+                // Each new non-null panel is hooked up, but handlers on a replaced panel stay attached.
                 if (value != this.videoPanelBase)
                 {
                     this.videoPanelBase = value;   
-                    this.videoPanelBase.OnUpdateVideoWindow += new IntPtrDelegate(this.videoPanel_OnUpdateVideoWindow);
-                    this.videoPanelBase.OnRedrawVideoWindow += new MethodInvoker(this.videoPanel_OnRedrawVideoWindow);
-                    this.videoPanelBase.OnDisplayModeChanged += new MethodInvoker(this.videoPanel_OnDisplayModeChanged);
+                    if (this.videoPanelBase != null)
+                    {
+                        this.videoPanelBase.OnUpdateVideoWindow += new IntPtrDelegate(this.videoPanel_OnUpdateVideoWindow);
+                        this.videoPanelBase.OnRedrawVideoWindow += new MethodInvoker(this.videoPanel_OnRedrawVideoWindow);
+                        this.videoPanelBase.OnDisplayModeChanged += new MethodInvoker(this.videoPanel_OnDisplayModeChanged);
+                    }
                 }
             } 
         }
