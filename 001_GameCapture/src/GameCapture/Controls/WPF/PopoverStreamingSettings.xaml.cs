@@ -304,9 +304,9 @@ namespace GameCapture.Controls.WPF
             // Subscribed on every construction; nothing shown unsubscribes it, so a combo box
             // reused across popovers keeps calling the handlers of earlier popovers too.
             this.serversComboBox.SelectionChanged += serversComboBox_SelectionChanged;
-            // The open handler is wrapped without a null check. Constructing an EventHandler from
-            // a null delegate throws, so serverComboBox_OnDropDownOpen must not be null.
-            this.serversComboBox.DropDownOpened += new EventHandler(serverDropDownOpenHandler);
+            // The open handler is also attached to DropDownOpened when one was passed.
+            if (serverDropDownOpenHandler != null)
+                this.serversComboBox.DropDownOpened += new EventHandler(serverDropDownOpenHandler);
 
             // The delay box gets no standard styling here, unlike the other option boxes.
             PopoverWindow.SetStandardsIImageComboBox(ref comboBoxMaxResolution);
@@ -583,7 +583,8 @@ namespace GameCapture.Controls.WPF
         {
             // Removing a newly created EventHandler works because delegate equality compares
             // target and method, not the wrapper instance.
-            serversComboBox.DropDownOpened -= new EventHandler(serverDropDownOpenHandler);
+            if (serverDropDownOpenHandler != null)
+                serversComboBox.DropDownOpened -= new EventHandler(serverDropDownOpenHandler);
 
             // Detaches the shared server combo box from every Grid parent so that the same
             // instance can be added to a later popover; an element can have only one logical
