@@ -116,7 +116,7 @@ namespace GameCapture.Controls.WPF
                     (parentWPFControl == null || parentWPFControl.Parent == null))
                     return;
 
-                parent = parentControl;
+                parent = (parentControl != null && parentControl.Parent != null) ? parentControl : null;
                 parentWPF = parentWPFControl;
             }
 
@@ -145,7 +145,7 @@ namespace GameCapture.Controls.WPF
                 else if (parentWPF != null)
                 {
                     System.Windows.Point topLeft = parentWPF.PointToScreen(new System.Windows.Point(0, 0));
-                    System.Windows.Point bottomRight = parentWPF.PointToScreen(new System.Windows.Point(parentWPF.Width, parentWPF.Height));
+                    System.Windows.Point bottomRight = parentWPF.PointToScreen(new System.Windows.Point(parentWPF.ActualWidth, parentWPF.ActualHeight));
                     System.Drawing.Size size = new System.Drawing.Size((int)(bottomRight.X - topLeft.X), (int)(bottomRight.Y - topLeft.Y));
                     System.Drawing.Point point = new System.Drawing.Point((int)topLeft.X, (int)topLeft.Y);
 
@@ -221,7 +221,7 @@ namespace GameCapture.Controls.WPF
                         openDownward = false;
                         Top = invertedTop;
                     }
-                    else if (Top + Math.Min(50, (Height * (arrowHeight) / 100)) < screen.Bounds.Top && !openDownward && invertedTop + Height + 14 < screen.Bounds.Bottom / m.M22 + Math.Min(50, (Height * (arrowHeight) / 100)))
+                    else if (Top + Math.Min(50, (Height * (arrowHeight) / 100)) < screen.Bounds.Top / m.M22 && !openDownward && invertedTop + Height + 14 < screen.Bounds.Bottom / m.M22 + Math.Min(50, (Height * (arrowHeight) / 100)))
                     {
                         openDownward = true;
                         Top = invertedTop;
