@@ -210,8 +210,9 @@ namespace GameCapture
 							});
 							if (result != DialogResult.OK)
 							{
-								// This early return skips the PreserveDialogState(false, ...)
-								// reset at the end of the branch.
+								// This early return resets the dialog state itself, as the end
+								// of the branch is not reached.
+								App.Gui.MainForm.PreserveDialogState(false, IntPtr.Zero);
 								return;
 							}
 						}
@@ -337,25 +338,29 @@ namespace GameCapture
 
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Updating stored streaming access token");
 					List<Common.AccessToken> accessTokens = bdz.GetStreamingAccessTokens(bds);
-					// A stored entry with the same displayName is replaced. A new account is not
-					// added to the stored list here, so that list is written back unchanged.
+					// A stored entry with the same displayName is replaced. A new account is
+					// added to the stored list here.
+					bool stored = false;
 					for (int i = 0; i < accessTokens.Count; i++)
 					{
 						if (accessTokens[i].displayName == accessTokenObj.displayName)
 						{
 							accessTokens[i] = accessTokenObj;
+							stored = true;
 							break;
 						}
 					}
+					if (!stored)
+						accessTokens.Add(accessTokenObj);
 					bdz.SetStreamingAccessTokens(bds, accessTokens);
 					// This uses Invoke and not BeginInvoke, so the selected item has its new token
-					// before listeners are told. That item may be a different account when the
-					// selection was not changed above.
+					// before listeners are told. The item is only updated when it holds the same
+					// account, as the selection may not have changed above.
 					bdz.Invoke(
 						new MethodInvoker(() =>
 						{
 							ComboBoxStreamingItem cboi = bdz.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
-							if (cboi != null)
+							if (cboi != null && cboi.accessToken != null && cboi.accessToken.displayName == accessTokenObj.displayName)
 							{
 								cboi.accessToken = accessTokenObj;
 							}
