@@ -392,6 +392,8 @@ namespace GameCapture.GameCaptureUI
 
 		private void GameCaptureFormDeviceSettings_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
 		{
+			if (e.Cancel)
+				return;
 			// Unsubscribing and leaving the clipboard chain happen on every close, whether the
 			// changes are kept or reverted.
 			Game.UiManager.MainForm.URL_Listener.OnUrlReceived -= URL_Listener_OnUrlReceived;
