@@ -269,8 +269,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             // Runs whether or not the window was built. If Overlays_CreateWebcamOverlay returned
-            // null, this line throws a NullReferenceException.
-            wOverlay.Dispose();
+            // null, there is nothing to dispose.
+            if (wOverlay != null)
+                wOverlay.Dispose();
             wOverlay = null;
         }
 
