@@ -589,9 +589,10 @@ namespace GameCapture.GameCaptureUI
 
 				if (s != null)
 				{
-					// Image.FromStream needs the stream to stay open for the Image's lifetime. The
-					// image is used after Close, but only the close here releases the file handle.
-					thumb = Image.FromStream(s);
+					// Image.FromStream needs the stream to stay open for the Image's lifetime, so a
+					// copy is kept and the stream is closed to release the file handle.
+					using (Image streamImage = Image.FromStream(s))
+						thumb = new Bitmap(streamImage);
 					s.Close();
 				}
 			}
