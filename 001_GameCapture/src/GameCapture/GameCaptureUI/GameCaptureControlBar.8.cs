@@ -109,7 +109,12 @@ namespace GameCapture.GameCaptureUI
             else
             {
                 // If there is no overlay set left, then reset the current one.
-                ace = null;
+                lock (acf)
+                {
+                    if (ace != null)
+                        ace.Dispose();
+                    ace = new COverlaySet();
+                }
             }
 
             // SelectScene sets the scene from the temp set only when loading failed.
