@@ -442,12 +442,14 @@ namespace GameCapture.GameCaptureUI
         {
             {
                 String idR = id;
-                // The filter is lazy and runs on the worker thread after the delay, so it sees abx
+                // The filter is lazy and runs on the UI thread after the delay, so it sees abx
                 // as it is then, not at call time.
                 IEnumerable<BrowserOverlaySourceInfo> filteredinfos = abx.Where(element => element.handle != IntPtr.Zero);
                 var t = new Thread(() =>
                 {
                     Thread.Sleep(delayMs);
+                    this.BeginInvoke((MethodInvoker)(() =>
+                    {
                     // Every window with a matching id is recaptured once per browser entry with a
                     // window handle, so with three such entries each match is recaptured three
                     // times.
@@ -455,12 +457,13 @@ namespace GameCapture.GameCaptureUI
                     {//refresh all instances of this page
                         foreach (GameCapture.Controls.WPF.OverlayWindow w in abw)
                         {
-                            // Runs off the UI thread; RecaptureHWNChromeBrowser is called from
-                            // this background thread.
+                            // Runs on the UI thread; only the delay is spent on the background
+                            // thread.
                             if(w.overlaySourceInfoID == idR)
                                 w.RecaptureHWNChromeBrowser();
                         }
                     }
+                    }));
                 });
                 t.Start();
             }
