@@ -148,8 +148,12 @@ namespace GameCapture.GameCaptureUI
                     checkBoxDynamicText.Checked = true;
                     textBoxFilePath.Text = dynamicTextFilePathOld;
                     string albumString = GetStringFromFilepath(dynamicTextFilePathOld);
-                    dynamicTextReplacement = albumString;
-                    // The placeholder tag is replaced with the file's current contents, and
+                    if (albumString.Length > 0 && albumString != "Empty")
+                        dynamicTextReplacement = albumString;
+                    else
+                        dynamicTextReplacement = Loc.GetString("OVERLAYS_DEFAULT_TEXTBOX_DYNAMIC");
+                    // The placeholder tag is replaced with the file's current contents (or the
+                    // default text when the file gives none), and
                     // dynamicTextReplacement remembers that exact string. On OK, that same string
                     // is searched for and turned back into the tag, so the two must stay
                     // identical.
@@ -244,10 +248,9 @@ namespace GameCapture.GameCaptureUI
                                 string textFormatNewTemp = textFormatNew.Split(splitsArrTemp, StringSplitOptions.None)[0];
                                 // Keeps everything up to and including the '>' that closes the
                                 // first "<font" tag before the tag marker, then appends the static
-                                // placeholder. If "<font" is absent, IndexOf returns -1 and the
-                                // outer IndexOf throws; the caller's catch then restores the old
-                                // text and path.
-                                int textFormatNewAdditionIndex = textFormatNewTemp.IndexOf('>', textFormatNewTemp.IndexOf("<font")) + 1;
+                                // placeholder. If "<font" is absent, all of it is kept.
+                                int fontTagIndex = textFormatNewTemp.IndexOf("<font");
+                                int textFormatNewAdditionIndex = fontTagIndex < 0 ? textFormatNewTemp.Length : textFormatNewTemp.IndexOf('>', fontTagIndex) + 1;
                                 textFormatNewTemp = textFormatNewTemp.Substring(0, textFormatNewAdditionIndex);
                                 textFormatNew = textFormatNewTemp + "OVERLAYS_DEFAULT_TEXTBOX_STATIC";
                             }
@@ -323,7 +326,8 @@ namespace GameCapture.GameCaptureUI
                         {
                             string[] splitsArrTemp = { dynamicTextTags };
                             string textFormatNewTemp = textFormat.Split(splitsArrTemp, StringSplitOptions.None)[0];
-                            int textFormatNewAdditionIndex = textFormatNewTemp.IndexOf('>', textFormatNewTemp.IndexOf("<font")) + 1;
+                            int fontTagIndex = textFormatNewTemp.IndexOf("<font");
+                            int textFormatNewAdditionIndex = fontTagIndex < 0 ? textFormatNewTemp.Length : textFormatNewTemp.IndexOf('>', fontTagIndex) + 1;
                             textFormatNewTemp = textFormatNewTemp.Substring(0, textFormatNewAdditionIndex);
                             textFormat = textFormatNewTemp + "OVERLAYS_DEFAULT_TEXTBOX_STATIC";
                         }
@@ -609,8 +613,9 @@ namespace GameCapture.GameCaptureUI
 
         #region private methods
         /// <summary>
-        /// This runs on a worker thread, and each call starts a new worker. It reads
-        /// textBoxFilePath.Text and writes tinyMCE_HtmlText from that thread. The parent overlay is
+        /// The editor text is fetched on a worker thread, and each call starts a new worker.
+        /// textBoxFilePath.Text is read and tinyMCE_HtmlText is written on the UI thread when the
+        /// worker completes, and not once the dialog has a result. The parent overlay is
         /// reloaded only when the converted text actually changed.
         /// </summary>
         private void CheckForTextChanges()
@@ -619,7 +624,13 @@ namespace GameCapture.GameCaptureUI
             backgroundWorker.DoWork += delegate (object s, DoWorkEventArgs args)
             {
                 string tinyMCE_HtmlTextTemp = cefFrame.TinyMce_GetHtmlText(false);
-                string tinyMCE_HtmlTextTemp2 = URL2String(tinyMCE_HtmlTextTemp);
+                args.Result = URL2String(tinyMCE_HtmlTextTemp);
+            };
+            backgroundWorker.RunWorkerCompleted += delegate (object s, RunWorkerCompletedEventArgs args)
+            {
+                if (args.Error != null || this.DialogResult != DialogResult.None)
+                    return;
+                string tinyMCE_HtmlTextTemp2 = (string)args.Result;
                 if (tinyMCE_HtmlText != tinyMCE_HtmlTextTemp2)
                 {
                     tinyMCE_HtmlText = tinyMCE_HtmlTextTemp2;
@@ -698,9 +709,11 @@ namespace GameCapture.GameCaptureUI
                     // int.MaxValue bytes, and the catch then returns an empty string.
                     byte[] data = new byte[fileStream.Length]; // initialize filestream to file length
                     fileStream.Read(data, 0, Convert.ToInt32(fileStream.Length)); // Read the file
-                    // The bytes are always decoded with the ANSI code page here; GetEncoding is
-                    // not used.
-                    string albumStringWithWrongLineBreaks = System.Text.Encoding.Default.GetString(data); // Read string as text
+                    // The bytes are decoded with the encoding found by GetEncoding, skipping its
+                    // BOM; without a BOM the ANSI code page is used.
+                    System.Text.Encoding fileEncoding = GetEncoding(filepath);
+                    int preambleLength = fileEncoding.GetPreamble().Length;
+                    string albumStringWithWrongLineBreaks = fileEncoding.GetString(data, preambleLength, data.Length - preambleLength); // Read string as text
                     albumString = cefFrame.TinyMce_GetConvertedString(albumStringWithWrongLineBreaks, Convert.ToInt32(fileStream.Length)); // Fix the line breaks
                 }
                 // HTML-encoding happens before "<br>" is inserted, so the inserted tags survive
