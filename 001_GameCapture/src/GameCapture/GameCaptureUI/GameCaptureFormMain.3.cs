@@ -226,11 +226,12 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonAbout_MouseClick(object sender, MouseEventArgs e)
         {
-            // Dialog state is saved before the button check, yet the early return for a non-left
-            // click skips the matching restore call.
+            // Dialog state is saved before the button check, and the early return for a non-left
+            // click makes the matching restore call.
             PreserveDialogState(true, base.Handle);
             if (e.Button != MouseButtons.Left)
             {
+                PreserveDialogState(false, base.Handle);
                 return;
             }
             if (bnf != null)
@@ -607,7 +608,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         VideoWindow videoWindow = bmx.VideoWindow;
                         overVideoWindow = videoWindow.ClientRectangle.Contains(videoWindow.PointToClient(point));
-                        outsideForm = !base.Bounds.Contains(base.PointToClient(point));
+                        outsideForm = !base.Bounds.Contains(point);
                     }
                     catch (Exception exception)
                     {
