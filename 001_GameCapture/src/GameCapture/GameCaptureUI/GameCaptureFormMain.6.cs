@@ -28,7 +28,7 @@ namespace GameCapture.GameCaptureUI
 			// callers must handle a null result.
 			Screen[] allScreens = Screen.AllScreens;
 			Screen targetScreen = null;
-			int resx = 0, resy = 0;
+			int resx = 0, resy = 0, minx = 0;
 
 			foreach (Screen sc in allScreens)
 			{
@@ -36,6 +36,7 @@ namespace GameCapture.GameCaptureUI
 				// screen in each direction for the wrap-around.
 				resx = Math.Max(resx, sc.Bounds.X);
 				resy = Math.Max(resy, sc.Bounds.Y);
+				minx = Math.Min(minx, sc.Bounds.X);
 			}
 
 			// screenIndexPoint is a probe point just past the current screen's edge; the loops
@@ -47,12 +48,12 @@ namespace GameCapture.GameCaptureUI
 
 			if (key == Keys.Right && screen.Bounds.X < resx) { screenIndexPoint.X += screen.Bounds.Width + 1; }
 			else if (key == Keys.Right) { screenIndexPoint.X = 0; }
-			else if (key != Keys.Right && screen.Bounds.X > 0) { screenIndexPoint.X -= 1; }
+			else if (key != Keys.Right && screen.Bounds.X > minx) { screenIndexPoint.X -= 1; }
 			else { screenIndexPoint.X = resx + 1; }
 
-			// This line compares Bounds.X with resy while the lines after it test Bounds.Y, so the
-			// Y probe behaves differently from the X probe.
-			if (key == Keys.Right && screen.Bounds.X < resy) { screenIndexPoint.Y += screen.Bounds.Height + 1; }
+			// This line compares Bounds.Y with resy, as the lines after it test Bounds.Y, so the
+			// Y probe behaves like the X probe.
+			if (key == Keys.Right && screen.Bounds.Y < resy) { screenIndexPoint.Y += screen.Bounds.Height + 1; }
 			else if (key == Keys.Right) { screenIndexPoint.Y = 0; }
 			else if (key != Keys.Right && screen.Bounds.Y > 0) { screenIndexPoint.Y -= 1; }
 			else { screenIndexPoint.Y = resy + 1; }
