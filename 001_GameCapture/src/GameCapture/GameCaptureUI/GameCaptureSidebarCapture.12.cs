@@ -208,7 +208,10 @@ namespace GameCapture.GameCaptureUI
                             dr = OpenOAuthLoginChromium(streamingManager, access_token, null);
 
                             if (dr != DialogResult.OK)
+                            {
+                                Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
                                 return;
+                            }
                         }
                         Game.UiManager.MainForm.PreserveDialogState(false, IntPtr.Zero);
                         if (dr == DialogResult.OK)
