@@ -106,10 +106,10 @@ namespace GameCapture.GameCaptureUI
 					}
 					RemuxManager remuxMgr = (RemuxManager)(object)uploadMgr;
 					RemuxSettings remuxSettings2 = (RemuxSettings)(object)uploadMgr.UploadSettings;
-					// Compares the new settings' target, not remuxSettings2, so once outFile is in
-					// the new settings this check never skips. Managers that have already started
+					// Compares the pending manager's target in remuxSettings2 with outFile and skips
+					// it when they differ. Managers that have already started
 					// are left alone.
-					if (remuxMgr.hasBeenStarted || remuxSettings.outFilePathes[0] != outFile)
+					if (remuxMgr.hasBeenStarted || remuxSettings2.outFilePathes[0] != outFile)
 					{
 						continue;
 					}
