@@ -148,10 +148,14 @@ namespace GameCapture.GameCaptureUI
                     this.bxs.AttachUploadManager(uploadManager);
                     this.progressManagerOverall.AttachUploadManager(uploadManager);
                     // A plain link post goes through the video site first, so its length limit
-                    // applies. A media upload uses the Facebook limit. The result is not consulted
-                    // afterwards: answering the warning only affects what the user saw.
+                    // applies. A media upload uses the Facebook limit. If the user declines the
+                    // warning, the manager is cancelled and nothing is started.
                     bool flag3 = this.IsValidVideoLength(managed, uploadSettings.isMedia ? VideoCapture_ShareProvider.Facebook : VideoCapture_ShareProvider.YouTube);
-                    if (uploadSettings.isMedia)
+                    if (!flag3)
+                    {
+                        uploadManager.CancelUpload("");
+                    }
+                    else if (uploadSettings.isMedia)
                     {
                         uploadManager.UploadSettings.maxSize = GameCaptureGlobals.FACEBOOK_MAX_FILE_SIZE_BYTES;
                         uploadManager.UploadSettings.maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
