@@ -396,8 +396,8 @@ namespace GameCapture.GameCaptureUI
                 multiplexingManager = webCamRemuxingManager;
 
                 // Chain order is webcam remux, then audio remux, then opening the file in the
-                // application. If the audio remux is not ready, the webcam manager gets nothing
-                // attached, so the shell step is not reached through this chain.
+                // application. If the audio remux is not ready, the shell manager is attached
+                // directly to the webcam manager.
                 if (audioRemuxingReady)
                 {
                     // Attach the audio remuxing manager to the webcam manager.
@@ -405,6 +405,11 @@ namespace GameCapture.GameCaptureUI
 
                     // Attach the shell manager to the audio remuxing manager.
                     remuxingManager.AttachManager(shellManager);
+                }
+                else
+                {
+                    // Attach the shell manager to the webcam manager.
+                    webCamRemuxingManager.AttachManager(shellManager);
                 }
             }          
             else if (audioRemuxingReady)
