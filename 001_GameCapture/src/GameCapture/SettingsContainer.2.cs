@@ -671,9 +671,9 @@ namespace GameCapture
 
         /// <summary>
         /// Returns how the sound-capture track is exported for a provider; unlisted providers
-        /// return INCLUDE_AS_SEPARATE_FILE. Both the sound-capture and the webcam separate-file
-        /// exports include this track directly, while the game-audio and commentary ones put it in
-        /// a separate file.
+        /// return INCLUDE_AS_SEPARATE_FILE. Only the sound-capture separate-file export includes
+        /// this track directly, while the game-audio, commentary and webcam ones put it in a
+        /// separate file.
         /// </summary>
         public VIDEO_CAPTURE_TRACK_EXPORT_MODE Edit_GetSoundCaptureExportMode(VideoCapture_ShareProvider shareProvider)
         {
@@ -721,7 +721,7 @@ namespace GameCapture
                     trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE;
                     break;
                 case VideoCapture_ShareProvider.SeparateFileExportWebcam:
-                    trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE;
+                    trackMode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.INCLUDE_AS_SEPARATE_FILE;
                     break;
             }
 
