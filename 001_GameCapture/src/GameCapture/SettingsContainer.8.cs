@@ -49,9 +49,10 @@ namespace GameCapture {
                 }
 
                 ret = true;
+                StreamWriter fileWriter = null;
                 try
                 {
-                    StreamWriter fileWriter = new StreamWriter(filePath);
+                    fileWriter = new StreamWriter(filePath);
                     XmlWriterSettings settingsWriter = new XmlWriterSettings();
                     settingsWriter.Indent = true;
                     // Entitize keeps line breaks inside values as entities, so they survive the
@@ -81,9 +82,8 @@ namespace GameCapture {
 
                     if (null != fileWriter)
                     {
-                        // If an exception is thrown, this is never reached and the stream is left
-                        // open until it is collected. The delete and restore below may then fail
-                        // on a file that is still locked.
+                        // If an exception is thrown, this is never reached; the catch below then
+                        // closes the stream so the delete and restore can work on the file.
                         fileWriter.Close();
                         fileWriter.Dispose();
                         fileWriter = null;
@@ -92,6 +92,18 @@ namespace GameCapture {
                 catch (System.Exception)
                 {
                     ret = false;
+                    if (null != fileWriter)
+                    {
+                        try
+                        {
+                            fileWriter.Dispose();
+                        }
+                        catch
+                        {
+                            // ignore
+                        }
+                        fileWriter = null;
+                    }
                 }
 
                 // verify deserialization
