@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -124,6 +125,21 @@ namespace GameCapture.Tests
             string name = settings.FormatScreenshotFileName("Halo", "Boss/fight", new DateTime(2026, 12, 13, 18, 5, 9));
 
             Assert.Equal("Halo Bossfight 2026-12-13_18-05-09 2026-12-13 18-05-09", name);
+        }
+
+        // An export names its file in the clip's folder; in a deep folder the name is shortened so
+        // that the whole path stays within MAX_PATH.
+        [Fact]
+        public void ExportInADeepFolderIsShortenedToFitThePathLimit()
+        {
+            string folder = Path.Combine(root, new string('f', 240 - root.Length - 1));
+            var tracks = new List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> { new VIDEO_CAPTURE_TRACK_EXPORT_ITEM { audioTracks = Api.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_ALL } };
+
+            string path = Load().Clip_GetFilePath_MP4(folder, tracks, true);
+
+            Assert.Equal(folder, Path.GetDirectoryName(path));
+            Assert.Equal(GameCaptureGlobals.EXTENSION_MP4, Path.GetExtension(path));
+            Assert.True(path.Length <= 260, path.Length.ToString());
         }
 
         // The capture sidebar selects a device as Main registered it; its settings are checked against

@@ -210,9 +210,9 @@ namespace GameCapture
 
             if (shortenName)
             {
-                // The budget is derived from 259 minus the folder length. Note that the extension
-                // and suffix lengths are added here, not subtracted.
-                int filenameRestrictionMaxLength = 259 - clipFilePath.Length + GameCaptureGlobals.EXTENSION_MP4.Length + tracksSuffix.Length;
+                // The budget is derived from 259 minus the folder and extension lengths; the
+                // suffix is part of the name the budget covers.
+                int filenameRestrictionMaxLength = 259 - clipFilePath.Length - GameCaptureGlobals.EXTENSION_MP4.Length;
                 string newFilename = FormatVideoExportFileName(GameCaptureGlobals.CAPTURE_RECORDING_FILENAME + tracksSuffix, "", "", DateTime.Now, filenameRestrictionMaxLength);
                 return Path.Combine(clipFilePath, newFilename + GameCaptureGlobals.EXTENSION_MP4);
             }
@@ -226,7 +226,7 @@ namespace GameCapture
 
             if (shortenName)
             {
-                int filenameRestrictionMaxLength = 259 - clipFilePath.Length + GameCaptureGlobals.EXTENSION_M4A.Length + tracksSuffix.Length;
+                int filenameRestrictionMaxLength = 259 - clipFilePath.Length - GameCaptureGlobals.EXTENSION_M4A.Length;
                 string newFilename = FormatVideoExportFileName(GameCaptureGlobals.CAPTURE_RECORDING_FILENAME + tracksSuffix, "", "", DateTime.Now, filenameRestrictionMaxLength);
                 return Path.Combine(clipFilePath, newFilename + GameCaptureGlobals.EXTENSION_M4A);
             }
@@ -240,7 +240,7 @@ namespace GameCapture
 
             if (shortenName)
             {
-                int filenameRestrictionMaxLength = 259 - clipFilePath.Length + GameCaptureGlobals.EXTENSION_M4V.Length + tracksSuffix.Length;
+                int filenameRestrictionMaxLength = 259 - clipFilePath.Length - GameCaptureGlobals.EXTENSION_M4V.Length;
                 string newFilename = FormatVideoExportFileName(GameCaptureGlobals.CAPTURE_RECORDING_FILENAME + tracksSuffix, "", "", DateTime.Now, filenameRestrictionMaxLength);
                 return Path.Combine(clipFilePath, newFilename + GameCaptureGlobals.EXTENSION_M4V);
             }
