@@ -1062,7 +1062,8 @@ namespace Obvoto.VideoCapture
                             // not destroyed here.
                             if (propertyItem.shareItemsCount > 0)
                             {
-                                Marshal.DestroyStructure(propertyItem.shareItems, typeof(VideoCapture_ShareItem));
+                                for (int i = 0; i < propertyItem.shareItemsCount; i++)
+                                    Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(propertyItem.shareItems.ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                                 Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                             }
                             GetPropertyItemCallback?.Invoke(gpiPropertyItemManaged);
@@ -1086,7 +1087,8 @@ namespace Obvoto.VideoCapture
                             }
                             if (propertyItem.shareItemsCount > 0)
                             {
-                                Marshal.DestroyStructure(propertyItem.shareItems, typeof(VideoCapture_ShareItem));
+                                for (int i = 0; i < propertyItem.shareItemsCount; i++)
+                                    Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(propertyItem.shareItems.ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                                 Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                             }
                             AddPropertyItemCallback?.Invoke(apiPropertyItemManaged);
