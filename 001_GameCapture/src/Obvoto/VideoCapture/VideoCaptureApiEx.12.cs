@@ -115,10 +115,9 @@ namespace Obvoto.VideoCapture
                   if (structure.count > 0)
                     Marshal.DestroyStructure(structure.clipList, typeof (VideoCapture_Clip));
                 }
-                // The payload was read as VideoCapture_ClipList, but it is destroyed using the
-                // VideoCapture_PlayerOpenResponse layout, so which fields get freed follows that
-                // type.
-                Marshal.DestroyStructure(data, typeof (VideoCapture_PlayerOpenResponse));
+                // The payload was read as VideoCapture_ClipList and is destroyed using the same
+                // layout.
+                Marshal.DestroyStructure(data, typeof (VideoCapture_ClipList));
               }
               filePlayer4.OnApi_PlayerResetClipList(videoCaptureClipList);
               break;
