@@ -42,8 +42,8 @@ namespace Obvoto.VideoCapture
                         var tempItemPtr = Marshal.ReadIntPtr(new IntPtr(item.shareItems.ToInt64() + (IntPtr.Size * j)));
                         var shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(tempItemPtr, typeof(VideoCapture_ShareItem));
                         itemManaged.shareItemList.Add(shareItem);
+                        Marshal.DestroyStructure(tempItemPtr, typeof(VideoCapture_ShareItem));
                     }
-                    Marshal.DestroyStructure(item.shareItems, typeof(VideoCapture_ShareItem));
                 }
                 arr.Add(itemManaged);
             }
