@@ -549,10 +549,12 @@ namespace SoldaTo
                 return;
             }
             Point point = Program.Settings.Application_Point;
-            // Only the top-left corner is checked against the virtual screen. A point left or
-            // above all monitors centers the form instead.
+            // Only the top-left corner is checked against the virtual screen. A point outside
+            // all monitors centers the form instead.
             if (point.X >= System.Windows.Forms.SystemInformation.VirtualScreen.Left &&
-                point.Y >= System.Windows.Forms.SystemInformation.VirtualScreen.Top)
+                point.Y >= System.Windows.Forms.SystemInformation.VirtualScreen.Top &&
+                point.X < System.Windows.Forms.SystemInformation.VirtualScreen.Right &&
+                point.Y < System.Windows.Forms.SystemInformation.VirtualScreen.Bottom)
             {
                 Location = point;
             }
