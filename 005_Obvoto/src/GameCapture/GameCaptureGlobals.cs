@@ -307,7 +307,7 @@ namespace GameCapture
         public static string CAPTURE_CLIPS_FILENAME = "captureClips" + FILENAME_TEST;
         public static string CAPTURE_CLIPS_EXPORTS_FILENAME = "captureClipsExports" + FILENAME_TEST;
 
-        public static string EXTENSION_MP4 = "avi";
+        public static string EXTENSION_MP4 = "mp4";
         public static string EXTENSION_M4A = "m4a";
         public static string EXTENSION_M4V = "m4v";
         public static string EXTENSION_TS = "ts";
