@@ -34,10 +34,11 @@ namespace Obvoto.VideoCapture
           propertyItemManaged.shareItemList = new List<VideoCapture_ShareItem>();
           for (int i2 = 0; i2 < propertyItem.shareItemsCount; i2++)
           {
-            VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(Marshal.ReadIntPtr(new IntPtr(propertyItem.shareItems.ToInt64() + (IntPtr.Size * i2))), typeof(VideoCapture_ShareItem));
+            IntPtr shareItemPtr = Marshal.ReadIntPtr(new IntPtr(propertyItem.shareItems.ToInt64() + (IntPtr.Size * i2)));
+            VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(shareItemPtr, typeof(VideoCapture_ShareItem));
             propertyItemManaged.shareItemList.Add(shareItem);
+            Marshal.DestroyStructure(shareItemPtr, typeof(VideoCapture_ShareItem));
           }
-          Marshal.DestroyStructure(propertyItem.shareItems, typeof(VideoCapture_ShareItem));
         }
         list.Add(propertyItemManaged);
       }
