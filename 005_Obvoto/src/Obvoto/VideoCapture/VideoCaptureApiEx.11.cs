@@ -1546,7 +1546,8 @@ namespace Obvoto.VideoCapture
                      // Both releases happen only when at least one share item was reported.
                      if (data2.shareItemsCount > 0)
                      {
-                        Marshal.DestroyStructure(data2.shareItems, typeof(VideoCapture_ShareItem));
+                        for (int i = 0; i < data2.shareItemsCount; i++)
+                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                      }
                      if (libraryGetPropertyItemHandler != null)
@@ -1577,7 +1578,8 @@ namespace Obvoto.VideoCapture
                      }
                      if (data2.shareItemsCount > 0)
                      {
-                        Marshal.DestroyStructure(data2.shareItems, typeof(VideoCapture_ShareItem));
+                        for (int i = 0; i < data2.shareItemsCount; i++)
+                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                      }
                      if (libraryAddPropertyItemHandler != null)
