@@ -127,9 +127,7 @@ namespace Obvoto.VideoCapture
                                         }  
                                     }
                                     // The block at data is released using the
-                                    // VideoCapture_PlayerOpenResponse layout, not
-                                    // VideoCapture_ClipList, so whatever that type marks for
-                                    // freeing decides what is released here.
+                                    // VideoCapture_ClipList layout it was read with.
                                     Marshal.DestroyStructure(data, typeof(VideoCapture_ClipList));
                                 }
                                 player.OnApi_PlayerResetClipList(clipList);
