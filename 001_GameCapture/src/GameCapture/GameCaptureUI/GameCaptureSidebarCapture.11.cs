@@ -496,11 +496,11 @@ namespace GameCapture.GameCaptureUI
 
             // The live-commentary widget shows the microphone (slot 2) and the virtual-audio widget
             // the PC sound (slot 3) on bars of their own, their mix bars as the ones above.
-            UpdateAudioLevelControl(ref ase, response.dubbingAudioPeakDb_left[2]);
-            asi.Value = ase.Value;
-            UpdateAudioLevelControl(ref ats, response.dubbingAudioPeakDb_left[3]);
-            UpdateAudioLevelControl(ref auh, response.dubbingAudioPeakDb_right[3]);
-            aty.Value = (ats.Value + auh.Value) / 2;
+            UpdateAudioLevelControl(ref progressBarDubbingMeter, response.dubbingAudioPeakDb_left[2]);
+            progressBarDubbingLevel.Value = progressBarDubbingMeter.Value;
+            UpdateAudioLevelControl(ref progressBarVirtualAudioLeft, response.dubbingAudioPeakDb_left[3]);
+            UpdateAudioLevelControl(ref progressBarVirtualAudioRight, response.dubbingAudioPeakDb_right[3]);
+            progressBarVirtualAudioLevel.Value = (progressBarVirtualAudioLeft.Value + progressBarVirtualAudioRight.Value) / 2;
 
             if (Game.Settings == null || !Game.Settings.AudioDubbing_EnableDucking)
                 return;

@@ -36,7 +36,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.LibrarySetPropertyItem += new BoolDelegate(this.Api_LibrarySetPropertyItem);
             InitApi_Device();
             InitApi_Dubbing();
-            ars.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
+            scrollablePanelWidgets.ScrollPanel.SizeChanged += new EventHandler(this.scrollablePanelWidgets_SizeChanged);
             // In the designer, Settings and the capture track mask are not read. Tag fields,
             // monitoring and collapsed states keep their designer defaults.
             if (!base.DesignMode)
@@ -323,12 +323,12 @@ namespace GameCapture.GameCaptureUI
 
         private void scrollablePanelWidgets_SizeChanged(object sender, EventArgs e)
         {
-            if (this.ars == null) return;
+            if (this.scrollablePanelWidgets == null) return;
             if (this.widgetTags == null) return;
             const int minHeight = 294;
             int availableHeight = minHeight;
             int usedHeight = availableHeight;
-            foreach (ISelectableUserControl item in this.ars.Items)
+            foreach (ISelectableUserControl item in this.scrollablePanelWidgets.Items)
             {
                 if (item == this.widgetTags) continue;
                 usedHeight += item.Bottom - item.Top;
@@ -337,7 +337,7 @@ namespace GameCapture.GameCaptureUI
             // Example: other widgets total 400 and the panel is 900 high, so used is 694 and
             // widgetTags gets 294 + 206 = 500. With a 600 high panel, used (694) is at least the
             // height, so widgetTags stays at 294.
-            if (usedHeight < this.ars.Height) availableHeight += this.ars.Height - usedHeight;
+            if (usedHeight < this.scrollablePanelWidgets.Height) availableHeight += this.scrollablePanelWidgets.Height - usedHeight;
             Size size = new Size(this.widgetTags.Width, availableHeight);
             // This returns without assigning when the size is unchanged. Setting the same size
             // would still start a layout pass, and that pass could raise size-changed events
@@ -495,11 +495,11 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarDubbingGain_DisplayModeChanged(object sender, EventArgs e)
         {
-            if (this.ash != null)
+            if (this.trackBarDubbingGain != null)
             {
                 // The chosen display mode is saved to Settings before the gain controls are
                 // refreshed.
-                Game.Settings.GainControls_DubbingGainMode = this.ash.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_DubbingGainMode = this.trackBarDubbingGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -515,9 +515,9 @@ namespace GameCapture.GameCaptureUI
 
         private void trackBarVAGain_DisplayModeChanged(object sender, EventArgs e)
         {
-            if (this.atw != null)
+            if (this.trackBarVAGain != null)
             {
-                Game.Settings.GainControls_VAGainMode = this.atw.DisplayModeCenterDisplay;
+                Game.Settings.GainControls_VAGainMode = this.trackBarVAGain.DisplayModeCenterDisplay;
             }
             UpdateGainControls();
         }
@@ -542,38 +542,38 @@ namespace GameCapture.GameCaptureUI
 
         private void labelDBDubbingGain_Click(object sender, EventArgs e)
         {
-            if (this.ash == null)
+            if (this.trackBarDubbingGain == null)
             {
                 return;
             }
-            this.ash.ToggleCenterDisplayMode();
+            this.trackBarDubbingGain.ToggleCenterDisplayMode();
         }
 
         private void pictureBoxDubbingGain_Click(object sender, EventArgs e)
         {
-            if (this.ash == null)
+            if (this.trackBarDubbingGain == null)
             {
                 return;
             }
-            this.ash.ToggleCenterDisplayMode();
+            this.trackBarDubbingGain.ToggleCenterDisplayMode();
         }
 
         private void labelDBVAGain_Click(object sender, EventArgs e)
         {
-            if (this.atw == null)
+            if (this.trackBarVAGain == null)
             {
                 return;
             }
-            this.atw.ToggleCenterDisplayMode();
+            this.trackBarVAGain.ToggleCenterDisplayMode();
         }
 
         private void pictureBoxSoundCaptureGain_Click(object sender, EventArgs e)
         {
-            if (this.atw == null)
+            if (this.trackBarVAGain == null)
             {
                 return;
             }
-            this.atw.ToggleCenterDisplayMode();
+            this.trackBarVAGain.ToggleCenterDisplayMode();
         }
 
         private double trackBarStreamingBitrate_AbsoluteValueTranslation(double inValue)

@@ -22,61 +22,61 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Monitoring.
 
-			if ((ash != null) && (avb != null) && (avc != null))
+			if ((trackBarDubbingGain != null) && (labelDBDubbingGain != null) && (pictureBoxDubbingGain != null))
 			{
 				// Exactly one of the label and the icon is visible for each knob, following the
 				// knob's center display mode; neither is shown for any other mode.
-				avb.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				avc.Visible = ash.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxDubbingGain.Visible = trackBarDubbingGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
-			if ((auz != null) && (ask != null) && (trackBarAudioGain != null))
+			if ((labelDBAudioGain != null) && (pictureBoxGameAudioGain != null) && (trackBarAudioGain != null))
 			{
-				auz.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				ask.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxGameAudioGain.Visible = trackBarAudioGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 
 			// Stream.
 
-			if ((ava != null) && (atv != null) && (atw != null))
+			if ((labelDBVAGain != null) && (pictureBoxSoundCaptureGain != null) && (trackBarVAGain != null))
 			{
-				ava.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
-				atv.Visible = atw.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
+				labelDBVAGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Label;
+				pictureBoxSoundCaptureGain.Visible = trackBarVAGain.DisplayModeCenterDisplay == CircularImageTrackBar.CenterDisplayMode.CenterMode_Icon;
 			}
 		}
 
 		private void UpdateScrollablePanel()
 		{
-			if (ars == null) return;
+			if (scrollablePanelWidgets == null) return;
 
-			ars.SuspendLayout();
+			scrollablePanelWidgets.SuspendLayout();
 
 			// Redraw stays off until the panels are moved, so the moves are not drawn one at a
 			// time; it is turned back on after layout resumes.
-			ars.SetRedraw(false);
+			scrollablePanelWidgets.SetRedraw(false);
 
 			// Remove all with the exception of the video window.
 
 			var tmp = new List<WidgetPanel>();
-			// The list is copied first because removing controls while enumerating ars.Controls
+			// The list is copied first because removing controls while enumerating scrollablePanelWidgets.Controls
 			// would change the collection during the loop.
-			foreach (Control c in ars.Controls)
+			foreach (Control c in scrollablePanelWidgets.Controls)
 			{
 				if (c is WidgetPanel) tmp.Add(c as WidgetPanel);
 			}
 
 			foreach (WidgetPanel c in tmp)
 			{
-				ars.Controls.Remove(c);
+				scrollablePanelWidgets.Controls.Remove(c);
 
-				// The video window ari is taken out of Controls but not added to Items.
-				if (c == ari) continue;
-				ars.Items.Add(c);
+				// The video window widgetVideo is taken out of Controls but not added to Items.
+				if (c == widgetVideo) continue;
+				scrollablePanelWidgets.Items.Add(c);
 			}
 
-			ars.ResumeLayout();
+			scrollablePanelWidgets.ResumeLayout();
 
-			ars.SetRedraw(true);
+			scrollablePanelWidgets.SetRedraw(true);
 		}
 
 		public void UpdatedTags()
@@ -185,7 +185,7 @@ namespace GameCapture.GameCaptureUI
 			title			= "";			if (textBoxTagsTitle           != null) title			= textBoxTagsTitle          .TextBoxText;
 			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
 			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
-			deviceName													  = "";			if (arl           != null) deviceName		= arl          .Text;
+			deviceName													  = "";			if (labelDeviceName           != null) deviceName		= labelDeviceName          .Text;
 			outputFormat                                                  = avq;
 		}
 
@@ -222,47 +222,47 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateMonitoringButtons()
 		{
-			if (avi != null)
+			if (buttonLiveCommentaryMonitoring != null)
 			{
 				// monitoringVoiceOverActive selects the images and tooltip for the live commentary button, and monitoringSoundCaptureActive does
 				// the same for the sound capture button below.
 				if (monitoringVoiceOverActive)
 				{
 					// Monitoring is on!
-					avi.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					avi.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					avi.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(avi, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
+					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("DeactivateLiveCommentaryMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off!
-					avi.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					avi.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					avi.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(avi, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
+					buttonLiveCommentaryMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					buttonLiveCommentaryMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					buttonLiveCommentaryMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Game.ToolTips.SetToolTip(buttonLiveCommentaryMonitoring, Loc.GetString("ActivateLiveCommentaryMonitoringToolTip"));
 				}
 			}
 
-			if (avj != null)
+			if (buttonSoundCaptureMonitoring != null)
 			{
 				if (monitoringSoundCaptureActive)
 				{
 					// Monitoring is on.
 
-					avj.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
-					avj.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
-					avj.ImageRegular	= Resources.btn_speaker_monitoring_active;
-					Game.ToolTips.SetToolTip(avj, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
+					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_disabled;
+					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mousedown;
+					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_active;
+					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("DeactivateSoundCaptureMonitoringToolTip"));
 				}
 				else
 				{
 					// Monitoring is off.
 
-					avj.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
-					avj.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
-					avj.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
-					Game.ToolTips.SetToolTip(avj, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
+					buttonSoundCaptureMonitoring.ImageDisabled	= Resources.btn_speaker_monitoring_mute_disabled;
+					buttonSoundCaptureMonitoring.ImagePushed		= Resources.btn_speaker_monitoring_mute_mousedown;
+					buttonSoundCaptureMonitoring.ImageRegular	= Resources.btn_speaker_monitoring_mute_active;
+					Game.ToolTips.SetToolTip(buttonSoundCaptureMonitoring, Loc.GetString("ActivateSoundCaptureMonitoringToolTip"));
 				}
 			}
 		}

@@ -295,10 +295,10 @@ namespace GameCapture.GameCaptureUI
         
         private void comboBoxDeviceSelection_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (atq == null) return;
-            if (atq.SelectedItem == null) return;
+            if (comboBoxDeviceSelection == null) return;
+            if (comboBoxDeviceSelection.SelectedItem == null) return;
 
-            AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.SelectedItem;
+            AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.SelectedItem;
             int newIndex = (int)item.ItemData;
             // Items with a negative ItemData are not devices and are ignored.
             if (newIndex < 0) return;
@@ -676,7 +676,7 @@ namespace GameCapture.GameCaptureUI
             buttonDeviceSettings.EnableBlend = false;
             buttonDeviceSettings.Enabled = toolbarEnable;
             buttonDeviceSettings.EnableBlend = true;
-            atq.Enabled = _AllowDeviceChange;
+            comboBoxDeviceSelection.Enabled = _AllowDeviceChange;
 
             UpdateDeviceInfo();
         }

@@ -26,27 +26,27 @@ namespace GameCapture.GameCaptureUI
 			// This runs during form construction too, before global state or the child controls
 			// exist.
 			if (Game.Settings == null) return;
-			if (atq == null) return;
-			if (arl == null) return;
-			if (auj == null) return;
+			if (comboBoxDeviceSelection == null) return;
+			if (labelDeviceName == null) return;
+			if (flowLayoutPanelDeviceSelection == null) return;
 
 			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
 			bool hasMultipleDevices = false;
 			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
 
-			atq.Visible = hasMultipleDevices;
-			arl.Visible = !hasMultipleDevices;
+			comboBoxDeviceSelection.Visible = hasMultipleDevices;
+			labelDeviceName.Visible = !hasMultipleDevices;
 
-			Padding fSPadding = auj.Padding;
+			Padding fSPadding = flowLayoutPanelDeviceSelection.Padding;
 			// The padding shifts the panel to line up with either the combo (multiple devices) or
 			// the single name label.
 			fSPadding.Top = hasMultipleDevices ? 3 : 0;
 			fSPadding.Left = hasMultipleDevices ? 0 : 4;
-			auj.Padding = fSPadding;
+			flowLayoutPanelDeviceSelection.Padding = fSPadding;
 
 			if (hasMultipleDevices)
 			{
-				atq.Items.Clear();
+				comboBoxDeviceSelection.Items.Clear();
 
 				// Devices are grouped by display name. A unique name is listed as-is, and repeated
 				// names get a 1-based suffix. Two identical devices become "Name 1" and "Name 2".
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (kvp.Value.Count == 1)
 					{
-						atq.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
+						comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
 					}
 					else
 					{
@@ -87,7 +87,7 @@ namespace GameCapture.GameCaptureUI
 						kvp.Value.Sort((KeyValuePair<int, string> a, KeyValuePair<int, string> b) => { return a.Value.CompareTo(b.Value); });
 						for (int n = 0; n < kvp.Value.Count; ++n)
 						{
-							atq.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
+							comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
 						}
 					}
 				}
@@ -114,9 +114,9 @@ namespace GameCapture.GameCaptureUI
 				// combo position is looked up through ItemData. The device index is only a
 				// fallback when no item matches.
 				int desiredSelectIdx = foundDeviceIndex;
-				for (int i = 0; i < atq.Items.Count; ++i)
+				for (int i = 0; i < comboBoxDeviceSelection.Items.Count; ++i)
 				{
-					AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.Items[i];
+					AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.Items[i];
 					// ItemData always holds the driver device index, never the combo position.
 					if ((int)item.ItemData == foundDeviceIndex)
 					{
@@ -125,7 +125,7 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				atq.SelectedIndex = desiredSelectIdx;
+				comboBoxDeviceSelection.SelectedIndex = desiredSelectIdx;
 			}
 			else if (deviceCount > 0)
 			{
@@ -136,14 +136,14 @@ namespace GameCapture.GameCaptureUI
 			{
 				StringBuilder sbName = new StringBuilder(256);
 				Game.VideoCaptureApi.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
-				if (sbName.ToString() != arl.Text)
-					arl.Text = sbName.ToString();
+				if (sbName.ToString() != labelDeviceName.Text)
+					labelDeviceName.Text = sbName.ToString();
 
-				auy.Visible = false;
-				atp.Visible = true;
-				aun.Visible = true;
-				arq.Visible = true;
-				ark.Visible = true;
+				labelNoDevice.Visible = false;
+				panelDeviceStatus.Visible = true;
+				labelDeviceStatus.Visible = true;
+				labelHdcp.Visible = true;
+				pictureBoxDeviceLogo.Visible = true;
 				buttonDeviceSettings.Visible = true;
 
 				UpdateDeviceLogo(foundDeviceIndex);
@@ -156,16 +156,16 @@ namespace GameCapture.GameCaptureUI
 			{
 				string str = Loc.GetString("NO_DEVICE_ATTACHED");
 
-				if (str != arl.Text)
+				if (str != labelDeviceName.Text)
 				{
-					auy.Text = str;
+					labelNoDevice.Text = str;
 				}
 
-				auy.Visible = true;
-				atp.Visible = false;
-				aun.Visible = false;
-				arq.Visible = false;
-				ark.Visible = false;
+				labelNoDevice.Visible = true;
+				panelDeviceStatus.Visible = false;
+				labelDeviceStatus.Visible = false;
+				labelHdcp.Visible = false;
+				pictureBoxDeviceLogo.Visible = false;
 				buttonDeviceSettings.Visible = false;
 			}
 
@@ -175,41 +175,41 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceLogo(int deviceIdx)
 		{
-			if (ark == null) return;
+			if (pictureBoxDeviceLogo == null) return;
 
 			VideoCapture_DeviceType devType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
 
 			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60Pro)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCapture4K)
 			{
-				ark.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink4K)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
 			}
 			else
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
 			}
 		}
 
@@ -280,13 +280,13 @@ namespace GameCapture.GameCaptureUI
 
 			// This keeps the combo in sync when the selection comes from code rather than from the
 			// user.
-			if (atq.Visible)
+			if (comboBoxDeviceSelection.Visible)
 			{
-				foreach (AdvancedComboBoxItem item in atq.Items)
+				foreach (AdvancedComboBoxItem item in comboBoxDeviceSelection.Items)
 				{
 					if ((int)item.ItemData == deviceIdx)
 					{
-						atq.SelectedItem = item;
+						comboBoxDeviceSelection.SelectedItem = item;
 						UpdateDeviceLogo(deviceIdx);
 						break;
 					}
@@ -341,12 +341,12 @@ namespace GameCapture.GameCaptureUI
 			// deferred to a timer instead of running inline.
 			if (avx)
 			{
-				if (atq != null && atq.Visible)
+				if (comboBoxDeviceSelection != null && comboBoxDeviceSelection.Visible)
 				{
 					// The combo stays disabled while the switch is pending, so that a second
 					// selection cannot start another release during it.
 					avy = true;
-					atq.Enabled = false;
+					comboBoxDeviceSelection.Enabled = false;
 				}
 
 				// Release device before selecting device
@@ -566,9 +566,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceInfo()
 		{
-			if (aun == null) return;
-			if (aro == null) return;
-			if (auk == null) return;
+			if (labelDeviceStatus == null) return;
+			if (panelInputFormat == null) return;
+			if (labelResolution == null) return;
 
 			bool showInputFormat = false;
 			bool showNoDevice = false;
@@ -589,7 +589,7 @@ namespace GameCapture.GameCaptureUI
 
 			string hdcpText = "";
 
-			Game.ToolTips.SetToolTip(ark, "");
+			Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, "");
 			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
 			// An unsupported device is reported before any state checks, regardless of the
@@ -691,38 +691,38 @@ namespace GameCapture.GameCaptureUI
 				// read. Otherwise it is the plain device name.
 				if (vid > 0)
 					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
-				Game.ToolTips.SetToolTip(ark, tooltip);
+				Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, tooltip);
 			}
 
 
-			if (resolutionText != aun.Text)
-				aun.Text = resolutionText;
+			if (resolutionText != labelDeviceStatus.Text)
+				labelDeviceStatus.Text = resolutionText;
 
-			if (resolutionText != auk.Text)
+			if (resolutionText != labelResolution.Text)
 			{
-				auk.Text = resolutionText;
-				auk.Invalidate(true);
+				labelResolution.Text = resolutionText;
+				labelResolution.Invalidate(true);
 			}
 
-			if (hdcpText != arq.Text)
-				arq.Text = hdcpText;
+			if (hdcpText != labelHdcp.Text)
+				labelHdcp.Text = hdcpText;
 
-			// In right-to-left layout, labels are right-aligned inside arn by position.
+			// In right-to-left layout, labels are right-aligned inside panelDeviceInfo by position.
 			if (RightToLeft == RightToLeft.Yes)
 			{
-				aun.Left = arn.Width - aun.Width;
-				arq.Left = arn.Width - arq.Width;
+				labelDeviceStatus.Left = panelDeviceInfo.Width - labelDeviceStatus.Width;
+				labelHdcp.Left = panelDeviceInfo.Width - labelHdcp.Width;
 			}
 
-			// aun, the plain status text, is hidden whenever any specific notice or the input
+			// labelDeviceStatus, the plain status text, is hidden whenever any specific notice or the input
 			// format is shown.
 			showNotification = showInputFormat || showNoDevice || showHdcpNotification || showNoSignalNotification;
 
-			aun.Visible = !showNotification;
-			aro.Visible = showInputFormat;
-			auk.Visible = showInputFormat;
+			labelDeviceStatus.Visible = !showNotification;
+			panelInputFormat.Visible = showInputFormat;
+			labelResolution.Visible = showInputFormat;
 
-			auo.Visible = showNoDevice;
+			pictureBoxNoDevice.Visible = showNoDevice;
 
 			if (VideoWindow != null)
 			{
@@ -747,12 +747,12 @@ namespace GameCapture.GameCaptureUI
 				}
 				VideoWindow.InputFormatString = inputFormat;
 			}
-			aul.Text = hdcpNotificationText;
-			aul.Visible = showHdcpNotification;
-			aum.Text = noSignalText;
-			aum.Visible = showNoSignalNotification;
-			avn.Text = frameDropsText;
-			avn.Visible = showFrameDrops;
+			labelHdcpNotification.Text = hdcpNotificationText;
+			labelHdcpNotification.Visible = showHdcpNotification;
+			labelNoSignal.Text = noSignalText;
+			labelNoSignal.Visible = showNoSignalNotification;
+			labelFrameDrops.Text = frameDropsText;
+			labelFrameDrops.Visible = showFrameDrops;
 
 			// The sound panel is shown as Off unless sound capture is running.
 			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);

@@ -235,21 +235,21 @@ namespace GameCapture.GameCaptureUI
 
         public void InitControls_Dubbing()
         {
-            if (ash == null) return;
-            if (asf == null) return;
-            if (atu == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
+            if (buttonCaptureVirtualAudio == null) return;
             if (widgetDubbing == null) return;
 
             Game.VideoCaptureApi.Dubbing_GetDevices();
 
             // The meter maximum is 100 times the whole-number magnitude of the transformed minimum
             // visible level, plus one. Casting to int cuts off the fraction before the multiply.
-            this.asi.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.aty.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.ase.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.ats.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            this.auh.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
-            auc.Size = new Size(auc.Width, 158);
+            this.progressBarDubbingLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.progressBarVirtualAudioLevel.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.progressBarDubbingMeter.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.progressBarVirtualAudioLeft.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            this.progressBarVirtualAudioRight.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
+            panelDubbing.Size = new Size(panelDubbing.Width, 158);
 
             Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (awk.SoundCaptureIsRunning) ? awk.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
 
@@ -264,9 +264,9 @@ namespace GameCapture.GameCaptureUI
                 AppSettings_AudioDubbing audioDubbingSettings = new AppSettings_AudioDubbing();
 
                 // Commentary gain is limited to -20..+20 dB, with 0 dB as the reset value.
-                ash.Minimum = -20;
-                ash.Maximum = 20;
-                ash.DefaultValue = 0;
+                trackBarDubbingGain.Minimum = -20;
+                trackBarDubbingGain.Maximum = 20;
+                trackBarDubbingGain.DefaultValue = 0;
 
                 UpdateDubbingGain();
                 UpdateControls_Dubbing();
@@ -278,12 +278,12 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing inited");
 
-            Game.ToolTips.SetToolTip(asf, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(ass, Loc.GetString("#Tooltip_Dubbing_Ducking"));
-            Game.ToolTips.SetToolTip(atu, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(att, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
-            Game.ToolTips.SetToolTip(asr, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
-            Game.ToolTips.SetToolTip(asl, Loc.GetString("#Tooltip_Dubbing_Settings"));
+            Game.ToolTips.SetToolTip(buttonDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(labelDubbingDucking, Loc.GetString("#Tooltip_Dubbing_Ducking"));
+            Game.ToolTips.SetToolTip(buttonCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(labelCaptureVirtualAudio, Loc.GetString("#Tooltip_Dubbing_AddGameAudio"));
+            Game.ToolTips.SetToolTip(buttonVirtualAudioSettings, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
+            Game.ToolTips.SetToolTip(buttonLiveCommentarySettings, Loc.GetString("#Tooltip_Dubbing_Settings"));
 
             // awk must be subscribed before Start, so setting changes raised while it starts are
             // not missed.
@@ -295,8 +295,8 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Dubbing()
         {
-            if (ash == null) return;
-            if (asf == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
 
             // Unsubscribing with a new delegate instance works because delegate equality compares
             // target and method.
@@ -336,9 +336,9 @@ namespace GameCapture.GameCaptureUI
             // awb is set while the device list is rebuilt, so filling the combo box does not
             // switch the input.
             if (awb) return;
-            if (asd.SelectedItem == null) return;
+            if (comboBoxDubbingAudioInput.SelectedItem == null) return;
 
-            ComboBoxDubbingItem dubbingItem = asd.SelectedItem as ComboBoxDubbingItem;
+            ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
             if (dubbingItem == null) return;
 
             SetDubbingAudioInput(dubbingItem.ToString(), dubbingItem.device.Id, false);
@@ -351,7 +351,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings != null)
             {
                 if (!string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId))
-                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+                    Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
             }
 
             UpdateControls_Dubbing();
@@ -365,7 +365,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings != null)
             {
                 if (!string.IsNullOrEmpty(awg))
-                    Game.Settings.SetAudioDubbing_InputGainDb(awg, (int)atw.Value);
+                    Game.Settings.SetAudioDubbing_InputGainDb(awg, (int)trackBarVAGain.Value);
             }
 
             UpdateControls_Dubbing();
@@ -377,8 +377,8 @@ namespace GameCapture.GameCaptureUI
             if (awa) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (asf == null) return;
-            if (!(asf.Enabled == true)) return;
+            if (buttonDubbingDucking == null) return;
+            if (!(buttonDubbingDucking.Enabled == true)) return;
             if (Game.Settings == null) return;
 
             // Ducking is only toggled here. A running commentary track is restarted so the mixer
@@ -400,8 +400,8 @@ namespace GameCapture.GameCaptureUI
             if (awa) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
-            if (atu == null) return;
-            if (!(atu.Enabled == true)) return;
+            if (buttonCaptureVirtualAudio == null) return;
+            if (!(buttonCaptureVirtualAudio.Enabled == true)) return;
             if (Game.Settings == null) return;
 
             string reason = "#Mixer_SoundEnabled_Off_Toggled";
@@ -448,8 +448,8 @@ namespace GameCapture.GameCaptureUI
         private void buttonLiveCommentarySettings_MouseClick(object sender, WF.MouseEventArgs e)
         {
             if (e.Button != WF.MouseButtons.Left) return;
-            if (asl == null) return;
-            if (asl.Parent == null) return;
+            if (buttonLiveCommentarySettings == null) return;
+            if (buttonLiveCommentarySettings.Parent == null) return;
             // Only one settings popover at a time; awj is cleared again when it closes.
             if (awj != null) return;
 
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
             awj = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
             MainForm.AllowFullscreen = false;
 
-            awj.Show(asl, null);
+            awj.Show(buttonLiveCommentarySettings, null);
         }
 
         private void popoverLiveCommentarySettings_PopoverClosed(object sender, EventArgs e)
@@ -600,13 +600,13 @@ namespace GameCapture.GameCaptureUI
 
             this.BeginInvoke(new WF.MethodInvoker(() =>
             {
-                if (asd == null) return;
+                if (comboBoxDubbingAudioInput == null) return;
 
                 // no selection handling while updating
                 awb = true;
 
-                asd.SuspendLayout();
-                asd.Items.Clear();
+                comboBoxDubbingAudioInput.SuspendLayout();
+                comboBoxDubbingAudioInput.Items.Clear();
 
                 // discover settingsSelectedDeviceIndex
                 int settingsSelectedDeviceIndex = 0;
@@ -623,7 +623,7 @@ namespace GameCapture.GameCaptureUI
                         continue;
                     }
                     
-                    int i = asd.Items.Add(new ComboBoxDubbingItem(device));
+                    int i = comboBoxDubbingAudioInput.Items.Add(new ComboBoxDubbingItem(device));
 
                     if (Game.Settings != null)
                     {
@@ -640,10 +640,10 @@ namespace GameCapture.GameCaptureUI
                 // When the saved device is missing, index 0 is chosen. The new id is saved and
                 // commentary is switched off, so it never goes on by itself with a different
                 // microphone.
-                if (asd.Items.Count > 0)
+                if (comboBoxDubbingAudioInput.Items.Count > 0)
                 {
-                    ComboBoxDubbingItem dubbingItem = asd.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
-                    asd.SelectedIndex = settingsSelectedDeviceIndex;
+                    ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.Items[settingsSelectedDeviceIndex] as ComboBoxDubbingItem;
+                    comboBoxDubbingAudioInput.SelectedIndex = settingsSelectedDeviceIndex;
 
                     if (Game.Settings != null)
                     {
@@ -654,15 +654,15 @@ namespace GameCapture.GameCaptureUI
                         }
 
                         awf = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
-                        ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
+                        trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
                     }
                 }
                 else
                 {
                     // With no input, a placeholder text item is shown and a running commentary
                     // track is stopped, since its device is gone.
-                    asd.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
-                    asd.SelectedIndex = 0;
+                    comboBoxDubbingAudioInput.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
+                    comboBoxDubbingAudioInput.SelectedIndex = 0;
 
                     awf = "";
 
@@ -675,7 +675,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
 
-                asd.ResumeLayout();
+                comboBoxDubbingAudioInput.ResumeLayout();
                 UpdateControls_Dubbing();
 
                 if (Game.UiManager != null && Game.UiManager.ControlBar != null)

@@ -233,7 +233,7 @@ namespace GameCapture.GameCaptureUI
                         settings.DuckingThresholdDb = Game.Settings.AudioDubbing_DuckingThresholdDb;
                         // The gain comes from the live slider value, not the stored per-device
                         // gain, so an unsaved slider change takes effect.
-                        settings.InputGainDb = (int)ash.Value;
+                        settings.InputGainDb = (int)trackBarDubbingGain.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
@@ -241,7 +241,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         settings.EndpointId = awg;
                         settings.EnableDucking = false; // no ducking for Virtual Audio
-                        settings.InputGainDb = (int)atw.Value;
+                        settings.InputGainDb = (int)trackBarVAGain.Value;
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY_AUDIO:
@@ -283,10 +283,10 @@ namespace GameCapture.GameCaptureUI
         public void UpdateControls_Dubbing()
         {
             if (Game.Settings == null) return;
-            if (ash == null) return;
-            if (asf == null) return;
-            if (atu == null) return;
-            if (atw == null) return;
+            if (trackBarDubbingGain == null) return;
+            if (buttonDubbingDucking == null) return;
+            if (buttonCaptureVirtualAudio == null) return;
+            if (trackBarVAGain == null) return;
 
             // Capture: Input
             bool deviceIsInitialized = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
@@ -294,40 +294,40 @@ namespace GameCapture.GameCaptureUI
             bool dubbingIsRunning = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
             bool enableDucking = false; try { enableDucking = Game.Settings.AudioDubbing_EnableDucking; } catch { }
             bool isVirtualAudioSelected = false; try { isVirtualAudioSelected = Game.Settings.AudioDubbing_CaptureVirtualAudioDriver; } catch { }
-            bool dubbingInputListIsAvailable = asd.Items.Count > 0;
+            bool dubbingInputListIsAvailable = comboBoxDubbingAudioInput.Items.Count > 0;
             if (dubbingInputListIsAvailable)
-                dubbingInputListIsAvailable = asd.SelectedItem is ComboBoxDubbingItem;
+                dubbingInputListIsAvailable = comboBoxDubbingAudioInput.SelectedItem is ComboBoxDubbingItem;
 
             awc = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Blending is turned off while the enabled states change and turned back on at the
             // end, so the intermediate states are not blended.
-            asf.EnableBlend = false;
-            asr.EnableBlend = false;
-            asl.EnableBlend = false;
-            atu.EnableBlend = false;
+            buttonDubbingDucking.EnableBlend = false;
+            buttonVirtualAudioSettings.EnableBlend = false;
+            buttonLiveCommentarySettings.EnableBlend = false;
+            buttonCaptureVirtualAudio.EnableBlend = false;
 
-            asd.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            asf.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            comboBoxDubbingAudioInput.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            buttonDubbingDucking.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Capture: Virtual Audio
             bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
             bool virtualAudioDeviceAvailable = awg.Length > 0;
             bool addVirtualAudioOptionIsAvailable = widgetVirtualAudio.IsAvailable;
 
-            atu.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            aty.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
-            atw.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            ava.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            avi.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
-            atv.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            buttonCaptureVirtualAudio.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            progressBarVirtualAudioLevel.Visible = deviceIsInitialized && virtualAudioInternalPassthrough && addVirtualAudioOptionIsAvailable && virtualAudioDeviceAvailable;
+            trackBarVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            labelDBVAGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            buttonLiveCommentaryMonitoring.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
+            pictureBoxSoundCaptureGain.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
 
             // Reset meters when no device attached or when no Live Commentary is started
             if (!deviceIsInitialized || !dubbingIsRunning)
             {
-                ats.Value = ats.Minimum;
-                auh.Value = auh.Minimum;
-                aty.Value = aty.Minimum;
+                progressBarVirtualAudioLeft.Value = progressBarVirtualAudioLeft.Minimum;
+                progressBarVirtualAudioRight.Value = progressBarVirtualAudioRight.Minimum;
+                progressBarVirtualAudioLevel.Value = progressBarVirtualAudioLevel.Minimum;
             }
 
             // Dubbing track
@@ -341,45 +341,45 @@ namespace GameCapture.GameCaptureUI
             // current default input. Otherwise the icon is hidden.
             if (!isGameMode && (!inputHasAudio || !audioOutputExists))
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = "";
                 if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
                 else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
                 else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, awk.SelectedMode));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, awk.SelectedMode));
             }
             else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
-                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
             }
             else if (Game.Settings.AudioDubbing_SelectedDeviceId.Equals(Game.Settings.CurrentAudioInputId) && Game.CaptureStateManager.HasState(StateCapture.Dubbing))
             {
-                avk.Show();
+                pictureBoxWarning.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsAlreadyDefault");
-                ComboBoxDubbingItem dubbingInputItem = asd.SelectedItem as ComboBoxDubbingItem;
+                ComboBoxDubbingItem dubbingInputItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
                 string deviceName = dubbingInputItem.device.DeviceName;
-                Game.ToolTips.SetToolTip(avk, String.Format(warningText, deviceName));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, deviceName));
             }
             else
             {
-                avk.Hide();
+                pictureBoxWarning.Hide();
             }
 
-            ash.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avb.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avc.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            avj.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
-            asi.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
-            asr.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
-            asl.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            trackBarDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            labelDBDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            pictureBoxDubbingGain.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            buttonSoundCaptureMonitoring.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
+            progressBarDubbingLevel.Visible = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning && dubbingOptionIsAvailable;
+            buttonVirtualAudioSettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable && dubbingIsRunning;
+            buttonLiveCommentarySettings.Enabled = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // uncheck the toggle if it is disabled
-            if (!asr.Enabled)
-                asr.Checked = false;
+            if (!buttonVirtualAudioSettings.Enabled)
+                buttonVirtualAudioSettings.Checked = false;
 
             if (!deviceIsInitialized || !dubbingInputListIsAvailable || !dubbingIsRunning)
             {
@@ -390,46 +390,46 @@ namespace GameCapture.GameCaptureUI
                     dubbingAudioPeakDbLeft[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                     dubbingAudioPeakDbRight[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                 }
-                ase.Value = ase.Minimum;
-                asi.Value = asi.Minimum;
+                progressBarDubbingMeter.Value = progressBarDubbingMeter.Minimum;
+                progressBarDubbingLevel.Value = progressBarDubbingLevel.Minimum;
             }
 
-            asf.EnableBlend = true;
-            asr.EnableBlend = true;
-            asl.EnableBlend = true;
-            atu.EnableBlend = true;
+            buttonDubbingDucking.EnableBlend = true;
+            buttonVirtualAudioSettings.EnableBlend = true;
+            buttonLiveCommentarySettings.EnableBlend = true;
+            buttonCaptureVirtualAudio.EnableBlend = true;
             
-            Game.ToolTips.SetToolTip(ash, ((long)(ash.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(trackBarDubbingGain, ((long)(trackBarDubbingGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             // The checkbox look is driven by the stored setting, not by the control's own state.
             if (enableDucking)
             {
-                asf.ImageRegular = Properties.Resources.checkbox_checked;
-                asf.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                asf.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_checked;
+                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                asf.ImageRegular = Properties.Resources.checkbox_active;
-                asf.ImageDisabled = Properties.Resources.checkbox_disabled;
-                asf.ImagePushed = Properties.Resources.checkbox_mousedown;
+                buttonDubbingDucking.ImageRegular = Properties.Resources.checkbox_active;
+                buttonDubbingDucking.ImageDisabled = Properties.Resources.checkbox_disabled;
+                buttonDubbingDucking.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
 
 
             // Set all tooltips            
-            Game.ToolTips.SetToolTip(atw, ((long)(atw.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
+            Game.ToolTips.SetToolTip(trackBarVAGain, ((long)(trackBarVAGain.Value)).ToString() + Obvoto.BaseClasses.Resources.Strings.CaptureUI_AudioGain_DBString);
 
             if (isVirtualAudioSelected && virtualAudioDeviceAvailable)
             {
-                atu.ImageRegular = Properties.Resources.checkbox_checked;
-                atu.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
-                atu.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
+                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_checked;
+                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_checkeddisabled;
+                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_checkedmousedown;
             }
             else
             {
-                atu.ImageRegular = Properties.Resources.checkbox_active;
-                atu.ImageDisabled = Properties.Resources.checkbox_disabled;
-                atu.ImagePushed = Properties.Resources.checkbox_mousedown;
+                buttonCaptureVirtualAudio.ImageRegular = Properties.Resources.checkbox_active;
+                buttonCaptureVirtualAudio.ImageDisabled = Properties.Resources.checkbox_disabled;
+                buttonCaptureVirtualAudio.ImagePushed = Properties.Resources.checkbox_mousedown;
             }
             
             // Keeps the virtual audio slider in step with the stored gain of the current virtual
@@ -440,31 +440,31 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateDubbingGain()
         {
-            if (ash == null) return;
+            if (trackBarDubbingGain == null) return;
             if (Game.Settings == null) return;
             if (string.IsNullOrEmpty(Game.Settings.AudioDubbing_SelectedDeviceId)) return;
 
             int gain = Game.Settings.GetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId);
             // A stored gain outside the slider range is ignored and the slider keeps its value, so
             // assigning Value cannot throw.
-            if (gain >= ash.Minimum && gain <= ash.Maximum)
+            if (gain >= trackBarDubbingGain.Minimum && gain <= trackBarDubbingGain.Maximum)
             {
-                ash.Value = gain;
+                trackBarDubbingGain.Value = gain;
             }
         }
 
         public void UpdateVirtualAudioGain()
         {
-            if (atw == null) return;
+            if (trackBarVAGain == null) return;
             if (Game.Settings == null) return;
             if (string.IsNullOrEmpty(awg)) return;
 
             int gain = Game.Settings.GetAudioDubbing_InputGainDb(awg);
             // Assigning the slider only on a real change avoids raising its change handlers again
             // with the same value.
-            if ((int)atw.Value != gain && gain >= atw.Minimum && gain <= atw.Maximum)
+            if ((int)trackBarVAGain.Value != gain && gain >= trackBarVAGain.Minimum && gain <= trackBarVAGain.Maximum)
             {
-                atw.Value = gain;
+                trackBarVAGain.Value = gain;
             }
         }
 
@@ -482,13 +482,13 @@ namespace GameCapture.GameCaptureUI
                 // cleared straight after the loop.
                 this.awb = true;
 
-                if (asd != null)
+                if (comboBoxDubbingAudioInput != null)
                 {
-                    foreach (ComboBoxDubbingItem itemInList in asd.Items)
+                    foreach (ComboBoxDubbingItem itemInList in comboBoxDubbingAudioInput.Items)
                     {
                         if (itemInList.device.Id == uniqueIdentifier)
                         {
-                            asd.SelectedItem = itemInList;
+                            comboBoxDubbingAudioInput.SelectedItem = itemInList;
                             break;
                         }
                     }
@@ -498,10 +498,10 @@ namespace GameCapture.GameCaptureUI
 
             // Order matters: this saves under the old device id, so it must run before the id is
             // replaced.
-            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)ash.Value);
+            Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
             Game.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
             awf = name;
-            ash.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
+            trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
 
             UpdateControls_Dubbing();
 

@@ -10,29 +10,29 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.ars = new Obvoto.BaseClasses.UI.ScrollablePanel();
-			this.ari = new Obvoto.BaseClasses.UI.WidgetPanel();
+			this.scrollablePanelWidgets = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.widgetVideo = new Obvoto.BaseClasses.UI.WidgetPanel();
 			this.widgetDevice = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.auj = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
-			this.atq = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.flowLayoutPanelDeviceSelection = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
+			this.comboBoxDeviceSelection = new Obvoto.BaseClasses.UI.ImageComboBox();
 			this.buttonDeviceSettings = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeviceInfo = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeviceHelp = new Obvoto.BaseClasses.UI.ImageButton();
-			this.ark = new System.Windows.Forms.PictureBox();
-			this.auo = new System.Windows.Forms.PictureBox();
-			this.auy = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.arl = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.atp = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.aun = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.arq = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.arn = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.aro = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.auk = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.pictureBoxDeviceLogo = new System.Windows.Forms.PictureBox();
+			this.pictureBoxNoDevice = new System.Windows.Forms.PictureBox();
+			this.labelNoDevice = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.labelDeviceName = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.panelDeviceStatus = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.labelDeviceStatus = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.labelHdcp = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.panelDeviceInfo = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.panelInputFormat = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.labelResolution = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedButtonDeviceFormatInfo = new Obvoto.BaseClasses.UI.AdvancedButton();
-			this.aum = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.aul = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.avk = new System.Windows.Forms.PictureBox();
-			this.avn = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.labelNoSignal = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.labelHdcpNotification = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.pictureBoxWarning = new System.Windows.Forms.PictureBox();
+			this.labelFrameDrops = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedButtonLowFps = new Obvoto.BaseClasses.UI.AdvancedButton();
 			this.cursorCollapseControl4 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
 			this.panelScreenCaptureSource = new Obvoto.BaseClasses.UI.AdvancedPanel();
@@ -53,8 +53,8 @@ namespace GameCapture.GameCaptureUI
 			this.progressBarAudioLevelMicB = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.progressBarAudioLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
 			this.trackBarAudioGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.auz = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.ask = new System.Windows.Forms.PictureBox();
+			this.labelDBAudioGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.pictureBoxGameAudioGain = new System.Windows.Forms.PictureBox();
 			this.streamPanel1 = new Obvoto.BaseClasses.UI.CollapsiblePanel();
 			this.rigidLabel5 = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.cursorPlayButton1 = new Obvoto.BaseClasses.UI.ImageButton();
@@ -65,30 +65,30 @@ namespace GameCapture.GameCaptureUI
 			this.imageButton9 = new Obvoto.BaseClasses.UI.ImageButton();
 			this.rigidLabel6 = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.widgetDubbing = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.auc = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.asd = new Obvoto.BaseClasses.UI.ImageComboBox();
-			this.asl = new Obvoto.BaseClasses.UI.ImageButton();
-			this.avi = new Obvoto.BaseClasses.UI.ImageButton();
+			this.panelDubbing = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.comboBoxDubbingAudioInput = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.buttonLiveCommentarySettings = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonLiveCommentaryMonitoring = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDubbingInfo = new Obvoto.BaseClasses.UI.ImageButton();
-			this.ase = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.asi = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.asf = new Obvoto.BaseClasses.UI.ImageButton();
-			this.ass = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.ash = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.avb = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.avc = new System.Windows.Forms.PictureBox();
+			this.progressBarDubbingMeter = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.progressBarDubbingLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.buttonDubbingDucking = new Obvoto.BaseClasses.UI.ImageButton();
+			this.labelDubbingDucking = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.trackBarDubbingGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
+			this.labelDBDubbingGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.pictureBoxDubbingGain = new System.Windows.Forms.PictureBox();
 			this.widgetVirtualAudio = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.atu = new Obvoto.BaseClasses.UI.ImageButton();
-			this.att = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.asr = new Obvoto.BaseClasses.UI.ImageButton();
-			this.avj = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonCaptureVirtualAudio = new Obvoto.BaseClasses.UI.ImageButton();
+			this.labelCaptureVirtualAudio = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.buttonVirtualAudioSettings = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonSoundCaptureMonitoring = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonVirtualAudioInfo = new Obvoto.BaseClasses.UI.ImageButton();
-			this.ats = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.auh = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.aty = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.atw = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
-			this.ava = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.atv = new System.Windows.Forms.PictureBox();
+			this.progressBarVirtualAudioLeft = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.progressBarVirtualAudioRight = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.progressBarVirtualAudioLevel = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.trackBarVAGain = new Obvoto.BaseClasses.UI.CircularImageTrackBar();
+			this.labelDBVAGain = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.pictureBoxSoundCaptureGain = new System.Windows.Forms.PictureBox();
 			this.labelSoundCaptureSource = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.warningSoundCapture = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.pictureBoxSoundCaptureHint = new System.Windows.Forms.PictureBox();
@@ -138,22 +138,22 @@ namespace GameCapture.GameCaptureUI
 			this.buttonStreamingGame = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonStreamingDescription = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonMore = new Obvoto.BaseClasses.UI.ImageButton();
-			this.ars.SuspendLayout();
+			this.scrollablePanelWidgets.SuspendLayout();
 			this.widgetDevice.SuspendLayout();
-			this.auj.SuspendLayout();
-			this.atp.SuspendLayout();
-			this.arn.SuspendLayout();
-			this.aro.SuspendLayout();
+			this.flowLayoutPanelDeviceSelection.SuspendLayout();
+			this.panelDeviceStatus.SuspendLayout();
+			this.panelDeviceInfo.SuspendLayout();
+			this.panelInputFormat.SuspendLayout();
 			this.panelScreenCaptureSource.SuspendLayout();
 			this.widgetLevels.SuspendLayout();
 			this.panelContainerToPopulate.SuspendLayout();
 			this.trackBarAudioGain.SuspendLayout();
 			this.streamPanel1.SuspendLayout();
 			this.widgetDubbing.SuspendLayout();
-			this.auc.SuspendLayout();
-			this.ash.SuspendLayout();
+			this.panelDubbing.SuspendLayout();
+			this.trackBarDubbingGain.SuspendLayout();
 			this.widgetVirtualAudio.SuspendLayout();
-			this.atw.SuspendLayout();
+			this.trackBarVAGain.SuspendLayout();
 			this.widgetPanelStreaming.SuspendLayout();
 			this.panelStreaming.SuspendLayout();
 			this.panelStreamingServer.SuspendLayout();
@@ -168,35 +168,35 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollablePanelWidgets
 			// 
-			this.ars.Controls.Add(this.ari);
-			this.ars.Controls.Add(this.widgetDevice);
-			this.ars.Controls.Add(this.widgetLevels);
-			this.ars.Controls.Add(this.widgetDubbing);
-			this.ars.Controls.Add(this.widgetVirtualAudio);
-			this.ars.Controls.Add(this.widgetPanelStreaming);
-			this.ars.Controls.Add(this.widgetTags);
-			this.ars.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.ars.Location = new System.Drawing.Point(0, 0);
-			this.ars.Name = "ars";
-			this.ars.Size = new System.Drawing.Size(300, 900);
-			this.ars.TabIndex = 0;
+			this.scrollablePanelWidgets.Controls.Add(this.widgetVideo);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetDevice);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetLevels);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetDubbing);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetVirtualAudio);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetPanelStreaming);
+			this.scrollablePanelWidgets.Controls.Add(this.widgetTags);
+			this.scrollablePanelWidgets.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.scrollablePanelWidgets.Location = new System.Drawing.Point(0, 0);
+			this.scrollablePanelWidgets.Name = "scrollablePanelWidgets";
+			this.scrollablePanelWidgets.Size = new System.Drawing.Size(300, 900);
+			this.scrollablePanelWidgets.TabIndex = 0;
 			// 
 			// widgetPanelVideo
 			// 
-			this.ari.Location = new System.Drawing.Point(0, 0);
-			this.ari.Name = "ari";
-			this.ari.Size = new System.Drawing.Size(300, 40);
-			this.ari.TabIndex = 0;
+			this.widgetVideo.Location = new System.Drawing.Point(0, 0);
+			this.widgetVideo.Name = "widgetVideo";
+			this.widgetVideo.Size = new System.Drawing.Size(300, 40);
+			this.widgetVideo.TabIndex = 0;
 			// 
 			// widgetPanelDevice
 			// 
-			this.widgetDevice.Controls.Add(this.auj);
-			this.widgetDevice.Controls.Add(this.ark);
-			this.widgetDevice.Controls.Add(this.auo);
-			this.widgetDevice.Controls.Add(this.auy);
-			this.widgetDevice.Controls.Add(this.arl);
-			this.widgetDevice.Controls.Add(this.atp);
-			this.widgetDevice.Controls.Add(this.arn);
+			this.widgetDevice.Controls.Add(this.flowLayoutPanelDeviceSelection);
+			this.widgetDevice.Controls.Add(this.pictureBoxDeviceLogo);
+			this.widgetDevice.Controls.Add(this.pictureBoxNoDevice);
+			this.widgetDevice.Controls.Add(this.labelNoDevice);
+			this.widgetDevice.Controls.Add(this.labelDeviceName);
+			this.widgetDevice.Controls.Add(this.panelDeviceStatus);
+			this.widgetDevice.Controls.Add(this.panelDeviceInfo);
 			this.widgetDevice.Controls.Add(this.cursorCollapseControl4);
 			this.widgetDevice.Controls.Add(this.panelScreenCaptureSource);
 			this.widgetDevice.Location = new System.Drawing.Point(0, 40);
@@ -206,22 +206,22 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// flowLayoutPanelDeviceSelection
 			// 
-			this.auj.Controls.Add(this.atq);
-			this.auj.Controls.Add(this.buttonDeviceSettings);
-			this.auj.Controls.Add(this.buttonDeviceInfo);
-			this.auj.Controls.Add(this.buttonDeviceHelp);
-			this.auj.Location = new System.Drawing.Point(0, 24);
-			this.auj.Name = "auj";
-			this.auj.Size = new System.Drawing.Size(300, 30);
-			this.auj.TabIndex = 0;
+			this.flowLayoutPanelDeviceSelection.Controls.Add(this.comboBoxDeviceSelection);
+			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceSettings);
+			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceInfo);
+			this.flowLayoutPanelDeviceSelection.Controls.Add(this.buttonDeviceHelp);
+			this.flowLayoutPanelDeviceSelection.Location = new System.Drawing.Point(0, 24);
+			this.flowLayoutPanelDeviceSelection.Name = "flowLayoutPanelDeviceSelection";
+			this.flowLayoutPanelDeviceSelection.Size = new System.Drawing.Size(300, 30);
+			this.flowLayoutPanelDeviceSelection.TabIndex = 0;
 			// 
 			// comboBoxDeviceSelection
 			// 
-			this.atq.Location = new System.Drawing.Point(0, 0);
-			this.atq.Name = "atq";
-			this.atq.Size = new System.Drawing.Size(220, 26);
-			this.atq.TabIndex = 0;
-			this.atq.SelectedIndexChanged += new System.EventHandler(this.comboBoxDeviceSelection_SelectedIndexChanged);
+			this.comboBoxDeviceSelection.Location = new System.Drawing.Point(0, 0);
+			this.comboBoxDeviceSelection.Name = "comboBoxDeviceSelection";
+			this.comboBoxDeviceSelection.Size = new System.Drawing.Size(220, 26);
+			this.comboBoxDeviceSelection.TabIndex = 0;
+			this.comboBoxDeviceSelection.SelectedIndexChanged += new System.EventHandler(this.comboBoxDeviceSelection_SelectedIndexChanged);
 			// 
 			// buttonDeviceSettings
 			// 
@@ -249,86 +249,86 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// pictureBoxDeviceLogo
 			// 
-			this.ark.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
-			this.ark.Location = new System.Drawing.Point(6, 56);
-			this.ark.Name = "ark";
-			this.ark.Size = new System.Drawing.Size(96, 54);
-			this.ark.TabIndex = 1;
+			this.pictureBoxDeviceLogo.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
+			this.pictureBoxDeviceLogo.Location = new System.Drawing.Point(6, 56);
+			this.pictureBoxDeviceLogo.Name = "pictureBoxDeviceLogo";
+			this.pictureBoxDeviceLogo.Size = new System.Drawing.Size(96, 54);
+			this.pictureBoxDeviceLogo.TabIndex = 1;
 			// 
 			// pictureBoxNoDevice
 			// 
-			this.auo.Location = new System.Drawing.Point(6, 56);
-			this.auo.Name = "auo";
-			this.auo.Size = new System.Drawing.Size(96, 54);
-			this.auo.TabIndex = 2;
-			this.auo.Visible = false;
+			this.pictureBoxNoDevice.Location = new System.Drawing.Point(6, 56);
+			this.pictureBoxNoDevice.Name = "pictureBoxNoDevice";
+			this.pictureBoxNoDevice.Size = new System.Drawing.Size(96, 54);
+			this.pictureBoxNoDevice.TabIndex = 2;
+			this.pictureBoxNoDevice.Visible = false;
 			// 
 			// labelNoDevice
 			// 
-			this.auy.Location = new System.Drawing.Point(108, 56);
-			this.auy.Name = "auy";
-			this.auy.Size = new System.Drawing.Size(186, 20);
-			this.auy.TabIndex = 3;
-			this.auy.Visible = false;
+			this.labelNoDevice.Location = new System.Drawing.Point(108, 56);
+			this.labelNoDevice.Name = "labelNoDevice";
+			this.labelNoDevice.Size = new System.Drawing.Size(186, 20);
+			this.labelNoDevice.TabIndex = 3;
+			this.labelNoDevice.Visible = false;
 			// 
 			// labelDeviceName
 			// 
-			this.arl.Location = new System.Drawing.Point(108, 56);
-			this.arl.Name = "arl";
-			this.arl.Size = new System.Drawing.Size(186, 20);
-			this.arl.TabIndex = 4;
+			this.labelDeviceName.Location = new System.Drawing.Point(108, 56);
+			this.labelDeviceName.Name = "labelDeviceName";
+			this.labelDeviceName.Size = new System.Drawing.Size(186, 20);
+			this.labelDeviceName.TabIndex = 4;
 			// 
 			// panelDeviceStatus
 			// 
-			this.atp.Controls.Add(this.aun);
-			this.atp.Controls.Add(this.arq);
-			this.atp.Location = new System.Drawing.Point(108, 76);
-			this.atp.Name = "atp";
-			this.atp.Size = new System.Drawing.Size(186, 34);
-			this.atp.TabIndex = 5;
+			this.panelDeviceStatus.Controls.Add(this.labelDeviceStatus);
+			this.panelDeviceStatus.Controls.Add(this.labelHdcp);
+			this.panelDeviceStatus.Location = new System.Drawing.Point(108, 76);
+			this.panelDeviceStatus.Name = "panelDeviceStatus";
+			this.panelDeviceStatus.Size = new System.Drawing.Size(186, 34);
+			this.panelDeviceStatus.TabIndex = 5;
 			// 
 			// labelDeviceStatus
 			// 
-			this.aun.Location = new System.Drawing.Point(0, 0);
-			this.aun.Name = "aun";
-			this.aun.Size = new System.Drawing.Size(186, 17);
-			this.aun.TabIndex = 0;
+			this.labelDeviceStatus.Location = new System.Drawing.Point(0, 0);
+			this.labelDeviceStatus.Name = "labelDeviceStatus";
+			this.labelDeviceStatus.Size = new System.Drawing.Size(186, 17);
+			this.labelDeviceStatus.TabIndex = 0;
 			// 
 			// labelHdcp
 			// 
-			this.arq.Location = new System.Drawing.Point(0, 17);
-			this.arq.Name = "arq";
-			this.arq.Size = new System.Drawing.Size(186, 17);
-			this.arq.TabIndex = 1;
+			this.labelHdcp.Location = new System.Drawing.Point(0, 17);
+			this.labelHdcp.Name = "labelHdcp";
+			this.labelHdcp.Size = new System.Drawing.Size(186, 17);
+			this.labelHdcp.TabIndex = 1;
 			// 
 			// panelDeviceInfo
 			// 
-			this.arn.Controls.Add(this.aro);
-			this.arn.Controls.Add(this.aum);
-			this.arn.Controls.Add(this.aul);
-			this.arn.Controls.Add(this.avk);
-			this.arn.Controls.Add(this.avn);
-			this.arn.Controls.Add(this.advancedButtonLowFps);
-			this.arn.Location = new System.Drawing.Point(6, 112);
-			this.arn.Name = "arn";
-			this.arn.Size = new System.Drawing.Size(288, 36);
-			this.arn.TabIndex = 6;
+			this.panelDeviceInfo.Controls.Add(this.panelInputFormat);
+			this.panelDeviceInfo.Controls.Add(this.labelNoSignal);
+			this.panelDeviceInfo.Controls.Add(this.labelHdcpNotification);
+			this.panelDeviceInfo.Controls.Add(this.pictureBoxWarning);
+			this.panelDeviceInfo.Controls.Add(this.labelFrameDrops);
+			this.panelDeviceInfo.Controls.Add(this.advancedButtonLowFps);
+			this.panelDeviceInfo.Location = new System.Drawing.Point(6, 112);
+			this.panelDeviceInfo.Name = "panelDeviceInfo";
+			this.panelDeviceInfo.Size = new System.Drawing.Size(288, 36);
+			this.panelDeviceInfo.TabIndex = 6;
 			// 
 			// panelInputFormat
 			// 
-			this.aro.Controls.Add(this.auk);
-			this.aro.Controls.Add(this.advancedButtonDeviceFormatInfo);
-			this.aro.Location = new System.Drawing.Point(0, 0);
-			this.aro.Name = "aro";
-			this.aro.Size = new System.Drawing.Size(288, 18);
-			this.aro.TabIndex = 0;
+			this.panelInputFormat.Controls.Add(this.labelResolution);
+			this.panelInputFormat.Controls.Add(this.advancedButtonDeviceFormatInfo);
+			this.panelInputFormat.Location = new System.Drawing.Point(0, 0);
+			this.panelInputFormat.Name = "panelInputFormat";
+			this.panelInputFormat.Size = new System.Drawing.Size(288, 18);
+			this.panelInputFormat.TabIndex = 0;
 			// 
 			// labelResolution
 			// 
-			this.auk.Location = new System.Drawing.Point(0, 0);
-			this.auk.Name = "auk";
-			this.auk.Size = new System.Drawing.Size(200, 18);
-			this.auk.TabIndex = 0;
+			this.labelResolution.Location = new System.Drawing.Point(0, 0);
+			this.labelResolution.Name = "labelResolution";
+			this.labelResolution.Size = new System.Drawing.Size(200, 18);
+			this.labelResolution.TabIndex = 0;
 			// 
 			// advancedButtonDeviceFormatInfo
 			// 
@@ -340,35 +340,35 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// labelNoSignal
 			// 
-			this.aum.Location = new System.Drawing.Point(0, 18);
-			this.aum.Name = "aum";
-			this.aum.Size = new System.Drawing.Size(288, 18);
-			this.aum.TabIndex = 1;
-			this.aum.Visible = false;
+			this.labelNoSignal.Location = new System.Drawing.Point(0, 18);
+			this.labelNoSignal.Name = "labelNoSignal";
+			this.labelNoSignal.Size = new System.Drawing.Size(288, 18);
+			this.labelNoSignal.TabIndex = 1;
+			this.labelNoSignal.Visible = false;
 			// 
 			// labelHdcpNotification
 			// 
-			this.aul.Location = new System.Drawing.Point(0, 18);
-			this.aul.Name = "aul";
-			this.aul.Size = new System.Drawing.Size(288, 18);
-			this.aul.TabIndex = 2;
-			this.aul.Visible = false;
+			this.labelHdcpNotification.Location = new System.Drawing.Point(0, 18);
+			this.labelHdcpNotification.Name = "labelHdcpNotification";
+			this.labelHdcpNotification.Size = new System.Drawing.Size(288, 18);
+			this.labelHdcpNotification.TabIndex = 2;
+			this.labelHdcpNotification.Visible = false;
 			// 
 			// pictureBoxWarning
 			// 
-			this.avk.Location = new System.Drawing.Point(0, 18);
-			this.avk.Name = "avk";
-			this.avk.Size = new System.Drawing.Size(16, 16);
-			this.avk.TabIndex = 3;
-			this.avk.Visible = false;
+			this.pictureBoxWarning.Location = new System.Drawing.Point(0, 18);
+			this.pictureBoxWarning.Name = "pictureBoxWarning";
+			this.pictureBoxWarning.Size = new System.Drawing.Size(16, 16);
+			this.pictureBoxWarning.TabIndex = 3;
+			this.pictureBoxWarning.Visible = false;
 			// 
 			// labelFrameDrops
 			// 
-			this.avn.Location = new System.Drawing.Point(18, 18);
-			this.avn.Name = "avn";
-			this.avn.Size = new System.Drawing.Size(240, 18);
-			this.avn.TabIndex = 4;
-			this.avn.Visible = false;
+			this.labelFrameDrops.Location = new System.Drawing.Point(18, 18);
+			this.labelFrameDrops.Name = "labelFrameDrops";
+			this.labelFrameDrops.Size = new System.Drawing.Size(240, 18);
+			this.labelFrameDrops.TabIndex = 4;
+			this.labelFrameDrops.Visible = false;
 			// 
 			// advancedButtonLowFps
 			// 
@@ -535,8 +535,8 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// trackBarAudioGain
 			// 
-			this.trackBarAudioGain.Controls.Add(this.auz);
-			this.trackBarAudioGain.Controls.Add(this.ask);
+			this.trackBarAudioGain.Controls.Add(this.labelDBAudioGain);
+			this.trackBarAudioGain.Controls.Add(this.pictureBoxGameAudioGain);
 			this.trackBarAudioGain.Location = new System.Drawing.Point(214, 36);
 			this.trackBarAudioGain.Name = "trackBarAudioGain";
 			this.trackBarAudioGain.Size = new System.Drawing.Size(80, 80);
@@ -547,19 +547,19 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// labelDBAudioGain
 			// 
-			this.auz.Location = new System.Drawing.Point(20, 30);
-			this.auz.Name = "auz";
-			this.auz.Size = new System.Drawing.Size(40, 20);
-			this.auz.TabIndex = 0;
-			this.auz.Click += new System.EventHandler(this.labelDBAudioGain_Click);
+			this.labelDBAudioGain.Location = new System.Drawing.Point(20, 30);
+			this.labelDBAudioGain.Name = "labelDBAudioGain";
+			this.labelDBAudioGain.Size = new System.Drawing.Size(40, 20);
+			this.labelDBAudioGain.TabIndex = 0;
+			this.labelDBAudioGain.Click += new System.EventHandler(this.labelDBAudioGain_Click);
 			// 
 			// pictureBoxGameAudioGain
 			// 
-			this.ask.Location = new System.Drawing.Point(28, 28);
-			this.ask.Name = "ask";
-			this.ask.Size = new System.Drawing.Size(24, 24);
-			this.ask.TabIndex = 1;
-			this.ask.Click += new System.EventHandler(this.pictureBoxGameAudioGain_Click);
+			this.pictureBoxGameAudioGain.Location = new System.Drawing.Point(28, 28);
+			this.pictureBoxGameAudioGain.Name = "pictureBoxGameAudioGain";
+			this.pictureBoxGameAudioGain.Size = new System.Drawing.Size(24, 24);
+			this.pictureBoxGameAudioGain.TabIndex = 1;
+			this.pictureBoxGameAudioGain.Click += new System.EventHandler(this.pictureBoxGameAudioGain_Click);
 			// 
 			// streamPanel1
 			// 
@@ -634,7 +634,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// widgetPanelDubbing
 			// 
-			this.widgetDubbing.Controls.Add(this.auc);
+			this.widgetDubbing.Controls.Add(this.panelDubbing);
 			this.widgetDubbing.Location = new System.Drawing.Point(0, 350);
 			this.widgetDubbing.Name = "widgetDubbing";
 			this.widgetDubbing.Size = new System.Drawing.Size(300, 170);
@@ -643,43 +643,43 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelDubbing
 			// 
-			this.auc.Controls.Add(this.asd);
-			this.auc.Controls.Add(this.asl);
-			this.auc.Controls.Add(this.avi);
-			this.auc.Controls.Add(this.buttonDubbingInfo);
-			this.auc.Controls.Add(this.ase);
-			this.auc.Controls.Add(this.asi);
-			this.auc.Controls.Add(this.asf);
-			this.auc.Controls.Add(this.ass);
-			this.auc.Controls.Add(this.ash);
-			this.auc.Location = new System.Drawing.Point(0, 24);
-			this.auc.Name = "auc";
-			this.auc.Size = new System.Drawing.Size(300, 146);
-			this.auc.TabIndex = 0;
+			this.panelDubbing.Controls.Add(this.comboBoxDubbingAudioInput);
+			this.panelDubbing.Controls.Add(this.buttonLiveCommentarySettings);
+			this.panelDubbing.Controls.Add(this.buttonLiveCommentaryMonitoring);
+			this.panelDubbing.Controls.Add(this.buttonDubbingInfo);
+			this.panelDubbing.Controls.Add(this.progressBarDubbingMeter);
+			this.panelDubbing.Controls.Add(this.progressBarDubbingLevel);
+			this.panelDubbing.Controls.Add(this.buttonDubbingDucking);
+			this.panelDubbing.Controls.Add(this.labelDubbingDucking);
+			this.panelDubbing.Controls.Add(this.trackBarDubbingGain);
+			this.panelDubbing.Location = new System.Drawing.Point(0, 24);
+			this.panelDubbing.Name = "panelDubbing";
+			this.panelDubbing.Size = new System.Drawing.Size(300, 146);
+			this.panelDubbing.TabIndex = 0;
 			// 
 			// comboBoxDubbingAudioInput
 			// 
-			this.asd.Location = new System.Drawing.Point(6, 0);
-			this.asd.Name = "asd";
-			this.asd.Size = new System.Drawing.Size(210, 26);
-			this.asd.TabIndex = 0;
-			this.asd.SelectedIndexChanged += new System.EventHandler(this.comboBoxDubbingAudioInput_SelectedIndexChanged);
+			this.comboBoxDubbingAudioInput.Location = new System.Drawing.Point(6, 0);
+			this.comboBoxDubbingAudioInput.Name = "comboBoxDubbingAudioInput";
+			this.comboBoxDubbingAudioInput.Size = new System.Drawing.Size(210, 26);
+			this.comboBoxDubbingAudioInput.TabIndex = 0;
+			this.comboBoxDubbingAudioInput.SelectedIndexChanged += new System.EventHandler(this.comboBoxDubbingAudioInput_SelectedIndexChanged);
 			// 
 			// buttonLiveCommentarySettings
 			// 
-			this.asl.Location = new System.Drawing.Point(220, 0);
-			this.asl.Name = "asl";
-			this.asl.Size = new System.Drawing.Size(24, 24);
-			this.asl.TabIndex = 1;
-			this.asl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentarySettings_MouseClick);
+			this.buttonLiveCommentarySettings.Location = new System.Drawing.Point(220, 0);
+			this.buttonLiveCommentarySettings.Name = "buttonLiveCommentarySettings";
+			this.buttonLiveCommentarySettings.Size = new System.Drawing.Size(24, 24);
+			this.buttonLiveCommentarySettings.TabIndex = 1;
+			this.buttonLiveCommentarySettings.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentarySettings_MouseClick);
 			// 
 			// buttonLiveCommentaryMonitoring
 			// 
-			this.avi.Location = new System.Drawing.Point(246, 0);
-			this.avi.Name = "avi";
-			this.avi.Size = new System.Drawing.Size(24, 24);
-			this.avi.TabIndex = 2;
-			this.avi.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentaryMonitoring_MouseClick);
+			this.buttonLiveCommentaryMonitoring.Location = new System.Drawing.Point(246, 0);
+			this.buttonLiveCommentaryMonitoring.Name = "buttonLiveCommentaryMonitoring";
+			this.buttonLiveCommentaryMonitoring.Size = new System.Drawing.Size(24, 24);
+			this.buttonLiveCommentaryMonitoring.TabIndex = 2;
+			this.buttonLiveCommentaryMonitoring.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLiveCommentaryMonitoring_MouseClick);
 			// 
 			// buttonDubbingInfo
 			// 
@@ -691,72 +691,72 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// progressBarDubbingMeter
 			// 
-			this.ase.Location = new System.Drawing.Point(6, 34);
-			this.ase.Name = "ase";
-			this.ase.Size = new System.Drawing.Size(200, 8);
-			this.ase.TabIndex = 4;
+			this.progressBarDubbingMeter.Location = new System.Drawing.Point(6, 34);
+			this.progressBarDubbingMeter.Name = "progressBarDubbingMeter";
+			this.progressBarDubbingMeter.Size = new System.Drawing.Size(200, 8);
+			this.progressBarDubbingMeter.TabIndex = 4;
 			// 
 			// progressBarDubbingLevel
 			// 
-			this.asi.Location = new System.Drawing.Point(6, 44);
-			this.asi.Name = "asi";
-			this.asi.Size = new System.Drawing.Size(200, 8);
-			this.asi.TabIndex = 5;
+			this.progressBarDubbingLevel.Location = new System.Drawing.Point(6, 44);
+			this.progressBarDubbingLevel.Name = "progressBarDubbingLevel";
+			this.progressBarDubbingLevel.Size = new System.Drawing.Size(200, 8);
+			this.progressBarDubbingLevel.TabIndex = 5;
 			// 
 			// buttonDubbingDucking
 			// 
-			this.asf.Location = new System.Drawing.Point(6, 64);
-			this.asf.Name = "asf";
-			this.asf.Size = new System.Drawing.Size(20, 20);
-			this.asf.TabIndex = 6;
-			this.asf.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingDucking_MouseClick);
+			this.buttonDubbingDucking.Location = new System.Drawing.Point(6, 64);
+			this.buttonDubbingDucking.Name = "buttonDubbingDucking";
+			this.buttonDubbingDucking.Size = new System.Drawing.Size(20, 20);
+			this.buttonDubbingDucking.TabIndex = 6;
+			this.buttonDubbingDucking.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingDucking_MouseClick);
 			// 
 			// labelDubbingDucking
 			// 
-			this.ass.Location = new System.Drawing.Point(30, 64);
-			this.ass.Name = "ass";
-			this.ass.Size = new System.Drawing.Size(170, 20);
-			this.ass.TabIndex = 7;
-			this.ass.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelDubbingDucking_MouseClick);
+			this.labelDubbingDucking.Location = new System.Drawing.Point(30, 64);
+			this.labelDubbingDucking.Name = "labelDubbingDucking";
+			this.labelDubbingDucking.Size = new System.Drawing.Size(170, 20);
+			this.labelDubbingDucking.TabIndex = 7;
+			this.labelDubbingDucking.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelDubbingDucking_MouseClick);
 			// 
 			// trackBarDubbingGain
 			// 
-			this.ash.Controls.Add(this.avb);
-			this.ash.Controls.Add(this.avc);
-			this.ash.Location = new System.Drawing.Point(214, 30);
-			this.ash.Name = "ash";
-			this.ash.Size = new System.Drawing.Size(80, 80);
-			this.ash.TabIndex = 8;
-			this.ash.DisplayModeChanged += new System.EventHandler(this.trackBarDubbingGain_DisplayModeChanged);
-			this.ash.ValueChanged += new System.EventHandler(this.trackBarDubbing_ValueChanged);
+			this.trackBarDubbingGain.Controls.Add(this.labelDBDubbingGain);
+			this.trackBarDubbingGain.Controls.Add(this.pictureBoxDubbingGain);
+			this.trackBarDubbingGain.Location = new System.Drawing.Point(214, 30);
+			this.trackBarDubbingGain.Name = "trackBarDubbingGain";
+			this.trackBarDubbingGain.Size = new System.Drawing.Size(80, 80);
+			this.trackBarDubbingGain.TabIndex = 8;
+			this.trackBarDubbingGain.DisplayModeChanged += new System.EventHandler(this.trackBarDubbingGain_DisplayModeChanged);
+			this.trackBarDubbingGain.ValueChanged += new System.EventHandler(this.trackBarDubbing_ValueChanged);
 			// 
 			// labelDBDubbingGain
 			// 
-			this.avb.Location = new System.Drawing.Point(20, 30);
-			this.avb.Name = "avb";
-			this.avb.Size = new System.Drawing.Size(40, 20);
-			this.avb.TabIndex = 0;
-			this.avb.Click += new System.EventHandler(this.labelDBDubbingGain_Click);
+			this.labelDBDubbingGain.Location = new System.Drawing.Point(20, 30);
+			this.labelDBDubbingGain.Name = "labelDBDubbingGain";
+			this.labelDBDubbingGain.Size = new System.Drawing.Size(40, 20);
+			this.labelDBDubbingGain.TabIndex = 0;
+			this.labelDBDubbingGain.Click += new System.EventHandler(this.labelDBDubbingGain_Click);
 			// 
 			// pictureBoxDubbingGain
 			// 
-			this.avc.Location = new System.Drawing.Point(28, 28);
-			this.avc.Name = "avc";
-			this.avc.Size = new System.Drawing.Size(24, 24);
-			this.avc.TabIndex = 1;
-			this.avc.Click += new System.EventHandler(this.pictureBoxDubbingGain_Click);
+			this.pictureBoxDubbingGain.Location = new System.Drawing.Point(28, 28);
+			this.pictureBoxDubbingGain.Name = "pictureBoxDubbingGain";
+			this.pictureBoxDubbingGain.Size = new System.Drawing.Size(24, 24);
+			this.pictureBoxDubbingGain.TabIndex = 1;
+			this.pictureBoxDubbingGain.Click += new System.EventHandler(this.pictureBoxDubbingGain_Click);
 			// 
 			// widgetPanelVirtualAudio
 			// 
-			this.widgetVirtualAudio.Controls.Add(this.atu);
-			this.widgetVirtualAudio.Controls.Add(this.att);
-			this.widgetVirtualAudio.Controls.Add(this.asr);
-			this.widgetVirtualAudio.Controls.Add(this.avj);
+			this.widgetVirtualAudio.Controls.Add(this.buttonCaptureVirtualAudio);
+			this.widgetVirtualAudio.Controls.Add(this.labelCaptureVirtualAudio);
+			this.widgetVirtualAudio.Controls.Add(this.buttonVirtualAudioSettings);
+			this.widgetVirtualAudio.Controls.Add(this.buttonSoundCaptureMonitoring);
 			this.widgetVirtualAudio.Controls.Add(this.buttonVirtualAudioInfo);
-			this.widgetVirtualAudio.Controls.Add(this.ats);
-			this.widgetVirtualAudio.Controls.Add(this.auh);
-			this.widgetVirtualAudio.Controls.Add(this.aty);
-			this.widgetVirtualAudio.Controls.Add(this.atw);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarVirtualAudioLeft);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarVirtualAudioRight);
+			this.widgetVirtualAudio.Controls.Add(this.progressBarVirtualAudioLevel);
+			this.widgetVirtualAudio.Controls.Add(this.trackBarVAGain);
 			this.widgetVirtualAudio.Controls.Add(this.labelSoundCaptureSource);
 			this.widgetVirtualAudio.Controls.Add(this.warningSoundCapture);
 			this.widgetVirtualAudio.Controls.Add(this.pictureBoxSoundCaptureHint);
@@ -776,35 +776,35 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// buttonCaptureVirtualAudio
 			// 
-			this.atu.Location = new System.Drawing.Point(6, 30);
-			this.atu.Name = "atu";
-			this.atu.Size = new System.Drawing.Size(20, 20);
-			this.atu.TabIndex = 0;
-			this.atu.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCaptureVirtualAudio_MouseClick);
+			this.buttonCaptureVirtualAudio.Location = new System.Drawing.Point(6, 30);
+			this.buttonCaptureVirtualAudio.Name = "buttonCaptureVirtualAudio";
+			this.buttonCaptureVirtualAudio.Size = new System.Drawing.Size(20, 20);
+			this.buttonCaptureVirtualAudio.TabIndex = 0;
+			this.buttonCaptureVirtualAudio.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCaptureVirtualAudio_MouseClick);
 			// 
 			// labelCaptureVirtualAudio
 			// 
-			this.att.Location = new System.Drawing.Point(30, 30);
-			this.att.Name = "att";
-			this.att.Size = new System.Drawing.Size(150, 20);
-			this.att.TabIndex = 1;
-			this.att.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelCaptureVirtualAudio_MouseClick);
+			this.labelCaptureVirtualAudio.Location = new System.Drawing.Point(30, 30);
+			this.labelCaptureVirtualAudio.Name = "labelCaptureVirtualAudio";
+			this.labelCaptureVirtualAudio.Size = new System.Drawing.Size(150, 20);
+			this.labelCaptureVirtualAudio.TabIndex = 1;
+			this.labelCaptureVirtualAudio.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelCaptureVirtualAudio_MouseClick);
 			// 
 			// buttonVirtualAudioSettings
 			// 
-			this.asr.Location = new System.Drawing.Point(186, 28);
-			this.asr.Name = "asr";
-			this.asr.Size = new System.Drawing.Size(24, 24);
-			this.asr.TabIndex = 2;
-			this.asr.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonVirtualAudioSettings_MouseClick);
+			this.buttonVirtualAudioSettings.Location = new System.Drawing.Point(186, 28);
+			this.buttonVirtualAudioSettings.Name = "buttonVirtualAudioSettings";
+			this.buttonVirtualAudioSettings.Size = new System.Drawing.Size(24, 24);
+			this.buttonVirtualAudioSettings.TabIndex = 2;
+			this.buttonVirtualAudioSettings.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonVirtualAudioSettings_MouseClick);
 			// 
 			// buttonSoundCaptureMonitoring
 			// 
-			this.avj.Location = new System.Drawing.Point(212, 28);
-			this.avj.Name = "avj";
-			this.avj.Size = new System.Drawing.Size(24, 24);
-			this.avj.TabIndex = 3;
-			this.avj.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSoundCaptureMonitoring_MouseClick);
+			this.buttonSoundCaptureMonitoring.Location = new System.Drawing.Point(212, 28);
+			this.buttonSoundCaptureMonitoring.Name = "buttonSoundCaptureMonitoring";
+			this.buttonSoundCaptureMonitoring.Size = new System.Drawing.Size(24, 24);
+			this.buttonSoundCaptureMonitoring.TabIndex = 3;
+			this.buttonSoundCaptureMonitoring.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSoundCaptureMonitoring_MouseClick);
 			// 
 			// buttonVirtualAudioInfo
 			// 
@@ -816,51 +816,51 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// progressBarVirtualAudioLeft
 			// 
-			this.ats.Location = new System.Drawing.Point(6, 60);
-			this.ats.Name = "ats";
-			this.ats.Size = new System.Drawing.Size(200, 8);
-			this.ats.TabIndex = 5;
+			this.progressBarVirtualAudioLeft.Location = new System.Drawing.Point(6, 60);
+			this.progressBarVirtualAudioLeft.Name = "progressBarVirtualAudioLeft";
+			this.progressBarVirtualAudioLeft.Size = new System.Drawing.Size(200, 8);
+			this.progressBarVirtualAudioLeft.TabIndex = 5;
 			// 
 			// progressBarVirtualAudioRight
 			// 
-			this.auh.Location = new System.Drawing.Point(6, 70);
-			this.auh.Name = "auh";
-			this.auh.Size = new System.Drawing.Size(200, 8);
-			this.auh.TabIndex = 6;
+			this.progressBarVirtualAudioRight.Location = new System.Drawing.Point(6, 70);
+			this.progressBarVirtualAudioRight.Name = "progressBarVirtualAudioRight";
+			this.progressBarVirtualAudioRight.Size = new System.Drawing.Size(200, 8);
+			this.progressBarVirtualAudioRight.TabIndex = 6;
 			// 
 			// progressBarVirtualAudioLevel
 			// 
-			this.aty.Location = new System.Drawing.Point(6, 80);
-			this.aty.Name = "aty";
-			this.aty.Size = new System.Drawing.Size(200, 8);
-			this.aty.TabIndex = 7;
+			this.progressBarVirtualAudioLevel.Location = new System.Drawing.Point(6, 80);
+			this.progressBarVirtualAudioLevel.Name = "progressBarVirtualAudioLevel";
+			this.progressBarVirtualAudioLevel.Size = new System.Drawing.Size(200, 8);
+			this.progressBarVirtualAudioLevel.TabIndex = 7;
 			// 
 			// trackBarVAGain
 			// 
-			this.atw.Controls.Add(this.ava);
-			this.atw.Controls.Add(this.atv);
-			this.atw.Location = new System.Drawing.Point(214, 56);
-			this.atw.Name = "atw";
-			this.atw.Size = new System.Drawing.Size(80, 80);
-			this.atw.TabIndex = 8;
-			this.atw.DisplayModeChanged += new System.EventHandler(this.trackBarVAGain_DisplayModeChanged);
-			this.atw.ValueChanged += new System.EventHandler(this.trackBarSoundCaptureGain_ValueChanged);
+			this.trackBarVAGain.Controls.Add(this.labelDBVAGain);
+			this.trackBarVAGain.Controls.Add(this.pictureBoxSoundCaptureGain);
+			this.trackBarVAGain.Location = new System.Drawing.Point(214, 56);
+			this.trackBarVAGain.Name = "trackBarVAGain";
+			this.trackBarVAGain.Size = new System.Drawing.Size(80, 80);
+			this.trackBarVAGain.TabIndex = 8;
+			this.trackBarVAGain.DisplayModeChanged += new System.EventHandler(this.trackBarVAGain_DisplayModeChanged);
+			this.trackBarVAGain.ValueChanged += new System.EventHandler(this.trackBarSoundCaptureGain_ValueChanged);
 			// 
 			// labelDBVAGain
 			// 
-			this.ava.Location = new System.Drawing.Point(20, 30);
-			this.ava.Name = "ava";
-			this.ava.Size = new System.Drawing.Size(40, 20);
-			this.ava.TabIndex = 0;
-			this.ava.Click += new System.EventHandler(this.labelDBVAGain_Click);
+			this.labelDBVAGain.Location = new System.Drawing.Point(20, 30);
+			this.labelDBVAGain.Name = "labelDBVAGain";
+			this.labelDBVAGain.Size = new System.Drawing.Size(40, 20);
+			this.labelDBVAGain.TabIndex = 0;
+			this.labelDBVAGain.Click += new System.EventHandler(this.labelDBVAGain_Click);
 			// 
 			// pictureBoxSoundCaptureGain
 			// 
-			this.atv.Location = new System.Drawing.Point(28, 28);
-			this.atv.Name = "atv";
-			this.atv.Size = new System.Drawing.Size(24, 24);
-			this.atv.TabIndex = 1;
-			this.atv.Click += new System.EventHandler(this.pictureBoxSoundCaptureGain_Click);
+			this.pictureBoxSoundCaptureGain.Location = new System.Drawing.Point(28, 28);
+			this.pictureBoxSoundCaptureGain.Name = "pictureBoxSoundCaptureGain";
+			this.pictureBoxSoundCaptureGain.Size = new System.Drawing.Size(24, 24);
+			this.pictureBoxSoundCaptureGain.TabIndex = 1;
+			this.pictureBoxSoundCaptureGain.Click += new System.EventHandler(this.pictureBoxSoundCaptureGain_Click);
 			// 
 			// labelSoundCaptureSource
 			// 
@@ -1299,7 +1299,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-			this.Controls.Add(this.ars);
+			this.Controls.Add(this.scrollablePanelWidgets);
 			this.Name = "GameCaptureSidebarCapture";
 			this.Size = new System.Drawing.Size(300, 900);
 			this.Load += new System.EventHandler(this.GameCaptureSidebarCapture_Load);
@@ -1313,47 +1313,47 @@ namespace GameCapture.GameCaptureUI
 			this.panelStreamingServer.ResumeLayout(false);
 			this.panelStreaming.ResumeLayout(false);
 			this.widgetPanelStreaming.ResumeLayout(false);
-			this.atw.ResumeLayout(false);
+			this.trackBarVAGain.ResumeLayout(false);
 			this.widgetVirtualAudio.ResumeLayout(false);
-			this.ash.ResumeLayout(false);
-			this.auc.ResumeLayout(false);
+			this.trackBarDubbingGain.ResumeLayout(false);
+			this.panelDubbing.ResumeLayout(false);
 			this.widgetDubbing.ResumeLayout(false);
 			this.streamPanel1.ResumeLayout(false);
 			this.trackBarAudioGain.ResumeLayout(false);
 			this.panelContainerToPopulate.ResumeLayout(false);
 			this.widgetLevels.ResumeLayout(false);
 			this.panelScreenCaptureSource.ResumeLayout(false);
-			this.aro.ResumeLayout(false);
-			this.arn.ResumeLayout(false);
-			this.atp.ResumeLayout(false);
-			this.auj.ResumeLayout(false);
+			this.panelInputFormat.ResumeLayout(false);
+			this.panelDeviceInfo.ResumeLayout(false);
+			this.panelDeviceStatus.ResumeLayout(false);
+			this.flowLayoutPanelDeviceSelection.ResumeLayout(false);
 			this.widgetDevice.ResumeLayout(false);
-			this.ars.ResumeLayout(false);
+			this.scrollablePanelWidgets.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
 
 		#endregion
 
-		private Obvoto.BaseClasses.UI.WidgetPanel ari;
+		private Obvoto.BaseClasses.UI.WidgetPanel widgetVideo;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetDevice;
-		private Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel auj;
-		private Obvoto.BaseClasses.UI.ImageComboBox atq;
+		private Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel flowLayoutPanelDeviceSelection;
+		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxDeviceSelection;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceSettings;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceInfo;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDeviceHelp;
-		private System.Windows.Forms.PictureBox ark;
-		private System.Windows.Forms.PictureBox auo;
-		private Obvoto.BaseClasses.UI.AdvancedLabel auy;
-		private Obvoto.BaseClasses.UI.AdvancedPanel atp;
-		private Obvoto.BaseClasses.UI.AdvancedLabel arq;
-		private Obvoto.BaseClasses.UI.AdvancedPanel arn;
-		private Obvoto.BaseClasses.UI.AdvancedPanel aro;
-		private Obvoto.BaseClasses.UI.AdvancedLabel auk;
+		private System.Windows.Forms.PictureBox pictureBoxDeviceLogo;
+		private System.Windows.Forms.PictureBox pictureBoxNoDevice;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelNoDevice;
+		private Obvoto.BaseClasses.UI.AdvancedPanel panelDeviceStatus;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelHdcp;
+		private Obvoto.BaseClasses.UI.AdvancedPanel panelDeviceInfo;
+		private Obvoto.BaseClasses.UI.AdvancedPanel panelInputFormat;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelResolution;
 		private Obvoto.BaseClasses.UI.AdvancedButton advancedButtonDeviceFormatInfo;
-		private Obvoto.BaseClasses.UI.AdvancedLabel aum;
-		private Obvoto.BaseClasses.UI.AdvancedLabel aul;
-		private System.Windows.Forms.PictureBox avk;
-		private Obvoto.BaseClasses.UI.AdvancedLabel avn;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelNoSignal;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelHdcpNotification;
+		private System.Windows.Forms.PictureBox pictureBoxWarning;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelFrameDrops;
 		private Obvoto.BaseClasses.UI.AdvancedButton advancedButtonLowFps;
 		private Obvoto.BaseClasses.UI.AdvancedPanel panelScreenCaptureSource;
 		private Obvoto.BaseClasses.UI.ImageComboBox ComboBoxCapturableTypes;
@@ -1366,31 +1366,31 @@ namespace GameCapture.GameCaptureUI
 		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleRight;
 		private Obvoto.BaseClasses.UI.AdvancedTextBox TextBoxRectangleBottom;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetLevels;
-		private Obvoto.BaseClasses.UI.AdvancedLabel auz;
-		private System.Windows.Forms.PictureBox ask;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBAudioGain;
+		private System.Windows.Forms.PictureBox pictureBoxGameAudioGain;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetDubbing;
-		private Obvoto.BaseClasses.UI.AdvancedPanel auc;
-		private Obvoto.BaseClasses.UI.ImageComboBox asd;
-		private Obvoto.BaseClasses.UI.ImageButton asl;
-		private Obvoto.BaseClasses.UI.ImageButton avi;
+		private Obvoto.BaseClasses.UI.AdvancedPanel panelDubbing;
+		private Obvoto.BaseClasses.UI.ImageComboBox comboBoxDubbingAudioInput;
+		private Obvoto.BaseClasses.UI.ImageButton buttonLiveCommentarySettings;
+		private Obvoto.BaseClasses.UI.ImageButton buttonLiveCommentaryMonitoring;
 		private Obvoto.BaseClasses.UI.ImageButton buttonDubbingInfo;
-		private Obvoto.BaseClasses.UI.ImageProgressBar ase;
-		private Obvoto.BaseClasses.UI.ImageProgressBar asi;
-		private Obvoto.BaseClasses.UI.ImageButton asf;
-		private Obvoto.BaseClasses.UI.AdvancedLabel ass;
-		private Obvoto.BaseClasses.UI.AdvancedLabel avb;
-		private System.Windows.Forms.PictureBox avc;
+		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarDubbingMeter;
+		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarDubbingLevel;
+		private Obvoto.BaseClasses.UI.ImageButton buttonDubbingDucking;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelDubbingDucking;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBDubbingGain;
+		private System.Windows.Forms.PictureBox pictureBoxDubbingGain;
 		private Obvoto.BaseClasses.UI.WidgetPanel widgetVirtualAudio;
-		private Obvoto.BaseClasses.UI.ImageButton atu;
-		private Obvoto.BaseClasses.UI.AdvancedLabel att;
-		private Obvoto.BaseClasses.UI.ImageButton asr;
-		private Obvoto.BaseClasses.UI.ImageButton avj;
+		private Obvoto.BaseClasses.UI.ImageButton buttonCaptureVirtualAudio;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelCaptureVirtualAudio;
+		private Obvoto.BaseClasses.UI.ImageButton buttonVirtualAudioSettings;
+		private Obvoto.BaseClasses.UI.ImageButton buttonSoundCaptureMonitoring;
 		private Obvoto.BaseClasses.UI.ImageButton buttonVirtualAudioInfo;
-		private Obvoto.BaseClasses.UI.ImageProgressBar ats;
-		private Obvoto.BaseClasses.UI.ImageProgressBar auh;
-		private Obvoto.BaseClasses.UI.ImageProgressBar aty;
-		private Obvoto.BaseClasses.UI.AdvancedLabel ava;
-		private System.Windows.Forms.PictureBox atv;
+		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioLeft;
+		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioRight;
+		private Obvoto.BaseClasses.UI.ImageProgressBar progressBarVirtualAudioLevel;
+		private Obvoto.BaseClasses.UI.AdvancedLabel labelDBVAGain;
+		private System.Windows.Forms.PictureBox pictureBoxSoundCaptureGain;
 		private Obvoto.BaseClasses.UI.AdvancedLabel labelSoundCaptureSource;
 		private Obvoto.BaseClasses.UI.AdvancedLabel warningSoundCapture;
 		private System.Windows.Forms.PictureBox pictureBoxSoundCaptureHint;

@@ -50,14 +50,14 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel arl;
+        private AdvancedLabel labelDeviceName;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
         private AdvancedTableLayoutPanel tableLayoutPanel1;
         private AdvancedLabel advancedLabel2;
         private CollapsiblePanel collapsiblePanel2;
-        private ScrollablePanel ars;
+        private ScrollablePanel scrollablePanelWidgets;
         private ImageButton imageButton4;
         private ImageButton imageButton5;
         private CollapsiblePanel streamPanel1;
@@ -72,7 +72,7 @@ namespace GameCapture.GameCaptureUI
         private ImageProgressBar imageProgressBar1;
         private ImageButton imageButton8;
         private AdvancedLabel advancedLabel5;
-        private CircularImageTrackBar ash;
+        private CircularImageTrackBar trackBarDubbingGain;
         private ImageProgressBar imageProgressBar2;
         private CircularImageTrackBar trackBarAudioGain;
         private ImageButton cursorPlayButton1;
@@ -104,7 +104,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedFlowLayoutPanel flowLayoutPanel2;
         private AdvancedLabel advancedLabel10;
         private ImageButton imageButton16;
-        private CircularImageTrackBar atw;
+        private CircularImageTrackBar trackBarVAGain;
         private ImageButton imageButton17;
         private AdvancedPanel advancedPanel8;
         private ImageComboBox imageComboBox5;
@@ -140,7 +140,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel aun;
+        private AdvancedLabel labelDeviceStatus;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -271,10 +271,10 @@ namespace GameCapture.GameCaptureUI
 
             if (this.trackBarAudioGain != null)
                 trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.atw != null)
-                atw.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
-            if (this.ash != null)
-                ash.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
+            if (this.trackBarVAGain != null)
+                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarDubbingGain != null)
+                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -576,7 +576,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The capture sidebar panel.</value>
 		public ScrollablePanel ScrollPanel
         {
-            get { return this.ars; }
+            get { return this.scrollablePanelWidgets; }
         }
 
         bool canEditTags = false;
@@ -950,8 +950,8 @@ namespace GameCapture.GameCaptureUI
             if (Game.Appearance != null)
             {
                 this.BackColor = Game.Appearance.Application_BackColor;
-                this.arl.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.aun.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
             Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
@@ -984,18 +984,18 @@ namespace GameCapture.GameCaptureUI
             if (deltaVUmeterHeight > 0)
             {
                 this.streamPanel1.Size = new Size(this.streamPanel1.Width, this.streamPanel1.Height - deltaVUmeterHeight);
-                if (this.ash != null)
+                if (this.trackBarDubbingGain != null)
                 {
-                    int top = this.ash.Top;
+                    int top = this.trackBarDubbingGain.Top;
                     // The dubbing slider moves up by half the delta, rounded. For example, a delta
                     // of 5 moves it up by 3 pixels.
-                    this.ash.Location = new Point(this.ash.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
+                    this.trackBarDubbingGain.Location = new Point(this.trackBarDubbingGain.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
                     if (this.imageButton24 != null)
-                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.ash.Top));
+                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.rigidLabel6 != null)
-                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.ash.Top));
+                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.audioControlButtonMute != null)
-                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.ash.Top));
+                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarDubbingGain.Top));
                 }
                 if (this.imageButton9 != null)
                     this.imageButton9.Location = new Point(this.imageButton9.Left, this.imageButton9.Top - deltaVUmeterHeight);
@@ -1006,10 +1006,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
                 this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.ash.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes
