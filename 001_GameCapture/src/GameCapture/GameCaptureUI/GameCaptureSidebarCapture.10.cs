@@ -39,7 +39,7 @@ namespace GameCapture.GameCaptureUI
         {
             // The callback is kept in a field and stays set for later calls to the private
             // overload, including its early-return paths.
-            aww = accessTokenValidatedDelegate;
+            m_AccessTokenValidatedDelegate = accessTokenValidatedDelegate;
 
             ValidateAccessToken(accessToken, displayName);
         }
@@ -58,8 +58,8 @@ namespace GameCapture.GameCaptureUI
             if (string.IsNullOrEmpty(accessToken) && !isCustomRtmpStreamingServer || string.IsNullOrEmpty(displayName))
             {
                 // callback with empty = invalid
-                if (aww != null)
-                    aww(null);
+                if (m_AccessTokenValidatedDelegate != null)
+                    m_AccessTokenValidatedDelegate(null);
 
                 Game.VideoCaptureApi.TraceOut(this.Name, "ValidateAccessToken");
                 return;
@@ -95,11 +95,11 @@ namespace GameCapture.GameCaptureUI
                     // calls it with none (invalid).
                     if (validated)
                     {
-                        aww?.Invoke(accessToken);
+                        m_AccessTokenValidatedDelegate?.Invoke(accessToken);
                     }
                     else
                     {
-                        aww?.Invoke(null);
+                        m_AccessTokenValidatedDelegate?.Invoke(null);
                     }
                 }));
             });

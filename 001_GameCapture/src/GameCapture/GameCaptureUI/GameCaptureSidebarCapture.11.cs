@@ -91,9 +91,9 @@ namespace GameCapture.GameCaptureUI
 
             // Only a real change of signal state is handled, so repeated reports of the same state
             // do nothing.
-            if (signalGone != avo)
+            if (signalGone != _videoSignalState)
             {
-                avo = signalGone;
+                _videoSignalState = signalGone;
                 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "signalGone:" + signalGone.ToString());
 
@@ -570,8 +570,8 @@ namespace GameCapture.GameCaptureUI
 
                 if (mode == GameCaptureSoundCaptureLinker.SoundCaptureMode.NativeMedium)
                 {
-                    string endpointName = awk.SelectedAudioEndpointName;
-                    string gamingSoundOutput = awk.PcGamingSoundOutput;
+                    string endpointName = soundCaptureLinker.SelectedAudioEndpointName;
+                    string gamingSoundOutput = soundCaptureLinker.PcGamingSoundOutput;
 
                     // The endpoint is named only when both the selected endpoint and the gaming
                     // output are non-empty and neither contains the device tag after upper-casing.

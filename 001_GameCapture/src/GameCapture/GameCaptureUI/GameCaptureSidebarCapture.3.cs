@@ -106,17 +106,17 @@ namespace GameCapture.GameCaptureUI
 			// precedence over earlier ones.
 			VideoWindowMode mode = VideoWindowMode.VideoPreview;
 
-			aqo = true;
+			tagControlsEnabled = true;
 
 			// Preview disabled is only kept if the device checks below do not replace it with
 			// NoDevice or Waiting.
 			if (Game.CaptureStateManager.HasState(StateCapture.PreviewDisabled))	mode = VideoWindowMode.PreviewDisabled;
 			if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
-				// Without a device the tag fields and the button below are disabled, because aqo
+				// Without a device the tag fields and the button below are disabled, because tagControlsEnabled
 				// is cleared here.
 				mode = VideoWindowMode.NoDevice;
-				aqo = false;
+				tagControlsEnabled = false;
 			}
 			if (Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 			{
@@ -131,7 +131,7 @@ namespace GameCapture.GameCaptureUI
 				// stay as they are. Signal states not listed leave the mode unchanged.
 				if ((mode == VideoWindowMode.VideoPreview) || (mode == VideoWindowMode.PreviewDisabled))
 				{
-					switch (avo)
+					switch (_videoSignalState)
 					{
 					default:													break;
 					case VideoCapture_VideoSignalState.Lost           :			mode = VideoWindowMode.NoVideo;					break;
@@ -156,15 +156,15 @@ namespace GameCapture.GameCaptureUI
 
 			// Update control state.
 
-			textBoxTagsGame.Enabled				= aqo;
-			textBoxTagsTitle.Enabled				= aqo;
-			textBoxTagsDescription.Enabled				= aqo;
-			textBoxTagsTags.Enabled				= aqo;
+			textBoxTagsGame.Enabled				= tagControlsEnabled;
+			textBoxTagsTitle.Enabled				= tagControlsEnabled;
+			textBoxTagsDescription.Enabled				= tagControlsEnabled;
+			textBoxTagsTags.Enabled				= tagControlsEnabled;
 
 			// Blending is turned off while Enabled changes and turned back on afterwards, so the
 			// change applies at once.
 			buttonMore.EnableBlend	= false;
-			buttonMore.Enabled		= aqo;
+			buttonMore.Enabled		= tagControlsEnabled;
 			buttonMore.EnableBlend	= true;
 
 			// When the capture sidebar is not the active one, the edit state is sent again so the
@@ -186,7 +186,7 @@ namespace GameCapture.GameCaptureUI
 			description		= "";			if (textBoxTagsDescription           != null) description	= textBoxTagsDescription          .TextBoxText;
 			tags			= "";			if (textBoxTagsTags           != null) tags				= textBoxTagsTags          .TokenText;
 			deviceName													  = "";			if (labelDeviceName           != null) deviceName		= labelDeviceName          .Text;
-			outputFormat                                                  = avq;
+			outputFormat                                                  = _outputFormat;
 		}
 
 		private void UpdateAutoCompletionStrings()
@@ -305,10 +305,10 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			// Only managed disposal releases aqs; the base class then does its own cleanup.
-			if (disposing && (aqs != null))
+			// Only managed disposal releases components; the base class then does its own cleanup.
+			if (disposing && (components != null))
 			{
-				aqs.Dispose();
+				components.Dispose();
 			}
 			base.Dispose(disposing);
 		}

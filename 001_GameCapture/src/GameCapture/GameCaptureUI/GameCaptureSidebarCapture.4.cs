@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(avp);
+                return GetFormatString_Short(_inputFormat);
             }
         }
 
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(avq);
+                return GetFormatString_Short(_outputFormat);
             }
         }
 
@@ -43,7 +43,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avq;
+                return _outputFormat;
             }
         }
 
@@ -51,7 +51,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avq.frameRate;
+                return _outputFormat.frameRate;
             }
         }
 
@@ -59,7 +59,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avp.frameRate;
+                return _inputFormat.frameRate;
             }
         }
 
@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avp.isInterlaced;
+                return _inputFormat.isInterlaced;
             }
         }
 
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avo;
+                return _videoSignalState;
             }
         }
         
@@ -252,9 +252,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = avv.Input;
-            popoverDeviceInfo.Output = avv.Output;
-            popoverDeviceInfo.Audio  = avv.Audio;
+            popoverDeviceInfo.Input  = _popoverDeviceInfoData.Input;
+            popoverDeviceInfo.Output = _popoverDeviceInfoData.Output;
+            popoverDeviceInfo.Audio  = _popoverDeviceInfoData.Audio;
             
             // Sidebar auto-hide and fullscreen stay off while a popover is open; the close handler
             // turns both back on.
@@ -271,9 +271,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = avv.Input;
-            popoverDeviceInfo.Output = avv.Output;
-            popoverDeviceInfo.Audio  = avv.Audio;
+            popoverDeviceInfo.Input  = _popoverDeviceInfoData.Input;
+            popoverDeviceInfo.Output = _popoverDeviceInfoData.Output;
+            popoverDeviceInfo.Audio  = _popoverDeviceInfoData.Audio;
             
             MainForm.AutoHideSidebar = false;
             _popoverDeviceInfo = new PopoverWindow(popoverDeviceInfo, popoverDeviceInfo_PopoverClosed);
@@ -487,7 +487,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The field is written on the calling thread before the UI refresh is posted; a
                 // failed response keeps the previous format.
-                avq = response.format;
+                _outputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -501,7 +501,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate() 
             {
                 // Assigned inside the posted delegate, so the field changes only on the UI thread.
-                avo = videoSignalState;
+                _videoSignalState = videoSignalState;
                 UpdateDeviceInfo();
             }
             );
@@ -512,7 +512,7 @@ namespace GameCapture.GameCaptureUI
             bool success = response.success;
             if (success)
             {
-                avp = response.format;
+                _inputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();

@@ -337,15 +337,15 @@ namespace GameCapture.GameCaptureUI
 				CheckDeviceVersion(deviceIdx);
 			};
 
-			// When avx is set, the current device is released first. Starting the new one is then
+			// When releaseDeviceBeforeSelect is set, the current device is released first. Starting the new one is then
 			// deferred to a timer instead of running inline.
-			if (avx)
+			if (releaseDeviceBeforeSelect)
 			{
 				if (comboBoxDeviceSelection != null && comboBoxDeviceSelection.Visible)
 				{
 					// The combo stays disabled while the switch is pending, so that a second
 					// selection cannot start another release during it.
-					avy = true;
+					deviceSwitchPending = true;
 					comboBoxDeviceSelection.Enabled = false;
 				}
 
@@ -597,7 +597,7 @@ namespace GameCapture.GameCaptureUI
 			if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
 				resolutionText = Loc.GetString("GC__DEVICE_UNSUPPORTED");
-				avv.Reset();
+				_popoverDeviceInfoData.Reset();
 			}
 			else
 			{
@@ -605,34 +605,34 @@ namespace GameCapture.GameCaptureUI
 				// initialization, then preview, then signal state.
 				if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 				{
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 					showNoDevice = true;
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
 				{
 					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
 				{
 					resolutionText = Loc.GetString("STARTING_PREVIEW");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.DeviceInUse)
+				else if (_videoSignalState == VideoCapture_VideoSignalState.DeviceInUse)
 				{
 					resolutionText = Loc.GetString("TILE_STATE_VIDEO_DEVICE_IN_USE");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.Usb3Required)
+				else if (_videoSignalState == VideoCapture_VideoSignalState.Usb3Required)
 				{
 					resolutionText = Loc.GetString("USB3_REQUIRED");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || avp.videoWidth <= 0 || avq.videoWidth <= 0)
+				else if (_videoSignalState != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || _inputFormat.videoWidth <= 0 || _outputFormat.videoWidth <= 0)
 				{
 					resolutionText = Loc.GetString("GC__NO_SIGNAL");
 
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 					showNoSignalNotification = true;
 					showDeviceTooltip = true;
 
@@ -640,16 +640,16 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					GetDeviceInfoText(avp, avq, out avv.Input, out avv.Output, out avv.Audio);
+					GetDeviceInfoText(_inputFormat, _outputFormat, out _popoverDeviceInfoData.Input, out _popoverDeviceInfoData.Output, out _popoverDeviceInfoData.Audio);
 
-					if (640 == avq.videoWidth && 480 == avq.videoHeight)
-						resolutionText = avq.videoWidth + "p";
+					if (640 == _outputFormat.videoWidth && 480 == _outputFormat.videoHeight)
+						resolutionText = _outputFormat.videoWidth + "p";
 
-					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", avq.videoHeight,
-													 avq.isInterlaced ? "i" : "p",
-													 Math.Round(avq.frameRate));
+					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", _outputFormat.videoHeight,
+													 _outputFormat.isInterlaced ? "i" : "p",
+													 Math.Round(_outputFormat.frameRate));
 
-					if (avp.hdcpProtected)
+					if (_inputFormat.hdcpProtected)
 					{
 						// HDCP notices are suppressed for iPad and iPhone inputs even when the
 						// stream is protected.
@@ -727,23 +727,23 @@ namespace GameCapture.GameCaptureUI
 			if (VideoWindow != null)
 			{
 				string inputFormat = "";
-				if (avp.frameRate > 0)
+				if (_inputFormat.frameRate > 0)
 				{
-					inputFormat = avp.videoHeight.ToString();
-					inputFormat += avp.isInterlaced ? "i" : "p";
+					inputFormat = _inputFormat.videoHeight.ToString();
+					inputFormat += _inputFormat.isInterlaced ? "i" : "p";
 					// This tests for a whole frame rate to two decimals. 60.0 gives 6000 % 100 = 0
 					// and uses the integer format. 59.94 gives 5994 % 100 = 94 and uses the
 					// general format.
-					if (0 == (avp.frameRate * 100) % 100)
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), avp.frameRate) + ")";
+					if (0 == (_inputFormat.frameRate * 100) % 100)
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), _inputFormat.frameRate) + ")";
 					else
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), avp.frameRate) + ")";
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), _inputFormat.frameRate) + ")";
 				}
 				else
 				{
 					// With no frame rate, the width and height are shown instead, for example
 					// "0×0" before a signal arrives.
-					inputFormat = avp.videoWidth.ToString() + "×" + avp.videoHeight.ToString();
+					inputFormat = _inputFormat.videoWidth.ToString() + "×" + _inputFormat.videoHeight.ToString();
 				}
 				VideoWindow.InputFormatString = inputFormat;
 			}
@@ -755,7 +755,7 @@ namespace GameCapture.GameCaptureUI
 			labelFrameDrops.Visible = showFrameDrops;
 
 			// The sound panel is shown as Off unless sound capture is running.
-			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
+			UpdateSoundCapturePanel(soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
 		}
 
 		public void GetDeviceInfoText(VideoCapture_Format inputFormt, VideoCapture_Format outputFormat, out string input, out string output, out string audio)

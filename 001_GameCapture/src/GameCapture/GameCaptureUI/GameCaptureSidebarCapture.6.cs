@@ -66,7 +66,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Picks the preview's aspect ratio. For game, desktop and other inputs with cropping on,
         /// the ratio left after cropping is snapped to 4:3 or 16:9. Every other case uses the
-        /// requested ratio as it is. The requested ratio is always stored in avz, so UpdateCropping
+        /// requested ratio as it is. The requested ratio is always stored in requestedAspectRatio, so UpdateCropping
         /// can work it out again later.
         /// </summary>
         private void SetVideoPanelAspectRatio(VideoCapture_AspectRatio aspectRatio)
@@ -122,14 +122,14 @@ namespace GameCapture.GameCaptureUI
 
             // Keeps the requested ratio, not the snapped one, so repeated cropping changes always
             // start from the device ratio.
-            avz = aspectRatio;
+            requestedAspectRatio = aspectRatio;
         }
 
         public void UpdateCropping()
         {
             // The aspect ratio is worked out again before the preview gets the new cropping
             // values, so the window shape and the crop change together.
-            SetVideoPanelAspectRatio(avz);
+            SetVideoPanelAspectRatio(requestedAspectRatio);
 
             if (Game.Settings != null)
             {
@@ -223,11 +223,11 @@ namespace GameCapture.GameCaptureUI
 
         #region Dubbing
 
-        public bool CanLiveComment { get { return awc; } }
+        public bool CanLiveComment { get { return canLiveComment; } }
         public float[] DubbingAudioPeakDb_left { get { return dubbingAudioPeakDbLeft; } }
         public float[] DubbingAudioPeakDb_right { get { return dubbingAudioPeakDbRight; } }
-        public string AudioInputName { get { return awf; } }
-        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return awi; } }
+        public string AudioInputName { get { return audioInputName; } }
+        public List<VIDEO_CAPTURE_AUDIO_ENDPOINT> AudioInputs { get { return audioInputs; } }
         /// <summary>
         /// Commentary counts as low latency when the current device's delay is under 60 ms.
         /// </summary>
@@ -251,13 +251,13 @@ namespace GameCapture.GameCaptureUI
             this.progressBarVirtualAudioRight.Maximum = 100 * (int)(-GameCaptureGlobals.TransformFromDecibel(GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB) + 1);
             panelDubbing.Size = new Size(panelDubbing.Width, 158);
 
-            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (awk.SoundCaptureIsRunning) ? awk.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
+            Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode soundCaptureMode = (soundCaptureLinker.SoundCaptureIsRunning) ? soundCaptureLinker.SelectedMode : Obvoto.BaseClasses.GameCaptureSoundCaptureLinker.SoundCaptureMode.none;
 
             UpdateSoundCapturePanel(soundCaptureMode);
             UpdateAudioOutput(soundCaptureMode);
 
             // no value change while init
-            awa = true;
+            dubbingInitializing = true;
 
             if (Game.Settings != null)
             {
@@ -273,7 +273,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // value change ready
-            awa = false;
+            dubbingInitializing = false;
 
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing inited");
@@ -285,12 +285,12 @@ namespace GameCapture.GameCaptureUI
             Game.ToolTips.SetToolTip(buttonVirtualAudioSettings, Loc.GetString("#Tooltip_Dubbing_AddGameAudio_Settings"));
             Game.ToolTips.SetToolTip(buttonLiveCommentarySettings, Loc.GetString("#Tooltip_Dubbing_Settings"));
 
-            // awk must be subscribed before Start, so setting changes raised while it starts are
+            // soundCaptureLinker must be subscribed before Start, so setting changes raised while it starts are
             // not missed.
-            awh = awk.SelectedAudioInput;
+            soundCaptureAudioInput = soundCaptureLinker.SelectedAudioInput;
 
-            awk.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
-            awk.Start();
+            soundCaptureLinker.SettingsChanged += new EventHandler(gcLinkerSettingsChanged);
+            soundCaptureLinker.Start();
         }
 
         private void ReleaseControls_Dubbing()
@@ -300,8 +300,8 @@ namespace GameCapture.GameCaptureUI
 
             // Unsubscribing with a new delegate instance works because delegate equality compares
             // target and method.
-            awk.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
-            awk.Stop();
+            soundCaptureLinker.SettingsChanged -= new EventHandler(gcLinkerSettingsChanged);
+            soundCaptureLinker.Stop();
         }
 
         private void InitApi_Dubbing()
@@ -332,10 +332,10 @@ namespace GameCapture.GameCaptureUI
 
         private void comboBoxDubbingAudioInput_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (awa) return;
-            // awb is set while the device list is rebuilt, so filling the combo box does not
+            if (dubbingInitializing) return;
+            // ignoreDubbingInputSelection is set while the device list is rebuilt, so filling the combo box does not
             // switch the input.
-            if (awb) return;
+            if (ignoreDubbingInputSelection) return;
             if (comboBoxDubbingAudioInput.SelectedItem == null) return;
 
             ComboBoxDubbingItem dubbingItem = comboBoxDubbingAudioInput.SelectedItem as ComboBoxDubbingItem;
@@ -346,7 +346,7 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarDubbing_ValueChanged(object sender, EventArgs e)
         {
-            if (awa) return;
+            if (dubbingInitializing) return;
 
             if (Game.Settings != null)
             {
@@ -360,12 +360,12 @@ namespace GameCapture.GameCaptureUI
 
         public void trackBarSoundCaptureGain_ValueChanged(object sender, EventArgs e)
         {
-            if (awa) return;
+            if (dubbingInitializing) return;
 
             if (Game.Settings != null)
             {
-                if (!string.IsNullOrEmpty(awg))
-                    Game.Settings.SetAudioDubbing_InputGainDb(awg, (int)trackBarVAGain.Value);
+                if (!string.IsNullOrEmpty(virtualAudioDeviceId))
+                    Game.Settings.SetAudioDubbing_InputGainDb(virtualAudioDeviceId, (int)trackBarVAGain.Value);
             }
 
             UpdateControls_Dubbing();
@@ -374,7 +374,7 @@ namespace GameCapture.GameCaptureUI
 
         public void buttonDubbingDucking_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (awa) return;
+            if (dubbingInitializing) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
             if (buttonDubbingDucking == null) return;
@@ -397,7 +397,7 @@ namespace GameCapture.GameCaptureUI
 
         private void buttonCaptureVirtualAudio_MouseClick(object sender, WF.MouseEventArgs e)
         {
-            if (awa) return;
+            if (dubbingInitializing) return;
 
             if (e.Button != WF.MouseButtons.Left) return;
             if (buttonCaptureVirtualAudio == null) return;
@@ -450,8 +450,8 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != WF.MouseButtons.Left) return;
             if (buttonLiveCommentarySettings == null) return;
             if (buttonLiveCommentarySettings.Parent == null) return;
-            // Only one settings popover at a time; awj is cleared again when it closes.
-            if (awj != null) return;
+            // Only one settings popover at a time; popoverLiveCommentarySettings is cleared again when it closes.
+            if (popoverLiveCommentarySettings != null) return;
 
             // Holding Ctrl alone while clicking opens the popover with local control; any other
             // modifier combination does not.
@@ -463,20 +463,20 @@ namespace GameCapture.GameCaptureUI
             // The sidebar auto-hide and fullscreen are turned off while the popover is open and
             // turned back on in the close handler.
             Game.UiManager.AutoHideSidebar = false;
-            awj = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
+            popoverLiveCommentarySettings = new PopoverWindow(settings, new EventHandler(popoverLiveCommentarySettings_PopoverClosed));
             MainForm.AllowFullscreen = false;
 
-            awj.Show(buttonLiveCommentarySettings, null);
+            popoverLiveCommentarySettings.Show(buttonLiveCommentarySettings, null);
         }
 
         private void popoverLiveCommentarySettings_PopoverClosed(object sender, EventArgs e)
         {
             // The close handler acts only when the sender is exactly the commentary settings
-            // popover; for any other sender awj and fullscreen stay as they are.
+            // popover; for any other sender popoverLiveCommentarySettings and fullscreen stay as they are.
             if (sender.GetType() != typeof(GameCapture.Controls.WPF.PopoverLiveCommentarySettings)) return;
             {
                 GameCapture.Controls.WPF.PopoverLiveCommentarySettings settings = (GameCapture.Controls.WPF.PopoverLiveCommentarySettings)sender;
-                awj = null;
+                popoverLiveCommentarySettings = null;
                 MainForm.AllowFullscreen = true;
             }
 
@@ -592,8 +592,8 @@ namespace GameCapture.GameCaptureUI
         {
             // The list is copied before sorting so the caller's list is left as it is. Sorting is
             // by input name, and CompareTo throws if an InputName is null.
-            awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
-            awi.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
+            audioInputs = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>(deviceList);
+            audioInputs.Sort(delegate(VIDEO_CAPTURE_AUDIO_ENDPOINT device1, VIDEO_CAPTURE_AUDIO_ENDPOINT device2)
             {
                 return device1.InputName.CompareTo(device2.InputName);
             });
@@ -603,7 +603,7 @@ namespace GameCapture.GameCaptureUI
                 if (comboBoxDubbingAudioInput == null) return;
 
                 // no selection handling while updating
-                awb = true;
+                ignoreDubbingInputSelection = true;
 
                 comboBoxDubbingAudioInput.SuspendLayout();
                 comboBoxDubbingAudioInput.Items.Clear();
@@ -611,15 +611,15 @@ namespace GameCapture.GameCaptureUI
                 // discover settingsSelectedDeviceIndex
                 int settingsSelectedDeviceIndex = 0;
 
-                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.awi)
+                foreach (VIDEO_CAPTURE_AUDIO_ENDPOINT device in this.audioInputs)
                 {
                     // The virtual audio device is kept out of the microphone list; its id is
-                    // stored in awg for the sound capture gain instead. If several devices match,
+                    // stored in virtualAudioDeviceId for the sound capture gain instead. If several devices match,
                     // the last one wins.
                     if (device.DeviceName.ToLower().IndexOf(GameCaptureGlobals.EVAD_NAME.ToLower()) >= 0)
                     {
                         // Exclude the virtual audio device
-                        awg = device.Id;
+                        virtualAudioDeviceId = device.Id;
                         continue;
                     }
                     
@@ -653,7 +653,7 @@ namespace GameCapture.GameCaptureUI
                             Game.Settings.AudioDubbing_Enable = false;
                         }
 
-                        awf = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
+                        audioInputName = dubbingItem.ToString(); // cache Audio Input name for GetDubbingDescription()
                         trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(dubbingItem.device.Id);
                     }
                 }
@@ -664,7 +664,7 @@ namespace GameCapture.GameCaptureUI
                     comboBoxDubbingAudioInput.Items.Add(Loc.GetString("#Dubbing_NoAudioInput"));
                     comboBoxDubbingAudioInput.SelectedIndex = 0;
 
-                    awf = "";
+                    audioInputName = "";
 
                     if (Game.CaptureStateManager.HasState(StateCapture.Dubbing))
                     {
@@ -684,7 +684,7 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 // value change ready
-                awb = false;
+                ignoreDubbingInputSelection = false;
             }));
         }
 

@@ -27,15 +27,15 @@ namespace GameCapture.GameCaptureUI
     {
         void gcLinkerSettingsChanged(object sender, EventArgs e)
         {
-            string newInput = awk.SelectedAudioInput;
-            awh = newInput;
-            bool linkedMode = (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
+            string newInput = soundCaptureLinker.SelectedAudioInput;
+            soundCaptureAudioInput = newInput;
+            bool linkedMode = (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
             if (linkedMode)
             {
                 // Stopping and then starting the virtual audio track applies the new sound capture
                 // input to a capture already running. Nothing is restarted when virtual audio is
                 // not active.
-                if (!awk.SelectedMode.Equals(awh) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
+                if (!soundCaptureLinker.SelectedMode.Equals(soundCaptureAudioInput) && Game.CaptureStateManager.HasState(StateCapture.VirtualAudio))
                 {
                     string eventType = String.Format(Resources.Strings.UsageStatistics_SoundCaptureEventType_Audio, "Mode Change");
                     StopMixingTrack(VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO, true, eventType);
@@ -45,7 +45,7 @@ namespace GameCapture.GameCaptureUI
 
             // Downstream updates treat a sound capture that is not running as Disabled, whatever
             // mode is selected.
-            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
+            GameCaptureSoundCaptureLinker.SoundCaptureMode newMode2 = soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Disabled;
             // Marshalled with BeginInvoke because the linker can raise this event off the UI
             // thread, and the control update touches Windows Forms controls.
             BeginInvoke((MethodInvoker)delegate {
@@ -89,9 +89,9 @@ namespace GameCapture.GameCaptureUI
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
             {
-                if (!newMode.Equals(awh))
+                if (!newMode.Equals(soundCaptureAudioInput))
                 {
-                    Game.Settings.Application_AudioOutputIdAutomatic = awk.DefaultAudioOutput;
+                    Game.Settings.Application_AudioOutputIdAutomatic = soundCaptureLinker.DefaultAudioOutput;
                     Game.VideoCaptureApi.Audio_SetAudioOutput(Game.Settings.Application_AudioOutputId);
                 }
             }
@@ -112,7 +112,7 @@ namespace GameCapture.GameCaptureUI
             // input below is skipped.
             UpdateMixingTrack(trackId, true);
             
-            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
 			{
                 var settings = new VIDEO_CAPTURE_AUDIOTRACK_SETTINGS();
 				// The settings are built for virtual audio first so that delays, buffers and
@@ -121,7 +121,7 @@ namespace GameCapture.GameCaptureUI
 				if (InitializeMixerSettingsForTrack(trackId, ref settings))
 				{
 					settings.TrackId = VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT;
-					settings.EndpointId = awk.SelectedAudioInput;
+					settings.EndpointId = soundCaptureLinker.SelectedAudioInput;
 					// Fixed gain of 1 dB for the linked input; the virtual audio gain slider is
 					// not applied to it.
 					settings.InputGainDb = 1;
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.Dubbing_Stop(trackId);
 
-            if ((awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
+            if ((soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset) && VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO == trackId)
             {
                 Game.VideoCaptureApi.Dubbing_Stop(VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE_INPUT);
             }
@@ -237,9 +237,9 @@ namespace GameCapture.GameCaptureUI
                     }
                     break;
                 case VIDEO_CAPTURE_MIXER_TRACK.VIRTUAL_AUDIO:
-                    if (!string.IsNullOrEmpty(awg))
+                    if (!string.IsNullOrEmpty(virtualAudioDeviceId))
                     {
-                        settings.EndpointId = awg;
+                        settings.EndpointId = virtualAudioDeviceId;
                         settings.EnableDucking = false; // no ducking for Virtual Audio
                         settings.InputGainDb = (int)trackBarVAGain.Value;
                     }
@@ -298,7 +298,7 @@ namespace GameCapture.GameCaptureUI
             if (dubbingInputListIsAvailable)
                 dubbingInputListIsAvailable = comboBoxDubbingAudioInput.SelectedItem is ComboBoxDubbingItem;
 
-            awc = deviceIsInitialized && dubbingInputListIsAvailable;
+            canLiveComment = deviceIsInitialized && dubbingInputListIsAvailable;
 
             // Blending is turned off while the enabled states change and turned back on at the
             // end, so the intermediate states are not blended.
@@ -312,7 +312,7 @@ namespace GameCapture.GameCaptureUI
 
             // Capture: Virtual Audio
             bool virtualAudioInternalPassthrough = Game.CaptureStateManager.HasState(StateCapture.VirtualAudio);
-            bool virtualAudioDeviceAvailable = awg.Length > 0;
+            bool virtualAudioDeviceAvailable = virtualAudioDeviceId.Length > 0;
             bool addVirtualAudioOptionIsAvailable = widgetVirtualAudio.IsAvailable;
 
             buttonCaptureVirtualAudio.Enabled = deviceIsInitialized && virtualAudioDeviceAvailable;
@@ -331,11 +331,11 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Dubbing track
-            bool inputHasAudio = !string.IsNullOrEmpty(awk.SelectedAudioInput) && !awk.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
-            if (awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
-            bool audioOutputExists = !string.IsNullOrEmpty(awk.SelectedAudioEndpointName) && !awk.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
-            bool isGameMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
-            bool isHeadsetMode = awk.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
+            bool inputHasAudio = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioInput) && !soundCaptureLinker.SelectedAudioInput.ToUpper().Contains("OFF") ? true : false;
+            if (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom) inputHasAudio = true;
+            bool audioOutputExists = !string.IsNullOrEmpty(soundCaptureLinker.SelectedAudioEndpointName) && !soundCaptureLinker.SelectedAudioEndpointName.ToUpper().Contains("OFF") ? true : false;     
+            bool isGameMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game;
+            bool isHeadsetMode = soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset;
             // Warning priority: a missing input or output outside Game mode, then the commentary
             // device being the same as the sound capture input, then it being the same as the
             // current default input. Otherwise the icon is hidden.
@@ -346,9 +346,9 @@ namespace GameCapture.GameCaptureUI
                 if (!inputHasAudio && !audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputAndAudioOutputUnavailable"); // both unavailable
                 else if (!inputHasAudio) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputUnavailable"); // input not ativate
                 else if (!audioOutputExists) warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioOutputUnavailable"); // out not activated
-                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, awk.SelectedMode));
+                Game.ToolTips.SetToolTip(pictureBoxWarning, String.Format(warningText, soundCaptureLinker.SelectedMode));
             }
-            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(awk.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
+            else if ((isGameMode || isHeadsetMode) && Game.Settings.AudioDubbing_SelectedDeviceId.Equals(soundCaptureLinker.SelectedAudioInput) && Game.CaptureStateManager.HasState(StateCapture.Dubbing) && Game.Settings.AudioDubbing_CaptureVirtualAudioDriver)
             {
                 pictureBoxWarning.Show();
                 string warningText = Obvoto.BaseClasses.Localization.Loc.GetString("SidebarControl_Dubbing_AudioInputIsVirtualAudio");
@@ -457,9 +457,9 @@ namespace GameCapture.GameCaptureUI
         {
             if (trackBarVAGain == null) return;
             if (Game.Settings == null) return;
-            if (string.IsNullOrEmpty(awg)) return;
+            if (string.IsNullOrEmpty(virtualAudioDeviceId)) return;
 
-            int gain = Game.Settings.GetAudioDubbing_InputGainDb(awg);
+            int gain = Game.Settings.GetAudioDubbing_InputGainDb(virtualAudioDeviceId);
             // Assigning the slider only on a real change avoids raising its change handlers again
             // with the same value.
             if ((int)trackBarVAGain.Value != gain && gain >= trackBarVAGain.Minimum && gain <= trackBarVAGain.Maximum)
@@ -480,7 +480,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // The flag stays set while the combo box selection is changed in code, and is
                 // cleared straight after the loop.
-                this.awb = true;
+                this.ignoreDubbingInputSelection = true;
 
                 if (comboBoxDubbingAudioInput != null)
                 {
@@ -493,14 +493,14 @@ namespace GameCapture.GameCaptureUI
                         }
                     }
                 }
-                this.awb = false;
+                this.ignoreDubbingInputSelection = false;
             }
 
             // Order matters: this saves under the old device id, so it must run before the id is
             // replaced.
             Game.Settings.SetAudioDubbing_InputGainDb(Game.Settings.AudioDubbing_SelectedDeviceId, (int)trackBarDubbingGain.Value);
             Game.Settings.AudioDubbing_SelectedDeviceId = uniqueIdentifier;
-            awf = name;
+            audioInputName = name;
             trackBarDubbingGain.Value = Game.Settings.GetAudioDubbing_InputGainDb(uniqueIdentifier);
 
             UpdateControls_Dubbing();

@@ -666,9 +666,9 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Contains all controls.
         /// </summary>
-        private IContainer aqs = null;
-        private VideoCapture_VideoSignalState avo = VideoCapture_VideoSignalState.Lost;
-        private VideoCapture_Format avp = new VideoCapture_Format();
+        private IContainer components = null;
+        private VideoCapture_VideoSignalState _videoSignalState = VideoCapture_VideoSignalState.Lost;
+        private VideoCapture_Format _inputFormat = new VideoCapture_Format();
         private VideoCapture_Format lastVideoFormat = new VideoCapture_Format();
 
         /// <summary>
@@ -713,7 +713,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The current aspect ratio.
         /// </summary>
-        private VideoCapture_AspectRatio avz = VideoCapture_AspectRatio.Format_16_9;
+        private VideoCapture_AspectRatio requestedAspectRatio = VideoCapture_AspectRatio.Format_16_9;
 
         /// <summary>
         /// Indicates whether we should listen to layout change events in the initialization phase.
@@ -746,7 +746,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private string diskSpaceWarningPath = "";
         private string diskSpaceInfo = "";
-        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
+        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> audioInputs = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
 
         /// <summary>
         /// Displays hotkeys when no layout is configured
@@ -756,7 +756,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Sync sound source widget to capture driver device.
         /// </summary>
-        private GameCaptureSoundCaptureLinker awk = new GameCaptureSoundCaptureLinker();
+        private GameCaptureSoundCaptureLinker soundCaptureLinker = new GameCaptureSoundCaptureLinker();
         private static int sharedCounter;
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private RestreamIoManager restreamIoManager = null;
 
-        private StringDelegate aww = null;
+        private StringDelegate m_AccessTokenValidatedDelegate = null;
 
         /// <summary>
         /// Indicates whether to keep the YouTube Streaming streaming session.
@@ -846,19 +846,19 @@ namespace GameCapture.GameCaptureUI
         private string m_FacebookDestinationId = "";
         private int m_FacebookMaximumDurationSeconds = 0;
         private IImageComboBox toolStripSelectAudioFormat = new wpfImageComboBox();
-        private bool aqo = true;
+        private bool tagControlsEnabled = true;
         private bool capture_device = false;
-        private bool avx = false;
-        private bool avy = false;
+        private bool releaseDeviceBeforeSelect = false;
+        private bool deviceSwitchPending = false;
         private bool suppressUpdateDeviceSelection = false;
         private bool _p2p4kMode = false;
         private bool _windows10PowerModeChanging = false;
-        private VideoCapture_Format avq = new VideoCapture_Format();
+        private VideoCapture_Format _outputFormat = new VideoCapture_Format();
         private int _averageFrameRate = -1;
-        private PopoverDeviceInfoData avv = new PopoverDeviceInfoData();
+        private PopoverDeviceInfoData _popoverDeviceInfoData = new PopoverDeviceInfoData();
         private PopoverWindow _popoverDeviceInfo = null;
         private PopoverWindow _popoverLowFpsWarning = null;
-        private PopoverWindow awj = null;
+        private PopoverWindow popoverLiveCommentarySettings = null;
         private PopoverWindow m_popoverStreamingSettings = null;
         private PopoverWindow S_popoverStreamingAccount = null;
         private System.Windows.Forms.Timer timerStatisticsOverlay = null;
@@ -866,15 +866,15 @@ namespace GameCapture.GameCaptureUI
         private System.Windows.Forms.Timer S_timerStreamingServerTooltip = null;
         private object selectAudioFormatMethodLockObject = new object();
 
-        private bool awa = false;
-        private bool awb = false;
-        private bool awc = false;
+        private bool dubbingInitializing = false;
+        private bool ignoreDubbingInputSelection = false;
+        private bool canLiveComment = false;
         // one slot per mixer track of the level message (0 to 6)
         private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
         private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
-        private string awf = "";
-        private string awg = "";
-        private string awh = "";
+        private string audioInputName = "";
+        private string virtualAudioDeviceId = "";
+        private string soundCaptureAudioInput = "";
 
         private static int ConnectionCheckTimeout;
         private static bool s_bCachingStreamingServers;
