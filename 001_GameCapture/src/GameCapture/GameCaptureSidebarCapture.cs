@@ -24,7 +24,7 @@ namespace GameCapture
     {
         public partial class GameCaptureSidebarCapture : GameCaptureSidebarBase
         {
-			private sealed partial class eh
+			private sealed partial class StreamingLoginHandler
 			{
 				/// <summary>
 				/// Stores a refreshed access token for the account that is being logged in.
@@ -32,13 +32,13 @@ namespace GameCapture
 				/// <param name="newToken">The new token.</param>
 				internal void OnAccessTokenRefreshed(string newToken)
 				{
-					// Only the entry whose displayName matches bdt gets the new token; if none
+					// Only the entry whose displayName matches loginDisplayName gets the new token; if none
 					// matches, the list is written back unchanged and listeners still receive
 					// newToken.
-					List<Common.AccessToken> accessTokens = bdz.GetStreamingAccessTokens(bds);
+					List<Common.AccessToken> accessTokens = sidebar.GetStreamingAccessTokens(provider);
 					for (int i = 0; i < accessTokens.Count; i++)
 					{
-						if (accessTokens[i].displayName == bdt)
+						if (accessTokens[i].displayName == loginDisplayName)
 						{
 							// The refresh token is passed as null, while name and displayName are
 							// carried over so the entry keeps identifying the same account.
@@ -46,10 +46,10 @@ namespace GameCapture
 							break;
 						}
 					}
-					bdz.SetStreamingAccessTokens(bds, accessTokens);
+					sidebar.SetStreamingAccessTokens(provider, accessTokens);
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
-					if (bdz.StreamingTokenChanged != null)
-						bdz.StreamingTokenChanged.Invoke(newToken);
+					if (sidebar.StreamingTokenChanged != null)
+						sidebar.StreamingTokenChanged.Invoke(newToken);
 				}
 
 				/// <summary>
@@ -62,14 +62,14 @@ namespace GameCapture
 					if (accessGranted)
 					{
 						App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access granted");
-						if (bdz.StreamingTokenChanged != null)
+						if (sidebar.StreamingTokenChanged != null)
 						{
-							// An empty token is still reported as a token when bdv is set;
+							// An empty token is still reported as a token when allowEmptyToken is set;
 							// otherwise listeners receive null rather than an empty string.
-							if (!string.IsNullOrEmpty(bdu) || bdv)
-								bdz.StreamingTokenChanged.Invoke(bdu);
+							if (!string.IsNullOrEmpty(decryptedToken) || allowEmptyToken)
+								sidebar.StreamingTokenChanged.Invoke(decryptedToken);
 							else
-								bdz.StreamingTokenChanged.Invoke(null);
+								sidebar.StreamingTokenChanged.Invoke(null);
 						}
 						return;
 					}
@@ -77,13 +77,13 @@ namespace GameCapture
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access not granted, login required");
 					HttpStatusDelegate connectionCallback = new HttpStatusDelegate(OnConnectionChecked);
 					// The reachability check is skipped when there is no authorisation URL or when
-					// bdy is set; the callback is then run with OK so the login dialog opens
+					// useAlternateTwitchLogin is set; the callback is then run with OK so the login dialog opens
 					// either way.
-					if (!string.IsNullOrEmpty(bdx.AuthorisationUrl) && !bdy)
+					if (!string.IsNullOrEmpty(streamingManager.AuthorisationUrl) && !useAlternateTwitchLogin)
 					{
-						App.VideoCapture.TraceLine(TraceLevel.Info, "Checking connection to " + bdx.AuthorisationUrl);
+						App.VideoCapture.TraceLine(TraceLevel.Info, "Checking connection to " + streamingManager.AuthorisationUrl);
 						Common connectionCheck = new Common();
-						connectionCheck.ConnectionAvailableAsync(bdx.AuthorisationUrl, GameCaptureSidebarCapture.ConnectionCheckTimeout, connectionCallback, null);
+						connectionCheck.ConnectionAvailableAsync(streamingManager.AuthorisationUrl, GameCaptureSidebarCapture.ConnectionCheckTimeout, connectionCallback, null);
 					}
 					else
 					{
@@ -101,7 +101,7 @@ namespace GameCapture
 					// The completion handler is assigned after the check is started, but before
 					// any login dialog can run, because the dialog is opened later through
 					// BeginInvoke.
-					bdx.AccessTokenCompleted = new AccessTokenDelegate(OnAccessTokenCompleted);
+					streamingManager.AccessTokenCompleted = new AccessTokenDelegate(OnAccessTokenCompleted);
 				}
 
 				/// <summary>
@@ -115,17 +115,17 @@ namespace GameCapture
 						App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming service reachable, opening login");
 						// The connection callback can arrive on a background thread, so the dialog
 						// is marshalled onto the control's UI thread.
-						bdz.BeginInvoke(new MethodInvoker(ShowLoginDialog));
+						sidebar.BeginInvoke(new MethodInvoker(ShowLoginDialog));
 						return;
 					}
 
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming service not reachable, HTTP status: " + (int)statusCode);
 					// Listeners learn about the failure right away with null; the message box
 					// follows later on the UI thread.
-					if (bdz.StreamingTokenChanged != null)
-						bdz.StreamingTokenChanged.Invoke(null);
+					if (sidebar.StreamingTokenChanged != null)
+						sidebar.StreamingTokenChanged.Invoke(null);
 
-					bdz.BeginInvoke(new MethodInvoker(() =>
+					sidebar.BeginInvoke(new MethodInvoker(() =>
 					{
 						// Shows the status both as a number and as a name, for example "404 -
 						// NotFound".
@@ -140,16 +140,16 @@ namespace GameCapture
 				/// </summary>
 				internal void ShowLoginDialog()
 				{
-					if (bdw)
+					if (useUstreamLogin)
 					{
-						ComboBoxStreamingItem selectedUstreamItem = bdz.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
+						ComboBoxStreamingItem selectedUstreamItem = sidebar.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
 						if (selectedUstreamItem != null)
 						{
 							string clientKey = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_KEY, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
 							string clientSecret = Encryption.DecryptString(GameCaptureGlobals.USTREAM_CLIENT_SECRET, GameCaptureGlobals.USTREAM_ENCRYPTION_KEY);
 							FormUstreamStreaming loginForm = new FormUstreamStreaming(App.UserMessageOwner, GameCaptureGlobals.PRODUCT_NAME_LONG, clientKey,
 								clientSecret);
-							loginForm.SetRightToLeft(bdz.RightToLeft);
+							loginForm.SetRightToLeft(sidebar.RightToLeft);
 							loginForm.OnMoreInfoClicked += () => { App.OpenHelpUrl(HelpLinkType.UstreamStreamingAdd, Loc.GetLanguageCode()); };
 
 							string inOutUserName = selectedUstreamItem.accessToken.name;
@@ -165,13 +165,13 @@ namespace GameCapture
 							DialogResult result = loginForm.ShowDialog(ref inOutUserName, ref inOutChannelUrl, ref inOutAccessToken, ref inOutRefreshToken);
 							if (result == DialogResult.OK)
 							{
-								((UstreamManager)bdx).UpdateToken(selectedUstreamItem.accessToken, inOutRefreshToken, inOutAccessToken, inOutUserName, inOutChannelUrl);
-								bdx.AccessTokenCompleted.Invoke(selectedUstreamItem.accessToken);
+								((UstreamManager)streamingManager).UpdateToken(selectedUstreamItem.accessToken, inOutRefreshToken, inOutAccessToken, inOutUserName, inOutChannelUrl);
+								streamingManager.AccessTokenCompleted.Invoke(selectedUstreamItem.accessToken);
 							}
 							else
 							{
-								if (bdz.StreamingTokenChanged != null)
-									bdz.StreamingTokenChanged.Invoke(null);
+								if (sidebar.StreamingTokenChanged != null)
+									sidebar.StreamingTokenChanged.Invoke(null);
 							}
 							App.Gui.MainForm.PreserveDialogState(false, IntPtr.Zero);
 						}
@@ -180,9 +180,9 @@ namespace GameCapture
 						return;
 					}
 
-					if (bdy)
+					if (useAlternateTwitchLogin)
 					{
-						ComboBoxStreamingItem selectedTwitchItem = bdz.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
+						ComboBoxStreamingItem selectedTwitchItem = sidebar.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
 						if (selectedTwitchItem == null)
 							return;
 
@@ -191,7 +191,7 @@ namespace GameCapture
 						string clientSecret = Encryption.DecryptString(GameCaptureGlobals.TWITCH_CLIENT_SECRET, GameCaptureGlobals.TWITCH_ENCRYPTION_KEY);
 						FormTwitchAlternateLogin loginForm = new FormTwitchAlternateLogin(App.UserMessageOwner, GameCaptureGlobals.PRODUCT_NAME_LONG, clientID,
 								clientSecret, App.ConfigSettings.TwitchTFARegEx, false);
-						loginForm.SetRightToLeft(bdz.RightToLeft);
+						loginForm.SetRightToLeft(sidebar.RightToLeft);
 						loginForm.OnMoreInfoClicked += () => { App.OpenHelpUrl(HelpLinkType.TwitchStreamingAdd, Loc.GetLanguageCode()); };
 
 						string v_streamingToken = selectedTwitchItem.accessToken.name;
@@ -203,10 +203,10 @@ namespace GameCapture
 						DialogResult result = loginForm.ShowDialog(ref v_streamingToken, ref v_streamingTitle, ref useChromiumLogin);
 						if (useChromiumLogin)
 						{
-							result = GameCaptureSidebarCapture.OpenOAuthLoginChromium(bdx, "", () =>
+							result = GameCaptureSidebarCapture.OpenOAuthLoginChromium(streamingManager, "", () =>
 							{
-								if (bdz.StreamingTokenChanged != null)
-									bdz.StreamingTokenChanged.Invoke(null);
+								if (sidebar.StreamingTokenChanged != null)
+									sidebar.StreamingTokenChanged.Invoke(null);
 							});
 							if (result != DialogResult.OK)
 							{
@@ -223,35 +223,35 @@ namespace GameCapture
 							// of the new token.
 							Common.AccessToken a_accessToken = new Common.AccessToken(v_streamingTitle,
 								"twitch.tv", v_streamingToken, v_streamingToken, StreamingManager.STREAMING_ENCRYPTION_KEY);
-							if (bdx.AccessTokenCompleted != null)
-								bdx.AccessTokenCompleted.Invoke(a_accessToken);
+							if (streamingManager.AccessTokenCompleted != null)
+								streamingManager.AccessTokenCompleted.Invoke(a_accessToken);
 						}
 						else
 						{
 							App.VideoCapture.TraceLine(TraceLevel.Info, "Alt. login aborted by user");
-							if (bdz.StreamingTokenChanged != null)
-								bdz.StreamingTokenChanged.Invoke(null);
+							if (sidebar.StreamingTokenChanged != null)
+								sidebar.StreamingTokenChanged.Invoke(null);
 						}
 						App.Gui.MainForm.PreserveDialogState(false, IntPtr.Zero);
 						return;
 					}
 
-					// Twitch without bdy uses the Chromium OAuth window, and every other provider
+					// Twitch without useAlternateTwitchLogin uses the Chromium OAuth window, and every other provider
 					// uses the default one; both report a cancellation as null.
-					if (bds != GameCapture_StreamingProvider.Twitch)
+					if (provider != GameCapture_StreamingProvider.Twitch)
 					{
-						GameCaptureSidebarCapture.OpenOAuthLogin(bdx, "", () =>
+						GameCaptureSidebarCapture.OpenOAuthLogin(streamingManager, "", () =>
 						{
-							if (bdz.StreamingTokenChanged != null)
-								bdz.StreamingTokenChanged.Invoke(null);
+							if (sidebar.StreamingTokenChanged != null)
+								sidebar.StreamingTokenChanged.Invoke(null);
 						});
 					}
 					else
 					{
-						GameCaptureSidebarCapture.OpenOAuthLoginChromium(bdx, "", () =>
+						GameCaptureSidebarCapture.OpenOAuthLoginChromium(streamingManager, "", () =>
 						{
-							if (bdz.StreamingTokenChanged != null)
-								bdz.StreamingTokenChanged.Invoke(null);
+							if (sidebar.StreamingTokenChanged != null)
+								sidebar.StreamingTokenChanged.Invoke(null);
 						});
 					}
 				}
@@ -265,10 +265,10 @@ namespace GameCapture
 					if (accessTokenObj == null)
 						return;
 
-					// This is compared before bdu is overwritten, so an existing account only
+					// This is compared before decryptedToken is overwritten, so an existing account only
 					// refreshes its token and leaves the dropdown as it is.
-					bool sameAccount = accessTokenObj.displayName == bdt;
-					bdu = accessTokenObj.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+					bool sameAccount = accessTokenObj.displayName == loginDisplayName;
+					decryptedToken = accessTokenObj.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
 					if (!sameAccount)
 					{
 						// While streaming, or while streaming is changing state, the selection
@@ -276,12 +276,12 @@ namespace GameCapture
 						// notification below still sends the new token.
 						if (!App.STATE.HasState(StateCapture.Streaming) && !App.STATE.HasState(StateCapture.StreamingTransitioning))
 						{
-							bdz.Invoke(
+							sidebar.Invoke(
 								new MethodInvoker(() =>
 								{
 									// select in dropdown
 									bool newAccount = true;
-									foreach (ComboBoxStreamingItem item in bdz.streamingProviderCombo.Items)
+									foreach (ComboBoxStreamingItem item in sidebar.streamingProviderCombo.Items)
 									{
 										// Placeholder entries with no token are skipped so they
 										// can never match an account.
@@ -289,7 +289,7 @@ namespace GameCapture
 										if (item.accessToken.displayName == accessTokenObj.displayName)
 										{
 											newAccount = false;
-											bdz.streamingProviderCombo.SelectedItem = item;
+											sidebar.streamingProviderCombo.SelectedItem = item;
 											break;
 										}
 									}
@@ -297,14 +297,14 @@ namespace GameCapture
 									{
 										bool allowRemove = false;
 										// create new streaming login
-										if (bdz.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
+										if (sidebar.SelectedStreamingProvider == GameCapture_StreamingProvider.RestreamIo)
 										{
 											allowRemove = true;
 											// A new RestreamIo account is removable only when no
 											// other RestreamIo item is in the list yet.
-											foreach (ComboBoxStreamingItem rtmpProvider in bdz.streamingProviderCombo.Items)
+											foreach (ComboBoxStreamingItem rtmpProvider in sidebar.streamingProviderCombo.Items)
 											{
-												if (rtmpProvider.provider == bdz.SelectedStreamingProvider)
+												if (rtmpProvider.provider == sidebar.SelectedStreamingProvider)
 												{
 													allowRemove = false;
 													break;
@@ -314,30 +314,30 @@ namespace GameCapture
 
 										// Items.Add returns the position of the new item, and that
 										// position is then used to select it.
-										var newItemIndex = bdz.streamingProviderCombo.Items.Add(new ComboBoxStreamingItem(accessTokenObj, bdz.SelectedStreamingProvider, allowRemove));
-										bdz.streamingProviderCombo.SelectedIndex = newItemIndex;
+										var newItemIndex = sidebar.streamingProviderCombo.Items.Add(new ComboBoxStreamingItem(accessTokenObj, sidebar.SelectedStreamingProvider, allowRemove));
+										sidebar.streamingProviderCombo.SelectedIndex = newItemIndex;
 									}
 									// This can only be reached with no selection when the Items
 									// loop finds nothing; it skips the view updates below, which
 									// would otherwise cast null.
-									if (bdz.streamingProviderCombo.SelectedItem == null)
+									if (sidebar.streamingProviderCombo.SelectedItem == null)
 										return;
 
-									if (bdz.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
-										bdz.customRTMPView.SelectedAccount = ((ComboBoxStreamingItem)bdz.streamingProviderCombo.SelectedItem).accessToken;
-									if (bdz.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
-										bdz.ustreamView.SelectedAccount = ((ComboBoxStreamingItem)bdz.streamingProviderCombo.SelectedItem).accessToken;
+									if (sidebar.SelectedStreamingProvider == GameCapture_StreamingProvider.CustomRtmp)
+										sidebar.customRTMPView.SelectedAccount = ((ComboBoxStreamingItem)sidebar.streamingProviderCombo.SelectedItem).accessToken;
+									if (sidebar.SelectedStreamingProvider == GameCapture_StreamingProvider.Ustream)
+										sidebar.ustreamView.SelectedAccount = ((ComboBoxStreamingItem)sidebar.streamingProviderCombo.SelectedItem).accessToken;
 								}));
 						}
 						else
 						{
-							if (bdz.StreamingTokenChanged != null)
-								bdz.StreamingTokenChanged.Invoke("");
+							if (sidebar.StreamingTokenChanged != null)
+								sidebar.StreamingTokenChanged.Invoke("");
 						}
 					}
 
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Updating stored streaming access token");
-					List<Common.AccessToken> accessTokens = bdz.GetStreamingAccessTokens(bds);
+					List<Common.AccessToken> accessTokens = sidebar.GetStreamingAccessTokens(provider);
 					// A stored entry with the same displayName is replaced. A new account is
 					// added to the stored list here.
 					bool stored = false;
@@ -352,22 +352,22 @@ namespace GameCapture
 					}
 					if (!stored)
 						accessTokens.Add(accessTokenObj);
-					bdz.SetStreamingAccessTokens(bds, accessTokens);
+					sidebar.SetStreamingAccessTokens(provider, accessTokens);
 					// This uses Invoke and not BeginInvoke, so the selected item has its new token
 					// before listeners are told. The item is only updated when it holds the same
 					// account, as the selection may not have changed above.
-					bdz.Invoke(
+					sidebar.Invoke(
 						new MethodInvoker(() =>
 						{
-							ComboBoxStreamingItem cboi = bdz.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
+							ComboBoxStreamingItem cboi = sidebar.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
 							if (cboi != null && cboi.accessToken != null && cboi.accessToken.displayName == accessTokenObj.displayName)
 							{
 								cboi.accessToken = accessTokenObj;
 							}
 						}));
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access tokens saved");
-					if (bdz.StreamingTokenChanged != null)
-						bdz.StreamingTokenChanged.Invoke(bdu);
+					if (sidebar.StreamingTokenChanged != null)
+						sidebar.StreamingTokenChanged.Invoke(decryptedToken);
 				}
 			}
         }
