@@ -359,10 +359,10 @@ namespace GameCapture
 					sidebar.Invoke(
 						new MethodInvoker(() =>
 						{
-							ComboBoxStreamingItem cboi = sidebar.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
-							if (cboi != null && cboi.accessToken != null && cboi.accessToken.displayName == accessTokenObj.displayName)
+							ComboBoxStreamingItem selectedItem = sidebar.streamingProviderCombo.SelectedItem as ComboBoxStreamingItem;
+							if (selectedItem != null && selectedItem.accessToken != null && selectedItem.accessToken.displayName == accessTokenObj.displayName)
 							{
-								cboi.accessToken = accessTokenObj;
+								selectedItem.accessToken = accessTokenObj;
 							}
 						}));
 					App.VideoCapture.TraceLine(TraceLevel.Info, "Streaming access tokens saved");

@@ -54,8 +54,8 @@ namespace GameCapture.GameCaptureUI
                             // The code is shown both as a number and as a name, for example
                             // "401/Unauthorized".
                             string code = (int)statusCode + "/" + statusCode.ToString();
-                            string sss = String.Format(Loc.GetString("Login Error - Code: {0}"), code);
-                            Game.UiManager.ShowMessageBox(false, sss, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
+                            string message = String.Format(Loc.GetString("Login Error - Code: {0}"), code);
+                            Game.UiManager.ShowMessageBox(false, message, Loc.GetString("Login Error"), Loc.GetString("OK"), MessageBoxIcon.Error);
                         });
                         return;
                     }

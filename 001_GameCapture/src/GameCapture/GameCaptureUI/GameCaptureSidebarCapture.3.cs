@@ -57,15 +57,15 @@ namespace GameCapture.GameCaptureUI
 
 			// Remove all with the exception of the video window.
 
-			var tmp = new List<WidgetPanel>();
+			var widgetPanels = new List<WidgetPanel>();
 			// The list is copied first because removing controls while enumerating scrollablePanelWidgets.Controls
 			// would change the collection during the loop.
 			foreach (Control c in scrollablePanelWidgets.Controls)
 			{
-				if (c is WidgetPanel) tmp.Add(c as WidgetPanel);
+				if (c is WidgetPanel) widgetPanels.Add(c as WidgetPanel);
 			}
 
-			foreach (WidgetPanel c in tmp)
+			foreach (WidgetPanel c in widgetPanels)
 			{
 				scrollablePanelWidgets.Controls.Remove(c);
 

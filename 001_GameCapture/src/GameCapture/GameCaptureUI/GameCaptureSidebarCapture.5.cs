@@ -154,11 +154,11 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				string str = Loc.GetString("NO_DEVICE_ATTACHED");
+				string noDeviceText = Loc.GetString("NO_DEVICE_ATTACHED");
 
-				if (str != labelDeviceName.Text)
+				if (noDeviceText != labelDeviceName.Text)
 				{
-					labelNoDevice.Text = str;
+					labelNoDevice.Text = noDeviceText;
 				}
 
 				labelNoDevice.Visible = true;

@@ -187,12 +187,12 @@ namespace GameCapture.GameCaptureUI
 			IImageComboBox serverComboBox = m_popoverComboBox;
             if (null == serverComboBox) return;
 
-            object[] obj_array = serverComboBox.ComboBoxItems;
+            object[] comboBoxItems = serverComboBox.ComboBoxItems;
 
-            if (null != obj_array)
+            if (null != comboBoxItems)
             {
                 // Drop down is opened, start response timers for all items
-                foreach (object obj in obj_array)
+                foreach (object obj in comboBoxItems)
                 {
                     StreamingServer server = obj as StreamingServer;
                     if (null != server)
@@ -222,12 +222,12 @@ namespace GameCapture.GameCaptureUI
             {
                 if (null != m_popoverComboBox)
                 {
-                    object[] obj_array = m_popoverComboBox.ComboBoxItems;
+                    object[] comboBoxItems = m_popoverComboBox.ComboBoxItems;
 
-                    if (null != obj_array)
+                    if (null != comboBoxItems)
                     {
                         // Drop down is closed, stop response timers for all items
-                        foreach (object obj in obj_array)
+                        foreach (object obj in comboBoxItems)
                         {
                             // This is a hard cast and not an "as" cast, so any item that is not a
                             // StreamingServer throws here, unlike the "as" check in the open
@@ -715,7 +715,7 @@ namespace GameCapture.GameCaptureUI
             if (selectedStreamingServer == null) return;
             if (String.IsNullOrEmpty(selectedStreamingServer.url_template)) return;
 
-            string text = "";
+            string tooltipText = "";
             string url = "";
 
             bool bSuccess = true;
@@ -726,9 +726,9 @@ namespace GameCapture.GameCaptureUI
                 // Only Twitch fills the text. For other providers the text stays empty, which
                 // clears the tooltip.
                 if (GameCaptureServer.s_server_data_type_best_server == selectedStreamingServer.url_template)
-                    bSuccess = GetFastestServer(out text, out url, true);
+                    bSuccess = GetFastestServer(out tooltipText, out url, true);
                 else
-                    text = selectedStreamingServer.name;
+                    tooltipText = selectedStreamingServer.name;
             }
 
             // If the fastest-server lookup fails, the tooltip keeps its old text instead of being
@@ -745,8 +745,8 @@ namespace GameCapture.GameCaptureUI
                 string strCurrent = Game.ToolTips.GetToolTip(c);
                 // SetToolTip is called only when the text has changed, so the tooltip is not reset
                 // on every tick.
-                if (strCurrent != text)
-                    Game.ToolTips.SetToolTip(c, text);
+                if (strCurrent != tooltipText)
+                    Game.ToolTips.SetToolTip(c, tooltipText);
             }
         }
 	}

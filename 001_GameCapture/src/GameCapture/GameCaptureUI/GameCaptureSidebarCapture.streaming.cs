@@ -436,17 +436,17 @@ namespace GameCapture.GameCaptureUI
 			// 
 			bool useYouTubeLogin = provider == GameCapture_StreamingProvider.YouTube;
 
-			HttpStatusDelegate statusDelegate = delegate( HttpStatusCode w )
+			HttpStatusDelegate statusDelegate = delegate( HttpStatusCode statusCode )
 			{
 				// Called off the UI thread, so it waits for localisation to be loaded before
 				// resolving the status text. A reachable service continues with the login.
 				Loc.Wait();
-				if ( w == HttpStatusCode.OK )
+				if ( statusCode == HttpStatusCode.OK )
 				{
 					OpenOAuthLogin( manager, logoutUrl );
 					return;
 				}
-				string message = string.Format( Loc.GetString( "Streaming_ConnectionError_Message" ), ( (int)w ).ToString() + " - " + w.ToString() );
+				string message = string.Format( Loc.GetString( "Streaming_ConnectionError_Message" ), ( (int)statusCode ).ToString() + " - " + statusCode.ToString() );
 				BeginInvoke( new MethodInvoker( () => Game.UiManager.ShowMessageBox( true, message, Loc.GetString( "Streaming_ConnectionError_Title" ), Loc.GetString( "Common_OK" ), MessageBoxIcon.Hand ) ) );
 			};
 
