@@ -360,8 +360,7 @@ namespace GameCapture.GameCaptureUI
         {            
             BeginInvoke((MethodInvoker)delegate()
             {
-                bool success = response.success;
-                if (success)
+                if (response.success)
                 {
                     Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                     // Cleared here and on release, so a later suspend releases the device only if
@@ -385,8 +384,7 @@ namespace GameCapture.GameCaptureUI
         {            
             // Unlike the initialized handler, the trace and flag reset run on the calling thread;
             // only the reapply is posted.
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
                 Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                 _windows10PowerModeChanging = false;
@@ -482,8 +480,7 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_CaptureGetOutputFormat(VideoCapture_VideoFormatResponse response)
         {
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
                 // The field is written on the calling thread before the UI refresh is posted; a
                 // failed response keeps the previous format.
@@ -509,8 +506,7 @@ namespace GameCapture.GameCaptureUI
         
         private void Api_VideoGetInputFormat(VideoCapture_VideoFormatResponse response)
         {
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
                 _inputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 

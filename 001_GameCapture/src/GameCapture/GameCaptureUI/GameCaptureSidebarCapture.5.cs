@@ -538,16 +538,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (Game.Settings == null) return;
 
-			bool usingStreamingProfile = forStreaming;
-
 			// When streaming needs software transcoding, the device encoder settings are left
 			// untouched.
-			if (usingStreamingProfile && NeedsSoftwareTranscodingForStreaming)
+			if (forStreaming && NeedsSoftwareTranscodingForStreaming)
 			{
 				return;
 			}
 
-			VideoCapture_EncoderSettings settings = GetEncoderSettings(usingStreamingProfile);
+			VideoCapture_EncoderSettings settings = GetEncoderSettings(forStreaming);
 
 			Game.VideoCaptureApi.Capture_SetEncoderSettings(ref settings);
 		}

@@ -475,7 +475,6 @@ namespace GameCapture.GameCaptureUI
             // popover; for any other sender popoverLiveCommentarySettings and fullscreen stay as they are.
             if (sender.GetType() != typeof(GameCapture.Controls.WPF.PopoverLiveCommentarySettings)) return;
             {
-                GameCapture.Controls.WPF.PopoverLiveCommentarySettings settings = (GameCapture.Controls.WPF.PopoverLiveCommentarySettings)sender;
                 popoverLiveCommentarySettings = null;
                 MainForm.AllowFullscreen = true;
             }

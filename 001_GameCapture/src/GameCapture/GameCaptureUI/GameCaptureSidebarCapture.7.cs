@@ -27,8 +27,7 @@ namespace GameCapture.GameCaptureUI
     {
         void gcLinkerSettingsChanged(object sender, EventArgs e)
         {
-            string newInput = soundCaptureLinker.SelectedAudioInput;
-            soundCaptureAudioInput = newInput;
+            soundCaptureAudioInput = soundCaptureLinker.SelectedAudioInput;
             bool linkedMode = (soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game || soundCaptureLinker.SelectedMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Headset);
             if (linkedMode)
             {
