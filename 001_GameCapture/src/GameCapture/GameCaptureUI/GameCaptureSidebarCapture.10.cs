@@ -150,7 +150,7 @@ namespace GameCapture.GameCaptureUI
         private double StreamingBitrateFromTrackBarDouble(double value)
         {
             // Converts the result to Mbit/s, so position 20 gives 3.25.
-            return (double)StreamingBitrateFromTrackBar((long)value) / (double)1000.0;
+            return StreamingBitrateFromTrackBar((long)value) / 1000.0;
         }
 
         /// <summary>

@@ -566,7 +566,7 @@ namespace GameCapture.GameCaptureUI
             // With the flag set, contrast is written 1 percent higher so the value differs from
             // the stored one, e.g. 100 becomes 101; the int cast truncates, so values below 100
             // come out unchanged, e.g. 99.
-            Game.VideoCaptureApi.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
+            Game.VideoCaptureApi.Video_SetContrast((int)(contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
             Game.VideoCaptureApi.Video_SetSaturation(saturation);
             Game.VideoCaptureApi.Video_SetHue(hue);
             

@@ -501,7 +501,7 @@ namespace GameCapture.GameCaptureUI
             else if (audioGain <= value_begin_2)
                 result = (long)((audioGain - value_begin_1) / 3.0) + 1;
             else
-                result = ((long)(value_end_1) + (long)(audioGain - value_begin_2));
+                result = (value_end_1 + (long)(audioGain - value_begin_2));
 
             return result;
         }
