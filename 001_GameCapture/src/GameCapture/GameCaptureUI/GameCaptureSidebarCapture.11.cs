@@ -447,9 +447,9 @@ namespace GameCapture.GameCaptureUI
                 null
             };
             
-            if (audioLeft.Length <= 7)
+            if (audioLeft.Length <= (int)VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS)
             {
-                for (int i = 0; i < 7; i++)
+                for (int i = 0; i < (int)VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS; i++)
                 {
                     if (audioLeft[i] != null)
                     {
@@ -496,10 +496,10 @@ namespace GameCapture.GameCaptureUI
 
             // The live-commentary widget shows the microphone (slot 2) and the virtual-audio widget
             // the PC sound (slot 3) on bars of their own, their mix bars as the ones above.
-            UpdateAudioLevelControl(ref progressBarDubbingMeter, response.dubbingAudioPeakDb_left[2]);
+            UpdateAudioLevelControl(ref progressBarDubbingMeter, response.dubbingAudioPeakDb_left[(int)VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY]);
             progressBarDubbingLevel.Value = progressBarDubbingMeter.Value;
-            UpdateAudioLevelControl(ref progressBarVirtualAudioLeft, response.dubbingAudioPeakDb_left[3]);
-            UpdateAudioLevelControl(ref progressBarVirtualAudioRight, response.dubbingAudioPeakDb_right[3]);
+            UpdateAudioLevelControl(ref progressBarVirtualAudioLeft, response.dubbingAudioPeakDb_left[(int)VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE]);
+            UpdateAudioLevelControl(ref progressBarVirtualAudioRight, response.dubbingAudioPeakDb_right[(int)VIDEO_CAPTURE_MIXER_TRACK.SOUND_CAPTURE]);
             progressBarVirtualAudioLevel.Value = (progressBarVirtualAudioLeft.Value + progressBarVirtualAudioRight.Value) / 2;
 
             if (Game.Settings == null || !Game.Settings.AudioDubbing_EnableDucking)
@@ -508,7 +508,7 @@ namespace GameCapture.GameCaptureUI
             // Ducking is driven only by slot 2, the microphone slot in the meter tables above.
             // Either channel's RMS above the threshold counts as in use, so a loud left channel
             // alone is enough.
-            bool inUse = response.dubbingAudioRmsDb_left[2] > Game.Settings.AudioDubbing_DuckingThresholdDb || response.dubbingAudioRmsDb_right[2] > Game.Settings.AudioDubbing_DuckingThresholdDb;
+            bool inUse = response.dubbingAudioRmsDb_left[(int)VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY] > Game.Settings.AudioDubbing_DuckingThresholdDb || response.dubbingAudioRmsDb_right[(int)VIDEO_CAPTURE_MIXER_TRACK.COMMENTARY] > Game.Settings.AudioDubbing_DuckingThresholdDb;
 
             // Only a change of state restarts the blend. Repeated level callbacks with the same
             // result leave a running fade alone.

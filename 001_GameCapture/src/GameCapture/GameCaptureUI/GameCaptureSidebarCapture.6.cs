@@ -541,8 +541,8 @@ namespace GameCapture.GameCaptureUI
                     case true:
                         // After a clean stop the peaks are reset to -infinity dB so the meters
                         // fall silent instead of holding the last level.
-                        dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
-                        dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
+                        dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, (int)VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
+                        dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, (int)VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
 
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Dubbing stopped");
 

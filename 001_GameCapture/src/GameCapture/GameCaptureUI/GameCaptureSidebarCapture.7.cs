@@ -384,7 +384,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only indices 1 to 6 are reset to the minimum visible level; index 0 is left
                 // untouched.
-                for (int i = 1; i < 7; i++)
+                for (int i = 1; i < (int)VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS; i++)
                 {
                     dubbingAudioPeakDbLeft[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;
                     dubbingAudioPeakDbRight[i] = (float)GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB;

@@ -870,8 +870,8 @@ namespace GameCapture.GameCaptureUI
         private bool ignoreDubbingInputSelection = false;
         private bool canLiveComment = false;
         // one slot per mixer track of the level message (0 to 6)
-        private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
-        private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
+        private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, (int)Api.VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
+        private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, (int)Api.VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
         private string audioInputName = "";
         private string virtualAudioDeviceId = "";
         private string soundCaptureAudioInput = "";
