@@ -723,7 +723,7 @@ namespace GameCapture.GameCaptureUI
         private bool listenLayoutChanges = false;
 
         /// <summary>
-        /// Flag indicating whether the quick change options were shown (#32).
+        /// Flag indicating whether the quick change options were shown.
         /// </summary>
         private bool quickChangeOptionsShown = false;
 
