@@ -27,7 +27,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(avp);
+                return GetFormatString_Short(_inputFormat);
             }
         }
 
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return GetFormatString_Short(avq);
+                return GetFormatString_Short(_outputFormat);
             }
         }
 
@@ -43,7 +43,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avq;
+                return _outputFormat;
             }
         }
 
@@ -51,7 +51,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avq.frameRate;
+                return _outputFormat.frameRate;
             }
         }
 
@@ -59,7 +59,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avp.frameRate;
+                return _inputFormat.frameRate;
             }
         }
 
@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avp.isInterlaced;
+                return _inputFormat.isInterlaced;
             }
         }
 
@@ -95,7 +95,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return avo;
+                return _videoSignalState;
             }
         }
         
@@ -252,9 +252,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = avv.Input;
-            popoverDeviceInfo.Output = avv.Output;
-            popoverDeviceInfo.Audio  = avv.Audio;
+            popoverDeviceInfo.Input  = _popoverDeviceInfoData.Input;
+            popoverDeviceInfo.Output = _popoverDeviceInfoData.Output;
+            popoverDeviceInfo.Audio  = _popoverDeviceInfoData.Audio;
             
             // Sidebar auto-hide and fullscreen stay off while a popover is open; the close handler
             // turns both back on.
@@ -271,9 +271,9 @@ namespace GameCapture.GameCaptureUI
             if (_popoverDeviceInfo != null) return;
             
             PopoverDeviceInfo popoverDeviceInfo = new PopoverDeviceInfo();
-            popoverDeviceInfo.Input  = avv.Input;
-            popoverDeviceInfo.Output = avv.Output;
-            popoverDeviceInfo.Audio  = avv.Audio;
+            popoverDeviceInfo.Input  = _popoverDeviceInfoData.Input;
+            popoverDeviceInfo.Output = _popoverDeviceInfoData.Output;
+            popoverDeviceInfo.Audio  = _popoverDeviceInfoData.Audio;
             
             MainForm.AutoHideSidebar = false;
             _popoverDeviceInfo = new PopoverWindow(popoverDeviceInfo, popoverDeviceInfo_PopoverClosed);
@@ -295,10 +295,10 @@ namespace GameCapture.GameCaptureUI
         
         private void comboBoxDeviceSelection_SelectedIndexChanged(object sender, System.EventArgs e)
         {
-            if (atq == null) return;
-            if (atq.SelectedItem == null) return;
+            if (comboBoxDeviceSelection == null) return;
+            if (comboBoxDeviceSelection.SelectedItem == null) return;
 
-            AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.SelectedItem;
+            AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.SelectedItem;
             int newIndex = (int)item.ItemData;
             // Items with a negative ItemData are not devices and are ignored.
             if (newIndex < 0) return;
@@ -360,8 +360,7 @@ namespace GameCapture.GameCaptureUI
         {            
             BeginInvoke((MethodInvoker)delegate()
             {
-                bool success = response.success;
-                if (success)
+                if (response.success)
                 {
                     Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                     // Cleared here and on release, so a later suspend releases the device only if
@@ -385,8 +384,7 @@ namespace GameCapture.GameCaptureUI
         {            
             // Unlike the initialized handler, the trace and flag reset run on the calling thread;
             // only the reapply is posted.
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
                 Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, "GameCaptureSidebarCapture Device: Selected Device:: " + response.deviceIndex);
                 _windows10PowerModeChanging = false;
@@ -482,12 +480,11 @@ namespace GameCapture.GameCaptureUI
 
         private void Api_CaptureGetOutputFormat(VideoCapture_VideoFormatResponse response)
         {
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
                 // The field is written on the calling thread before the UI refresh is posted; a
                 // failed response keeps the previous format.
-                avq = response.format;
+                _outputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -501,7 +498,7 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate() 
             {
                 // Assigned inside the posted delegate, so the field changes only on the UI thread.
-                avo = videoSignalState;
+                _videoSignalState = videoSignalState;
                 UpdateDeviceInfo();
             }
             );
@@ -509,10 +506,9 @@ namespace GameCapture.GameCaptureUI
         
         private void Api_VideoGetInputFormat(VideoCapture_VideoFormatResponse response)
         {
-            bool success = response.success;
-            if (success)
+            if (response.success)
             {
-                avp = response.format;
+                _inputFormat = response.format;
                 BeginInvoke((MethodInvoker)delegate() 
                 {
                     UpdateDeviceInfo();
@@ -570,7 +566,7 @@ namespace GameCapture.GameCaptureUI
             // With the flag set, contrast is written 1 percent higher so the value differs from
             // the stored one, e.g. 100 becomes 101; the int cast truncates, so values below 100
             // come out unchanged, e.g. 99.
-            Game.VideoCaptureApi.Video_SetContrast((int)((double)contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
+            Game.VideoCaptureApi.Video_SetContrast((int)(contrast * ((inForceDivergentContrast ? 1.01 : 1.0))));
             Game.VideoCaptureApi.Video_SetSaturation(saturation);
             Game.VideoCaptureApi.Video_SetHue(hue);
             
@@ -676,7 +672,7 @@ namespace GameCapture.GameCaptureUI
             buttonDeviceSettings.EnableBlend = false;
             buttonDeviceSettings.Enabled = toolbarEnable;
             buttonDeviceSettings.EnableBlend = true;
-            atq.Enabled = _AllowDeviceChange;
+            comboBoxDeviceSelection.Enabled = _AllowDeviceChange;
 
             UpdateDeviceInfo();
         }

@@ -26,27 +26,27 @@ namespace GameCapture.GameCaptureUI
 			// This runs during form construction too, before global state or the child controls
 			// exist.
 			if (Game.Settings == null) return;
-			if (atq == null) return;
-			if (arl == null) return;
-			if (auj == null) return;
+			if (comboBoxDeviceSelection == null) return;
+			if (labelDeviceName == null) return;
+			if (flowLayoutPanelDeviceSelection == null) return;
 
 			int deviceCount = Game.VideoCaptureApi.Device_GetCount();
 			bool hasMultipleDevices = false;
 			if (!DesignMode) hasMultipleDevices = deviceCount > 1;
 
-			atq.Visible = hasMultipleDevices;
-			arl.Visible = !hasMultipleDevices;
+			comboBoxDeviceSelection.Visible = hasMultipleDevices;
+			labelDeviceName.Visible = !hasMultipleDevices;
 
-			Padding fSPadding = auj.Padding;
+			Padding fSPadding = flowLayoutPanelDeviceSelection.Padding;
 			// The padding shifts the panel to line up with either the combo (multiple devices) or
 			// the single name label.
 			fSPadding.Top = hasMultipleDevices ? 3 : 0;
 			fSPadding.Left = hasMultipleDevices ? 0 : 4;
-			auj.Padding = fSPadding;
+			flowLayoutPanelDeviceSelection.Padding = fSPadding;
 
 			if (hasMultipleDevices)
 			{
-				atq.Items.Clear();
+				comboBoxDeviceSelection.Items.Clear();
 
 				// Devices are grouped by display name. A unique name is listed as-is, and repeated
 				// names get a 1-based suffix. Two identical devices become "Name 1" and "Name 2".
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					if (kvp.Value.Count == 1)
 					{
-						atq.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
+						comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key, kvp.Value[0].Key));
 					}
 					else
 					{
@@ -87,7 +87,7 @@ namespace GameCapture.GameCaptureUI
 						kvp.Value.Sort((KeyValuePair<int, string> a, KeyValuePair<int, string> b) => { return a.Value.CompareTo(b.Value); });
 						for (int n = 0; n < kvp.Value.Count; ++n)
 						{
-							atq.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
+							comboBoxDeviceSelection.Items.Add(new AdvancedComboBoxItem(kvp.Key + @" " + (n + 1).ToString(), kvp.Value[n].Key));
 						}
 					}
 				}
@@ -114,9 +114,9 @@ namespace GameCapture.GameCaptureUI
 				// combo position is looked up through ItemData. The device index is only a
 				// fallback when no item matches.
 				int desiredSelectIdx = foundDeviceIndex;
-				for (int i = 0; i < atq.Items.Count; ++i)
+				for (int i = 0; i < comboBoxDeviceSelection.Items.Count; ++i)
 				{
-					AdvancedComboBoxItem item = (AdvancedComboBoxItem)atq.Items[i];
+					AdvancedComboBoxItem item = (AdvancedComboBoxItem)comboBoxDeviceSelection.Items[i];
 					// ItemData always holds the driver device index, never the combo position.
 					if ((int)item.ItemData == foundDeviceIndex)
 					{
@@ -125,7 +125,7 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				atq.SelectedIndex = desiredSelectIdx;
+				comboBoxDeviceSelection.SelectedIndex = desiredSelectIdx;
 			}
 			else if (deviceCount > 0)
 			{
@@ -136,14 +136,14 @@ namespace GameCapture.GameCaptureUI
 			{
 				StringBuilder sbName = new StringBuilder(256);
 				Game.VideoCaptureApi.Device_GetName(foundDeviceIndex, sbName, sbName.Capacity);
-				if (sbName.ToString() != arl.Text)
-					arl.Text = sbName.ToString();
+				if (sbName.ToString() != labelDeviceName.Text)
+					labelDeviceName.Text = sbName.ToString();
 
-				auy.Visible = false;
-				atp.Visible = true;
-				aun.Visible = true;
-				arq.Visible = true;
-				ark.Visible = true;
+				labelNoDevice.Visible = false;
+				panelDeviceStatus.Visible = true;
+				labelDeviceStatus.Visible = true;
+				labelHdcp.Visible = true;
+				pictureBoxDeviceLogo.Visible = true;
 				buttonDeviceSettings.Visible = true;
 
 				UpdateDeviceLogo(foundDeviceIndex);
@@ -154,18 +154,18 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				string str = Loc.GetString("NO_DEVICE_ATTACHED");
+				string noDeviceText = Loc.GetString("NO_DEVICE_ATTACHED");
 
-				if (str != arl.Text)
+				if (noDeviceText != labelDeviceName.Text)
 				{
-					auy.Text = str;
+					labelNoDevice.Text = noDeviceText;
 				}
 
-				auy.Visible = true;
-				atp.Visible = false;
-				aun.Visible = false;
-				arq.Visible = false;
-				ark.Visible = false;
+				labelNoDevice.Visible = true;
+				panelDeviceStatus.Visible = false;
+				labelDeviceStatus.Visible = false;
+				labelHdcp.Visible = false;
+				pictureBoxDeviceLogo.Visible = false;
 				buttonDeviceSettings.Visible = false;
 			}
 
@@ -175,41 +175,41 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceLogo(int deviceIdx)
 		{
-			if (ark == null) return;
+			if (pictureBoxDeviceLogo == null) return;
 
 			VideoCapture_DeviceType devType = Game.VideoCaptureApi.Device_GetType(deviceIdx);
 
 			if (devType == VideoCapture_DeviceType.GameCaptureHd60S)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHd60S_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCaptureHd60Pro)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.GameCapture4K)
 			{
-				ark.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCapture4K60Pro_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.CamLink4K)
 			{
-				ark.BackgroundImage = Resources.Device_CamLink_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_CamLink_Widget;
 			}
 			else if (devType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureNotSupported_Widget;
 			}
 			else
 			{
-				ark.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
+				pictureBoxDeviceLogo.BackgroundImage = Resources.Device_GameCaptureHD_Widget;
 			}
 		}
 
@@ -280,13 +280,13 @@ namespace GameCapture.GameCaptureUI
 
 			// This keeps the combo in sync when the selection comes from code rather than from the
 			// user.
-			if (atq.Visible)
+			if (comboBoxDeviceSelection.Visible)
 			{
-				foreach (AdvancedComboBoxItem item in atq.Items)
+				foreach (AdvancedComboBoxItem item in comboBoxDeviceSelection.Items)
 				{
 					if ((int)item.ItemData == deviceIdx)
 					{
-						atq.SelectedItem = item;
+						comboBoxDeviceSelection.SelectedItem = item;
 						UpdateDeviceLogo(deviceIdx);
 						break;
 					}
@@ -337,16 +337,16 @@ namespace GameCapture.GameCaptureUI
 				CheckDeviceVersion(deviceIdx);
 			};
 
-			// When avx is set, the current device is released first. Starting the new one is then
+			// When releaseDeviceBeforeSelect is set, the current device is released first. Starting the new one is then
 			// deferred to a timer instead of running inline.
-			if (avx)
+			if (releaseDeviceBeforeSelect)
 			{
-				if (atq != null && atq.Visible)
+				if (comboBoxDeviceSelection != null && comboBoxDeviceSelection.Visible)
 				{
 					// The combo stays disabled while the switch is pending, so that a second
 					// selection cannot start another release during it.
-					avy = true;
-					atq.Enabled = false;
+					deviceSwitchPending = true;
+					comboBoxDeviceSelection.Enabled = false;
 				}
 
 				// Release device before selecting device
@@ -538,16 +538,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (Game.Settings == null) return;
 
-			bool usingStreamingProfile = forStreaming;
-
 			// When streaming needs software transcoding, the device encoder settings are left
 			// untouched.
-			if (usingStreamingProfile && NeedsSoftwareTranscodingForStreaming)
+			if (forStreaming && NeedsSoftwareTranscodingForStreaming)
 			{
 				return;
 			}
 
-			VideoCapture_EncoderSettings settings = GetEncoderSettings(usingStreamingProfile);
+			VideoCapture_EncoderSettings settings = GetEncoderSettings(forStreaming);
 
 			Game.VideoCaptureApi.Capture_SetEncoderSettings(ref settings);
 		}
@@ -566,9 +564,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateDeviceInfo()
 		{
-			if (aun == null) return;
-			if (aro == null) return;
-			if (auk == null) return;
+			if (labelDeviceStatus == null) return;
+			if (panelInputFormat == null) return;
+			if (labelResolution == null) return;
 
 			bool showInputFormat = false;
 			bool showNoDevice = false;
@@ -589,7 +587,7 @@ namespace GameCapture.GameCaptureUI
 
 			string hdcpText = "";
 
-			Game.ToolTips.SetToolTip(ark, "");
+			Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, "");
 			VideoCapture_DeviceType deviceType = Game.VideoCaptureApi.Device_GetType(Game.Settings.CurrentDeviceIndex);
 
 			// An unsupported device is reported before any state checks, regardless of the
@@ -597,7 +595,7 @@ namespace GameCapture.GameCaptureUI
 			if (deviceType == VideoCapture_DeviceType.UnsupportedObvotoDevice)
 			{
 				resolutionText = Loc.GetString("GC__DEVICE_UNSUPPORTED");
-				avv.Reset();
+				_popoverDeviceInfoData.Reset();
 			}
 			else
 			{
@@ -605,34 +603,34 @@ namespace GameCapture.GameCaptureUI
 				// initialization, then preview, then signal state.
 				if (!Game.CaptureStateManager.HasState(StateCapture.DevicePresent))
 				{
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 					showNoDevice = true;
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
 				{
 					resolutionText = Loc.GetString("DEVICE_INITIALIZING");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
 				else if (!Game.CaptureStateManager.HasState(StateCapture.PreviewRunning))
 				{
 					resolutionText = Loc.GetString("STARTING_PREVIEW");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.DeviceInUse)
+				else if (_videoSignalState == VideoCapture_VideoSignalState.DeviceInUse)
 				{
 					resolutionText = Loc.GetString("TILE_STATE_VIDEO_DEVICE_IN_USE");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo == VideoCapture_VideoSignalState.Usb3Required)
+				else if (_videoSignalState == VideoCapture_VideoSignalState.Usb3Required)
 				{
 					resolutionText = Loc.GetString("USB3_REQUIRED");
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 				}
-				else if (avo != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || avp.videoWidth <= 0 || avq.videoWidth <= 0)
+				else if (_videoSignalState != VideoCapture_VideoSignalState.VIDCAP_VSS_Ok || _inputFormat.videoWidth <= 0 || _outputFormat.videoWidth <= 0)
 				{
 					resolutionText = Loc.GetString("GC__NO_SIGNAL");
 
-					avv.Reset();
+					_popoverDeviceInfoData.Reset();
 					showNoSignalNotification = true;
 					showDeviceTooltip = true;
 
@@ -640,16 +638,16 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					GetDeviceInfoText(avp, avq, out avv.Input, out avv.Output, out avv.Audio);
+					GetDeviceInfoText(_inputFormat, _outputFormat, out _popoverDeviceInfoData.Input, out _popoverDeviceInfoData.Output, out _popoverDeviceInfoData.Audio);
 
-					if (640 == avq.videoWidth && 480 == avq.videoHeight)
-						resolutionText = avq.videoWidth + "p";
+					if (640 == _outputFormat.videoWidth && 480 == _outputFormat.videoHeight)
+						resolutionText = _outputFormat.videoWidth + "p";
 
-					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", avq.videoHeight,
-													 avq.isInterlaced ? "i" : "p",
-													 Math.Round(avq.frameRate));
+					resolutionText += string.Format("{0:####}{1} ({2:00.00} Hz)", _outputFormat.videoHeight,
+													 _outputFormat.isInterlaced ? "i" : "p",
+													 Math.Round(_outputFormat.frameRate));
 
-					if (avp.hdcpProtected)
+					if (_inputFormat.hdcpProtected)
 					{
 						// HDCP notices are suppressed for iPad and iPhone inputs even when the
 						// stream is protected.
@@ -691,71 +689,71 @@ namespace GameCapture.GameCaptureUI
 				// read. Otherwise it is the plain device name.
 				if (vid > 0)
 					tooltip = string.Format(GameCaptureGlobals.DEVICE_NAME_FORMAT, sb.ToString(), vid, deviceDriverVersion, firmwareVersion);
-				Game.ToolTips.SetToolTip(ark, tooltip);
+				Game.ToolTips.SetToolTip(pictureBoxDeviceLogo, tooltip);
 			}
 
 
-			if (resolutionText != aun.Text)
-				aun.Text = resolutionText;
+			if (resolutionText != labelDeviceStatus.Text)
+				labelDeviceStatus.Text = resolutionText;
 
-			if (resolutionText != auk.Text)
+			if (resolutionText != labelResolution.Text)
 			{
-				auk.Text = resolutionText;
-				auk.Invalidate(true);
+				labelResolution.Text = resolutionText;
+				labelResolution.Invalidate(true);
 			}
 
-			if (hdcpText != arq.Text)
-				arq.Text = hdcpText;
+			if (hdcpText != labelHdcp.Text)
+				labelHdcp.Text = hdcpText;
 
-			// In right-to-left layout, labels are right-aligned inside arn by position.
+			// In right-to-left layout, labels are right-aligned inside panelDeviceInfo by position.
 			if (RightToLeft == RightToLeft.Yes)
 			{
-				aun.Left = arn.Width - aun.Width;
-				arq.Left = arn.Width - arq.Width;
+				labelDeviceStatus.Left = panelDeviceInfo.Width - labelDeviceStatus.Width;
+				labelHdcp.Left = panelDeviceInfo.Width - labelHdcp.Width;
 			}
 
-			// aun, the plain status text, is hidden whenever any specific notice or the input
+			// labelDeviceStatus, the plain status text, is hidden whenever any specific notice or the input
 			// format is shown.
 			showNotification = showInputFormat || showNoDevice || showHdcpNotification || showNoSignalNotification;
 
-			aun.Visible = !showNotification;
-			aro.Visible = showInputFormat;
-			auk.Visible = showInputFormat;
+			labelDeviceStatus.Visible = !showNotification;
+			panelInputFormat.Visible = showInputFormat;
+			labelResolution.Visible = showInputFormat;
 
-			auo.Visible = showNoDevice;
+			pictureBoxNoDevice.Visible = showNoDevice;
 
 			if (VideoWindow != null)
 			{
 				string inputFormat = "";
-				if (avp.frameRate > 0)
+				if (_inputFormat.frameRate > 0)
 				{
-					inputFormat = avp.videoHeight.ToString();
-					inputFormat += avp.isInterlaced ? "i" : "p";
+					inputFormat = _inputFormat.videoHeight.ToString();
+					inputFormat += _inputFormat.isInterlaced ? "i" : "p";
 					// This tests for a whole frame rate to two decimals. 60.0 gives 6000 % 100 = 0
 					// and uses the integer format. 59.94 gives 5994 % 100 = 94 and uses the
 					// general format.
-					if (0 == (avp.frameRate * 100) % 100)
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), avp.frameRate) + ")";
+					if (0 == (_inputFormat.frameRate * 100) % 100)
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ALL_INT"), _inputFormat.frameRate) + ")";
 					else
-						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), avp.frameRate) + ")";
+						inputFormat += " (" + string.Format(Loc.GetString("FRAME_RATE_FORMAT_ANY"), _inputFormat.frameRate) + ")";
 				}
 				else
 				{
 					// With no frame rate, the width and height are shown instead, for example
 					// "0×0" before a signal arrives.
-					inputFormat = avp.videoWidth.ToString() + "×" + avp.videoHeight.ToString();
+					inputFormat = _inputFormat.videoWidth.ToString() + "×" + _inputFormat.videoHeight.ToString();
 				}
 				VideoWindow.InputFormatString = inputFormat;
 			}
-			aul.Text = hdcpNotificationText;
-			aul.Visible = showHdcpNotification;
-			aum.Text = noSignalText;
-			aum.Visible = showNoSignalNotification;
-			avn.Text = frameDropsText;
-			avn.Visible = showFrameDrops;
+			labelHdcpNotification.Text = hdcpNotificationText;
+			labelHdcpNotification.Visible = showHdcpNotification;
+			labelNoSignal.Text = noSignalText;
+			labelNoSignal.Visible = showNoSignalNotification;
+			labelFrameDrops.Text = frameDropsText;
+			labelFrameDrops.Visible = showFrameDrops;
 
 			// The sound panel is shown as Off unless sound capture is running.
-			UpdateSoundCapturePanel(awk.SoundCaptureIsRunning ? awk.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
+			UpdateSoundCapturePanel(soundCaptureLinker.SoundCaptureIsRunning ? soundCaptureLinker.SelectedMode : GameCaptureSoundCaptureLinker.SoundCaptureMode.Off);
 		}
 
 		public void GetDeviceInfoText(VideoCapture_Format inputFormt, VideoCapture_Format outputFormat, out string input, out string output, out string audio)

@@ -50,14 +50,14 @@ namespace GameCapture.GameCaptureUI
         private CollapsiblePanel collapsiblePanel1;
         private CollapsiblePanel cursorCollapseControl4;
         private AdvancedPanel advancedPanel1;
-        private AdvancedLabel arl;
+        private AdvancedLabel labelDeviceName;
         private ImageButton imageButton2;
         private AdvancedPanel advancedPanel2;
         private ImageButton imageButton3;
         private AdvancedTableLayoutPanel tableLayoutPanel1;
         private AdvancedLabel advancedLabel2;
         private CollapsiblePanel collapsiblePanel2;
-        private ScrollablePanel ars;
+        private ScrollablePanel scrollablePanelWidgets;
         private ImageButton imageButton4;
         private ImageButton imageButton5;
         private CollapsiblePanel streamPanel1;
@@ -72,7 +72,7 @@ namespace GameCapture.GameCaptureUI
         private ImageProgressBar imageProgressBar1;
         private ImageButton imageButton8;
         private AdvancedLabel advancedLabel5;
-        private CircularImageTrackBar ash;
+        private CircularImageTrackBar trackBarDubbingGain;
         private ImageProgressBar imageProgressBar2;
         private CircularImageTrackBar trackBarAudioGain;
         private ImageButton cursorPlayButton1;
@@ -104,7 +104,7 @@ namespace GameCapture.GameCaptureUI
         private AdvancedFlowLayoutPanel flowLayoutPanel2;
         private AdvancedLabel advancedLabel10;
         private ImageButton imageButton16;
-        private CircularImageTrackBar atw;
+        private CircularImageTrackBar trackBarVAGain;
         private ImageButton imageButton17;
         private AdvancedPanel advancedPanel8;
         private ImageComboBox imageComboBox5;
@@ -140,7 +140,7 @@ namespace GameCapture.GameCaptureUI
         private PictureBox buttonVolume;
         private AdvancedTableLayoutPanel tableLayoutPanel5;
         private AdvancedPanel advancedPanel13;
-        private AdvancedLabel aun;
+        private AdvancedLabel labelDeviceStatus;
         private AdvancedLabel rigidLabel5;
         private AdvancedLabel advancedLabel15;
         private AdvancedLabel rigidLabel6;
@@ -271,10 +271,10 @@ namespace GameCapture.GameCaptureUI
 
             if (this.trackBarAudioGain != null)
                 trackBarAudioGain.DisplayModeCenterDisplay = Game.Settings.GainControls_GameAudioGainMode;
-            if (this.atw != null)
-                atw.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
-            if (this.ash != null)
-                ash.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
+            if (this.trackBarVAGain != null)
+                trackBarVAGain.DisplayModeCenterDisplay = Game.Settings.GainControls_VAGainMode;
+            if (this.trackBarDubbingGain != null)
+                trackBarDubbingGain.DisplayModeCenterDisplay = Game.Settings.GainControls_DubbingGainMode;
         }
 
         /// <summary>
@@ -501,7 +501,7 @@ namespace GameCapture.GameCaptureUI
             else if (audioGain <= value_begin_2)
                 result = (long)((audioGain - value_begin_1) / 3.0) + 1;
             else
-                result = ((long)(value_end_1) + (long)(audioGain - value_begin_2));
+                result = (value_end_1 + (long)(audioGain - value_begin_2));
 
             return result;
         }
@@ -576,7 +576,7 @@ namespace GameCapture.GameCaptureUI
 		/// <value>The capture sidebar panel.</value>
 		public ScrollablePanel ScrollPanel
         {
-            get { return this.ars; }
+            get { return this.scrollablePanelWidgets; }
         }
 
         bool canEditTags = false;
@@ -666,9 +666,9 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Contains all controls.
         /// </summary>
-        private IContainer aqs = null;
-        private VideoCapture_VideoSignalState avo = VideoCapture_VideoSignalState.Lost;
-        private VideoCapture_Format avp = new VideoCapture_Format();
+        private IContainer components = null;
+        private VideoCapture_VideoSignalState _videoSignalState = VideoCapture_VideoSignalState.Lost;
+        private VideoCapture_Format _inputFormat = new VideoCapture_Format();
         private VideoCapture_Format lastVideoFormat = new VideoCapture_Format();
 
         /// <summary>
@@ -713,7 +713,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// The current aspect ratio.
         /// </summary>
-        private VideoCapture_AspectRatio avz = VideoCapture_AspectRatio.Format_16_9;
+        private VideoCapture_AspectRatio requestedAspectRatio = VideoCapture_AspectRatio.Format_16_9;
 
         /// <summary>
         /// Indicates whether we should listen to layout change events in the initialization phase.
@@ -723,7 +723,7 @@ namespace GameCapture.GameCaptureUI
         private bool listenLayoutChanges = false;
 
         /// <summary>
-        /// Flag indicating whether the quick change options were shown (#32).
+        /// Flag indicating whether the quick change options were shown.
         /// </summary>
         private bool quickChangeOptionsShown = false;
 
@@ -746,7 +746,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private string diskSpaceWarningPath = "";
         private string diskSpaceInfo = "";
-        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> awi = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
+        private List<VIDEO_CAPTURE_AUDIO_ENDPOINT> audioInputs = new List<VIDEO_CAPTURE_AUDIO_ENDPOINT>();
 
         /// <summary>
         /// Displays hotkeys when no layout is configured
@@ -756,7 +756,7 @@ namespace GameCapture.GameCaptureUI
         /// <summary>
         /// Sync sound source widget to capture driver device.
         /// </summary>
-        private GameCaptureSoundCaptureLinker awk = new GameCaptureSoundCaptureLinker();
+        private GameCaptureSoundCaptureLinker soundCaptureLinker = new GameCaptureSoundCaptureLinker();
         private static int sharedCounter;
 
         /// <summary>
@@ -809,7 +809,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private RestreamIoManager restreamIoManager = null;
 
-        private StringDelegate aww = null;
+        private StringDelegate m_AccessTokenValidatedDelegate = null;
 
         /// <summary>
         /// Indicates whether to keep the YouTube Streaming streaming session.
@@ -846,19 +846,19 @@ namespace GameCapture.GameCaptureUI
         private string m_FacebookDestinationId = "";
         private int m_FacebookMaximumDurationSeconds = 0;
         private IImageComboBox toolStripSelectAudioFormat = new wpfImageComboBox();
-        private bool aqo = true;
+        private bool tagControlsEnabled = true;
         private bool capture_device = false;
-        private bool avx = false;
-        private bool avy = false;
+        private bool releaseDeviceBeforeSelect = false;
+        private bool deviceSwitchPending = false;
         private bool suppressUpdateDeviceSelection = false;
         private bool _p2p4kMode = false;
         private bool _windows10PowerModeChanging = false;
-        private VideoCapture_Format avq = new VideoCapture_Format();
+        private VideoCapture_Format _outputFormat = new VideoCapture_Format();
         private int _averageFrameRate = -1;
-        private PopoverDeviceInfoData avv = new PopoverDeviceInfoData();
+        private PopoverDeviceInfoData _popoverDeviceInfoData = new PopoverDeviceInfoData();
         private PopoverWindow _popoverDeviceInfo = null;
         private PopoverWindow _popoverLowFpsWarning = null;
-        private PopoverWindow awj = null;
+        private PopoverWindow popoverLiveCommentarySettings = null;
         private PopoverWindow m_popoverStreamingSettings = null;
         private PopoverWindow S_popoverStreamingAccount = null;
         private System.Windows.Forms.Timer timerStatisticsOverlay = null;
@@ -866,15 +866,15 @@ namespace GameCapture.GameCaptureUI
         private System.Windows.Forms.Timer S_timerStreamingServerTooltip = null;
         private object selectAudioFormatMethodLockObject = new object();
 
-        private bool awa = false;
-        private bool awb = false;
-        private bool awc = false;
+        private bool dubbingInitializing = false;
+        private bool ignoreDubbingInputSelection = false;
+        private bool canLiveComment = false;
         // one slot per mixer track of the level message (0 to 6)
-        private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
-        private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, 7).ToArray();
-        private string awf = "";
-        private string awg = "";
-        private string awh = "";
+        private float[] dubbingAudioPeakDbLeft = Enumerable.Repeat(float.NegativeInfinity, (int)Api.VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
+        private float[] dubbingAudioPeakDbRight = Enumerable.Repeat(float.NegativeInfinity, (int)Api.VIDEO_CAPTURE_MIXER_TRACK.VIDEO_CAPTURE_MIXER_NUM_TRACKS).ToArray();
+        private string audioInputName = "";
+        private string virtualAudioDeviceId = "";
+        private string soundCaptureAudioInput = "";
 
         private static int ConnectionCheckTimeout;
         private static bool s_bCachingStreamingServers;
@@ -950,8 +950,8 @@ namespace GameCapture.GameCaptureUI
             if (Game.Appearance != null)
             {
                 this.BackColor = Game.Appearance.Application_BackColor;
-                this.arl.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
-                this.aun.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceName.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
+                this.labelDeviceStatus.ForeColor = Game.Appearance.SidebarCapture_LabelDeviceNameTextColor_Active;
             }
             Game.VideoCaptureApi.TraceLine( TraceLevel.Info, "GameCaptureSidebarCapture::.ctor: Returned from InitializeComponent()" );
 
@@ -984,18 +984,18 @@ namespace GameCapture.GameCaptureUI
             if (deltaVUmeterHeight > 0)
             {
                 this.streamPanel1.Size = new Size(this.streamPanel1.Width, this.streamPanel1.Height - deltaVUmeterHeight);
-                if (this.ash != null)
+                if (this.trackBarDubbingGain != null)
                 {
-                    int top = this.ash.Top;
+                    int top = this.trackBarDubbingGain.Top;
                     // The dubbing slider moves up by half the delta, rounded. For example, a delta
                     // of 5 moves it up by 3 pixels.
-                    this.ash.Location = new Point(this.ash.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
+                    this.trackBarDubbingGain.Location = new Point(this.trackBarDubbingGain.Left, top - (int)(deltaVUmeterHeight / 2.0 + 0.5));
                     if (this.imageButton24 != null)
-                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.ash.Top));
+                        this.imageButton24.Location = new Point(this.imageButton24.Left, this.imageButton24.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.rigidLabel6 != null)
-                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.ash.Top));
+                        this.rigidLabel6.Location = new Point(this.rigidLabel6.Left, this.rigidLabel6.Top - (top - this.trackBarDubbingGain.Top));
                     if (this.audioControlButtonMute != null)
-                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.ash.Top));
+                        this.audioControlButtonMute.Location = new Point(this.audioControlButtonMute.Left, this.audioControlButtonMute.Top - (top - this.trackBarDubbingGain.Top));
                 }
                 if (this.imageButton9 != null)
                     this.imageButton9.Location = new Point(this.imageButton9.Left, this.imageButton9.Top - deltaVUmeterHeight);
@@ -1006,10 +1006,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // The size is in pixels, so the center text keeps the same size regardless of the
                 // DPI point scaling.
-                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
                 this.trackBarAudioGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.ash.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
-                this.atw.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarDubbingGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
+                this.trackBarVAGain.CenterDisplayFont = new Font(Game.CustomFontFamily, labelTextFontForAudioLevel, FontStyle.Regular, GraphicsUnit.Pixel);
             }
 			
             // listen to state changes
