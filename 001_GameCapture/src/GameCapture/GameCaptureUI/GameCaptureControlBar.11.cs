@@ -404,14 +404,14 @@ namespace GameCapture.GameCaptureUI
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
-                // timeshift is on, otherwise from aaw.ael. The abm offset is added unless it holds
+                // timeshift is on, otherwise from aaw.durationMs. The abm offset is added unless it holds
                 // the -1 sentinel.
                 if (!atStart)
                 {
                     if (Game.Settings.Application_EnableTimeshift)
                         time = abn;
                     else
-                        time = (long)aaw.ael;
+                        time = (long)aaw.durationMs;
 
                     if (abm != -1L)
                         time += abm;

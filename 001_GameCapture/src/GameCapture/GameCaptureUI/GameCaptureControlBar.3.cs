@@ -26,7 +26,7 @@ namespace GameCapture.GameCaptureUI
 
         public long MaxPositionMs => abo;
 
-        public ulong RecordingDurationMs => aaw.ael;
+        public ulong RecordingDurationMs => aaw.durationMs;
 
         public bool Preview_Mute => Game.Settings.Preview_MuteSound;
         public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
@@ -442,7 +442,7 @@ namespace GameCapture.GameCaptureUI
                         ApplicationInsightsEgcw.RecordingParameters eventParams = new ApplicationInsightsEgcw.RecordingParameters();
                         GetRecordingEventParams(ref eventParams);
                         // the recording state keeps the size in KB
-                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(aaw.aem / 1024));
+                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(aaw.sizeKB / 1024));
                     }
                 }
 

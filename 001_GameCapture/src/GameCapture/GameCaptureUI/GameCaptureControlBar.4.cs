@@ -405,7 +405,7 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.ael keeps the
+        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.durationMs keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
                 Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
                 ulong nTimeshift = this.yx.Maximum - this.yx.Value;
-                aaw.ael = nTimeshift;
+                aaw.durationMs = nTimeshift;
             }
             aav = flashbackSecInt;
         }
@@ -498,9 +498,9 @@ namespace GameCapture.GameCaptureUI
                 // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
                 abb = false;
-                aaw.ael = 0;
-                aaw.aem = 0;
-                aaw.aen = DateTime.Now;
+                aaw.durationMs = 0;
+                aaw.sizeKB = 0;
+                aaw.recordingStarted = DateTime.Now;
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
@@ -611,13 +611,13 @@ namespace GameCapture.GameCaptureUI
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                aaw.ael = inRecordingState.ael;
-                aaw.aem = (long)inRecordingState.aem;
+                aaw.durationMs = inRecordingState.ael;
+                aaw.sizeKB = (long)inRecordingState.aem;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                aax.ael = inRecordingState.ael;
-                aax.aem = (long)inRecordingState.aem;
+                aax.durationMs = inRecordingState.ael;
+                aax.sizeKB = (long)inRecordingState.aem;
             }
 
             if (!streamRecording)

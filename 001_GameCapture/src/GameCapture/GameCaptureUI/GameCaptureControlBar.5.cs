@@ -353,10 +353,10 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             // COMPOSE OUR OWN FILENAME
-            DateTime recordingDate = this.aaw.aen;
+            DateTime recordingDate = this.aaw.recordingStarted;
 
             if (isStreamCopy)
-                recordingDate = this.aax.aen;
+                recordingDate = this.aax.recordingStarted;
 
             // GET RECORDING TAGS
             string title = "";
@@ -451,10 +451,10 @@ namespace GameCapture.GameCaptureUI
             propertyItem.originalFrameFormat += ((videoFormat.isInterlaced) ? 'i' : 'p');
 
             // DURATION
-            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.aax.ael : this.aaw.ael);
+            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.aax.durationMs : this.aaw.durationMs);
 
             // SIZE
-            propertyItem.originalSizeByte = ((isStreamCopy) ? this.aax.aem * 1024 : this.aaw.aem * 1024);
+            propertyItem.originalSizeByte = ((isStreamCopy) ? this.aax.sizeKB * 1024 : this.aaw.sizeKB * 1024);
 
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));

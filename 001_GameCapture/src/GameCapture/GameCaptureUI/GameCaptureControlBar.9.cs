@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private TimeSpan TimeSpanSinceLastCapture()
         {
-            return DateTime.Now - aaw.aen;
+            return DateTime.Now - aaw.recordingStarted;
         }
 
         private void RefreshAllWindows()

@@ -210,8 +210,8 @@ namespace GameCapture.GameCaptureUI
 		private bool flag3 = false;
 		private int aau = 0;
 		private int aav = 0;
-		private av aaw = new av();
-		private av aax = new av();
+		private RecordingStatistics aaw = new RecordingStatistics();
+		private RecordingStatistics aax = new RecordingStatistics();
 		private bool closeRequested = false;
 		private bool aaz = false;
 		private bool aba = false;

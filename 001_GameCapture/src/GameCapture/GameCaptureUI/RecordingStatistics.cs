@@ -6,11 +6,11 @@ namespace GameCapture.GameCaptureUI
 	/// Recording statistics of the running recording or stream copy, as the control bar shows
 	/// them and hands them to the usage statistics: duration in ms, size in KB, start time.
 	/// </summary>
-	public class av
+	public class RecordingStatistics
 	{
-		public ulong ael = 0;
-		public long aem = 0;
-		public DateTime aen = DateTime.MinValue;
+		public ulong durationMs = 0;
+		public long sizeKB = 0;
+		public DateTime recordingStarted = DateTime.MinValue;
 		public DateTime streamingStarted = DateTime.MinValue;
 	}
 }
