@@ -89,7 +89,7 @@ namespace GameCapture
 							if (updateChannel)
 								Game.UiManager.SidebarCapture.UpdateStreamingChannel(false);
 
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("STOP_STREAMING"));
 						}
 					);
 
@@ -348,7 +348,7 @@ namespace GameCapture
 				{
 					BeginInvoke((MethodInvoker)delegate()
 					{
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("START_STREAMING"));
 						Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 					}
 					);
@@ -376,13 +376,13 @@ namespace GameCapture
 
 				if (pending)
 				{
-					zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					
-					Game.ToolTips.SetToolTip(zf, "");
+					Game.ToolTips.SetToolTip(buttonStreamingToggle, "");
 					
-					zf.LoadingIconEnabled = true;
+					buttonStreamingToggle.LoadingIconEnabled = true;
 				}
 				else
 				{
@@ -390,46 +390,46 @@ namespace GameCapture
 					{
 						if (transitioning)
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
+							buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
+							buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
+							buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("SETTING_UP_STREAMING"));
 							
 							showProgress = true;
 						}
 						else
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
+							buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
+							buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
+							buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("STOP_STREAMING"));
 							
 							Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
 						}
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = !transitioning;
 						
 						if (!transitioning)
-							showStatusPanel = zi.Visible;
+							showStatusPanel = panelStreamingStatus.Visible;
 					}
 					else
 					{
-						zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
-						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
-						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
+						buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
+						buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
+						buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
 						
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("START_STREAMING"));
 						
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = false;
 						Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
 					}
-					zf.LoadingIconEnabled = false;
+					buttonStreamingToggle.LoadingIconEnabled = false;
 				}
 				
 				advancedFlowLayoutPanel1.Visible = showProgress || showStatusPanel;
-				zg.Visible = showProgress;
-				zi.Visible = showStatusPanel;
+				progressBarStreaming.Visible = showProgress;
+				panelStreamingStatus.Visible = showStatusPanel;
 				
 				if (adh != null)
 				{
@@ -464,7 +464,7 @@ namespace GameCapture
 				}
 				
 				if (!streamingActive)
-					zi.Visible = false;
+					panelStreamingStatus.Visible = false;
 			}
 			
 			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
@@ -545,15 +545,15 @@ namespace GameCapture
 							break;
 					}
 
-					if (aam.Text != text)
-						aam.Text = text;
+					if (labelStreamingProblem.Text != text)
+						labelStreamingProblem.Text = text;
 
 					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
 					{
 						if (!adl)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
+							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
+							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
 							adl = true;
 						}
 					}
@@ -561,35 +561,35 @@ namespace GameCapture
 					{
 						if (adl)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
+							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
+							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
 							adl = false;
 						}
 					}
 					
-					if (!aan.Visible)
+					if (!flowLayoutPanelStreamingWarning.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
 
-						aao.EnableBlend = false;
-						aao.Checked = false;
-						aao.EnableBlend = true;
+						buttonStreamingWarningLed.EnableBlend = false;
+						buttonStreamingWarningLed.Checked = false;
+						buttonStreamingWarningLed.EnableBlend = true;
 						
 						adk.Interval = 100;
 						adk.Enabled = true;
 						
-						aan.Visible = true;
+						flowLayoutPanelStreamingWarning.Visible = true;
 					}
 				}
 				else
 				{
-					if (aan.Visible)
+					if (flowLayoutPanelStreamingWarning.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
 						adk.Enabled = false;
-						aan.Visible = false;
+						flowLayoutPanelStreamingWarning.Visible = false;
 					}
 				}
 			}

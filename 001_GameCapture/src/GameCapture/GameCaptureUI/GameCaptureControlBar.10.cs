@@ -147,12 +147,12 @@ namespace GameCapture.GameCaptureUI
 
 		private void timerPulsingLed_Tick(object sender, EventArgs e)
 		{
-			aao.BlendSpeedMs = 200;
-			aao.BlendNumSteps = 20;
+			buttonStreamingWarningLed.BlendSpeedMs = 200;
+			buttonStreamingWarningLed.BlendNumSteps = 20;
 			// The light toggles on each tick and stays on for 800 ms and off for 400 ms, which
 			// gives a 1.2 s pulse.
-			aao.Checked = !aao.Checked;
-			if (aao.Checked)
+			buttonStreamingWarningLed.Checked = !buttonStreamingWarningLed.Checked;
+			if (buttonStreamingWarningLed.Checked)
 			{
 				adk.Interval = 800;
 			}
@@ -165,7 +165,7 @@ namespace GameCapture.GameCaptureUI
 		private void ResetStreamingFrameRates()
 		{
 			this.adi = new StreamingFrameRates();
-			this.aan.Visible = false;
+			this.flowLayoutPanelStreamingWarning.Visible = false;
 		}
 
 		private void ResetStreamingState()
@@ -236,7 +236,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void UpdateStreamingFormat(long bitrateKbps)
 		{
-			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.aaa != null)
+			if (Game.UiManager != null && Game.UiManager.SidebarCapture != null && this.labelStreamingFormat != null)
 			{
 				bool fullFrameRate = false;
 				VideoCapture_VidEncProfile profile = Game.UiManager.SidebarCapture.GetStreamingProfile((int)bitrateKbps, out fullFrameRate);
@@ -256,9 +256,9 @@ namespace GameCapture.GameCaptureUI
 				}
 				// Sizing is recomputed only when the label text actually changes, since the label
 				// width affects the display and scenes layout.
-				if (!(text == aaa.Text))
+				if (!(text == labelStreamingFormat.Text))
 				{
-					aaa.Text = text;
+					labelStreamingFormat.Text = text;
 					UpdateDisplaySizing();
 					UpdateScenesSizing();
 				}

@@ -473,13 +473,13 @@ namespace GameCapture.GameCaptureUI
 
         void UpdateStreamingViewers(StreamingStatistics statistics)
         {
-            zj.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
+            labelStreamingViewers.Text = string.Format(Loc.GetString(gi.csi(52225)), string.Format(gi.csi(52263), statistics.numViews));
 
             bool visible = statistics.numViews > 0;
-            zi.Visible = visible;
+            panelStreamingStatus.Visible = visible;
             // The shared container stays visible while either the viewer label or the upload
             // progress bar is showing.
-            advancedFlowLayoutPanel1.Visible = visible || zg.Visible;
+            advancedFlowLayoutPanel1.Visible = visible || progressBarStreaming.Visible;
 
             int views = statistics.numViews;
             // Negative counts are excluded from the running sum and sample count, so the average
@@ -499,8 +499,8 @@ namespace GameCapture.GameCaptureUI
             // Scales the bar's maximum to 110% of the reported total, so the bar stops short of
             // full when value equals maximum; e.g. maximum 1000 gives 1100, and value 1000 shows
             // about 91%. A value above the scaled maximum makes the ProgressBar setter throw.
-            zg.Maximum = (int)(maximum * 1.1);
-            zg.Value = value;
+            progressBarStreaming.Maximum = (int)(maximum * 1.1);
+            progressBarStreaming.Value = value;
         }
     }
 }

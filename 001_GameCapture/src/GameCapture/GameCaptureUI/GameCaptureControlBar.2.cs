@@ -14,116 +14,116 @@ namespace GameCapture.GameCaptureUI
         private void UpdateDisplaySizing()
         {
             // If any of these controls is not created yet, the layout is left unchanged.
-            if (yu == null) return;
-            if (yv == null) return;
-            if (zk == null) return;
-            if (zr == null) return;
-            if (zs == null) return;
-            if (zw == null) return;
+            if (tableLayoutPanelBottom == null) return;
+            if (tableLayoutPanelPlayback == null) return;
+            if (tableLayoutPanelDisplay == null) return;
+            if (tableLayoutPanelCommentary == null) return;
+            if (tableLayoutPanelStreaming == null) return;
+            if (displayPanel == null) return;
 
             List<int> excludedColumns = new List<int>();
-            int displayPanelStartColumnIndex = zk.GetColumn(zw);
-            int displayPanelNumColumnsSpanned = zk.GetColumnSpan(zw);
+            int displayPanelStartColumnIndex = tableLayoutPanelDisplay.GetColumn(displayPanel);
+            int displayPanelNumColumnsSpanned = tableLayoutPanelDisplay.GetColumnSpan(displayPanel);
             for (int i = displayPanelStartColumnIndex; i < (displayPanelStartColumnIndex + displayPanelNumColumnsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = zk.GetColumnWidths();
+            var columnsWidths = tableLayoutPanelDisplay.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
-                // Despite its name, excludedPanelWidth sums the columns outside zw's span, meaning
-                // everything in zk except the display panel.
+                // Despite its name, excludedPanelWidth sums the columns outside displayPanel's span, meaning
+                // everything in tableLayoutPanelDisplay except the display panel.
                 if (!excludedColumns.Contains(i))
                     excludedPanelWidth += columnsWidths[i];
             }
 
             int scrollablePanelWidth = 0;
 
-                // Available width is the control width minus yv, zr, zs and zk's columns outside
+                // Available width is the control width minus tableLayoutPanelPlayback, tableLayoutPanelCommentary, tableLayoutPanelStreaming and tableLayoutPanelDisplay's columns outside
                 // the display panel. For example, 1600 - 200 - 300 - 100 - 100 leaves 900.
                 scrollablePanelWidth = this.Width;
-                scrollablePanelWidth -= yv.Width;
+                scrollablePanelWidth -= tableLayoutPanelPlayback.Width;
                 scrollablePanelWidth -= excludedPanelWidth;
-                scrollablePanelWidth -= zr.Width;
-                scrollablePanelWidth -= zs.Width;
+                scrollablePanelWidth -= tableLayoutPanelCommentary.Width;
+                scrollablePanelWidth -= tableLayoutPanelStreaming.Width;
 
 
-            // yq latches which layout is applied, so the column styles change only when the width
+            // displayWidthLimited latches which layout is applied, so the column styles change only when the width
             // crosses DISPLAY_MAXIMUM_WIDTH, not on every call while it stays on the same side.
-            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == false)
+            if (scrollablePanelWidth > GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && displayWidthLimited == false)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = yu.GetColumn(zk);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(tableLayoutPanelDisplay);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    // The column holding zk becomes fixed at its other columns plus
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    // The column holding tableLayoutPanelDisplay becomes fixed at its other columns plus
                     // DISPLAY_MAXIMUM_WIDTH, which caps the display area at that maximum. The
-                    // leftover width is then split evenly between zy and zx.
-                    yu.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
+                    // leftover width is then split evenly between panelDisplaySpacerRight and panelDisplaySpacerLeft.
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = excludedPanelWidth + GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH;
                 }
 
-                columnStyleIdx = yu.GetColumn(zy);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(panelDisplaySpacerRight);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                columnStyleIdx = yu.GetColumn(zx);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(panelDisplaySpacerLeft);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 50;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = 50;
                 }
 
-                yq = true;
+                displayWidthLimited = true;
             }
-            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && yq == true)
+            else if (scrollablePanelWidth <= GameCaptureGlobals.DISPLAY_MAXIMUM_WIDTH && displayWidthLimited == true)
             {
                 int columnStyleIdx = -1;
 
-                columnStyleIdx = yu.GetColumn(zk);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(tableLayoutPanelDisplay);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
-                    yu.ColumnStyles[columnStyleIdx].Width = 100;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Percent;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = 100;
                 }
 
-                columnStyleIdx = yu.GetColumn(zy);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(panelDisplaySpacerRight);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                columnStyleIdx = yu.GetColumn(zx);
-                if (columnStyleIdx >= 0 && columnStyleIdx < yu.ColumnStyles.Count)
+                columnStyleIdx = tableLayoutPanelBottom.GetColumn(panelDisplaySpacerLeft);
+                if (columnStyleIdx >= 0 && columnStyleIdx < tableLayoutPanelBottom.ColumnStyles.Count)
                 {
-                    yu.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
-                    yu.ColumnStyles[columnStyleIdx].Width = 1;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].SizeType = SizeType.Absolute;
+                    tableLayoutPanelBottom.ColumnStyles[columnStyleIdx].Width = 1;
                 }
 
-                yq = false;
+                displayWidthLimited = false;
             }
         }
 
         private void UpdateScenesSizing()
         {
-            if (zl == null) return;
+            if (tableLayoutPanelScenes == null) return;
 
 
             List<int> excludedColumns = new List<int>();
 
-            int scenesPanelStartCol = zl.GetColumn(zn);
-            int scenesPanelNumColsSpanned = zl.GetColumnSpan(zn);
+            int scenesPanelStartCol = tableLayoutPanelScenes.GetColumn(scrollablePanelScenes);
+            int scenesPanelNumColsSpanned = tableLayoutPanelScenes.GetColumnSpan(scrollablePanelScenes);
 
             for (int i = scenesPanelStartCol; i < (scenesPanelStartCol + scenesPanelNumColsSpanned); ++i)
                 excludedColumns.Add(i);
 
             int excludedPanelWidth = 0;
-            var columnsWidths = zl.GetColumnWidths();
+            var columnsWidths = tableLayoutPanelScenes.GetColumnWidths();
             for (int i = 0; i < columnsWidths.Length; i++)
             {
                 // Only positive widths are counted, so zero-width columns add nothing.
@@ -131,38 +131,38 @@ namespace GameCapture.GameCaptureUI
                     excludedPanelWidth += columnsWidths[i];
             }
 
-            // This is the width left for the scenes panel after every other column of zl.
+            // This is the width left for the scenes panel after every other column of tableLayoutPanelScenes.
             int availableWidthForDivider = this.Width - excludedPanelWidth;
 
 
-            int tmpScenesPanelWidth = zn.ScrollPanel.Size.Width;
+            int tmpScenesPanelWidth = scrollablePanelScenes.ScrollPanel.Size.Width;
             // There is no latch here, so these styles are set again on every call.
             if (availableWidthForDivider >= tmpScenesPanelWidth)
             {
                 int colIndex = -1;
 
 
-                colIndex = zl.GetColumn(zn);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(scrollablePanelScenes);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
                     // When there is room, the scenes column is pinned to its scroll panel's width
-                    // and the spare space goes half to aah and half to aag.
-                    zl.ColumnStyles[colIndex].Width = zn.ScrollPanel.Size.Width;
+                    // and the spare space goes half to panelScenesSpacerRight and half to panelScenesSpacerLeft.
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = scrollablePanelScenes.ScrollPanel.Size.Width;
                 }
 
-                colIndex = zl.GetColumn(aah);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(panelScenesSpacerRight);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 50;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = 50;
                 }
 
-                colIndex = zl.GetColumn(aag);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(panelScenesSpacerLeft);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 50;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = 50;
                 }
             }
             else
@@ -170,27 +170,27 @@ namespace GameCapture.GameCaptureUI
                 int colIndex = -1;
 
 
-                // When there is not enough room, the scenes column takes all space and aah and aag
+                // When there is not enough room, the scenes column takes all space and panelScenesSpacerRight and panelScenesSpacerLeft
                 // collapse to 1 pixel.
-                colIndex = zl.GetColumn(zn);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(scrollablePanelScenes);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Percent;
-                    zl.ColumnStyles[colIndex].Width = 100;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Percent;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = 100;
                 }
 
-                colIndex = zl.GetColumn(aah);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(panelScenesSpacerRight);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    zl.ColumnStyles[colIndex].Width = 1;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = 1;
                 }
 
-                colIndex = zl.GetColumn(aag);
-                if (colIndex >= 0 && colIndex < zl.ColumnStyles.Count)
+                colIndex = tableLayoutPanelScenes.GetColumn(panelScenesSpacerLeft);
+                if (colIndex >= 0 && colIndex < tableLayoutPanelScenes.ColumnStyles.Count)
                 {
-                    zl.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
-                    zl.ColumnStyles[colIndex].Width = 1;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].SizeType = SizeType.Absolute;
+                    tableLayoutPanelScenes.ColumnStyles[colIndex].Width = 1;
                 }
             }
 
@@ -272,10 +272,10 @@ namespace GameCapture.GameCaptureUI
 
         protected override void Dispose(bool disposing)
         {
-            // yt is released only when the call comes from Dispose, not from the finalizer.
-            if (disposing && (yt != null))
+            // components is released only when the call comes from Dispose, not from the finalizer.
+            if (disposing && (components != null))
             {
-                yt.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

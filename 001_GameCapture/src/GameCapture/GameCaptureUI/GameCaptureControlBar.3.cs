@@ -49,10 +49,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Capture()
         {
-            yx.Maximum = 1;
+            imageTrackBarTimeshift.Maximum = 1;
 
-            yx.Value = yx.Maximum;
-            yx.ProgressValue = yx.Maximum;
+            imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Maximum;
+            imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Maximum;
             imageTrackBarTimeshift_UpdateText();
 
             abj = new Timer();
@@ -73,24 +73,24 @@ namespace GameCapture.GameCaptureUI
         {
             // Blending is switched off while Enabled changes and back on afterwards, so the button
             // redraws its new state at once rather than fading.
-            yw.EnableBlend = false;
-            yw.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abf = yw.Enabled;
-            yw.EnableBlend = true;
+            buttonMute.EnableBlend = false;
+            buttonMute.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            abf = buttonMute.Enabled;
+            buttonMute.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
             // re-applied. The second argument is true on every call from this refresh.
-            if (yw.Enabled == false)
+            if (buttonMute.Enabled == false)
                 SetMute(true, true);
             else
                 SetMute(Preview_Mute, true);
             
-            aal.EnableBlend = false;
-            aal.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abh = aal.Enabled;
-            aal.EnableBlend = true;
+            buttonTogglePreview.EnableBlend = false;
+            buttonTogglePreview.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            abh = buttonTogglePreview.Enabled;
+            buttonTogglePreview.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
             // muted above.
-            if (aal.Enabled == false)
+            if (buttonTogglePreview.Enabled == false)
                 DisablePreview(true, true);
             else
                 DisablePreview(Preview_Disabled, true);
@@ -174,80 +174,80 @@ namespace GameCapture.GameCaptureUI
             abe = showPositionAsEnabled;
 
 
-            zd.EnableBlend = false;
-            yz.EnableBlend = false;
-            zc.EnableBlend = false;
-            zb.EnableBlend = false;
-            za.EnableBlend = false;
+            buttonSnapshot.EnableBlend = false;
+            buttonFastRewind.EnableBlend = false;
+            buttonPlayPause.EnableBlend = false;
+            buttonFastForward.EnableBlend = false;
+            buttonLive.EnableBlend = false;
 
-            ze.Enabled = abd;
+            buttonCapture.Enabled = abd;
             advancedLabel4.Enabled = abd;
-            zd.Enabled = canTimeshift;
-            flag11 = zd.Enabled;
-            yz.Enabled = showPositionAsEnabled;
-            zc.Enabled = abe;
-            zb.Enabled = showPositionAsEnabled;
-            za.Enabled = canTimeshift;
-            yx.Enabled = showPositionAsEnabled;
+            buttonSnapshot.Enabled = canTimeshift;
+            flag11 = buttonSnapshot.Enabled;
+            buttonFastRewind.Enabled = showPositionAsEnabled;
+            buttonPlayPause.Enabled = abe;
+            buttonFastForward.Enabled = showPositionAsEnabled;
+            buttonLive.Enabled = canTimeshift;
+            imageTrackBarTimeshift.Enabled = showPositionAsEnabled;
 
-            zd.EnableBlend = true;
-            yz.EnableBlend = true;
-            zc.EnableBlend = true;
-            zb.EnableBlend = true;
-            za.EnableBlend = true;
+            buttonSnapshot.EnableBlend = true;
+            buttonFastRewind.EnableBlend = true;
+            buttonPlayPause.EnableBlend = true;
+            buttonFastForward.EnableBlend = true;
+            buttonLive.EnableBlend = true;
             
             // The timer text is reset only when idle and disk space is sufficient, so the
             // low-space message stays visible.
             if (showTimeAsActive && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
-                zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                displayPanel.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
 
-            yz.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
-            zb.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
+            buttonFastRewind.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
+            buttonFastForward.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
             if (Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying) || Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
             {
-                zc.ImageRegular = Resources.btn_ctrls_pause_active;
-                zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
+                buttonPlayPause.ImageRegular = Resources.btn_ctrls_pause_active;
+                buttonPlayPause.ImageDisabled = Resources.btn_ctrls_pause_disabled;
+                buttonPlayPause.ImagePushed = Resources.btn_ctrls_pause_mousedown;
+                Game.ToolTips.SetToolTip(buttonPlayPause, Loc.GetString("uiTooltipPlaybackPause"));
             }
             else // stopped or not initial
             {
-                zc.ImageRegular = Resources.btn_ctrls_play_active;
-                zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
+                buttonPlayPause.ImageRegular = Resources.btn_ctrls_play_active;
+                buttonPlayPause.ImageDisabled = Resources.btn_ctrls_play_disabled;
+                buttonPlayPause.ImagePushed = Resources.btn_ctrls_play_mousedown;
+                Game.ToolTips.SetToolTip(buttonPlayPause, Loc.GetString("uiTooltipPlaybackPlay"));
             }
 
             if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
             {
-                zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
+                displayPanel.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
                 if (Game.Appearance != null)
-                    zw.ForeColor = Game.Appearance.Display_TextColor_Active;
+                    displayPanel.ForeColor = Game.Appearance.Display_TextColor_Active;
                 else
-                    zw.ForeColor = Color.FromArgb(142, 142, 147);
+                    displayPanel.ForeColor = Color.FromArgb(142, 142, 147);
                 var low = Loc.GetString("uiCaptureButtonLow");
                 // When disk space recovers, the low-space text is replaced; any other text, such
                 // as a running time, is kept.
-                if (zw.Line1 == low) zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                if (displayPanel.Line1 == low) displayPanel.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
             }
             else
             {
-                zw.FontLine1 = zw.FontLine2;
+                displayPanel.FontLine1 = displayPanel.FontLine2;
                 if (Game.Appearance != null)
-                    zw.ForeColor = Game.Appearance.Display_TextColor_Error;
+                    displayPanel.ForeColor = Game.Appearance.Display_TextColor_Error;
                 else
-                    zw.ForeColor = Color.FromArgb(234, 36, 17);
-                zw.Line1 = Loc.GetString("uiCaptureButtonLow");
+                    displayPanel.ForeColor = Color.FromArgb(234, 36, 17);
+                displayPanel.Line1 = Loc.GetString("uiCaptureButtonLow");
             }
 
             // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
             // shows the live edge.
             if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
-                yx.Maximum = 1;
-                yx.Value = yx.Maximum;
-                yx.ProgressMaximum = yx.Maximum;
-                yx.ProgressValue = yx.Maximum;
+                imageTrackBarTimeshift.Maximum = 1;
+                imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Maximum;
+                imageTrackBarTimeshift.ProgressMaximum = imageTrackBarTimeshift.Maximum;
+                imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Maximum;
                 imageTrackBarTimeshift_UpdateText();
             }
 
@@ -376,13 +376,13 @@ namespace GameCapture.GameCaptureUI
                 abo = state.duration;
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
-                yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+                imageTrackBarTimeshift.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
                 // The slider spans the buffer and its knob follows the played position (not
                 // while it is dragged); aba keeps this from going back as a new delay.
                 aba = true;
-                yx.Maximum = abo > 0 ? (ulong)abo : 1;
+                imageTrackBarTimeshift.Maximum = abo > 0 ? (ulong)abo : 1;
                 if (!aar)
-                    yx.Value = abn > 0 ? (ulong)abn : 0;
+                    imageTrackBarTimeshift.Value = abn > 0 ? (ulong)abn : 0;
                 aba = false;
 
                 UpdateControls_Capture();
@@ -620,7 +620,7 @@ namespace GameCapture.GameCaptureUI
                 // we're moving
                 aar = true;
                 Player_SetSpeed(0);
-                yx.Value -= 1;
+                imageTrackBarTimeshift.Value -= 1;
                 Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
                 aar = false;
             }
@@ -708,7 +708,7 @@ namespace GameCapture.GameCaptureUI
         private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
         {
             imageTrackBarTimeshift_UpdateText();
-            yx.ProgressValue = yx.Value;
+            imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Value;
             // While aba is set, the value is being changed by code, so the delay is not sent back
             // to the API and no feedback loop forms.
             if (aba) return;
@@ -717,7 +717,7 @@ namespace GameCapture.GameCaptureUI
                 // The trackbar's right end is the live edge, so the delay sent to the API is the
                 // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
                 // delay is 15000 ms.
-                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
+                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value));
             }
 
             var needsUpdate = Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false;

@@ -29,7 +29,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateIsLiveProperty()
         {
-            bool bIsLive = (this.yx.Maximum == this.yx.Value);
+            bool bIsLive = (this.imageTrackBarTimeshift.Maximum == this.imageTrackBarTimeshift.Value);
             bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             if (!bTimeshift)
                 bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
@@ -49,31 +49,31 @@ namespace GameCapture.GameCaptureUI
             UpdateIsLiveProperty();
             // While capturing, the text shows the current position of the capture.
             // While timeshifting away from the end, the text shows the time left to the live position.
-            this.za.Enabled = Game.Settings.Application_EnableTimeshift;
+            this.buttonLive.Enabled = Game.Settings.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
-            if(!bTimeshift) this.za.Checked = abc; else this.za.Checked = ( abc && ( yx.Maximum > 1 ) );
+            if(!bTimeshift) this.buttonLive.Checked = abc; else this.buttonLive.Checked = ( abc && ( imageTrackBarTimeshift.Maximum > 1 ) );
 
             if ( ( ! abc || abl == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
                 if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
                     // 2 s.
                     if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBarTimeshift.Text = "";
                 } else {
                     //Right: displays the remaining time left on capture at the value where the button is positioned
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Maximum - yx.Value + 500 ) / 1000 ) );
+                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
                     if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBarTimeshift.Text = "";
                 }
             } else {
-                yx.Text = "";
+                imageTrackBarTimeshift.Text = "";
             }
         }
 
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
             switch (keyData)
             {
                 case Keys.Space:
-                    if (this.zc.Enabled)
+                    if (this.buttonPlayPause.Enabled)
                     {
                         this.buttonPlayPause_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -115,7 +115,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Left | Keys.Alt:
-                    if (this.yz.Enabled)
+                    if (this.buttonFastRewind.Enabled)
                     {
                         this.buttonFastRewind_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
                     // only when no recording hotkey is configured
                     if (Game.Settings.Hotkey_ToggleRecording == Keys.None)
                     {
-                        if (this.ze.Enabled)
+                        if (this.buttonCapture.Enabled)
                         {
                             this.buttonCapture_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                             handled = true;
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.M | Keys.Control:
-                    if (this.yw.Enabled)
+                    if (this.buttonMute.Enabled)
                     {
                         this.buttonMute_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -153,7 +153,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.P | Keys.Control:
-                    if (this.aal.Enabled)
+                    if (this.buttonTogglePreview.Enabled)
                     {
                         this.buttonTogglePreview_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Home:
-                    if (yx != null) yx.Value = yx.Minimum;
+                    if (imageTrackBarTimeshift != null) imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Minimum;
                     break;
 
                 case Keys.End:
@@ -185,7 +185,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Right | Keys.Alt:
-                    if (this.zb.Enabled)
+                    if (this.buttonFastForward.Enabled)
                     {
                         this.buttonFastForward_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -201,23 +201,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void Jump(long stepMs)
         {
-            if (yx == null) return;
+            if (imageTrackBarTimeshift == null) return;
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) )
                 return;
-            long nTimeshiftPosition = (long)yx.Value + stepMs;
+            long nTimeshiftPosition = (long)imageTrackBarTimeshift.Value + stepMs;
             // to allow fast forwarding back to live position
-            if ((stepMs < 0) && (nTimeshiftPosition > (long)yx.Maximum - 3000))
-                nTimeshiftPosition = (long)yx.Maximum - 3000;
+            if ((stepMs < 0) && (nTimeshiftPosition > (long)imageTrackBarTimeshift.Maximum - 3000))
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Maximum - 3000;
             // The clamp to Minimum and Maximum comes after the 3 s rule, so a buffer shorter than
             // 3 s still ends up at Minimum.
-            if ( nTimeshiftPosition < (long)yx.Minimum )
-                nTimeshiftPosition = (long)yx.Minimum;
-            if ( nTimeshiftPosition > (long)yx.Maximum )
-                nTimeshiftPosition = (long)yx.Maximum;
+            if ( nTimeshiftPosition < (long)imageTrackBarTimeshift.Minimum )
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Minimum;
+            if ( nTimeshiftPosition > (long)imageTrackBarTimeshift.Maximum )
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Maximum;
             // Assigning an unchanged value would only raise a redundant slider update.
-            if ( nTimeshiftPosition == (long)yx.Value )
+            if ( nTimeshiftPosition == (long)imageTrackBarTimeshift.Value )
                 return; // already at a limit
-            yx.Value = (ulong) nTimeshiftPosition;
+            imageTrackBarTimeshift.Value = (ulong) nTimeshiftPosition;
         }
 #endregion Internal Methods
 
@@ -411,9 +411,9 @@ namespace GameCapture.GameCaptureUI
         private void SetFlashbackTime()
         {
             int flashbackSecInt = Game.Settings.Application_EnableTimeshift ?
-                Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
+                Convert.ToInt32( (this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
-                ulong nTimeshift = this.yx.Maximum - this.yx.Value;
+                ulong nTimeshift = this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value;
                 aaw.durationMs = nTimeshift;
             }
             aav = flashbackSecInt;
@@ -458,13 +458,13 @@ namespace GameCapture.GameCaptureUI
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
-                if (this.ze != null)
+                if (this.buttonCapture != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
-                    this.ze.LoadingIconEnabled = true;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
+                    this.buttonCapture.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
+                    this.buttonCapture.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
+                    this.buttonCapture.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
+                    this.buttonCapture.LoadingIconEnabled = true;
+                    Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(LocalizationInvariant.csi(53410)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -517,13 +517,13 @@ namespace GameCapture.GameCaptureUI
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
 
-                if (this.ze != null)
+                if (this.buttonCapture != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
-                    this.ze.LoadingIconEnabled = false;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
+                    this.buttonCapture.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
+                    this.buttonCapture.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
+                    this.buttonCapture.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
+                    this.buttonCapture.LoadingIconEnabled = false;
+                    Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(LocalizationInvariant.csi(44957)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -562,7 +562,7 @@ namespace GameCapture.GameCaptureUI
         {
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                 if ( Game.Settings.Application_EnableTimeshift ) {
-                    this.yx.Value =(ulong) Math.Max(0, (int) this.yx.Maximum - (int) nSeconds * 1000);
+                    this.imageTrackBarTimeshift.Value =(ulong) Math.Max(0, (int) this.imageTrackBarTimeshift.Maximum - (int) nSeconds * 1000);
                     ToggleRecording(true);
                 }
             }
@@ -628,7 +628,7 @@ namespace GameCapture.GameCaptureUI
                 string strSize = FormatSize(inRecordingState.aem);
                 if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
-                    this.zw.Line1 = strFile;
+                    this.displayPanel.Line1 = strFile;
                 }
             }
             UpdateFreeDiskSpace();
@@ -718,9 +718,9 @@ namespace GameCapture.GameCaptureUI
             // Update the remaining free space left label in the footer with the new number
             string strSize = FormatSize(nDiskSpaceKb);
             if (strSize.Length > 0)
-                this.zw.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
+                this.displayPanel.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
             else
-                this.zw.Line2 = "";
+                this.displayPanel.Line2 = "";
 
             // Track whether there is still enough free disk space
             bool bSufficient = true;

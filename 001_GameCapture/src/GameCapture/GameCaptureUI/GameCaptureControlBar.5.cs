@@ -115,10 +115,10 @@ namespace GameCapture.GameCaptureUI
                 // to the maximum, which marks the live edge.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    if (yx != null)
+                    if (imageTrackBarTimeshift != null)
                     {
-                        yx.Value = yx.Maximum;
-                        yx.ProgressValue = yx.Value;
+                        imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Maximum;
+                        imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Value;
                     }
                 }));
 
@@ -152,19 +152,19 @@ namespace GameCapture.GameCaptureUI
 
             if (mute)
             {
-                yw.ImageRegular = Resources.btn_speaker_small_mute_active;
-                yw.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
-                yw.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
+                buttonMute.ImageRegular = Resources.btn_speaker_small_mute_active;
+                buttonMute.ImagePushed = Resources.btn_speaker_small_mute_mousedown;
+                buttonMute.ImageDisabled = Resources.btn_speaker_small_mute_disabled;
 
-                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(53908)));
+                Game.ToolTips.SetToolTip(this.buttonMute, Loc.GetString(gi.csi(53908)));
             }
             else
             {
-                yw.ImageRegular = Resources.btn_speaker_small_active;
-                yw.ImagePushed = Resources.btn_speaker_small_mousedown;
-                yw.ImageDisabled = Resources.btn_speaker_small_disabled;
+                buttonMute.ImageRegular = Resources.btn_speaker_small_active;
+                buttonMute.ImagePushed = Resources.btn_speaker_small_mousedown;
+                buttonMute.ImageDisabled = Resources.btn_speaker_small_disabled;
 
-                Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
+                Game.ToolTips.SetToolTip(this.buttonMute, Loc.GetString(gi.csi(44994)));
             }
 
             // With onlyImages set, just the button images and tooltip change, and neither the
@@ -190,19 +190,19 @@ namespace GameCapture.GameCaptureUI
 
             if (disable)
             {
-                aal.ImageRegular = Resources.btn_preview_disabled_active;
-                aal.ImagePushed = Resources.btn_preview_disabled_mousedown;
-                aal.ImageDisabled = Resources.btn_preview_disabled_disabled;
+                buttonTogglePreview.ImageRegular = Resources.btn_preview_disabled_active;
+                buttonTogglePreview.ImagePushed = Resources.btn_preview_disabled_mousedown;
+                buttonTogglePreview.ImageDisabled = Resources.btn_preview_disabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(53952)));
+                Game.ToolTips.SetToolTip(this.buttonTogglePreview, Loc.GetString(gi.csi(53952)));
             }
             else
             {
-                aal.ImageRegular = Resources.btn_preview_enabled_active;
-                aal.ImagePushed = Resources.btn_preview_enabled_mousedown;
-                aal.ImageDisabled = Resources.btn_preview_enabled_disabled;
+                buttonTogglePreview.ImageRegular = Resources.btn_preview_enabled_active;
+                buttonTogglePreview.ImagePushed = Resources.btn_preview_enabled_mousedown;
+                buttonTogglePreview.ImageDisabled = Resources.btn_preview_enabled_disabled;
 
-                Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+                Game.ToolTips.SetToolTip(this.buttonTogglePreview, Loc.GetString(gi.csi(45035)));
             }
 
             if (onlyImages)
@@ -626,7 +626,7 @@ namespace GameCapture.GameCaptureUI
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56386));
 
-            Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+            Game.ToolTips.SetToolTip(this.buttonDubbingOnOff, Loc.GetString(gi.csi(56433)));
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56454));
 
@@ -639,7 +639,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void UpdateControls_Commentary()
 		{
-            if (zv == null)
+            if (buttonDubbingOnOff == null)
                 return;
 
             if (Game.UiManager == null)
@@ -650,29 +650,29 @@ namespace GameCapture.GameCaptureUI
 
             // Blending is switched off while the enabled state changes and switched back on
             // afterwards.
-            zv.EnableBlend = false;
-            zv.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
+            buttonDubbingOnOff.EnableBlend = false;
+            buttonDubbingOnOff.Enabled = Game.UiManager.SidebarCapture.CanLiveComment;
             // The companion control always mirrors the button's enabled state.
-            this.advancedLabel6.Enabled = zv.Enabled;
-            zv.EnableBlend = true;
+            this.advancedLabel6.Enabled = buttonDubbingOnOff.Enabled;
+            buttonDubbingOnOff.EnableBlend = true;
 
             bool isDubbing = Game.CaptureStateManager.HasState(StateCapture.Dubbing);
 
             if (isDubbing)
             {
-                this.zv.ImageRegular = Resources.btn_livecommentary_checked;
-                this.zv.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
-                this.zv.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
+                this.buttonDubbingOnOff.ImageRegular = Resources.btn_livecommentary_checked;
+                this.buttonDubbingOnOff.ImageDisabled = Resources.btn_livecommentary_checkeddisabled;
+                this.buttonDubbingOnOff.ImagePushed = Resources.btn_livecommentary_checkedmousedown;
 
-                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56507)));
+                Game.ToolTips.SetToolTip(this.buttonDubbingOnOff, Loc.GetString(gi.csi(56507)));
             }
             else
             {
-                this.zv.ImageRegular = Resources.btn_livecommentary_active;
-                this.zv.ImageDisabled = Resources.btn_livecommentary_disabled;
-                this.zv.ImagePushed = Resources.btn_livecommentary_mousedown;
+                this.buttonDubbingOnOff.ImageRegular = Resources.btn_livecommentary_active;
+                this.buttonDubbingOnOff.ImageDisabled = Resources.btn_livecommentary_disabled;
+                this.buttonDubbingOnOff.ImagePushed = Resources.btn_livecommentary_mousedown;
 
-                Game.ToolTips.SetToolTip(this.zv, Loc.GetString(gi.csi(56433)));
+                Game.ToolTips.SetToolTip(this.buttonDubbingOnOff, Loc.GetString(gi.csi(56433)));
             }
         }
 
@@ -699,7 +699,7 @@ namespace GameCapture.GameCaptureUI
             {
                 case (Keys.Control | Keys.L):
 
-                    bool enabled = zv.Enabled;
+                    bool enabled = buttonDubbingOnOff.Enabled;
 
                     if (enabled)
                     {

@@ -23,7 +23,7 @@ namespace GameCapture.GameCaptureUI
         {
 			// Without the scene panel nothing is set up, including the preview event
 			// subscriptions.
-			if (zn == null)
+			if (scrollablePanelScenes == null)
 				return;
 
 			Game.VideoCaptureApi.PreviewStarted += Api_PreviewStarted;
@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
 			SceneControl csConfig = new SceneControl(this);
 			// The scroll step is half the width of one scene control; the control made here only
 			// serves as a size probe.
-			zn.ScrollSize = csConfig.Width / 2;
+			scrollablePanelScenes.ScrollSize = csConfig.Width / 2;
 			Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
 			for (int i = 0; i < GameCaptureGlobals.OVERLAYS_MAX_SCENES; i++)
@@ -45,7 +45,7 @@ namespace GameCapture.GameCaptureUI
 				csImage.LabelText = (i + 1).ToString();
 				// Only the scene whose index matches the current selection starts out selected.
 				csImage.Selected = (i == aby);
-				zn.Items.Add(csImage);
+				scrollablePanelScenes.Items.Add(csImage);
 				LoadOVThumbnail(i);
 			}
 			
@@ -59,18 +59,18 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateControls_Overlays()
         {
-			if (zq == null)
+			if (buttonEditOverlaySet == null)
 				return;
 
-			if (zp == null)
+			if (buttonAddOverlayToScene == null)
 				return;
 
             bool editModeActive = Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode);
 
             if (editModeActive)
             {
-                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_OverlayMode"));
-                aak.Text = Loc.GetString("TP_OverlayMode");
+                Game.ToolTips.SetToolTip(buttonEditOverlaySet, Loc.GetString("TP_OverlayMode"));
+                labelEditMode.Text = Loc.GetString("TP_OverlayMode");
                 buttonTitleBarCollapse.Enabled = false;
             }
             else
@@ -79,27 +79,27 @@ namespace GameCapture.GameCaptureUI
                 // before the tooltips are set.
                 if (abq)
                     ActivateEditMode(false, true, false);
-                Game.ToolTips.SetToolTip(zq, Loc.GetString("TP_EditMode"));
-                aak.Text = Loc.GetString("TP_EditMode");
+                Game.ToolTips.SetToolTip(buttonEditOverlaySet, Loc.GetString("TP_EditMode"));
+                labelEditMode.Text = Loc.GetString("TP_EditMode");
                 buttonTitleBarCollapse.Enabled = true;
             }
 
             // Blending is turned off while the enabled states change and turned back on
             // afterwards.
-            zp.EnableBlend = false;
-            zq.EnableBlend = false;
-            zn.SelectedIndex = aby;
+            buttonAddOverlayToScene.EnableBlend = false;
+            buttonEditOverlaySet.EnableBlend = false;
+            scrollablePanelScenes.SelectedIndex = aby;
 
             bool previewRunning = Game.CaptureStateManager.HasState(StateCapture.PreviewRunning);
-            zn.Enabled = previewRunning;
-            zq.Enabled = previewRunning;
-            aak.Enabled = previewRunning;
+            scrollablePanelScenes.Enabled = previewRunning;
+            buttonEditOverlaySet.Enabled = previewRunning;
+            labelEditMode.Enabled = previewRunning;
             abs = previewRunning;
-            zp.Enabled = previewRunning;
+            buttonAddOverlayToScene.Enabled = previewRunning;
 
-			aaq.Enabled = editModeActive;
-            zp.EnableBlend = true;
-            zq.EnableBlend = true;
+			buttonNewScenes.Enabled = editModeActive;
+            buttonAddOverlayToScene.EnableBlend = true;
+            buttonEditOverlaySet.EnableBlend = true;
 
             // With no device initialized the webcam is stopped and aca cleared, so the next
             // output-format event reloads the scene.
@@ -117,10 +117,10 @@ namespace GameCapture.GameCaptureUI
                 int newScenes = mainForm.SceneImport.GetNumNewScenes_Popover();
                 if (newScenes > 0)
                 {
-                    aaq.Text = newScenes.ToString();
-                    Game.ToolTips.SetToolTip(aaq, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
+                    buttonNewScenes.Text = newScenes.ToString();
+                    Game.ToolTips.SetToolTip(buttonNewScenes, string.Format(Loc.GetString("TP_OverlayMode_ImportScenes"), newScenes));
                 }
-                aaq.Visible = newScenes > 0;
+                buttonNewScenes.Visible = newScenes > 0;
             }
 		}
 
@@ -216,8 +216,8 @@ namespace GameCapture.GameCaptureUI
 
             ActivateEditMode(activateEditMode, false, true);
 
-            if (zn != null)
-                zn.Focus();
+            if (scrollablePanelScenes != null)
+                scrollablePanelScenes.Focus();
 
             if (!activateEditMode)
             {
@@ -230,7 +230,7 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (zp == null)
+            if (buttonAddOverlayToScene == null)
                 return;
 
             if (Game.Settings == null)
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
 
             var popoverCtrl = new GameCapture.Controls.WPF.PopoverAddOverlayToScene(overlays, AddImageToScene, AddSavedImageToScene, AddBrowserOverlayToScene, AddSavedBrowserOverlayToScene, ImportOverlayScene, AddTextOverlayToScene, AddSavedTextOverlayToScene, AddVideoOverlayToScene, AddSavedVideoOverlayToScene, AddCustomOverlayToScene);
             popoverWindow = new PopoverWindow(popoverCtrl, null);
-            popoverWindow.Show(zp, null);
+            popoverWindow.Show(buttonAddOverlayToScene, null);
         }
 
         private void scrollablePanelScenes_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
@@ -341,7 +341,7 @@ namespace GameCapture.GameCaptureUI
                             // makes that re-entry return early instead of treating it as a new
                             // user selection.
                             acd = true;
-                            zn.SelectedIndex = aby;
+                            scrollablePanelScenes.SelectedIndex = aby;
                             return;
                         }
                         else if (diagResult == DialogResult.Yes)
@@ -386,7 +386,7 @@ namespace GameCapture.GameCaptureUI
 
                 if (abq)
                 {
-					foreach (SceneControl sc in zn.Items)
+					foreach (SceneControl sc in scrollablePanelScenes.Items)
 					{
 						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == aby);
 					}

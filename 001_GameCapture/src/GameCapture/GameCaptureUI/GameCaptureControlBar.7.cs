@@ -328,7 +328,7 @@ namespace GameCapture.GameCaptureUI
 			if (activate)
 			{
 				// Keyboard hooks of the scenes panel are turned off while editing.
-				zn.ActivateKeyboardHooks(false);
+				scrollablePanelScenes.ActivateKeyboardHooks(false);
 				abq = true;
 				EnableBrowserPreview(true);
 				EnablePreviewInApi(true);
@@ -353,7 +353,7 @@ namespace GameCapture.GameCaptureUI
 					if (aby < 0)
 					{
 						aby = 0;
-						zn.SelectedIndex = aby;
+						scrollablePanelScenes.SelectedIndex = aby;
 					}
 					// Activate edit mode
 					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
@@ -406,7 +406,7 @@ namespace GameCapture.GameCaptureUI
 				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
 					ow.miPaste.IsEnabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.SceneControl scene in zn.Items)
+				foreach (GameCapture.Controls.SceneControl scene in scrollablePanelScenes.Items)
 					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == aby);
 			}
 			else
@@ -604,7 +604,7 @@ namespace GameCapture.GameCaptureUI
 			if (thumb == null)
 				return;
 
-			SceneControl sceneControl = (SceneControl)zn.Items[index];
+			SceneControl sceneControl = (SceneControl)scrollablePanelScenes.Items[index];
 			// The thumbnail is assigned on the UI thread.
 			BeginInvoke((MethodInvoker)delegate { sceneControl.Thumbnail = thumb; });
 		}

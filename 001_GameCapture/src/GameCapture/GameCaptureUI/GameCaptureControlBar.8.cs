@@ -143,7 +143,7 @@ namespace GameCapture.GameCaptureUI
         {
             Game.VideoCaptureApi.TraceIn(this.Name, "ResetCurrentScene");
 
-            if (zn != null)
+            if (scrollablePanelScenes != null)
             {
                 // An undo snapshot is taken only while acm is null, so repeated resets keep the
                 // first snapshot.
@@ -156,7 +156,7 @@ namespace GameCapture.GameCaptureUI
                     // The snapshot is loaded from scene aby without applying it.
                     COverlayManager.LoadScene(aby, canvasSize, acm, false);
                 }
-                this.ResetOverlayScene(zn.SelectedIndex);
+                this.ResetOverlayScene(scrollablePanelScenes.SelectedIndex);
             }
             Game.VideoCaptureApi.TraceOut(this.Name, "ResetCurrentScene");
         }
@@ -174,7 +174,7 @@ namespace GameCapture.GameCaptureUI
             COverlayManager.SaveScene(index, overlaySet);
             CreateOverlayThumbnail(index);
             // Reload and show the panel only when the reset scene is the one currently selected.
-            if (zn != null && index == zn.SelectedIndex) 
+            if (scrollablePanelScenes != null && index == scrollablePanelScenes.SelectedIndex) 
             {
                 Overlays_LoadScene(index, true, false);
                 
@@ -481,8 +481,8 @@ namespace GameCapture.GameCaptureUI
                 lock (acf)
                 {
                     ace.ChangeWebcamId(source.mWebcamId, abv[0].Id);
-                    if (zn != null)
-                        COverlayManager.SaveScene(zn.SelectedIndex, ace);
+                    if (scrollablePanelScenes != null)
+                        COverlayManager.SaveScene(scrollablePanelScenes.SelectedIndex, ace);
                 }
                 source.mWebcamId = abv[0].Id;
                 webcamStarted = abv[0].IsStarted;

@@ -41,7 +41,7 @@ namespace GameCapture.GameCaptureUI
 
         private void SelectScene(int idx, bool isEmptyScene, bool scrollToSelection = false)
         {
-            if (zn == null) return;            
+            if (scrollablePanelScenes == null) return;            
             if (acb) return;
             if (Game.UiManager != null && Game.Settings != null)
             {
@@ -56,10 +56,10 @@ namespace GameCapture.GameCaptureUI
                 // ScrollToSelection is forced on only for the single assignment of SelectedIndex
                 // and then restored, so a caller asking for a scroll does not change the panel's
                 // own setting.
-                bool scrollState = zn.ScrollToSelection;
-                if(scrollToSelection) zn.ScrollToSelection = true;
-                zn.SelectedIndex = idx;
-                if(scrollToSelection) zn.ScrollToSelection = scrollState;
+                bool scrollState = scrollablePanelScenes.ScrollToSelection;
+                if(scrollToSelection) scrollablePanelScenes.ScrollToSelection = true;
+                scrollablePanelScenes.SelectedIndex = idx;
+                if(scrollToSelection) scrollablePanelScenes.ScrollToSelection = scrollState;
                 // Clears the remembered webcam window, location, size and aspect ratio; -1 marks
                 // each as unset so the next webcam preview loads from its preset instead of the
                 // previous scene's geometry.
@@ -110,7 +110,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     lock (m_this.acf)
                     {
-                        if (zn == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
+                        if (scrollablePanelScenes == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
                         // This check can never log usefully: if Instance is null, the LogEvent
                         // argument dereferences it first and throws.
                         if (Game.UiManager == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
@@ -118,7 +118,7 @@ namespace GameCapture.GameCaptureUI
                         if (ace == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
                         // The request is skipped whenever any of the four objects is null, even
                         // though the checks above only log and do not return.
-                        bool contextOK = zn != null && Game.UiManager != null && Game.Settings != null && ace != null;
+                        bool contextOK = scrollablePanelScenes != null && Game.UiManager != null && Game.Settings != null && ace != null;
                         bool reallyIgnore = acc;
                         if (!contextOK) reallyIgnore = true;
                         if (!reallyIgnore)
@@ -225,10 +225,10 @@ namespace GameCapture.GameCaptureUI
             // is left untouched.
             if (abs)
             {
-                aak.Enabled = enable;
-                zq.Enabled = enable;
-                zp.Enabled = enable;
-                aaq.Enabled = enable;
+                labelEditMode.Enabled = enable;
+                buttonEditOverlaySet.Enabled = enable;
+                buttonAddOverlayToScene.Enabled = enable;
+                buttonNewScenes.Enabled = enable;
             }
         }
         public void EnableStreamCommandUI(bool show, bool initial = false)
@@ -242,8 +242,8 @@ namespace GameCapture.GameCaptureUI
             abr = show;
             buttonTitleBarCollapse.Visible = show;
             advancedLabel3.Visible = show;
-            zq.Visible = show;
-            aak.Visible = show;
+            buttonEditOverlaySet.Visible = show;
+            labelEditMode.Visible = show;
             if (!show)
             {
                 // Remembers the selected scene before the canvas is emptied, so turning the stream
@@ -708,24 +708,24 @@ namespace GameCapture.GameCaptureUI
 
         public bool SpinnerVisible
         {
-            get { return zf.LoadingIconEnabled; }
+            get { return buttonStreamingToggle.LoadingIconEnabled; }
         }
         
         public bool StreamingProgressVisible
         {
-            get { return zg.Visible; }
+            get { return progressBarStreaming.Visible; }
         }
         public int StreamingProgressValue
         {
-            get { return zg.Value; }
+            get { return progressBarStreaming.Value; }
         }
 
         public bool ToggleStreamingEnabled
         {
             get
             {
-                if (zf == null) return false;
-                return zf.Enabled;
+                if (buttonStreamingToggle == null) return false;
+                return buttonStreamingToggle.Enabled;
             }
         }
 
@@ -748,13 +748,13 @@ namespace GameCapture.GameCaptureUI
             // A 100 ms tick gives ten updates a second for the LED pulse.
             adk.Interval = 100; // millisecs
 
-            aam.AutoEllipsis = false;
+            labelStreamingProblem.AutoEllipsis = false;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Streaming Button Mouse Down Event Handler");
 
-            Game.ToolTips.SetToolTip(zf, Loc.GetString("s_009P53"));
-            Game.ToolTips.SetToolTip(zj, Loc.GetString("s_009P54"));
-            Game.ToolTips.SetToolTip(aam, Loc.GetString("s_009P55"));
+            Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("s_009P53"));
+            Game.ToolTips.SetToolTip(labelStreamingViewers, Loc.GetString("s_009P54"));
+            Game.ToolTips.SetToolTip(labelStreamingProblem, Loc.GetString("s_009P55"));
             
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Init UI buttons states");
             UpdateControls_Streaming();

@@ -13,66 +13,66 @@ namespace GameCapture.GameCaptureUI
 			this.advancedTableLayoutPanel1 = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
 			this.tableLayoutPanel9 = new System.Windows.Forms.TableLayoutPanel();
 			this.buttonTitleBarCollapse = new Obvoto.BaseClasses.UI.ImageButton();
-			this.aak = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.zq = new Obvoto.BaseClasses.UI.ImageButton();
+			this.labelEditMode = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.buttonEditOverlaySet = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedPanel2 = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.advancedPanel7 = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.advancedPanel8 = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.zl = new System.Windows.Forms.TableLayoutPanel();
-			this.aag = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.zn = new Obvoto.BaseClasses.UI.ScrollablePanel();
-			this.aah = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.tableLayoutPanelScenes = new System.Windows.Forms.TableLayoutPanel();
+			this.panelScenesSpacerLeft = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.scrollablePanelScenes = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.panelScenesSpacerRight = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.tableLayoutPanel6 = new System.Windows.Forms.TableLayoutPanel();
-			this.zp = new Obvoto.BaseClasses.UI.ImageButton();
-			this.aaq = new Obvoto.BaseClasses.UI.AdvancedButton();
-			this.yu = new System.Windows.Forms.TableLayoutPanel();
-			this.yv = new System.Windows.Forms.TableLayoutPanel();
+			this.buttonAddOverlayToScene = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonNewScenes = new Obvoto.BaseClasses.UI.AdvancedButton();
+			this.tableLayoutPanelBottom = new System.Windows.Forms.TableLayoutPanel();
+			this.tableLayoutPanelPlayback = new System.Windows.Forms.TableLayoutPanel();
 			this.tableLayoutPanel3 = new System.Windows.Forms.TableLayoutPanel();
-			this.yz = new Obvoto.BaseClasses.UI.ImageButton();
-			this.zc = new Obvoto.BaseClasses.UI.ImageButton();
-			this.zb = new Obvoto.BaseClasses.UI.ImageButton();
-			this.za = new Obvoto.BaseClasses.UI.ImageButton();
-			this.yx = new Obvoto.BaseClasses.UI.ImageTrackBar();
-			this.yw = new Obvoto.BaseClasses.UI.ImageButton();
-			this.aal = new Obvoto.BaseClasses.UI.ImageButton();
-			this.zx = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.zk = new System.Windows.Forms.TableLayoutPanel();
-			this.ze = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonFastRewind = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonPlayPause = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonFastForward = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonLive = new Obvoto.BaseClasses.UI.ImageButton();
+			this.imageTrackBarTimeshift = new Obvoto.BaseClasses.UI.ImageTrackBar();
+			this.buttonMute = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonTogglePreview = new Obvoto.BaseClasses.UI.ImageButton();
+			this.panelDisplaySpacerLeft = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.tableLayoutPanelDisplay = new System.Windows.Forms.TableLayoutPanel();
+			this.buttonCapture = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel4 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.zw = new GameCapture.Controls.DisplayPanel();
-			this.zd = new Obvoto.BaseClasses.UI.ImageButton();
-			this.zy = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.zr = new System.Windows.Forms.TableLayoutPanel();
-			this.zv = new Obvoto.BaseClasses.UI.ImageButton();
+			this.displayPanel = new GameCapture.Controls.DisplayPanel();
+			this.buttonSnapshot = new Obvoto.BaseClasses.UI.ImageButton();
+			this.panelDisplaySpacerRight = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.tableLayoutPanelCommentary = new System.Windows.Forms.TableLayoutPanel();
+			this.buttonDubbingOnOff = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel6 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.zs = new System.Windows.Forms.TableLayoutPanel();
+			this.tableLayoutPanelStreaming = new System.Windows.Forms.TableLayoutPanel();
 			this.advancedFlowLayoutPanel1 = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
 			this.tableLayoutPanelLogoBox = new System.Windows.Forms.TableLayoutPanel();
 			this.pictureBoxStreamingLogo = new System.Windows.Forms.PictureBox();
-			this.zf = new Obvoto.BaseClasses.UI.ImageButton();
+			this.buttonStreamingToggle = new Obvoto.BaseClasses.UI.ImageButton();
 			this.advancedLabel3 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.zi = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.zg = new Obvoto.BaseClasses.UI.ImageProgressBar();
-			this.zj = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.aaa = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.panelStreamingStatus = new Obvoto.BaseClasses.UI.AdvancedPanel();
+			this.progressBarStreaming = new Obvoto.BaseClasses.UI.ImageProgressBar();
+			this.labelStreamingViewers = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.labelStreamingFormat = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedLabel5 = new Obvoto.BaseClasses.UI.AdvancedLabel();
-			this.aan = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
-			this.aao = new Obvoto.BaseClasses.UI.ImageButton();
-			this.aam = new Obvoto.BaseClasses.UI.AdvancedLabel();
+			this.flowLayoutPanelStreamingWarning = new Obvoto.BaseClasses.UI.AdvancedFlowLayoutPanel();
+			this.buttonStreamingWarningLed = new Obvoto.BaseClasses.UI.ImageButton();
+			this.labelStreamingProblem = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.advancedTableLayoutPanel1.SuspendLayout();
 			this.tableLayoutPanel9.SuspendLayout();
-			this.zl.SuspendLayout();
+			this.tableLayoutPanelScenes.SuspendLayout();
 			this.tableLayoutPanel6.SuspendLayout();
-			this.yu.SuspendLayout();
-			this.yv.SuspendLayout();
+			this.tableLayoutPanelBottom.SuspendLayout();
+			this.tableLayoutPanelPlayback.SuspendLayout();
 			this.tableLayoutPanel3.SuspendLayout();
-			this.zk.SuspendLayout();
-			this.zr.SuspendLayout();
-			this.zs.SuspendLayout();
+			this.tableLayoutPanelDisplay.SuspendLayout();
+			this.tableLayoutPanelCommentary.SuspendLayout();
+			this.tableLayoutPanelStreaming.SuspendLayout();
 			this.advancedFlowLayoutPanel1.SuspendLayout();
 			this.tableLayoutPanelLogoBox.SuspendLayout();
-			this.zi.SuspendLayout();
-			this.aan.SuspendLayout();
+			this.panelStreamingStatus.SuspendLayout();
+			this.flowLayoutPanelStreamingWarning.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// advancedTableLayoutPanel1
@@ -80,8 +80,8 @@ namespace GameCapture.GameCaptureUI
 			this.advancedTableLayoutPanel1.ColumnCount = 1;
 			this.advancedTableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
 			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanel9, 0, 0);
-			this.advancedTableLayoutPanel1.Controls.Add(this.zl, 0, 1);
-			this.advancedTableLayoutPanel1.Controls.Add(this.yu, 0, 2);
+			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanelScenes, 0, 1);
+			this.advancedTableLayoutPanel1.Controls.Add(this.tableLayoutPanelBottom, 0, 2);
 			this.advancedTableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.advancedTableLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.advancedTableLayoutPanel1.Name = "advancedTableLayoutPanel1";
@@ -102,8 +102,8 @@ namespace GameCapture.GameCaptureUI
 			this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel9.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel9.Controls.Add(this.buttonTitleBarCollapse, 0, 0);
-			this.tableLayoutPanel9.Controls.Add(this.aak, 1, 0);
-			this.tableLayoutPanel9.Controls.Add(this.zq, 2, 0);
+			this.tableLayoutPanel9.Controls.Add(this.labelEditMode, 1, 0);
+			this.tableLayoutPanel9.Controls.Add(this.buttonEditOverlaySet, 2, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel2, 3, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel7, 4, 0);
 			this.tableLayoutPanel9.Controls.Add(this.advancedPanel8, 5, 0);
@@ -125,20 +125,20 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedLabel7
 			// 
-			this.aak.AutoSize = true;
-			this.aak.Margin = new System.Windows.Forms.Padding(0);
-			this.aak.Name = "aak";
-			this.aak.Size = new System.Drawing.Size(120, 32);
-			this.aak.TabIndex = 1;
-			this.aak.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.labelEditMode.AutoSize = true;
+			this.labelEditMode.Margin = new System.Windows.Forms.Padding(0);
+			this.labelEditMode.Name = "aak";
+			this.labelEditMode.Size = new System.Drawing.Size(120, 32);
+			this.labelEditMode.TabIndex = 1;
+			this.labelEditMode.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// imageButton10
 			// 
-			this.zq.Margin = new System.Windows.Forms.Padding(0);
-			this.zq.Name = "zq";
-			this.zq.Size = new System.Drawing.Size(32, 32);
-			this.zq.TabIndex = 2;
-			this.zq.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonEditOverlaySet_MouseClick);
+			this.buttonEditOverlaySet.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonEditOverlaySet.Name = "zq";
+			this.buttonEditOverlaySet.Size = new System.Drawing.Size(32, 32);
+			this.buttonEditOverlaySet.TabIndex = 2;
+			this.buttonEditOverlaySet.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonEditOverlaySet_MouseClick);
 			// 
 			// advancedPanel2
 			// 
@@ -164,55 +164,55 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// tableLayoutPanel5
 			// 
-			this.zl.ColumnCount = 4;
-			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 600F));
-			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.zl.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.zl.Controls.Add(this.aag, 0, 0);
-			this.zl.Controls.Add(this.zn, 1, 0);
-			this.zl.Controls.Add(this.aah, 2, 0);
-			this.zl.Controls.Add(this.tableLayoutPanel6, 3, 0);
-			this.zl.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zl.Margin = new System.Windows.Forms.Padding(0);
-			this.zl.Name = "zl";
-			this.zl.RowCount = 1;
-			this.zl.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.zl.Size = new System.Drawing.Size(1280, 96);
-			this.zl.TabIndex = 1;
+			this.tableLayoutPanelScenes.ColumnCount = 4;
+			this.tableLayoutPanelScenes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.tableLayoutPanelScenes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 600F));
+			this.tableLayoutPanelScenes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.tableLayoutPanelScenes.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelScenes.Controls.Add(this.panelScenesSpacerLeft, 0, 0);
+			this.tableLayoutPanelScenes.Controls.Add(this.scrollablePanelScenes, 1, 0);
+			this.tableLayoutPanelScenes.Controls.Add(this.panelScenesSpacerRight, 2, 0);
+			this.tableLayoutPanelScenes.Controls.Add(this.tableLayoutPanel6, 3, 0);
+			this.tableLayoutPanelScenes.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelScenes.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelScenes.Name = "zl";
+			this.tableLayoutPanelScenes.RowCount = 1;
+			this.tableLayoutPanelScenes.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelScenes.Size = new System.Drawing.Size(1280, 96);
+			this.tableLayoutPanelScenes.TabIndex = 1;
 			// 
 			// advancedPanel5
 			// 
-			this.aag.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.aag.Margin = new System.Windows.Forms.Padding(0);
-			this.aag.Name = "aag";
-			this.aag.Size = new System.Drawing.Size(300, 96);
-			this.aag.TabIndex = 0;
+			this.panelScenesSpacerLeft.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panelScenesSpacerLeft.Margin = new System.Windows.Forms.Padding(0);
+			this.panelScenesSpacerLeft.Name = "aag";
+			this.panelScenesSpacerLeft.Size = new System.Drawing.Size(300, 96);
+			this.panelScenesSpacerLeft.TabIndex = 0;
 			// 
 			// scrollablePanel1
 			// 
-			this.zn.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zn.Margin = new System.Windows.Forms.Padding(0);
-			this.zn.Name = "zn";
-			this.zn.Orientation = System.Windows.Forms.Orientation.Horizontal;
-			this.zn.Size = new System.Drawing.Size(600, 96);
-			this.zn.TabIndex = 1;
-			this.zn.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.scrollablePanelScenes_ItemSelectionChanged);
+			this.scrollablePanelScenes.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.scrollablePanelScenes.Margin = new System.Windows.Forms.Padding(0);
+			this.scrollablePanelScenes.Name = "zn";
+			this.scrollablePanelScenes.Orientation = System.Windows.Forms.Orientation.Horizontal;
+			this.scrollablePanelScenes.Size = new System.Drawing.Size(600, 96);
+			this.scrollablePanelScenes.TabIndex = 1;
+			this.scrollablePanelScenes.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.scrollablePanelScenes_ItemSelectionChanged);
 			// 
 			// advancedPanel6
 			// 
-			this.aah.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.aah.Margin = new System.Windows.Forms.Padding(0);
-			this.aah.Name = "aah";
-			this.aah.Size = new System.Drawing.Size(300, 96);
-			this.aah.TabIndex = 2;
+			this.panelScenesSpacerRight.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panelScenesSpacerRight.Margin = new System.Windows.Forms.Padding(0);
+			this.panelScenesSpacerRight.Name = "aah";
+			this.panelScenesSpacerRight.Size = new System.Drawing.Size(300, 96);
+			this.panelScenesSpacerRight.TabIndex = 2;
 			// 
 			// tableLayoutPanel6
 			// 
 			this.tableLayoutPanel6.ColumnCount = 1;
 			this.tableLayoutPanel6.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel6.Controls.Add(this.zp, 0, 0);
-			this.tableLayoutPanel6.Controls.Add(this.aaq, 0, 1);
+			this.tableLayoutPanel6.Controls.Add(this.buttonAddOverlayToScene, 0, 0);
+			this.tableLayoutPanel6.Controls.Add(this.buttonNewScenes, 0, 1);
 			this.tableLayoutPanel6.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel6.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel6.Name = "tableLayoutPanel6";
@@ -224,60 +224,60 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// imageButton9
 			// 
-			this.zp.Margin = new System.Windows.Forms.Padding(0);
-			this.zp.Name = "zp";
-			this.zp.Size = new System.Drawing.Size(32, 32);
-			this.zp.TabIndex = 0;
-			this.zp.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonAddOverlayToScene_MouseClick);
+			this.buttonAddOverlayToScene.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonAddOverlayToScene.Name = "zp";
+			this.buttonAddOverlayToScene.Size = new System.Drawing.Size(32, 32);
+			this.buttonAddOverlayToScene.TabIndex = 0;
+			this.buttonAddOverlayToScene.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonAddOverlayToScene_MouseClick);
 			// 
 			// advancedButton1
 			// 
-			this.aaq.Margin = new System.Windows.Forms.Padding(0);
-			this.aaq.Name = "aaq";
-			this.aaq.Size = new System.Drawing.Size(80, 24);
-			this.aaq.TabIndex = 1;
+			this.buttonNewScenes.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonNewScenes.Name = "aaq";
+			this.buttonNewScenes.Size = new System.Drawing.Size(80, 24);
+			this.buttonNewScenes.TabIndex = 1;
 			// 
 			// tableLayoutPanel1
 			// 
-			this.yu.ColumnCount = 6;
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 300F));
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yu.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yu.Controls.Add(this.yv, 0, 0);
-			this.yu.Controls.Add(this.zx, 1, 0);
-			this.yu.Controls.Add(this.zk, 2, 0);
-			this.yu.Controls.Add(this.zy, 3, 0);
-			this.yu.Controls.Add(this.zr, 4, 0);
-			this.yu.Controls.Add(this.zs, 5, 0);
-			this.yu.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.yu.Margin = new System.Windows.Forms.Padding(0);
-			this.yu.Name = "yu";
-			this.yu.RowCount = 1;
-			this.yu.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.yu.Size = new System.Drawing.Size(1280, 72);
-			this.yu.TabIndex = 2;
+			this.tableLayoutPanelBottom.ColumnCount = 6;
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 300F));
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 50F));
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelBottom.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelBottom.Controls.Add(this.tableLayoutPanelPlayback, 0, 0);
+			this.tableLayoutPanelBottom.Controls.Add(this.panelDisplaySpacerLeft, 1, 0);
+			this.tableLayoutPanelBottom.Controls.Add(this.tableLayoutPanelDisplay, 2, 0);
+			this.tableLayoutPanelBottom.Controls.Add(this.panelDisplaySpacerRight, 3, 0);
+			this.tableLayoutPanelBottom.Controls.Add(this.tableLayoutPanelCommentary, 4, 0);
+			this.tableLayoutPanelBottom.Controls.Add(this.tableLayoutPanelStreaming, 5, 0);
+			this.tableLayoutPanelBottom.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelBottom.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelBottom.Name = "yu";
+			this.tableLayoutPanelBottom.RowCount = 1;
+			this.tableLayoutPanelBottom.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelBottom.Size = new System.Drawing.Size(1280, 72);
+			this.tableLayoutPanelBottom.TabIndex = 2;
 			// 
 			// tableLayoutPanel2
 			// 
-			this.yv.ColumnCount = 4;
-			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 240F));
-			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yv.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.yv.Controls.Add(this.tableLayoutPanel3, 0, 0);
-			this.yv.Controls.Add(this.yx, 1, 0);
-			this.yv.Controls.Add(this.yw, 2, 0);
-			this.yv.Controls.Add(this.aal, 3, 0);
-			this.yv.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.yv.Margin = new System.Windows.Forms.Padding(0);
-			this.yv.Name = "yv";
-			this.yv.RowCount = 1;
-			this.yv.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.yv.Size = new System.Drawing.Size(400, 72);
-			this.yv.TabIndex = 0;
+			this.tableLayoutPanelPlayback.ColumnCount = 4;
+			this.tableLayoutPanelPlayback.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelPlayback.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 240F));
+			this.tableLayoutPanelPlayback.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelPlayback.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelPlayback.Controls.Add(this.tableLayoutPanel3, 0, 0);
+			this.tableLayoutPanelPlayback.Controls.Add(this.imageTrackBarTimeshift, 1, 0);
+			this.tableLayoutPanelPlayback.Controls.Add(this.buttonMute, 2, 0);
+			this.tableLayoutPanelPlayback.Controls.Add(this.buttonTogglePreview, 3, 0);
+			this.tableLayoutPanelPlayback.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelPlayback.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelPlayback.Name = "yv";
+			this.tableLayoutPanelPlayback.RowCount = 1;
+			this.tableLayoutPanelPlayback.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelPlayback.Size = new System.Drawing.Size(400, 72);
+			this.tableLayoutPanelPlayback.TabIndex = 0;
 			// 
 			// tableLayoutPanel3
 			// 
@@ -286,10 +286,10 @@ namespace GameCapture.GameCaptureUI
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
 			this.tableLayoutPanel3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.tableLayoutPanel3.Controls.Add(this.yz, 0, 0);
-			this.tableLayoutPanel3.Controls.Add(this.zc, 1, 0);
-			this.tableLayoutPanel3.Controls.Add(this.zb, 2, 0);
-			this.tableLayoutPanel3.Controls.Add(this.za, 3, 0);
+			this.tableLayoutPanel3.Controls.Add(this.buttonFastRewind, 0, 0);
+			this.tableLayoutPanel3.Controls.Add(this.buttonPlayPause, 1, 0);
+			this.tableLayoutPanel3.Controls.Add(this.buttonFastForward, 2, 0);
+			this.tableLayoutPanel3.Controls.Add(this.buttonLive, 3, 0);
 			this.tableLayoutPanel3.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tableLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
 			this.tableLayoutPanel3.Name = "tableLayoutPanel3";
@@ -300,97 +300,97 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// imageButton2
 			// 
-			this.yz.Margin = new System.Windows.Forms.Padding(0);
-			this.yz.Name = "yz";
-			this.yz.Size = new System.Drawing.Size(32, 32);
-			this.yz.TabIndex = 0;
-			this.yz.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastRewind_Click);
+			this.buttonFastRewind.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonFastRewind.Name = "yz";
+			this.buttonFastRewind.Size = new System.Drawing.Size(32, 32);
+			this.buttonFastRewind.TabIndex = 0;
+			this.buttonFastRewind.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastRewind_Click);
 			// 
 			// imageButton5
 			// 
-			this.zc.Margin = new System.Windows.Forms.Padding(0);
-			this.zc.Name = "zc";
-			this.zc.Size = new System.Drawing.Size(32, 32);
-			this.zc.TabIndex = 1;
-			this.zc.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPlayPause_Click);
+			this.buttonPlayPause.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonPlayPause.Name = "zc";
+			this.buttonPlayPause.Size = new System.Drawing.Size(32, 32);
+			this.buttonPlayPause.TabIndex = 1;
+			this.buttonPlayPause.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonPlayPause_Click);
 			// 
 			// imageButton4
 			// 
-			this.zb.Margin = new System.Windows.Forms.Padding(0);
-			this.zb.Name = "zb";
-			this.zb.Size = new System.Drawing.Size(32, 32);
-			this.zb.TabIndex = 2;
-			this.zb.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastForward_Click);
+			this.buttonFastForward.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonFastForward.Name = "zb";
+			this.buttonFastForward.Size = new System.Drawing.Size(32, 32);
+			this.buttonFastForward.TabIndex = 2;
+			this.buttonFastForward.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonFastForward_Click);
 			// 
 			// imageButton3
 			// 
-			this.za.Margin = new System.Windows.Forms.Padding(0);
-			this.za.Name = "za";
-			this.za.Size = new System.Drawing.Size(32, 32);
-			this.za.TabIndex = 3;
-			this.za.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLive_Click);
+			this.buttonLive.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonLive.Name = "za";
+			this.buttonLive.Size = new System.Drawing.Size(32, 32);
+			this.buttonLive.TabIndex = 3;
+			this.buttonLive.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonLive_Click);
 			// 
 			// imageTrackBar1
 			// 
-			this.yx.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.yx.Margin = new System.Windows.Forms.Padding(0);
-			this.yx.Name = "yx";
-			this.yx.Size = new System.Drawing.Size(240, 72);
-			this.yx.TabIndex = 1;
-			this.yx.MouseDown += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseDown);
-			this.yx.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseUp);
-			this.yx.ValueChanged += new System.EventHandler(this.imageTrackBarTimeshift_ValueChanged);
+			this.imageTrackBarTimeshift.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.imageTrackBarTimeshift.Margin = new System.Windows.Forms.Padding(0);
+			this.imageTrackBarTimeshift.Name = "yx";
+			this.imageTrackBarTimeshift.Size = new System.Drawing.Size(240, 72);
+			this.imageTrackBarTimeshift.TabIndex = 1;
+			this.imageTrackBarTimeshift.MouseDown += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseDown);
+			this.imageTrackBarTimeshift.MouseUp += new System.Windows.Forms.MouseEventHandler(this.imageTrackBarTimeshift_MouseUp);
+			this.imageTrackBarTimeshift.ValueChanged += new System.EventHandler(this.imageTrackBarTimeshift_ValueChanged);
 			// 
 			// imageButton1
 			// 
-			this.yw.Margin = new System.Windows.Forms.Padding(0);
-			this.yw.Name = "yw";
-			this.yw.Size = new System.Drawing.Size(32, 32);
-			this.yw.TabIndex = 2;
-			this.yw.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonMute_Click);
+			this.buttonMute.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonMute.Name = "yw";
+			this.buttonMute.Size = new System.Drawing.Size(32, 32);
+			this.buttonMute.TabIndex = 2;
+			this.buttonMute.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonMute_Click);
 			// 
 			// imageButton12
 			// 
-			this.aal.Margin = new System.Windows.Forms.Padding(0);
-			this.aal.Name = "aal";
-			this.aal.Size = new System.Drawing.Size(32, 32);
-			this.aal.TabIndex = 3;
-			this.aal.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonTogglePreview_Click);
+			this.buttonTogglePreview.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonTogglePreview.Name = "aal";
+			this.buttonTogglePreview.Size = new System.Drawing.Size(32, 32);
+			this.buttonTogglePreview.TabIndex = 3;
+			this.buttonTogglePreview.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonTogglePreview_Click);
 			// 
 			// advancedPanel3
 			// 
-			this.zx.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zx.Margin = new System.Windows.Forms.Padding(0);
-			this.zx.Name = "zx";
-			this.zx.Size = new System.Drawing.Size(100, 72);
-			this.zx.TabIndex = 1;
+			this.panelDisplaySpacerLeft.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panelDisplaySpacerLeft.Margin = new System.Windows.Forms.Padding(0);
+			this.panelDisplaySpacerLeft.Name = "zx";
+			this.panelDisplaySpacerLeft.Size = new System.Drawing.Size(100, 72);
+			this.panelDisplaySpacerLeft.TabIndex = 1;
 			// 
 			// tableLayoutPanel4
 			// 
-			this.zk.ColumnCount = 3;
-			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-			this.zk.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.zk.Controls.Add(this.ze, 0, 0);
-			this.zk.Controls.Add(this.advancedLabel4, 0, 1);
-			this.zk.Controls.Add(this.zw, 1, 0);
-			this.zk.Controls.Add(this.zd, 2, 0);
-			this.zk.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zk.Margin = new System.Windows.Forms.Padding(0);
-			this.zk.Name = "zk";
-			this.zk.RowCount = 2;
-			this.zk.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.zk.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.zk.Size = new System.Drawing.Size(300, 72);
-			this.zk.TabIndex = 2;
+			this.tableLayoutPanelDisplay.ColumnCount = 3;
+			this.tableLayoutPanelDisplay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelDisplay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
+			this.tableLayoutPanelDisplay.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelDisplay.Controls.Add(this.buttonCapture, 0, 0);
+			this.tableLayoutPanelDisplay.Controls.Add(this.advancedLabel4, 0, 1);
+			this.tableLayoutPanelDisplay.Controls.Add(this.displayPanel, 1, 0);
+			this.tableLayoutPanelDisplay.Controls.Add(this.buttonSnapshot, 2, 0);
+			this.tableLayoutPanelDisplay.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelDisplay.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelDisplay.Name = "zk";
+			this.tableLayoutPanelDisplay.RowCount = 2;
+			this.tableLayoutPanelDisplay.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.tableLayoutPanelDisplay.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.tableLayoutPanelDisplay.Size = new System.Drawing.Size(300, 72);
+			this.tableLayoutPanelDisplay.TabIndex = 2;
 			// 
 			// imageButton7
 			// 
-			this.ze.Margin = new System.Windows.Forms.Padding(0);
-			this.ze.Name = "ze";
-			this.ze.Size = new System.Drawing.Size(48, 48);
-			this.ze.TabIndex = 0;
-			this.ze.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCapture_Click);
+			this.buttonCapture.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonCapture.Name = "ze";
+			this.buttonCapture.Size = new System.Drawing.Size(48, 48);
+			this.buttonCapture.TabIndex = 0;
+			this.buttonCapture.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonCapture_Click);
 			// 
 			// advancedLabel4
 			// 
@@ -402,51 +402,51 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// displayPanel1
 			// 
-			this.zk.SetRowSpan(this.zw, 2);
-			this.zw.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zw.Margin = new System.Windows.Forms.Padding(0);
-			this.zw.Name = "zw";
-			this.zw.Size = new System.Drawing.Size(204, 72);
-			this.zw.TabIndex = 2;
+			this.tableLayoutPanelDisplay.SetRowSpan(this.displayPanel, 2);
+			this.displayPanel.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.displayPanel.Margin = new System.Windows.Forms.Padding(0);
+			this.displayPanel.Name = "zw";
+			this.displayPanel.Size = new System.Drawing.Size(204, 72);
+			this.displayPanel.TabIndex = 2;
 			// 
 			// imageButton6
 			// 
-			this.zd.Margin = new System.Windows.Forms.Padding(0);
-			this.zd.Name = "zd";
-			this.zd.Size = new System.Drawing.Size(48, 48);
-			this.zd.TabIndex = 3;
-			this.zd.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSnapshot_MouseClick);
+			this.buttonSnapshot.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonSnapshot.Name = "zd";
+			this.buttonSnapshot.Size = new System.Drawing.Size(48, 48);
+			this.buttonSnapshot.TabIndex = 3;
+			this.buttonSnapshot.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonSnapshot_MouseClick);
 			// 
 			// advancedPanel4
 			// 
-			this.zy.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zy.Margin = new System.Windows.Forms.Padding(0);
-			this.zy.Name = "zy";
-			this.zy.Size = new System.Drawing.Size(100, 72);
-			this.zy.TabIndex = 3;
+			this.panelDisplaySpacerRight.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.panelDisplaySpacerRight.Margin = new System.Windows.Forms.Padding(0);
+			this.panelDisplaySpacerRight.Name = "zy";
+			this.panelDisplaySpacerRight.Size = new System.Drawing.Size(100, 72);
+			this.panelDisplaySpacerRight.TabIndex = 3;
 			// 
 			// tableLayoutPanel7
 			// 
-			this.zr.ColumnCount = 1;
-			this.zr.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.zr.Controls.Add(this.zv, 0, 0);
-			this.zr.Controls.Add(this.advancedLabel6, 0, 1);
-			this.zr.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zr.Margin = new System.Windows.Forms.Padding(0);
-			this.zr.Name = "zr";
-			this.zr.RowCount = 2;
-			this.zr.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.zr.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.zr.Size = new System.Drawing.Size(80, 72);
-			this.zr.TabIndex = 4;
+			this.tableLayoutPanelCommentary.ColumnCount = 1;
+			this.tableLayoutPanelCommentary.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelCommentary.Controls.Add(this.buttonDubbingOnOff, 0, 0);
+			this.tableLayoutPanelCommentary.Controls.Add(this.advancedLabel6, 0, 1);
+			this.tableLayoutPanelCommentary.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelCommentary.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelCommentary.Name = "zr";
+			this.tableLayoutPanelCommentary.RowCount = 2;
+			this.tableLayoutPanelCommentary.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.tableLayoutPanelCommentary.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.tableLayoutPanelCommentary.Size = new System.Drawing.Size(80, 72);
+			this.tableLayoutPanelCommentary.TabIndex = 4;
 			// 
 			// imageButton11
 			// 
-			this.zv.Margin = new System.Windows.Forms.Padding(0);
-			this.zv.Name = "zv";
-			this.zv.Size = new System.Drawing.Size(48, 48);
-			this.zv.TabIndex = 0;
-			this.zv.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingOnOff_MouseClick);
+			this.buttonDubbingOnOff.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonDubbingOnOff.Name = "zv";
+			this.buttonDubbingOnOff.Size = new System.Drawing.Size(48, 48);
+			this.buttonDubbingOnOff.TabIndex = 0;
+			this.buttonDubbingOnOff.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonDubbingOnOff_MouseClick);
 			// 
 			// advancedLabel6
 			// 
@@ -458,25 +458,25 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// tableLayoutPanel8
 			// 
-			this.zs.ColumnCount = 1;
-			this.zs.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
-			this.zs.Controls.Add(this.advancedFlowLayoutPanel1, 0, 0);
-			this.zs.Controls.Add(this.aan, 0, 1);
-			this.zs.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.zs.Margin = new System.Windows.Forms.Padding(0);
-			this.zs.Name = "zs";
-			this.zs.RowCount = 2;
-			this.zs.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
-			this.zs.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
-			this.zs.Size = new System.Drawing.Size(300, 72);
-			this.zs.TabIndex = 5;
+			this.tableLayoutPanelStreaming.ColumnCount = 1;
+			this.tableLayoutPanelStreaming.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.AutoSize));
+			this.tableLayoutPanelStreaming.Controls.Add(this.advancedFlowLayoutPanel1, 0, 0);
+			this.tableLayoutPanelStreaming.Controls.Add(this.flowLayoutPanelStreamingWarning, 0, 1);
+			this.tableLayoutPanelStreaming.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.tableLayoutPanelStreaming.Margin = new System.Windows.Forms.Padding(0);
+			this.tableLayoutPanelStreaming.Name = "zs";
+			this.tableLayoutPanelStreaming.RowCount = 2;
+			this.tableLayoutPanelStreaming.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 70F));
+			this.tableLayoutPanelStreaming.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Percent, 30F));
+			this.tableLayoutPanelStreaming.Size = new System.Drawing.Size(300, 72);
+			this.tableLayoutPanelStreaming.TabIndex = 5;
 			// 
 			// advancedFlowLayoutPanel1
 			// 
 			this.advancedFlowLayoutPanel1.Controls.Add(this.tableLayoutPanelLogoBox);
-			this.advancedFlowLayoutPanel1.Controls.Add(this.zf);
+			this.advancedFlowLayoutPanel1.Controls.Add(this.buttonStreamingToggle);
 			this.advancedFlowLayoutPanel1.Controls.Add(this.advancedLabel3);
-			this.advancedFlowLayoutPanel1.Controls.Add(this.zi);
+			this.advancedFlowLayoutPanel1.Controls.Add(this.panelStreamingStatus);
 			this.advancedFlowLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.advancedFlowLayoutPanel1.Margin = new System.Windows.Forms.Padding(0);
 			this.advancedFlowLayoutPanel1.Name = "advancedFlowLayoutPanel1";
@@ -507,11 +507,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// imageButton8
 			// 
-			this.zf.Margin = new System.Windows.Forms.Padding(0);
-			this.zf.Name = "zf";
-			this.zf.Size = new System.Drawing.Size(48, 48);
-			this.zf.TabIndex = 1;
-			this.zf.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingToggle_Click);
+			this.buttonStreamingToggle.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonStreamingToggle.Name = "zf";
+			this.buttonStreamingToggle.Size = new System.Drawing.Size(48, 48);
+			this.buttonStreamingToggle.TabIndex = 1;
+			this.buttonStreamingToggle.MouseClick += new System.Windows.Forms.MouseEventHandler(this.buttonStreamingToggle_Click);
 			// 
 			// advancedLabel3
 			// 
@@ -523,38 +523,38 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedPanel1
 			// 
-			this.zi.Controls.Add(this.zg);
-			this.zi.Controls.Add(this.zj);
-			this.zi.Controls.Add(this.aaa);
-			this.zi.Controls.Add(this.advancedLabel5);
-			this.zi.Margin = new System.Windows.Forms.Padding(0);
-			this.zi.Name = "zi";
-			this.zi.Size = new System.Drawing.Size(120, 48);
-			this.zi.TabIndex = 3;
+			this.panelStreamingStatus.Controls.Add(this.progressBarStreaming);
+			this.panelStreamingStatus.Controls.Add(this.labelStreamingViewers);
+			this.panelStreamingStatus.Controls.Add(this.labelStreamingFormat);
+			this.panelStreamingStatus.Controls.Add(this.advancedLabel5);
+			this.panelStreamingStatus.Margin = new System.Windows.Forms.Padding(0);
+			this.panelStreamingStatus.Name = "zi";
+			this.panelStreamingStatus.Size = new System.Drawing.Size(120, 48);
+			this.panelStreamingStatus.TabIndex = 3;
 			// 
 			// imageProgressBar1
 			// 
-			this.zg.Dock = System.Windows.Forms.DockStyle.Top;
-			this.zg.Margin = new System.Windows.Forms.Padding(0);
-			this.zg.Name = "zg";
-			this.zg.Size = new System.Drawing.Size(120, 8);
-			this.zg.TabIndex = 0;
+			this.progressBarStreaming.Dock = System.Windows.Forms.DockStyle.Top;
+			this.progressBarStreaming.Margin = new System.Windows.Forms.Padding(0);
+			this.progressBarStreaming.Name = "zg";
+			this.progressBarStreaming.Size = new System.Drawing.Size(120, 8);
+			this.progressBarStreaming.TabIndex = 0;
 			// 
 			// advancedLabel1
 			// 
-			this.zj.Dock = System.Windows.Forms.DockStyle.Top;
-			this.zj.Margin = new System.Windows.Forms.Padding(0);
-			this.zj.Name = "zj";
-			this.zj.Size = new System.Drawing.Size(120, 20);
-			this.zj.TabIndex = 1;
+			this.labelStreamingViewers.Dock = System.Windows.Forms.DockStyle.Top;
+			this.labelStreamingViewers.Margin = new System.Windows.Forms.Padding(0);
+			this.labelStreamingViewers.Name = "zj";
+			this.labelStreamingViewers.Size = new System.Drawing.Size(120, 20);
+			this.labelStreamingViewers.TabIndex = 1;
 			// 
 			// advancedLabel2
 			// 
-			this.aaa.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.aaa.Margin = new System.Windows.Forms.Padding(0);
-			this.aaa.Name = "aaa";
-			this.aaa.Size = new System.Drawing.Size(120, 20);
-			this.aaa.TabIndex = 2;
+			this.labelStreamingFormat.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.labelStreamingFormat.Margin = new System.Windows.Forms.Padding(0);
+			this.labelStreamingFormat.Name = "aaa";
+			this.labelStreamingFormat.Size = new System.Drawing.Size(120, 20);
+			this.labelStreamingFormat.TabIndex = 2;
 			// 
 			// advancedLabel5
 			// 
@@ -566,29 +566,29 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// advancedFlowLayoutPanel2
 			// 
-			this.aan.Controls.Add(this.aao);
-			this.aan.Controls.Add(this.aam);
-			this.aan.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.aan.Margin = new System.Windows.Forms.Padding(0);
-			this.aan.Name = "aan";
-			this.aan.Size = new System.Drawing.Size(300, 22);
-			this.aan.TabIndex = 1;
+			this.flowLayoutPanelStreamingWarning.Controls.Add(this.buttonStreamingWarningLed);
+			this.flowLayoutPanelStreamingWarning.Controls.Add(this.labelStreamingProblem);
+			this.flowLayoutPanelStreamingWarning.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.flowLayoutPanelStreamingWarning.Margin = new System.Windows.Forms.Padding(0);
+			this.flowLayoutPanelStreamingWarning.Name = "aan";
+			this.flowLayoutPanelStreamingWarning.Size = new System.Drawing.Size(300, 22);
+			this.flowLayoutPanelStreamingWarning.TabIndex = 1;
 			// 
 			// imageButton13
 			// 
-			this.aao.Margin = new System.Windows.Forms.Padding(0);
-			this.aao.Name = "aao";
-			this.aao.Size = new System.Drawing.Size(16, 16);
-			this.aao.TabIndex = 0;
+			this.buttonStreamingWarningLed.Margin = new System.Windows.Forms.Padding(0);
+			this.buttonStreamingWarningLed.Name = "aao";
+			this.buttonStreamingWarningLed.Size = new System.Drawing.Size(16, 16);
+			this.buttonStreamingWarningLed.TabIndex = 0;
 			// 
 			// advancedLabel8
 			// 
-			this.aam.AutoSize = true;
-			this.aam.Margin = new System.Windows.Forms.Padding(0);
-			this.aam.Name = "aam";
-			this.aam.Size = new System.Drawing.Size(260, 22);
-			this.aam.TabIndex = 1;
-			this.aam.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelStreamingProblem_MouseClick);
+			this.labelStreamingProblem.AutoSize = true;
+			this.labelStreamingProblem.Margin = new System.Windows.Forms.Padding(0);
+			this.labelStreamingProblem.Name = "aam";
+			this.labelStreamingProblem.Size = new System.Drawing.Size(260, 22);
+			this.labelStreamingProblem.TabIndex = 1;
+			this.labelStreamingProblem.MouseClick += new System.Windows.Forms.MouseEventHandler(this.labelStreamingProblem_MouseClick);
 			// 
 			// GameCaptureControlBar
 			// 
@@ -598,18 +598,18 @@ namespace GameCapture.GameCaptureUI
 			this.Name = "GameCaptureControlBar";
 			this.Size = new System.Drawing.Size(1280, 176);
 			this.Load += new System.EventHandler(this.GameCaptureControlBar_Load);
-			this.aan.ResumeLayout(false);
-			this.zi.ResumeLayout(false);
+			this.flowLayoutPanelStreamingWarning.ResumeLayout(false);
+			this.panelStreamingStatus.ResumeLayout(false);
 			this.tableLayoutPanelLogoBox.ResumeLayout(false);
 			this.advancedFlowLayoutPanel1.ResumeLayout(false);
-			this.zs.ResumeLayout(false);
-			this.zr.ResumeLayout(false);
-			this.zk.ResumeLayout(false);
+			this.tableLayoutPanelStreaming.ResumeLayout(false);
+			this.tableLayoutPanelCommentary.ResumeLayout(false);
+			this.tableLayoutPanelDisplay.ResumeLayout(false);
 			this.tableLayoutPanel3.ResumeLayout(false);
-			this.yv.ResumeLayout(false);
-			this.yu.ResumeLayout(false);
+			this.tableLayoutPanelPlayback.ResumeLayout(false);
+			this.tableLayoutPanelBottom.ResumeLayout(false);
 			this.tableLayoutPanel6.ResumeLayout(false);
-			this.zl.ResumeLayout(false);
+			this.tableLayoutPanelScenes.ResumeLayout(false);
 			this.tableLayoutPanel9.ResumeLayout(false);
 			this.advancedTableLayoutPanel1.ResumeLayout(false);
 			this.ResumeLayout(false);

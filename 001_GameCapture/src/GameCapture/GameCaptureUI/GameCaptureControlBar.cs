@@ -15,55 +15,55 @@ namespace GameCapture.GameCaptureUI
 	/// </summary>
 	public partial class GameCaptureControlBar : UserControl, GameCapture.Controls.IDrawableControl
 	{
-		private TableLayoutPanel yu;
-		private TableLayoutPanel yv;
-		private ImageButton yw;
-		private ImageTrackBar yx;
+		private TableLayoutPanel tableLayoutPanelBottom;
+		private TableLayoutPanel tableLayoutPanelPlayback;
+		private ImageButton buttonMute;
+		private ImageTrackBar imageTrackBarTimeshift;
 		private TableLayoutPanel tableLayoutPanel3;
-		private ImageButton yz;
-		private ImageButton za;
-		private ImageButton zb;
-		private ImageButton zc;
-		private ImageButton zd;
-		private ImageButton ze;
-		private ImageButton zf;
-		private ImageProgressBar zg;
+		private ImageButton buttonFastRewind;
+		private ImageButton buttonLive;
+		private ImageButton buttonFastForward;
+		private ImageButton buttonPlayPause;
+		private ImageButton buttonSnapshot;
+		private ImageButton buttonCapture;
+		private ImageButton buttonStreamingToggle;
+		private ImageProgressBar progressBarStreaming;
 		private PictureBox pictureBoxStreamingLogo;
-		private AdvancedPanel zi;
-		private AdvancedLabel zj;
-		private TableLayoutPanel zk;
-		private TableLayoutPanel zl;
+		private AdvancedPanel panelStreamingStatus;
+		private AdvancedLabel labelStreamingViewers;
+		private TableLayoutPanel tableLayoutPanelDisplay;
+		private TableLayoutPanel tableLayoutPanelScenes;
 		private AdvancedTableLayoutPanel advancedTableLayoutPanel1;
-		private ScrollablePanel zn;
+		private ScrollablePanel scrollablePanelScenes;
 		private TableLayoutPanel tableLayoutPanel6;
-		private ImageButton zp;
-		private ImageButton zq;
-		private TableLayoutPanel zr;
-		private TableLayoutPanel zs;
+		private ImageButton buttonAddOverlayToScene;
+		private ImageButton buttonEditOverlaySet;
+		private TableLayoutPanel tableLayoutPanelCommentary;
+		private TableLayoutPanel tableLayoutPanelStreaming;
 		private AdvancedPanel advancedPanel2;
 		private ImageButton buttonTitleBarCollapse;
-		private ImageButton zv;
-		private GameCapture.Controls.DisplayPanel zw;
-		private AdvancedPanel zx;
-		private AdvancedPanel zy;
+		private ImageButton buttonDubbingOnOff;
+		private GameCapture.Controls.DisplayPanel displayPanel;
+		private AdvancedPanel panelDisplaySpacerLeft;
+		private AdvancedPanel panelDisplaySpacerRight;
 		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel1;
-		private AdvancedLabel aaa;
+		private AdvancedLabel labelStreamingFormat;
 		private AdvancedLabel advancedLabel3;
 		private AdvancedLabel advancedLabel4;
 		private AdvancedLabel advancedLabel5;
 		private AdvancedLabel advancedLabel6;
 		private TableLayoutPanel tableLayoutPanel9;
-		private AdvancedPanel aag;
-		private AdvancedPanel aah;
+		private AdvancedPanel panelScenesSpacerLeft;
+		private AdvancedPanel panelScenesSpacerRight;
 		private AdvancedPanel advancedPanel7;
 		private TableLayoutPanel tableLayoutPanelLogoBox;
-		private AdvancedLabel aak;
-		private ImageButton aal;
-		private AdvancedLabel aam;
-		private AdvancedFlowLayoutPanel aan;
-		private ImageButton aao;
+		private AdvancedLabel labelEditMode;
+		private ImageButton buttonTogglePreview;
+		private AdvancedLabel labelStreamingProblem;
+		private AdvancedFlowLayoutPanel flowLayoutPanelStreamingWarning;
+		private ImageButton buttonStreamingWarningLed;
 		private AdvancedPanel advancedPanel8;
-		private Obvoto.BaseClasses.UI.AdvancedButton aaq;
+		private Obvoto.BaseClasses.UI.AdvancedButton buttonNewScenes;
 
 		private EGCPoint acj;
 		private EGCSize ack;
@@ -96,12 +96,12 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				this.collapsed = value;
-				if (this.zl != null && this.advancedTableLayoutPanel1 != null)
+				if (this.tableLayoutPanelScenes != null && this.advancedTableLayoutPanel1 != null)
 				{
-					// The row holding zl is searched for rather than fixed, so a
+					// The row holding tableLayoutPanelScenes is searched for rather than fixed, so a
 					// change to the designer layout does not break collapsing. A row outside
 					// RowStyles is left alone.
-					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.zl);
+					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.tableLayoutPanelScenes);
 					if (row >= 0 && row < ((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles.Count)
 					{
 						// Collapsing gives the row an absolute height of 0. Expanding gives it 100
@@ -120,12 +120,12 @@ namespace GameCapture.GameCaptureUI
 				}
 				// Called from the constructor path before InitializeComponent may have run, so the
 				// controls may not exist yet; the collapsed flag is still stored.
-				if (this.zq == null)
+				if (this.buttonEditOverlaySet == null)
 				{
 					return;
 				}
-				this.zq.Visible = !this.collapsed;
-				this.aak.Visible = !this.collapsed;
+				this.buttonEditOverlaySet.Visible = !this.collapsed;
+				this.labelEditMode.Visible = !this.collapsed;
 			}
 		}
 
@@ -138,9 +138,9 @@ namespace GameCapture.GameCaptureUI
 			get
 			{
 				int num = -1;
-				if (this.tableLayoutPanel9 != null && this.yu != null)
+				if (this.tableLayoutPanel9 != null && this.tableLayoutPanelBottom != null)
 				{
-					num = this.tableLayoutPanel9.Height + this.yu.Height;
+					num = this.tableLayoutPanel9.Height + this.tableLayoutPanelBottom.Height;
 				}
 				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
 				return num;
@@ -160,9 +160,9 @@ namespace GameCapture.GameCaptureUI
 				if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
 				{
 					num = 0;
-					if (this.tableLayoutPanel9 != null && this.yu != null)
+					if (this.tableLayoutPanel9 != null && this.tableLayoutPanelBottom != null)
 					{
-						num = this.tableLayoutPanel9.Height + this.yu.Height;
+						num = this.tableLayoutPanel9.Height + this.tableLayoutPanelBottom.Height;
 					}
 				}
 				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
@@ -197,13 +197,13 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		private int fixedHeight = 0;
-		private bool yq = false;
+		private bool displayWidthLimited = false;
 		private bool collapsed = false;
 		private GameCaptureFormMain mainForm = null;
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
-		private System.ComponentModel.IContainer yt = null;
+		private System.ComponentModel.IContainer components = null;
 
 		private bool aar = false;
 		private PreviewDecoding aas = PreviewDecoding.Uninitialized;
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
 		//-------------------------------------------------------------------------------------
 		public GameCaptureControlBar()
 		{
-			// Without the global context the control stays empty, with no yt and no event
+			// Without the global context the control stays empty, with no components and no event
 			// hooks. This is what happens in the designer.
 			if (Game.VideoCaptureApi == null) { return; }
 			Game.VideoCaptureApi.TraceIn(gi.csi(44450), gi.csi(44450));
@@ -307,41 +307,41 @@ namespace GameCapture.GameCaptureUI
 			{
 				this.BackColor = Game.Appearance.Application_BackColor;
 				this.advancedTableLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zl.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zn.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zn.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.aah.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.aag.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.tableLayoutPanelScenes.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.scrollablePanelScenes.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.scrollablePanelScenes.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.panelScenesSpacerRight.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.panelScenesSpacerLeft.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
 				this.tableLayoutPanel6.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.yu.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yv.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yx.ForeColor = Game.Appearance.Label_TextColor_Active;
-				this.yx.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
-				this.zk.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zw.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zr.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelBottom.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelPlayback.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.imageTrackBarTimeshift.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.imageTrackBarTimeshift.ForeColor = Game.Appearance.Label_TextColor_Active;
+				this.imageTrackBarTimeshift.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
+				this.tableLayoutPanelDisplay.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.displayPanel.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelCommentary.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.tableLayoutPanelLogoBox.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.pictureBoxStreamingLogo.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.aan.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zi.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zg.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.flowLayoutPanelStreamingWarning.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelStreamingStatus.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.progressBarStreaming.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.advancedFlowLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zs.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zy.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelStreaming.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelDisplaySpacerRight.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelDisplaySpacerLeft.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 			}
 			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44535));
 			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
-			this.aak.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
+			this.labelEditMode.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
 
 			this.ach = new COverlayTimeline();
 			this.acj = new EGCPoint(-1, -1);
 			this.ack = new EGCSize(-1, -1);
 
 			//Force the scrollpanel into LTR
-			this.zn.RightToLeft = RightToLeft.No;
-			this.zw.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
+			this.scrollablePanelScenes.RightToLeft = RightToLeft.No;
+			this.displayPanel.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
 			Game.VideoCaptureApi.BrowserOverlay_SetSizeBoundaries(Game.Settings.BrowserOverlays_MaxSizeX, Game.Settings.BrowserOverlays_MaxSizeY, Game.Settings.BrowserOverlays_MinSizeX, Game.Settings.BrowserOverlays_MinSizeY);
 			Game.VideoCaptureApi.Webcam_SetMaxHeight(Game.Settings.Webcam_MaxVideoHeight);
 			Game.VideoCaptureApi.TraceOut(gi.csi(44450), gi.csi(44450));
@@ -363,20 +363,20 @@ namespace GameCapture.GameCaptureUI
 			this.InitApi_Capture();
 			this.InitApi_Streaming();
 			this.InitApi_Commentary();
-			Game.ToolTips.SetToolTip(this.zq, Loc.GetString(gi.csi(44513)));
-			Game.ToolTips.SetToolTip(this.zp, Loc.GetString(gi.csi(44581)));
+			Game.ToolTips.SetToolTip(this.buttonEditOverlaySet, Loc.GetString(gi.csi(44513)));
+			Game.ToolTips.SetToolTip(this.buttonAddOverlayToScene, Loc.GetString(gi.csi(44581)));
 			if (Game.Settings.Application_ControlBarCollpased)
 				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			else
 				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
-			Game.ToolTips.SetToolTip(this.yz, Loc.GetString(gi.csi(44746)));
-			Game.ToolTips.SetToolTip(this.zc, Loc.GetString(gi.csi(44825)));
-			Game.ToolTips.SetToolTip(this.zb, Loc.GetString(gi.csi(44838)));
-			Game.ToolTips.SetToolTip(this.za, Loc.GetString(gi.csi(44916)));
-			Game.ToolTips.SetToolTip(this.ze, Loc.GetString(gi.csi(44957)));
-			Game.ToolTips.SetToolTip(this.zd, Loc.GetString(gi.csi(44972)));
-			Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
-			Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+			Game.ToolTips.SetToolTip(this.buttonFastRewind, Loc.GetString(gi.csi(44746)));
+			Game.ToolTips.SetToolTip(this.buttonPlayPause, Loc.GetString(gi.csi(44825)));
+			Game.ToolTips.SetToolTip(this.buttonFastForward, Loc.GetString(gi.csi(44838)));
+			Game.ToolTips.SetToolTip(this.buttonLive, Loc.GetString(gi.csi(44916)));
+			Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(gi.csi(44957)));
+			Game.ToolTips.SetToolTip(this.buttonSnapshot, Loc.GetString(gi.csi(44972)));
+			Game.ToolTips.SetToolTip(this.buttonMute, Loc.GetString(gi.csi(44994)));
+			Game.ToolTips.SetToolTip(this.buttonTogglePreview, Loc.GetString(gi.csi(45035)));
 			// Uses the Collapsed setter so the row and button visibility match the saved setting
 			// before the sizing updates run.
 			this.Collapsed = Game.Settings.Application_ControlBarCollpased;

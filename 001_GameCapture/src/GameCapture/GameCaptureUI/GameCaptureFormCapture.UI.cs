@@ -45,7 +45,7 @@ namespace GameCapture.GameCaptureUI
 
         public void UpdateControls_Streaming()
         {
-            if (this.zf != null)
+            if (this.buttonStreamingToggle != null)
             {
                 if (this.pictureBoxStreamingLogo != null)
                 {
@@ -71,7 +71,7 @@ namespace GameCapture.GameCaptureUI
 
                             // Blending is switched off while Enabled changes and on again
                             // afterwards, so the state change itself is not blended.
-                            this.zf.EnableBlend = false;
+                            this.buttonStreamingToggle.EnableBlend = false;
 
                             bool isEnabled = hasDevice &&
                                              hasAccount &&
@@ -82,7 +82,7 @@ namespace GameCapture.GameCaptureUI
                             // This reads the button's current Enabled value, not the freshly
                             // computed one. While the YouTube status text is still unset, an idle,
                             // enabled button is turned off until a later update sets the text.
-                            if (this.zf.Enabled &&
+                            if (this.buttonStreamingToggle.Enabled &&
                                 !isCurrentlyStreaming &&
                                 !isCurrentlyTransitioning &&
                                 !isCurrentlyLoading &&
@@ -96,14 +96,14 @@ namespace GameCapture.GameCaptureUI
                             // A button that is streaming, transitioning or pending stays enabled
                             // even when the preconditions fail, so a running stream can always be
                             // stopped.
-                            this.zf.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
-                            this.advancedLabel3.Enabled = this.zf.Enabled;
+                            this.buttonStreamingToggle.Enabled = (isEnabled || isCurrentlyStreaming || isCurrentlyTransitioning || isCurrentlyLoading);
+                            this.advancedLabel3.Enabled = this.buttonStreamingToggle.Enabled;
                             this.pictureBoxStreamingLogo.Visible = hasAccount;
 
                             if (this.MainForm.SidebarCapture.SelectedStreamingManager != null)
                                 this.pictureBoxStreamingLogo.Cursor = this.MainForm.SidebarCapture.SelectedStreamingManager.CanOpenChannelUrl ? Cursors.Hand : Cursors.Default;
 
-                            this.zf.EnableBlend = true;
+                            this.buttonStreamingToggle.EnableBlend = true;
 
                             // Update control
                             Image image = null;
@@ -238,7 +238,7 @@ namespace GameCapture.GameCaptureUI
                 // This keeps the key from reaching other handlers while a start is in progress.
                 case Keys.S | Keys.Control | Keys.Alt: 		// Stream Shortcut
 
-                    if (this.zf.Enabled)
+                    if (this.buttonStreamingToggle.Enabled)
                     {
                         if (!Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
                         {
@@ -336,8 +336,8 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != System.Windows.Forms.MouseButtons.Left)
                 return;
 
-            if (this.aam != null)
-                if (this.aam.Parent != null)
+            if (this.labelStreamingProblem != null)
+                if (this.labelStreamingProblem.Parent != null)
                     if (this.popoverStreamingWarning == null)
                     {
                         StreamingWarning streamingWarning = GetCurrentStreamingWarningType();
@@ -385,7 +385,7 @@ namespace GameCapture.GameCaptureUI
                         this.popoverStreamingWarning = new PopoverWindow(popover, new EventHandler(popoverStreamingWarning_PopoverClosed));
                         this.MainForm.AllowFullscreen = false;
 
-                        this.popoverStreamingWarning.Show(this.aam, null);
+                        this.popoverStreamingWarning.Show(this.labelStreamingProblem, null);
                     }
         }
 
@@ -509,7 +509,7 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke(new MethodInvoker(delegate
             {
                 // The progress value is offset by one, so an adjusted rate of 0 still shows as 1.
-                this.zg.Value = (int)frameRate.Adjusted + 1;
+                this.progressBarStreaming.Value = (int)frameRate.Adjusted + 1;
                 UpdateStreamingFrameRates(false, frameRate);
             }));
         }
