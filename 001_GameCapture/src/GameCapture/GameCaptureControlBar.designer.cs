@@ -206,7 +206,7 @@ namespace GameCapture
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
 					Game.VideoCaptureApi.Streaming_Start(ref settings);
 					
-					aax.streamingStarted = DateTime.Now;
+					streamCopyStatistics.streamingStarted = DateTime.Now;
 				}
 				else if (statusCode == System.Net.HttpStatusCode.NotFound)
 				{

@@ -404,24 +404,24 @@ namespace GameCapture.GameCaptureUI
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
-                // timeshift is on, otherwise from aaw.durationMs. The abm offset is added unless it holds
+                // timeshift is on, otherwise from recordingStatistics.durationMs. The overlayTimelineOffsetMs offset is added unless it holds
                 // the -1 sentinel.
                 if (!atStart)
                 {
                     if (Game.Settings.Application_EnableTimeshift)
-                        time = abn;
+                        time = currentPositionMs;
                     else
-                        time = (long)aaw.durationMs;
+                        time = (long)recordingStatistics.durationMs;
 
-                    if (abm != -1L)
-                        time += abm;
+                    if (overlayTimelineOffsetMs != -1L)
+                        time += overlayTimelineOffsetMs;
                 }
 
                 ach.AddEventWithoutBrowsers(set, time);
 
                 // An empty scene is logged as 0 overlays, since no scene was loaded into the set.
                 uint count = emptyScene ? 0u : set.GetCount();
-                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, abn, abo));
+                Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, string.Format(gi.csi(50092), count, currentPositionMs, maxPositionMs));
 
                 set.Dispose();
                 set = null;

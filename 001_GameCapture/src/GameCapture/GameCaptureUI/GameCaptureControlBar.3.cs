@@ -18,29 +18,29 @@ namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
     {
-        public PreviewDecoding PreviewDecodingState => aas;
+        public PreviewDecoding PreviewDecodingState => currentPreviewDecoding;
 
-        public int CurrentSpeed => abl;
+        public int CurrentSpeed => currentSpeed;
 
-        public long CurrentPositionMs => abn;
+        public long CurrentPositionMs => currentPositionMs;
 
-        public long MaxPositionMs => abo;
+        public long MaxPositionMs => maxPositionMs;
 
-        public ulong RecordingDurationMs => aaw.durationMs;
+        public ulong RecordingDurationMs => recordingStatistics.durationMs;
 
         public bool Preview_Mute => Game.Settings.Preview_MuteSound;
         public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
 
         // Indicates whether Live should be displayed
-        public bool IsLive => abc;
+        public bool IsLive => isLive;
 
-        public bool CanCapture => abd;
+        public bool CanCapture => canCapture;
 
-        public bool CanPlayPause => abe;
+        public bool CanPlayPause => canPlayPause;
 
-        public bool CanMute => abf;
+        public bool CanMute => canMute;
 
-        public bool CanTogglePreview => abh;
+        public bool CanTogglePreview => canTogglePreview;
 
         /// <summary>
         /// Sets up the trackbar at the live edge and creates two 500 ms timers. The status timer
@@ -55,15 +55,15 @@ namespace GameCapture.GameCaptureUI
             imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Maximum;
             imageTrackBarTimeshift_UpdateText();
 
-            abj = new Timer();
-            abj.Tick += statusTimer_Tick;
-            abj.Enabled = false;
-            abj.Interval = 500;
+            statusTimer = new Timer();
+            statusTimer.Tick += statusTimer_Tick;
+            statusTimer.Enabled = false;
+            statusTimer.Interval = 500;
 
-            abk = new Timer();
-            abk.Tick += freeDiskSpaceTimer_Tick;
-            abk.Enabled = true;
-            abk.Interval = 500;
+            freeDiskSpaceTimer = new Timer();
+            freeDiskSpaceTimer.Tick += freeDiskSpaceTimer_Tick;
+            freeDiskSpaceTimer.Enabled = true;
+            freeDiskSpaceTimer.Interval = 500;
 
             UpdateControls_Capture();
         }
@@ -75,7 +75,7 @@ namespace GameCapture.GameCaptureUI
             // redraws its new state at once rather than fading.
             buttonMute.EnableBlend = false;
             buttonMute.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abf = buttonMute.Enabled;
+            canMute = buttonMute.Enabled;
             buttonMute.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
             // re-applied. The second argument is true on every call from this refresh.
@@ -86,7 +86,7 @@ namespace GameCapture.GameCaptureUI
             
             buttonTogglePreview.EnableBlend = false;
             buttonTogglePreview.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abh = buttonTogglePreview.Enabled;
+            canTogglePreview = buttonTogglePreview.Enabled;
             buttonTogglePreview.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
             // muted above.
@@ -129,7 +129,7 @@ namespace GameCapture.GameCaptureUI
 
             // The taskbar overlay is only touched when the recording flag changes, so the icon is
             // not rebuilt on every refresh.
-            if (showCaptureAsChecked != aaz)
+            if (showCaptureAsChecked != taskbarShowsRecording)
             {
                 try
                 {
@@ -158,20 +158,20 @@ namespace GameCapture.GameCaptureUI
                 {
                     Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
                 }
-                aaz = showCaptureAsChecked;
+                taskbarShowsRecording = showCaptureAsChecked;
             }
 
-            abd = canTimeshift;
+            canCapture = canTimeshift;
             // When disk space runs low, capture is blocked only while the view is at the live
             // position. A delayed (timeshifted) view keeps the capture button usable.
-            if (abd && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
+            if (canCapture && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
             {
-                // This refreshes abc before it is read, so the check uses the current position.
+                // This refreshes isLive before it is read, so the check uses the current position.
                 UpdateIsLiveProperty();
-                if (abc)
-                    abd = false;
+                if (isLive)
+                    canCapture = false;
             }
-            abe = showPositionAsEnabled;
+            canPlayPause = showPositionAsEnabled;
 
 
             buttonSnapshot.EnableBlend = false;
@@ -180,12 +180,12 @@ namespace GameCapture.GameCaptureUI
             buttonFastForward.EnableBlend = false;
             buttonLive.EnableBlend = false;
 
-            buttonCapture.Enabled = abd;
-            advancedLabel4.Enabled = abd;
+            buttonCapture.Enabled = canCapture;
+            advancedLabel4.Enabled = canCapture;
             buttonSnapshot.Enabled = canTimeshift;
-            flag11 = buttonSnapshot.Enabled;
+            canSnapshot = buttonSnapshot.Enabled;
             buttonFastRewind.Enabled = showPositionAsEnabled;
-            buttonPlayPause.Enabled = abe;
+            buttonPlayPause.Enabled = canPlayPause;
             buttonFastForward.Enabled = showPositionAsEnabled;
             buttonLive.Enabled = canTimeshift;
             imageTrackBarTimeshift.Enabled = showPositionAsEnabled;
@@ -251,12 +251,12 @@ namespace GameCapture.GameCaptureUI
                 imageTrackBarTimeshift_UpdateText();
             }
 
-            if (abj != null)
+            if (statusTimer != null)
             {
                 var enableStatusTimer = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
                 // The status timer runs only during timeshift. Enabled is assigned only on change,
                 // so the timer is not restarted on every refresh.
-                if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
+                if (enableStatusTimer != statusTimer.Enabled) statusTimer.Enabled = enableStatusTimer;
             }
 
             // update volume slider
@@ -266,23 +266,23 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Capture()
         {
-            if (abj != null)
+            if (statusTimer != null)
             {
-                abj.Enabled = false;
-                abj.Tick -= statusTimer_Tick;
-                abj.Dispose();
-                abj = null;
+                statusTimer.Enabled = false;
+                statusTimer.Tick -= statusTimer_Tick;
+                statusTimer.Dispose();
+                statusTimer = null;
             }
 
             // Each timer is unhooked before it is disposed, so no tick reaches a released control.
             // Nulling them lets the refresh skip the status timer.
-            if (abk == null)
+            if (freeDiskSpaceTimer == null)
                 return;
 
-            abk.Enabled = false;
-            abk.Tick -= freeDiskSpaceTimer_Tick;
-            abk.Dispose();
-            abk = null;
+            freeDiskSpaceTimer.Enabled = false;
+            freeDiskSpaceTimer.Tick -= freeDiskSpaceTimer_Tick;
+            freeDiskSpaceTimer.Dispose();
+            freeDiskSpaceTimer = null;
         }
 
         private void InitApi_Capture()
@@ -353,8 +353,8 @@ namespace GameCapture.GameCaptureUI
                 // With sound muted the real speed is kept. With sound on, only the direction (1,
                 // -1 or 0) is stored, so a fast forward at speed 40 is stored as 1. A speed of
                 // zero re-applies the mute setting.
-                abl = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
-                if (abl == 0)
+                currentSpeed = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
+                if (currentSpeed == 0)
                     SetMute(Preview_Mute, true);
 
                 UpdateControls_Capture();
@@ -367,23 +367,23 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate
             {
                 // This reduces the speed the same way as the speed-changed handler, so both events
-                // keep abl in one range.
-                abl = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
-                if (abl == 0)
+                // keep currentSpeed in one range.
+                currentSpeed = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
+                if (currentSpeed == 0)
                     SetMute(Preview_Mute, true);
-                abm = state.position;
-                abn = state.position;
-                abo = state.duration;
+                overlayTimelineOffsetMs = state.position;
+                currentPositionMs = state.position;
+                maxPositionMs = state.duration;
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
-                imageTrackBarTimeshift.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+                imageTrackBarTimeshift.ProgressMaximum = maxPositionMs > 0 ? (ulong)maxPositionMs : 0;
                 // The slider spans the buffer and its knob follows the played position (not
-                // while it is dragged); aba keeps this from going back as a new delay.
-                aba = true;
-                imageTrackBarTimeshift.Maximum = abo > 0 ? (ulong)abo : 1;
-                if (!aar)
-                    imageTrackBarTimeshift.Value = abn > 0 ? (ulong)abn : 0;
-                aba = false;
+                // while it is dragged); settingTrackBarFromPlayback keeps this from going back as a new delay.
+                settingTrackBarFromPlayback = true;
+                imageTrackBarTimeshift.Maximum = maxPositionMs > 0 ? (ulong)maxPositionMs : 1;
+                if (!timeshiftTrackBarHeld)
+                    imageTrackBarTimeshift.Value = currentPositionMs > 0 ? (ulong)currentPositionMs : 0;
+                settingTrackBarFromPlayback = false;
 
                 UpdateControls_Capture();
             });
@@ -396,7 +396,7 @@ namespace GameCapture.GameCaptureUI
                 BeginInvoke((MethodInvoker)delegate
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, true);
-                    abl = 1;
+                    currentSpeed = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
 
@@ -409,9 +409,9 @@ namespace GameCapture.GameCaptureUI
 
                     // A flashback (CaptureLastNSeconds) stops once it has started: the recording
                     // holds the buffer from the slider's position to live.
-                    if (flag3)
+                    if (deactivateRecordingAfterStart)
                     {
-                        flag3 = false;
+                        deactivateRecordingAfterStart = false;
                         ToggleRecording();
                     }
                 });
@@ -426,23 +426,23 @@ namespace GameCapture.GameCaptureUI
         {
             // This is reset on the calling thread before any UI work is queued, so a later
             // position update sees no stale position.
-            abm = -1;
+            overlayTimelineOffsetMs = -1;
 
             BeginInvoke((MethodInvoker)delegate
             {
                 if (success)
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
-                    abl = 0;
+                    currentSpeed = 0;
                     SetLivePosition();
-                    AddLibraryItem(false, abi);
+                    AddLibraryItem(false, recordingIsMasterCopy);
 
                     if (null != Game.UserStatistics)
                     {
                         ApplicationInsightsEgcw.RecordingParameters eventParams = new ApplicationInsightsEgcw.RecordingParameters();
                         GetRecordingEventParams(ref eventParams);
                         // the recording state keeps the size in KB
-                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(aaw.sizeKB / 1024));
+                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(recordingStatistics.sizeKB / 1024));
                     }
                 }
 
@@ -457,9 +457,9 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceInit();
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
 
-                // abc is read here from the worker thread, after the UI-thread update queued above
+                // isLive is read here from the worker thread, after the UI-thread update queued above
                 // may or may not have run.
-                if (abc)
+                if (isLive)
                     SetLivePosition();
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
@@ -598,11 +598,11 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Without timeshift, play and pause only toggle a flag and the stored speed.
                     // No player call is made.
-                    abl = 10;
+                    currentSpeed = 10;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, true);
                 }
                 else {
-                    abl = 0;
+                    currentSpeed = 0;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false);
                 }
             }
@@ -618,11 +618,11 @@ namespace GameCapture.GameCaptureUI
             else
             {
                 // we're moving
-                aar = true;
+                timeshiftTrackBarHeld = true;
                 Player_SetSpeed(0);
                 imageTrackBarTimeshift.Value -= 1;
                 Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
-                aar = false;
+                timeshiftTrackBarHeld = false;
             }
 
             UpdatePreviewDecoding();
@@ -647,7 +647,7 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (abc)
+            if (isLive)
                 return;
 
             if (Game.Settings.Application_EnableTimeshift)
@@ -690,7 +690,7 @@ namespace GameCapture.GameCaptureUI
         {
             // While dragging, sound is muted and the player is given speed -1. On release, the
             // previous speed is restored; sound is unmuted only when the preview is on.
-            aar = true;
+            timeshiftTrackBarHeld = true;
 
             Game.VideoCaptureApi.Preview_MuteSound(true);
             Game.VideoCaptureApi.Player_SetSpeed(-1);
@@ -698,20 +698,20 @@ namespace GameCapture.GameCaptureUI
 
         private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
         {
-            Player_SetSpeed(abl);
+            Player_SetSpeed(currentSpeed);
             if (!Game.Settings.Preview_DisablePreview)
                 Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);
 
-            aar = false;
+            timeshiftTrackBarHeld = false;
         }
 
         private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
         {
             imageTrackBarTimeshift_UpdateText();
             imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Value;
-            // While aba is set, the value is being changed by code, so the delay is not sent back
+            // While settingTrackBarFromPlayback is set, the value is being changed by code, so the delay is not sent back
             // to the API and no feedback loop forms.
-            if (aba) return;
+            if (settingTrackBarFromPlayback) return;
             if (!DesignMode)
             {
                 // The trackbar's right end is the live edge, so the delay sent to the API is the

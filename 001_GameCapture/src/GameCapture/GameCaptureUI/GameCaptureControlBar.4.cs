@@ -33,7 +33,7 @@ namespace GameCapture.GameCaptureUI
             bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             if (!bTimeshift)
                 bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
-            abc = bIsLive;
+            isLive = bIsLive;
         }
 #endregion Properties
 
@@ -52,9 +52,9 @@ namespace GameCapture.GameCaptureUI
             this.buttonLive.Enabled = Game.Settings.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
-            if(!bTimeshift) this.buttonLive.Checked = abc; else this.buttonLive.Checked = ( abc && ( imageTrackBarTimeshift.Maximum > 1 ) );
+            if(!bTimeshift) this.buttonLive.Checked = isLive; else this.buttonLive.Checked = ( isLive && ( imageTrackBarTimeshift.Maximum > 1 ) );
 
-            if ( ( ! abc || abl == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
+            if ( ( ! isLive || currentSpeed == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
                 if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
                     TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
@@ -242,16 +242,16 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The engine is only called when the mode changes or force is set. aas is updated after
+        /// The engine is only called when the mode changes or force is set. currentPreviewDecoding is updated after
         /// the call, so it always records the last mode sent.
         /// </summary>
         private void EnablePreviewDecoding(PreviewDecoding previewDecoding, bool force = false)
         {
-            if ((aas != previewDecoding) || force)
+            if ((currentPreviewDecoding != previewDecoding) || force)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
                 Game.VideoCaptureApi.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
-                aas = previewDecoding;
+                currentPreviewDecoding = previewDecoding;
             }
         }
 
@@ -299,22 +299,22 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Each call bumps aau. A worker that sees the counter rise within its 500 ms wait exits
+        /// Each call bumps previewWindowUpdateRequests. A worker that sees the counter rise within its 500 ms wait exits
         /// without refreshing, so a burst of calls ends in a single refresh.
         /// </summary>
         private void UpdatePreviewWindow2()
         {
-            aau++;
+            previewWindowUpdateRequests++;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (object sender, DoWorkEventArgs e) => {
                 // The counter is read when the worker starts running, not when
                 // UpdatePreviewWindow2 is called.
-                int ctr = aau;
+                int ctr = previewWindowUpdateRequests;
                 DateTime until = DateTime.Now;
                 until = until.AddMilliseconds(500);
                 while (DateTime.Now < until) {
                     Thread.Sleep(50);
-                    if (ctr < aau) {
+                    if (ctr < previewWindowUpdateRequests) {
                         Game.VideoCaptureApi.TraceInit();
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
                         Game.VideoCaptureApi.TraceTerminate();
@@ -340,14 +340,14 @@ namespace GameCapture.GameCaptureUI
 
             PreviewDecoding previewDecoding =
                 !bSidebarActive || bDisablePreview ? PreviewDecoding.Off
-                   : abc ? PreviewDecoding.EnabledForLivePreview
+                   : isLive ? PreviewDecoding.EnabledForLivePreview
                    : PreviewDecoding.EnabledForTimeshift;
 
             // Returning here also leaves the mute state untouched when the mode is unchanged.
-            if ( aas == previewDecoding )
+            if ( currentPreviewDecoding == previewDecoding )
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + currentSpeed + LocalizationInvariant.csi(55163) + isLive.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
             EnablePreviewDecoding(previewDecoding, false);
 
             // Disabling preview always mutes. Re-enabling restores the user's mute setting.
@@ -364,19 +364,19 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Does nothing unless abl is 0. Before Windows 8 the timeshift delay is set to abo - abn
+        /// Does nothing unless currentSpeed is 0. Before Windows 8 the timeshift delay is set to maxPositionMs - currentPositionMs
         /// plus 200 ms, e.g. 5000 - 2000 gives 3200.
         /// </summary>
         public void ResetVideoWindowIfPaused()
         {
-            if (abl != 0)
+            if (currentSpeed != 0)
             {
                 return;
             }
             if (!SystemInfo.IsWindows8OrHigher())
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
-                long nDeltaMsec = abo - abn;
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + currentPositionMs + LocalizationInvariant.csi(55295));
+                long nDeltaMsec = maxPositionMs - currentPositionMs;
                 Game.VideoCaptureApi.Timeshift_SetDelayMsec(nDeltaMsec + 200);
             }
             // Posted with BeginInvoke so the refresh runs on the control's thread after the
@@ -391,7 +391,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Base fields are filled through a copy typed as the base class. masterCopy is then set
-        /// separately, from abi and the stream-command setting.
+        /// separately, from recordingIsMasterCopy and the stream-command setting.
         /// </summary>
         private void GetRecordingEventParams(ref ApplicationInsightsEgcw.RecordingParameters eventParams)
         {
@@ -399,13 +399,13 @@ namespace GameCapture.GameCaptureUI
             bool masterCopy = false;
 
             GetCustomEventParams(ref baseEventParams, masterCopy);
-            eventParams.flashbackSec = aav;
+            eventParams.flashbackSec = flashbackSeconds;
 
-            eventParams.masterCopy = abi && Game.Settings.Application_EnableStreamCommand;
+            eventParams.masterCopy = recordingIsMasterCopy && Game.Settings.Application_EnableStreamCommand;
         }
 
         /// <summary>
-        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.durationMs keeps the
+        /// flashbackSeconds holds whole seconds behind live, truncated: 45900 ms gives 45. recordingStatistics.durationMs keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
@@ -414,9 +414,9 @@ namespace GameCapture.GameCaptureUI
                 Convert.ToInt32( (this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
                 ulong nTimeshift = this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value;
-                aaw.durationMs = nTimeshift;
+                recordingStatistics.durationMs = nTimeshift;
             }
-            aav = flashbackSecInt;
+            flashbackSeconds = flashbackSecInt;
         }
 #endregion Private methods
 
@@ -432,7 +432,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, LocalizationInvariant.csi(55291));
             if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing ) )
             {
-                flag3 = deactivateAfterStart;
+                deactivateRecordingAfterStart = deactivateAfterStart;
                 if (Game.UiManager.SidebarCapture != null)
                 {
                     if (Game.UiManager.SidebarCapture.TextBoxTagsGame != null && Game.UiManager.SidebarCapture.TextBoxTagsTitle != null)
@@ -495,12 +495,12 @@ namespace GameCapture.GameCaptureUI
                     Game.DumpException(ex, false, true);
                 }
 
-                // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
+                // Clearing lowDiskSpaceStopped re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
-                abb = false;
-                aaw.durationMs = 0;
-                aaw.sizeKB = 0;
-                aaw.recordingStarted = DateTime.Now;
+                lowDiskSpaceStopped = false;
+                recordingStatistics.durationMs = 0;
+                recordingStatistics.sizeKB = 0;
+                recordingStatistics.recordingStarted = DateTime.Now;
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
@@ -532,9 +532,9 @@ namespace GameCapture.GameCaptureUI
                 }
                 try
                 {
-                    // Overlay event times are shifted by -abm and saved next to the recording
+                    // Overlay event times are shifted by -overlayTimelineOffsetMs and saved next to the recording
                     // before capture stops. A failure here is logged and the stop still happens.
-                    this.ach.UpdateTimestamps(-this.abm);
+                    this.ach.UpdateTimestamps(-this.overlayTimelineOffsetMs);
                     this.ach.RemoveEventsNotNeeded();
                     String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
 
@@ -594,7 +594,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Ignored when no capture, timeshift or stream recording is active, and after a low-disk
-        /// stop until the next recording start resets abb.
+        /// stop until the next recording start resets lowDiskSpaceStopped.
         /// </summary>
         void
         RecordingStateUpdate(
@@ -605,19 +605,19 @@ namespace GameCapture.GameCaptureUI
               && !Game.CaptureStateManager.HasState( StateCapture.Timeshifting )
               && !Game.CaptureStateManager.HasState( StateCapture.StreamingRecording ) )
                 return;
-            // abb stops the warning and toggle from repeating on every update once the disk is
+            // lowDiskSpaceStopped stops the warning and toggle from repeating on every update once the disk is
             // low.
-            if (abb)
+            if (lowDiskSpaceStopped)
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                aaw.durationMs = inRecordingState.ael;
-                aaw.sizeKB = (long)inRecordingState.aem;
+                recordingStatistics.durationMs = inRecordingState.ael;
+                recordingStatistics.sizeKB = (long)inRecordingState.aem;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                aax.durationMs = inRecordingState.ael;
-                aax.sizeKB = (long)inRecordingState.aem;
+                streamCopyStatistics.durationMs = inRecordingState.ael;
+                streamCopyStatistics.sizeKB = (long)inRecordingState.aem;
             }
 
             if (!streamRecording)
@@ -651,7 +651,7 @@ namespace GameCapture.GameCaptureUI
                 // stream-recording state.
                 if (nDiskSpaceKb <= Game.Settings.Capture_MinFreeHardDiskSpaceKB)
                 {
-                    abb = true;
+                    lowDiskSpaceStopped = true;
 
                     if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                     {

@@ -106,7 +106,7 @@ namespace GameCapture.GameCaptureUI
 		private void SetLivePosition()
 		{
             // While playback runs in timeshift mode, the position is not forced back to live.
-            if (abc && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
+            if (isLive && Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying))
                 return;
             
             try
@@ -125,7 +125,7 @@ namespace GameCapture.GameCaptureUI
                 this.UpdatePreviewDecoding();
 
                 // The preview window is refreshed explicitly only before Windows 8.
-                if (abc && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
+                if (isLive && !Obvoto.BaseClasses.SystemInfo.IsWindows8OrHigher())
                 {
                     this.UpdatePreviewWindow1();
                 }
@@ -139,7 +139,7 @@ namespace GameCapture.GameCaptureUI
 		public void Player_SetSpeed(int speed)
 		{
 			Game.VideoCaptureApi.Player_SetSpeed(-1, speed);
-			abl = speed;
+			currentSpeed = speed;
 			UpdatePreviewDecoding();
 		}
 
@@ -353,10 +353,10 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             // COMPOSE OUR OWN FILENAME
-            DateTime recordingDate = this.aaw.recordingStarted;
+            DateTime recordingDate = this.recordingStatistics.recordingStarted;
 
             if (isStreamCopy)
-                recordingDate = this.aax.recordingStarted;
+                recordingDate = this.streamCopyStatistics.recordingStarted;
 
             // GET RECORDING TAGS
             string title = "";
@@ -451,10 +451,10 @@ namespace GameCapture.GameCaptureUI
             propertyItem.originalFrameFormat += ((videoFormat.isInterlaced) ? 'i' : 'p');
 
             // DURATION
-            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.aax.durationMs : this.aaw.durationMs);
+            propertyItem.currentDurationMs = (long)((isStreamCopy) ? this.streamCopyStatistics.durationMs : this.recordingStatistics.durationMs);
 
             // SIZE
-            propertyItem.originalSizeByte = ((isStreamCopy) ? this.aax.sizeKB * 1024 : this.aaw.sizeKB * 1024);
+            propertyItem.originalSizeByte = ((isStreamCopy) ? this.streamCopyStatistics.sizeKB * 1024 : this.recordingStatistics.sizeKB * 1024);
 
             // GAMING DEVICE
             propertyItem.gamingDevice = Loc.GetString(gi.csi(54195));

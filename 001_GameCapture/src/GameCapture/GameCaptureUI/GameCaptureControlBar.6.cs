@@ -513,7 +513,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				Game.VideoCaptureApi.Preview_ShowOverlays(false);
 				mainForm.SidebarCapture.EnableStatisticsOverlay(false);
-				aas = PreviewDecoding.Uninitialized;
+				currentPreviewDecoding = PreviewDecoding.Uninitialized;
 			});
         }
 

@@ -69,7 +69,7 @@ namespace GameCapture.GameCaptureUI
                 acl = -1;
                 //trace timeline
                 StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, abn));
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, currentPositionMs));
                 acb = false;
                 Game.VideoCaptureApi.TraceOut(this.Name, "SelectScene");
             }
@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private TimeSpan TimeSpanSinceLastCapture()
         {
-            return DateTime.Now - aaw.recordingStarted;
+            return DateTime.Now - recordingStatistics.recordingStarted;
         }
 
         private void RefreshAllWindows()
