@@ -83,14 +83,14 @@ namespace GameCapture.GameCaptureUI
 
 		static GameCaptureControlBar()
 		{
-			aco = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
-			acp = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
-			acq = new List<string>(new string[] { gi.csi(51133) });
-			acr = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
+			imageFileExtensions = new List<string>(new string[] { gi.csi(39262), gi.csi(51096), gi.csi(51079), gi.csi(51074), gi.csi(51081) });
+			webFileExtensions = new List<string>(new string[] { gi.csi(56784), gi.csi(51124) });
+			textFileExtensions = new List<string>(new string[] { gi.csi(51133) });
+			videoFileExtensions = new List<string>(new string[] { gi.csi(51128), gi.csi(51110), gi.csi(39213) });
 			staticText1 = gi.csi(56873);
-			acx = gi.csi(51117);
-			acy = gi.csi(51155);
-			acz = gi.csi(51137);
+			webcamOverlayName = gi.csi(51117);
+			gameCaptureOverlayName = gi.csi(51155);
+			gameVideoWebcamOverlayName = gi.csi(51137);
 			staticUInt = 0u;
 			adf = 5000;
 		}

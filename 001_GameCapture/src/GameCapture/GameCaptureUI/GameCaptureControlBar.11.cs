@@ -56,25 +56,25 @@ namespace GameCapture.GameCaptureUI
                 // Reloads the current scene only outside overlay edit mode, so unsaved edits in
                 // the editor are not overwritten.
                 if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode) == false)
-                    Overlays_LoadScene(aby, true, false);
+                    Overlays_LoadScene(selectedSceneIndex, true, false);
             }
 
-            foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
+            foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
             {
-                if (ace.ContainsWebcamOverlay(window.OverlayId))
+                if (currentOverlaySet.ContainsWebcamOverlay(window.OverlayId))
                 {
                     string id = "";
-                    // acf guards ace; the webcam ID lookup is read under the same lock used by the
-                    // other ace accessors.
-                    lock (acf)
+                    // overlaySetLock guards currentOverlaySet; the webcam ID lookup is read under the same lock used by the
+                    // other currentOverlaySet accessors.
+                    lock (overlaySetLock)
                     {
-                        id = ace.GetWebcamIDForOverlayID(window.OverlayId);
+                        id = currentOverlaySet.GetWebcamIDForOverlayID(window.OverlayId);
                     }
 
                     bool stillExisting = false;
                     OverlayPresenter correspondingCameraPresenter = null;
 
-                    foreach (OverlayPresenter op in abv)
+                    foreach (OverlayPresenter op in webcamPresenters)
                     {
                         if (op.Id == id)
                         {
@@ -90,12 +90,12 @@ namespace GameCapture.GameCaptureUI
                     {
                         createVideoOverlay(window, correspondingCameraPresenter);
                     }
-                    else if (false == stillExisting && abv.Count > 0)
+                    else if (false == stillExisting && webcamPresenters.Count > 0)
                     {
                         if (window.IsEmptyWindowForEditing == true)
                         {
                             // remap the camera
-                            createVideoOverlay(window, abv[0]);
+                            createVideoOverlay(window, webcamPresenters[0]);
                         }
                     }
                     else if (false == stillExisting)
@@ -148,37 +148,37 @@ namespace GameCapture.GameCaptureUI
         {
             if (ret)
             {
-                int sceneNameNumber = aby;
+                int sceneNameNumber = selectedSceneIndex;
 
                 Obvoto.VideoCapture.COverlayManager.ImportScene(sceneNameNumber, directory);
 
                 this.BeginInvoke((MethodInvoker)delegate
                 {
-                    // Keeps the previous overlay set in acm and clears ace before windows are
+                    // Keeps the previous overlay set in undoOverlaySet and clears currentOverlaySet before windows are
                     // removed and the scene reloads.
-                    acm = ace;
-                    ace = null;
+                    undoOverlaySet = currentOverlaySet;
+                    currentOverlaySet = null;
 
-                    if (abw != null)
+                    if (overlayWindows != null)
                     {
-                        // Copies abw first because RemoveOverlayWindow is called per window, and
+                        // Copies overlayWindows first because RemoveOverlayWindow is called per window, and
                         // removing from the collection while enumerating it would invalidate the
                         // enumerator.
                         List<GameCapture.Controls.WPF.OverlayWindow> windows = new List<GameCapture.Controls.WPF.OverlayWindow>();
-                        foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
                             windows.Add(window);
 
                         foreach (GameCapture.Controls.WPF.OverlayWindow window in windows)
                             RemoveOverlayWindow(window);
                     }
 
-                    abw.Clear();
+                    overlayWindows.Clear();
                     Overlays_LoadScene(sceneNameNumber, true, false);
 
-                    for (int i = 0; i < abw.Count; i++)
-                        abw[i].IsDirty = true;
+                    for (int i = 0; i < overlayWindows.Count; i++)
+                        overlayWindows[i].IsDirty = true;
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, this.overlayWindows);
 
                     CreateOverlayThumbnail(sceneNameNumber);
                 });
@@ -213,10 +213,10 @@ namespace GameCapture.GameCaptureUI
                 if (webcamStarted != null)
                     webcamStarted(_webcamId);
 
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    if (ace != null && ace.ContainsWebcam())
-                        Game.VideoCaptureApi.Webcam_EnableLivePreview(abq);
+                    if (currentOverlaySet != null && currentOverlaySet.ContainsWebcam())
+                        Game.VideoCaptureApi.Webcam_EnableLivePreview(overlayEditModeActive);
                 }
             };
         }
@@ -230,8 +230,8 @@ namespace GameCapture.GameCaptureUI
             // The stored location and size are used only when some field differs from the -1
             // sentinel; when x, y, height and width are all -1, the default webcam overlay
             // placement is used.
-            if (!(acj.x == -1d && acj.y == -1d && ack.height == -1d) || !(ack.width == -1d))
-                wOverlay = Overlays_CreateWebcamOverlay(presenter, acj, ack, acl);
+            if (!(webcamOverlayLocation.x == -1d && webcamOverlayLocation.y == -1d && webcamOverlaySize.height == -1d) || !(webcamOverlaySize.width == -1d))
+                wOverlay = Overlays_CreateWebcamOverlay(presenter, webcamOverlayLocation, webcamOverlaySize, webcamOverlayAspectRatio);
             else
                 wOverlay = Overlays_CreateWebcamOverlay(presenter);
 
@@ -250,7 +250,7 @@ namespace GameCapture.GameCaptureUI
                     window.D3DImage = presenter.D3DImage;
                     window.overlayPresenter = presenter;
 
-                    abw.Add(window);
+                    overlayWindows.Add(window);
 
                     overlayPanel.AddOverlay(window);
 
@@ -288,28 +288,28 @@ namespace GameCapture.GameCaptureUI
 
         void CreateWebcamOverlayWindow(string webcamId, BoolDelegate onComplete)
         {
-            if (webcamId != null && webcamId.Length > 0 && ace != null)
+            if (webcamId != null && webcamId.Length > 0 && currentOverlaySet != null)
             {
                 COverlay overlay = new COverlay();
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    if (ace != null)
+                    if (currentOverlaySet != null)
                     {
                         Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Info, gi.csi(49930));
-                        ace.GetOverlayByID(ace.GetOverlayIDForWebcam(webcamId), overlay);
+                        currentOverlaySet.GetOverlayByID(currentOverlaySet.GetOverlayIDForWebcam(webcamId), overlay);
                     }
                 }
 
                 COverlaySource source = overlay.GetOverlaySourceForUI();
 
-                if (abv.Count > 0)
+                if (webcamPresenters.Count > 0)
                 {
                     //--------------------------------------------------
                     // Find our presenter for this overlay
                     //--------------------------------------------------
                     OverlayPresenter presenter = null;
                     bool found = false;
-                    foreach (OverlayPresenter op in abv)
+                    foreach (OverlayPresenter op in webcamPresenters)
                     {
                         if (op.Id == source.mWebcamId)
                         {
@@ -323,12 +323,12 @@ namespace GameCapture.GameCaptureUI
                     // used. When ONEWEBCAMONLY is set, the source is also remapped to it by ID.
                     if (!found)
                     {
-                        presenter = abv[0];
+                        presenter = webcamPresenters[0];
                         Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(49998));
                         if (ONEWEBCAMONLY)
                         {
-                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + abv[0].Name);
-                            source.mWebcamId = abv[0].Id;
+                            Game.VideoCaptureApi.TraceLine(System.Diagnostics.TraceLevel.Warning, gi.csi(50052) + webcamPresenters[0].Name);
+                            source.mWebcamId = webcamPresenters[0].Id;
                         }
                     }
 
@@ -342,32 +342,32 @@ namespace GameCapture.GameCaptureUI
                             window.overlayPresenter = presenter;
                         }
 
-                        abw.Add(window);
+                        overlayWindows.Add(window);
                         window.UpdateCurrentOverlaySet();
                         MainForm.OverlayPanel.AddOverlay(window);
 
                         // Remembers the last created window and its cropped location, size and
                         // aspect ratio. Overlays_CreateVideoOverlayFromPresenter reuses these to
                         // place the next webcam overlay.
-                        aci = window;
-                        if (aci != null)
+                        webcamOverlayWindow = window;
+                        if (webcamOverlayWindow != null)
                         {
-                            acj = aci.OverlayLocationWithCropping;
-                            ack = aci.OverlaySize;
-                            acl = aci.OverlayAspectRatio;
+                            webcamOverlayLocation = webcamOverlayWindow.OverlayLocationWithCropping;
+                            webcamOverlaySize = webcamOverlayWindow.OverlaySize;
+                            webcamOverlayAspectRatio = webcamOverlayWindow.OverlayAspectRatio;
                         }
                     }
                 }
                 else
                 {
                     // With no presenters at all, an empty placeholder window is created instead;
-                    // it is added to abw but not to the main overlay panel.
+                    // it is added to overlayWindows but not to the main overlay panel.
                     GameCapture.Controls.WPF.OverlayWindow emptyWindow = new GameCapture.Controls.WPF.OverlayWindow(this, overlay.GetId(), OverlayWindowClosed, true, false, null, null, null, false);
                     if (emptyWindow != null)
                     {
-                        abw.Add(emptyWindow);
+                        overlayWindows.Add(emptyWindow);
                         emptyWindow.UpdateCurrentOverlaySet();
-                        aci = emptyWindow;
+                        webcamOverlayWindow = emptyWindow;
                     }
                 }
 
@@ -377,7 +377,7 @@ namespace GameCapture.GameCaptureUI
                 overlay = null;
 
                 // Reports true even when no presenter was bound. False is reported only for an
-                // empty ID or a null ace.
+                // empty ID or a null currentOverlaySet.
                 if (onComplete != null)
                     onComplete(true);
                 return;
@@ -389,18 +389,18 @@ namespace GameCapture.GameCaptureUI
 
         void AddOverlayTimelineEvent(bool emptyScene, bool atStart)
         {
-            // acc gates a single timeline event: it is cleared after a successful add, so a later
-            // call does nothing until acc is set again.
-            if (acc == false)
+            // timelineEventPending gates a single timeline event: it is cleared after a successful add, so a later
+            // call does nothing until timelineEventPending is set again.
+            if (timelineEventPending == false)
                 return;
 
             try
             {
                 Obvoto.VideoCapture.COverlaySet set = new Obvoto.VideoCapture.COverlaySet();
                 if (!emptyScene)
-                    Obvoto.VideoCapture.COverlayManager.LoadScene(aby, new Obvoto.VideoCapture.EGCSize(abu.videoWidth, abu.videoHeight), set, false);
+                    Obvoto.VideoCapture.COverlayManager.LoadScene(selectedSceneIndex, new Obvoto.VideoCapture.EGCSize(outputFormat.videoWidth, outputFormat.videoHeight), set, false);
 
-                set.mFriendlyName = string.Format(gi.csi(50106), aby);
+                set.mFriendlyName = string.Format(gi.csi(50106), selectedSceneIndex);
 
                 long time = 0L;
                 // Events not at the start are timestamped from the timeshift position when
@@ -417,7 +417,7 @@ namespace GameCapture.GameCaptureUI
                         time += overlayTimelineOffsetMs;
                 }
 
-                ach.AddEventWithoutBrowsers(set, time);
+                overlayTimeline.AddEventWithoutBrowsers(set, time);
 
                 // An empty scene is logged as 0 overlays, since no scene was loaded into the set.
                 uint count = emptyScene ? 0u : set.GetCount();
@@ -426,8 +426,8 @@ namespace GameCapture.GameCaptureUI
                 set.Dispose();
                 set = null;
 
-                acc = false;
-                Game.VideoCaptureApi.UpdateOverlayTimeline(ach);
+                timelineEventPending = false;
+                Game.VideoCaptureApi.UpdateOverlayTimeline(overlayTimeline);
             }
             catch (Exception exc)
             {
@@ -441,7 +441,7 @@ namespace GameCapture.GameCaptureUI
             // without a native handle are skipped.
             Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
+            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
                 Game.VideoCaptureApi.BrowserOverlay_Refresh(browser.handle);
         }
 
@@ -464,7 +464,7 @@ namespace GameCapture.GameCaptureUI
             if (delayMs > 0)
                 Thread.Sleep(delayMs);
 
-            foreach (BrowserOverlaySourceInfo browser in abx.Where(element => element.handle != IntPtr.Zero))
+            foreach (BrowserOverlaySourceInfo browser in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
             {
                 if (sourceId == browser.sourceID)
                     Game.VideoCaptureApi.BrowserOverlay_Reload(browser.handle);

@@ -203,8 +203,8 @@ namespace GameCapture.GameCaptureUI
             p.startTime = DateTime.Now;
             if (! forStreaming)
                     {
-                        eventParams.resolution = abu.videoWidth + "x" + abu.videoHeight;
-                        eventParams.framerateFps = abu.frameRate;
+                        eventParams.resolution = outputFormat.videoWidth + "x" + outputFormat.videoHeight;
+                        eventParams.framerateFps = outputFormat.frameRate;
                         // The recording bitrate is the device bitrate factor scaled by 14. For
                         // example, a factor of 0.5 gives 7.0 Mbps.
                         eventParams.bitrateMbps = Game.Settings.Device_VideoBitrateFactor * 14.0;                        

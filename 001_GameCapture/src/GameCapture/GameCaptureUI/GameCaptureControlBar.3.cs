@@ -332,11 +332,11 @@ namespace GameCapture.GameCaptureUI
 
                 UpdatePreviewDecoding();
                 // The old overlay timeline is disposed before a new one is created for the
-                // session. A negative aby selects the default timeline.
-                ach.Dispose();
+                // session. A negative selectedSceneIndex selects the default timeline.
+                overlayTimeline.Dispose();
 
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = selectedSceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceOut(Name, "[${CLASS}.${METHOD}]");
@@ -463,11 +463,11 @@ namespace GameCapture.GameCaptureUI
                     SetLivePosition();
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
-                ach.Dispose();
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline.Dispose();
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = selectedSceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, true);
-                SelectScene(aby, isDefaultTimeline, false);
+                SelectScene(selectedSceneIndex, isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceTerminate();
             };

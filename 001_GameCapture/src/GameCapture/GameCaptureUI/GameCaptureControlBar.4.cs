@@ -534,15 +534,15 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Overlay event times are shifted by -overlayTimelineOffsetMs and saved next to the recording
                     // before capture stops. A failure here is logged and the stop still happens.
-                    this.ach.UpdateTimestamps(-this.overlayTimelineOffsetMs);
-                    this.ach.RemoveEventsNotNeeded();
+                    this.overlayTimeline.UpdateTimestamps(-this.overlayTimelineOffsetMs);
+                    this.overlayTimeline.RemoveEventsNotNeeded();
                     String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
 
                     if (!String.IsNullOrEmpty(pathOverlayEvents))
                     {
                         pathOverlayEvents = System.IO.Path.GetDirectoryName(pathOverlayEvents);
                         pathOverlayEvents = System.IO.Path.Combine(pathOverlayEvents, SwigVideoCaptureApi.EGC_OVL_OVERLAY_EVENTS_FILE);
-                        ach.SaveToDisk(pathOverlayEvents);
+                        overlayTimeline.SaveToDisk(pathOverlayEvents);
                     }
                 }
                 catch (Exception ex)
@@ -673,7 +673,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!Game.Settings.Application_EnableTimeshift)
             {
-                if (acc)
+                if (timelineEventPending)
                 {
                     if(storeTimeLineDelegate!=null)
                         storeTimeLineDelegate();

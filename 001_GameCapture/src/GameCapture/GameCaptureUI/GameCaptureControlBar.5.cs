@@ -775,7 +775,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.aco;
+				return GameCaptureControlBar.imageFileExtensions;
 			}
 		}
 
@@ -783,7 +783,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acp;
+				return GameCaptureControlBar.webFileExtensions;
 			}
 		}
 
@@ -791,7 +791,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acq;
+				return GameCaptureControlBar.textFileExtensions;
 			}
 		}
 
@@ -799,7 +799,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return GameCaptureControlBar.acr;
+				return GameCaptureControlBar.videoFileExtensions;
 			}
 		}
 
@@ -807,7 +807,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			get
 			{
-				return abv;
+				return webcamPresenters;
 			}
 		}
 
@@ -815,20 +815,20 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (abv == null)
+                if (webcamPresenters == null)
                     return false;
 
-                if (abv.Count <= 0)
+                if (webcamPresenters.Count <= 0)
                     return false;
 
                 // A negative index means no webcam is selected.
-                if (aby < 0)
+                if (selectedSceneIndex < 0)
                     return false;
 
-                if (ace == null)
+                if (currentOverlaySet == null)
                     return false;
 
-                if (!ace.ContainsWebcam())
+                if (!currentOverlaySet.ContainsWebcam())
                     return false;
 
                 return true;

@@ -44,7 +44,7 @@ namespace GameCapture.GameCaptureUI
 				csImage.Id = i+1;
 				csImage.LabelText = (i + 1).ToString();
 				// Only the scene whose index matches the current selection starts out selected.
-				csImage.Selected = (i == aby);
+				csImage.Selected = (i == selectedSceneIndex);
 				scrollablePanelScenes.Items.Add(csImage);
 				LoadOVThumbnail(i);
 			}
@@ -75,9 +75,9 @@ namespace GameCapture.GameCaptureUI
             }
             else
             {
-                // Leaving edit mode while abq is set turns that state off through ActivateEditMode
+                // Leaving edit mode while overlayEditModeActive is set turns that state off through ActivateEditMode
                 // before the tooltips are set.
-                if (abq)
+                if (overlayEditModeActive)
                     ActivateEditMode(false, true, false);
                 Game.ToolTips.SetToolTip(buttonEditOverlaySet, Loc.GetString("TP_EditMode"));
                 labelEditMode.Text = Loc.GetString("TP_EditMode");
@@ -88,25 +88,25 @@ namespace GameCapture.GameCaptureUI
             // afterwards.
             buttonAddOverlayToScene.EnableBlend = false;
             buttonEditOverlaySet.EnableBlend = false;
-            scrollablePanelScenes.SelectedIndex = aby;
+            scrollablePanelScenes.SelectedIndex = selectedSceneIndex;
 
             bool previewRunning = Game.CaptureStateManager.HasState(StateCapture.PreviewRunning);
             scrollablePanelScenes.Enabled = previewRunning;
             buttonEditOverlaySet.Enabled = previewRunning;
             labelEditMode.Enabled = previewRunning;
-            abs = previewRunning;
+            overlayEditingAllowed = previewRunning;
             buttonAddOverlayToScene.Enabled = previewRunning;
 
 			buttonNewScenes.Enabled = editModeActive;
             buttonAddOverlayToScene.EnableBlend = true;
             buttonEditOverlaySet.EnableBlend = true;
 
-            // With no device initialized the webcam is stopped and aca cleared, so the next
+            // With no device initialized the webcam is stopped and initialSceneLoaded cleared, so the next
             // output-format event reloads the scene.
             if (!Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized))
             {
                 StopWebcam(false);
-                aca = false;
+                initialSceneLoaded = false;
             }
 
 
@@ -127,7 +127,7 @@ namespace GameCapture.GameCaptureUI
 		void ReleaseControls_Overlays()
 		{
 			//stop webcam capture
-			foreach (OverlayPresenter presenter in abv)
+			foreach (OverlayPresenter presenter in webcamPresenters)
 				presenter.LivePreviewEnabled = false;
 
 			// Live previews are switched off before the webcam is stopped, and the presenters are
@@ -139,13 +139,13 @@ namespace GameCapture.GameCaptureUI
 			Game.VideoCaptureApi.WebcamNewPreviewFrame -= Api_WebcamNewPreviewFrame;
 			Game.VideoCaptureApi.BrowserOverlayNewPreviewFrame -= Api_BrowserOverlayNewPreviewFrame;
 
-            foreach (OverlayPresenter presenter in abv)
+            foreach (OverlayPresenter presenter in webcamPresenters)
                 presenter.Dispose();
-			abv.Clear();
+			webcamPresenters.Clear();
 			
 			// restore the current device's scene
-			if (!Game.Settings.Application_EnableStreamCommand && abt != -1)
-				Game.Settings.OverlayImages_SelectedScene = abt;
+			if (!Game.Settings.Application_EnableStreamCommand && savedSelectedScene != -1)
+				Game.Settings.OverlayImages_SelectedScene = savedSelectedScene;
 		}
 
         void InitApi_Overlays()
@@ -252,7 +252,7 @@ namespace GameCapture.GameCaptureUI
             PopoverWindow popoverWindow = null;
 
             var overlays = new List<OverlaySourcesListElement>();
-            foreach (OverlayPresenter temp in abv)
+            foreach (OverlayPresenter temp in webcamPresenters)
             {
                 // Sources whose Id contains the capture device's own id string are hidden from the
                 // add list, so the capture device is not offered as a source of its own scene.
@@ -262,8 +262,8 @@ namespace GameCapture.GameCaptureUI
                 }
 
                 bool addedAlready = false;
-                if (ace != null) 
-                    addedAlready = ace.ContainsWebcam(temp.Id);
+                if (currentOverlaySet != null) 
+                    addedAlready = currentOverlaySet.ContainsWebcam(temp.Id);
 
                 // The action captures popoverWindow, which is assigned only after the loop, so by
                 // the time the action runs it can close the popover.
@@ -298,13 +298,13 @@ namespace GameCapture.GameCaptureUI
 
         private void scrollablePanelScenes_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            if (acb)
+            if (selectingScene)
                 return;
 
             // Check whether the executing code is the results of the selectedindex being set to the cancelled index.
-            if (acd)
+            if (revertingSceneSelection)
             {
-                acd = false;
+                revertingSceneSelection = false;
                 return;
             }
 
@@ -326,10 +326,10 @@ namespace GameCapture.GameCaptureUI
                     {
                         //the one we are dehighlighting is the one we actually care about, so set the index of what is selected back to that
                         //the scrollable panel will immediately fire another event for what the actual item selected now is
-                        SelectScene(aby, false, false); // No Progressive Loading
+                        SelectScene(selectedSceneIndex, false, false); // No Progressive Loading
                         return;
                     }
-                    else if (selectedId != aby)
+                    else if (selectedId != selectedSceneIndex)
                     {
                         // When user selects a DIFFERENT scene, make sure to save the current changes BEFORE switching!
                         DialogResult diagResult = SceneUnsavedChangesAlert();
@@ -340,30 +340,30 @@ namespace GameCapture.GameCaptureUI
                             // Assigning SelectedIndex below fires this handler again; the flag
                             // makes that re-entry return early instead of treating it as a new
                             // user selection.
-                            acd = true;
-                            scrollablePanelScenes.SelectedIndex = aby;
+                            revertingSceneSelection = true;
+                            scrollablePanelScenes.SelectedIndex = selectedSceneIndex;
                             return;
                         }
                         else if (diagResult == DialogResult.Yes)
                         {
                             UpdateOverlayWindows();
-                            Overlays_SaveScene(aby, false);
-                            acm = null;
+                            Overlays_SaveScene(selectedSceneIndex, false);
+                            undoOverlaySet = null;
                         }
                         else if (diagResult == DialogResult.No)
                         {
                             // Answering No saves the held scene data back over the current scene,
                             // but only when such data exists and a scene is selected (index not
                             // -1).
-                            if (acm != null && aby >= 0)
+                            if (undoOverlaySet != null && selectedSceneIndex >= 0)
                             {
-                                Overlays_SaveScene(aby, acm, false);
-                                acm = null;
+                                Overlays_SaveScene(selectedSceneIndex, undoOverlaySet, false);
+                                undoOverlaySet = null;
                             }
                         }
 
                         // Now copy the selected scene file to a new backup file
-                        string backupFile = COverlayManager.GetSceneFilename(aby) + ".prev";
+                        string backupFile = COverlayManager.GetSceneFilename(selectedSceneIndex) + ".prev";
                         string oFile = COverlayManager.GetSceneFilename(selectedId);
                         Common.SafeCopyFile(oFile, oFile + ".prev", true);
                         Common.SafeDeleteFile(backupFile);
@@ -375,28 +375,28 @@ namespace GameCapture.GameCaptureUI
 
                 // set our selected scene (or deselect)
                 if (selected)
-                    aby = selectedId;
+                    selectedSceneIndex = selectedId;
                 else
-                    aby = -1;
+                    selectedSceneIndex = -1;
 
-                Overlays_LoadScene(aby, true, false); // No Progressive Loading
+                Overlays_LoadScene(selectedSceneIndex, true, false); // No Progressive Loading
 
                 if (changed)
-                    mainForm.OverlayPanel.UpdateOverlays(abw);
+                    mainForm.OverlayPanel.UpdateOverlays(overlayWindows);
 
-                if (abq)
+                if (overlayEditModeActive)
                 {
 					foreach (SceneControl sc in scrollablePanelScenes.Items)
 					{
-						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == aby);
+						sc.ShowPasteOverlayMenuItem(sc.Id - 1 == selectedSceneIndex);
 					}
 				}
             }
 
             // Only a positive stored ratio is reapplied after a scene change; zero means no ratio
             // has been recorded yet.
-            if (acn > 0.0)
-                AdjustAspectRatio(acn);
+            if (lastRequestedAspectRatio > 0.0)
+                AdjustAspectRatio(lastRequestedAspectRatio);
 
             // Usage logging runs only for selections, never for deselections, so each scene choice
             // is counted once.
@@ -417,9 +417,9 @@ namespace GameCapture.GameCaptureUI
                 COverlayVector overCopy;
                 // The overlay vector is copied under the lock so the counting loop below works on
                 // a snapshot and does not hold the lock.
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    overCopy = ace.GetCopyOfOverlaysForUI();
+                    overCopy = currentOverlaySet.GetCopyOfOverlaysForUI();
                 }
 
                 foreach (COverlay overlay in overCopy)
@@ -464,10 +464,10 @@ namespace GameCapture.GameCaptureUI
 
                 String listOfServices = Obvoto.VideoCapture.UsageStatistics.Utils.CreateSortedItemListString(ref Services);
 
-                string s_SceneGridName = ace.mFriendlyName;
+                string s_SceneGridName = currentOverlaySet.mFriendlyName;
                 // The log uses a 1-based scene number, matching the scene labels, e.g. index 0 is
                 // logged as 1.
-                int n_SelectedSceneIndex = aby + 1;
+                int n_SelectedSceneIndex = selectedSceneIndex + 1;
 
                 Game.UserStatistics.LogSceneSelected(nAllSourceCount, numCustomSources, numWebcams, numChromakeyWebcams, numBrowsers, numChromakeyBrowsers, listOfServices, numImages, numTexts, numVideos, s_SceneGridName, n_SelectedSceneIndex);
 			}
@@ -486,9 +486,9 @@ namespace GameCapture.GameCaptureUI
             if (!response.success)
                 return;
 
-            // abz is set on the API thread, before the UI update is queued; the output-format
+            // previewStarted is set on the API thread, before the UI update is queued; the output-format
             // handler checks it before loading any scene.
-            abz = true;
+            previewStarted = true;
 
             BeginInvoke((MethodInvoker)delegate
             {
@@ -546,7 +546,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Only the first started presenter gets webcam frames; any exception from the
                 // lookup is swallowed and treated as no presenter.
-                presenter = abv.Find(element => element.IsStarted);
+                presenter = webcamPresenters.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -567,7 +567,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                presenter = abv.Find(element => element.IsStarted);
+                presenter = webcamPresenters.Find(element => element.IsStarted);
             }
             catch { }
 
@@ -595,7 +595,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Browser frames are routed to their presenter by overlay handle; an unknown
                 // handle drops the frame.
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.handle == overlay; });
+                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.handle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -618,7 +618,7 @@ namespace GameCapture.GameCaptureUI
 
             try
             {
-                BrowserOverlaySourceInfo info = abx.Find((x) => { return x.handle == overlay; });
+                BrowserOverlaySourceInfo info = browserOverlaySourceInfos.Find((x) => { return x.handle == overlay; });
                 if (info != null)
                     presenter = info.oPresenter;
             }
@@ -647,23 +647,23 @@ namespace GameCapture.GameCaptureUI
 
             // The format is stored even when stream command mode is off; only the scene handling
             // below is limited to that mode.
-            abu = response.format;
+            outputFormat = response.format;
 
             if (!Game.Settings.Application_EnableStreamCommand)
                 return;
 
             BeginInvoke((MethodInvoker)delegate
             {
-                if (!abz)
+                if (!previewStarted)
                     return;
 
                 // On the first format event after the preview starts, the scene is loaded once;
                 // later events reset the scene if fewer overlays than the two internal ones are left.
-                lock (syncRoot2)
+                lock (sceneLoadLock)
                 {
-                    if (!aca)
+                    if (!initialSceneLoaded)
                     {
-                        aca = true;
+                        initialSceneLoaded = true;
                         Game.VideoCaptureApi.Preview_ShowOverlays(true);
                         Overlays_LoadScene(Game.Settings.OverlayImages_SelectedScene, true, false);
                     }

@@ -41,26 +41,26 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void ActivateWebcam(string uniqueId, Obvoto.BaseClasses.StringDelegate webcamStartedDelegate)
 		{
-			if (ace == null) return;
+			if (currentOverlaySet == null) return;
 
 			Obvoto.VideoCapture.COverlay cOverlay = new Obvoto.VideoCapture.COverlay();
 			uint uniqueOverlayId = 0;
 
-			// ace is read under acf because it can be cleared or replaced elsewhere.
+			// currentOverlaySet is read under overlaySetLock because it can be cleared or replaced elsewhere.
 			// The null check is repeated inside the lock for that reason.
-			lock (acf)
+			lock (overlaySetLock)
 			{
 				// Check if an overlay with this device uuid already exists
-				if (ace != null)
+				if (currentOverlaySet != null)
 				{
-					uniqueOverlayId = ace.GetOverlayIDForWebcam(uniqueId);
+					uniqueOverlayId = currentOverlaySet.GetOverlayIDForWebcam(uniqueId);
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ActivateWebcam");
-					ace.GetOverlayByID(uniqueOverlayId, cOverlay);
+					currentOverlaySet.GetOverlayByID(uniqueOverlayId, cOverlay);
 				}
 			}
 
 			// Start webcam with selected format
-			foreach (OverlayPresenter presenter in abv)
+			foreach (OverlayPresenter presenter in webcamPresenters)
 			{
 				if (presenter.Id == uniqueId)
 				{
@@ -119,7 +119,7 @@ namespace GameCapture.GameCaptureUI
 					// A new overlay marks the window dirty, so IsSceneEdited reports unsaved
 					// changes.
 					ow.IsDirty = true;
-					abw.Add(ow);
+					overlayWindows.Add(ow);
 					Game.UiManager.MainForm.OverlayPanel.AddOverlay(ow);
 				}
 				catch (System.Exception e)
@@ -138,7 +138,7 @@ namespace GameCapture.GameCaptureUI
 			if (oWindow == null || string.IsNullOrEmpty(oWindow.overlaySourceInfoID))
 				return;
 
-			foreach (var browserOverlay in abx)
+			foreach (var browserOverlay in browserOverlaySourceInfos)
 			{
 				if ((browserOverlay.sourceID == oWindow.overlaySourceInfoID) && (browserOverlay.handle != IntPtr.Zero))
 				{
@@ -178,7 +178,7 @@ namespace GameCapture.GameCaptureUI
 			// Store data for presentation in EditMode
 			BrowserOverlaySourceInfo info = new BrowserOverlaySourceInfo(browserOverlaySettings.overlaySettings.uniqueId, presenter);
 			// The source info is stored so edit mode can refresh it and show its preview later.
-			abx.Add(info);
+			browserOverlaySourceInfos.Add(info);
 
 			// Disable effects for BrowserOverlay
 			ShaderParameters noEffect = new ShaderParameters();
@@ -276,10 +276,10 @@ namespace GameCapture.GameCaptureUI
 
 			// When there is no overlay set, the overlay is still returned but is not registered
 			// anywhere.
-			if (null != ace)
-				lock (acf)
+			if (null != currentOverlaySet)
+				lock (overlaySetLock)
 				{
-					ace.Add(overlay);
+					currentOverlaySet.Add(overlay);
 				}
 
 			return overlay;
@@ -297,7 +297,7 @@ namespace GameCapture.GameCaptureUI
 
 			while (true)
 			{
-				foreach (OverlayPresenter presenter in abv)
+				foreach (OverlayPresenter presenter in webcamPresenters)
 				{
 					presenter.IsStarted = false;
 				}
@@ -308,7 +308,7 @@ namespace GameCapture.GameCaptureUI
 				// When there is no video capture window, the webcam overlay is not removed.
 				if (null == videoWindow) return;
 
-				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(uintValue3);
+				Obvoto.VideoCapture.COverlayManager.RemoveOverlay(webcamOverlayId);
 				break;
 			}
 		}
@@ -329,7 +329,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				// Keyboard hooks of the scenes panel are turned off while editing.
 				scrollablePanelScenes.ActivateKeyboardHooks(false);
-				abq = true;
+				overlayEditModeActive = true;
 				EnableBrowserPreview(true);
 				EnablePreviewInApi(true);
 
@@ -349,11 +349,11 @@ namespace GameCapture.GameCaptureUI
 
 					Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-					// If this is the first time edit mode is activated, aby will be -1.  Set this to 0.
-					if (aby < 0)
+					// If this is the first time edit mode is activated, selectedSceneIndex will be -1.  Set this to 0.
+					if (selectedSceneIndex < 0)
 					{
-						aby = 0;
-						scrollablePanelScenes.SelectedIndex = aby;
+						selectedSceneIndex = 0;
+						scrollablePanelScenes.SelectedIndex = selectedSceneIndex;
 					}
 					// Activate edit mode
 					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, true, false);
@@ -365,12 +365,12 @@ namespace GameCapture.GameCaptureUI
 					LoadSceneForSceneIndex(true);
 
 					// Backup current scene
-					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby);
+					string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(selectedSceneIndex);
 					Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, sceneFilename + ".bak", true);
 
 					// When the window list is empty, the overlays are rebuilt from the temporary
 					// edit set. Overlays are shown again only after that finishes.
-					if (abw != null && abw.Count < 1)
+					if (overlayWindows != null && overlayWindows.Count < 1)
 					{
 						SetSceneFromTempEditOverlaySet(() =>
 						{
@@ -379,7 +379,7 @@ namespace GameCapture.GameCaptureUI
 					}
 					else
 					{
-						foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+						foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 						{
 							if (ow.overlayPresenter != null)
 								ow.overlayPresenter.LivePreviewEnabled = true;
@@ -388,49 +388,49 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				Game.UiManager.MainForm.RemoveNonDefaultStateFromOverlaysInPanel();
-				Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
+				Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
 
-				if (aci != null)
+				if (webcamOverlayWindow != null)
 				{
-					acj = aci.OverlayLocationWithCropping;
-					ack = aci.OverlaySize;
-					acl = aci.OverlayAspectRatio;
+					webcamOverlayLocation = webcamOverlayWindow.OverlayLocationWithCropping;
+					webcamOverlaySize = webcamOverlayWindow.OverlaySize;
+					webcamOverlayAspectRatio = webcamOverlayWindow.OverlayAspectRatio;
 				}
 
-				foreach (ToolStripMenuItem item in acs)
-					item.Enabled = acu;
+				foreach (ToolStripMenuItem item in pasteSceneMenuItems)
+					item.Enabled = sceneCopied;
 
-				foreach (ToolStripMenuItem item in act)
+				foreach (ToolStripMenuItem item in pasteOverlayMenuItems)
 					item.Enabled = IsCopiedOverlayAvailable();
 
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 					ow.miPaste.IsEnabled = IsCopiedOverlayAvailable();
 
 				foreach (GameCapture.Controls.SceneControl scene in scrollablePanelScenes.Items)
-					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == aby);
+					scene.ShowPasteOverlayMenuItem((scene.Id - 1) == selectedSceneIndex);
 			}
 			else
 			{
 				// Scene indexes of 0 or more mean a scene is selected.
-				if (aby >= 0 && saveScene)
+				if (selectedSceneIndex >= 0 && saveScene)
 				{
 					// Save any overlay changes before deactivating edit mode.
-					Overlays_SaveScene(aby, false);
+					Overlays_SaveScene(selectedSceneIndex, false);
 				}
 
-				abq = false;
+				overlayEditModeActive = false;
 				EnableBrowserPreview(false);
 				EnablePreviewInApi(false);
 
-				if (acm != null)
+				if (undoOverlaySet != null)
 				{
-					// Discarding acm here also clears the unsaved-state signal
+					// Discarding undoOverlaySet here also clears the unsaved-state signal
 					// that IsSceneEdited reads.
-					acm.Dispose();
-					acm = null;
+					undoOverlaySet.Dispose();
+					undoOverlaySet = null;
 				}
 
-				foreach (OverlayPresenter presenter in abv)
+				foreach (OverlayPresenter presenter in webcamPresenters)
 					presenter.LivePreviewEnabled = false;
 				Game.UiManager.MainForm.ShowOverlayPanel(false, null);
 
@@ -439,29 +439,29 @@ namespace GameCapture.GameCaptureUI
 					if (saveScene)
 					{
 						UpdateOverlayWindows();
-						if (aci != null)
+						if (webcamOverlayWindow != null)
 						{
-							acj = aci.OverlayLocationWithCropping;
-							ack = aci.OverlaySize;
-							acl = aci.OverlayAspectRatio;
+							webcamOverlayLocation = webcamOverlayWindow.OverlayLocationWithCropping;
+							webcamOverlaySize = webcamOverlayWindow.OverlaySize;
+							webcamOverlayAspectRatio = webcamOverlayWindow.OverlayAspectRatio;
 						}
 
-						if (aby >= 0)
+						if (selectedSceneIndex >= 0)
 						{
 							// The scene is saved a second time, after the overlay windows have
 							// been updated.
-							Overlays_SaveScene(aby, false);
+							Overlays_SaveScene(selectedSceneIndex, false);
 						}
 					}
 					else
 					{
-						ace = null;
-						if (abw != null)
+						currentOverlaySet = null;
+						if (overlayWindows != null)
 						{
 							// The windows are copied into a separate list first, because
-							// RemoveOverlayWindow changes abw during the loop.
+							// RemoveOverlayWindow changes overlayWindows during the loop.
 							List<GameCapture.Controls.WPF.OverlayWindow> owl = new List<GameCapture.Controls.WPF.OverlayWindow>();
-							foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+							foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 							{
 								ow.ResetParentControlBar(null);
 								owl.Add(ow);
@@ -490,7 +490,7 @@ namespace GameCapture.GameCaptureUI
 					Game.CaptureStateManager.SetState(StateCapture.OverlayEditMode, false, false);
 					Game.UiManager.AllowFullscreen = true;
 				}
-				foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+				foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
 				{
 					ow.IsDirty = false;
 				}
@@ -506,17 +506,17 @@ namespace GameCapture.GameCaptureUI
 
 		private void EnablePreviewInApi(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in abx.Where(element => element.handle != IntPtr.Zero))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero))
 			{
 				Game.VideoCaptureApi.BrowserOverlay_Refresh(sourceInfo.handle, enable);
 			}
-			if (null != ace && ace.ContainsWebcam())
+			if (null != currentOverlaySet && currentOverlaySet.ContainsWebcam())
 				Game.VideoCaptureApi.Webcam_EnableLivePreview(enable);
 		}
 
 		private void EnableBrowserPreview(bool enable)
 		{
-			foreach (BrowserOverlaySourceInfo sourceInfo in abx.Where(element => element.oPresenter != null))
+			foreach (BrowserOverlaySourceInfo sourceInfo in browserOverlaySourceInfos.Where(element => element.oPresenter != null))
 			{
 				sourceInfo.oPresenter.LivePreviewEnabled = enable;
 			}
@@ -531,35 +531,35 @@ namespace GameCapture.GameCaptureUI
 		private void RestoreCurrentScene()
 		{
 			// When no scene is selected, nothing is restored.
-			if (aby < 0)
+			if (selectedSceneIndex < 0)
 				return;
 
 			// Overwrite the scene file with the backup file.
-			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby) + ".bak";
-			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(aby), true);
+			string sceneFilename = Obvoto.VideoCapture.COverlayManager.GetSceneFilename(selectedSceneIndex) + ".bak";
+			Obvoto.BaseClasses.Common.SafeCopyFile(sceneFilename, Obvoto.VideoCapture.COverlayManager.GetSceneFilename(selectedSceneIndex), true);
 		}
 
 		private void LoadSceneForSceneIndex(bool applyNow)
 		{
 			// A set is created here when none exists yet, since the set may have been cleared to
 			// null when edit mode was cancelled.
-			if (ace == null)
-				ace = new Obvoto.VideoCapture.COverlaySet();
+			if (currentOverlaySet == null)
+				currentOverlaySet = new Obvoto.VideoCapture.COverlaySet();
 
-			Obvoto.VideoCapture.COverlayManager.LoadScene(aby, new EGCSize(abu.videoWidth, abu.videoHeight), ace, applyNow);
+			Obvoto.VideoCapture.COverlayManager.LoadScene(selectedSceneIndex, new EGCSize(outputFormat.videoWidth, outputFormat.videoHeight), currentOverlaySet, applyNow);
 
 			// If no overlays will be loaded, create base overlays
-			if (ace.GetCount() < 2)
-				Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
+			if (currentOverlaySet.GetCount() < 2)
+				Overlays_CreateBasicOverlays(new System.Drawing.Size(outputFormat.videoWidth, outputFormat.videoHeight));
 		}
 
 		private bool IsSceneEdited()
 		{
-			if (null != abw)
-				foreach (GameCapture.Controls.WPF.OverlayWindow window in abw)
+			if (null != overlayWindows)
+				foreach (GameCapture.Controls.WPF.OverlayWindow window in overlayWindows)
 					if (window.IsDirty) return true;
 
-			if (null != acm)
+			if (null != undoOverlaySet)
 				return true;
 
 			return false;
@@ -619,43 +619,43 @@ namespace GameCapture.GameCaptureUI
 			{
 				case Keys.D1:
 				case Keys.NumPad1:
-					Overlays_LoadScene((aby == 0) ? -1 : 0, true);
+					Overlays_LoadScene((selectedSceneIndex == 0) ? -1 : 0, true);
 					break;
 				case Keys.D2:
 				case Keys.NumPad2:
-					Overlays_LoadScene((1 == aby) ? -1 : 1, true);
+					Overlays_LoadScene((1 == selectedSceneIndex) ? -1 : 1, true);
 					break;
 				case Keys.D3:
 				case Keys.NumPad3:
-					Overlays_LoadScene((2 == aby) ? -1 : 2, true);
+					Overlays_LoadScene((2 == selectedSceneIndex) ? -1 : 2, true);
 					break;
 				case Keys.D4:
 				case Keys.NumPad4:
-					Overlays_LoadScene((3 == aby) ? -1 : 3, true);
+					Overlays_LoadScene((3 == selectedSceneIndex) ? -1 : 3, true);
 					break;
 				case Keys.D5:
 				case Keys.NumPad5:
-					Overlays_LoadScene((4 == aby) ? -1 : 4, true);
+					Overlays_LoadScene((4 == selectedSceneIndex) ? -1 : 4, true);
 					break;
 				case Keys.D6:
 				case Keys.NumPad6:
-					Overlays_LoadScene((5 == aby) ? -1 : 5, true);
+					Overlays_LoadScene((5 == selectedSceneIndex) ? -1 : 5, true);
 					break;
 				case Keys.D7:
 				case Keys.NumPad7:
-					Overlays_LoadScene((6 == aby) ? -1 : 6, true);
+					Overlays_LoadScene((6 == selectedSceneIndex) ? -1 : 6, true);
 					break;
 				case Keys.D8:
 				case Keys.NumPad8:
-					Overlays_LoadScene((7 == aby) ? -1 : 7, true);
+					Overlays_LoadScene((7 == selectedSceneIndex) ? -1 : 7, true);
 					break;
 				case Keys.D9:
 				case Keys.NumPad9:
-					Overlays_LoadScene((8 == aby) ? -1 : 8, true);
+					Overlays_LoadScene((8 == selectedSceneIndex) ? -1 : 8, true);
 					break;
 				case Keys.D0:
 				case Keys.NumPad0:
-					Overlays_LoadScene((9 == aby) ? -1 : 9, true);
+					Overlays_LoadScene((9 == selectedSceneIndex) ? -1 : 9, true);
 					break;
 				case Keys.Decimal:
 					Overlays_LoadScene(-1, true, false);
@@ -682,10 +682,10 @@ namespace GameCapture.GameCaptureUI
 						}
 						else if (result == DialogResult.No || result == DialogResult.None)
 						{
-							if ((null != acm) && (aby >= 0))
+							if ((null != undoOverlaySet) && (selectedSceneIndex >= 0))
 							{
-								Overlays_SaveScene(aby, acm, false);
-								acm = null;
+								Overlays_SaveScene(selectedSceneIndex, undoOverlaySet, false);
+								undoOverlaySet = null;
 							}
 							ActivateEditMode(false, false, false);
 						}

@@ -19,9 +19,9 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_SaveScene(int idx, bool doNotLoadSceneAfterSave = false)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                Overlays_SaveScene(idx, ace, doNotLoadSceneAfterSave);
+                Overlays_SaveScene(idx, currentOverlaySet, doNotLoadSceneAfterSave);
             }
         }
 
@@ -39,14 +39,14 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Callers in the middle of an edit pass true to save without reloading. A reload would
-            // clear abw and stop every browser overlay.
+            // clear overlayWindows and stop every browser overlay.
             if (doNotLoadSceneAfterSave)
                 return;
 
             // ...we saved it, now reload so we always have a valid current set
-            var selected = aci;
+            var selected = webcamOverlayWindow;
             SelectScene(idx, false, false);
-            aci = selected;
+            webcamOverlayWindow = selected;
 
             this.LoadSceneForSceneIndex(true);
 
@@ -71,49 +71,49 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, "Overlays_LoadScene");
 
             // first remove all current overlays
-            foreach (OverlayWindow o in abw) o.ResetParentControlBar(null);
-            abw.Clear();
-            foreach (BrowserOverlaySourceInfo i in abx.Where(s => (s.handle != IntPtr.Zero)))
+            foreach (OverlayWindow o in overlayWindows) o.ResetParentControlBar(null);
+            overlayWindows.Clear();
+            foreach (BrowserOverlaySourceInfo i in browserOverlaySourceInfos.Where(s => (s.handle != IntPtr.Zero)))
             {
                 Game.VideoCaptureApi.BrowserOverlay_Stop(i.handle);
             }
-            abx.Clear();
-            EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
+            browserOverlaySourceInfos.Clear();
+            EGCSize canvasSize = new EGCSize(outputFormat.videoWidth, outputFormat.videoHeight);
             bool doSetSceneFromTempEditOverlaySet = true;
 
             bool success = false;
-            lock (acf)
+            lock (overlaySetLock)
             {
-                // The previous set is disposed before a new one is made, all under the acf lock.
-                if (ace != null)
+                // The previous set is disposed before a new one is made, all under the overlaySetLock lock.
+                if (currentOverlaySet != null)
                 {
-                    ace.Dispose();
-                    ace = null;
+                    currentOverlaySet.Dispose();
+                    currentOverlaySet = null;
                 }
-                ace = new COverlaySet();
-                success = COverlayManager.LoadScene(idx, canvasSize, ace, applyImediately);
+                currentOverlaySet = new COverlaySet();
+                success = COverlayManager.LoadScene(idx, canvasSize, currentOverlaySet, applyImediately);
             }
 
             if (success)
             {
                 // Preview overlays are hidden while the scene holds a webcam. They are shown again
                 // from the scene-created callback unless edit mode is active.
-                if (ace.ContainsWebcam())
+                if (currentOverlaySet.ContainsWebcam())
                     Game.VideoCaptureApi.Preview_ShowOverlays(false);
 
-                Game.VideoCaptureApi.Webcam_TrackEnable(ace.ContainsWebcam());
+                Game.VideoCaptureApi.Webcam_TrackEnable(currentOverlaySet.ContainsWebcam());
                 doSetSceneFromTempEditOverlaySet = false;
 
-                ace.Dump("Overlays ("+idx+")");
+                currentOverlaySet.Dump("Overlays ("+idx+")");
             }
             else
             {
                 // If there is no overlay set left, then reset the current one.
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    if (ace != null)
-                        ace.Dispose();
-                    ace = new COverlaySet();
+                    if (currentOverlaySet != null)
+                        currentOverlaySet.Dispose();
+                    currentOverlaySet = new COverlaySet();
                 }
             }
 
@@ -145,16 +145,16 @@ namespace GameCapture.GameCaptureUI
 
             if (scrollablePanelScenes != null)
             {
-                // An undo snapshot is taken only while acm is null, so repeated resets keep the
+                // An undo snapshot is taken only while undoOverlaySet is null, so repeated resets keep the
                 // first snapshot.
-                if (acm == null
+                if (undoOverlaySet == null
                    && (allowUndo == true)
                   )
                 {
-                    acm = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
-                    // The snapshot is loaded from scene aby without applying it.
-                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                    undoOverlaySet = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(outputFormat.videoWidth, outputFormat.videoHeight);
+                    // The snapshot is loaded from scene selectedSceneIndex without applying it.
+                    COverlayManager.LoadScene(selectedSceneIndex, canvasSize, undoOverlaySet, false);
                 }
                 this.ResetOverlayScene(scrollablePanelScenes.SelectedIndex);
             }
@@ -169,7 +169,7 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             COverlaySet overlaySet = new COverlaySet();
-            System.Drawing.Size canvasSize = new System.Drawing.Size(abu.videoWidth, abu.videoHeight);
+            System.Drawing.Size canvasSize = new System.Drawing.Size(outputFormat.videoWidth, outputFormat.videoHeight);
             Overlays_CreateBasicOverlays(canvasSize, ref overlaySet);
             COverlayManager.SaveScene(index, overlaySet);
             CreateOverlayThumbnail(index);
@@ -180,7 +180,7 @@ namespace GameCapture.GameCaptureUI
                 
                 SetSceneFromTempEditOverlaySet(() =>
                 {
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
                 });
             }
 
@@ -191,14 +191,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (allowUndo)
             {
-                if (acm == null)
+                if (undoOverlaySet == null)
                 {
-                    acm = new COverlaySet();
-                    EGCSize canvasSize = new EGCSize(abu.videoWidth, abu.videoHeight);
-                    COverlayManager.LoadScene(aby, canvasSize, acm, false);
+                    undoOverlaySet = new COverlaySet();
+                    EGCSize canvasSize = new EGCSize(outputFormat.videoWidth, outputFormat.videoHeight);
+                    COverlayManager.LoadScene(selectedSceneIndex, canvasSize, undoOverlaySet, false);
                 }
             }
-            ResetSceneToDefault(aby);
+            ResetSceneToDefault(selectedSceneIndex);
         }
 
         public void ResetSceneToDefault(int index)
@@ -213,17 +213,17 @@ namespace GameCapture.GameCaptureUI
                 // Copy the default overlays over the current overlay scene setting
                 Game.CopyDefaultOverlayScene(index);
 
-                if (index == aby)
+                if (index == selectedSceneIndex)
                 {
-                    ace = null;
+                    currentOverlaySet = null;
 
-                    if (abw != null)
+                    if (overlayWindows != null)
                     {
-                        // Windows are collected first and removed in a second pass, so abw is not
+                        // Windows are collected first and removed in a second pass, so overlayWindows is not
                         // changed while it is being enumerated.
                         List<OverlayWindow> toRemove = new List<OverlayWindow>();
 
-                        foreach (OverlayWindow o in abw)
+                        foreach (OverlayWindow o in overlayWindows)
                         {
                             o.ResetParentControlBar(null);
                             toRemove.Add(o);
@@ -233,17 +233,17 @@ namespace GameCapture.GameCaptureUI
                             RemoveOverlayWindow(o);
                     }
 
-                    abw.Clear();
+                    overlayWindows.Clear();
                     Overlays_LoadScene(index, true, false);
 
-                    Game.UiManager.MainForm.ShowOverlayPanel(true, abw);
+                    Game.UiManager.MainForm.ShowOverlayPanel(true, overlayWindows);
                 }
                 else
                 {
                     // load the default overlays to Scene index
 					COverlayManager.LoadScene(index
-                                             , new EGCSize(abu.videoWidth
-                                                          ,abu.videoHeight)
+                                             , new EGCSize(outputFormat.videoWidth
+                                                          ,outputFormat.videoHeight)
                                              , new COverlaySet()
                                              , false);
                 }
@@ -254,22 +254,22 @@ namespace GameCapture.GameCaptureUI
 
         void SetSceneFromTempEditOverlaySet(VoidDelegate sceneCreatedDelegate)
         {
-            if (ace == null)
+            if (currentOverlaySet == null)
                 return;
 
             bool gameVideoFound = false;
 
             uint videoIndex = 0;
 
-            lock (acf)
+            lock (overlaySetLock)
             {
                 // Webcam overlays are not added inside the loop. Only the index of the last one is
                 // kept and added after the loop, after browser and image windows.
-                for (uint overlayIndex = 0; overlayIndex < ace.GetCount(); overlayIndex++)
+                for (uint overlayIndex = 0; overlayIndex < currentOverlaySet.GetCount(); overlayIndex++)
                 {
                     COverlay overlay = new COverlay();
 
-                    ace.GetOverlayAt(overlayIndex, overlay);
+                    currentOverlaySet.GetOverlayAt(overlayIndex, overlay);
 
                     uint overlayId = overlay.GetId();
                     COverlaySourceWindows source = overlay.GetOverlaySourceForUI();
@@ -291,7 +291,7 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            foreach (OverlayWindow ow in abw)
+            foreach (OverlayWindow ow in overlayWindows)
             {
                 // Each window updates the overlay set on its own BackgroundWorker, and nothing
                 // waits for these to finish.
@@ -305,7 +305,7 @@ namespace GameCapture.GameCaptureUI
             if (gameVideoFound)
             {
                 COverlay overlay = new COverlay();
-                ace.GetOverlayAt(videoIndex, overlay);
+                currentOverlaySet.GetOverlayAt(videoIndex, overlay);
                 if (overlay != null)
                 {
                     // The callback runs from the webcam-added notification, which may come after
@@ -367,7 +367,7 @@ namespace GameCapture.GameCaptureUI
                     // include the scene JSON name as -WC=.
                     if (source.mVideoType != VideoOverlayType.VideoOverlayType_ChatBot)
                     {
-                        string scenepath = COverlayManager.GetSceneJSONFileName(aby);
+                        string scenepath = COverlayManager.GetSceneJSONFileName(selectedSceneIndex);
                         string localOverlayFolder = "";
                         if (source.mVideoType != VideoOverlayType.VideoOverlayType_Overlay_Custom)
                             localOverlayFolder = GetOverlayTemplatesFolder();
@@ -386,7 +386,7 @@ namespace GameCapture.GameCaptureUI
                                out presenter);
 
                     overlayWindow.D3DImage = presenter.D3DImage;
-                    presenter.LivePreviewEnabled = abq;
+                    presenter.LivePreviewEnabled = overlayEditModeActive;
                     overlayWindow.overlayPresenter = presenter;
                     overlayWindow.overlaySourceInfoID = settings.overlaySettings.uniqueId;
                 }
@@ -403,7 +403,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         overlayWindow.UpdateCurrentOverlaySet();
                     }
-                    abw.Add(overlayWindow);
+                    overlayWindows.Add(overlayWindow);
                     // An edited overlay is marked dirty, added to the panel, and saved to the
                     // current scene without reloading it.
                     if (isEdited)
@@ -414,7 +414,7 @@ namespace GameCapture.GameCaptureUI
                             Game.UiManager.MainForm.OverlayPanel.AddOverlay(overlayWindow);
 
                         UpdateOverlayWindows();
-                        Overlays_SaveScene(aby, true);
+                        Overlays_SaveScene(selectedSceneIndex, true);
                     }
                 }
 
@@ -434,7 +434,7 @@ namespace GameCapture.GameCaptureUI
 
             StringDelegate notifyGVUD = (webcamId) =>
             {
-                foreach (OverlayWindow overlayWindow in abw)
+                foreach (OverlayWindow overlayWindow in overlayWindows)
                 {
                     COverlay overlay1 = new COverlay();
                     overlay1 = overlayWindow.GetCurrentOverlay();
@@ -464,8 +464,8 @@ namespace GameCapture.GameCaptureUI
             bool webcamFound = false;
             bool webcamStarted = false;
 
-            uint overlayId = ace.GetId();
-            foreach (OverlayPresenter p in abv)
+            uint overlayId = currentOverlaySet.GetId();
+            foreach (OverlayPresenter p in webcamPresenters)
             {
                 if (p.Id == source.mWebcamId)
                 {
@@ -476,20 +476,20 @@ namespace GameCapture.GameCaptureUI
             }
             // If no presenter matches the stored webcam id, the overlay is remapped to the first
             // presenter and the scene is saved. With no presenters the id is kept.
-            if ((webcamFound == false) && (abv.Count() > 0))
+            if ((webcamFound == false) && (webcamPresenters.Count() > 0))
             {
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    ace.ChangeWebcamId(source.mWebcamId, abv[0].Id);
+                    currentOverlaySet.ChangeWebcamId(source.mWebcamId, webcamPresenters[0].Id);
                     if (scrollablePanelScenes != null)
-                        COverlayManager.SaveScene(scrollablePanelScenes.SelectedIndex, ace);
+                        COverlayManager.SaveScene(scrollablePanelScenes.SelectedIndex, currentOverlaySet);
                 }
-                source.mWebcamId = abv[0].Id;
-                webcamStarted = abv[0].IsStarted;
+                source.mWebcamId = webcamPresenters[0].Id;
+                webcamStarted = webcamPresenters[0].IsStarted;
             }
             // A webcam that is not yet started is activated first, and windows are notified only
             // once activation reports back.
-            if ((webcamStarted == false) && (abv.Count() > 0))
+            if ((webcamStarted == false) && (webcamPresenters.Count() > 0))
             {
                 ActivateWebcam(source.mWebcamId, (webcamId) => 
                 {
@@ -548,7 +548,7 @@ namespace GameCapture.GameCaptureUI
                 if (overlayWindow != null)
                 {
                     overlayWindow.UpdateCurrentOverlaySet();
-                    abw.Add(overlayWindow);
+                    overlayWindows.Add(overlayWindow);
                 }
                 break;
             }
@@ -558,26 +558,26 @@ namespace GameCapture.GameCaptureUI
 
         void Overlays_ResetScene()
         {
-            if (ace == null)
+            if (currentOverlaySet == null)
                 return;
 
-            lock (acf)
+            lock (overlaySetLock)
             {
-                COverlayManager.ResetOverlaySet(ace.GetId());
+                COverlayManager.ResetOverlaySet(currentOverlaySet.GetId());
             }
 
             // Basic overlays are not created while the video width is not positive.
-            if (abu.videoWidth <= 0)
+            if (outputFormat.videoWidth <= 0)
                 return;
             
-            Overlays_CreateBasicOverlays(new System.Drawing.Size(abu.videoWidth, abu.videoHeight));
+            Overlays_CreateBasicOverlays(new System.Drawing.Size(outputFormat.videoWidth, outputFormat.videoHeight));
         }
 
         void Overlays_CreateBasicOverlays(System.Drawing.Size canvasSize)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                Overlays_CreateBasicOverlays(canvasSize, ref ace);
+                Overlays_CreateBasicOverlays(canvasSize, ref currentOverlaySet);
             }
         }
 
@@ -589,7 +589,7 @@ namespace GameCapture.GameCaptureUI
             COverlay gameCaptureOverlay = new COverlay(gameCaptureOverlayWindowsSource);
             gameCaptureOverlay.mZOrder = 0;
             gameCaptureOverlay.mSize = new EGCSize(1, 1);
-            gameCaptureOverlay.mFriendlyName = acy;
+            gameCaptureOverlay.mFriendlyName = gameCaptureOverlayName;
 
             COverlaySourceWindows text1OverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
             text1OverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
@@ -597,16 +597,16 @@ namespace GameCapture.GameCaptureUI
             COverlay text1Overlay = new COverlay(text1OverlaySource);
             text1Overlay.mZOrder = 1;
             text1Overlay.mSize = new EGCSize(1, 1);
-            text1Overlay.mFriendlyName = acz;
+            text1Overlay.mFriendlyName = gameVideoWebcamOverlayName;
 
             // A fresh set replaces whatever the ref parameter held.
             overlaySet = new COverlaySet();
             overlaySet.Add(gameCaptureOverlay);
             overlaySet.Add(text1Overlay);
 
-            // The ids of the two basic overlays are kept in adb and adc.
-            adb = gameCaptureOverlay.GetId();
-            adc = text1Overlay.GetId();
+            // The ids of the two basic overlays are kept in gameCaptureOverlayId and gameVideoWebcamOverlayId.
+            gameCaptureOverlayId = gameCaptureOverlay.GetId();
+            gameVideoWebcamOverlayId = text1Overlay.GetId();
 
             // The local wrappers are disposed once they have been added to the set.
             gameCaptureOverlayWindowsSource.Dispose(); gameCaptureOverlayWindowsSource = null;
@@ -664,13 +664,13 @@ namespace GameCapture.GameCaptureUI
             webcamOverlay.SetSourceSize(webcamFormat);
             webcamOverlay.mCenter = overlayCenter;
             webcamOverlay.mAspectRatio = overlayAspectRatio;
-            webcamOverlay.mFriendlyName = acx;
+            webcamOverlay.mFriendlyName = webcamOverlayName;
 
-            lock (acf)
+            lock (overlaySetLock)
             {
-                // If ace is null, the overlay is still returned but is not added to any set.
-                if (ace != null)
-                    ace.Add(webcamOverlay);
+                // If currentOverlaySet is null, the overlay is still returned but is not added to any set.
+                if (currentOverlaySet != null)
+                    currentOverlaySet.Add(webcamOverlay);
             }
 
             return webcamOverlay;
@@ -695,10 +695,10 @@ namespace GameCapture.GameCaptureUI
 
             imageOverlay.mFriendlyName = Path.GetFileName(imagePath);
 
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null)
-                    ace.Add(imageOverlay);
+                if (currentOverlaySet != null)
+                    currentOverlaySet.Add(imageOverlay);
             }
 
             return imageOverlay;

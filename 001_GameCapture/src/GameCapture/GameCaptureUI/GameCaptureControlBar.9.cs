@@ -42,15 +42,15 @@ namespace GameCapture.GameCaptureUI
         private void SelectScene(int idx, bool isEmptyScene, bool scrollToSelection = false)
         {
             if (scrollablePanelScenes == null) return;            
-            if (acb) return;
+            if (selectingScene) return;
             if (Game.UiManager != null && Game.Settings != null)
             {
                 Game.VideoCaptureApi.TraceIn(this.Name, "SelectScene");
                 // Re-entrancy guard: setting the selected index below raises selection events that
                 // can call back into SelectScene, and this flag makes those nested calls return at
                 // once until the flag is cleared near the end.
-                acb = true;
-                aby = idx;
+                selectingScene = true;
+                selectedSceneIndex = idx;
                 SetLivePosition();
                 Game.Settings.OverlayImages_SelectedScene = idx;
                 // ScrollToSelection is forced on only for the single assignment of SelectedIndex
@@ -63,14 +63,14 @@ namespace GameCapture.GameCaptureUI
                 // Clears the remembered webcam window, location, size and aspect ratio; -1 marks
                 // each as unset so the next webcam preview loads from its preset instead of the
                 // previous scene's geometry.
-                aci = null;
-                acj = new EGCPoint(-1, -1);
-                ack = new EGCSize(-1, -1);
-                acl = -1;
+                webcamOverlayWindow = null;
+                webcamOverlayLocation = new EGCPoint(-1, -1);
+                webcamOverlaySize = new EGCSize(-1, -1);
+                webcamOverlayAspectRatio = -1;
                 //trace timeline
                 StoreOverlayTimelineEvent(idx < 0 | isEmptyScene, false);
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, String.Format("Scene {0} selected at {1} milliseconds", idx, currentPositionMs));
-                acb = false;
+                selectingScene = false;
                 Game.VideoCaptureApi.TraceOut(this.Name, "SelectScene");
             }
         }
@@ -83,10 +83,10 @@ namespace GameCapture.GameCaptureUI
             this.BeginInvoke((MethodInvoker)(() => {
                 // Only reloads when a scene is selected; -1 means the canvas is empty and there is
                 // nothing to reload.
-                if(aby > -1)
+                if(selectedSceneIndex > -1)
                 {
-                    SelectScene(aby, false, false);
-                    Overlays_LoadScene(aby, true, false);
+                    SelectScene(selectedSceneIndex, false, false);
+                    Overlays_LoadScene(selectedSceneIndex, true, false);
                 } 
             })); 
         }
@@ -97,7 +97,7 @@ namespace GameCapture.GameCaptureUI
                 GameCaptureControlBar m_this = this;
                 // Set before the timestamp request so the delegate below sees the flag and does
                 // not issue a second Player_GetPlaybackState for the same selection.
-                acc = true;
+                timelineEventPending = true;
                 //get timestamp from capture implementation
                 if (Game.Settings.Application_EnableTimeshift)
                 {
@@ -108,22 +108,22 @@ namespace GameCapture.GameCaptureUI
                 // runs it later, under the same lock as the scene data.
                 VoidDelegate d = () =>
                 {
-                    lock (m_this.acf)
+                    lock (m_this.overlaySetLock)
                     {
                         if (scrollablePanelScenes == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
                         // This check can never log usefully: if Instance is null, the LogEvent
                         // argument dereferences it first and throws.
                         if (Game.UiManager == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "ApplicationManager.Instance null");
                         if (Game.Settings == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "ApplicationManager.Instance.OverlayImages null");
-                        if (ace == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
+                        if (currentOverlaySet == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "overlaySetForWebcamsInLivePreview null");
                         // The request is skipped whenever any of the four objects is null, even
                         // though the checks above only log and do not return.
-                        bool contextOK = scrollablePanelScenes != null && Game.UiManager != null && Game.Settings != null && ace != null;
-                        bool reallyIgnore = acc;
+                        bool contextOK = scrollablePanelScenes != null && Game.UiManager != null && Game.Settings != null && currentOverlaySet != null;
+                        bool reallyIgnore = timelineEventPending;
                         if (!contextOK) reallyIgnore = true;
                         if (!reallyIgnore)
                         {
-                            acc = true;
+                            timelineEventPending = true;
                             if (Game.Settings.Application_EnableTimeshift)
                             {
                                 Game.VideoCaptureApi.Player_GetPlaybackState(-1 /*video*/, true /*getTime*/);
@@ -163,9 +163,9 @@ namespace GameCapture.GameCaptureUI
         {
             if (overlayWindow != null)
             {
-                if (ace != null) ace.Remove(overlayWindow.OverlayId);
+                if (currentOverlaySet != null) currentOverlaySet.Remove(overlayWindow.OverlayId);
                 // Detaches the window from this control bar before it leaves the panel and overlay
-                // manager, then it is hidden, dropped from abw, its browser stopped, and only last
+                // manager, then it is hidden, dropped from overlayWindows, its browser stopped, and only last
                 // disposed, so no step runs on a disposed window.
                 overlayWindow.ResetParentControlBar(null);
                 //remove this overlay from overlaypanel
@@ -173,7 +173,7 @@ namespace GameCapture.GameCaptureUI
                 if(p != null) p.RemoveOverlay(overlayWindow);
                 COverlayManager.RemoveOverlay(overlayWindow.OverlayId);
                 overlayWindow.Visibility = System.Windows.Visibility.Collapsed;
-                abw.Remove(overlayWindow);
+                overlayWindows.Remove(overlayWindow);
                 StopBrowserForOverlayWindow(overlayWindow);
                 overlayWindow.Dispose();
             }
@@ -183,12 +183,12 @@ namespace GameCapture.GameCaptureUI
         {
             // Without an overlay set no webcam can be mapped to an overlay id, so there is nothing
             // to remove.
-            if (ace == null) return;
+            if (currentOverlaySet == null) return;
 
-            foreach (OverlayPresenter webcam in abv)
+            foreach (OverlayPresenter webcam in webcamPresenters)
             {
                 //remove window for overlay from current presenter list
-                uint overlayID = ace.GetOverlayIDForWebcam(webcam.Id);
+                uint overlayID = currentOverlaySet.GetOverlayIDForWebcam(webcam.Id);
                 {
                     GameCapture.Controls.WPF.OverlayPanel p = Game.UiManager.MainForm.OverlayPanel;
                     if (p != null)
@@ -221,9 +221,9 @@ namespace GameCapture.GameCaptureUI
 
         private void EnableOverlayEditing(bool enable)
         {
-            // The editing controls are only toggled when abs is set; otherwise their Enabled state
+            // The editing controls are only toggled when overlayEditingAllowed is set; otherwise their Enabled state
             // is left untouched.
-            if (abs)
+            if (overlayEditingAllowed)
             {
                 labelEditMode.Enabled = enable;
                 buttonEditOverlaySet.Enabled = enable;
@@ -233,13 +233,13 @@ namespace GameCapture.GameCaptureUI
         }
         public void EnableStreamCommandUI(bool show, bool initial = false)
         {
-            // The initial call always applies the state, even if abr already matches, so the
+            // The initial call always applies the state, even if streamCommandUIShown already matches, so the
             // controls are set at least once at startup.
-            if (abr == show && !initial)
+            if (streamCommandUIShown == show && !initial)
             {
                 return;
             }
-            abr = show;
+            streamCommandUIShown = show;
             buttonTitleBarCollapse.Visible = show;
             advancedLabel3.Visible = show;
             buttonEditOverlaySet.Visible = show;
@@ -247,8 +247,8 @@ namespace GameCapture.GameCaptureUI
             if (!show)
             {
                 // Remembers the selected scene before the canvas is emptied, so turning the stream
-                // command back on restores it; -1 in abt means nothing is stored.
-                abt = Game.Settings.OverlayImages_SelectedScene;
+                // command back on restores it; -1 in savedSelectedScene means nothing is stored.
+                savedSelectedScene = Game.Settings.OverlayImages_SelectedScene;
                 Overlays_LoadScene(-1, true);//empty canvas
                 Game.Settings.Application_EnableStreamCommand = false;
                 Game.UiManager.MainForm.CollapseControlBar(true);
@@ -260,13 +260,13 @@ namespace GameCapture.GameCaptureUI
                 if (!initial)
                 {//by default scene and collapse flags are set in config file. Adjust them to the expected new state only in user driven changes of capture.
                     Game.Settings.Application_EnableStreamCommand = true;
-                    if(abt != -1)
+                    if(savedSelectedScene != -1)
                     {
-                        Game.Settings.OverlayImages_SelectedScene = abt;
-                        aby = abt;
-                        abt = -1;
+                        Game.Settings.OverlayImages_SelectedScene = savedSelectedScene;
+                        selectedSceneIndex = savedSelectedScene;
+                        savedSelectedScene = -1;
                     }
-                    aca = false;
+                    initialSceneLoaded = false;
                     //force the refresh of output capture format (which in turn loads the scene)
                     Game.VideoCaptureApi.Capture_GetOutputFormat();
                     Game.UiManager.MainForm.CollapseControlBar(Game.Settings.Application_ControlBarCollpased);
@@ -291,12 +291,12 @@ namespace GameCapture.GameCaptureUI
 
         private void AdjustAspectRatio(double newAspectRatio)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null && aby > -1)
+                if (currentOverlaySet != null && selectedSceneIndex > -1)
                 {
-                    double oldGameAspectRatio = ace.GetGameAspectRatio();
-                    double oldCanvasAspectRatio = ace.GetCanvasAspectRatio();
+                    double oldGameAspectRatio = currentOverlaySet.GetGameAspectRatio();
+                    double oldCanvasAspectRatio = currentOverlaySet.GetCanvasAspectRatio();
 
                     Boolean changed = false;
 
@@ -306,53 +306,53 @@ namespace GameCapture.GameCaptureUI
                     if((int)(oldCanvasAspectRatio * 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        // Nested lock on acf is already held by this thread; Monitor is
+                        // Nested lock on overlaySetLock is already held by this thread; Monitor is
                         // re-entrant, so this does not deadlock.
-                        lock (acf)
+                        lock (overlaySetLock)
                         {
-                            ace.SetCanvasAspectRatio(newAspectRatio);
+                            currentOverlaySet.SetCanvasAspectRatio(newAspectRatio);
                         }
                     }
 
                     if ((int)(oldGameAspectRatio* 1000) != (int)(newAspectRatio * 1000))
                     {
                         changed = true;
-                        ace.SetGameAspectRatio(newAspectRatio);
+                        currentOverlaySet.SetGameAspectRatio(newAspectRatio);
                     }
 
                     if (changed) 
                     {
                         // The scene is saved before the windows are disposed so their current
                         // positions are written with the new aspect ratio.
-                        Overlays_SaveScene(aby, false); //the user may have changed the position/aspect ratio...
-                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+                        Overlays_SaveScene(selectedSceneIndex, false); //the user may have changed the position/aspect ratio...
+                        foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
                         {
                             StopBrowserForOverlayWindow(ow);
                             ow.Dispose();
                         }
-                        abw.Clear();
+                        overlayWindows.Clear();
                         // Reselecting the same index rebuilds the overlay windows cleared above;
-                        // it runs inside the acf lock, so SelectScene must not wait on another
-                        // thread that needs acf.
-                        SelectScene(aby, false);//force a refresh of current scene
+                        // it runs inside the overlaySetLock lock, so SelectScene must not wait on another
+                        // thread that needs overlaySetLock.
+                        SelectScene(selectedSceneIndex, false);//force a refresh of current scene
                     }
-                    // Stored even when nothing changed, so acn always holds the last requested
+                    // Stored even when nothing changed, so lastRequestedAspectRatio always holds the last requested
                     // ratio once a scene is loaded.
-                    acn = newAspectRatio;
+                    lastRequestedAspectRatio = newAspectRatio;
                 }
             }
         }
 
         private void SelectNewWebcam(OverlayPresenter webcam)
         {
-            if (aci != null)
+            if (webcamOverlayWindow != null)
             {
                 //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                 //the next cam preview can assume the new position.
-                acj = aci.OverlayLocationWithCropping;
-                ack = aci.OverlaySize;
-                acl = aci.OverlayAspectRatio;
-                RemoveOverlayWindow(aci);
+                webcamOverlayLocation = webcamOverlayWindow.OverlayLocationWithCropping;
+                webcamOverlaySize = webcamOverlayWindow.OverlaySize;
+                webcamOverlayAspectRatio = webcamOverlayWindow.OverlayAspectRatio;
+                RemoveOverlayWindow(webcamOverlayWindow);
             }
             // All other webcam windows are removed too, so only one webcam preview window exists
             // after this call.
@@ -363,36 +363,36 @@ namespace GameCapture.GameCaptureUI
             }
             NewWebcamOverlayWindow(webcam, ow =>
             {
-                // aci is set in the callback, so it stays null until the new window has actually
+                // webcamOverlayWindow is set in the callback, so it stays null until the new window has actually
                 // been created.
-                aci = ow;
+                webcamOverlayWindow = ow;
             });
         }
 
         private void OverlayWindowClosed(uint overlayId, string browserID = "")
         {
-            if (ace != null)
+            if (currentOverlaySet != null)
             {
-                if (ace.ContainsWebcamOverlay(overlayId))
+                if (currentOverlaySet.ContainsWebcamOverlay(overlayId))
                 {
                     if (ONEWEBCAMONLY)
                     {
-                        if (aci != null)
+                        if (webcamOverlayWindow != null)
                         {//if window closing is in the overlaySet, it was created by the scene machinery, not by the user.
                             //reflect the state in the current scene former overlay window in ControlBar, prior to destroying it, so that
                             //the next cam preview can assume the new position.
-                            aci.OverlayAspectRatio = -1;
+                            webcamOverlayWindow.OverlayAspectRatio = -1;
                             //save overlay state permanently, not only as it was prior to dragging it around
-                            acj = aci.OverlayLocationWithCropping;
-                            ack = aci.OverlaySize;
-                            acl = aci.OverlayAspectRatio;
-                            aci = null;
+                            webcamOverlayLocation = webcamOverlayWindow.OverlayLocationWithCropping;
+                            webcamOverlaySize = webcamOverlayWindow.OverlaySize;
+                            webcamOverlayAspectRatio = webcamOverlayWindow.OverlayAspectRatio;
+                            webcamOverlayWindow = null;
                         }
                         //when this webcam is needed again, it will be the one displayed in the editor, by overlayPanel setup
-                        acl = -1;  //next time this cam is selected, will load from preset configuration
+                        webcamOverlayAspectRatio = -1;  //next time this cam is selected, will load from preset configuration
 
-                        string webcamID = ace.GetWebcamIDForOverlayID(overlayId);
-                        foreach (OverlayPresenter camera in abv)
+                        string webcamID = currentOverlaySet.GetWebcamIDForOverlayID(overlayId);
+                        foreach (OverlayPresenter camera in webcamPresenters)
                         {
                             if (camera.Id == webcamID)
                                 camera.LivePreviewEnabled = false;
@@ -402,9 +402,9 @@ namespace GameCapture.GameCaptureUI
                 // Called with an empty id for non-browser overlays; the overlay is removed from
                 // the set whether or not it was a webcam.
                 StopBrowserWithID(browserID);
-                lock (acf)
+                lock (overlaySetLock)
                 {
-                    ace.Remove(overlayId);
+                    currentOverlaySet.Remove(overlayId);
                 }
             }
         }
@@ -442,9 +442,9 @@ namespace GameCapture.GameCaptureUI
         {
             {
                 String idR = id;
-                // The filter is lazy and runs on the UI thread after the delay, so it sees abx
+                // The filter is lazy and runs on the UI thread after the delay, so it sees browserOverlaySourceInfos
                 // as it is then, not at call time.
-                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = abx.Where(element => element.handle != IntPtr.Zero);
+                IEnumerable<BrowserOverlaySourceInfo> filteredinfos = browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero);
                 var t = new Thread(() =>
                 {
                     Thread.Sleep(delayMs);
@@ -455,7 +455,7 @@ namespace GameCapture.GameCaptureUI
                     // times.
                     foreach (BrowserOverlaySourceInfo info in filteredinfos)
                     {//refresh all instances of this page
-                        foreach (GameCapture.Controls.WPF.OverlayWindow w in abw)
+                        foreach (GameCapture.Controls.WPF.OverlayWindow w in overlayWindows)
                         {
                             // Runs on the UI thread; only the delay is spent on the background
                             // thread.
@@ -484,33 +484,33 @@ namespace GameCapture.GameCaptureUI
 
         public void MoveOverlayOneTowardsFront(uint overlayID)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null)
+                if (currentOverlaySet != null)
                 {
-                    ace.MoveOverlayOneTowardsFront(overlayID);
+                    currentOverlaySet.MoveOverlayOneTowardsFront(overlayID);
                 }
             }
         }
         public void MoveOverlayOneTowardsBack(uint overlayID)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null)
+                if (currentOverlaySet != null)
                 {
-                    ace.MoveOverlayOneTowardsBack(overlayID);
+                    currentOverlaySet.MoveOverlayOneTowardsBack(overlayID);
                 }
             }
         }
 
         public bool GetCanvasSizeAndAspectRatio(out EGCSize canvasSize, out double canvasAspectRatio)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null)
+                if (currentOverlaySet != null)
                 {
-                    canvasSize = ace.GetCanvasSize();
-                    canvasAspectRatio = ace.GetCanvasAspectRatio();
+                    canvasSize = currentOverlaySet.GetCanvasSize();
+                    canvasAspectRatio = currentOverlaySet.GetCanvasAspectRatio();
                     return true;
                 }
                 else
@@ -523,14 +523,14 @@ namespace GameCapture.GameCaptureUI
         }
         public bool GetOverlayByID(uint overlayID, out COverlay overlay)
         {
-            lock (acf)
+            lock (overlaySetLock)
             {
-                if (ace != null)
+                if (currentOverlaySet != null)
                 {
                     // A fresh COverlay is filled by the overlay set; callers should read it only
                     // when the method returns true.
                     overlay = new COverlay();
-                    return ace.GetOverlayByID(overlayID, overlay);
+                    return currentOverlaySet.GetOverlayByID(overlayID, overlay);
                 }
                 else
                 {
@@ -555,7 +555,7 @@ namespace GameCapture.GameCaptureUI
             // Window positions are pushed into the overlay data first, otherwise the save would
             // write the state from before the latest drags.
             UpdateOverlayWindows();
-            Overlays_SaveScene(aby, doNotLoadSceneAfterSave);
+            Overlays_SaveScene(selectedSceneIndex, doNotLoadSceneAfterSave);
         }
 
         public void CopyScene(int index)
@@ -572,10 +572,10 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(source_polxml)) File.Copy(source_polxml, target_polxml, true);
                 // Paste items are enabled even if neither source file exists, in which case paste
                 // finds no buffer and leaves the scene unchanged.
-                acu = true;
-                foreach (WF.ToolStripMenuItem wf in acs)
+                sceneCopied = true;
+                foreach (WF.ToolStripMenuItem wf in pasteSceneMenuItems)
                 {
-                    wf.Enabled = acu;
+                    wf.Enabled = sceneCopied;
                 }
             }
             catch
@@ -590,7 +590,7 @@ namespace GameCapture.GameCaptureUI
             {
                 // Editing the target scene is ended before its files are overwritten, then the
                 // scene is reloaded from the pasted files.
-                bool reloadScene = (aby == index);
+                bool reloadScene = (selectedSceneIndex == index);
                 if (reloadScene) ActivateEditMode(false, false, true);
                 string source_edsx = COverlayManager.GetSceneFilename(index);
                 string source_polxml = Path.ChangeExtension(source_edsx, GameCaptureGlobals.POLYGONS_EXTENSION);
@@ -602,7 +602,7 @@ namespace GameCapture.GameCaptureUI
                 if (File.Exists(target_edsx)) File.Copy(target_edsx, source_edsx, true);
                 if (File.Exists(target_polxml)) File.Copy(target_polxml, source_polxml, true);
                 LoadOVThumbnail(index);
-                if (aby == index) ReloadScene();
+                if (selectedSceneIndex == index) ReloadScene();
             }
             catch
             {
@@ -612,21 +612,21 @@ namespace GameCapture.GameCaptureUI
 
         public void CopySingleOverlay(uint overlayId)
         {
-            foreach (GameCapture.Controls.WPF.OverlayWindow ow in abw)
+            foreach (GameCapture.Controls.WPF.OverlayWindow ow in overlayWindows)
             {
                 if(ow.IsActiveOverlay)
                 {
                     if (ow.OverlayId == overlayId)
-                        acv = ow.GetCurrentOverlay();
+                        copiedOverlay = ow.GetCurrentOverlay();
                 }
-                // Paste is enabled on every window even when no overlay matched the id and acv
+                // Paste is enabled on every window even when no overlay matched the id and copiedOverlay
                 // stays unset from before.
                 ow.miPaste.IsEnabled = true;
             }
             if (!IsCopiedOverlayAvailable()) return;
 
             AddPasteOverlayToOverlayPanel();
-            foreach (WF.ToolStripMenuItem wf in act)
+            foreach (WF.ToolStripMenuItem wf in pasteOverlayMenuItems)
             {
                 wf.Enabled = true;
             }
@@ -638,15 +638,15 @@ namespace GameCapture.GameCaptureUI
             {
                 if (IsCopiedOverlayAvailable())
                 {
-                    // Built from the copied overlay rather than reusing acv, so repeated pastes
+                    // Built from the copied overlay rather than reusing copiedOverlay, so repeated pastes
                     // each add a separate overlay.
-                    COverlay newOverlay = new COverlay(acv, true);
+                    COverlay newOverlay = new COverlay(copiedOverlay, true);
 
-                    if (ace != null ) 
+                    if (currentOverlaySet != null ) 
                     {
-                        lock (acf)
+                        lock (overlaySetLock)
                         {                            
-                            ace.Add(newOverlay);                            
+                            currentOverlaySet.Add(newOverlay);                            
                         }
                     }
                     OverlayType currentSourceType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mType;
@@ -684,23 +684,23 @@ namespace GameCapture.GameCaptureUI
         }
         public void AddPasteSceneMenuItemToList(WF.ToolStripMenuItem item)
         {
-            acs.Add(item);
+            pasteSceneMenuItems.Add(item);
         }
 
         public void AddPasteOverlayMenuItemToList(WF.ToolStripMenuItem item)
         {
-            act.Add(item);
+            pasteOverlayMenuItems.Add(item);
         }
 
         public bool IsCopiedOverlayAvailable()
         {
-            if (acv == null) return false;
+            if (copiedOverlay == null) return false;
             return true;
         }
 
         public void SelectScene(int sceneIndex)
         {
-            if (sceneIndex != aby)
+            if (sceneIndex != selectedSceneIndex)
             {
                 Overlays_LoadScene(sceneIndex, true);
             }

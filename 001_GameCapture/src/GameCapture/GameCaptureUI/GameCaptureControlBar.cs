@@ -65,17 +65,17 @@ namespace GameCapture.GameCaptureUI
 		private AdvancedPanel advancedPanel8;
 		private Obvoto.BaseClasses.UI.AdvancedButton buttonNewScenes;
 
-		private EGCPoint acj;
-		private EGCSize ack;
+		private EGCPoint webcamOverlayLocation;
+		private EGCSize webcamOverlaySize;
 
-		private static List<string> aco;
-		private static List<string> acp;
-		private static List<string> acq;
-		private static List<string> acr;
+		private static List<string> imageFileExtensions;
+		private static List<string> webFileExtensions;
+		private static List<string> textFileExtensions;
+		private static List<string> videoFileExtensions;
 		private static string staticText1;
-		private static string acx;
-		private static string acy;
-		private static string acz;
+		private static string webcamOverlayName;
+		private static string gameCaptureOverlayName;
+		private static string gameVideoWebcamOverlayName;
 		private static uint staticUInt;
 		private static int adf;
 
@@ -231,47 +231,47 @@ namespace GameCapture.GameCaptureUI
 		private long maxPositionMs = 0;
 		private bool abp = false;
 		public bool ONEWEBCAMONLY = true;
-		private bool abq = false;
+		private bool overlayEditModeActive = false;
 
 		protected OverlayWindowDelegate overlayWindowsCreated = null;
 		protected VoidDelegate storeTimeLineDelegate = null;
 
-		private bool abr = true;
-		private bool abs = true;
-		private int abt = -1;
+		private bool streamCommandUIShown = true;
+		private bool overlayEditingAllowed = true;
+		private int savedSelectedScene = -1;
 
-		private VideoCapture_Format abu = new VideoCapture_Format();
-		private List<OverlayPresenter> abv = new List<OverlayPresenter>();
-		private List<GameCapture.Controls.WPF.OverlayWindow> abw = new List<GameCapture.Controls.WPF.OverlayWindow>();
-		private List<BrowserOverlaySourceInfo> abx = new List<BrowserOverlaySourceInfo>();
+		private VideoCapture_Format outputFormat = new VideoCapture_Format();
+		private List<OverlayPresenter> webcamPresenters = new List<OverlayPresenter>();
+		private List<GameCapture.Controls.WPF.OverlayWindow> overlayWindows = new List<GameCapture.Controls.WPF.OverlayWindow>();
+		private List<BrowserOverlaySourceInfo> browserOverlaySourceInfos = new List<BrowserOverlaySourceInfo>();
 
-		private int aby = -1;
+		private int selectedSceneIndex = -1;
 
-		private bool abz = false;
-		private bool aca = false;
-		private bool acb = false;
-		private bool acc = false;
-		private bool acd = false;
-		private COverlaySet ace = null;
+		private bool previewStarted = false;
+		private bool initialSceneLoaded = false;
+		private bool selectingScene = false;
+		private bool timelineEventPending = false;
+		private bool revertingSceneSelection = false;
+		private COverlaySet currentOverlaySet = null;
 
-		private object acf = new object();
-		private object syncRoot2 = new object();
+		private object overlaySetLock = new object();
+		private object sceneLoadLock = new object();
 
-		private COverlayTimeline ach = null;
-		private GameCapture.Controls.WPF.OverlayWindow aci = null;
-		private double acl = -1;
-		private COverlaySet acm = null;
-		private double acn = -1;
+		private COverlayTimeline overlayTimeline = null;
+		private GameCapture.Controls.WPF.OverlayWindow webcamOverlayWindow = null;
+		private double webcamOverlayAspectRatio = -1;
+		private COverlaySet undoOverlaySet = null;
+		private double lastRequestedAspectRatio = -1;
 
 		public GameCapture_Cropping lastCropping = GameCapture_Cropping.None;
 
-		private List<ToolStripMenuItem> acs = new List<ToolStripMenuItem>();
-		private List<ToolStripMenuItem> act = new List<ToolStripMenuItem>();
-		private bool acu = false;
-		private COverlay acv = null;
-		private uint adb = staticUInt;
-		private uint adc = staticUInt;
-		private uint uintValue3 = staticUInt;
+		private List<ToolStripMenuItem> pasteSceneMenuItems = new List<ToolStripMenuItem>();
+		private List<ToolStripMenuItem> pasteOverlayMenuItems = new List<ToolStripMenuItem>();
+		private bool sceneCopied = false;
+		private COverlay copiedOverlay = null;
+		private uint gameCaptureOverlayId = staticUInt;
+		private uint gameVideoWebcamOverlayId = staticUInt;
+		private uint webcamOverlayId = staticUInt;
 		private System.Windows.Forms.Timer adg = null;
 		private System.ComponentModel.BackgroundWorker adh = null;
 		private StreamingFrameRates adi = new StreamingFrameRates();
@@ -335,9 +335,9 @@ namespace GameCapture.GameCaptureUI
 			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
 			this.labelEditMode.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
 
-			this.ach = new COverlayTimeline();
-			this.acj = new EGCPoint(-1, -1);
-			this.ack = new EGCSize(-1, -1);
+			this.overlayTimeline = new COverlayTimeline();
+			this.webcamOverlayLocation = new EGCPoint(-1, -1);
+			this.webcamOverlaySize = new EGCSize(-1, -1);
 
 			//Force the scrollpanel into LTR
 			this.scrollablePanelScenes.RightToLeft = RightToLeft.No;
@@ -584,13 +584,13 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					// No means discard: the copy kept in acm is written back over the
+					// No means discard: the copy kept in undoOverlaySet is written back over the
 					// scene at sceneIndex before edit mode ends. It is cleared afterwards so a
 					// second prompt cannot restore it again.
-					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
+					if (alertResult == DialogResult.No && this.undoOverlaySet != null && this.selectedSceneIndex >= 0)
 					{
-						this.Overlays_SaveScene(this.aby, this.acm, false);
-						this.acm = null;
+						this.Overlays_SaveScene(this.selectedSceneIndex, this.undoOverlaySet, false);
+						this.undoOverlaySet = null;
 					}
 					this.closeRequested = true;
 					// The third argument is true only for Yes, so only that answer keeps the
@@ -619,10 +619,10 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
+					if (alertResult == DialogResult.No && this.undoOverlaySet != null && this.selectedSceneIndex >= 0)
 					{
-						this.Overlays_SaveScene(this.aby, this.acm, false);
-						this.acm = null;
+						this.Overlays_SaveScene(this.selectedSceneIndex, this.undoOverlaySet, false);
+						this.undoOverlaySet = null;
 					}
 					this.ActivateEditMode(false, false, alertResult == DialogResult.Yes);
 					leave = true;

@@ -23,7 +23,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Count before this refresh; compared against the new count below to decide whether
             // webcam-dependent overlays need refreshing.
-            int last_update_count = abv.Count;
+            int last_update_count = webcamPresenters.Count;
             // Runs once: every path ends in a break, so the loop only gives the body early exits.
             while (true)
             {
@@ -31,7 +31,7 @@ namespace GameCapture.GameCaptureUI
                 List<OverlayPresenter> to_remove_list = new List<OverlayPresenter>();
                 // Presenters whose Id matches no reported device are collected first and removed
                 // afterwards, because removing while enumerating the same list would throw.
-                foreach (var inc in abv)
+                foreach (var inc in webcamPresenters)
                 {
                     bool found = false;
                     foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
@@ -46,14 +46,14 @@ namespace GameCapture.GameCaptureUI
                 }
                 foreach (OverlayPresenter device in to_remove_list)
                 {
-                    abv.Remove(device);
+                    webcamPresenters.Remove(device);
                 }
 
                 // Add newly added devices
                 foreach (VIDEO_CAPTURE_WEBCAM dev in deviceList)
                 {
                     bool found = false;
-                    foreach (var inc in abv)
+                    foreach (var inc in webcamPresenters)
                     {
                         if (inc.Id == dev.Id)
                         {
@@ -63,12 +63,12 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (!found)
                     {
-                        abv.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
+                        webcamPresenters.Add(new OverlayPresenter(dev.DeviceName, dev.Id));
                     }
                 }
 
                 // Sort by device name
-                abv.Sort(
+                webcamPresenters.Sort(
                     delegate (OverlayPresenter device1, OverlayPresenter device2)
                     {
                         return device1.Name.CompareTo(device2.Name);
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
                 // Stops here when the list did not shrink, unless it went from empty to non-empty.
                 // Example: 2 devices before and 2 or 3 after stops; 0 before and 1 after, or 3
                 // before and 2 after, goes on to refresh the overlays.
-                if ((last_update_count != 0 || abv.Count == 0) && abv.Count >= last_update_count)
+                if ((last_update_count != 0 || webcamPresenters.Count == 0) && webcamPresenters.Count >= last_update_count)
                 {
                     break;
                 }
@@ -94,7 +94,7 @@ namespace GameCapture.GameCaptureUI
                     });
 
                 // Overlay windows are only resynced when the current overlay set holds a webcam.
-                if (ace != null && ace.ContainsWebcam())
+                if (currentOverlaySet != null && currentOverlaySet.ContainsWebcam())
                 {
                     // The resync is posted to the UI thread so overlay windows are touched on the
                     // thread that owns this control.
@@ -103,7 +103,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             UpdateOverlayWindows();
 
-                            foreach (OverlayPresenter presenter in abv)
+                            foreach (OverlayPresenter presenter in webcamPresenters)
                             {
                                 // Asks the engine for each device's format; the answer comes back
                                 // through Api_WebcamFormatChanged.
@@ -124,7 +124,7 @@ namespace GameCapture.GameCaptureUI
             // started.
             if (response.success)
             {
-                foreach (OverlayPresenter presenter in abv)
+                foreach (OverlayPresenter presenter in webcamPresenters)
                 {
                     // Any exception for one presenter is swallowed so the remaining presenters are
                     // still updated.
@@ -192,7 +192,7 @@ namespace GameCapture.GameCaptureUI
             // Failed format responses leave every presenter and overlay unchanged.
             if (!response.success) return;
 
-            foreach (OverlayPresenter presenter in abv)
+            foreach (OverlayPresenter presenter in webcamPresenters)
             {
                 if (presenter.Id.Equals(response.uniqueId))
                 {
@@ -200,7 +200,7 @@ namespace GameCapture.GameCaptureUI
 
                     // Every overlay set is visited because the same webcam may be placed in more
                     // than one set.
-                    COverlaySetVector overlaysSets = ach.GetOverlaySets();
+                    COverlaySetVector overlaysSets = overlayTimeline.GetOverlaySets();
                     foreach (COverlaySet os in overlaysSets)
                     {
                         COverlay _overlay = new COverlay();
@@ -229,17 +229,17 @@ namespace GameCapture.GameCaptureUI
             if (!response.success || string.IsNullOrEmpty(response.uniqueId)) return;
 
             bool match = false;
-            foreach (var browserSourceInfo in abx)
+            foreach (var browserSourceInfo in browserOverlaySourceInfos)
             {
                 if (browserSourceInfo.sourceID == response.uniqueId)
                 {
                     browserSourceInfo.handle = response.overlay;
 
-                    // Refreshes the started browser with abq right after its handle is stored.
-                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, abq);
+                    // Refreshes the started browser with overlayEditModeActive right after its handle is stored.
+                    Game.VideoCaptureApi.BrowserOverlay_Refresh(browserSourceInfo.handle, overlayEditModeActive);
 
                     // Only windows bound to a browser source are checked.
-                    foreach (var overlayWindow in abw.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
+                    foreach (var overlayWindow in overlayWindows.Where(window => !string.IsNullOrEmpty(window.overlaySourceInfoID)))
                     {
                         if (overlayWindow.overlaySourceInfoID == browserSourceInfo.sourceID)
                         {
@@ -277,7 +277,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            foreach (var source in abx)
+            foreach (var source in browserOverlaySourceInfos)
             {
                 if (source.sourceID == browserID)
                 {
@@ -287,7 +287,7 @@ namespace GameCapture.GameCaptureUI
                     source.customPresenter = null;
                     // Removing during foreach is only allowed because the break right after it
                     // ends the enumeration.
-                    abx.Remove(source);
+                    browserOverlaySourceInfos.Remove(source);
                     break;
                 }
             }
@@ -361,7 +361,7 @@ namespace GameCapture.GameCaptureUI
                     filePath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
 
                 openFileDialog.InitialDirectory = filePath;
-                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(aco)));
+                openFileDialog.Filters.Add(new CommonFileDialogFilter("Image Files", GetExtensionsFromStringList(imageFileExtensions)));
                 openFileDialog.Filters.Add(new CommonFileDialogFilter("All Files", "*.*"));
                 openFileDialog.Multiselect = false;
                 openFileDialog.RestoreDirectory = true;
@@ -680,7 +680,7 @@ namespace GameCapture.GameCaptureUI
                 }
             };
 
-            foreach (var oWindow in abw)
+            foreach (var oWindow in overlayWindows)
             {
                 if (oWindow.IsActiveOverlay)
                 {
@@ -688,17 +688,17 @@ namespace GameCapture.GameCaptureUI
                     if (wpfOverlay != null)
                     {
                         // Update Overlay
-                        if (ace != null)
+                        if (currentOverlaySet != null)
                         {
-                            // The overlay set is changed only while holding acf.
-                            lock (acf)
+                            // The overlay set is changed only while holding overlaySetLock.
+                            lock (overlaySetLock)
                             {
-                                if (!ace.ContainsOverlay(wpfOverlay.GetId()))
+                                if (!currentOverlaySet.ContainsOverlay(wpfOverlay.GetId()))
                                 {
-                                    ace.Add(wpfOverlay);
+                                    currentOverlaySet.Add(wpfOverlay);
                                 }
                                 else
-                                    ace.UpdateOverlaySettings(wpfOverlay);
+                                    currentOverlaySet.UpdateOverlaySettings(wpfOverlay);
                             }
                         }
 
@@ -743,12 +743,12 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             // Inactive windows are detached, removed from the manager and disposed only after
-            // enumeration, since abw cannot change during foreach.
+            // enumeration, since overlayWindows cannot change during foreach.
             foreach (var oWindow in removeList)
             {
                 oWindow.ResetParentControlBar(null);
                 COverlayManager.RemoveOverlay(oWindow.OverlayId);
-                abw.Remove(oWindow);
+                overlayWindows.Remove(oWindow);
                 oWindow.Dispose();
             }
         }
