@@ -45,10 +45,10 @@ namespace GameCapture
 					eventParams.streamingService = "RESTREAM_IO";
 				
 				eventParams.streamCopy = Game.Settings.StreamingRecording;
-				eventParams.maxConcurrentViewers = adm;
+				eventParams.maxConcurrentViewers = maxConcurrentViewers;
 
-				if (ado > 0)
-					eventParams.avgConcurrentViewers = (int)(adn / ado);
+				if (concurrentViewersSamples > 0)
+					eventParams.avgConcurrentViewers = (int)(concurrentViewersSum / concurrentViewersSamples);
 			}
 			
 			private void ShowStreamingServiceNotFoundError(System.Net.HttpStatusCode statusCode, string errorMessage)
@@ -339,8 +339,8 @@ namespace GameCapture
 					Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = manager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 					if (youTubeManager != null)
 					{
-						adp = youTubeManager.LiveStreamUrl;
-						adq = youTubeManager.LiveStreamUrl;
+						shareContentUrl = youTubeManager.LiveStreamUrl;
+						shareVideoId = youTubeManager.LiveStreamUrl;
 					}
 				}
 				
@@ -431,35 +431,35 @@ namespace GameCapture
 				progressBarStreaming.Visible = showProgress;
 				panelStreamingStatus.Visible = showStatusPanel;
 				
-				if (adh != null)
+				if (backgroundWorkerStreamingTransition != null)
 				{
-					if (transitioning != adh.IsBusy)
+					if (transitioning != backgroundWorkerStreamingTransition.IsBusy)
 					{
 						if (transitioning)
-							adh.RunWorkerAsync();
+							backgroundWorkerStreamingTransition.RunWorkerAsync();
 						else
-							adh.CancelAsync();
+							backgroundWorkerStreamingTransition.CancelAsync();
 					}
 				}
 				
-				if (adg == null)
+				if (timerStreamingStatistics == null)
 				{
 					return;
 				}
 				
 				bool streamingActive = running && !pending && !transitioning;
 				
-				if (adg.Enabled != streamingActive)
+				if (timerStreamingStatistics.Enabled != streamingActive)
 				{
-					adg.Stop();
+					timerStreamingStatistics.Stop();
 					
 					if (streamingActive)
 					{
-						adm = -1;
-						adn = 0;
-						ado = 0;
-						adg.Interval = 1;
-						adg.Start();
+						maxConcurrentViewers = -1;
+						concurrentViewersSum = 0;
+						concurrentViewersSamples = 0;
+						timerStreamingStatistics.Interval = 1;
+						timerStreamingStatistics.Start();
 					}
 				}
 				
@@ -470,9 +470,9 @@ namespace GameCapture
 			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
 			{
 				if (encoder)
-					adi.encoderFrameRate = frameRate;
+					streamingFrameRates.encoderFrameRate = frameRate;
 				else
-					adi.streamingFrameRate = frameRate;
+					streamingFrameRates.streamingFrameRate = frameRate;
 
 				TimeSpan badStateDelay = new TimeSpan(0, 0, 0, 0, 5000);
 				TimeSpan goodStateDelay = new TimeSpan(0, 0, 0, 0, 2000);
@@ -481,43 +481,43 @@ namespace GameCapture
 
 				if (warning != StreamingWarning.None)
 				{
-					adi.lastGoodState = DateTime.MinValue;
+					streamingFrameRates.lastGoodState = DateTime.MinValue;
 					
-					if (adi.lastBadState == DateTime.MinValue)
+					if (streamingFrameRates.lastBadState == DateTime.MinValue)
 					{
-						adi.lastBadState = DateTime.Now;
+						streamingFrameRates.lastBadState = DateTime.Now;
 						return;
 					}
 					
-					if (adi.warning != warning && (adi.warning == StreamingWarning.EncoderBadPerformance || adi.warning == StreamingWarning.EncoderCriticalPerformance || adi.warning == StreamingWarning.StreamingLowBandwidth || adi.warning == StreamingWarning.StreamingCriticalBandwidth))
+					if (streamingFrameRates.warning != warning && (streamingFrameRates.warning == StreamingWarning.EncoderBadPerformance || streamingFrameRates.warning == StreamingWarning.EncoderCriticalPerformance || streamingFrameRates.warning == StreamingWarning.StreamingLowBandwidth || streamingFrameRates.warning == StreamingWarning.StreamingCriticalBandwidth))
 					{
-						adi.warning = warning;
-						adi.lastBadState = DateTime.MinValue;
+						streamingFrameRates.warning = warning;
+						streamingFrameRates.lastBadState = DateTime.MinValue;
 						return;
 					}
 					
-					if (DateTime.Now - adi.lastBadState < badStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastBadState < badStateDelay)
 					{
 						return;
 					}
 				}
 				else
 				{
-					adi.lastBadState = DateTime.MinValue;
+					streamingFrameRates.lastBadState = DateTime.MinValue;
 					
-					if (adi.lastGoodState == DateTime.MinValue)
+					if (streamingFrameRates.lastGoodState == DateTime.MinValue)
 					{
-						adi.lastGoodState = DateTime.Now;
+						streamingFrameRates.lastGoodState = DateTime.Now;
 						return;
 					}
 
-					if (DateTime.Now - adi.lastGoodState < goodStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastGoodState < goodStateDelay)
 					{
 						return;
 					}
 				}
 				
-				adi.warning = warning;
+				streamingFrameRates.warning = warning;
 				
 				bool isFullFrameRate = false;
 				
@@ -550,34 +550,34 @@ namespace GameCapture
 
 					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
 					{
-						if (!adl)
+						if (!streamingWarningLedRed)
 						{
 							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
 							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
-							adl = true;
+							streamingWarningLedRed = true;
 						}
 					}
 					else if (warning == StreamingWarning.EncoderBadPerformance || warning == StreamingWarning.StreamingLowBandwidth)
 					{
-						if (adl)
+						if (streamingWarningLedRed)
 						{
 							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
 							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
-							adl = false;
+							streamingWarningLedRed = false;
 						}
 					}
 					
 					if (!flowLayoutPanelStreamingWarning.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", streamingFrameRates.encoderFrameRate.actualFrameRate, streamingFrameRates.encoderFrameRate.expectedFrameRate, streamingFrameRates.streamingFrameRate.actualFrameRate, streamingFrameRates.streamingFrameRate.expectedFrameRate));
 
 						buttonStreamingWarningLed.EnableBlend = false;
 						buttonStreamingWarningLed.Checked = false;
 						buttonStreamingWarningLed.EnableBlend = true;
 						
-						adk.Interval = 100;
-						adk.Enabled = true;
+						timerPulsingLed.Interval = 100;
+						timerPulsingLed.Enabled = true;
 						
 						flowLayoutPanelStreamingWarning.Visible = true;
 					}
@@ -588,7 +588,7 @@ namespace GameCapture
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
-						adk.Enabled = false;
+						timerPulsingLed.Enabled = false;
 						flowLayoutPanelStreamingWarning.Visible = false;
 					}
 				}

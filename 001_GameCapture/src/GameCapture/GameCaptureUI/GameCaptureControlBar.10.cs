@@ -92,7 +92,7 @@ namespace GameCapture.GameCaptureUI
 			gameCaptureOverlayName = gi.csi(51155);
 			gameVideoWebcamOverlayName = gi.csi(51137);
 			staticUInt = 0u;
-			adf = 5000;
+			streamingStatisticsIntervalMs = 5000;
 		}
 
 		int IDrawableControl.Width
@@ -115,13 +115,13 @@ namespace GameCapture.GameCaptureUI
 				// Each percentage stays at 100 unless a positive expected rate exists and the
 				// actual rate falls below it, so the -1 defaults from a fresh StreamingFrameRates
 				// never raise a warning.
-				if (adi.encoderFrameRate.expectedFrameRate > 0.0 && adi.encoderFrameRate.actualFrameRate < adi.encoderFrameRate.expectedFrameRate)
+				if (streamingFrameRates.encoderFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.encoderFrameRate.actualFrameRate < streamingFrameRates.encoderFrameRate.expectedFrameRate)
 				{
-					num = adi.encoderFrameRate.actualFrameRate * 100.0 / adi.encoderFrameRate.expectedFrameRate;
+					num = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
 				}
-				if (adi.streamingFrameRate.expectedFrameRate > 0.0 && adi.streamingFrameRate.actualFrameRate < adi.streamingFrameRate.expectedFrameRate)
+				if (streamingFrameRates.streamingFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.streamingFrameRate.actualFrameRate < streamingFrameRates.streamingFrameRate.expectedFrameRate)
 				{
-					num2 = adi.streamingFrameRate.actualFrameRate * 100.0 / adi.streamingFrameRate.expectedFrameRate;
+					num2 = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
 				}
 				// Encoder problems are checked before bandwidth problems, and critical before bad,
 				// so only the most severe encoder warning is reported when both are low.
@@ -154,17 +154,17 @@ namespace GameCapture.GameCaptureUI
 			buttonStreamingWarningLed.Checked = !buttonStreamingWarningLed.Checked;
 			if (buttonStreamingWarningLed.Checked)
 			{
-				adk.Interval = 800;
+				timerPulsingLed.Interval = 800;
 			}
 			else
 			{
-				adk.Interval = 400;
+				timerPulsingLed.Interval = 400;
 			}
 		}
 
 		private void ResetStreamingFrameRates()
 		{
-			this.adi = new StreamingFrameRates();
+			this.streamingFrameRates = new StreamingFrameRates();
 			this.flowLayoutPanelStreamingWarning.Visible = false;
 		}
 

@@ -483,15 +483,15 @@ namespace GameCapture.GameCaptureUI
 
             int views = statistics.numViews;
             // Negative counts are excluded from the running sum and sample count, so the average
-            // adn / ado ignores them. They still take part in the peak check below.
+            // concurrentViewersSum / concurrentViewersSamples ignores them. They still take part in the peak check below.
             if (views >= 0)
             {
-                adn = adn + views;
-                ado = ado + 1;
+                concurrentViewersSum = concurrentViewersSum + views;
+                concurrentViewersSamples = concurrentViewersSamples + 1;
             }
 
-            if (views > adm)
-                adm = views;
+            if (views > maxConcurrentViewers)
+                maxConcurrentViewers = views;
         }
 
         void UpdateUploadProgress(int maximum, int value)

@@ -557,10 +557,10 @@ namespace GameCapture.GameCaptureUI
                         // FILL SHARE ITEM DATA:
                         shareItem.provider = (int)VideoCapture_ShareProvider.YouTube;
                         if (youTubeManager.WasDefaultLiveBroadcast == false)
-                            shareItem.contentUrl = this.adp;
+                            shareItem.contentUrl = this.shareContentUrl;
                         else
                             shareItem.contentUrl = "";
-                        shareItem.videoId = this.adq;
+                        shareItem.videoId = this.shareVideoId;
 
                         shareItem.privacyLevel = (int)Game.UiManager.SidebarEdit.MapPrivacyLevel(Game.Settings.StreamingPrivacy != StreamingPrivacy.Private);
 
@@ -610,8 +610,8 @@ namespace GameCapture.GameCaptureUI
 
             // The broadcast URL and id belong to one recording. They are cleared here so that the
             // next library item does not carry a stale share entry.
-            adp = "";
-            adq = "";
+            shareContentUrl = "";
+            shareVideoId = "";
 
             Game.VideoCaptureApi.TraceOut(Name, gi.csi(54130));
         }
@@ -622,7 +622,7 @@ namespace GameCapture.GameCaptureUI
 
             // This flag suppresses the dubbing button click handler while the controls are being
             // initialised.
-            this.abp = true;
+            this.initializingCommentaryControls = true;
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(56386));
 
@@ -632,7 +632,7 @@ namespace GameCapture.GameCaptureUI
 
             UpdateControls_Commentary();
 
-            this.abp = false;
+            this.initializingCommentaryControls = false;
 
             Game.VideoCaptureApi.TraceOut(Name, gi.csi(56362));
         }
@@ -718,7 +718,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void buttonDubbingOnOff_MouseClick(object sender, MouseEventArgs e)
 		{
-            if (this.abp == true)
+            if (this.initializingCommentaryControls == true)
                 return;
 
             if (Game.UiManager == null)

@@ -733,20 +733,20 @@ namespace GameCapture.GameCaptureUI
         {
             Game.VideoCaptureApi.TraceIn(this.Name, "InitControls_Streaming");
 
-            adg = new System.Windows.Forms.Timer();
-            adg.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
-            adg.Enabled = false;
-            adg.Interval = adf;
+            timerStreamingStatistics = new System.Windows.Forms.Timer();
+            timerStreamingStatistics.Tick += new System.EventHandler(this.timerStreamingStatistics_Tick);
+            timerStreamingStatistics.Enabled = false;
+            timerStreamingStatistics.Interval = streamingStatisticsIntervalMs;
 
-            adh = new System.ComponentModel.BackgroundWorker();
-            adh.WorkerSupportsCancellation = true;
-            adh.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
+            backgroundWorkerStreamingTransition = new System.ComponentModel.BackgroundWorker();
+            backgroundWorkerStreamingTransition.WorkerSupportsCancellation = true;
+            backgroundWorkerStreamingTransition.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorkerStreamingTransition_DoWork);
 
-            adk = new System.Windows.Forms.Timer();
-            adk.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
-            adk.Enabled = false;
+            timerPulsingLed = new System.Windows.Forms.Timer();
+            timerPulsingLed.Tick += new System.EventHandler(this.timerPulsingLed_Tick);
+            timerPulsingLed.Enabled = false;
             // A 100 ms tick gives ten updates a second for the LED pulse.
-            adk.Interval = 100; // millisecs
+            timerPulsingLed.Interval = 100; // millisecs
 
             labelStreamingProblem.AutoEllipsis = false;
 

@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 		private static string gameCaptureOverlayName;
 		private static string gameVideoWebcamOverlayName;
 		private static uint staticUInt;
-		private static int adf;
+		private static int streamingStatisticsIntervalMs;
 
 		public bool Collapsed
 		{
@@ -229,7 +229,7 @@ namespace GameCapture.GameCaptureUI
 		private long overlayTimelineOffsetMs = -1;
 		private long currentPositionMs = 0;
 		private long maxPositionMs = 0;
-		private bool abp = false;
+		private bool initializingCommentaryControls = false;
 		public bool ONEWEBCAMONLY = true;
 		private bool overlayEditModeActive = false;
 
@@ -272,17 +272,17 @@ namespace GameCapture.GameCaptureUI
 		private uint gameCaptureOverlayId = staticUInt;
 		private uint gameVideoWebcamOverlayId = staticUInt;
 		private uint webcamOverlayId = staticUInt;
-		private System.Windows.Forms.Timer adg = null;
-		private System.ComponentModel.BackgroundWorker adh = null;
-		private StreamingFrameRates adi = new StreamingFrameRates();
+		private System.Windows.Forms.Timer timerStreamingStatistics = null;
+		private System.ComponentModel.BackgroundWorker backgroundWorkerStreamingTransition = null;
+		private StreamingFrameRates streamingFrameRates = new StreamingFrameRates();
 		private GameCapture.Controls.WPF.PopoverWindow popoverStreamingWarning = null;
-		private System.Windows.Forms.Timer adk = null;
-		private bool adl = true;
-		private int adm = -1;
-		private long adn = 0;
-		private int ado = 0;
-		private string adp = "";
-		private string adq = "";
+		private System.Windows.Forms.Timer timerPulsingLed = null;
+		private bool streamingWarningLedRed = true;
+		private int maxConcurrentViewers = -1;
+		private long concurrentViewersSum = 0;
+		private int concurrentViewersSamples = 0;
+		private string shareContentUrl = "";
+		private string shareVideoId = "";
 		private string m_presetOverlayCaption = "";
 		private bool m_allowOverlayPositioning = false;
 

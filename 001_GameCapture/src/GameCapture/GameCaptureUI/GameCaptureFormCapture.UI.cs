@@ -176,31 +176,31 @@ namespace GameCapture.GameCaptureUI
             {
                 api.TraceIn(this.Name, "Release streaming");
 
-                if (this.adg != null)
+                if (this.timerStreamingStatistics != null)
                 {
-                    this.adg.Enabled = false;
-                    this.adg.Tick -= new EventHandler(timerStreamingStatistics_Tick);
-                    this.adg.Dispose();
-                    this.adg = null;
+                    this.timerStreamingStatistics.Enabled = false;
+                    this.timerStreamingStatistics.Tick -= new EventHandler(timerStreamingStatistics_Tick);
+                    this.timerStreamingStatistics.Dispose();
+                    this.timerStreamingStatistics = null;
                 }
 
-                if (this.adh != null)
+                if (this.backgroundWorkerStreamingTransition != null)
                 {
                     // CancelAsync only sets CancellationPending. The DoWork loop checks it once
                     // per 500 ms step, so the worker may post one more LED tick after this
                     // returns.
-                    this.adh.CancelAsync();
-                    this.adh.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
-                    this.adh.Dispose();
-                    this.adh = null;
+                    this.backgroundWorkerStreamingTransition.CancelAsync();
+                    this.backgroundWorkerStreamingTransition.DoWork -= new DoWorkEventHandler(backgroundWorkerStreamingTransition_DoWork);
+                    this.backgroundWorkerStreamingTransition.Dispose();
+                    this.backgroundWorkerStreamingTransition = null;
                 }
 
-                if (this.adk != null)
+                if (this.timerPulsingLed != null)
                 {
-                    this.adk.Enabled = false;
-                    this.adk.Tick -= new EventHandler(timerPulsingLed_Tick);
-                    this.adk.Dispose();
-                    this.adk = null;
+                    this.timerPulsingLed.Enabled = false;
+                    this.timerPulsingLed.Tick -= new EventHandler(timerPulsingLed_Tick);
+                    this.timerPulsingLed.Dispose();
+                    this.timerPulsingLed = null;
                 }
             }
             Game.VideoCaptureApi.TraceOut(this.Name, "Release streaming");
@@ -284,7 +284,7 @@ namespace GameCapture.GameCaptureUI
         void timerStreamingStatistics_Tick(object sender, EventArgs e)
         {
             // Update interval in case it has changed
-            this.adg.Interval = adf;
+            this.timerStreamingStatistics.Interval = streamingStatisticsIntervalMs;
 
             ComboBoxStreamingItem selectedAccount = this.MainForm.SidebarCapture.GetStreamingAccount();
 
@@ -322,11 +322,11 @@ namespace GameCapture.GameCaptureUI
             int loopCount = (totalMs / intervalMs);
             for (int i = 0; i < loopCount; ++i)
             {
-                if (this.adh.CancellationPending)
+                if (this.backgroundWorkerStreamingTransition.CancellationPending)
                     return;
 
                 // The tick is posted to the UI thread because this loop runs on the worker thread.
-                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.adk, new EventArgs())));
+                this.BeginInvoke(new MethodInvoker(() => this.timerPulsingLed_Tick(this.timerPulsingLed, new EventArgs())));
                 System.Threading.Thread.Sleep(intervalMs);
             }
         }
