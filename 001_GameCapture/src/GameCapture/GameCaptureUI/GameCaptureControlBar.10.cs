@@ -32,22 +32,22 @@ namespace GameCapture.GameCaptureUI
 			{
 				COverlaySet overlaySet = new COverlaySet();
 				COverlayManager.GetCurrentOverlaySet(overlaySet);
-				uint num = 0u;
+				uint count = 0u;
 				if (!overlaySet.IsEmpty())
 				{
-					num = overlaySet.GetCount();
+					count = overlaySet.GetCount();
 					// The count includes the internal canvas and game overlays; the subtraction is
 					// done on an unsigned value, so a set with fewer than
 					// MAX_INTERNAL_OVERLAYS_COUNT entries would wrap around.
 					if (excludeCanvasAndGame)
 					{
-						num -= MAX_INTERNAL_OVERLAYS_COUNT;
+						count -= MAX_INTERNAL_OVERLAYS_COUNT;
 					}
 				}
 				// The overlay set is disposed on every path before returning; an empty set yields
 				// 0.
 				overlaySet.Dispose();
-				return num;
+				return count;
 			}
 		}
 
@@ -110,34 +110,34 @@ namespace GameCapture.GameCaptureUI
 			// is still pending.
 			if ((Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning)) && !Game.CaptureStateManager.HasState(StateCapture.StreamingPending))
 			{
-				double num = 100.0;
-				double num2 = 100.0;
+				double encoderPercentage = 100.0;
+				double streamingPercentage = 100.0;
 				// Each percentage stays at 100 unless a positive expected rate exists and the
 				// actual rate falls below it, so the -1 defaults from a fresh StreamingFrameRates
 				// never raise a warning.
 				if (streamingFrameRates.encoderFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.encoderFrameRate.actualFrameRate < streamingFrameRates.encoderFrameRate.expectedFrameRate)
 				{
-					num = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
+					encoderPercentage = streamingFrameRates.encoderFrameRate.actualFrameRate * 100.0 / streamingFrameRates.encoderFrameRate.expectedFrameRate;
 				}
 				if (streamingFrameRates.streamingFrameRate.expectedFrameRate > 0.0 && streamingFrameRates.streamingFrameRate.actualFrameRate < streamingFrameRates.streamingFrameRate.expectedFrameRate)
 				{
-					num2 = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
+					streamingPercentage = streamingFrameRates.streamingFrameRate.actualFrameRate * 100.0 / streamingFrameRates.streamingFrameRate.expectedFrameRate;
 				}
 				// Encoder problems are checked before bandwidth problems, and critical before bad,
 				// so only the most severe encoder warning is reported when both are low.
-				if (num < 70.0)
+				if (encoderPercentage < 70.0)
 				{
 					return StreamingWarning.EncoderCriticalPerformance;
 				}
-				if (num < 90.0)
+				if (encoderPercentage < 90.0)
 				{
 					return StreamingWarning.EncoderBadPerformance;
 				}
-				if (num2 < 70.0)
+				if (streamingPercentage < 70.0)
 				{
 					return StreamingWarning.StreamingCriticalBandwidth;
 				}
-				if (num2 < 90.0)
+				if (streamingPercentage < 90.0)
 				{
 					return StreamingWarning.StreamingLowBandwidth;
 				}
@@ -181,9 +181,9 @@ namespace GameCapture.GameCaptureUI
 				return null;
 			}
 			StreamingSettings streamingSettings = new StreamingSettings();
-			int num = Game.Settings.GetStreamingBitrateKbps(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+			int bitrateKbps = Game.Settings.GetStreamingBitrateKbps(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 			bool fullFrameRate = false;
-			VideoCapture_VidEncProfile streamingProfile = Game.UiManager.SidebarCapture.GetStreamingProfile(num, out fullFrameRate);
+			VideoCapture_VidEncProfile streamingProfile = Game.UiManager.SidebarCapture.GetStreamingProfile(bitrateKbps, out fullFrameRate);
 			switch (protocol)
 			{
 			case VideoCapture_StreamingProtocol.HTTP:
@@ -299,7 +299,7 @@ namespace GameCapture.GameCaptureUI
 
 		private double GetStreamingFrameRateDouble(VideoCapture_VidEncProfile profile, bool allowFullFrameRate)
 		{
-			double num = Game.UiManager.SidebarCapture.OutputFormatFrameRate;
+			double frameRate = Game.UiManager.SidebarCapture.OutputFormatFrameRate;
 			if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null)
 			{
 				// The hardware encoder's output rate is replaced by the input rate when the device
@@ -307,48 +307,48 @@ namespace GameCapture.GameCaptureUI
 				// software for streaming.
 				if (!Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex) || (Game.VideoCaptureApi.Device_HasRawAudioVideoOutput(Game.Settings.CurrentDeviceIndex) && Game.UiManager.SidebarCapture.NeedsSoftwareTranscodingForStreaming))
 				{
-					num = Game.UiManager.SidebarCapture.InputFormatFrameRate;
+					frameRate = Game.UiManager.SidebarCapture.InputFormatFrameRate;
 					if (Game.UiManager.SidebarCapture.IsInputFormatInterlaced)
 					{
-						num /= 2.0;
+						frameRate /= 2.0;
 					}
 				}
 			}
-			bool flag = false;
+			bool keepFullFrameRate = false;
 			if (allowFullFrameRate)
 			{
 				if (Game.Settings.StreamingAllow1080p60WithStreamCommand)
 				{
 					if (profile == VideoCapture_VidEncProfile.Profile_720 || profile == VideoCapture_VidEncProfile.Profile_1080)
 					{
-						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+						keepFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 				else
 				{
-					bool flag2 = Game.Settings.Application_EnableStreamCommand;
+					bool limit1080p = Game.Settings.Application_EnableStreamCommand;
 					// A device without a hardware encoder is treated as if the stream command were
 					// on, which bars full frame rate at 1080p.
 					if (Game.Settings.CurrentDeviceIndex >= 0 && Game.VideoCaptureApi != null && !Game.VideoCaptureApi.Device_HasHardwareEncoder(Game.Settings.CurrentDeviceIndex))
 					{
-						flag2 = true;
+						limit1080p = true;
 					}
 					// Without the setting checked above, 720p may keep full frame rate, but 1080p
 					// may keep it only when the stream command is off and the device has a
 					// hardware encoder.
-					if (profile == VideoCapture_VidEncProfile.Profile_720 || (profile == VideoCapture_VidEncProfile.Profile_1080 && !flag2))
+					if (profile == VideoCapture_VidEncProfile.Profile_720 || (profile == VideoCapture_VidEncProfile.Profile_1080 && !limit1080p))
 					{
-						flag = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
+						keepFullFrameRate = Game.Settings.GetStreamingAllowFullFrameRate(Game.UiManager.SidebarCapture.SelectedStreamingProvider);
 					}
 				}
 			}
 			// Anything above 30 fps is halved unless full frame rate was granted, e.g. 60 becomes
 			// 30 and 59.94 becomes 29.97; 30 and below pass through unchanged.
-			if (num > 30.0 && !flag)
+			if (frameRate > 30.0 && !keepFullFrameRate)
 			{
-				num /= 2.0;
+				frameRate /= 2.0;
 			}
-			return num;
+			return frameRate;
 		}
 
 		private string GetStreamingFrameRate(VideoCapture_VidEncProfile profile, bool allowFullFrameRate)
@@ -358,8 +358,8 @@ namespace GameCapture.GameCaptureUI
 			{
 				// The rate is rounded for display, e.g. 29.97 shows as 30; a rate of zero or less
 				// yields an empty string, so nothing is appended to the profile text.
-				double num = Math.Round(streamingFrameRateDouble);
-				return num.ToString();
+				double roundedFrameRate = Math.Round(streamingFrameRateDouble);
+				return roundedFrameRate.ToString();
 			}
 			return "";
 		}

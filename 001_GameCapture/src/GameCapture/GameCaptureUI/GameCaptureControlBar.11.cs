@@ -197,14 +197,14 @@ namespace GameCapture.GameCaptureUI
             if (webcamPresenter.Initialize() == false)
                 return;
 
-            VIDEO_CAPTURE_WEBCAM_SETTINGS vcws = default(VIDEO_CAPTURE_WEBCAM_SETTINGS);
-            vcws.webcamId = webcamPresenter.Id;
-            vcws.overlaySettings.uniqueId = webcamPresenter.Id;
-            vcws.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
-            vcws.overlaySettings.customPresenter = webcamPresenter.CustomPresenterInterface;
-            vcws.overlaySettings.delayOffsetMs = Game.Settings.Webcam_DelayOffsetMs;
-            vcws.overlaySettings.overlayId = overlayId;
-            Game.VideoCaptureApi.Webcam_Start(ref vcws);
+            VIDEO_CAPTURE_WEBCAM_SETTINGS webcamSettings = default(VIDEO_CAPTURE_WEBCAM_SETTINGS);
+            webcamSettings.webcamId = webcamPresenter.Id;
+            webcamSettings.overlaySettings.uniqueId = webcamPresenter.Id;
+            webcamSettings.overlaySettings.previewWindow = Game.UiManager.MainForm.Handle;
+            webcamSettings.overlaySettings.customPresenter = webcamPresenter.CustomPresenterInterface;
+            webcamSettings.overlaySettings.delayOffsetMs = Game.Settings.Webcam_DelayOffsetMs;
+            webcamSettings.overlaySettings.overlayId = overlayId;
+            Game.VideoCaptureApi.Webcam_Start(ref webcamSettings);
 
             // Assigned after Webcam_Start. WebcamFormatChanged invokes it once the format response
             // arrives, and live preview is then enabled if the current set holds a webcam.

@@ -57,18 +57,18 @@ namespace GameCapture.GameCaptureUI
             if ( ( ! isLive || currentSpeed == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
                 if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
+                    TimeSpan shownTime = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
                     // 2 s.
-                    if ( xv1.TotalSeconds > 0 )
-                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                    if ( shownTime.TotalSeconds > 0 )
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55003), shownTime.Hours, shownTime.Minutes, shownTime.Seconds);
                     else
                         imageTrackBarTimeshift.Text = "";
                 } else {
                     //Right: displays the remaining time left on capture at the value where the button is positioned
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
-                    if ( xv1.TotalSeconds > 0 )
-                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                    TimeSpan shownTime = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
+                    if ( shownTime.TotalSeconds > 0 )
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55030), shownTime.Hours, shownTime.Minutes, shownTime.Seconds);
                     else
                         imageTrackBarTimeshift.Text = "";
                 }
@@ -396,9 +396,9 @@ namespace GameCapture.GameCaptureUI
         private void GetRecordingEventParams(ref ApplicationInsightsEgcw.RecordingParameters eventParams)
         {
             ApplicationInsightsEgcw.BaseParameters baseEventParams = eventParams;
-            bool masterCopy = false;
+            bool forStreaming = false;
 
-            GetCustomEventParams(ref baseEventParams, masterCopy);
+            GetCustomEventParams(ref baseEventParams, forStreaming);
             eventParams.flashbackSec = flashbackSeconds;
 
             eventParams.masterCopy = recordingIsMasterCopy && Game.Settings.Application_EnableStreamCommand;

@@ -591,28 +591,28 @@ namespace GameCapture.GameCaptureUI
             gameCaptureOverlay.mSize = new EGCSize(1, 1);
             gameCaptureOverlay.mFriendlyName = gameCaptureOverlayName;
 
-            COverlaySourceWindows text1OverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
-            text1OverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
-            text1OverlaySource.mVideoType = VideoOverlayType.VideoOverlayType_GameVideo;
-            COverlay text1Overlay = new COverlay(text1OverlaySource);
-            text1Overlay.mZOrder = 1;
-            text1Overlay.mSize = new EGCSize(1, 1);
-            text1Overlay.mFriendlyName = gameVideoWebcamOverlayName;
+            COverlaySourceWindows gameVideoWebcamOverlaySource = new COverlaySourceWindows(OverlayType.OverlayType_Webcam, new EGCSize(canvasSize.Width, canvasSize.Height), 32);
+            gameVideoWebcamOverlaySource.mWebcamId = COverlaySource.GetGameVideoWebcamId();
+            gameVideoWebcamOverlaySource.mVideoType = VideoOverlayType.VideoOverlayType_GameVideo;
+            COverlay gameVideoWebcamOverlay = new COverlay(gameVideoWebcamOverlaySource);
+            gameVideoWebcamOverlay.mZOrder = 1;
+            gameVideoWebcamOverlay.mSize = new EGCSize(1, 1);
+            gameVideoWebcamOverlay.mFriendlyName = gameVideoWebcamOverlayName;
 
             // A fresh set replaces whatever the ref parameter held.
             overlaySet = new COverlaySet();
             overlaySet.Add(gameCaptureOverlay);
-            overlaySet.Add(text1Overlay);
+            overlaySet.Add(gameVideoWebcamOverlay);
 
             // The ids of the two basic overlays are kept in gameCaptureOverlayId and gameVideoWebcamOverlayId.
             gameCaptureOverlayId = gameCaptureOverlay.GetId();
-            gameVideoWebcamOverlayId = text1Overlay.GetId();
+            gameVideoWebcamOverlayId = gameVideoWebcamOverlay.GetId();
 
             // The local wrappers are disposed once they have been added to the set.
             gameCaptureOverlayWindowsSource.Dispose(); gameCaptureOverlayWindowsSource = null;
             gameCaptureOverlay.Dispose(); gameCaptureOverlay = null;
-            text1OverlaySource.Dispose(); text1OverlaySource = null;
-            text1Overlay.Dispose(); text1Overlay = null;
+            gameVideoWebcamOverlaySource.Dispose(); gameVideoWebcamOverlaySource = null;
+            gameVideoWebcamOverlay.Dispose(); gameVideoWebcamOverlay = null;
         }
 
         COverlay Overlays_CreateWebcamOverlay(OverlayPresenter webcamPresenter)

@@ -32,9 +32,9 @@ namespace GameCapture.GameCaptureUI
         {
             CustomOverlayTemplateDescriptorVector templates = new CustomOverlayTemplateDescriptorVector();
 
-            string inPath1 = GetOverlayCustomTemplatesFolder();
-            CustomOverlayTemplateManager m1 = new CustomOverlayTemplateManager(inPath1);
-            templates = m1.GetTemplates(); 
+            string templatesFolder = GetOverlayCustomTemplatesFolder();
+            CustomOverlayTemplateManager templateManager = new CustomOverlayTemplateManager(templatesFolder);
+            templates = templateManager.GetTemplates(); 
 
             return templates;
         }

@@ -458,9 +458,9 @@ namespace GameCapture.GameCaptureUI
                 int width = 1280;
                 int height = 720;
 
-                // A non-template data argument makes cgt null, and the next line then throws.
-                var cgt = data as CustomOverlayTemplateDescriptor;
-                form.setCustomOverlayName(cgt.GetTemplateName());
+                // A non-template data argument makes templateDescriptor null, and the next line then throws.
+                var templateDescriptor = data as CustomOverlayTemplateDescriptor;
+                form.setCustomOverlayName(templateDescriptor.GetTemplateName());
 
                 // Search for custom data
                 lastCustomData = Game.GetOverlaysFolder();
@@ -469,7 +469,7 @@ namespace GameCapture.GameCaptureUI
                 // The template's .html name is mapped to its .json data file. Example:
                 // "score.html" becomes "score.json", and the sized variant below becomes
                 // "score.modernized.json".
-                lastCustomData = Path.Combine(lastCustomData, cgt.GetTemplateFileName().Replace(".html", ".json"));
+                lastCustomData = Path.Combine(lastCustomData, templateDescriptor.GetTemplateFileName().Replace(".html", ".json"));
 
                 fileCustomData = lastCustomData.Replace(".json", ".modernized.json");
 
@@ -500,14 +500,14 @@ namespace GameCapture.GameCaptureUI
                 {
                     Game.UiManager.ControlBar.MainForm.Focus();
 
-                    if (cgt != null) // Mount the custom data
+                    if (templateDescriptor != null) // Mount the custom data
                     {
-                        string htmlFile = cgt.GetTemplateFileName();
+                        string htmlFile = templateDescriptor.GetTemplateFileName();
 
                         // An empty result from the dialog falls back to the template's own default
                         // data.
                         if (string.IsNullOrEmpty(initialURL)) // Nothing is already mounted, use default
-                            initialURL = cgt.GetJsonStringForCustomData();
+                            initialURL = templateDescriptor.GetJsonStringForCustomData();
 
                         if (!string.IsNullOrWhiteSpace(htmlFile))
                             AddCustomOverlayToScene(htmlFile, initialURL);
