@@ -93,8 +93,6 @@ namespace GameCapture
 						}
 					);
 
-					string serverUrl = url;
-					string serverBackupUrl = backupUrl;
 					ComboBoxStreamingItem streamingItem = null;
 
 					Invoke
@@ -153,8 +151,8 @@ namespace GameCapture
 					settings.companyName = GameCaptureGlobals.COMPANY_NAME_SHORT;
 					settings.applicationName = GameCaptureGlobals.PRODUCT_NAME_LONG + " Streaming";
 					settings.applicationVersion = version;
-					settings.serverUrl = serverUrl;
-					settings.serverBackupUrl = serverBackupUrl;
+					settings.serverUrl = url;
+					settings.serverBackupUrl = backupUrl;
 					settings.username = streamingItem.accessToken.name;
 					settings.streamKey = streamKey;
 					settings.timeshiftFolder = Game.Settings.GetStreamingFolder(true);

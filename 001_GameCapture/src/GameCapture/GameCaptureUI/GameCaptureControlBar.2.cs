@@ -198,9 +198,8 @@ namespace GameCapture.GameCaptureUI
 
         private void GetCustomEventParams(ref BaseParameters eventParams, bool forStreaming)
         {
-            BaseParameters p = eventParams;
             // The start time is stamped with the local clock, not UTC.
-            p.startTime = DateTime.Now;
+            eventParams.startTime = DateTime.Now;
             if (! forStreaming)
                     {
                         eventParams.resolution = outputFormat.videoWidth + "x" + outputFormat.videoHeight;

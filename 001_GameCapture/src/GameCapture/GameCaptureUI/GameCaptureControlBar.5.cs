@@ -699,9 +699,7 @@ namespace GameCapture.GameCaptureUI
             {
                 case (Keys.Control | Keys.L):
 
-                    bool enabled = buttonDubbingOnOff.Enabled;
-
-                    if (enabled)
+                    if (buttonDubbingOnOff.Enabled)
                     {
                         // The shortcut only acts when the button is enabled, and it reuses the
                         // click path with a synthetic left click.

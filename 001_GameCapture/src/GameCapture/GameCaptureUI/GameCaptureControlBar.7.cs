@@ -291,9 +291,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		public void StopWebcam(bool destroyWindow)
 		{
-			Obvoto.VideoCapture.VideoCaptureApiEx vcAPI = Game.VideoCaptureApi;
-
-			vcAPI.Webcam_Stop();
+			Game.VideoCaptureApi.Webcam_Stop();
 
 			while (true)
 			{

@@ -522,10 +522,7 @@ namespace GameCapture.GameCaptureUI
                     // The path is encoded with the system default code page and decoded as UTF-8;
                     // the result is what the lookups below use.
                     byte[] bytes = System.Text.Encoding.Default.GetBytes(source.GetResourcePath());
-                    string path1 = System.Text.Encoding.UTF8.GetString(bytes);
-
-
-                    string resourcePath = path1;
+                    string resourcePath = System.Text.Encoding.UTF8.GetString(bytes);
 
                     string path = resourcePath;
                     // Lookup order is the path as given, then the settings folder, then the image

@@ -94,7 +94,6 @@ namespace GameCapture.GameCaptureUI
         private void StoreOverlayTimelineEvent(bool isEmptyScene, bool newTimeline)
         {
             {
-                GameCaptureControlBar m_this = this;
                 // Set before the timestamp request so the delegate below sees the flag and does
                 // not issue a second Player_GetPlaybackState for the same selection.
                 timelineEventPending = true;
@@ -108,7 +107,7 @@ namespace GameCapture.GameCaptureUI
                 // runs it later, under the same lock as the scene data.
                 VoidDelegate d = () =>
                 {
-                    lock (m_this.overlaySetLock)
+                    lock (overlaySetLock)
                     {
                         if (scrollablePanelScenes == null) LogEvent(Game.VideoCaptureApi, LogLevelType.log_Error, 0, "sceneScrollerPanel null");
                         // This check can never log usefully: if Instance is null, the LogEvent
@@ -420,7 +419,6 @@ namespace GameCapture.GameCaptureUI
         private void RefreshAllWindows()
         {
             {
-                GameCaptureControlBar m_this = this;
                 // The value is in milliseconds, so numberSeconds / 1000 is 1: the wait drops to
                 // 500 ms only when the seconds field of the time since the last capture is 0,
                 // otherwise it stays 1000 ms.
@@ -428,7 +426,7 @@ namespace GameCapture.GameCaptureUI
                 var t = new Thread(() => { 
                     // Adding the elapsed time to year 1 lets the seconds part be read through
                     // DateTime.Second, which is 0 to 59 only.
-                    DateTime d = new DateTime(1, 1, 1).Add(m_this.TimeSpanSinceLastCapture());
+                    DateTime d = new DateTime(1, 1, 1).Add(TimeSpanSinceLastCapture());
                     if (d.Second < numberSeconds / 1000) { numberSeconds = 500;}
                     Thread.Sleep(numberSeconds);                    
                    Game.UiManager.MainForm.BringAppToFrontShort();   
@@ -441,7 +439,6 @@ namespace GameCapture.GameCaptureUI
         public void RefreshBrowser(int delayMs, String id)
         {
             {
-                String idR = id;
                 // The filter is lazy and runs on the UI thread after the delay, so it sees browserOverlaySourceInfos
                 // as it is then, not at call time.
                 IEnumerable<BrowserOverlaySourceInfo> filteredinfos = browserOverlaySourceInfos.Where(element => element.handle != IntPtr.Zero);
@@ -459,7 +456,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             // Runs on the UI thread; only the delay is spent on the background
                             // thread.
-                            if(w.overlaySourceInfoID == idR)
+                            if(w.overlaySourceInfoID == id)
                                 w.RecaptureHWNChromeBrowser();
                         }
                     }
@@ -472,11 +469,10 @@ namespace GameCapture.GameCaptureUI
         public void ReloadBrowser(int delayMs, String id)
         {
             {
-                String idR = id;
                 // Run on a new thread so the delay in ReloadBrowser does not block the caller.
                 var t = new Thread(() =>
                 {
-                    ReloadBrowserOverlays(delayMs, idR);
+                    ReloadBrowserOverlays(delayMs, id);
                 });
                 t.Start();
             }

@@ -408,8 +408,7 @@ namespace GameCapture.GameCaptureUI
             {
                 try
                 {
-                    string _fp = Game.Settings.OverlayImages_AutoCompletePaths[index];
-                    NewImageOverlay(_fp, null);
+                    NewImageOverlay(Game.Settings.OverlayImages_AutoCompletePaths[index], null);
                 }
                 catch (Exception)
                 {
