@@ -645,12 +645,12 @@ namespace GameCapture.GameCaptureUI
                             currentOverlaySet.Add(newOverlay);                            
                         }
                     }
-                    OverlayType currentSourceType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mType;
+                    OverlayType currentSourceType = newOverlay.GetOverlaySourceForUI().mType;
                     if (currentSourceType == OverlayType.VideoImageOverlay)
                         AddOverlayWindowImage(newOverlay);
                     else if (currentSourceType == OverlayType.Video)
                     {
-                        VideoOverlayType vType = ((COverlaySource)newOverlay.GetOverlaySourceForUI()).mVideoType;
+                        VideoOverlayType vType = newOverlay.GetOverlaySourceForUI().mVideoType;
                         if (vType == VideoOverlayType.LBrowserWindow || vType == VideoOverlayType.LBrowserPage || vType == VideoOverlayType.ACEFBrowserPage || vType == VideoOverlayType.ChromaBrowserPage
                             || vType == VideoOverlayType.SysBrowserPage)
                             AddOverlayWindowBrowser(newOverlay,true, true);

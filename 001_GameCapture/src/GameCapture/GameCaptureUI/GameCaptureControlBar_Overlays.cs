@@ -211,9 +211,7 @@ namespace GameCapture.GameCaptureUI
                         // Only sets that return an overlay for this webcam's ID are updated.
                         if (os.GetOverlayByID(id, _overlay))
                         {
-                            // Casts the source to the windows-source type without checking; any
-                            // other source type throws here.
-                            COverlaySourceWindows source = ((COverlaySourceWindows)_overlay.GetOverlaySourceForUI());
+                            COverlaySourceWindows source = _overlay.GetOverlaySourceForUI();
                             source.mFPS = presenter.Format.frameRate;
                             _overlay.UpdateSource(source);
                         }
