@@ -133,11 +133,11 @@ namespace GameCapture.GameCaptureUI
 				{
 					return StreamingWarning.EncoderBadPerformance;
 				}
-				if (streamingPercentage < 70.0)
+				if (streamingPercentage < CRITICAL_BANDWIDTH_CAPACITY_PERCENTAGE)
 				{
 					return StreamingWarning.StreamingCriticalBandwidth;
 				}
-				if (streamingPercentage < 90.0)
+				if (streamingPercentage < MIN_ACCEPTABLE_BANDWIDTH_CAPACITY_PERCENTAGE)
 				{
 					return StreamingWarning.StreamingLowBandwidth;
 				}
