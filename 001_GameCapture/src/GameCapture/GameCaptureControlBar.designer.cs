@@ -45,10 +45,10 @@ namespace GameCapture
 					eventParams.streamingService = "RESTREAM_IO";
 				
 				eventParams.streamCopy = Game.Settings.StreamingRecording;
-				eventParams.maxConcurrentViewers = adm;
+				eventParams.maxConcurrentViewers = maxConcurrentViewers;
 
-				if (ado > 0)
-					eventParams.avgConcurrentViewers = (int)(adn / ado);
+				if (concurrentViewersSamples > 0)
+					eventParams.avgConcurrentViewers = (int)(concurrentViewersSum / concurrentViewersSamples);
 			}
 			
 			private void ShowStreamingServiceNotFoundError(System.Net.HttpStatusCode statusCode, string errorMessage)
@@ -89,12 +89,10 @@ namespace GameCapture
 							if (updateChannel)
 								Game.UiManager.SidebarCapture.UpdateStreamingChannel(false);
 
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("STOP_STREAMING"));
 						}
 					);
 
-					string serverUrl = url;
-					string serverBackupUrl = backupUrl;
 					ComboBoxStreamingItem streamingItem = null;
 
 					Invoke
@@ -153,8 +151,8 @@ namespace GameCapture
 					settings.companyName = GameCaptureGlobals.COMPANY_NAME_SHORT;
 					settings.applicationName = GameCaptureGlobals.PRODUCT_NAME_LONG + " Streaming";
 					settings.applicationVersion = version;
-					settings.serverUrl = serverUrl;
-					settings.serverBackupUrl = serverBackupUrl;
+					settings.serverUrl = url;
+					settings.serverBackupUrl = backupUrl;
 					settings.username = streamingItem.accessToken.name;
 					settings.streamKey = streamKey;
 					settings.timeshiftFolder = Game.Settings.GetStreamingFolder(true);
@@ -206,7 +204,7 @@ namespace GameCapture
 					Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Starting Streaming: Streaming_Start");
 					Game.VideoCaptureApi.Streaming_Start(ref settings);
 					
-					aax.streamingStarted = DateTime.Now;
+					streamCopyStatistics.streamingStarted = DateTime.Now;
 				}
 				else if (statusCode == System.Net.HttpStatusCode.NotFound)
 				{
@@ -339,8 +337,8 @@ namespace GameCapture
 					Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager youTubeManager = manager as Obvoto.BaseClasses.Streaming.YouTubeStreaming.YouTubeStreamingManager;
 					if (youTubeManager != null)
 					{
-						adp = youTubeManager.LiveStreamUrl;
-						adq = youTubeManager.LiveStreamUrl;
+						shareContentUrl = youTubeManager.LiveStreamUrl;
+						shareVideoId = youTubeManager.LiveStreamUrl;
 					}
 				}
 				
@@ -348,7 +346,7 @@ namespace GameCapture
 				{
 					BeginInvoke((MethodInvoker)delegate()
 					{
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("START_STREAMING"));
 						Game.UiManager.SidebarCapture.SetEncoderSettings(false);
 					}
 					);
@@ -376,13 +374,13 @@ namespace GameCapture
 
 				if (pending)
 				{
-					zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
-					zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_pending_active;
+					buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_pending_active;
 					
-					Game.ToolTips.SetToolTip(zf, "");
+					Game.ToolTips.SetToolTip(buttonStreamingToggle, "");
 					
-					zf.LoadingIconEnabled = true;
+					buttonStreamingToggle.LoadingIconEnabled = true;
 				}
 				else
 				{
@@ -390,89 +388,89 @@ namespace GameCapture
 					{
 						if (transitioning)
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
+							buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_starting_active;
+							buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_starting_mousedown;
+							buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_starting_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("SETTING_UP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("SETTING_UP_STREAMING"));
 							
 							showProgress = true;
 						}
 						else
 						{
-							zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
-							zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
-							zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
+							buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_stop_active;
+							buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_stop_mousedown;
+							buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_stop_disabled;
 							
-							Game.ToolTips.SetToolTip(zf, Loc.GetString("STOP_STREAMING"));
+							Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("STOP_STREAMING"));
 							
 							Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = true;
 						}
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = !transitioning;
 						
 						if (!transitioning)
-							showStatusPanel = zi.Visible;
+							showStatusPanel = panelStreamingStatus.Visible;
 					}
 					else
 					{
-						zf.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
-						zf.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
-						zf.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
+						buttonStreamingToggle.ImageRegular = GameCapture.Properties.Resources.btn_streaming_start_active;
+						buttonStreamingToggle.ImagePushed = GameCapture.Properties.Resources.btn_streaming_start_mousedown;
+						buttonStreamingToggle.ImageDisabled = GameCapture.Properties.Resources.btn_streaming_start_disabled;
 						
-						Game.ToolTips.SetToolTip(zf, Loc.GetString("START_STREAMING"));
+						Game.ToolTips.SetToolTip(buttonStreamingToggle, Loc.GetString("START_STREAMING"));
 						
 						Game.UiManager.SidebarCapture.ShowOnAirIcon = false;
 						Game.UiManager.VideoWindowCapture.RecordingAndOnAirIndicator.OnAir = false;
 					}
-					zf.LoadingIconEnabled = false;
+					buttonStreamingToggle.LoadingIconEnabled = false;
 				}
 				
 				advancedFlowLayoutPanel1.Visible = showProgress || showStatusPanel;
-				zg.Visible = showProgress;
-				zi.Visible = showStatusPanel;
+				progressBarStreaming.Visible = showProgress;
+				panelStreamingStatus.Visible = showStatusPanel;
 				
-				if (adh != null)
+				if (backgroundWorkerStreamingTransition != null)
 				{
-					if (transitioning != adh.IsBusy)
+					if (transitioning != backgroundWorkerStreamingTransition.IsBusy)
 					{
 						if (transitioning)
-							adh.RunWorkerAsync();
+							backgroundWorkerStreamingTransition.RunWorkerAsync();
 						else
-							adh.CancelAsync();
+							backgroundWorkerStreamingTransition.CancelAsync();
 					}
 				}
 				
-				if (adg == null)
+				if (timerStreamingStatistics == null)
 				{
 					return;
 				}
 				
 				bool streamingActive = running && !pending && !transitioning;
 				
-				if (adg.Enabled != streamingActive)
+				if (timerStreamingStatistics.Enabled != streamingActive)
 				{
-					adg.Stop();
+					timerStreamingStatistics.Stop();
 					
 					if (streamingActive)
 					{
-						adm = -1;
-						adn = 0;
-						ado = 0;
-						adg.Interval = 1;
-						adg.Start();
+						maxConcurrentViewers = -1;
+						concurrentViewersSum = 0;
+						concurrentViewersSamples = 0;
+						timerStreamingStatistics.Interval = 1;
+						timerStreamingStatistics.Start();
 					}
 				}
 				
 				if (!streamingActive)
-					zi.Visible = false;
+					panelStreamingStatus.Visible = false;
 			}
 			
 			private void UpdateStreamingFrameRates(bool encoder, VideoCapture_StreamingFrameRate frameRate)
 			{
 				if (encoder)
-					adi.encoderFrameRate = frameRate;
+					streamingFrameRates.encoderFrameRate = frameRate;
 				else
-					adi.streamingFrameRate = frameRate;
+					streamingFrameRates.streamingFrameRate = frameRate;
 
 				TimeSpan badStateDelay = new TimeSpan(0, 0, 0, 0, 5000);
 				TimeSpan goodStateDelay = new TimeSpan(0, 0, 0, 0, 2000);
@@ -481,43 +479,43 @@ namespace GameCapture
 
 				if (warning != StreamingWarning.None)
 				{
-					adi.lastGoodState = DateTime.MinValue;
+					streamingFrameRates.lastGoodState = DateTime.MinValue;
 					
-					if (adi.lastBadState == DateTime.MinValue)
+					if (streamingFrameRates.lastBadState == DateTime.MinValue)
 					{
-						adi.lastBadState = DateTime.Now;
+						streamingFrameRates.lastBadState = DateTime.Now;
 						return;
 					}
 					
-					if (adi.warning != warning && (adi.warning == StreamingWarning.EncoderBadPerformance || adi.warning == StreamingWarning.EncoderCriticalPerformance || adi.warning == StreamingWarning.StreamingLowBandwidth || adi.warning == StreamingWarning.StreamingCriticalBandwidth))
+					if (streamingFrameRates.warning != warning && (streamingFrameRates.warning == StreamingWarning.EncoderBadPerformance || streamingFrameRates.warning == StreamingWarning.EncoderCriticalPerformance || streamingFrameRates.warning == StreamingWarning.StreamingLowBandwidth || streamingFrameRates.warning == StreamingWarning.StreamingCriticalBandwidth))
 					{
-						adi.warning = warning;
-						adi.lastBadState = DateTime.MinValue;
+						streamingFrameRates.warning = warning;
+						streamingFrameRates.lastBadState = DateTime.MinValue;
 						return;
 					}
 					
-					if (DateTime.Now - adi.lastBadState < badStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastBadState < badStateDelay)
 					{
 						return;
 					}
 				}
 				else
 				{
-					adi.lastBadState = DateTime.MinValue;
+					streamingFrameRates.lastBadState = DateTime.MinValue;
 					
-					if (adi.lastGoodState == DateTime.MinValue)
+					if (streamingFrameRates.lastGoodState == DateTime.MinValue)
 					{
-						adi.lastGoodState = DateTime.Now;
+						streamingFrameRates.lastGoodState = DateTime.Now;
 						return;
 					}
 
-					if (DateTime.Now - adi.lastGoodState < goodStateDelay)
+					if (DateTime.Now - streamingFrameRates.lastGoodState < goodStateDelay)
 					{
 						return;
 					}
 				}
 				
-				adi.warning = warning;
+				streamingFrameRates.warning = warning;
 				
 				bool isFullFrameRate = false;
 				
@@ -545,51 +543,51 @@ namespace GameCapture
 							break;
 					}
 
-					if (aam.Text != text)
-						aam.Text = text;
+					if (labelStreamingProblem.Text != text)
+						labelStreamingProblem.Text = text;
 
 					if (warning == StreamingWarning.EncoderCriticalPerformance || warning == StreamingWarning.StreamingCriticalBandwidth)
 					{
-						if (!adl)
+						if (!streamingWarningLedRed)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
-							adl = true;
+							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_red_on;
+							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_red_off;
+							streamingWarningLedRed = true;
 						}
 					}
 					else if (warning == StreamingWarning.EncoderBadPerformance || warning == StreamingWarning.StreamingLowBandwidth)
 					{
-						if (adl)
+						if (streamingWarningLedRed)
 						{
-							aao.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
-							aao.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
-							adl = false;
+							buttonStreamingWarningLed.ImageChecked = global::GameCapture.Properties.Resources.led_orange_on;
+							buttonStreamingWarningLed.ImageRegular = global::GameCapture.Properties.Resources.led_orange_off;
+							streamingWarningLedRed = false;
 						}
 					}
 					
-					if (!aan.Visible)
+					if (!flowLayoutPanelStreamingWarning.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Text: {0}", text));
-						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", adi.encoderFrameRate.actualFrameRate, adi.encoderFrameRate.expectedFrameRate, adi.streamingFrameRate.actualFrameRate, adi.streamingFrameRate.expectedFrameRate));
+						Game.VideoCaptureApi.TraceLine(TraceLevel.Warning, String.Format("STREAMING_FRAMERATE_WARNING: Encoder: {0}/{1} Streaming: {2}/{3}", streamingFrameRates.encoderFrameRate.actualFrameRate, streamingFrameRates.encoderFrameRate.expectedFrameRate, streamingFrameRates.streamingFrameRate.actualFrameRate, streamingFrameRates.streamingFrameRate.expectedFrameRate));
 
-						aao.EnableBlend = false;
-						aao.Checked = false;
-						aao.EnableBlend = true;
+						buttonStreamingWarningLed.EnableBlend = false;
+						buttonStreamingWarningLed.Checked = false;
+						buttonStreamingWarningLed.EnableBlend = true;
 						
-						adk.Interval = 100;
-						adk.Enabled = true;
+						timerPulsingLed.Interval = 100;
+						timerPulsingLed.Enabled = true;
 						
-						aan.Visible = true;
+						flowLayoutPanelStreamingWarning.Visible = true;
 					}
 				}
 				else
 				{
-					if (aan.Visible)
+					if (flowLayoutPanelStreamingWarning.Visible)
 					{
 						Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "STREAMING_FRAMERATE_WARNING: Everything OK");
 						
-						adk.Enabled = false;
-						aan.Visible = false;
+						timerPulsingLed.Enabled = false;
+						flowLayoutPanelStreamingWarning.Visible = false;
 					}
 				}
 			}

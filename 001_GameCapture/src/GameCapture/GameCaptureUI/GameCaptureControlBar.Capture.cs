@@ -18,29 +18,29 @@ namespace GameCapture.GameCaptureUI
 {
     public partial class GameCaptureControlBar : UserControl, IDrawableControl
     {
-        public PreviewDecoding PreviewDecodingState => aas;
+        public PreviewDecoding PreviewDecodingState => currentPreviewDecoding;
 
-        public int CurrentSpeed => abl;
+        public int CurrentSpeed => currentSpeed;
 
-        public long CurrentPositionMs => abn;
+        public long CurrentPositionMs => currentPositionMs;
 
-        public long MaxPositionMs => abo;
+        public long MaxPositionMs => maxPositionMs;
 
-        public ulong RecordingDurationMs => aaw.ael;
+        public ulong RecordingDurationMs => recordingStatistics.durationMs;
 
         public bool Preview_Mute => Game.Settings.Preview_MuteSound;
         public bool Preview_Disabled => Game.Settings.Preview_DisablePreview;
 
         // Indicates whether Live should be displayed
-        public bool IsLive => abc;
+        public bool IsLive => isLive;
 
-        public bool CanCapture => abd;
+        public bool CanCapture => canCapture;
 
-        public bool CanPlayPause => abe;
+        public bool CanPlayPause => canPlayPause;
 
-        public bool CanMute => abf;
+        public bool CanMute => canMute;
 
-        public bool CanTogglePreview => abh;
+        public bool CanTogglePreview => canTogglePreview;
 
         /// <summary>
         /// Sets up the trackbar at the live edge and creates two 500 ms timers. The status timer
@@ -49,21 +49,21 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitControls_Capture()
         {
-            yx.Maximum = 1;
+            imageTrackBarTimeshift.Maximum = 1;
 
-            yx.Value = yx.Maximum;
-            yx.ProgressValue = yx.Maximum;
+            imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Maximum;
+            imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Maximum;
             imageTrackBarTimeshift_UpdateText();
 
-            abj = new Timer();
-            abj.Tick += statusTimer_Tick;
-            abj.Enabled = false;
-            abj.Interval = 500;
+            statusTimer = new Timer();
+            statusTimer.Tick += statusTimer_Tick;
+            statusTimer.Enabled = false;
+            statusTimer.Interval = 500;
 
-            abk = new Timer();
-            abk.Tick += freeDiskSpaceTimer_Tick;
-            abk.Enabled = true;
-            abk.Interval = 500;
+            freeDiskSpaceTimer = new Timer();
+            freeDiskSpaceTimer.Tick += freeDiskSpaceTimer_Tick;
+            freeDiskSpaceTimer.Enabled = true;
+            freeDiskSpaceTimer.Interval = 500;
 
             UpdateControls_Capture();
         }
@@ -73,24 +73,24 @@ namespace GameCapture.GameCaptureUI
         {
             // Blending is switched off while Enabled changes and back on afterwards, so the button
             // redraws its new state at once rather than fading.
-            yw.EnableBlend = false;
-            yw.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abf = yw.Enabled;
-            yw.EnableBlend = true;
+            buttonMute.EnableBlend = false;
+            buttonMute.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            canMute = buttonMute.Enabled;
+            buttonMute.EnableBlend = true;
             // A disabled mute button forces the sound to muted. Otherwise the saved setting is
             // re-applied. The second argument is true on every call from this refresh.
-            if (yw.Enabled == false)
+            if (buttonMute.Enabled == false)
                 SetMute(true, true);
             else
                 SetMute(Preview_Mute, true);
             
-            aal.EnableBlend = false;
-            aal.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
-            abh = aal.Enabled;
-            aal.EnableBlend = true;
+            buttonTogglePreview.EnableBlend = false;
+            buttonTogglePreview.Enabled = Game.CaptureStateManager.HasState(StateCapture.DeviceInitialized);
+            canTogglePreview = buttonTogglePreview.Enabled;
+            buttonTogglePreview.EnableBlend = true;
             // Without an initialized device the preview is forced off, just as sound is forced
             // muted above.
-            if (aal.Enabled == false)
+            if (buttonTogglePreview.Enabled == false)
                 DisablePreview(true, true);
             else
                 DisablePreview(Preview_Disabled, true);
@@ -129,7 +129,7 @@ namespace GameCapture.GameCaptureUI
 
             // The taskbar overlay is only touched when the recording flag changes, so the icon is
             // not rebuilt on every refresh.
-            if (showCaptureAsChecked != aaz)
+            if (showCaptureAsChecked != taskbarShowsRecording)
             {
                 try
                 {
@@ -158,105 +158,105 @@ namespace GameCapture.GameCaptureUI
                 {
                     Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
                 }
-                aaz = showCaptureAsChecked;
+                taskbarShowsRecording = showCaptureAsChecked;
             }
 
-            abd = canTimeshift;
+            canCapture = canTimeshift;
             // When disk space runs low, capture is blocked only while the view is at the live
             // position. A delayed (timeshifted) view keeps the capture button usable.
-            if (abd && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
+            if (canCapture && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false)
             {
-                // This refreshes abc before it is read, so the check uses the current position.
+                // This refreshes isLive before it is read, so the check uses the current position.
                 UpdateIsLiveProperty();
-                if (abc)
-                    abd = false;
+                if (isLive)
+                    canCapture = false;
             }
-            abe = showPositionAsEnabled;
+            canPlayPause = showPositionAsEnabled;
 
 
-            zd.EnableBlend = false;
-            yz.EnableBlend = false;
-            zc.EnableBlend = false;
-            zb.EnableBlend = false;
-            za.EnableBlend = false;
+            buttonSnapshot.EnableBlend = false;
+            buttonFastRewind.EnableBlend = false;
+            buttonPlayPause.EnableBlend = false;
+            buttonFastForward.EnableBlend = false;
+            buttonLive.EnableBlend = false;
 
-            ze.Enabled = abd;
-            advancedLabel4.Enabled = abd;
-            zd.Enabled = canTimeshift;
-            flag11 = zd.Enabled;
-            yz.Enabled = showPositionAsEnabled;
-            zc.Enabled = abe;
-            zb.Enabled = showPositionAsEnabled;
-            za.Enabled = canTimeshift;
-            yx.Enabled = showPositionAsEnabled;
+            buttonCapture.Enabled = canCapture;
+            advancedLabel4.Enabled = canCapture;
+            buttonSnapshot.Enabled = canTimeshift;
+            canSnapshot = buttonSnapshot.Enabled;
+            buttonFastRewind.Enabled = showPositionAsEnabled;
+            buttonPlayPause.Enabled = canPlayPause;
+            buttonFastForward.Enabled = showPositionAsEnabled;
+            buttonLive.Enabled = canTimeshift;
+            imageTrackBarTimeshift.Enabled = showPositionAsEnabled;
 
-            zd.EnableBlend = true;
-            yz.EnableBlend = true;
-            zc.EnableBlend = true;
-            zb.EnableBlend = true;
-            za.EnableBlend = true;
+            buttonSnapshot.EnableBlend = true;
+            buttonFastRewind.EnableBlend = true;
+            buttonPlayPause.EnableBlend = true;
+            buttonFastForward.EnableBlend = true;
+            buttonLive.EnableBlend = true;
             
             // The timer text is reset only when idle and disk space is sufficient, so the
             // low-space message stays visible.
             if (showTimeAsActive && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
-                zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                displayPanel.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
 
-            yz.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
-            zb.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
+            buttonFastRewind.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastRewind);
+            buttonFastForward.Checked = Game.CaptureStateManager.HasState(StateCapture.TimeshiftFastForward);
             if (Game.CaptureStateManager.HasState(StateCapture.TimeshiftPlaying) || Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying))
             {
-                zc.ImageRegular = Resources.btn_ctrls_pause_active;
-                zc.ImageDisabled = Resources.btn_ctrls_pause_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_pause_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPause"));
+                buttonPlayPause.ImageRegular = Resources.btn_ctrls_pause_active;
+                buttonPlayPause.ImageDisabled = Resources.btn_ctrls_pause_disabled;
+                buttonPlayPause.ImagePushed = Resources.btn_ctrls_pause_mousedown;
+                Game.ToolTips.SetToolTip(buttonPlayPause, Loc.GetString("uiTooltipPlaybackPause"));
             }
             else // stopped or not initial
             {
-                zc.ImageRegular = Resources.btn_ctrls_play_active;
-                zc.ImageDisabled = Resources.btn_ctrls_play_disabled;
-                zc.ImagePushed = Resources.btn_ctrls_play_mousedown;
-                Game.ToolTips.SetToolTip(zc, Loc.GetString("uiTooltipPlaybackPlay"));
+                buttonPlayPause.ImageRegular = Resources.btn_ctrls_play_active;
+                buttonPlayPause.ImageDisabled = Resources.btn_ctrls_play_disabled;
+                buttonPlayPause.ImagePushed = Resources.btn_ctrls_play_mousedown;
+                Game.ToolTips.SetToolTip(buttonPlayPause, Loc.GetString("uiTooltipPlaybackPlay"));
             }
 
             if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
             {
-                zw.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
+                displayPanel.FontLine1 = new Font(GameCaptureGlobals.TIMER_FONT, 24f, FontStyle.Regular, GraphicsUnit.Pixel);
                 if (Game.Appearance != null)
-                    zw.ForeColor = Game.Appearance.Display_TextColor_Active;
+                    displayPanel.ForeColor = Game.Appearance.Display_TextColor_Active;
                 else
-                    zw.ForeColor = Color.FromArgb(142, 142, 147);
+                    displayPanel.ForeColor = Color.FromArgb(142, 142, 147);
                 var low = Loc.GetString("uiCaptureButtonLow");
                 // When disk space recovers, the low-space text is replaced; any other text, such
                 // as a running time, is kept.
-                if (zw.Line1 == low) zw.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
+                if (displayPanel.Line1 == low) displayPanel.Line1 = GameCaptureGlobals.DISPLAY_EMPTY_TIME;
             }
             else
             {
-                zw.FontLine1 = zw.FontLine2;
+                displayPanel.FontLine1 = displayPanel.FontLine2;
                 if (Game.Appearance != null)
-                    zw.ForeColor = Game.Appearance.Display_TextColor_Error;
+                    displayPanel.ForeColor = Game.Appearance.Display_TextColor_Error;
                 else
-                    zw.ForeColor = Color.FromArgb(234, 36, 17);
-                zw.Line1 = Loc.GetString("uiCaptureButtonLow");
+                    displayPanel.ForeColor = Color.FromArgb(234, 36, 17);
+                displayPanel.Line1 = Loc.GetString("uiCaptureButtonLow");
             }
 
             // Outside timeshift the trackbar collapses to a single full position (1 of 1), so it
             // shows the live edge.
             if (!Game.CaptureStateManager.HasState(StateCapture.Timeshifting))
             {
-                yx.Maximum = 1;
-                yx.Value = yx.Maximum;
-                yx.ProgressMaximum = yx.Maximum;
-                yx.ProgressValue = yx.Maximum;
+                imageTrackBarTimeshift.Maximum = 1;
+                imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Maximum;
+                imageTrackBarTimeshift.ProgressMaximum = imageTrackBarTimeshift.Maximum;
+                imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Maximum;
                 imageTrackBarTimeshift_UpdateText();
             }
 
-            if (abj != null)
+            if (statusTimer != null)
             {
                 var enableStatusTimer = Game.CaptureStateManager.HasState(StateCapture.Timeshifting);
                 // The status timer runs only during timeshift. Enabled is assigned only on change,
                 // so the timer is not restarted on every refresh.
-                if (enableStatusTimer != abj.Enabled) abj.Enabled = enableStatusTimer;
+                if (enableStatusTimer != statusTimer.Enabled) statusTimer.Enabled = enableStatusTimer;
             }
 
             // update volume slider
@@ -266,23 +266,23 @@ namespace GameCapture.GameCaptureUI
 
         private void ReleaseControls_Capture()
         {
-            if (abj != null)
+            if (statusTimer != null)
             {
-                abj.Enabled = false;
-                abj.Tick -= statusTimer_Tick;
-                abj.Dispose();
-                abj = null;
+                statusTimer.Enabled = false;
+                statusTimer.Tick -= statusTimer_Tick;
+                statusTimer.Dispose();
+                statusTimer = null;
             }
 
             // Each timer is unhooked before it is disposed, so no tick reaches a released control.
             // Nulling them lets the refresh skip the status timer.
-            if (abk == null)
+            if (freeDiskSpaceTimer == null)
                 return;
 
-            abk.Enabled = false;
-            abk.Tick -= freeDiskSpaceTimer_Tick;
-            abk.Dispose();
-            abk = null;
+            freeDiskSpaceTimer.Enabled = false;
+            freeDiskSpaceTimer.Tick -= freeDiskSpaceTimer_Tick;
+            freeDiskSpaceTimer.Dispose();
+            freeDiskSpaceTimer = null;
         }
 
         private void InitApi_Capture()
@@ -332,11 +332,11 @@ namespace GameCapture.GameCaptureUI
 
                 UpdatePreviewDecoding();
                 // The old overlay timeline is disposed before a new one is created for the
-                // session. A negative aby selects the default timeline.
-                ach.Dispose();
+                // session. A negative selectedSceneIndex selects the default timeline.
+                overlayTimeline.Dispose();
 
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = selectedSceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceOut(Name, "[${CLASS}.${METHOD}]");
@@ -353,8 +353,8 @@ namespace GameCapture.GameCaptureUI
                 // With sound muted the real speed is kept. With sound on, only the direction (1,
                 // -1 or 0) is stored, so a fast forward at speed 40 is stored as 1. A speed of
                 // zero re-applies the mute setting.
-                abl = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
-                if (abl == 0)
+                currentSpeed = Preview_Mute ? speed : speed > 0 ? 1 : speed < 0 ? -1 : 0;
+                if (currentSpeed == 0)
                     SetMute(Preview_Mute, true);
 
                 UpdateControls_Capture();
@@ -367,23 +367,23 @@ namespace GameCapture.GameCaptureUI
             BeginInvoke((MethodInvoker)delegate
             {
                 // This reduces the speed the same way as the speed-changed handler, so both events
-                // keep abl in one range.
-                abl = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
-                if (abl == 0)
+                // keep currentSpeed in one range.
+                currentSpeed = Preview_Mute ? state.playSpeed : state.playSpeed > 0 ? 1 : state.playSpeed < 0 ? -1 : 0;
+                if (currentSpeed == 0)
                     SetMute(Preview_Mute, true);
-                abm = state.position;
-                abn = state.position;
-                abo = state.duration;
+                overlayTimelineOffsetMs = state.position;
+                currentPositionMs = state.position;
+                maxPositionMs = state.duration;
                 // A negative duration would wrap around when cast to ulong, so it is clamped to
                 // zero.
-                yx.ProgressMaximum = abo > 0 ? (ulong)abo : 0;
+                imageTrackBarTimeshift.ProgressMaximum = maxPositionMs > 0 ? (ulong)maxPositionMs : 0;
                 // The slider spans the buffer and its knob follows the played position (not
-                // while it is dragged); aba keeps this from going back as a new delay.
-                aba = true;
-                yx.Maximum = abo > 0 ? (ulong)abo : 1;
-                if (!aar)
-                    yx.Value = abn > 0 ? (ulong)abn : 0;
-                aba = false;
+                // while it is dragged); settingTrackBarFromPlayback keeps this from going back as a new delay.
+                settingTrackBarFromPlayback = true;
+                imageTrackBarTimeshift.Maximum = maxPositionMs > 0 ? (ulong)maxPositionMs : 1;
+                if (!timeshiftTrackBarHeld)
+                    imageTrackBarTimeshift.Value = currentPositionMs > 0 ? (ulong)currentPositionMs : 0;
+                settingTrackBarFromPlayback = false;
 
                 UpdateControls_Capture();
             });
@@ -396,7 +396,7 @@ namespace GameCapture.GameCaptureUI
                 BeginInvoke((MethodInvoker)delegate
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, true);
-                    abl = 1;
+                    currentSpeed = 1;
                     SetLivePosition();
                     UpdateControls_Capture();
 
@@ -409,9 +409,9 @@ namespace GameCapture.GameCaptureUI
 
                     // A flashback (CaptureLastNSeconds) stops once it has started: the recording
                     // holds the buffer from the slider's position to live.
-                    if (flag3)
+                    if (deactivateRecordingAfterStart)
                     {
-                        flag3 = false;
+                        deactivateRecordingAfterStart = false;
                         ToggleRecording();
                     }
                 });
@@ -426,23 +426,23 @@ namespace GameCapture.GameCaptureUI
         {
             // This is reset on the calling thread before any UI work is queued, so a later
             // position update sees no stale position.
-            abm = -1;
+            overlayTimelineOffsetMs = -1;
 
             BeginInvoke((MethodInvoker)delegate
             {
                 if (success)
                 {
                     Game.CaptureStateManager.SetState(StateCapture.Capturing, false);
-                    abl = 0;
+                    currentSpeed = 0;
                     SetLivePosition();
-                    AddLibraryItem(false, abi);
+                    AddLibraryItem(false, recordingIsMasterCopy);
 
                     if (null != Game.UserStatistics)
                     {
                         ApplicationInsightsEgcw.RecordingParameters eventParams = new ApplicationInsightsEgcw.RecordingParameters();
                         GetRecordingEventParams(ref eventParams);
                         // the recording state keeps the size in KB
-                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(aaw.aem / 1024));
+                        Game.UserStatistics.LogRecordingStop(ref eventParams, (int)(recordingStatistics.sizeKB / 1024));
                     }
                 }
 
@@ -457,17 +457,17 @@ namespace GameCapture.GameCaptureUI
                 Game.VideoCaptureApi.TraceInit();
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
 
-                // abc is read here from the worker thread, after the UI-thread update queued above
+                // isLive is read here from the worker thread, after the UI-thread update queued above
                 // may or may not have run.
-                if (abc)
+                if (isLive)
                     SetLivePosition();
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Verbose, "[${CLASS}.${METHOD}]");
-                ach.Dispose();
-                ach = new COverlayTimeline();
-                var isDefaultTimeline = aby < 0;
+                overlayTimeline.Dispose();
+                overlayTimeline = new COverlayTimeline();
+                var isDefaultTimeline = selectedSceneIndex < 0;
                 StoreOverlayTimelineEvent(isDefaultTimeline, true);
-                SelectScene(aby, isDefaultTimeline, false);
+                SelectScene(selectedSceneIndex, isDefaultTimeline, false);
 
                 Game.VideoCaptureApi.TraceTerminate();
             };
@@ -598,11 +598,11 @@ namespace GameCapture.GameCaptureUI
                 {
                     // Without timeshift, play and pause only toggle a flag and the stored speed.
                     // No player call is made.
-                    abl = 10;
+                    currentSpeed = 10;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, true);
                 }
                 else {
-                    abl = 0;
+                    currentSpeed = 0;
                     Game.CaptureStateManager.SetState(StateCapture.NoTimeshiftPlaying, false);
                 }
             }
@@ -618,11 +618,11 @@ namespace GameCapture.GameCaptureUI
             else
             {
                 // we're moving
-                aar = true;
+                timeshiftTrackBarHeld = true;
                 Player_SetSpeed(0);
-                yx.Value -= 1;
+                imageTrackBarTimeshift.Value -= 1;
                 Game.CaptureStateManager.SetState(StateCapture.TimeshiftFastRewind | StateCapture.TimeshiftFastForward | StateCapture.TimeshiftPlaying, false);
-                aar = false;
+                timeshiftTrackBarHeld = false;
             }
 
             UpdatePreviewDecoding();
@@ -647,7 +647,7 @@ namespace GameCapture.GameCaptureUI
             if (e.Button != MouseButtons.Left)
                 return;
 
-            if (abc)
+            if (isLive)
                 return;
 
             if (Game.Settings.Application_EnableTimeshift)
@@ -690,7 +690,7 @@ namespace GameCapture.GameCaptureUI
         {
             // While dragging, sound is muted and the player is given speed -1. On release, the
             // previous speed is restored; sound is unmuted only when the preview is on.
-            aar = true;
+            timeshiftTrackBarHeld = true;
 
             Game.VideoCaptureApi.Preview_MuteSound(true);
             Game.VideoCaptureApi.Player_SetSpeed(-1);
@@ -698,26 +698,26 @@ namespace GameCapture.GameCaptureUI
 
         private void imageTrackBarTimeshift_MouseUp(object sender, MouseEventArgs e)
         {
-            Player_SetSpeed(abl);
+            Player_SetSpeed(currentSpeed);
             if (!Game.Settings.Preview_DisablePreview)
                 Game.VideoCaptureApi.Preview_MuteSound(Game.Settings.Preview_MuteSound);
 
-            aar = false;
+            timeshiftTrackBarHeld = false;
         }
 
         private void imageTrackBarTimeshift_ValueChanged(object sender, EventArgs e)
         {
             imageTrackBarTimeshift_UpdateText();
-            yx.ProgressValue = yx.Value;
-            // While aba is set, the value is being changed by code, so the delay is not sent back
+            imageTrackBarTimeshift.ProgressValue = imageTrackBarTimeshift.Value;
+            // While settingTrackBarFromPlayback is set, the value is being changed by code, so the delay is not sent back
             // to the API and no feedback loop forms.
-            if (aba) return;
+            if (settingTrackBarFromPlayback) return;
             if (!DesignMode)
             {
                 // The trackbar's right end is the live edge, so the delay sent to the API is the
                 // distance from the maximum. For example, with Maximum 60000 and Value 45000 the
                 // delay is 15000 ms.
-                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(yx.Maximum - yx.Value));
+                Game.VideoCaptureApi.Timeshift_SetDelayMsec((long)(imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value));
             }
 
             var needsUpdate = Game.CaptureStateManager.HasState(StateCapture.Timeshifting) && Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace) == false;

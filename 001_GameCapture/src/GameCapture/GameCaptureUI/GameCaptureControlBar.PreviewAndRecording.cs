@@ -29,11 +29,11 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void UpdateIsLiveProperty()
         {
-            bool bIsLive = (this.yx.Maximum == this.yx.Value);
+            bool bIsLive = (this.imageTrackBarTimeshift.Maximum == this.imageTrackBarTimeshift.Value);
             bool bTimeshift = DesignMode ? false : Game.Settings.Application_EnableTimeshift;
             if (!bTimeshift)
                 bIsLive = Game.CaptureStateManager.HasState(StateCapture.NoTimeshiftPlaying);
-            abc = bIsLive;
+            isLive = bIsLive;
         }
 #endregion Properties
 
@@ -49,31 +49,31 @@ namespace GameCapture.GameCaptureUI
             UpdateIsLiveProperty();
             // While capturing, the text shows the current position of the capture.
             // While timeshifting away from the end, the text shows the time left to the live position.
-            this.za.Enabled = Game.Settings.Application_EnableTimeshift;
+            this.buttonLive.Enabled = Game.Settings.Application_EnableTimeshift;
             // With timeshift on, a buffer of Maximum <= 1 is not treated as live, so the live
             // button stays unchecked until the buffer has content.
-            if(!bTimeshift) this.za.Checked = abc; else this.za.Checked = ( abc && ( yx.Maximum > 1 ) );
+            if(!bTimeshift) this.buttonLive.Checked = isLive; else this.buttonLive.Checked = ( isLive && ( imageTrackBarTimeshift.Maximum > 1 ) );
 
-            if ( ( ! abc || abl == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
+            if ( ( ! isLive || currentSpeed == 0 ) && Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) ) {
                 if ( Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                     //Left: displays a time different from 00:00:00 depending on where the capture is in time
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Value + 500 ) / 1000 ) );
+                    TimeSpan shownTime = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
                     // Adding 500 rounds to the nearest second. 1499 ms gives 1 s and 1500 ms gives
                     // 2 s.
-                    if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55003), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                    if ( shownTime.TotalSeconds > 0 )
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55003), shownTime.Hours, shownTime.Minutes, shownTime.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBarTimeshift.Text = "";
                 } else {
                     //Right: displays the remaining time left on capture at the value where the button is positioned
-                    TimeSpan xv1 = new TimeSpan( 0, 0, 0, (int) ( ( yx.Maximum - yx.Value + 500 ) / 1000 ) );
-                    if ( xv1.TotalSeconds > 0 )
-                        yx.Text = String.Format(LocalizationInvariant.csi(55030), xv1.Hours, xv1.Minutes, xv1.Seconds);
+                    TimeSpan shownTime = new TimeSpan( 0, 0, 0, (int) ( ( imageTrackBarTimeshift.Maximum - imageTrackBarTimeshift.Value + 500 ) / 1000 ) );
+                    if ( shownTime.TotalSeconds > 0 )
+                        imageTrackBarTimeshift.Text = String.Format(LocalizationInvariant.csi(55030), shownTime.Hours, shownTime.Minutes, shownTime.Seconds);
                     else
-                        yx.Text = "";
+                        imageTrackBarTimeshift.Text = "";
                 }
             } else {
-                yx.Text = "";
+                imageTrackBarTimeshift.Text = "";
             }
         }
 
@@ -107,7 +107,7 @@ namespace GameCapture.GameCaptureUI
             switch (keyData)
             {
                 case Keys.Space:
-                    if (this.zc.Enabled)
+                    if (this.buttonPlayPause.Enabled)
                     {
                         this.buttonPlayPause_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -115,7 +115,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Left | Keys.Alt:
-                    if (this.yz.Enabled)
+                    if (this.buttonFastRewind.Enabled)
                     {
                         this.buttonFastRewind_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -136,7 +136,7 @@ namespace GameCapture.GameCaptureUI
                     // only when no recording hotkey is configured
                     if (Game.Settings.Hotkey_ToggleRecording == Keys.None)
                     {
-                        if (this.ze.Enabled)
+                        if (this.buttonCapture.Enabled)
                         {
                             this.buttonCapture_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                             handled = true;
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.M | Keys.Control:
-                    if (this.yw.Enabled)
+                    if (this.buttonMute.Enabled)
                     {
                         this.buttonMute_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -153,7 +153,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.P | Keys.Control:
-                    if (this.aal.Enabled)
+                    if (this.buttonTogglePreview.Enabled)
                     {
                         this.buttonTogglePreview_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -161,7 +161,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Home:
-                    if (yx != null) yx.Value = yx.Minimum;
+                    if (imageTrackBarTimeshift != null) imageTrackBarTimeshift.Value = imageTrackBarTimeshift.Minimum;
                     break;
 
                 case Keys.End:
@@ -185,7 +185,7 @@ namespace GameCapture.GameCaptureUI
                     break;
 
                 case Keys.Right | Keys.Alt:
-                    if (this.zb.Enabled)
+                    if (this.buttonFastForward.Enabled)
                     {
                         this.buttonFastForward_Click(this, new MouseEventArgs(MouseButtons.Left, 0, 0, 0, 0));
                         handled = true;
@@ -201,23 +201,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         public void Jump(long stepMs)
         {
-            if (yx == null) return;
+            if (imageTrackBarTimeshift == null) return;
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Timeshifting ) )
                 return;
-            long nTimeshiftPosition = (long)yx.Value + stepMs;
+            long nTimeshiftPosition = (long)imageTrackBarTimeshift.Value + stepMs;
             // to allow fast forwarding back to live position
-            if ((stepMs < 0) && (nTimeshiftPosition > (long)yx.Maximum - 3000))
-                nTimeshiftPosition = (long)yx.Maximum - 3000;
+            if ((stepMs < 0) && (nTimeshiftPosition > (long)imageTrackBarTimeshift.Maximum - 3000))
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Maximum - 3000;
             // The clamp to Minimum and Maximum comes after the 3 s rule, so a buffer shorter than
             // 3 s still ends up at Minimum.
-            if ( nTimeshiftPosition < (long)yx.Minimum )
-                nTimeshiftPosition = (long)yx.Minimum;
-            if ( nTimeshiftPosition > (long)yx.Maximum )
-                nTimeshiftPosition = (long)yx.Maximum;
+            if ( nTimeshiftPosition < (long)imageTrackBarTimeshift.Minimum )
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Minimum;
+            if ( nTimeshiftPosition > (long)imageTrackBarTimeshift.Maximum )
+                nTimeshiftPosition = (long)imageTrackBarTimeshift.Maximum;
             // Assigning an unchanged value would only raise a redundant slider update.
-            if ( nTimeshiftPosition == (long)yx.Value )
+            if ( nTimeshiftPosition == (long)imageTrackBarTimeshift.Value )
                 return; // already at a limit
-            yx.Value = (ulong) nTimeshiftPosition;
+            imageTrackBarTimeshift.Value = (ulong) nTimeshiftPosition;
         }
 #endregion Internal Methods
 
@@ -242,16 +242,16 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// The engine is only called when the mode changes or force is set. aas is updated after
+        /// The engine is only called when the mode changes or force is set. currentPreviewDecoding is updated after
         /// the call, so it always records the last mode sent.
         /// </summary>
         private void EnablePreviewDecoding(PreviewDecoding previewDecoding, bool force = false)
         {
-            if ((aas != previewDecoding) || force)
+            if ((currentPreviewDecoding != previewDecoding) || force)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55077) + previewDecoding + LocalizationInvariant.csi(40121));
                 Game.VideoCaptureApi.Preview_EnableDecoding(previewDecoding != PreviewDecoding.Off);
-                aas = previewDecoding;
+                currentPreviewDecoding = previewDecoding;
             }
         }
 
@@ -299,22 +299,22 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Each call bumps aau. A worker that sees the counter rise within its 500 ms wait exits
+        /// Each call bumps previewWindowUpdateRequests. A worker that sees the counter rise within its 500 ms wait exits
         /// without refreshing, so a burst of calls ends in a single refresh.
         /// </summary>
         private void UpdatePreviewWindow2()
         {
-            aau++;
+            previewWindowUpdateRequests++;
             BackgroundWorker worker = new BackgroundWorker();
             worker.DoWork += (object sender, DoWorkEventArgs e) => {
                 // The counter is read when the worker starts running, not when
                 // UpdatePreviewWindow2 is called.
-                int ctr = aau;
+                int ctr = previewWindowUpdateRequests;
                 DateTime until = DateTime.Now;
                 until = until.AddMilliseconds(500);
                 while (DateTime.Now < until) {
                     Thread.Sleep(50);
-                    if (ctr < aau) {
+                    if (ctr < previewWindowUpdateRequests) {
                         Game.VideoCaptureApi.TraceInit();
                         Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(49228));
                         Game.VideoCaptureApi.TraceTerminate();
@@ -340,14 +340,14 @@ namespace GameCapture.GameCaptureUI
 
             PreviewDecoding previewDecoding =
                 !bSidebarActive || bDisablePreview ? PreviewDecoding.Off
-                   : abc ? PreviewDecoding.EnabledForLivePreview
+                   : isLive ? PreviewDecoding.EnabledForLivePreview
                    : PreviewDecoding.EnabledForTimeshift;
 
             // Returning here also leaves the mute state untouched when the mode is unchanged.
-            if ( aas == previewDecoding )
+            if ( currentPreviewDecoding == previewDecoding )
                 return;
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + abl + LocalizationInvariant.csi(55163) + abc.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55122) + currentSpeed + LocalizationInvariant.csi(55163) + isLive.ToString() + LocalizationInvariant.csi(55149) + bSidebarActive.ToString() + LocalizationInvariant.csi(55198) + bDisablePreview.ToString() + LocalizationInvariant.csi(55216) + previewDecoding);
             EnablePreviewDecoding(previewDecoding, false);
 
             // Disabling preview always mutes. Re-enabling restores the user's mute setting.
@@ -364,19 +364,19 @@ namespace GameCapture.GameCaptureUI
         }
 
         /// <summary>
-        /// Does nothing unless abl is 0. Before Windows 8 the timeshift delay is set to abo - abn
+        /// Does nothing unless currentSpeed is 0. Before Windows 8 the timeshift delay is set to maxPositionMs - currentPositionMs
         /// plus 200 ms, e.g. 5000 - 2000 gives 3200.
         /// </summary>
         public void ResetVideoWindowIfPaused()
         {
-            if (abl != 0)
+            if (currentSpeed != 0)
             {
                 return;
             }
             if (!SystemInfo.IsWindows8OrHigher())
             {
-                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + abn + LocalizationInvariant.csi(55295));
-                long nDeltaMsec = abo - abn;
+                Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(55215) + currentPositionMs + LocalizationInvariant.csi(55295));
+                long nDeltaMsec = maxPositionMs - currentPositionMs;
                 Game.VideoCaptureApi.Timeshift_SetDelayMsec(nDeltaMsec + 200);
             }
             // Posted with BeginInvoke so the refresh runs on the control's thread after the
@@ -391,32 +391,32 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Base fields are filled through a copy typed as the base class. masterCopy is then set
-        /// separately, from abi and the stream-command setting.
+        /// separately, from recordingIsMasterCopy and the stream-command setting.
         /// </summary>
         private void GetRecordingEventParams(ref ApplicationInsightsEgcw.RecordingParameters eventParams)
         {
             ApplicationInsightsEgcw.BaseParameters baseEventParams = eventParams;
-            bool masterCopy = false;
+            bool forStreaming = false;
 
-            GetCustomEventParams(ref baseEventParams, masterCopy);
-            eventParams.flashbackSec = aav;
+            GetCustomEventParams(ref baseEventParams, forStreaming);
+            eventParams.flashbackSec = flashbackSeconds;
 
-            eventParams.masterCopy = abi && Game.Settings.Application_EnableStreamCommand;
+            eventParams.masterCopy = recordingIsMasterCopy && Game.Settings.Application_EnableStreamCommand;
         }
 
         /// <summary>
-        /// aav holds whole seconds behind live, truncated: 45900 ms gives 45. aaw.ael keeps the
+        /// flashbackSeconds holds whole seconds behind live, truncated: 45900 ms gives 45. recordingStatistics.durationMs keeps the
         /// full 45900 ms. Both are 0 or untouched without timeshift.
         /// </summary>
         private void SetFlashbackTime()
         {
             int flashbackSecInt = Game.Settings.Application_EnableTimeshift ?
-                Convert.ToInt32( (this.yx.Maximum - this.yx.Value) / 1000) : 0;
+                Convert.ToInt32( (this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value) / 1000) : 0;
             if ( Game.Settings.Application_EnableTimeshift ) {
-                ulong nTimeshift = this.yx.Maximum - this.yx.Value;
-                aaw.ael = nTimeshift;
+                ulong nTimeshift = this.imageTrackBarTimeshift.Maximum - this.imageTrackBarTimeshift.Value;
+                recordingStatistics.durationMs = nTimeshift;
             }
-            aav = flashbackSecInt;
+            flashbackSeconds = flashbackSecInt;
         }
 #endregion Private methods
 
@@ -432,7 +432,7 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceIn(this.Name, LocalizationInvariant.csi(55291));
             if ( !Game.CaptureStateManager.HasState( StateCapture.Capturing ) )
             {
-                flag3 = deactivateAfterStart;
+                deactivateRecordingAfterStart = deactivateAfterStart;
                 if (Game.UiManager.SidebarCapture != null)
                 {
                     if (Game.UiManager.SidebarCapture.TextBoxTagsGame != null && Game.UiManager.SidebarCapture.TextBoxTagsTitle != null)
@@ -458,13 +458,13 @@ namespace GameCapture.GameCaptureUI
 
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53426));
 
-                if (this.ze != null)
+                if (this.buttonCapture != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
-                    this.ze.LoadingIconEnabled = true;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(53410)));
+                    this.buttonCapture.ImageRegular = GameCapture.Properties.Resources.btn_recording_active;
+                    this.buttonCapture.ImagePushed = GameCapture.Properties.Resources.btn_recording_mousedown;
+                    this.buttonCapture.ImageDisabled = GameCapture.Properties.Resources.btn_recording_disabled;
+                    this.buttonCapture.LoadingIconEnabled = true;
+                    Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(LocalizationInvariant.csi(53410)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -495,12 +495,12 @@ namespace GameCapture.GameCaptureUI
                     Game.DumpException(ex, false, true);
                 }
 
-                // Clearing abb re-arms the low-disk check in RecordingStateUpdate. The counters
+                // Clearing lowDiskSpaceStopped re-arms the low-disk check in RecordingStateUpdate. The counters
                 // restart for the new file.
-                abb = false;
-                aaw.ael = 0;
-                aaw.aem = 0;
-                aaw.aen = DateTime.Now;
+                lowDiskSpaceStopped = false;
+                recordingStatistics.durationMs = 0;
+                recordingStatistics.sizeKB = 0;
+                recordingStatistics.recordingStarted = DateTime.Now;
 
                 // Without timeshift, forced segmentation passes the timeshift settings so the
                 // file is still split.
@@ -517,13 +517,13 @@ namespace GameCapture.GameCaptureUI
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, LocalizationInvariant.csi(53514));
 
-                if (this.ze != null)
+                if (this.buttonCapture != null)
                 {
-                    this.ze.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
-                    this.ze.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
-                    this.ze.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
-                    this.ze.LoadingIconEnabled = false;
-                    Game.ToolTips.SetToolTip(this.ze, Loc.GetString(LocalizationInvariant.csi(44957)));
+                    this.buttonCapture.ImageRegular = GameCapture.Properties.Resources.btn_record_active;
+                    this.buttonCapture.ImagePushed = GameCapture.Properties.Resources.btn_record_mousedown;
+                    this.buttonCapture.ImageDisabled = GameCapture.Properties.Resources.btn_record_disabled;
+                    this.buttonCapture.LoadingIconEnabled = false;
+                    Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(LocalizationInvariant.csi(44957)));
 
                     if (Game.UiManager.VideoWindowCapture != null)
                     {
@@ -532,17 +532,17 @@ namespace GameCapture.GameCaptureUI
                 }
                 try
                 {
-                    // Overlay event times are shifted by -abm and saved next to the recording
+                    // Overlay event times are shifted by -overlayTimelineOffsetMs and saved next to the recording
                     // before capture stops. A failure here is logged and the stop still happens.
-                    this.ach.UpdateTimestamps(-this.abm);
-                    this.ach.RemoveEventsNotNeeded();
+                    this.overlayTimeline.UpdateTimestamps(-this.overlayTimelineOffsetMs);
+                    this.overlayTimeline.RemoveEventsNotNeeded();
                     String pathOverlayEvents = Game.Settings.GetRecordingFilePath(false);
 
                     if (!String.IsNullOrEmpty(pathOverlayEvents))
                     {
                         pathOverlayEvents = System.IO.Path.GetDirectoryName(pathOverlayEvents);
                         pathOverlayEvents = System.IO.Path.Combine(pathOverlayEvents, SwigVideoCaptureApi.EGC_OVL_OVERLAY_EVENTS_FILE);
-                        ach.SaveToDisk(pathOverlayEvents);
+                        overlayTimeline.SaveToDisk(pathOverlayEvents);
                     }
                 }
                 catch (Exception ex)
@@ -562,7 +562,7 @@ namespace GameCapture.GameCaptureUI
         {
             if ( ! Game.CaptureStateManager.HasState( StateCapture.Capturing ) ) {
                 if ( Game.Settings.Application_EnableTimeshift ) {
-                    this.yx.Value =(ulong) Math.Max(0, (int) this.yx.Maximum - (int) nSeconds * 1000);
+                    this.imageTrackBarTimeshift.Value =(ulong) Math.Max(0, (int) this.imageTrackBarTimeshift.Maximum - (int) nSeconds * 1000);
                     ToggleRecording(true);
                 }
             }
@@ -594,7 +594,7 @@ namespace GameCapture.GameCaptureUI
 
         /// <summary>
         /// Ignored when no capture, timeshift or stream recording is active, and after a low-disk
-        /// stop until the next recording start resets abb.
+        /// stop until the next recording start resets lowDiskSpaceStopped.
         /// </summary>
         void
         RecordingStateUpdate(
@@ -605,19 +605,19 @@ namespace GameCapture.GameCaptureUI
               && !Game.CaptureStateManager.HasState( StateCapture.Timeshifting )
               && !Game.CaptureStateManager.HasState( StateCapture.StreamingRecording ) )
                 return;
-            // abb stops the warning and toggle from repeating on every update once the disk is
+            // lowDiskSpaceStopped stops the warning and toggle from repeating on every update once the disk is
             // low.
-            if (abb)
+            if (lowDiskSpaceStopped)
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                aaw.ael = inRecordingState.ael;
-                aaw.aem = (long)inRecordingState.aem;
+                recordingStatistics.durationMs = inRecordingState.ael;
+                recordingStatistics.sizeKB = (long)inRecordingState.aem;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                aax.ael = inRecordingState.ael;
-                aax.aem = (long)inRecordingState.aem;
+                streamCopyStatistics.durationMs = inRecordingState.ael;
+                streamCopyStatistics.sizeKB = (long)inRecordingState.aem;
             }
 
             if (!streamRecording)
@@ -628,7 +628,7 @@ namespace GameCapture.GameCaptureUI
                 string strSize = FormatSize(inRecordingState.aem);
                 if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
-                    this.zw.Line1 = strFile;
+                    this.displayPanel.Line1 = strFile;
                 }
             }
             UpdateFreeDiskSpace();
@@ -651,7 +651,7 @@ namespace GameCapture.GameCaptureUI
                 // stream-recording state.
                 if (nDiskSpaceKb <= Game.Settings.Capture_MinFreeHardDiskSpaceKB)
                 {
-                    abb = true;
+                    lowDiskSpaceStopped = true;
 
                     if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                     {
@@ -673,7 +673,7 @@ namespace GameCapture.GameCaptureUI
 
             if (!Game.Settings.Application_EnableTimeshift)
             {
-                if (acc)
+                if (timelineEventPending)
                 {
                     if(storeTimeLineDelegate!=null)
                         storeTimeLineDelegate();
@@ -718,9 +718,9 @@ namespace GameCapture.GameCaptureUI
             // Update the remaining free space left label in the footer with the new number
             string strSize = FormatSize(nDiskSpaceKb);
             if (strSize.Length > 0)
-                this.zw.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
+                this.displayPanel.Line2 = String.Format(Loc.GetString(LocalizationInvariant.csi(53623)), strSize, GetDiskName(ref driveInfo));
             else
-                this.zw.Line2 = "";
+                this.displayPanel.Line2 = "";
 
             // Track whether there is still enough free disk space
             bool bSufficient = true;

@@ -15,69 +15,69 @@ namespace GameCapture.GameCaptureUI
 	/// </summary>
 	public partial class GameCaptureControlBar : UserControl, GameCapture.Controls.IDrawableControl
 	{
-		private TableLayoutPanel yu;
-		private TableLayoutPanel yv;
-		private ImageButton yw;
-		private ImageTrackBar yx;
+		private TableLayoutPanel tableLayoutPanelBottom;
+		private TableLayoutPanel tableLayoutPanelPlayback;
+		private ImageButton buttonMute;
+		private ImageTrackBar imageTrackBarTimeshift;
 		private TableLayoutPanel tableLayoutPanel3;
-		private ImageButton yz;
-		private ImageButton za;
-		private ImageButton zb;
-		private ImageButton zc;
-		private ImageButton zd;
-		private ImageButton ze;
-		private ImageButton zf;
-		private ImageProgressBar zg;
+		private ImageButton buttonFastRewind;
+		private ImageButton buttonLive;
+		private ImageButton buttonFastForward;
+		private ImageButton buttonPlayPause;
+		private ImageButton buttonSnapshot;
+		private ImageButton buttonCapture;
+		private ImageButton buttonStreamingToggle;
+		private ImageProgressBar progressBarStreaming;
 		private PictureBox pictureBoxStreamingLogo;
-		private AdvancedPanel zi;
-		private AdvancedLabel zj;
-		private TableLayoutPanel zk;
-		private TableLayoutPanel zl;
+		private AdvancedPanel panelStreamingStatus;
+		private AdvancedLabel labelStreamingViewers;
+		private TableLayoutPanel tableLayoutPanelDisplay;
+		private TableLayoutPanel tableLayoutPanelScenes;
 		private AdvancedTableLayoutPanel advancedTableLayoutPanel1;
-		private ScrollablePanel zn;
+		private ScrollablePanel scrollablePanelScenes;
 		private TableLayoutPanel tableLayoutPanel6;
-		private ImageButton zp;
-		private ImageButton zq;
-		private TableLayoutPanel zr;
-		private TableLayoutPanel zs;
+		private ImageButton buttonAddOverlayToScene;
+		private ImageButton buttonEditOverlaySet;
+		private TableLayoutPanel tableLayoutPanelCommentary;
+		private TableLayoutPanel tableLayoutPanelStreaming;
 		private AdvancedPanel advancedPanel2;
 		private ImageButton buttonTitleBarCollapse;
-		private ImageButton zv;
-		private GameCapture.Controls.DisplayPanel zw;
-		private AdvancedPanel zx;
-		private AdvancedPanel zy;
+		private ImageButton buttonDubbingOnOff;
+		private GameCapture.Controls.DisplayPanel displayPanel;
+		private AdvancedPanel panelDisplaySpacerLeft;
+		private AdvancedPanel panelDisplaySpacerRight;
 		private AdvancedFlowLayoutPanel advancedFlowLayoutPanel1;
-		private AdvancedLabel aaa;
+		private AdvancedLabel labelStreamingFormat;
 		private AdvancedLabel advancedLabel3;
 		private AdvancedLabel advancedLabel4;
 		private AdvancedLabel advancedLabel5;
 		private AdvancedLabel advancedLabel6;
 		private TableLayoutPanel tableLayoutPanel9;
-		private AdvancedPanel aag;
-		private AdvancedPanel aah;
+		private AdvancedPanel panelScenesSpacerLeft;
+		private AdvancedPanel panelScenesSpacerRight;
 		private AdvancedPanel advancedPanel7;
 		private TableLayoutPanel tableLayoutPanelLogoBox;
-		private AdvancedLabel aak;
-		private ImageButton aal;
-		private AdvancedLabel aam;
-		private AdvancedFlowLayoutPanel aan;
-		private ImageButton aao;
+		private AdvancedLabel labelEditMode;
+		private ImageButton buttonTogglePreview;
+		private AdvancedLabel labelStreamingProblem;
+		private AdvancedFlowLayoutPanel flowLayoutPanelStreamingWarning;
+		private ImageButton buttonStreamingWarningLed;
 		private AdvancedPanel advancedPanel8;
-		private Obvoto.BaseClasses.UI.AdvancedButton aaq;
+		private Obvoto.BaseClasses.UI.AdvancedButton buttonNewScenes;
 
-		private EGCPoint acj;
-		private EGCSize ack;
+		private EGCPoint webcamOverlayLocation;
+		private EGCSize webcamOverlaySize;
 
-		private static List<string> aco;
-		private static List<string> acp;
-		private static List<string> acq;
-		private static List<string> acr;
+		private static List<string> imageFileExtensions;
+		private static List<string> webFileExtensions;
+		private static List<string> textFileExtensions;
+		private static List<string> videoFileExtensions;
 		private static string staticText1;
-		private static string acx;
-		private static string acy;
-		private static string acz;
+		private static string webcamOverlayName;
+		private static string gameCaptureOverlayName;
+		private static string gameVideoWebcamOverlayName;
 		private static uint staticUInt;
-		private static int adf;
+		private static int streamingStatisticsIntervalMs;
 
 		public bool Collapsed
 		{
@@ -96,12 +96,12 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				this.collapsed = value;
-				if (this.zl != null && this.advancedTableLayoutPanel1 != null)
+				if (this.tableLayoutPanelScenes != null && this.advancedTableLayoutPanel1 != null)
 				{
-					// The row holding zl is searched for rather than fixed, so a
+					// The row holding tableLayoutPanelScenes is searched for rather than fixed, so a
 					// change to the designer layout does not break collapsing. A row outside
 					// RowStyles is left alone.
-					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.zl);
+					int row = ((TableLayoutPanel)this.advancedTableLayoutPanel1).GetRow(this.tableLayoutPanelScenes);
 					if (row >= 0 && row < ((TableLayoutPanel)this.advancedTableLayoutPanel1).RowStyles.Count)
 					{
 						// Collapsing gives the row an absolute height of 0. Expanding gives it 100
@@ -120,12 +120,12 @@ namespace GameCapture.GameCaptureUI
 				}
 				// Called from the constructor path before InitializeComponent may have run, so the
 				// controls may not exist yet; the collapsed flag is still stored.
-				if (this.zq == null)
+				if (this.buttonEditOverlaySet == null)
 				{
 					return;
 				}
-				this.zq.Visible = !this.collapsed;
-				this.aak.Visible = !this.collapsed;
+				this.buttonEditOverlaySet.Visible = !this.collapsed;
+				this.labelEditMode.Visible = !this.collapsed;
 			}
 		}
 
@@ -138,9 +138,9 @@ namespace GameCapture.GameCaptureUI
 			get
 			{
 				int num = -1;
-				if (this.tableLayoutPanel9 != null && this.yu != null)
+				if (this.tableLayoutPanel9 != null && this.tableLayoutPanelBottom != null)
 				{
-					num = this.tableLayoutPanel9.Height + this.yu.Height;
+					num = this.tableLayoutPanel9.Height + this.tableLayoutPanelBottom.Height;
 				}
 				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44409) + num);
 				return num;
@@ -160,9 +160,9 @@ namespace GameCapture.GameCaptureUI
 				if (Game.Settings.Application_ControlBarCollpased || !Game.Settings.Application_EnableStreamCommand)
 				{
 					num = 0;
-					if (this.tableLayoutPanel9 != null && this.yu != null)
+					if (this.tableLayoutPanel9 != null && this.tableLayoutPanelBottom != null)
 					{
-						num = this.tableLayoutPanel9.Height + this.yu.Height;
+						num = this.tableLayoutPanel9.Height + this.tableLayoutPanelBottom.Height;
 					}
 				}
 				Log.Instance.TraceLine(TraceLevel.Info, gi.csi(44419) + num);
@@ -197,92 +197,92 @@ namespace GameCapture.GameCaptureUI
 		}
 
 		private int fixedHeight = 0;
-		private bool yq = false;
+		private bool displayWidthLimited = false;
 		private bool collapsed = false;
 		private GameCaptureFormMain mainForm = null;
 		/// <summary> 
 		/// Required designer variable.
 		/// </summary>
-		private System.ComponentModel.IContainer yt = null;
+		private System.ComponentModel.IContainer components = null;
 
-		private bool aar = false;
-		private PreviewDecoding aas = PreviewDecoding.Uninitialized;
-		private bool flag3 = false;
-		private int aau = 0;
-		private int aav = 0;
-		private av aaw = new av();
-		private av aax = new av();
+		private bool timeshiftTrackBarHeld = false;
+		private PreviewDecoding currentPreviewDecoding = PreviewDecoding.Uninitialized;
+		private bool deactivateRecordingAfterStart = false;
+		private int previewWindowUpdateRequests = 0;
+		private int flashbackSeconds = 0;
+		private RecordingStatistics recordingStatistics = new RecordingStatistics();
+		private RecordingStatistics streamCopyStatistics = new RecordingStatistics();
 		private bool closeRequested = false;
-		private bool aaz = false;
-		private bool aba = false;
-		private bool abb = false;
-		private bool abc = false;
-		private bool abd = false;
-		private bool abe = false;
-		private bool abf = false;
-		private bool flag11 = false;
-		private bool abh = false;
-		private bool abi = false;
-		private System.Windows.Forms.Timer abj = null;
-		private System.Windows.Forms.Timer abk = null;
-		private int abl = 10;
-		private long abm = -1;
-		private long abn = 0;
-		private long abo = 0;
-		private bool abp = false;
+		private bool taskbarShowsRecording = false;
+		private bool settingTrackBarFromPlayback = false;
+		private bool lowDiskSpaceStopped = false;
+		private bool isLive = false;
+		private bool canCapture = false;
+		private bool canPlayPause = false;
+		private bool canMute = false;
+		private bool canSnapshot = false;
+		private bool canTogglePreview = false;
+		private bool recordingIsMasterCopy = false;
+		private System.Windows.Forms.Timer statusTimer = null;
+		private System.Windows.Forms.Timer freeDiskSpaceTimer = null;
+		private int currentSpeed = 10;
+		private long overlayTimelineOffsetMs = -1;
+		private long currentPositionMs = 0;
+		private long maxPositionMs = 0;
+		private bool initializingCommentaryControls = false;
 		public bool ONEWEBCAMONLY = true;
-		private bool abq = false;
+		private bool overlayEditModeActive = false;
 
 		protected OverlayWindowDelegate overlayWindowsCreated = null;
 		protected VoidDelegate storeTimeLineDelegate = null;
 
-		private bool abr = true;
-		private bool abs = true;
-		private int abt = -1;
+		private bool streamCommandUIShown = true;
+		private bool overlayEditingAllowed = true;
+		private int savedSelectedScene = -1;
 
-		private VideoCapture_Format abu = new VideoCapture_Format();
-		private List<OverlayPresenter> abv = new List<OverlayPresenter>();
-		private List<GameCapture.Controls.WPF.OverlayWindow> abw = new List<GameCapture.Controls.WPF.OverlayWindow>();
-		private List<BrowserOverlaySourceInfo> abx = new List<BrowserOverlaySourceInfo>();
+		private VideoCapture_Format outputFormat = new VideoCapture_Format();
+		private List<OverlayPresenter> webcamPresenters = new List<OverlayPresenter>();
+		private List<GameCapture.Controls.WPF.OverlayWindow> overlayWindows = new List<GameCapture.Controls.WPF.OverlayWindow>();
+		private List<BrowserOverlaySourceInfo> browserOverlaySourceInfos = new List<BrowserOverlaySourceInfo>();
 
-		private int aby = -1;
+		private int selectedSceneIndex = -1;
 
-		private bool abz = false;
-		private bool aca = false;
-		private bool acb = false;
-		private bool acc = false;
-		private bool acd = false;
-		private COverlaySet ace = null;
+		private bool previewStarted = false;
+		private bool initialSceneLoaded = false;
+		private bool selectingScene = false;
+		private bool timelineEventPending = false;
+		private bool revertingSceneSelection = false;
+		private COverlaySet currentOverlaySet = null;
 
-		private object acf = new object();
-		private object syncRoot2 = new object();
+		private object overlaySetLock = new object();
+		private object sceneLoadLock = new object();
 
-		private COverlayTimeline ach = null;
-		private GameCapture.Controls.WPF.OverlayWindow aci = null;
-		private double acl = -1;
-		private COverlaySet acm = null;
-		private double acn = -1;
+		private COverlayTimeline overlayTimeline = null;
+		private GameCapture.Controls.WPF.OverlayWindow webcamOverlayWindow = null;
+		private double webcamOverlayAspectRatio = -1;
+		private COverlaySet undoOverlaySet = null;
+		private double lastRequestedAspectRatio = -1;
 
 		public GameCapture_Cropping lastCropping = GameCapture_Cropping.None;
 
-		private List<ToolStripMenuItem> acs = new List<ToolStripMenuItem>();
-		private List<ToolStripMenuItem> act = new List<ToolStripMenuItem>();
-		private bool acu = false;
-		private COverlay acv = null;
-		private uint adb = staticUInt;
-		private uint adc = staticUInt;
-		private uint uintValue3 = staticUInt;
-		private System.Windows.Forms.Timer adg = null;
-		private System.ComponentModel.BackgroundWorker adh = null;
-		private StreamingFrameRates adi = new StreamingFrameRates();
+		private List<ToolStripMenuItem> pasteSceneMenuItems = new List<ToolStripMenuItem>();
+		private List<ToolStripMenuItem> pasteOverlayMenuItems = new List<ToolStripMenuItem>();
+		private bool sceneCopied = false;
+		private COverlay copiedOverlay = null;
+		private uint gameCaptureOverlayId = staticUInt;
+		private uint gameVideoWebcamOverlayId = staticUInt;
+		private uint webcamOverlayId = staticUInt;
+		private System.Windows.Forms.Timer timerStreamingStatistics = null;
+		private System.ComponentModel.BackgroundWorker backgroundWorkerStreamingTransition = null;
+		private StreamingFrameRates streamingFrameRates = new StreamingFrameRates();
 		private GameCapture.Controls.WPF.PopoverWindow popoverStreamingWarning = null;
-		private System.Windows.Forms.Timer adk = null;
-		private bool adl = true;
-		private int adm = -1;
-		private long adn = 0;
-		private int ado = 0;
-		private string adp = "";
-		private string adq = "";
+		private System.Windows.Forms.Timer timerPulsingLed = null;
+		private bool streamingWarningLedRed = true;
+		private int maxConcurrentViewers = -1;
+		private long concurrentViewersSum = 0;
+		private int concurrentViewersSamples = 0;
+		private string shareContentUrl = "";
+		private string shareVideoId = "";
 		private string m_presetOverlayCaption = "";
 		private bool m_allowOverlayPositioning = false;
 
@@ -293,7 +293,7 @@ namespace GameCapture.GameCaptureUI
 		//-------------------------------------------------------------------------------------
 		public GameCaptureControlBar()
 		{
-			// Without the global context the control stays empty, with no yt and no event
+			// Without the global context the control stays empty, with no components and no event
 			// hooks. This is what happens in the designer.
 			if (Game.VideoCaptureApi == null) { return; }
 			Game.VideoCaptureApi.TraceIn(gi.csi(44450), gi.csi(44450));
@@ -307,41 +307,41 @@ namespace GameCapture.GameCaptureUI
 			{
 				this.BackColor = Game.Appearance.Application_BackColor;
 				this.advancedTableLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zl.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zn.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.zn.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.aah.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.aag.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.tableLayoutPanelScenes.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.scrollablePanelScenes.PrimaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.scrollablePanelScenes.SecondaryBackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.panelScenesSpacerRight.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
+				this.panelScenesSpacerLeft.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
 				this.tableLayoutPanel6.BackColor = Game.Appearance.StreamCommand_BackColor_Top;
-				this.yu.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yv.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.yx.ForeColor = Game.Appearance.Label_TextColor_Active;
-				this.yx.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
-				this.zk.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zw.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zr.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelBottom.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelPlayback.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.imageTrackBarTimeshift.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.imageTrackBarTimeshift.ForeColor = Game.Appearance.Label_TextColor_Active;
+				this.imageTrackBarTimeshift.ForeColorDisabled = Game.Appearance.Label_TextColor_Disabled;
+				this.tableLayoutPanelDisplay.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.displayPanel.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelCommentary.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.tableLayoutPanelLogoBox.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.pictureBoxStreamingLogo.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.aan.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zi.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zg.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.flowLayoutPanelStreamingWarning.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelStreamingStatus.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.progressBarStreaming.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 				this.advancedFlowLayoutPanel1.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zs.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zy.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
-				this.zx.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.tableLayoutPanelStreaming.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelDisplaySpacerRight.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
+				this.panelDisplaySpacerLeft.BackColor = Game.Appearance.StreamCommand_BackColor_Bottom;
 			}
 			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(44535));
 			Obvoto.BaseClasses.Localization.Loc.LocalizeControls(this);
-			this.aak.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
+			this.labelEditMode.Text = Obvoto.BaseClasses.Localization.Loc.GetString(gi.csi(44513));
 
-			this.ach = new COverlayTimeline();
-			this.acj = new EGCPoint(-1, -1);
-			this.ack = new EGCSize(-1, -1);
+			this.overlayTimeline = new COverlayTimeline();
+			this.webcamOverlayLocation = new EGCPoint(-1, -1);
+			this.webcamOverlaySize = new EGCSize(-1, -1);
 
 			//Force the scrollpanel into LTR
-			this.zn.RightToLeft = RightToLeft.No;
-			this.zw.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
+			this.scrollablePanelScenes.RightToLeft = RightToLeft.No;
+			this.displayPanel.FontLine1 = new Font(Game.DigitalFontFamily, 24.0f, FontStyle.Regular, GraphicsUnit.Pixel);
 			Game.VideoCaptureApi.BrowserOverlay_SetSizeBoundaries(Game.Settings.BrowserOverlays_MaxSizeX, Game.Settings.BrowserOverlays_MaxSizeY, Game.Settings.BrowserOverlays_MinSizeX, Game.Settings.BrowserOverlays_MinSizeY);
 			Game.VideoCaptureApi.Webcam_SetMaxHeight(Game.Settings.Webcam_MaxVideoHeight);
 			Game.VideoCaptureApi.TraceOut(gi.csi(44450), gi.csi(44450));
@@ -363,20 +363,20 @@ namespace GameCapture.GameCaptureUI
 			this.InitApi_Capture();
 			this.InitApi_Streaming();
 			this.InitApi_Commentary();
-			Game.ToolTips.SetToolTip(this.zq, Loc.GetString(gi.csi(44513)));
-			Game.ToolTips.SetToolTip(this.zp, Loc.GetString(gi.csi(44581)));
+			Game.ToolTips.SetToolTip(this.buttonEditOverlaySet, Loc.GetString(gi.csi(44513)));
+			Game.ToolTips.SetToolTip(this.buttonAddOverlayToScene, Loc.GetString(gi.csi(44581)));
 			if (Game.Settings.Application_ControlBarCollpased)
 				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44662)));
 			else
 				Game.ToolTips.SetToolTip(this.buttonTitleBarCollapse, Loc.GetString(gi.csi(44724)));
-			Game.ToolTips.SetToolTip(this.yz, Loc.GetString(gi.csi(44746)));
-			Game.ToolTips.SetToolTip(this.zc, Loc.GetString(gi.csi(44825)));
-			Game.ToolTips.SetToolTip(this.zb, Loc.GetString(gi.csi(44838)));
-			Game.ToolTips.SetToolTip(this.za, Loc.GetString(gi.csi(44916)));
-			Game.ToolTips.SetToolTip(this.ze, Loc.GetString(gi.csi(44957)));
-			Game.ToolTips.SetToolTip(this.zd, Loc.GetString(gi.csi(44972)));
-			Game.ToolTips.SetToolTip(this.yw, Loc.GetString(gi.csi(44994)));
-			Game.ToolTips.SetToolTip(this.aal, Loc.GetString(gi.csi(45035)));
+			Game.ToolTips.SetToolTip(this.buttonFastRewind, Loc.GetString(gi.csi(44746)));
+			Game.ToolTips.SetToolTip(this.buttonPlayPause, Loc.GetString(gi.csi(44825)));
+			Game.ToolTips.SetToolTip(this.buttonFastForward, Loc.GetString(gi.csi(44838)));
+			Game.ToolTips.SetToolTip(this.buttonLive, Loc.GetString(gi.csi(44916)));
+			Game.ToolTips.SetToolTip(this.buttonCapture, Loc.GetString(gi.csi(44957)));
+			Game.ToolTips.SetToolTip(this.buttonSnapshot, Loc.GetString(gi.csi(44972)));
+			Game.ToolTips.SetToolTip(this.buttonMute, Loc.GetString(gi.csi(44994)));
+			Game.ToolTips.SetToolTip(this.buttonTogglePreview, Loc.GetString(gi.csi(45035)));
 			// Uses the Collapsed setter so the row and button visibility match the saved setting
 			// before the sizing updates run.
 			this.Collapsed = Game.Settings.Application_ControlBarCollpased;
@@ -584,13 +584,13 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					// No means discard: the copy kept in acm is written back over the
+					// No means discard: the copy kept in undoOverlaySet is written back over the
 					// scene at sceneIndex before edit mode ends. It is cleared afterwards so a
 					// second prompt cannot restore it again.
-					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
+					if (alertResult == DialogResult.No && this.undoOverlaySet != null && this.selectedSceneIndex >= 0)
 					{
-						this.Overlays_SaveScene(this.aby, this.acm, false);
-						this.acm = null;
+						this.Overlays_SaveScene(this.selectedSceneIndex, this.undoOverlaySet, false);
+						this.undoOverlaySet = null;
 					}
 					this.closeRequested = true;
 					// The third argument is true only for Yes, so only that answer keeps the
@@ -619,10 +619,10 @@ namespace GameCapture.GameCaptureUI
 				}
 				else
 				{
-					if (alertResult == DialogResult.No && this.acm != null && this.aby >= 0)
+					if (alertResult == DialogResult.No && this.undoOverlaySet != null && this.selectedSceneIndex >= 0)
 					{
-						this.Overlays_SaveScene(this.aby, this.acm, false);
-						this.acm = null;
+						this.Overlays_SaveScene(this.selectedSceneIndex, this.undoOverlaySet, false);
+						this.undoOverlaySet = null;
 					}
 					this.ActivateEditMode(false, false, alertResult == DialogResult.Yes);
 					leave = true;
