@@ -28,10 +28,10 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnVisibleChanged(e);
 
-			// box is cleared the first time the form becomes visible after its handle exists.
-			if (box && Visible && Created)
+			// mbNotShownYet is cleared the first time the form becomes visible after its handle exists.
+			if (mbNotShownYet && Visible && Created)
 			{
-				box = false;
+				mbNotShownYet = false;
 			}
 		}
 
@@ -61,8 +61,8 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			if (boh != null)
-				boh.Close();
+			if (mOverlayPanel != null)
+				mOverlayPanel.Close();
 
 			if (e.Cancel == false)
 			{
@@ -75,16 +75,16 @@ namespace GameCapture.GameCaptureUI
 				// hide the window to prevent various flickering artifacts while closing down
 				Visible = false;
 
-				if (boa != null)
-					boa.Dispose();
+				if (mTimerDelayedInitialization != null)
+					mTimerDelayedInitialization.Dispose();
 
 				AutoHideSidebar = false;
 
-				if (bnz != null)
+				if (mTimerMouseMove != null)
 				{
-					bnz.Enabled = false;
-					bnz.Dispose();
-					bnz = null;
+					mTimerMouseMove.Enabled = false;
+					mTimerMouseMove.Dispose();
+					mTimerMouseMove = null;
 				}
 			}
 			
@@ -120,8 +120,8 @@ namespace GameCapture.GameCaptureUI
 			if (mFullScreenAnimationForm != null)
 				mFullScreenAnimationForm.Dispose();
 
-			if (bod != null)
-				bod.Dispose();
+			if (mImageStoredEvent != null)
+				mImageStoredEvent.Dispose();
 
 			// This takes the window out of the clipboard viewer chain, handing on boq as the next
 			// window.
@@ -146,7 +146,7 @@ namespace GameCapture.GameCaptureUI
 
 			// make sure we pass the mouse wheel event to our main form
 			// so it won't accidentally change the value of another control
-			if (bmx == bpk)
+			if (activeSidebar == captureSidebar1)
 			{
 				IntPtr focusControlPtr = Win32.GetFocus();
 
@@ -164,30 +164,30 @@ namespace GameCapture.GameCaptureUI
 					}
 				}
 
-				bpk.ScrollPanel.Focus();
+				captureSidebar1.ScrollPanel.Focus();
 			}
 		}
 
 		void Api_CaptureStarted(VIDEO_CAPTURE_PLAYBACK_STATE state)
 		{
-			bol = state.Success;
+			mbCapturing = state.Success;
 		}
 
 		void Api_CaptureStopped(bool value)
 		{
-			bol = false;
+			mbCapturing = false;
 		}
 
 		void Api_StreamingStarted(System.Net.HttpStatusCode statusCode)
 		{
 			// Streaming counts as started only on an HTTP 200 response. Any other status leaves
-			// bom false.
-			bom = (statusCode == System.Net.HttpStatusCode.OK);
+			// mbStreaming false.
+			mbStreaming = (statusCode == System.Net.HttpStatusCode.OK);
 		}
 
 		void Api_StreamingStopped(bool value)
 		{
-			bom = false;
+			mbStreaming = false;
 		}
 
 		void Api_VideoSignalState(VideoCapture_VideoSignalState videoSignalState)
@@ -216,8 +216,8 @@ namespace GameCapture.GameCaptureUI
 
 		void Player_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			// This signals bod each time a player stores an image to a file.
-			bod.Set();
+			// This signals mImageStoredEvent each time a player stores an image to a file.
+			mImageStoredEvent.Set();
 		}
 
 		/// <summary>
@@ -234,17 +234,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			base.OnKeyDown(e);
 
-			// boj gathers every modifier seen on key-down and is cleared only when a shortcut is
+			// mPressedModifiers gathers every modifier seen on key-down and is cleared only when a shortcut is
 			// handled. Unhandled keys leave it set, so it can be merged into a later key-up that
 			// falls inside the 20 ms window.
 			if (e.Control)
-				boj |= Keys.Control;
+				mPressedModifiers |= Keys.Control;
 
 			if (e.Alt)
-				boj |= Keys.Alt;
+				mPressedModifiers |= Keys.Alt;
 
 			if (e.Shift)
-				boj |= Keys.Shift;
+				mPressedModifiers |= Keys.Shift;
 		}
 
 		protected override void OnKeyUp(KeyEventArgs e)
@@ -253,7 +253,7 @@ namespace GameCapture.GameCaptureUI
 
 			// remember when a modifier key was released
 			if ((int)Keys.ControlKey == e.KeyValue || (int)Keys.ShiftKey == e.KeyValue || (int)Keys.Menu == e.KeyValue)
-				bok = DateTime.Now;
+				mModifierReleaseTime = DateTime.Now;
 			
 			if (!CanHandleKey())
 				return;
@@ -263,8 +263,8 @@ namespace GameCapture.GameCaptureUI
 			// A modifier released less than 20 ms before this key-up is still counted. For
 			// example, Ctrl released at t = 100 ms and the S key released at t = 115 ms is treated
 			// as Ctrl+S, because the key-up of S no longer carries the Ctrl flag.
-			if (bok != DateTime.MinValue && (DateTime.Now - bok).TotalMilliseconds < 20)
-				combinedKeys |= boj;
+			if (mModifierReleaseTime != DateTime.MinValue && (DateTime.Now - mModifierReleaseTime).TotalMilliseconds < 20)
+				combinedKeys |= mPressedModifiers;
 
 			switch (combinedKeys)
 			{
@@ -274,13 +274,13 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.F10:
-					// Sidebar auto-hide toggles only while bnx is set. The key is consumed either
+					// Sidebar auto-hide toggles only while mbFullscreen is set. The key is consumed either
 					// way.
-					if (bnx)
+					if (mbFullscreen)
 					{
 						Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
 						
-						if (bna || Game.Settings.Application_AutoHideSidebar)
+						if (mbSidebarShown || Game.Settings.Application_AutoHideSidebar)
 							ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 
 						UpdateFullscreenSidebarContextItems();
@@ -298,14 +298,14 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Escape:
 					if (Game.CaptureStateManager.HasState(StateCapture.OverlayEditMode))
 						bottomBarControlBar.HandleKey(combinedKeys);
-					else if (bnx)
+					else if (mbFullscreen)
 						ToggleMaximize();
 
 					e.Handled = true;
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.LButton:
-					if (bmx != bpk)
+					if (activeSidebar != captureSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Capture);
 						e.Handled = true;
@@ -313,7 +313,7 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Space | Keys.ShiftKey | Keys.RButton:
-					if (bmx != editSidebar1)
+					if (activeSidebar != editSidebar1)
 					{
 						SetSidebarEx(GameCapturePage.Edit);
 						e.Handled = true;
@@ -342,11 +342,11 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Control | Keys.Alt | Keys.A:
 				case Keys.Control | Keys.Alt | Keys.S:
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
-					// These keys go to the active page only: bpk, or bpm while bmx is bpl.
+					// These keys go to the active page only: captureSidebar1, or bpm while activeSidebar is bpl.
 					// Otherwise they are left unhandled.
-					if (bmx == bpk)
-						e.Handled = bpk.HandleKey(combinedKeys);
-					else if (bmx == editSidebar1)
+					if (activeSidebar == captureSidebar1)
+						e.Handled = captureSidebar1.HandleKey(combinedKeys);
+					else if (activeSidebar == editSidebar1)
 					{
 						if (gameCaptureEditor1 != null)
 							e.Handled = gameCaptureEditor1.HandleKey(combinedKeys);
@@ -386,12 +386,12 @@ namespace GameCapture.GameCaptureUI
 				#region Keyboard Shortcuts
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.A:
-					if (bmx == bpk)
+					if (activeSidebar == captureSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Preview_ShowAudioRendererProperties();
 					}
-					else if (bmx == editSidebar1)
+					else if (activeSidebar == editSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Player_ShowAudioRendererProperties();
@@ -399,12 +399,12 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.V:
-					if (bmx == bpk)
+					if (activeSidebar == captureSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Preview_ShowVideoRendererProperties();
 					}
-					else if (bmx == editSidebar1)
+					else if (activeSidebar == editSidebar1)
 					{
 						e.Handled = true;
 						Game.VideoCaptureApi.Player_ShowVideoRendererProperties();
@@ -412,10 +412,10 @@ namespace GameCapture.GameCaptureUI
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.D:
-					if (bpk != null && Game.Settings != null)
+					if (captureSidebar1 != null && Game.Settings != null)
 					{
 						Game.Settings.Debug_ShowStatistics = !Game.Settings.Debug_ShowStatistics;
-						bpk.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
+						captureSidebar1.EnableStatisticsOverlay(Game.Settings.Debug_ShowStatistics);
 					}
 					break;
 
@@ -426,20 +426,20 @@ namespace GameCapture.GameCaptureUI
 
 				case Keys.Control | Keys.Shift | Keys.C:
 					e.Handled = true;
-					if (bmx != null)
+					if (activeSidebar != null)
 					{
-						bmx.SaveSnapshot(false, "", 0, true, true);
+						activeSidebar.SaveSnapshot(false, "", 0, true, true);
 					}
 					break;
 
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.R:
 					var cofd = new CommonOpenFileDialog();
-					// boi holds the main form handle only while the dialog is open and is reset
+					// mDialogHandle holds the main form handle only while the dialog is open and is reset
 					// right after.
-					boi = Game.UiManager.MainForm.Handle;
+					mDialogHandle = Game.UiManager.MainForm.Handle;
 
 					CommonFileDialogResult result = cofd.ShowDialog();
-					boi = IntPtr.Zero;
+					mDialogHandle = IntPtr.Zero;
 
 					if (result == CommonFileDialogResult.Ok && File.Exists(cofd.FileName))
 					{
@@ -466,7 +466,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Modifiers gathered so far are reset only after a handled shortcut.
 			if (e.Handled)
-				boj = Keys.None;
+				mPressedModifiers = Keys.None;
 		}
 
 		int KeyboardHookProc(int code, IntPtr wParam, IntPtr lParam)
@@ -492,16 +492,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = true;
+								mbLeftShiftDown = true;
 							else if (key == Keys.RShiftKey)
-								bnl = true;
+								mbRightShiftDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LShiftKey)
-								bnk = false;
+								mbLeftShiftDown = false;
 							else if (key == Keys.RShiftKey)
-								bnl = false;
+								mbRightShiftDown = false;
 						}
 					}
 					else if (key == Keys.LControlKey || key == Keys.RControlKey)
@@ -509,16 +509,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LControlKey)
-								bnm = true;
+								mbLeftControlDown = true;
 							else if (key == Keys.RControlKey)
-								bnn = true;
+								mbRightControlDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LControlKey)
-								bnm = false;
+								mbLeftControlDown = false;
 							else if (key == Keys.RControlKey)
-								bnn = false;
+								mbRightControlDown = false;
 						}
 					}
 					else if (key == Keys.LWin || key == Keys.RWin)
@@ -526,16 +526,16 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LWin)
-								bnq = true;
+								mbLeftWinDown = true;
 							else if (key == Keys.RWin)
-								bnr = true;
+								mbRightWinDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LWin)
-								bnq = false;
+								mbLeftWinDown = false;
 							else if (key == Keys.RWin)
-								bnr = false;
+								mbRightWinDown = false;
 						}
 					}
 					else if (key == Keys.LMenu || key == Keys.RMenu)
@@ -543,25 +543,25 @@ namespace GameCapture.GameCaptureUI
 						if (keyDown)
 						{
 							if (key == Keys.LMenu)
-								bno = true;
+								mbLeftAltDown = true;
 							else if (key == Keys.RMenu)
-								bnp = true;
+								mbRightAltDown = true;
 						}
 						else if (keyUp)
 						{
 							if (key == Keys.LMenu)
-								bno = false;
+								mbLeftAltDown = false;
 							else if (key == Keys.RMenu)
-								bnp = false;
+								mbRightAltDown = false;
 						}
 					}
 					else if (keyDown) // KEYDOWN HOTKEYS
 					{
 						// additional keys for virtual key code being pressed explictely
 						Keys modifierKeys = key;
-						if (bnk || bnl) modifierKeys |= Keys.Shift;
-						if (bnm || bnn) modifierKeys |= Keys.Control;
-						if (bno || bnp) modifierKeys |= Keys.Alt;
+						if (mbLeftShiftDown || mbRightShiftDown) modifierKeys |= Keys.Shift;
+						if (mbLeftControlDown || mbRightControlDown) modifierKeys |= Keys.Control;
+						if (mbLeftAltDown || mbRightAltDown) modifierKeys |= Keys.Alt;
 
 						if (modifierKeys != Keys.None)
 						{
@@ -611,7 +611,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			
 
-			return Win32.CallNextHookEx(bni, code, wParam, lParam);
+			return Win32.CallNextHookEx(mKeyboardHookHandle, code, wParam, lParam);
 		}
 
 
@@ -625,12 +625,12 @@ namespace GameCapture.GameCaptureUI
 			// make keyboard hook only work when app is in focus
 			bool hasFocus = ContainsFocus;
 
-			if (boh != null && boh.HasKeyboardFocus)
+			if (mOverlayPanel != null && mOverlayPanel.HasKeyboardFocus)
 				hasFocus = true;
 
-			// Only a key-down while a Windows key is held and this app, or boh, has keyboard focus
+			// Only a key-down while a Windows key is held and this app, or mOverlayPanel, has keyboard focus
 			// is acted on.
-			if (keyDown && (bnq || bnr) && hasFocus)
+			if (keyDown && (mbLeftWinDown || mbRightWinDown) && hasFocus)
 			{
 				if (key == Keys.Up)
 				{
@@ -642,7 +642,7 @@ namespace GameCapture.GameCaptureUI
 				{
 					BeginInvoke(new MethodInvoker(delegate
 					{
-						if (bnx && WindowState != FormWindowState.Minimized)
+						if (mbFullscreen && WindowState != FormWindowState.Minimized)
 							ToggleMaximize();
 						else
 							WindowState = FormWindowState.Minimized;

@@ -21,7 +21,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
                     if (Game.CaptureStateManager.HasState(StateCapture.Streaming) || Game.CaptureStateManager.HasState(StateCapture.StreamingPending) || Game.CaptureStateManager.HasState(StateCapture.StreamingTransitioning))
                     {
@@ -33,9 +33,9 @@ namespace GameCapture.GameCaptureUI
             set
             {
                 bool flag = value;
-                // Comparison is against bom, not the state read by the getter. The toggle is
+                // Comparison is against mbStreaming, not the state read by the getter. The toggle is
                 // posted with BeginInvoke so the setter can be called from any thread.
-                if (flag == bom || bottomBarControlBar == null || !bpk.CanStream)
+                if (flag == mbStreaming || bottomBarControlBar == null || !captureSidebar1.CanStream)
                 {
                     return;
                 }
@@ -47,7 +47,7 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                return bpk != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
+                return captureSidebar1 != null && Game.CaptureStateManager.HasState(StateCapture.Capturing);
             }
             set
             {
@@ -75,21 +75,21 @@ namespace GameCapture.GameCaptureUI
                     case Keys.Control | Keys.Alt | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.Left:
                     case Keys.Control | Keys.Alt | Keys.Shift | Keys.Space | Keys.MButton | Keys.RButton | Keys.Left:
-                        if (bmx == bpk)
+                        if (activeSidebar == captureSidebar1)
                         {
-                            if (bpk.HandleKey(keyData))
+                            if (captureSidebar1.HandleKey(keyData))
                             {
-                                // A key that was consumed clears boj, so a pending key is not
+                                // A key that was consumed clears mPressedModifiers, so a pending key is not
                                 // replayed after it.
-                                boj = Keys.None;
+                                mPressedModifiers = Keys.None;
                                 return true;
                             }
                         }
-                        else if (bmx == editSidebar1 && gameCaptureEditor1 != null)
+                        else if (activeSidebar == editSidebar1 && gameCaptureEditor1 != null)
                         {
                             if (gameCaptureEditor1.HandleKey(keyData))
                             {
-                                boj = Keys.None;
+                                mPressedModifiers = Keys.None;
                                 return true;
                             }
                         }
@@ -113,7 +113,7 @@ namespace GameCapture.GameCaptureUI
             else if (Form.ActiveForm != null)
                 ignoreKeys = true;
             else
-                ignoreKeys = boh.Visibility != System.Windows.Visibility.Visible;
+                ignoreKeys = mOverlayPanel.Visibility != System.Windows.Visibility.Visible;
 
             if (ignoreKeys)
                 return false;
@@ -234,12 +234,12 @@ namespace GameCapture.GameCaptureUI
                 PreserveDialogState(false, base.Handle);
                 return;
             }
-            if (bnf != null)
+            if (mContextMenu != null)
             {
                 Rectangle rectangle = buttonAbout.RectangleToScreen(buttonAbout.ClientRectangle);
                 // The menu opens under the bps control, at its bottom-left corner in screen
                 // coordinates.
-                bnf.Show(rectangle.Left, rectangle.Bottom);
+                mContextMenu.Show(rectangle.Left, rectangle.Bottom);
             }
             PreserveDialogState(false, base.Handle);
         }
@@ -268,23 +268,23 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseMove(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbMessageHookEnabled)
             {
                 return false;
             }
             ShowCursor = true;
             // In fullscreen there is no border resizing. Mouse movement restarts the hide timer,
             // or shows the sidebar when auto-hide is enabled and it is hidden.
-            if (bnx)
+            if (mbFullscreen)
             {
-                if (bna)
+                if (mbSidebarShown)
                 {
-                    if (bnz != null && mbAutoHideSidebar)
+                    if (mTimerMouseMove != null && mbAutoHideSidebar)
                     {
                         // Calling Stop and then Start restarts the countdown, so the sidebar hides
                         // only after the mouse has been idle for the full interval.
-                        bnz.Stop();
-                        bnz.Start();
+                        mTimerMouseMove.Stop();
+                        mTimerMouseMove.Start();
                     }
                 }
                 else if (Game.Settings.Application_AutoHideSidebar)
@@ -297,7 +297,7 @@ namespace GameCapture.GameCaptureUI
             // Not dragging: pick the resize edge and cursor from the client position. Corners take
             // priority over plain edges, and any pressed button leaves the current edge choice
             // unchanged.
-            if (!bnt)
+            if (!mbMouseDragging)
             {
                 if (Control.MouseButtons != 0)
                 {
@@ -309,17 +309,17 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        bnw = SizingType.TopLeft;
+                        mSizingType = SizingType.TopLeft;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        bnw = SizingType.BottomLeft;
+                        mSizingType = SizingType.BottomLeft;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        bnw = SizingType.Left;
+                        mSizingType = SizingType.Left;
                     }
                 }
                 else if (point.X >= base.Width - GameCaptureGlobals.FORM_SIZING_AREA)
@@ -327,33 +327,33 @@ namespace GameCapture.GameCaptureUI
                     if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNESW;
-                        bnw = SizingType.TopRight;
+                        mSizingType = SizingType.TopRight;
                     }
                     else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                     {
                         cursor = Cursors.SizeNWSE;
-                        bnw = SizingType.BottomRight;
+                        mSizingType = SizingType.BottomRight;
                     }
                     else
                     {
                         cursor = Cursors.SizeWE;
-                        bnw = SizingType.Right;
+                        mSizingType = SizingType.Right;
                     }
                 }
                 else if (point.Y <= GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    bnw = SizingType.Top;
+                    mSizingType = SizingType.Top;
                 }
                 else if (point.Y >= base.Height - GameCaptureGlobals.FORM_SIZING_AREA)
                 {
                     cursor = Cursors.SizeNS;
-                    bnw = SizingType.Bottom;
+                    mSizingType = SizingType.Bottom;
                 }
                 else
                 {
                     cursor = Cursors.Arrow;
-                    bnw = SizingType.None;
+                    mSizingType = SizingType.None;
                 }
                 // An unchanged cursor returns early, so ShowSizingCursor is only asked when the
                 // cursor would change.
@@ -366,11 +366,11 @@ namespace GameCapture.GameCaptureUI
                     base.Cursor = cursor;
                     if (Cursors.Arrow == base.Cursor)
                     {
-                        bns = false;
+                        mbResizeMode = false;
                     }
                     else
                     {
-                        bns = true;
+                        mbResizeMode = true;
                     }
                 }
                 else
@@ -378,25 +378,25 @@ namespace GameCapture.GameCaptureUI
                     // When sizing is not allowed, the sizing state is cleared, so a later
                     // MouseDown starts a plain move instead of a resize.
                     base.Cursor = Cursors.Arrow;
-                    bns = false;
-                    bnw = SizingType.None;
+                    mbResizeMode = false;
+                    mSizingType = SizingType.None;
                 }
             }
             else
             {
-                // Dragging or resizing: bnv is the client point of the previous event, so
+                // Dragging or resizing: mLastMousePoint is the client point of the previous event, so
                 // deltaX/deltaY are the movement since then, positive when the mouse moved left or
                 // up.
                 Rectangle rectangle = base.Bounds;
-                int deltaX = bnv.X - point.X;
-                int deltaY = bnv.Y - point.Y;
-                if (bns)
+                int deltaX = mLastMousePoint.X - point.X;
+                int deltaY = mLastMousePoint.Y - point.Y;
+                if (mbResizeMode)
                 {
                     // Edges that move the left or top side shift the origin and grow the size by
                     // the delta, while right and bottom edges only change the size. Example:
                     // dragging the left edge 20 pixels left gives deltaX = 20, so X drops by 20
                     // and Width grows by 20.
-                    switch (bnw)
+                    switch (mSizingType)
                     {
                         case SizingType.Left:
                             rectangle.X -= deltaX;
@@ -438,7 +438,7 @@ namespace GameCapture.GameCaptureUI
                     // origin is moved back only when the drag had shifted it.
                     if (rectangle.Width < base.MinimumSize.Width)
                     {
-                        if (bnw == SizingType.Right || bnw == SizingType.BottomRight || bnw == SizingType.TopRight)
+                        if (mSizingType == SizingType.Right || mSizingType == SizingType.BottomRight || mSizingType == SizingType.TopRight)
                         {
                             // Example: Width 380 against a minimum of 400 on a right-edge drag
                             // moves point.X 20 to the right and then sets Width to 400.
@@ -448,7 +448,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.X -= base.MinimumSize.Width - rectangle.Width;
                         }
-                        deltaX = bnv.X - point.X;
+                        deltaX = mLastMousePoint.X - point.X;
                         if (rectangle.X != base.Bounds.X)
                         {
                             rectangle.X -= base.MinimumSize.Width - rectangle.Width;
@@ -457,7 +457,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     if (rectangle.Height < base.MinimumSize.Height)
                     {
-                        if (bnw == SizingType.Top || bnw == SizingType.TopLeft || bnw == SizingType.TopRight)
+                        if (mSizingType == SizingType.Top || mSizingType == SizingType.TopLeft || mSizingType == SizingType.TopRight)
                         {
                             point.Y -= base.MinimumSize.Height - rectangle.Height;
                         }
@@ -465,7 +465,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             point.Y += base.MinimumSize.Height - rectangle.Height;
                         }
-                        deltaY = bnv.Y - point.Y;
+                        deltaY = mLastMousePoint.Y - point.Y;
                         if (rectangle.Y != base.Bounds.Y)
                         {
                             rectangle.Y -= base.MinimumSize.Height - rectangle.Height;
@@ -484,7 +484,7 @@ namespace GameCapture.GameCaptureUI
                     return false;
                 }
                 // When the window origin moves, the cursor's client coordinates move with it, so
-                // the delta is added back to keep bnv relative to the original grab point. Without
+                // the delta is added back to keep mLastMousePoint relative to the original grab point. Without
                 // this the window would drift away from the cursor.
                 if (rectangle.X != base.Bounds.X)
                 {
@@ -494,7 +494,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     point.Y += deltaY;
                 }
-                bnv = point;
+                mLastMousePoint = point;
                 // The size check has to be read before Bounds is assigned, because afterwards the
                 // two values would always match.
                 bool sizeChanged = base.Bounds.Size != rectangle.Size;
@@ -513,7 +513,7 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseDown(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbMessageHookEnabled)
             {
                 return false;
             }
@@ -527,25 +527,25 @@ namespace GameCapture.GameCaptureUI
             {
                 return false;
             }
-            if (bmx == bpk)
+            if (activeSidebar == captureSidebar1)
             {
-                if (bmx.VideoWindow != null)
+                if (activeSidebar.VideoWindow != null)
                 {
-                    bmx.VideoWindow.Focus();
+                    activeSidebar.VideoWindow.Focus();
                 }
             }
-            else if (bmx == editSidebar1 && gameCaptureEditor1 != null)
+            else if (activeSidebar == editSidebar1 && gameCaptureEditor1 != null)
             {
                 gameCaptureEditor1.Focus();
             }
             Point point = base.PointToClient(System.Windows.Forms.Cursor.Position);
-            bnv = point;
-            bnt = true;
-            if (bns)
+            mLastMousePoint = point;
+            mbMouseDragging = true;
+            if (mbResizeMode)
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
-                    bpk.OnBeginResizing();
+                    captureSidebar1.OnBeginResizing();
                 }
                 if (editSidebar1 != null)
                 {
@@ -557,25 +557,25 @@ namespace GameCapture.GameCaptureUI
 
         private bool MessageHook_MouseUp(object sender, MouseEventArgs e)
         {
-            if (bnh)
+            if (mbMessageHookEnabled)
             {
                 return false;
             }
             // After a resize the thumbnail clip is recomputed from the video window's visible
             // panel.
-            if (SizingType.None != bnw)
+            if (SizingType.None != mSizingType)
             {
-                if (bmx != null && bmx.VideoWindow != null)
+                if (activeSidebar != null && activeSidebar.VideoWindow != null)
                 {
-                    UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
+                    UpdateThumbnailClip(activeSidebar.VideoWindow.VisiblePanel);
                 }
             }
-            bnt = false;
-            if (bns)
+            mbMouseDragging = false;
+            if (mbResizeMode)
             {
-                if (bpk != null)
+                if (captureSidebar1 != null)
                 {
-                    bpk.OnEndResizing();
+                    captureSidebar1.OnEndResizing();
                 }
                 if (editSidebar1 != null)
                 {
@@ -587,11 +587,11 @@ namespace GameCapture.GameCaptureUI
 
         private void timerMouseMove_Tick(object sender, EventArgs e)
         {
-            // While bna is false, the timer only hides the cursor in fullscreen when neither the
-            // bnf menu nor boo is open.
-            if (!bna)
+            // While mbSidebarShown is false, the timer only hides the cursor in fullscreen when neither the
+            // mContextMenu menu nor mbContextMenuOpen is open.
+            if (!mbSidebarShown)
             {
-                if (bnx && !bnf.Visible && !boo)
+                if (mbFullscreen && !mContextMenu.Visible && !mbContextMenuOpen)
                 {
                     ShowCursor = false;
                 }
@@ -599,14 +599,14 @@ namespace GameCapture.GameCaptureUI
             }
             try
             {
-                if (bmx != null && bmx.VideoWindow != null)
+                if (activeSidebar != null && activeSidebar.VideoWindow != null)
                 {
                     Point point = System.Windows.Forms.Cursor.Position;
                     bool overVideoWindow = false;
                     bool outsideForm = false;
                     try
                     {
-                        VideoWindow videoWindow = bmx.VideoWindow;
+                        VideoWindow videoWindow = activeSidebar.VideoWindow;
                         overVideoWindow = videoWindow.ClientRectangle.Contains(videoWindow.PointToClient(point));
                         outsideForm = !base.Bounds.Contains(point);
                     }
@@ -630,15 +630,15 @@ namespace GameCapture.GameCaptureUI
             {
                 ShowSidebar(false);
             }
-            bnz.Enabled = false;
+            mTimerMouseMove.Enabled = false;
         }
 
         private void timerDelayedInitialization_Tick(object state)
         {
             // One-shot: the timer is disposed on its first tick. The tick runs on a timer thread,
             // so UI work is posted with BeginInvoke.
-            boa.Dispose();
-            boa = null;
+            mTimerDelayedInitialization.Dispose();
+            mTimerDelayedInitialization = null;
             bool restartRequired = false;
             try
             {
@@ -703,7 +703,7 @@ namespace GameCapture.GameCaptureUI
             // fullscreen it starts one pixel higher and is one pixel taller.
             int top = base.Top + TitleBarHeight;
             int height = base.Height - Game.UiManager.MainForm.TitleBarHeight;
-            if (bnx)
+            if (mbFullscreen)
             {
                 top--;
                 height++;
@@ -719,11 +719,11 @@ namespace GameCapture.GameCaptureUI
             {
                 return;
             }
-            bnz.Enabled = false;
+            mTimerMouseMove.Enabled = false;
             Rectangle bounds = base.Bounds;
             // Entering fullscreen fills the screen the window is on. The restore bounds are stored
             // only when the window is not docked to a side, so docking is not restored later.
-            if (!bnx)
+            if (!mbFullscreen)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): Maximizing Window");
                 Screen screen = Screen.FromHandle(base.Handle);
@@ -756,25 +756,25 @@ namespace GameCapture.GameCaptureUI
             }
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds -> " + bounds.ToString());
             ForceRepaintForRedstone();
-            // With identical bounds nothing is toggled and bnx stays unchanged.
+            // With identical bounds nothing is toggled and mbFullscreen stays unchanged.
             if (base.Bounds == bounds)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "ToggleMaximize(..): New bounds equals old bounds.");
                 Game.VideoCaptureApi.TraceOut(base.Name, "ToggleMaximize(..)");
                 return;
             }
-            if (bnx && !bna)
+            if (mbFullscreen && !mbSidebarShown)
             {
                 ShowSidebarAndEditor(true);
             }
-            // ShowTitleBar receives the old bnx value, so the title bar is shown when leaving
+            // ShowTitleBar receives the old mbFullscreen value, so the title bar is shown when leaving
             // fullscreen and hidden when entering it. The flag flips only after the new Bounds are
             // applied.
-            ShowTitleBar(bnx, true);
+            ShowTitleBar(mbFullscreen, true);
             base.Bounds = bounds;
-            bnx = !bnx;
+            mbFullscreen = !mbFullscreen;
             // The sidebar hide timer runs only in fullscreen.
-            bnz.Enabled = bnx;
+            mTimerMouseMove.Enabled = mbFullscreen;
             if (gameCaptureEditor1 != null && gameCaptureEditor1.Visible)
             {
                 gameCaptureEditor1.UpdateEditorControls();
@@ -785,7 +785,7 @@ namespace GameCapture.GameCaptureUI
             }
             if (Game.Settings.FullscreenStateOverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.fullscreen)
             {
-                ShowOverlayIndicators(bnx);
+                ShowOverlayIndicators(mbFullscreen);
             }
             UpdateFullscreenSidebarContextItems();
             ResetVideoWindowIfPaused();
@@ -794,14 +794,14 @@ namespace GameCapture.GameCaptureUI
 
         private void ResetVideoWindowIfPaused()
         {
-            if (bmx == bpk)
+            if (activeSidebar == captureSidebar1)
             {
                 if (Game.UiManager.ControlBar != null)
                 {
                     Game.UiManager.ControlBar.ResetVideoWindowIfPaused();
                 }
             }
-            else if (bmx == editSidebar1 && Game.UiManager.Editor != null)
+            else if (activeSidebar == editSidebar1 && Game.UiManager.Editor != null)
             {
                 Game.UiManager.Editor.ResetVideoWindowIfPaused();
             }
@@ -811,20 +811,20 @@ namespace GameCapture.GameCaptureUI
         {
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
             {
-                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the bmw
+                // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the sizeTitleBarHeight
                 // height and bpz spans both rows, so part of the bar stays visible.
                 if (!show)
                 {
                     tableLayoutPanelOuterWrapper.RowStyles[0].Height = 0f;
                     if (justRemoveLeftPart)
                     {
-                        tableLayoutPanelOuterWrapper.RowStyles[1].Height = bmw;
+                        tableLayoutPanelOuterWrapper.RowStyles[1].Height = sizeTitleBarHeight;
                         tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 2);
                     }
                 }
                 else
                 {
-                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = bmw;
+                    tableLayoutPanelOuterWrapper.RowStyles[0].Height = sizeTitleBarHeight;
                     tableLayoutPanelOuterWrapper.RowStyles[1].Height = 0f;
                     tableLayoutPanelOuterWrapper.SetRowSpan(tableLayoutPanelWindowControls, 1);
                 }

@@ -110,13 +110,13 @@ public partial class GameCaptureFormMain : Form
 		else
 			AllowFullscreen = true;
 
-		boi = hwndDialog;
-		if( boh == null )
+		mDialogHandle = hwndDialog;
+		if( mOverlayPanel == null )
 			return;
 
 		// Without the sizing grip the overlay is not yet set up, so the z-order is only adjusted
 		// once it exists.
-		OverlayPanel.AdjustZOrder( boi );
+		OverlayPanel.AdjustZOrder( mDialogHandle );
 	}
 
 	private void ForceRepaintForRedstone()
@@ -201,7 +201,7 @@ public partial class GameCaptureFormMain : Form
 
 		Game.VideoCaptureApi.TraceIn( Name , "set sidebar" );
 
-		if( sidebar == bmx )
+		if( sidebar == activeSidebar )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  sidebar already active..." );
 			Game.VideoCaptureApi.TraceOut( Name , "set sidebar" );
@@ -209,7 +209,7 @@ public partial class GameCaptureFormMain : Form
 		}
 
 		// leave page on active sidebar is about to be left
-		if( bmx == bpk && bottomBarControlBar != null )
+		if( activeSidebar == captureSidebar1 && bottomBarControlBar != null )
 		{
 			if( !bottomBarControlBar.TryLeavePage() )
 				return false;
@@ -222,15 +222,15 @@ public partial class GameCaptureFormMain : Form
 		// The bar that fades out belongs to the sidebar being left: the editor bar for the edit
 		// sidebar, otherwise the control bar.
 		IDrawableControl		fadeOutControl = bottomBarControlBar;
-		if( bmx == SidebarEdit )
+		if( activeSidebar == SidebarEdit )
 			fadeOutControl = gameCaptureEditor1;
 
-		if( bmx != null && bmx.VideoWindow != null )
+		if( activeSidebar != null && activeSidebar.VideoWindow != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  we need fade out animation of previous page..." );
 
 			// transition animation while switching sidebars
-			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( bmx.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
+			var		fadeOut = new GameCapture.Controls.PreviewFadeForm( activeSidebar.VideoWindow , fadeOutControl , sidebar.VideoWindow , PointToScreen(panelVideoWrapper.Location) , ShowEditor , inEdit );
 			fadeOut.FadeOut( GameCaptureGlobals.FADE_PREVIEW_WINDOW_DURATION_MS );
 		}
 		else
@@ -241,19 +241,19 @@ public partial class GameCaptureFormMain : Form
 			ShowEditor( inEdit ? BottomBar.Editor : BottomBar.ControlBar , false );
 		}
 
-		if( bmx != null )
+		if( activeSidebar != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and inactivate last sidebar..." );
-			bmx.Active = false;
+			activeSidebar.Active = false;
 		}
 
 		Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "  and now bring new sidebar into focus..." );
 
 		// This is captured before activeSidebar is replaced. Only a switch from an existing
 		// sidebar is animated; the first assignment snaps into place.
-		bool			inLiveView = bmx != null;
+		bool			inLiveView = activeSidebar != null;
 
-		bmx = sidebar;
+		activeSidebar = sidebar;
 		if( sidebar != null )
 		{
 			Game.VideoCaptureApi.TraceLine( TraceLevel.Info , "    active sidebar set..." );
@@ -494,14 +494,14 @@ public partial class GameCaptureFormMain : Form
 				// we're done, switch back to plain background mode, removing the bitmap
 				Invoke( new BoolDelegate( SidebarUseBitmapBackground ) , false );
 
-				if( bmx != null && bmx.VideoWindow != null )
+				if( activeSidebar != null && activeSidebar.VideoWindow != null )
 				{
 					api.TraceLine( TraceLevel.Info , "      updating window clipping..." );
 
-					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , bmx.VideoWindow.VisiblePanel );
+					BeginInvoke( new ControlDelegate( UpdateThumbnailClip ) , activeSidebar.VideoWindow.VisiblePanel );
 				}
 
-				if( bmx != SidebarCapture )
+				if( activeSidebar != SidebarCapture )
 				{
 					api.TraceLine( TraceLevel.Info , "SidebarAnimationThread: hide capture sidebar..." );
 					BeginInvoke( new BoolDelegate( ShowCaptureSidebar ) , false );
@@ -571,31 +571,31 @@ public partial class GameCaptureFormMain : Form
 	{
 		if( !show )
 		{
-			if( !bnx )
+			if( !mbFullscreen )
 				return;
 
 			if( !mbAllowFullscreen )
 				return;
 
-			if( bmx != null && !bmx.AllowFullscreen )
+			if( activeSidebar != null && !activeSidebar.AllowFullscreen )
 				return;
 		}
 
 		if( WindowState == FormWindowState.Minimized )
 			return;
 
-		if( bmx == null )
+		if( activeSidebar == null )
 			return;
 
-		if( bmx.VideoWindow == null )
+		if( activeSidebar.VideoWindow == null )
 			return;
 
 		// With auto-hide on, the sidebar is kept while the window shows neither a preview nor the
 		// alternative wait screen.
-		if( !show && !bmx.VideoWindow.HasAlternativeWaitScreen && bmx.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
+		if( !show && !activeSidebar.VideoWindow.HasAlternativeWaitScreen && activeSidebar.VideoWindow.Mode != VideoWindowMode.VideoPreview && Game.Settings.Application_AutoHideSidebar )
 			return;
 
-		bool		isEditor = bmx == SidebarEdit;
+		bool		isEditor = activeSidebar == SidebarEdit;
 		Size		sidebarSize = Size.Empty;
 
 		// This is the size left for the video once the sidebar column and the bottom bar for this
@@ -605,7 +605,7 @@ public partial class GameCaptureFormMain : Form
 		else
 			sidebarSize = new Size( Width-(int)sizeSidebarMaxAllowed , Height-bottomBarControlBar.Height );
 
-		mFullScreenAnimationForm.UpdateControls( bmx.VideoWindow , sidebarSize , bmx ,
+		mFullScreenAnimationForm.UpdateControls( activeSidebar.VideoWindow , sidebarSize , activeSidebar ,
 											  isEditor ? (IDrawableControl) gameCaptureEditor1 : (IDrawableControl) bottomBarControlBar ,
 											  new BoolDelegate( ShowSidebarAndEditor ) , tableLayoutPanelTitleBar );
 
@@ -633,7 +633,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void fullScreenAnimationForm_AnimationCompleted( object sender , EventArgs e )
 	{
-		if( bna && overlayVolumeControlForFullscreen != null )
+		if( mbSidebarShown && overlayVolumeControlForFullscreen != null )
 			overlayVolumeControlForFullscreen.Show();
 
 		bool	showOverlayIndicators = false;
@@ -643,7 +643,7 @@ public partial class GameCaptureFormMain : Form
 
 		else if( Game.Settings.FullscreenStateOverlayDisplayMode == OverlayDisplayMode.fullscreenWithoutSidebar )
 		{
-			if( !bna )
+			if( !mbSidebarShown )
 				showOverlayIndicators = true;
 		}
 
@@ -675,15 +675,15 @@ public partial class GameCaptureFormMain : Form
 				tableLayoutPanelOuterWrapper.ColumnStyles[col].Width = 0;
 		}
 
-		if( bmx == SidebarCapture )
+		if( activeSidebar == SidebarCapture )
 			ShowEditor( show ? BottomBar.ControlBar : BottomBar.None , false );
-		else if( bmx == SidebarEdit )
+		else if( activeSidebar == SidebarEdit )
 			ShowEditor( show ? BottomBar.Editor : BottomBar.None , false );
 
 		ResumeLayout();
 
 		// IsShown is set last, so it reflects the state only after the layout has been applied.
-		bna = show;
+		mbSidebarShown = show;
 	}
 
 	private int GetSidebarIndex( GameCaptureSidebarBase sidebar )
@@ -704,7 +704,7 @@ public partial class GameCaptureFormMain : Form
 
 	private void OnVideoSignalState( VideoCapture_VideoSignalState videoSignalState )
 	{
-		if( !bnx )
+		if( !mbFullscreen )
 			return;
 
 		bool		showSidebar = true;
@@ -716,41 +716,41 @@ public partial class GameCaptureFormMain : Form
 		// wait screen.
 		if( videoSignalState != VideoCapture_VideoSignalState.Present && showSidebar )
 		{
-			if( !bna && Game.Settings.Application_AutoHideSidebar )
+			if( !mbSidebarShown && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( bnz != null && mbAutoHideSidebar )
+		if( mTimerMouseMove != null && mbAutoHideSidebar )
 		{
 			// Stopping and then starting the timer restarts the auto-hide countdown from zero.
-			bnz.Stop();
-			bnz.Start();
+			mTimerMouseMove.Stop();
+			mTimerMouseMove.Start();
 		}
 	}
 
 	private void OnDevicePresent( bool devicePresent )
 	{
-		if( !bnx )
+		if( !mbFullscreen )
 			return;
 
 		if( !devicePresent )
 		{
-			if( !bna && Game.Settings.Application_AutoHideSidebar )
+			if( !mbSidebarShown && Game.Settings.Application_AutoHideSidebar )
 				ShowSidebar( true );
 			return;
 		}
 
-		if( bnz != null && mbAutoHideSidebar )
+		if( mTimerMouseMove != null && mbAutoHideSidebar )
 		{
-			bnz.Stop();
-			bnz.Start();
+			mTimerMouseMove.Stop();
+			mTimerMouseMove.Start();
 		}
 	}
 
 	public void SaveSnapshotToFile( string sourceFile , string destPath , int height , bool useCurrentPosition , bool useCurrentSidebar , bool withOverlays , bool withBrowserOverlays )
 	{
-		if( bmx == null )
+		if( activeSidebar == null )
 			return;
 
 		if( bottomBarControlBar == null )
@@ -758,7 +758,7 @@ public partial class GameCaptureFormMain : Form
 
 		// When fromPlayer is true, the frame comes from a file through the API; otherwise the
 		// player sidebar saves what it is currently showing.
-		bool		fromPlayer = useCurrentSidebar && bmx != bpk;
+		bool		fromPlayer = useCurrentSidebar && activeSidebar != captureSidebar1;
 
 		// Timeshifting behind live means the displayed frame is not the live picture, so it is
 		// taken from the recording.
@@ -773,7 +773,7 @@ public partial class GameCaptureFormMain : Form
 
 			if( useCurrentPosition )
 			{
-				if( useCurrentSidebar && bmx == editSidebar1 )
+				if( useCurrentSidebar && activeSidebar == editSidebar1 )
 					posMs = Editor.CurrentPositionMs;
 				else
 					posMs = bottomBarControlBar.CurrentPositionMs;
@@ -788,7 +788,7 @@ public partial class GameCaptureFormMain : Form
 			Game.VideoCaptureApi.Player_StoreImageToFile( ref filter );
 		}
 		else
-			bpk.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
+			captureSidebar1.SaveSnapshot( true , destPath , height , withOverlays, withBrowserOverlays );
 	}
 }
 }

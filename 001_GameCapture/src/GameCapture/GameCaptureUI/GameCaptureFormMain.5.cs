@@ -28,7 +28,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			// This method saves a screenshot directly to disk
 			// It does not utilize the queuing system
-			if (bmx != null)
+			if (activeSidebar != null)
 			{
 				// These start empty so FormatScreenshotFileName always gets non-null strings, even
 				// when no clip is selected.
@@ -37,7 +37,7 @@ namespace GameCapture.GameCaptureUI
 				String title = "";
 
 				// Parse clip properties if the edit view is active (and the option to enforce this behavior was chosen)
-				if (useCurrentSidebar && bmx == editSidebar1)
+				if (useCurrentSidebar && activeSidebar == editSidebar1)
 				{
 					if (Game.Settings.CurrentClip.HasValue)
 					{
@@ -60,7 +60,7 @@ namespace GameCapture.GameCaptureUI
 					gameSubfolder = Game.Settings.GetTimeshiftFolder(false);
 				}
 		
-				List<String> queuedSnapshots = bmx.GetSnapshotNamesInQueue();
+				List<String> queuedSnapshots = activeSidebar.GetSnapshotNamesInQueue();
 
 				// Generate file name and path
 				String saveName = Game.Settings.FormatScreenshotFileName(game, title, DateTime.Now);
@@ -96,20 +96,20 @@ namespace GameCapture.GameCaptureUI
 			// to the hide branch.
 			if (show && captureWindow != null)
 			{
-				boh.UpdateOverlays(overlayWindows);
+				mOverlayPanel.UpdateOverlays(overlayWindows);
 
 				// Show the overlay panel
-				boh.Show();
+				mOverlayPanel.Show();
 				// Aligns only after Show, so the panel follows bpi's bounds and aspect ratio once
 				// it is visible.
-				boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
+				mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
 			}
 			else
 			{
 				// Remove the state from the overlays being deleted, and hide the panel
-				boh.RemoveNonDefaultStateFromOverlays();
-				boh.Clear();
-				boh.Hide();
+				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
+				mOverlayPanel.Clear();
+				mOverlayPanel.Hide();
 			}
 		}
 
@@ -118,9 +118,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Null-checked because this can be called before the panel exists. ShowOverlayPanel
 			// has no such check.
-			if (boh != null)
+			if (mOverlayPanel != null)
 			{
-				boh.RemoveNonDefaultStateFromOverlays();
+				mOverlayPanel.RemoveNonDefaultStateFromOverlays();
 			}
 		}
 
@@ -133,17 +133,17 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Disposes the old strip before building a new one, so calling this again does not
 			// leak the previous menu.
-			if (bnf != null)
+			if (mContextMenu != null)
 			{
-				bnf.Dispose();
-				bnf = null;
+				mContextMenu.Dispose();
+				mContextMenu = null;
 			}
-			bnf = new ContextMenuStrip();
+			mContextMenu = new ContextMenuStrip();
 			// Any exception from creating the font is ignored, and the strip keeps its default
 			// font.
 			try
 			{
-				bnf.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
+				mContextMenu.Font = new Font(@"Segoe UI", 9.0F, FontStyle.Regular, GraphicsUnit.Point);
 			}
 			catch
 			{
@@ -152,20 +152,20 @@ namespace GameCapture.GameCaptureUI
 			// Build context menu
 
 			// Help
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
+			AddContextMenuItem(ref mContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Help"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.F1, new EventHandler(this.ContextMenu_Help_Click));
 			// Hotkeys
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
+			AddContextMenuItem(ref mContextMenu, String.Format(Loc.GetString("GC_ContextMenu_Hotkeys"), GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Hotkeys_Click));
 
 			// Visit product website
-			bnf.Items.Add("-");
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
+			mContextMenu.Items.Add("-");
+			AddContextMenuItem(ref mContextMenu, String.Format(Loc.GetString("GC_ContextMenu_GameCaptureWebsite"), GameCaptureGlobals.PRODUCT_FAMILY_NAME), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_GameCaptureWebsite_Click));
 
 			// Check for Update
-			bnf.Items.Add("-");
-			AddContextMenuItem(ref bnf, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
+			mContextMenu.Items.Add("-");
+			AddContextMenuItem(ref mContextMenu, Loc.GetString("GC_ContextMenu_CheckForUpdates"), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_Update_Click));
 
 			// About GameCapture
-			AddContextMenuItem(ref bnf, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
+			AddContextMenuItem(ref mContextMenu, String.Format(Loc.GetString("GC_ContextMenu_About"), GameCaptureGlobals.COMPANY_NAME_SHORT + " " + GameCaptureGlobals.PRODUCT_NAME_LONG), System.Windows.Forms.Keys.None, new EventHandler(this.ContextMenu_About_Click));
 
 			
 			// Initialize fullscreen menus
@@ -177,7 +177,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Sidebar
 			FullScreenMenus[1] = new MenuItem(Loc.GetString("GC_ContextMenu_ShowSidebar"), new EventHandler(ContextMenu_HideShow_Sidebar));
-			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while bnx
+			// Starts hidden. UpdateFullscreenSidebarContextItems makes it visible only while mbFullscreen
 			// is set.
 			FullScreenMenus[1].Visible = false;
 			
@@ -221,16 +221,16 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_Popup(Object sender, EventArgs e)
 		{
-			// While a menu is open the cursor is forced visible, and boo stays true until Collapse
+			// While a menu is open the cursor is forced visible, and mbContextMenuOpen stays true until Collapse
 			// clears it.
 			ShowCursor = true;
-			boo = true;
+			mbContextMenuOpen = true;
 		}
 
 
 		private void ContextMenu_Collapse(Object sender, EventArgs e)
 		{
-			boo = false;
+			mbContextMenuOpen = false;
 		}
 
 
@@ -277,9 +277,9 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_About_Click(Object sender, EventArgs e)
 		{
-			// Stops bnz while the modal About dialog is open and starts it again only after the
+			// Stops mTimerMouseMove while the modal About dialog is open and starts it again only after the
 			// dialog is disposed.
-			this.bnz.Stop();
+			this.mTimerMouseMove.Stop();
 			GameCaptureFormAbout frmAbout = new GameCaptureFormAbout();
 			Boolean hungGameDialog = true;
 			IntPtr dialogHwnd = frmAbout.Handle;
@@ -290,7 +290,7 @@ namespace GameCapture.GameCaptureUI
 			frmAbout.Dispose();
 			frmAbout = null;
 			PreserveDialogState(false, IntPtr.Zero);
-			this.bnz.Start();
+			this.mTimerMouseMove.Start();
 		}
 
 
@@ -302,13 +302,13 @@ namespace GameCapture.GameCaptureUI
 
 		private void ContextMenu_HideShow_Sidebar(Object sender, EventArgs e)
 		{
-			if (bnx)
+			if (mbFullscreen)
 			{
 				// Toggle the auto hide setting, and show the sidebar if it is already showing as an overlay or auto hide is on
 				Game.Settings.Application_AutoHideSidebar = !Game.Settings.Application_AutoHideSidebar;
-				// Shows the sidebar if it is already showing as an overlay (bna), or if auto-hide
+				// Shows the sidebar if it is already showing as an overlay (mbSidebarShown), or if auto-hide
 				// has just been turned on.
-				if (bna || Game.Settings.Application_AutoHideSidebar)
+				if (mbSidebarShown || Game.Settings.Application_AutoHideSidebar)
 				{
 					ShowSidebar(Game.Settings.Application_AutoHideSidebar);
 				}
@@ -325,7 +325,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void UpdateFullscreenSidebarContextItems()
 		{
-			if (bnx)
+			if (mbFullscreen)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
 				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
@@ -343,7 +343,7 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// The sidebar item's text depends only on the auto-hide setting, while its visibility
-			// depends on bnx.
+			// depends on mbFullscreen.
 			if (Game.Settings.Application_AutoHideSidebar == true)
 			{
 				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
@@ -368,7 +368,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Calling again with the same state is a no-op. This stops the same handlers from
 			// being added twice or the hook from being removed twice.
-			if (enable == bnh)
+			if (enable == mbMessageHookEnabled)
 			{
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Message hook already in requested state");
 				return;
@@ -377,35 +377,35 @@ namespace GameCapture.GameCaptureUI
 			if (enable)
 			{
 				// Init the mouse MessageHook
-				bng.Init(this);
-				bng.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
-				bng.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
-				bng.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
+				mMessageHook.Init(this);
+				mMessageHook.MouseMove += new MouseEventHandlerEx(MessageHook_MouseMove);
+				mMessageHook.MouseDown += new MouseEventHandlerEx(MessageHook_MouseDown);
+				mMessageHook.MouseUp += new MouseEventHandlerEx(MessageHook_MouseUp);
 
 				// Install the keyboard hook
-				bnj = KeyboardHookProc;
+				mKeyboardHookDelegate = KeyboardHookProc;
 				// Passing IntPtr.Zero with thread 0 installs a WH_KEYBOARD_LL hook for the whole
 				// desktop, so this handler sees keys even when the form is not focused.
-				bni = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, bnj, IntPtr.Zero, 0);
+				mKeyboardHookHandle = Win32.SetWindowsHookEx(Win32.HookType.WH_KEYBOARD_LL, mKeyboardHookDelegate, IntPtr.Zero, 0);
 			}
 			else
 			{
 				// Release the mouse MessageHook
-				bng.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
-				bng.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
-				bng.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
-				bng.Release();
+				mMessageHook.MouseMove -= new MouseEventHandlerEx(MessageHook_MouseMove);
+				mMessageHook.MouseDown -= new MouseEventHandlerEx(MessageHook_MouseDown);
+				mMessageHook.MouseUp -= new MouseEventHandlerEx(MessageHook_MouseUp);
+				mMessageHook.Release();
 
 				// Release the keyboard hook
-				Win32.UnhookWindowsHookEx(bni);
+				Win32.UnhookWindowsHookEx(mKeyboardHookHandle);
 				// The handle and the delegate are cleared only after unhooking, so the native side
 				// never calls a collected delegate.
-				bni = IntPtr.Zero;
-				bnj = null;
+				mKeyboardHookHandle = IntPtr.Zero;
+				mKeyboardHookDelegate = null;
 			}
 			// The state is recorded only after install or release, and it is the flag checked at
 			// the top of this method.
-			bnh = enable;
+			mbMessageHookEnabled = enable;
 
 			Game.VideoCaptureApi.TraceOut(this.Name, "(done)");
 		}
@@ -629,8 +629,8 @@ namespace GameCapture.GameCaptureUI
 				if (Game.Settings.YouTubeAuthCodeRegEx != regex)
 				{
 					Game.Settings.YouTubeAuthCodeRegEx = regex;
-					if (bpk != null && bpk.YouTubeStreamingManager != null)
-						bpk.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
+					if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
+						captureSidebar1.YouTubeStreamingManager.AuthCodeRegEx = Game.Settings.YouTubeAuthCodeRegEx;
 				}
 			}
 
@@ -644,25 +644,25 @@ namespace GameCapture.GameCaptureUI
 				// counts as true.
 				if ("false" == useMonitorStream.ToLower())
 					Game.Settings.YouTubeUseMonitorStream = false;
-				if (bpk != null && bpk.YouTubeStreamingManager != null)
-					bpk.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
+				if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
+					captureSidebar1.YouTubeStreamingManager.UseMonitorStream = Game.Settings.YouTubeUseMonitorStream;
 			}
 
 			// Retrieve revoke token CDN URL for YouTube
 			String revokeTokenCdnUrl;
 			foundURL = au.GetConfigData("YouTube", "RevokeTokenUrl", out revokeTokenCdnUrl);
 			if (foundURL)
-				bpk.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
+				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
 			else
-				bpk.YouTubeStreamingManager.RevokeTokenUrl = "";
+				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = "";
 
 			// Retrieve live control room CDN URL
 			String liveControlRoomUrl;
 			foundURL = au.GetConfigData("YouTube", "LiveControlRoomUrl", out liveControlRoomUrl);
 			if (foundURL)
-				bpk.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
+				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
 			else
-				bpk.YouTubeStreamingManager.LiveControlRoomUrl = "";
+				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = "";
 
 			// Retrieve Twitter PIN regex
 			String twitterPinRegex;
@@ -704,16 +704,16 @@ namespace GameCapture.GameCaptureUI
 			String ingestServersUrl;
 			foundURL = au.GetConfigData("Twitch", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				bpk.TwitchManager.IngestServersUrl = ingestServersUrl;
+				captureSidebar1.TwitchManager.IngestServersUrl = ingestServersUrl;
 			else
-				bpk.TwitchManager.IngestServersUrl = "";
+				captureSidebar1.TwitchManager.IngestServersUrl = "";
 
 			// Retrieve restream.io manager ingest servers URL
 			foundURL = au.GetConfigData("Restream", "IngestServersUrl", out ingestServersUrl);
 			if (foundURL)
-				bpk.RestreamIoManager.IngestServersUrl = ingestServersUrl;
+				captureSidebar1.RestreamIoManager.IngestServersUrl = ingestServersUrl;
 			else
-				bpk.RestreamIoManager.IngestServersUrl = "";
+				captureSidebar1.RestreamIoManager.IngestServersUrl = "";
 
 			
 			// Retrieve Facebook SDK version

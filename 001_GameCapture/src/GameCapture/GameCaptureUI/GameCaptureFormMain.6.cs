@@ -204,8 +204,8 @@ namespace GameCapture.GameCaptureUI
 			if (oldSetting_EnableStreamCommandForStreaming != Game.Settings.Application_EnableStreamCommand ||
 				oldSetting_Use1080p60WithStreamCommand != Game.Settings.StreamingAllow1080p60WithStreamCommand)
 			{
-				if (bpk != null)
-					bpk.UpdateControls_Streaming();
+				if (captureSidebar1 != null)
+					captureSidebar1.UpdateControls_Streaming();
 			}
 
 			if (oldSetting_UserStatistics_Activated != Game.Settings.UserStatistics_Activated)
@@ -255,12 +255,12 @@ namespace GameCapture.GameCaptureUI
 				else
 				{
 					// Both overlays start just below this form's title bar. In borderless mode
-					// (bnx), each is moved up by 1 px and made 1 px taller to cover the seam.
+					// (mbFullscreen), each is moved up by 1 px and made 1 px taller to cover the seam.
 					int iTop = Top + TitleBarHeight;
 					// The on-air overlay is a fixed 500 px wide and at most 250 px high.
 					int iHeight = Math.Min(250, Height - Game.UiManager.MainForm.TitleBarHeight);
 
-					if (bnx)
+					if (mbFullscreen)
 					{
 						iTop -= 1;
 						iHeight += 1;
@@ -283,7 +283,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				return;
 			}
-			else if (bpk == null || bpk.VideoWindow == null)
+			else if (captureSidebar1 == null || captureSidebar1.VideoWindow == null)
 			{
 				return;
 			}
@@ -291,10 +291,10 @@ namespace GameCapture.GameCaptureUI
 			{
 				int marginLeft = Left;
 				int marginTop = Top + TitleBarHeight;
-				int width = bpk.VideoWindow.Width;
-				int height = bpk.VideoWindow.Height;
+				int width = captureSidebar1.VideoWindow.Width;
+				int height = captureSidebar1.VideoWindow.Height;
 
-				if (bnx)
+				if (mbFullscreen)
 				{
 					marginTop--;
 					height++;
@@ -432,9 +432,9 @@ namespace GameCapture.GameCaptureUI
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing && (boy != null))
+			if (disposing && (components != null))
 			{
-				boy.Dispose();
+				components.Dispose();
 			}
 
 			base.Dispose(disposing);

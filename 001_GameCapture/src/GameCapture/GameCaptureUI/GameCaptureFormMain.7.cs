@@ -31,7 +31,7 @@ namespace GameCapture.GameCaptureUI {
 			this.buttonBetaLogo = new Obvoto.BaseClasses.UI.ImageButton();
 			this.panelSidebar = new Obvoto.BaseClasses.UI.AdvancedPanel();
 			this.panelSidebarScrolling = new Obvoto.BaseClasses.UI.AdvancedPanel();
-			this.bpk = new GameCaptureSidebarCapture();
+			this.captureSidebar1 = new GameCaptureSidebarCapture();
 			this.captureWindow = new GameCapture.Controls.AdvancedVideoWindow();
 			this.editSidebar1 = new GameCaptureSidebarEdit();
 			this.resultWindow = new GameCapture.Controls.AdvancedVideoWindow();
@@ -415,7 +415,7 @@ namespace GameCapture.GameCaptureUI {
 			this.panelSidebarScrolling.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)));
 			this.panelSidebarScrolling.AutoScroll = true;
 			this.panelSidebarScrolling.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-			this.panelSidebarScrolling.Controls.Add(this.bpk);
+			this.panelSidebarScrolling.Controls.Add(this.captureSidebar1);
 			this.panelSidebarScrolling.Controls.Add(this.editSidebar1);
 			this.panelSidebarScrolling.Location = new System.Drawing.Point(0, 0);
 			this.panelSidebarScrolling.Margin = new System.Windows.Forms.Padding(0);
@@ -425,16 +425,16 @@ namespace GameCapture.GameCaptureUI {
 			// 
 			// captureSidebar1
 			// 
-			this.bpk.Active = false;
-			this.bpk.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
-			this.bpk.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this.bpk.Location = new System.Drawing.Point(0, 0);
-			this.bpk.MainForm = null;
-			this.bpk.Margin = new System.Windows.Forms.Padding(0);
-			this.bpk.Name = "captureSidebar1";
-			this.bpk.Size = new System.Drawing.Size(418, 670);
-			this.bpk.TabIndex = 0;
-			this.bpk.VideoWindow = this.captureWindow;
+			this.captureSidebar1.Active = false;
+			this.captureSidebar1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(60)))), ((int)(((byte)(60)))), ((int)(((byte)(60)))));
+			this.captureSidebar1.Font = new System.Drawing.Font("Microsoft Sans Serif", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+			this.captureSidebar1.Location = new System.Drawing.Point(0, 0);
+			this.captureSidebar1.MainForm = null;
+			this.captureSidebar1.Margin = new System.Windows.Forms.Padding(0);
+			this.captureSidebar1.Name = "captureSidebar1";
+			this.captureSidebar1.Size = new System.Drawing.Size(418, 670);
+			this.captureSidebar1.TabIndex = 0;
+			this.captureSidebar1.VideoWindow = this.captureWindow;
 			// 
 			// captureWindow
 			// 

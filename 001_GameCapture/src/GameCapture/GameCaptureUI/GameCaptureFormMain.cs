@@ -42,7 +42,7 @@ namespace GameCapture.GameCaptureUI
         AdvancedPanel panelEditorAndRecordWrapper;
         AdvancedVideoWindow captureWindow;
         AdvancedVideoWindow resultWindow;
-        GameCaptureSidebarCapture bpk;
+        GameCaptureSidebarCapture captureSidebar1;
         GameCaptureSidebarEdit editSidebar1;
         GameCaptureEditor gameCaptureEditor1;
         GameCaptureControlBar bottomBarControlBar;
@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
 
         public OverlaySceneImport SceneImport { get { return mSceneImport; } }
 
-        public GameCaptureSidebarCapture SidebarCapture { get { return bpk; } }
+        public GameCaptureSidebarCapture SidebarCapture { get { return captureSidebar1; } }
 
         public GameCaptureSidebarEdit SidebarEdit { get { return editSidebar1; } }
 
@@ -77,7 +77,7 @@ namespace GameCapture.GameCaptureUI
 
         public ImageButton ButtonEdit { get { return buttonEdit; } }
 
-        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return boh; } }
+        public GameCapture.Controls.WPF.OverlayPanel OverlayPanel { get { return mOverlayPanel; } }
 
         //support for custom titlebar & borders
         public int TitleBarHeight { get { return (tableLayoutPanelTitleBar == null) ? 0 : tableLayoutPanelTitleBar.Height; } }
@@ -121,7 +121,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     // The row is resized only while the edit sidebar is shown; the value is still
                     // stored so it applies on switching to the edit page.
-                    if (bmx == editSidebar1)
+                    if (activeSidebar == editSidebar1)
                         tableLayoutPanelOuterWrapper.RowStyles[nEditorHeightRow].Height = nNewEditorHeight;
 
                     Log.Instance.TraceLine(TraceLevel.Info, string.Format("Updated Editor Height: {0}", nNewEditorHeight));
@@ -131,11 +131,11 @@ namespace GameCapture.GameCaptureUI
                     if (mbEditorEnabled)
                         mEditorHeight = nNewEditorHeight;
 
-                    if (bmx != null && bmx.VideoWindow != null)
+                    if (activeSidebar != null && activeSidebar.VideoWindow != null)
                     {
                         // The preview area changes size with the editor row, so the thumbnail clip
                         // of the visible video panel is recalculated.
-                        UpdateThumbnailClip(bmx.VideoWindow.VisiblePanel);
+                        UpdateThumbnailClip(activeSidebar.VideoWindow.VisiblePanel);
                     }
                 }
             }
@@ -168,11 +168,11 @@ namespace GameCapture.GameCaptureUI
 
                 // The mouse timer drives sidebar auto-hide only in fullscreen, so in windowed mode
                 // just the flag is kept.
-                if (!bnx)
+                if (!mbFullscreen)
                     return;
 
-                if (bnz != null)
-                    bnz.Enabled = mbAutoHideSidebar;
+                if (mTimerMouseMove != null)
+                    mTimerMouseMove.Enabled = mbAutoHideSidebar;
             }
         }
 
@@ -184,14 +184,14 @@ namespace GameCapture.GameCaptureUI
 
         public bool CaptureSidebarActive
         {
-            get { return (bmx == bpk); }
+            get { return (activeSidebar == captureSidebar1); }
             set
             {
                 //capture page active?
                 if (value)
-                    bmx = bpk;
+                    activeSidebar = captureSidebar1;
                 else
-                    bmx = editSidebar1;
+                    activeSidebar = editSidebar1;
             }
         }
 
@@ -275,13 +275,13 @@ namespace GameCapture.GameCaptureUI
 
         #region Helper Variables
 
-        float bmw = 0.0F;
-        GameCaptureSidebarBase bmx = null;
+        float sizeTitleBarHeight = 0.0F;
+        GameCaptureSidebarBase activeSidebar = null;
 
         //resize hook thread
         object mResizeHookObject = new object();
         Thread threadSidebarAnimation = null;
-        bool bna = true;
+        bool mbSidebarShown = true;
 
         float sizeSidebarMaxAllowed = 0.0F;
         
@@ -289,73 +289,73 @@ namespace GameCapture.GameCaptureUI
         bool mbEditorEnabled = true;
         int mEditorDisabledHeight = 0; 
 
-        ContextMenuStrip bnf = null;
+        ContextMenuStrip mContextMenu = null;
 
         //internal messagehook for all window messages
-        MessageHook bng = new MessageHook();
-        bool bnh = false;
-        IntPtr bni = IntPtr.Zero;
+        MessageHook mMessageHook = new MessageHook();
+        bool mbMessageHookEnabled = false;
+        IntPtr mKeyboardHookHandle = IntPtr.Zero;
         /// <summary>
         /// Holding the delegate in a field keeps it alive while native code holds the callback
         /// pointer.
         /// </summary>
-        private Win32.HookProc bnj; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
+        private Win32.HookProc mKeyboardHookDelegate; //need to create a user32.HookProc so the garbage collector does not interfere with the callback/​delegate 
 
-        bool bnk = false;
+        bool mbLeftShiftDown = false;
 
-        bool bnl = false;
-        bool bnm = false;
+        bool mbRightShiftDown = false;
+        bool mbLeftControlDown = false;
 
-        bool bnn = false;
-        bool bno = false;
+        bool mbRightControlDown = false;
+        bool mbLeftAltDown = false;
 
         //fix for NotifyWinEvents
-        bool bnp = false;
-        bool bnq = false;
+        bool mbRightAltDown = false;
+        bool mbLeftWinDown = false;
 
-        bool bnr = false;
+        bool mbRightWinDown = false;
 
         public bool focusOnDialog = false;
 
-        bool bns = false;
-        bool bnt = false;
+        bool mbResizeMode = false;
+        bool mbMouseDragging = false;
 
         bool mbAllowFullscreen = true;
 
-        Point bnv = new Point();
+        Point mLastMousePoint = new Point();
 
         //mouse dragging of the sidebar in fullscreen
-        SizingType bnw = SizingType.None;
+        SizingType mSizingType = SizingType.None;
 
-        bool bnx = false;
+        bool mbFullscreen = false;
 
         Rectangle mSmallFormRectWhileNonFSAnim = new Rectangle();
 
-        System.Windows.Forms.Timer bnz = new System.Windows.Forms.Timer();
-        System.Threading.Timer boa = null;
+        System.Windows.Forms.Timer mTimerMouseMove = new System.Windows.Forms.Timer();
+        System.Threading.Timer mTimerDelayedInitialization = null;
 
         System.Windows.Forms.Timer mTimerRebootCheck = new System.Windows.Forms.Timer();
         bool mbAutoHideSidebar = true;
 
-        ManualResetEvent bod = new ManualResetEvent(false);
+        ManualResetEvent mImageStoredEvent = new ManualResetEvent(false);
 
         FullscreenAnimationForm mFullScreenAnimationForm = new FullscreenAnimationForm();
         bool mbFullScreenAnimForm = false;
 
         PreviewShadow mPreviewShadow = null;
-        private GameCapture.Controls.WPF.OverlayPanel boh = null;
-        IntPtr boi = IntPtr.Zero;
+        private GameCapture.Controls.WPF.OverlayPanel mOverlayPanel = null;
+        IntPtr mDialogHandle = IntPtr.Zero;
 
         public bool blockOverlaySwitching = false;
 
-        Keys boj = Keys.None;
-        DateTime bok = DateTime.MinValue;
+        Keys mPressedModifiers = Keys.None;
+        DateTime mModifierReleaseTime = DateTime.MinValue;
 
-        bool bol = false;
-        bool bom = false;
+        bool mbCapturing = false;
+        bool mbStreaming = false;
         bool mIsAppInitialized = false;
 
-        bool boo = false;
+        bool mbContextMenuOpen = false;
 
         SELVEVEX_URL_Handler mSELVEVEX_URL_Listener = null;
 
@@ -370,11 +370,11 @@ namespace GameCapture.GameCaptureUI
 
         int mCurrentWindowsVersion = -1;
 
-        bool box = true;
+        bool mbNotShownYet = true;
 
         public string IgnoreThisProfile = "";
 
-        private IContainer boy = null;
+        private IContainer components = null;
 
         #endregion
 
@@ -419,7 +419,7 @@ namespace GameCapture.GameCaptureUI
                 //editor panel does use the base form color
                 panelEditorAndRecordWrapper.BackColor = Game.Appearance.Application_BackColor;
 
-                bpk.BackColor = Game.Appearance.Application_BackColor;
+                captureSidebar1.BackColor = Game.Appearance.Application_BackColor;
                 editSidebar1.BackColor = Game.Appearance.Application_BackColor;
                 captureWindow.BackColor = Game.Appearance.Application_BackColor;
                 resultWindow.BackColor = Game.Appearance.Application_BackColor;
@@ -459,9 +459,9 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Setup timers...");
 
             //fullscreen animation controller timer
-            bnz.Enabled = false;
-            bnz.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
-            bnz.Tick += new EventHandler(timerMouseMove_Tick);
+            mTimerMouseMove.Enabled = false;
+            mTimerMouseMove.Interval = (int)GameCaptureGlobals.ANIMATE_SIDEBAR_START_MS;
+            mTimerMouseMove.Tick += new EventHandler(timerMouseMove_Tick);
 
             mTimerRebootCheck.Enabled = false;
             mTimerRebootCheck.Interval = 5000; // check every 5 secs if we need a reinit due to driver isses
@@ -477,7 +477,7 @@ namespace GameCapture.GameCaptureUI
 
             if (Loc.IsRightToLeftText)
             {
-                bnf.RightToLeft = RightToLeft.Yes;
+                mContextMenu.RightToLeft = RightToLeft.Yes;
             }
 
             #endregion
@@ -485,17 +485,17 @@ namespace GameCapture.GameCaptureUI
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Callback for regular video window used for onair...");
 
             // init regular videowindow
-            if (bpk != null)
+            if (captureSidebar1 != null)
             {
                 // set callback for recording indicator
-                bpk.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
+                captureSidebar1.VideoWindow.RecordingAndOnAirIndicator = new GameCapture.Controls.OnAirRecordingIndicatorWindow(this, onAirIndicator_GetRectDelegate);
 
                 // set callback for instant gameview indicator
-                bpk.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
-                bpk.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
+                captureSidebar1.VideoWindow.InstantGameviewWindow = new GameCapture.Controls.InstantGameviewWindow(this, instantGameviewWindow_GetRectDelegate);
+                captureSidebar1.VideoWindow.MasterCopyWindow = new GameCapture.Controls.MasterCopyWindow(this, instantGameviewWindow_GetRectDelegate);
 
-                if (bpk.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
-                    bpk.VideoWindow.ShowOverlayIndicators(true);
+                if (captureSidebar1.VideoWindow.OverlayDisplayMode == GameCapture.Controls.OverlayDisplayMode.forceOn)
+                    captureSidebar1.VideoWindow.ShowOverlayIndicators(true);
             }
 
             Game.EditStateManager.SetState(StateEdit.SidebarInitialized, true, true);
@@ -584,8 +584,8 @@ namespace GameCapture.GameCaptureUI
             buttonBetaLogo.Visible = false;
 
             //setup sidebars to allow them access to the main form
-            if (bpk != null)
-                bpk.MainForm = this;
+            if (captureSidebar1 != null)
+                captureSidebar1.MainForm = this;
 
             if (editSidebar1 != null)
                 editSidebar1.MainForm = this;
@@ -594,8 +594,8 @@ namespace GameCapture.GameCaptureUI
                 ControlBar.MainForm = this;
 
             // content protection follows the input format; the capture sidebar shows its state
-            if (bpk != null)
-                mContentProtector = new GCContentProtector(null, null, delegate { bpk.SetContentProtection(true); }, delegate { bpk.SetContentProtection(false); });
+            if (captureSidebar1 != null)
+                mContentProtector = new GCContentProtector(null, null, delegate { captureSidebar1.SetContentProtection(true); }, delegate { captureSidebar1.SetContentProtection(false); });
 
             // The bounds before applying the saved rectangle are kept as the windowed size for the
             // fullscreen animation.
@@ -611,7 +611,7 @@ namespace GameCapture.GameCaptureUI
                 // exactly.
                 if (this.Bounds == screen.Bounds)
                 {
-                    bnx = true;
+                    mbFullscreen = true;
                     buttonMaximize.ImagePushed = global::GameCapture.Properties.Resources.win_restore_mousedown;
                     buttonMaximize.ImageRegular = global::GameCapture.Properties.Resources.win_restore_active;
 
@@ -620,7 +620,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // reset autohide to enabled
-            if(!bnx)
+            if(!mbFullscreen)
                 Game.Settings.Application_AutoHideSidebar = true;
 
             Loc.LocalizeControls(this);
@@ -638,9 +638,9 @@ namespace GameCapture.GameCaptureUI
 
             // store the titlebar gradientheight
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
-                bmw = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
+                sizeTitleBarHeight = tableLayoutPanelOuterWrapper.RowStyles[0].Height;
 
-            ShowTitleBar(!bnx, true);
+            ShowTitleBar(!mbFullscreen, true);
             
             //initialize editor and min size depending on the editor content (only do this when the UI supports it!)
             mEditorHeight = Game.Settings.Edit_EditorHeight;
@@ -686,11 +686,11 @@ namespace GameCapture.GameCaptureUI
             }
 
             //hide sidebars if in fullscreen...will be done properly once fullscreenhook kicks off!
-            if (bnx)
+            if (mbFullscreen)
             {
-                // mReceivedNotification starts true, so this applies on load unless the resize
+                // mbSidebarShown starts true, so this applies on load unless the resize
                 // hook has cleared it.
-                if(bna)
+                if(mbSidebarShown)
                     ShowSidebarAndEditor(Game.Settings.Application_AutoHideSidebar);
             }
             
@@ -706,19 +706,19 @@ namespace GameCapture.GameCaptureUI
             mFullScreenAnimationForm.AnimationCompleted += new EventHandler(fullScreenAnimationForm_AnimationCompleted);
 
             //enable fullscreen animation timer to take over mouse over between sidebar / preview
-            if (bnx)
-                bnz.Enabled = true;
+            if (mbFullscreen)
+                mTimerMouseMove.Enabled = true;
 
             // Runs once after 3000 ms on a thread pool thread, not the UI thread; Timeout.Infinite
             // stops it from repeating.
-            boa = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
+            mTimerDelayedInitialization = new System.Threading.Timer(timerDelayedInitialization_Tick, null, 3000, Timeout.Infinite); // delay remaining initialization
 
             Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Initialized form");
 
             mSELVEVEX_URL_Listener = new SELVEVEX_URL_Handler();
             mSELVEVEX_URL_Listener.OnUrlReceived += SELVEVEX_URL_Listener_OnUrlReceived;
 
-            boh = new GameCapture.Controls.WPF.OverlayPanel();
+            mOverlayPanel = new GameCapture.Controls.WPF.OverlayPanel();
 
             Game.VideoCaptureApi.TraceOut(this.Name, "GameCaptureFormMain_Load");
         }
@@ -726,12 +726,12 @@ namespace GameCapture.GameCaptureUI
         private void GameCaptureFormMain_LocationChanged(object sender, EventArgs e)
         {
 
-            if (boh != null)
+            if (mOverlayPanel != null)
             {
                 // reposition overlay panel
                 if(captureWindow != null)
                 {
-                    boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                    mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
                 }
             }
         }
@@ -751,16 +751,16 @@ namespace GameCapture.GameCaptureUI
         private void GameCaptureFormMain_SizeChanged(object sender, EventArgs e)
         {
             // catch edge case when snapping window with (win) key
-            if (WindowState == FormWindowState.Maximized && !bnx)
+            if (WindowState == FormWindowState.Maximized && !mbFullscreen)
             {
                 WindowState = FormWindowState.Normal;
                 ToggleMaximize();
                 return;
             }
 
-            if (boh != null && captureWindow != null)
+            if (mOverlayPanel != null && captureWindow != null)
             {
-                boh.AlignToControl(captureWindow, captureWindow.AspectRatio);
+                mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
             }
 
             this.ForceRepaintForRedstone();
@@ -845,8 +845,8 @@ namespace GameCapture.GameCaptureUI
             }
             else if (0x0046 == m.Msg) // WM_WINDOWPOSCHANGING
             {
-                if (boh != null)
-                    boh.AdjustZOrder(boi);
+                if (mOverlayPanel != null)
+                    mOverlayPanel.AdjustZOrder(mDialogHandle);
             }
 
             switch (m.Msg)
