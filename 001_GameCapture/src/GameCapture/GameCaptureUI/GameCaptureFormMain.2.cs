@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
 			if (mImageStoredEvent != null)
 				mImageStoredEvent.Dispose();
 
-			// This takes the window out of the clipboard viewer chain, handing on boq as the next
+			// This takes the window out of the clipboard viewer chain, handing on mNextClipboardViewer as the next
 			// window.
 			Win32.ChangeClipboardChain(Handle, mNextClipboardViewer);
 
@@ -342,7 +342,7 @@ namespace GameCapture.GameCaptureUI
 				case Keys.Control | Keys.Alt | Keys.A:
 				case Keys.Control | Keys.Alt | Keys.S:
 				case Keys.Control | Keys.Shift | Keys.Alt | Keys.Z:
-					// These keys go to the active page only: captureSidebar1, or bpm while activeSidebar is bpl.
+					// These keys go to the active page only: captureSidebar1, or gameCaptureEditor1 while activeSidebar is editSidebar1.
 					// Otherwise they are left unhandled.
 					if (activeSidebar == captureSidebar1)
 						e.Handled = captureSidebar1.HandleKey(combinedKeys);

@@ -51,7 +51,7 @@ namespace GameCapture.GameCaptureUI
             }
             set
             {
-                // A null bpn counts as unable to capture. The toggle happens only when the
+                // A null bottomBarControlBar counts as unable to capture. The toggle happens only when the
                 // requested value differs from the current capture state.
                 if (!bottomBarControlBar?.CanCapture ?? true) return;
                 if (value == Game.CaptureStateManager.HasState(StateCapture.Capturing)) return;
@@ -237,7 +237,7 @@ namespace GameCapture.GameCaptureUI
             if (mContextMenu != null)
             {
                 Rectangle rectangle = buttonAbout.RectangleToScreen(buttonAbout.ClientRectangle);
-                // The menu opens under the bps control, at its bottom-left corner in screen
+                // The menu opens under the buttonAbout control, at its bottom-left corner in screen
                 // coordinates.
                 mContextMenu.Show(rectangle.Left, rectangle.Bottom);
             }
@@ -812,7 +812,7 @@ namespace GameCapture.GameCaptureUI
             if (tableLayoutPanelOuterWrapper != null && tableLayoutPanelOuterWrapper.RowCount > 0)
             {
                 // When hiding, row 0 collapses. With justRemoveLeftPart, row 1 takes the sizeTitleBarHeight
-                // height and bpz spans both rows, so part of the bar stays visible.
+                // height and tableLayoutPanelWindowControls spans both rows, so part of the bar stays visible.
                 if (!show)
                 {
                     tableLayoutPanelOuterWrapper.RowStyles[0].Height = 0f;

@@ -189,7 +189,7 @@ public partial class GameCaptureFormMain : Form
 
 	public bool SetSidebar( GameCaptureSidebarBase sidebar )
 	{
-		// When sidebarPanel is null the form is in editor-only layout, so no sidebar can be
+		// When panelEditorAndRecordWrapper is null the form is in editor-only layout, so no sidebar can be
 		// switched.
 		bool							inEditor = panelEditorAndRecordWrapper == null;
 
@@ -348,7 +348,7 @@ public partial class GameCaptureFormMain : Form
 		bottomBarControlBar.Visible = type == BottomBar.ControlBar;
 		gameCaptureEditor1.Visible = type == BottomBar.Editor;
 
-		// The bottom bar lives in the row of sidebarPanel. Row 0 or a missing row (-1) means there
+		// The bottom bar lives in the row of panelEditorAndRecordWrapper. Row 0 or a missing row (-1) means there
 		// is no bottom row to resize.
 		int			row = tableLayoutPanelOuterWrapper.GetRow( panelEditorAndRecordWrapper );
 		int			newHeight = -1;
@@ -366,7 +366,7 @@ public partial class GameCaptureFormMain : Form
 		else if( type == BottomBar.Editor )
 		{
 			// The height is chosen from mbEditorEnabled: mEditorHeight when it is set, otherwise
-			// sizeEditorDefault.
+			// mEditorDisabledHeight.
 			if( mbEditorEnabled )
 				newHeight = mEditorHeight;
 			else
@@ -466,7 +466,7 @@ public partial class GameCaptureFormMain : Form
 
 					// animate fancy sliding effect
 					int		current = panelSidebarScrolling.Location.X;
-					// Sidebars sit side by side inside panelSidebar, each one panelMainSplit.Width
+					// Sidebars sit side by side inside panelSidebar, each one panelSidebar.Width
 					// wide, so showing sidebar n means shifting the panel left by n widths.
 					// Example: index 2, width 300 gives X = -600.
 					int		scrollTo = -(index*panelSidebar.Width);

@@ -92,7 +92,7 @@ namespace GameCapture.GameCaptureUI
 
 		public void ShowOverlayPanel(Boolean show, List<OverlayWindow> overlayWindows)
 		{
-			// When bpi is null there is nothing to align the panel to, so the call falls through
+			// When captureWindow is null there is nothing to align the panel to, so the call falls through
 			// to the hide branch.
 			if (show && captureWindow != null)
 			{
@@ -100,7 +100,7 @@ namespace GameCapture.GameCaptureUI
 
 				// Show the overlay panel
 				mOverlayPanel.Show();
-				// Aligns only after Show, so the panel follows bpi's bounds and aspect ratio once
+				// Aligns only after Show, so the panel follows captureWindow's bounds and aspect ratio once
 				// it is visible.
 				mOverlayPanel.AlignToControl(captureWindow, captureWindow.AspectRatio);
 			}
