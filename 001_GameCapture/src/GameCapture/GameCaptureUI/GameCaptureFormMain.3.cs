@@ -32,10 +32,9 @@ namespace GameCapture.GameCaptureUI
             }
             set
             {
-                bool flag = value;
                 // Comparison is against mbStreaming, not the state read by the getter. The toggle is
                 // posted with BeginInvoke so the setter can be called from any thread.
-                if (flag == mbStreaming || bottomBarControlBar == null || !captureSidebar1.CanStream)
+                if (value == mbStreaming || bottomBarControlBar == null || !captureSidebar1.CanStream)
                 {
                     return;
                 }

@@ -473,7 +473,7 @@ namespace GameCapture.GameCaptureUI
             UpdateContextMenu();
 
             // register as clipboard viewer
-            mNextClipboardViewer = (IntPtr)Win32.SetClipboardViewer((int)(IntPtr)this.Handle);
+            mNextClipboardViewer = (IntPtr)Win32.SetClipboardViewer((int)this.Handle);
 
             if (Loc.IsRightToLeftText)
             {
@@ -537,7 +537,7 @@ namespace GameCapture.GameCaptureUI
 
                 // 0x00020000 is a class style and a window style at once with different meanings;
                 // the custom border form needs both the drop shadow and the minimize box.
-                cp.ClassStyle |= 0x00020000; // CS_DROPSHADOW
+                cp.ClassStyle |= Win32.CS_DROPSHADOW;
                 cp.Style |= 0x00020000; // WS_MINIMIZEBOX
 
                 cp.ClassStyle |= (int)NativeConstants.CS_DBLCLKS;
