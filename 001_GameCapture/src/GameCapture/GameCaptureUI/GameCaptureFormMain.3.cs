@@ -101,13 +101,11 @@ namespace GameCapture.GameCaptureUI
 
         private bool CanHandleKey()
         {
-            GameCaptureFormMain mainForm = this;
-
             // Only intercept keys if our main form is active, or if no form is active while the overlay is visible
             bool ignoreKeys;
             // When another form of the process is active, keys are left to it. When no form is
             // active, keys are taken only while the overlay is visible.
-            if (object.ReferenceEquals(mainForm, Form.ActiveForm))
+            if (object.ReferenceEquals(this, Form.ActiveForm))
                 ignoreKeys = false;
             else if (Form.ActiveForm != null)
                 ignoreKeys = true;
@@ -118,10 +116,10 @@ namespace GameCapture.GameCaptureUI
                 return false;
 
             // Don't intercept keys if focused window is a text box
-            IntPtr intPtr = Win32.GetFocus();
-            if (IntPtr.Zero != intPtr)
+            IntPtr focusControlPtr = Win32.GetFocus();
+            if (IntPtr.Zero != focusControlPtr)
             {
-                Control control = Control.FromHandle(intPtr);
+                Control control = Control.FromHandle(focusControlPtr);
                 if (control != null)
                 {
                     if (control is TextBoxBase ||
@@ -662,7 +660,7 @@ namespace GameCapture.GameCaptureUI
                 PopoverTags popoverTags = new PopoverTags();
                 PopoverWindow popoverWindow = new PopoverWindow(popoverTags, null);
                 popoverWindow.InitMode = true;
-                popoverWindow.Show((Control)null, (System.Windows.Controls.ContentControl)null);
+                popoverWindow.Show(null, null);
             });
         }
 
