@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
 			displayNames.Add(gi.csi(23659), Loc.GetString(gi.csi(23711)));
 			displayNames.Add(gi.csi(23737), Loc.GetString(gi.csi(23723)));
 			int selectedIndex = -1;
-			((ComboBox)this.byp).Items.Clear();
+			((ComboBox)this.comboBoxGroupBy).Items.Clear();
 			for (int index = 0; index < menuPropertyIds.Count; index++)
 			{
 				string propertyId = menuPropertyIds[index];
@@ -47,7 +47,7 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Image)null);
-				((ComboBox)this.byp).Items.Add((object)comboItem);
+				((ComboBox)this.comboBoxGroupBy).Items.Add((object)comboItem);
 				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
 				{
 					selectedIndex = index;
@@ -55,14 +55,14 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// Falls back to the first entry so a non-empty list always has a selection.
-			if (-1 == selectedIndex && ((ComboBox)this.byp).Items.Count > 0)
+			if (-1 == selectedIndex && ((ComboBox)this.comboBoxGroupBy).Items.Count > 0)
 			{
 				selectedIndex = 0;
 			}
 
-			if (0 <= selectedIndex && selectedIndex < ((ComboBox)this.byp).Items.Count)
+			if (0 <= selectedIndex && selectedIndex < ((ComboBox)this.comboBoxGroupBy).Items.Count)
 			{
-				((ListControl)this.byp).SelectedIndex = selectedIndex;
+				((ListControl)this.comboBoxGroupBy).SelectedIndex = selectedIndex;
 			}
 
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(21334));
@@ -75,12 +75,12 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateLibraryGroups(StringCollection groups)
 		{
 			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23797));
-			((TreeView)this.byk).BeginUpdate();
-			((TreeView)this.byk).Nodes.Clear();
+			((TreeView)this.treeViewGroups).BeginUpdate();
+			((TreeView)this.treeViewGroups).Nodes.Clear();
 			string selectedGroup = "";
 			if (Game.Settings.CurrentClip.HasValue)
 			{
-				string category = this.cxt;
+				string category = this.SelectedMenuPropertyId;
 				if ("" != category)
 				{
 					VideoCapture_PropertyItem propertyItem = Game.Settings.CurrentClip.Value.propertyItem;
@@ -117,7 +117,7 @@ namespace GameCapture.GameCaptureUI
 
 			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23814));
 			TreeNode rootNode = new TreeNode(Loc.GetString(gi.csi(23777)));
-			((TreeView)this.byk).Nodes.Add(rootNode);
+			((TreeView)this.treeViewGroups).Nodes.Add(rootNode);
 			TreeNode selectedNode = null;
 			if (groups != null)
 			{
@@ -147,14 +147,14 @@ namespace GameCapture.GameCaptureUI
 			// With no match the root is selected, so the tree never ends up without a selection.
 			if (rootNode.Nodes.Count > 0 && selectedNode != null)
 			{
-				((TreeView)this.byk).SelectedNode = selectedNode;
+				((TreeView)this.treeViewGroups).SelectedNode = selectedNode;
 			}
 			else
 			{
-				((TreeView)this.byk).SelectedNode = rootNode;
+				((TreeView)this.treeViewGroups).SelectedNode = rootNode;
 			}
 
-			((TreeView)this.byk).EndUpdate();
+			((TreeView)this.treeViewGroups).EndUpdate();
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23797));
 		}
 
@@ -169,12 +169,12 @@ namespace GameCapture.GameCaptureUI
 			bool changed = false;
 			if (itemList != null)
 			{
-				if (this.bym.Items.Count == itemList.Count)
+				if (this.scrollableClips.Items.Count == itemList.Count)
 				{
 					int index = 0;
-					while (index < this.bym.Items.Count)
+					while (index < this.scrollableClips.Items.Count)
 					{
-						PropertyItemBox box = (PropertyItemBox)(object)this.bym.Items[index];
+						PropertyItemBox box = (PropertyItemBox)(object)this.scrollableClips.Items[index];
 						VideoCapture_PropertyItemManaged? boxItem = box.Item;
 						// Boxes without an item are skipped in the comparison, so they never by
 						// themselves trigger a rebuild.
@@ -200,11 +200,11 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			((Control)this.bym).SuspendLayout();
-			this.bym.SetRedraw(false);
+			((Control)this.scrollableClips).SuspendLayout();
+			this.scrollableClips.SetRedraw(false);
 			// Old boxes are disposed before the list is cleared, so their controls do not outlive
 			// the list.
-			foreach (ISelectableUserControl control in this.bym.Items)
+			foreach (ISelectableUserControl control in this.scrollableClips.Items)
 			{
 				PropertyItemBox box = (object)control as PropertyItemBox;
 				if (box != null)
@@ -213,7 +213,7 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			this.bym.Items.Clear();
+			this.scrollableClips.Items.Clear();
 			int maxVisibleClips = Game.Settings.Edit_MaxVisibleClips;
 			// When over the limit, the newest clips by creation time are kept, but in their
 			// original order. For example, with a limit of 2 and creation times [1,3,2], the kept
@@ -247,9 +247,9 @@ namespace GameCapture.GameCaptureUI
 					VideoCapture_PropertyItemManaged item = itemList[index];
 					PropertyItemBox box = new PropertyItemBox(item);
 					// Alternates row colours by position in the list.
-					box.UnselectedBackColor = this.bym.Items.Count % 2 == 0 ? this.bym.PrimaryBackColor : this.bym.SecondaryBackColor;
+					box.UnselectedBackColor = this.scrollableClips.Items.Count % 2 == 0 ? this.scrollableClips.PrimaryBackColor : this.scrollableClips.SecondaryBackColor;
 					box.shareProviderClicked = new ShareProviderClicked(this.OnShareProviderClicked);
-					this.bym.Items.Add((ISelectableUserControl)box);
+					this.scrollableClips.Items.Add((ISelectableUserControl)box);
 					if (item.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
 					{
 						selectedIndex = index;
@@ -264,19 +264,19 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			((Control)this.bym).ResumeLayout();
-			this.bym.SetRedraw(true);
+			((Control)this.scrollableClips).ResumeLayout();
+			this.scrollableClips.SetRedraw(true);
 			// Clips are only auto-selected on the Edit page or when exported files open
 			// automatically. Otherwise the player is closed.
-			if (this.bym.Items.Count > 0 && (Game.Settings.Edit_ExportOpenFileAutomatically || Game.Settings.Application_CurrentPage == GameCapturePage.Edit))
+			if (this.scrollableClips.Items.Count > 0 && (Game.Settings.Edit_ExportOpenFileAutomatically || Game.Settings.Application_CurrentPage == GameCapturePage.Edit))
 			{
-				if (selectedIndex >= 0 && selectedIndex < this.bym.Items.Count)
+				if (selectedIndex >= 0 && selectedIndex < this.scrollableClips.Items.Count)
 				{
-					this.bym.SelectedIndex = selectedIndex;
+					this.scrollableClips.SelectedIndex = selectedIndex;
 				}
-				else if (this.bxb || !(Game.Settings.Edit_SelectedLibraryClip.Length > 0))
+				else if (this.selectFirstClipOnReload || !(Game.Settings.Edit_SelectedLibraryClip.Length > 0))
 				{
-					this.bym.SelectedIndex = 0;
+					this.scrollableClips.SelectedIndex = 0;
 				}
 			}
 			else
@@ -286,7 +286,7 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// The flag applies to one rebuild only.
-			this.bxb = false;
+			this.selectFirstClipOnReload = false;
 			base.StateController.SetState(StateEdit.LibraryHasClips, Game.VideoCaptureApi.Library_GetTotalItemCount() > 0, false);
 			base.StateController.SetState(StateEdit.ClipSelected, this.SelectedPropertyItem.HasValue, false);
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23845));
@@ -294,12 +294,12 @@ namespace GameCapture.GameCaptureUI
 
 		private void ScrollPanelClips_SizeChanged(object sender, EventArgs e)
 		{
-			if (this.bym == null)
+			if (this.scrollableClips == null)
 			{
 				return;
 			}
 
-			foreach (PropertyItemBox box in this.bym.Items)
+			foreach (PropertyItemBox box in this.scrollableClips.Items)
 			{
 				if (box != null && ((Control)box).Created)
 				{
@@ -315,7 +315,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void UpdatePropertyItemUI(VideoCapture_PropertyItemManaged propertyItemManaged)
 		{
-			foreach (PropertyItemBox box in this.bym.Items)
+			foreach (PropertyItemBox box in this.scrollableClips.Items)
 			{
 				VideoCapture_PropertyItemManaged? boxItem = box.Item;
 				if (!boxItem.HasValue)
@@ -483,9 +483,9 @@ namespace GameCapture.GameCaptureUI
 			snapshotPath = Path.Combine(snapshotPath, GameCaptureGlobals.CAPTURE_SNAPSHOT_FILENAME);
 			snapshotPath = Path.ChangeExtension(snapshotPath, GameCaptureGlobals.EXTENSION_PNG);
 			// Reset before saving so an earlier signal cannot end the wait early.
-			this.bxf.Reset();
+			this.thumbnailStoredEvent.Reset();
 			Game.UiManager.MainForm.SaveSnapshotToFile("", snapshotPath, 100, true, true, true, true);
-			this.bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
+			this.thumbnailStoredEvent.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
 			Game.Settings.Edit_SelectedLibraryClip = item.propertyItem.baseFilename;
 			Game.Settings.CurrentClip = default(VideoCapture_PropertyItemManaged?);
 			Game.VideoCaptureApi.Library_GetGroupByMenuPropertyIDs();
@@ -499,12 +499,12 @@ namespace GameCapture.GameCaptureUI
 		public void UpdateShareView()
 		{
 			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(24016));
-			foreach (ShareItemBox box in this.bxp)
+			foreach (ShareItemBox box in this.shareItems)
 			{
 				box.ItemClick -= new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
 			}
 
-			this.bxp.RemoveAll((ShareItemBox item) => true);
+			this.shareItems.RemoveAll((ShareItemBox item) => true);
 			this.AddShareAction(ref this.itemYoutube);
 			// The Facebook entry also requires the API override flag.
 			if ((Game.Settings.FacebookVideoUploadEnabled || FacebookManager.FACEBOOK_VIDEO_UPLOAD_ENABLE_PUBLISH_ACTIONS) && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
@@ -519,23 +519,23 @@ namespace GameCapture.GameCaptureUI
 			this.AddShareAction(ref this.itemIPhone);
 			this.AddShareAction(ref this.itemMMaker);
 			this.AddShareAction(ref this.itemFileExport);
-			((Control)this.byq).SuspendLayout();
-			this.byq.SetRedraw(false);
-			this.byq.Items.Clear();
-			foreach (ShareItemBox box in this.bxp)
+			((Control)this.scrollableSharings).SuspendLayout();
+			this.scrollableSharings.SetRedraw(false);
+			this.scrollableSharings.Items.Clear();
+			foreach (ShareItemBox box in this.shareItems)
 			{
 				box.ItemClick += new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
-				this.byq.Items.Add((ISelectableUserControl)box);
+				this.scrollableSharings.Items.Add((ISelectableUserControl)box);
 			}
 
-			((Control)this.byq).ResumeLayout();
-			this.byq.SetRedraw(true);
+			((Control)this.scrollableSharings).ResumeLayout();
+			this.scrollableSharings.SetRedraw(true);
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(24016));
 		}
 
 		private void AddShareAction(ref ShareItemBox shareItemBox)
 		{
-			if (this.bxp == null)
+			if (this.shareItems == null)
 			{
 				return;
 			}
@@ -550,7 +550,7 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			this.bxp.Add(shareItemBox);
+			this.shareItems.Add(shareItemBox);
 		}
 
 		/// <summary>
@@ -595,7 +595,7 @@ namespace GameCapture.GameCaptureUI
 
 			this.buttonDeleteClip.Enabled = exportEnabled;
 			this.clipSearchTextBox.Enabled = titleEnabled;
-			foreach (ShareItemBox box in this.byq.Items)
+			foreach (ShareItemBox box in this.scrollableSharings.Items)
 			{
 				box.Enabled = sharesEnabled;
 			}
@@ -619,13 +619,13 @@ namespace GameCapture.GameCaptureUI
 		private void Api_PlayerClosed(bool success)
 		{
 			// Signalled immediately on the calling thread, before the UI work runs.
-			this.bxe.Set();
+			this.playerClosedEvent.Set();
 			base.BeginInvoke(new BoolDelegate(this.OnPlayer_Close), success);
 			// Queued after the close handler, so ClipSelected is cleared only when nothing is
 			// selected once the close has been handled.
 			base.BeginInvoke((Delegate)new MethodInvoker(() =>
 			{
-				ISelectableUserControl selectedItem = this.bym.SelectedItem;
+				ISelectableUserControl selectedItem = this.scrollableClips.SelectedItem;
 				if (selectedItem == null)
 				{
 					base.StateController.SetState(StateEdit.ClipSelected, false, false);
@@ -643,7 +643,7 @@ namespace GameCapture.GameCaptureUI
 		/// </summary>
 		private void FilePlayer_OnApi_PlayerStoreImageToFile(bool value)
 		{
-			this.bxf.Set();
+			this.thumbnailStoredEvent.Set();
 		}
 
 		private void Api_PlayerGetSnapshot(Bitmap bitmap)

@@ -49,9 +49,9 @@ namespace GameCapture.GameCaptureUI
         private string GetNextLibraryItemSelectionAfterDelete()
         {
             int deleteIndex = -1;
-            for (int i = 0; i < bym.Items.Count; i++)
+            for (int i = 0; i < scrollableClips.Items.Count; i++)
             {
-                PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                 if (item == null || item.Item == null)
                     continue;
                 if (Game.Settings.Edit_SelectedLibraryClip == item.Item.Value.propertyItem.baseFilename)
@@ -64,10 +64,10 @@ namespace GameCapture.GameCaptureUI
             {
                 // Prefers the row after the deleted one and falls back to the row before it when
                 // the deleted row is last. A single-row list yields -1 and no selection.
-                int nextIndex = deleteIndex < bym.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
+                int nextIndex = deleteIndex < scrollableClips.Items.Count - 1 ? deleteIndex + 1 : deleteIndex - 1;
                 if (nextIndex >= 0)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[nextIndex];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[nextIndex];
                     if (item == null || item.Item == null)
                         return null;
                     return item.Item.Value.propertyItem.baseFilename;
@@ -82,9 +82,9 @@ namespace GameCapture.GameCaptureUI
             bool deletingCurrentSelection = false;
             foreach (VideoCapture_PropertyItemManaged? itemToDelete in listToDelete.Where(item => item.HasValue))
             {
-                for (int i = 0; i < bym.Items.Count; i++)
+                for (int i = 0; i < scrollableClips.Items.Count; i++)
                 {
-                    PropertyItemBox item = (PropertyItemBox)bym.Items[i];
+                    PropertyItemBox item = (PropertyItemBox)scrollableClips.Items[i];
                     if (item == null || item.Item == null)
                         continue;
                     // This check does not depend on i; it sets the flag whenever an item to delete
@@ -123,7 +123,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
             {
                 int lastItemIndex = listToDeleteItemIndex.Count - 1;
-                if (listToDeleteItemIndex[lastItemIndex] + 1 < bym.Items.Count)
+                if (listToDeleteItemIndex[lastItemIndex] + 1 < scrollableClips.Items.Count)
                     startIndex = listToDeleteItemIndex[lastItemIndex] + 1;
             }
             // The block reaches the last row, so fall back to the row just above the first deleted
@@ -138,7 +138,7 @@ namespace GameCapture.GameCaptureUI
             if (startIndex < 0)
                 return null;
 
-            PropertyItemBox foundItem = (PropertyItemBox)bym.Items[startIndex];
+            PropertyItemBox foundItem = (PropertyItemBox)scrollableClips.Items[startIndex];
             if (foundItem == null || foundItem.Item == null)
                 return null;
             return foundItem.Item.Value.propertyItem.baseFilename;
@@ -155,7 +155,7 @@ namespace GameCapture.GameCaptureUI
                 DeleteAllRecordings();
                 return;
             }
-            else if (bym.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
+            else if (scrollableClips.AllowMultiSelect && (SelectedPropertyItems == null || SelectedPropertyItems.Count >= 2))
                 DeleteClips();
             else
                 DeleteClip();
@@ -199,9 +199,9 @@ namespace GameCapture.GameCaptureUI
                 {
                     if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
+                        playerClosedEvent.Reset();
                         Game.VideoCaptureApi.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
                     Game.Settings.CurrentClip = null;
                 }
@@ -221,11 +221,11 @@ namespace GameCapture.GameCaptureUI
             if (nextLibraryItemSelection != null)
                 Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstClipOnReload = true;
 
             // With an empty filter the method returns here, so the search reset, group reload,
             // trace-out and delete logging are skipped.
-            string filter = cxt;
+            string filter = SelectedMenuPropertyId;
             if ("" == filter)
                 return;
 
@@ -275,9 +275,9 @@ namespace GameCapture.GameCaptureUI
                 {
                     if (Game.EditStateManager.HasState(StateEdit.ClipOpened))
                     {
-                        bxe.Reset();
+                        playerClosedEvent.Reset();
                         Game.VideoCaptureApi.Player_CloseFile();
-                        bxe.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
+                        playerClosedEvent.WaitOne(GameCaptureGlobals.TIMEOUT_CLOSE_PLAYER);
                     }
                     Game.Settings.CurrentClip = null;
                 }
@@ -301,9 +301,9 @@ namespace GameCapture.GameCaptureUI
             if (!String.IsNullOrEmpty(nextLibraryItemSelection))
                 Game.Settings.Edit_SelectedLibraryClip = nextLibraryItemSelection;
             else
-                bxb = true;
+                selectFirstClipOnReload = true;
 
-            string filter = cxt;
+            string filter = SelectedMenuPropertyId;
             if ("" == filter)
                 return;
             ResetSearchText();
@@ -321,7 +321,7 @@ namespace GameCapture.GameCaptureUI
             if (imageButtonCancelExports.Parent == null) return;
             // Only one uploads popover can be open at a time; the field is cleared again when it
             // closes.
-            if (bxa != null) return;
+            if (uploadsPopover != null) return;
 
             PopoverUploads popover = new PopoverUploads();
             List<MultipleProgressManager> mpList = new List<MultipleProgressManager>();
@@ -356,9 +356,9 @@ namespace GameCapture.GameCaptureUI
                 }
             }
 
-            bxa = new PopoverWindow(popover, popoverUploads_PopoverClosed);
+            uploadsPopover = new PopoverWindow(popover, popoverUploads_PopoverClosed);
             MainForm.AllowFullscreen = false;
-            bxa.Show(imageButtonCancelExports, null);
+            uploadsPopover.Show(imageButtonCancelExports, null);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace GameCapture.GameCaptureUI
                 {
                     uploadManagers.Remove(uploadManager);
                 }
-                bxa = null;
+                uploadsPopover = null;
 
                 // Blending is switched off around the change of Enabled, and the uploads button is
                 // disabled when no uploads remain.
@@ -403,10 +403,10 @@ namespace GameCapture.GameCaptureUI
 
         void comboBoxMenuPropertyId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (byp == null) return;
-            if (byp.SelectedItem == null) return;
+            if (comboBoxGroupBy == null) return;
+            if (comboBoxGroupBy.SelectedItem == null) return;
 
-            string filter = cxt;
+            string filter = SelectedMenuPropertyId;
             if ("" == filter)
                 return;
 
@@ -419,9 +419,9 @@ namespace GameCapture.GameCaptureUI
 
         void treeViewGroups_AfterSelect(object sender, TreeViewEventArgs e)
         {
-            if (byk.SelectedNode != null)
+            if (treeViewGroups.SelectedNode != null)
             {
-                Game.Settings.Edit_SelectedLibraryGroup = byk.SelectedNode.Text;
+                Game.Settings.Edit_SelectedLibraryGroup = treeViewGroups.SelectedNode.Text;
                 ResetSearchText();
                 UpdatePropertyItemList();
             }
@@ -431,7 +431,7 @@ namespace GameCapture.GameCaptureUI
 
         void listBoxClips_ItemSelectionChanged(ISelectableUserControl sender, bool selected)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null)
             {
                 Game.VideoCaptureApi.Player_CloseFile();
@@ -462,7 +462,7 @@ namespace GameCapture.GameCaptureUI
                 Game.EditStateManager.SetState(StateEdit.ClipOpened, false);
             }
 
-            Game.EditStateManager.SetState(StateEdit.ClipSelected, bym.SelectedItem != null);
+            Game.EditStateManager.SetState(StateEdit.ClipSelected, scrollableClips.SelectedItem != null);
 
             if (VideoWindow != null && VideoWindow.VideoPanel != null)
             {
@@ -481,7 +481,7 @@ namespace GameCapture.GameCaptureUI
 
         void listBoxClips_ItemDoubleClicked(ISelectableUserControl sender)
         {
-            ISelectableUserControl item = bym.SelectedItem;
+            ISelectableUserControl item = scrollableClips.SelectedItem;
             if (item == null) return;
             PropertyItemBox box = (PropertyItemBox)item;
 

@@ -143,8 +143,8 @@ namespace GameCapture.GameCaptureUI
         public void ListBoxClips_SelectLastItem()
         {
             // Does nothing on an empty list, where index Count - 1 would be -1.
-            if (bym != null && bym.Items.Count > 0)
-                bym.SelectedIndex = bym.Items.Count - 1;
+            if (scrollableClips != null && scrollableClips.Items.Count > 0)
+                scrollableClips.SelectedIndex = scrollableClips.Items.Count - 1;
         }
 
         #endregion
@@ -547,19 +547,19 @@ namespace GameCapture.GameCaptureUI
 
             // The list is only refreshed once a tree node, a sort option and a non-empty sort name
             // are all available; until then the list is left as it is.
-            if (byk.SelectedNode == null)
+            if (treeViewGroups.SelectedNode == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            if (this.byp.SelectedItem == null)
+            if (this.comboBoxGroupBy.SelectedItem == null)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
                 return;
             }
 
-            var sortName = this.cxt;
+            var sortName = this.SelectedMenuPropertyId;
             if ( "" == sortName)
             {
                 Game.VideoCaptureApi.TraceOut(this.Name, "UpdatePropertyItemList");
@@ -567,8 +567,8 @@ namespace GameCapture.GameCaptureUI
             }
             string nodeId = "";
             // A node without a Tag is queried with an empty node id.
-            if (null != byk.SelectedNode.Tag)
-                nodeId = (string)byk.SelectedNode.Tag;
+            if (null != treeViewGroups.SelectedNode.Tag)
+                nodeId = (string)treeViewGroups.SelectedNode.Tag;
 
             var filter = this.clipSearchTextBox.TextBoxText;
 

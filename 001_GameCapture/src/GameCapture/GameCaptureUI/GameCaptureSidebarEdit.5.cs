@@ -86,9 +86,9 @@ namespace GameCapture.GameCaptureUI
 					string filePath = Game.Settings.Clip_GetFilePath_ThumbnailForCover(text);
 					// The reset has to happen before the snapshot request, so that the wait below
 					// only returns once this snapshot signals or the timeout runs out.
-					bxf.Reset();
+					thumbnailStoredEvent.Reset();
 					Game.UiManager.MainForm.SaveSnapshotToFile("", filePath, 720, false, storeCover, true, true);
-					bxf.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
+					thumbnailStoredEvent.WaitOne(GameCaptureGlobals.TIMEOUT_STORE_THUMBNAIL);
 				}
 				Game.VideoCaptureApi.TraceLine(TraceLevel.Info, "Create new UploadManager");
 				UploadManager uploadManager = managerRemux = new RemuxManager((int)provider);

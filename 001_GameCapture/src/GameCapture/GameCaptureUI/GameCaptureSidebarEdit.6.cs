@@ -30,7 +30,7 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings.CurrentClip != null)
             {
                 VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.bxs.IsClipUploading(managed.propertyItem.handle))
+                if (this.progressManagerFacebook.IsClipUploading(managed.propertyItem.handle))
                 {
                     // During a multi-export the warning is suppressed, so one busy clip does not
                     // interrupt the batch; it is only skipped.
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     // Registered with both progress managers before starting, so IsClipUploading
                     // sees this clip and a second share request is refused.
-                    this.bxs.AttachUploadManager(uploadManager);
+                    this.progressManagerFacebook.AttachUploadManager(uploadManager);
                     this.progressManagerOverall.AttachUploadManager(uploadManager);
                     // A plain link post goes through the video site first, so its length limit
                     // applies. A media upload uses the Facebook limit. If the user declines the
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         uploadManager.UploadSettings.maxSize = GameCaptureGlobals.FACEBOOK_MAX_FILE_SIZE_BYTES;
                         uploadManager.UploadSettings.maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
-                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, list, false, false, false);
+                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, list, false, false, false);
                     }
                     else
                     {
@@ -170,7 +170,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             uploadSettings.url = url;
                             uploadManager.SetUploadSettings(uploadSettings);
-                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.bxs, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
+                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
                         }
                         else
                         {

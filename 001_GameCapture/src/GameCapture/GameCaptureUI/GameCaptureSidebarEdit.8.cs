@@ -185,10 +185,10 @@ namespace GameCapture.GameCaptureUI
 
         protected override void Dispose(bool disposing)
         {
-            // byf is released only on explicit disposal, never from the finalizer path.
-            if (disposing && byf != null)
+            // components is released only on explicit disposal, never from the finalizer path.
+            if (disposing && components != null)
             {
-                byf.Dispose();
+                components.Dispose();
             }
             base.Dispose(disposing);
         }

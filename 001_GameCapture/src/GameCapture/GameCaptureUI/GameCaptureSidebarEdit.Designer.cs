@@ -13,16 +13,16 @@ namespace GameCapture.GameCaptureUI
 			this.advancedSplitContainer = new Obvoto.BaseClasses.UI.AdvancedSplitContainer();
 			this.advancedSplitContainerGroups = new Obvoto.BaseClasses.UI.AdvancedSplitContainer();
 			this.panelGroups = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.byk = new Obvoto.BaseClasses.UI.AdvancedTreeView();
-			this.byp = new Obvoto.BaseClasses.UI.ImageComboBox();
+			this.treeViewGroups = new Obvoto.BaseClasses.UI.AdvancedTreeView();
+			this.comboBoxGroupBy = new Obvoto.BaseClasses.UI.ImageComboBox();
 			this.panelProperties = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.bym = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.scrollableClips = new Obvoto.BaseClasses.UI.ScrollablePanel();
 			this.clipSearchTextBox = new Obvoto.BaseClasses.UI.AdvancedTextBox();
 			this.clipSearchButton = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonSearch = new Obvoto.BaseClasses.UI.ImageButton();
 			this.buttonDeleteClip = new Obvoto.BaseClasses.UI.ImageButton();
 			this.panelPlayerControllSpace = new Obvoto.BaseClasses.UI.WidgetPanel();
-			this.byq = new Obvoto.BaseClasses.UI.ScrollablePanel();
+			this.scrollableSharings = new Obvoto.BaseClasses.UI.ScrollablePanel();
 			this.labelShare = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.labelUploadTitle = new Obvoto.BaseClasses.UI.AdvancedLabel();
 			this.labelUploadCount = new Obvoto.BaseClasses.UI.AdvancedLabel();
@@ -72,8 +72,8 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelGroups
 			// 
-			this.panelGroups.Controls.Add(this.byk);
-			this.panelGroups.Controls.Add(this.byp);
+			this.panelGroups.Controls.Add(this.treeViewGroups);
+			this.panelGroups.Controls.Add(this.comboBoxGroupBy);
 			this.panelGroups.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.panelGroups.Location = new System.Drawing.Point(0, 0);
 			this.panelGroups.Name = "panelGroups";
@@ -82,26 +82,26 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// treeViewGroups
 			// 
-			this.byk.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.byk.ItemHeight = 20;
-			this.byk.Location = new System.Drawing.Point(0, 30);
-			this.byk.Name = "byk";
-			this.byk.Size = new System.Drawing.Size(300, 130);
-			this.byk.TabIndex = 1;
-			this.byk.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewGroups_AfterSelect);
+			this.treeViewGroups.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.treeViewGroups.ItemHeight = 20;
+			this.treeViewGroups.Location = new System.Drawing.Point(0, 30);
+			this.treeViewGroups.Name = "treeViewGroups";
+			this.treeViewGroups.Size = new System.Drawing.Size(300, 130);
+			this.treeViewGroups.TabIndex = 1;
+			this.treeViewGroups.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeViewGroups_AfterSelect);
 			// 
 			// comboBoxGroupBy
 			// 
-			this.byp.Dock = System.Windows.Forms.DockStyle.Top;
-			this.byp.Location = new System.Drawing.Point(0, 0);
-			this.byp.Name = "byp";
-			this.byp.Size = new System.Drawing.Size(300, 30);
-			this.byp.TabIndex = 0;
-			this.byp.SelectedIndexChanged += new System.EventHandler(this.comboBoxMenuPropertyId_SelectedIndexChanged);
+			this.comboBoxGroupBy.Dock = System.Windows.Forms.DockStyle.Top;
+			this.comboBoxGroupBy.Location = new System.Drawing.Point(0, 0);
+			this.comboBoxGroupBy.Name = "comboBoxGroupBy";
+			this.comboBoxGroupBy.Size = new System.Drawing.Size(300, 30);
+			this.comboBoxGroupBy.TabIndex = 0;
+			this.comboBoxGroupBy.SelectedIndexChanged += new System.EventHandler(this.comboBoxMenuPropertyId_SelectedIndexChanged);
 			// 
 			// panelProperties
 			// 
-			this.panelProperties.Controls.Add(this.bym);
+			this.panelProperties.Controls.Add(this.scrollableClips);
 			this.panelProperties.Controls.Add(this.clipSearchTextBox);
 			this.panelProperties.Controls.Add(this.buttonDeleteClip);
 			this.panelProperties.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -112,15 +112,15 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollableClips
 			// 
-			this.bym.AllowMultiSelect = true;
-			this.bym.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.bym.Location = new System.Drawing.Point(0, 30);
-			this.bym.Name = "bym";
-			this.bym.Size = new System.Drawing.Size(300, 196);
-			this.bym.TabIndex = 2;
-			this.bym.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.listBoxClips_ItemSelectionChanged);
-			this.bym.ItemDoubleClicked += new Obvoto.BaseClasses.UI.ControlClicked(this.listBoxClips_ItemDoubleClicked);
-			this.bym.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.listBoxClips_PreviewKeyDown);
+			this.scrollableClips.AllowMultiSelect = true;
+			this.scrollableClips.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.scrollableClips.Location = new System.Drawing.Point(0, 30);
+			this.scrollableClips.Name = "scrollableClips";
+			this.scrollableClips.Size = new System.Drawing.Size(300, 196);
+			this.scrollableClips.TabIndex = 2;
+			this.scrollableClips.ItemSelectionChanged += new Obvoto.BaseClasses.UI.ControlSelectionChanged(this.listBoxClips_ItemSelectionChanged);
+			this.scrollableClips.ItemDoubleClicked += new Obvoto.BaseClasses.UI.ControlClicked(this.listBoxClips_ItemDoubleClicked);
+			this.scrollableClips.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.listBoxClips_PreviewKeyDown);
 			// 
 			// clipSearchTextBox
 			// 
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// panelPlayerControllSpace
 			// 
-			this.panelPlayerControllSpace.Controls.Add(this.byq);
+			this.panelPlayerControllSpace.Controls.Add(this.scrollableSharings);
 			this.panelPlayerControllSpace.Controls.Add(this.labelShare);
 			this.panelPlayerControllSpace.Controls.Add(this.labelUploadTitle);
 			this.panelPlayerControllSpace.Controls.Add(this.labelUploadCount);
@@ -175,11 +175,11 @@ namespace GameCapture.GameCaptureUI
 			// 
 			// scrollableSharings
 			// 
-			this.byq.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.byq.Location = new System.Drawing.Point(0, 30);
-			this.byq.Name = "byq";
-			this.byq.Size = new System.Drawing.Size(300, 186);
-			this.byq.TabIndex = 1;
+			this.scrollableSharings.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.scrollableSharings.Location = new System.Drawing.Point(0, 30);
+			this.scrollableSharings.Name = "scrollableSharings";
+			this.scrollableSharings.Size = new System.Drawing.Size(300, 186);
+			this.scrollableSharings.TabIndex = 1;
 			// 
 			// labelShare
 			// 

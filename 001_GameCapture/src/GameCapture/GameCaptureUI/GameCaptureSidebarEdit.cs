@@ -41,13 +41,13 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private ManualResetEvent updateBrowserOverlayEvent;
         
-        private PopoverWindow bxa = null;
+        private PopoverWindow uploadsPopover = null;
 		private bool initialized = false;
 		private bool paramsInitialized = false;
 		private bool canceled = true;
-		private bool bxb = false;
-		private ManualResetEvent bxe = new ManualResetEvent(false);
-		private ManualResetEvent bxf = new ManualResetEvent(false);
+		private bool selectFirstClipOnReload = false;
+		private ManualResetEvent playerClosedEvent = new ManualResetEvent(false);
+		private ManualResetEvent thumbnailStoredEvent = new ManualResetEvent(false);
 
 		private GameCapture.Controls.ShareItemBox itemYoutube = null;
 		private GameCapture.Controls.ShareItemBox itemFacebook = null;
@@ -62,7 +62,7 @@ namespace GameCapture.GameCaptureUI
 		private List<UploadManager> uploadManagers = null;
 
 		private MultipleProgressManager progressManagerYoutube = null;
-		private MultipleProgressManager bxs = null;
+		private MultipleProgressManager progressManagerFacebook = null;
 		private MultipleProgressManager progressManagerTwitter = null;
 		private MultipleProgressManager progressManagerMail = null;
 		private MultipleProgressManager progressManagerAppleTV = null;
@@ -79,20 +79,20 @@ namespace GameCapture.GameCaptureUI
 		/// <summary>
 		/// The share items.
 		/// </summary>
-		private List<ShareItemBox> bxp;
+		private List<ShareItemBox> shareItems;
 
-		private System.ComponentModel.IContainer byf = null;
+		private System.ComponentModel.IContainer components = null;
 		private AdvancedSplitContainer advancedSplitContainer;
 		private AdvancedSplitContainer advancedSplitContainerGroups;
 		private WidgetPanel panelGroups;
 		private WidgetPanel panelPlayerControllSpace;
-		private AdvancedTreeView byk;
+		private AdvancedTreeView treeViewGroups;
 		private WidgetPanel panelProperties;
-		private ScrollablePanel bym;
+		private ScrollablePanel scrollableClips;
 		private ImageButton clipSearchButton;
 		private AdvancedTextBox clipSearchTextBox;
-		private ImageComboBox byp;
-		private ScrollablePanel byq;
+		private ImageComboBox comboBoxGroupBy;
+		private ScrollablePanel scrollableSharings;
 		private ImageButton buttonSearch;
 		private AdvancedLabel labelShare;
 		private AdvancedLabel labelUploadPercent;
@@ -108,12 +108,12 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.bym == null)
+                if (this.scrollableClips == null)
                 {
                     return null;
                 }
 
-                var selectedItem = this.bym.SelectedItem;
+                var selectedItem = this.scrollableClips.SelectedItem;
 
                 if (selectedItem == null)
                 {
@@ -133,14 +133,14 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.bym == null)
+                if (this.scrollableClips == null)
                 {
                     return null;
                 }
 
                 List<ISelectableUserControl> selectedItems = null;
 
-                selectedItems = this.bym.SelectedItems;
+                selectedItems = this.scrollableClips.SelectedItems;
 
                 if (selectedItems == null || selectedItems.Count == 0)
                 {
@@ -165,12 +165,12 @@ namespace GameCapture.GameCaptureUI
         {
             get
             {
-                if (this.bym == null)
+                if (this.scrollableClips == null)
                 {
                     return null;
                 }
 
-                List<ISelectableUserControl> selectedItems = this.bym.Items.ToList();
+                List<ISelectableUserControl> selectedItems = this.scrollableClips.Items.ToList();
 
                 if (selectedItems == null || selectedItems.Count == 0)
                 {
@@ -196,7 +196,7 @@ namespace GameCapture.GameCaptureUI
         #region Public Functions
         public PropertyItemBox GetPropertyItemBox(long handle)
         {
-            foreach(PropertyItemBox pib in bym.Items)
+            foreach(PropertyItemBox pib in scrollableClips.Items)
             {
                 // The first box whose item handle matches is returned. Boxes without a value are
                 // skipped, and null is returned when none match.
@@ -208,13 +208,13 @@ namespace GameCapture.GameCaptureUI
         }
         #endregion
 
-        private string cxt
+        private string SelectedMenuPropertyId
         {
             get
             {
                 // This yields an empty string when nothing is selected or the entry has no data.
                 // Any other ItemData must be a string, or the cast throws.
-                AdvancedComboBoxItem selectedComboItem = (AdvancedComboBoxItem)this.byp.SelectedItem;
+                AdvancedComboBoxItem selectedComboItem = (AdvancedComboBoxItem)this.comboBoxGroupBy.SelectedItem;
 
                 if (selectedComboItem == null || selectedComboItem.ItemData == null)
                 {
@@ -261,10 +261,10 @@ namespace GameCapture.GameCaptureUI
                 this.panelPlayerControllSpace.BackColor = Game.Appearance.Application_BackColor;
                 this.panelProperties.BackColor = Game.Appearance.Application_BackColor;
 
-                this.bym.PrimaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Primary;
-                this.bym.SecondaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Secondary;
-                this.byq.PrimaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
-                this.byq.SecondaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
+                this.scrollableClips.PrimaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Primary;
+                this.scrollableClips.SecondaryBackColor = Game.Appearance.SidebarEdit_ClipList_BackColor_Secondary;
+                this.scrollableSharings.PrimaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
+                this.scrollableSharings.SecondaryBackColor = Game.Appearance.SidebarEdit_SharingList_BackColor;
                 
                 this.advancedSplitContainerGroups.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
                 this.advancedSplitContainer.BackColor = Game.Appearance.SidebarEdit_Splitter_BackColor;
@@ -283,17 +283,17 @@ namespace GameCapture.GameCaptureUI
 			// The groups pane must fit its fixed chrome plus three tree rows. Take a panel height
 			// of 200, a tree height of 150 and an item height of 20: that gives 200 − 150 + 60 =
 			// 110 pixels.
-			this.advancedSplitContainerGroups.Panel1MinSize = this.panelGroups.Height - this.byk.Height + (3 * this.byk.ItemHeight);
+			this.advancedSplitContainerGroups.Panel1MinSize = this.panelGroups.Height - this.treeViewGroups.Height + (3 * this.treeViewGroups.ItemHeight);
 			// The clips pane must fit its chrome plus one PropertyItemBox. A throwaway box is
 			// created only to read its designed height.
-			this.advancedSplitContainerGroups.Panel2MinSize = this.panelProperties.Height - this.bym.Height + commonSubControlPropertyBox.Height;
+			this.advancedSplitContainerGroups.Panel2MinSize = this.panelProperties.Height - this.scrollableClips.Height + commonSubControlPropertyBox.Height;
 
 			// The outer first pane holds the whole inner split container. Its minimum is therefore
 			// both inner minimums plus the inner splitter width, for example 110 + 90 + 4 = 204.
 			this.advancedSplitContainer.Panel1MinSize = this.advancedSplitContainerGroups.Panel1MinSize + this.advancedSplitContainerGroups.Panel2MinSize + this.advancedSplitContainerGroups.SplitterWidth;
 			// The sharing pane must fit its chrome plus one ShareItemBox. The null-manager
 			// instance above exists only to read that height.
-			this.advancedSplitContainer.Panel2MinSize = this.panelPlayerControllSpace.Height - this.byq.Height + commonSubControl.Height;
+			this.advancedSplitContainer.Panel2MinSize = this.panelPlayerControllSpace.Height - this.scrollableSharings.Height + commonSubControl.Height;
 
             this.RightToLeft = Loc.IsRightToLeftText ? RightToLeft.Yes : RightToLeft.No;
             //
@@ -365,7 +365,7 @@ namespace GameCapture.GameCaptureUI
 
             // Resizing the scroll area raises ScrollPanelClips_SizeChanged. It is wired only when
             // both panels exist.
-            if (this.bym != null && this.bym.ScrollPanel != null) this.bym.ScrollPanel.SizeChanged += new EventHandler(ScrollPanelClips_SizeChanged);
+            if (this.scrollableClips != null && this.scrollableClips.ScrollPanel != null) this.scrollableClips.ScrollPanel.SizeChanged += new EventHandler(ScrollPanelClips_SizeChanged);
 
             // This asks the Api for the group-by ids. The handler subscribed above receives the
             // answer, so the subscription must come first.
@@ -421,7 +421,7 @@ namespace GameCapture.GameCaptureUI
 			this.progressManagerOverall.UploadFinishedHandlerOverall = new UploadEventHandler(this.OnFinishedOverall);
 
 			this.progressManagerYoutube = new MultipleProgressManager();
-			this.bxs = new MultipleProgressManager();
+			this.progressManagerFacebook = new MultipleProgressManager();
 			this.progressManagerTwitter = new MultipleProgressManager();
 			this.progressManagerMail = new MultipleProgressManager();
 			this.progressManagerAppleTV = new MultipleProgressManager();
@@ -434,10 +434,10 @@ namespace GameCapture.GameCaptureUI
 			this.progressManagerTransmit4 = new MultipleProgressManager();
 			this.progressManagerFileExport = new MultipleProgressManager();
 
-			this.bxp = new List<ShareItemBox>();
+			this.shareItems = new List<ShareItemBox>();
 
 			this.itemYoutube = new GameCapture.Controls.ShareItemBox(this.progressManagerYoutube);
-			this.itemFacebook = new GameCapture.Controls.ShareItemBox(this.bxs);
+			this.itemFacebook = new GameCapture.Controls.ShareItemBox(this.progressManagerFacebook);
 			this.itemTwitter = new GameCapture.Controls.ShareItemBox(this.progressManagerTwitter);
 			this.itemMail = new GameCapture.Controls.ShareItemBox(this.progressManagerMail);
 			this.itemAppleTV = new GameCapture.Controls.ShareItemBox(this.progressManagerAppleTV);
@@ -582,9 +582,9 @@ namespace GameCapture.GameCaptureUI
 		{
 			// The popover is a separate window. It is hidden explicitly so it does not outlive the
 			// sidebar on screen.
-			if (this.bxa != null)
+			if (this.uploadsPopover != null)
 			{
-				this.bxa.Hide();
+				this.uploadsPopover.Hide();
 			}
 
 			// Sound is muted before the player file is closed, so no audio plays during shutdown.
