@@ -35,7 +35,7 @@ namespace GameCapture.GameCaptureUI
 			displayNames.Add(gi.csi(23659), Loc.GetString(gi.csi(23711)));
 			displayNames.Add(gi.csi(23737), Loc.GetString(gi.csi(23723)));
 			int selectedIndex = -1;
-			((ComboBox)this.comboBoxGroupBy).Items.Clear();
+			this.comboBoxGroupBy.Items.Clear();
 			for (int index = 0; index < menuPropertyIds.Count; index++)
 			{
 				string propertyId = menuPropertyIds[index];
@@ -46,8 +46,8 @@ namespace GameCapture.GameCaptureUI
 					displayNames.TryGetValue(propertyId, out displayName);
 				}
 
-				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, (object)propertyId, (Image)null);
-				((ComboBox)this.comboBoxGroupBy).Items.Add((object)comboItem);
+				AdvancedComboBoxItem comboItem = new AdvancedComboBoxItem(displayName, propertyId, null);
+				this.comboBoxGroupBy.Items.Add(comboItem);
 				if (propertyId == Game.Settings.Edit_SelectedMenuPropertyId)
 				{
 					selectedIndex = index;
@@ -55,14 +55,14 @@ namespace GameCapture.GameCaptureUI
 			}
 
 			// Falls back to the first entry so a non-empty list always has a selection.
-			if (-1 == selectedIndex && ((ComboBox)this.comboBoxGroupBy).Items.Count > 0)
+			if (-1 == selectedIndex && this.comboBoxGroupBy.Items.Count > 0)
 			{
 				selectedIndex = 0;
 			}
 
-			if (0 <= selectedIndex && selectedIndex < ((ComboBox)this.comboBoxGroupBy).Items.Count)
+			if (0 <= selectedIndex && selectedIndex < this.comboBoxGroupBy.Items.Count)
 			{
-				((ListControl)this.comboBoxGroupBy).SelectedIndex = selectedIndex;
+				this.comboBoxGroupBy.SelectedIndex = selectedIndex;
 			}
 
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(21334));
@@ -75,8 +75,8 @@ namespace GameCapture.GameCaptureUI
 		private void UpdateLibraryGroups(StringCollection groups)
 		{
 			Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(23797));
-			((TreeView)this.treeViewGroups).BeginUpdate();
-			((TreeView)this.treeViewGroups).Nodes.Clear();
+			this.treeViewGroups.BeginUpdate();
+			this.treeViewGroups.Nodes.Clear();
 			string selectedGroup = "";
 			if (Game.Settings.CurrentClip.HasValue)
 			{
@@ -117,7 +117,7 @@ namespace GameCapture.GameCaptureUI
 
 			Game.VideoCaptureApi.TraceLine(TraceLevel.Info, gi.csi(23814));
 			TreeNode rootNode = new TreeNode(Loc.GetString(gi.csi(23777)));
-			((TreeView)this.treeViewGroups).Nodes.Add(rootNode);
+			this.treeViewGroups.Nodes.Add(rootNode);
 			TreeNode selectedNode = null;
 			if (groups != null)
 			{
@@ -134,7 +134,7 @@ namespace GameCapture.GameCaptureUI
 					}
 
 					TreeNode node = new TreeNode(displayName);
-					node.Tag = (object)group;
+					node.Tag = group;
 					rootNode.Nodes.Add(node);
 					if (displayName == selectedGroup)
 					{
@@ -147,14 +147,14 @@ namespace GameCapture.GameCaptureUI
 			// With no match the root is selected, so the tree never ends up without a selection.
 			if (rootNode.Nodes.Count > 0 && selectedNode != null)
 			{
-				((TreeView)this.treeViewGroups).SelectedNode = selectedNode;
+				this.treeViewGroups.SelectedNode = selectedNode;
 			}
 			else
 			{
-				((TreeView)this.treeViewGroups).SelectedNode = rootNode;
+				this.treeViewGroups.SelectedNode = rootNode;
 			}
 
-			((TreeView)this.treeViewGroups).EndUpdate();
+			this.treeViewGroups.EndUpdate();
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(23797));
 		}
 
@@ -174,7 +174,7 @@ namespace GameCapture.GameCaptureUI
 					int index = 0;
 					while (index < this.scrollableClips.Items.Count)
 					{
-						PropertyItemBox box = (PropertyItemBox)(object)this.scrollableClips.Items[index];
+						PropertyItemBox box = (PropertyItemBox)this.scrollableClips.Items[index];
 						VideoCapture_PropertyItemManaged? boxItem = box.Item;
 						// Boxes without an item are skipped in the comparison, so they never by
 						// themselves trigger a rebuild.
@@ -200,16 +200,16 @@ namespace GameCapture.GameCaptureUI
 				return;
 			}
 
-			((Control)this.scrollableClips).SuspendLayout();
+			this.scrollableClips.SuspendLayout();
 			this.scrollableClips.SetRedraw(false);
 			// Old boxes are disposed before the list is cleared, so their controls do not outlive
 			// the list.
 			foreach (ISelectableUserControl control in this.scrollableClips.Items)
 			{
-				PropertyItemBox box = (object)control as PropertyItemBox;
+				PropertyItemBox box = control as PropertyItemBox;
 				if (box != null)
 				{
-					((Component)box).Dispose();
+					box.Dispose();
 				}
 			}
 
@@ -249,7 +249,7 @@ namespace GameCapture.GameCaptureUI
 					// Alternates row colours by position in the list.
 					box.UnselectedBackColor = this.scrollableClips.Items.Count % 2 == 0 ? this.scrollableClips.PrimaryBackColor : this.scrollableClips.SecondaryBackColor;
 					box.shareProviderClicked = new ShareProviderClicked(this.OnShareProviderClicked);
-					this.scrollableClips.Items.Add((ISelectableUserControl)box);
+					this.scrollableClips.Items.Add(box);
 					if (item.propertyItem.baseFilename == Game.Settings.Edit_SelectedLibraryClip)
 					{
 						selectedIndex = index;
@@ -264,7 +264,7 @@ namespace GameCapture.GameCaptureUI
 				}
 			}
 
-			((Control)this.scrollableClips).ResumeLayout();
+			this.scrollableClips.ResumeLayout();
 			this.scrollableClips.SetRedraw(true);
 			// Clips are only auto-selected on the Edit page or when exported files open
 			// automatically. Otherwise the player is closed.
@@ -301,7 +301,7 @@ namespace GameCapture.GameCaptureUI
 
 			foreach (PropertyItemBox box in this.scrollableClips.Items)
 			{
-				if (box != null && ((Control)box).Created)
+				if (box != null && box.Created)
 				{
 					box.UpdateSize();
 				}
@@ -329,7 +329,7 @@ namespace GameCapture.GameCaptureUI
 				}
 
 				box.Item = new VideoCapture_PropertyItemManaged?(propertyItemManaged);
-				((Control)box).Update();
+				box.Update();
 				break;
 			}
 
@@ -519,16 +519,16 @@ namespace GameCapture.GameCaptureUI
 			this.AddShareAction(ref this.itemIPhone);
 			this.AddShareAction(ref this.itemMMaker);
 			this.AddShareAction(ref this.itemFileExport);
-			((Control)this.scrollableSharings).SuspendLayout();
+			this.scrollableSharings.SuspendLayout();
 			this.scrollableSharings.SetRedraw(false);
 			this.scrollableSharings.Items.Clear();
 			foreach (ShareItemBox box in this.shareItems)
 			{
 				box.ItemClick += new ShareItemBox.ShareItemClickDelegate(this.shareItemBox_ItemClick);
-				this.scrollableSharings.Items.Add((ISelectableUserControl)box);
+				this.scrollableSharings.Items.Add(box);
 			}
 
-			((Control)this.scrollableSharings).ResumeLayout();
+			this.scrollableSharings.ResumeLayout();
 			this.scrollableSharings.SetRedraw(true);
 			Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(24016));
 		}
@@ -623,7 +623,7 @@ namespace GameCapture.GameCaptureUI
 			base.BeginInvoke(new BoolDelegate(this.OnPlayer_Close), success);
 			// Queued after the close handler, so ClipSelected is cleared only when nothing is
 			// selected once the close has been handled.
-			base.BeginInvoke((Delegate)new MethodInvoker(() =>
+			base.BeginInvoke(new MethodInvoker(() =>
 			{
 				ISelectableUserControl selectedItem = this.scrollableClips.SelectedItem;
 				if (selectedItem == null)
