@@ -104,8 +104,8 @@ namespace GameCapture.GameCaptureUI
 					{
 						continue;
 					}
-					RemuxManager remuxMgr = (RemuxManager)(object)uploadMgr;
-					RemuxSettings remuxSettings2 = (RemuxSettings)(object)uploadMgr.UploadSettings;
+					RemuxManager remuxMgr = (RemuxManager)uploadMgr;
+					RemuxSettings remuxSettings2 = (RemuxSettings)uploadMgr.UploadSettings;
 					// Compares the pending manager's target in remuxSettings2 with outFile and skips
 					// it when they differ. Managers that have already started
 					// are left alone.
@@ -117,7 +117,7 @@ namespace GameCapture.GameCaptureUI
 					UploadManager uploadManager = managerRemux = new RemuxManager(remuxMgr, (int)provider);
 					uploadManager.ClipId = propertyItem.handle;
 					uploadManager.SetUploadSettings(remuxSettings);
-					remuxMgr.AddClone((RemuxManager)(object)managerRemux);
+					remuxMgr.AddClone((RemuxManager)managerRemux);
 					break;
 				}
 			}

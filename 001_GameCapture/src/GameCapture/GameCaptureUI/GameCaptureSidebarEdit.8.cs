@@ -126,7 +126,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             manager.UploadSettings.maxSize = managerProvider.UploadSettings.maxSize;
                             manager.UploadSettings.maxDurationMs = managerProvider.UploadSettings.maxDurationMs;
-                            ((UploadManagerVideoProcessing)(object)manager).del_OnUploadFileFinished = new UploadManagerDelegate(OnRemuxFinished);
+                            ((UploadManagerVideoProcessing)manager).del_OnUploadFileFinished = new UploadManagerDelegate(OnRemuxFinished);
                         }
                     }
                     // Progress and upload list registration happen before UploadFile, so they are
