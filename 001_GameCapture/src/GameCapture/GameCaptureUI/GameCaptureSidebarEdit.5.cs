@@ -37,16 +37,16 @@ namespace GameCapture.GameCaptureUI
 				return false;
 			}
 			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
-			string text = Game.Settings.Clip_GetFilePath(propertyItemManaged);
-			string text2 = Game.Settings.Clip_GetFilePath_TS(text);
-			if (!Game.Settings.Clip_IsRecording(text2))
+			string clipFolder = Game.Settings.Clip_GetFilePath(propertyItemManaged);
+			string recordingFilePath = Game.Settings.Clip_GetFilePath_TS(clipFolder);
+			if (!Game.Settings.Clip_IsRecording(recordingFilePath))
 			{
-				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "File not exists: " + text2);
+				Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "File not exists: " + recordingFilePath);
 				Game.VideoCaptureApi.TraceOut(this.Name, "PrepareRemuxing");
 				return false;
 			}
 			RemuxSettings remuxSettings = new RemuxSettings();
-			remuxSettings.clipDir = text;
+			remuxSettings.clipDir = clipFolder;
 			remuxSettings.outFilePathes.Add(outFile);
 			remuxSettings.transcodingProfile = profile;
 			remuxSettings.videoBitrateFactor = encodingVideoBitrateFactor;
@@ -63,7 +63,7 @@ namespace GameCapture.GameCaptureUI
 			Game.VideoCaptureApi.Player_SaveClipList();
 			Thread.Sleep(100);
 			string[] files = Directory.GetFiles(Path.GetDirectoryName(outFile));
-			bool flag = Array.Exists(files, delegate (string file)
+			bool recentComparisonFileExists = Array.Exists(files, delegate (string file)
 			{
 				// Looks for a file whose path is a prefix of outFile, written within the last 60
 				// seconds, with "_Comparison" in its name. If none exists, a new remux manager is
@@ -79,11 +79,11 @@ namespace GameCapture.GameCaptureUI
 			// pending, unstarted manager with the same clip and target is replaced by a clone.
 			// exportNewFile also appends this export to the history unless
 			// overrideDontWriteExportDescription is set.
-			if (exportNewFile(propertyItemManaged, provider, !overrideDontWriteExportDescription) || !File.Exists(outFile) || !flag)
+			if (exportNewFile(propertyItemManaged, provider, !overrideDontWriteExportDescription) || !File.Exists(outFile) || !recentComparisonFileExists)
 			{
 				if (storeCover)
 				{
-					string filePath = Game.Settings.Clip_GetFilePath_ThumbnailForCover(text);
+					string filePath = Game.Settings.Clip_GetFilePath_ThumbnailForCover(clipFolder);
 					// The reset has to happen before the snapshot request, so that the wait below
 					// only returns once this snapshot signals or the timeout runs out.
 					thumbnailStoredEvent.Reset();
@@ -105,11 +105,11 @@ namespace GameCapture.GameCaptureUI
 						continue;
 					}
 					RemuxManager remuxMgr = (RemuxManager)uploadMgr;
-					RemuxSettings remuxSettings2 = (RemuxSettings)uploadMgr.UploadSettings;
-					// Compares the pending manager's target in remuxSettings2 with outFile and skips
+					RemuxSettings pendingRemuxSettings = (RemuxSettings)uploadMgr.UploadSettings;
+					// Compares the pending manager's target in pendingRemuxSettings with outFile and skips
 					// it when they differ. Managers that have already started
 					// are left alone.
-					if (remuxMgr.hasBeenStarted || remuxSettings2.outFilePathes[0] != outFile)
+					if (remuxMgr.hasBeenStarted || pendingRemuxSettings.outFilePathes[0] != outFile)
 					{
 						continue;
 					}
@@ -163,45 +163,45 @@ namespace GameCapture.GameCaptureUI
 				return true;
 			}
 			VideoCapture_PropertyItem propertyItem = propertyItemManaged.Value.propertyItem;
-			string text = Game.Settings.Clip_GetFilePath(propertyItemManaged);
-			string oldValue = Game.Settings.Clip_GetFilePath_Clips(text);
-			string text2 = Game.Settings.Clip_GetFilePath_ClipsCopy(text);
+			string clipFolder = Game.Settings.Clip_GetFilePath(propertyItemManaged);
+			string clipExportInfoPath = Game.Settings.Clip_GetFilePath_Clips(clipFolder);
+			string exportInfoListPath = Game.Settings.Clip_GetFilePath_ClipsCopy(clipFolder);
 			ClipExportInfo clipExportInfo = null;
-			ClipExportInfo clipExportInfo2 = null;
+			ClipExportInfo newClipExportInfo = null;
 			ExportInfoList exportInfoList = null;
-			bool flag = false;
+			bool muteVoiceOver = false;
 			// Bit 2 marks a separate commentary track and bit 4 a separate sound-capture track.
 			// Each counts only if separate audio tracks are enabled and the provider's export mode
 			// is neither NeverExport nor AlwaysMix.
 			if (0 != (propertyItem.separateAudioTracks & 2))
 			{
-				flag = true;
+				muteVoiceOver = true;
 			}
-			if (flag && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			if (muteVoiceOver && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetLiveCommentaryExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
 			{
-				flag = false;
+				muteVoiceOver = false;
 			}
-			bool flag2 = false;
+			bool muteSoundCapture = false;
 			if (0 != (propertyItem.separateAudioTracks & 4))
 			{
-				flag2 = true;
+				muteSoundCapture = true;
 			}
-			if (flag2 && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
+			if (muteSoundCapture && (!Game.Settings.Edit_SeparateAudioTracks || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetSoundCaptureExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix))
 			{
-				flag2 = false;
+				muteSoundCapture = false;
 			}
 			// Unlike the audio flags, this depends only on the provider's webcam export mode, not
 			// on any bit of the clip.
-			bool flag3 = false;
+			bool streamCommandMode = false;
 			if (Game.Settings.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.NeverExport || Game.Settings.Edit_GetWebcamExportMode(provider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.AlwaysMix)
 			{
-				flag3 = true;
+				streamCommandMode = true;
 			}
-			if (File.Exists(oldValue))
+			if (File.Exists(clipExportInfoPath))
 			{
 				try
 				{
-					clipExportInfo = JsonConvert.DeserializeObject<ClipExportInfo>(File.ReadAllText(oldValue));
+					clipExportInfo = JsonConvert.DeserializeObject<ClipExportInfo>(File.ReadAllText(clipExportInfoPath));
 				}
 				catch (Exception ex)
 				{
@@ -217,23 +217,23 @@ namespace GameCapture.GameCaptureUI
 			// If the history file is absent, result stays false and the export is reported as
 			// already known. In that case, with fUpdateExportInfo, a fresh list is created and
 			// written.
-			if (File.Exists(text2))
+			if (File.Exists(exportInfoListPath))
 			{
 				result = true;
 				try
 				{
-					exportInfoList = JsonConvert.DeserializeObject<ExportInfoList>(File.ReadAllText(text2));
-					if (flag)
+					exportInfoList = JsonConvert.DeserializeObject<ExportInfoList>(File.ReadAllText(exportInfoListPath));
+					if (muteVoiceOver)
 					{
 						// Mutates the copy read from disk so that HasExport compares it with the
 						// same mask bits that are stored for the entry added below.
 						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_VOICE_OVER;
 					}
-					if (flag3)
+					if (streamCommandMode)
 					{
 						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_STREAM_COMMAND;
 					}
-					if (flag2)
+					if (muteSoundCapture)
 					{
 						clipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_SOUNDCAPTURE;
 					}
@@ -258,25 +258,25 @@ namespace GameCapture.GameCaptureUI
 					}
 					// The JSON round-trip makes an independent copy, so the entry that is stored
 					// does not share state with clipExportInfo.
-					clipExportInfo2 = JsonConvert.DeserializeObject<ClipExportInfo>(JsonConvert.SerializeObject(clipExportInfo));
-					if (flag)
+					newClipExportInfo = JsonConvert.DeserializeObject<ClipExportInfo>(JsonConvert.SerializeObject(clipExportInfo));
+					if (muteVoiceOver)
 					{
-						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_VOICE_OVER;
+						newClipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_VOICE_OVER;
 					}
-					if (flag3)
+					if (streamCommandMode)
 					{
-						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_STREAM_COMMAND;
+						newClipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_STREAM_COMMAND;
 					}
-					if (flag2)
+					if (muteSoundCapture)
 					{
-						clipExportInfo2.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_SOUNDCAPTURE;
+						newClipExportInfo.ExportModeMask |= ClipExportInfo.EXPORTMODE_MUTE_SOUNDCAPTURE;
 					}
-					exportInfoList.Add(clipExportInfo2);
-					if (clipExportInfo2 != null && !overrideDontWriteExportDescription)
+					exportInfoList.Add(newClipExportInfo);
+					if (newClipExportInfo != null && !overrideDontWriteExportDescription)
 					{
 						// Writes the whole list again, so the history grows by one entry on each
 						// call, even for an export that is already listed.
-						File.WriteAllText(text2, JsonConvert.SerializeObject(exportInfoList));
+						File.WriteAllText(exportInfoListPath, JsonConvert.SerializeObject(exportInfoList));
 					}
 				}
 				catch (Exception ex3)
@@ -406,50 +406,50 @@ namespace GameCapture.GameCaptureUI
 
 		private bool FileValid(VideoCapture_ShareProvider provider, string filePath, long maxSize, double maxDurationMs)
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			bool flag = true;
+			string title = "";
+			string message = "";
+			string dialogAnswerKey = "";
+			bool valid = true;
 			// A maxSize of zero or less skips both checks. The duration check runs only for
 			// providers other than Twitter, YouTube and Facebook, and only after the size check
 			// has passed.
 			if (maxSize > 0)
 			{
-				flag = FileSizeValid(filePath, maxSize);
-				if (flag && provider != VideoCapture_ShareProvider.Twitter && provider != VideoCapture_ShareProvider.YouTube && provider != VideoCapture_ShareProvider.Facebook)
+				valid = FileSizeValid(filePath, maxSize);
+				if (valid && provider != VideoCapture_ShareProvider.Twitter && provider != VideoCapture_ShareProvider.YouTube && provider != VideoCapture_ShareProvider.Facebook)
 				{
-					flag = FileDurationValid(filePath, maxDurationMs);
+					valid = FileDurationValid(filePath, maxDurationMs);
 				}
 			}
-			if (!flag)
+			if (!valid)
 			{
 				// Only YouTube and Facebook have localized texts here; for other providers the
 				// dialog shows empty title and message.
 				switch (provider)
 				{
 				case VideoCapture_ShareProvider.YouTube:
-					text = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_TITLE_FILE_TOO_LARGE_ERROR");
-					text2 = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_YOUTUBE_UPL_TOO_LARGE_ERR_MSG");
-					text3 = "TXT_TITLE_FILE_TOO_LARGE_ERROR";
+					title = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_TITLE_FILE_TOO_LARGE_ERROR");
+					message = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_YOUTUBE_UPL_TOO_LARGE_ERR_MSG");
+					dialogAnswerKey = "TXT_TITLE_FILE_TOO_LARGE_ERROR";
 					break;
 				case VideoCapture_ShareProvider.Facebook:
-					text = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_TITLE");
-					text2 = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_MESSAGE");
-					text3 = "TXT_FACEBOOK_FILE_TOO_BIG_TITLE";
+					title = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_TITLE");
+					message = Obvoto.BaseClasses.Localization.Loc.GetString("TXT_FACEBOOK_FILE_TOO_BIG_MESSAGE");
+					dialogAnswerKey = "TXT_FACEBOOK_FILE_TOO_BIG_TITLE";
 					break;
 				}
 				// Fullscreen is turned off while a modal dialog is open and turned back on
 				// afterwards. The same pattern is used around every dialog here.
 				mainForm.AllowFullscreen = false;
-				DialogResult dialogResult = Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", text, text2, Obvoto.BaseClasses.Localization.Loc.GetString("TXT_ABORT"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_CONTINUE"), MessageBoxIcon.Exclamation, true, text3, false);
+				DialogResult dialogResult = Obvoto.BaseClasses.UI.AdvancedMessageBox.Show("", title, message, Obvoto.BaseClasses.Localization.Loc.GetString("TXT_ABORT"), Obvoto.BaseClasses.Localization.Loc.GetString("TXT_CONTINUE"), MessageBoxIcon.Exclamation, true, dialogAnswerKey, false);
 				mainForm.AllowFullscreen = true;
 				// Choosing Continue overrides the failed check, so the file is treated as valid.
 				if (DialogResult.OK == dialogResult)
 				{
-					flag = true;
+					valid = true;
 				}
 			}
-			return flag;
+			return valid;
 		}
 
 		public void CreateYouTubeChannel(bool create)
@@ -503,14 +503,14 @@ namespace GameCapture.GameCaptureUI
 		{
 			bool result = false;
 			Game.VideoCaptureApi.TraceIn(this.Name, "PrepareUpload_YouTube");
-			bool flag = true;
+			bool watchdogEnabled = true;
 			if (!Game.Settings.CurrentClip.HasValue)
 			{
 				Game.VideoCaptureApi.TraceOut(this.Name, "PrepareUpload_YouTube");
 				return false;
 			}
-			VideoCapture_PropertyItemManaged value = Game.Settings.CurrentClip.Value;
-			if (progressManagerYoutube.IsClipUploading(value.propertyItem.handle))
+			VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
+			if (progressManagerYoutube.IsClipUploading(clip.propertyItem.handle))
 			{
 				if (!isPartOfMultiExport)
 				{
@@ -525,25 +525,25 @@ namespace GameCapture.GameCaptureUI
 			// off for this upload.
 			if (progressManagerYoutube.NumUploadsWithProviderId(1) >= 2)
 			{
-				flag = false;
+				watchdogEnabled = false;
 			}
-			string clipFolder = Game.Settings.Clip_GetFilePath(value);
-			List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> uiExportTracks = PrepareExportTracks(VideoCapture_ShareProvider.YouTube, value);
-			string text = Game.Settings.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
+			string clipFolder = Game.Settings.Clip_GetFilePath(clip);
+			List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> uiExportTracks = PrepareExportTracks(VideoCapture_ShareProvider.YouTube, clip);
+			string outputFilePath = Game.Settings.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
 			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3(1, Game.UiManager.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
-			if (IsValidVideoLength(value, VideoCapture_ShareProvider.YouTube))
+			if (IsValidVideoLength(clip, VideoCapture_ShareProvider.YouTube))
 			{
-				youtubeManager.ClipId = value.propertyItem.handle;
-				youtubeManager.WatchdogEnabled = flag;
+				youtubeManager.ClipId = clip.propertyItem.handle;
+				youtubeManager.WatchdogEnabled = watchdogEnabled;
 				YouTubeUploadForm youTubeUploadForm = new YouTubeUploadForm(youtubeManager);
 				youTubeUploadForm.YouTubeApplicationName = GameCaptureGlobals.YOUTUBE_CLIENT_ID;
 				youTubeUploadForm.DeveloperKey = Obvoto.BaseClasses.Encryption.DecryptString(GameCaptureGlobals.YOUTUBE_DEVELOPER_KEY, GameCaptureGlobals.YOUTUBE_ENCRYPTION_KEY);
 				youTubeUploadForm.ApplicationLanguage = Game.Settings.Application_Language;
 				youTubeUploadForm.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
-				youTubeUploadForm.OutputFilePath = text;
-				youTubeUploadForm.Title = value.propertyItem.itemTitle;
-				youTubeUploadForm.Description = value.propertyItem.description;
-				youTubeUploadForm.Tags = value.propertyItem.tags;
+				youTubeUploadForm.OutputFilePath = outputFilePath;
+				youTubeUploadForm.Title = clip.propertyItem.itemTitle;
+				youTubeUploadForm.Description = clip.propertyItem.description;
+				youTubeUploadForm.Tags = clip.propertyItem.tags;
 				youTubeUploadForm.PrivateFlag = Game.Settings.YouTubePrivateFlag;
 				youTubeUploadForm.AddToObvotoGamingVisible = GameCaptureGlobals.YOUTUBE_SHOW_OBVOTO_GAMING_PLAYLIST;
 				youTubeUploadForm.AddToObvotoGaming = Game.Settings.YouTubeAddToObvotoGaming;
@@ -564,12 +564,12 @@ namespace GameCapture.GameCaptureUI
 					}
 					progressManagerYoutube.AttachUploadManager(youtubeManager);
 					progressManagerOverall.AttachUploadManager(youtubeManager);
-					result = StartUpload2(value, text, youtubeManager, progressManagerYoutube, true, uiExportTracks);
+					result = StartUpload2(clip, outputFilePath, youtubeManager, progressManagerYoutube, true, uiExportTracks);
 					YouTubeUploadSettings youTubeUploadSettings = youtubeManager.UploadSettings as YouTubeUploadSettings;
 					if (youTubeUploadSettings != null && youTubeUploadSettings.accessToken != null)
 					{
-						string text2 = youTubeUploadSettings.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
-						Game.UiManager.SidebarCapture.YouTubeStreamingManager.AreLongUploadsAllowed(text2, delegate (bool status)
+						string decryptedToken = youTubeUploadSettings.accessToken.DecryptKey(StreamingManager.STREAMING_ENCRYPTION_KEY);
+						Game.UiManager.SidebarCapture.YouTubeStreamingManager.AreLongUploadsAllowed(decryptedToken, delegate (bool status)
 						{
 							base.BeginInvoke((Action)delegate
 							{
@@ -578,13 +578,13 @@ namespace GameCapture.GameCaptureUI
 								// the too-long warning.
 								if (status)
 								{
-									Game.Settings.YouTubeLongUploadsAllowed[text2] = true;
+									Game.Settings.YouTubeLongUploadsAllowed[decryptedToken] = true;
 								}
-								else if (!Game.Settings.YouTubeLongUploadsAllowed.ContainsKey(text2))
+								else if (!Game.Settings.YouTubeLongUploadsAllowed.ContainsKey(decryptedToken))
 								{
-									Game.Settings.YouTubeLongUploadsAllowed[text2] = false;
+									Game.Settings.YouTubeLongUploadsAllowed[decryptedToken] = false;
 								}
-								else if (Game.Settings.YouTubeLongUploadsAllowed[text2])
+								else if (Game.Settings.YouTubeLongUploadsAllowed[decryptedToken])
 								{
 									return;
 								}
