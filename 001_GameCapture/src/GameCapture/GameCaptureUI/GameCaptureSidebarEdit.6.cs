@@ -26,11 +26,11 @@ namespace GameCapture.GameCaptureUI
         private bool PrepareUpload_Facebook(UploadManager attachedManager, bool isPartOfMultiExport = false)
         {
             Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5990));
-            bool flag = false;
+            bool uploadStarted = false;
             if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.progressManagerFacebook.IsClipUploading(managed.propertyItem.handle))
+                VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
+                if (this.progressManagerFacebook.IsClipUploading(clip.propertyItem.handle))
                 {
                     // During a multi-export the warning is suppressed, so one busy clip does not
                     // interrupt the batch; it is only skipped.
@@ -45,14 +45,14 @@ namespace GameCapture.GameCaptureUI
                     Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5990));
                     return false;
                 }
-                string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(clip));
                 string clipPath = Game.Settings.Clip_GetFilePath_TS(clipFullPath);
-                List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list = this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed));
-                string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, list, true);
+                List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks = this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(clip));
+                string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, exportTracks, true);
                 string url = null;
-                if (managed.shareItemList != null)
+                if (clip.shareItemList != null)
                 {
-                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    foreach (VideoCapture_ShareItem item in clip.shareItemList)
                     {
                         // Only the first stored share entry for provider 1 is used; any later
                         // duplicates are ignored.
@@ -64,7 +64,7 @@ namespace GameCapture.GameCaptureUI
                     }
                 }
                 FacebookManager uploadManager = new FacebookManager((int) VideoCapture_ShareProvider.Facebook, base.mainForm.SidebarCapture.FacebookStreamingManager, new UpdateTokensInSettingsDelegate(this.UpdateFacebookTokensInSettings), Game.Settings.FacebookVideoUploadEnabledOverrideForApi);
-                uploadManager.ClipId = managed.propertyItem.handle;
+                uploadManager.ClipId = clip.propertyItem.handle;
                 FacebookUploadForm form = new FacebookUploadForm(uploadManager);
                 bool uploadMediaFlag = false;
                 // A non-null attachedManager means another flow, e-mail for example, chained this
@@ -74,20 +74,20 @@ namespace GameCapture.GameCaptureUI
                 {
                     uploadMediaFlag = true;
                 }
-                List<ProviderInfo> list2 = new List<ProviderInfo>();
+                List<ProviderInfo> providerInfos = new List<ProviderInfo>();
                 // Provider 1 is the video-site link entry. When the clip already has a stored
                 // video-site URL it is offered as a direct link, so it can be shared without
                 // uploading again.
                 if (url == null)
                 {
-                    list2.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                    providerInfos.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
                 }
                 else
                 {
-                    list2.Add(new ProviderInfo(1, gi.csi(0x5989), null, ProviderInfo.ProviderFlags.DirectLink));
+                    providerInfos.Add(new ProviderInfo(1, gi.csi(0x5989), null, ProviderInfo.ProviderFlags.DirectLink));
                 }
-                list2.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
-                form.ProviderInfos = list2;
+                providerInfos.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                form.ProviderInfos = providerInfos;
                 if (uploadMediaFlag || Game.Settings.FacebookUploadMediaFlag)
                 {
                     form.SelectedProviderId = 2;
@@ -97,8 +97,8 @@ namespace GameCapture.GameCaptureUI
                     form.SelectedProviderId = 1;
                 }
                 form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
-                form.Title = managed.propertyItem.itemTitle;
-                form.Description = managed.propertyItem.description;
+                form.Title = clip.propertyItem.itemTitle;
+                form.Description = clip.propertyItem.description;
                 form.ForceMediaUpload = uploadMediaFlag;
                 form.FacebookAccessTokens = Game.Settings.FacebookStreamingAccessTokens;
                 form.SelectedAccount = Game.Settings.FacebookSelectedAccount;
@@ -136,12 +136,12 @@ namespace GameCapture.GameCaptureUI
                     else
                     {
                         ShellManager mgr = new ShellManager((int) VideoCapture_ShareProvider.Facebook);
-                        mgr.ClipId = managed.propertyItem.handle;
+                        mgr.ClipId = clip.propertyItem.handle;
                         uploadManager.AttachManager(mgr);
-                        ShellUploadSettings uploadSettings2 = new ShellUploadSettings(uploadManager.UploadSettings);
-                        uploadSettings2.clipDir = clipFullPath;
-                        uploadSettings2.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
-                        mgr.SetUploadSettings(uploadSettings2);
+                        ShellUploadSettings shellSettings = new ShellUploadSettings(uploadManager.UploadSettings);
+                        shellSettings.clipDir = clipFullPath;
+                        shellSettings.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
+                        mgr.SetUploadSettings(shellSettings);
                     }
                     // Registered with both progress managers before starting, so IsClipUploading
                     // sees this clip and a second share request is refused.
@@ -150,8 +150,8 @@ namespace GameCapture.GameCaptureUI
                     // A plain link post goes through the video site first, so its length limit
                     // applies. A media upload uses the Facebook limit. If the user declines the
                     // warning, the manager is cancelled and nothing is started.
-                    bool flag3 = this.IsValidVideoLength(managed, uploadSettings.isMedia ? VideoCapture_ShareProvider.Facebook : VideoCapture_ShareProvider.YouTube);
-                    if (!flag3)
+                    bool validLength = this.IsValidVideoLength(clip, uploadSettings.isMedia ? VideoCapture_ShareProvider.Facebook : VideoCapture_ShareProvider.YouTube);
+                    if (!validLength)
                     {
                         uploadManager.CancelUpload("");
                     }
@@ -159,7 +159,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         uploadManager.UploadSettings.maxSize = GameCaptureGlobals.FACEBOOK_MAX_FILE_SIZE_BYTES;
                         uploadManager.UploadSettings.maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
-                        flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, list, false, false, false);
+                        uploadStarted = this.StartUpload2(clip, outputPath, uploadManager, this.progressManagerFacebook, true, exportTracks, false, false, false);
                     }
                     else
                     {
@@ -170,7 +170,7 @@ namespace GameCapture.GameCaptureUI
                         {
                             uploadSettings.url = url;
                             uploadManager.SetUploadSettings(uploadSettings);
-                            flag = this.StartUpload2(managed, outputPath, uploadManager, this.progressManagerFacebook, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(managed)), false, false, false);
+                            uploadStarted = this.StartUpload2(clip, outputPath, uploadManager, this.progressManagerFacebook, true, this.PrepareExportTracks(VideoCapture_ShareProvider.Facebook, new VideoCapture_PropertyItemManaged?(clip)), false, false, false);
                         }
                         else
                         {
@@ -178,8 +178,8 @@ namespace GameCapture.GameCaptureUI
                             // handed to the video-site flow, which uploads the clip there and
                             // chains this manager after it. A false result cancels the manager so
                             // nothing is left attached to the progress lists.
-                            flag = this.PrepareUpload_YouTube(uploadManager, false);
-                            if (!flag)
+                            uploadStarted = this.PrepareUpload_YouTube(uploadManager, false);
+                            if (!uploadStarted)
                             {
                                 uploadManager.CancelUpload("");
                             }
@@ -188,17 +188,17 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5990));
-            return flag;
+            return uploadStarted;
         }
 
         private bool PrepareUpload_Twitter(bool isPartOfMultiExport = false)
         {
             Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x59BD));
-            bool flag = false;
+            bool uploadStarted = false;
             if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.progressManagerTwitter.IsClipUploading(managed.propertyItem.handle))
+                VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
+                if (this.progressManagerTwitter.IsClipUploading(clip.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
                     {
@@ -215,39 +215,39 @@ namespace GameCapture.GameCaptureUI
                 // A preferred chunk size of zero or less falls back to 0x100000 bytes (1 MiB) per
                 // upload chunk.
                 TwitterManager uploadManager = new TwitterManager((int) VideoCapture_ShareProvider.Twitter, decryptedConsumerKey, decryptedConsumerSecret, (Game.Settings.TwitterPreferredUploadChunkSizeInByte > 0) ? Game.Settings.TwitterPreferredUploadChunkSizeInByte : 0x100000);
-                uploadManager.ClipId = managed.propertyItem.handle;
+                uploadManager.ClipId = clip.propertyItem.handle;
                 uploadManager.ShowProgress = true;
                 TwitterUploadForm form = new TwitterUploadForm(uploadManager);
-                List<ProviderInfo> list = new List<ProviderInfo>();
-                list.Add(new ProviderInfo(3, gi.csi(0x2458), null, ProviderInfo.ProviderFlags.None));
-                if (managed.shareItemList != null)
+                List<ProviderInfo> providerInfos = new List<ProviderInfo>();
+                providerInfos.Add(new ProviderInfo(3, gi.csi(0x2458), null, ProviderInfo.ProviderFlags.None));
+                if (clip.shareItemList != null)
                 {
-                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    foreach (VideoCapture_ShareItem item in clip.shareItemList)
                     {
-                        foreach (ProviderInfo info2 in list)
+                        foreach (ProviderInfo providerInfo in providerInfos)
                         {
-                            if (info2.providerId == item.provider)
+                            if (providerInfo.providerId == item.provider)
                             {
-                                info2.providerUrl = item.contentUrl;
+                                providerInfo.providerUrl = item.contentUrl;
                                 // A provider that already holds a stored URL for this clip is
                                 // marked as a direct link and its name gets a suffix, so the form
                                 // can offer posting the existing link.
-                                info2.providerName = info2.providerName + gi.csi(0x59AB);
-                                info2.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
+                                providerInfo.providerName = providerInfo.providerName + gi.csi(0x59AB);
+                                providerInfo.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
                             }
                         }
                     }
                 }
                 // When the clip is too long and the user declines the warning, no dialog is shown
                 // and false is returned.
-                bool flag2 = this.IsValidVideoLength(managed, VideoCapture_ShareProvider.Twitter);
-                if (flag2)
+                bool validLength = this.IsValidVideoLength(clip, VideoCapture_ShareProvider.Twitter);
+                if (validLength)
                 {
                     form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
-                    form.Message = managed.propertyItem.description;
+                    form.Message = clip.propertyItem.description;
                     form.AccessTokens = Game.Settings.TwitterAccessTokens;
                     form.SelectedScreenName = Game.Settings.TwitterSelectedScreenName;
-                    form.ProviderInfos = list;
+                    form.ProviderInfos = providerInfos;
                     form.SelectedProviderId = Game.Settings.TwitterSelectedProviderId;
                     form.PinSearchPattern = Game.Settings.TwitterPinRegex;
                     base.mainForm.AllowFullscreen = false;
@@ -258,16 +258,16 @@ namespace GameCapture.GameCaptureUI
                     Game.Settings.TwitterAccessTokens = form.AccessTokens;
                     if (DialogResult.OK == result)
                     {
-                        string clipPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                        string clipPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(clip));
                         VideoCapture_ShareProvider provider = VideoCapture_ShareProvider.Twitter;
-                        List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(provider, new VideoCapture_PropertyItemManaged?(managed));
-                        string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipPath, list3, true);
+                        List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks = this.PrepareExportTracks(provider, new VideoCapture_PropertyItemManaged?(clip));
+                        string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipPath, exportTracks, true);
                         ShellManager mgr = new ShellManager((int) VideoCapture_ShareProvider.Twitter);
-                        mgr.ClipId = managed.propertyItem.handle;
+                        mgr.ClipId = clip.propertyItem.handle;
                         uploadManager.AttachManager(mgr);
                         TwitterUploadSettings uploadSettings = new TwitterUploadSettings();
                         uploadSettings.description = form.Message;
-                        uploadSettings.title = managed.propertyItem.itemTitle;
+                        uploadSettings.title = clip.propertyItem.itemTitle;
                         uploadSettings.clipDir = clipPath;
                         uploadSettings.outFilePathes.Add(outputPath);
                         uploadSettings.maxDurationMs = GameCaptureGlobals.TWITTER_MAX_FILE_DURATION_MS;
@@ -275,21 +275,21 @@ namespace GameCapture.GameCaptureUI
                         // The shell settings are built from the Twitter settings before they are
                         // handed to the manager. The manager's settings are set again once the URL
                         // is known, and the shell settings are set again with them.
-                        ShellUploadSettings settings2 = new ShellUploadSettings(uploadSettings);
+                        ShellUploadSettings shellSettings = new ShellUploadSettings(uploadSettings);
                         uploadManager.SetUploadSettings(uploadSettings);
-                        settings2.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
-                        mgr.SetUploadSettings(settings2);
+                        shellSettings.shellAction = ShellUploadSettings.ShellAction.Thumbnail;
+                        mgr.SetUploadSettings(shellSettings);
                         this.progressManagerOverall.AttachUploadManager(uploadManager);
                         if (provider == VideoCapture_ShareProvider.Twitter)
                         {
                             uploadSettings.url = form.ProviderUrl;
                             uploadManager.SetUploadSettings(uploadSettings);
-                            mgr.SetUploadSettings(settings2);
+                            mgr.SetUploadSettings(shellSettings);
                             bool isPartOfExport = true;
                             // Twitter always transcodes to the 640x360 H.264/AAC profile at scale
                             // 1.0.
-                            flag = this.StartUpload(managed, outputPath, uploadManager, this.progressManagerTwitter, false, true, VIDEO_CAPTURE_VID_TRANS_PROFILE.MP4_640_360_H264_AAC, 1.0, list3, false, false, false, isPartOfExport);
-                            if (!flag)
+                            uploadStarted = this.StartUpload(clip, outputPath, uploadManager, this.progressManagerTwitter, false, true, VIDEO_CAPTURE_VID_TRANS_PROFILE.MP4_640_360_H264_AAC, 1.0, exportTracks, false, false, false, isPartOfExport);
+                            if (!uploadStarted)
                             {
                                 uploadManager.CancelUpload("");
                             }
@@ -298,7 +298,7 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x59BD));
-            return flag;
+            return uploadStarted;
         }
 
         /// <summary>
@@ -309,56 +309,56 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private bool IsValidVideoLength(VideoCapture_PropertyItemManaged propertyItemManaged, VideoCapture_ShareProvider provider)
         {
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            long num = 0L;
+            string title = "";
+            string message = "";
+            string dialogAnswerKey = "";
+            long maxDurationMs = 0L;
             switch (provider)
             {
                 case VideoCapture_ShareProvider.YouTube:
-                    str = Loc.GetString(gi.csi(0x5877));
-                    str2 = Loc.GetString(gi.csi(0x5898));
-                    str3 = gi.csi(0x5877);
-                    num = GameCaptureGlobals.YOUTUBE_MAX_FILE_DURATION_MS;
+                    title = Loc.GetString(gi.csi(0x5877));
+                    message = Loc.GetString(gi.csi(0x5898));
+                    dialogAnswerKey = gi.csi(0x5877);
+                    maxDurationMs = GameCaptureGlobals.YOUTUBE_MAX_FILE_DURATION_MS;
                     break;
 
                 case VideoCapture_ShareProvider.Facebook:
-                    str = Loc.GetString(gi.csi(0x58A2));
-                    str2 = Loc.GetString(gi.csi(0x58F6));
-                    str3 = gi.csi(0x58A2);
-                    num = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
+                    title = Loc.GetString(gi.csi(0x58A2));
+                    message = Loc.GetString(gi.csi(0x58F6));
+                    dialogAnswerKey = gi.csi(0x58A2);
+                    maxDurationMs = GameCaptureGlobals.FACEBOOK_MAX_FILE_DURATION_MS;
                     break;
 
                 case VideoCapture_ShareProvider.Twitter:
-                    str = Loc.GetString(gi.csi(0x59D6));
-                    str2 = Loc.GetString(gi.csi(0x59FB));
-                    str3 = gi.csi(0x59D6);
-                    num = GameCaptureGlobals.TWITTER_MAX_FILE_DURATION_MS;
+                    title = Loc.GetString(gi.csi(0x59D6));
+                    message = Loc.GetString(gi.csi(0x59FB));
+                    dialogAnswerKey = gi.csi(0x59D6);
+                    maxDurationMs = GameCaptureGlobals.TWITTER_MAX_FILE_DURATION_MS;
                     break;
             }
             // The limit is inclusive: a clip exactly at the maximum duration passes.
-            bool flag = propertyItemManaged.propertyItem.currentDurationMs <= num;
-            if (!flag)
+            bool valid = propertyItemManaged.propertyItem.currentDurationMs <= maxDurationMs;
+            if (!valid)
             {
                 base.mainForm.AllowFullscreen = false;
-                DialogResult result = AdvancedMessageBox.Show("", str, str2, Loc.GetString(gi.csi(0x591B)), Loc.GetString(gi.csi(0x8EA4)), MessageBoxIcon.Exclamation, true, str3, false);
+                DialogResult result = AdvancedMessageBox.Show("", title, message, Loc.GetString(gi.csi(0x591B)), Loc.GetString(gi.csi(0x8EA4)), MessageBoxIcon.Exclamation, true, dialogAnswerKey, false);
                 base.mainForm.AllowFullscreen = true;
                 if (DialogResult.OK == result)
                 {
-                    flag = true;
+                    valid = true;
                 }
             }
-            return flag;
+            return valid;
         }
 
         private bool PrepareUpload_EMail(bool isPartOfMultiExport = false)
         {
             Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5A0D));
-            bool flag = false;
+            bool uploadStarted = false;
             if (Game.Settings.CurrentClip != null)
             {
-                VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                if (this.progressManagerMail.IsClipUploading(managed.propertyItem.handle))
+                VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
+                if (this.progressManagerMail.IsClipUploading(clip.propertyItem.handle))
                 {
                     if (!isPartOfMultiExport)
                     {
@@ -370,36 +370,36 @@ namespace GameCapture.GameCaptureUI
                     return false;
                 }
                 EMailManager uploadManager = new EMailManager(4);
-                uploadManager.ClipId = managed.propertyItem.handle;
+                uploadManager.ClipId = clip.propertyItem.handle;
                 EMailUploadForm form = new EMailUploadForm(uploadManager);
-                List<ProviderInfo> list = new List<ProviderInfo>();
-                list.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                List<ProviderInfo> providerInfos = new List<ProviderInfo>();
+                providerInfos.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
                 // The Facebook media entry is offered only when both the setting and the API
                 // override allow video upload.
                 if (Game.Settings.FacebookVideoUploadEnabled && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
                 {
-                    list.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                    providerInfos.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
                 }
-                if (managed.shareItemList != null)
+                if (clip.shareItemList != null)
                 {
-                    foreach (VideoCapture_ShareItem item in managed.shareItemList)
+                    foreach (VideoCapture_ShareItem item in clip.shareItemList)
                     {
-                        foreach (ProviderInfo info2 in list)
+                        foreach (ProviderInfo providerInfo in providerInfos)
                         {
-                            if (info2.providerId == item.provider)
+                            if (providerInfo.providerId == item.provider)
                             {
-                                info2.providerUrl = item.contentUrl;
-                                info2.providerName = info2.providerName + gi.csi(0x59AB);
-                                info2.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
+                                providerInfo.providerUrl = item.contentUrl;
+                                providerInfo.providerName = providerInfo.providerName + gi.csi(0x59AB);
+                                providerInfo.providerFlags = ProviderInfo.ProviderFlags.DirectLink;
                             }
                         }
                     }
                 }
                 form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
-                form.ProviderInfos = list;
+                form.ProviderInfos = providerInfos;
                 form.SelectedProviderId = Game.Settings.EMailSelectedProviderId;
-                form.Subject = managed.propertyItem.itemTitle;
-                form.Body = managed.propertyItem.description;
+                form.Subject = clip.propertyItem.itemTitle;
+                form.Body = clip.propertyItem.description;
                 base.mainForm.AllowFullscreen = false;
                 DialogResult result = form.ShowDialog();
                 base.mainForm.AllowFullscreen = true;
@@ -408,13 +408,13 @@ namespace GameCapture.GameCaptureUI
                     UploadSettings settings = new UploadSettings();
                     settings.title = form.Subject;
                     settings.description = form.Body;
-                    string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
+                    string clipFullPath = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(clip));
                     // The form's provider id is cast directly to the share-provider enum, so ids 1
                     // and 2 must keep matching YouTube and Facebook.
                     VideoCapture_ShareProvider selectedProviderId = (VideoCapture_ShareProvider) form.SelectedProviderId;
-                    List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list3 = this.PrepareExportTracks(selectedProviderId, new VideoCapture_PropertyItemManaged?(managed));
-                    string item = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, list3, true);
-                    settings.outFilePathes.Add(item);
+                    List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks = this.PrepareExportTracks(selectedProviderId, new VideoCapture_PropertyItemManaged?(clip));
+                    string outputPath = Game.Settings.Clip_GetFilePath_MP4(clipFullPath, exportTracks, true);
+                    settings.outFilePathes.Add(outputPath);
                     settings.clipDir = clipFullPath;
                     uploadManager.SetUploadSettings(settings);
                     Game.Settings.EMailSelectedProviderId = form.SelectedProviderId;
@@ -424,7 +424,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         settings.url = form.ProviderUrl;
                         uploadManager.SetUploadSettings(settings);
-                        flag = this.StartUpload2(managed, item, uploadManager, this.progressManagerMail, false, null, false, false, false);
+                        uploadStarted = this.StartUpload2(clip, outputPath, uploadManager, this.progressManagerMail, false, null, false, false, false);
                     }
                     else
                     {
@@ -445,7 +445,7 @@ namespace GameCapture.GameCaptureUI
                 }
             }
             Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A0D));
-            return flag;
+            return uploadStarted;
         }
 
         /// <summary>
@@ -462,8 +462,8 @@ namespace GameCapture.GameCaptureUI
                     if (Game.Settings.CurrentClip != null)
                     {
                         Game.VideoCaptureApi.TraceIn(this.Name, gi.csi(0x5A39));
-                        VideoCapture_PropertyItemManaged managed = Game.Settings.CurrentClip.Value;
-                        if (progressManager.IsClipUploading(managed.propertyItem.handle))
+                        VideoCapture_PropertyItemManaged clip = Game.Settings.CurrentClip.Value;
+                        if (progressManager.IsClipUploading(clip.propertyItem.handle))
                         {
                             if (!isPartOfMultiExport)
                             {
@@ -475,27 +475,27 @@ namespace GameCapture.GameCaptureUI
                         }
                         else
                         {
-                            string str;
+                            string importFolder;
                             string path = null;
-                            bool flag = iTunesHelper.IsiTunesInstalled();
-                            if (!flag)
+                            bool success = iTunesHelper.IsiTunesInstalled();
+                            if (!success)
                             {
                                 iTunesHelper.NavigateToiTunesDownload();
                                 Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                                 return;
                             }
-                            str = "";
-                            flag = iTunesHelper.FindImportFolder(out str);
-                            if (!flag)
+                            importFolder = "";
+                            success = iTunesHelper.FindImportFolder(out importFolder);
+                            if (!success)
                             {
                                 Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                                 return;
                             }
                             ITunesManager uploadManager = new ITunesManager((int) shareProvider);
-                            uploadManager.ClipId = managed.propertyItem.handle;
-                            string tmpClipFile = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(managed));
-                            string str4 = tmpClipFile + GameCaptureGlobals.EXTENSION_MP4;
-                            string fileName = managed.propertyItem.itemTitle;
+                            uploadManager.ClipId = clip.propertyItem.handle;
+                            string tmpClipFile = Game.Settings.Clip_GetFilePath(new VideoCapture_PropertyItemManaged?(clip));
+                            string mp4FilePath = tmpClipFile + GameCaptureGlobals.EXTENSION_MP4;
+                            string fileName = clip.propertyItem.itemTitle;
                             // Characters that are not valid in a file name are stripped from the
                             // title. A title that ends up empty falls back to the default
                             // recording name.
@@ -504,14 +504,14 @@ namespace GameCapture.GameCaptureUI
                             {
                                 fileName = GameCaptureGlobals.CAPTURE_RECORDING_FILENAME;
                             }
-                            fileName = SettingsContainer.FormatVideoExportFileName(GameCaptureGlobals.FILE_EXPORT_TITLE, "", fileName, DateTime.Now, str4.Length);
-                            path = System.IO.Path.Combine(str, fileName + GameCaptureGlobals.EXTENSION_MP4);
+                            fileName = SettingsContainer.FormatVideoExportFileName(GameCaptureGlobals.FILE_EXPORT_TITLE, "", fileName, DateTime.Now, mp4FilePath.Length);
+                            path = System.IO.Path.Combine(importFolder, fileName + GameCaptureGlobals.EXTENSION_MP4);
                             // A free name is picked next to any existing file, so an earlier
                             // export is not overwritten.
                             path = Common.NextAvailablePathName(path, false, null);
                             UploadSettings newUploadSettings = new UploadSettings();
-                            newUploadSettings.description = managed.propertyItem.description;
-                            newUploadSettings.title = managed.propertyItem.itemTitle;
+                            newUploadSettings.description = clip.propertyItem.description;
+                            newUploadSettings.title = clip.propertyItem.itemTitle;
                             newUploadSettings.clipDir = tmpClipFile;
                             newUploadSettings.outFilePathes.Add(path);
                             uploadManager.SetUploadSettings(newUploadSettings);
@@ -530,7 +530,7 @@ namespace GameCapture.GameCaptureUI
                             // Tracks are prepared with the IPhone provider whatever shareProvider
                             // was passed in, while the manager id and the transcoder profile come
                             // from the caller.
-                            this.StartUpload(managed, path, uploadManager, progressManager, true, true, transcoderProfile, 1.0, this.PrepareExportTracks(VideoCapture_ShareProvider.IPhone, new VideoCapture_PropertyItemManaged?(managed)), false, false, false, isPartOfExport);
+                            this.StartUpload(clip, path, uploadManager, progressManager, true, true, transcoderProfile, 1.0, this.PrepareExportTracks(VideoCapture_ShareProvider.IPhone, new VideoCapture_PropertyItemManaged?(clip)), false, false, false, isPartOfExport);
                             Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A39));
                         }
                     }
