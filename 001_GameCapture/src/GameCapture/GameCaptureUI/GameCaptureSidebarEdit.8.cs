@@ -17,23 +17,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> PrepareExportTracks(VideoCapture_ShareProvider shareProvider, VideoCapture_PropertyItemManaged? propertyItem)
         {
-            List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> list = new List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM>();
+            List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> exportTracks = new List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM>();
             // The list always holds exactly one item. Unlisted providers get one mixed export, and
             // each SeparateFileExport provider gets one SEPARATE item carrying only its own track.
             switch (shareProvider)
             {
                 default:
                     {
-                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM item5 = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
-                        item5.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_MIX;
-                        item5.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_ORIGINAL;
+                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM mixedItem = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
+                        mixedItem.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_MIX;
+                        mixedItem.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_ORIGINAL;
                         // The webcam is added to the mixed video for MIX and COPY. Any other
                         // webcam mode leaves only the original video.
                         if (Game.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_MIX || Game.Settings.Edit_GetWebcamExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
-                            item5.videoTracks |= VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_WEBCAM;
+                            mixedItem.videoTracks |= VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_WEBCAM;
                         }
-                        item5.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_GAMEAUDIO;
+                        mixedItem.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_GAMEAUDIO;
                         // Live commentary is mixed in unless three things hold: the recording has
                         // it on its own track (bit 2), separate audio tracks are enabled, and its
                         // export mode is nonzero. COPY mode always mixes it in. The default case
@@ -41,55 +41,55 @@ namespace GameCapture.GameCaptureUI
                         // nullable throws InvalidOperationException.
                         if (!((propertyItem.Value.propertyItem.separateAudioTracks & 2) != 0 && Game.Settings.Edit_SeparateAudioTracks && Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) != 0) || Game.Settings.Edit_GetLiveCommentaryExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
-                            item5.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_LIVECOMMENTARY;
+                            mixedItem.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_LIVECOMMENTARY;
                         }
                         // Same rule as live commentary, using bit 4 and the sound capture export
                         // mode.
                         if (!((propertyItem.Value.propertyItem.separateAudioTracks & 4) != 0 && Game.Settings.Edit_SeparateAudioTracks && Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) != 0) || Game.Settings.Edit_GetSoundCaptureExportMode(shareProvider) == VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_COPY)
                         {
-                            item5.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_SOUNDCAPTURE;
+                            mixedItem.audioTracks |= VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_SOUNDCAPTURE;
                         }
-                        list.Add(item5);
+                        exportTracks.Add(mixedItem);
                         break;
                     }
                 case VideoCapture_ShareProvider.SeparateFileExportGameAudio:
                     {
-                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM item3 = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
-                        item3.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
-                        item3.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
-                        item3.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_GAMEAUDIO;
-                        list.Add(item3);
+                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM gameAudioItem = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
+                        gameAudioItem.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
+                        gameAudioItem.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
+                        gameAudioItem.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_GAMEAUDIO;
+                        exportTracks.Add(gameAudioItem);
                         break;
                     }
                 case VideoCapture_ShareProvider.SeparateFileExportLiveCommentary:
                     {
-                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM item = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
-                        item.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
-                        item.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
-                        item.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_LIVECOMMENTARY;
-                        list.Add(item);
+                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM liveCommentaryItem = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
+                        liveCommentaryItem.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
+                        liveCommentaryItem.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
+                        liveCommentaryItem.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_LIVECOMMENTARY;
+                        exportTracks.Add(liveCommentaryItem);
                         break;
                     }
                 case VideoCapture_ShareProvider.SeparateFileExportSoundCapture:
                     {
-                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM item2 = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
-                        item2.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
-                        item2.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
-                        item2.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_SOUNDCAPTURE;
-                        list.Add(item2);
+                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM soundCaptureItem = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
+                        soundCaptureItem.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
+                        soundCaptureItem.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_NONE;
+                        soundCaptureItem.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_SOUNDCAPTURE;
+                        exportTracks.Add(soundCaptureItem);
                         break;
                     }
                 case VideoCapture_ShareProvider.SeparateFileExportWebcam:
                     {
-                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM item4 = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
-                        item4.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
-                        item4.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_WEBCAM;
-                        item4.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_NONE;
-                        list.Add(item4);
+                        VIDEO_CAPTURE_TRACK_EXPORT_ITEM webcamItem = default(VIDEO_CAPTURE_TRACK_EXPORT_ITEM);
+                        webcamItem.mode = VIDEO_CAPTURE_TRACK_EXPORT_MODE.VIDEO_CAPTURE_TRACK_EXPORT_MODE_SEPARATE;
+                        webcamItem.videoTracks = VIDEO_CAPTURE_TRACK_EXPORT_VIDEO.VIDEO_CAPTURE_TRACK_EXPORT_VIDEO_WEBCAM;
+                        webcamItem.audioTracks = VIDEO_CAPTURE_TRACK_EXPORT_AUDIO.VIDEO_CAPTURE_TRACK_EXPORT_AUDIO_NONE;
+                        exportTracks.Add(webcamItem);
                         break;
                     }
             }
-            return list;
+            return exportTracks;
         }
 
         /// <summary>
@@ -153,33 +153,33 @@ namespace GameCapture.GameCaptureUI
         {
             // The path is cleared first, so callers get an empty string on every false return.
             path = "";
-            string text = null;
+            string appPath = null;
             RegistryKey registryKey;
             try
             {
                 // The 32-bit registry view is requested explicitly. OpenSubKey returns null for a
-                // missing key, and the resulting exception is caught and logged, leaving text
+                // missing key, and the resulting exception is caught and logged, leaving appPath
                 // null.
                 registryKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32);
                 registryKey = registryKey.OpenSubKey(StringResources.Get(23505));
-                text = (string)registryKey.GetValue(StringResources.Get(23525));
+                appPath = (string)registryKey.GetValue(StringResources.Get(23525));
             }
             catch (Exception ex)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, ex.Message);
             }
-            if (text == null)
+            if (appPath == null)
             {
                 return false;
             }
             // A registry entry alone is not enough: the executable must also exist under that
             // folder.
-            text = Path.Combine(text, StringResources.Get(17429));
-            if (!File.Exists(text))
+            appPath = Path.Combine(appPath, StringResources.Get(17429));
+            if (!File.Exists(appPath))
             {
                 return false;
             }
-            path = text;
+            path = appPath;
             return true;
         }
 
