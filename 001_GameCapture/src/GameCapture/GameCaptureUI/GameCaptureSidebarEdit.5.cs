@@ -523,14 +523,14 @@ namespace GameCapture.GameCaptureUI
 			}
 			// With two or more uploads already running for provider id 1, the watchdog is turned
 			// off for this upload.
-			if (progressManagerYoutube.NumUploadsWithProviderId(1) >= 2)
+			if (progressManagerYoutube.NumUploadsWithProviderId((int)VideoCapture_ShareProvider.YouTube) >= 2)
 			{
 				watchdogEnabled = false;
 			}
 			string clipFolder = Game.Settings.Clip_GetFilePath(clip);
 			List<VIDEO_CAPTURE_TRACK_EXPORT_ITEM> uiExportTracks = PrepareExportTracks(VideoCapture_ShareProvider.YouTube, clip);
 			string outputFilePath = Game.Settings.Clip_GetFilePath_MP4(clipFolder, uiExportTracks, true);
-			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3(1, Game.UiManager.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
+			YouTubeManagerV3 youtubeManager = new YouTubeManagerV3((int)VideoCapture_ShareProvider.YouTube, Game.UiManager.SidebarCapture.YouTubeStreamingManager, CreateYouTubeChannel, UpdateYouTubeTokensInSettings);
 			if (IsValidVideoLength(clip, VideoCapture_ShareProvider.YouTube))
 			{
 				youtubeManager.ClipId = clip.propertyItem.handle;

@@ -56,7 +56,7 @@ namespace GameCapture.GameCaptureUI
                     {
                         // Only the first stored share entry for provider 1 is used; any later
                         // duplicates are ignored.
-                        if (item.provider == 1)
+                        if (item.provider == (int) VideoCapture_ShareProvider.YouTube)
                         {
                             url = item.contentUrl;
                             break;
@@ -80,21 +80,21 @@ namespace GameCapture.GameCaptureUI
                 // uploading again.
                 if (url == null)
                 {
-                    providerInfos.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                    providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.YouTube, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
                 }
                 else
                 {
-                    providerInfos.Add(new ProviderInfo(1, gi.csi(0x5989), null, ProviderInfo.ProviderFlags.DirectLink));
+                    providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.YouTube, gi.csi(0x5989), null, ProviderInfo.ProviderFlags.DirectLink));
                 }
-                providerInfos.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.Facebook, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
                 form.ProviderInfos = providerInfos;
                 if (uploadMediaFlag || Game.Settings.FacebookUploadMediaFlag)
                 {
-                    form.SelectedProviderId = 2;
+                    form.SelectedProviderId = (int) VideoCapture_ShareProvider.Facebook;
                 }
                 else
                 {
-                    form.SelectedProviderId = 1;
+                    form.SelectedProviderId = (int) VideoCapture_ShareProvider.YouTube;
                 }
                 form.ProductNameString = GameCaptureGlobals.PRODUCT_NAME_LONG;
                 form.Title = clip.propertyItem.itemTitle;
@@ -118,7 +118,7 @@ namespace GameCapture.GameCaptureUI
                     }
                     else
                     {
-                        uploadSettings.isMedia = form.SelectedProviderId == 2;
+                        uploadSettings.isMedia = form.SelectedProviderId == (int) VideoCapture_ShareProvider.Facebook;
                     }
                     uploadSettings.privacy = form.PrivacyLevel;
                     uploadSettings.outFilePathes.Add(outputPath);
@@ -219,7 +219,7 @@ namespace GameCapture.GameCaptureUI
                 uploadManager.ShowProgress = true;
                 TwitterUploadForm form = new TwitterUploadForm(uploadManager);
                 List<ProviderInfo> providerInfos = new List<ProviderInfo>();
-                providerInfos.Add(new ProviderInfo(3, gi.csi(0x2458), null, ProviderInfo.ProviderFlags.None));
+                providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.Twitter, gi.csi(0x2458), null, ProviderInfo.ProviderFlags.None));
                 if (clip.shareItemList != null)
                 {
                     foreach (VideoCapture_ShareItem item in clip.shareItemList)
@@ -369,16 +369,16 @@ namespace GameCapture.GameCaptureUI
                     Game.VideoCaptureApi.TraceOut(this.Name, gi.csi(0x5A0D));
                     return false;
                 }
-                EMailManager uploadManager = new EMailManager(4);
+                EMailManager uploadManager = new EMailManager((int) VideoCapture_ShareProvider.EMail);
                 uploadManager.ClipId = clip.propertyItem.handle;
                 EMailUploadForm form = new EMailUploadForm(uploadManager);
                 List<ProviderInfo> providerInfos = new List<ProviderInfo>();
-                providerInfos.Add(new ProviderInfo(1, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
+                providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.YouTube, gi.csi(0xC4D3), null, ProviderInfo.ProviderFlags.None));
                 // The Facebook media entry is offered only when both the setting and the API
                 // override allow video upload.
                 if (Game.Settings.FacebookVideoUploadEnabled && Game.Settings.FacebookVideoUploadEnabledOverrideForApi)
                 {
-                    providerInfos.Add(new ProviderInfo(2, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
+                    providerInfos.Add(new ProviderInfo((int) VideoCapture_ShareProvider.Facebook, gi.csi(0xC4E1), null, ProviderInfo.ProviderFlags.None));
                 }
                 if (clip.shareItemList != null)
                 {
