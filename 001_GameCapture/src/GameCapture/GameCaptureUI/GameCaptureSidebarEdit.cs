@@ -522,18 +522,18 @@ namespace GameCapture.GameCaptureUI
 		{
 			// Only managers in the Uploading state count. Queued, finished or failed uploads never
 			// trigger the prompt.
-			int n = 0;
+			int uploadingCount = 0;
 			if (this.uploadManagers != null)
 			{
 				foreach (UploadManager m in this.uploadManagers)
 				{
 					if (UploadStatus.Uploading == m.UploadStatus)
 					{
-						n++;
+						uploadingCount++;
 					}
 				}
 			}
-			if (n > 0)
+			if (uploadingCount > 0)
 			{
 				// Fullscreen is suspended while the modal box is shown and restored right after,
 				// whatever the answer.
@@ -543,9 +543,9 @@ namespace GameCapture.GameCaptureUI
 
 				// The plural text takes the count as its first argument and the product name as
 				// the second. The singular text takes only the product name.
-				if (n > 1)
+				if (uploadingCount > 1)
 				{
-					messageHeadline = String.Format(Loc.GetString("WindowUploadPostingCancelAllTextPrefix"), n, GameCaptureGlobals.PRODUCT_NAME_LONG);
+					messageHeadline = String.Format(Loc.GetString("WindowUploadPostingCancelAllTextPrefix"), uploadingCount, GameCaptureGlobals.PRODUCT_NAME_LONG);
 				}
 				else
 				{
