@@ -70,9 +70,9 @@ namespace GameCapture.GameCaptureUI
             }
             // A disabled combo box is skipped so its selection cannot overwrite the stored encoder
             // choice.
-            if (btq.Enabled)
+            if (comboBoxStreamingEncoder.Enabled)
             {
-                ComboBoxCodecItem codec = btq.SelectedItem as ComboBoxCodecItem;
+                ComboBoxCodecItem codec = comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     // Mode and GPU index are compared together, so picking the same mode on
@@ -98,9 +98,9 @@ namespace GameCapture.GameCaptureUI
                 if (!newHasHardwareEncoder)
                     updateEncoderSettings = true;
             }
-            if (bts.Enabled)
+            if (comboBoxStreamingDecoder.Enabled)
             {
-                var codec = bts.SelectedItem as ComboBoxCodecItem;
+                var codec = comboBoxStreamingDecoder.SelectedItem as ComboBoxCodecItem;
                 if (codec != null)
                 {
                     if (Game.Settings.StreamingVideoDecoderMode != codec.desc.mode.decoderMode)
@@ -145,7 +145,7 @@ namespace GameCapture.GameCaptureUI
         {
             // Set while code changes controls itself; a change made that way is ignored here, so
             // the warnings below appear only for user clicks.
-            if (brj) return;
+            if (m_isLoading) return;
 
             bool isValid = true;
             string nonIFS_LSP = null;
@@ -160,9 +160,9 @@ namespace GameCapture.GameCaptureUI
                 // The flag is raised around the programmatic uncheck so the CheckedChanged event
                 // it fires returns at once instead of re-running these checks and showing the
                 // dialog again.
-                brj = true;
+                m_isLoading = true;
                 checkboxEnableStreamCommand.Checked = false;
-                brj = false;
+                m_isLoading = false;
                 return;
             }
 
@@ -173,9 +173,9 @@ namespace GameCapture.GameCaptureUI
                 var result = AdvancedMessageBox.Show("", Loc.GetString("str_insufficient_performance_notification_title"), Loc.GetString("str_insufficient_performance_hw_encoder_notitification"), Loc.GetString("str_continue"), Loc.GetString("str_cancel"), MessageBoxIcon.Exclamation, false);
                 if (result == DialogResult.Cancel)
                 {
-                    brj = true;
+                    m_isLoading = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    brj = false;
+                    m_isLoading = false;
                     return;
                 }
             }
@@ -204,9 +204,9 @@ namespace GameCapture.GameCaptureUI
                 // switched off; any other answer leaves it checked.
                 if (dResult == DialogResult.Yes)
                 {
-                    brj = true;
+                    m_isLoading = true;
                     checkboxEnableStreamCommand.Checked = false;
-                    brj = false;
+                    m_isLoading = false;
                 }
             }
             // Reached on every path that keeps or clears the box without an early return, so the
@@ -256,7 +256,7 @@ namespace GameCapture.GameCaptureUI
                 return true;
             if (exportModeWebcamF != Game.Settings.Edit_GetWebcamExportMode(VideoCapture_ShareProvider.FileExport))
                 return true;
-            foreach (ListViewItem item in bte.Items)
+            foreach (ListViewItem item in listViewShareActions.Items)
             {
                 // Each list item's Tag must hold a VideoCapture_ShareProvider; any other value
                 // makes the cast throw.
@@ -290,7 +290,7 @@ namespace GameCapture.GameCaptureUI
                 Game.Settings.Edit_SetWebcamExportMode(VideoCapture_ShareProvider.FileExportProgressive, exportModeWebcamF);
                 
                 bool changedShareActions = false;
-                foreach (ListViewItem item in bte.Items)
+                foreach (ListViewItem item in listViewShareActions.Items)
                 {
                     if (item.Checked != Game.Settings.GetEnableShareAction((VideoCapture_ShareProvider)item.Tag))
                     {
@@ -342,14 +342,14 @@ namespace GameCapture.GameCaptureUI
 
         void checkBoxOverlaysIncludeInVideo_CheckedChanged(object sender, EventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
 
         void checkBoxWebcamExportToSeparateFile_CheckedChanged(object sender, EventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
@@ -361,7 +361,7 @@ namespace GameCapture.GameCaptureUI
 
         private void listViewShareActions_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
-            if (brj)
+            if (m_isLoading)
                 return;
             CheckForChanges();
         }
@@ -469,20 +469,20 @@ namespace GameCapture.GameCaptureUI
                 return;
 
             textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleRecording, false);
-            brn = Game.Settings.Hotkey_ToggleRecording;
+            m_hotkeyToggleRecording = Game.Settings.Hotkey_ToggleRecording;
             textBoxHotkeyRecord.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_TakeScreenshot, false);
-            bro = Game.Settings.Hotkey_TakeScreenshot;
+            m_hotkeyTakeScreenshot = Game.Settings.Hotkey_TakeScreenshot;
             textBoxHotkeyScreenshot.SuggestionText = Loc.GetString("str_no_hotkey");
 
             labelHotkeyQuickCapture.Text = Loc.GetString("str_devices_quick_capture_duration");
             textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_QuickCapture, false);
-            brp = Game.Settings.Hotkey_QuickCapture;
+            m_hotkeyQuickCapture = Game.Settings.Hotkey_QuickCapture;
             textBoxHotkeyQuickCapture.SuggestionText = Loc.GetString("str_no_hotkey");
 
             textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(Game.Settings.Hotkey_ToggleLiveCommentary, false);
-            brq = Game.Settings.Hotkey_ToggleLiveCommentary;
+            m_hotkeyToggleLiveCommentary = Game.Settings.Hotkey_ToggleLiveCommentary;
             textBoxHotkeyToggleLiveCommentary.SuggestionText = Loc.GetString("str_no_hotkey");
         }
         bool SettingsChanged_Hotkeys()
@@ -490,20 +490,20 @@ namespace GameCapture.GameCaptureUI
             if (Game.Settings == null)
                 return false;
 
-            if (Game.Settings.Hotkey_ToggleRecording != brn)
+            if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyToggleRecording)
                 return true;
-            if (Game.Settings.Hotkey_TakeScreenshot != bro)
+            if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeyTakeScreenshot)
                 return true;
-            if (Game.Settings.Hotkey_QuickCapture != brp)
+            if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
                 return true;
             // A selection index of -1 means nothing is chosen and the quick capture duration is
-            // left out of the comparison; otherwise the index selects the matching entry of bru.
+            // left out of the comparison; otherwise the index selects the matching entry of QuickCaptureSeconds.
             if(comboBoxQuickCaptureDuration.SelectedIndex > -1)
             {
                 if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                     return true;
             }
-            return (Game.Settings.Hotkey_ToggleLiveCommentary != brq);
+            return (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyToggleLiveCommentary);
         }
         bool StoreSettings_Hotkeys()
         {
@@ -512,18 +512,18 @@ namespace GameCapture.GameCaptureUI
 
             bool settingsChanged = false;
             {
-                if (Game.Settings.Hotkey_ToggleRecording != brn)
-                    Game.Settings.Hotkey_ToggleRecording = brn;
-                if (Game.Settings.Hotkey_TakeScreenshot != bro)
-                    Game.Settings.Hotkey_TakeScreenshot = bro;
-                if (Game.Settings.Hotkey_QuickCapture != brp)
-                    Game.Settings.Hotkey_QuickCapture = brp;
+                if (Game.Settings.Hotkey_ToggleRecording != m_hotkeyToggleRecording)
+                    Game.Settings.Hotkey_ToggleRecording = m_hotkeyToggleRecording;
+                if (Game.Settings.Hotkey_TakeScreenshot != m_hotkeyTakeScreenshot)
+                    Game.Settings.Hotkey_TakeScreenshot = m_hotkeyTakeScreenshot;
+                if (Game.Settings.Hotkey_QuickCapture != m_hotkeyQuickCapture)
+                    Game.Settings.Hotkey_QuickCapture = m_hotkeyQuickCapture;
                 if (comboBoxQuickCaptureDuration.SelectedIndex > -1)
                     if ((int)Game.Settings.Capture_QuickCaptureSeconds != QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex])
                         Game.Settings.Capture_QuickCaptureSeconds = (ulong)QuickCaptureSeconds[comboBoxQuickCaptureDuration.SelectedIndex];
 
-                if (Game.Settings.Hotkey_ToggleLiveCommentary != brq)
-                    Game.Settings.Hotkey_ToggleLiveCommentary = brq;
+                if (Game.Settings.Hotkey_ToggleLiveCommentary != m_hotkeyToggleLiveCommentary)
+                    Game.Settings.Hotkey_ToggleLiveCommentary = m_hotkeyToggleLiveCommentary;
             }
             return settingsChanged;
         }
@@ -533,10 +533,10 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void ShowOriginalHotkeys()
         {
-            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(brn, false);
-            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(bro, false);
-            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(brp, false);
-            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(brq, false);
+            textBoxHotkeyRecord.Text = GetLocalizedHotkeyString(m_hotkeyToggleRecording, false);
+            textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString(m_hotkeyTakeScreenshot, false);
+            textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString(m_hotkeyQuickCapture, false);
+            textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString(m_hotkeyToggleLiveCommentary, false);
         }
 
         void textBoxHotkeyQuickCapture_KeyDown(object sender, KeyEventArgs e)
@@ -565,7 +565,7 @@ namespace GameCapture.GameCaptureUI
                 return;
             }
 
-            brp = k;
+            m_hotkeyQuickCapture = k;
             CheckForChanges();
         }
         #endregion

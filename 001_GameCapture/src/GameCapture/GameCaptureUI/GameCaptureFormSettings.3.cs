@@ -33,10 +33,10 @@ namespace GameCapture.GameCaptureUI
         /// <param name="encoders">Detected encoder list from video capture.</param>
         private void InitComboBox_Encoder(List<ES_VIDEO_CODEC_DESCRIPTION> encoders = null)
         {
-            if (null == this.btq)
+            if (null == this.comboBoxStreamingEncoder)
                 return;
 
-            this.btq.Items.Clear();
+            this.comboBoxStreamingEncoder.Items.Clear();
 
             if (null != encoders)
             {
@@ -56,13 +56,13 @@ namespace GameCapture.GameCaptureUI
                     }
 
                     var item = new ComboBoxCodecItem(e, true);
-                    this.btq.Items.Add(item);
+                    this.comboBoxStreamingEncoder.Items.Add(item);
                 }
             }
 
             // Selection only runs when some encoder is left after filtering; an empty list keeps
             // no selection.
-            if (0 < this.btq.Items.Count)
+            if (0 < this.comboBoxStreamingEncoder.Items.Count)
             {
                 // Prefer the stored encoder on the stored GPU, then the stored encoder on any GPU.
                 bool found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode, Game.Settings.StreamingVideoEncoderGpuIndex);
@@ -70,18 +70,18 @@ namespace GameCapture.GameCaptureUI
                 if (!found)
                     found = this.SelectEncoder(Game.Settings.StreamingVideoEncoderMode);
 
-                if (!found && 0 < this.btq.Items.Count)
-                    this.btq.SelectedIndex = 0;
+                if (!found && 0 < this.comboBoxStreamingEncoder.Items.Count)
+                    this.comboBoxStreamingEncoder.SelectedIndex = 0;
             }
 
             // The combo is locked when there is nothing to choose from (one item or none) and
             // while capturing or streaming.
-            bool enabled = (1 < this.btq.Items.Count);
+            bool enabled = (1 < this.comboBoxStreamingEncoder.Items.Count);
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
             if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.btq.Enabled = enabled;
+            this.comboBoxStreamingEncoder.Enabled = enabled;
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace GameCapture.GameCaptureUI
         /// <returns>True if a matching encoder was selected.</returns>
         private bool SelectEncoder(VIDEO_CAPTURE_VID_ENC_MODE mode, int gpuIndex = -1)
         {
-            foreach (ComboBoxCodecItem item in this.btq.Items)
+            foreach (ComboBoxCodecItem item in this.comboBoxStreamingEncoder.Items)
             {
                 if (item.desc.mode.encoderMode == mode)
                 {
@@ -100,7 +100,7 @@ namespace GameCapture.GameCaptureUI
                     // wins.
                     if (gpuIndex < 0 || item.desc.gpuIndex == gpuIndex)
                     {
-                        this.btq.SelectedItem = item;
+                        this.comboBoxStreamingEncoder.SelectedItem = item;
                         return true;
                     }
                 }
@@ -116,7 +116,7 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == this.labelStreamingCodecDescription)
                 return;
-            if (null == this.btq)
+            if (null == this.comboBoxStreamingEncoder)
                 return;
             if (null == this.trackBarStreamingEncoderQuality)
                 return;
@@ -124,9 +124,9 @@ namespace GameCapture.GameCaptureUI
             string text = "";
             // The preset text is shown only when the encoder combo is enabled and set to x264.
             // Every other case clears the label.
-            if (this.btq.Enabled)
+            if (this.comboBoxStreamingEncoder.Enabled)
             {
-                var item = this.btq.SelectedItem as ComboBoxCodecItem;
+                var item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
                 if (null != item)
                 {
                     if (item.desc.mode.encoderMode == VIDEO_CAPTURE_VID_ENC_MODE.Main_x264)
@@ -153,42 +153,42 @@ namespace GameCapture.GameCaptureUI
         /// <param name="decoders">Detected decoder list from video capture.</param>
         private void InitComboBox_Decoder(List<ES_VIDEO_CODEC_DESCRIPTION> decoders = null)
         {
-            if (null == this.bts)
+            if (null == this.comboBoxStreamingDecoder)
                 return;
 
-            this.bts.Items.Clear();
+            this.comboBoxStreamingDecoder.Items.Clear();
 
             if (null != decoders)
             {
                 foreach (var i in decoders)
-                    this.bts.Items.Add(new ComboBoxCodecItem(i, false));
+                    this.comboBoxStreamingDecoder.Items.Add(new ComboBoxCodecItem(i, false));
             }
 
-            if (0 < this.bts.Items.Count)
+            if (0 < this.comboBoxStreamingDecoder.Items.Count)
             {
                 bool found = false;
-                foreach (ComboBoxCodecItem i in this.bts.Items)
+                foreach (ComboBoxCodecItem i in this.comboBoxStreamingDecoder.Items)
                 {
                     // Decoders are matched by mode only, with no GPU check.
                     if (i.desc.mode.decoderMode == Game.Settings.StreamingVideoDecoderMode)
                     {
-                        this.bts.SelectedItem = i;
+                        this.comboBoxStreamingDecoder.SelectedItem = i;
                         found = true;
                         break;
                     }
                 }
 
-                if (!found && 0 < this.bts.Items.Count)
-                    this.bts.SelectedIndex = 0;
+                if (!found && 0 < this.comboBoxStreamingDecoder.Items.Count)
+                    this.comboBoxStreamingDecoder.SelectedIndex = 0;
             }
 
             // Locked under the same rules as the encoder combo.
-            bool enabled = (1 < this.bts.Items.Count);
+            bool enabled = (1 < this.comboBoxStreamingDecoder.Items.Count);
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing))
                 enabled = false;
             if (Game.CaptureStateManager.HasState(StateCapture.Streaming))
                 enabled = false;
-            this.bts.Enabled = enabled;
+            this.comboBoxStreamingDecoder.Enabled = enabled;
         }
 
         /// <summary>
@@ -196,23 +196,23 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void InitListView_Sharing()
         {
-            if (null == this.bte)
+            if (null == this.listViewShareActions)
                 return;
 
             // BeginUpdate stops redraws while the list is cleared and every item is added.
-            this.bte.BeginUpdate();
-            this.bte.Items.Clear();
+            this.listViewShareActions.BeginUpdate();
+            this.listViewShareActions.Items.Clear();
 
             // Build image list.
-            this.bte.LargeImageList = new ImageList();
+            this.listViewShareActions.LargeImageList = new ImageList();
             // Each cell is the share icon size plus 5 pixels of height. This matches the 5-pixel
             // top offset that AddListViewItem draws.
-            this.bte.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
-            this.bte.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
-            this.bte.LargeImageList.TransparentColor = Color.Transparent;
+            this.listViewShareActions.LargeImageList.ImageSize = new Size(GameCapture.Properties.Resources.btn_share_youtube.Width, GameCapture.Properties.Resources.btn_share_youtube.Height + 5);
+            this.listViewShareActions.LargeImageList.ColorDepth = ColorDepth.Depth32Bit;
+            this.listViewShareActions.LargeImageList.TransparentColor = Color.Transparent;
 
             // Set icon spacing.
-            Win32.SendMessage(this.bte.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
+            Win32.SendMessage(this.listViewShareActions.Handle, Win32.LVM_SETICONSPACING, IntPtr.Zero, (System.IntPtr)Win32.MakeLong((short)89, (short)75));
 
             // Build share options list.
             this.AddListViewItem(GameCaptureGlobals.YoutubeLocKey, GameCapture.Properties.Resources.btn_share_youtube, VideoCapture_ShareProvider.YouTube);
@@ -228,7 +228,7 @@ namespace GameCapture.GameCaptureUI
             this.AddListViewItem("tools_filemanager_unpackprogress_header_windowsmediamaker", GameCapture.Properties.Resources.btn_share_moviemaker, VideoCapture_ShareProvider.MMaker);
             this.AddListViewItem(String.Format(Loc.GetString("generic_diskfilename"), GameCaptureGlobals.FILE_FORMAT_MP4), GameCapture.Properties.Resources.btn_share_disk_pro, VideoCapture_ShareProvider.FileExportProgressive);
 
-            this.bte.EndUpdate();
+            this.listViewShareActions.EndUpdate();
         }
 
         /// <summary>
@@ -241,14 +241,14 @@ namespace GameCapture.GameCaptureUI
         {
             if (null == image)
                 return;
-            if (null == this.bte)
+            if (null == this.listViewShareActions)
                 return;
 
             // The bitmap is 5 pixels taller than the icon; the icon is drawn at y = 5, leaving a
             // band of background colour on top.
             Bitmap bitmap = new Bitmap(image.Width, image.Height + 5);
             Graphics graphics = Graphics.FromImage(bitmap);
-            Brush brush = new SolidBrush(this.bte.BackColor);
+            Brush brush = new SolidBrush(this.listViewShareActions.BackColor);
 
             // Mirror the image for right-to-left layouts.
             if (RightToLeftLayout)
@@ -264,21 +264,21 @@ namespace GameCapture.GameCaptureUI
             graphics.DrawImage(image, 0, 5);
             // ImageList keeps its own copy of the image, which is why the bitmap can be disposed
             // right after adding it.
-            this.bte.LargeImageList.Images.Add(bitmap);
+            this.listViewShareActions.LargeImageList.Images.Add(bitmap);
             brush.Dispose();
             graphics.Dispose();
             bitmap.Dispose();
 
             // The new image is always the last one, so its index links this item to the icon just
             // added.
-            int index = this.bte.LargeImageList.Images.Count - 1;
+            int index = this.listViewShareActions.LargeImageList.Images.Count - 1;
             var item = new ListViewItem(text, index);
             item.Tag = provider;
             item.Font = new System.Drawing.Font("Open Sans", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            item.BackColor = this.bte.BackColor;
+            item.BackColor = this.listViewShareActions.BackColor;
             item.ForeColor = Color.FromArgb(234, 234, 239);
             item.Checked = Game.Settings.GetEnableShareAction(provider);
-            this.bte.Items.Add(item);
+            this.listViewShareActions.Items.Add(item);
         }
 
         #region Keys
@@ -336,9 +336,9 @@ namespace GameCapture.GameCaptureUI
             if (null == Game.Settings)
                 return;
 
-            // brj stays true while controls are reset, and is set back before CheckForChanges runs
+            // m_isLoading stays true while controls are reset, and is set back before CheckForChanges runs
             // at the end.
-            this.brj = true;
+            this.m_isLoading = true;
 
             // New settings objects supply the default values. Nothing is saved here; only the
             // controls change.
@@ -363,7 +363,7 @@ namespace GameCapture.GameCaptureUI
             this.checkboxEnableStreamCommand.Checked = settingsApplication.enableStreamCommand;
 
             // Pairing/share settings.
-            foreach (ListViewItem item in this.bte.Items)
+            foreach (ListViewItem item in this.listViewShareActions.Items)
                 item.Checked = true;
             this.checkBoxEnable1080p.Checked = settingsEdit.Enable1080pExport;
             this.checkBoxAutoExport.Checked = settingsEdit.ExportAfterRecording;
@@ -373,8 +373,8 @@ namespace GameCapture.GameCaptureUI
             this.SetCheckBoxStateByExportMode(ref this.checkBoxOverlaysIncludeInVideo, ref this.checkBoxWebcamExportToSeparateFile, settingsEdit.WebcamExportMode_FileExport);
 
             // Streaming settings.
-            this.bts.SelectedIndex = 0;
-            this.btq.SelectedIndex = 0;
+            this.comboBoxStreamingDecoder.SelectedIndex = 0;
+            this.comboBoxStreamingEncoder.SelectedIndex = 0;
 
             this.checkBoxEnableGopCache.Checked = settingsEdit.EnableGopCacheForExport;
             this.checkBoxVideoFrameCompensation.Checked = settingsEdit.Export_VideoFrameCompensation;
@@ -385,7 +385,7 @@ namespace GameCapture.GameCaptureUI
             this.UpdateEncoderQualityText();
 
             // The encoder and quality controls are enabled here even while capturing or streaming.
-            this.btq.Enabled = true;
+            this.comboBoxStreamingEncoder.Enabled = true;
             this.trackBarStreamingEncoderQuality.Enabled = true;
 
             // LED animations.
@@ -395,15 +395,15 @@ namespace GameCapture.GameCaptureUI
             this.textBoxHotkeyRecord.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleRecording, false);
             // The stored key values are reset along with the text, so the defaults count as the
             // new hotkeys.
-            this.brn = (Keys)settingsHotkeys.toggleRecording;
+            this.m_hotkeyToggleRecording = (Keys)settingsHotkeys.toggleRecording;
             this.textBoxHotkeyScreenshot.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.takeScreenshot, false);
-            this.bro = (Keys)settingsHotkeys.takeScreenshot;
+            this.m_hotkeyTakeScreenshot = (Keys)settingsHotkeys.takeScreenshot;
             this.textBoxHotkeyQuickCapture.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.quickCapture, false);
-            this.brp = (Keys)settingsHotkeys.quickCapture;
+            this.m_hotkeyQuickCapture = (Keys)settingsHotkeys.quickCapture;
             this.textBoxHotkeyToggleLiveCommentary.Text = GetLocalizedHotkeyString((Keys)settingsHotkeys.toggleLiveCommentary, false);
-            this.brq = (Keys)settingsHotkeys.toggleLiveCommentary;
+            this.m_hotkeyToggleLiveCommentary = (Keys)settingsHotkeys.toggleLiveCommentary;
 
-            this.brj = false;
+            this.m_isLoading = false;
 
             // Update UI.
             this.CheckForChanges();
@@ -418,8 +418,8 @@ namespace GameCapture.GameCaptureUI
         private string ChangeSaveLocationDialog(string initialSaveLocation, bool folderCreationCheck)
         {
             string folder = initialSaveLocation;
-            // brs selects the kind of check that FolderChanging applies to each folder browsed to.
-            this.brs = folderCreationCheck;
+            // m_folderCreationCheck selects the kind of check that FolderChanging applies to each folder browsed to.
+            this.m_folderCreationCheck = folderCreationCheck;
 
             // The legacy FolderBrowserDialog branch runs whenever this flag is true. The log lines
             // record which branch was taken.
@@ -446,8 +446,8 @@ namespace GameCapture.GameCaptureUI
 
                 // Starts with the select button allowed and no handle known, so the timer does
                 // nothing until the first FolderChanging event finds the button.
-                this.brt = true;
-                this.brr = IntPtr.Zero;
+                this.m_isFolderWritable = true;
+                this.m_folderSelectButton = IntPtr.Zero;
 
                 var folderDialog = new Microsoft.WindowsAPICodePack.Dialogs.CommonOpenFileDialog(Loc.GetString("ui_generic_browsetitle"));
                 if (null != folderDialog)
@@ -506,10 +506,10 @@ namespace GameCapture.GameCaptureUI
             try
             {
                 // Has the select folder button been found?
-                if (IntPtr.Zero != this.brr)
+                if (IntPtr.Zero != this.m_folderSelectButton)
                 {
                     // Enable the select folder button only for writable paths.
-                    Win32.EnableWindow(this.brr, this.brt);
+                    Win32.EnableWindow(this.m_folderSelectButton, this.m_isFolderWritable);
                 }
             }
             catch { }
@@ -529,12 +529,12 @@ namespace GameCapture.GameCaptureUI
             IntPtr windowOwner = Win32.FindWindowByCaption(IntPtr.Zero,  Loc.GetString("ui_generic_browsetitle"));
             // Takes the first "Button" child of the dialog window found by its caption. The timer
             // only toggles it once this handle is non-zero.
-            this.brr = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
+            this.m_folderSelectButton = Win32.FindWindowEx(windowOwner, IntPtr.Zero, "Button", null);
 
             // Caches the writability result for the timer. CheckWritePermission has no await, so
-            // the value is set before FolderChanging returns; brs holds the mode chosen when the
+            // the value is set before FolderChanging returns; m_folderCreationCheck holds the mode chosen when the
             // dialog was opened.
-            this.brt = CheckWritePermission(newFolder, this.brs);
+            this.m_isFolderWritable = CheckWritePermission(newFolder, this.m_folderCreationCheck);
         }
 
         /// <summary>
@@ -635,7 +635,7 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         private void tableLayoutPanelHotkeys_Click(object sender, EventArgs e)
         {
-            // Focus goes to brz when it is enabled, otherwise to bry, so a hotkey box loses focus
+            // Focus goes to buttonOk when it is enabled, otherwise to buttonCancel, so a hotkey box loses focus
             // and its Leave handler runs.
             if (this.buttonOk.Enabled)
             {
@@ -687,7 +687,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.brn = keyData;
+            this.m_hotkeyToggleRecording = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -732,7 +732,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.bro = keyData;
+            this.m_hotkeyTakeScreenshot = keyData;
 
             // Update UI.
             this.CheckForChanges();
@@ -777,7 +777,7 @@ namespace GameCapture.GameCaptureUI
             }
 
             // Save new hotkey.
-            this.brq = keyData;
+            this.m_hotkeyToggleLiveCommentary = keyData;
 
             // Update UI.
             this.CheckForChanges();

@@ -65,7 +65,7 @@ namespace GameCapture.GameCaptureUI
             this.advancedLabelExportSettings = new Obvoto.BaseClasses.UI.AdvancedLabel();
             this.panelGeneralSeparatorExport = new System.Windows.Forms.Panel();
             this.advancedLabelExport = new Obvoto.BaseClasses.UI.AdvancedLabel();
-            this.bte = new System.Windows.Forms.ListView();
+            this.listViewShareActions = new System.Windows.Forms.ListView();
             this.checkBoxAutoExport = new System.Windows.Forms.CheckBox();
             this.checkBoxEnable1080p = new System.Windows.Forms.CheckBox();
             this.checkBoxLiveCommentaryIncludeInVideo = new System.Windows.Forms.CheckBox();
@@ -78,9 +78,9 @@ namespace GameCapture.GameCaptureUI
             this.tabPageEncoder = new System.Windows.Forms.TabPage();
             this.tableLayoutPanelEncoder = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
             this.labelAudioSource = new System.Windows.Forms.Label();
-            this.btq = new System.Windows.Forms.ComboBox();
+            this.comboBoxStreamingEncoder = new System.Windows.Forms.ComboBox();
             this.labelStreamingCodec = new System.Windows.Forms.Label();
-            this.bts = new System.Windows.Forms.ComboBox();
+            this.comboBoxStreamingDecoder = new System.Windows.Forms.ComboBox();
             this.panelEncoderSeparatorAudio = new System.Windows.Forms.Panel();
             this.tableLayoutPanelEncoderOptions = new Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel();
             this.advancedLabelAudio = new Obvoto.BaseClasses.UI.AdvancedLabel();
@@ -892,7 +892,7 @@ namespace GameCapture.GameCaptureUI
             this.tableLayoutPanelGeneral.Controls.Add(this.advancedLabelExportSettings, 1, 1);
             this.tableLayoutPanelGeneral.Controls.Add(this.panelGeneralSeparatorExport, 1, 11);
             this.tableLayoutPanelGeneral.Controls.Add(this.advancedLabelExport, 1, 10);
-            this.tableLayoutPanelGeneral.Controls.Add(this.bte, 2, 4);
+            this.tableLayoutPanelGeneral.Controls.Add(this.listViewShareActions, 2, 4);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxAutoExport, 2, 13);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxEnable1080p, 2, 6);
             this.tableLayoutPanelGeneral.Controls.Add(this.checkBoxLiveCommentaryIncludeInVideo, 2, 17);
@@ -1052,18 +1052,18 @@ namespace GameCapture.GameCaptureUI
             // 
             // listViewShareActions
             // 
-            this.bte.BackColor = System.Drawing.Color.FromArgb(60, 60, 60);
-            this.bte.CheckBoxes = true;
-            this.bte.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.bte.Location = new System.Drawing.Point(20, 65);
-            this.bte.Margin = new System.Windows.Forms.Padding(0);
-            this.bte.MultiSelect = false;
-            this.bte.Name = "listViewShareActions";
-            this.bte.Scrollable = false;
-            this.bte.Size = new System.Drawing.Size(529, 150);
-            this.bte.TabIndex = 2;
-            this.bte.UseCompatibleStateImageBehavior = false;
-            this.bte.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listViewShareActions_ItemChecked);
+            this.listViewShareActions.BackColor = System.Drawing.Color.FromArgb(60, 60, 60);
+            this.listViewShareActions.CheckBoxes = true;
+            this.listViewShareActions.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.listViewShareActions.Location = new System.Drawing.Point(20, 65);
+            this.listViewShareActions.Margin = new System.Windows.Forms.Padding(0);
+            this.listViewShareActions.MultiSelect = false;
+            this.listViewShareActions.Name = "listViewShareActions";
+            this.listViewShareActions.Scrollable = false;
+            this.listViewShareActions.Size = new System.Drawing.Size(529, 150);
+            this.listViewShareActions.TabIndex = 2;
+            this.listViewShareActions.UseCompatibleStateImageBehavior = false;
+            this.listViewShareActions.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listViewShareActions_ItemChecked);
             // 
             // checkBoxAutoExport
             // 
@@ -1211,9 +1211,9 @@ namespace GameCapture.GameCaptureUI
             this.tableLayoutPanelEncoder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 10F));
             this.tableLayoutPanelEncoder.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 10F));
             this.tableLayoutPanelEncoder.Controls.Add(this.labelAudioSource, 2, 8);
-            this.tableLayoutPanelEncoder.Controls.Add(this.btq, 2, 9);
+            this.tableLayoutPanelEncoder.Controls.Add(this.comboBoxStreamingEncoder, 2, 9);
             this.tableLayoutPanelEncoder.Controls.Add(this.labelStreamingCodec, 2, 5);
-            this.tableLayoutPanelEncoder.Controls.Add(this.bts, 2, 6);
+            this.tableLayoutPanelEncoder.Controls.Add(this.comboBoxStreamingDecoder, 2, 6);
             this.tableLayoutPanelEncoder.Controls.Add(this.panelEncoderSeparatorAudio, 1, 10);
             this.tableLayoutPanelEncoder.Controls.Add(this.labelCodecDescription, 2, 4);
             this.tableLayoutPanelEncoder.Controls.Add(this.panelEncoderSeparatorVideo, 1, 2);
@@ -1282,14 +1282,14 @@ namespace GameCapture.GameCaptureUI
             // 
             // comboBoxStreamingEncoder
             // 
-            this.btq.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.btq.FormattingEnabled = true;
-            this.btq.Location = new System.Drawing.Point(20, 202);
-            this.btq.Margin = new System.Windows.Forms.Padding(0);
-            this.btq.Name = "comboBoxStreamingEncoder";
-            this.btq.Size = new System.Drawing.Size(350, 23);
-            this.btq.TabIndex = 6;
-            this.btq.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingEncoder_SelectedIndexChanged);
+            this.comboBoxStreamingEncoder.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxStreamingEncoder.FormattingEnabled = true;
+            this.comboBoxStreamingEncoder.Location = new System.Drawing.Point(20, 202);
+            this.comboBoxStreamingEncoder.Margin = new System.Windows.Forms.Padding(0);
+            this.comboBoxStreamingEncoder.Name = "comboBoxStreamingEncoder";
+            this.comboBoxStreamingEncoder.Size = new System.Drawing.Size(350, 23);
+            this.comboBoxStreamingEncoder.TabIndex = 6;
+            this.comboBoxStreamingEncoder.SelectedIndexChanged += new System.EventHandler(this.comboBoxStreamingEncoder_SelectedIndexChanged);
             // 
             // labelStreamingCodec
             // 
@@ -1307,16 +1307,16 @@ namespace GameCapture.GameCaptureUI
             this.labelStreamingCodec.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.labelStreamingCodec.UseCompatibleTextRendering = true;
             // 
-            // comboBoxAudioSource
+            // comboBoxStreamingDecoder
             // 
-            this.bts.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.bts.FormattingEnabled = true;
-            this.bts.Location = new System.Drawing.Point(20, 145);
-            this.bts.Margin = new System.Windows.Forms.Padding(0);
-            this.bts.Name = "comboBoxAudioSource";
-            this.bts.Size = new System.Drawing.Size(350, 23);
-            this.bts.TabIndex = 4;
-            this.bts.SelectedIndexChanged += new System.EventHandler(this.control_DefaultHandler);
+            this.comboBoxStreamingDecoder.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboBoxStreamingDecoder.FormattingEnabled = true;
+            this.comboBoxStreamingDecoder.Location = new System.Drawing.Point(20, 145);
+            this.comboBoxStreamingDecoder.Margin = new System.Windows.Forms.Padding(0);
+            this.comboBoxStreamingDecoder.Name = "comboBoxStreamingDecoder";
+            this.comboBoxStreamingDecoder.Size = new System.Drawing.Size(350, 23);
+            this.comboBoxStreamingDecoder.TabIndex = 4;
+            this.comboBoxStreamingDecoder.SelectedIndexChanged += new System.EventHandler(this.control_DefaultHandler);
             // 
             // panelEncoderSeparatorAudio
             // 
@@ -1938,7 +1938,7 @@ namespace GameCapture.GameCaptureUI
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelExportSettings;
         private System.Windows.Forms.Panel panelGeneralSeparatorExport;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelExport;
-        private System.Windows.Forms.ListView bte;
+        private System.Windows.Forms.ListView listViewShareActions;
         private System.Windows.Forms.CheckBox checkBoxAutoExport;
         private System.Windows.Forms.CheckBox checkBoxEnable1080p;
         private System.Windows.Forms.CheckBox checkBoxLiveCommentaryIncludeInVideo;
@@ -1949,9 +1949,9 @@ namespace GameCapture.GameCaptureUI
         private System.Windows.Forms.TabPage tabPageEncoder;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelEncoder;
         private System.Windows.Forms.Label labelAudioSource;
-        private System.Windows.Forms.ComboBox btq;
+        private System.Windows.Forms.ComboBox comboBoxStreamingEncoder;
         private System.Windows.Forms.Label labelStreamingCodec;
-        private System.Windows.Forms.ComboBox bts;
+        private System.Windows.Forms.ComboBox comboBoxStreamingDecoder;
         private System.Windows.Forms.Panel panelEncoderSeparatorAudio;
         private Obvoto.BaseClasses.UI.AdvancedTableLayoutPanel tableLayoutPanelEncoderOptions;
         private Obvoto.BaseClasses.UI.AdvancedLabel advancedLabelAudio;

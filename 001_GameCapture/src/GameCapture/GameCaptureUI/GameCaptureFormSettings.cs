@@ -13,10 +13,10 @@ namespace GameCapture.GameCaptureUI
 
 	public partial class GameCaptureFormSettings : Form
 	{
-		private Keys brn;
-		private Keys bro;
-		private Keys brp;
-		private Keys brq;
+		private Keys m_hotkeyToggleRecording;
+		private Keys m_hotkeyTakeScreenshot;
+		private Keys m_hotkeyQuickCapture;
+		private Keys m_hotkeyToggleLiveCommentary;
 
 		/// <summary>
 		/// Each export mode pair maps two check boxes to one VIDEO_CAPTURE_TRACK_EXPORT_MODE; the
@@ -160,7 +160,7 @@ namespace GameCapture.GameCaptureUI
 			set { SetCheckBoxStateByExportMode(ref checkBoxOverlaysIncludeInVideo, ref checkBoxWebcamExportToSeparateFile, value); }
 		}
 
-		private bool brj = false;
+		private bool m_isLoading = false;
 		private ToolTip m_toolTips = new ToolTip();
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoEncoders = null;
 		private List<ES_VIDEO_CODEC_DESCRIPTION> m_availableVideoDecoders = null;
@@ -172,9 +172,9 @@ namespace GameCapture.GameCaptureUI
 		/// The folder dialog's select button, the folder check asked for and whether the folder
 		/// shown is writable; the select button is enabled only for a writable folder.
 		/// </summary>
-		private IntPtr brr = IntPtr.Zero;
-		private bool brs = false;
-		private bool brt = true;
+		private IntPtr m_folderSelectButton = IntPtr.Zero;
+		private bool m_folderCreationCheck = false;
+		private bool m_isFolderWritable = true;
 		private IContainer components = null;
 
 		public GameCaptureFormSettings(bool showAdvancedSettings)
@@ -247,14 +247,14 @@ namespace GameCapture.GameCaptureUI
 			// While m_isLoading is true the change handlers return early, so filling the controls
 			// from stored settings is not mistaken for user edits; CheckForChanges runs once
 			// afterwards.
-			brj = true;
+			m_isLoading = true;
 			InitControls_General();
 			InitControls_Capture();
 			InitControls_Sharing();
 			InitControls_Advanced();
 			InitControls_Hotkeys();
 			EnableSeparateAudioTracks(Game.Settings.Edit_SeparateAudioTracks);
-			brj = false;
+			m_isLoading = false;
 
 			// The saved tab index is applied only when it is in range, because the tab set can
 			// differ between runs; an out-of-range index keeps the default first tab.
@@ -371,7 +371,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void control_DefaultHandler(object sender, EventArgs e)
 		{
-			if (brj) return;
+			if (m_isLoading) return;
 
 			CheckForChanges();
 		}
@@ -381,7 +381,7 @@ namespace GameCapture.GameCaptureUI
 			// Both handlers return early during loading and then reuse the default handler, so the
 			// quality text is refreshed only for user edits; InitControls_Capture updates it
 			// itself.
-			if (brj) return;
+			if (m_isLoading) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -390,7 +390,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void trackBarStreamingEncoderQuality_ValueChanged(object sender, EventArgs e)
 		{
-			if (brj) return;
+			if (m_isLoading) return;
 
 			control_DefaultHandler(sender, e);
 
@@ -412,7 +412,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Before the control is created there is no handle for BeginInvoke; the stored list is
 			// picked up later by InitControls_Capture instead.
-			if (!this.btq.Created)
+			if (!this.comboBoxStreamingEncoder.Created)
 				return;
 
 			// The list callback can arrive on a non-UI thread, so the combo box is filled through
@@ -440,7 +440,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			this.m_availableVideoDecoders = decoderList;
 
-			if (!this.bts.Created)
+			if (!this.comboBoxStreamingDecoder.Created)
 				return;
 
 			// Same as the encoder callback: store first, then marshal the combo box update to the
@@ -482,7 +482,7 @@ namespace GameCapture.GameCaptureUI
 
 		private void checkBox_CheckedChanged(object sender, EventArgs e)
 		{
-			if (brj) return;
+			if (m_isLoading) return;
 
 			CheckForChanges();
 		}
@@ -565,8 +565,8 @@ namespace GameCapture.GameCaptureUI
 
 			// A list with one entry or none offers no real choice, so the combo box stays disabled
 			// even when editing is allowed.
-			bool isEncoderListModifyable = (this.btq.Items.Count > 1);
-			bool isDecoderListModifyable = (this.bts.Items.Count > 1);
+			bool isEncoderListModifyable = (this.comboBoxStreamingEncoder.Items.Count > 1);
+			bool isDecoderListModifyable = (this.comboBoxStreamingDecoder.Items.Count > 1);
 
 			this.buttonChangeLibraryLocation.Enabled = enableEdit;
 			this.buttonChangeVideoExportLocation.Enabled = enableEdit;
@@ -579,8 +579,8 @@ namespace GameCapture.GameCaptureUI
 			this.checkBoxEnableTimeshift.Enabled = enableEdit;
 			this.checkboxEnableStreamCommand.Enabled = enableEdit;
 
-			this.btq.Enabled = enableEdit && isEncoderListModifyable;
-			this.bts.Enabled = enableEdit && isDecoderListModifyable;
+			this.comboBoxStreamingEncoder.Enabled = enableEdit && isEncoderListModifyable;
+			this.comboBoxStreamingDecoder.Enabled = enableEdit && isDecoderListModifyable;
 
 			this.trackBarStreamingEncoderQuality.Enabled = enableEdit;
 		}
@@ -598,10 +598,10 @@ namespace GameCapture.GameCaptureUI
 
 			// Encoder choice counts as a change only while its combo box is enabled; a locked or
 			// single-entry list never reports a difference.
-			if (this.btq.Enabled)
+			if (this.comboBoxStreamingEncoder.Enabled)
 			{
 				// Note that item can be null, if we have no devices at all!
-				ComboBoxCodecItem item = this.btq.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.comboBoxStreamingEncoder.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoEncoderMode != item.desc.mode.encoderMode) return true;
@@ -612,9 +612,9 @@ namespace GameCapture.GameCaptureUI
 			if (Game.Settings.StreamingVideoEncoderQuality != this.trackBarStreamingEncoderQuality.Value) return true;
 			if (Game.Settings.StreamingVideoEncoderParameters != this.textBoxNvidiaEncoderArguments.Text) return true;
 
-			if (this.bts.Enabled)
+			if (this.comboBoxStreamingDecoder.Enabled)
 			{
-				ComboBoxCodecItem item = this.bts.SelectedItem as ComboBoxCodecItem;
+				ComboBoxCodecItem item = this.comboBoxStreamingDecoder.SelectedItem as ComboBoxCodecItem;
 				if (item != null)
 				{
 					if (Game.Settings.StreamingVideoDecoderMode != item.desc.mode.decoderMode) return true;
