@@ -237,7 +237,7 @@ namespace GameCapture.GameCaptureUI
 			if (Game.VideoCaptureApi == null)
 				return;
 			
-			// m_LoadingSettings stays set while the controls are changed below, and is cleared
+			// currentlyInitializing stays set while the controls are changed below, and is cleared
 			// before SetEncoderSettings and CheckForChanges run.
 			currentlyInitializing = true;
 
