@@ -14,30 +14,30 @@ namespace GameCapture
         #region Member Variables
 
         // Custom MF Video Presenter settings
-        private VideoCapture_Format sk;
-        private Boolean sl = false;
+        private VideoCapture_Format m_format;
+        private Boolean m_isStarted = false;
 
-        private String se = "";
-        private String sf = "";
-        private ObvotoCustomPresenter sg = null;
-        private System.Windows.Interop.D3DImage sh = null;
+        private String m_name = "";
+        private String m_id = "";
+        private ObvotoCustomPresenter m_customPresenter = null;
+        private System.Windows.Interop.D3DImage m_d3dImage = null;
         /// <summary>
         /// This rectangle is built as width, height, x, y, giving full size at the origin. In
         /// normalized form that is left 0, top 0, right 1, bottom 1, which means no cropping.
         /// </summary>
-        private EGCRect si = new EGCRect(1.0, 1.0, 0.0, 0.0);
-        private bool sj = false;
-        private StringDelegate sm = null;
+        private EGCRect m_cropping = new EGCRect(1.0, 1.0, 0.0, 0.0);
+        private bool m_livePreviewEnabled = false;
+        private StringDelegate m_webcamStartedDelegate = null;
 
         #endregion
 
         #region Properties
 
-        public ObvotoCustomPresenter InternalCustomPresenter { get => sg; set => sg = value; }
-        public String Name { get => se; }
-        public String Id { get => sf; }
-        public IMFVideoPresenter CustomPresenterInterface { get { return sg == null ? null : sg.Interface; } }
-        public System.Windows.Interop.D3DImage D3DImage { get => sh; }
+        public ObvotoCustomPresenter InternalCustomPresenter { get => m_customPresenter; set => m_customPresenter = value; }
+        public String Name { get => m_name; }
+        public String Id { get => m_id; }
+        public IMFVideoPresenter CustomPresenterInterface { get { return m_customPresenter == null ? null : m_customPresenter.Interface; } }
+        public System.Windows.Interop.D3DImage D3DImage { get => m_d3dImage; }
 
         /// <summary>
         /// Video format used by the presenter
@@ -46,36 +46,36 @@ namespace GameCapture
         {
             get
             {
-                return sk;
+                return m_format;
             }
             set
             {
-                sk = value;
+                m_format = value;
             }
         }
 
-        public Boolean IsStarted { get => sl; set => sl = value; }
+        public Boolean IsStarted { get => m_isStarted; set => m_isStarted = value; }
 
         public bool LivePreviewEnabled
         {
             get
             {
-                return sj;
+                return m_livePreviewEnabled;
             }
             set
             {
                 // The image is attached only on a real change. Before Initialize, the flag is only
                 // recorded, and Initialize applies it.
-                if (sj != value)
+                if (m_livePreviewEnabled != value)
                 {
-                    sj = value;
+                    m_livePreviewEnabled = value;
 
-                    if (sg != null)
+                    if (m_customPresenter != null)
                     {
-                        if (sj)
-                            sg.AttachD3DImage(sh);
+                        if (m_livePreviewEnabled)
+                            m_customPresenter.AttachD3DImage(m_d3dImage);
                         else
-                            sg.AttachD3DImage(null);
+                            m_customPresenter.AttachD3DImage(null);
                     }
                 }
             }
@@ -85,17 +85,17 @@ namespace GameCapture
         {
             set
             {
-                if (sg == null)
+                if (m_customPresenter == null)
                     return;
 
-                sg.UseEffects = value;
+                m_customPresenter.UseEffects = value;
             }
             get
             {
-                if (sg == null)
+                if (m_customPresenter == null)
                     return false;
 
-                return sg.UseEffects;
+                return m_customPresenter.UseEffects;
             }
         }
 
@@ -103,19 +103,19 @@ namespace GameCapture
         {
             set
             {
-                if (sg == null)
+                if (m_customPresenter == null)
                     return;
 
-                sg.CKParameters = value;
+                m_customPresenter.CKParameters = value;
             }
             get
             {
                 // Without a presenter, a fresh default instance is returned each time, so changes
                 // made to it are lost.
-                if (sg == null)
+                if (m_customPresenter == null)
                     return new ShaderParameters();
 
-                return sg.CKParameters;
+                return m_customPresenter.CKParameters;
             }
         }
 
@@ -123,33 +123,33 @@ namespace GameCapture
         {
             get
             {
-                return si;
+                return m_cropping;
             }
             set
             {
                 // Unchanged values are skipped. A rectangle set before Initialize is stored but
                 // not pushed to the presenter.
-                if (!si.IsEqual(value))
+                if (!m_cropping.IsEqual(value))
                 {
-                    si = value;
+                    m_cropping = value;
 
-                    if (sg != null)
+                    if (m_customPresenter != null)
                     {
                         // Converts the origin and size to edges. Origin (0.1, 0.2) with size (0.5,
                         // 0.5) gives left 0.1, top 0.2, right 0.6, bottom 0.7.
-                        sg.CroppingRect = new MFVideoNormalizedRect
+                        m_customPresenter.CroppingRect = new MFVideoNormalizedRect
                         {
-                            left = (float)si.origin.x,
-                            top = (float)si.origin.y,
-                            right = (float)(si.origin.x + si.size.width),
-                            bottom = (float)(si.origin.y + si.size.height)
+                            left = (float)m_cropping.origin.x,
+                            top = (float)m_cropping.origin.y,
+                            right = (float)(m_cropping.origin.x + m_cropping.size.width),
+                            bottom = (float)(m_cropping.origin.y + m_cropping.size.height)
                         };
                     }
                 }
             }
         }
 
-        public StringDelegate WebcamStartedDelegate { get => sm; set => sm = value; }
+        public StringDelegate WebcamStartedDelegate { get => m_webcamStartedDelegate; set => m_webcamStartedDelegate = value; }
 
         #endregion
 
@@ -157,28 +157,28 @@ namespace GameCapture
 
         public OverlayPresenter(String name, String id)
         {
-            se = name;
-            sf = id;
+            m_name = name;
+            m_id = id;
         }
 
         /// <summary>
         /// Returns false when the presenter fails to initialize. In that case no D3D image is
-        /// created and sg keeps the uninitialized presenter.
+        /// created and m_customPresenter keeps the uninitialized presenter.
         /// </summary>
         public Boolean Initialize()
         {
-            sg = new ObvotoCustomPresenter();
-            if (sg != null)
+            m_customPresenter = new ObvotoCustomPresenter();
+            if (m_customPresenter != null)
             {
-                if (sg.InitializePresenter())
+                if (m_customPresenter.InitializePresenter())
                 {
                     // At this point we have a customized Presenter. Now we need to create a D3D image that can be used with the WPF
                     // D3DImageSource we define in the XAML. This should only be done once, here specifically
-                    sh = new System.Windows.Interop.D3DImage();
+                    m_d3dImage = new System.Windows.Interop.D3DImage();
 
                     // Applies a LivePreviewEnabled value that was set before initialization.
-                    if (sj)
-                        sg.AttachD3DImage(sh);
+                    if (m_livePreviewEnabled)
+                        m_customPresenter.AttachD3DImage(m_d3dImage);
                 }
                 else
                     return false;
@@ -195,14 +195,14 @@ namespace GameCapture
 
         public void Dispose()
         {
-            if (sg != null)
+            if (m_customPresenter != null)
             {
                 // The image is detached before disposal so the presenter stops writing to it.
-                sg.AttachD3DImage(null);
-                sg.Dispose();
-                sg = null;
+                m_customPresenter.AttachD3DImage(null);
+                m_customPresenter.Dispose();
+                m_customPresenter = null;
             }
-            sh = null;
+            m_d3dImage = null;
         }
 
         #endregion
