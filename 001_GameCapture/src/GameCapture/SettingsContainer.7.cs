@@ -310,14 +310,14 @@ namespace GameCapture {
         private GameCapture_DeviceInput deviceDeviceInput = GameCapture_DeviceInput.Xbox_Series_X;
         private GameCapture_Cropping deviceCropping = GameCapture_Cropping.None;
         private int deviceCurrentSubsamplingMode = -1;
-        private int tb = -1; // current device index (-1: none yet)
-        private int tc = 0; // last selected device index
-        private Boolean td = false; // check for beta versions
-        private UInt64 te = 0; // capture trim duration (ms)
-        private String sq = ""; // recording file path
-        private String sr = ""; // stream recording file path
+        private int currentDeviceIndex = -1; // current device index (-1: none yet)
+        private int lastSelectedDeviceIndex = 0; // last selected device index
+        private Boolean checkForBetaVersions = false; // check for beta versions
+        private UInt64 captureTrimDurationMs = 0; // capture trim duration (ms)
+        private String lastRecordingFilePath = ""; // recording file path
+        private String lastStreamRecordingFilePath = ""; // stream recording file path
         // Registry key of the application's own values (decoder crash flags, webcam cache flags)
-        private static String sn = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
+        private static String applicationRegistryPath = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\";
         private int deviceProposedSubsamplingMode = -1;
 		public Boolean settingsChanged = false;
 
@@ -325,7 +325,6 @@ namespace GameCapture {
         private UInt64 totalInterlacedFramesStartTime = 0;
 
         private Dictionary<string, AutoCompleteStringCollection> autoCompleteCollections = new Dictionary<string, AutoCompleteStringCollection>();
-        private Dictionary<string, AutoCompleteStringCollection> tf { get { return autoCompleteCollections; } }
 
         private PictureSettingsProfile lastSelectedProfile = null;
         #region Constructors/Deconstructors
@@ -581,7 +580,7 @@ namespace GameCapture {
 
             try
             {
-                String basePath_liveOnPreview = sn + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
+                String basePath_liveOnPreview = applicationRegistryPath + @"DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
                 
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(basePath_liveOnPreview, true);
                 if (key == null) { return; }
@@ -646,7 +645,7 @@ namespace GameCapture {
             {
                 // The key is created when absent. Afterwards the three cache flags are written on
                 // every start, so the registry mirrors the settings file. Errors are swallowed.
-                String path = sn + @"Webcam";
+                String path = applicationRegistryPath + @"Webcam";
                 RegistryKey key = Registry.CurrentUser.OpenSubKey(path, true);
                 if (key == null)
                 {

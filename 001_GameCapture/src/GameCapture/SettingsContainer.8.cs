@@ -514,14 +514,14 @@ namespace GameCapture {
 
                 // The recording path is created again only when asked for. Otherwise the last path
                 // that was generated is returned, which may be empty.
-                sq = GetNewRecordingFilePath();
+                lastRecordingFilePath = GetNewRecordingFilePath();
             }
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info," using recording file path: " + sq);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info," using recording file path: " + lastRecordingFilePath);
 
             Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetRecordingFilePath");
 
-            return sq;
+            return lastRecordingFilePath;
         }
 
         public string GetStreamRecordingFilePath(bool createNew)
@@ -531,14 +531,14 @@ namespace GameCapture {
 
             if (createNew)
             {
-                sr = GetNewRecordingFilePath();
+                lastStreamRecordingFilePath = GetNewRecordingFilePath();
             }
 
-            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " using recording file path: " + sr);
+            Game.VideoCaptureApi.TraceLine(TraceLevel.Info, " using recording file path: " + lastStreamRecordingFilePath);
 
             Game.VideoCaptureApi.TraceOut("SettingsContainer", "GetStreamRecordingFilePath");
             
-            return sr;
+            return lastStreamRecordingFilePath;
         }
 
         private string GetNewRecordingFilePath()

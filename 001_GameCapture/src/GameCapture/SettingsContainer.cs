@@ -12,15 +12,15 @@ namespace GameCapture
         /// This value and the Current*, device-index and trim values below live only in fields.
         /// Setting them never flags the settings as changed.
         /// </summary>
-        public bool CheckForBetaVersions { get { return td; } set { td = value; } }
+        public bool CheckForBetaVersions { get { return checkForBetaVersions; } set { checkForBetaVersions = value; } }
         /// <summary>
         /// Returns null when no completion list exists for the title key. The same applies to the
         /// game, configuration and level lists below.
         /// </summary>
-        public AutoCompleteStringCollection AutoCompletionStrings_Title { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Game { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Configuration { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION] : null; } }
-        public AutoCompleteStringCollection AutoCompletionStrings_Level { get { return tf.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL) ? tf[GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Title { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_TITLE] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Game { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_GAME] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Configuration { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_CONFIGURATION] : null; } }
+        public AutoCompleteStringCollection AutoCompletionStrings_Level { get { return autoCompleteCollections.ContainsKey(GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL) ? autoCompleteCollections[GameCaptureGlobals.CAPTURE_OPTION_STRING_LEVEL] : null; } }
 
         /// <summary>
         /// Changing the device index reloads the aspect ratio, input type, video input, audio input
@@ -29,10 +29,10 @@ namespace GameCapture
         /// </summary>
         public int CurrentDeviceIndex
         {
-            get { return tb; }
+            get { return currentDeviceIndex; }
             set
             {
-                tb = value;
+                currentDeviceIndex = value;
                 deviceResolution = Device_VideoAspectRatio;
                 deviceDeviceInput = Device_Input;
                 deviceVideoInput = Device_VideoInput;
@@ -58,7 +58,7 @@ namespace GameCapture
                 }
             }
         }         
-        public int LastSelectedDeviceIndex { get { return tc; } set { tc = value; } }
+        public int LastSelectedDeviceIndex { get { return lastSelectedDeviceIndex; } set { lastSelectedDeviceIndex = value; } }
         /// <summary>
         /// When the stored clip is null, the getter returns null, never a clip without a value.
         /// </summary>
@@ -179,8 +179,8 @@ namespace GameCapture
         /// </summary>
         public ulong CaptureTrimDurationMs
         {
-            get { return te; }
-            set { te = value; }
+            get { return captureTrimDurationMs; }
+            set { captureTrimDurationMs = value; }
         }
         /// <summary>
         /// The getter returns the stored language only when overwriteLanguage is set, otherwise the
