@@ -78,8 +78,8 @@ namespace Obvoto.VideoCapture
 
     public struct VideoCapture_RecordingState
     {
-        public ulong ael; // recording duration in ms
-        public ulong aem; // recording size in KB
+        public ulong durationMs; // recording duration in ms
+        public ulong sizeKB; // recording size in KB
     }
 
     public struct VideoCapture_VideoFormatResponse

@@ -108,7 +108,7 @@ namespace Obvoto.VideoCapture
 		{
 			if (writer == null)
 				return;
-			var state = new VideoCapture_RecordingState { ael = (ulong)(writer.Frames * 1000 / inputFormat.frameRate), aem = (ulong)(writer.BytesWritten / 1024) };
+			var state = new VideoCapture_RecordingState { durationMs = (ulong)(writer.Frames * 1000 / inputFormat.frameRate), sizeKB = (ulong)(writer.BytesWritten / 1024) };
 			Post(message, state);
 		}
 

@@ -611,21 +611,21 @@ namespace GameCapture.GameCaptureUI
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                aaw.ael = inRecordingState.ael;
-                aaw.aem = (long)inRecordingState.aem;
+                aaw.ael = inRecordingState.durationMs;
+                aaw.aem = (long)inRecordingState.sizeKB;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                aax.ael = inRecordingState.ael;
-                aax.aem = (long)inRecordingState.aem;
+                aax.ael = inRecordingState.durationMs;
+                aax.aem = (long)inRecordingState.sizeKB;
             }
 
             if (!streamRecording)
             {
                 // 3725000 ms gives 1:02:05.
-                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.ael / 1000);
+                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.durationMs / 1000);
                 string strFile = String.Format(LocalizationInvariant.csi(55003), nTimeElapsed.Hours, nTimeElapsed.Minutes, nTimeElapsed.Seconds);
-                string strSize = FormatSize(inRecordingState.aem);
+                string strSize = FormatSize(inRecordingState.sizeKB);
                 if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
                     this.zw.Line1 = strFile;
