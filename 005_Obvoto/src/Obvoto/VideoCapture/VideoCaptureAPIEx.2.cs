@@ -26,12 +26,12 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler1;
+					initialValue = deviceSetUsbPipeModeHandler;
 					// Delegate.Combine never mutates its arguments; it returns a new invocation
 					// list. When the field is null the result is just the added handler, and
 					// adding a null handler leaves the list unchanged.
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler1, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref deviceSetUsbPipeModeHandler, updatedValue, initialValue));
 			} 
 			// Removal follows the same compare-and-swap loop, so an unsubscribe racing with a
 			// subscribe cannot overwrite it with a stale list.
@@ -40,18 +40,18 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler1;
+					initialValue = deviceSetUsbPipeModeHandler;
 					// Delegate.Remove takes out the last occurrence of the handler's invocation
 					// list. If the handler was never added, the list is returned unchanged.
 					// Removing the only remaining handler yields null, so code raising the event
 					// has to handle a null field.
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler1, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref deviceSetUsbPipeModeHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same thread-safe pattern as DeviceSetUsbPipeMode, backed by boolHandler2. Each event
+		/// Same thread-safe pattern as DeviceSetUsbPipeMode, backed by deviceEnableInterlacedVideoHandler. Each event
 		/// must keep its own field, because sharing a field would make one event fire another's
 		/// subscribers.
 		/// </summary>
@@ -62,18 +62,18 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler2;
+					initialValue = deviceEnableInterlacedVideoHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler2, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref deviceEnableInterlacedVideoHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler2;
+					initialValue = deviceEnableInterlacedVideoHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler2, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref deviceEnableInterlacedVideoHandler, updatedValue, initialValue));
 			} 
 		}
 
@@ -155,7 +155,7 @@ namespace Obvoto.VideoCapture
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler3. The numbered bool fields are mapped to events only by
+		/// Same pattern over previewStoppedHandler. The numbered bool fields are mapped to events only by
 		/// these accessors, so renumbering or reusing one silently routes handlers to the wrong
 		/// event.
 		/// </summary>
@@ -166,23 +166,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler3;
+					initialValue = previewStoppedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler3, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStoppedHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler3;
+					initialValue = previewStoppedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler3, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStoppedHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler4.
+		/// Same pattern over previewEnableDecodingHandler.
 		/// </summary>
 		public event BoolDelegate PreviewEnableDecoding
 		{ 
@@ -191,23 +191,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler4;
+					initialValue = previewEnableDecodingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler4, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewEnableDecodingHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler4;
+					initialValue = previewEnableDecodingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler4, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewEnableDecodingHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler5.
+		/// Same pattern over previewVideoWindowSetHandler.
 		/// </summary>
 		public event BoolDelegate PreviewVideoWindowSet
 		{ 
@@ -216,23 +216,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler5;
+					initialValue = previewVideoWindowSetHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler5, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowSetHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler5;
+					initialValue = previewVideoWindowSetHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler5, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowSetHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler6.
+		/// Same pattern over previewVideoWindowUpdatedHandler.
 		/// </summary>
 		public event BoolDelegate PreviewVideoWindowUpdated
 		{ 
@@ -241,23 +241,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler6;
+					initialValue = previewVideoWindowUpdatedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler6, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowUpdatedHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler6;
+					initialValue = previewVideoWindowUpdatedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler6, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowUpdatedHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler7.
+		/// Same pattern over previewVideoWindowRedrawnHandler.
 		/// </summary>
 		public event BoolDelegate PreviewVideoWindowRedrawn
 		{ 
@@ -266,23 +266,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler7;
+					initialValue = previewVideoWindowRedrawnHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler7, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowRedrawnHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler7;
+					initialValue = previewVideoWindowRedrawnHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler7, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewVideoWindowRedrawnHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler8.
+		/// Same pattern over previewDisplayModeChangedHandler.
 		/// </summary>
 		public event BoolDelegate PreviewDisplayModeChanged
 		{ 
@@ -291,23 +291,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler8;
+					initialValue = previewDisplayModeChangedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler8, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewDisplayModeChangedHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler8;
+					initialValue = previewDisplayModeChangedHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler8, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewDisplayModeChangedHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler9.
+		/// Same pattern over previewMuteSoundHandler.
 		/// </summary>
 		public event BoolDelegate PreviewMuteSound
 		{ 
@@ -316,23 +316,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler9;
+					initialValue = previewMuteSoundHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler9, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewMuteSoundHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler9;
+					initialValue = previewMuteSoundHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler9, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewMuteSoundHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over bitmapHandler1, which is the only event here carrying a
+		/// Same pattern over previewGetSnapshotHandler, which is the only event here carrying a
 		/// BitmapDelegate.
 		/// </summary>
 		public event BitmapDelegate PreviewGetSnapshot
@@ -342,23 +342,23 @@ namespace Obvoto.VideoCapture
 				BitmapDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = bitmapHandler1;
+					initialValue = previewGetSnapshotHandler;
 					updatedValue = (BitmapDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref bitmapHandler1, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewGetSnapshotHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BitmapDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = bitmapHandler1;
+					initialValue = previewGetSnapshotHandler;
 					updatedValue = (BitmapDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref bitmapHandler1, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewGetSnapshotHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler10. Resize start and stop use separate fields, so a
+		/// Same pattern over previewStartResizingHandler. Resize start and stop use separate fields, so a
 		/// subscriber to one is never called for the other.
 		/// </summary>
 		public event BoolDelegate PreviewStartResizing
@@ -368,23 +368,23 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler10;
+					initialValue = previewStartResizingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler10, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStartResizingHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler10;
+					initialValue = previewStartResizingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler10, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStartResizingHandler, updatedValue, initialValue));
 			} 
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler11.
+		/// Same pattern over previewStopResizingHandler.
 		/// </summary>
 		public event BoolDelegate PreviewStopResizing
 		{ 
@@ -393,18 +393,18 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler11;
+					initialValue = previewStopResizingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler11, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStopResizingHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler11;
+					initialValue = previewStopResizingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler11, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewStopResizingHandler, updatedValue, initialValue));
 			} 
 		}
 
@@ -434,7 +434,7 @@ namespace Obvoto.VideoCapture
 		}
 
 		/// <summary>
-		/// Same pattern over boolHandler12. Any new event added to this region should copy both
+		/// Same pattern over previewSetCroppingHandler. Any new event added to this region should copy both
 		/// accessors and point both at one new dedicated field.
 		/// </summary>
 		public event BoolDelegate PreviewSetCropping
@@ -444,18 +444,18 @@ namespace Obvoto.VideoCapture
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler12;
+					initialValue = previewSetCroppingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Combine(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler12, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewSetCroppingHandler, updatedValue, initialValue));
 			} 
 			remove 
 			{ 	
 				BoolDelegate initialValue, updatedValue;
 				do
 				{	
-					initialValue = boolHandler12;
+					initialValue = previewSetCroppingHandler;
 					updatedValue = (BoolDelegate)System.Delegate.Remove(initialValue, value);
-				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref boolHandler12, updatedValue, initialValue));
+				} while ((object)initialValue != (object)System.Threading.Interlocked.CompareExchange(ref previewSetCroppingHandler, updatedValue, initialValue));
 			} 
 		}
 

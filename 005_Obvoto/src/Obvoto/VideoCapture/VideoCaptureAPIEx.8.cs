@@ -14,8 +14,8 @@ namespace Obvoto.VideoCapture
 		/// </summary>
 		public event IntPtrDelegate MultiplexerStarted
 		{
-			add { intPtrHandler1 += value; }
-			remove { intPtrHandler1 -= value; }
+			add { multiplexerStartedHandler += value; }
+			remove { multiplexerStartedHandler -= value; }
 		}
 		/// <summary>
 		/// The bool argument is passed by reference, so a handler can change the value the raiser
@@ -33,23 +33,23 @@ namespace Obvoto.VideoCapture
 		}
 		public event IntPtrDelegate MultiplexerStoppedSuccess
 		{
-			add { intPtrHandler2 += value; }
-			remove { intPtrHandler2 -= value; }
+			add { multiplexerStoppedSuccessHandler += value; }
+			remove { multiplexerStoppedSuccessHandler -= value; }
 		}
 		public event IntPtrDelegate MultiplexerStoppedAbort
 		{
-			add { intPtrHandler3 += value; }
-			remove { intPtrHandler3 -= value; }
+			add { multiplexerStoppedAbortHandler += value; }
+			remove { multiplexerStoppedAbortHandler -= value; }
 		}
 		public event IntPtrDelegate MultiplexerStoppedError
 		{
-			add { intPtrHandler4 += value; }
-			remove { intPtrHandler4 -= value; }
+			add { multiplexerStoppedErrorHandler += value; }
+			remove { multiplexerStoppedErrorHandler -= value; }
 		}
 		public event IntPtrDelegate MultiplexerStoppedErrorDiskSpace
 		{
-			add { intPtrHandler5 += value; }
-			remove { intPtrHandler5 -= value; }
+			add { multiplexerStoppedErrorDiskSpaceHandler += value; }
+			remove { multiplexerStoppedErrorDiskSpaceHandler -= value; }
 		}
 		/// <summary>
 		/// Unlike the other stop events this one carries no pointer argument.
@@ -66,8 +66,8 @@ namespace Obvoto.VideoCapture
 		/// </summary>
 		public event BoolDelegate LibrarySetDirectoryPath
 		{
-			add { boolHandler35 += value; }
-			remove { boolHandler35 -= value; }
+			add { librarySetDirectoryPathHandler += value; }
+			remove { librarySetDirectoryPathHandler -= value; }
 		}
 
 		public event StringCollectionDelegate LibraryGetGroupByMenuPropertyIds
@@ -88,8 +88,8 @@ namespace Obvoto.VideoCapture
 		
 		public event BoolDelegate LibrarySetPropertyItem
 		{
-			add { boolHandler36 += value; }
-			remove { boolHandler36 -= value; }
+			add { librarySetPropertyItemHandler += value; }
+			remove { librarySetPropertyItemHandler -= value; }
 		}
 		public event PropertyItem_Delegate LibraryGetPropertyItem
 		{
@@ -103,8 +103,8 @@ namespace Obvoto.VideoCapture
 		}
 		public event BoolDelegate LibraryRemovePropertyItem
 		{
-			add { boolHandler37 += value; }
-			remove { boolHandler37 -= value; }
+			add { libraryRemovePropertyItemHandler += value; }
+			remove { libraryRemovePropertyItemHandler -= value; }
 		}
 
 	}

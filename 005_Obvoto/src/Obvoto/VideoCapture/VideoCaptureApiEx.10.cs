@@ -359,7 +359,7 @@ namespace Obvoto.VideoCapture
         public void Player_GetSnapshot(bool withOverlays)
         {
             // Counts snapshot requests made through this instance.
-            intValue2++;
+            pendingPlayerSnapshots++;
             NativeVideoCaptureApi.Player_GetSnapshot(withOverlays);
         }
 

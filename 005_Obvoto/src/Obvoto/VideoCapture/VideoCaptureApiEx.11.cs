@@ -151,13 +151,13 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.DeviceSetUsbPipeMode:
                {
-                  OnBoolMessage(message, data, size, boolHandler1, true); //success
+                  OnBoolMessage(message, data, size, deviceSetUsbPipeModeHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.DeviceEnableInterlacedVideo:
                {
-                  OnBoolMessage(message, data, size, boolHandler2, true); //success
+                  OnBoolMessage(message, data, size, deviceEnableInterlacedVideoHandler, true); //success
                   return;
                }
 
@@ -233,55 +233,55 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.PreviewStopped:
                {
-                  OnBoolMessage(message, data, size, boolHandler3, true); //success
+                  OnBoolMessage(message, data, size, previewStoppedHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.PreviewEnableDecoding:
                {
-                  OnBoolMessage(message, data, size, boolHandler4, true); //success
+                  OnBoolMessage(message, data, size, previewEnableDecodingHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.PreviewVideoWindowSet:
                {
-                  OnBoolMessage(message, data, size, boolHandler5, true); //success
+                  OnBoolMessage(message, data, size, previewVideoWindowSetHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.PreviewVideoWindowUpdated:
                {
-                  OnBoolMessage(message, data, size, boolHandler6, false); //inside
+                  OnBoolMessage(message, data, size, previewVideoWindowUpdatedHandler, false); //inside
                   return;
                }
 
                case VideoCapture_Message.PreviewVideoWindowRedrawn:
                {
-                  OnBoolMessage(message, data, size, boolHandler7, false); //inside
+                  OnBoolMessage(message, data, size, previewVideoWindowRedrawnHandler, false); //inside
                   return;
                }
 
                case VideoCapture_Message.PreviewDisplayModeChanged:
                {
-                  OnBoolMessage(message, data, size, boolHandler8, true); //success
+                  OnBoolMessage(message, data, size, previewDisplayModeChangedHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.PreviewMuteSound:
                {
-                  OnBoolMessage(message, data, size, boolHandler9, true); //isMuted
+                  OnBoolMessage(message, data, size, previewMuteSoundHandler, true); //isMuted
                   return;
                }
 
                case VideoCapture_Message.PreviewGetSnapshot:
                {
                   Bitmap bitmap = null;
-                  // intValue1 counts snapshots that are still pending. Only while the count is
+                  // pendingPreviewSnapshots counts snapshots that are still pending. Only while the count is
                   // positive is the bitmap handle converted, and the count drops by one per
                   // message. Any other snapshot message reaches the handler with a null bitmap.
-                  if (intValue1 > 0)
+                  if (pendingPreviewSnapshots > 0)
                   {
-                     intValue1--;
+                     pendingPreviewSnapshots--;
                      TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
                      if (size > 0)
                      {
@@ -303,22 +303,22 @@ namespace Obvoto.VideoCapture
                   }
                   // The handler is called even when no bitmap was produced, so it must accept
                   // null.
-                  if (bitmapHandler1 != null)
+                  if (previewGetSnapshotHandler != null)
                   {
-                     bitmapHandler1(bitmap);
+                     previewGetSnapshotHandler(bitmap);
                   }
                   return;
                }
 
                case VideoCapture_Message.PreviewStartResizing:
                {
-                  OnBoolMessage(message, data, size, boolHandler10, true); //success
+                  OnBoolMessage(message, data, size, previewStartResizingHandler, true); //success
                   return;
                }
 
                case VideoCapture_Message.PreviewStopResizing:
                {
-                  OnBoolMessage(message, data, size, boolHandler11, true); //success
+                  OnBoolMessage(message, data, size, previewStopResizingHandler, true); //success
                   return;
                }
 
@@ -341,7 +341,7 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.PreviewSetCropping:
                {
-                  OnBoolMessage(message, data, size, boolHandler12, true); //success
+                  OnBoolMessage(message, data, size, previewSetCroppingHandler, true); //success
                   return;
                }
 
@@ -362,19 +362,19 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.PreviewAllOverlayThumbnailsCreated:
                {
-                  OnBoolMessage(message, data, size, boolHandler13, true); //success
+                  OnBoolMessage(message, data, size, previewAllOverlayThumbnailsCreatedHandler, true); //success
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PREVIEW_ENABLE_FULL_FRAME_RATE):
                {
-                  OnBoolMessage(message, data, size, boolHandler14, true); //success
+                  OnBoolMessage(message, data, size, previewEnableFullFrameRateChangedHandler, true); //success
                   return;
                }
 
                case (VideoCapture_Message.TimeshiftStart):
                {
-                  OnBoolMessage(message, data, size, boolHandler15, true); //success
+                  OnBoolMessage(message, data, size, timeshiftStartHandler, true); //success
                   return;
                }
 
@@ -382,13 +382,13 @@ namespace Obvoto.VideoCapture
                // the flag passed is false, unlike the neighbouring timeshift cases.
                case (VideoCapture_Message.TimeshiftSetDelayMsec):
                {
-                  OnBoolMessage(message, data, size, boolHandler16, false); //timeshift started/capturing
+                  OnBoolMessage(message, data, size, timeshiftSetDelayMsecHandler, false); //timeshift started/capturing
                   return;
                }
 
                case (VideoCapture_Message.TimeshiftStop):
                {
-                  OnBoolMessage(message, data, size, boolHandler17, true); //success
+                  OnBoolMessage(message, data, size, timeshiftStopHandler, true); //success
                   return;
                }
 
@@ -417,9 +417,9 @@ namespace Obvoto.VideoCapture
                      // process, casting a value outside the int range throws OverflowException,
                      // which the outer catch logs.
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler18 != null)
+                     if (captureStoppedHandler != null)
                      {
-                        boolHandler18(success);
+                        captureStoppedHandler(success);
                      }
                   }
                   return;
@@ -447,9 +447,9 @@ namespace Obvoto.VideoCapture
                   if (size > 0)
                   {
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler19 != null)
+                     if (captureSettingsSetHandler != null)
                      {
-                        boolHandler19(success);
+                        captureSettingsSetHandler(success);
                      }
                   }
                   return;
@@ -573,9 +573,9 @@ namespace Obvoto.VideoCapture
                   {
                      VideoCapture_VideoFormatResponse format = (VideoCapture_VideoFormatResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_VideoFormatResponse));
                      Marshal.DestroyStructure(data, typeof(VideoCapture_VideoFormatResponse));
-                     if (videoFormatHandler2 != null)
+                     if (videoGetInputFormatHandler != null)
                      {
-                        videoFormatHandler2(format);
+                        videoGetInputFormatHandler(format);
                      }
                   }
                   return;
@@ -583,9 +583,9 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.VideoInputFormatChanged:
                {
-                  if (invokerHandler2 != null)
+                  if (videoInputFormatChangedHandler != null)
                   {
-                     invokerHandler2();
+                     videoInputFormatChangedHandler();
                   }
                   return;
                }
@@ -646,9 +646,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_DUBBING_RESPONSE response = (VIDEO_CAPTURE_DUBBING_RESPONSE)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_DUBBING_RESPONSE));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_DUBBING_RESPONSE));
-                     if (dubbingHandler1 != null)
+                     if (dubbingStartedHandler != null)
                      {
-                        dubbingHandler1(response);
+                        dubbingStartedHandler(response);
                      }
                   }
                   return;
@@ -660,9 +660,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_DUBBING_RESPONSE response = (VIDEO_CAPTURE_DUBBING_RESPONSE)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_DUBBING_RESPONSE));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_DUBBING_RESPONSE));
-                     if (dubbingHandler2 != null)
+                     if (dubbingStoppedHandler != null)
                      {
-                        dubbingHandler2(response);
+                        dubbingStoppedHandler(response);
                      }
                   }
                   return;
@@ -674,9 +674,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_AUDIO_LEVEL response = (VIDEO_CAPTURE_AUDIO_LEVEL)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_AUDIO_LEVEL));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_AUDIO_LEVEL));
-                     if (audioLevelHandler2 != null)
+                     if (dubbingLevelHandler != null)
                      {
-                        audioLevelHandler2(response);
+                        dubbingLevelHandler(response);
                      }
                   }
                   return;
@@ -763,9 +763,9 @@ namespace Obvoto.VideoCapture
                   if (size > 0)
                   {
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler20 != null)
+                     if (streamingStoppedHandler != null)
                      {
-                        boolHandler20(success);
+                        streamingStoppedHandler(success);
                      }
                   }
                   return;
@@ -812,7 +812,7 @@ namespace Obvoto.VideoCapture
 
                case VideoCapture_Message.StreamingPreviewLiveStream:
                {
-                  OnBoolMessage(message, data, size, boolHandler21, true); //success
+                  OnBoolMessage(message, data, size, streamingPreviewLiveStreamHandler, true); //success
                   return;
                }
 
@@ -823,9 +823,9 @@ namespace Obvoto.VideoCapture
                {
                   // Each flag requires both the matching message and a registered handler. That
                   // way the codec list is decoded only when someone will receive it.
-                  bool invokeEvent1 = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_GET_AVAILABLE_ENCODERS && getCodecsHandler1 != null);
-                  bool invokeEvent2 = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_GET_AVAILABLE_DECODERS && getCodecsHandler2 != null);
-                  if (invokeEvent1 || invokeEvent2)
+                  bool invokeEncodersHandler = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_GET_AVAILABLE_ENCODERS && streamingGetAvailableEncodersHandler != null);
+                  bool invokeDecodersHandler = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_STREAMING_GET_AVAILABLE_DECODERS && streamingGetAvailableDecodersHandler != null);
+                  if (invokeEncodersHandler || invokeDecodersHandler)
                   {
                      var codecs = new List<ES_VIDEO_CODEC_DESCRIPTION>();
                      if (size > 0)
@@ -852,13 +852,13 @@ namespace Obvoto.VideoCapture
                      }
                      // The else-if ensures at most one handler runs, even though both flags are
                      // evaluated from the same message.
-                     if (invokeEvent1)
+                     if (invokeEncodersHandler)
                      {
-                        getCodecsHandler1(codecs);
+                        streamingGetAvailableEncodersHandler(codecs);
                      }
-                     else if (invokeEvent2)
+                     else if (invokeDecodersHandler)
                      {
-                        getCodecsHandler2(codecs);
+                        streamingGetAvailableDecodersHandler(codecs);
                      }
                   }
                   return;
@@ -946,9 +946,9 @@ namespace Obvoto.VideoCapture
                   {
                      VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE response = (VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE)Marshal.PtrToStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
                      Marshal.DestroyStructure(data, typeof(VIDEO_CAPTURE_OVERLAY_FORMAT_RESPONSE));
-                     if (overlayStartedHandler1 != null)
+                     if (webcamStartedHandler != null)
                      {
-                        overlayStartedHandler1(response);
+                        webcamStartedHandler(response);
                      }
                   }
                   return;
@@ -956,13 +956,13 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_STOP):
                {
-                  OnBoolMessage(message, data, size, boolHandler23, true); //success
+                  OnBoolMessage(message, data, size, webcamStoppedHandler, true); //success
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_WEBCAM_VIDEO_WINDOW_UPDATED):
                {
-                  OnBoolMessage(message, data, size, boolHandler24, false); //inside
+                  OnBoolMessage(message, data, size, webcamVideoWindowUpdatedHandler, false); //inside
                   return;
                }
 
@@ -1128,25 +1128,25 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_REFRESHED):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler5, false); //inside
+                  OnBrowserResponseMessage(message, data, size, browserOverlayRefreshedHandler, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_LIVE_PREVIEW_ENABLED):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler6, true); //success
+                  OnBrowserResponseMessage(message, data, size, browserOverlayLivePreviewEnabledHandler, true); //success
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_RELOADED):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler7, false); //inside
+                  OnBrowserResponseMessage(message, data, size, browserOverlayReloadedHandler, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_BROWSER_OVERLAY_NEW_PREVIEW_FRAME):
                {
-                  OnBrowserResponseMessage(message, data, size, browserOverlayHandler8, false); //inside
+                  OnBrowserResponseMessage(message, data, size, browserOverlayNewPreviewFrameHandler, false); //inside
                   return;
                }
 
@@ -1208,7 +1208,7 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.PlayerClosed):
                {
-                  OnBoolMessage(message, data, size, boolHandler29, false); //forced close
+                  OnBoolMessage(message, data, size, playerClosedHandler, false); //forced close
                   return;
                }
 
@@ -1222,31 +1222,31 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.PlayerPositionSet):
                {
-                  OnBoolMessage(message, data, size, boolHandler30, false); //success
+                  OnBoolMessage(message, data, size, playerPositionSetHandler, false); //success
                   return;
                }
 
                case (VideoCapture_Message.PlayerVideoWindowSet):
                {
-                  OnBoolMessage(message, data, size, boolHandler31, false); //inside
+                  OnBoolMessage(message, data, size, playerVideoWindowSetHandler, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.PlayerVideoWindowUpdated):
                {
-                  OnBoolMessage(message, data, size, boolHandler32, false); //inside
+                  OnBoolMessage(message, data, size, playerVideoWindowUpdatedHandler, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.PlayerVideoWindowRedrawn):
                {
-                  OnBoolMessage(message, data, size, boolHandler33, false); //inside
+                  OnBoolMessage(message, data, size, playerVideoWindowRedrawnHandler, false); //inside
                   return;
                }
 
                case (VideoCapture_Message.PlayerDisplayModeChanged):
                {
-                  OnBoolMessage(message, data, size, boolHandler34, false); //inside zoom
+                  OnBoolMessage(message, data, size, playerDisplayModeChangedHandler, false); //inside zoom
                   return;
                }
 
@@ -1261,11 +1261,11 @@ namespace Obvoto.VideoCapture
                case (VideoCapture_Message.PlayerGetSnapshot):
                {
                   Bitmap bitmap = null;
-                  // Player snapshots use their own pending counter, intValue2. The handler
+                  // Player snapshots use their own pending counter, pendingPlayerSnapshots. The handler
                   // receives null whenever no request is pending or no handle was delivered.
-                  if (intValue2 > 0)
+                  if (pendingPlayerSnapshots > 0)
                   {
-                     intValue2--;
+                     pendingPlayerSnapshots--;
                      TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
                      if (size > 0)
                      {
@@ -1280,9 +1280,9 @@ namespace Obvoto.VideoCapture
                         }
                      }
                   }
-                  if (bitmapHandler2 != null)
+                  if (playerGetSnapshotHandler != null)
                   {
-                     bitmapHandler2(bitmap);
+                     playerGetSnapshotHandler(bitmap);
                   }
                   return;
                }
@@ -1368,9 +1368,9 @@ namespace Obvoto.VideoCapture
                      // For multiplexer messages, the raw pointer goes to the handler unchanged.
                      // The handler has to read the native items during the call itself.
                      IntPtr itemsPtr = data;
-                     if (intPtrHandler1 != null)
+                     if (multiplexerStartedHandler != null)
                      {
-                        intPtrHandler1(itemsPtr);
+                        multiplexerStartedHandler(itemsPtr);
                      }
                   }
                   return;
@@ -1412,9 +1412,9 @@ namespace Obvoto.VideoCapture
                   // and must cope with a zero pointer. The same applies to the other stopped cases
                   // below.
                   IntPtr itemsPtr = data;
-                  if (intPtrHandler2 != null)
+                  if (multiplexerStoppedSuccessHandler != null)
                   {
-                     intPtrHandler2(itemsPtr);
+                     multiplexerStoppedSuccessHandler(itemsPtr);
                   }
                   return;
                }
@@ -1422,9 +1422,9 @@ namespace Obvoto.VideoCapture
                case VideoCapture_Message.MultiplexerStoppedAbort:
                {
                   IntPtr itemsPtr = data;
-                  if (intPtrHandler3 != null)
+                  if (multiplexerStoppedAbortHandler != null)
                   {
-                     intPtrHandler3(itemsPtr);
+                     multiplexerStoppedAbortHandler(itemsPtr);
                   }
                   return;
                }
@@ -1432,9 +1432,9 @@ namespace Obvoto.VideoCapture
                case VideoCapture_Message.MultiplexerStoppedError:
                {
                   IntPtr itemsPtr = data;
-                  if (intPtrHandler4 != null)
+                  if (multiplexerStoppedErrorHandler != null)
                   {
-                     intPtrHandler4(itemsPtr);
+                     multiplexerStoppedErrorHandler(itemsPtr);
                   }
                   return;
                }
@@ -1442,9 +1442,9 @@ namespace Obvoto.VideoCapture
                case (VideoCapture_Message.MultiplexerStoppedErrorDiskSpace):
                {
                   IntPtr itemsPtr = data;
-                  if (intPtrHandler5 != null)
+                  if (multiplexerStoppedErrorDiskSpaceHandler != null)
                   {
-                     intPtrHandler5(itemsPtr);
+                     multiplexerStoppedErrorDiskSpaceHandler(itemsPtr);
                   }
                   return;
                }
@@ -1460,7 +1460,7 @@ namespace Obvoto.VideoCapture
 
                case (VideoCapture_Message.LibrarySetDirectoryPath):
                {
-                  OnBoolMessage(message, data, size, boolHandler35, true);
+                  OnBoolMessage(message, data, size, librarySetDirectoryPathHandler, true);
                   return;
                }
 
@@ -1516,9 +1516,9 @@ namespace Obvoto.VideoCapture
                   if (size > 0)
                   {
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler36 != null)
+                     if (librarySetPropertyItemHandler != null)
                      {
-                        boolHandler36(success);
+                        librarySetPropertyItemHandler(success);
                      }
                   }
                   return;
@@ -1596,9 +1596,9 @@ namespace Obvoto.VideoCapture
                   if (size > 0)
                   {
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler37 != null)
+                     if (libraryRemovePropertyItemHandler != null)
                      {
-                        boolHandler37(success);
+                        libraryRemovePropertyItemHandler(success);
                      }
                   }
                   return;
@@ -1610,9 +1610,9 @@ namespace Obvoto.VideoCapture
                   if (size > 0)
                   {
                      bool success = Convert.ToBoolean((int)(IntPtr)data);
-                     if (boolHandler38 != null)
+                     if (libraryUpdateShareItemHandler != null)
                      {
-                        boolHandler38(success);
+                        libraryUpdateShareItemHandler(success);
                      }
                   }
                   return;
@@ -1728,7 +1728,7 @@ namespace Obvoto.VideoCapture
                case (VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_DEACTIVATE_HDCP):
                {
                   TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
-                  ProtectionActivationChanged_Delegate handler = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_ACTIVATE_HDCP) ? protectionActivatedHandler : protectionActivationHandler2;
+                  ProtectionActivationChanged_Delegate handler = (message == VideoCapture_Message.VIDEO_CAPTURE_MESSAGE_PLAYER_ACTIVATE_HDCP) ? protectionActivatedHandler : protectionDeactivatedHandler;
                   if (size > 0 && handler != null)
                   {
                      handler(Marshal.ReadInt32(data) != 0, Marshal.ReadInt32(data, 4));

@@ -21,32 +21,32 @@ namespace Obvoto.VideoCapture
 
         public event BoolDelegate PreviewAllOverlayThumbnailsCreated
         {
-            add { boolHandler13 += value; }
-            remove { boolHandler13 -= value; }
+            add { previewAllOverlayThumbnailsCreatedHandler += value; }
+            remove { previewAllOverlayThumbnailsCreatedHandler -= value; }
         }
 
         public event BoolDelegate PreviewEnableFullFrameRateChanged
         {
-            add { boolHandler14 += value; }
-            remove { boolHandler14 -= value; }
+            add { previewEnableFullFrameRateChangedHandler += value; }
+            remove { previewEnableFullFrameRateChangedHandler -= value; }
         }
 
         public event BoolDelegate TimeshiftStart
         {
-            add { boolHandler15 += value; }
-            remove { boolHandler15 -= value; }
+            add { timeshiftStartHandler += value; }
+            remove { timeshiftStartHandler -= value; }
         }
 
         public event BoolDelegate TimeshiftSetDelayMsec
         {
-            add { boolHandler16 += value; }
-            remove { boolHandler16 -= value; }
+            add { timeshiftSetDelayMsecHandler += value; }
+            remove { timeshiftSetDelayMsecHandler -= value; }
         }
 
         public event BoolDelegate TimeshiftStop
         {
-            add { boolHandler17 += value; }
-            remove { boolHandler17 -= value; }
+            add { timeshiftStopHandler += value; }
+            remove { timeshiftStopHandler -= value; }
         }
 
         public event PlayerStateResponse_Delegate CaptureStarted
@@ -57,8 +57,8 @@ namespace Obvoto.VideoCapture
 
         public event BoolDelegate CaptureStopped
         {
-            add { boolHandler18 += value; }
-            remove { boolHandler18 -= value; }
+            add { captureStoppedHandler += value; }
+            remove { captureStoppedHandler -= value; }
         }
 
         public event RecordingState_Delegate CaptureState
@@ -69,8 +69,8 @@ namespace Obvoto.VideoCapture
 
         public event BoolDelegate CaptureSettingsSet
         {
-            add { boolHandler19 += value; }
-            remove { boolHandler19 -= value; }
+            add { captureSettingsSetHandler += value; }
+            remove { captureSettingsSetHandler -= value; }
         }
 
         public event VideoFormatResponse_Delegate CaptureGetOutputFormat
@@ -97,8 +97,8 @@ namespace Obvoto.VideoCapture
 
         public event BoolDelegate StreamingStopped
         {
-            add { boolHandler20 += value; }
-            remove { boolHandler20 -= value; }
+            add { streamingStoppedHandler += value; }
+            remove { streamingStoppedHandler -= value; }
         }
 
         public event StreamingError_Delegate StreamingError

@@ -29,8 +29,8 @@ namespace Obvoto.VideoCapture
 
         public event BoolDelegate StreamingPreviewLiveStream
         {
-            add { boolHandler21 += value; }
-            remove { boolHandler21 -= value; }
+            add { streamingPreviewLiveStreamHandler += value; }
+            remove { streamingPreviewLiveStreamHandler -= value; }
         }
 
         /// <summary>
@@ -39,8 +39,8 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event GetCodecs_Delegate StreamingGetAvailableEncoders
         {
-            add { getCodecsHandler1 += value; }
-            remove { getCodecsHandler1 -= value; }
+            add { streamingGetAvailableEncodersHandler += value; }
+            remove { streamingGetAvailableEncodersHandler -= value; }
         }
 
         /// <summary>
@@ -55,8 +55,8 @@ namespace Obvoto.VideoCapture
 
         public event GetCodecs_Delegate StreamingGetAvailableDecoders
         {
-            add { getCodecsHandler2 += value; }
-            remove { getCodecsHandler2 -= value; }
+            add { streamingGetAvailableDecodersHandler += value; }
+            remove { streamingGetAvailableDecodersHandler -= value; }
         }
 
 
@@ -108,8 +108,8 @@ namespace Obvoto.VideoCapture
 
         public event VideoFormatResponse_Delegate VideoGetInputFormat
         {
-            add { videoFormatHandler2 += value; }
-            remove { videoFormatHandler2 -= value; }
+            add { videoGetInputFormatHandler += value; }
+            remove { videoGetInputFormatHandler -= value; }
         }
 
         /// <summary>
@@ -118,8 +118,8 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event MethodInvoker VideoInputFormatChanged
         {
-            add { invokerHandler2 += value; }
-            remove { invokerHandler2 -= value; }
+            add { videoInputFormatChangedHandler += value; }
+            remove { videoInputFormatChangedHandler -= value; }
         }
 
 

@@ -20,8 +20,8 @@ namespace Obvoto.VideoCapture
 
         public event ProtectionActivationChanged_Delegate ProtectionDeactivatedEvent
         {
-            add { AttachHandler(ref protectionActivationHandler2, value); }
-            remove { DetachHandler(ref protectionActivationHandler2, value); }
+            add { AttachHandler(ref protectionDeactivatedHandler, value); }
+            remove { DetachHandler(ref protectionDeactivatedHandler, value); }
         }
 
         public event AudioGainResponse_Delegate AudioAnalogGainSet
@@ -50,20 +50,20 @@ namespace Obvoto.VideoCapture
 
         public event DubbingResponse_Delegate DubbingStarted
         {
-            add { AttachHandler(ref dubbingHandler1, value); }
-            remove { DetachHandler(ref dubbingHandler1, value); }
+            add { AttachHandler(ref dubbingStartedHandler, value); }
+            remove { DetachHandler(ref dubbingStartedHandler, value); }
         }
 
         public event DubbingResponse_Delegate DubbingStopped
         {
-            add { AttachHandler(ref dubbingHandler2, value); }
-            remove { DetachHandler(ref dubbingHandler2, value); }
+            add { AttachHandler(ref dubbingStoppedHandler, value); }
+            remove { DetachHandler(ref dubbingStoppedHandler, value); }
         }
 
         public event AudioLevel_Delegate DubbingLevel
         {
-            add { AttachHandler(ref audioLevelHandler2, value); }
-            remove { DetachHandler(ref audioLevelHandler2, value); }
+            add { AttachHandler(ref dubbingLevelHandler, value); }
+            remove { DetachHandler(ref dubbingLevelHandler, value); }
         }
 
         public event VoidDelegate DubbingDeviceAdded
@@ -92,20 +92,20 @@ namespace Obvoto.VideoCapture
 
         public event OverlayStartedResponse_Delegate WebcamStarted
         {
-            add { AttachHandler(ref overlayStartedHandler1, value); }
-            remove { DetachHandler(ref overlayStartedHandler1, value); }
+            add { AttachHandler(ref webcamStartedHandler, value); }
+            remove { DetachHandler(ref webcamStartedHandler, value); }
         }
 
         public event BoolDelegate WebcamStopped
         {
-            add { AttachHandler(ref boolHandler23, value); }
-            remove { DetachHandler(ref boolHandler23, value); }
+            add { AttachHandler(ref webcamStoppedHandler, value); }
+            remove { DetachHandler(ref webcamStoppedHandler, value); }
         }
 
         public event BoolDelegate WebcamVideoWindowUpdated
         {
-            add { AttachHandler(ref boolHandler24, value); }
-            remove { DetachHandler(ref boolHandler24, value); }
+            add { AttachHandler(ref webcamVideoWindowUpdatedHandler, value); }
+            remove { DetachHandler(ref webcamVideoWindowUpdatedHandler, value); }
         }
 
         /// <summary>

@@ -11,22 +11,22 @@ namespace Obvoto.VideoCapture
 		public event BrowserOverlayResponse_Delegate BrowserOverlayRefreshed {
 			// Subscribing the same handler twice adds it twice, so it runs twice per notification;
 			// removing it takes off one copy.
-			add { browserOverlayHandler5 += value; }
+			add { browserOverlayRefreshedHandler += value; }
 			// Removing a handler that was never added leaves the field unchanged, and removing the
 			// last one sets it to null.
-			remove { browserOverlayHandler5 -= value; }
+			remove { browserOverlayRefreshedHandler -= value; }
 		}
 		public event BrowserOverlayResponse_Delegate BrowserOverlayLivePreviewEnabled {
-			add { browserOverlayHandler6 += value; }
-			remove { browserOverlayHandler6 -= value; }
+			add { browserOverlayLivePreviewEnabledHandler += value; }
+			remove { browserOverlayLivePreviewEnabledHandler -= value; }
 		}
 		public event BrowserOverlayResponse_Delegate BrowserOverlayReloaded {
-			add { browserOverlayHandler7 += value; }
-			remove { browserOverlayHandler7 -= value; }
+			add { browserOverlayReloadedHandler += value; }
+			remove { browserOverlayReloadedHandler -= value; }
 		}
 		public event BrowserOverlayResponse_Delegate BrowserOverlayNewPreviewFrame {
-			add { browserOverlayHandler8 += value; }
-			remove { browserOverlayHandler8 -= value; }
+			add { browserOverlayNewPreviewFrameHandler += value; }
+			remove { browserOverlayNewPreviewFrameHandler -= value; }
 		}
 		public event PlayerOpenResponse_Delegate PlayerOpened {
 			add { playerOpenHandler += value; }
@@ -37,32 +37,32 @@ namespace Obvoto.VideoCapture
 		/// handlers on one never fire for another.
 		/// </summary>
 		public event BoolDelegate PlayerClosed {
-			add { boolHandler29 += value; }
-			remove { boolHandler29 -= value; }
+			add { playerClosedHandler += value; }
+			remove { playerClosedHandler -= value; }
 		}
 		public event BoolDelegate PlayerPositionSet {
-			add { boolHandler30 += value; }
-			remove { boolHandler30 -= value; }
+			add { playerPositionSetHandler += value; }
+			remove { playerPositionSetHandler -= value; }
 		}
 		public event BoolDelegate PlayerVideoWindowSet {
-			add { boolHandler31 += value; }
-			remove { boolHandler31 -= value; }
+			add { playerVideoWindowSetHandler += value; }
+			remove { playerVideoWindowSetHandler -= value; }
 		}
 		public event BoolDelegate PlayerVideoWindowUpdated {
-			add { boolHandler32 += value; }
-			remove { boolHandler32 -= value; }
+			add { playerVideoWindowUpdatedHandler += value; }
+			remove { playerVideoWindowUpdatedHandler -= value; }
 		}
 		public event BoolDelegate PlayerVideoWindowRedrawn {
-			add { boolHandler33 += value; }
-			remove { boolHandler33 -= value; }
+			add { playerVideoWindowRedrawnHandler += value; }
+			remove { playerVideoWindowRedrawnHandler -= value; }
 		}
 		public event BoolDelegate PlayerDisplayModeChanged {
-			add { boolHandler34 += value; }
-			remove { boolHandler34 -= value; }
+			add { playerDisplayModeChangedHandler += value; }
+			remove { playerDisplayModeChangedHandler -= value; }
 		}
 		public event BitmapDelegate PlayerGetSnapshot {
-			add { bitmapHandler2 += value; }
-			remove { bitmapHandler2 -= value; }
+			add { playerGetSnapshotHandler += value; }
+			remove { playerGetSnapshotHandler -= value; }
 		}
 		public event PlayerMuteSoundResponse_Delegate PlayerMuteSound {
 			add { playerMuteSoundHandler += value; }

@@ -88,7 +88,7 @@ namespace Obvoto.VideoCapture
             {
                 // Take one snapshot of the handler field. Every comparison in the loop is made
                 // against a local copy, never against a second read of the field.
-                BaseClasses.BoolDelegate oldValue, tempValue = boolHandler38;
+                BaseClasses.BoolDelegate oldValue, tempValue = libraryUpdateShareItemHandler;
                 do
                 {
                     oldValue = tempValue;
@@ -99,12 +99,12 @@ namespace Obvoto.VideoCapture
                     // CompareExchange returns the value the field held before the call. If that
                     // equals oldValue, newValue was stored and the loop ends. If it differs, it
                     // becomes the next snapshot.
-                    tempValue = System.Threading.Interlocked.CompareExchange<BaseClasses.BoolDelegate>(ref boolHandler38, newValue, oldValue);
+                    tempValue = System.Threading.Interlocked.CompareExchange<BaseClasses.BoolDelegate>(ref libraryUpdateShareItemHandler, newValue, oldValue);
                 } while (tempValue != oldValue);
             }
             remove
             {
-                BaseClasses.BoolDelegate oldValue, tempValue = boolHandler38;
+                BaseClasses.BoolDelegate oldValue, tempValue = libraryUpdateShareItemHandler;
                 do
                 {
                     oldValue = tempValue;
@@ -112,7 +112,7 @@ namespace Obvoto.VideoCapture
                     // twice must be removed twice. Removing a handler that is not subscribed
                     // leaves the list unchanged. Removing the last one makes the field null.
                     BaseClasses.BoolDelegate newValue = (BaseClasses.BoolDelegate)Delegate.Remove(oldValue, value);
-                    tempValue = System.Threading.Interlocked.CompareExchange<BaseClasses.BoolDelegate>(ref boolHandler38, newValue, oldValue);
+                    tempValue = System.Threading.Interlocked.CompareExchange<BaseClasses.BoolDelegate>(ref libraryUpdateShareItemHandler, newValue, oldValue);
                 } while (tempValue != oldValue);
             }
         }
@@ -859,7 +859,7 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public void Preview_GetSnapshot(bool withOverlays, bool withBrowserOverlays)
         {
-            intValue1++;
+            pendingPreviewSnapshots++;
             // The counter is incremented before the native call, so it increases even when the
             // snapshot is not written.
             NativeVideoCaptureApi.Preview_GetSnapshot(withOverlays, withBrowserOverlays);

@@ -36,9 +36,9 @@ namespace Obvoto.VideoCapture
 
 		private BoolDelegate deviceWriteFirmwareHandler;
 
-		private BoolDelegate boolHandler1;
+		private BoolDelegate deviceSetUsbPipeModeHandler;
 
-		private BoolDelegate boolHandler2;
+		private BoolDelegate deviceEnableInterlacedVideoHandler;
 
 		private GetStatistics_Delegate deviceGetStatisticsHandler;
 
@@ -46,49 +46,49 @@ namespace Obvoto.VideoCapture
 
 		private VideoPreviewStartedResponse_Delegate previewStartedHandler;
 
-		private BoolDelegate boolHandler3;
+		private BoolDelegate previewStoppedHandler;
 
-		private BoolDelegate boolHandler4;
+		private BoolDelegate previewEnableDecodingHandler;
 
-		private BoolDelegate boolHandler5;
+		private BoolDelegate previewVideoWindowSetHandler;
 
-		private BoolDelegate boolHandler6;
+		private BoolDelegate previewVideoWindowUpdatedHandler;
 
-		private BoolDelegate boolHandler7;
+		private BoolDelegate previewVideoWindowRedrawnHandler;
 
-		private BoolDelegate boolHandler8;
+		private BoolDelegate previewDisplayModeChangedHandler;
 
-		private BoolDelegate boolHandler9;
+		private BoolDelegate previewMuteSoundHandler;
 
-		private BitmapDelegate bitmapHandler1;
+		private BitmapDelegate previewGetSnapshotHandler;
 
-		private BoolDelegate boolHandler10;
+		private BoolDelegate previewStartResizingHandler;
 
-		private BoolDelegate boolHandler11;
+		private BoolDelegate previewStopResizingHandler;
 
 		private SizeDelegate previewAspectRatioChangedHandler;
 
-		private BoolDelegate boolHandler12;
+		private BoolDelegate previewSetCroppingHandler;
 
 		private VideoPreviewGetOVThumbnailResponse_Delegate overlayThumbnailHandler;
 
-		private BoolDelegate boolHandler13;
+		private BoolDelegate previewAllOverlayThumbnailsCreatedHandler;
 
-		private BoolDelegate boolHandler14;
+		private BoolDelegate previewEnableFullFrameRateChangedHandler;
 
-		private BoolDelegate boolHandler15;
+		private BoolDelegate timeshiftStartHandler;
 
-		private BoolDelegate boolHandler16;
+		private BoolDelegate timeshiftSetDelayMsecHandler;
 
-		private BoolDelegate boolHandler17;
+		private BoolDelegate timeshiftStopHandler;
 
 		private PlayerStateResponse_Delegate captureStarted;
 
-		private BoolDelegate boolHandler18;
+		private BoolDelegate captureStoppedHandler;
 
 		private RecordingState_Delegate captureState;
 
-		private BoolDelegate boolHandler19;
+		private BoolDelegate captureSettingsSetHandler;
 
 		private VideoFormatResponse_Delegate captureGetOutputFormat;
 
@@ -96,7 +96,7 @@ namespace Obvoto.VideoCapture
 
 		private HttpStatusDelegate httpStatusHandler;
 
-		private BoolDelegate boolHandler20;
+		private BoolDelegate streamingStoppedHandler;
 
 		private StreamingError_Delegate streamingError;
 
@@ -106,13 +106,13 @@ namespace Obvoto.VideoCapture
 
 		private StreamingFrameRate_Delegate streamingFrameRateDataEncodedHandler;
 
-		private BoolDelegate boolHandler21;
+		private BoolDelegate streamingPreviewLiveStreamHandler;
 
-		private GetCodecs_Delegate getCodecsHandler1;
+		private GetCodecs_Delegate streamingGetAvailableEncodersHandler;
 
 		private VoidDelegate streamingAvailableEncodersChangedHandler;
 
-		private GetCodecs_Delegate getCodecsHandler2;
+		private GetCodecs_Delegate streamingGetAvailableDecodersHandler;
 
 		private VoidDelegate streamingAvailableDecodersChangedHandler;
 
@@ -128,15 +128,15 @@ namespace Obvoto.VideoCapture
 
 		private VideoSetResponse_Delegate videoSaturationSetHandler;
 
-		private VideoFormatResponse_Delegate videoFormatHandler2;
+		private VideoFormatResponse_Delegate videoGetInputFormatHandler;
 
-		private MethodInvoker invokerHandler2;
+		private MethodInvoker videoInputFormatChangedHandler;
 
 		private ProtectionStatusChanged_Delegate protectionStatusChangedHandler;
 
 		private ProtectionActivationChanged_Delegate protectionActivatedHandler;
 
-		private ProtectionActivationChanged_Delegate protectionActivationHandler2;
+		private ProtectionActivationChanged_Delegate protectionDeactivatedHandler;
 
 		private AudioGainResponse_Delegate audioAnalogGainHandler;
 
@@ -146,11 +146,11 @@ namespace Obvoto.VideoCapture
 
 		private AudioLevel_Delegate audioLevelHandler;
 
-		private DubbingResponse_Delegate dubbingHandler1;
+		private DubbingResponse_Delegate dubbingStartedHandler;
 
-		private DubbingResponse_Delegate dubbingHandler2;
+		private DubbingResponse_Delegate dubbingStoppedHandler;
 
-		private AudioLevel_Delegate audioLevelHandler2;
+		private AudioLevel_Delegate dubbingLevelHandler;
 
 		private VoidDelegate dubbingDeviceAddedHandler;
 
@@ -160,9 +160,9 @@ namespace Obvoto.VideoCapture
 
 		private WebcamGetDevices_Delegate webcamDevicesHandler;
 
-		private OverlayStartedResponse_Delegate overlayStartedHandler1;
+		private OverlayStartedResponse_Delegate webcamStartedHandler;
 
-		private BoolDelegate boolHandler23;
+		private BoolDelegate webcamStoppedHandler;
 
 		/// <summary>
 		/// Unlike the neighbouring fields, this is a public field and not an event. Assigning to it
@@ -171,7 +171,7 @@ namespace Obvoto.VideoCapture
 		/// </summary>
 		public BoolDelegate WebcamTrackEnabled;
 
-		private BoolDelegate boolHandler24;
+		private BoolDelegate webcamVideoWindowUpdatedHandler;
 
 		private BoolDelegate boolHandler25;
 
@@ -205,29 +205,29 @@ namespace Obvoto.VideoCapture
 
 		private BrowserOverlayResponse_Delegate browserOverlayHandler4;
 
-		private BrowserOverlayResponse_Delegate browserOverlayHandler5;
+		private BrowserOverlayResponse_Delegate browserOverlayRefreshedHandler;
 
-		private BrowserOverlayResponse_Delegate browserOverlayHandler6;
+		private BrowserOverlayResponse_Delegate browserOverlayLivePreviewEnabledHandler;
 
-		private BrowserOverlayResponse_Delegate browserOverlayHandler7;
+		private BrowserOverlayResponse_Delegate browserOverlayReloadedHandler;
 
-		private BrowserOverlayResponse_Delegate browserOverlayHandler8;
+		private BrowserOverlayResponse_Delegate browserOverlayNewPreviewFrameHandler;
 
 		private PlayerOpenResponse_Delegate playerOpenHandler;
 
-		private BoolDelegate boolHandler29;
+		private BoolDelegate playerClosedHandler;
 
-		private BoolDelegate boolHandler30;
+		private BoolDelegate playerPositionSetHandler;
 
-		private BoolDelegate boolHandler31;
+		private BoolDelegate playerVideoWindowSetHandler;
 
-		private BoolDelegate boolHandler32;
+		private BoolDelegate playerVideoWindowUpdatedHandler;
 
-		private BoolDelegate boolHandler33;
+		private BoolDelegate playerVideoWindowRedrawnHandler;
 
-		private BoolDelegate boolHandler34;
+		private BoolDelegate playerDisplayModeChangedHandler;
 
-		private BitmapDelegate bitmapHandler2;
+		private BitmapDelegate playerGetSnapshotHandler;
 
 		private PlayerMuteSoundResponse_Delegate playerMuteSoundHandler;
 
@@ -237,23 +237,23 @@ namespace Obvoto.VideoCapture
 
 		private PropertyItem_Delegate playerClipExportedHandler;
 
-		private IntPtrDelegate intPtrHandler1;
+		private IntPtrDelegate multiplexerStartedHandler;
 
 		private IntPtrBoolRefDelegate intPtrBoolRefHandler;
 
 		private MuxProgressResponse_Delegate multiplexerProgressHandler;
 
-		private IntPtrDelegate intPtrHandler2;
+		private IntPtrDelegate multiplexerStoppedSuccessHandler;
 
-		private IntPtrDelegate intPtrHandler3;
+		private IntPtrDelegate multiplexerStoppedAbortHandler;
 
-		private IntPtrDelegate intPtrHandler4;
+		private IntPtrDelegate multiplexerStoppedErrorHandler;
 
-		private IntPtrDelegate intPtrHandler5;
+		private IntPtrDelegate multiplexerStoppedErrorDiskSpaceHandler;
 
 		private VoidDelegate multiplexerStoppedAbortAllHandler;
 
-		private BoolDelegate boolHandler35;
+		private BoolDelegate librarySetDirectoryPathHandler;
 
 		private StringCollectionDelegate libraryGroupByMenuPropertyIdsHandler;
 
@@ -261,15 +261,15 @@ namespace Obvoto.VideoCapture
 
 		private PropertyItemList_Delegate libraryFilteredItemsHandler;
 
-		private BoolDelegate boolHandler36;
+		private BoolDelegate librarySetPropertyItemHandler;
 
 		private PropertyItem_Delegate libraryGetPropertyItemHandler;
 
 		private PropertyItem_Delegate libraryAddPropertyItemHandler;
 
-		private BoolDelegate boolHandler37;
+		private BoolDelegate libraryRemovePropertyItemHandler;
 
-		private BoolDelegate boolHandler38;
+		private BoolDelegate libraryUpdateShareItemHandler;
 
 		private AutoCompletionResponse_Delegate autoCompletionHandler;
 
@@ -297,9 +297,9 @@ namespace Obvoto.VideoCapture
 		/// </summary>
 		private NativeVideoCaptureApi.DeviceHandleHolder deviceHandle;
 
-		private int intValue1;
+		private int pendingPreviewSnapshots;
 
-		private int intValue2;
+		private int pendingPlayerSnapshots;
 
 		/// <summary>
 		/// Subscribers are told of exceptions reported through this wrapper. Add and remove are
