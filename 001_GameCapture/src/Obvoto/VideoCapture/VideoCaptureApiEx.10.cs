@@ -405,7 +405,7 @@ namespace Obvoto.VideoCapture
 		public void Player_GetSnapshot(bool withOverlays)
 		{
 			// This counter is bumped on each snapshot request before the native call.
-			mx++;
+			pendingPlayerSnapshots++;
 			NativeMethods.Player_GetSnapshot(withOverlays);
 		}
 

@@ -14,77 +14,77 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event BoolDelegate PreviewStopped
         {
-            add { ic += value; }
+            add { previewStoppedHandler += value; }
             // Removal drops only the last matching registration; removing a handler never added
             // leaves the list unchanged. These accessors take no lock, so subscribing from several
             // threads at once needs outside synchronization.
-            remove { ic -= value; }
+            remove { previewStoppedHandler -= value; }
         }
 
         public event BoolDelegate PreviewEnableDecoding
         {
-            add { ie += value; }
-            remove { ie -= value; }
+            add { previewEnableDecodingHandler += value; }
+            remove { previewEnableDecodingHandler -= value; }
         }
 
         public event BoolDelegate PreviewVideoWindowSet
         {
-            add { ig += value; }
-            remove { ig -= value; }
+            add { previewVideoWindowSetHandler += value; }
+            remove { previewVideoWindowSetHandler -= value; }
         }
 
         public event BoolDelegate PreviewVideoWindowUpdated
         {
-            add { ih += value; }
-            remove { ih -= value; }
+            add { previewVideoWindowUpdatedHandler += value; }
+            remove { previewVideoWindowUpdatedHandler -= value; }
         }
 
         public event BoolDelegate PreviewVideoWindowRedrawn
         {
-            add { ii += value; }
-            remove { ii -= value; }
+            add { previewVideoWindowRedrawnHandler += value; }
+            remove { previewVideoWindowRedrawnHandler -= value; }
         }
 
         public event BoolDelegate PreviewDisplayModeChanged
         {
-            add { ij += value; }
-            remove { ij -= value; }
+            add { previewDisplayModeChangedHandler += value; }
+            remove { previewDisplayModeChangedHandler -= value; }
         }
 
         public event BoolDelegate PreviewMuteSound
         {
-            add { ik += value; }
-            remove { ik -= value; }
+            add { previewMuteSoundHandler += value; }
+            remove { previewMuteSoundHandler -= value; }
         }
 
         public event BitmapDelegate PreviewGetSnapshot
         {
-            add { il += value; }
-            remove { il -= value; }
+            add { previewGetSnapshotHandler += value; }
+            remove { previewGetSnapshotHandler -= value; }
         }
 
         public event BoolDelegate PreviewStartResizing
         {
-            add { im += value; }
-            remove { im -= value; }
+            add { previewStartResizingHandler += value; }
+            remove { previewStartResizingHandler -= value; }
         }
 
         public event BoolDelegate PreviewStopResizing
         {
-            add { io += value; }
-            remove { io -= value; }
+            add { previewStopResizingHandler += value; }
+            remove { previewStopResizingHandler -= value; }
         }
 
         public event SizeDelegate PreviewAspectRatioChanged
         {
-            add { ip += value; }
-            remove { ip -= value; }
+            add { previewAspectRatioChangedHandler += value; }
+            remove { previewAspectRatioChangedHandler -= value; }
         }
 
         public event BoolDelegate PreviewSetCropping
         {
-            add { iq += value; }
-            remove { iq -= value; }
+            add { previewSetCroppingHandler += value; }
+            remove { previewSetCroppingHandler -= value; }
         }
 
         /// <summary>
@@ -93,32 +93,32 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event VideoPreviewGetOVThumbnailResponse_Delegate PreviewOverlayThumbnailCreated
         {
-            add { ir += value; }
-            remove { ir -= value; }
+            add { overlayThumbnailHandler += value; }
+            remove { overlayThumbnailHandler -= value; }
         }
 
         public event BoolDelegate PreviewAllOverlayThumbnailsCreated
         {
-            add { it += value; }
-            remove { it -= value; }
+            add { previewAllOverlayThumbnailsCreatedHandler += value; }
+            remove { previewAllOverlayThumbnailsCreatedHandler -= value; }
         }
 
         public event BoolDelegate PreviewEnableFullFrameRateChanged
         {
-            add { iu += value; }
-            remove { iu -= value; }
+            add { previewEnableFullFrameRateChangedHandler += value; }
+            remove { previewEnableFullFrameRateChangedHandler -= value; }
         }
 
         public event BoolDelegate TimeshiftStart
         {
-            add { iv += value; }
-            remove { iv -= value; }
+            add { timeshiftStartHandler += value; }
+            remove { timeshiftStartHandler -= value; }
         }
 
         public event BoolDelegate TimeshiftSetDelayMsec
         {
-            add { iw += value; }
-            remove { iw -= value; }
+            add { timeshiftSetDelayMsecHandler += value; }
+            remove { timeshiftSetDelayMsecHandler -= value; }
         }
     }
 }

@@ -13,74 +13,74 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event PlayerOpenResponse_Delegate PlayerOpened
         {
-            add { li += value; }
-            remove { li -= value; }
+            add { playerOpenHandler += value; }
+            remove { playerOpenHandler -= value; }
         }
 
         public event BoolDelegate PlayerClosed
         {
-            add { lj += value; }
-            remove { lj -= value; }
+            add { playerClosedHandler += value; }
+            remove { playerClosedHandler -= value; }
         }
 
         public event BoolDelegate PlayerPositionSet
         {
-            add { lk += value; }
-            remove { lk -= value; }
+            add { playerPositionSetHandler += value; }
+            remove { playerPositionSetHandler -= value; }
         }
 
         public event BoolDelegate PlayerVideoWindowSet
         {
-            add { ll += value; }
-            remove { ll -= value; }
+            add { playerVideoWindowSetHandler += value; }
+            remove { playerVideoWindowSetHandler -= value; }
         }
 
         public event BoolDelegate PlayerVideoWindowUpdated
         {
-            add { lm += value; }
-            remove { lm -= value; }
+            add { playerVideoWindowUpdatedHandler += value; }
+            remove { playerVideoWindowUpdatedHandler -= value; }
         }
 
         public event BoolDelegate PlayerVideoWindowRedrawn
         {
-            add { ln += value; }
-            remove { ln -= value; }
+            add { playerVideoWindowRedrawnHandler += value; }
+            remove { playerVideoWindowRedrawnHandler -= value; }
         }
 
         public event BoolDelegate PlayerDisplayModeChanged
         {
-            add { lo += value; }
-            remove { lo -= value; }
+            add { playerDisplayModeChangedHandler += value; }
+            remove { playerDisplayModeChangedHandler -= value; }
         }
 
         public event BitmapDelegate PlayerGetSnapshot
         {
-            add { lp += value; }
-            remove { lp -= value; }
+            add { playerGetSnapshotHandler += value; }
+            remove { playerGetSnapshotHandler -= value; }
         }
 
         public event PlayerMuteSoundResponse_Delegate PlayerMuteSound
         {
-            add { lq += value; }
-            remove { lq -= value; }
+            add { playerMuteSoundHandler += value; }
+            remove { playerMuteSoundHandler -= value; }
         }
 
         public event SizeDelegate PlayerAspectRatioChanged
         {
-            add { lr += value; }
-            remove { lr -= value; }
+            add { playerAspectRatioChangedHandler += value; }
+            remove { playerAspectRatioChangedHandler -= value; }
         }
 
         public event PlayerGetThumbnailResponse_Delegate PlayerGetThumbnail
         {
-            add { ls += value; }
-            remove { ls -= value; }
+            add { playerGetThumbnailHandler += value; }
+            remove { playerGetThumbnailHandler -= value; }
         }
 
         public event PropertyItem_Delegate PlayerClipExported
         {
-            add { lt += value; }
-            remove { lt -= value; }
+            add { playerClipExportedHandler += value; }
+            remove { playerClipExportedHandler -= value; }
         }
 
         /// <summary>
@@ -90,26 +90,26 @@ namespace Obvoto.VideoCapture
         /// </summary>
         public event IntPtrDelegate MultiplexerStarted
         {
-            add { lu += value; }
-            remove { lu -= value; }
+            add { multiplexerStartedHandler += value; }
+            remove { multiplexerStartedHandler -= value; }
         }
 
         public event IntPtrBoolRefDelegate MultiplexerQueued
         {
-            add { lv += value; }
-            remove { lv -= value; }
+            add { intPtrBoolRefHandler += value; }
+            remove { intPtrBoolRefHandler -= value; }
         }
 
         public event MuxProgressResponse_Delegate MultiplexerProgressUpdate
         {
-            add { lw += value; }
-            remove { lw -= value; }
+            add { multiplexerProgressHandler += value; }
+            remove { multiplexerProgressHandler -= value; }
         }
 
         public event IntPtrDelegate MultiplexerStoppedSuccess
         {
-            add { lx += value; }
-            remove { lx -= value; }
+            add { multiplexerStoppedSuccessHandler += value; }
+            remove { multiplexerStoppedSuccessHandler -= value; }
         }
     }
 }

@@ -17,37 +17,37 @@ namespace Obvoto.VideoCapture
                 ExceptionInfoData_Delegate infoData_Delegate2;
 // The field is read only once, before the loop. Each retry then takes its snapshot from the value
 // CompareExchange returned rather than reading the field again.
-ExceptionInfoData_Delegate hm = this.hm;
+ExceptionInfoData_Delegate exceptionInfoDataHandler = this.exceptionInfoDataHandler;
 // Swapping against the snapshot prevents a lost update. Without it, two threads could both combine
 // onto the same old list, and the second write would drop the first thread's handler.
 do
 {
-    infoData_Delegate2 = hm;
+    infoData_Delegate2 = exceptionInfoDataHandler;
     // Combine builds a new delegate from the snapshot. CompareExchange stores it only if the field
     // still holds that exact snapshot, and it returns whatever the field held. If the returned
     // value differs, another thread won the race, and the loop rebuilds from the newer list. A
     // null snapshot yields just value, so the first subscriber needs no special case. A null value
     // leaves the list unchanged. Subscribing the same handler twice adds it twice, so it runs
     // twice per raise.
-    hm = System.Threading.Interlocked.CompareExchange<ExceptionInfoData_Delegate>(ref this.hm, (ExceptionInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
+    exceptionInfoDataHandler = System.Threading.Interlocked.CompareExchange<ExceptionInfoData_Delegate>(ref this.exceptionInfoDataHandler, (ExceptionInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (hm != infoData_Delegate2);
+while (exceptionInfoDataHandler != infoData_Delegate2);
             }
             remove
             {
                 ExceptionInfoData_Delegate infoData_Delegate2;
 // Delegates are immutable. Code that already copied the field before this remove finishes still
 // holds the old list and can call the handler once more after unsubscribe returns.
-ExceptionInfoData_Delegate hm = this.hm;
+ExceptionInfoData_Delegate exceptionInfoDataHandler = this.exceptionInfoDataHandler;
 do
 {
-    infoData_Delegate2 = hm;
+    infoData_Delegate2 = exceptionInfoDataHandler;
     // Remove drops the last matching occurrence of value. If value is not subscribed, Remove
     // returns the snapshot itself, the swap stores the same reference, and the loop ends after one
     // pass. Removing the only handler leaves the field null, which means no subscribers.
-    hm = System.Threading.Interlocked.CompareExchange<ExceptionInfoData_Delegate>(ref this.hm, (ExceptionInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
+    exceptionInfoDataHandler = System.Threading.Interlocked.CompareExchange<ExceptionInfoData_Delegate>(ref this.exceptionInfoDataHandler, (ExceptionInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (hm != infoData_Delegate2);
+while (exceptionInfoDataHandler != infoData_Delegate2);
             }
         }
 
@@ -61,24 +61,24 @@ while (hm != infoData_Delegate2);
             add
             {
                 DeviceInfoData_Delegate infoData_Delegate2;
-DeviceInfoData_Delegate hn = this.hn;
+DeviceInfoData_Delegate deviceAddedHandler = this.deviceAddedHandler;
 do
 {
-    infoData_Delegate2 = hn;
-    hn = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.hn, (DeviceInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
+    infoData_Delegate2 = deviceAddedHandler;
+    deviceAddedHandler = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.deviceAddedHandler, (DeviceInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (hn != infoData_Delegate2);
+while (deviceAddedHandler != infoData_Delegate2);
             }
             remove
             {
                 DeviceInfoData_Delegate infoData_Delegate2;
-DeviceInfoData_Delegate hn = this.hn;
+DeviceInfoData_Delegate deviceAddedHandler = this.deviceAddedHandler;
 do
 {
-    infoData_Delegate2 = hn;
-    hn = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.hn, (DeviceInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
+    infoData_Delegate2 = deviceAddedHandler;
+    deviceAddedHandler = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.deviceAddedHandler, (DeviceInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (hn != infoData_Delegate2);
+while (deviceAddedHandler != infoData_Delegate2);
             }
         }
 
@@ -87,24 +87,24 @@ while (hn != infoData_Delegate2);
             add
             {
                 DeviceInfoData_Delegate infoData_Delegate2;
-DeviceInfoData_Delegate ho = this.ho;
+DeviceInfoData_Delegate deviceRemovedHandler = this.deviceRemovedHandler;
 do
 {
-    infoData_Delegate2 = ho;
-    ho = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.ho, (DeviceInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
+    infoData_Delegate2 = deviceRemovedHandler;
+    deviceRemovedHandler = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.deviceRemovedHandler, (DeviceInfoData_Delegate) System.Delegate.Combine(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (ho != infoData_Delegate2);
+while (deviceRemovedHandler != infoData_Delegate2);
             }
             remove
             {
                 DeviceInfoData_Delegate infoData_Delegate2;
-DeviceInfoData_Delegate ho = this.ho;
+DeviceInfoData_Delegate deviceRemovedHandler = this.deviceRemovedHandler;
 do
 {
-    infoData_Delegate2 = ho;
-    ho = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.ho, (DeviceInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
+    infoData_Delegate2 = deviceRemovedHandler;
+    deviceRemovedHandler = System.Threading.Interlocked.CompareExchange<DeviceInfoData_Delegate>(ref this.deviceRemovedHandler, (DeviceInfoData_Delegate) System.Delegate.Remove(infoData_Delegate2, value), infoData_Delegate2);
 }
-while (ho != infoData_Delegate2);
+while (deviceRemovedHandler != infoData_Delegate2);
             }
         }
 
@@ -117,24 +117,24 @@ while (ho != infoData_Delegate2);
             add
             {
                 DeviceResponse_Delegate response_Delegate2;
-DeviceResponse_Delegate hp = this.hp;
+DeviceResponse_Delegate deviceInitializedHandler = this.deviceInitializedHandler;
 do
 {
-    response_Delegate2 = hp;
-    hp = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.hp, (DeviceResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = deviceInitializedHandler;
+    deviceInitializedHandler = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.deviceInitializedHandler, (DeviceResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
 }
-while (hp != response_Delegate2);
+while (deviceInitializedHandler != response_Delegate2);
             }
             remove
             {
                 DeviceResponse_Delegate response_Delegate2;
-DeviceResponse_Delegate hp = this.hp;
+DeviceResponse_Delegate deviceInitializedHandler = this.deviceInitializedHandler;
 do
 {
-    response_Delegate2 = hp;
-    hp = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.hp, (DeviceResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = deviceInitializedHandler;
+    deviceInitializedHandler = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.deviceInitializedHandler, (DeviceResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
 }
-while (hp != response_Delegate2);
+while (deviceInitializedHandler != response_Delegate2);
             }
         }
 
@@ -143,24 +143,24 @@ while (hp != response_Delegate2);
             add
             {
                 DeviceResponse_Delegate response_Delegate2;
-DeviceResponse_Delegate hq = this.hq;
+DeviceResponse_Delegate deviceReleasedHandler = this.deviceReleasedHandler;
 do
 {
-    response_Delegate2 = hq;
-    hq = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.hq, (DeviceResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = deviceReleasedHandler;
+    deviceReleasedHandler = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.deviceReleasedHandler, (DeviceResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
 }
-while (hq != response_Delegate2);
+while (deviceReleasedHandler != response_Delegate2);
             }
             remove
             {
                 DeviceResponse_Delegate response_Delegate2;
-DeviceResponse_Delegate hq = this.hq;
+DeviceResponse_Delegate deviceReleasedHandler = this.deviceReleasedHandler;
 do
 {
-    response_Delegate2 = hq;
-    hq = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.hq, (DeviceResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = deviceReleasedHandler;
+    deviceReleasedHandler = System.Threading.Interlocked.CompareExchange<DeviceResponse_Delegate>(ref this.deviceReleasedHandler, (DeviceResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
 }
-while (hq != response_Delegate2);
+while (deviceReleasedHandler != response_Delegate2);
             }
         }
 
@@ -175,24 +175,24 @@ while (hq != response_Delegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hr = this.hr;
+Obvoto.BaseClasses.BoolDelegate deviceReadEdidHandler = this.deviceReadEdidHandler;
 do
 {
-    boolDelegate2 = hr;
-    hr = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hr, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceReadEdidHandler;
+    deviceReadEdidHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceReadEdidHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hr != boolDelegate2);
+while (deviceReadEdidHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hr = this.hr;
+Obvoto.BaseClasses.BoolDelegate deviceReadEdidHandler = this.deviceReadEdidHandler;
 do
 {
-    boolDelegate2 = hr;
-    hr = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hr, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceReadEdidHandler;
+    deviceReadEdidHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceReadEdidHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hr != boolDelegate2);
+while (deviceReadEdidHandler != boolDelegate2);
             }
         }
 
@@ -201,24 +201,24 @@ while (hr != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hs = this.hs;
+Obvoto.BaseClasses.BoolDelegate deviceWriteEdidHandler = this.deviceWriteEdidHandler;
 do
 {
-    boolDelegate2 = hs;
-    hs = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hs, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceWriteEdidHandler;
+    deviceWriteEdidHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceWriteEdidHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hs != boolDelegate2);
+while (deviceWriteEdidHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hs = this.hs;
+Obvoto.BaseClasses.BoolDelegate deviceWriteEdidHandler = this.deviceWriteEdidHandler;
 do
 {
-    boolDelegate2 = hs;
-    hs = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hs, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceWriteEdidHandler;
+    deviceWriteEdidHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceWriteEdidHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hs != boolDelegate2);
+while (deviceWriteEdidHandler != boolDelegate2);
             }
         }
 
@@ -227,24 +227,24 @@ while (hs != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate ht = this.ht;
+Obvoto.BaseClasses.BoolDelegate deviceSetLatchPhaseHandler = this.deviceSetLatchPhaseHandler;
 do
 {
-    boolDelegate2 = ht;
-    ht = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.ht, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetLatchPhaseHandler;
+    deviceSetLatchPhaseHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetLatchPhaseHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (ht != boolDelegate2);
+while (deviceSetLatchPhaseHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate ht = this.ht;
+Obvoto.BaseClasses.BoolDelegate deviceSetLatchPhaseHandler = this.deviceSetLatchPhaseHandler;
 do
 {
-    boolDelegate2 = ht;
-    ht = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.ht, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetLatchPhaseHandler;
+    deviceSetLatchPhaseHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetLatchPhaseHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (ht != boolDelegate2);
+while (deviceSetLatchPhaseHandler != boolDelegate2);
             }
         }
 
@@ -253,24 +253,24 @@ while (ht != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hu = this.hu;
+Obvoto.BaseClasses.BoolDelegate deviceSetColorRangeHandler = this.deviceSetColorRangeHandler;
 do
 {
-    boolDelegate2 = hu;
-    hu = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hu, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetColorRangeHandler;
+    deviceSetColorRangeHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetColorRangeHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hu != boolDelegate2);
+while (deviceSetColorRangeHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hu = this.hu;
+Obvoto.BaseClasses.BoolDelegate deviceSetColorRangeHandler = this.deviceSetColorRangeHandler;
 do
 {
-    boolDelegate2 = hu;
-    hu = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hu, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetColorRangeHandler;
+    deviceSetColorRangeHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetColorRangeHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hu != boolDelegate2);
+while (deviceSetColorRangeHandler != boolDelegate2);
             }
         }
 
@@ -279,24 +279,24 @@ while (hu != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hv = this.hv;
+Obvoto.BaseClasses.BoolDelegate deviceNewerFirmwareAvailableHandler = this.deviceNewerFirmwareAvailableHandler;
 do
 {
-    boolDelegate2 = hv;
-    hv = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hv, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceNewerFirmwareAvailableHandler;
+    deviceNewerFirmwareAvailableHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceNewerFirmwareAvailableHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hv != boolDelegate2);
+while (deviceNewerFirmwareAvailableHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hv = this.hv;
+Obvoto.BaseClasses.BoolDelegate deviceNewerFirmwareAvailableHandler = this.deviceNewerFirmwareAvailableHandler;
 do
 {
-    boolDelegate2 = hv;
-    hv = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hv, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceNewerFirmwareAvailableHandler;
+    deviceNewerFirmwareAvailableHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceNewerFirmwareAvailableHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hv != boolDelegate2);
+while (deviceNewerFirmwareAvailableHandler != boolDelegate2);
             }
         }
 
@@ -305,24 +305,24 @@ while (hv != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hw = this.hw;
+Obvoto.BaseClasses.BoolDelegate deviceWriteFirmwareHandler = this.deviceWriteFirmwareHandler;
 do
 {
-    boolDelegate2 = hw;
-    hw = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hw, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceWriteFirmwareHandler;
+    deviceWriteFirmwareHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceWriteFirmwareHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hw != boolDelegate2);
+while (deviceWriteFirmwareHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hw = this.hw;
+Obvoto.BaseClasses.BoolDelegate deviceWriteFirmwareHandler = this.deviceWriteFirmwareHandler;
 do
 {
-    boolDelegate2 = hw;
-    hw = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hw, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceWriteFirmwareHandler;
+    deviceWriteFirmwareHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceWriteFirmwareHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hw != boolDelegate2);
+while (deviceWriteFirmwareHandler != boolDelegate2);
             }
         }
 
@@ -331,24 +331,24 @@ while (hw != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hx = this.hx;
+Obvoto.BaseClasses.BoolDelegate deviceSetUsbPipeModeHandler = this.deviceSetUsbPipeModeHandler;
 do
 {
-    boolDelegate2 = hx;
-    hx = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hx, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetUsbPipeModeHandler;
+    deviceSetUsbPipeModeHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetUsbPipeModeHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hx != boolDelegate2);
+while (deviceSetUsbPipeModeHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hx = this.hx;
+Obvoto.BaseClasses.BoolDelegate deviceSetUsbPipeModeHandler = this.deviceSetUsbPipeModeHandler;
 do
 {
-    boolDelegate2 = hx;
-    hx = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hx, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceSetUsbPipeModeHandler;
+    deviceSetUsbPipeModeHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceSetUsbPipeModeHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hx != boolDelegate2);
+while (deviceSetUsbPipeModeHandler != boolDelegate2);
             }
         }
 
@@ -357,24 +357,24 @@ while (hx != boolDelegate2);
             add
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hy = this.hy;
+Obvoto.BaseClasses.BoolDelegate deviceEnableInterlacedVideoHandler = this.deviceEnableInterlacedVideoHandler;
 do
 {
-    boolDelegate2 = hy;
-    hy = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hy, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceEnableInterlacedVideoHandler;
+    deviceEnableInterlacedVideoHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceEnableInterlacedVideoHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Combine(boolDelegate2, value), boolDelegate2);
 }
-while (hy != boolDelegate2);
+while (deviceEnableInterlacedVideoHandler != boolDelegate2);
             }
             remove
             {
                 Obvoto.BaseClasses.BoolDelegate boolDelegate2;
-Obvoto.BaseClasses.BoolDelegate hy = this.hy;
+Obvoto.BaseClasses.BoolDelegate deviceEnableInterlacedVideoHandler = this.deviceEnableInterlacedVideoHandler;
 do
 {
-    boolDelegate2 = hy;
-    hy = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.hy, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
+    boolDelegate2 = deviceEnableInterlacedVideoHandler;
+    deviceEnableInterlacedVideoHandler = System.Threading.Interlocked.CompareExchange<Obvoto.BaseClasses.BoolDelegate>(ref this.deviceEnableInterlacedVideoHandler, (Obvoto.BaseClasses.BoolDelegate) System.Delegate.Remove(boolDelegate2, value), boolDelegate2);
 }
-while (hy != boolDelegate2);
+while (deviceEnableInterlacedVideoHandler != boolDelegate2);
             }
         }
 
@@ -386,24 +386,24 @@ while (hy != boolDelegate2);
             add
             {
                 GetStatistics_Delegate statistics_Delegate2;
-GetStatistics_Delegate hz = this.hz;
+GetStatistics_Delegate deviceGetStatisticsHandler = this.deviceGetStatisticsHandler;
 do
 {
-    statistics_Delegate2 = hz;
-    hz = System.Threading.Interlocked.CompareExchange<GetStatistics_Delegate>(ref this.hz, (GetStatistics_Delegate) System.Delegate.Combine(statistics_Delegate2, value), statistics_Delegate2);
+    statistics_Delegate2 = deviceGetStatisticsHandler;
+    deviceGetStatisticsHandler = System.Threading.Interlocked.CompareExchange<GetStatistics_Delegate>(ref this.deviceGetStatisticsHandler, (GetStatistics_Delegate) System.Delegate.Combine(statistics_Delegate2, value), statistics_Delegate2);
 }
-while (hz != statistics_Delegate2);
+while (deviceGetStatisticsHandler != statistics_Delegate2);
             }
             remove
             {
                 GetStatistics_Delegate statistics_Delegate2;
-GetStatistics_Delegate hz = this.hz;
+GetStatistics_Delegate deviceGetStatisticsHandler = this.deviceGetStatisticsHandler;
 do
 {
-    statistics_Delegate2 = hz;
-    hz = System.Threading.Interlocked.CompareExchange<GetStatistics_Delegate>(ref this.hz, (GetStatistics_Delegate) System.Delegate.Remove(statistics_Delegate2, value), statistics_Delegate2);
+    statistics_Delegate2 = deviceGetStatisticsHandler;
+    deviceGetStatisticsHandler = System.Threading.Interlocked.CompareExchange<GetStatistics_Delegate>(ref this.deviceGetStatisticsHandler, (GetStatistics_Delegate) System.Delegate.Remove(statistics_Delegate2, value), statistics_Delegate2);
 }
-while (hz != statistics_Delegate2);
+while (deviceGetStatisticsHandler != statistics_Delegate2);
             }
         }
 
@@ -415,24 +415,24 @@ while (hz != statistics_Delegate2);
             add
             {
                 DroppedFramesInfo_Delegate info_Delegate2;
-DroppedFramesInfo_Delegate ia = this.ia;
+DroppedFramesInfo_Delegate deviceDroppedFramesInfoHandler = this.deviceDroppedFramesInfoHandler;
 do
 {
-    info_Delegate2 = ia;
-    ia = System.Threading.Interlocked.CompareExchange<DroppedFramesInfo_Delegate>(ref this.ia, (DroppedFramesInfo_Delegate) System.Delegate.Combine(info_Delegate2, value), info_Delegate2);
+    info_Delegate2 = deviceDroppedFramesInfoHandler;
+    deviceDroppedFramesInfoHandler = System.Threading.Interlocked.CompareExchange<DroppedFramesInfo_Delegate>(ref this.deviceDroppedFramesInfoHandler, (DroppedFramesInfo_Delegate) System.Delegate.Combine(info_Delegate2, value), info_Delegate2);
 }
-while (ia != info_Delegate2);
+while (deviceDroppedFramesInfoHandler != info_Delegate2);
             }
             remove
             {
                 DroppedFramesInfo_Delegate info_Delegate2;
-DroppedFramesInfo_Delegate ia = this.ia;
+DroppedFramesInfo_Delegate deviceDroppedFramesInfoHandler = this.deviceDroppedFramesInfoHandler;
 do
 {
-    info_Delegate2 = ia;
-    ia = System.Threading.Interlocked.CompareExchange<DroppedFramesInfo_Delegate>(ref this.ia, (DroppedFramesInfo_Delegate) System.Delegate.Remove(info_Delegate2, value), info_Delegate2);
+    info_Delegate2 = deviceDroppedFramesInfoHandler;
+    deviceDroppedFramesInfoHandler = System.Threading.Interlocked.CompareExchange<DroppedFramesInfo_Delegate>(ref this.deviceDroppedFramesInfoHandler, (DroppedFramesInfo_Delegate) System.Delegate.Remove(info_Delegate2, value), info_Delegate2);
 }
-while (ia != info_Delegate2);
+while (deviceDroppedFramesInfoHandler != info_Delegate2);
             }
         }
 
@@ -444,24 +444,24 @@ while (ia != info_Delegate2);
             add
             {
                 VideoPreviewStartedResponse_Delegate response_Delegate2;
-VideoPreviewStartedResponse_Delegate ib = this.ib;
+VideoPreviewStartedResponse_Delegate previewStartedHandler = this.previewStartedHandler;
 do
 {
-    response_Delegate2 = ib;
-    ib = System.Threading.Interlocked.CompareExchange<VideoPreviewStartedResponse_Delegate>(ref this.ib, (VideoPreviewStartedResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = previewStartedHandler;
+    previewStartedHandler = System.Threading.Interlocked.CompareExchange<VideoPreviewStartedResponse_Delegate>(ref this.previewStartedHandler, (VideoPreviewStartedResponse_Delegate) System.Delegate.Combine(response_Delegate2, value), response_Delegate2);
 }
-while (ib != response_Delegate2);
+while (previewStartedHandler != response_Delegate2);
             }
             remove
             {
                 VideoPreviewStartedResponse_Delegate response_Delegate2;
-VideoPreviewStartedResponse_Delegate ib = this.ib;
+VideoPreviewStartedResponse_Delegate previewStartedHandler = this.previewStartedHandler;
 do
 {
-    response_Delegate2 = ib;
-    ib = System.Threading.Interlocked.CompareExchange<VideoPreviewStartedResponse_Delegate>(ref this.ib, (VideoPreviewStartedResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
+    response_Delegate2 = previewStartedHandler;
+    previewStartedHandler = System.Threading.Interlocked.CompareExchange<VideoPreviewStartedResponse_Delegate>(ref this.previewStartedHandler, (VideoPreviewStartedResponse_Delegate) System.Delegate.Remove(response_Delegate2, value), response_Delegate2);
 }
-while (ib != response_Delegate2);
+while (previewStartedHandler != response_Delegate2);
             }
         }
     }
