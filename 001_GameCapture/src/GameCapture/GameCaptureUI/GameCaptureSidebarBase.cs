@@ -67,7 +67,7 @@ namespace GameCapture.GameCaptureUI {
 		public GameCaptureSidebarBase() {
 			DoubleBuffered = true;
 			SetStyle(ControlStyles.OptimizedDoubleBuffer, true);
-			SetStyle(ControlStyles.AllPaintingInWmPaint, true); // c0/f0: prevent flicker on layout refresh by painting base class with double buffer
+			SetStyle(ControlStyles.AllPaintingInWmPaint, true); // prevent flicker on layout refresh by painting base class with double buffer
 		}
 
 		public virtual bool TryCloseForm() {
@@ -129,9 +129,9 @@ namespace GameCapture.GameCaptureUI {
 			RequestSnapshotData data = new RequestSnapshotData() { snapshotHeight = bitmapHeight };
 			
 			if (!toFile) data.snapshotToClipboard = true;
-			else data.snapshotFilename = filename; //40519: don't set extension to .png, otherwise custom (AntTweakBar) name pattern test snapshot folder cleanup is inconsistent. Also purely from a user perspective, they look the same (name/date), only size maybe is different.
+			else data.snapshotFilename = filename; //don't set extension to .png, otherwise custom (AntTweakBar) name pattern test snapshot folder cleanup is inconsistent. Also purely from a user perspective, they look the same (name/date), only size maybe is different.
 
-			lock (requestedSnapshotsLock) { //c2/b7: add alternative names to snap to ensure uniqueness in general, but also to differentiate multiple snapshots queued to be saved at the same time
+			lock (requestedSnapshotsLock) { //add alternative names to snap to ensure uniqueness in general, but also to differentiate multiple snapshots queued to be saved at the same time
 				List<string> existingNames = new List<string>();
 				foreach (RequestSnapshotData d in requestedSnapshots) { if (d!=null) existingNames.Add(d.snapshotFilename); }
 
@@ -159,14 +159,12 @@ namespace GameCapture.GameCaptureUI {
 			// this one; if the name search dropped the request, an earlier entry is removed
 			// instead.
 			if (!RequestSnapshot(withOverlays, withBrowserOverlays)) {
-				object lk = requestedSnapshotsLock;
-				lock (lk) if (requestedSnapshots.Count>0) requestedSnapshots.RemoveAt(requestedSnapshots.Count-1);
+				lock (requestedSnapshotsLock) if (requestedSnapshots.Count>0) requestedSnapshots.RemoveAt(requestedSnapshots.Count-1);
 			}
 		}
 		public List<string> GetSnapshotNamesInQueue() {
 			List<string> result = new List<string>();
-			object lk = requestedSnapshotsLock;
-			lock (lk) foreach (RequestSnapshotData d in requestedSnapshots) { if (d!=null) result.Add(d.snapshotFilename); }
+			lock (requestedSnapshotsLock) foreach (RequestSnapshotData d in requestedSnapshots) { if (d!=null) result.Add(d.snapshotFilename); }
 			return result;
 		}
 		protected virtual bool RequestSnapshot(bool withOverlays, bool withBrowserOverlays) {
@@ -178,8 +176,7 @@ namespace GameCapture.GameCaptureUI {
 		/// </summary>
 		protected void SaveSnapshot(Bitmap bitmap) {
 			RequestSnapshotData data = null;
-			object lk = requestedSnapshotsLock;
-			lock (lk) if (requestedSnapshots.Count>0) data = requestedSnapshots[0];
+			lock (requestedSnapshotsLock) if (requestedSnapshots.Count>0) data = requestedSnapshots[0];
 			if (data==null) return;
 			lock (requestedSnapshotsLock) {
 				if (requestedSnapshots.Count>0) requestedSnapshots.RemoveAt(0);
