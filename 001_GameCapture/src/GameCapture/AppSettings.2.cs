@@ -254,13 +254,13 @@ public class AppSettings_Capture : AppSettingsBase
 public class AppSettings_AudioDubbing : AppSettingsBase
 {
     [XmlElement("EnableLiveCommentary")]
-    public bool                         enableLiveCommentary             = false;                    // default is off! (see PR6473) (RES-7261)
+    public bool                         enableLiveCommentary             = false;                    // default is off!
     [XmlElement("SelectedDeviceId")]
     public string                       selectedDeviceId                 = "";
 	[XmlElement("InputGainDb")]
     public List<AppSettings_InputGain>  inputGainDb                      = new List<AppSettings_InputGain>();
     [XmlElement("AudioDelayOffsetMsec")]
-    public int                          audioDelayOffsetMsec             = 0;						// default shall be 0 (see PR6473) (RES-7261), before "aligning" this was 1500
+    public int                          audioDelayOffsetMsec             = 0;						// default shall be 0, before "aligning" this was 1500
     // 12dB is a value that works for default setting of headset micro for user
     [XmlElement("AttenuationDb_2")]
     public int                          attenuationDb                    = 12;						// default
