@@ -1438,15 +1438,15 @@ internal static class Game
 
         try
         {
-            Process[] pspDRV = null;
+            Process[] hooksLoaderProcesses = null;
             // The 64-bit hooks loader is checked first, then the 32-bit one. The check goes on
             // only when one of them is running.
-            pspDRV = Process.GetProcessesByName("RTSSHooksLoader64");
-            if ((pspDRV == null) || (pspDRV.Length == 0))
-                pspDRV = Process.GetProcessesByName("RTSSHooksLoader");
+            hooksLoaderProcesses = Process.GetProcessesByName("RTSSHooksLoader64");
+            if ((hooksLoaderProcesses == null) || (hooksLoaderProcesses.Length == 0))
+                hooksLoaderProcesses = Process.GetProcessesByName("RTSSHooksLoader");
 
             // as pre-condition we need a running RivaTuner hooks loader
-            if ((pspDRV != null) && (pspDRV.Length != 0))
+            if ((hooksLoaderProcesses != null) && (hooksLoaderProcesses.Length != 0))
             {
                 int currentBuildVersion = 0;
                 string query = "SELECT * FROM WIN32_OPERATINGSYSTEM";
