@@ -162,7 +162,7 @@ namespace GameCapture.Controls.Timeline
                 Point imagePoint = new Point(0, 0);
                 Size size = this.BackgroundImage.Size;
                 Rectangle srcRect = new Rectangle(imagePoint, size);
-                Obvoto.BaseClasses.UI.GraphicsHelper.DrawImageHorizontal(e.Graphics, (Image)(Bitmap)this.BackgroundImage, destRect.X, destRect.Y, destRect.Width, 0, true, false, 1F);
+                Obvoto.BaseClasses.UI.GraphicsHelper.DrawImageHorizontal(e.Graphics, (Bitmap)this.BackgroundImage, destRect.X, destRect.Y, destRect.Width, 0, true, false, 1F);
             }
             else
             {
