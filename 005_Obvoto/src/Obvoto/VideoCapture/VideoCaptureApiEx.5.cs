@@ -128,7 +128,7 @@ namespace Obvoto.VideoCapture
                 // means the swap took effect.
                 current = Interlocked.CompareExchange(ref field, combined, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace Obvoto.VideoCapture
                 T remaining = (T)(object)Delegate.Remove((Delegate)(object)previous, (Delegate)(object)value);
                 current = Interlocked.CompareExchange(ref field, remaining, previous);
             }
-            while ((object)current != (object)previous);
+            while (current != previous);
         }
     }
 }
