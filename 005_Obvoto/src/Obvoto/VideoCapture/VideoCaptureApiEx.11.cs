@@ -1156,42 +1156,42 @@ namespace Obvoto.VideoCapture
                   {
                      // The managed response wraps the raw copy and adds lists filled from the two
                      // native arrays that the raw structure only points to.
-                     VideoCapture_PlayerOpenResponse data2 = (VideoCapture_PlayerOpenResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_PlayerOpenResponse));
+                     VideoCapture_PlayerOpenResponse rawResponse = (VideoCapture_PlayerOpenResponse)Marshal.PtrToStructure(data, typeof(VideoCapture_PlayerOpenResponse));
                      VideoCapture_PlayerOpenResponseManaged response = new VideoCapture_PlayerOpenResponseManaged
                      {
-                        data = data2,
+                        data = rawResponse,
                         gopStartPositionsMs = new List<ulong>(),
                         clipList = new List<VideoCapture_Clip>()
                      };
 
-                     if (data2.gopStartPositionsMs != IntPtr.Zero)
+                     if (rawResponse.gopStartPositionsMs != IntPtr.Zero)
                      {
                         // The GOP start positions are a packed array of 8-byte values. Entry i is
                         // read at byte offset i times 8, so i = 5 is read at offset 40.
-                        for (int i = 0; i < (long)data2.numGopStartPositions; ++i)
+                        for (int i = 0; i < (long)rawResponse.numGopStartPositions; ++i)
                         {
-                           ulong position = (ulong)Marshal.ReadInt64(data2.gopStartPositionsMs, i * sizeof(ulong));
+                           ulong position = (ulong)Marshal.ReadInt64(rawResponse.gopStartPositionsMs, i * sizeof(ulong));
                            response.gopStartPositionsMs.Add(position);
                         }
                         // The position array is released only when it held at least one entry.
-                        if (data2.numGopStartPositions > 0)
+                        if (rawResponse.numGopStartPositions > 0)
                         {
-                           Marshal.DestroyStructure(data2.gopStartPositionsMs, typeof(ulong));
+                           Marshal.DestroyStructure(rawResponse.gopStartPositionsMs, typeof(ulong));
                         }
                      }
-                     if (data2.clipList.clipList != IntPtr.Zero)
+                     if (rawResponse.clipList.clipList != IntPtr.Zero)
                      {
                         int clipSize = Marshal.SizeOf(typeof(VideoCapture_Clip));
-                        for (int i = 0; i < data2.clipList.count; ++i)
+                        for (int i = 0; i < rawResponse.clipList.count; ++i)
                         {
                            // Clips lie contiguously, and clip i starts i times the marshaled clip
                            // size past the clipList pointer.
-                           VideoCapture_Clip clipPerMarker = (VideoCapture_Clip)Marshal.PtrToStructure(new IntPtr(((IntPtr)data2.clipList.clipList).ToInt64() + i * clipSize), typeof(VideoCapture_Clip));
+                           VideoCapture_Clip clipPerMarker = (VideoCapture_Clip)Marshal.PtrToStructure(new IntPtr(((IntPtr)rawResponse.clipList.clipList).ToInt64() + i * clipSize), typeof(VideoCapture_Clip));
                            response.clipList.Add(clipPerMarker);
                         }
-                        if (data2.clipList.count > 0)
+                        if (rawResponse.clipList.count > 0)
                         {
-                           Marshal.DestroyStructure(data2.clipList.clipList, typeof(VideoCapture_Clip));
+                           Marshal.DestroyStructure(rawResponse.clipList.clipList, typeof(VideoCapture_Clip));
                         }
                      }
 
@@ -1348,10 +1348,10 @@ namespace Obvoto.VideoCapture
                   {
                      // The property item is copied into the managed wrapper, but only the
                      // propertyItem field is set on it.
-                     VideoCapture_PropertyItem data2 = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
+                     VideoCapture_PropertyItem rawPropertyItem = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
                      VideoCapture_PropertyItemManaged response = new VideoCapture_PropertyItemManaged
                      {
-                        propertyItem = data2
+                        propertyItem = rawPropertyItem
                      };
                      if (playerClipExportedHandler != null)
                      {
@@ -1529,25 +1529,25 @@ namespace Obvoto.VideoCapture
                   TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
                   if (size > 0)
                   {
-                     VideoCapture_PropertyItem data2 = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
+                     VideoCapture_PropertyItem rawPropertyItem = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
                      VideoCapture_PropertyItemManaged response = new VideoCapture_PropertyItemManaged
                      {
-                        propertyItem = data2,
+                        propertyItem = rawPropertyItem,
                         shareItemList = new List<VideoCapture_ShareItem>()
                      };
                      // shareItems is an array of pointers, not of structures. Each slot is
                      // IntPtr.Size bytes, and the structure is read through the pointer stored in
                      // it. For example, in a 64-bit process, i = 2 reads the pointer at offset 16.
-                     for (int i = 0; i < data2.shareItemsCount; i++)
+                     for (int i = 0; i < rawPropertyItem.shareItemsCount; i++)
                      {
-                        VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
+                        VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)rawPropertyItem.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         response.shareItemList.Add(shareItem);
                      }
                      // Both releases happen only when at least one share item was reported.
-                     if (data2.shareItemsCount > 0)
+                     if (rawPropertyItem.shareItemsCount > 0)
                      {
-                        for (int i = 0; i < data2.shareItemsCount; i++)
-                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
+                        for (int i = 0; i < rawPropertyItem.shareItemsCount; i++)
+                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)rawPropertyItem.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                      }
                      if (libraryGetPropertyItemHandler != null)
@@ -1563,23 +1563,23 @@ namespace Obvoto.VideoCapture
                   TraceLine(System.Diagnostics.TraceLevel.Info, "API Callback: " + message.ToString());
                   if (size > 0)
                   {
-                     VideoCapture_PropertyItem data2 = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
+                     VideoCapture_PropertyItem rawPropertyItem = (VideoCapture_PropertyItem)Marshal.PtrToStructure(data, typeof(VideoCapture_PropertyItem));
                      VideoCapture_PropertyItemManaged response = new VideoCapture_PropertyItemManaged
                      {
-                        propertyItem = data2,
+                        propertyItem = rawPropertyItem,
                         shareItemList = new List<VideoCapture_ShareItem>()
                      };
                      // Same pointer-array layout as in the get case: slot i is at shareItems plus
                      // IntPtr.Size times i.
-                     for (int i = 0; i < data2.shareItemsCount; i++)
+                     for (int i = 0; i < rawPropertyItem.shareItemsCount; i++)
                      {
-                        VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
+                        VideoCapture_ShareItem shareItem = (VideoCapture_ShareItem)Marshal.PtrToStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)rawPropertyItem.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         response.shareItemList.Add(shareItem);
                      }
-                     if (data2.shareItemsCount > 0)
+                     if (rawPropertyItem.shareItemsCount > 0)
                      {
-                        for (int i = 0; i < data2.shareItemsCount; i++)
-                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)data2.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
+                        for (int i = 0; i < rawPropertyItem.shareItemsCount; i++)
+                           Marshal.DestroyStructure(Marshal.ReadIntPtr(new IntPtr(((IntPtr)rawPropertyItem.shareItems).ToInt64() + IntPtr.Size * i)), typeof(VideoCapture_ShareItem));
                         Marshal.DestroyStructure(data, typeof(VideoCapture_PropertyItem));
                      }
                      if (libraryAddPropertyItemHandler != null)
