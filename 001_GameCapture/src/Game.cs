@@ -1619,15 +1619,12 @@ internal static class Game
                 {
                     if (IntPtr.Zero != pl.MainWindowHandle)
                     {
-                        uint SWP_NOSIZE = 0x0001;
-                        uint SWP_NOMOVE = 0x0002;
-
                         // Command 9 restores a minimized window. Setting the window topmost and
                         // then not topmost raises it above other windows without leaving it pinned
                         // on top.
                         Win32.ShowWindow(pl.MainWindowHandle, 9);
-                        Win32.SetWindowPos(pl.MainWindowHandle, Win32.HWND_TOPMOST, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE);
-                        Win32.SetWindowPos(pl.MainWindowHandle, Win32.HWND_NOTOPMOST, 0, 0, 0, 0, SWP_NOSIZE | SWP_NOMOVE);
+                        Win32.SetWindowPos(pl.MainWindowHandle, Win32.HWND_TOPMOST, 0, 0, 0, 0, Win32.SWP_NOSIZE | Win32.SWP_NOMOVE);
+                        Win32.SetWindowPos(pl.MainWindowHandle, Win32.HWND_NOTOPMOST, 0, 0, 0, 0, Win32.SWP_NOSIZE | Win32.SWP_NOMOVE);
                         Win32.SetForegroundWindow(pl.MainWindowHandle);
                         Win32.SetFocus(pl.MainWindowHandle);
                         Win32.SetActiveWindow(pl.MainWindowHandle);
