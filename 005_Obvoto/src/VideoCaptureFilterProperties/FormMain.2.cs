@@ -171,11 +171,11 @@ namespace VideoCaptureFilterProperties
 
 			// Anything above 0 dB pins the bar full and anything below -48 dB pins it empty, so
 			// the polynomial is only evaluated for use inside -48..0 dB.
-			if (valueDecibel > 0)
+			if (valueDecibel > GameCapture.GameCaptureGlobals.MAX_VISIBLE_AUDIO_LEVEL_DB)
 			{
 				val = progressBar.Maximum;
 			}
-			else if (valueDecibel < -48)
+			else if (valueDecibel < GameCapture.GameCaptureGlobals.MIN_VISIBLE_AUDIO_LEVEL_DB)
 			{
 				val = progressBar.Minimum;
 			}
