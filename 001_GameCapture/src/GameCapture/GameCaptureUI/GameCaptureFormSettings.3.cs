@@ -423,8 +423,8 @@ namespace GameCapture.GameCaptureUI
 
             // The legacy FolderBrowserDialog branch runs whenever this flag is true. The log lines
             // record which branch was taken.
-            bool isCommonFileDialogSupported = !Microsoft.WindowsAPICodePack.Dialogs.CommonFileDialog.IsPlatformSupported;
-            if (true == isCommonFileDialogSupported)
+            bool isCommonFileDialogUnsupported = !Microsoft.WindowsAPICodePack.Dialogs.CommonFileDialog.IsPlatformSupported;
+            if (true == isCommonFileDialogUnsupported)
             {
                 Log.Instance.TraceLine(TraceLevel.Info, "Common dialog not supported. Running on legacy code path.");
 
