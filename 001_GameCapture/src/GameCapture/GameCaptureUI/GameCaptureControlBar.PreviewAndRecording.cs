@@ -611,21 +611,21 @@ namespace GameCapture.GameCaptureUI
                 return;
             if (Game.CaptureStateManager.HasState(StateCapture.Capturing) && !streamRecording)
             {
-                recordingStatistics.durationMs = inRecordingState.ael;
-                recordingStatistics.sizeKB = (long)inRecordingState.aem;
+                recordingStatistics.durationMs = inRecordingState.durationMs;
+                recordingStatistics.sizeKB = (long)inRecordingState.sizeKB;
             }
             else if (Game.CaptureStateManager.HasState(StateCapture.StreamingRecording) && streamRecording)
             {
-                streamCopyStatistics.durationMs = inRecordingState.ael;
-                streamCopyStatistics.sizeKB = (long)inRecordingState.aem;
+                streamCopyStatistics.durationMs = inRecordingState.durationMs;
+                streamCopyStatistics.sizeKB = (long)inRecordingState.sizeKB;
             }
 
             if (!streamRecording)
             {
                 // 3725000 ms gives 1:02:05.
-                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.ael / 1000);
+                TimeSpan nTimeElapsed = new TimeSpan(0, 0, (int)inRecordingState.durationMs / 1000);
                 string strFile = String.Format(LocalizationInvariant.csi(55003), nTimeElapsed.Hours, nTimeElapsed.Minutes, nTimeElapsed.Seconds);
-                string strSize = FormatSize(inRecordingState.aem);
+                string strSize = FormatSize(inRecordingState.sizeKB);
                 if (Game.CaptureStateManager.HasState(StateCapture.SufficientDiskSpace))
                 {
                     this.displayPanel.Line1 = strFile;
