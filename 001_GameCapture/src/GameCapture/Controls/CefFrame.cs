@@ -315,8 +315,10 @@ namespace GameCapture.Controls
                                 }
                             }
 
+                            // At least 1 x 1 pixels, as a Bitmap of zero width or height cannot
+                            // be created while the control is collapsed or minimized.
                             while (BrowserBitmap == null)
-                                BrowserBitmap = new Bitmap(this.Width, this.Height);
+                                BrowserBitmap = new Bitmap(Math.Max(1, this.Width), Math.Max(1, this.Height));
 
                             BitmapData bitmapData = BrowserBitmap.LockBits(new Rectangle(0, 0, BrowserBitmap.Width, BrowserBitmap.Height), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
                             // This is the byte count the bitmap can hold, 4 bytes per pixel. For
