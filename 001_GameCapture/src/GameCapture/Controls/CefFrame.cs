@@ -325,7 +325,7 @@ namespace GameCapture.Controls
                             // example, 640 x 360 x 4 = 921600. Clamping the incoming size to it
                             // keeps both copies inside the locked buffer even when a frame is
                             // larger than the control.
-                            int bitmapSize = this.Width * this.Height * 4;
+                            int bitmapSize = BrowserBitmap.Width * BrowserBitmap.Height * 4;
 
                             size = Math.Min(size, bitmapSize);
                             byte[] imageData = new byte[size];
