@@ -106,6 +106,8 @@ namespace GameCapture.Controls
 			// Icons are laid out left to right from x = 50, with a 13 pixel gap after the
 			// recording icon.
 			int pos = 50;
+			x1 = pos;
+			this.y = y + 10;
 
 			if (Recording)
 			{
@@ -116,6 +118,7 @@ namespace GameCapture.Controls
 			if (!OnAir)
 				return;
 
+			x2 = pos;
 			pos = GraphicsHelper.DrawImageHorizontal(e.Graphics, onAirIcon, pos, y + 10, onAirIcon.Width, 0, true, false, 1f);
 
 		}
