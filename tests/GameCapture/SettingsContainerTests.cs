@@ -156,5 +156,21 @@ namespace GameCapture.Tests
             Assert.True(settings.SelectDevice(0, Game.VideoCaptureApi.Device_GetType(0), vendorId, productId, deviceId.ToString(), 0, 0));
             Assert.True(settings.SaveSettings());
         }
+
+        // The update check refreshes the overlay scene list; offline (no list downloaded) the scenes
+        // already known and their seen state stay in the settings.
+        [Fact]
+        public void OfflineSceneRefreshKeepsTheKnownScenes()
+        {
+            Assert.True(Game.Settings.Initialize());
+            AppSettings_OverlayImportScene known = new AppSettings_OverlayImportScene("Neon", DateTime.UtcNow);
+            known.shownInDialog = true;
+            Game.Settings.OverlayImport_KnownScenes = new List<AppSettings_OverlayImportScene> { known };
+
+            new OverlaySceneImport().Initialize();
+
+            Assert.Single(Game.Settings.OverlayImport_KnownScenes);
+            Assert.True(Game.Settings.OverlayImport_KnownScenes[0].shownInDialog);
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace GameCapture
         /// <summary>
         /// Runs once per instance. It does nothing and stays uninitialized while Settings is null,
         /// so a later call can try again. A failed download yields an empty list, and then every
-        /// known scene is pruned from settings.
+        /// known scene stays in settings.
         /// </summary>
         public void Initialize()
         {
@@ -55,7 +55,7 @@ namespace GameCapture
                     settings_scenes = Game.Settings.OverlayImport_KnownScenes;
 
                 // add scenes from the server to the known settings scenes
-                if (mScenes != null)
+                if (mScenes != null && mScenes.Count > 0)
                 {
                     // Sorts by category and then by title so the list comes out grouped and stable
                     // for display. Null strings sort first with string.Compare.
