@@ -285,11 +285,12 @@ namespace GameCapture
                 }
                 catch (Exception)
                 {
+                    success = false;
                 }
             }
 
             // Success needs both the download and an existing folder. A failed extract can still
-            // leave a partial folder and report true.
+            // leave a partial folder, but reports false.
             success = success && Directory.Exists(destinationFolder);
             Common.SafeDeleteFile(local_filename);
             return success;
