@@ -127,8 +127,8 @@ namespace GameCapture
             }
             set
             {
-                // Unchanged values are skipped. A rectangle set before Initialize is stored but
-                // not pushed to the presenter.
+                // Unchanged values are skipped. A rectangle set before Initialize is only
+                // stored, and Initialize applies it.
                 if (!m_cropping.IsEqual(value))
                 {
                     m_cropping = value;
@@ -179,6 +179,15 @@ namespace GameCapture
                     // Applies a LivePreviewEnabled value that was set before initialization.
                     if (m_livePreviewEnabled)
                         m_customPresenter.AttachD3DImage(m_d3dImage);
+
+                    // Applies a Cropping value that was set before initialization.
+                    m_customPresenter.CroppingRect = new MFVideoNormalizedRect
+                    {
+                        left = (float)m_cropping.origin.x,
+                        top = (float)m_cropping.origin.y,
+                        right = (float)(m_cropping.origin.x + m_cropping.size.width),
+                        bottom = (float)(m_cropping.origin.y + m_cropping.size.height)
+                    };
                 }
                 else
                     return false;
