@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using GameCapture;
+using Microsoft.Win32;
 using Obvoto.VideoCapture;
 using Xunit;
 
@@ -155,6 +156,26 @@ namespace GameCapture.Tests
 
             Assert.True(settings.SelectDevice(0, Game.VideoCaptureApi.Device_GetType(0), vendorId, productId, deviceId.ToString(), 0, 0));
             Assert.True(settings.SaveSettings());
+        }
+
+        // The engine marks each hardware decoder's start and its end in the registry; an H.265
+        // (Windows 10) decoder that started and ended is no crash, so the decoder mode stays.
+        [Fact]
+        public void FinishedH265DecoderStartKeepsTheDecoderMode()
+        {
+            string path = @"Software\" + GameCaptureGlobals.COMPANY_NAME_SHORT + @"\" + GameCaptureGlobals.PRODUCT_NAME_SHORT + @"\DecoderFlags\" + SwigVideoCaptureApi.ES_VIDEO_CODEC_USAGE_PREVIEW;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(path))
+                key.SetValue("flags", (1 << 12) | (1 << 13), RegistryValueKind.DWord);
+            try
+            {
+                SettingsContainer settings = Load();
+                Assert.False(settings.Application_VideoDecoderWasResetToSoftware);
+                Assert.Equal(ES_VIDEO_DECODER_MODE.AUTOMATIC, settings.StreamingVideoDecoderMode);
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(path, false);
+            }
         }
     }
 }

@@ -615,7 +615,7 @@ namespace GameCapture {
                         resetToSoftwareDecoder = true;
                     }
                     // Intel Media SDK
-                    else if (((flags & (1<<13)) != 0) && ((flags & (1<<14)) == 0))
+                    else if (((flags & (1<<14)) != 0) && ((flags & (1<<15)) == 0))
                     {
                         resetToSoftwareDecoder = true;
                     }
