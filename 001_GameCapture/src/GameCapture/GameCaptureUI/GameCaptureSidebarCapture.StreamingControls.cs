@@ -664,10 +664,9 @@ namespace GameCapture.GameCaptureUI
                                 m_popoverComboBox.ComboBoxItems = items.ToArray();
                                 // streamingServerIndex indexes the list built above: 0 is the
                                 // "select server" entry, 1 "best" and, for TwitchTV and
-                                // RestreamIo, 2 "auto". A stored index beyond the end of items
-                                // throws here, and the empty catch below discards it, so the
-                                // combobox is left without items.
-                                m_popoverComboBox.ComboBoxSelectedItem = items[streamingServerIndex];
+                                // RestreamIo, 2 "auto". An index outside items, such as the
+                                // unset -1, selects the "select server" entry.
+                                m_popoverComboBox.ComboBoxSelectedItem = items[(streamingServerIndex >= 0 && streamingServerIndex < items.Count) ? streamingServerIndex : 0];
                             }
                             #endregion
 
