@@ -84,7 +84,8 @@ namespace GameCapture.GameCaptureUI
         /// </summary>
         void UpdateAudioOutput(GameCaptureSoundCaptureLinker.SoundCaptureMode newMode)
         {
-            if ((Game.Settings != null && newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game)
+            if (Game.Settings == null) return;
+            if (newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Game
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Custom
                 || newMode == GameCaptureSoundCaptureLinker.SoundCaptureMode.Monitor)
             {
