@@ -67,10 +67,10 @@ namespace GameCapture.GameCaptureUI
 
 			foreach (WidgetPanel c in widgetPanels)
 			{
-				scrollablePanelWidgets.Controls.Remove(c);
-
-				// The video window widgetVideo is taken out of Controls but not added to Items.
+				// The video window widgetVideo stays in Controls and is not added to Items.
 				if (c == widgetVideo) continue;
+
+				scrollablePanelWidgets.Controls.Remove(c);
 				scrollablePanelWidgets.Items.Add(c);
 			}
 
