@@ -657,12 +657,16 @@ namespace GameCapture.GameCaptureUI
             if (selectedStreamingManager == null)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming manager assigned!");
+                SetStreamingState(false, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
                 return;
             }
             GameCapture_StreamingProvider streamingProvider = this.MainForm.SidebarCapture.SelectedStreamingProvider;
             if (streamingProvider == GameCapture_StreamingProvider.Invalid)
             {
                 Game.VideoCaptureApi.TraceLine(TraceLevel.Error, "StartStreaming(): No streaming provider assigned!");
+                SetStreamingState(false, false, false);
+                Game.CaptureStateManager.SetState(StateCapture.StreamingPending, false, false);
                 return;
             }
             VideoCapture_StreamingProtocol selectedProtocol = Game.Settings.GetStreamingProtocol(streamingProvider);
