@@ -2,15 +2,20 @@
 // dialog is not shown (showing it reads the main window, which does not load under Mono, and its
 // slider handlers need what showing sets up), so its sliders and colour-range buttons are set on an
 // instance made without its constructor.
+using System;
+using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
+using System.Text;
 using System.Windows.Forms;
 using GameCapture.GameCaptureUI;
 using Obvoto.BaseClasses.UI;
+using Obvoto.VideoCapture;
 using Xunit;
 
 namespace GameCapture.Tests.Forms
 {
+    [Collection("application data folder")]
     public class DeviceSettingsProfileTests
     {
         static void Set(object target, string field, object value)
@@ -73,6 +78,46 @@ namespace GameCapture.Tests.Forms
             Assert.Equal(8, Get<TrackBar>(dialog, "trackBarHue").Value);
             Assert.True(Get<RadioButton>(dialog, "radioButtonColorRangeLimitedRange").Checked);
             Assert.Equal(375, Get<TrackBar>(dialog, "trackBarBitrate").Value);
+        }
+
+        // The stored input is HDMI, but the console offers only Component, so the input list falls
+        // back to Component: the colour range shown (and later sent) must be Component's own.
+        [Fact]
+        public void InputListFallingBackToComponentShowsTheComponentColourRange()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "gc-device-" + Guid.NewGuid().ToString("N"));
+            string configHome = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string home = Environment.GetEnvironmentVariable("HOME");
+            Directory.CreateDirectory(root);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            Environment.SetEnvironmentVariable("HOME", root);
+            try
+            {
+                typeof(Game).GetField("videoCaptureApi", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new VideoCaptureApiEx());
+                Assert.True(Game.Settings.Initialize());
+                ushort vendorId, productId;
+                StringBuilder deviceId = new StringBuilder(256);
+                Game.VideoCaptureApi.Device_GetId(0, out vendorId, out productId, deviceId, deviceId.Capacity);
+                Assert.True(Game.Settings.SelectDevice(0, Game.VideoCaptureApi.Device_GetType(0), vendorId, productId, deviceId.ToString(), 0, 0));
+                Game.Settings.Device_VideoInput = VideoCapture_VideoInput.HDMI;
+                Game.Settings.Device_HdmiInputColorRange = VideoCapture_ColorRange.Full;
+                Game.Settings.Device_ComponentInputColorRange = VideoCapture_ColorRange.Limited;
+
+                var dialog = Dialog();
+                Set(dialog, "comboBoxVideoInput", new ComboBox());
+                Set(dialog, "currentlyInitializing", true);
+                typeof(GameCaptureFormDeviceSettings).GetMethod("UpdateVideoInputs", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(dialog, new object[] { (int)VideoCapture_VideoInput.Component });
+
+                Assert.True(Get<RadioButton>(dialog, "radioButtonColorRangeLimitedRange").Checked);
+                Assert.False(Get<RadioButton>(dialog, "radioButtonColorRangeFullRange").Checked);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configHome);
+                Environment.SetEnvironmentVariable("HOME", home);
+                try { Directory.Delete(root, true); } catch { }
+            }
         }
     }
 }

@@ -240,7 +240,7 @@ namespace GameCapture.GameCaptureUI
 			{
 				var currentColorRange = Game.Settings.Device_HdmiInputColorRange;
 
-				if (currentVideoInput == VideoCapture_VideoInput.Component)
+				if (NewSelectedVideoInput == VideoCapture_VideoInput.Component)
 					currentColorRange = Game.Settings.Device_ComponentInputColorRange;
 
 				radioButtonColorRangeLimitedRange.Checked = currentColorRange == VideoCapture_ColorRange.Limited;
