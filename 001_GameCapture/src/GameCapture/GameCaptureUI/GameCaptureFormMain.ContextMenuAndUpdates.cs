@@ -327,7 +327,7 @@ namespace GameCapture.GameCaptureUI
 		{
 			if (mbFullscreen)
 			{
-				String text = Loc.GetString("GC_ContextMenu_HideSidebar");
+				String text = Loc.GetString("GC_ContextMenu_ExitFullScreen");
 				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
 				this.resultWindow.ContextMenu.MenuItems[0].Text = text;
 				this.captureWindow.ContextMenu.MenuItems[1].Visible = true;
@@ -335,7 +335,7 @@ namespace GameCapture.GameCaptureUI
 			}
 			else
 			{
-				String text = Loc.GetString("GC_ContextMenu_ExitFullScreen");
+				String text = Loc.GetString("GC_ContextMenu_ToggleFullScreen");
 				this.captureWindow.ContextMenu.MenuItems[0].Text = text;
 				this.resultWindow.ContextMenu.MenuItems[0].Text = text;
 				this.captureWindow.ContextMenu.MenuItems[1].Visible = false;
