@@ -651,6 +651,7 @@ namespace GameCapture.GameCaptureUI
 			// Retrieve revoke token CDN URL for YouTube
 			String revokeTokenCdnUrl;
 			foundURL = au.GetConfigData("YouTube", "RevokeTokenUrl", out revokeTokenCdnUrl);
+			if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
 			if (foundURL)
 				captureSidebar1.YouTubeStreamingManager.RevokeTokenUrl = revokeTokenCdnUrl;
 			else
@@ -659,6 +660,7 @@ namespace GameCapture.GameCaptureUI
 			// Retrieve live control room CDN URL
 			String liveControlRoomUrl;
 			foundURL = au.GetConfigData("YouTube", "LiveControlRoomUrl", out liveControlRoomUrl);
+			if (captureSidebar1 != null && captureSidebar1.YouTubeStreamingManager != null)
 			if (foundURL)
 				captureSidebar1.YouTubeStreamingManager.LiveControlRoomUrl = liveControlRoomUrl;
 			else
@@ -703,6 +705,7 @@ namespace GameCapture.GameCaptureUI
 			// Retrieve Twitch ingest servers URL
 			String ingestServersUrl;
 			foundURL = au.GetConfigData("Twitch", "IngestServersUrl", out ingestServersUrl);
+			if (captureSidebar1 != null && captureSidebar1.TwitchManager != null)
 			if (foundURL)
 				captureSidebar1.TwitchManager.IngestServersUrl = ingestServersUrl;
 			else
@@ -710,6 +713,7 @@ namespace GameCapture.GameCaptureUI
 
 			// Retrieve restream.io manager ingest servers URL
 			foundURL = au.GetConfigData("Restream", "IngestServersUrl", out ingestServersUrl);
+			if (captureSidebar1 != null && captureSidebar1.RestreamIoManager != null)
 			if (foundURL)
 				captureSidebar1.RestreamIoManager.IngestServersUrl = ingestServersUrl;
 			else
