@@ -63,5 +63,24 @@ namespace GameCapture.Tests.Forms
                 Assert.False(ok.Enabled);
             }
         }
+
+        // With no decoder or encoder detected both lists are empty; reset to defaults must still
+        // run to its end and put the default hotkeys back.
+        [Fact]
+        public void ResetToDefaultsRunsThroughWithNoEncoderOrDecoderListed()
+        {
+            using (GameCaptureFormSettings dialog = new GameCaptureFormSettings(false))
+            {
+                dialog.Show();
+                Find<ComboBox>(dialog, "comboBoxStreamingDecoder").Items.Clear();
+                Find<ComboBox>(dialog, "comboBoxStreamingEncoder").Items.Clear();
+                Control hotkey = dialog.Controls.Find("textBoxHotkeyToggleLiveCommentary", true)[0];
+                hotkey.Text = "x";
+
+                Find<Button>(dialog, "buttonResetDefaults").PerformClick();
+
+                Assert.NotEqual("x", hotkey.Text);
+            }
+        }
     }
 }

@@ -373,8 +373,10 @@ namespace GameCapture.GameCaptureUI
             this.SetCheckBoxStateByExportMode(ref this.checkBoxOverlaysIncludeInVideo, ref this.checkBoxWebcamExportToSeparateFile, settingsEdit.WebcamExportMode_FileExport);
 
             // Streaming settings.
-            this.comboBoxStreamingDecoder.SelectedIndex = 0;
-            this.comboBoxStreamingEncoder.SelectedIndex = 0;
+            if (0 < this.comboBoxStreamingDecoder.Items.Count)
+                this.comboBoxStreamingDecoder.SelectedIndex = 0;
+            if (0 < this.comboBoxStreamingEncoder.Items.Count)
+                this.comboBoxStreamingEncoder.SelectedIndex = 0;
 
             this.checkBoxEnableGopCache.Checked = settingsEdit.EnableGopCacheForExport;
             this.checkBoxVideoFrameCompensation.Checked = settingsEdit.Export_VideoFrameCompensation;
