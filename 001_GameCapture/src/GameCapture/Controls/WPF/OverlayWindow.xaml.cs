@@ -1416,7 +1416,7 @@ namespace GameCapture.Controls.WPF
 
             GrowAndRepositionWindow(sizingInfo, newWidth, newHeight, false);
             overlay.mAspectRatio = overlay.mOriginalAspectRatio;
-            this.aspectRatio = overlay.mOriginalAspectRatio;
+            this.aspectRatio = aspectRatio;
         }
 
         public class SizingInfo
@@ -1858,7 +1858,7 @@ namespace GameCapture.Controls.WPF
 
         private void backgroundRect_ContextMenuOpening(object sender, ContextMenuEventArgs e)
         {
-            miRestoreOriginalAspectRatio.IsEnabled = overlay != null && overlay.mOriginalAspectRatio != 0 && overlay.mOriginalAspectRatio != aspectRatio;
+            miRestoreOriginalAspectRatio.IsEnabled = overlay != null && overlay.mOriginalAspectRatio != 0 && overlay.mOriginalAspectRatio * (overlay.mCropping.size.width / overlay.mCropping.size.height) != aspectRatio;
         }
         #endregion
 
